@@ -1,0 +1,305 @@
+using System.Collections;
+using QuareTor.Common.Error;
+using QuareTor.Objects.Asset;
+
+namespace QuareTor.Library.BD
+{
+	public partial class VerifyClipStream : VerifyBase
+	{
+		/// <summary>
+		/// Compares the settings of one audio stream between the previous and current playback
+		/// segments. Each check runs on its own, so every differing field adds its code to
+		/// array_err and several codes can be added for one pair. The result is always OK when the
+		/// method completes, so callers must read array_err to find mismatches. Both assets must be
+		/// AudioDDP, or the casts throw InvalidCastException.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfDdp(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+
+			AuthAppResultCode err_code;
+
+			if ((int)((AudioDDP)current).AC3Info.FrameSizeCode != (int)((AudioDDP)previous).AC3Info.FrameSizeCode)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDP)current).AC3Info.Acmod != (int)((AudioDDP)previous).AC3Info.Acmod)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+			if ((int)((AudioDDP)current).SubFrameSize != (int)((AudioDDP)previous).SubFrameSize)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectBSIEP_FAILED_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDP)current).SubAcmod != (int)((AudioDDP)previous).SubAcmod)
+			{
+				// This adds the same code as the Acmod check above, so a difference in both fields
+				// puts that code in the list twice.
+				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDP)current).SubChannelMap != (int)((AudioDDP)previous).SubChannelMap)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectBSIEP_FAILED_ChanmapSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			// Mismatches found above do not change this result. They are reported only through
+			// array_err.
+			aRtn.Code = AuthAppResultCode.OK;
+
+			return aRtn;
+		}
+		/// <summary>
+		/// Secondary streams are checked only for the substream Acmod. The other fields compared in
+		/// the primary method are not checked here.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfDdpForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+
+			if ((int)((AudioDDP)current).SubAcmod != (int)((AudioDDP)previous).SubAcmod)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			aRtn.Code = AuthAppResultCode.OK;
+
+			return aRtn;
+		}
+		/// <summary>
+		/// Compares lossless stream settings between segments. It follows the same rules as the DDP
+		/// method: codes go to array_err, OK is returned, and both assets must be AudioDDLossless.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfDdl(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+
+			AuthAppResultCode err_code;
+
+			if ((int)((AudioDDLossless)current).AC3Info.FrameSizeCode != (int)((AudioDDLossless)previous).AC3Info.FrameSizeCode)
+			{
+				err_code = AuthAppResultCode.BDAudio_DDLossless_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDLossless)current).AC3Info.Acmod != (int)((AudioDDLossless)previous).AC3Info.Acmod)
+			{
+				err_code = AuthAppResultCode.BDAudio_DDLossless_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+			if ((int)((AudioDDLossless)current).SubSamplingFrequencyCode != (int)((AudioDDLossless)previous).SubSamplingFrequencyCode)
+			{
+				err_code = AuthAppResultCode.BDAudio_DDLossless_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDLossless)current).SubNumberOfSubstreams != (int)((AudioDDLossless)previous).SubNumberOfSubstreams)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_NumberOfSubstreamSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDLossless)current).NumberOfChannels != (int)((AudioDDLossless)previous).NumberOfChannels)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_NumberOfChannelSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioDDLossless)current).SubChannelAssignmentCode != (int)((AudioDDLossless)previous).SubChannelAssignmentCode)
+			{
+				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChAssignSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			aRtn.Code = AuthAppResultCode.OK;
+
+			return aRtn;
+		}
+
+		/// <summary>
+		/// Compares RALMEDEX stream settings between segments. Both assets must be AudioRalmedex. Every
+		/// mismatch is reported, and the result itself is always OK.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfRalmedex(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+
+			if ((int)((AudioRalmedex)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectASO_FAILED_NumberOfCoreFramesSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedex)current).BitRate != (int)((AudioRalmedex)previous).BitRate)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_BitrateSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedex)current).SamplingFrequency != (int)((AudioRalmedex)previous).SamplingFrequency)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedex)current).ChannelArrangement != (int)((AudioRalmedex)previous).ChannelArrangement)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			// The extension channel arrangement is compared only when both segments use an XLL
+			// extension. Any other extension type, or a segment without one, skips this check.
+			if (((AudioRalmedex)current).IsUsedCoreEXTAudio
+				&& ((AudioRalmedex)current).CoreEXTAudioType == AudioRalmedex.EXT_ID.EXT_XLL
+				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
+				&& ((AudioRalmedex)previous).CoreEXTAudioType == AudioRalmedex.EXT_ID.EXT_XLL
+
+				&& (int)((AudioRalmedex)current).CoreEXTChannelArrangement != (int)((AudioRalmedex)previous).CoreEXTChannelArrangement)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedex)current).LowFrequencyEffectsFlag != (int)((AudioRalmedex)previous).LowFrequencyEffectsFlag)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_LFESubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			// This runs only when both segments use an extension. If just one of them does, no
+			// ExtSubType code is added here.
+			if (((AudioRalmedex)current).IsUsedCoreEXTAudio
+				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
+				&& (int)((AudioRalmedex)current).CoreEXTAudioType != (int)((AudioRalmedex)previous).CoreEXTAudioType)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ExtSubTypeSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			aRtn.Code = AuthAppResultCode.OK;
+
+			return aRtn;
+		}
+		/// <summary>
+		/// Compares RALMEDEX-HD settings, including the extension sampling frequency, channel layout and
+		/// assignment. Both assets must be AudioRalmedexHD.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfRalmedexHd(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+
+			if ((int)((AudioRalmedexHD)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_NumberOfCoreFramesSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedexHD)current).BitRate != (int)((AudioRalmedexHD)previous).BitRate)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectASO_FAILED_BitrateSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedexHD)current).SamplingFrequency != (int)((AudioRalmedexHD)previous).SamplingFrequency)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedexHD)current).ChannelArrangement != (int)((AudioRalmedexHD)previous).ChannelArrangement)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			// As in the RALMEDEX check, the extension channel layout is compared only when both
+			// segments carry an XLL extension.
+			if (((AudioRalmedexHD)current).IsUsedCoreEXTAudio
+				&& ((AudioRalmedexHD)current).CoreEXTAudioType == AudioRalmedexHD.EXT_ID.EXT_XLL
+				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
+				&& ((AudioRalmedexHD)previous).CoreEXTAudioType == AudioRalmedexHD.EXT_ID.EXT_XLL
+				&& (int)((AudioRalmedexHD)current).CoreEXTChannelArrangement != (int)((AudioRalmedexHD)previous).CoreEXTChannelArrangement)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if ((int)((AudioRalmedexHD)current).LowFrequencyEffectsFlag != (int)((AudioRalmedexHD)previous).LowFrequencyEffectsFlag)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_LFESubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if (((AudioRalmedexHD)current).IsUsedCoreEXTAudio
+				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
+				&& (int)((AudioRalmedexHD)current).CoreEXTAudioType != (int)((AudioRalmedexHD)previous).CoreEXTAudioType)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ExtSubTypeSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
+			{
+				// This shares its code with the core sampling frequency check, so a single pair of
+				// segments can add it twice.
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
+			{
+				// This is the same code used for the core and XLL channel checks above, so one
+				// stream can add it up to three times.
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			// Only the first two entries of ExtensionAssignment are compared, so both arrays need
+			// at least two elements or an IndexOutOfRangeException is thrown. A difference in
+			// either entry adds one code, not two.
+			if (((AudioRalmedexHD)current).ExtensionAssignment[0] != ((AudioRalmedexHD)previous).ExtensionAssignment[0]
+				|| ((AudioRalmedexHD)current).ExtensionAssignment[1] != ((AudioRalmedexHD)previous).ExtensionAssignment[1])
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ExtSettingSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			aRtn.Code = AuthAppResultCode.OK;
+
+			return aRtn;
+		}
+
+		/// <summary>
+		/// Only the extension sampling frequency and channel layout are checked for a secondary LBR
+		/// stream.
+		/// </summary>
+		private AuthAppResult IsSameAudioStreamOfRalmedexHdLbrForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		{
+			// This starts as OK instead of UnknownError, because no later step changes the code.
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.OK);
+
+			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBackSTRalmedexHDLBR_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
+			{
+				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBackSTRalmedexHDLBR_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				array_err.Add(err_code);
+			}
+
+			return aRtn;
+		}
+	}
+}

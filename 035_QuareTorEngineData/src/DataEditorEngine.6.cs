@@ -1,0 +1,1023 @@
+using System;
+using System.IO;
+using System.Collections;
+using System.Windows.Forms;
+using ODS = QuareTor.Objects.Asset;
+using QuareTor.Common;
+using QuareTor.Common.Command;
+using QuareTor.Common.Error;
+using QuareTor.Common.Interface;
+using quareTor.project.BDNImport;
+using QuareTor.Library.EncDec;
+using QuareTor.Library.Bd;
+using QuareTor.Library.AuthFontOperation;
+using QuareTor.Library.Mui;
+using QuareTor.Library.BdAnalyze;
+using QuareTor.Client.ProjectManager;
+using QuareTor.UI.Common.Share;
+using QuareTor.Object.XmlManager;
+using QuareTor.UI.ProgressBar;
+
+using mLibrary = QuareTor.Library;
+using oAsset = QuareTor.Objects.Asset;
+using oProject = QuareTor.Objects.Project;
+
+using Sonic.BDN;
+
+using QuareTor.Resource;
+
+namespace QuareTor.Engine.Data
+{
+	public partial class DataEditorEngine : IEngineControlIF
+	{
+		#region Encode関連
+		#region プレゼンテーショングラフィックスのパレット更新処理
+		/// <summary>
+		/// プレゼンテーショングラフィックスのパレットを更新します。
+		/// </summary>
+		/// <param name="pg">プレゼンテーショングラフィックス</param>
+		/// <param name="palette">更新対象のパレットアセット</param>
+		/// <param name="stillImage_replaced">入れ替え後の静止画アセット</param>
+		/// <returns>エラー情報</returns>
+		private AuthAppResult UpdatePGPalette(
+			ODS.PGAsset pg,
+			ODS.IGPGPalette palette,
+			ODS.StillImage stillImage_replaced)
+		{
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+			
+			// 入れ替え後の静止画から取得したYUVPaletteを取得
+			mLibrary.YUVPalette importPalette = null;
+			// The palette comes from the confirm dialog. On failure the asset's palette is left
+			// untouched.
+			if (!(result = m_paletteUpdateConfirmDialog.GetYUVPalette(pg, out importPalette)).IsResultSuccess)
+			{
+				return result;
+			}
+	
+			// サイズ調整
+			palette.Clear();
+
+			// lateBindingFlagを解除しておく
+			palette.SetLateBindingFlag(false);
+	
+			// アセットのパレットを更新します。
+  			for(int i = 0 ; i < importPalette.EntryCount ; i++)
+  			{
+  				mLibrary.YUVPaletteEntry entry = importPalette.entries[i];
+  				palette.Add(entry);
+  			}
+			
+			// ソートする
+			palette.Sort();
+
+			// アセット更新
+			result = this.projectManager.SetAsset(palette);
+			return  result; 
+		}
+		#endregion
+		#region 挿入ボタンのIGオブジェクト更新処理
+		/// <summary>
+		/// 挿入ボタンの静止画を差し替える時のIGオブジェクト更新処理
+		/// </summary>
+		/// <param name="stillImage">差し替える静止画オブジェクト</param>
+		/// <param name="bcInfoList">IGデータ再構築が必要なオブジェクト情報のリスト</param>
+		/// <returns>エラー情報</returns>
+		private AuthAppResult IGCpmUpdateByStillImageReplace(ODS.StillImage stillImage, ref ArrayList bcInfoList)
+		{
+			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+
+			ArrayList igIDList = this.projectManager.GetAllIGObjectID();
+			
+			foreach (long igID in igIDList)
+			{
+				ArrayList compObjectList = new ArrayList();
+				ArrayList buttonList = new ArrayList();
+				result = this.projectManager.GetIGObjectRefList(igID, ref compObjectList, ref buttonList);
+				if (!result.IsResultSuccess)
+				{
+					return result;
+				}
+				
+				// 該当判定フラグ
+				bool isMatch = false;
+			
+				foreach (ODS.CompositionObject compObj in compObjectList)
+				{
+					// ODSチェック
+					bool flg = false;
+
+					if (compObj.ObjectRef != null)
+					{
+						if (ODS.CodingType.IMAGE_SECONDARY == compObj.ObjectRef.CodingType)
+						{
+							// An IMAGE_SECONDARY reference is an ODS built from a source image, so
+							// it matches through its OrigImage rather than its own ID. It is then
+							// pointed straight at the replacement image and saved at once.
+							ODS.OdsAsset ods = (ODS.OdsAsset)compObj.ObjectRef;
+
+							if (ods.OrigImage != null && ods.OrigImage.ID == stillImage.ID)
+							{
+								isMatch = true;
+								flg = true;
+
+								compObj.ObjectRef = stillImage;
+
+								result = WrapSetAsset(compObj);
+
+								if (!result.IsResultSuccess)
+								{
+									return result;
+								}
+							}
+						}
+						else
+						{	
+							// Any other reference matches by its own ID. It is only listed for
+							// rebuild; ObjectRef is neither reassigned nor saved here.
+							if (compObj.ObjectRef.ID == stillImage.ID)
+							{
+								isMatch = true;
+								flg = true;
+							}
+						}
+					}
+
+					if (flg == true)
+					{
+						// IGデータ再構築が必要なオブジェクト情報のリストに登録
+						bcInfoList.Add(new ObjectInfo(compObj.ObjectType, compObj.ID));
+					}
+				}
+
+				foreach (ODS.Button tmpButton in buttonList)
+				{
+					ODS.NormalStateInfoStruct normalStateInfo = tmpButton.GetNormalStateInfo();
+					ODS.SelectedStateInfoStruct selectedStateInfo = tmpButton.GetSelectedStateInfo();
+					ODS.ActivatedStateInfoStruct activatedStateInfo = tmpButton.GetActivatedStateInfo();
+
+					ArrayList tmpNormalObjectList = new ArrayList();
+					ArrayList tmpSelectedObjectList = new ArrayList();
+					ArrayList tmpActivatedObjectList = new ArrayList();
+
+					// ノーマルステート情報の変更
+					bool normalFlg = false;
+
+					// Each state list is rebuilt in its original order. Matching entries, whether
+					// an ODS whose OrigImage is the image or the image itself, become stillImage;
+					// all others are kept as they are.
+					foreach (ODS.StillImage tmpObject in tmpButton.NormalStateInfoDB.ObjectRef)
+					{
+						ODS.StillImage tmpImage = tmpObject;
+
+						if ((ODS.CodingType.IMAGE_SECONDARY == tmpObject.CodingType
+								&& ((ODS.OdsAsset)tmpObject).OrigImage != null
+								&& ((ODS.OdsAsset)tmpObject).OrigImage.ID == stillImage.ID)
+							|| (tmpObject.ID == stillImage.ID))
+						{
+							isMatch = true;
+							normalFlg = true;
+							tmpImage = stillImage;
+						}
+
+						tmpNormalObjectList.Add(tmpImage);
+					}
+
+					// A state is written back only if one of its entries matched, so untouched
+					// states keep their original list.
+					if (normalFlg == true)
+					{
+						normalStateInfo.ObjectRef.Clear();
+						normalStateInfo.ObjectRef = tmpNormalObjectList;
+						tmpButton.SetNormalStateInfo(normalStateInfo);
+					}
+
+					// セレクトステート情報の変更
+					bool selectedFlg = false;
+
+					foreach (ODS.StillImage tmpObject in tmpButton.SelectedStateInfoDB.ObjectRef)
+					{
+						ODS.StillImage tmpImage = tmpObject;
+
+						if ((ODS.CodingType.IMAGE_SECONDARY == tmpObject.CodingType
+								&& ((ODS.OdsAsset)tmpObject).OrigImage != null
+								&& ((ODS.OdsAsset)tmpObject).OrigImage.ID == stillImage.ID)
+							|| (tmpObject.ID == stillImage.ID))
+						{
+							isMatch = true;
+							selectedFlg = true;
+							tmpImage = stillImage;
+						}
+
+						tmpSelectedObjectList.Add(tmpImage);
+					}
+
+					if (selectedFlg == true)
+					{
+						selectedStateInfo.ObjectRef.Clear();
+						selectedStateInfo.ObjectRef = tmpSelectedObjectList;
+						tmpButton.SetSelectedStateInfo(selectedStateInfo);
+					}
+
+					// アクティベートステート情報の変更
+					bool activatedFlg = false;
+
+					foreach (ODS.StillImage tmpObject in tmpButton.ActivatedStateInfoDB.ObjectRef)
+					{
+						ODS.StillImage tmpImage = tmpObject;
+
+						if ((ODS.CodingType.IMAGE_SECONDARY == tmpObject.CodingType
+								&& ((ODS.OdsAsset)tmpObject).OrigImage != null
+								&& ((ODS.OdsAsset)tmpObject).OrigImage.ID == stillImage.ID)
+							|| (tmpObject.ID == stillImage.ID))
+						{
+							isMatch = true;
+							activatedFlg = true;
+							tmpImage = stillImage;
+						}
+
+						tmpActivatedObjectList.Add(tmpImage);
+					}
+
+					if (activatedFlg == true)
+					{
+						activatedStateInfo.ObjectRef.Clear();
+						activatedStateInfo.ObjectRef = tmpActivatedObjectList;
+						tmpButton.SetActivatedStateInfo(activatedStateInfo);
+					}
+
+					// A button is listed and saved once, even when several of its states matched.
+					if(normalFlg == true || selectedFlg == true || activatedFlg == true)
+					{
+						bcInfoList.Add(new ObjectInfo(tmpButton.ObjectType, tmpButton.ID));
+
+						result = WrapSetAsset(tmpButton);
+						if (!result.IsResultSuccess)
+						{
+							// A failed save is reported as the generic -1 code, and the detailed
+							// code from WrapSetAsset is dropped.
+							result.Code=(AuthAppResultCode)(-1);
+							return result;
+						}
+
+					}
+				}
+
+
+				// ivifが巻き込みで更新される場合は、virtualフラグをtrueに設定
+				if (isMatch == true)
+				{
+					// The IG is flagged virtual and listed for rebuild only if it is not virtual
+					// already. An IG that is already virtual is never added to bcInfoList here.
+					if (!this.projectManager.IsVirtualAsset(igID))
+					{
+						result = this.projectManager.SetVirtualFlagByAssetID(igID, true);
+						if (!result.IsResultSuccess)
+						{
+							result.Code=(AuthAppResultCode)(-1);
+							return result;
+						}
+						bcInfoList.Add(new ObjectInfo(ObjectType.IG_IYI, igID));
+					}
+				}
+			}
+			
+			return result;
+		}
+		#endregion
+		#region ボタン情報テキストのIGオブジェクト更新処理
+		/// <summary>
+		/// ボタン情報テキストのフォントオブジェクトを差し替える時のIGオブジェクト更新処理
+		/// </summary>
+		/// <param name="fontAsset">差し替えるフォントアセット</param>
+		/// <param name="bcInfoList">IGデータ再構築が必要なオブジェクト情報のリスト</param>
+		/// <returns>エラー情報</returns>
+		private AuthAppResult UpdateObjectByFontReplace(ODS.FontAsset fontAsset, ref ArrayList bcInfoList)
+		{
+			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+
+			// Every TextST is scanned, but nothing is changed. Only region styles whose FontRef ID
+			// equals the new font's ID are queued for rebuild, and styles with no FontRef are
+			// skipped.
+			ArrayList itsIDList = this.projectManager.GetAllTextSTObjectID();
+
+			foreach(long itsID in itsIDList)
+			{
+				ArrayList compObjectList = new ArrayList();
+				result = this.projectManager.GetRegionStyleListByTextSTId(itsID, ref compObjectList);
+				if (!result.IsResultSuccess)
+				{
+					return result;
+				}
+
+				foreach (ODS.TextSTRegionStyle tmpRegionStyle  in compObjectList)
+				{
+					oAsset.FontStruct tmpFontStruct = tmpRegionStyle.Font;
+				
+					if (tmpFontStruct.FontRef != null)
+					{
+						tmpFontStruct = tmpRegionStyle.Font;
+						if (tmpFontStruct.FontRef.ID == fontAsset.ID)
+						{
+							bcInfoList.Add(new ObjectInfo(ObjectType.TEXTST_REGION_STYLE, tmpRegionStyle.ID));
+						}
+					}
+				}
+			}
+			return result;
+		}
+		#endregion
+		#region オブジェクトの更新可能チェック
+		/// <summary>
+		/// オブジェクトの更新が可能か判定して、戻り値で応答します。
+		/// </summary>
+		/// <param name="oldObj">更新前のオブジェクト</param>
+		/// <param name="newObj">更新するオブジェクト</param>
+		/// <returns>エラー情報</returns>
+		public AuthAppResult IsObjectUpdatable(object oldObj, object newObj) 
+		{
+			// This overload throws the collected lists away and keeps only the result.
+			ArrayList updateObjectList = new ArrayList();
+			ArrayList updateMsgList = new ArrayList();
+
+			return IsObjectUpdatable(oldObj, newObj, updateObjectList, updateMsgList);
+		}
+
+		/// <summary>
+		/// オブジェクトの更新が可能か判定して、戻り値で応答します。
+		/// </summary>
+		/// <param name="oldObj">更新前のオブジェクト</param>
+		/// <param name="newObj">更新するオブジェクト</param>
+		/// <param name="updateObjectList">うまみ更新可能なオブジェクトリスト</param>
+		/// <param name="updateMsgList">うまみ更新不可能な場合の表示用メッセージリスト</param>
+		/// <returns>エラー情報</returns>
+		public AuthAppResult IsObjectUpdatable(object oldObj, object newObj, ArrayList updateObjectList, ArrayList updateMsgList) 
+		{
+			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			IAssetObject assetObj = (IAssetObject)oldObj;
+			
+			long objectID = 0;
+			// A graphic element is judged by the ID of its upstream asset. If no upstream asset is
+			// found, the result is -1.
+			if (IsGraphicElement(assetObj.ObjectType))
+			{
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				if (obj == null)
+				{
+					result.Code = (AuthAppResultCode)(-1);
+					return result;
+				}
+				objectID = ((IAssetObject)obj).ID;
+			}
+			else
+			{
+				objectID = ((IAssetObject)oldObj).ID;
+			}
+
+
+			// アセットに使用されているかのチェック
+			if (this.projectManager.IsAssetReferenced(objectID))
+			{
+				if (!IsObjectUpdate(oldObj, newObj))
+				{
+					result.Code = (AuthAppResultCode)(-1);
+					return result;
+				}
+			}
+			else
+			{
+				if (this.projectManager.IsVideoRefByBackColorInfo(objectID))
+				{
+					if (!IsVideoRefBackColorUpdate(oldObj, newObj))
+					{
+						result.Code = (AuthAppResultCode)(-1);
+						return result;
+					}
+				}
+			}
+			
+
+			// Every object referring to the picture is collected for update. If any entry is not
+			// an IAssetObject, the call ends with -1 and the entries added so far remain in the
+			// list.
+			if (ObjectType.PICT_PICTURE == assetObj.ObjectType)
+			{
+				Hashtable retIgUseList = this.projectManager.GetRefInfoByRefObjectId(assetObj.ID, assetObj.ObjectType);
+				foreach (DictionaryEntry entry in retIgUseList)
+				{					
+					object updateObj = this.projectManager.GetAsset((long)entry.Key, (ObjectType)entry.Value);
+
+					if (!(updateObj is IAssetObject))
+					{
+						result.Code = (AuthAppResultCode)(-1);
+						return result;
+					}
+
+					updateObjectList.Add((IAssetObject)updateObj);
+				}
+			}
+			else if (ObjectType.FONT_OTF == assetObj.ObjectType)
+			{
+				IAssetObject font_new = (IAssetObject)newObj;
+				// The actual-font check applies only when a virtual font is replaced by a
+				// non-virtual one.
+				if (!font_new.IsVirtual && assetObj.IsVirtual)
+				{
+					// 新フォントの追加条件チェック
+					if (!IsAddActualFont(font_new))
+					{
+						result.Code = AuthAppResultCode.UI_CANNOT_SET_ACTUAL_FONT;
+						WrapErrMsgOutPut(result.Code);
+						return result;
+					}
+				}
+			}
+
+
+			return result;
+		}
+		
+		/// <summary>
+		/// うまみ対象オブジェクトの更新を実行します。
+		/// </summary>
+		/// <param name="replaceObj">置き換えるオブジェクト</param>
+		/// <returns>エラー情報</returns>
+		private AuthAppResult IsObjectUpdatable(object replaceObj)
+		{
+			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			
+			IAssetObject assetObj = (IAssetObject)replaceObj;
+			long objectID = 0;
+			if (IsGraphicElement(assetObj.ObjectType))
+			{
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				if (obj == null)
+				{
+					result.Code=(AuthAppResultCode)(-1);
+					return result;
+				}
+				objectID = ((IAssetObject)obj).ID;
+			}
+			else
+			{
+				objectID = ((IAssetObject)replaceObj).ID;
+			}
+
+			
+			if (this.projectManager.IsAssetReferenced(objectID))
+			{
+				m_replacedObjectInfo.IsReferenced = true;
+			}
+
+			return result;
+		}
+		#endregion
+		/// <summary>
+		/// ファイル出力パスを取得する
+		/// <para>EncodedPathが設定されていない場合、EncodedPath指定の為にSaveFileDialogを表示する</para>
+		/// </summary>
+		/// <param name="objectType">出力ファイルのオブジェクトタイプ</param>
+		/// <param name="name">出力ファイル名</param>
+		/// <param name="currentPath">現在の出力パス</param>
+		/// <returns></returns>
+		private string GetEncodePath(ObjectType objectType, string name, string currentPath)
+		{
+			string path = currentPath;
+			string ext;
+			if (ObjectType.IG_IYI == objectType)
+			{
+				ext = QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION;
+			}
+			else if (ObjectType.PG_IPG == objectType)
+			{
+				ext = QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION;
+			}
+			else if (ObjectType.TEXTST_TIYI == objectType)
+			{
+				ext = QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION;
+			}
+			else
+			{
+				return null;
+			}
+			
+			// The stream extension is appended when the name ends differently. The comparison is
+			// case-sensitive, so a name ending in an upper-case form of the extension gets it a
+			// second time.
+			string nameExt = Path.GetExtension(name);
+			if (!nameExt.Equals(ext))
+			{
+				 name += ext;
+			}
+
+			// If the current path is empty or its folder no longer exists, the dialog proposes the
+			// project's EncodePath instead.
+			if (currentPath == null || currentPath.Length == 0 || !Directory.Exists(Path.GetDirectoryName(currentPath)))
+			{
+				oProject.ProjectInfoAsset projectInfo = (oProject.ProjectInfoAsset)projectManager.GetProjectInfo();
+				if (projectInfo == null)
+				{
+					return null;
+				}
+				path = Path.Combine(projectInfo.EncodePath, name);
+			}
+			else	// currentPath != null
+			{
+				path = Path.Combine(Path.GetDirectoryName(currentPath), name);
+			}
+			
+			SaveFileDialog sfg = new SaveFileDialog();
+			sfg.Filter = "ES File (*" + ext + ") |*" + ext + "|All (*.*)|*.*" ;
+			sfg.Title = "Save ES File";
+			sfg.DefaultExt = ext;
+			sfg.FileName = path;
+			sfg.RestoreDirectory = true;
+			
+			if (sfg.ShowDialog() == DialogResult.OK)
+			{
+				// The chosen file is accepted if it is the current output or does not exist yet.
+				// Choosing a different existing file is refused with a message and yields null,
+				// and so does cancelling the dialog.
+				if (currentPath == sfg.FileName ||
+					!File.Exists(sfg.FileName))
+				{
+					return sfg.FileName;
+				}
+				else
+				{
+					WrapErrMsgOutPut(AuthAppResultCode.EDIT_EXISTING_ANOTHER_FILE, DataEngineErrMsg.OtherExistingFile);
+					return null;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		///  sound.bmdv の出力パスを取得する
+		/// </summary>
+		/// <param name="projectInfo"></param>
+		/// <returns></returns>
+		private string GetOutPutPath(oProject.ProjectInfoAsset projectInfo)
+		{
+			// Only an empty OutputPath opens the folder dialog. Cancelling it returns null.
+			if ("" != projectInfo.OutputPath)
+			{
+				return projectInfo.OutputPath;
+			}
+
+			FolderBrowserDialog dlg = new FolderBrowserDialog();
+			dlg.Description = "Please specify the output path of sound.bmdv. ";
+			if (dlg.ShowDialog() == DialogResult.OK)
+			{
+				return dlg.SelectedPath;
+			}
+			return null;
+		}
+		#region Encode処理(外部から呼ばれる)
+		/// <summary>
+		/// Encode処理を行います。
+		/// </summary>
+		/// <param name="objectType">エンコードするオブジェクトタイプ</param>
+		/// <param name="objectID">エンコードするオブジェクトのID</param>
+		/// <param name="oldAsset">エンコード前のオブジェクト</param>
+		/// <param name="isReferenced">IGObjectで参照しているかどうか</param>
+		/// <param name="isRebuildEnc">ENCファイルを再作成するかどうか</param>
+		/// <param name="bcInfoList">IGデータ再構築が必要なオブジェクト情報のリスト</param>
+		/// <returns>エラー情報</returns>
+		public  AuthAppResult Encode(ObjectType objectType ,long objectID ,out object oldAsset, ref bool isReferenced, bool isRebuildEnc, ref ArrayList bcInfoList)
+		{
+			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			ArrayList compObjectList = new ArrayList();
+			ArrayList buttonList = new ArrayList();
+
+			// oldAsset is assigned before the type check, so the caller receives it even when the
+			// call fails.
+			oldAsset = this.projectManager.GetAsset(objectID, objectType);
+			if (oldAsset == null || !(oldAsset is oAsset.AbstractAsset))
+			{
+				result.Code=(AuthAppResultCode)(-1);
+				return result;
+			}
+				//	IGは別処理
+			if (ObjectType.IG_IYI == objectType)
+			{
+				// Only the IG path fills buttonList. For PG and TextST it stays empty, so no
+				// buttons are added to bcInfoList.
+				result = IGEncode(objectType,objectID, isRebuildEnc);
+				if (result.IsResultSuccess)
+				{
+                    //	IGObjectListを取得
+					result = this.projectManager.GetIGObjectRefList(objectID, ref compObjectList, ref buttonList);
+				}
+			}
+			else if (ObjectType.PG_IPG == objectType)
+			{
+				result = PGEncode(objectType, objectID,null, isRebuildEnc);
+			}
+			else if (ObjectType.TEXTST_TIYI == objectType)
+			{
+				#region TextST 20060808追加
+				result = TextSTEncode(objectType, objectID);
+				#endregion
+			}
+			else
+			{
+				result.Code=(AuthAppResultCode)(-1);
+				return result;
+			}
+
+
+			if (result.IsResultSuccess)
+			{
+				// isReferenced is only ever raised here, never cleared. The caller's initial value
+				// is kept when the asset is unreferenced.
+				if (this.projectManager.IsAssetReferenced(objectID))
+				{
+					isReferenced = true;
+				}
+					// Buttons are queued for rebuild whether or not the asset is referenced.
+					foreach (IAssetObject button in buttonList)
+					{
+						ObjectInfo objInfo = new ObjectInfo(button.ObjectType, button.ID);
+						bcInfoList.Add(objInfo);
+					}
+			}
+			return result;
+		}
+		#endregion
+		#region オブジェクトタイプ取得
+		/// <summary>
+		/// 扱える拡張子かどうかを判定する。
+		/// ファイルが存在しているかどうかは対象外。
+		/// </summary>
+		/// <param name="strPath">判定するファイルパス</param>
+		/// <returns>オブジェクトタイプ</returns>
+		private ObjectType GetObjectType(string strPath)
+		{
+			ObjectType type = ObjectType.UNKNOWN;
+
+			if (strPath == null)
+				return type;
+
+			// The extension is lowercased first, so a match requires each constant to be
+			// lowercase. An unknown or missing extension gives UNKNOWN.
+			string strExt = Path.GetExtension(strPath);
+			strExt = strExt.ToLower();
+			switch (strExt)
+			{
+				case QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION:
+					type =  ObjectType.IG_IYI;
+					break;
+				case QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION:
+					type =  ObjectType.PG_IPG;
+					break;
+				case QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION:
+					type =  ObjectType.TEXTST_TIYI;
+					break;
+				case QuareTor.Common.Constants.FileSystem.PNG_FILE_EXTENSION:
+				case QuareTor.Common.Constants.FileSystem.TIFF_FILE_EXTENSION:
+				case QuareTor.Common.Constants.FileSystem.TIF_FILE_EXTENSION:
+					type =  ObjectType.PICT_PICTURE;
+					break;
+				case QuareTor.Common.Constants.FileSystem.OTF_FILE_EXTENSION:
+					type =  ObjectType.FONT_OTF;
+					break;
+				case QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION:
+					type =  ObjectType.SOUND_FILE;
+					break;
+				case QuareTor.Common.Constants.FileSystem.JAR_FILE_EXTENSION:
+					type =  ObjectType.XLET_FILE;
+					break;
+				default:
+					type = ObjectType.UNKNOWN;
+					break;
+			}
+
+			return type;
+		}
+		#endregion
+		#region ファイル拡張子チェック
+		/// <summary>
+		/// WAVEファイルかどうかを判定します。
+		/// </summary>
+		/// <param name="strPath">判定するファイルパス</param>
+		/// <returns>判定の結果</returns>
+		private bool IsWaveFile(string strPath)
+		{
+			string strExt = Path.GetExtension(strPath);
+			// Unlike GetObjectType, this comparison is case-sensitive.
+			if (QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION == strExt)
+				return true;
+			else
+				return false;
+		}
+		/// <summary>
+		/// DTSファイルかどうかを判定します。
+		/// </summary>
+		/// <param name="strPath">判定するファイルパス</param>
+		/// <returns>判定の結果</returns>
+		private bool IsRALMEDEX(string strPath)
+		{
+			string strExt = Path.GetExtension(strPath);
+			// Three extension forms count as RALMEDEX: the dotted form of _RALMEDEX_FILE_EXTENSION,
+			// RALMEDEX_FILE_EXTENSION as is, and ".opt".
+			if ("." + QuareTor.Common.Constants.FileSystem._RALMEDEX_FILE_EXTENSION == strExt ||
+				QuareTor.Common.Constants.FileSystem.RALMEDEX_FILE_EXTENSION == strExt ||
+				".opt" == strExt)
+				return true;
+			else
+				return false;
+		}
+		/// <summary>
+		/// DDPlusファイルかどうかを判定します。
+		/// </summary>
+		/// <param name="strPath">判定するファイルパス</param>
+		/// <returns>判定の結果</returns>
+		private bool IsDDPlus(string strPath)
+		{
+			string strExt = Path.GetExtension(strPath);
+			// Two forms count as DD+: the dotted _AC3_PLUS_FILE_EXTENSION and
+			// AC3_PLUS_FILE_EXTENSION as is.
+			if ("." + QuareTor.Common.Constants.FileSystem._AC3_PLUS_FILE_EXTENSION == strExt ||
+				QuareTor.Common.Constants.FileSystem.AC3_PLUS_FILE_EXTENSION == strExt)
+				return true;
+			else
+				return false;
+		}
+		#endregion
+		#region オブジェクトタイプ取得
+		private bool IsParentObjectTypeFolder(ObjectType objectType)
+		{
+			bool ret = true;
+
+			switch (objectType)
+			{
+				case ObjectType.VIDEO_GLOBE:
+				case ObjectType.AUDIO_GLOBE:
+				case ObjectType.PG_IPG:
+				case ObjectType.IG_IYI:
+				case ObjectType.TEXTST_TIYI:
+				case ObjectType.PICT_ICON:
+				case ObjectType.PICT_PICTURE:
+				case ObjectType.FONT_OTF:
+				case ObjectType.SOUND_FILE:
+				case ObjectType.XLET_FILE:
+					ret = true;
+					break;
+				default:
+					ret = false;
+					break;
+			}
+			return ret;
+		}
+		/// <summary>
+		/// グラフィックFileかどうかのチェック処理
+		/// </summary>
+		/// <param name="objectType"></param>
+		/// <returns></returns>
+		public bool IsGraphicElement(ObjectType objectType)
+		{
+			bool ret = true;
+
+			switch (objectType)
+			{
+				case ObjectType.IG_IYI:
+				case ObjectType.PG_IPG:
+				case ObjectType.TEXTST_TIYI:
+				case ObjectType.IG_BUTTON:
+				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.SP_ANI_11:
+				case ObjectType.SP_ANI_12:
+				case ObjectType.SP_ANI_13:
+				case ObjectType.SP_ANI_14:
+				case ObjectType.SP_ANI_21:
+				case ObjectType.SP_ANI_22:
+				case ObjectType.SP_ANI_31:
+				case ObjectType.IG_ICS:
+				case ObjectType.IG_CLIP:
+				case ObjectType.PG_WINDOW_DEF:
+				case ObjectType.PG_PALETTE_DEF:
+				case ObjectType.PG_OBJECT_DEF:
+				case ObjectType.PG_IPGOBJECT:
+				case ObjectType.PG_COMPOSITION_OBJECT:
+				case ObjectType.TEXTST_DIALOG_STYLE:
+				case ObjectType.TEXTST_REGION_STYLE:
+				case ObjectType.TEXTST_USER_CONTENTS:
+				case ObjectType.TEXTST_YUV_PALLET:
+				case ObjectType.TEXTST_SYNCHRONOUS_CTRL:
+				case ObjectType.IG_WINCOLOR:
+					ret = true;
+					break;
+				default:
+					ret = false;
+					break;
+			}
+			return ret;
+		}
+		/// <summary>
+		/// 更新チェックが必要なアセットかどうかを判定します。
+		/// </summary>
+		/// <param name="objectType">オブジェクトタイプ</param>
+		/// <returns>判定結果</returns>
+		private bool IsObjectUpdateCheckAsset(ObjectType objectType)
+		{
+			bool ret = true;
+
+			switch (objectType)
+			{
+				case ObjectType.VIDEO_GLOBE:
+				case ObjectType.AUDIO_GLOBE:
+				case ObjectType.PG_IPG:
+				case ObjectType.IG_IYI:
+				case ObjectType.PICT_PICTURE:
+				case ObjectType.FONT_OTF:
+				case ObjectType.SOUND_FILE:
+				case ObjectType.IG_BUTTON:
+				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.IG_WINCOLOR:
+					ret = true;
+					break;
+				default:
+					ret = false;
+					break;
+			}
+			return ret;
+		}
+		/// <summary>
+		/// MUIファイルが必要なオブジェクトかどうかを判定します。
+		/// </summary>
+		/// <param name="objectType">オブジェクトタイプ</param>
+		/// <returns>判定結果</returns>
+		private bool IsObjectTypeNecessaryMuiFile(ObjectType objectType)
+		{
+			bool ret = true;
+
+			switch (objectType)
+			{
+				case ObjectType.VIDEO_GLOBE:
+				case ObjectType.AUDIO_GLOBE:
+				case ObjectType.PG_IPG:
+				case ObjectType.IG_IYI:
+				case ObjectType.TEXTST_TIYI:
+					ret = true;
+					break;
+				default:
+					ret = false;
+					break;
+			}
+			return ret;
+		}
+		/// <summary>
+		/// Bd 規格チェックが必要なオブジェクトかどうかを判定します。
+		/// </summary>
+		/// <param name="objectType">オブジェクトタイプ</param>
+		/// <returns>判定結果</returns>
+		private bool IsBdSpecCheckAsset(ObjectType objectType)
+		{
+			bool ret = true;
+
+			switch (objectType)
+			{
+				case ObjectType.VIDEO_GLOBE:
+				case ObjectType.AUDIO_GLOBE:
+				case ObjectType.PICT_PICTURE:
+				case ObjectType.FONT_OTF:
+				case ObjectType.SOUND_FILE:
+					ret = true;
+					break;
+				// These types are listed to make the exclusion explicit. They give the same result
+				// as the default branch.
+				case ObjectType.PG_IPG:
+				case ObjectType.TEXTST_TIYI:
+				case ObjectType.PICT_ICON:
+					ret = false;
+					break;
+				default:
+					ret = false;
+					break;
+			}
+			return ret;
+		}
+		/// <summary>
+		/// BDANAYLYZECLASSを取得する。
+		/// null=>出て行く
+		/// </summary>
+		/// <param name="codingType">オブジェクトタイプ</param>
+		/// <param name="assetClass">アセットオブジェクト</param>
+		/// <param name="bdAnalyzeClassList">BdAnalyzeクラスのリスト</param>
+		private void GetBdAnalyzeClass(oAsset.CodingType codingType, object assetClass, ref ArrayList bdAnalyzeClassList)
+		{
+			IBdAnalyze bdAnalizeClass = null;
+			IBdAnalyze bdAnalizeClassForSecondary = null;
+
+			// Anything that is not an AbstractAsset leaves the list unchanged.
+			if (!(assetClass is oAsset.AbstractAsset))
+			{
+				return;
+			}
+			switch (codingType)
+			{
+				case oAsset.CodingType.MPEG2:
+					if (!(assetClass is oAsset.VideoAsset))
+					{
+						return;
+					}
+					oAsset.VideoAsset video = (oAsset.VideoAsset)assetClass;
+					// An MPEG2 video without a MUI file gets no analyzers at all, not even the
+					// secondary one.
+					if (video.MUIFile == null)
+					{
+						return;
+					}
+					bdAnalizeClass = new BdMpeg2Analyze(video.MUIFile);
+					bdAnalizeClassForSecondary = new BdMpeg2ForSecondaryAnalyze();
+					break;
+
+				case oAsset.CodingType.AVC:
+					bdAnalizeClass = new BdMpeg4AVCAnalyze();
+					bdAnalizeClassForSecondary = new BdMpeg4AVCForSecondaryAnalyze();
+					break;
+
+				case oAsset.CodingType.VC1:
+					bdAnalizeClass = new BdVC1Analyze();
+					bdAnalizeClassForSecondary = new BdVC1ForSecondaryAnalyze();
+					break;
+
+				case oAsset.CodingType.LPCM:
+					if (!(assetClass is oAsset.AudioWave))
+					{
+						return;
+					}
+					oAsset.AudioWave wave = (oAsset.AudioWave)assetClass;
+					// LPCM analysis needs the MUI file next to the ES file. If no such path is
+					// found, nothing is added.
+					string wavePath = GetFilePath(wave.EsFilePath, QuareTor.Common.Constants.FileSystem.MUI_FILE_EXTENSION);
+					if (wavePath == null)
+					{
+						return;
+					}
+					bdAnalizeClass = new BdWaveAnalyze(wavePath);
+					break;
+
+				case oAsset.CodingType.AC3:
+					bdAnalizeClass = new BdAc3Analyze();
+					break;
+
+				case oAsset.CodingType.RALMEDEX:
+					bdAnalizeClass = new BdRalmedexAnalyze();
+					break;
+
+				case oAsset.CodingType.ODS:
+				case oAsset.CodingType.IMAGE_PRIMARY:
+					bdAnalizeClass = new BdStillImageAnalyze();
+					break;
+
+				case oAsset.CodingType.OTF:
+					bdAnalizeClass = new BdFontAnalyze();
+					break;
+
+				case oAsset.CodingType.SOUNDWAVE:
+					bdAnalizeClass = new BdSoundWaveAnalyze();
+					break;
+
+				case oAsset.CodingType.DDPLUS:
+					bdAnalizeClass = new BdDDPlusForPrimaryAnalyze();
+					break;
+
+				case oAsset.CodingType.DDPLUS_SECONDARY:
+					bdAnalizeClass = new BdDDPlusForSecondaryAnalyze();
+					break;
+					
+				case oAsset.CodingType.DOLBYLOSSLESS:
+					bdAnalizeClass = new BdDolbyLosslessAnalyze();
+					break;
+
+                case oAsset.CodingType.DTSHD:
+					bdAnalizeClass = new BdDTSHDForPrimaryAnalyze();
+					break;
+
+				case oAsset.CodingType.DTSHD_LBR_SECONDARY:
+					bdAnalizeClass = new BdDTSHDLBRForSecondaryAnalyze();					
+					break;
+
+				case oAsset.CodingType.JAR:
+					bdAnalizeClass = new BdJarAnalyze();
+					break;
+			}
+			// Video codings add a primary and a secondary analyzer, in that order. Other listed
+			// codings add one, and unlisted codings add none.
+			if (bdAnalizeClass != null)
+			{
+				bdAnalyzeClassList.Add(bdAnalizeClass);
+			}
+			if (bdAnalizeClassForSecondary != null)
+			{
+				bdAnalyzeClassList.Add(bdAnalizeClassForSecondary);
+			}
+		}
+
+		#endregion
+		#endregion
+	}
+
+}

@@ -1,0 +1,13 @@
+namespace QuareTor.Xml.BDCMFMaker {
+    using System.Xml.Serialization;
+    
+    
+    /// <remarks/>
+    [System.SerializableAttribute()]
+    public enum extDiscTypeGeneralType {
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlEnumAttribute("BD-ROM")]
+        BDROM,
+    }
+}

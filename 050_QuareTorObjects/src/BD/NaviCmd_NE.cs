@@ -1,0 +1,45 @@
+using System;
+
+namespace QuareTor.Objects.BD
+{
+	/// <summary>
+	/// NaviCmdÌ§¸Ä°
+	/// Opcode: 0x80004003
+	/// </summary>
+	[Serializable]
+	public class NaviCmd_NE : NaviCmd
+	{
+		/// <summary>
+		/// Name used as this command's opcode string.
+		/// </summary>
+		private const string NAVICMD_STRING	= "NE";
+
+		public NaviCmd_NE( OperationCode opeCode, string naviCmd_string )
+			: base( NaviCmdType.NE, opeCode )
+		{
+			this.SetOperand( naviCmd_string );
+
+			m_opecode_string	= NAVICMD_STRING;
+		}
+
+		/// <summary>
+		/// NaviCmd_NEï¿½Rï¿½ï¿½ï¿½Xï¿½gï¿½ï¿½ï¿½Nï¿½^
+		/// </summary>
+		/// <param name="operand1"></param>
+		/// <param name="operand2"></param>
+		public NaviCmd_NE( NaviCmdOperand operand1, NaviCmdOperand operand2 )
+			: base( NaviCmdType.NE, null )
+		{
+			m_opeCode.operandCount		= 2;
+			m_opeCode.commandGroup		= CommandGroup.Compare;
+			m_opeCode.commandSubGroup	= CommandSubGroup.Reserved;
+
+			this.SetOperand( 0, operand1 );
+			this.SetOperand( 1, operand2 );
+
+			m_opeCode.compareOption		= CompareOption.NE;
+
+			m_opecode_string			= NAVICMD_STRING;
+		}
+	}
+}
