@@ -2023,10 +2023,10 @@ namespace QuareTor.Resource
 
         #region Constructor メッセージリソースファイルを読み込んで初期化します
         /// <summary>
-        /// Loads messages from "error.resources" through the base class. Every lookup in this class
+        /// Loads messages from "error.resources" in the resource folder through the base class. Every lookup in this class
         /// reads from that file.
         /// </summary>
-        public ErrorResource() : base(m_errorResFileName)
+        public ErrorResource() : base(QuareTor.Environment.AppEnv.ResourceFolderPath, m_errorResFileName)
 		{
 		}
 		#endregion

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Drawing;
 
 using QuareTor.UI.Common;
-using QuareTor.UI.Common.Fonts;
-using QuareTor.UI.Common.Controls;
 
 using QuareTor.Environment;
 using QuareTor.Resource;

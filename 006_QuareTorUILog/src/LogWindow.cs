@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 
 using QuareTor.UI.Common;
-using QuareTor.UI.Common.Controls;
 using QuareTor.UI.Common.Commands;
 using QuareTor.Resource;
 using QuareTor.Environment;
@@ -251,32 +250,32 @@ namespace QuareTor.UI.Log
         [CommandQueryStateMethod("Edit.Undo")]
         private CommandState CheckUndo()
         {
-            return CommandState.Enabled;
+            return CommandState.Normal;
         }
 
         [CommandQueryStateMethod("Edit.Redo")]
         private CommandState CheckRedo()
         {
-            return CommandState.Enabled;
+            return CommandState.Normal;
         }
 
         [CommandQueryStateMethod("Edit.Cut")]
         [CommandQueryStateMethod("Edit.Copy")]
         private CommandState CheckSelection()
         {
-            return CommandState.Enabled;
+            return CommandState.Normal;
         }
 
         [CommandQueryStateMethod("Edit.Paste")]
         private CommandState CheckPaste()
         {
-            return CommandState.Enabled;
+            return CommandState.Normal;
         }
 
         [CommandQueryStateMethod("Edit.Delete")]
         private CommandState CheckDelete()
         {
-            return CommandState.Enabled;
+            return CommandState.Normal;
         }
 
         /// <summary>

@@ -60,7 +60,7 @@ namespace QuareTor.UI.Common.Commands
 				if (result is bool)
 				{
 					// A bool answer maps true to Enabled and false to Disabled.
-					state = (((bool)result) ? CommandState.Enabled : CommandState.Disabled);
+					state = (((bool)result) ? CommandState.Normal : CommandState.Inactive);
 					return;
 				}
 			}

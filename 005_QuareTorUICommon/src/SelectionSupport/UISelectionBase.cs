@@ -89,13 +89,13 @@ namespace QuareTor.UI.Common.SelectionSupport
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add
 			{
-				EH_SelectionChanged = (QuareTor.UI.Common.SelectionSupport.UISelectionEventHandler)System.Delegate.Combine(EH_SelectionChanged, value);
+				EH_SelectionChanged = (QuareTor.UI.Common.UISelectionEventHandler)System.Delegate.Combine(EH_SelectionChanged, value);
 			}
 
 			[System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove
 			{
-				EH_SelectionChanged = (QuareTor.UI.Common.SelectionSupport.UISelectionEventHandler)System.Delegate.Remove(EH_SelectionChanged, value);
+				EH_SelectionChanged = (QuareTor.UI.Common.UISelectionEventHandler)System.Delegate.Remove(EH_SelectionChanged, value);
 			}
 		}
 		#endregion //Events
