@@ -44,7 +44,7 @@ namespace QuareTor.Database
 		/// Starts with every set-flag false; until a setter runs, the matching getter returns the
 		/// type default (0).
 		/// </summary>
-		public DbButton() : base((byte)DbAssetSubordinateType.Button)
+		public DbButton() : base((byte)DbDataObjectType.BO)
 		{
 			// Each Is...Flg below reports whether its setter has run, which tells a stored 0 apart
 			// from a value never set.

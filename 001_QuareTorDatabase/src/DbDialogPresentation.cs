@@ -54,7 +54,7 @@ namespace QuareTor.Database
 		/// <summary>
 		/// The region list starts empty, never null; background colour starts null and has no flag.
 		/// </summary>
-		public DbDialogPresentation() : base((byte)DbAssetSubordinateType.DialogPresentation)
+		public DbDialogPresentation() : base((byte)DbDataObjectType.DIALOG_PRESENTATION)
 		{
 			//メンバの初期化
 			m_dialogRegionIdList = new ArrayList();

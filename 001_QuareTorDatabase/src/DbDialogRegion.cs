@@ -45,7 +45,7 @@ namespace QuareTor.Database
 		/// Both bools start false, so the set-flags are needed to tell an explicit false from
 		/// unset.
 		/// </summary>
-		public DbDialogRegion() : base((byte)DbAssetSubordinateType.DialogRegion)
+		public DbDialogRegion() : base((byte)DbDataObjectType.DIALOG_REGION)
 		{
 			//メンバの初期化
 			m_continuousPresentFlagFlg = false;

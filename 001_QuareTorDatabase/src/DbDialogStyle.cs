@@ -39,7 +39,7 @@ namespace QuareTor.Database
 		/// The region list starts empty, never null; there is no flag for it, and an empty list
 		/// means none.
 		/// </summary>
-		public DbDialogStyle() : base((byte)DbAssetSubordinateType.DialogStyle)
+		public DbDialogStyle() : base((byte)DbDataObjectType.DIALOG_STYLE)
 		{
 			//メンバの初期化
 			this.m_playerStyleFlagFlg = false;

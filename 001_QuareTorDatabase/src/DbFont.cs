@@ -18,7 +18,7 @@ namespace QuareTor.Database
 		/// <summary>
 		/// The encode type is always Font_OpenType for this class.
 		/// </summary>
-		public DbFont() : base( DbAssetType.AssetType_Font, DbEncodeType.Font_OpenType )
+		public DbFont() : base( (byte)DbDataObjectType.FONT, DbEncodeType.Font_OpenType )
 		{
 			m_fontFileNameIdFlg = false;
 		}

@@ -15,7 +15,7 @@ namespace QuareTor.Database
         private ArrayList m_loopPiPMetadataBlockHeader;
         
         public DbPiPMetadataBlock()
-            : base((Int32)LdDefs.PLSubordinateBlockType.PIP_METADATA_BLOCK)
+            : base((byte)DbDataObjectType.PIP_METADATA)
         {            
             m_loopPiPMetadataBlockHeader = new ArrayList();            
         }

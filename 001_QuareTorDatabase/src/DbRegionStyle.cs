@@ -53,7 +53,7 @@ namespace QuareTor.Database
 		/// <summary>
 		/// Only the ID and line space have flags; region, text box and font stay null until set.
 		/// </summary>
-		public DbRegionStyle() : base((byte)DbAssetSubordinateType.RegionStyle)
+		public DbRegionStyle() : base((byte)DbDataObjectType.REGION_STYLE)
 		{
 			//メンバの初期化
 			this.m_regionStyleIdFlg = false;

@@ -24,7 +24,7 @@ namespace QuareTor.Database
 		/// <summary>
 		/// The text stays null until SetTextData runs.
 		/// </summary>
-		public DbRegionSubtitle() : base((byte)DbAssetSubordinateType.RegionSubtitle)
+		public DbRegionSubtitle() : base((byte)DbDataObjectType.REGION_SUBTITLE)
 		{
 			//メンバの初期化
             this.m_textDataFlg = false;

@@ -32,7 +32,7 @@ namespace QuareTor.Database
 		/// Every sound field starts unset with a false flag; getters return 0 until the matching
 		/// setter is called.
 		/// </summary>
-		public DbSound(DbEncodeType encode) : base( DbAssetType.AssetType_Sound, encode )
+		public DbSound(DbEncodeType encode) : base( (byte)DbDataObjectType.SOUND, encode )
 		{
 			m_channelFlg = false;
 			m_samplingRateFlg = false;

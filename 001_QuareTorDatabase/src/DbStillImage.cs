@@ -18,7 +18,7 @@ namespace QuareTor.Database
 		#endregion
 
 		#region コンストラクタ、デストラクタ
-		public DbStillImage(DbEncodeType encode) : base( DbAssetType.AssetType_StillImage, encode )
+		public DbStillImage(DbEncodeType encode) : base( (byte)DbDataObjectType.STILL_IMAGE, encode )
 		{
 			m_imageWidthFlg = false;
 			m_imageHeightFlg = false;

@@ -198,7 +198,7 @@ namespace QuareTor.Database
         /// parser changes one of them.
         /// </summary>
         public DbUoMaskTable()
-            : base((Int32)LdDefs.PLSubordinateBlockType.UO_MASK_TABLE)
+            : base((byte)DbDataObjectType.UO_MASK_TABLE)
         {
             // ALL_PERMITTED is zero, so this matches the default value of the field. The value
             // flag stays false, so IsUoMaskTableValueFlag reports that no value has been supplied

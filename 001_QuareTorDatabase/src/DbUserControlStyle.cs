@@ -23,7 +23,7 @@ namespace QuareTor.Database
 		/// <summary>
 		/// The object fields start null, and the getters return null until their setters run.
 		/// </summary>
-		public DbUserControlStyle() : base((byte)DbAssetSubordinateType.UserControlStyle)
+		public DbUserControlStyle() : base((byte)DbDataObjectType.USER_CONTROL_STYLE)
 		{
 			this.m_userStyleIdFlg = false;
 		}

@@ -92,7 +92,7 @@ namespace QuareTor.Database {
 		/// コンストラクタ(エンコードタイプ)
 		/// </summary>
 		/// <param name="dbEncodeType">アセットタイプ</param>
-		public DbVideo(DbEncodeType dbEncodeType) : base(DbAssetType.Video, dbEncodeType) {
+		public DbVideo(DbEncodeType dbEncodeType) : base((byte)DbDataObjectType.VIDEO, dbEncodeType) {
 			// The reference fields start as null and mean not set. Getters hand back null until a
 			// setter stores a value.
 			dataStartTime				= null;

@@ -1,8 +1,6 @@
 using System;
 using QuareTor.Common;
-using QuareTor.Common.Error.PrismStudioBDAuthor;
 using QuareTor.Resource;
-using QuareTor.Resource.Ncs;
 
 namespace QuareTor.Database
 {

@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml;
 using System.Collections;
 using QuareTor.Common;
-using QuareTor.Database.Constants;
 using QuareTor.Database.DataSet;
 
 namespace QuareTor.Database {
@@ -759,13 +758,13 @@ namespace QuareTor.Database {
                     if(string.Equals(reader.Name, "Hours")) {
                         // XmlConvert throws FormatException on text that is not an integer, so a
                         // bad Hours value aborts the read.
-                        timecode.SetHour(XmlConvert.ToInt32(this.InternalReadElementString(reader)));
+                        timecode.SetHour(XmlConvert.ToInt32(InternalReadElementString(reader)));
                     } else if(string.Equals(reader.Name, "Minutes")) {
-                        timecode.SetMinute(XmlConvert.ToInt32(this.InternalReadElementString(reader)));
+                        timecode.SetMinute(XmlConvert.ToInt32(InternalReadElementString(reader)));
                     } else if(string.Equals(reader.Name, "Seconds")) {
-                        timecode.SetSecond(XmlConvert.ToInt32(this.InternalReadElementString(reader)));
+                        timecode.SetSecond(XmlConvert.ToInt32(InternalReadElementString(reader)));
                     } else if(string.Equals(reader.Name, "Frames")) {
-                        timecode.SetFrame(XmlConvert.ToInt32(this.InternalReadElementString(reader)));
+                        timecode.SetFrame(XmlConvert.ToInt32(InternalReadElementString(reader)));
                     } else {
                         // Unknown timecode children are skipped together with their subtree.
                         reader.Skip();

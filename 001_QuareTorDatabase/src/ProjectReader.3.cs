@@ -2,8 +2,6 @@ using System;
 using System.Xml;
 using System.Collections;
 
-using QuareTor.Library.ProjectBase;
-using QuareTor.BD.Common.Data;
 using QuareTor.Resource;
 using QuareTor.Common.Error;
 using QuareTor.Database.DataSet;

@@ -234,23 +234,23 @@ namespace QuareTor.Database
 						{
 							if (string.Equals(reader.Name, "EntryID"))
 							{
-								yuvPalette.SetEntryId(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+								yuvPalette.SetEntryId(XmlConvert.ToByte(InternalReadElementString(reader)));
 							}
 							else if (string.Equals(reader.Name, "Y"))
 							{
-								yuvPalette.SetY(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+								yuvPalette.SetY(XmlConvert.ToByte(InternalReadElementString(reader)));
 							}
 							else if (string.Equals(reader.Name, "Cr"))
 							{
-								yuvPalette.SetCr(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+								yuvPalette.SetCr(XmlConvert.ToByte(InternalReadElementString(reader)));
 							}
 							else if (string.Equals(reader.Name, "Cb"))
 							{
-								yuvPalette.SetCb(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+								yuvPalette.SetCb(XmlConvert.ToByte(InternalReadElementString(reader)));
 							}
 							else if (string.Equals(reader.Name, "T"))
 							{
-								yuvPalette.SetT(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+								yuvPalette.SetT(XmlConvert.ToByte(InternalReadElementString(reader)));
 							}
 							else
 							{
@@ -581,7 +581,7 @@ namespace QuareTor.Database
 					if (string.Equals(reader.Name, "SoundIDRef"))
 					{
 						// SoundIDRef is parsed as Int64 and throws on non-numeric text.
-						buttonStateInfo.SetSoundIdRef(XmlConvert.ToInt64(this.InternalReadElementString(reader)));
+						buttonStateInfo.SetSoundIdRef(XmlConvert.ToInt64(InternalReadElementString(reader)));
 					}
 					else if (string.Equals(reader.Name, "ObjectDataIDList"))
 					{
@@ -597,7 +597,7 @@ namespace QuareTor.Database
 					else if (string.Equals(reader.Name, "RepeatFlag"))
 					{
 						// RepeatFlag must fit in a byte.
-						buttonStateInfo.SetRepeatFlag(XmlConvert.ToByte(this.InternalReadElementString(reader)));
+						buttonStateInfo.SetRepeatFlag(XmlConvert.ToByte(InternalReadElementString(reader)));
 					}
 					else
 					{

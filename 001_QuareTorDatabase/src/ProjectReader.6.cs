@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml;
 using QuareTor.Common;
 using QuareTor.Database.DataSet;
-using QuareTor.Library.ExtentionLib;
 
 namespace QuareTor.Database
 {

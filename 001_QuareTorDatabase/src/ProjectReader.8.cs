@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using QuareTor.Database.DataSet;
-using QuareTor.Common.NativeLog;
 using System.Collections;
 
 namespace QuareTor.Database

@@ -1,11 +1,8 @@
 using System;
 using System.Xml;
 using System.Collections;
-using QuareTor.Resource.String;
-using QuareTor.Strings;
 using QuareTor.Database.DataSet;
 using QuareTor.Common.Error;
-using QuareTor.Error;
 
 namespace QuareTor.Database{
 	/// <summary>このクラスはアプリケーションファイルを読み込むためのクラスです。</summary>
@@ -36,7 +33,7 @@ namespace QuareTor.Database{
 							&& String.Equals(reader.Name, "operation_code")){ // 処理コード
 						// Only operation_code is taken. Any other child, including text or
 						// comments, is skipped so unknown content never stops the read.
-						cmd.SetOperationCode(this.InternalReadElementString(reader));
+						cmd.SetOperationCode(InternalReadElementString(reader));
 					}
 					else{
 						reader.Skip();
@@ -95,12 +92,12 @@ namespace QuareTor.Database{
 				while (reader.MoveToContent() != XmlNodeType.EndElement){
 					if (reader.NodeType == XmlNodeType.Element){
 						if (String.Equals(reader.Name, "Name")){
-							labelInfo.SetName(this.InternalReadElementString(reader));
+							labelInfo.SetName(InternalReadElementString(reader));
 						}
 						else if (String.Equals(reader.Name, "CommandID")){
 							// XmlConvert.ToInt32 throws on text that is not a valid integer or is
 							// out of Int32 range, and that exception leaves this method.
-							labelInfo.SetCommandId(XmlConvert.ToInt32(this.InternalReadElementString(reader)));
+							labelInfo.SetCommandId(XmlConvert.ToInt32(InternalReadElementString(reader)));
 						}
 						else{
 							reader.Skip();
@@ -253,7 +250,7 @@ namespace QuareTor.Database{
 				while (reader.MoveToContent() != XmlNodeType.EndElement){
 					if (reader.NodeType == XmlNodeType.Element
 							&& String.Equals(reader.Name, "Volume_ID")){
-						volumeInfo.SetVolumeId(this.InternalReadElementString(reader));
+						volumeInfo.SetVolumeId(InternalReadElementString(reader));
 					}
 					else{
 						reader.Skip();
@@ -337,10 +334,10 @@ namespace QuareTor.Database{
 				while (reader.MoveToContent() != XmlNodeType.EndElement){
 					if (reader.NodeType == XmlNodeType.Element){
 						if (String.Equals(reader.Name, "Filename")){
-							fileEntry.SetFilename(this.InternalReadElementString(reader));
+							fileEntry.SetFilename(InternalReadElementString(reader));
 						}
 						else if (String.Equals(reader.Name, "Sourcepath")){
-							fileEntry.SetSourcepath(this.InternalReadElementString(reader));
+							fileEntry.SetSourcepath(InternalReadElementString(reader));
 							//フォーマットから個別化へファイルパスコンバート
 							if (fileEntry.GetSourcepath() != null) {
 								fileEntry.SetSourcepath(ConvertPath(fileEntry.GetSourcepath()));
@@ -348,16 +345,16 @@ namespace QuareTor.Database{
 						}
 						else if (String.Equals(reader.Name, "is_dir")){
 							// Boolean children take true, false, 1 or 0. Any other text throws.
-							fileEntry.SetIsDir(XmlConvert.ToBoolean(this.InternalReadElementString(reader)));
+							fileEntry.SetIsDir(XmlConvert.ToBoolean(InternalReadElementString(reader)));
 						}
 						else if (String.Equals(reader.Name, "is_user")){
-							fileEntry.SetIsUser(XmlConvert.ToBoolean(this.InternalReadElementString(reader)));
+							fileEntry.SetIsUser(XmlConvert.ToBoolean(InternalReadElementString(reader)));
 						}
 						else if (String.Equals(reader.Name, "BindingUnitName")){
-							fileEntry.SetBindingUnitName(this.InternalReadElementString(reader));
+							fileEntry.SetBindingUnitName(InternalReadElementString(reader));
 						}
 						else if (String.Equals(reader.Name, "is_disc")){
-							fileEntry.SetIsDisc(XmlConvert.ToBoolean(this.InternalReadElementString(reader)));
+							fileEntry.SetIsDisc(XmlConvert.ToBoolean(InternalReadElementString(reader)));
 						}
 						else{
 							reader.Skip();
@@ -570,7 +567,7 @@ namespace QuareTor.Database{
 							&& String.Equals(reader.Name, "File_ID")){
 						// Each File_ID child appends one ID. Duplicates are appended as they
 						// appear.
-						groupUnit.SetFileIdList(XmlConvert.ToUInt32(this.InternalReadElementString(reader)));
+						groupUnit.SetFileIdList(XmlConvert.ToUInt32(InternalReadElementString(reader)));
 					}
 					else{
 						reader.Skip();
@@ -636,7 +633,7 @@ namespace QuareTor.Database{
 				while (reader.MoveToContent() != XmlNodeType.EndElement){
 					if (reader.NodeType == XmlNodeType.Element
 							&& String.Equals(reader.Name, "Contents_File_ID")){
-						titleContents.SetContentsFileId(XmlConvert.ToUInt32(this.InternalReadElementString(reader)));
+						titleContents.SetContentsFileId(XmlConvert.ToUInt32(InternalReadElementString(reader)));
 					}
 					else{
 						reader.Skip();
@@ -667,7 +664,7 @@ namespace QuareTor.Database{
 							&& String.Equals(reader.Name, "PlayList_File_ID")){
 						// Each PlayList_File_ID is added in file order. An empty
 						// Progressive_PlayList stores nothing.
-						progressivePlayList.SetPlayListFileId(XmlConvert.ToUInt32(this.InternalReadElementString(reader)));
+						progressivePlayList.SetPlayListFileId(XmlConvert.ToUInt32(InternalReadElementString(reader)));
 					}
 					else{
 						reader.Skip();
@@ -749,7 +746,7 @@ namespace QuareTor.Database{
 									&& String.Equals(reader.Name, "mirror_before_File_ID")){
 								// If mirror_before_File_ID appears more than once, the last value
 								// set remains.
-								layerInfo.SetMirrorBeforeFileId(XmlConvert.ToUInt32(this.InternalReadElementString(reader)));
+								layerInfo.SetMirrorBeforeFileId(XmlConvert.ToUInt32(InternalReadElementString(reader)));
 							}
 							else{
 								reader.Skip();

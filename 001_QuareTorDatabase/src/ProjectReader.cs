@@ -360,7 +360,6 @@ namespace QuareTor.Database
         }
 
         //文件读取处理事件定义
-        public delegate void ProcessingHandler(Int32 precendage);
         public event ProcessingHandler m_processingEvent;
 
 		public void SendProcessingEvent(Int32 percentage)

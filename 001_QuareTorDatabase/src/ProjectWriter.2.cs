@@ -938,7 +938,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("IGEpoch_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.IG_EPOCH);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.IG_EPOCH });
             foreach (long assetId in assetIdList)
             {
                 WriteIGEpoch(writer, assetId);
@@ -950,7 +950,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("PGEpoch_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.PG_EPOCH);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.PG_EPOCH });
             foreach (long assetId in assetIdList)
             {
                 WritePGEpoch(writer, assetId);
@@ -962,7 +962,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("IGDisplaySet_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.IG_DISPLAY_SET);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.IG_DISPLAY_SET });
             foreach (long assetId in assetIdList)
             {
                 WriteIGDisplaySet(writer, assetId);
@@ -974,7 +974,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("PGDisplaySet_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.PG_DISPLAY_SET);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.PG_DISPLAY_SET });
             foreach (long assetId in assetIdList)
             {
                 WritePGDisplaySet(writer, assetId);
@@ -986,7 +986,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("IGPage_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.IG_PAGE);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.IG_PAGE });
             foreach (long assetId in assetIdList)
             {
                 WriteIGPage(writer, assetId);
@@ -998,7 +998,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("PGPage_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.PG_PAGE);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.PG_PAGE });
             foreach (long assetId in assetIdList)
             {
                 WritePGPage(writer, assetId);
@@ -1010,7 +1010,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("EffectSequence_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.EFFECT_SEQUENCE);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.EFFECT_SEQUENCE });
             foreach (long assetId in assetIdList)
             {
                 WriteEffectSequence(writer, assetId);
@@ -1022,7 +1022,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("Window_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.WINDOW);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.WINDOW });
             foreach (long assetId in assetIdList)
             {
                 WriteWindow(writer, assetId);
@@ -1034,7 +1034,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("Effect_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.EFFECT);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.EFFECT });
             foreach (long assetId in assetIdList)
             {
                 WriteEffect(writer, assetId);
@@ -1046,7 +1046,7 @@ namespace QuareTor.Database
         {
             writer.WriteStartElement("Composition_Block");
             ArrayList assetIdList;
-            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(DbDataObjectType.COMPOSITION_OBJECT);
+            assetIdList = m_dataSetAccessor.GetAssetIdListByDbDataObjectTypes(new DbDataObjectType[] { DbDataObjectType.COMPOSITION_OBJECT });
             foreach (long assetId in assetIdList)
             {
                 WriteComposition(writer, assetId);

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Xml;
-using QuareTor.Library.Compositor.Ics;
 using QuareTor.Database.DataSet;
 
 namespace QuareTor.Database

@@ -554,7 +554,7 @@ namespace QuareTor.Database
 			{
 				// The group type decides the element name, Sequence_unit or Interleave_unit. Both
 				// write the same Group_ID attribute and the same File_ID children.
-				if (g_item.GetInterleaveGroupType() == (uint)GroupUnit.E_INTERLEAVEGROUPTYPE.INTERLEAVEGROUPTYPE_SEQ)
+				if (g_item.GetInterleaveGroupType() == (uint)InterleaveGroupType.Sequence)
 				{
 					writer.WriteStartElement("Sequence_unit");
 					writer.WriteAttributeString( "Group_ID",
@@ -566,7 +566,7 @@ namespace QuareTor.Database
 							System.Xml.XmlConvert.ToString(f_id) ); // <File_ID>%d</File_ID>
 					}
 				}
-				else if (g_item.GetInterleaveGroupType() == (uint)GroupUnit.E_INTERLEAVEGROUPTYPE.INTERLEAVEGROUPTYPE_INT)
+				else if (g_item.GetInterleaveGroupType() == (uint)InterleaveGroupType.Interleave)
 				{
 					writer.WriteStartElement("Interleave_unit");
 					writer.WriteAttributeString( "Group_ID",

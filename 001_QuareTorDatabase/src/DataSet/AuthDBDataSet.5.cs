@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Collections;
-using QuareTor.Library.AuthDB;
 
 namespace QuareTor.Database.DataSet
 {

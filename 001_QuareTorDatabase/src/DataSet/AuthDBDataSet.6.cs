@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 
-using QuareTor.Error;
 using QuareTor.Resource;
 
 namespace QuareTor.Database.DataSet {

@@ -4,7 +4,6 @@ using System.Data;
 using QuareTor.Database;
 
 using QuareTor.Resource;
-using QuareTor.Library.MuiConfig;
 
 
 namespace QuareTor.Database.DataSet

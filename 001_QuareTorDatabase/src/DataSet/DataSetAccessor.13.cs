@@ -3,9 +3,6 @@ using System.Data;
 using System.Collections;
 using QuareTor.Library;
 using QuareTor.Common.Error;
-using QuareTor.Library.Stream;
-using QuareTor.Library.VC1;
-using QuareTor.Library.Language;
 using QuareTor.Resource;
 
 namespace QuareTor.Database.DataSet

@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Data;
-using QuareTor.Common.Debug;
 using QuareTor.Common.Error;
 using QuareTor.Library.Mui;
-using QuareTor.Resource.Log;
 
 namespace QuareTor.Database.DataSet
 {

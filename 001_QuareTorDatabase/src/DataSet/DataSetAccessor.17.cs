@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using QuareTor.Database.DataObject;
 
 namespace QuareTor.Database.DataSet
 {
@@ -145,7 +144,7 @@ namespace QuareTor.Database.DataSet
             DataRow addRow = null;
 
             // ID,属性値で、既に登録されているかチェック
-            DataRow[] refPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefPlayItemInfoTable , "OwnerID" , clipInfoId);
+            ArrayList refPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefPlayItemInfoTable , "OwnerID" , clipInfoId);
             foreach(DataRow refPlayItemInfoRow in refPlayItemInfoRows) {
                 // Equals compares the boxed cell by type as well as value. For example,
                 // 5L.Equals((object)5) is false, so PlayListId and PlayItemId must be stored as
@@ -186,7 +185,7 @@ namespace QuareTor.Database.DataSet
             DataRow addRow = null;
 
             // ID,属性値で、既に登録されているかチェック
-            DataRow[] refSubPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefSubPlayItemInfoTable , "OwnerID" , clipInfoId);
+            ArrayList refSubPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefSubPlayItemInfoTable , "OwnerID" , clipInfoId);
             foreach(DataRow refSubPlayItemInfoRow in refSubPlayItemInfoRows) {
                 // Same type-sensitive matching as for play items. All three values must be stored
                 // as long.
@@ -224,7 +223,7 @@ namespace QuareTor.Database.DataSet
 
             DataRow targetRow = null;
             // 指定のClipInfoから指定のRefPlayItemInfoを削除
-            DataRow[] refPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefPlayItemInfoTable , "OwnerID" , clipInfoId);
+            ArrayList refPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefPlayItemInfoTable , "OwnerID" , clipInfoId);
             // Only the first row under this clip that matches the triple is removed. A duplicate
             // row with the same triple would remain.
             foreach(DataRow refPlayItemInfoRow in refPlayItemInfoRows) {
@@ -258,7 +257,7 @@ namespace QuareTor.Database.DataSet
 
             DataRow targetRow = null;
             // 指定のClipInfoから指定のRefSubPlayItemInfoを削除
-            DataRow[] refSubPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefSubPlayItemInfoTable , "OwnerID" , clipInfoId);
+            ArrayList refSubPlayItemInfoRows			=  SelectDataRows(m_dataSet.RefSubPlayItemInfoTable , "OwnerID" , clipInfoId);
             // Same first-match rule for sub play items: one matching row at most is removed per
             // call.
             foreach(DataRow refSubPlayItemInfoRow in refSubPlayItemInfoRows) {

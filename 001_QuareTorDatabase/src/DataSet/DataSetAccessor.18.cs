@@ -5,12 +5,8 @@ using System.Data;
 using QuareTor.Common;
 using QuareTor.Library;
 using QuareTor.Resource;
-using QuareTor.Error;
 using QuareTor.Library.Mui;
 
-using Database;
-using Database.EncodeInfo;
-using Database.VideoInfo;
 
 namespace QuareTor.Database.DataSet
 {

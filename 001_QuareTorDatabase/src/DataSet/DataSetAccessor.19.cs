@@ -3,8 +3,6 @@ using System.Data;
 using System.Collections;
 
 using QuareTor.Common.Error;
-using QuareTor.Resource.Error;
-using QuareTor.Database.Error;
 
 namespace QuareTor.Database.DataSet
 {

@@ -13,10 +13,8 @@ namespace QuareTor.Database.DataSet
     /// before each Add, so one table can gather results from several finders without a
     /// duplicate-key exception.
     /// </summary>
-    public class DataSetAccessor
+    public partial class DataSetAccessor
     {
-        private AuthDBDataSet m_dataSet;
-        private AuthDBFileRecordsDataSet m_fileRecordsDataSet;
 
         /// <summary>
         /// Returns the still images whose rows are not deleted, leaving out any whose virtual flag
@@ -194,7 +192,7 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetClipInfoIDsByRefAssetId(long refereceId, Hashtable idList)
         {
-            DataRow[] rowArray = this.SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId);
+            ArrayList rowArray = this.SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId);
             foreach (DataRow row in rowArray)
             {
                 DataRow rowClipInfo = null;
@@ -202,51 +200,51 @@ namespace QuareTor.Database.DataSet
                 // ClipStreamType is stored as long and cast to the enum. An unlisted value falls
                 // to default and adds nothing.
                 long clipStreamType = (long)row["ClipStreamType"];
-                switch ((DbClipStreamTypeValue)clipStreamType)
+                switch ((QuareTor.Objects.BD.ClipStreamType)clipStreamType)
                 {
-                    case DbClipStreamTypeValue.Video:
+                    case QuareTor.Objects.BD.ClipStreamType.Video:
                         rowStreamInfo = m_dataSet.VideoStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.VideoStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.PrimaryAudio:
+                    case QuareTor.Objects.BD.ClipStreamType.PrimaryAudio:
                         rowStreamInfo = m_dataSet.PrimaryAudioStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.PrimaryAudioStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.PG:
+                    case QuareTor.Objects.BD.ClipStreamType.PG:
                         rowStreamInfo = m_dataSet.PGStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.PGStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.IG:
+                    case QuareTor.Objects.BD.ClipStreamType.IG:
                         rowStreamInfo = m_dataSet.IGStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.IGStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.TextSt:
+                    case QuareTor.Objects.BD.ClipStreamType.TextST:
                         rowStreamInfo = m_dataSet.TextSTStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.TextSTStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.SecondaryAudio:
+                    case QuareTor.Objects.BD.ClipStreamType.SecondaryAudio:
                         rowStreamInfo = m_dataSet.SecondaryAudioStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
                             rowClipInfo = rowStreamInfo.GetParentRow(m_dataSet.SecondaryAudioStreamInfosToOwnerClipInfoRelation);
                         }
                         break;
-                    case DbClipStreamTypeValue.SecondaryVideo:
+                    case QuareTor.Objects.BD.ClipStreamType.SecondaryVideo:
                         rowStreamInfo = m_dataSet.SecondaryVideoStreamInfoTable.Rows.Find(row["StreamInfoID"]);
                         if (rowStreamInfo != null)
                         {
@@ -261,7 +259,7 @@ namespace QuareTor.Database.DataSet
                 // only.
                 if (rowClipInfo != null && !idList.ContainsKey(rowClipInfo["ID"]))
                 {
-                    idList.Add(rowClipInfo["ID"], QuareTor.Common.ObjectType.CLIP_INFO);
+                    idList.Add(rowClipInfo["ID"], QuareTor.Common.ObjectType.ClipInfo);
                 }
             }
         }
@@ -272,7 +270,7 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetButtonIDsByRefSoundId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.ButtonStateInfosTable, "SoundIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.ButtonStateInfosTable, "SoundIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 DataRow[] rowChildArray = row.GetChildRows(m_dataSet.SelectedStateInfoToButtonStateInfoRelation);
@@ -280,7 +278,7 @@ namespace QuareTor.Database.DataSet
                 {
                     if (!idList.ContainsKey(rowChild["ID"]))
                     {
-                        idList.Add(rowChild["ID"], QuareTor.Common.ObjectType.BO);
+                        idList.Add(rowChild["ID"], QuareTor.Common.ObjectType.IGButton);
                     }
                 }
                 rowChildArray = row.GetChildRows(m_dataSet.ActivatedStateInfoToButtonStateInfoRelation);
@@ -288,7 +286,7 @@ namespace QuareTor.Database.DataSet
                 {
                     if (!idList.ContainsKey(rowChild["ID"]))
                     {
-                        idList.Add(rowChild["ID"], QuareTor.Common.ObjectType.BO);
+                        idList.Add(rowChild["ID"], QuareTor.Common.ObjectType.IGButton);
                     }
                 }
             }
@@ -301,7 +299,7 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetBackColorRefIDsByRefVideoId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.BackColorInfosTable, "VideoRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.BackColorInfosTable, "VideoRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 long backColorInfoId = (long)row["ID"];
@@ -317,19 +315,19 @@ namespace QuareTor.Database.DataSet
                             idList.Add(row["ID"], QuareTor.Common.ObjectType.PG);
                             break;
                         case DbDataObjectType.PG_DISPLAY_SET:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.PG_DISPLAY_SET);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.PGDisplaySet);
                             break;
                         case DbDataObjectType.IG_PAGE:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IG_PAGE);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IGPage);
                             break;
                         case DbDataObjectType.TEXT_SUBTITLE:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TEXT_SUBTITLE);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TextST);
                             break;
                         case DbDataObjectType.EFFECT:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.EFFECT);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IGEffect);
                             break;
                         case DbDataObjectType.DIALOG_PRESENTATION:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.DIALOG_PRESENTATION);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TextSTDialogPresentation);
                             break;
                     }
                 }
@@ -342,15 +340,15 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetRegionStyleIDsByRefFontId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.FontInfosTable, "FontIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.FontInfosTable, "FontIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
-                DataRow[] styleRowArray = SelectDataRows(m_dataSet.RegionStylesTable, "FontInfoID", (long)row["FontInfoID"]);
+                ArrayList styleRowArray = SelectDataRows(m_dataSet.RegionStylesTable, "FontInfoID", (long)row["FontInfoID"]);
                 foreach (DataRow styleRow in styleRowArray)
                 {
                     if (!idList.ContainsKey(styleRow["ID"]))
                     {
-                        idList.Add(styleRow["ID"], QuareTor.Common.ObjectType.REGION_STYLE);
+                        idList.Add(styleRow["ID"], QuareTor.Common.ObjectType.TextSTRegionStyle);
                     }
                 }
             }
@@ -374,7 +372,7 @@ namespace QuareTor.Database.DataSet
                         row.RowState != DataRowState.Deleted && row["TextData"] != System.DBNull.Value)
                     {
                         byte[] textData = (byte[])row["TextData"];
-                        ULongList fontAssetIDList = QuareTor.Library.RegionSubTitleLib.GetFontAssetIDList(textData);
+                        ArrayList fontAssetIDList = QuareTor.Library.RegionSubTitleLib.GetFontAssetIDList(textData);
                         // A subtitle can list the same font more than once; ContainsKey keeps a
                         // single entry.
                         foreach (long id in fontAssetIDList)
@@ -383,7 +381,7 @@ namespace QuareTor.Database.DataSet
                             {
                                 if (!idList.ContainsKey(row["ID"]))
                                 {
-                                    idList.Add(row["ID"], QuareTor.Common.ObjectType.REGION_SUBTITLE);
+                                    idList.Add(row["ID"], QuareTor.Common.ObjectType.TextSTRegionSubtitle);
                                 }
                             }
                         }
@@ -397,12 +395,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetButtonIDsByRefStillImageId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.ObjectDatasTable, "ObjectDataIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.ObjectDatasTable, "ObjectDataIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["ID"]))
                 {
-                    idList.Add(row["ID"], QuareTor.Common.ObjectType.BO);
+                    idList.Add(row["ID"], QuareTor.Common.ObjectType.IGButton);
                 }
             }
         }
@@ -412,12 +410,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetCompositionObjectIDsByRefStillImageId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.CompositionsTable, "ObjectDataIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.CompositionsTable, "ObjectDataIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["ID"]))
                 {
-                    idList.Add(row["ID"], QuareTor.Common.ObjectType.COMPOSITION_OBJECT);
+                    idList.Add(row["ID"], QuareTor.Common.ObjectType.IGPGCompositionObject);
                 }
             }
         }
@@ -431,7 +429,7 @@ namespace QuareTor.Database.DataSet
         public void GetGraphicObjectIDsByRefStillImageId(long objectID, Hashtable idList)
         {
             ArrayList odsIdList = new ArrayList();
-            DataRow[] rowArray = SelectDataRows(m_dataSet.OdsesTable, "OrigImageID", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.OdsesTable, "OrigImageID", objectID);
             foreach (DataRow row in rowArray)
             {
                 // ArrayList.Contains uses Equals on the boxed values, so odsIdList holds boxed
@@ -456,7 +454,7 @@ namespace QuareTor.Database.DataSet
                         {
                             if (!idList.ContainsKey(row["ID"]))
                             {
-                                idList.Add(row["ID"], QuareTor.Common.ObjectType.COMPOSITION_OBJECT);
+                                idList.Add(row["ID"], QuareTor.Common.ObjectType.IGPGCompositionObject);
                             }
                         }
                     }
@@ -471,7 +469,7 @@ namespace QuareTor.Database.DataSet
                         {
                             if (!idList.ContainsKey(row["ID"]))
                             {
-                                idList.Add(row["ID"], QuareTor.Common.ObjectType.BO);
+                                idList.Add(row["ID"], QuareTor.Common.ObjectType.IGButton);
                             }
                         }
                     }
@@ -485,7 +483,7 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetBackColorRefIDsByRefStillImageId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.BackColorInfosTable, "ImageRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.BackColorInfosTable, "ImageRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 long backColorInfoId = (long)row["ID"];
@@ -501,19 +499,19 @@ namespace QuareTor.Database.DataSet
                             idList.Add(row["ID"], QuareTor.Common.ObjectType.PG);
                             break;
                         case DbDataObjectType.PG_DISPLAY_SET:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.PG_DISPLAY_SET);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.PGDisplaySet);
                             break;
                         case DbDataObjectType.IG_PAGE:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IG_PAGE);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IGPage);
                             break;
                         case DbDataObjectType.TEXT_SUBTITLE:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TEXT_SUBTITLE);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TextST);
                             break;
                         case DbDataObjectType.EFFECT:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.EFFECT);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.IGEffect);
                             break;
                         case DbDataObjectType.DIALOG_PRESENTATION:
-                            idList.Add(row["ID"], QuareTor.Common.ObjectType.DIALOG_PRESENTATION);
+                            idList.Add(row["ID"], QuareTor.Common.ObjectType.TextSTDialogPresentation);
                             break;
                     }
                 }
@@ -564,7 +562,7 @@ namespace QuareTor.Database.DataSet
                 objectID == (long)currentBogRow["DefaultValidButtonIDRef"] &&
                 !idList.ContainsKey(currentBogRow["ID"]))
             {
-                idList.Add(currentBogRow["ID"], QuareTor.Common.ObjectType.BOG);
+                idList.Add(currentBogRow["ID"], QuareTor.Common.ObjectType.IGButtonOverlapGroup);
             }
 
             // Buttons on the same page that point at this one by navigation.
@@ -583,7 +581,7 @@ namespace QuareTor.Database.DataSet
                 buttonID == (long)rowPage["DefaultSelectedButtonIDRef"] &&
                 !idList.ContainsKey(rowPage["ID"]))
             {
-                idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IG_PAGE);
+                idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IGPage);
             }
 
             // check DefaultActivatedButtonIDRef, add to idList
@@ -592,7 +590,7 @@ namespace QuareTor.Database.DataSet
                 buttonID == (long)rowPage["DefaultActivatedButtonIDRef"] &&
                 !idList.ContainsKey(rowPage["ID"]))
             {
-                idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IG_PAGE);
+                idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IGPage);
             }
         }
 
@@ -618,7 +616,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(rowButton["ID"]))
                         {
-                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.BO);
+                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.IGButton);
                         }
                     }
                     else if (rowButton["LowerButtonIDRef"] != null &&
@@ -628,7 +626,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(rowButton["ID"]))
                         {
-                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.BO);
+                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.IGButton);
                         }
                     }
                     else if (rowButton["LeftButtonIDRef"] != null &&
@@ -638,7 +636,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(rowButton["ID"]))
                         {
-                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.BO);
+                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.IGButton);
                         }
                     }
                     else if (rowButton["RightButtonIDRef"] != null &&
@@ -648,7 +646,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(rowButton["ID"]))
                         {
-                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.BO);
+                            idList.Add(rowButton["ID"], QuareTor.Common.ObjectType.IGButton);
                         }
                     }
                 }
@@ -680,7 +678,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(rowDialogRegion["ID"]))
                         {
-                            idList.Add(rowDialogRegion["ID"], QuareTor.Common.ObjectType.DIALOG_REGION);
+                            idList.Add(rowDialogRegion["ID"], QuareTor.Common.ObjectType.TextSTDialogRegion);
                         }
                     }
                 }
@@ -710,7 +708,7 @@ namespace QuareTor.Database.DataSet
                 {
                     if (!idList.ContainsKey(rowPage["ID"]))
                     {
-                        idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IG_PAGE);
+                        idList.Add(rowPage["ID"], QuareTor.Common.ObjectType.IGPage);
                     }
                 }
 
@@ -725,7 +723,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(effectRow["ID"]))
                         {
-                            idList.Add(effectRow["ID"], QuareTor.Common.ObjectType.EFFECT);
+                            idList.Add(effectRow["ID"], QuareTor.Common.ObjectType.IGEffect);
                         }
                     }
                 }
@@ -741,7 +739,7 @@ namespace QuareTor.Database.DataSet
                     {
                         if (!idList.ContainsKey(effectRow["ID"]))
                         {
-                            idList.Add(effectRow["ID"], QuareTor.Common.ObjectType.EFFECT);
+                            idList.Add(effectRow["ID"], QuareTor.Common.ObjectType.IGEffect);
                         }
                     }
                 }
@@ -754,12 +752,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetPlayItemIDsByRefClipId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.RefPlayItemInfoTable, "OwnerID", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.RefPlayItemInfoTable, "OwnerID", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["PlayItemId"]))
                 {
-                    idList.Add(row["PlayItemId"], QuareTor.Common.ObjectType.PLAYITEM);
+                    idList.Add(row["PlayItemId"], QuareTor.Common.ObjectType.PlayItem);
                 }
             }
         }
@@ -769,12 +767,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetSubPlayItemIDsByRefClipId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.RefSubPlayItemInfoTable, "OwnerID", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.RefSubPlayItemInfoTable, "OwnerID", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["SubPlayItemId"]))
                 {
-                    idList.Add(row["SubPlayItemId"], QuareTor.Common.ObjectType.SUB_PLAYITEM);
+                    idList.Add(row["SubPlayItemId"], QuareTor.Common.ObjectType.SubPlayItem);
                 }
             }
         }
@@ -784,12 +782,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetCompositionObjectIDsByRefWindowId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.CompositionsTable, "WindowIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.CompositionsTable, "WindowIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["ID"]))
                 {
-                    idList.Add(row["ID"], QuareTor.Common.ObjectType.COMPOSITION_OBJECT);
+                    idList.Add(row["ID"], QuareTor.Common.ObjectType.IGPGCompositionObject);
                 }
             }
         }
@@ -799,12 +797,12 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public void GetDialogPresentationIDsByRefPaletteId(long objectID, Hashtable idList)
         {
-            DataRow[] rowArray = SelectDataRows(m_dataSet.DialogPresentationsTable, "PaletteIDRef", objectID);
+            ArrayList rowArray = SelectDataRows(m_dataSet.DialogPresentationsTable, "PaletteIDRef", objectID);
             foreach (DataRow row in rowArray)
             {
                 if (!idList.ContainsKey(row["ID"]))
                 {
-                    idList.Add(row["ID"], QuareTor.Common.ObjectType.DIALOG_PRESENTATION);
+                    idList.Add(row["ID"], QuareTor.Common.ObjectType.TextSTDialogPresentation);
                 }
             }
         }

@@ -1058,7 +1058,7 @@ namespace QuareTor.Database.DataSet
 			bool delFlg = false;
 
 			// IDを検索条件にしているが、IDはUNIKキーではないので複数の行がヒットする可能性があるため、SelectRowの値で処理
-            System.Data.DataRow[] rows = SelectDataRows(m_dataSet.PiPMetadataHeaderTable, "ID", id);
+            System.Collections.ArrayList rows = SelectDataRows(m_dataSet.PiPMetadataHeaderTable, "ID", id);
 			// Rows sharing one ID are all removed, but only the first pass deletes the shared
 			// DbObjects row; later passes get delFlg true so the owning object row is not deleted
 			// twice.
@@ -1080,7 +1080,7 @@ namespace QuareTor.Database.DataSet
 			// ※プレイリストファイルを1つ読み込んだ際に、接続したプレイリストが複数存在しても対応する
 
 			// IDを検索条件にしているが、IDはUNIKキーではないので複数の行がヒットする可能性があるため、SelectRowの値で処理
-            System.Data.DataRow[] rows = SelectDataRows(m_dataSet.PiPMetadataHeaderTable, "ID", id);
+            System.Collections.ArrayList rows = SelectDataRows(m_dataSet.PiPMetadataHeaderTable, "ID", id);
 			foreach (DataRow row in rows)
 			{
                 // Unlike the delete variant, every matching header row is passed true here, so no

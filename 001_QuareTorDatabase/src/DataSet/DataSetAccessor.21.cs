@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using QuareTor.Common;
 using QuareTor.Common.Error;
-using QuareTor.Common.MMStdLib;
 
 namespace QuareTor.Database.DataSet
 {

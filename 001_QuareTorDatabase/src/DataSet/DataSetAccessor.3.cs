@@ -1033,10 +1033,10 @@ namespace QuareTor.Database.DataSet
 		/// <returns>success</returns>
 		public QuareTor.Common.Error.AuthAppResult GetDbIGObjectRefList(long id, ref ArrayList compositionList, ref ArrayList buttonList)
 		{
-			// The result starts as Unknown and becomes Ok only if the whole walk below finishes.
+			// The result starts as Error and becomes Success only if the whole walk below finishes.
 			// Any exception, such as a missing link row or a failed cast, is swallowed and leaves
-			// Unknown. The lists keep whatever was added before that point.
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Unknown);
+			// Error. The lists keep whatever was added before that point.
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error);
 			try
 			{
 				DataRow igEpochRow = m_dataSet.IGEpochToIGTable.Rows.Find(id);
@@ -1102,7 +1102,7 @@ namespace QuareTor.Database.DataSet
 				}
 
 				// This is reached only when no lookup or cast threw.
-				result.Code = QuareTor.Common.Error.AuthAppResultCode.Ok;
+				result.Code = QuareTor.Common.Error.AuthAppResultCode.Success;
 			}
 
 			catch
@@ -1118,10 +1118,10 @@ namespace QuareTor.Database.DataSet
 		/// <returns>success</returns>
 		public QuareTor.Common.Error.AuthAppResult GetDbPGObjectRefList(long id, ref ArrayList compositionList)
 		{
-			// As with the IG walk, Ok is set only if the full epoch, display set and composition
-			// walk completes. Otherwise the code stays Unknown and compositionList may be partly
+			// As with the IG walk, Success is set only if the full epoch, display set and composition
+			// walk completes. Otherwise the code stays Error and compositionList may be partly
 			// filled.
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Unknown);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error);
 			try
 			{
 				DataRow pgEpochRow = m_dataSet.PGEpochToPGTable.Rows.Find(id);
@@ -1144,7 +1144,7 @@ namespace QuareTor.Database.DataSet
 					}
 				}
 
-				result.Code = QuareTor.Common.Error.AuthAppResultCode.Ok;
+				result.Code = QuareTor.Common.Error.AuthAppResultCode.Success;
 			}
 
 			catch
@@ -1156,9 +1156,9 @@ namespace QuareTor.Database.DataSet
 
 		public QuareTor.Common.Error.AuthAppResult GetAllNaviCmdListByIGID(long id, ref ArrayList naviCmdList)
 		{
-			// Ok is set only after a complete walk. Any exception leaves the code Unknown, with
+			// Success is set only after a complete walk. Any exception leaves the code Error, with
 			// naviCmdList holding the commands collected so far.
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Unknown);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error);
 			try
 			{
 				DataRow igEpochRow = m_dataSet.IGEpochToIGTable.Rows.Find(id);
@@ -1190,7 +1190,7 @@ namespace QuareTor.Database.DataSet
 					}
 				}
 
-				result.Code = QuareTor.Common.Error.AuthAppResultCode.Ok;
+				result.Code = QuareTor.Common.Error.AuthAppResultCode.Success;
 			}
 
 			catch

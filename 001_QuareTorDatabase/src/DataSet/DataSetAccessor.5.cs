@@ -97,7 +97,7 @@ namespace QuareTor.Database.DataSet {
         public ArrayList GetDbClipInfoByReferenceId(long refereceId) {
             ArrayList retClipInfoArray = new ArrayList();
             ArrayList idCheckArray = new ArrayList();
-            DataRow[] streamRows = SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId);
+            DataRow[] streamRows = (DataRow[])SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId).ToArray(typeof(DataRow));
 
             for (int loopCount = 0; loopCount < streamRows.Length; loopCount++) {
                 DataRow clipInfoRow = null;
@@ -106,7 +106,7 @@ namespace QuareTor.Database.DataSet {
                 // this unboxing cast throw InvalidCastException.
                 long streamType = (long)streamRows[loopCount]["ClipStreamType"];
                 switch (streamType) {
-                    case (long)(DataSetConstants.ClipStreamType.VideoStream):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.Video):
                         refDataRow = m_dataSet.VideoStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         // A stream row whose per-type detail row is missing contributes no clip.
                         if (refDataRow == null) {
@@ -114,42 +114,42 @@ namespace QuareTor.Database.DataSet {
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.VideoStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.AudioPrimaryStream):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.PrimaryAudio):
                         refDataRow = m_dataSet.PrimaryAudioStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.PrimaryAudioStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.PG):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.PG):
                         refDataRow = m_dataSet.PGStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.PGStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.IG):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.IG):
                         refDataRow = m_dataSet.IGStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.IGStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.Text):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.TextST):
                         refDataRow = m_dataSet.TextSTStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.TextSTStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.AudioSecondaryStream):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.SecondaryAudio):
                         refDataRow = m_dataSet.SecondaryAudioStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
                         }
                         clipInfoRow = refDataRow.GetParentRow(m_dataSet.SecondaryAudioStreamInfosToOwnerClipInfoRelation);
                         break;
-                    case (long)(DataSetConstants.ClipStreamType.VideoSecondaryStream):
+                    case (long)(QuareTor.Objects.BD.ClipStreamType.SecondaryVideo):
                         refDataRow = m_dataSet.SecondaryVideoStreamInfoTable.Rows.Find(streamRows[loopCount]["StreamInfoID"]);
                         if (refDataRow == null) {
                             break;
@@ -684,11 +684,11 @@ namespace QuareTor.Database.DataSet {
                 DataRow row = (DataRow)hashTable[loopCount];
                 // Rows whose GroupType is neither sequence nor interleave unit are skipped, so the
                 // result can be shorter than the number of rows.
-                if ((byte)row["GroupType"] == (byte)(InterleaveGroupingStruct.InterleaveGroupType.SEQUENCE_UNIT)) {
+                if ((byte)row["GroupType"] == (byte)(InterleaveGroupType.Sequence)) {
                     GroupUnit groupUnit = FillParamsOfGroupUnitToSequenceUnit(row);
                     retList.Add(groupUnit);
                 }
-                else if ((byte)row["GroupType"] == (byte)(InterleaveGroupingStruct.InterleaveGroupType.INTERLEAVE_UNIT)) {
+                else if ((byte)row["GroupType"] == (byte)(InterleaveGroupType.Interleave)) {
                     GroupUnit groupUnit = FillParamsOfGroupUnitToInterleaveUnit(row);
                     retList.Add(groupUnit);
                 }
@@ -1007,13 +1007,13 @@ namespace QuareTor.Database.DataSet {
             for (int loopCount = 0; loopCount < moveGroupArray.Count; loopCount++) {
                 GroupUnit groupUnit = (GroupUnit)moveGroupArray[loopCount];
                 // 追加・更新処理
-                if (groupUnit.GetInterleaveGroupType() == InterleaveGroupingStruct.InterleaveGroupType.SEQUENCE_UNIT) {
+                if (groupUnit.GetInterleaveGroupType() == (byte)InterleaveGroupType.Sequence) {
                     SetSequenceUnitToDataSet(groupUnit, loopCount);
                     if (sequenceDataHash.Contains(groupUnit.GetGroupId())) {
                         sequenceDataHash.Remove(groupUnit.GetGroupId());
                     }
                 }
-                else if (groupUnit.GetInterleaveGroupType() == InterleaveGroupingStruct.InterleaveGroupType.INTERLEAVE_UNIT) {
+                else if (groupUnit.GetInterleaveGroupType() == (byte)InterleaveGroupType.Interleave) {
                     SetInterleaveUnitToDataSet(groupUnit, loopCount);
                     if (interleaveDataHash.Contains(groupUnit.GetGroupId())) {
                         interleaveDataHash.Remove(groupUnit.GetGroupId());

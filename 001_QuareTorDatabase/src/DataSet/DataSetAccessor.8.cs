@@ -5,7 +5,6 @@ using System.Data;
 using QuareTor.Common;
 using QuareTor.Database.DataSet;
 
-using ErrorType = QuareTor.Common.Error.ErrorType;
 
 namespace QuareTor.Database.DataSet
 {

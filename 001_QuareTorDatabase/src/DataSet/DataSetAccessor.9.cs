@@ -5,8 +5,6 @@ using System.Collections;
 using QuareTor.Library;
 using QuareTor.Resource;
 using QuareTor.Common;
-using QuareTor.Common.Log;
-using Monte = QuareTor.Common.Error.QuareTorException.Code;
 
 namespace QuareTor.Database.DataSet
 {

@@ -15,7 +15,7 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public AuthAppResult GetRegionStyleListByTextSTId(long id, ref ArrayList regionStyleList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -61,7 +61,7 @@ namespace QuareTor.Database.DataSet
         {
             ArrayList dbCompositionList = new ArrayList();
 
-            DataRow[] compositionsRows = this.SelectDataRows(this.m_dataSet.CompositionsTable, "ObjectDataIDRef", refereceId);
+            ArrayList compositionsRows = this.SelectDataRows(this.m_dataSet.CompositionsTable, "ObjectDataIDRef", refereceId);
 
             foreach (DataRow row in compositionsRows)
             {
@@ -204,7 +204,7 @@ namespace QuareTor.Database.DataSet
 		{
 			ArrayList dbButtonList = new ArrayList();
 
-			DataRow[] objectDataRows = this.SelectDataRows(this.m_dataSet.ObjectDatasTable, "ObjectDataIDRef", refereceId);
+			ArrayList objectDataRows = this.SelectDataRows(this.m_dataSet.ObjectDatasTable, "ObjectDataIDRef", refereceId);
 
 			foreach (DataRow row in objectDataRows)
 			{
@@ -984,7 +984,7 @@ namespace QuareTor.Database.DataSet
 				if (objectId != folderId)
 				{
 					DataRow objectRow = this.m_dataSet.DbObjectsTable.Rows.Find (objectId);
-					if ((byte)objectRow["DataObjectType"] != (byte)DbObjectType.FOLDER)
+					if ((byte)objectRow["DataObjectType"] != (byte)DbDataObjectType.FOLDER)
 					{
 						continue;
 					}
@@ -1015,7 +1015,7 @@ namespace QuareTor.Database.DataSet
 				if (objectId != assetId)
 				{
 					DataRow objectRow = this.m_dataSet.DbObjectsTable.Rows.Find (objectId);
-					if ((byte)objectRow["DataObjectType"] == (byte)DbObjectType.FOLDER)
+					if ((byte)objectRow["DataObjectType"] == (byte)DbDataObjectType.FOLDER)
 					{
 						continue;
 					}
@@ -1039,7 +1039,7 @@ namespace QuareTor.Database.DataSet
 		{
 			ArrayList childObjectIDList = new ArrayList ();
 
-			DataRow[] objectRows = this.SelectDataRows (this.m_dataSet.DbObjectsTable, "ParentFolderID", folderId);
+			ArrayList objectRows = this.SelectDataRows (this.m_dataSet.DbObjectsTable, "ParentFolderID", folderId);
 
 			foreach (DataRow row in objectRows)
 			{
@@ -1060,18 +1060,18 @@ namespace QuareTor.Database.DataSet
 		/// </summary>
 		public AuthAppResult MoveDbFolder (long folderId, long parentFolderId)
 		{
-			AuthAppResult result = new AuthAppResult (AuthAppResultCode.ERROR);
+			AuthAppResult result = new AuthAppResult (AuthAppResultCode.Error);
 
 			if (parentFolderId == folderId)
 			{
-				result.Code = AuthAppResultCode.ERROR_MOVEFOLDER_SAME;
+				result.Code = AuthAppResultCode.MoveErrorSelfDirectory;
 				return result;
 			}
 
 			// The ancestor walk starts at the target and stops at the first parent ID of zero or
 			// below, or at a missing row. For example, with folder 5 and target 9, where 9's
 			// parent is 7 and 7's parent is 5, the walk reads 7 and then 5 and returns
-			// ERROR_MOVEFOLDER_INNER.
+			// MoveErrorLowerLayerDirectory.
 			long parentId = parentFolderId;
 			while (0 < parentId)
 			{
@@ -1084,7 +1084,7 @@ namespace QuareTor.Database.DataSet
 				parentId = System.Convert.ToInt64 (row["ParentFolderID"]);
 				if (parentId == folderId)
 				{
-					result.Code = AuthAppResultCode.ERROR_MOVEFOLDER_INNER;
+					result.Code = AuthAppResultCode.MoveErrorLowerLayerDirectory;
 					return result;
 				}
 			}
@@ -1098,7 +1098,7 @@ namespace QuareTor.Database.DataSet
 			// Only the ParentFolderID column changes, so every descendant moves along with the
 			// folder without being touched.
 			actionRow["ParentFolderID"] = parentFolderId;
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion
@@ -1217,7 +1217,7 @@ namespace QuareTor.Database.DataSet
 			bool blockFlg = false;
 			DbPiPMetadataBlock dbpipMetadataBlock = new DbPiPMetadataBlock ();
 
-			DataRow[] rows = this.SelectDataRows (this.m_dataSet.PiPMetadataHeaderTable, "ID", id);
+			ArrayList rows = this.SelectDataRows (this.m_dataSet.PiPMetadataHeaderTable, "ID", id);
 
 			foreach (DataRow row in rows)
 			{
