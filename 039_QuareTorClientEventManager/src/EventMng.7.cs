@@ -53,7 +53,7 @@ namespace QuareTor.Client.EventManager {
 			//---------- 判定スレッド中か判定する.
 			System.Collections.ArrayList updateObjectList = new System.Collections.ArrayList();
 			System.Collections.ArrayList updateIDList = new System.Collections.ArrayList();
-			foreach (QuareTor.Engine.IEngineControlIF engine in engineList) {
+			foreach (QuareTor.Common.Interface.IEngineControlIF engine in engineList) {
 				// If the first engine check fails, none of the branches below run, so nothing is
 				// rolled back, no event is recorded and no sequence is ended or cancelled. Only a
 				// sequence begun here is left open.
@@ -116,7 +116,7 @@ namespace QuareTor.Client.EventManager {
 							gPageBefore = this.GetAssetObject(gPage);
 
 							//---------- 判定スレッド中か判定する.
-							foreach (QuareTor.Engine.IEngineControlIF engine in engineList) {
+							foreach (QuareTor.Common.Interface.IEngineControlIF engine in engineList) {
 								result = engine.IsObjectUpdatable(gPageBefore, gPage, updateObjectList, updateIDList);
 								if (!result.IsResultSuccess) {
 									break;
