@@ -3798,7 +3798,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		/// <param name="filePath">ファイルパス</param>
 		/// <returns>ファイルに対応するレコード</returns>
-		public FileRecord GetFileRecord(string filePath) {
+		public DbFileRecord GetFileRecord(string filePath) {
 			return pmngCore.GetFileRecord(filePath);
 		} // GetFileRecord
 
@@ -3807,7 +3807,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		/// <param name="fileRecord">ファイルレコード</param>
 		/// <returns>処理結果</returns>
-		public AuthAppResult SetFileRecord(FileRecord fileRecord) {
+		public AuthAppResult SetFileRecord(DbFileRecord fileRecord) {
 			return pmngCore.SetFileRecord(fileRecord);
 		} // SetFileRecord
 
