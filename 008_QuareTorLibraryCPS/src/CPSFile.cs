@@ -27,7 +27,7 @@ namespace QuareTor.Library.CPS
 			// Files are written in this fixed order and the first failure returns at once. Files
 			// already written, and their DUPLICATE copies, stay on disk. Once every step succeeds,
 			// the returned result is the one from the last step that ran.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 	
 			// Content xxx.cerファイル
 			result = CreateContentCertificateFile(aacsInfo, folderPath);
@@ -76,19 +76,19 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateContentCertificateFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			byte[] ContentData = null;
 
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Cer;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ContentCertificate;
 				return result;
 			}
 
 			if(null == aacsInfo.ContentCertificateList || 0 == aacsInfo.ContentCertificateList.Count)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_FailureContentCertificate;
+				result.Code = AuthAppResultCode.AACS_InvalidContentCertificate;
 				return result;
 			}
 			#endregion
@@ -100,7 +100,7 @@ namespace QuareTor.Library.CPS
 			{
 				if(!(aacsInfo.ContentCertificateList[layerNum] is ContentCertificate))
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_FailureContentCertificate;
+					result.Code = AuthAppResultCode.AACS_InvalidContentCertificate;
 					return result;
 				}
 
@@ -120,13 +120,13 @@ namespace QuareTor.Library.CPS
 				result = CreateFile(filePath, ContentData);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_Cer;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_ContentCertificate;
 					return result;
 				}
 				result = CopyFileToDuplicateFolder(filePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_Cer;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_ContentCertificate;
 					return result;
 				}
 			}
@@ -142,19 +142,19 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateContentRevocationListFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Lst;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ContentRevocationList;
 				return result;
 			}
 			// The revocation list size must lie between 0 and 0x01000000 (16 MiB) inclusive.
 			if(aacsInfo.ContentRevocationListFileSize < 0x00000000 ||
 				0x01000000 < aacsInfo.ContentRevocationListFileSize)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_InvalidContentRevocationListFileSize;
+				result.Code = AuthAppResultCode.AACS_InvalidContentRevocationListFileSize;
 				return result;
 			}
 			#endregion
@@ -162,17 +162,17 @@ namespace QuareTor.Library.CPS
 			// ContentRevocation.lstファイルを作成
 			string filePath = Path.Combine(folderPath, "ContentRevocation.lst");
 			result = CreateDummyFile(filePath, aacsInfo.ContentRevocationListFileSize);
-			// CreateDummyFile reports failure only by setting Unknown, so this check catches the
+			// CreateDummyFile reports failure only by setting Error, so this check catches the
 			// same cases as IsResultSuccess.
-			if(AuthAppResultCode.Unknown == result.Code)
+			if(AuthAppResultCode.Error == result.Code)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Lst;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ContentRevocationList;
 				return result;
 			}
 			result = CopyFileToDuplicateFolder(filePath);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Lst;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ContentRevocationList;
 				return result;
 			}
 
@@ -187,12 +187,12 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateContentHashTableFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Tbl;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ContentHashTable;
 				return result;
 			}
 			#endregion
@@ -207,13 +207,13 @@ namespace QuareTor.Library.CPS
 				result = CreateDummyFile(filePath, 0);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_Tbl;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_ContentHashTable;
 					return result;
 				}
 				result = CopyFileToDuplicateFolder(filePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_Tbl;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_ContentHashTable;
 					return result;
 				}
 			}
@@ -229,12 +229,12 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateMediaKeyBlockFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Mkb;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock;
 				return result;
 			}
 			#endregion
@@ -244,13 +244,13 @@ namespace QuareTor.Library.CPS
 			result = CreateDummyFile(filePath, aacsInfo.MediaKeyBlockRoFileSize);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Mkb;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock;
 				return result;
 			}
 			result = CopyFileToDuplicateFolder(filePath);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Mkb;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock;
 				return result;
 			}
 
@@ -259,13 +259,13 @@ namespace QuareTor.Library.CPS
 			result = CreateDummyFile(filePath, aacsInfo.MediaKeyBlockRwFileSize);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Mkb;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock;
 				return result;
 			}
 			result = CopyFileToDuplicateFolder(filePath);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Mkb;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock;
 				return result;
 			}
 
@@ -280,13 +280,13 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateCPSUnitKeyFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			byte[] cpsUnitKeyData = null;
 
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Info;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitKeyFile;
 				return result;
 			}
 			#endregion
@@ -300,13 +300,13 @@ namespace QuareTor.Library.CPS
 			result = CreateFile(filePath, cpsUnitKeyData);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Info;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitKeyFile;
 				return result;
 			}
 			result = CopyFileToDuplicateFolder(filePath);
 			if(!result.IsResultSuccess)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_Info;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitKeyFile;
 				return result;
 			}
 
@@ -321,17 +321,17 @@ namespace QuareTor.Library.CPS
 		/// <returns></returns>
 		public AuthAppResult CreateCPSUnitUsageFile(AACSInfoAsset aacsInfo, string folderPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_CCI;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitUsageFile;
 				return result;
 			}
 			if(null == aacsInfo.CPSUnitInfoAssetList || 0 == aacsInfo.CPSUnitInfoAssetList.Count)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_FailureCPSUnitFile;
+				result.Code = AuthAppResultCode.AACS_InvalidCPSUnitInfoAsset;
 				return result;
 			}
 			#endregion
@@ -350,13 +350,13 @@ namespace QuareTor.Library.CPS
 				result = CreateFile(filePath, cpsUnitUsageData);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_CCI;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitUsageFile;
 					return result;
 				}
 				result = CopyFileToDuplicateFolder(filePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_CCI;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitUsageFile;
 					return result;
 				}
 			}
@@ -379,7 +379,7 @@ namespace QuareTor.Library.CPS
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_SKB;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_SequenceKeyBlock;
 				return result;
 			}
 			#endregion
@@ -392,13 +392,13 @@ namespace QuareTor.Library.CPS
 				result = CreateDummyFile(filePath, aacsInfo.SequenceKeyBlockFileSize);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_SKB;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_SequenceKeyBlock;
 					return result;
 				}
 				result = CopyFileToDuplicateFolder(filePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_SKB;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_SequenceKeyBlock;
 					return result;
 				}
 			}
@@ -419,18 +419,18 @@ namespace QuareTor.Library.CPS
 			#region エラーチェック
 			if(null == aacsInfo)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_MUC;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ManagedCopyManifestFile;
 				return result;
 			}
 			#endregion
 
 			try
 			{
-				// A null or empty ContentID stops the manifest with Unknown, and no mcmf.xml is
+				// A null or empty ContentID stops the manifest with Error, and no mcmf.xml is
 				// written.
 				if("" == aacsInfo.ContentID || null == aacsInfo.ContentID)
 				{
-					result.Code = AuthAppResultCode.Unknown;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -472,13 +472,13 @@ namespace QuareTor.Library.CPS
 				result = CopyFileToDuplicateFolder(filePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.CPSFileCreateFail_MUC;
+					result.Code = AuthAppResultCode.AACS_FileAccessError_ManagedCopyManifestFile;
 					return result;
 				}
 			}
 			catch(System.Exception)
 			{
-				result.Code = AuthAppResultCode.CPSFileCreateFail_MUC;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_ManagedCopyManifestFile;
 			}
 
 			return result;
@@ -801,7 +801,7 @@ namespace QuareTor.Library.CPS
 				// reserved
 				fileSize += 2;
 				// Number_of_SKB
-				fileSize += aacsInfo.SKBNumber * 0x44000;
+				fileSize += (ulong)(aacsInfo.SKBNumber * 0x44000);
 			}
 
 			return fileSize;
@@ -851,9 +851,9 @@ namespace QuareTor.Library.CPS
 			}
 			catch(System.Exception)
 			{
-				// Any exception, including a null fileData, is reported as Unknown. The streams
+				// Any exception, including a null fileData, is reported as Error. The streams
 				// are still closed by the finally block.
-				result.Code = AuthAppResultCode.Unknown;
+				result.Code = AuthAppResultCode.Error;
 			}
 			finally
 			{
@@ -892,7 +892,7 @@ namespace QuareTor.Library.CPS
 			}
 			catch(System.Exception)
 			{
-				result.Code = AuthAppResultCode.Unknown;
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;
@@ -936,7 +936,7 @@ namespace QuareTor.Library.CPS
 			}
 			catch(System.Exception)
 			{
-				result.Code = AuthAppResultCode.Unknown;
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;
@@ -977,7 +977,7 @@ namespace QuareTor.Library.CPS
 			// Total_Number_of_Layers
 			if(1!=aacsInfo.Total_Number_of_Layers && 2!=aacsInfo.Total_Number_of_Layers)
 			{
-				result.Code = AuthAppResultCode.Cps_Unknown_Total_Number_of_Layers;
+				result.Code = AuthAppResultCode.AACS_InvalidTotalNumberofLayers;
 				return result;
 			}
 			// Only 1 or 2 layers pass the check above, so the byte cast cannot truncate.
@@ -990,7 +990,7 @@ namespace QuareTor.Library.CPS
 				1!=contentCertificate.Layer_Number ||
 				(1==aacsInfo.Total_Number_of_Layers && 0!=contentCertificate.Layer_Number))
 			{
-				result.Code = AuthAppResultCode.Cps_Unknonw_Layer_Number;
+				result.Code = AuthAppResultCode.AACS_InvalidLayerNumber;
 				return result;
 			}
 			data.Add((byte)((byte)contentCertificate.Layer_Number));
@@ -1039,7 +1039,7 @@ namespace QuareTor.Library.CPS
 			// depend on it.
 			if(0 >= cps_unit_num)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_InvalidCPSUnitNumber;
+				result.Code = AuthAppResultCode.AACS_InvalidNumofCPSUnit;
 				return result;
 			}
 
@@ -1136,7 +1136,7 @@ namespace QuareTor.Library.CPS
 				// and at each call below.
 				if(-1==tm_fpNum)
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_InvalidCPSUnitNumberOfTitle;
+					result.Code = AuthAppResultCode.AACS_InvalidCPSUnitnumber;
 					return result;
 				}
 				data.AddRange(this.ConvertNum((ushort)tm_fpNum));
@@ -1147,7 +1147,7 @@ namespace QuareTor.Library.CPS
 				int exceptional_Titles = aacsInfo.GetCPSUnitNumberOfTitle((int)0);
 				if(-1==exceptional_Titles)
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_InvalidCPSUnitNumberOfTitle;
+					result.Code = AuthAppResultCode.AACS_InvalidCPSUnitnumber;
 					return result;
 				}
 				data.AddRange(this.ConvertNum((ushort)exceptional_Titles));
@@ -1158,7 +1158,7 @@ namespace QuareTor.Library.CPS
 				int titleNumExceptTM_FP = aacsInfo.GetTitleNumExceptTM_FP();
 				if(0>titleNumExceptTM_FP)
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_InvalidTitleInfo;
+					result.Code = AuthAppResultCode.AACS_InvalidTitleInfo;
 					return result;
 				}
 				data.AddRange(this.ConvertNum((ushort)titleNumExceptTM_FP));
@@ -1181,7 +1181,7 @@ namespace QuareTor.Library.CPS
 						int cps_Unit_Number_Valid = aacsInfo.GetCPSUnitNumberOfTitle(titleInfo.TitleBDID);
 						if(-1==cps_Unit_Number_Valid)
 						{
-							result.Code = AuthAppResultCode.Cps_GetData_InvalidCPSUnitNumberOfTitle;
+							result.Code = AuthAppResultCode.AACS_InvalidCPSUnitnumber;
 							return result;
 						}
 						data.AddRange(this.ConvertNum((ushort)cps_Unit_Number_Valid));
@@ -1214,7 +1214,7 @@ namespace QuareTor.Library.CPS
 			int cps_unit_num = aacsInfo.GetCPSUnitNum();
 			if(0 >= cps_unit_num)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_InvalidCPSUnitNumber;
+				result.Code = AuthAppResultCode.AACS_InvalidNumofCPSUnit;
 				return result;
 			}
 			data.AddRange(this.ConvertNum((ushort)cps_unit_num));
@@ -1273,7 +1273,7 @@ namespace QuareTor.Library.CPS
 			CPSUnitUsageFile cpsUnitUsageFile = cpsUnitInfo.CPSUnitUsageFile;
 			if(null == cpsUnitUsageFile)
 			{
-				result.Code = AuthAppResultCode.Cps_GetData_FailureCCI;
+				result.Code = AuthAppResultCode.AACS_InvalidCPSUnitUsageFile;
 				return result;
 			}
 			#region Number_of_Primary_CCI_Loops
@@ -1297,7 +1297,7 @@ namespace QuareTor.Library.CPS
 				if(null == cpsUnitUsageFile.CCIAndOtherInfoList || 0 == cpsUnitUsageFile.CCIAndOtherInfoList.Count ||
 					!(cpsUnitUsageFile.CCIAndOtherInfoList[cciLoopCount] is CCIandOtherInfo))
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_InvalidCCI;
+					result.Code = AuthAppResultCode.AACS_InvalidBasicCCIForAACS;
 					return result;
 				}
 
@@ -1339,7 +1339,7 @@ namespace QuareTor.Library.CPS
 
 				// When secondary loops are requested the data is built but the call returns a
 				// failure, so no .cci file is written for that unit.
-				result.Code = AuthAppResultCode.CPSFileCreateFail_CCI;
+				result.Code = AuthAppResultCode.AACS_FileAccessError_CPSUnitUsageFile;
 				return result;
 			}
 			#endregion
@@ -1373,13 +1373,13 @@ namespace QuareTor.Library.CPS
 				// BASIC SET of CCI for AACS
 				case(DefineCpsValue.CCIAndOtherInfoType.BasicCCIForAACS):
 				// Only the basic AACS CCI type is encoded. Every other type fails with
-				// Cps_InvalidParameter_Undefined_CCIandOtherInfo.
+				// AACS_InvalidCCIAndOtherInfoType.
 				result = this.SetBasicCCIforAACSData((BasicCCIForAACS)cciAndOtherInfo, cpsUnitInfo, ref cciAndOtherInfoData);
 				break;
 
 				// unsupport
 				default:
-				result.Code = AuthAppResultCode.Cps_InvalidParameter_Undefined_CCIandOtherInfo;
+				result.Code = AuthAppResultCode.AACS_InvalidCCIAndOtherInfoType;
 				break;
 			}
 
@@ -1417,16 +1417,16 @@ namespace QuareTor.Library.CPS
 			// Flags are OR-ed into one 16-bit word: the EPN bit is 0x0400, CCI sits in the high
 			// byte, ICT is 0x0010, Digital Only is 0x0008, and APS occupies the low bits. They are
 			// assumed not to overlap.
-			if(DefineCpsValue.EPN.ProhibitedOnAisgleGeneration == basicCCIforAACS.EPN)epn |= (ushort)0x0400;
+			if(DefineCpsValue.EPN.EPN_Unasserted == basicCCIforAACS.EPN)epn |= (ushort)0x0400;
 			// CCI
 			ushort cci = 0;
 			cci |= (ushort)basicCCIforAACS.CCI;
 			// CCI is shifted into the high byte. A CCI of 1 becomes 0x0100.
 			epn |= (ushort)(cci<<8);
 			// ICT
-			if(DefineCpsValue.ImageConstraintToken.Enabled == basicCCIforAACS.ImageConstraintToken)epn |= (ushort)0x0010;
+			if(DefineCpsValue.ImageConstraintToken.HighDefinitionAnalogForm == basicCCIforAACS.ImageConstraintToken)epn |= (ushort)0x0010;
 			// Digital Only Token
-			if(DefineCpsValue.DigitalOnlyToken.Enabled == basicCCIforAACS.DigitalOnlyToken)epn |= (ushort)0x0008;
+			if(DefineCpsValue.DigitalOnlyToken.AllowedOnlyDigitalOutputs == basicCCIforAACS.DigitalOnlyToken)epn |= (ushort)0x0008;
 			// APS
 			epn |= (ushort)basicCCIforAACS.APS;
 			basicCCIforAACSData.AddRange(ConvertNum(epn));
@@ -1441,7 +1441,7 @@ namespace QuareTor.Library.CPS
 			{
 				if(null == cpsUnitInfo.ClipList || 0 == cpsUnitInfo.ClipList.Count)
 				{
-					result.Code = AuthAppResultCode.Cps_GetData_InvalidTitleInfo;
+					result.Code = AuthAppResultCode.AACS_InvalidTitleInfo;
 					return result;
 				}
 			}
@@ -1460,7 +1460,7 @@ namespace QuareTor.Library.CPS
 				int bitGap = (int)(sizeof(byte)*8 - 1 - ((loopCount)%(sizeof(byte)*8)));
 				// タイトルタイプ(1はmovie,0はnomalタイトル)
 				System.Collections.ArrayList titleInfoList = cpsUnitInfo.GetTitleInfoListExceptTM_FP();
-				if(DefineCpsValue.TypeOfTitle.Movie == ((TitleInfo)titleInfoList[loopCount]).TitleType)titleFlag |= (byte)(0x01<<bitGap);
+				if(DefineCpsValue.TypeOfTitle.EnhancedTitle == ((TitleInfo)titleInfoList[loopCount]).TitleType)titleFlag |= (byte)(0x01<<bitGap);
 				// buffery書込を実行
 				if(((loopCount+1)%(sizeof(byte)*8)) == 0 || (loopCount+1)==cpsUnitTitleCount)
 				{
