@@ -31,8 +31,6 @@ internal partial class Module
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public extern unsafe static byte* _mbsrchr(byte* p0, uint p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    public extern unsafe static int InterlockedExchange(int* p0, int p1);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public extern static uint GetACP();
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     public extern unsafe static int GetLocaleInfoA(uint p0, uint p1, sbyte* p2, int p3);

@@ -1,0 +1,9 @@
+// Stand-in for ATL's CAtlBaseModule (atlcore.h).
+// Only a plain declaration: the code names it in native signatures and pointer casts and
+// uses none of its members.
+namespace ATL
+{
+	internal struct CAtlBaseModule
+	{
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for ATL's CAtlArray of wide-character elements (atlcoll.h), named av by the tool that turned part
+// 003 into C#.
+// Only a plain declaration: the code names it in native signatures and pointer casts and
+// uses none of its members.
+namespace ATL
+{
+	internal struct av
+	{
+	}
+}

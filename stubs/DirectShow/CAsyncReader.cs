@@ -1,0 +1,6 @@
+// Stand-in for CAsyncReader of the DirectShow SDK's async reader sample (asyncrdr.h).
+// Only a plain declaration: the code names it in native signatures and pointer casts and
+// uses none of its members.
+internal struct CAsyncReader
+{
+}
