@@ -1073,7 +1073,7 @@ public class CDWComp
 
 }	// DWComp
 
-internal class Module
+internal partial class Module
 {
 	[DllImport("Kernel32.dll", ExactSpelling = true, SetLastError = true)]
 	public static extern unsafe int GetDiskFreeSpaceExA(

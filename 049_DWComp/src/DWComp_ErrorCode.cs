@@ -1,0 +1,31 @@
+namespace DWComp
+{
+	/// <summary>
+	/// Result codes of the disc-writing component. 0 is success; the error codes keep the numbers
+	/// the disc-writing service reports for them (QuareTor.External.DWRemoting.StatusCode, from
+	/// 401). The last four are not in that list and take the numbers after its highest DWCOMP code
+	/// (514).
+	/// </summary>
+	public enum DWComp_ErrorCode
+	{
+		DWCOMP_SUCCESSFUL = 0,
+		DWCOMP_ALLOCATOR_ERROR_FAIL_INITIALIZE = 401,
+		DWCOMP_DW_ERROR_FAIL_CREATE_IMAGE = 405,
+		DWCOMP_DW_ABORT = 406,
+		DWCOMP_ERROR_EXECUTE_PROC = 409,
+		DWCOMP_ERROR_ALREADY_INITIALIZE = 412,
+		DWCOMP_ERROR_NO_INITIALIZE = 413,
+		DWCOMP_ERROR_FAIL_INITIALIZE = 418,
+		DWCOMP_ERROR_INVALID_PARAMETER = 422,
+		DWCOMP_ERROR_EXCEPTION = 424,
+		DWCOMP_ERROR_BDCMF_COPY_NO_FREE_SPACE = 457,
+		DWCOMP_ERROR_BDCMF_COPY = 458,
+		DWCOMP_ERROR_BDCMF_VERIFY_SOURCE_OPEN = 477,
+		DWCOMP_ERROR_BDCMF_VERIFY_DESTINATION_OPEN = 478,
+		DWCOMP_ERROR_BDCMF_VERIFY = 479,
+		DWCOMP_ERROR_BDCMF_FILE_NOT_FOUND = 515,
+		DWCOMP_ERROR_BDCMF_SCHEMA_EXIST = 516,
+		DWCOMP_ERROR_BDCMF_VALIDATING = 517,
+		DWCOMP_ERROR_INVALID_CALL = 518,
+	}
+}
