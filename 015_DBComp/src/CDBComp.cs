@@ -57,7 +57,7 @@ namespace DBComp
 			catch (Exception e)
 			{
 				ex = e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex.Message);//システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, ex.Message);//システムエラー
 				return false;
 			}
 			return true;
@@ -135,7 +135,7 @@ namespace DBComp
 			catch(Exception e)
 			{
 				ex=e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex.Message);//システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, ex.Message);//システムエラー
 				succeeded = 0;
 			}
 			return (succeeded != 0) ? true : false;
@@ -242,7 +242,7 @@ namespace DBComp
 			catch (Exception e)
 			{
 				ex = e;
-				ThrowMuxErr(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex.Message);	// システムエラー
+				ThrowMuxErr(MuxCommon.MuxStatusCode.OSError, ex.Message);	// システムエラー
 				return false;
 			}
 			return true;
@@ -294,7 +294,7 @@ namespace DBComp
 			catch(Exception e)
 			{
 				ex=e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex.Message);//システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, ex.Message);//システムエラー
 				succeeded = 0;
 			}
 			return (succeeded != 0) ? true : false;
@@ -331,19 +331,19 @@ namespace DBComp
 			catch (ThreadStateException e)
 			{
 				esex = e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, esex.Message);	// システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, esex.Message);	// システムエラー
 				succeeded = 0;
 			}
 			catch (System.Security.SecurityException e)
 			{
 				sy_ex = e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, sy_ex.Message);	// システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, sy_ex.Message);	// システムエラー
 				succeeded = 0;
 			}
 			catch(Exception e)
 			{
 				ex1 = e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex1.Message);//システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, ex1.Message);//システムエラー
 				succeeded = 0;
 			}
 			return (succeeded != 0) ? true : false;
@@ -387,7 +387,7 @@ namespace DBComp
 			catch (Exception e)
 			{
 				ex = e;
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR, ex.Message);	// システムエラー
+				SetErrorInfo(MuxCommon.MuxStatusCode.OSError, ex.Message);	// システムエラー
 				return false;
 			}
 			return true;

@@ -7,7 +7,7 @@ using FileAllocator;
 /// <summary>
 /// グローバル関数
 /// </summary>
-class Module
+partial class Module
 {
 	/// <summary>
 	/// 概要説明：ImageIDの値が正常か調べる

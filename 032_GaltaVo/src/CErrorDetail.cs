@@ -68,7 +68,7 @@ public class CErrorDetail {
 	
 	public void SetExceptionError(string pException)
 	{
-		m_eErrorCode = MuxStatusCode.MUX_STATUS_EXCEPTION;
+		m_eErrorCode = MuxStatusCode.OSError;
 		m_pDetail	= pException;
 	}
 

@@ -173,10 +173,10 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			// The worker is kept even if StartThread fails, so a retried Initialize then reports
 			// it as already initialized.
 			MuxStatusCode err = m_pProcClass.StartThread();
-			return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+			return (err == MuxStatusCode.NoError);
 
 		}catch(System.Exception ex){
-			m_pErrorDetail.SetErrorList(MuxStatusCode.MUX_STATUS_EXCEPTION, this,
+			m_pErrorDetail.SetErrorList(MuxStatusCode.OSError, this,
 				       ex.Message);
 		}
 		return false;
@@ -186,7 +186,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 	public override bool Termination(int millisecondsTimeout)	{
 		if(m_pProcClass != null){
 			MuxStatusCode err = m_pProcClass.EndThread(millisecondsTimeout);
-			if(err != MuxStatusCode.MUX_STATUS_SUCCESSFUL){
+			if(err != MuxStatusCode.NoError){
 				return false;
 			}
 			// The worker is dropped only after EndThread succeeds, so a busy worker stays attached
@@ -224,7 +224,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			return false;
 		}
 		MuxStatusCode err = m_pProcClass.StartAllocation();
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
 
 	// 資料作功成功，FS作成起動。
@@ -238,7 +238,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 		}
 		
 		MuxStatusCode err = m_pProcClass.CreateImage();
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -250,7 +250,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 		}
 		
 		MuxStatusCode err = m_pProcClass.Cancel();
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
     [return: MarshalAs(UnmanagedType.U1)]
 	public override bool Pause(){
@@ -258,7 +258,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			return true;
 		}
 		MuxStatusCode err = m_pProcClass.Pause();
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
     [return: MarshalAs(UnmanagedType.U1)]
 	public override bool Resume(){
@@ -266,7 +266,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			return true;
 		}
 		MuxStatusCode err = m_pProcClass.Resume();
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
 
 	//Thread#1
@@ -302,7 +302,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			return false;
 		}
 		MuxStatusCode err = m_pProcClass.SetFilePath(pFsDesc, m_pUdfXml);
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -335,7 +335,7 @@ public class CFSComp : MuxBase.CMuxBase, MuxBase.IMuxComp
 			return false;
 		}
 		MuxStatusCode err = m_pProcClass.SetClips(clips);
-		return (err == MuxStatusCode.MUX_STATUS_SUCCESSFUL);
+		return (err == MuxStatusCode.NoError);
 	}
 
 	//DbgTrace

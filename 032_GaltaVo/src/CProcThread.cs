@@ -63,7 +63,7 @@ public class CProcThreadParam
 		m_pUdfXml		= null;
 		
 		m_driveType = MuxDriveType.MUX_HDD;
-		m_eError = MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		m_eError = MuxStatusCode.NoError;
 		
 		m_bPause = false;		
 		m_bExecute= false;
@@ -127,7 +127,7 @@ public partial class CProcThread : CMuxBase
 
 			// A specific error set during the command is kept; the bare status code is recorded
 			// only when nothing more detailed was stored.
-			if( m_param.m_eError != MuxStatusCode.MUX_STATUS_SUCCESSFUL){
+			if( m_param.m_eError != MuxStatusCode.NoError){
 				if( m_param.m_pError.GetLastError() == 0){
 					m_param.m_pError.SetError(m_param.m_eError);
 				}
@@ -167,11 +167,11 @@ public partial class CProcThread : CMuxBase
 			m_pProcThread.Start();
 
 		}catch(System.Exception ex){
-			m_param.m_pError.SetErrorList(MuxStatusCode.MUX_STATUS_EXCEPTION, this, ex.Message);
-			return MuxStatusCode.MUX_STATUS_EXCEPTION;
+			m_param.m_pError.SetErrorList(MuxStatusCode.OSError, this, ex.Message);
+			return MuxStatusCode.OSError;
 		}
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 	}
 	public MuxStatusCode EndThread(int timeOut){
 		// Polls every 500 ms for up to 500000 ms (about 8 minutes) waiting for the running command
@@ -216,7 +216,7 @@ public partial class CProcThread : CMuxBase
 			m_pProcThread = null;
 		}
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 	}
 	
 	/// <summary>ドライブ毎のストリームサイズ最適値設定処理。</summary>
@@ -239,7 +239,7 @@ public partial class CProcThread : CMuxBase
 		m_param.m_driveType = type;
 		m_param.m_pMutex.ReleaseMutex();
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 	}
 
 	/// <summary>StrのPath定義処理。</summary>
@@ -258,7 +258,7 @@ public partial class CProcThread : CMuxBase
 		m_param.m_clips = clips;
 		m_param.m_pMutex.ReleaseMutex();
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 	}
 
 	/// <summary>FS作成の為の資料作成</summary>
@@ -276,7 +276,7 @@ public partial class CProcThread : CMuxBase
 		}
 
 		MuxStatusCode result = CheckCommand(CommandID.COMMAND_ID_START_ALLOCATION);
-		if(result == MuxStatusCode.MUX_STATUS_SUCCESSFUL){
+		if(result == MuxStatusCode.NoError){
 		
 			// m_bExecute is set under the same lock as the busy check, so two callers cannot both
 			// start a command.
@@ -314,7 +314,7 @@ public partial class CProcThread : CMuxBase
 		}
 
 		MuxStatusCode result = CheckCommand(CommandID.COMMAND_ID_CREATE_IMAGE);
-		if(result == MuxStatusCode.MUX_STATUS_SUCCESSFUL){
+		if(result == MuxStatusCode.NoError){
 		
 			m_param.m_bExecute = true;
 
@@ -333,7 +333,7 @@ public partial class CProcThread : CMuxBase
 	}
 	/// <summary>キャンセル</summary>
 	public MuxStatusCode Cancel(){
-		MuxStatusCode ret = MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		MuxStatusCode ret = MuxStatusCode.NoError;
 		m_param.m_pMutex.WaitOne();
 		try{
 			if(m_pProcThread != null){
@@ -349,9 +349,9 @@ public partial class CProcThread : CMuxBase
 				}
 			}
 		}catch(System.Exception ex){
-			m_param.m_pError.SetErrorList(MuxStatusCode.MUX_STATUS_EXCEPTION, this,
+			m_param.m_pError.SetErrorList(MuxStatusCode.OSError, this,
 								ex.Message);
-			ret = MuxStatusCode.MUX_STATUS_EXCEPTION;
+			ret = MuxStatusCode.OSError;
 		}
 		m_param.m_pMutex.ReleaseMutex();
 
@@ -360,7 +360,7 @@ public partial class CProcThread : CMuxBase
 	
 	/// <summary>一時停止</summary>
 	public MuxStatusCode Pause(){
-		MuxStatusCode ret = MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		MuxStatusCode ret = MuxStatusCode.NoError;
 		
 		m_param.m_pMutex.WaitOne();
 		try{
@@ -371,9 +371,9 @@ public partial class CProcThread : CMuxBase
 				m_param.m_bPause = true;
 			}
 		}catch(System.Exception ex){
-			m_param.m_pError.SetErrorList(MuxStatusCode.MUX_STATUS_EXCEPTION, this,
+			m_param.m_pError.SetErrorList(MuxStatusCode.OSError, this,
 								ex.Message);
-			ret = MuxStatusCode.MUX_STATUS_EXCEPTION;
+			ret = MuxStatusCode.OSError;
 		}
 		m_param.m_pMutex.ReleaseMutex();
 
@@ -382,7 +382,7 @@ public partial class CProcThread : CMuxBase
 	
 	/// <summary>再開</summary>
 	public MuxStatusCode Resume(){
-		MuxStatusCode ret = MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		MuxStatusCode ret = MuxStatusCode.NoError;
 		
 		m_param.m_pMutex.WaitOne();
 		try{
@@ -393,9 +393,9 @@ public partial class CProcThread : CMuxBase
 				m_param.m_bPause = false;
 			}
 		}catch(System.Exception ex){
-			m_param.m_pError.SetErrorList(MuxStatusCode.MUX_STATUS_EXCEPTION, this,
+			m_param.m_pError.SetErrorList(MuxStatusCode.OSError, this,
 								ex.Message);
-			ret = MuxStatusCode.MUX_STATUS_EXCEPTION;
+			ret = MuxStatusCode.OSError;
 		}
 		m_param.m_pMutex.ReleaseMutex();
 
@@ -500,7 +500,7 @@ public partial class CProcThread : CMuxBase
 				break;
 		}
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 	}
 
 
@@ -553,7 +553,7 @@ public partial class CProcThread : CMuxBase
 		// can be started again.
 		m_param.m_eSequence = CmdSequence.SEQ_CREATE_IMAGE;
 
-		return MuxStatusCode.MUX_STATUS_SUCCESSFUL;
+		return MuxStatusCode.NoError;
 
 	}
 

@@ -341,7 +341,7 @@ namespace DBComp.dBparse
         private void getOptional_STC_sequence(byte bySTC_id, STC_sequence pData, byte byOptItemFlg)
         {
             IMFData_SeqInfo iMFSeqInfo;
-            MuxStatusCode hr = MuxStatusCode.MUX_ERR_SUCCESS;
+            MuxStatusCode hr = MuxStatusCode.NoError;
             iMFSeqInfo = new IMFData_SeqInfo();
             iMFSeqInfo = new IMFData_SeqInfo();
 

@@ -100,7 +100,7 @@ namespace DBComp.dBparse
 			catch (Exception e)
 			{
 				ex = e;
-				er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+				er = MuxCommon.MuxStatusCode.OSError;
 				// Exact type matches are used, so subclasses such as PathTooLongException or
 				// EndOfStreamException fall through to a system error.
 				if (	ex.GetType() == typeof(FileNotFoundException)
@@ -118,7 +118,7 @@ namespace DBComp.dBparse
 				}
 				else
 				{
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 				}
 				ThrowMuxErr(er, ex.Message);
 			}
@@ -374,12 +374,12 @@ namespace DBComp.dBparse
 			catch (Exception e)
 			{
 				ex = e;
-				er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+				er = MuxCommon.MuxStatusCode.OSError;
 				closeDB();
 
 				if (ex.GetType() == typeof(FormatException))
 				{
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 				}
 				else if (	ex.GetType() == typeof(FileNotFoundException) 
 					||		ex.GetType() == typeof(DirectoryNotFoundException)
@@ -400,7 +400,7 @@ namespace DBComp.dBparse
 				}
 				else
 				{
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 				}
 
 				ThrowMuxErr(er, ex.Message);

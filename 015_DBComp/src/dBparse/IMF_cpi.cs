@@ -97,7 +97,7 @@ namespace DBComp.dBparse
 				{
 					ex = e;
 
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 
 					if (	ex.GetType() == typeof(FileNotFoundException) 
 						||	ex.GetType() == typeof(DirectoryNotFoundException)
@@ -118,7 +118,7 @@ namespace DBComp.dBparse
 					}
 					else
 					{
-						er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+						er = MuxCommon.MuxStatusCode.OSError;
 					}
 					
 					ThrowMuxErr(er, ex.Message);
@@ -232,7 +232,7 @@ namespace DBComp.dBparse
 			catch (Exception e)
 			{
 				ex = e;
-				er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+				er = MuxCommon.MuxStatusCode.OSError;
 				closeDB();
 
 				if (	ex.GetType() == typeof(FileNotFoundException)
@@ -254,7 +254,7 @@ namespace DBComp.dBparse
 				}
 				else
 				{
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 				}
 				ThrowMuxErr(er, ex.Message);
 			}

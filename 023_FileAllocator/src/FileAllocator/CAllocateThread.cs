@@ -237,7 +237,7 @@ namespace FileAllocator
             if (m_pAllocator == null)
             {
                 m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_MEMORY_ALLOC_FAIL, this);
-                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_ALLOC_FAIL, m_pError.GetErrorList());
+                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STATUS_ALLOC_NO_MEMORY, m_pError.GetErrorList());
                 return false;
             }
 

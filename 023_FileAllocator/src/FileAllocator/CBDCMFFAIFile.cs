@@ -2,7 +2,6 @@ using System.Xml;
 using System.IO;
 using MuxCommon;
 using MuxBase;
-using DM_Hash;
 using System.Runtime.InteropServices;
 
 namespace FileAllocator
@@ -56,7 +55,7 @@ namespace FileAllocator
 		{
 			if(!m_xml.Save())
 			{
-				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.STS_E4_EXCEPTION, m_xml.GetErrorStr());
+				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.OSError, m_xml.GetErrorStr());
 				return false;
 			}
 			// After saving, the byte-order mark is stripped from the written file. A failure at
@@ -65,7 +64,7 @@ namespace FileAllocator
 			bool bRet = bomRem.Remove();
 			if(!bRet)
 			{
-				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.STS_E4_EXCEPTION, bomRem.GetErrorStr());
+				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.OSError, bomRem.GetErrorStr());
 			}
 			return bRet;
 		}
@@ -114,7 +113,7 @@ namespace FileAllocator
 			bool bRet = m_xml.Open(m_path);
 			if(!bRet)
 			{
-				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.STS_E4_EXCEPTION, m_xml.GetErrorStr());
+				SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxCommon.MuxStatusCode.OSError, m_xml.GetErrorStr());
 			}
 			m_xml.Close();
 			return bRet;

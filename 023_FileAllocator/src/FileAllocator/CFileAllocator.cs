@@ -22,7 +22,7 @@ namespace FileAllocator
 	        m_bInitDone = false;
 	        m_pED = pED;
 	        m_pWD = pWD;
-	        m_driveType = MuxDriveType.HDD;
+	        m_driveType = MuxDriveType.MUX_HDD;
         }
 	    
 	    /// <summary>
@@ -36,7 +36,7 @@ namespace FileAllocator
 			if(m_bInitDone)
 			{
 				m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_INIT_DONE, this);
-				SetErrorInfo (MuxCommon.MuxStatusCode.MUX_FILEALLOCATOR_ERROR, m_pError.GetErrorList());
+				SetErrorInfo (MuxCommon.MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
 				rv = 0;
 			}
 			else if(pFSDescriptorXml == null || pUdfXml == null)
@@ -77,7 +77,7 @@ namespace FileAllocator
 			if(!m_bInitDone)
 			{
 				m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_UN_INIT, this);
-				SetErrorInfo (MuxStatusCode.MUX_FILEALLOCATOR_ERROR, m_pError.GetErrorList());
+				SetErrorInfo (MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
 				rv = false;
 			}
 			else if(pNotice == null)

@@ -181,7 +181,7 @@ namespace FileAllocator
                             nBlock, pFile.m_pFile.FileName);
                         m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_ALLOCATE_FAIL,
                             this, strErr);
-                        SetErrorInfo(MuxStatusCode.STS_ALLOCATE, m_pError.GetErrorList());
+                        SetErrorInfo(MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
                         return false;
                     }
 
@@ -243,7 +243,7 @@ namespace FileAllocator
                 strErr = "TS_Intermediatefile_dir is not specified.";
                 m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_ALLOCATE_FAIL,
                     this, strErr);
-                SetErrorInfo(MuxStatusCode.STS_ALLOCATE, m_pError.GetErrorList());
+                SetErrorInfo(MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
                 return 0;
             }
             try
@@ -293,7 +293,7 @@ namespace FileAllocator
                     strErr = string.Format("Not found extent information in {0}", strName);
                     m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_ALLOCATE_FAIL,
                         this, strErr);
-                    SetErrorInfo(MuxStatusCode.STS_ALLOCATE, m_pError.GetErrorList());
+                    SetErrorInfo(MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
                 }
                 nErrf = pFile.m_pExtentList.Count;
             }
@@ -301,7 +301,7 @@ namespace FileAllocator
             {
                 pExp = ex;
                 m_pError.SetExceptionError(pExp.Message);
-                SetErrorInfo(MuxStatusCode.STS_ALLOCATE, m_pError.GetErrorList());
+                SetErrorInfo(MuxStatusCode.ERROR_ALLOCATOR, m_pError.GetErrorList());
                 return 0;
             }
             return nErrf;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using MuxCommon;
 using MuxBase;
-using DM_Hash;
 
 namespace FileAllocator
 {

@@ -247,7 +247,7 @@ namespace FileAllocator
 					if(m_pAllocThread.IsAborted())
 					{
 						m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_ALLOCATE_ABORTED, this);
-						SetErrorInfo(	MuxStatusCode.STS_E2_ALLOCATE_ABORTED,
+						SetErrorInfo(	MuxStatusCode.MUX_STS_ALLOCATE_ABORTED,
 										m_pError.GetErrorList(),
 										-1f,
 										m_pError.GetErrorPath());

@@ -647,7 +647,7 @@ namespace FileAllocator
 			}
 			else
 			{
-				if(m_driveType != MuxDriveType.MuxDriveTypeDVD)
+				if(m_driveType != MuxDriveType.DRIVE_TYPE_DVD)
 				{
 					// The first address on layer 1 is derived from the bitwise complement of layer
 					// 0's last address. For non-DVD drives an offset is added before
@@ -661,7 +661,7 @@ namespace FileAllocator
 			}
 
 			// DVD addresses are limited to 24 bits.
-			if(m_driveType == MuxDriveType.MuxDriveTypeDVD)
+			if(m_driveType == MuxDriveType.DRIVE_TYPE_DVD)
 				nFau &= 0x00ffffff;	//MAX 24bit
 			
 			return nFau;
@@ -672,7 +672,7 @@ namespace FileAllocator
 			uint nLau = 0;
 			if (byLayer == 0)
 			{
-				if(m_driveType != MuxDriveType.MuxDriveTypeDVD)
+				if(m_driveType != MuxDriveType.DRIVE_TYPE_DVD)
 				{
 					// Last address on layer 0 equals the start of the data zone plus the layer
 					// length minus one. Non-DVD drives subtract 2 instead of 1.
@@ -688,7 +688,7 @@ namespace FileAllocator
 				nLau = (GetLayerFAU(1) + GetLayerLength(1) - 1);
 			}
 
-			if(m_driveType == MuxDriveType.MuxDriveTypeDVD)
+			if(m_driveType == MuxDriveType.DRIVE_TYPE_DVD)
 				nLau &= 0x00ffffff;
 
 			return nLau;
@@ -696,7 +696,7 @@ namespace FileAllocator
 
 		public uint GetDataZoneSize()
 		{
-			if(m_driveType != MuxDriveType.MuxDriveTypeDVD)
+			if(m_driveType != MuxDriveType.DRIVE_TYPE_DVD)
 			{
 				return 0x00100000;
 			}
@@ -716,7 +716,7 @@ namespace FileAllocator
 
 			if(driveTypeOn)
 			{
-				if(m_driveType != MuxDriveType.MuxDriveTypeDVD)
+				if(m_driveType != MuxDriveType.DRIVE_TYPE_DVD)
 				{
 					u = ((nLBN+31)/32)*32;
 				}
