@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using MuxBase;
+using FileAllocator;
 
 namespace DBComp.dBparse
 {

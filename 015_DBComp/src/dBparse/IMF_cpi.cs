@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using MuxBase;
+using FileAllocator;
 
 namespace DBComp.dBparse
 {
@@ -18,7 +19,7 @@ namespace DBComp.dBparse
 		/// <param name="pPath">IMF ファイルの格納パス</param>
 		public CIMF_m2ts(String pPath)
 			: base(
-				FileType.FileType_m2ts,
+				FileType.FileType_m2tsifo,
 				pPath,
 				0,
 				4 + 1 + 4)
