@@ -1,0 +1,9 @@
+namespace DBComp.dBparse
+{
+    /// <summary>
+    /// Base class of the database file parsers (CParseIndex, CParseClipDescriptor).
+    /// </summary>
+    class CParseBase
+    {
+    }
+}
