@@ -290,6 +290,12 @@ namespace FileAllocator
 
         bool m_bIsRead;
 
+        public CIMF_m2ts(String pPath)
+            : base(FileType.FileType_m2tsifo, pPath, 0, 4 + 1 + 4)
+        {
+            m_bIsRead = false;
+        }
+
         public override bool Open()
         {
             return base.openDB(String.Format(@"{0}/m2ts.ifo", m_pPath));
@@ -530,6 +536,14 @@ namespace FileAllocator
         /// until it is set negative.
         /// </summary>
         long m_recCount;
+
+        /// <summary>
+        /// Each record holds the start and end ATC, two 64-bit values: 16 bytes.
+        /// </summary>
+        public CIMF_alignment(String pPath, byte bySTC_id)
+            : base(FileType.FileType_alignment, pPath, bySTC_id, 16)
+        {
+        }
 
         public override bool Open()
         {
