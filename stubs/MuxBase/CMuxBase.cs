@@ -19,6 +19,33 @@ namespace MuxBase
 			get { return m_pED; }
 		}
 
+		// The run control that each component overrides. The base has no work of its own, so
+		// there is nothing to start, stop or wait for, and each call answers true.
+		public virtual bool Initialize()
+		{
+			return true;
+		}
+
+		public virtual bool Cancel()
+		{
+			return true;
+		}
+
+		public virtual bool Pause()
+		{
+			return true;
+		}
+
+		public virtual bool Resume()
+		{
+			return true;
+		}
+
+		public virtual bool Termination( int millisecondsTimeout )
+		{
+			return true;
+		}
+
 		/// <summary>
 		/// Reports the error through the error callback, if there is one. percentage is the
 		/// progress reached (-1: none), fileName the file concerned.
