@@ -30,7 +30,7 @@ namespace QuareTor.Objects.BD
         public BDJApplicationNameInfo()
         {
             m_parentObjectID = -1;
-            m_objectType = ObjectType.BDJApplicationNameInfo;
+            m_objectType = ObjectType.BDJApplicationName;
             return;
         }
         public BDJApplicationNameInfo(long ID, string name)
@@ -44,7 +44,7 @@ namespace QuareTor.Objects.BD
                 this.m_name = name;
 
             m_parentObjectID = -1;
-            m_objectType = ObjectType.BDJApplicationNameInfo;
+            m_objectType = ObjectType.BDJApplicationName;
             return;
         }
         #region "Properties"

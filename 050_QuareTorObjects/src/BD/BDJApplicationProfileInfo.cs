@@ -36,7 +36,7 @@ namespace QuareTor.Objects.BD
         public BDJApplicationProfileInfo()
         {
             m_parentObjectID = -1;
-            m_objectType = ObjectType.BDJApplicationProfileInfo;
+            m_objectType = ObjectType.BDJProfile;
             
             m_applicationProfile = (ushort)1;	//Note: BD-J Spec. note says that application_profile can only have value 1, for now;
             m_versionMajor		= (Byte)1;		//1: Version 1.0.0, according to Spec.
@@ -57,7 +57,7 @@ namespace QuareTor.Objects.BD
             // The same defaults are repeated here, so a change to either constructor must be
             // copied to the other.
             m_parentObjectID = -1;
-            m_objectType = ObjectType.BDJApplicationProfileInfo;
+            m_objectType = ObjectType.BDJProfile;
 
             m_applicationProfile = (ushort)1;	//Note: BD-J Spec. note says that application_profile can only have value 1, for now;
             m_versionMajor		= (Byte)1;		//1: Version 1.0.0, according to Spec.

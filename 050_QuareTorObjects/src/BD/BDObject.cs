@@ -91,7 +91,7 @@ namespace QuareTor.Objects.BD
 		public BDJObject()
 		{
 			this.m_parentObjectID = -1;
-			this.m_objectType = ObjectType.BDJO;
+			this.m_objectType = ObjectType.BDJObject;
 			m_typeIndicator = "BDJO";
 			m_versionNumber = m_versionNumber0200;
 		}
@@ -116,7 +116,7 @@ namespace QuareTor.Objects.BD
 			m_parentFolderID = -1;
 			m_updateFlag = true;
 
-			this.m_objectType = ObjectType.BDJO;
+			this.m_objectType = ObjectType.BDJObject;
 			m_typeIndicator = "BDJO";
 			m_versionNumber = m_versionNumber0200;
 		}

@@ -434,7 +434,7 @@ namespace QuareTor.Objects.BD
         // 戻り値:ステータス(正常はAuthAPPResultCode.UnknownErrHasOccurred以上) 
         public AuthAppResult AddPlayItemRef(long playListID, long playItemID, int angleID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             RefPlayItemInfo refInf = new RefPlayItemInfo();
             refInf.PlayListID = playListID;
             refInf.PlayItemID = playItemID;
@@ -457,7 +457,7 @@ namespace QuareTor.Objects.BD
         // 戻り値:ステータス(正常はAuthAPPResultCode.UnknownErrHasOccurred以上) 
         public AuthAppResult AddSubPlayItemRef(long playListID, long subPathID, long subPlayItemID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             RefSubPlayItemInfo refInf = new RefSubPlayItemInfo();
             refInf.PlayListID = playListID;
             refInf.SubPathID = subPathID;
@@ -492,7 +492,7 @@ namespace QuareTor.Objects.BD
 
         public AuthAppResult AddPlayItemRefForDB(long playListID, long playItemID, int angleID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // m_playItemRefTable maps a PlayItem ID to the angle IDs already added for it. This
             // avoids a linear Contains scan of m_refPlayItemInfo. The key is the PlayItem ID only,
@@ -520,7 +520,7 @@ namespace QuareTor.Objects.BD
 
         public AuthAppResult AddSubPlayItemRefForDB(long playListID, long subPathID, long subPlayItemID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // m_subPlayItemRefTable maps a SubPath ID to the SubPlayItem IDs already added for it.
             // The playlist ID is not part of the key, so a matching pair under another playlist is
@@ -553,7 +553,7 @@ namespace QuareTor.Objects.BD
         // 戻り値:ステータス(正常はAuthAPPResultCode.UnknownErrHasOccurred以上) 
         public AuthAppResult RemovePlayItemRef(long playListID, long playItemID, int angleID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             RefPlayItemInfo refInf = new RefPlayItemInfo();
             refInf.PlayListID = playListID;
@@ -574,7 +574,7 @@ namespace QuareTor.Objects.BD
         // 戻り値:ステータス(正常はAuthAPPResultCode.UnknownErrHasOccurred以上) 
         public AuthAppResult RemoveSubPlayItemRef(long playListID, long subPathID, long subPlayItemID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             RefSubPlayItemInfo refInf = new RefSubPlayItemInfo();
             refInf.PlayListID = playListID;
@@ -590,7 +590,7 @@ namespace QuareTor.Objects.BD
         {
             // The result starts as an error and changes to NoError only after the stream has been
             // stored.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if ((streamAsset == null) || !(streamAsset is AbstractAsset))
             {
@@ -610,7 +610,7 @@ namespace QuareTor.Objects.BD
             {
                 ClipStreamInfo csi = new ClipStreamInfo(streamType, this.m_ID, assetID, GetObjectType(streamType), streamAsset);
                 m_streamArray[(int)streamType].Add(csi);
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -626,7 +626,7 @@ namespace QuareTor.Objects.BD
         //クリップストリームを追加する
         public AuthAppResult AddStream(ClipStreamInfo clipStreamInfo)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if ((clipStreamInfo == null) || (clipStreamInfo.ClipStreamType == ClipStreamType.Unknown))
             {
@@ -636,7 +636,7 @@ namespace QuareTor.Objects.BD
             try
             {
                 m_streamArray[(int)clipStreamInfo.ClipStreamType].Add(clipStreamInfo);
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -650,7 +650,7 @@ namespace QuareTor.Objects.BD
         // ClipInfo内の有効なフィールドを使用してストリームを追加する
         public AuthAppResult AddStream(ClipStreamType clipStreamType, int clipStreamIdx, long streamID, object streamAsset)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Insert throws when the index is negative or greater than Count. The catch turns that
             // into an error result, so nothing is added.
@@ -671,7 +671,7 @@ namespace QuareTor.Objects.BD
                 return result;
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -680,7 +680,7 @@ namespace QuareTor.Objects.BD
         //内部ストリームを削除（クリップ単位のストリープにのみ影響）
         public AuthAppResult RemoveStream(long assetID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Only the first stream whose asset ID matches is removed, searching the types in enum
             // order.
@@ -695,7 +695,7 @@ namespace QuareTor.Objects.BD
                     if (csi.StreamAssetID == assetID)
                     {
                         clipStreamList.RemoveAt(j);
-                        result.Code = AuthAppResultCode.NoError;
+                        result.Code = AuthAppResultCode.Success;
                         return result;
                     }
                 }
@@ -706,7 +706,7 @@ namespace QuareTor.Objects.BD
         //ストリームタイプでストリーム削除を行う
         public AuthAppResult RemoveStream(ClipStreamType streamType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (streamType < 0 || streamType > (ClipStreamType.Num - 1))
             {
@@ -903,7 +903,7 @@ namespace QuareTor.Objects.BD
         //StreamPIDを返す、失敗の場合は0を返す
         public ushort GetStreamPID(ClipStreamType streamType, int streamIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if ((streamType < 0) || (streamType > (ClipStreamType.Num - 1)))
             {
@@ -1079,7 +1079,7 @@ namespace QuareTor.Objects.BD
 
                 case ObjectType.Audio:
 
-                    if (codingType != CodingType.UnknownCodingType)
+                    if (codingType != CodingType.Unknown)
                     {
                         if (!IsSecondaryAudioStream(codingType))
                         {
@@ -1153,7 +1153,7 @@ namespace QuareTor.Objects.BD
         //指定したクリップストリームのオフセットを設定する
         public AuthAppResult SetOffset(ClipStreamType streamType, int streamIdx, ulong offset)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!IsExistStreamInClip(streamType, streamIdx))
             {
@@ -1164,14 +1164,14 @@ namespace QuareTor.Objects.BD
 
             csi.SetOffset(offset);
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         //指定したクリップストリームのビデオからのオフセット値を設定する
         public AuthAppResult SetOffsetFromVideo(ClipStreamType streamType, int streamIdx, ulong offsetFromVideo)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Video is the reference for this offset, so it cannot be set on the primary video
             // stream itself.
@@ -1189,14 +1189,14 @@ namespace QuareTor.Objects.BD
 
             csi.SetOffsetFromVideo(offsetFromVideo);
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         //指定したクリップストリームの持続時間を設定する
         public AuthAppResult SetDuration(ClipStreamType streamType, int streamIdx, ulong duration)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!IsExistStreamInClip(streamType, streamIdx))
             {
@@ -1207,7 +1207,7 @@ namespace QuareTor.Objects.BD
 
             csi.SetDuration(duration);
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -1227,7 +1227,7 @@ namespace QuareTor.Objects.BD
 
             InitClipStreamInfoArray();
 
-            m_objectType = ObjectType.Clip;
+            m_objectType = ObjectType.ClipInfo;
             m_isVirtual = false;
             m_clipStreamType = CLIP_AV_STREAM_OF_BD_AUDIO_MPEG_2_TS;
 
@@ -1251,7 +1251,7 @@ namespace QuareTor.Objects.BD
         //ClipInfo内の有効なフィールドを使用してストリームを削除する
         public AuthAppResult RemoveStream(ClipStreamType streamType, int streamIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownErrHasOccurred);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if ((int)streamType < 0 || (int)streamType > (int)ClipStreamType.Num - 1)
             {
@@ -1274,7 +1274,7 @@ namespace QuareTor.Objects.BD
                 return result;
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
 
             return result;
         }
@@ -1493,7 +1493,7 @@ namespace QuareTor.Objects.BD
                     rt = ObjectType.TextST;
                     break;
                 default:
-                    rt = ObjectType.UnknownObjectType;
+                    rt = ObjectType.Unknown;
                     break;
             }
             return rt;

@@ -6,7 +6,6 @@ namespace QuareTor.Objects.BD
     using QuareTor.Library;
     using QuareTor.Common;
     using QuareTor.Common.Interface;
-    using HddVideoDecoderLib;
 
     /// <summary>
     /// Describes one stream of a clip and works out its time span lazily from the stream asset,
@@ -227,7 +226,7 @@ namespace QuareTor.Objects.BD
             this.m_streamAssetID = streamAssetID;
             this.m_streamAsset = streamAsset;
             this.m_streamObjectType = streamObjectType;
-            this.m_objectType = ObjectType.Clip_Stream;
+            this.m_objectType = ObjectType.ClipStreamInfo;
             this.m_ID = 0;
             this.m_name = null;
             this.m_parentFolderID = 0;
@@ -474,9 +473,9 @@ namespace QuareTor.Objects.BD
                         foreach (IGDisplaySet dSet in epoch.DisplaySets)
                         {
                             ulong temp = 0;
-                            // Only Epoch_Continuous display sets have a composition timeout; a
+                            // Only Multiplexed display sets have a composition timeout; a
                             // zero timeout falls back to the display set's PTS.
-                            if (dSet.StreamModel == StreamModel.Epoch_Continuous)
+                            if (dSet.StreamModel == StreamModelType.Multiplexed)
                             {
                                 temp = dSet.GetCompositionTimeoutPts();
                             }
@@ -500,7 +499,7 @@ namespace QuareTor.Objects.BD
                     {
                         IGDisplaySet displaySet = (IGDisplaySet)epoch.DisplaySets[epoch.DisplaySets.Count - 1];
 
-                        if (displaySet.StreamModel == StreamModel.Epoch_Continuous)
+                        if (displaySet.StreamModel == StreamModelType.Multiplexed)
                         {
                             endTime = displaySet.GetCompositionTimeoutPts();
                         }
@@ -595,7 +594,7 @@ namespace QuareTor.Objects.BD
                         ulong timeout = 0;
 
                         pts = displaySet.GetPts();
-                        if (displaySet.StreamModel == StreamModel.Epoch_Continuous)
+                        if (displaySet.StreamModel == StreamModelType.Multiplexed)
                         {
                             timeout = displaySet.GetCompositionTimeoutPts();
                         }
@@ -633,7 +632,7 @@ namespace QuareTor.Objects.BD
                 if (epoch.DisplaySets.Count > 0)
                 {
                     IGDisplaySet displaySet = (IGDisplaySet)epoch.DisplaySets[epoch.DisplaySets.Count - 1];
-                    if (displaySet.StreamModel == StreamModel.Epoch_Continuous)
+                    if (displaySet.StreamModel == StreamModelType.Multiplexed)
                     {
                         endTime = displaySet.GetCompositionTimeoutPts();
                     }

@@ -63,7 +63,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult AddCoefficientEntry(CoefficientEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			this.m_coefficientEntryArray.Add(entry);
             result.Code = AuthAppResultCode.Success;
@@ -73,7 +73,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult AddCoefficientEntry(int entryIdx, CoefficientEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Index equal to Count appends; larger values return UnexpectedError and leave the
             // list unchanged.
@@ -89,7 +89,7 @@ namespace QuareTor.Objects.BD
 
         public AuthAppResult RemoveCoefficientEntry(int entryIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (entryIdx < (m_coefficientEntryArray.Count))
             {
@@ -103,7 +103,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult RemoveCoefficientEntry(byte refStreamIdx)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             foreach (CoefficientEntry entry in this.m_coefficientEntryArray)
             {
@@ -123,7 +123,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult UpdateCoefficientEntry(int entryIdx, CoefficientEntry entry)
 		{			
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if(entryIdx < this.m_coefficientEntryArray.Count)
 			{
@@ -151,7 +151,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult UpdateCoefficientEntry( CoefficientEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnexpectedError); 
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error); 
 			
 			foreach (CoefficientEntry oldEntry in this.m_coefficientEntryArray)
 			{

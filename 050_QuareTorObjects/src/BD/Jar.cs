@@ -31,7 +31,7 @@ namespace QuareTor.Objects.BD
         public Jar(Int64 id, Int64 bdid, String name, CodingType codingType, bool isVirtualAsset, String filePath)
             : base(id, name, codingType, isVirtualAsset, filePath)
         {
-            this.ObjectType = ObjectType.Jar_Asset;
+            this.ObjectType = ObjectType.Jar;
 
             m_BDID = bdid;
         }

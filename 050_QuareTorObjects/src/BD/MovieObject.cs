@@ -71,7 +71,7 @@ namespace QuareTor.Objects.BD
 
         public ObjectType ObjectType
         {
-            get { return ObjectType.MovieObj_Asset; }
+            get { return ObjectType.MovieObject; }
         }
 
         public bool IsVirtual

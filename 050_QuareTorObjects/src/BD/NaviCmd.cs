@@ -946,14 +946,14 @@ namespace QuareTor.Objects.BD
 		}
 
 		/// <summary>
-		/// True only for Jump and Play subgroups within the Branch_SetSystem group. Other subgroups
+		/// True only for Jump and Play subgroups within the Branch group. Other subgroups
 		/// of that group return false.
 		/// </summary>
 		public bool IsBranchCmd()
 		{
 			bool ret = false;
 
-			if (this.m_opeCode.commandGroup == CommandGroup.Branch_SetSystem)
+			if (this.m_opeCode.commandGroup == CommandGroup.Branch)
 			{
 				if (m_opeCode.commandSubGroup == CommandSubGroup.Jump)
 				{

@@ -41,7 +41,7 @@ namespace QuareTor.Objects.BD
 			if (null == copyList ||
 				null == srcList)
 			{
-				return new AuthAppResult(AuthAppResultCode.CommonLogicalError);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			AuthAppResult result;

@@ -42,7 +42,7 @@ namespace QuareTor.Objects.BD
             m_naviCmdArray = new ArrayList();
             m_labelInfArray = new ArrayList();
             m_ID = ID;
-            m_objectType = ObjectType.NaviCmd;
+            m_objectType = ObjectType.NaviCmdList;
             m_movieOrButton = MovieOrButton.UnDefined;
 
             // A null name falls back to a fixed default, so Name is never null right after
@@ -203,7 +203,7 @@ namespace QuareTor.Objects.BD
         /// </summary>
         public AuthAppResult InsertNaviCmd( int cmdId , NaviCmdType naviCmdType , NaviCmdOperand operand1, NaviCmdOperand operand2 , bool isUpdateLabel )
         {
-            AuthAppResult errCode = new AuthAppResult( AuthAppResultCode.OK );
+            AuthAppResult errCode = new AuthAppResult( AuthAppResultCode.Success );
             // Uses the list's current MovieOrButton. While it is UnDefined, only the non-movie
             // (button-side) type rules apply and no count limit applies.
             if( false == CanAddCmd( naviCmdType, m_movieOrButton, ref errCode ) )
@@ -219,7 +219,7 @@ namespace QuareTor.Objects.BD
             // リストのサイズぴったりのインデックスを指定して追加
             else if( m_naviCmdArray.Count < cmdId )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
 
             // The factory returns null for unknown types or when a command constructor throws.
@@ -227,7 +227,7 @@ namespace QuareTor.Objects.BD
             NaviCmd naviCmd = NaviCmdFactory.CreateNaviCmd( naviCmdType, operand1, operand2 );
             if( naviCmd == null )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
             m_naviCmdArray.Insert( cmdId, naviCmd );
 
@@ -235,7 +235,7 @@ namespace QuareTor.Objects.BD
             // the command that was pushed down stays attached to it.
             if( isUpdateLabel ) UpdateCmdIdOfLabel( cmdId, 1 );
 
-            return new AuthAppResult( AuthAppResultCode.OK );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
         /// <summary>
@@ -260,7 +260,7 @@ namespace QuareTor.Objects.BD
         {
             if( naviCmd_string.Length != 24 )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
 
             // NaviCmd リストに追加
@@ -268,11 +268,11 @@ namespace QuareTor.Objects.BD
             NaviCmd naviCmd = NaviCmdFactory.CreateNaviCmd( naviCmd_string );
             if( naviCmd == null )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
             m_naviCmdArray.Add( naviCmd );
 
-            return new AuthAppResult( AuthAppResultCode.OK );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace QuareTor.Objects.BD
         {
             if( cmdIdx >= m_naviCmdArray.Count || cmdIdx < 0 )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
             // Removal happens before the label check. If RemoveLabelInf then fails, the command is
             // already gone and the shift below does not run.
@@ -319,7 +319,7 @@ namespace QuareTor.Objects.BD
                 // 5, removing command 3 drops the label at 3 and moves 5 to 4.
                 UpdateCmdIdOfLabel( cmdIdx , -1 );
             }
-            return new AuthAppResult( AuthAppResultCode.OK );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace QuareTor.Objects.BD
         {
             if( m_naviCmdArray.Count <= idx )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
 
             NaviCmd naviCmd = (NaviCmd)m_naviCmdArray[idx];
@@ -338,7 +338,7 @@ namespace QuareTor.Objects.BD
             inf.operand1 = naviCmd.GetOperand( 0 );
             inf.operand2 = naviCmd.GetOperand( 1 );
 
-            return new AuthAppResult( AuthAppResultCode.OK );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace QuareTor.Objects.BD
         {
             if( IsExistSameNameLabel( name ) )
             {
-                return new AuthAppResult( AuthAppResultCode.FAILED );
+                return new AuthAppResult( AuthAppResultCode.Error );
             }
 
             LabelInf labelInf = new LabelInf( name , commandId );
@@ -426,7 +426,7 @@ namespace QuareTor.Objects.BD
 
             m_labelInfArray.Insert( count , labelInf );
 
-            return new AuthAppResult( AuthAppResultCode.OK );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
         /// <summary>
         /// Exact, case-sensitive match. A null LableName throws.
@@ -456,18 +456,18 @@ namespace QuareTor.Objects.BD
                 // Comparison commands (the IfCmd range) on a button are refused from 254 commands
                 // on. All others are refused from 255, so a comparison still leaves one slot for a
                 // command after it.
-                if(   NaviCmdType.IfCmdBegin		 <= naviCmdType
-                   && naviCmdType                    <= NaviCmdType.IfCmdEnd )
+                if(   NaviCmdType.BC		 <= naviCmdType
+                   && naviCmdType                    <= NaviCmdType.LT )
                 {
                     if( Number_of_NaviCmd >= 254 )
                     {
-                        errCode.Code = AuthAppResultCode.NOT_FOUND_RW_BLOCK;
+                        errCode.Code = AuthAppResultCode.VRFY_TooManyNaviCommands;
                         return false;
                     }
                 }
                 if( Number_of_NaviCmd >= 255 )
                 {
-                    errCode.Code = AuthAppResultCode.NOT_FOUND_RW_BLOCK;
+                    errCode.Code = AuthAppResultCode.VRFY_TooManyNaviCommands;
                     return false;
                 }
             }
@@ -482,7 +482,7 @@ namespace QuareTor.Objects.BD
                    || NaviCmdType.StillOn	 == naviCmdType
                    || NaviCmdType.StillOff	 == naviCmdType )
                 {
-                    errCode.Code = AuthAppResultCode.NAVI_CMD_NOT_USED;
+                    errCode.Code = AuthAppResultCode.VRFY_MO_InMovieTitle_InvalidNaviCmd;
                     return false;
                 }
             }
@@ -492,7 +492,7 @@ namespace QuareTor.Objects.BD
                    || NaviCmdType.PlayPLatPI	== naviCmdType
                    || NaviCmdType.PlayPLatMK	== naviCmdType )
                 {
-                    errCode.Code = AuthAppResultCode.NAVI_CMD_NOT_USED;
+                    errCode.Code = AuthAppResultCode.VRFY_BO_InvalidNaviCmd;
                     return false;
                 }
             }
@@ -554,10 +554,10 @@ namespace QuareTor.Objects.BD
                 if( cmdId == ( (LabelInf)m_labelInfArray[i] ).CommandId )
                 {
                     m_labelInfArray.RemoveAt( i );
-                    return new AuthAppResult( AuthAppResultCode.OK );
+                    return new AuthAppResult( AuthAppResultCode.Success );
                 }
             }
-            return new AuthAppResult( AuthAppResultCode.FAILED );
+            return new AuthAppResult( AuthAppResultCode.Error );
         }
 
         /// <summary>
@@ -570,10 +570,10 @@ namespace QuareTor.Objects.BD
                 if( cmdId == ( (LabelInf)m_labelInfArray[i] ).CommandId )
                 {
                     inf = (LabelInf)m_labelInfArray[i];
-                    return new AuthAppResult( AuthAppResultCode.OK );
+                    return new AuthAppResult( AuthAppResultCode.Success );
                 }
             }
-            return new AuthAppResult( AuthAppResultCode.FAILED );
+            return new AuthAppResult( AuthAppResultCode.Error );
         }
         /// <summary>
         /// Name lookup with ==. A null labelName matches only a label whose name is null.
@@ -585,10 +585,10 @@ namespace QuareTor.Objects.BD
                 if( labelName == ( (LabelInf)m_labelInfArray[i] ).Name )
                 {
                     inf = (LabelInf)m_labelInfArray[i];
-                    return new AuthAppResult( AuthAppResultCode.OK );
+                    return new AuthAppResult( AuthAppResultCode.Success );
                 }
             }
-            return new AuthAppResult( AuthAppResultCode.FAILED );
+            return new AuthAppResult( AuthAppResultCode.Error );
         }
 
         /// <summary>
@@ -602,7 +602,7 @@ namespace QuareTor.Objects.BD
         {
             if( m_naviCmdArray.Count <= cmdId )
             {
-                return new AuthAppResult(AuthAppResultCode.FAILED);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             if( -1 == cmdId )
             {
@@ -616,7 +616,7 @@ namespace QuareTor.Objects.BD
             if( NaviCmdType.GoTo != naviCmd.NaviCmdType
                 || NaviCmdOperandType.ImmediateValue != operand1.OperandType )
             {
-                return new AuthAppResult(AuthAppResultCode.FAILED);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             // The replacement is a new GoTo object at the same index. References to the old
             // NaviCmd no longer point into the list.
@@ -624,13 +624,13 @@ namespace QuareTor.Objects.BD
             NaviCmd newGoTo = NaviCmdFactory.CreateNaviCmd( NaviCmdType.GoTo, o1, null);
             if( null == newGoTo )
             {
-                return new AuthAppResult(AuthAppResultCode.FAILED);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             // Remove then insert keeps the index of the command unchanged.
             m_naviCmdArray.RemoveAt( cmdId );
             m_naviCmdArray.Insert( cmdId, newGoTo );
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -645,13 +645,13 @@ namespace QuareTor.Objects.BD
             if( NaviCmdType.GoTo != naviCmd.NaviCmdType
                 || NaviCmdOperandType.ImmediateValue != operand1.OperandType )
             {
-                return new AuthAppResult(AuthAppResultCode.FAILED);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             NaviCmdOperand o1 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, (uint)JumpId );
             NaviCmd newGoTo = NaviCmdFactory.CreateNaviCmd( NaviCmdType.GoTo, o1, null);
             if( null == newGoTo )
             {
-                return new AuthAppResult(AuthAppResultCode.FAILED);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             int index = m_naviCmdArray.IndexOf( naviCmd );
             if( -1 != index )
@@ -660,7 +660,7 @@ namespace QuareTor.Objects.BD
                 m_naviCmdArray.Insert( index, newGoTo );
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -684,7 +684,7 @@ namespace QuareTor.Objects.BD
                         NaviCmd newGoTo = NaviCmdFactory.CreateNaviCmd( NaviCmdType.GoTo, o1, null);
                         if( null == newGoTo )
                         {
-                            return new AuthAppResult(AuthAppResultCode.FAILED);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         // The count is unchanged by remove and insert, so the loop index stays
                         // valid.
@@ -693,7 +693,7 @@ namespace QuareTor.Objects.BD
                     }
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -762,7 +762,7 @@ namespace QuareTor.Objects.BD
                 NaviCmdType cmdType = ( (NaviCmd)m_naviCmdArray[i] ).NaviCmdType;
                 // Comparison commands do not advance the line count, so they merge with the
                 // following command's line.
-                if( cmdType < NaviCmdType.IfCmdBegin || cmdType > NaviCmdType.IfCmdEnd )
+                if( cmdType < NaviCmdType.BC || cmdType > NaviCmdType.LT )
                 {
                     if( line == count )
                     {
@@ -807,7 +807,7 @@ namespace QuareTor.Objects.BD
             for( i = 0; m_naviCmdArray.Count > i; i++ )
             {
                 NaviCmdType cmdType = ( (NaviCmd)m_naviCmdArray[i] ).NaviCmdType;
-                if( cmdType >= NaviCmdType.IfCmdBegin && cmdType <= NaviCmdType.IfCmdEnd )
+                if( cmdType >= NaviCmdType.BC && cmdType <= NaviCmdType.LT )
                 {
                     if( cmdLine == count )
                     {

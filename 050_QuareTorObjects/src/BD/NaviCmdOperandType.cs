@@ -7,6 +7,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		ImmediateValue = 0,
 		GPR = 1,
-		PSR = 2
+		PSR = 2,
+		Label = 3
 	}
 }

@@ -48,7 +48,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		public override bool IsLinkedToObject( ObjectType dstType, long dstID, long dstParentID )
 		{
-			if( dstType != ObjectType.DBMovieObject )
+			if( dstType != ObjectType.MovieObject )
 				return false;
 
 			if( m_operand_userInf[0].OperandType != NaviCmdOperandType.ImmediateValue )

@@ -49,7 +49,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		public override bool IsLinkedToObject(ObjectType dstType, long dstID, long dstParentID)
 		{
-			if (dstType == ObjectType.DBMarkClipInf || dstType == ObjectType.DBFreeClipInf || dstType == ObjectType.DBLabel)
+			if (dstType == ObjectType.Title)
 			{
 				// A register operand is not resolved, so it never counts as a link.
 				if (m_operand_userInf[0].OperandType == NaviCmdOperandType.ImmediateValue && (long)m_operand_userInf[0].Val == dstID)

@@ -49,7 +49,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		public override bool IsLinkedToObject( ObjectType dstType, long dstID, long dstParentID )
 		{
-			if( dstType == ObjectType.DBMarkClipInf || dstType == ObjectType.DBFreeClipInf || dstType == ObjectType.DBLabel )
+			if( dstType == ObjectType.Title )
 			{
 				// Val is widened to long, so a uint such as 4000000000 compares exactly against
 				// dstID.

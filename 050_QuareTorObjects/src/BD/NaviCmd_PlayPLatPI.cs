@@ -52,7 +52,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		public override bool IsLinkedToObject( ObjectType dstType, long dstID, long dstParentID )
 		{
-			if( dstType != ObjectType.DBPlayItem )
+			if( dstType != ObjectType.PlayItem )
 				return false;
 
 			if( m_operand_userInf[0].OperandType != NaviCmdOperandType.ImmediateValue )

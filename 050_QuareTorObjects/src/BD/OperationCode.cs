@@ -42,7 +42,7 @@ namespace QuareTor.Objects.BD
                     case CommandGroup.Branch:
                         switch (commandSubGroup)
                         {
-                            case CommandSubGroup.Branch:
+                            case CommandSubGroup.GoTo:
                                 switch (branchOption)
                                 {
                                     // In the Branch subgroup, the Reserved option value decodes as
@@ -150,7 +150,7 @@ namespace QuareTor.Objects.BD
                         {
                             // The Branch subgroup under Set gives register operations.
                             // SetMessageBD and SetStatusBD are not handled here and give Else.
-                            case CommandSubGroup.Branch:
+                            case CommandSubGroup.Set:
                                 switch (setOption)
                                 {
                                     case SetOption.Move:

@@ -11,7 +11,7 @@ namespace QuareTor.Objects.BD
     public class PipMetadata : ExtensionData
     {
         public PipMetadata(long objId) :
-            base(objId, ObjectType.PiPMetadata)
+            base(objId, ObjectType.PipMetadata)
         {
             // Holds only PipBlockHeader objects; the comparer throws on anything else during Sort.
             m_pipBlockHeaderArray = new ArrayList();
@@ -36,7 +36,7 @@ namespace QuareTor.Objects.BD
         /// </summary>
         public AuthAppResult AddPiPRef(int playItemIdx, int secondaryVideoIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             PipBlockHeader pipHeader = GetPiPInfo(playItemIdx, secondaryVideoIdx);
             if (null != pipHeader)
@@ -60,7 +60,7 @@ namespace QuareTor.Objects.BD
         /// </summary>
         public AuthAppResult AddPiPRef(PipBlockHeader pipHeader)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (null != GetPiPInfo(pipHeader.RefToPlayItemId, pipHeader.RefToSecVideoStreamId))
             {   // Already exist
@@ -80,7 +80,7 @@ namespace QuareTor.Objects.BD
         /// </summary>
         public AuthAppResult RemovePiPRef(int playItemIdx, int secondaryVideoIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             PipBlockHeader pipHeader = GetPiPInfo(playItemIdx, secondaryVideoIdx);
             if (null == pipHeader)
             {   // Not exist
@@ -92,7 +92,7 @@ namespace QuareTor.Objects.BD
             // and IndexOf.
             if (-1 == iIdx)
             {   // Coding error
-                result.Code = AuthAppResultCode.GeneralError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             else
@@ -103,7 +103,7 @@ namespace QuareTor.Objects.BD
                 }
                 catch
                 {   // A know exception
-                    result.Code = AuthAppResultCode.GeneralError;
+                    result.Code = AuthAppResultCode.Error;
                 }
             }
             return result;
@@ -116,7 +116,7 @@ namespace QuareTor.Objects.BD
         /// </summary>
         public AuthAppResult RemovePiPRef(PipBlockHeader pipHeader)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (null == GetPiPInfo(pipHeader.RefToPlayItemId, pipHeader.RefToSecVideoStreamId))
             {   // Not exist
                 return result;
@@ -125,7 +125,7 @@ namespace QuareTor.Objects.BD
             int idx = m_pipBlockHeaderArray.IndexOf(pipHeader);
             if (-1 == idx)
             {   // Coding error
-                result.Code = AuthAppResultCode.GeneralError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             else
@@ -136,7 +136,7 @@ namespace QuareTor.Objects.BD
                 }
                 catch
                 {   // A know exception
-                    result.Code = AuthAppResultCode.GeneralError;
+                    result.Code = AuthAppResultCode.Error;
                 }
             }
             return result;
@@ -325,7 +325,7 @@ namespace QuareTor.Objects.BD
             /// </summary>
             public AuthAppResult AddPiPTimeStamp(uint timeStamp)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
                 PipBlockData pipData = GetPiPComposition(timeStamp);
                 if (null != pipData)
@@ -349,7 +349,7 @@ namespace QuareTor.Objects.BD
             /// </summary>
             public AuthAppResult AddPiPTimeStamp(PipBlockData pipData)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
                 if (null != GetPiPComposition(pipData.PiPTimeStamp))
                 {   // Already exist
@@ -368,7 +368,7 @@ namespace QuareTor.Objects.BD
             /// </summary>
             public AuthAppResult RemovePiPTimeStamp(uint timeStamp)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
                 PipBlockData pipData = GetPiPComposition(timeStamp);
                 if (null == pipData)
                 {   // Not exist
@@ -378,7 +378,7 @@ namespace QuareTor.Objects.BD
                 int idx = m_pipBlockDataArray.IndexOf(pipData);
                 if (-1 == idx)
                 {   // Coding error
-                    result.Code = AuthAppResultCode.GeneralError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 else
@@ -389,7 +389,7 @@ namespace QuareTor.Objects.BD
                     }
                     catch
                     {   // A know exception
-                        result.Code = AuthAppResultCode.GeneralError;
+                        result.Code = AuthAppResultCode.Error;
                     }
                 }
                 return result;
@@ -402,7 +402,7 @@ namespace QuareTor.Objects.BD
             /// </summary>
             public AuthAppResult RemovePiPTimeStamp(PipBlockData pipData)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
                 if (null == GetPiPComposition(pipData.PiPTimeStamp))
                 {   // Not exist
                     return result;
@@ -411,7 +411,7 @@ namespace QuareTor.Objects.BD
                 int idx = m_pipBlockDataArray.IndexOf(pipData);
                 if (-1 == idx)
                 {   // Coding error
-                    result.Code = AuthAppResultCode.GeneralError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 else
@@ -422,7 +422,7 @@ namespace QuareTor.Objects.BD
                     }
                     catch
                     {   // A know exception
-                        result.Code = AuthAppResultCode.GeneralError;
+                        result.Code = AuthAppResultCode.Error;
                     }
                 }
                 return result;

@@ -317,7 +317,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult AddAngle(int ref_to_STC_id, long clipInfoID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			// At most 8 angles are kept; a ninth add returns Undefined and changes nothing.
 			if (m_angleArray.Count >= 8)
 				return result;
@@ -335,13 +335,13 @@ namespace QuareTor.Objects.BD
 			{
 				return result;
 			}
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
 		public AuthAppResult RemoveAngle()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (m_angleArray.Count == 0)
 				return result;
@@ -349,7 +349,7 @@ namespace QuareTor.Objects.BD
 			try
 			{
 				m_angleArray.RemoveAt(m_angleArray.Count - 1);
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			}
 			catch(Exception)
 			{
@@ -361,7 +361,7 @@ namespace QuareTor.Objects.BD
 
 		public AuthAppResult RemoveAngle(int angleIdx)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			// A negative index passes this check and makes RemoveAt throw, and that exception
 			// comes back as Undefined.
 			if (m_angleArray.Count <= angleIdx)
@@ -370,7 +370,7 @@ namespace QuareTor.Objects.BD
 			try
 			{
 				m_angleArray.RemoveAt(angleIdx);
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			}
 			catch(Exception)
 			{
@@ -391,24 +391,24 @@ namespace QuareTor.Objects.BD
 
         public AuthAppResult AddClip(long clipInfoID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             // A negative id is refused, so NoClip (-1) can only be set through RemoveClip.
             if (clipInfoID < 0)
 				return result;
 
             m_clipInfoID = clipInfoID;
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
 		public AuthAppResult RemoveClip()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			if (m_clipInfoID == (long)ClipID.NoClip)
 				return result;
 
 			m_clipInfoID = (long)ClipID.NoClip;
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -508,7 +508,7 @@ namespace QuareTor.Objects.BD
 			}
 			else
 			{
-				return new AuthAppResult(AuthAppResultCode.Undefined);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			AuthAppResult result = m_STN_table.AddStream(streamType, streamInfo);
@@ -541,7 +541,7 @@ namespace QuareTor.Objects.BD
 			}
 			else
 			{
-				return new AuthAppResult(AuthAppResultCode.Undefined);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			AuthAppResult result = m_STN_table.AddStream(streamType, streamInfo);
@@ -556,7 +556,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>success or fail</returns>
 		public AuthAppResult AddStreamToSTN_table(StreamType streamType, PlayItemStreamInf streamInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 		
 			switch(streamType)
 			{
@@ -583,7 +583,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>success or fail</returns>
 		public AuthAppResult AddStreamToSTN_table(StreamType streamType, int streamIdx, PlayItemStreamInf streamInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 		
 			switch(streamType)
 			{
@@ -1084,7 +1084,7 @@ namespace QuareTor.Objects.BD
 
 			public AuthAppResult AddStream(StreamType streamType, PlayItemStreamInf streamInfo)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				int insertIdx = GetInsertIdx(streamType, streamInfo);
 				result = AddStreamByIdx(streamType, insertIdx, streamInfo);
@@ -1181,7 +1181,7 @@ namespace QuareTor.Objects.BD
 
 			public AuthAppResult AddStreamByIdx(StreamType streamType, int idx, PlayItemStreamInf streamInf)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				try
 				{
@@ -1204,7 +1204,7 @@ namespace QuareTor.Objects.BD
 			public AuthAppResult RemoveStream(StreamType streamType, ObjectType parentObjType, long parentObjId, 
 				long streamParentClipId, ObjectType streamObjType, long streamId)
 			{
-				AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
 				for(int i=0 ; i<m_streamArray[(int)streamType].Count ; i++)
 				{
@@ -1239,7 +1239,7 @@ namespace QuareTor.Objects.BD
 			public AuthAppResult RefreshStreamPidByEsEdited(StreamType streamType, ObjectType parentObjType, long parentObjId, 
 								long streamParentClipId, ObjectType streamObjType, ushort streamPID, bool isAdded)
 			{
-				AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.OK);
+				AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
 
 				// Update the PID of the stream used in the current Playitem
 				for(int i=0 ; i<m_streamArray[(int)streamType].Count ; i++)
@@ -1247,7 +1247,7 @@ namespace QuareTor.Objects.BD
 					PlayItemStreamInf stream = m_streamArray[(int)streamType][i] as PlayItemStreamInf;
 					if(stream == null)
 					{
-						appResult.Code = AuthAppResultCode.Undefined;
+						appResult.Code = AuthAppResultCode.Error;
 						return appResult;
 					}
 
@@ -1306,7 +1306,7 @@ namespace QuareTor.Objects.BD
 
 			public AuthAppResult ClearStreamArray()
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 				try
 				{
 					for(int i=0 ; i<m_streamArray.Length ; i++)
@@ -1317,7 +1317,7 @@ namespace QuareTor.Objects.BD
 					return result;
 				}
 
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 
 				return result;
 			}
@@ -1431,7 +1431,7 @@ namespace QuareTor.Objects.BD
 					PlayItemStreamInf ret_stream = (PlayItemStreamInf)m_streamArray[(int)StreamType.PG_TextST][streamIdx];
 					if(null != ret_stream)
 					{
-						if(ObjectType.ClipPGStream == ret_stream.StreamObjectType)
+						if(ObjectType.PG == ret_stream.StreamObjectType)
 						{
 							return ret_stream;
 						}
@@ -1447,7 +1447,7 @@ namespace QuareTor.Objects.BD
 					PlayItemStreamInf ret_stream = (PlayItemStreamInf)m_streamArray[(int)StreamType.PG_TextST][streamIdx];
 					if(null != ret_stream)
 					{
-						if(ObjectType.ClipTextSTStream == ret_stream.StreamObjectType)
+						if(ObjectType.TextST == ret_stream.StreamObjectType)
 						{
 							return ret_stream;
 						}
@@ -1530,7 +1530,7 @@ namespace QuareTor.Objects.BD
 
 			private AuthAppResult RefreshCombInfoWithSecStream(StreamType streamType, ushort streamIdx, bool isAdded)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				switch(streamType)
 				{
@@ -1544,7 +1544,7 @@ namespace QuareTor.Objects.BD
 						result = RefreshSecAudioCombInfoWithSecVideoStream(streamIdx, isAdded);
 						break;
 					default :
-						result.Code = AuthAppResultCode.OK;
+						result.Code = AuthAppResultCode.Success;
 						break;
 				}
 				return result;
@@ -1552,7 +1552,7 @@ namespace QuareTor.Objects.BD
 
 			private AuthAppResult RefreshPriAudioCombInfoWithSecAudioStream(ushort priAudioStreamIdx, bool isAdded)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				// A null secondary audio stops the loop, so later entries are not renumbered and
 				// the result stays Undefined.
@@ -1565,13 +1565,13 @@ namespace QuareTor.Objects.BD
 					secAudioStream.RefreshPriAudioIdRefInCombInfoPriAudio(priAudioStreamIdx, isAdded);
 				}
 
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
 			private AuthAppResult RefreshSecAudioCombInfoWithSecVideoStream(ushort secAudioStreamIdx, bool isAdded)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				for(int i=0 ; i<Number_of_secondary_video_stream_entries ; i++)
 				{
@@ -1582,13 +1582,13 @@ namespace QuareTor.Objects.BD
 					secVideoStream.RefreshSecAudioIdRefInCombInfoPiPAudio(secAudioStreamIdx, isAdded);
 				}
 
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
 			private AuthAppResult RefreshPG_textSTCombInfoWithSecVideoStream(ushort pgTextSTStreamIdx, bool isAdded)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 				for(int i=0 ; i<Number_of_secondary_video_stream_entries ; i++)
 				{
@@ -1599,7 +1599,7 @@ namespace QuareTor.Objects.BD
 					secVideoStream.RefreshPGTextSTIdRefInCombInfoPiP(pgTextSTStreamIdx, isAdded);
 				}
 
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
@@ -1650,24 +1650,24 @@ namespace QuareTor.Objects.BD
 
 			public AuthAppResult AddClip(long clipInfoID)
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 				if (clipInfoID < 0)
 					return result;
 
 				m_clipInfoID = clipInfoID;
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 
 				return result;
 			}
 
 			public AuthAppResult RemoveClip()
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Undefined);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 				if (m_clipInfoID == (long)ClipID.NoClip)
 					return result;
 
 				m_clipInfoID = (long)ClipID.NoClip;
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 		}

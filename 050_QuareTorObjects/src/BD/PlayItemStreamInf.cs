@@ -57,7 +57,7 @@ namespace QuareTor.Objects.BD
             m_name             = null;
             m_parentFolderID   = 0;
             m_isVirtual        = false;
-            m_objectType       = ObjectType.PLAYITEM_STREAM_INF;
+            m_objectType       = ObjectType.PlayItemStreamInf;
             m_parentObjectID   = parentID;
 
             m_streamParentClipID = streamParentClipId;
@@ -112,20 +112,20 @@ namespace QuareTor.Objects.BD
                 if (m_streamEntry == null ||
                     m_streamEntry.EntryType == StreamEntryType.NoEntry)
                 {
-                    return ObjectType.NONE;
+                    return ObjectType.Unknown;
                 }
                 else if (StreamEntryType.UsedByPlayItem == m_streamEntry.EntryType)
                 {
-                    return ObjectType.PLAYITEM;
+                    return ObjectType.PlayItem;
                 }
                 else if (StreamEntryType.UsedBySubPath   == m_streamEntry.EntryType ||
                          StreamEntryType.UsedBySubPathInMux == m_streamEntry.EntryType)
                 {
-                    return ObjectType.SUBPATH;
+                    return ObjectType.SubPath;
                 }
 
                 // This is reached only for an entry type not listed above.
-                return ObjectType.NONE;
+                return ObjectType.Unknown;
             }
         }
 

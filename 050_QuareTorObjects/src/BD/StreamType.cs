@@ -12,6 +12,7 @@ namespace QuareTor.Objects.BD
         IG = 3,
         SecondaryAudio = 4,
         SecondaryVideo = 5,
-        Else = 6
+        Else = 6,
+        End = 7
 	}
 }

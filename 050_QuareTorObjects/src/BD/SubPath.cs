@@ -43,7 +43,7 @@ namespace QuareTor.Objects.BD
 			m_parentObjectID = 0;
 			m_isVirtual = false;
 			m_parentFolderID = 0;
-			m_objectType = ObjectType.SUBPATH;
+			m_objectType = ObjectType.SubPath;
 
 			// Zero is cast to whatever SubPathType member has that value; set the real type before
 			// calling GetNewSubPlayItemIdx.
@@ -149,7 +149,7 @@ namespace QuareTor.Objects.BD
 		{
 			// Every failure returns FAIL_UNKNOWN; callers cannot tell a bad index from a failed
 			// insert.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// check array
 			if (m_subPlayItemArray.Count < subPlayItemIdx)
@@ -166,7 +166,7 @@ namespace QuareTor.Objects.BD
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 
 		}
@@ -180,7 +180,7 @@ namespace QuareTor.Objects.BD
 		{
 			// Unlike the add check, an index equal to Count is out of range here because it names
 			// no existing item.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// check array
 			if (m_subPlayItemArray.Count <= subPlayItemIdx)
@@ -195,7 +195,7 @@ namespace QuareTor.Objects.BD
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -207,7 +207,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>result</returns>
 		public AuthAppResult RemoveSubPlayItemByID(long subPlayItemID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// remove SubPlayItem
 			SubPlayItem subPlayItem = null;
@@ -227,7 +227,7 @@ namespace QuareTor.Objects.BD
 						return result;
 					}
 
-					result.Code = AuthAppResultCode.SUCCESS;
+					result.Code = AuthAppResultCode.Success;
 					return result;
 				}
 			}

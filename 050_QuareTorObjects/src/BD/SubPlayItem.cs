@@ -81,7 +81,7 @@ namespace QuareTor.Objects.BD
 			public AuthAppResult AddClip(long clipInfoID)
 			{
 				#region Error check(Fail Case)
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 				if (clipInfoID < 0L)
 				{
 					return result;
@@ -91,7 +91,7 @@ namespace QuareTor.Objects.BD
 				// add clip
 				m_clipInfoID = clipInfoID;
 
-				result.Code = AuthAppResultCode.SUCCESS;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
@@ -101,7 +101,7 @@ namespace QuareTor.Objects.BD
 			/// <returns>AuthAppResult</returns>
 			public AuthAppResult RemoveClip()
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 				// Removing when no clip is attached fails rather than succeeding as a no-op.
 				if (m_clipInfoID == (long)ClipID.NoClip)
 				{
@@ -112,7 +112,7 @@ namespace QuareTor.Objects.BD
 				m_clipInfoID = (long)ClipID.NoClip;
 
 
-				result.Code = AuthAppResultCode.SUCCESS;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
@@ -160,7 +160,7 @@ namespace QuareTor.Objects.BD
 		public SubPlayItem(long ID, string name)
 		{
 			m_ID = ID;
-			m_objectType = ObjectType.SUBPLAYITEM;
+			m_objectType = ObjectType.SubPlayItem;
 
 			m_parentObjectID = 0;
 			// Starts with no clip, so Number_of_Clip_entries is 0 until AddClip succeeds.
@@ -325,7 +325,7 @@ namespace QuareTor.Objects.BD
 		public AuthAppResult AddClip(long clipInfoID)
 		{
 			#region Error check(Fail Case)
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			// Negative IDs are refused so NoClip (-1) cannot be set through AddClip; the
 			// ClipInfoID setter has no such check.
 			if (clipInfoID < 0L)
@@ -337,7 +337,7 @@ namespace QuareTor.Objects.BD
 			// add clip
 			m_clipInfoID = clipInfoID;
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -347,7 +347,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RemoveClip()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			if (((long)ClipID.NoClip) == m_clipInfoID)
 			{
 				return result;
@@ -356,7 +356,7 @@ namespace QuareTor.Objects.BD
 			// remove clip
 			m_clipInfoID = (long)ClipID.NoClip;
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -369,7 +369,7 @@ namespace QuareTor.Objects.BD
 		public AuthAppResult AddMultiClipEntry(byte ref_to_STC_id, long clipInfoID)
 		{
 			#region Error check(Fail Case)
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Max count of multiClipEntries is 254
 			if (m_multi_clip_entries.Count >= 254)
@@ -393,7 +393,7 @@ namespace QuareTor.Objects.BD
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -403,7 +403,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RemoveMultiClipEntry()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (m_multi_clip_entries.Count == 0)
 			{
@@ -421,7 +421,7 @@ namespace QuareTor.Objects.BD
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -432,7 +432,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RemoveMultiClipEntryByIdx(int multiClipEntriesIdx)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (m_multi_clip_entries.Count == 0)
 			{
@@ -450,7 +450,7 @@ namespace QuareTor.Objects.BD
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -461,7 +461,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RemoveMultiClipEntryByClipInfoID(long clipInfoID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL_UNKNOWN);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (m_multi_clip_entries.Count == 0)
 			{
@@ -481,7 +481,7 @@ namespace QuareTor.Objects.BD
 						// removed.
 						m_multi_clip_entries.RemoveAt(idx);
 
-						result.Code = AuthAppResultCode.SUCCESS;
+						result.Code = AuthAppResultCode.Success;
 						return result;
 					}
 

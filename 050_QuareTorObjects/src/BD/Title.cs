@@ -77,7 +77,7 @@ namespace QuareTor.Objects.BD
 		/// </summary>
 		public ObjectType ObjectType
 		{
-			get { return ObjectType.TITLE; }
+			get { return ObjectType.Title; }
 		}
 
 		/// <summary>

@@ -57,7 +57,7 @@ namespace QuareTor.Objects.BD
 
         public ObjectType ObjectType
         {
-            get { return ObjectType.TopMenu_Asset; }
+            get { return ObjectType.TopMenu; }
         }
 
         public bool IsVirtual

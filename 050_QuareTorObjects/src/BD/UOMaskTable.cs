@@ -20,7 +20,7 @@ namespace QuareTor.Objects.BD
 		{
 			m_tableValue = 0;
 			m_ID = ID;
-			m_objectType = ObjectType.UOMASKTABLE;
+			m_objectType = ObjectType.UOMaskTable;
 
 			if (name == null)
 				m_name = "UOMaskTable#" + ID.ToString();
