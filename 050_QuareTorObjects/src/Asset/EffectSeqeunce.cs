@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 
-using QuareTor.Common.Def;
 using QuareTor.Common.Exceptions;
 
 using QuareTor.Resource;
 
-using QuareTor.Objects.Aux_Def;
 using QuareTor.Objects.Asset.GraphAsset;
 
 

@@ -4,7 +4,6 @@ using System.Collections;
 using QuareTor.Resource;
 
 using QuareTor.Common;
-using QuareTor.Common.Etc;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using CommonInterface = QuareTor.Common.Interface;

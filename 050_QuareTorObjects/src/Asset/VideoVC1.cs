@@ -8,7 +8,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Library.Unsafe;
 using QuareTor.Library.Mui;
-using ODC = QuareTor.Library.ODS.Converter;
 using System.Security;
 using System.Collections;
 using QuareTor.Library.VideoDec;

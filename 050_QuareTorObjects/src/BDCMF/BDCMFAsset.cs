@@ -1,6 +1,5 @@
 using System;
 using QuareTor.Common;
-using QuareTor.Common.BDCMF;
 using QuareTor.Objects.BD;
 
 namespace QuareTor.Objects.BDCMF

@@ -72,11 +72,11 @@ namespace QuareTor.Objects.Layout
         /// Derived from the logical name each time it is read. Directories are always UNKNOWN, and
         /// user-managed entries are always USER before the extension is looked at.
         /// </summary>
-        public Common.BDROM_FILETYPE FileType
+        public BDROM_FILETYPE FileType
         {
             get
             {
-                Common.BDROM_FILETYPE bdFileType = Common.BDROM_FILETYPE.UNKNOWN;		// 파일타입 디폴트는 알려지지 않음
+                BDROM_FILETYPE bdFileType = BDROM_FILETYPE.UNKNOWN;		// 파일타입 디폴트는 알려지지 않음
                 //ipecial file type
                 if (this.IsDir) // 디렉토리 일 경우
                 {
@@ -84,7 +84,7 @@ namespace QuareTor.Objects.Layout
                 }
                 if (this.m_isUser) //  m_isUser 는 모드에 따라 USER 관리의 대상이 된다.
                 {
-                    bdFileType = Common.BDROM_FILETYPE.USER;
+                    bdFileType = BDROM_FILETYPE.USER;
                     return bdFileType;  
                 }
                 
@@ -108,61 +108,61 @@ namespace QuareTor.Objects.Layout
                         // Only these four names get a type. Any other .bdmv file stays UNKNOWN.
                         if(strLower == "index.bdmv")
                         {									
-                            bdFileType = Common.BDROM_FILETYPE.INDEX;
+                            bdFileType = BDROM_FILETYPE.INDEX;
                             break;
                         }
                         if(strLower == "movieobject.bdmv")
                         {									
-                            bdFileType = Common.BDROM_FILETYPE.MOVIEOBJECT;
+                            bdFileType = BDROM_FILETYPE.MOVIEOBJECT;
                             break;
                         }
                         if(strLower == "sound.bdmv")
                         {									
-                            bdFileType = Common.BDROM_FILETYPE.SOUND;
+                            bdFileType = BDROM_FILETYPE.SOUND;
                             break;
                         }
                         if(strLower == "id.bdmv")
                         {									
-                            bdFileType = Common.BDROM_FILETYPE.CERTIFICATES;
+                            bdFileType = BDROM_FILETYPE.CERTIFICATES;
                             break;
                         }
                         break;
                     case "mpls":
-                        bdFileType = Common.BDROM_FILETYPE.PLAYLIST;
+                        bdFileType = BDROM_FILETYPE.PLAYLIST;
                         break;
                     case "clpi":
-                        bdFileType = Common.BDROM_FILETYPE.CLIPINF;
+                        bdFileType = BDROM_FILETYPE.CLIPINF;
                         break;
                     case "m2ts":
-                        bdFileType = Common.BDROM_FILETYPE.M2TS;
+                        bdFileType = BDROM_FILETYPE.M2TS;
                         break;
                     case "otf":
-                        bdFileType = Common.BDROM_FILETYPE.FONT;
+                        bdFileType = BDROM_FILETYPE.FONT;
                         break;
                     case "xml":
                         // The one XML name that counts as AACS. Every other .xml file is META.
                         if(strLower == "mcmf.xml")
                         {
-                            bdFileType = Common.BDROM_FILETYPE.AACS;
+                            bdFileType = BDROM_FILETYPE.AACS;
                             break;
                         }
-                        bdFileType = Common.BDROM_FILETYPE.META;
+                        bdFileType = BDROM_FILETYPE.META;
                         break;
                     case "bdjo":
-                        bdFileType = Common.BDROM_FILETYPE.BDJO;
+                        bdFileType = BDROM_FILETYPE.BDJO;
                         break;
                     case "jar":
-                        bdFileType = Common.BDROM_FILETYPE.JAR;
+                        bdFileType = BDROM_FILETYPE.JAR;
                         break;
                     case "crt":
-                        bdFileType = Common.BDROM_FILETYPE.CERTIFICATES;
+                        bdFileType = BDROM_FILETYPE.CERTIFICATES;
                         break;
                     case "cer":
                     case "lst":
                     case "tbl":
                     case "inf":
                     case "cci":
-                        bdFileType = Common.BDROM_FILETYPE.AACS;
+                        bdFileType = BDROM_FILETYPE.AACS;
                         break;
                 }
                 return bdFileType;

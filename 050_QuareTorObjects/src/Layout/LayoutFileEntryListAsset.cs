@@ -355,13 +355,13 @@ namespace QuareTor.Objects.Layout
         private bool IsBackUpFile(LayoutFileEntry fileEntry)
         {
             bool isBackUp = false;
-            if( Common.BDROM_FILETYPE.PLAYLIST == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.CLIPINF == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.INDEX == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.MOVIEOBJECT == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.BDJO == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.JAR == fileEntry.FileType ||
-                Common.BDROM_FILETYPE.AACS == fileEntry.FileType)
+            if( BDROM_FILETYPE.PLAYLIST == fileEntry.FileType ||
+                BDROM_FILETYPE.CLIPINF == fileEntry.FileType ||
+                BDROM_FILETYPE.INDEX == fileEntry.FileType ||
+                BDROM_FILETYPE.MOVIEOBJECT == fileEntry.FileType ||
+                BDROM_FILETYPE.BDJO == fileEntry.FileType ||
+                BDROM_FILETYPE.JAR == fileEntry.FileType ||
+                BDROM_FILETYPE.AACS == fileEntry.FileType)
             {
                 isBackUp = true;
             }
