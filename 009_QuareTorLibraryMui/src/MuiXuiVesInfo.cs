@@ -157,20 +157,20 @@ namespace QuareTor.Library.Mui
 
             switch (m_muivesInfo.Type)
             {
-                case MUI.MUIESType.ES_AC3: eType = EsType.AC3; break;
-                case MUI.MUIESType.ES_DDP: eType = EsType.DDP; break;
-                case MUI.MUIESType.ES_DDP_SUB: eType = EsType.DDP_2ND; break;
-                case MUI.MUIESType.ES_DLL: eType = EsType.DLL; break;
-                case MUI.MUIESType.ES_RALMEDEX: eType = EsType.RALMEDEX; break;
-                case MUI.MUIESType.ES_RALMEDEX_SUB: eType = EsType.RALMEDEX_2Nd; break;
-                case MUI.MUIESType.ES_RALMEDEX_XLL: eType = EsType.RALMEDEX_HD; break;
-                case MUI.MUIESType.ES_LPCM: eType = EsType.LPCM; break;
+                case MUI.MUIESType.AC3: eType = EsType.AC3; break;
+                case MUI.MUIESType.DDP: eType = EsType.DDP; break;
+                case MUI.MUIESType.DDP_2ND: eType = EsType.DDP_2ND; break;
+                case MUI.MUIESType.DLL: eType = EsType.DLL; break;
+                case MUI.MUIESType.RALMEDEX: eType = EsType.RALMEDEX; break;
+                case MUI.MUIESType.RALMEDEX_2ND: eType = EsType.RALMEDEX_2Nd; break;
+                case MUI.MUIESType.RALMEDEX_HD: eType = EsType.RALMEDEX_HD; break;
+                case MUI.MUIESType.LPCM: eType = EsType.LPCM; break;
 
-                case MUI.MUIESType.ES_MPEG2: eType = EsType.MPEG2; break;
-                case MUI.MUIESType.ES_MPEG4: eType = EsType.AVC; break;
-                case MUI.MUIESType.ES_WMV: eType = EsType.VC1; break;
+                case MUI.MUIESType.MPEG2: eType = EsType.MPEG2; break;
+                case MUI.MUIESType.AVC: eType = EsType.AVC; break;
+                case MUI.MUIESType.VC1: eType = EsType.VC1; break;
 
-                case MUI.MUIESType.ES_UNKNOWN:
+                case MUI.MUIESType.UNKNOWN:
                 default:
                     eType = EsType.UNKNOWN;
                     break;
@@ -272,7 +272,7 @@ namespace QuareTor.Library.Mui
             {
                 // Each GOP starts at a sequence header unit; the search continues from the header
                 // found for the previous GOP.
-                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.MUI_SEQ);
+                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.FR_START);
                 if (-1 == iUnit)
                 {
                     return false;
@@ -306,8 +306,8 @@ namespace QuareTor.Library.Mui
                     // closes the current group, so the next header is not added to this GOP.
                     muiUnitInfo = m_muivesInfo.GetVirtualUnitInfo(k+1);
                     if ((muiUnitInfo == null) ||
-                        (MUI.MUIFrameType.MUI_SEQ == muiUnitInfo.Type) ||
-                        (MUI.MUIFrameType.MUI_END == muiUnitInfo.Type))
+                        (MUI.MUIFrameType.FR_START == muiUnitInfo.Type) ||
+                        (MUI.MUIFrameType.FR_END == muiUnitInfo.Type))
                     {
                         break;
                     }
@@ -348,7 +348,7 @@ namespace QuareTor.Library.Mui
             {
                 // Starting from -1 returns the first unit of any type; each call after that
                 // returns the next one.
-                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.MUI_UN);    // オールタイプでチェック 
+                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.FR_UNKNOWN);    // オールタイプでチェック 
                 if (-1 == iUnit)
                 {
                     return false;
@@ -517,20 +517,20 @@ namespace QuareTor.Library.Mui
 			{
 				return -1;
 			}
-            MUI.MUIFrameType muiFrameType = MUI.MUIFrameType.MUI_UN;
+            MUI.MUIFrameType muiFrameType = MUI.MUIFrameType.FR_UNKNOWN;
 
 			switch( frameType )
 			{
-				case Frametype.FR_START: muiFrameType = MUI.MUIFrameType.MUI_SEQ; break;
-				case Frametype.FR_I: muiFrameType = MUI.MUIFrameType.MUI_I; break;
-				case Frametype.FR_B: muiFrameType = MUI.MUIFrameType.MUI_B; break;
-				case Frametype.FR_P: muiFrameType = MUI.MUIFrameType.MUI_P; break;
+				case Frametype.FR_START: muiFrameType = MUI.MUIFrameType.FR_START; break;
+				case Frametype.FR_I: muiFrameType = MUI.MUIFrameType.FR_I; break;
+				case Frametype.FR_B: muiFrameType = MUI.MUIFrameType.FR_B; break;
+				case Frametype.FR_P: muiFrameType = MUI.MUIFrameType.FR_P; break;
 
 				// Audio core and MLP major frames are searched as sequence header and P units, and
 				// extension and minor frames have no mapping and return -1.
-				case Frametype.FR_CORE: muiFrameType = MUI.MUIFrameType.MUI_SEQ; break;
-				case Frametype.FR_MLP_MAJOR: muiFrameType = MUI.MUIFrameType.MUI_P; break;										
-				case Frametype.UNKNOWN: muiFrameType = MUI.MUIFrameType.MUI_UN; break;
+				case Frametype.FR_CORE: muiFrameType = MUI.MUIFrameType.FR_START; break;
+				case Frametype.FR_MLP_MAJOR: muiFrameType = MUI.MUIFrameType.FR_P; break;										
+				case Frametype.UNKNOWN: muiFrameType = MUI.MUIFrameType.FR_UNKNOWN; break;
 				default:
 					return -1;
 			}
@@ -579,16 +579,16 @@ namespace QuareTor.Library.Mui
             {
                 if (m_muivesInfo.SpecUnitCount == 0)
                 {
-                    unitNum = m_muivesInfo.FindUnit((long)pts, MUI.MUIFrameType.MUI_I, m_muivesInfo.Duration * 2);
+                    unitNum = m_muivesInfo.FindUnit((long)pts, MUI.MUIFrameType.FR_I, m_muivesInfo.Duration * 2);
                 }
                 else
                 {
-                    unitNum = m_muivesInfo.FindUnit((long)pts, MUI.MUIFrameType.MUI_I, m_muivesInfo.SpecDuration * 2);
+                    unitNum = m_muivesInfo.FindUnit((long)pts, MUI.MUIFrameType.FR_I, m_muivesInfo.SpecDuration * 2);
                 }
             }
             else
             {
-                unitNum = m_muivesInfo.GetNextUnit(-1, MUI.MUIFrameType.MUI_I);
+                unitNum = m_muivesInfo.GetNextUnit(-1, MUI.MUIFrameType.FR_I);
             }
 
             if (unitNum == -1)
@@ -614,14 +614,14 @@ namespace QuareTor.Library.Mui
                 return null;
             }
 
-            int unitNum = m_muivesInfo.GetNextUnit(unitNo, MUI.MUIFrameType.MUI_I);
+            int unitNum = m_muivesInfo.GetNextUnit(unitNo, MUI.MUIFrameType.FR_I);
             if (-1 == unitNum)
             {
-                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.MUI_P);
+                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.FR_P);
             }
             if (-1 == unitNum)
             {
-                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.MUI_B);
+                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.FR_B);
             }
 
             if (-1 == unitNum)
@@ -646,23 +646,23 @@ namespace QuareTor.Library.Mui
         {
             switch (muiUnitInfo.Type)
             {
-                case MUI.MUIFrameType.MUI_SEQ:
+                case MUI.MUIFrameType.FR_START:
                     unitInfo.FrameType = Frametype.FR_START;
                     break;
 
-                case MUI.MUIFrameType.MUI_I:
+                case MUI.MUIFrameType.FR_I:
                     unitInfo.FrameType = Frametype.FR_I;
                     break;
 
-                case MUI.MUIFrameType.MUI_P:
+                case MUI.MUIFrameType.FR_P:
                     unitInfo.FrameType = Frametype.FR_P;
                     break;
 
-                case MUI.MUIFrameType.MUI_B:
+                case MUI.MUIFrameType.FR_B:
                     unitInfo.FrameType = Frametype.FR_B;
                     break;
 
-                case MUI.MUIFrameType.MUI_END:
+                case MUI.MUIFrameType.FR_END:
                     unitInfo.FrameType = Frametype.FR_END;
                     break;
 
@@ -688,19 +688,19 @@ namespace QuareTor.Library.Mui
         {
             switch (muiUnitInfo.Type)
             {
-                case MUI.MUIFrameType.MUI_CORE:
+                case MUI.MUIFrameType.FR_CORE:
                     unitInfo.FrameType = Frametype.FR_CORE;
                     break;
 
-                case MUI.MUIFrameType.MUI_EXTENSION:
+                case MUI.MUIFrameType.FR_EXTENTION:
                     unitInfo.FrameType = Frametype.FR_EXTENSION;
                     break;
 
-                case MUI.MUIFrameType.MUI_BASE:
+                case MUI.MUIFrameType.FR_MLP_MAJOR:
                     unitInfo.FrameType = Frametype.FR_MLP_MAJOR;
                     break;
 
-                case MUI.MUIFrameType.MUI_EXT:
+                case MUI.MUIFrameType.FR_MLP_MINOR:
                     unitInfo.FrameType = Frametype.FR__MLP_MINOR;
                     break;
 
@@ -755,7 +755,7 @@ namespace QuareTor.Library.Mui
                 return -1;
             }
 
-            if (MUI.MUIESType.ES_LPCM != m_muivesInfo.Type)
+            if (MUI.MUIESType.LPCM != m_muivesInfo.Type)
             {
                 return -1;
             }
@@ -811,9 +811,9 @@ namespace QuareTor.Library.Mui
             }
 
 
-            if ((m_muivesInfo.Type != MUI.MUIESType.ES_MPEG2) &&
-                (m_muivesInfo.Type != MUI.MUIESType.ES_MPEG4) &&
-                (m_muivesInfo.Type != MUI.MUIESType.ES_WMV))
+            if ((m_muivesInfo.Type != MUI.MUIESType.MPEG2) &&
+                (m_muivesInfo.Type != MUI.MUIESType.AVC) &&
+                (m_muivesInfo.Type != MUI.MUIESType.VC1))
             {
                 return VesInfoVideoType.Unknown;
             }
@@ -848,22 +848,22 @@ namespace QuareTor.Library.Mui
 
             switch (m_muivesInfo.Type)
             {
-                case MUI.MUIESType.ES_RALMEDEX:
+                case MUI.MUIESType.RALMEDEX:
                     // One unit is not a frame and is subtracted, for example 1001 units give 1000
                     // frames.
                     frames = m_muivesInfo.UnitCount - 1;
                     break;
-                case MUI.MUIESType.ES_RALMEDEX_XLL:
+                case MUI.MUIESType.RALMEDEX_HD:
                     frames = GetDTSHDFrameCount();
                     break;
 
-                case MUI.MUIESType.ES_MPEG2:
+                case MUI.MUIESType.MPEG2:
                     // Each GOP has one sequence header unit plus one end unit for the stream. For
                     // example, 1000 units in 50 GOPs give 1000 - 51 = 949 frames.
                     frames = m_muivesInfo.UnitCount - (m_muivesInfo.GOPCount + 1);
                     break;
-                case MUI.MUIESType.ES_MPEG4:
-                case MUI.MUIESType.ES_WMV:
+                case MUI.MUIESType.AVC:
+                case MUI.MUIESType.VC1:
                     frames = m_muivesInfo.UnitCount - 1;
                     break;
             }
@@ -886,7 +886,7 @@ namespace QuareTor.Library.Mui
 
             while (continue_flag){
                 // RALMEDEX-HD frames are counted by their core units; extension units are not frames.
-                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.MUI_CORE);
+                iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.FR_CORE);
 
                 if (-1 == iUnit)
                 {
@@ -918,7 +918,7 @@ namespace QuareTor.Library.Mui
             {
                 return null;
             }
-            if (MUI.MUIESType.ES_LPCM != m_muivesInfo.Type)
+            if (MUI.MUIESType.LPCM != m_muivesInfo.Type)
             {
                 return null;
             }
@@ -968,14 +968,14 @@ namespace QuareTor.Library.Mui
             // from zero.
             if (pts >= (ulong)m_muivesInfo.Duration)
             {
-                result.Code = AuthAppResultCode.DurationErrorPTS;
+                result.Code = AuthAppResultCode.MUILib_SpecifiedTimeOutSideRangeOfES;
 
                 return result;
             }
 
             if (this.LoadAllEsInfo() == false)
             {
-                result.Code = AuthAppResultCode.ESStreamInfoLoadFailed;
+                result.Code = AuthAppResultCode.MUILib_FailedLoadAllMuiInformation;
 
                 return result;
             }
@@ -1088,14 +1088,14 @@ namespace QuareTor.Library.Mui
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (pts >= (ulong)m_muivesInfo.Duration)
             {
-                result.Code = AuthAppResultCode.DurationErrorPTS;
+                result.Code = AuthAppResultCode.MUILib_SpecifiedTimeOutSideRangeOfES;
 
                 return result;
             }
 
             if (this.LoadAllEsInfo() == false)
             {
-                result.Code = AuthAppResultCode.ESStreamInfoLoadFailed;
+                result.Code = AuthAppResultCode.MUILib_FailedLoadAllMuiInformation;
 
                 return result;
             }
@@ -1392,7 +1392,7 @@ namespace QuareTor.Library.Mui
                 m_muiShiftTime = new MUI.MUIShiftTime(m_vesFilePath);
             }
 
-            if (m_muiShiftTime.ShiftTime(startUnitNo , frames) != MUI.MUIStatusCode.MUI_OK)
+            if (m_muiShiftTime.ShiftTime(startUnitNo , frames) != MUI.MUIStatusCode.S_SUCCESS)
             {
                 return false;
             }
@@ -1412,7 +1412,7 @@ namespace QuareTor.Library.Mui
             {
                 m_muiShiftTime = new MUI.MUIShiftTime(m_vesFilePath);
             }
-            if (m_muiShiftTime.WriteFile(outVesPath) != MUI.MUIStatusCode.MUI_OK)
+            if (m_muiShiftTime.WriteFile(outVesPath) != MUI.MUIStatusCode.S_SUCCESS)
             {
                 return false;
             }

@@ -11,5 +11,8 @@ namespace QuareTor.Common
         , Disc      = 0x02
         , Net       = 0x04
         , Share     = 0x08
+        , DVD       = 0x10
+        , EITHER    = 0x20
+        , ARCADE    = 0x40
     }
 }

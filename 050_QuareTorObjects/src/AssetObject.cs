@@ -34,7 +34,7 @@ namespace QuareTor.Objects
 		/// <summary>
 		/// Subclasses are expected to overwrite this default type with their own.
 		/// </summary>
-		protected ObjectType m_objectType =  ObjectType.OBJECT;
+		protected ObjectType m_objectType =  ObjectType.Unknown;
 
 		/// <summary>
 		/// -1 means no parent folder and -1 means no parent object; unlike the BD-J info classes,
@@ -248,14 +248,14 @@ namespace QuareTor.Objects
 				{
 					// Only BD is given a display label; the other listed types use their enum
 					// member names.
-					case QuareTor.Common.ProjectType.BD:
+					case QuareTor.Common.ProjectType.Disc:
 					{
 						retVal = "Binding Unit Data Area";
 						break;
 					}
 					case QuareTor.Common.ProjectType.DVD:
 					case QuareTor.Common.ProjectType.EITHER:
-					case QuareTor.Common.ProjectType.NONE:
+					case QuareTor.Common.ProjectType.None:
                     case QuareTor.Common.ProjectType.ARCADE:
 					{
 						retVal = m_projectType.ToString();

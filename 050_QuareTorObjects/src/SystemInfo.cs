@@ -691,7 +691,7 @@ namespace QuareTor.Objects
 		/// </summary>
 		public static ulong ConvertPTSToPTSClock( ulong pts, QuareTor.Objects.Asset.VideoFrameRate frameRate )
 		{
-			// This uses ConvFrameRate, which maps 30 and 60 to Frame_Unknown.
+			// This uses ConvFrameRate, which maps 30 and 60 to TC_Rate_Unknown.
 			QuareTor.Library.TCFrameMode tempTC = ConvFrameRate( frameRate );
 
 			QuareTor.Library.ConvertTime tempCon = new QuareTor.Library.ConvertTime( tempTC );
@@ -704,7 +704,7 @@ namespace QuareTor.Objects
 
 		/// <summary>
 		/// Unlike VideoFrameRateToTCFrameMode, this has no 30.00 or 60.00 case, so both return
-		/// Frame_Unknown here.
+		/// TC_Rate_Unknown here.
 		/// </summary>
 		public static QuareTor.Library.TCFrameMode ConvFrameRate( QuareTor.Objects.Asset.VideoFrameRate videoRate )
 		{
@@ -712,25 +712,25 @@ namespace QuareTor.Objects
 			switch( videoRate )
 			{
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97:
-					retVal = QuareTor.Library.TCFrameMode.Frame_23_976;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_23_976;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_24_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_24_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_24;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_25_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_25_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_25;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97:
-					retVal = QuareTor.Library.TCFrameMode.Frame_29_970;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_29_97;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_50_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_50_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_50;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_59_94:
-					retVal = QuareTor.Library.TCFrameMode.Frame_59_940;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_59_94;
 					break;
 				default:
-					retVal = QuareTor.Library.TCFrameMode.Frame_Unknown;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_Unknown;
 					break;
 			}
 			return retVal;
@@ -742,31 +742,31 @@ namespace QuareTor.Objects
 			switch( videoRate )
 			{
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97:
-					retVal = QuareTor.Library.TCFrameMode.Frame_23_976;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_23_976;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_24_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_24_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_24;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_25_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_25_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_25;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97:
-					retVal = QuareTor.Library.TCFrameMode.Frame_29_970;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_29_97;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_30_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_30_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_30;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_50_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_50_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_50;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_59_94:
-					retVal = QuareTor.Library.TCFrameMode.Frame_59_940;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_59_94;
 					break;
 				case QuareTor.Objects.Asset.VideoFrameRate.Rate_60_00:
-					retVal = QuareTor.Library.TCFrameMode.Frame_60_000;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_60;
 					break;
 				default:
-					retVal = QuareTor.Library.TCFrameMode.Frame_Unknown;
+					retVal = QuareTor.Library.TCFrameMode.TC_Rate_Unknown;
 					break;
 			}
 			return retVal;
@@ -774,7 +774,7 @@ namespace QuareTor.Objects
 	}
 
 	/// <summary>
-	/// Links an object ID to its BD ID. The default constructor uses -1 and ObjectType.None to mark
+	/// Links an object ID to its BD ID. The default constructor uses -1 and ObjectType.Unknown to mark
 	/// an unassigned entry.
 	/// </summary>
 	public class BDIDMapInfo
@@ -787,7 +787,7 @@ namespace QuareTor.Objects
 		{
 			m_ID			= -1;
 			m_bdid			= -1;
-			m_objectType	= ObjectType.None;
+			m_objectType	= ObjectType.Unknown;
 		}
 		
 		public BDIDMapInfo( long id, int bdid, ObjectType type )

@@ -18,7 +18,7 @@ namespace QuareTor.Objects.Asset
         protected long m_ID = -1;
 
         protected string m_name;
-        protected ObjectType m_objectType = ObjectType.ObjType_Undefined;
+        protected ObjectType m_objectType = ObjectType.Unknown;
 
         protected string m_filePath;
 
@@ -181,7 +181,7 @@ namespace QuareTor.Objects.Asset
         /// </summary>
         public virtual AuthAppResult ReadFile( string FilePath )
         {
-            return new AuthAppResult( AuthAppResultCode.Succeeded );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
         public DateTime LastWriteTime

@@ -197,12 +197,12 @@ namespace QuareTor.Objects.Asset
         {
             if (IsVirtual)
             {
-                return new AuthAppResult(AuthAppResultCode.Error_System_MethodMissMatch);  //バーチャルアセットは読み込めないので何もしない
+                return new AuthAppResult(AuthAppResultCode.Error);  //バーチャルアセットは読み込めないので何もしない
             }
 
             if (null == FilePath)
             {
-                return new AuthAppResult(AuthAppResultCode.Error_VES_NotFound_File_ES);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
 
             string sEsFilePath = null;
@@ -210,7 +210,7 @@ namespace QuareTor.Objects.Asset
 
             if (null == sEsFilePath)
             {
-                return new AuthAppResult(AuthAppResultCode.Error_VES_NotFound_File_ES);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
 
             EsFilePath = sEsFilePath;
@@ -226,11 +226,11 @@ namespace QuareTor.Objects.Asset
 
             if (0 == iRetValue)
             {
-                return new AuthAppResult(AuthAppResultCode.OK);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             else
             {
-                return new AuthAppResult(AuthAppResultCode.Error_VESFile_AsstType_NoMatch);
+                return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
             }
         }
 

@@ -46,7 +46,7 @@ namespace QuareTor.Objects.Asset
             : base( id, name, codingType, isVirtualAsset, esFile )
         {
             // The object type is fixed to audio here; the base constructor leaves it undefined.
-            m_objectType = ObjectType.ObjType_Audio;
+            m_objectType = ObjectType.Audio;
 
 			m_frameRate = VideoFrameRate.Rate_29_97;
 			m_duration = 0;
@@ -58,7 +58,7 @@ namespace QuareTor.Objects.Asset
         {
             // The audio base type cannot read a file itself and reports an error; concrete audio
             // types override this.
-            return new AuthAppResult( AuthAppResultCode.Error_Unexpected );
+            return new AuthAppResult( AuthAppResultCode.Error );
         }
 
         #endregion

@@ -136,12 +136,12 @@ namespace QuareTor.Objects.Asset
 			// A virtual asset has no file on disk to parse, so it is reported as not found.
 			if (this.IsVirtual)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
 			if (this.FilePath == null)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
 			// ESファイル名を取得する
@@ -152,7 +152,7 @@ namespace QuareTor.Objects.Asset
 			// ESファイル名が取得できない場合は異常終了する
 			if (tmpESFileName == null)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 			this.EsFilePath = tmpESFileName;
 
@@ -160,7 +160,7 @@ namespace QuareTor.Objects.Asset
 			int ret = GetMLPPath(vesFilePath);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
 			// ElementaryStreamからDDLのパラメータ情報を取得する
@@ -223,7 +223,7 @@ namespace QuareTor.Objects.Asset
 			ret = this.ReadData(esFile, 0, 38, true, out dataBuf);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// SyncWords(0x0B77)を検索
@@ -232,7 +232,7 @@ namespace QuareTor.Objects.Asset
 			ret = this.SearchSYNCWord(dataBuf, ref index, ref checkReverseEndian);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// bsidを取得
@@ -242,27 +242,27 @@ namespace QuareTor.Objects.Asset
 			// AC3以外の場合は異常終了する
 			if ((bsid & 0x10) != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// AC3ヘッダ情報取得
 			ret = this.ReadData(esFile, index, 20, checkReverseEndian, out hedderBuf);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 			// ヘッダ情報解析
 			AudioAC3.AC3ParamData ac3Param;
 			ret = this.ParseAC3Hedder(hedderBuf, 0, out ac3Param);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 			// m_AC3Infに格納
 			ret = this.UpdateAC3Param(ac3Param);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// MLPファイルのヘッダを取得
@@ -272,7 +272,7 @@ namespace QuareTor.Objects.Asset
 			ret = this.ReadData(this.m_subMLPFilePath[0], 0, 58, true, out mlpBuf);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// MLPのSyncWordを検索
@@ -280,7 +280,7 @@ namespace QuareTor.Objects.Asset
 			ret = this.SearchMlpSYNCWord(mlpBuf, ref mlpIndex);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// ヘッダ情報解析
@@ -290,17 +290,17 @@ namespace QuareTor.Objects.Asset
 			ret = this.ParseDDLHedder(mlpBuf, mlpIndex - 4, ref ddlParam);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 
 			// DDLパラメータ情報を格納
 			ret = this.UpdateDDLParam(ddlParam);
 			if (ret != 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
-			return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHRESULT_OK);
+			return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 		}
 		/// <summary>

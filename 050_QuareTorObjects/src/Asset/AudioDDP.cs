@@ -42,12 +42,12 @@ namespace QuareTor.Objects.Asset
 		{
 			if (this.IsVirtual)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ERROR_FILE_NOT_FOUND);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
 			if (this.FilePath == null)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERR_INVALID_PICTURE_FILE);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 
 
@@ -57,7 +57,7 @@ namespace QuareTor.Objects.Asset
 			// ESファイル名が取得できない場合は異常終了する
 			if (tmpESFileName == null)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERR_INVALID_PICTURE_FILE);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.FileNotFound);
 			}
 			this.EsFilePath = tmpESFileName;
 
@@ -73,11 +73,11 @@ namespace QuareTor.Objects.Asset
 			// 戻り値設定
 			if (ret == 0)
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHRESULT_OK);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 			}
 			else
 			{
-				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.AUTHERRCODE_GET_ES_DATA_FAILED);
+				return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ESFileReadError);
 			}
 		}
 

@@ -249,7 +249,7 @@ namespace QuareTor.Objects.Asset
             // nothing is opened.
             if (muiFilePath == null) {
                 // 不正な情報が設定されている
-                return new AuthAppResult(AuthAppResultCode.E_AUTH_APP_RESULT_CODE_NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             EsFilePath = muiFilePath;
@@ -264,11 +264,11 @@ namespace QuareTor.Objects.Asset
                     // SUBSTREAMかCOREヘッダを探す
                     int retVal = SearchSYNCWord(br, 0, ref findOffset, ref syncword);
                     if (retVal != (int)EnumError.EnumErrorNone) {
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     // ストリームの先頭がCOREではないので、フォーマット違反
                     if (syncword != SYNCWordList[(int) EnumSYNCWord.EnumSyncword_CORE]) {
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     // コアヘッダのパラメータ取得
@@ -277,7 +277,7 @@ namespace QuareTor.Objects.Asset
                     // from there hold all 26 fields of RalmedexFormat, whose widths add up to 86 bits.
                     retVal = ReadCoreFrameHeader(br, findOffset + 4 /* SYNCWordのサイズ分*/, ref paramList);
                     if (retVal != (int)EnumError.EnumErrorNone) {
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     // The 14-bit frame size field holds the byte count minus one, so adding 1
                     // gives the real core frame length, which is used as the distance to the next
@@ -293,7 +293,7 @@ namespace QuareTor.Objects.Asset
                                                   (short) paramList[(int) EnumRalmedexTags.EnumEXT_AUDIO_ID],
                                                   ref coreExParamList);
                         if (retVal != (int)EnumError.EnumErrorNone) {
-                            return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
@@ -304,24 +304,24 @@ namespace QuareTor.Objects.Asset
                     // counts as a match.
                     retVal = SearchSYNCWord(br, (int) (findOffset + coreFrameSize), ref nextSampleOffset, ref syncword);
                     if (retVal != (int)EnumError.EnumErrorNone) {
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     if (syncword != SYNCWordList[(int) EnumSYNCWord.EnumSyncword_CORE]) {
                         // Stricter than the first check: the frame after the first one must also
                         // start with the core sync word, so a stream whose first core frame is
                         // followed by a substream or extension sync word is rejected.
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     // 取得したコアヘッダ情報を設定
                     retVal = UpdateCoreData(paramList, coreExParamList, muiFilePath);
                     if (retVal != (int)EnumError.EnumErrorNone) {
-                        return new AuthAppResult(AuthAppResultCode.E_STREAM_DATA_INVALID);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     paramList = null;
                 }
             } catch {
-                return new AuthAppResult(AuthAppResultCode.E_STREAM_SYSTEM);
+                return new AuthAppResult(AuthAppResultCode.Error);
             } finally {
                 // The stream is closed here because a return from inside the using block would
                 // otherwise skip this.
@@ -329,7 +329,7 @@ namespace QuareTor.Objects.Asset
                     fs.Close();
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.E_AUTH_APP_RESULT_CODE_OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace QuareTor.Objects.Asset
 
             // Success returns AuthAppResultCode OK, while failure returns an EnumError value, so
             // the caller should treat any nonzero result as failure.
-            return (int) AuthAppResultCode.E_AUTH_APP_RESULT_CODE_OK;
+            return (int) AuthAppResultCode.Success;
         }
 
         #region Ralmedex ES2.0

@@ -170,7 +170,7 @@ namespace QuareTor.Objects.Asset
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     else
                     {
@@ -184,7 +184,7 @@ namespace QuareTor.Objects.Asset
 
                     if (SYNCWordList[(int)EnumSYNCWord.CoreSubStreamHeader] != syncWord)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     //Core Substream
@@ -193,7 +193,7 @@ namespace QuareTor.Objects.Asset
                     iRet = ReadCoreFrameHeader(br, offset + 4, ref corePara);
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     // The frame size field is stored minus one, so the next frame starts
@@ -208,7 +208,7 @@ namespace QuareTor.Objects.Asset
                             ref coreExPara);
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
@@ -217,7 +217,7 @@ namespace QuareTor.Objects.Asset
                     iRet = SearchSYNCWord(br, offset + (int)corePrevFrameSize, out frameSize, out syncWord);
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     
                     // If the next sync word after the core frame is another core sync, the stream
@@ -228,7 +228,7 @@ namespace QuareTor.Objects.Asset
 
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         if (0 != dtshdHeaderParam.coreBitRate)
@@ -239,7 +239,7 @@ namespace QuareTor.Objects.Asset
                         m_EXTSubStreamType = null;
                         m_EXTSubStreamCount = 0;
 
-                        return new AuthAppResult(AuthAppResultCode.Normal);
+                        return new AuthAppResult(AuthAppResultCode.Success);
                     }
 
                     // Extension substreams start on 4-byte boundaries; for example, an end offset
@@ -265,7 +265,7 @@ namespace QuareTor.Objects.Asset
                         iRet = ReadSYNCWord(br, (int)offsetTmp, ref syncWordTmp);
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         bool isfind = false;
@@ -281,7 +281,7 @@ namespace QuareTor.Objects.Asset
                         }
                         if (!isfind)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         switch (i)
@@ -292,7 +292,7 @@ namespace QuareTor.Objects.Asset
 
                                 if (0 != ReadSubStreamHeader(br, (int)offsetTmp, ref frame))
                                 {
-                                    return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                                 }
 
                                 offsetTmp += (ulong)frame;
@@ -308,7 +308,7 @@ namespace QuareTor.Objects.Asset
                                 break;
 
                             default:
-                                return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                                return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
@@ -325,7 +325,7 @@ namespace QuareTor.Objects.Asset
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     if (0 != dtshdHeaderParam.coreBitRate)
@@ -342,7 +342,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return new AuthAppResult(AuthAppResultCode.FileOpenError);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             finally
             {
@@ -352,7 +352,7 @@ namespace QuareTor.Objects.Asset
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.Normal);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -376,7 +376,7 @@ namespace QuareTor.Objects.Asset
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     DtshdParam dtshdHeaderParam = new DtshdParam();
@@ -388,13 +388,13 @@ namespace QuareTor.Objects.Asset
                     // Here the first sync word must be an extension substream, not a core frame.
                     if (SYNCWordList[(int)EnumSYNCWord.ExtSubStreamHeader] != syncWord)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     int frameSize = 0;
                     if (0 != ReadSubStreamHeader(br, offset, ref frameSize))
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     iRet = UpdateLBRData(dtshdHeaderParam);
@@ -407,7 +407,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return new AuthAppResult(AuthAppResultCode.FileOpenError);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             finally
             {
@@ -417,7 +417,7 @@ namespace QuareTor.Objects.Asset
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.Normal);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>

@@ -222,7 +222,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult( AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult( AuthAppResultCode.FileNotFound);
 					}
 				}
 				if(audioStreamType.CompareTo("WAVE64") == 0)
@@ -236,13 +236,13 @@ namespace QuareTor.Objects.Asset
 				{
 					muiXuiVesInfo.Dispose();
 				}
-				return new AuthAppResult( AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+				return new AuthAppResult( AuthAppResultCode.FileNotFound);
 			}
 			string muxFilePath = FilePath;
 
 			string esFilePath = null;
 
-			GetVesInfo(FilePath, out esFilePath);
+			GetVesInfo(FilePath, ref esFilePath);
 			EsFilePath = esFilePath;
 			if(esFilePath == null)
 			{
@@ -250,7 +250,7 @@ namespace QuareTor.Objects.Asset
 				{
 					muiXuiVesInfo.Dispose();
 				}
-				return new AuthAppResult(AuthAppResultCode.Error_File_VESFileNotFound);
+				return new AuthAppResult(AuthAppResultCode.FileNotFound);
 			}
 
 			EsFilePath = esFilePath;
@@ -268,7 +268,7 @@ namespace QuareTor.Objects.Asset
 				{
 					muiXuiVesInfo.Dispose();
 				}
-				return new AuthAppResult( AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+				return new AuthAppResult( AuthAppResultCode.FileNotFound);
 			}
 			
 			FileStream fp = null;
@@ -300,7 +300,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult(AuthAppResultCode.FileNotFound);
 					}				
 				
 					System.Text.Encoding enc =  System.Text.Encoding.ASCII ;
@@ -322,7 +322,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+						return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					}
 					if(m_riffFormatTag != CONST_WAVE_TAG_STRING)
 					{
@@ -331,7 +331,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+						return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					}
 					if(m_formatChunkTag  != CONST_FORMAT_TAG_STRING)
 					{
@@ -340,7 +340,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+						return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					}
 					// The fmt chunk must hold at least offset + length of bitsPerSample, 14 + 2 =
 					// 16 bytes.
@@ -351,7 +351,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+						return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					}
 
 					// header chunk read
@@ -368,7 +368,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiXuiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult(AuthAppResultCode.FileNotFound);
 					}
 
 					// Format Tag
@@ -393,7 +393,7 @@ namespace QuareTor.Objects.Asset
 							{
 								muixuiVesInfo.Dispose();
 							}
-							return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+							return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 						}
 						// For multichannel LPCM the channel count is the number of ES files, not
 						// the header value. The cast to byte keeps only the low 8 bits.
@@ -409,7 +409,7 @@ namespace QuareTor.Objects.Asset
 					MUI.MUIVESInfo muiVesInfo = new MUIVESInfo(FilePath);
 					if(muiVesInfo == null)
 					{
-						return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult(AuthAppResultCode.FileNotFound);
 					}
 					string sampleData;
 					sampleData = muiVesInfo.GetParamString("LPCM_SampleSize");
@@ -427,7 +427,7 @@ namespace QuareTor.Objects.Asset
 						{
 							muiVesInfo.Dispose();
 						}
-						return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+						return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					}
 					// Bits per sample comes from the VES LPCM_SampleSize entry, not from the wave
 					// header. A non-numeric value throws into the outer catch.
@@ -453,7 +453,7 @@ namespace QuareTor.Objects.Asset
 							{
 								muiVesInfo.Dispose();
 							}
-							return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+							return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 						}
 						// Bit rate is computed from the VES values, for example 48000 Hz * 24 bits
 						// * 2 files = 2,304,000 bit/s. The single-file branch uses header bytes
@@ -512,7 +512,7 @@ namespace QuareTor.Objects.Asset
 							{
 								muiVesInfo.Dispose();
 							}
-							return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+							return new AuthAppResult(AuthAppResultCode.FileNotFound);
 						}
 						string dataString = enc.GetString(dataChunk,dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkString,(int)EnumDataChunkIndex.EnumDataChunkString],
 													dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkString,(int)EnumDataChunkIndex.EnumDataChunkSize]);
@@ -552,7 +552,7 @@ namespace QuareTor.Objects.Asset
 									{
 										muiVesInfo.Dispose();
 									}
-									return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+									return new AuthAppResult(AuthAppResultCode.FileNotFound);
 								}
 								break;
 						}
@@ -587,7 +587,7 @@ namespace QuareTor.Objects.Asset
 				}
 				if(fp != null) fp.Close();
 				m_status = (int)EnumError.EnumFileOpenError;
-				return new AuthAppResult(AuthAppResultCode.Error_File_ExplainMMI5_Error);
+				return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 			}
 			finally
 			{
@@ -600,7 +600,7 @@ namespace QuareTor.Objects.Asset
 			// Reached only when no branch returned early, including the case where no data tag was
 			// found.
 			m_status = (int)EnumError.EnumErrorNone;
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -609,10 +609,10 @@ namespace QuareTor.Objects.Asset
 		/// </summary>
 		private AuthAppResult Wave64ReadFile( MuiXuiVesInfo muiXuiVesInfo)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 			if(muiXuiVesInfo == null)
 			{
-				return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+				return new AuthAppResult(AuthAppResultCode.FileNotFound);
 			}
 			string esFilePath = null;
 
@@ -621,17 +621,17 @@ namespace QuareTor.Objects.Asset
 				string channelAssign;
 				channelAssign = muiXuiVesInfo.GetLPCM_ChannelAssgin();
 				m_ChannelAssignment = byte.Parse(channelAssign);
-				GetVesInfo(muiXuiVesInfo.VesFilePath, out esFilePath);
+				GetVesInfo(muiXuiVesInfo.VesFilePath, ref esFilePath);
 				if(esFilePath == null)
 				{
-					return new AuthAppResult(AuthAppResultCode.Error_File_VESFileNotFound);
+					return new AuthAppResult(AuthAppResultCode.FileNotFound);
 				}
 
 				EsFilePath = esFilePath;
 			}
 			catch
 			{
-				return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+				return new AuthAppResult(AuthAppResultCode.FileNotFound);
 			}
 
 			FileStream fp = null;
@@ -669,7 +669,7 @@ namespace QuareTor.Objects.Asset
 						if (readGuidString.CompareTo(CONST_RIFF_STRING) != 0 || writeGuidString.CompareTo(CONST_WAVE_STRING) != 0)
 						{
 							m_status = (int)EnumError.EnumFileFormatError;
-							return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+							return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 						}
 						// After this returns, the reader is positioned after the 24-byte fmt
 						// header, and chunkSize is the padded size including that header.
@@ -693,7 +693,7 @@ namespace QuareTor.Objects.Asset
 							if(esPath == null)
 							{
 								m_status = (int)EnumError.EnumFileFormatError;
-								return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+								return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 							}
 							m_numberOfChannels = (byte)(esPath.Count);
 						}
@@ -708,13 +708,13 @@ namespace QuareTor.Objects.Asset
 						MUI.MUIVESInfo muiVesInfo = new MUIVESInfo(muiXuiVesInfo.VesFilePath);
 						if(muiVesInfo == null)
 						{
-							return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+							return new AuthAppResult(AuthAppResultCode.FileNotFound);
 						}
 						string sampleData;
 						sampleData = muiVesInfo.GetParamString("LPCM_SampleSize");
 						if(sampleData == null)
 						{
-							return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+							return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 						}
 						ushort byte_size = ushort.Parse(sampleData);
 						m_BitsPerSample = byte_size;
@@ -725,7 +725,7 @@ namespace QuareTor.Objects.Asset
 							if(esPath == null)
 							{
 								m_status = (int)EnumError.EnumFileFormatError;
-								return new AuthAppResult(AuthAppResultCode.Error_File_AssetRegistrationFileError_File_Format_Unsupported);
+								return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 							}
 							// Same formula as the standard path, for example 96000 * 24 * 6 files
 							// = 13,824,000 bit/s.
@@ -759,7 +759,7 @@ namespace QuareTor.Objects.Asset
 					catch
 					{
 						m_status = (int)EnumError.EnumFileReadError;
-						return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult(AuthAppResultCode.FileNotFound);
 					}
 
 				}
@@ -772,7 +772,7 @@ namespace QuareTor.Objects.Asset
 			{
 				if(fp != null) fp.Close();
 				m_status = (int)EnumError.EnumFileOpenError;
-				return new AuthAppResult(AuthAppResultCode.Error_File_ExplainMMI5_Error);
+				return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 			}
 			finally
 			{
@@ -785,7 +785,7 @@ namespace QuareTor.Objects.Asset
 
 			m_status = (int)EnumError.EnumErrorNone;
 
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -796,7 +796,7 @@ namespace QuareTor.Objects.Asset
 		/// </summary>
 		private AuthAppResult FindGuidForWave64(BinaryReader binaryReader, string tagType, ref ulong chunkDataSize)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 
 			System.Text.Encoding enc =  System.Text.Encoding.ASCII ;
 
@@ -808,7 +808,7 @@ namespace QuareTor.Objects.Asset
 				{
 					if(cntWhile > 1000)
 					{
-						return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+						return new AuthAppResult(AuthAppResultCode.FileNotFound);
 					}
 					// read guid type value
 					byte[] readGuid = binaryReader.ReadBytes(GUID_TypeSize);
@@ -846,7 +846,7 @@ namespace QuareTor.Objects.Asset
 			}	// end-of-try
 			catch
 			{
-				return new AuthAppResult(AuthAppResultCode.Error_File_ESFileNotFound_MUI);
+				return new AuthAppResult(AuthAppResultCode.FileNotFound);
 			}
 			
 

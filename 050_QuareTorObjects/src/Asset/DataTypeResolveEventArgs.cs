@@ -100,7 +100,7 @@ namespace QuareTor.Objects.Asset
             // object type, unknown coding and video type, empty candidate lists.
             this.m_reason = DataTypeResolveEventReason.None;
             this.m_cancel = false;
-            this.m_objType = ObjectType.ObjType_Undefined;
+            this.m_objType = ObjectType.Unknown;
             this.m_codingType = CodingType.Unknown;
             // The video candidates are not set here, so they stay null unless the video
             // constructor supplies them.

@@ -21,7 +21,7 @@ namespace QuareTor.Objects.Asset
         public EffectSequence(long lID, string strName)
             : base(lID, strName)
         {
-            ObjectType = Common.ObjectType.EffectSequence;
+            ObjectType = Common.ObjectType.IGEffectSequence;
         }
 
         public ArrayList Windows
@@ -298,7 +298,7 @@ namespace QuareTor.Objects.Asset
                 Name = "Effect#" + lID.ToString();
             }
             m_bPaletteRef = bPaletteRef;
-            ObjectType = Common.ObjectType.Effect;
+            ObjectType = Common.ObjectType.IGEffect;
         }
 
         public Effect(long lID, string strName)
@@ -308,7 +308,7 @@ namespace QuareTor.Objects.Asset
             {
                 Name = "Effect#" + lID.ToString();
             }
-            ObjectType = Common.ObjectType.Effect;
+            ObjectType = Common.ObjectType.IGEffect;
         }
 
         public ArrayList CompositionObjects

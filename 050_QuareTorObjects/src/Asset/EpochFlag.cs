@@ -12,6 +12,7 @@ namespace QuareTor.Objects.Asset
         NormalCase = 0x00,
         AcquisitionPoint = 0x40,
         EpochStart = 0x80,
-        EpochContinue = 0xC0  
+        EpochContinue = 0xC0,
+        Reserved = 0x01
     };
 }

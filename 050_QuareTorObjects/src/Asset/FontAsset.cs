@@ -135,7 +135,7 @@ namespace QuareTor.Objects.Asset
         )
             : base(id, name, codingType, isVirtualAsset, filePath)
         {
-            this.ObjectType = ObjectType.Monteever_Objects_FontAsset;
+            this.ObjectType = ObjectType.Font;
             this.m_status = (int)EnumError.EnumNoneFileOpen;
         }
 
@@ -152,7 +152,7 @@ namespace QuareTor.Objects.Asset
                 // ファイルオープンエラー
                 m_status = (int)EnumError.EnumFileOpenError;
                 // ファイルオープンエラー
-                return new AuthAppResult(AuthAppResultCode.Asset_Font_FileOpenError);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
 
             // 拡張子によってファイルタイプを設定する
@@ -174,7 +174,7 @@ namespace QuareTor.Objects.Asset
                     // ファイル形式エラー
                     m_status = (int)EnumError.EnumFileFormatError;
                     // ファイル形式エラー
-                    return new AuthAppResult(AuthAppResultCode.Asset_Font_NotSuppotedFileFormat);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
             }
 
             // バイナリでファイルの読み込みを行う
@@ -243,7 +243,7 @@ namespace QuareTor.Objects.Asset
                     // フォーマットエラー
                     m_status = (int)EnumError.EnumFileFormatError;
                     // ファイル形式エラー
-                    return new AuthAppResult(AuthAppResultCode.Asset_Font_NotSuppotedFileFormat);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
                 // Cmapテーブル初期化
                 m_cmapTable = new CmapTable(
@@ -257,7 +257,7 @@ namespace QuareTor.Objects.Asset
                     // 生成に失敗したらステータスを獲得する
                     m_status = m_cmapTable.Status;
                     // ファイル読み込みエラー
-                    return new AuthAppResult(AuthAppResultCode.FileFormatError);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
 
                 // nameテーブルが見つかるかどうかをチェック
@@ -283,7 +283,7 @@ namespace QuareTor.Objects.Asset
                     // フォーマットエラー
                     m_status = (int)EnumError.EnumFileFormatError;
                     // ファイル形式エラー
-                    return new AuthAppResult(AuthAppResultCode.Asset_Font_NotSuppotedFileFormat);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
                 // Nameテーブル初期化
                 NameTable nameTable = new NameTable(
@@ -305,15 +305,15 @@ namespace QuareTor.Objects.Asset
                     {
                         case (int)EnumError.EnumMicrosoftPlatformNameIsNotFound:
                             // "Microsoft platformNameがありません"が発生
-                            resultCode = AuthAppResultCode.Asset_Font_NameTable_NoMicrosoftNotAvailable;
+                            resultCode = AuthAppResultCode.FontNamingTable_MicrosoftPlatformEntryIsNotFound;
                             break;
                         case (int)EnumError.EnumWarningEnglishNameIsNotFound:
                             // "英訳ネーム情報がありませんでした"が発生
-                            resultCode = AuthAppResultCode.Asset_Font_NameTable_NotFoundEnglishVersion;
+                            resultCode = AuthAppResultCode.FontNamingTable_Warning_EnglishEntryIsNotFound;
                             break;
                         default:
                             // ファイル形式エラー
-                            resultCode = AuthAppResultCode.Asset_Font_NotSuppotedFileFormat;
+                            resultCode = AuthAppResultCode.ESFileFormatError;
                             break;
                     }
                     return new AuthAppResult(resultCode);
@@ -326,7 +326,7 @@ namespace QuareTor.Objects.Asset
                 // ファイル読み込みエラー
                 m_status = (int)EnumError.EnumFileOpenError;
                 // ファイル読み込みエラー
-                return new AuthAppResult(AuthAppResultCode.FileReadError);
+                return new AuthAppResult(AuthAppResultCode.ReadFileError);
             }
             finally
             {

@@ -65,12 +65,12 @@ namespace QuareTor.Objects.Asset
             {
                 // The return keeps an InteractiveGraphics asset from falling through to the PGS
                 // check; any other coding type keeps the object type set by the base class.
-                this.ObjectType = QuareTor.Common.ObjectType.Monteever_Objects_IGSAsset;
+                this.ObjectType = QuareTor.Common.ObjectType.IG;
                 return;
             }
             if (codingType == CodingType.PresentionGraphics)
             {
-                this.ObjectType = QuareTor.Common.ObjectType.Monteever_Objects_PGSAsset;
+                this.ObjectType = QuareTor.Common.ObjectType.PG;
             }
         }
 

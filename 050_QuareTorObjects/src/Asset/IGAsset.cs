@@ -168,7 +168,7 @@ namespace QuareTor.Objects.Asset
             // The first display set must be EpochStart or EpochContinue; Normal and
             // AcquisitionPoint are refused.
             if (m_bDispSets.Count == 0 &&
-                (fEpochFlag == EpochFlag.AcquisitionPoint || fEpochFlag == EpochFlag.Normal))
+                (fEpochFlag == EpochFlag.AcquisitionPoint || fEpochFlag == EpochFlag.NormalCase))
             {//1つ目のDSがNormal、AcquisitionPointではだめ
                 throw new InvalidDataException(MessageResourceAccessor.GetMessage("InvalidData_CannotCreateDisplaySet"));
             }

@@ -46,7 +46,7 @@ namespace QuareTor.Objects.Asset
 	//	---------------------------------------------------------------
 		public override AuthAppResult ReadFile(string FilePath)
 		{
-			return new AuthAppResult(AuthAppResultCode.Unexpected);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 
 		// サムネイル用にいったん高速にデータを取得する

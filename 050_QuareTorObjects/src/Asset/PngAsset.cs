@@ -547,7 +547,7 @@ namespace QuareTor.Objects.Asset
                 // The reader's status (1 open failure, 2 read failure, 3 format error) is copied
                 // so callers can tell the cause apart.
                 m_Status = m_PngReader.Status;
-                return new AuthAppResult(AuthAppResultCode.ERR_LOAD_FILE);
+                return new AuthAppResult(AuthAppResultCode.ImageFileReadError);
             }
             //すぐに呼び出されることがなさそうなのでm_isFileReadはセットしない
 
@@ -558,10 +558,10 @@ namespace QuareTor.Objects.Asset
             if (!ret)
             {
                 //画像ではない
-                return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT);
+                return new AuthAppResult(AuthAppResultCode.ImageFileReadError);
             }
             m_Status = 0;
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>

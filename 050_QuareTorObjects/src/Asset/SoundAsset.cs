@@ -44,7 +44,7 @@ namespace QuareTor.Objects.Asset
             base(id, name, codingType, isVirtualAsset, filePath)
         {
             // Marks the object as sound data; the parameterless constructor leaves this unset.
-            m_objectType = ObjectType.SoundData;
+            m_objectType = ObjectType.Sound;
         }
         #endregion
 

@@ -272,7 +272,7 @@ namespace QuareTor.Objects.Asset
                     }
                     catch
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_READ_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileReadError);
                     }
 
 
@@ -301,31 +301,31 @@ namespace QuareTor.Objects.Asset
                     // 格納データチェック
                     if (m_fileFormatTag != CONST_RIFF_TAG_STRING)
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     if (m_riffFormatTag != CONST_WAVE_TAG_STRING)
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 
                     }
 
                     //文字列が"fmt "かどうかを判別  
                     if (m_formatChunkTag != CONST_FORMAT_TAG_STRING)
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     //フォーマットチャンクサイズが、量子化ビット数フィールドの終端より小さければエラー
                     if (m_formatChunkSize < (formatChunkIndex[(int)EnumChunkIndex.EnumBitsPerSample, 0] + formatChunkIndex[(int)EnumChunkIndex.EnumBitsPerSample, 1]))
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT); ;
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError); ;
                     }
 
                     //フォーマットチャンクサイズがファイルの残りより大きければエラー
                     if (m_formatChunkSize > br.BaseStream.Length - br.BaseStream.Position)
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_FILE_FORMAT);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     // WAVEフォーマットのデータ取得（バイトの順番依存関係を解消）
@@ -336,7 +336,7 @@ namespace QuareTor.Objects.Asset
                     }
                     catch
                     {
-                        return new AuthAppResult(AuthAppResultCode.ERR_READ_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileReadError);
                     }
 
                     // 各フォーマットを格納
@@ -415,7 +415,7 @@ namespace QuareTor.Objects.Asset
                         }
                         catch
                         {
-                            return new AuthAppResult(AuthAppResultCode.ERR_READ_FILE);
+                            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
                         }
 
                         //データ文字、サイズ取得
@@ -457,7 +457,7 @@ namespace QuareTor.Objects.Asset
                         }
                         catch
                         {
-                            return new AuthAppResult(AuthAppResultCode.ERR_READ_FILE);
+                            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
                         }
                     }
                 }
@@ -471,7 +471,7 @@ namespace QuareTor.Objects.Asset
                 }
                 // Every exception not caught inside, including conversion errors on short data, is
                 // reported as an open failure.
-                return new AuthAppResult(AuthAppResultCode.ERR_OPEN_FILE);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             finally
             {
@@ -481,7 +481,7 @@ namespace QuareTor.Objects.Asset
                 }
             }
             m_status = (int)EnumError.EnumErrorNone;
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>

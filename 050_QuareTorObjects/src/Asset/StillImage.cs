@@ -732,7 +732,7 @@ namespace QuareTor.Objects.Asset
         /// </summary>
         public Common.Error.AuthAppResult GetAutoCropPixelData_Slow(StillImage.PixelData orginalPixelData, IGPGPalette refPalette, ref StillImage.PixelData editPixelData)
         {
-            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Common_OK);
+            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Success);
 
             try
             {
@@ -764,7 +764,7 @@ namespace QuareTor.Objects.Asset
 
                         if (movingPal == -1)
                         {
-                            ret.Code = Common.Error.AuthAppResultCode.Asset_CropFail_InvalidPalette;
+                            ret.Code = Common.Error.AuthAppResultCode.PaletteNotDefined;
                             return ret;
                         }
 
@@ -836,7 +836,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                ret.Code = Common.Error.AuthAppResultCode.Asset_CropFail_InvalidPalette;
+                ret.Code = Common.Error.AuthAppResultCode.PaletteNotDefined;
                 return ret;
             }
 
@@ -851,7 +851,7 @@ namespace QuareTor.Objects.Asset
         /// </summary>
         public Common.Error.AuthAppResult GetAutoCropPixelData(StillImage.PixelData orginalPixelData, IGPGPalette refPalette, ref StillImage.PixelData editPixelData, ref int refMinX, ref int refMinY)
         {
-            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Common_OK);
+            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Success);
 
             try
             {
@@ -936,7 +936,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                ret.Code = Common.Error.AuthAppResultCode.Asset_CropFail_InvalidPalette;
+                ret.Code = Common.Error.AuthAppResultCode.PaletteNotDefined;
                 return ret;
             }
 
@@ -962,7 +962,7 @@ namespace QuareTor.Objects.Asset
             System.Drawing.Drawing2D.InterpolationMode interpolationMode,
             bool cropFlag)
         {
-            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Common_OK);
+            Common.Error.AuthAppResult ret = new Common.Error.AuthAppResult(Common.Error.AuthAppResultCode.Success);
 
             try
             {
@@ -1119,7 +1119,7 @@ namespace QuareTor.Objects.Asset
                             {
                                 if (sortedList.Count == 256)
                                 {
-                                    ret.Code = Common.Error.AuthAppResultCode.Common_FileSystemError;
+                                    ret.Code = Common.Error.AuthAppResultCode.Error;
                                     return ret;
                                 }
                                 sortedList.Add(nextEntryID, entry);
@@ -1155,7 +1155,7 @@ namespace QuareTor.Objects.Asset
                     
                     if (!QuareTor.Library.ColorCoefficient.RGBtoYUV(colormode, temprgb, ref entry))
                     {
-                        ret.Code = Common.Error.AuthAppResultCode.Asset_CropFail_InvalidPalette;
+                        ret.Code = Common.Error.AuthAppResultCode.PaletteNotDefined;
                         return ret;
                     }
 
@@ -1181,7 +1181,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                ret.Code = Common.Error.AuthAppResultCode.Asset_CropFail_InvalidPalette;
+                ret.Code = Common.Error.AuthAppResultCode.PaletteNotDefined;
                 return ret;
             }
 

@@ -93,7 +93,7 @@ namespace QuareTor.Objects.Asset
 			: base(id, name, CodingType.TextSubtitle, isVirtualAsset, filePath)
 		{
 			// Set Object Type.
-			this.ObjectType			= QuareTor.Common.ObjectType.Asset_TextSubtitle;
+			this.ObjectType			= QuareTor.Common.ObjectType.TextST;
 		}
 
 		/// <summary>

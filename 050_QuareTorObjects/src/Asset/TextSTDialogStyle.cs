@@ -36,7 +36,7 @@ namespace QuareTor.Objects.Asset
 		/// <param name="strName">Name of Asset</param>
 		public TextSTDialogStyle(long lID, string strName) : base(lID, strName)
 		{
-			this.ObjectType = QuareTor.Common.ObjectType.Asset_Text_DialogStyle;
+			this.ObjectType = QuareTor.Common.ObjectType.TextSTDialogStyle;
 		}
 
 		/// <summary>

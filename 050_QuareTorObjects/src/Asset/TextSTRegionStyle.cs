@@ -57,7 +57,7 @@ namespace QuareTor.Objects.Asset
 		/// <param name="strName">Name of Asset</param>
 		public TextSTRegionStyle(long lID, string strName) : base(lID, strName)
 		{
-			this.ObjectType = QuareTor.Common.ObjectType.Asset_Text_RegionStyle;
+			this.ObjectType = QuareTor.Common.ObjectType.TextSTRegionStyle;
 			InitInfo();
 		}
 

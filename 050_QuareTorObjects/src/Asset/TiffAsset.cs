@@ -47,13 +47,13 @@ namespace QuareTor.Objects.Asset
 			if( tiffReader.Status != (int)TiffAssetStatus.Normal )
 			{
 				m_Status = tiffReader.Status;
-				return new AuthAppResult( AuthAppResultCode.AuthApp_TIFFDATA_ERROR );
+				return new AuthAppResult( AuthAppResultCode.ImageFileReadError );
 			}
 
 			if( !this.UpdateParameter( tiffReader ) )
 			{
 				m_Status = (int)TiffAssetStatus.NotSupport;
-				return new AuthAppResult( AuthAppResultCode.AuthApp_NOT_SUPPORTED_ERROR );
+				return new AuthAppResult( AuthAppResultCode.ESFileFormatError );
 			}
 			// The property flag is set only after the parameters passed validation.
 			m_isPropatyRead = true;
@@ -62,7 +62,7 @@ namespace QuareTor.Objects.Asset
 
 			m_Status = (int)TiffAssetStatus.Normal;
 
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>

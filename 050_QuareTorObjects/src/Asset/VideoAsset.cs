@@ -101,7 +101,7 @@ namespace QuareTor.Objects.Asset
             : base( id, name, codingType, isVirtualAsset, esFile )
         {
             
-            this.ObjectType = ObjectType.ObjectType_Video_Content;
+            this.ObjectType = ObjectType.Video;
         }
 
         #endregion
@@ -211,31 +211,31 @@ namespace QuareTor.Objects.Asset
             switch ( frameRate )
             {
                 case VideoFrameRate.Rate_23_97:
-                    outMode = TCFrameMode.TCFrameMode_DF23_976;
+                    outMode = TCFrameMode.TC_Rate_23_976;
                     break;
                 case VideoFrameRate.Rate_24_00:
-                    outMode = TCFrameMode.TCFrameMode_24;
+                    outMode = TCFrameMode.TC_Rate_24;
                     break;
                 case VideoFrameRate.Rate_25_00:
-                    outMode = TCFrameMode.TCFrameMode_25;
+                    outMode = TCFrameMode.TC_Rate_25;
                     break;
                 case VideoFrameRate.Rate_29_97:
-                    outMode = TCFrameMode.TCFrameMode_DF29_97;
+                    outMode = TCFrameMode.TC_Rate_29_97DF;
                     break;
                 case VideoFrameRate.Rate_30_00:
-                    outMode = TCFrameMode.TCFrameMode_DF30;
+                    outMode = TCFrameMode.TC_Rate_30;
                     break;
                 case VideoFrameRate.Rate_50_00:
-                    outMode = TCFrameMode.TCFrameMode_50;
+                    outMode = TCFrameMode.TC_Rate_50;
                     break;
                 case VideoFrameRate.Rate_59_94:
-                    outMode = TCFrameMode.TCFrameMode_DF59_94;
+                    outMode = TCFrameMode.TC_Rate_59_94DF;
                     break;
                 case VideoFrameRate.Rate_60_00:
-                    outMode = TCFrameMode.TCFrameMode_DF60;
+                    outMode = TCFrameMode.TC_Rate_60;
                     break;
                 default:
-                    outMode = TCFrameMode.TCFrameMode_Unknown;
+                    outMode = TCFrameMode.TC_Rate_Unknown;
                     break;
             }
 
@@ -249,17 +249,17 @@ namespace QuareTor.Objects.Asset
 		/// <returns>AuthAppResult型の値を返す。エラー発生の場合、AuthAppResultCode.PARAM_ERROR を返す。それ以外の場合は AuthAppResultCode.OK を返す。</returns>
 		public override AuthAppResult ReadFile( string vesFilePath ) {
 			if ( this.IsVirtual ) {
-				return new AuthAppResult( AuthAppResultCode.PARAM_ERROR );
+				return new AuthAppResult( AuthAppResultCode.Error );
 			}
 
 			// 引数のチェック
 			if ( vesFilePath == null )
-				return new AuthAppResult( AuthAppResultCode.PARAM_ERROR );
+				return new AuthAppResult( AuthAppResultCode.Error );
 
 			m_muiVesInfo = null;
 			m_muiXuiVesInfo = null;
 
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -517,20 +517,20 @@ namespace QuareTor.Objects.Asset
 					VideoAsset.ConvertToTCFrameMode( this.FrameRateCode ) );
 				UInt64 searchPTS = workTime.PTS;
 
-				MUI.MUIFrameType frameType = MUI.MUIFrameType.MUIFrame_Dummy;
+				MUI.MUIFrameType frameType = MUI.MUIFrameType.FR_UNKNOWN;
 
 				switch ( type ) {
 					case PictureType.PictureType_I:
-						frameType = MUI.MUIFrameType.MUIFrame_I;
+						frameType = MUI.MUIFrameType.FR_I;
 						break;
 					case PictureType.PictureType_P:
-						frameType = MUI.MUIFrameType.MUIFrame_P;
+						frameType = MUI.MUIFrameType.FR_P;
 						break;
 					case PictureType.PictureType_B:
-						frameType = MUI.MUIFrameType.MUIFrame_B;
+						frameType = MUI.MUIFrameType.FR_B;
 						break;
 					case PictureType.PictureType_IPB:
-						frameType = MUI.MUIFrameType.MUIFrame_Dummy;
+						frameType = MUI.MUIFrameType.FR_UNKNOWN;
 						break;
 					default:
 						break;
@@ -619,7 +619,7 @@ namespace QuareTor.Objects.Asset
 				}
 
 				// GOP内で探す場合
-				if ( frameType == MUI.MUIFrameType.MUIFrame_Dummy ) {
+				if ( frameType == MUI.MUIFrameType.FR_UNKNOWN ) {
 					int startIndex = unitNo;
 					int count = 0;
 					// Walks back until the second GOP start or untyped unit, or unit 0, so the
@@ -775,7 +775,7 @@ namespace QuareTor.Objects.Asset
                         if (vesInfo != null) vesInfo.Dispose();
                         return null;
                     }
-                    if (QuareTor.Library.Mui.MuiXuiVesInfo.Frametype.I == info.FrameType && !isBefore) {
+                    if (QuareTor.Library.Mui.MuiXuiVesInfo.Frametype.FR_I == info.FrameType && !isBefore) {
                         info.PTS -= startInfo.PTS;
                         ConvertTime convPTS = new ConvertTime(mode);
                         convPTS.PTS = (ulong)info.PTS;
@@ -953,13 +953,13 @@ namespace QuareTor.Objects.Asset
             }
 
             QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType type = vesInfo.GetVideoType();
-            if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.VIDEO_TYPE_MOVIE == type) {
+            if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.Movie == type) {
                 videoType = VideoType.VideoType_Movie;
             }
-            else if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.VIDEO_TYPE_NONTIMEBASE == type) {
+            else if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.BrowsableSlideShow == type) {
                 videoType = VideoType.VideoType_BrowsableSlideShow;
             }
-            else if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.VIDEO_TYPE_TIMEBASE == type) {
+            else if (QuareTor.Library.Mui.MuiXuiVesInfo.VesInfoVideoType.TimebaseSlideShow == type) {
                 videoType = VideoType.VideoType_TimebaseSlideShow;
             }
             else {

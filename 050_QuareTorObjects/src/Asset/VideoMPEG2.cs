@@ -69,7 +69,7 @@ namespace QuareTor.Objects.Asset
             QuareTor.Library.TCFrameMode frameMode;
             ConvertTime convTime;
             ulong ptsOffserted;
-            MUI.MUIFrameType frameType = MUI.MUIFrameType.MUIFrameType_Unknown;
+            MUI.MUIFrameType frameType = MUI.MUIFrameType.FR_UNKNOWN;
             MUI.MUIVESInfo muiVesInfo;
             int indexCurrent;
             MUI.MUIUnitInfo dataCurrent;
@@ -114,7 +114,7 @@ namespace QuareTor.Objects.Asset
 
                 // MUIファイルからファイル位置、ファイルサイズを取得する
                 ptsOffserted = convTime.PTS;
-                frameType = MUI.MUIFrameType.MUIFrameType_Unknown;
+                frameType = MUI.MUIFrameType.FR_UNKNOWN;
 
                 muiVesInfo = this.m_muiVesInfo;
 
@@ -144,7 +144,7 @@ namespace QuareTor.Objects.Asset
 
                 // For an I-picture, the following unit is used as the target and must be a
                 // B-picture. Otherwise no thumbnail is made.
-                if (dataCurrent.Type == MUI.MUIFrameType.MUIFrameType_I)
+                if (dataCurrent.Type == MUI.MUIFrameType.FR_I)
                 {
                     ++indexCurrent;
 
@@ -152,14 +152,14 @@ namespace QuareTor.Objects.Asset
 
                     // 最も近くの未来ピクチャを再度取得
                     dataCurrent = muiVesInfo.GetUnitInfo(indexCurrent);
-                    if ((dataCurrent == null) || (dataCurrent.Type != MUI.MUIFrameType.MUIFrameType_B))
+                    if ((dataCurrent == null) || (dataCurrent.Type != MUI.MUIFrameType.FR_B))
                     {
                         // テンネイル用未対応
                         m_muiVesInfo = null;
                         return null;
                     }
                 }
-                else if (dataCurrent.Type == MUI.MUIFrameType.MUIFrameType_End)
+                else if (dataCurrent.Type == MUI.MUIFrameType.FR_END)
                 {
                     // テンネイル用未対応
                     m_muiVesInfo = null;
@@ -167,7 +167,7 @@ namespace QuareTor.Objects.Asset
                 }
 
                 // The decoder needs the preceding I-picture as its reference header.
-                indexTop = muiVesInfo.GetPrevUnit(indexCurrent, MUI.MUIFrameType.MUIFrameType_I);
+                indexTop = muiVesInfo.GetPrevUnit(indexCurrent, MUI.MUIFrameType.FR_I);
 
                 // シーケンス先頭が取得できない場合も、テンネイル用未対応
                 if (indexTop < 0)
@@ -181,11 +181,11 @@ namespace QuareTor.Objects.Asset
                 dataTop = muiVesInfo.GetUnitInfo(indexTop);
 
                 // 次シーケンスを読み込む
-                if ((dataCurrent.Type != MUI.MUIFrameType.MUIFrameType_B)
+                if ((dataCurrent.Type != MUI.MUIFrameType.FR_B)
                     && dataTop.ClosedGOP == false)
                 {
                     // 1つ前のシーケンスを取得する
-                    indexTop2 = muiVesInfo.GetPrevUnit(indexTop, MUI.MUIFrameType.MUIFrameType_I);
+                    indexTop2 = muiVesInfo.GetPrevUnit(indexTop, MUI.MUIFrameType.FR_I);
 
                     // シーケンス先頭が取得できNG
                     if (indexTop2 >= 0)
@@ -209,7 +209,7 @@ namespace QuareTor.Objects.Asset
                 mpeg2Param.local_header = this.LocalHeader ? 1 : 0;
 
                 // A B-picture is decoded as one frame after its header unit, so decode_order is 1.
-                if (dataCurrent.Type == MUI.MUIFrameType.MUIFrameType_B)
+                if (dataCurrent.Type == MUI.MUIFrameType.FR_B)
                 {
                     mpeg2Param.header_offset = (ulong)dataTop.OffsetInFile;
                     mpeg2Param.header_size = (uint)dataTop.Size;
@@ -233,8 +233,8 @@ namespace QuareTor.Objects.Asset
                         sizeCalc++;
                         dataCalc = muiVesInfo.GetUnitInfo(sizeCalc);
                         // I or End
-                        if ((dataCalc.Type == MUI.MUIFrameType.MUIFrameType_I)
-                            || (dataCalc.Type == MUI.MUIFrameType.MUIFrameType_End))
+                        if ((dataCalc.Type == MUI.MUIFrameType.FR_I)
+                            || (dataCalc.Type == MUI.MUIFrameType.FR_END))
                         {
                             break;
                         }
@@ -316,7 +316,7 @@ namespace QuareTor.Objects.Asset
                     return false;
                 }
 
-                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FRAMETYPE_SEQUENCE_HEADER)
+                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_START)
                 {
                     break;
                 }
@@ -360,7 +360,7 @@ namespace QuareTor.Objects.Asset
                         return false;
                     }
 
-                } while (MuiXuiVesInfo.Frametype.FRAMETYPE_I != unitInfo.FrameType
+                } while (MuiXuiVesInfo.Frametype.FR_I != unitInfo.FrameType
                         || (ulong)unitInfo.PTS <= pts);
             }
             else
@@ -386,7 +386,7 @@ namespace QuareTor.Objects.Asset
                     }
 
                     //現在の位置がI,PTSより小さくIがあった場合は結果を返す
-                    if ((MuiXuiVesInfo.Frametype.FRAMETYPE_I == preFrameUnitInfo.FrameType)
+                    if ((MuiXuiVesInfo.Frametype.FR_I == preFrameUnitInfo.FrameType)
                         && ((ulong)preFrameUnitInfo.PTS < pts)
                         && ptsIndex != 0)
                     {
@@ -394,7 +394,7 @@ namespace QuareTor.Objects.Asset
 
                         break;
                     }
-                    else if (MuiXuiVesInfo.Frametype.FRAMETYPE_I == preFrameUnitInfo.FrameType)
+                    else if (MuiXuiVesInfo.Frametype.FR_I == preFrameUnitInfo.FrameType)
                     {
                         //探した際のIピクチャの現在位置を記録しておく
                         ptsIndex = unitNo;
@@ -414,7 +414,7 @@ namespace QuareTor.Objects.Asset
                     return false;
                 }
 
-                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FRAMETYPE_SEQUENCE_HEADER)
+                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_START)
                 {
                     break;
                 }
@@ -441,7 +441,7 @@ namespace QuareTor.Objects.Asset
             //PTSが指定されていない場合
             if (0 == pts)
             {
-                unitNo = muiXuiVesInfo.GetMUIUnitNoFromPts(pts, MuiXuiVesInfo.Frametype.FRAMETYPE_I);
+                unitNo = muiXuiVesInfo.GetMUIUnitNoFromPts(pts, MuiXuiVesInfo.Frametype.FR_I);
 
                 if (-1 == unitNo)
                 {
@@ -471,7 +471,7 @@ namespace QuareTor.Objects.Asset
                         return false;
                     }
 
-                } while (MuiXuiVesInfo.Frametype.FRAMETYPE_I != unitInfo.FrameType
+                } while (MuiXuiVesInfo.Frametype.FR_I != unitInfo.FrameType
                         || (ulong)unitInfo.PTS >= pts);
             }
             else
@@ -498,7 +498,7 @@ namespace QuareTor.Objects.Asset
                     }
 
                     //現在の位置がI,PTSより大きくIがあった場合は結果を返す
-                    if ((MuiXuiVesInfo.Frametype.FRAMETYPE_I == preFrameUnitInfo.FrameType)
+                    if ((MuiXuiVesInfo.Frametype.FR_I == preFrameUnitInfo.FrameType)
                         && ((ulong)preFrameUnitInfo.PTS > pts)
                         && ptsIndex != 0)
                     {
@@ -506,7 +506,7 @@ namespace QuareTor.Objects.Asset
 
                         break;
                     }
-                    else if (MuiXuiVesInfo.Frametype.FRAMETYPE_I == preFrameUnitInfo.FrameType)
+                    else if (MuiXuiVesInfo.Frametype.FR_I == preFrameUnitInfo.FrameType)
                     {
                         //探した際のIピクチャの現在位置を記録しておく
                         ptsIndex = unitNo;
@@ -526,7 +526,7 @@ namespace QuareTor.Objects.Asset
                     return false;
                 }
 
-                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FRAMETYPE_SEQUENCE_HEADER)
+                if (headerUnitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_START)
                 {
                     break;
                 }
@@ -544,7 +544,7 @@ namespace QuareTor.Objects.Asset
         {
             AuthAppResult retResult = base.ReadFile(vesFilePath);
 
-            if (retResult.Code != AuthAppResultCode.SUCCESS)
+            if (retResult.Code != AuthAppResultCode.Success)
             {
                 return retResult;
             }
@@ -556,14 +556,14 @@ namespace QuareTor.Objects.Asset
 
             if (VideoType.VideoType_Unknown == videoType)
             {
-                return new AuthAppResult(AuthAppResultCode.APP_E_NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             this.VideoType = videoType;
 
             if (esFilePathList.Count == 0)
             {
-                return new AuthAppResult(AuthAppResultCode.APP_E_NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             this.EsFilePathList = esFilePathList;
@@ -611,7 +611,7 @@ namespace QuareTor.Objects.Asset
                 if (fs.Read(buf, 0, 4) != 4)
                 {
                     // 4バイト以下のファイル
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
 
                 data = ConvertEndian32(buf);
@@ -631,13 +631,13 @@ namespace QuareTor.Objects.Asset
                 {
                     dataFile.Close();
                     this.DisposeMuiXuiVesInfo();
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
 
                 // ビデオサイズ情報を取得する
                 if (fs.Read(buf, 0, 4) != 4)
                 {
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
                 // Sequence header after its start code: 12-bit horizontal size, 12-bit vertical
                 // size, then 4-bit aspect ratio and 4-bit frame rate code. Example: bytes 2D 02 40
@@ -653,7 +653,7 @@ namespace QuareTor.Objects.Asset
                 if (fs.Read(buf, 0, 4) != 4)
                 {
                     this.DisposeMuiXuiVesInfo();
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
                 // Bit rate value is 18 bits spanning three bytes: 8 from buf[0], 8 from buf[1],
                 // and the top 2 bits of buf[2]. The next line scales it to bits per second in
@@ -674,7 +674,7 @@ namespace QuareTor.Objects.Asset
                     if (fs.Read(buf, 0, 64) != 64)
                     {
                         this.DisposeMuiXuiVesInfo();
-                        return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     load_non_intra_q = buf[63] & 0x01;
                 }
@@ -690,7 +690,7 @@ namespace QuareTor.Objects.Asset
                     if (fs.Read(buf, 0, 64) != 64)
                     {
                         this.DisposeMuiXuiVesInfo();
-                        return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                 }
 
@@ -698,7 +698,7 @@ namespace QuareTor.Objects.Asset
                 if (fs.Read(buf, 0, 5) != 5)
                 {
                     this.DisposeMuiXuiVesInfo();
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
 
                 data = ConvertEndian32(buf);
@@ -729,7 +729,7 @@ namespace QuareTor.Objects.Asset
                     if (fs.Read(buf, 0, 5) != 5)
                     {
                         this.DisposeMuiXuiVesInfo();
-                        return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     data = ConvertEndian32(buf);
@@ -775,7 +775,7 @@ namespace QuareTor.Objects.Asset
                     if (GetDataEndTime(esFile + ".mui") != 0)
                     {
                         this.DisposeMuiXuiVesInfo();
-                        return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     //変換ミスを防ぐために取得し直し
@@ -784,7 +784,7 @@ namespace QuareTor.Objects.Asset
                         if (GetDataEndTime(esFile + ".mui") != 0)
                         {
                             this.DisposeMuiXuiVesInfo();
-                            return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
@@ -794,7 +794,7 @@ namespace QuareTor.Objects.Asset
                 {
                     dataFile.Close();
                     this.DisposeMuiXuiVesInfo();
-                    return new AuthAppResult(AuthAppResultCode.APP_E_BAD_FILE);
+                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 }
 
                 // フレームレートコードとバーティカルサイズからビデオフォーマットコードを get する
@@ -804,17 +804,17 @@ namespace QuareTor.Objects.Asset
             catch (FileNotFoundException)
             {
                 this.DisposeMuiXuiVesInfo();
-                return new AuthAppResult(AuthAppResultCode.APP_E_FILE_NOT_FOUND);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
             catch (IOException)
             {
                 this.DisposeMuiXuiVesInfo();
-                return new AuthAppResult(AuthAppResultCode.APP_E_FILE_ACCESS);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             catch (Exception)
             {
                 this.DisposeMuiXuiVesInfo();
-                return new AuthAppResult(AuthAppResultCode.APP_E_NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             finally
             {
@@ -827,9 +827,9 @@ namespace QuareTor.Objects.Asset
                 }
             }
 
-            return (result == 0) ? (new AuthAppResult(AuthAppResultCode.SUCCESS))
-                : ((result == -1) ? new AuthAppResult(AuthAppResultCode.APP_E_NG)
-                : new AuthAppResult(AuthAppResultCode.APP_E_NG));
+            return (result == 0) ? (new AuthAppResult(AuthAppResultCode.Success))
+                : ((result == -1) ? new AuthAppResult(AuthAppResultCode.Error)
+                : new AuthAppResult(AuthAppResultCode.Error));
         }
 
 
@@ -1118,31 +1118,31 @@ namespace QuareTor.Objects.Asset
             // passes false for both flags.
             if (VideoFrameRate.Rate_23_97 == frameRate)
                 if (bActual)
-                    tcFrameMode = TCFrameMode.FRAME_23_97;
+                    tcFrameMode = TCFrameMode.TC_Rate_23_976_Actual;
                 else
-                    tcFrameMode = TCFrameMode.FRAME_23_97_NODROP;
+                    tcFrameMode = TCFrameMode.TC_Rate_23_976;
             else if (VideoFrameRate.Rate_24_00 == frameRate)
-                tcFrameMode = TCFrameMode.FRAME_24;
+                tcFrameMode = TCFrameMode.TC_Rate_24;
             else if (VideoFrameRate.Rate_25_00 == frameRate)
-                tcFrameMode = TCFrameMode.FRAME_25;
+                tcFrameMode = TCFrameMode.TC_Rate_25;
             else if (VideoFrameRate.Rate_29_97 == frameRate)
                 if (bActual)
-                    tcFrameMode = TCFrameMode.FRAME_29_97;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97_Actual;
                 else if (isDrop)
-                    tcFrameMode = TCFrameMode.FRAME_29_97_DROP;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97DF;
                 else
-                    tcFrameMode = TCFrameMode.FRAME_29_97_NODROP;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97NDF;
             else if (VideoFrameRate.Rate_50_00 == frameRate)
-                tcFrameMode = TCFrameMode.FRAME_50;
+                tcFrameMode = TCFrameMode.TC_Rate_50;
             else if (VideoFrameRate.Rate_59_94 == frameRate)
                 if (bActual)
-                    tcFrameMode = TCFrameMode.FRAME_59_94;
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94_Actual;
                 else if (isDrop)
-                    tcFrameMode = TCFrameMode.FRAME_59_94_DROP; // 59.94 off は存在しない！！
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94DF; // 59.94 off は存在しない！！
                 else
-                    tcFrameMode = TCFrameMode.FRAME_59_94_NODROP;
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94NDF;
             else
-                tcFrameMode = TCFrameMode.FRAME_NONE;
+                tcFrameMode = TCFrameMode.TC_Rate_Unknown;
 
             return tcFrameMode;
         }
@@ -1196,7 +1196,7 @@ namespace QuareTor.Objects.Asset
                         return null;
                     }
 
-                    if (MuiXuiVesInfo.Frametype.FRAMETYPE_I == info.FrameType)
+                    if (MuiXuiVesInfo.Frametype.FR_I == info.FrameType)
                     {
                         if (!isFound)
                         {
@@ -1263,15 +1263,15 @@ namespace QuareTor.Objects.Asset
 
             MuiXuiVesInfo.VesInfoVideoType vesInfoVideoType = muiXuiVesInfo.GetVideoType();
 
-            if (MuiXuiVesInfo.VesInfoVideoType.VIDEOTYPE_SINGLE == vesInfoVideoType)
+            if (MuiXuiVesInfo.VesInfoVideoType.Movie == vesInfoVideoType)
             {
                 videoType = VideoType.VideoType_Movie;
             }
-            else if (MuiXuiVesInfo.VesInfoVideoType.VIDEOTYPE_SEQUENTIAL_BROWSABLE_SLIDESHOW == vesInfoVideoType)
+            else if (MuiXuiVesInfo.VesInfoVideoType.BrowsableSlideShow == vesInfoVideoType)
             {
                 videoType = VideoType.VideoType_BrowsableSlideShow;
             }
-            else if (MuiXuiVesInfo.VesInfoVideoType.VIDEOTYPE_SEQUENTIAL_TIME_BASE_SLIDESHOW == vesInfoVideoType)
+            else if (MuiXuiVesInfo.VesInfoVideoType.TimebaseSlideShow == vesInfoVideoType)
             {
                 videoType = VideoType.VideoType_TimebaseSlideShow;
             }

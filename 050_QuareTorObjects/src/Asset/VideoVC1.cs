@@ -164,58 +164,58 @@ namespace QuareTor.Objects.Asset
 			{
 				if (bActual)
 				{
-					frameMode = TCFrameMode.TCFrameMode_23_97;
+					frameMode = TCFrameMode.TC_Rate_23_976_Actual;
 				}
 				else
 				{
-					frameMode = TCFrameMode.TCFrameMode_23_98;
+					frameMode = TCFrameMode.TC_Rate_23_976;
 				}
 			}
 			else if (VideoFrameRate.Rate_24_00 == frameRate)
 			{
-				frameMode = TCFrameMode.TCFrameMode_24_00;
+				frameMode = TCFrameMode.TC_Rate_24;
 			}
 			else if (VideoFrameRate.Rate_25_00 == frameRate)
 			{
-				frameMode = TCFrameMode.TCFrameMode_25_00;
+				frameMode = TCFrameMode.TC_Rate_25;
 			}
 			else if (VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if (bActual)
 				{
-					frameMode = TCFrameMode.TCFrameMode_29_97;
+					frameMode = TCFrameMode.TC_Rate_29_97_Actual;
 				}
 				else if (isDrop)
 				{
-					frameMode = TCFrameMode.TCFrameMode_29_98;
+					frameMode = TCFrameMode.TC_Rate_29_97DF;
 				}
 				else
 				{
-					frameMode = TCFrameMode.TCFrameMode_29_99;
+					frameMode = TCFrameMode.TC_Rate_29_97NDF;
 				}
 			}
 			else if (VideoFrameRate.Rate_50_00 == frameRate)
 			{
-				frameMode = TCFrameMode.TCFrameMode_50_00;
+				frameMode = TCFrameMode.TC_Rate_50;
 			}
 			else if (VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if (bActual)
 				{
-					frameMode = TCFrameMode.TCFrameMode_59_94;
+					frameMode = TCFrameMode.TC_Rate_59_94_Actual;
 				}
 				else if (isDrop)
 				{
-					frameMode = TCFrameMode.TCFrameMode_59_95;
+					frameMode = TCFrameMode.TC_Rate_59_94DF;
 				}
 				else
 				{
-					frameMode = TCFrameMode.TCFrameMode_59_96;
+					frameMode = TCFrameMode.TC_Rate_59_94NDF;
 				}
 			}
 			else
 			{
-				frameMode = TCFrameMode.TCFrameMode_Unknown;
+				frameMode = TCFrameMode.TC_Rate_Unknown;
 			}
 
 			return frameMode;
@@ -307,7 +307,7 @@ namespace QuareTor.Objects.Asset
 				seqRead = SearchStartCodePrefix(fileStream);
 				if(seqRead == -1)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 				    return appRet;
 				}
 				
@@ -316,7 +316,7 @@ namespace QuareTor.Objects.Asset
 				Int32 staCodeVal = fileStream.ReadByte();
 				if (staCodeVal != 0x0f)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					return appRet;
 				}
 
@@ -328,7 +328,7 @@ namespace QuareTor.Objects.Asset
 				seqRead = SearchStartCodePrefix(fileStream);
 				if (seqRead == -1)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					return appRet;
 				}
 
@@ -339,7 +339,7 @@ namespace QuareTor.Objects.Asset
 				Int32 staCodeVal2 = fileStream.ReadByte();
 				if (staCodeVal2 != 0x0e)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					return appRet;
 				}
 
@@ -352,7 +352,7 @@ namespace QuareTor.Objects.Asset
 
 				if (MuiInfo == null)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					return appRet;
 				}
 
@@ -360,7 +360,7 @@ namespace QuareTor.Objects.Asset
 				m_numOfFrames = this.GetTotalFrames();
 				if (m_numOfFrames == 0)
 				{
-					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video_SeqStartCode);
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 					return appRet;
 				}
 
@@ -392,7 +392,7 @@ namespace QuareTor.Objects.Asset
 			catch (Exception e)
 			{
 				string err = e.Message;
-				AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.Parse_Error_Video);
+				AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 				return appRet;
 			}
 			finally
@@ -403,7 +403,7 @@ namespace QuareTor.Objects.Asset
 				}
 			}
 
-			return new AuthAppResult(AuthAppResultCode.Okay);
+			return new AuthAppResult(AuthAppResultCode.Success);
 			
 		}
 
@@ -616,11 +616,11 @@ namespace QuareTor.Objects.Asset
 			}
 
 			readVal = bitRead.GetBits(3);
-			if(	readVal == (UInt32)Level.Low			||
-				readVal == (UInt32)Level.Medium			||
-				readVal == (UInt32)Level.High0			||
-				readVal == (UInt32)Level.High1			||
-				readVal == (UInt32)Level.Reserved		)
+			if(	readVal == (UInt32)Level.L0			||
+				readVal == (UInt32)Level.L1			||
+				readVal == (UInt32)Level.L2			||
+				readVal == (UInt32)Level.L3			||
+				readVal == (UInt32)Level.L4		)
 			{
 				m_level = (Level)readVal;
 			}

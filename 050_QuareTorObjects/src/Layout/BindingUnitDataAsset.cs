@@ -38,7 +38,7 @@ namespace QuareTor.Objects.Layout {
         /// オブジェクトタイプ
         /// </summary>
         public QuareTor.Common.ObjectType ObjectType {
-            get { return QuareTor.Common.ObjectType.Layout_BindingUnitData; }
+            get { return QuareTor.Common.ObjectType.BindingUnitData; }
         }
         /// <summary>
         /// 仮想ファイル判定フラグ

@@ -88,7 +88,7 @@ namespace QuareTor.Objects.Layout {
         /// オブジェクトタイプ
         /// </summary>
         public QuareTor.Common.ObjectType ObjectType {
-            get { return QuareTor.Common.ObjectType.Layout_CPInformation; }
+            get { return QuareTor.Common.ObjectType.CPInfo; }
         }
 
         /// <summary>

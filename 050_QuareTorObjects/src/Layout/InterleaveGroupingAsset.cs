@@ -36,7 +36,7 @@ namespace QuareTor.Objects.Layout {
         /// オブジェクトタイプ
         /// </summary>
         public QuareTor.Common.ObjectType ObjectType {
-            get { return QuareTor.Common.ObjectType.Layout_InterleaveGrouping; }
+            get { return QuareTor.Common.ObjectType.InterleaveGrouping; }
         }
         /// <summary>
         /// 仮想ファイル判定フラグ
@@ -105,7 +105,7 @@ namespace QuareTor.Objects.Layout {
         /// <param name="GroupType">追加するGroupのタイプ</param>
         /// <returns>追加したIndex</returns>
         public LayoutGroupEntry AddGroup(InterGroupType GroupType) {
-            if (GroupType == InterGroupType.Undefined) {
+            if (GroupType == InterGroupType.Unknown) {
                 return null;
             }
 

@@ -98,7 +98,7 @@ namespace QuareTor.Objects.Layout
         {
             get
             {
-                return QuareTor.Common.ObjectType.LAYOUT_LAYOUTFILEENTRYLIST;
+                return QuareTor.Common.ObjectType.LayoutFileEntryList;
             }
         }
         public bool IsVirtual

@@ -94,7 +94,7 @@ namespace QuareTor.Objects.Layout
         {
             get
             {
-                return QuareTor.Common.ObjectType.LAYOUT_LAYOUTLAYER;
+                return QuareTor.Common.ObjectType.LayoutLayer;
             }
         }
         public bool IsVirtual

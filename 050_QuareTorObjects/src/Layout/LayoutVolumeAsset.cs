@@ -49,7 +49,7 @@ namespace QuareTor.Objects.Layout
         {
             get
             {
-                return QuareTor.Common.ObjectType.LAYOUT_LAYOUTVOLUME;
+                return QuareTor.Common.ObjectType.LayoutVolue;
             }
         }
         public bool IsVirtual

@@ -52,7 +52,7 @@ namespace QuareTor.Objects.Layout
         {
             get
             {
-                return QuareTor.Common.ObjectType.LAYOUT_PROGRESSIVEENTRYLIST;
+                return QuareTor.Common.ObjectType.ProgressiveEntryList;
             }
         }
         public bool IsVirtual

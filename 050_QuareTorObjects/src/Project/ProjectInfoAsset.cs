@@ -82,7 +82,7 @@ namespace QuareTor.Objects.Project
 		/// </summary>
 		public ObjectType ObjectType
 		{
-			get{ return ObjectType.ProjectObject; }
+			get{ return ObjectType.ProjectInfo; }
 		}
 
 		/// <summary>

@@ -29,7 +29,7 @@ namespace QuareTor.Objects.Asset.GraphAsset
         {
             // This constructor always stamps the creation time with the current local time; use
             // the other one when restoring a stored time.
-            this.ObjectType = QuareTor.Common.ObjectType.Monteever_Objects_DataAsset;
+            this.ObjectType = QuareTor.Common.ObjectType.Unknown;
             m_CreatedDateTime = DateTime.Now;
         }
         /// <summary>
@@ -43,7 +43,7 @@ namespace QuareTor.Objects.Asset.GraphAsset
         public DataAsset(long lID, string strName, DateTime bCreated)
 				: base(lID, strName, CodingType.Unknown, true, null)
         {
-            this.ObjectType = QuareTor.Common.ObjectType.Monteever_Objects_DataAsset;
+            this.ObjectType = QuareTor.Common.ObjectType.Unknown;
             // 引数でもらった作成日時を設定します。
             m_CreatedDateTime = bCreated;
         }
