@@ -140,7 +140,7 @@ namespace QuareTor.Objects.Asset
         {
             string filePath = null;
 
-            GetVesInfo(vesFilePath, out filePath);
+            GetVesInfo(vesFilePath, ref filePath);
             if (null == filePath)
             {
                 return new AuthAppResult(AuthAppResultCode.Error);
@@ -166,7 +166,7 @@ namespace QuareTor.Objects.Asset
                     uint syncWord = 0;
                     int offset = 0;
                     //DTSHDHDR
-                    int iRet = SearchSYNCWord(br, 0, out offset, out syncWord);
+                    int iRet = SearchSYNCWord(br, 0, ref offset, ref syncWord);
 
                     if (0 != iRet)
                     {
@@ -182,7 +182,7 @@ namespace QuareTor.Objects.Asset
                         }
                     }
 
-                    if (SYNCWordList[(int)EnumSYNCWord.CoreSubStreamHeader] != syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_CORE] != syncWord)
                     {
                         return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
@@ -198,13 +198,13 @@ namespace QuareTor.Objects.Asset
 
                     // The frame size field is stored minus one, so the next frame starts
                     // FRAME_SIZE + 1 bytes after the sync word.
-                    uint corePrevFrameSize = (uint)(corePara[(int)EnumCoreParam.FRAME_SIZE] + 1);
+                    uint corePrevFrameSize = (uint)(corePara[(int)EnumRalmedexTags.EnumFSIZE] + 1);
                     ushort[] coreExPara = new ushort[2];
 
-                    if (0 != corePara[(int)EnumCoreParam.EMBED_STEREO_FLAG])
+                    if (0 != corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO])
                     {
                         //Core Extension
-                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumCoreParam.CORE_EXSID],
+                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO_ID],
                             ref coreExPara);
                         if (0 != iRet)
                         {
@@ -214,7 +214,7 @@ namespace QuareTor.Objects.Asset
 
                     int frameSize = 0;
 
-                    iRet = SearchSYNCWord(br, offset + (int)corePrevFrameSize, out frameSize, out syncWord);
+                    iRet = SearchSYNCWord(br, offset + (int)corePrevFrameSize, ref frameSize, ref syncWord);
                     if (0 != iRet)
                     {
                         return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
@@ -222,7 +222,7 @@ namespace QuareTor.Objects.Asset
                     
                     // If the next sync word after the core frame is another core sync, the stream
                     // carries no extension substream, so the extension fields are cleared.
-                    if (SYNCWordList[(int)EnumSYNCWord.CoreSubStreamHeader] == syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_CORE] == syncWord)
                     {
                         iRet = UpdateCoreData(corePara, coreExPara, filePath);
 
@@ -286,7 +286,7 @@ namespace QuareTor.Objects.Asset
 
                         switch (i)
                         {
-                            case (int)EnumSYNCWord.ExtSubStreamHeader:
+                            case (int)EnumSYNCWord.EnumSyncword_SUBSTREAM:
 
                                 int frame = 0;
 
@@ -303,7 +303,7 @@ namespace QuareTor.Objects.Asset
                                 }
 
                                 break;
-                            case (int)EnumSYNCWord.CoreSubStreamHeader:
+                            case (int)EnumSYNCWord.EnumSyncword_CORE:
                                 isEnd = true;
                                 break;
 
@@ -372,7 +372,7 @@ namespace QuareTor.Objects.Asset
                     int offset = 0;
 
                     //DTSHDHeader
-                    int iRet = SearchSYNCWord(br, 0, out offset, out syncWord);
+                    int iRet = SearchSYNCWord(br, 0, ref offset, ref syncWord);
 
                     if (0 != iRet)
                     {
@@ -386,7 +386,7 @@ namespace QuareTor.Objects.Asset
                     }
 
                     // Here the first sync word must be an extension substream, not a core frame.
-                    if (SYNCWordList[(int)EnumSYNCWord.ExtSubStreamHeader] != syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_SUBSTREAM] != syncWord)
                     {
                         return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
@@ -1196,7 +1196,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_READ_HEADER;
+                return (int)EnumError.EnumFileReadError;
             }
 
             return 0;
@@ -1231,7 +1231,7 @@ namespace QuareTor.Objects.Asset
 
             if ("" == speakerLayoutTmp)
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_GET_SPEAKER_LAYOUT;
+                return (int)EnumError.EnumFileFormatError;
             }
 
             speakerLayout = speakerLayoutTmp;
@@ -1308,10 +1308,10 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_READ_HEADER;
+                return (int)EnumError.EnumFileReadError;
             }
             
-            return (int)EnumDtshdError.DTSHD_OK;
+            return (int)EnumError.EnumErrorNone;
         }
         #endregion
 

@@ -36,7 +36,7 @@ namespace QuareTor.Objects.Asset
 		/// <summary>
 		/// The object of SRC information.
 		/// </summary>
-		private ISRC			m_ISRC = null;
+		private ISRC			m_ISRC = new ISRC();
 		/// <summary>
 		/// Group Of Dialog Presentation Segments 
 		/// </summary>

@@ -91,7 +91,7 @@ namespace QuareTor.Objects.BDCMF
 		{
 			this.ID = id;
 			// Init runs last so every section exists before IsSame or Copy dereferences it.
-			this.Value = "BDCMF";
+			this.Name = "BDCMF";
 			this.m_objectType = ObjectType.BDCMF;
 			this.Init();
 		}
