@@ -4,7 +4,6 @@ using System.Collections;
 using QuareTor.Resource;
 
 using QuareTor.Common;
-using QuareTor.Common.Etc;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 
@@ -58,7 +57,7 @@ namespace QuareTor.Objects.Asset
 		/// <param name="strName">Name of Asset</param>
 		public TextSTRegionStyle(long lID, string strName) : base(lID, strName)
 		{
-			this.ObjectType = QuareTor.Common.ObjectType.Asset_Text_RegionStyle;
+			this.ObjectType = QuareTor.Common.ObjectType.TextSTRegionStyle;
 			InitInfo();
 		}
 
