@@ -414,7 +414,7 @@ namespace QuareTor.Xml
             string elemText = null;
             // The object is converted to text by this namespace's XmlConvert before the element is
             // built.
-            XmlConvert.ConvertObjcetToString(elemValue, out elemText);
+            XmlConvert.ConvertObjcetToString(elemValue, ref elemText);
             newDbNode = AddTextElement(elemName, elemText, dbNode);
             return newDbNode;
         }
