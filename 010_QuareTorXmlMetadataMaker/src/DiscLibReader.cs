@@ -325,7 +325,7 @@ namespace QuareTor.Xml.MetadataMaker {
 									// tag. XmlConvert.ToInt32 throws a FormatException for a
 									// non-integer titleNumber, e.g. "2" gives 2 but "two" throws.
 									if (reader.MoveToAttribute("titleNumber")) {
-										tableOfContents.SetTitleNumber(XmlConvert.ToInt32(reader.Value));
+										tableOfContents.SetTitleNumber(System.Xml.XmlConvert.ToInt32(reader.Value));
 									}
 									if (reader.MoveToAttribute("titleLink")) {
 										tableOfContents.SetTitleLink(reader.Value);
@@ -513,7 +513,7 @@ namespace QuareTor.Xml.MetadataMaker {
 					// start tag. XmlConvert.ToBoolean accepts only "true", "false", "1" or "0" and
 					// throws otherwise.
 					if (reader.MoveToAttribute("repTitle")) {
-						titleType.SetRepTitle(XmlConvert.ToBoolean(reader.Value));
+						titleType.SetRepTitle(System.Xml.XmlConvert.ToBoolean(reader.Value));
 					}
 
 					reader.ReadStartElement("title", "urn:BDA:bdmv;titleinfo");

@@ -236,7 +236,7 @@ namespace QuareTor.Xml.MetadataMaker
 			if ((tableOfContentsType.GetTitleName() != null) && (!tableOfContentsType.GetTitleName().Equals(""))) {
 				writer.WriteStartElement("titleName", ns);
 				// XmlConvert formats the number in XML form, independent of the current culture.
-				writer.WriteAttributeString("titleNumber", XmlConvert.ToString(tableOfContentsType.GetTitleNumber()));
+				writer.WriteAttributeString("titleNumber", System.Xml.XmlConvert.ToString(tableOfContentsType.GetTitleNumber()));
 				writer.WriteAttributeString("titleLink", tableOfContentsType.GetTitleLink());
 				writer.WriteString(tableOfContentsType.GetTitleName());
 				writer.WriteEndElement();
@@ -352,7 +352,7 @@ namespace QuareTor.Xml.MetadataMaker
 			writer.WriteStartElement("title", ns);
 			// The repTitle attribute is always written here, which differs from WriteTitleType,
 			// the disc-level title writer.
-			writer.WriteAttributeString("repTitle", XmlConvert.ToString(title.GetRepTitle()));
+			writer.WriteAttributeString("repTitle", System.Xml.XmlConvert.ToString(title.GetRepTitle()));
 
 			writer.WriteElementString("name", ns, title.GetName());
 
@@ -507,7 +507,7 @@ namespace QuareTor.Xml.MetadataMaker
 
 			// The pg element is written only when the flag is set. The value is still converted
 			// when the flag is clear, but then it is discarded.
-			InternalWriteElementString(writer, type.IsPgFlg(), "pg", ns, XmlConvert.ToString(type.GetPg()));
+			InternalWriteElementString(writer, type.IsPgFlg(), "pg", ns, System.Xml.XmlConvert.ToString(type.GetPg()));
 
 			InternalWriteElementString(writer, (type.GetContentType() != null), "contentType", ns, type.GetContentType());
 

@@ -395,7 +395,7 @@ namespace QuareTor.Xml.MetadataMaker {
                         if (reader.Name.Equals(elementName)) {
                             // An empty or non-numeric id makes ToInt64 throw a FormatException and
                             // aborts the read.
-                            long id = XmlConvert.ToInt64(InternalReadElementString(reader));
+                            long id = System.Xml.XmlConvert.ToInt64(InternalReadElementString(reader));
                             idList.Add(id);
                         } else {
                             reader.Skip();

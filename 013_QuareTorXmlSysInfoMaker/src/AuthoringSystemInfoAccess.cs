@@ -1309,15 +1309,15 @@ namespace QuareTor.Xml.SysInfoMaker
 			// assignments. The _NUM member gives the array length. Fields are set on array
 			// elements without allocation, so DbElementInfo is a value type whose unset fields
 			// hold their default values.
-			elemInfoArray[(int)MUXBlockInfoId.MUX_PC_Loop].elemType = ElementType.element;
+			elemInfoArray[(int)MUXBlockInfoId.MUX_PC_Loop].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// Network_IOSize
 			elemInfoArray[(int)MUXBlockInfoId.Network_IOSize].elemName = "Network_IOSize";
-			elemInfoArray[(int)MUXBlockInfoId.Network_IOSize].elemType = ElementType.value;
+			elemInfoArray[(int)MUXBlockInfoId.Network_IOSize].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// Local_IOSize
 			elemInfoArray[(int)MUXBlockInfoId.Local_IOSize].elemName = "Local_IOSize";
-			elemInfoArray[(int)MUXBlockInfoId.Local_IOSize].elemType = ElementType.value;
+			elemInfoArray[(int)MUXBlockInfoId.Local_IOSize].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)MUXBlockInfoId.MUXBLOCK_ELEMENT_NUM; i++)
@@ -1348,7 +1348,7 @@ namespace QuareTor.Xml.SysInfoMaker
 			// 要素の初期化
 			// DL_PC_Loop
 			elemInfoArray[(int)DLBlockInfoId.DL_PC_Loop].elemName = "DL_PC_Loop";
-			elemInfoArray[(int)DLBlockInfoId.DL_PC_Loop].elemType = ElementType.element;
+			elemInfoArray[(int)DLBlockInfoId.DL_PC_Loop].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)DLBlockInfoId.DLBLOCK_ELEMENT_NUM; i++)
@@ -1377,19 +1377,19 @@ namespace QuareTor.Xml.SysInfoMaker
 			// 要素の初期化
 			// InstallFolder
 			elemInfoArray[(int)SimulatorBlockInfoId.InstallFolder].elemName = "InstallFolder";
-			elemInfoArray[(int)SimulatorBlockInfoId.InstallFolder].elemType = ElementType.text;
+			elemInfoArray[(int)SimulatorBlockInfoId.InstallFolder].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// Parameter
 			elemInfoArray[(int)SimulatorBlockInfoId.Parameter].elemName = "Parameter";
-			elemInfoArray[(int)SimulatorBlockInfoId.Parameter].elemType = ElementType.text;
+			elemInfoArray[(int)SimulatorBlockInfoId.Parameter].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// PSRs
 			elemInfoArray[(int)SimulatorBlockInfoId.PSRs].elemName = "PSRs";
-			elemInfoArray[(int)SimulatorBlockInfoId.PSRs].elemType = ElementType.element;
+			elemInfoArray[(int)SimulatorBlockInfoId.PSRs].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 			
 			// IsSaveSimulatorData
 			elemInfoArray[(int)SimulatorBlockInfoId.IsSaveSimulatorData].elemName = "IsSaveSimulatorData";
-			elemInfoArray[(int)SimulatorBlockInfoId.IsSaveSimulatorData].elemType = ElementType.value;
+			elemInfoArray[(int)SimulatorBlockInfoId.IsSaveSimulatorData].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)SimulatorBlockInfoId.SIMULATOR_BLOCK_ELEMENT_NUM; i++)
@@ -1418,11 +1418,11 @@ namespace QuareTor.Xml.SysInfoMaker
 			// 要素の初期化
 			// Title_Area
 			elemInfoArray[(int)SafetyAreaInfoId.Title_Area].elemName = "Title_Area";
-			elemInfoArray[(int)SafetyAreaInfoId.Title_Area].elemType = ElementType.value;
+			elemInfoArray[(int)SafetyAreaInfoId.Title_Area].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// Action_Area
 			elemInfoArray[(int)SafetyAreaInfoId.Action_Area].elemName = "Action_Area";
-			elemInfoArray[(int)SafetyAreaInfoId.Action_Area].elemType = ElementType.value;
+			elemInfoArray[(int)SafetyAreaInfoId.Action_Area].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)SafetyAreaInfoId.SAFETYAREA_ELEMENT_NUM; i++)
@@ -1451,7 +1451,7 @@ namespace QuareTor.Xml.SysInfoMaker
 			// 要素の初期化
 			// CodingType_Loop
 			elemInfoArray[(int)EextentionListBlockInfoId.CodingType_Loop].elemName = "CodingType_Loop";
-			elemInfoArray[(int)EextentionListBlockInfoId.CodingType_Loop].elemType = ElementType.text;
+			elemInfoArray[(int)EextentionListBlockInfoId.CodingType_Loop].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)EextentionListBlockInfoId.EextentionListBLOCK_ELEMENT_NUM; i++)
 			{
@@ -1480,59 +1480,59 @@ namespace QuareTor.Xml.SysInfoMaker
 			elemInfoArray[(int)SystemInfoId.Culture].elemName = "Culture";
 			// The NumberingPageIDType slot gets no name here and is never marked valid, so it is
 			// never written.
-			elemInfoArray[(int)SystemInfoId.Culture].elemType = ElementType.text;
+			elemInfoArray[(int)SystemInfoId.Culture].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// UserInfomationFilePath
 			elemInfoArray[(int)SystemInfoId.UserInfomationFilePath].elemName = "UserInfomationFilePath";
-			elemInfoArray[(int)SystemInfoId.UserInfomationFilePath].elemType = ElementType.text;
+			elemInfoArray[(int)SystemInfoId.UserInfomationFilePath].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// MuxBlock
 			elemInfoArray[(int)SystemInfoId.MUX_Block].elemName = "MUX_Block";
-			elemInfoArray[(int)SystemInfoId.MUX_Block].elemType = ElementType.element;
+			elemInfoArray[(int)SystemInfoId.MUX_Block].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// DL_BLock
 			elemInfoArray[(int)SystemInfoId.DL_Block].elemName = "DL_Block";
-			elemInfoArray[(int)SystemInfoId.DL_Block].elemType = ElementType.element;
+			elemInfoArray[(int)SystemInfoId.DL_Block].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// Simulator_Block
 			elemInfoArray[(int)SystemInfoId.Simulator_Block].elemName = "Simulator_Block";
-			elemInfoArray[(int)SystemInfoId.Simulator_Block].elemType = ElementType.element;
+			elemInfoArray[(int)SystemInfoId.Simulator_Block].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// Safety_Area
 			elemInfoArray[(int)SystemInfoId.Safety_Area].elemName = "Safety_Area";
-			elemInfoArray[(int)SystemInfoId.Safety_Area].elemType = ElementType.element;
+			elemInfoArray[(int)SystemInfoId.Safety_Area].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			// AutoBackup_Interval
 			elemInfoArray[(int)SystemInfoId.AutoBackup_Interval].elemName = "AutoBackupInterval";
-			elemInfoArray[(int)SystemInfoId.AutoBackup_Interval].elemType = ElementType.value;
+			elemInfoArray[(int)SystemInfoId.AutoBackup_Interval].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// IsLogging
 			elemInfoArray[(int)SystemInfoId.IsLogging].elemName = "IsLogging";
-			elemInfoArray[(int)SystemInfoId.IsLogging].elemType = ElementType.value;
+			elemInfoArray[(int)SystemInfoId.IsLogging].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// LogFilePath
 			elemInfoArray[(int)SystemInfoId.LogFilePath].elemName = "LogFilePath";
-			elemInfoArray[(int)SystemInfoId.LogFilePath].elemType = ElementType.text;
+			elemInfoArray[(int)SystemInfoId.LogFilePath].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// NumBackupPrjOpened
 			elemInfoArray[(int)SystemInfoId.NumBackupPrjOpened].elemName = "NumBackupPrjOpened";
-			elemInfoArray[(int)SystemInfoId.NumBackupPrjOpened].elemType = ElementType.value;
+			elemInfoArray[(int)SystemInfoId.NumBackupPrjOpened].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// ProjectBackupPath
 			elemInfoArray[(int)SystemInfoId.ProjectBackupPath].elemName = "ProjectBackupPath";
-			elemInfoArray[(int)SystemInfoId.ProjectBackupPath].elemType = ElementType.text;
+			elemInfoArray[(int)SystemInfoId.ProjectBackupPath].elemType = (byte)DbElemType.DB_TEXT_ELEM;
 
 			// NumberingType
 			elemInfoArray[(int)SystemInfoId.NumberingType].elemName = "NumberingType";
-			elemInfoArray[(int)SystemInfoId.NumberingType].elemType = ElementType.value;
+			elemInfoArray[(int)SystemInfoId.NumberingType].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// EextentionList;
 			elemInfoArray[(int)SystemInfoId.EextentionList].elemName = "ExtentionList_Block";
-			elemInfoArray[(int)SystemInfoId.EextentionList].elemType = ElementType.element;
+			elemInfoArray[(int)SystemInfoId.EextentionList].elemType = (byte)DbElemType.DB_PARENT_ELEM;
 
 			//	偶発点自動生成の生成間隔
 			elemInfoArray[(int)SystemInfoId.APIntervalPGAutoEncode].elemName = "APIntervalPGAutoEncode";
-			elemInfoArray[(int)SystemInfoId.APIntervalPGAutoEncode].elemType = ElementType.value;
+			elemInfoArray[(int)SystemInfoId.APIntervalPGAutoEncode].elemType = (byte)DbElemType.DB_VALUE_ELEM;
 
 			// 有効データフラグの初期化
 			for(int i = 0; i < (int)SystemInfoId.SYSTEM_ELEMENT_NUM; i++)

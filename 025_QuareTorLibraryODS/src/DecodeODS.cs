@@ -56,7 +56,7 @@ namespace QuareTor.Library.ODS
                 packData = null;
 
                 System.Console.WriteLine(e.Message);
-                return new AuthAppResult(AuthAppResultCode.CMS_DC_GOP_NO_FILE);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
             catch (System.Exception e)
             {
@@ -75,7 +75,7 @@ namespace QuareTor.Library.ODS
                 packData = null;
 
                 System.Console.WriteLine(e.Message);
-                return new AuthAppResult(AuthAppResultCode.CMS_INIT_INTERNAL_ERROR);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             }
 
@@ -95,7 +95,7 @@ namespace QuareTor.Library.ODS
                 if (CRunLength.Unpack_RunLength(packData, (int)height, unpackData) == false)
                 {
                     packData = null;
-                    return new AuthAppResult(AuthAppResultCode.CMS_CDC_ERR_DECODE);
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
             }
 
@@ -120,15 +120,15 @@ namespace QuareTor.Library.ODS
             }
             catch (System.IO.DirectoryNotFoundException)
             {
-                return new AuthAppResult(AuthAppResultCode.CMS_DC_GOP_NO_FILE);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
             catch (System.Exception)
             {
-                return new AuthAppResult(AuthAppResultCode.CMS_INIT_INTERNAL_ERROR);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             }
 
-            return new AuthAppResult(AuthAppResultCode.APP_SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         public void CloseESFile()
@@ -159,7 +159,7 @@ namespace QuareTor.Library.ODS
 
             if (CRunLength.Unpack_RunLength(m_segmentDataBuff, (int)height, unpackData) == false)
             {
-                return new AuthAppResult(AuthAppResultCode.CMS_CDC_ERR_DECODE);
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
 
             return appResult;
@@ -224,7 +224,7 @@ namespace QuareTor.Library.ODS
             }
             catch (System.Exception)
             {
-                return new AuthAppResult(AuthAppResultCode.CMS_INIT_INTERNAL_ERROR);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // If dataLength is zero, the loop never runs and null is returned.
@@ -251,15 +251,15 @@ namespace QuareTor.Library.ODS
             }
             catch (System.Exception)
             {
-                return new AuthAppResult(AuthAppResultCode.CMS_INIT_INTERNAL_ERROR);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (n == (int)length)
             {
-                return new AuthAppResult(AuthAppResultCode.APP_SUCCESS);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
 
-            return new AuthAppResult(AuthAppResultCode.CMS_INIT_INTERNAL_ERROR);
+            return new AuthAppResult(AuthAppResultCode.Error);
 
         }
     }

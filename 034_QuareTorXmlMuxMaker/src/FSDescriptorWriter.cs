@@ -266,15 +266,15 @@ namespace QuareTor.Xml.MuxMaker {
                     if (entry.IsFileAttributesFlg()) {
                         DbNode tmp = access.AddValueElement("File_attributes", entry.GetFileAttributes(), newNode1);
                         // Mask goes on the File_attributes element, not on File_entry.
-                        tmp.SetAttributeValue("Mask", entry.GetMask());
+                        tmp.SetAttributeValue("Mask", entry.GetMask(), null);
                     }
                     // File_ID
-                    newNode1.SetAttributeValue("File_ID", entry.GetFileId());
+                    newNode1.SetAttributeValue("File_ID", entry.GetFileId(), null);
                 }
 
                 // Set after the loop, so a directory that fails partway through never gets its
                 // File_ID attribute.
-                newNode.SetAttributeValue("File_ID", directory.GetFileId());
+                newNode.SetAttributeValue("File_ID", directory.GetFileId(), null);
                 result = true;
             } catch {
             }
@@ -327,18 +327,18 @@ namespace QuareTor.Xml.MuxMaker {
                     // Seq_ID is optional and is placed on each Sequence_File_ID element, not on
                     // the unit.
                     if (item.IsSeqIdFlg()) {
-                        idNode.SetAttributeValue("Seq_ID", item.GetSeqId());
+                        idNode.SetAttributeValue("Seq_ID", item.GetSeqId(), null);
                     }
                 }
 
                 // Group_ID
                 if (sequenceUnit.IsGroupIdFlg()) {
-                    newNode.SetAttributeValue("Group_ID", sequenceUnit.GetGroupId());
+                    newNode.SetAttributeValue("Group_ID", sequenceUnit.GetGroupId(), null);
                 }
 
                 // Type
                 if (sequenceUnit.GetTypeAttribute() != null) {
-                    newNode.SetAttributeValue("Type", sequenceUnit.GetTypeAttribute());
+                    newNode.SetAttributeValue("Type", sequenceUnit.GetTypeAttribute(), null);
                 }
 
                 result = true;
@@ -391,18 +391,18 @@ namespace QuareTor.Xml.MuxMaker {
                     InterleavedFileId item = (InterleavedFileId)interleavedFileId[index];
                     idNode = access.AddValueElement("Interleaved_File_ID", item.GetFileId(), newNode);
                     if (item.IsSeqIdFlg()) {
-                        idNode.SetAttributeValue("Seq_ID", item.GetSeqId());
+                        idNode.SetAttributeValue("Seq_ID", item.GetSeqId(), null);
                     }
                 }
 
                 // Group_ID
                 if (interleavedUnit.IsGroupIdFlg()) {
-                    newNode.SetAttributeValue("Group_ID", interleavedUnit.GetGroupId());
+                    newNode.SetAttributeValue("Group_ID", interleavedUnit.GetGroupId(), null);
                 }
 
                 // Seamless_Angle_Change
                 if (interleavedUnit.IsSeamlessAngleChangeFlg()) {
-                    newNode.SetAttributeValue("Seamless_Angle_Change", interleavedUnit.GetSeamlessAngleChange());
+                    newNode.SetAttributeValue("Seamless_Angle_Change", interleavedUnit.GetSeamlessAngleChange(), null);
                 }
 
                 result = true;
@@ -452,7 +452,7 @@ namespace QuareTor.Xml.MuxMaker {
                             child = access.CreateElement("Previous");
                             newNode = access.AddElement(child, conUnit);
                             // File_ID
-                            newNode.SetAttributeValue("File_ID", item.GetFileId());
+                            newNode.SetAttributeValue("File_ID", item.GetFileId(), null);
                             // Current_File_ID
                             ArrayList currentFileId = item.GetCurrentFileId();
                             // The foreach casts each element to uint, so an element of any other
@@ -626,7 +626,7 @@ namespace QuareTor.Xml.MuxMaker {
                     // other types add nothing and the call still returns true.
                     if (fsOutputFilename.IsIsCMFTypeFlg()) {
                         CMFType type = fsOutputFilename.GetCMFType();
-                        if (type == CMFType.SONYDVCMF) {
+                        if (type == CMFType.SonyCMF) {
                             // A text element with null text is used here as an empty container for
                             // the CPTBL children.
                             DbNode newNode = access.AddTextElement("SonyCMF_Filename", null, element);
@@ -672,7 +672,7 @@ namespace QuareTor.Xml.MuxMaker {
                 // nothing more.
                 if (cpInfo.IsIsCMFTypeFlg()) {
                     CMFType cmfType = cpInfo.GetCMFType();
-                    if (cmfType == CMFType.SONYDVCMF) {
+                    if (cmfType == CMFType.SonyCMF) {
                         if (cpInfo.GetVersion() == null ||
                             !cpInfo.IsCpModeFlg() ||
                             cpInfo.GetUniqueId() == null ||
@@ -701,7 +701,7 @@ namespace QuareTor.Xml.MuxMaker {
 
                 if (cpInfo.IsIsCMFTypeFlg()) {
                     CMFType cmfType = cpInfo.GetCMFType();
-                    if (cmfType == CMFType.SONYDVCMF) {
+                    if (cmfType == CMFType.SonyCMF) {
                         DbNode newNode = access.AddTextElement("SonyCMF_CP_Info", null, element);
                         // Version
                         access.AddValueElement("Version", cpInfo.GetVersion(), newNode);
@@ -717,7 +717,7 @@ namespace QuareTor.Xml.MuxMaker {
                         }
 
                         // CPS_File
-                        CpsFile[] cpsFile = cpInfo.GetCpsFileList();
+                        ArrayList cpsFile = cpInfo.GetCpsFileList();
                         foreach (CpsFile item in cpsFile) {
                             // A CPS file missing its unit number or File_ID stops the call with
                             // false, but the CP_Info block and the earlier CPS_File elements stay
@@ -746,7 +746,7 @@ namespace QuareTor.Xml.MuxMaker {
                                 access.AddValueElement("Is_Plain_File", item.GetIsPlainFile(), newNode1);
                             }
                             // FileID
-                            newNode1.SetAttributeValue("FileID", item.GetFileId());
+                            newNode1.SetAttributeValue("FileID", item.GetFileId(), null);
                         }
                     } else if (cmfType == CMFType.BDCMF) {
                         // BDCMF_CP_Info
