@@ -296,7 +296,7 @@ namespace QuareTor.Xml.DWMaker
 
 
                     //EbData要素
-                    List<EbData> listEbData = emergencyBreak.GetEbData();
+                    System.Collections.ArrayList listEbData = emergencyBreak.GetEbData();
                     // Each EbData becomes its own EBData element. An empty list writes none, and
                     // the footer still follows.
                     foreach (EbData ebData in listEbData)
@@ -429,7 +429,7 @@ namespace QuareTor.Xml.DWMaker
                         access.AddValueElement(IGDefinitionXMLSchemaDefinition.TAG_UnknownPACEntire_Disc_Flags, pac.GetUnknownPacEntireDiscFlags(), dbNodePAC);
                         access.AddValueElement(IGDefinitionXMLSchemaDefinition.TAG_NumberOfSegments, pac.GetNumberOfSegments(), dbNodePAC);
 
-                List<Segment> listSegment = pac.GetSegmentList();
+                System.Collections.ArrayList listSegment = pac.GetSegmentList();
 
                 // Each segment needs both PSNs and a set number flag. An empty list writes no
                 // Segment elements.

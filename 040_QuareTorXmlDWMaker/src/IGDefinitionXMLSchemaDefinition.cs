@@ -1,0 +1,122 @@
+namespace QuareTor.Xml.DWMaker
+{
+	/// <summary>
+	/// Element (TAG_) and attribute (ATTR_) names of the IG definition XML that IGDefinitionWriter
+	/// writes; each value is the name after the prefix, as the IG definition reader (part 002)
+	/// reads it.
+	/// </summary>
+	public class IGDefinitionXMLSchemaDefinition
+	{
+		public const string ATTR_Field = "Field";
+		public const string ATTR_Number = "Number";
+		public const string ATTR_Version = "Version";
+		public const string TAG_BCADescriptor = "BCADescriptor";
+		public const string TAG_BCAFlag = "BCAFlag";
+		public const string TAG_BCA_Flag = "BCA_Flag";
+		public const string TAG_BD9Info = "BD9Info";
+		public const string TAG_BDP = "BDP";
+		public const string TAG_BDROM_CMF = "BDROM_CMF";
+		public const string TAG_CDHybrid = "CDHybrid";
+		public const string TAG_CMF_Info = "CMF_Info";
+		public const string TAG_CPSSector = "CPSSector";
+		public const string TAG_CP_Info = "CP_Info";
+		public const string TAG_CP_Mode = "CP_Mode";
+		public const string TAG_ChannelBitLength = "ChannelBitLength";
+		public const string TAG_ContinuationFlag = "ContinuationFlag";
+		public const string TAG_ControlDataZones_R = "ControlDataZones_R";
+		public const string TAG_ControlDataZones_W = "ControlDataZones_W";
+		public const string TAG_DIFormat = "DIFormat";
+		public const string TAG_DISCInformationData = "DISCInformationData";
+		public const string TAG_DIUnitSeqNumInDIBlock = "DIUnitSeqNumInDIBlock";
+		public const string TAG_DVDHybrid = "DVDHybrid";
+		public const string TAG_DataZoneAlloc_FirstAUN = "DataZoneAlloc_FirstAUN";
+		public const string TAG_DataZoneAlloc_LastAUN = "DataZoneAlloc_LastAUN";
+		public const string TAG_DataZone_R = "DataZone_R";
+		public const string TAG_DataZone_W = "DataZone_W";
+		public const string TAG_DiscCategory = "DiscCategory";
+		public const string TAG_DiscClass = "DiscClass";
+		public const string TAG_DiscInformationIdentifier = "DiscInformationIdentifier";
+		public const string TAG_DiscInformationUnit0 = "DiscInformationUnit0";
+		public const string TAG_DiscInformationUnit1 = "DiscInformationUnit1";
+		public const string TAG_DiscSize = "DiscSize";
+		public const string TAG_DiscStructure_NumOfRecLayer = "DiscStructure_NumOfRecLayer";
+		public const string TAG_DiscStructure_TypeOfRecLayer = "DiscStructure_TypeOfRecLayer";
+		public const string TAG_DiscType = "DiscType";
+		public const string TAG_DiscTypeIdentifier = "DiscTypeIdentifier";
+		public const string TAG_DiscVersion = "DiscVersion";
+		public const string TAG_DriveManufacturerActions = "DriveManufacturerActions";
+		public const string TAG_DriveManufacturerID = "DriveManufacturerID";
+		public const string TAG_DriveModel = "DriveModel";
+		public const string TAG_EBData = "EBData";
+		public const string TAG_EBFooter = "EBFooter";
+		public const string TAG_EBHeader = "EBHeader";
+		public const string TAG_EmergencyBreak = "EmergencyBreak";
+		public const string TAG_FSDescriptorFile = "FSDescriptorFile";
+		public const string TAG_FirmwareVersion = "FirmwareVersion";
+		public const string TAG_FirstPSN = "FirstPSN";
+		public const string TAG_FirstPhysicalSectorNumber = "FirstPhysicalSectorNumber";
+		public const string TAG_IGDefinition = "IGDefinition";
+		public const string TAG_INFO1Reserved1_R = "INFO1Reserved1_R";
+		public const string TAG_INFO1Reserved1_W = "INFO1Reserved1_W";
+		public const string TAG_INFO1Reserved2_R = "INFO1Reserved2_R";
+		public const string TAG_INFO1Reserved2_W = "INFO1Reserved2_W";
+		public const string TAG_INFO1Reserved3_R = "INFO1Reserved3_R";
+		public const string TAG_INFO1Reserved3_W = "INFO1Reserved3_W";
+		public const string TAG_INFO1Reserved4_R = "INFO1Reserved4_R";
+		public const string TAG_INFO1Reserved4_W = "INFO1Reserved4_W";
+		public const string TAG_INFO1_2_3_4Reserved0_W = "INFO1_2_3_4Reserved0_W";
+		public const string TAG_INFO2Reserved5_R = "INFO2Reserved5_R";
+		public const string TAG_INFO2Reserved5_W = "INFO2Reserved5_W";
+		public const string TAG_INFO2Reserved6_R = "INFO2Reserved6_R";
+		public const string TAG_INFO2Reserved6_W = "INFO2Reserved6_W";
+		public const string TAG_INFO2Reserved7_R = "INFO2Reserved7_R";
+		public const string TAG_INFO2Reserved7_W = "INFO2Reserved7_W";
+		public const string TAG_INFO2Reserved8_R = "INFO2Reserved8_R";
+		public const string TAG_INFO2Reserved8_W = "INFO2Reserved8_W";
+		public const string TAG_Identifier = "Identifier";
+		public const string TAG_InputFilename = "InputFilename";
+		public const string TAG_KnownPACEntire_Disc_Flags = "KnownPACEntire_Disc_Flags";
+		public const string TAG_LastPSN = "LastPSN";
+		public const string TAG_Layer_Type = "Layer_Type";
+		public const string TAG_ListHeader = "ListHeader";
+		public const string TAG_ListLength = "ListLength";
+		public const string TAG_MDC_L0_IMAGE = "MDC_L0_IMAGE";
+		public const string TAG_MDC_L1_IMAGE = "MDC_L1_IMAGE";
+		public const string TAG_MaxTransRateOfAPP = "MaxTransRateOfAPP";
+		public const string TAG_MaxTransferRate = "MaxTransferRate";
+		public const string TAG_NumOfDIBytesInUseInThisDIUnit = "NumOfDIBytesInUseInThisDIUnit";
+		public const string TAG_NumOfDIUnitsInEachDIBlock = "NumOfDIUnitsInEachDIBlock";
+		public const string TAG_NumOfLayerToWhichThisDIUnitApplies = "NumOfLayerToWhichThisDIUnitApplies";
+		public const string TAG_NumberOfSegments = "NumberOfSegments";
+		public const string TAG_OutputDirectoryname = "OutputDirectoryname";
+		public const string TAG_PAC = "PAC";
+		public const string TAG_PACCluster_R = "PACCluster_R";
+		public const string TAG_PACCluster_W = "PACCluster_W";
+		public const string TAG_PACUnknownRules = "PACUnknownRules";
+		public const string TAG_PACUpdateCount = "PACUpdateCount";
+		public const string TAG_PAC_ID = "PAC_ID";
+		public const string TAG_PACformat = "PACformat";
+		public const string TAG_PIC_DI_Info = "PIC_DI_Info";
+		public const string TAG_PIC_Info_mux = "PIC_Info_mux";
+		public const string TAG_PPPolarityFlagBits = "PPPolarityFlagBits";
+		public const string TAG_RMF = "RMF";
+		public const string TAG_Region = "Region";
+		public const string TAG_Reserved1 = "Reserved1";
+		public const string TAG_Reserved2 = "Reserved2";
+		public const string TAG_RomMarkIV = "RomMarkIV";
+		public const string TAG_SK = "SK";
+		public const string TAG_SONY_CMF = "SONY_CMF";
+		public const string TAG_Segment = "Segment";
+		public const string TAG_StatusBits_INFO1_PAC1_L0 = "StatusBits_INFO1_PAC1_L0";
+		public const string TAG_StatusBits_INFO1_PAC1_L1 = "StatusBits_INFO1_PAC1_L1";
+		public const string TAG_StatusBits_INFO2_PAC2_L0 = "StatusBits_INFO2_PAC2_L0";
+		public const string TAG_StatusBits_INFO2_PAC2_L1 = "StatusBits_INFO2_PAC2_L1";
+		public const string TAG_TimeStamp = "TimeStamp";
+		public const string TAG_TrackPath = "TrackPath";
+		public const string TAG_TypeOfRecordedLayer = "TypeOfRecordedLayer";
+		public const string TAG_UnknownPACEntire_Disc_Flags = "UnknownPACEntire_Disc_Flags";
+		public const string TAG_Unused_W = "Unused_W";
+		public const string TAG_Version = "Version";
+		public const string TAG_file_add_map = "file_add_map";
+	}
+}
