@@ -529,7 +529,7 @@ namespace QuareTor.External.DWControl
 			}
 
 			DWRemotingClient dwClient = new DWRemotingClient();
-			dwClient.ConnectToServer( dlInfo.DWServer );
+			dwClient.ConnectToService( dlInfo.DWServer );
 
 			// The previous DW request is done.
 			DWRequestInfo reqInfo = null;
