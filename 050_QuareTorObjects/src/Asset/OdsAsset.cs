@@ -98,7 +98,7 @@ namespace QuareTor.Objects.Asset
 
 			//OSD画像エレメンタリストリームをデコードする。
 			byte[] pixelDataArray;
-			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (int)this.Width, (int)this.Height, out pixelDataArray);
+			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (uint)this.Width, (uint)this.Height, out pixelDataArray);
 			if (!res.IsResultSuccess)
 			{
 				// The file-missing branch copies ColorMode before falling back, but this branch
@@ -192,7 +192,7 @@ namespace QuareTor.Objects.Asset
 
 			//OSD画像エレメンタリストリームをデコードする。
 			byte[] pixelDataArray;
-			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (int)this.Width, (int)this.Height, out pixelDataArray);
+			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (uint)this.Width, (uint)this.Height, out pixelDataArray);
 			if (!res.IsResultSuccess)
 			{
 				if (m_origImage != null)
@@ -244,7 +244,7 @@ namespace QuareTor.Objects.Asset
 
 			//OSD画像エレメンタリストリームをデコードする。
 			byte[] pixelDataArray;
-			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (int)this.Width, (int)this.Height, out pixelDataArray);
+			AuthAppResult res = DecodeODS.Decode(this.FilePath, this.DataLength, this.DataOffset, (uint)this.Width, (uint)this.Height, out pixelDataArray);
 			if (!res.IsResultSuccess)
 			{
 				if (m_origImage != null)
