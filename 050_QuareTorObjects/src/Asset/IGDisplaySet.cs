@@ -106,7 +106,7 @@ namespace QuareTor.Objects.Asset
 
 			// The type is set after the base constructor, which runs first, so this is the value
 			// that remains on the object.
-			this.ObjectType = ObjectType.DisplaySet;
+			this.ObjectType = ObjectType.IGDisplaySet;
 		}
 
 		///////////////////////////////////////////////////////////////

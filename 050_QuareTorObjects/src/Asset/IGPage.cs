@@ -27,7 +27,7 @@ namespace QuareTor.Objects.Asset
             {
                 this.Name = "Page#" + lID;
             }
-			this.ObjectType = Common.ObjectType.Page;
+			this.ObjectType = Common.ObjectType.IGPage;
 		}
 		/// <summary>
 		/// Page의 ID. 하나의 IG내에서 unique한 값이어야 한다. Max=255
@@ -450,7 +450,7 @@ namespace QuareTor.Objects.Asset
             {
                 this.Name = "BOG#" + lID;
             }
-			this.ObjectType = Common.ObjectType.ButtonOverlapGroup;
+			this.ObjectType = Common.ObjectType.IGButtonOverlapGroup;
 		}
 
 		/// <summary>
@@ -709,7 +709,7 @@ namespace QuareTor.Objects.Asset
             {
                 this.Name = "Button#" + lID;
             }
-			this.ObjectType = Common.ObjectType.Button;
+			this.ObjectType = Common.ObjectType.IGButton;
 			// Every new button starts with all four neighbours pointing at itself, so pressing any
 			// direction key keeps it selected until real neighbours are set. The field initializer
 			// has already run, so the struct exists before these assignments.
