@@ -408,7 +408,7 @@ namespace QuareTor.UI.ProgressBar
 		/// </summary>
 		public QuareTor.Common.Error.AuthAppResult ReadFileProgressProc(ref AbstractAsset abstAsset)
 		{
-			m_Result	= new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Ok);
+			m_Result	= new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 			//
 			// 排他制御
@@ -425,7 +425,7 @@ namespace QuareTor.UI.ProgressBar
 
 					Thread		thread			= null;
                     // 拡張PluginVideoMPEG4AVCでしか設定しない為下記IF内限定
-                    if ( abstAsset.CodingType == CodingType.VIDEO_MPEG4_AVC )
+                    if ( abstAsset.CodingType == CodingType.Video_MPEG4AVC )
 					{
 						VideoMPEG4AVC videoMPEG4AVC	= (VideoMPEG4AVC)abstAsset;
 						thread			= new Thread(new ThreadStart(videoMPEG4AVC.ReadFile));
@@ -438,10 +438,10 @@ namespace QuareTor.UI.ProgressBar
                     }
 
 					// Only the MPEG4 AVC asset type gets a reader thread; every other coding type
-					// returns COMMON_ERROR without showing the dialog.
+					// returns Error without showing the dialog.
 					if (thread == null)
 					{
-						m_Result.Code	= QuareTor.Common.Error.AuthAppResultCode.COMMON_ERROR;
+						m_Result.Code	= QuareTor.Common.Error.AuthAppResultCode.Error;
 						return m_Result;
 					}
 
@@ -471,9 +471,9 @@ namespace QuareTor.UI.ProgressBar
 						m_prgBar.Dispose();
 					}
 					m_prgBar		= null;
-					// Any exception, including a failed cast or close, is reported as COMMON_ERROR
+					// Any exception, including a failed cast or close, is reported as Error
 					// and the reader's result is discarded.
-					m_Result.Code	= QuareTor.Common.Error.AuthAppResultCode.COMMON_ERROR;
+					m_Result.Code	= QuareTor.Common.Error.AuthAppResultCode.Error;
 					return m_Result;
 				}
 			}
@@ -520,7 +520,7 @@ namespace QuareTor.UI.ProgressBar
 		/// </summary>
 		private void NoticeResult(QuareTor.Common.Error.AuthAppResult result)
 		{
-			// Replaces the Ok result created at the start; the caller gets whatever object the
+			// Replaces the Success result created at the start; the caller gets whatever object the
 			// reader passes, including null.
 			m_Result	= result;
 
