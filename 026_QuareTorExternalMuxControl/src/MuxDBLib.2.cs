@@ -11,13 +11,16 @@ using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.Library.BD;
 using QuareTor.Client.ProjectManager;
 
 using Title = QuareTor.Objects.BD.Title;
 using MovieObject = QuareTor.Objects.BD.MovieObject;
 using PlayItem = QuareTor.Objects.BD.PlayItem;
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using SubPath = QuareTor.Objects.BD.SubPath;
+using SubPlayItem = QuareTor.Objects.BD.SubPlayItem;
 
 
 

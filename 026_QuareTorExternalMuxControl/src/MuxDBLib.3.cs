@@ -9,6 +9,9 @@ using QuareTor.Objects.BD;
 using QuareTor.Resource;
 using QuareTor.Xml.MuxMaker;
 
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
+
 
 
 namespace QuareTor.External.MuxControl

@@ -15,6 +15,7 @@ using QuareTor.Library.BD;
 using QuareTor.Xml.MuxMaker;
 
 using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
 using SubPath = QuareTor.Objects.BD.SubPath;
 using SubPlayItem = QuareTor.Objects.BD.SubPlayItem;
 using ClipInfoXml = QuareTor.Xml.MuxMaker.ClipInfo;
@@ -24,22 +25,8 @@ using SubClipEntryXml = QuareTor.Xml.MuxMaker.SubClipEntry;
 
 namespace QuareTor.External.MuxControl
 {
-	public class MuxDBLib
+	public partial class MuxDBLib
 	{
-		private const string MUXIF_TYPE_CLIP = "HDMV";
-		private const string MUXIF_TYPE_M2TS = "M2TS";
-		private const string MUXIF_XMLVER	 = "0099";
-		private const string MUXIF_CLIPXSD = "CLIPDescriptor.xsd";
-		private const string DEFAULT_LANGCODE = "jpn";
-
-		private SystemInfo m_systemInfo;
-		private ProjectInfoAsset m_prjInfo;
-		private ProjectMng m_prjMgr;
-		private SortedList m_listPlayList;
-		private SortedList m_listClip;
-		private ArrayList m_listATCDelta;
-		private ArrayList m_seamlessUnitList;
-
 		private SecondaryVideoStream SetSecondaryVideoStream(PlayItemStreamInf objStreamInf, PlayList objPlayList, PlayItem objPlayItem, ref StreamCodingType codingType)
 		{
 			SecondaryVideoStream objSecondaryVideoStream = new SecondaryVideoStream();

@@ -18,6 +18,8 @@ using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 
 using InvalidDataException = QuareTor.Common.Exceptions.InvalidDataException;
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
 
 namespace QuareTor.External.MuxControl
 {

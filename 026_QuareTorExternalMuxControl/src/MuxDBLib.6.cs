@@ -1,19 +1,16 @@
 using System.Collections;
 using System.Windows.Forms;
 
-using QuareTor.Library.Bd;
-using QuareTor.Library.Bd.Sql;
+using QuareTor.Library.BD;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Common;
 using QuareTor.Common.Exceptions;
 using QuareTor.Xml.MuxMaker;
-using QuareTor.Library.Physical;
 using QuareTor.Library.CPS;
 
-using mux.NET;
-using QuareTor.External.MuxRemoting.Client;
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
 namespace QuareTor.External.MuxControl
 {
 	public partial class MuxDBLib

@@ -14,6 +14,9 @@ namespace QuareTor.External.MuxControl
 	using QuareTor.Common.Exceptions;
 	using QuareTor.Resource;
 
+	using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+	using PlayItem = QuareTor.Objects.BD.PlayItem;
+
 	/// <summary>
 	/// データベース転送用クラス
 	/// </summary>

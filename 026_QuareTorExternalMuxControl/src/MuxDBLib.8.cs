@@ -12,7 +12,6 @@ namespace QuareTor.External.MuxControl
 	using QuareTor.Objects.CPS;
 	using QuareTor.Objects.BD;
 	using QuareTor.Objects;
-	using QuareTor.External.Mux.Factory;
 	using QuareTor.Xml;
 	using QuareTor.Xml.MuxMaker;
 	using QuareTor.Xml.BDCMFMaker;
@@ -20,6 +19,7 @@ namespace QuareTor.External.MuxControl
 	using QuareTor.Library.BD;
 	using QuareTor.Resource;
 	using InvalidDataException = QuareTor.Common.Exceptions.InvalidDataException;
+	using ClipInfo = QuareTor.Objects.BD.ClipInfo;
 
 	/// <summary>
 	/// MuxDBLib の概要の説明です。

@@ -20,7 +20,6 @@ using QuareTor.Objects.BD;
 using QuareTor.Objects.BDCMF;
 using QuareTor.Objects.CPS;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MenuDefFile;
 using QuareTor.Objects.Project;
 
 namespace QuareTor.External.MuxControl

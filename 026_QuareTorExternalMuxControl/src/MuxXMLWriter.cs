@@ -26,6 +26,11 @@ using QuareTor.UI.Log;
 using QuareTor.External.SimulatorDataEngine;
 using InvalidDataException = QuareTor.Common.Exceptions.InvalidDataException;
 using ProgressBar = QuareTor.UI.ProgressBar.ProgressBar;
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
+using SubPath = QuareTor.Objects.BD.SubPath;
+using SubPlayItem = QuareTor.Objects.BD.SubPlayItem;
+using Directory = System.IO.Directory;
 
 namespace QuareTor.External.MuxControl
 {
