@@ -167,7 +167,7 @@ namespace QuareTor.External.DWControl
 				idata.bcaDescriptor = 0;
 				// The BCA descriptor follows the CPCMF BCA flag and stays 0 when there is no
 				// CPCMF.
-				if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.ON)
+				if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.Use_PMSN)
 				{
 					idata.bcaDescriptor = 1;
 				}
@@ -200,7 +200,7 @@ namespace QuareTor.External.DWControl
 					idata2.channelBitLength = ChannelBitLength;
 					idata2.ppPolarityFlagsBits = 1;
 					idata2.bcaDescriptor = 0;
-					if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.ON)
+					if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.Use_PMSN)
 					{
 						idata2.bcaDescriptor = 1;
 					}
@@ -220,18 +220,18 @@ namespace QuareTor.External.DWControl
 
 				if(muxInfo != null)
 				{
-					// A single layer gets the Assert type with TYPE1 bit length and track path;
-					// any other layer count gets Deffered with TYPE2.
+					// A single layer gets TypeA with the 0.133 bit length and the PTP track path;
+					// any other layer count gets TypeC with 0.147 and OTP.
 					if(m_dlDBAccess.GetLayerNum() == LayerType.LayerNum1)
 					{
 						DownloaderInfo.BD9InfoStruct bd9Info = new DownloaderInfo.BD9InfoStruct();
 
-						bd9Info.discType =  DownloaderInfo.BD9DiscType.Assert;
-						bd9Info.channelBitLength = DownloaderInfo.BD9ChannelBitLength.TYPE1;
-						bd9Info.trackPath = DownloaderInfo.BD9TrackPath.TYPE1;
+						bd9Info.discType =  DownloaderInfo.BD9DiscType.TypeA;
+						bd9Info.channelBitLength = DownloaderInfo.BD9ChannelBitLength.Length_0_133;
+						bd9Info.trackPath = DownloaderInfo.BD9TrackPath.PTP;
 
 						bd9Info.BCAFlag = false;
-						if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.ON)
+						if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.Use_PMSN)
 						{
 							bd9Info.BCAFlag = true;
 						}
@@ -242,12 +242,12 @@ namespace QuareTor.External.DWControl
 					{
 						DownloaderInfo.BD9InfoStruct bd9Info = new DownloaderInfo.BD9InfoStruct();
 
-						bd9Info.discType = DownloaderInfo.BD9DiscType.Deffered;
-						bd9Info.channelBitLength = DownloaderInfo.BD9ChannelBitLength.TYPE2;
-						bd9Info.trackPath = DownloaderInfo.BD9TrackPath.TYPE2;
+						bd9Info.discType = DownloaderInfo.BD9DiscType.TypeC;
+						bd9Info.channelBitLength = DownloaderInfo.BD9ChannelBitLength.Length_0_147;
+						bd9Info.trackPath = DownloaderInfo.BD9TrackPath.OTP;
 
 						bd9Info.BCAFlag = false;
-						if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.ON)
+						if(contents != null && contents.BCA_Flag == DefineCpsValue.BCAFlag.Use_PMSN)
 						{
 							bd9Info.BCAFlag = true;
 						}
@@ -319,14 +319,14 @@ namespace QuareTor.External.DWControl
 			MUXInfo muxInfo = (MUXInfo)m_projectManager.GetMuxInfo();
 			if ( muxInfo == null )
 			{
-				LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 					"MUXInfoIsEmpty" );
 				return -1;
 			}
 			// Multiplex output made for the BD disc type is refused here with -1.
 			if ( muxInfo.LastOutputDiscType == MUXInfo.MuxDiscType.BD )
 			{
-				LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 					"MUXOutputIsForBDR_BDRE" );
 				return -1;
 			}
@@ -336,7 +336,7 @@ namespace QuareTor.External.DWControl
 			//
 			if(MuxDBAccess.IsDiscPackageUpdate(m_projectManager))
 			{
-				LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR, 
+				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error, 
 					"DiscPackageIsUpdated" );
 				return -1;
 			}
@@ -344,7 +344,7 @@ namespace QuareTor.External.DWControl
 			// updated disc package.
 			if(!IsMuxOutputImageFiles(muxInfo))
 			{
-				LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR, 
+				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error, 
 					"DiscPackageIsUpdated" );
 				return -1;
 			}
@@ -374,7 +374,7 @@ namespace QuareTor.External.DWControl
 				// store the setting values
 				if(m_dlDBAccess.SetDLInfo(dlInfo) == -1)
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"CannotSaveDialogSettingValues_Downloader" );
 					return -1;
 				}
@@ -396,7 +396,7 @@ namespace QuareTor.External.DWControl
 				// Check validee of the XML module leaves
 				if ( dlDefinitionWriter == null || dwWriter == null || igDefinitionWriter == null )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"ErrorOccurredInGatheringDownloaderInfoProcess" );
 					return -1;
 				}
@@ -405,7 +405,7 @@ namespace QuareTor.External.DWControl
 				string xmlPath = "";
 				if ( !OutputXmlFile( dlInfo, ref xmlPath, dlDefinitionWriter, dwWriter, igDefinitionWriter ) )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"CannotWriteDownloaderXMLFiles" );
 					return -1;
 				}
@@ -415,7 +415,7 @@ namespace QuareTor.External.DWControl
 				AuthAppResult appResult = LocateBDCMFInfo(dlInfo.OutputPath, muxInfo);
 				if(appResult.IsResultSuccess != true)
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"BDCMFInfoFileWasNotFound" );
 					return -1;
 				}
@@ -431,7 +431,7 @@ namespace QuareTor.External.DWControl
 					// Request 4500 sec 対応（全タイトル対象）
 					if(CreateSKTBLFile(muxInfo) == false)
 					{
-						LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+						LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 							"CannotOutputSKTBL_DAT" );
 						return -1;
 					}
@@ -440,7 +440,7 @@ namespace QuareTor.External.DWControl
 				// copy schema files to the output destination
 				if ( !CopySchemaFile( dlInfo ) )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"CannotCopyDownloaderXMLSchemaFiles" );
 					return -1;
 				}
@@ -463,7 +463,7 @@ namespace QuareTor.External.DWControl
 				}
 				catch ( Exception e )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 						"Remote_FailedToRequestToTheServer_Downloader", e.Message );
 					return -1;
 				}
@@ -539,7 +539,7 @@ namespace QuareTor.External.DWControl
 			}
 			catch ( Exception e )
 			{
-				LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 					"Remote_FailedToGetRequestInformation_Downloader",
 					e.Message );
 
@@ -570,12 +570,12 @@ namespace QuareTor.External.DWControl
 			if ( reqInfo != null )
 			{
 				// if it is still running,
-				if ( ( reqInfo.Status & DWStatus.REQUEST_FLAGS_COMPLETED ) == 0 )
+				if ( ( reqInfo.Status & DWRequestStatus.EndFlag ) == 0 )
 				{
 					return false;
 				}
 					// If completed, get result and update database.
-				else if ( reqInfo.Status == DWStatus.REQUEST_FLAGS_COMPLETED_SUCCESS )
+				else if ( reqInfo.Status == DWRequestStatus.Processed )
 				{
 					// confirm the server
 					try
@@ -586,7 +586,7 @@ namespace QuareTor.External.DWControl
 					}
 					catch ( Exception e )
 					{
-						LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.FAILURE,
+						LogCtrl.OutPutByKey( LogWindowType.External, LogType.Warning,
 							"Remote_FailedToSetToConfirmed", e.Message );
 					}
 
@@ -608,7 +608,7 @@ namespace QuareTor.External.DWControl
 					return true;
 				}
 					// If aborted or failed, update database.
-				else if ( reqInfo.Status == DWStatus.REQUEST_FLAGS_COMPLETED_ABORTED )
+				else if ( reqInfo.Status == DWRequestStatus.Canceled )
 				{
 					// confirm the server
 					try
@@ -617,7 +617,7 @@ namespace QuareTor.External.DWControl
 					}
 					catch ( Exception e )
 					{
-						LogCtrl.OutPutByKey( LogWindowType.MAIN | LogWindowType.SUB, LogType.FAILURE,
+						LogCtrl.OutPutByKey( LogWindowType.External, LogType.Warning,
 							"Remote_FailedToSetToConfirmed", e.Message );
 					}
 
@@ -829,7 +829,7 @@ namespace QuareTor.External.DWControl
 		{
 			QuareTor.Library.SequenceKey.SkTable skTable = new SkTable();
 			AuthAppResult appResult = skTable.CreateFile(this.m_projectManager , muxInfo.DiskImageFolder);
-			if(appResult.Code != AuthAppResultCode.AUTHAPP_RESULT_SUCCESS)
+			if(appResult.Code != AuthAppResultCode.Success)
 			{
 				return false;
 			}
@@ -992,7 +992,7 @@ namespace QuareTor.External.DWControl
 		private AuthAppResult LocateBDCMFInfo( string outputPath, MUXInfo muxInfo )
 		{
 			AuthAppResult appResult
-				= new AuthAppResult( AuthAppResultCode.AUTHAPP_RESULT_SUCCESS );
+				= new AuthAppResult( AuthAppResultCode.Success );
 
 			// Only the BDCMF-assertion output type needs the info file; other types return success
 			// without copying.
@@ -1043,7 +1043,7 @@ namespace QuareTor.External.DWControl
 			MUXInfo muxInfo = (MUXInfo)m_projectManager.GetMuxInfo();
 			if ( muxInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader]MUXInfo is empty. Multiplex it, first." );
 				return -1;
 			}
@@ -1053,13 +1053,13 @@ namespace QuareTor.External.DWControl
 			//
 			if(MuxDBAccess.IsDiscPackageUpdate(m_projectManager))
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader]Disc Package is updated. Multiplex it, first." );
 				return -1;
 			}
 			if(!IsMuxOutputImageFiles(muxInfo))
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader]Disc Package is updated. Multiplex it, first.");
 				return -1;
 			}
@@ -1106,7 +1106,7 @@ namespace QuareTor.External.DWControl
 			// store the setting values
 			if(m_dlDBAccess.SetDLInfo(dlInfo) == -1)
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader] Cannot save dialog setting values." );
 				return -1;
 			}
@@ -1123,7 +1123,7 @@ namespace QuareTor.External.DWControl
 			// Check validee of the XML module leaves
 			if ( dlDefinitionWriter == null || dwWriter == null || igDefinitionWriter == null )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader] Error occurred in gathering downloader info process" );
 				return -1;
 			}
@@ -1138,7 +1138,7 @@ namespace QuareTor.External.DWControl
 			string xmlPath = "";
 			if ( !OutputXmlFile( dlInfo, ref xmlPath, dlDefinitionWriter, dwWriter, igDefinitionWriter ) )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader] Cannot write downloader XML file(s)" );
 				return -1;
 			}
@@ -1148,7 +1148,7 @@ namespace QuareTor.External.DWControl
 			{
 				if(CreateSKTBLFile(muxInfo) == false)
 				{
-					LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+					LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 						"[Downloader] Cannot output SKTBL.DAT ." );
 					return -1;
 				}
@@ -1157,7 +1157,7 @@ namespace QuareTor.External.DWControl
 			// copy schema files to the output destination
 			if ( !CopySchemaFile( dlInfo ) )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN | LogWindowType.SUB, LogType.ERROR,
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error,
 					"[Downloader] Cannot copy downloader XML schema file(s)" );
 				return -1;
 			}		

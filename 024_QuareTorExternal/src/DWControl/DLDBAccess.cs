@@ -120,7 +120,7 @@ namespace QuareTor.External.DWControl
                 return false;
             }
 
-            return (m_layoutLayerAsset.DiscType == LayoutDiscType.BD9);
+            return (m_layoutLayerAsset.DiscType == LayoutDiscType.BD_9);
         }
 
         /// <summary>
@@ -672,7 +672,7 @@ namespace QuareTor.External.DWControl
             }
             
             //Bd9情報格納
-            if (GetLayoutDiscType() == LayoutDiscType.BD9)
+            if (GetLayoutDiscType() == LayoutDiscType.BD_9)
             {
                 Bd9Info bd9Info = new Bd9Info();
                 // Any value other than PTP is written as OTP, and any channel bit length other
@@ -682,7 +682,7 @@ namespace QuareTor.External.DWControl
                 // Types other than A and C become an empty string.
                 string discType = GetBD9DiscTypeString(dlInfo.BD9Info.discType);
                 bd9Info.SetDiscType(discType);
-                string channelBitLength = (dlInfo.BD9Info.channelBitLength == DownloaderInfo.BD9ChannelBitLength.BD_CHANNEL_BIT_LENGTH_0_133) ?
+                string channelBitLength = (dlInfo.BD9Info.channelBitLength == DownloaderInfo.BD9ChannelBitLength.Length_0_133) ?
                     "0.133" : "0.147";
                 bd9Info.SetChannelBitLength(channelBitLength);
                 string bcaFlag = dlInfo.BD9Info.BCAFlag ? "1" : "0";
@@ -819,10 +819,10 @@ namespace QuareTor.External.DWControl
             string discTypeString = "";
             switch (discType)
             {
-                case DownloaderInfo.BD9DiscType.BD_TYPE_A:
+                case DownloaderInfo.BD9DiscType.TypeA:
                     discTypeString = "A";
                     return discTypeString;
-                case DownloaderInfo.BD9DiscType.BD_TYPE_C:
+                case DownloaderInfo.BD9DiscType.TypeC:
                     discTypeString = "C";
                     return discTypeString;
                 default:
