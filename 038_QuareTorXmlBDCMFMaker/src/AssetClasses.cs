@@ -85,7 +85,7 @@ namespace QuareTor.Xml.BDCMFMaker
 		/// </summary>
 		public void SetAssetDataToInf(BDCMF_DiscInfo_BDInfo_BCAInfo asset)
 		{
-			if (asset.BDI == BDCMFAsset.UseNoneFlg.UseNone.Use)
+			if (asset.BDI == BDCMFAsset.UseNoneFlg.UseNone.USE)
 			{
 				this.bDIField = fUSEorNONE.USE;
 			}
@@ -94,11 +94,11 @@ namespace QuareTor.Xml.BDCMFMaker
 				this.bDIField = fUSEorNONE.NONE;
 			}
 			
-			if (asset.PMSN == BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.NORM)
+			if (asset.PMSN == BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.USE_NORM)
 			{
 				this.pMSNField = extBCAInfoPMSN.USENORM;
 			}
-			else if (asset.PMSN == BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.UG)
+			else if (asset.PMSN == BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.USE_UG)
 			{
 				this.pMSNField = extBCAInfoPMSN.USEUG;
 			}
@@ -107,11 +107,11 @@ namespace QuareTor.Xml.BDCMFMaker
 				this.pMSNField = extBCAInfoPMSN.NONE;
 			}
 			
-			if (asset.BCAID_SN == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.Use16)
+			if (asset.BCAID_SN == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.USE16)
 			{
 				this.bCAIDSNField = extBCAInfoBCAIDSN.USE16;
 			}
-			else if (asset.BCAID_SN == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.Use32)
+			else if (asset.BCAID_SN == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.USE32)
 			{
 				this.bCAIDSNField = extBCAInfoBCAIDSN.USE32;
 			}
@@ -120,11 +120,11 @@ namespace QuareTor.Xml.BDCMFMaker
 				this.bCAIDSNField = extBCAInfoBCAIDSN.NONE;
 			}
 			
-			if (asset.BCAID_UD == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.Use16)
+			if (asset.BCAID_UD == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.USE16)
 			{
 				this.bCAIDUDField = extBCAInfoBCAIDUD.USE16;
 			}
-			else if (asset.BCAID_UD == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.Use32)
+			else if (asset.BCAID_UD == BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.USE32)
 			{
 				this.bCAIDUDField = extBCAInfoBCAIDUD.USE32;
 			}
@@ -435,11 +435,11 @@ namespace QuareTor.Xml.BDCMFMaker
 			
 			// Single becomes NOHYBRID and CD becomes CD RO; every other hybrid type becomes DVD
 			// RO.
-			if (asset.HybridType == BDCMF_DiscInfo_DiscType.HybridTypeType.Single)
+			if (asset.HybridType == BDCMF_DiscInfo_DiscType.HybridTypeType.NOHYBRID)
 			{
 				this.hybridTypeField = extDiscTypeHybridType.NOHYBRID;
 			}
-			else if (asset.HybridType == BDCMF_DiscInfo_DiscType.HybridTypeType.CD)
+			else if (asset.HybridType == BDCMF_DiscInfo_DiscType.HybridTypeType.CD_RO)
 			{
 				this.hybridTypeField = extDiscTypeHybridType.CDRO;
 			}

@@ -418,11 +418,11 @@ namespace QuareTor.Xml.BDCMFMaker
             // here keeps the enum's previous value, which is BDROMDataMedia for a new object if
             // that is the enum's first member.
             this.contentCategoryFieldSpecified = true;
-            if (asset.ContentCategory == BDCMF_General.ContentCategoryType.BDROMMovieMedia)
+            if (asset.ContentCategory == BDCMF_General.ContentCategoryType.BDROM_Movie_Media)
             {
                 this.contentCategoryField = extGeneralContentCategory.BDROMMovieMedia;
             }
-            else if (asset.ContentCategory == BDCMF_General.ContentCategoryType.BDROMMovieMediawithBDData)
+            else if (asset.ContentCategory == BDCMF_General.ContentCategoryType.BDROM_Movie_Media_with_BD_Data)
             {
                 this.contentCategoryField = extGeneralContentCategory.BDROMMovieMediawithBDData;
             }
