@@ -4,7 +4,6 @@ using System.Collections;
 using QuareTor.Resource;
 
 using QuareTor.Common;
-using QuareTor.Common.Etc;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using CommonInterface = QuareTor.Common.Interface;
@@ -37,7 +36,7 @@ namespace QuareTor.Objects.Asset
 		/// <summary>
 		/// The object of SRC information.
 		/// </summary>
-		private ISRC			m_ISRC = null;
+		private ISRC			m_ISRC = new ISRC();
 		/// <summary>
 		/// Group Of Dialog Presentation Segments 
 		/// </summary>
@@ -94,7 +93,7 @@ namespace QuareTor.Objects.Asset
 			: base(id, name, CodingType.TextSubtitle, isVirtualAsset, filePath)
 		{
 			// Set Object Type.
-			this.ObjectType			= QuareTor.Common.ObjectType.Asset_TextSubtitle;
+			this.ObjectType			= QuareTor.Common.ObjectType.TextST;
 		}
 
 		/// <summary>
