@@ -323,8 +323,8 @@ namespace QuareTor.External.DWControl
 					"MUXInfoIsEmpty" );
 				return -1;
 			}
-			// Multiplex output made for the BD disc type is refused here with -1.
-			if ( muxInfo.LastOutputDiscType == MUXInfo.MuxDiscType.BD )
+			// Multiplex output made for BD-R / BD-RE is refused here with -1.
+			if ( muxInfo.LastOutputDiscType == MUXInfo.MuxDiscType.BDRE )
 			{
 				LogCtrl.OutPutByKey( LogWindowType.External, LogType.Error,
 					"MUXOutputIsForBDR_BDRE" );

@@ -203,7 +203,7 @@ namespace QuareTor.External.DWControl
             dlXmlList.SetDwDescriptorFile(dwDefinition);
             // Only BDA output references a BD-ROM CMF file. Other types write an empty path so the
             // element still exists.
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                 //BDRomCMFの格納するファイルのパスを追加
                 dlXmlList.SetBDCmfFile(muxInfo.DiskImageFolder + "BDCMF.CMF");
@@ -365,7 +365,7 @@ namespace QuareTor.External.DWControl
 
             //BDBackupならば
             //BDBackup時の固有処理 #CP0000623
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                     // The BD backup (BDA) output takes FAI.DAT and a BD destination directory. The
                     // other destination block is skipped for it.
@@ -380,7 +380,7 @@ namespace QuareTor.External.DWControl
 
             // Every non-BDA output uses the per-layer name destination. The layer 1 name is added
             // only for two layers written as separate files.
-            if (muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDCMF)
             {
                 SonyDestination sonyDestination = new SonyDestination();
                 sonyDestination.SetDevice(dwInfo.destinationDevice);
@@ -402,7 +402,7 @@ namespace QuareTor.External.DWControl
 
             // Copy-protection info is left out for BDA output and when no CP CMF exists. An empty
             // cptbl version falls back to DEFAULT_CP_VERSION.
-            if ((cpCmfAsset != null) && (muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDA)) 
+            if ((cpCmfAsset != null) && (muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDCMF)) 
             {
                 CpInfo cpInfo = new CpInfo();
                 string cpVersion = cpCmfAsset.CptblVer;
@@ -422,7 +422,7 @@ namespace QuareTor.External.DWControl
 
             // Exactly one CMF kind is flagged: the BD-ROM CMF for BDA, the other CMF for all else.
             CmfInfo cmfInfo = new CmfInfo();
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                 cmfInfo.SetSonyCmf(false);
                 cmfInfo.SetBDRomCmf(true);
@@ -433,7 +433,7 @@ namespace QuareTor.External.DWControl
                 cmfInfo.SetBDRomCmf(false);
             }
             //BDPは現在のSonyC9Make仕様では未対応のため、falseのみを許す
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                 cmfInfo.SetBdp(false);
             }
@@ -696,7 +696,7 @@ namespace QuareTor.External.DWControl
 
             // This uses the same rules as the DW copy-protection info: it is omitted for BDA, and
             // an empty version falls back to the default.
-            if (cpCmfAsset != null && muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDA)
+            if (cpCmfAsset != null && muxInfo.CmfOutputType != MUXInfo.CMFOutputType.BDCMF)
             {
                 //BDBackup時は省略 #CP0000623
                 CpInfo cpInfo = new CpInfo();
@@ -713,7 +713,7 @@ namespace QuareTor.External.DWControl
                 igDef.SetCpInfo(cpInfo);
             }
             CmfInfo cmfInfo = new CmfInfo();
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                 cmfInfo.SetSonyCmf(false);
                 cmfInfo.SetBDRomCmf(true);
@@ -724,7 +724,7 @@ namespace QuareTor.External.DWControl
                 cmfInfo.SetBDRomCmf(false);
             }
             //BDPは現在のSonyC9Make仕様では未対応のため、falseのみを許す
-            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDA)
+            if (muxInfo.CmfOutputType == MUXInfo.CMFOutputType.BDCMF)
             {
                 cmfInfo.SetBdp(false);
             }
@@ -845,7 +845,7 @@ namespace QuareTor.External.DWControl
             string LayerType = "";
             if (layout.DiscType == LayoutDiscType.CD)
             {
-                if (layout.NumberOfLayer == LayoutLayerAsset.TWO_LAYER)
+                if (layout.NumberOfLayer == (uint)DWControl.LayerType.LayerNum2)
                 {
                     LayerType = "01";
                 }
@@ -856,7 +856,7 @@ namespace QuareTor.External.DWControl
             }
             else
             {
-                if (layout.NumberOfLayer == LayoutLayerAsset.TWO_LAYER)
+                if (layout.NumberOfLayer == (uint)DWControl.LayerType.LayerNum2)
                 {
                     LayerType = "11";
                 }
