@@ -35,7 +35,7 @@ namespace QuareTor.Library.SequenceKey
         {
             // This stays FAIL unless every step below succeeds. Each early return hands back the
             // failing step's own result, which is also FAIL.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             //引数チェック
             result = CheckArgument(pmng, outputPath);
@@ -60,7 +60,7 @@ namespace QuareTor.Library.SequenceKey
             SK_Info skInfo = (SK_Info)pmng.GetSkInfo();
             if (skInfo == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKInfoNotFound", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKInfoNotFound", new object[0]);
                 return result;
             }
 
@@ -92,22 +92,22 @@ namespace QuareTor.Library.SequenceKey
         /// <returns></returns>
         private static AuthAppResult CheckArgument(ProjectMng pmng, string outputPath)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (pmng == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "ProjectManagerIsNotSet", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ProjectManagerIsNotSet", new object[0]);
                 return result;
             }
 
             // Only null is rejected here. An empty string passes this check.
             if (outputPath == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "OutputFilePathIsNotSet", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "OutputFilePathIsNotSet", new object[0]);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -119,13 +119,13 @@ namespace QuareTor.Library.SequenceKey
         /// <returns></returns>
         private static AuthAppResult GetSegmentIdxFromSegmentInfo(ProjectMng pmng, ref int[,] segmentIdxList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             //スプリクトキー情報連想配列取得
             SK_Info skInfo = (SK_Info)pmng.GetSkInfo();
             if (skInfo == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKInfoNotFound", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKInfoNotFound", new object[0]);
                 return result;
             }
 
@@ -137,7 +137,7 @@ namespace QuareTor.Library.SequenceKey
                 PlayList playList = (PlayList)pmng.GetPlayList(skInfo.GetBasePlayList(skbIdx + 1));
                 if (playList == null)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "PlayListNotFound_SequenceKey", new object[0]);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PlayListNotFound_SequenceKey", new object[0]);
                     return result;
                 }
 
@@ -148,7 +148,7 @@ namespace QuareTor.Library.SequenceKey
                 }
             }
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -160,14 +160,14 @@ namespace QuareTor.Library.SequenceKey
         /// <returns></returns>
         private static AuthAppResult AnalyzeSKMap(SK_Info skInfo, ref int[,] variantList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
                 // SKMAP_filenameに何もない場合は処理終了
                 if (File.Exists(skInfo.SK_MAP_Filename) == false)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKMapFileDoesNotExist", new object[0]);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileDoesNotExist", new object[0]);
                     
                     return result;
                 }
@@ -175,7 +175,7 @@ namespace QuareTor.Library.SequenceKey
                 FileStream strm = new FileStream(skInfo.SK_MAP_Filename, FileMode.Open, FileAccess.Read);
                 if (strm == null)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKMapFileOpenError", new object[0]);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError", new object[0]);
                     return result;
                 }
 
@@ -196,7 +196,7 @@ namespace QuareTor.Library.SequenceKey
                         //0との比較を行っています、一見間違いに見えてしまう・・
                         if (int16Data < 0 || int16Data > StreamLimitInfo.MaxNumOfSkPlayList)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "InvalidSKMapFileData", new object[0]);
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData", new object[0]);
                             return result;
                         }
 
@@ -209,11 +209,11 @@ namespace QuareTor.Library.SequenceKey
             catch (Exception)
             {
                 // Any exception while opening or reading the map is logged as invalid map data.
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "InvalidSKMapFileData", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData", new object[0]);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -228,7 +228,7 @@ namespace QuareTor.Library.SequenceKey
         /// <returns></returns>
         public static AuthAppResult CreateSegmentKeyFile(ProjectMng pmng, SK_Info skInfo, int[,] segmentIdxList, int[,] variationList, string filePath)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             //ファイルパス
             filePath = MakeSegmentKeyFilePath(filePath);
@@ -302,7 +302,7 @@ namespace QuareTor.Library.SequenceKey
                 return result;
             }
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -344,7 +344,7 @@ namespace QuareTor.Library.SequenceKey
         /// <returns></returns>
         private static AuthAppResult ReadInt16Data(FileStream reader, ref Int16 int16Data)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAIL);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             byte[] readByte = new byte[2];
             try
@@ -355,7 +355,7 @@ namespace QuareTor.Library.SequenceKey
                 // as a read error.
                 if (readSize != 2)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKMapFileReadError", new object[0]);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError", new object[0]);
                     return result;
                 }
 
@@ -364,11 +364,11 @@ namespace QuareTor.Library.SequenceKey
             }
             catch (Exception)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Error, LogType.Error, "SKMapFileReadError", new object[0]);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError", new object[0]);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 

@@ -48,7 +48,7 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		public AuthAppResult Generate(int skbID, ref SK_Info skInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Check the argument.
 			result = CheckArgument(skbID, skInfo);
@@ -65,13 +65,13 @@ namespace QuareTor.Library.SequenceKey
 
 		#region "Check the Argument"
 		/// <summary>
-		/// Validates the inputs before anything is modified. It returns ErrorOK only when every
+		/// Validates the inputs before anything is modified. It returns Success only when every
 		/// segment's base play item exists, is neither the first nor the last two items, has a
 		/// clip, and is not equal or adjacent to another segment's item.
 		/// </summary>
 		private AuthAppResult CheckArgument(int skbID, SK_Info skInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Check the null object.
 			if (skInfo == null)
@@ -80,14 +80,14 @@ namespace QuareTor.Library.SequenceKey
 			// Check the skbID
 			if ((skbID <= 0) || (skbID > StreamLimitInfo.MaxNumOfSkb))
 			{
-				LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow,"InvalidSKBID");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,"InvalidSKBID");
 				return result;
 			}
 
 			// Check the exsitence of SK-Map into the SK info
 			if (skInfo.SK_MAP_Filename == null)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow,"SKMapPathIsNotSet");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,"SKMapPathIsNotSet");
 				return result;
 			}
 
@@ -95,7 +95,7 @@ namespace QuareTor.Library.SequenceKey
 			PlayList basePlayList = (PlayList)m_pmng.GetPlayList(skInfo.GetBasePlayList(skbID));
 			if (basePlayList == null)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "PlayListNotFound_SequenceKey");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PlayListNotFound_SequenceKey");
 				return result;
 			}
 
@@ -108,14 +108,14 @@ namespace QuareTor.Library.SequenceKey
 				// Index 0 is rejected, so a segment can never start the playlist.
 				if (playItemIdx == 0)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSegmentIndex");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentIndex");
 					return result;
 				}
 
 				// Check PlayItem Index Position
 				if (playItemIdx >= (basePlayList.Number_of_PlayItems - 1))
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSegmentIndex");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentIndex");
 					return result;
 				}
 
@@ -124,12 +124,12 @@ namespace QuareTor.Library.SequenceKey
 				{
 					if (playItemIdx == checkBCEIdx)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSegmentPlayItemIndex");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentPlayItemIndex");
 						return result;
 					}
 					else if ((playItemIdx == (checkBCEIdx - 1)) || (playItemIdx == (checkBCEIdx + 1)))
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSegmentPlayItemIndex");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentPlayItemIndex");
 						return result;
 					}
 				}
@@ -139,17 +139,17 @@ namespace QuareTor.Library.SequenceKey
 				PlayItem playItem = basePlayList.GetPlayItemByIdx(playItemIdx);
 				if (playItem == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItemID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItemID);
 					return result;
 				}
 				if (playItem.HasClip == false)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "ClipIsNotRegisteredInPlayItem", playItemID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ClipIsNotRegisteredInPlayItem", playItemID);
 					return result;
 				}
 			}
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion // Check the Argument
@@ -163,7 +163,7 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		private AuthAppResult CreateSkPlayList(int skbID, ref SK_Info skInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Get SK-Map information from selected sk-map file.
 			int[,,] skMap = new int[StreamLimitInfo.MaxNumOfSkb, StreamLimitInfo.MaxNumOfSkPlayList, StreamLimitInfo.NumOfSegment];
@@ -187,8 +187,8 @@ namespace QuareTor.Library.SequenceKey
 				PlayList playList = (PlayList)m_pmng.GetPlayList(skInfo.GetBasePlayList(skbID));
 				if (playList == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InternalError_PlayListNotFound");
-					result.Code = AuthAppResultCode.ErrorContinue;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_PlayListNotFound");
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 				playList.ParentFolderID = skInfo.GetSKBFolderId(skbID);
@@ -208,7 +208,7 @@ namespace QuareTor.Library.SequenceKey
 					ClipInfo mainClip = (ClipInfo)m_pmng.GetClipInfo(skInfo.GetMainClip(skbID, segmentIdx + 1, variationID));
 					if (mainClip == null)
 					{
-						result.Code = AuthAppResultCode.ErrorContinue;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -216,7 +216,7 @@ namespace QuareTor.Library.SequenceKey
 					result = playItem.AddClip(mainClip.ID);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 						return result;
 					}
 
@@ -238,13 +238,13 @@ namespace QuareTor.Library.SequenceKey
 					// clip's presented range.
 					if ((playItem.IN_time * 2) < presentationStartTime)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemInTime", playItem.IN_time);
-						return new AuthAppResult(AuthAppResultCode.ErrorContinue);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemInTime", playItem.IN_time);
+						return new AuthAppResult(AuthAppResultCode.Error);
 					}
 					if (presentationEndTime < (playItem.OUT_time * 2))
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemOutTime", playItem.OUT_time);
-						return new AuthAppResult(AuthAppResultCode.ErrorContinue);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemOutTime", playItem.OUT_time);
+						return new AuthAppResult(AuthAppResultCode.Error);
 					}
 
 					// Add multi-angle clip by registered clip ID.
@@ -255,7 +255,7 @@ namespace QuareTor.Library.SequenceKey
 						result = angle.AddClip(skInfo.GetMultiAngleClip(skbID, segmentIdx + 1, variationID, angleIdx + 1));
 						if (result.IsResultSuccess == false)
 						{
-							LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 							return result;
 						}
 					}
@@ -267,13 +267,13 @@ namespace QuareTor.Library.SequenceKey
 					result = playList.RemovePlayItemByIdx(currPlayItemIdx[segmentIdx]);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 						return result;
 					}
 					result = playList.AddPlayItem(currPlayItemIdx[segmentIdx], playItem);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 						return result;
 					}
 				}
@@ -281,10 +281,10 @@ namespace QuareTor.Library.SequenceKey
 				//  Register PlayList BDID to EventManager.
 				playList.BDID = m_skStartPlayListBDID + skPlayListIdx;
 				playList.PlayListType = PlayList.PlayListTypes.SEQUENCE_MPLS;
-				result = m_pmng.AddBDFile(BDROM_FILETYPE.AUXDATA, playList.BDID.ToString("00000") + ".mpls");
+				result = m_pmng.AddBDFile(BDROM_FILETYPE.PLAYLIST, playList.BDID.ToString("00000") + ".mpls");
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 					return result;
 				}
 
@@ -306,7 +306,7 @@ namespace QuareTor.Library.SequenceKey
 				result = m_emng.SetSkPlayList(playList, AuthAppUIType.SK_AUTH_PLAYLIST);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow,	"PlayListCannotBeRegistered");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,	"PlayListCannotBeRegistered");
 					return result;
 				}
 
@@ -316,7 +316,7 @@ namespace QuareTor.Library.SequenceKey
 				// Check alloc cancel button pressed.
 				if (m_progress.IsCancel() == true)
 				{
-					return new AuthAppResult(AuthAppResultCode.ErrorSKFile_AllocCancel);
+					return new AuthAppResult(AuthAppResultCode.Cancel);
 				}
 			}
 
@@ -326,7 +326,7 @@ namespace QuareTor.Library.SequenceKey
 			//Update the progress bar wapparance.
 			m_progress.UpdateProgressWappar(100);
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion // "Create the SK PlayList"
@@ -336,18 +336,18 @@ namespace QuareTor.Library.SequenceKey
 		/// Reads the binary SK-Map into skMap[skb, playlist, segment]. The file is 16-bit
 		/// little-endian values: a block count, then for each block MaxNumOfVariant records, each a
 		/// playlist index followed by NumOfSegment variant IDs. Any read, range or I/O failure logs
-		/// and returns ErrorContinue.
+		/// and returns Error.
 		/// </summary>
 		private AuthAppResult AnalyzeSKMap(string skMapPath, ref int[,,] skMap)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
 				// Check the exsitence of SK-Map file
 				if (!File.Exists(skMapPath))
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "SKMapFileDoesNotExist");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileDoesNotExist");
 					return result;
 				}
 					
@@ -355,7 +355,7 @@ namespace QuareTor.Library.SequenceKey
 				FileStream skFileReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
 				if (skFileReader == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "SKMapFileOpenError");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError");
 					return result;
 				}
 
@@ -370,7 +370,7 @@ namespace QuareTor.Library.SequenceKey
 				// Check a NumOfSkb structure is valid
 				if ((numOfSkb <= 1) || (numOfSkb > StreamLimitInfo.MaxNumOfSkb))
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSKMapFileData");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
 					return result;
 				}
 
@@ -391,7 +391,7 @@ namespace QuareTor.Library.SequenceKey
 						// variant 0.
 						if (skValue < 0 || (skValue > StreamLimitInfo.MaxNumOfSkPlayList))
 						{
-							LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSKMapFileData");
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
 							return result;
 						}
 
@@ -408,7 +408,7 @@ namespace QuareTor.Library.SequenceKey
 							// SK-Info, so 0 is rejected here.
 							if (variantID < 1 || variantID > StreamLimitInfo.NumOfPlayItemInSegment)
 							{
-								LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidVariationID");
+								LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidVariationID");
 								return result;
 							}
 							skMap[skbIdx, skValue, segmentIdx] = variantID;
@@ -421,11 +421,11 @@ namespace QuareTor.Library.SequenceKey
 			}
 			catch (Exception)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSKMapFileData");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
 				return result;
 			} 
 	
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -436,18 +436,18 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		private AuthAppResult GetPlaylistID()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			ArrayList usedBDIDList = new ArrayList();
 			ArrayList wasteIDList = new ArrayList();
 			while(usedBDIDList.Count < StreamLimitInfo.MaxNumOfSkPlayList) 
 			{ 
-				int newID = (int)m_pmng.GetNewId(NumberingType.BDMV_PLAYLIST); 
+				int newID = (int)m_pmng.GetNewId(NumberingType.PlayListBDID); 
 				// IDs above MaxNumOfPlayList - 1 cannot be used as playlist numbers, so allocation
 				// stops with an error.
 				if (newID > (StreamLimitInfo.MaxNumOfPlayList - 1)) 
 				{	 
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", newID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", newID);
 					return result; 
 				} 
          
@@ -478,13 +478,13 @@ namespace QuareTor.Library.SequenceKey
 			{ 
 				foreach (int wasteID in wasteIDList) 
 				{ 
-					m_pmng.ReturnUsedBdId(NumberingType.BDMV_PLAYLIST, wasteID); 
+					m_pmng.ReturnUsedBdId(NumberingType.PlayListBDID, wasteID); 
 				} 
 			} 
        
 			m_skStartPlayListBDID = (int)usedBDIDList[0];
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -495,7 +495,7 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		private AuthAppResult OptimizePlayListMark(PlayList playList, int[] segmentPlayItemIdx)  
 		{ 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			for (int markIdx = 0; markIdx < StreamLimitInfo.NumOfSegment; markIdx++)
 			{
@@ -504,7 +504,7 @@ namespace QuareTor.Library.SequenceKey
 					PlayList.PlayListMarkData markData = playList.GetPlayListMarkDataByIdx(listMarkIdx);
 					if (markData == null)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListMarkID", markData.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListMarkID", markData.ID);
 						return result;
 					}
 					// Ref_to_PlayItem_id is compared with the item index recorded during creation,
@@ -515,13 +515,13 @@ namespace QuareTor.Library.SequenceKey
 						PlayItem playItem = playList.GetPlayItemByIdx(markData.Ref_to_PlayItem_id);
 						if (playItem == null)
 						{
-							LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListMarkID", markData.ID);
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListMarkID", markData.ID);
 							return result;
 						}
 						ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
 						if ((clipInfo == null) || (clipInfo.HasVideoStream == false))
 						{
-							LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 							return result;
 						}
 						VideoAsset videoAsset = (VideoAsset)clipInfo.VideoStream.StreamAsset;
@@ -531,16 +531,16 @@ namespace QuareTor.Library.SequenceKey
 						ConvertTime newPreview = new ConvertTime(markData.Mark_time_stamp, frameRate);
 
 						// Find the closest time to new preview time to I-Picutre time. 
-						ConvertTime newIPicture = videoAsset.FindPicture(PictureSearchMode.EPS_BeforeOrSame, PictureType.EPT_IPicture, newPreview.PTSClock);
+						ConvertTime newIPicture = videoAsset.FindPicture(PictureSearchMode.Mode_PTS_Prev, PictureType.PictureType_I, newPreview.PTSClock);
 						if (newIPicture == null)
 						{
 							if (markData.Mark_time_stamp < playItem.IN_time)
 							{
 								newIPicture = new ConvertTime(playItem.IN_time, frameRate);
-								newIPicture = videoAsset.FindPicture(PictureSearchMode.EPS_BeforeOrSame, PictureType.EPT_IPicture, newIPicture.PTSClock);
+								newIPicture = videoAsset.FindPicture(PictureSearchMode.Mode_PTS_Prev, PictureType.PictureType_I, newIPicture.PTSClock);
 								if (newIPicture == null)
 								{
-									LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+									LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 									return result;
 								}
 							}
@@ -549,17 +549,17 @@ namespace QuareTor.Library.SequenceKey
 								// OUT_time - 1 is used because the search is "before or same", and
 								// OUT_time itself lies past the item.
 								newIPicture = new ConvertTime(playItem.OUT_time - 1, frameRate);
-								newIPicture = videoAsset.FindPicture(PictureSearchMode.EPS_BeforeOrSame, PictureType.EPT_IPicture, newIPicture.PTSClock);
+								newIPicture = videoAsset.FindPicture(PictureSearchMode.Mode_PTS_Prev, PictureType.PictureType_I, newIPicture.PTSClock);
 								if (newIPicture == null)
 								{
-									LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+									LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 									return result;
 								}
 							}
 							else
 							{
 								// A mark inside the item without an I-picture at or before it
-								// stops the whole build with ErrorContinue.
+								// stops the whole build with Error.
 								return result;
 							}
 						}
@@ -572,7 +572,7 @@ namespace QuareTor.Library.SequenceKey
 							TimeCode currEnd = TimeConverter.PTSToTimeCode(newPreview.PTSClock, frameRate, true);
 							TimeCode rontStart = TimeConverter.PTSToTimeCode(newIPicture.PTSClock, frameRate, false);
 							TimeCode frontEnd = TimeConverter.PTSToTimeCode(newIPicture.PTSClock, frameRate, true);
-							LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.LogWindow,	"AutoCorrectIPicture", 
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info,	"AutoCorrectIPicture", 
 																									rontStart.Hours, rontStart.Minutes, rontStart.Seconds, rontStart.Frames,
 																									frontEnd.Hours, frontEnd.Minutes, frontEnd.Seconds, frontEnd.Frames,
 																									currStart.Hours, currStart.Minutes, currStart.Seconds, currStart.Frames,
@@ -585,18 +585,18 @@ namespace QuareTor.Library.SequenceKey
 				}
 			}
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}  
  
 		/// <summary>
 		/// Rebuilds the play item's STN table from the clip's first four stream lists, with the
 		/// stream type taken from the list index. A null list set leaves the table cleared and
-		/// returns ErrorContinue.
+		/// returns Error.
 		/// </summary>
 		private AuthAppResult UpDataSTNtable(PlayItem playItem, ClipInfo clipInfo) 
 		{ 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			playItem.ClearSTN_table(); 
       
@@ -630,14 +630,14 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		private AuthAppResult CheckSKPlayList(VerifyClipStream verifyStream) 
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			for (int skPlayListIdx = 0; skPlayListIdx < StreamLimitInfo.MaxNumOfSkPlayList; skPlayListIdx++ )
 			{
 				PlayList playList = (PlayList)m_pmng.GetPlayListByBDID(m_skStartPlayListBDID +skPlayListIdx);
 				if (playList == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "PlayListNotFound_SequenceKey");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PlayListNotFound_SequenceKey");
 					return result;
 				}
 
@@ -649,7 +649,7 @@ namespace QuareTor.Library.SequenceKey
 				}
 			}
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}	
 		#endregion // "Support function to create The SK PlayList"
@@ -662,14 +662,14 @@ namespace QuareTor.Library.SequenceKey
 		/// </summary>
 		private AuthAppResult UpdataPlayListID(PlayList playList, int[] segmentPlayItemIdx)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Updata the PlayList ID by using EventManager
-			playList.ID = m_pmng.GetNewId(NumberingType.PLAYLIST);
+			playList.ID = m_pmng.GetNewId(NumberingType.ApplicationId);
 			if (playList.UO_mask_table != null)
 			{
 				playList.UO_mask_table.ParentObjectID = playList.ID;
-				playList.UO_mask_table.ID = m_pmng.GetNewId(NumberingType.PLAYLIST);
+				playList.UO_mask_table.ID = m_pmng.GetNewId(NumberingType.ApplicationId);
 			}
 
 			// Updata the current PlayItem ID by using EventManager
@@ -678,27 +678,27 @@ namespace QuareTor.Library.SequenceKey
 				PlayItem playItem = playList.GetPlayItemByIdx(currPlayItemIdx);
 				if (playItem == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 					return result;
 				}
-				playItem.ID = m_pmng.GetNewId(NumberingType.PLAYLIST); 
+				playItem.ID = m_pmng.GetNewId(NumberingType.ApplicationId); 
 				playItem.ParentObjectID = playList.ID; 
 				// The UO mask table of each play item is renumbered without a null check, unlike
 				// the playlist's own table above.
-				playItem.UO_mask_table.ID = m_pmng.GetNewId(NumberingType.PLAYLIST); 
+				playItem.UO_mask_table.ID = m_pmng.GetNewId(NumberingType.ApplicationId); 
 
 				// Updata the STN_table ID in the current PlayItem.
 				PlayItem.STN_table stnTable = playItem.GetSTN_table; 
 				// Only the first four stream types are considered here, and only rip-tool entries
 				// are re-parented to the play item.
-				for (int streamType = (int)StreamType.ST_MAIN_VIDEO; streamType < 4; streamType++) 
+				for (int streamType = (int)StreamType.Video; streamType < 4; streamType++) 
 				{ 
 					int numOfStream = stnTable.GetStreamNum((StreamType)streamType); 
 					for (int streamIdx = 0; streamIdx < numOfStream; streamIdx++) 
 					{		 
 						PlayItemStreamInf playItemStreamInf = stnTable.GetStream((StreamType)streamType, streamIdx); 
 						StreamEntry playItemStrmEntry = playItemStreamInf.StreamEntry; 
-						if (playItemStrmEntry.EntryType == StreamEntryType.SET_SEP_BY_RIP_TOOL) 
+						if (playItemStrmEntry.EntryType == StreamEntryType.UsedByPlayItem) 
 						{		 
 							playItemStreamInf.ParentObjectID = playItem.ID; 
 						} 
@@ -709,7 +709,7 @@ namespace QuareTor.Library.SequenceKey
 				result = m_pmng.AddPlayItemRefOfClipInfo(playItem.ClipInfoID,playList.ID, playItem.ID,0);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "ClipInfoCannotBeUpdated");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ClipInfoCannotBeUpdated");
 					return result;
 				}
 
@@ -719,14 +719,14 @@ namespace QuareTor.Library.SequenceKey
 					PlayItem.Angle angle = playItem.GetAngle(stream); 
 					if (angle == null)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayItemID", playItem.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayItemID", playItem.ID);
 						return result;
 					}
 
 					result = m_pmng.AddPlayItemRefOfClipInfo(angle.ClipInfoID,playList.ID, playItem.ID, stream + 1);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "ClipInfoCannotBeUpdated");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ClipInfoCannotBeUpdated");
 						return result;
 					}
 				}
@@ -738,11 +738,11 @@ namespace QuareTor.Library.SequenceKey
 				PlayList.PlayListMarkData markData = playList.GetPlayListMarkDataByIdx(markDataIdx); 
 				if (markData == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 					return result;
 				}
 
-				markData.ID = m_pmng.GetNewId(NumberingType.PLAYLIST); 
+				markData.ID = m_pmng.GetNewId(NumberingType.ApplicationId); 
 				markData.ParentObjectID = playList.ID; 
 			} 
    
@@ -752,41 +752,41 @@ namespace QuareTor.Library.SequenceKey
 				SubPath subPath = playList.GetSubPathByIdx(subPathIdx); 
 				if (subPath == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidPlayListID", playList.ID);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPlayListID", playList.ID);
 					return result;
 				}
 
-				subPath.ID = m_pmng.GetNewId(NumberingType.PLAYLIST); 
+				subPath.ID = m_pmng.GetNewId(NumberingType.ApplicationId); 
 				subPath.ParentObjectID = playList.ID; 
 				for (int subPlayItemIdx = 0; subPlayItemIdx < subPath.Number_of_SubPlayItems; subPlayItemIdx++) 
 				{ 
 					SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(subPlayItemIdx);
 					if (subPlayItem == null)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSubPathID", subPath.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSubPathID", subPath.ID);
 						return result;
 					}
-					subPlayItem.ID = m_pmng.GetNewId(NumberingType.PLAYLIST); 
+					subPlayItem.ID = m_pmng.GetNewId(NumberingType.ApplicationId); 
 					subPlayItem.ParentObjectID = subPath.ID; 
 
 					// Updata the relative STN_table.
 					PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 					if (playItem == null)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "InvalidSubPlayItemID", subPlayItem.ID);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSubPlayItemID", subPlayItem.ID);
 						return result;
 					}
 					PlayItem.STN_table stnTable = playItem.GetSTN_table; 
 					// From PG/TextST upward, entries not separated by the rip tool belong to the
 					// sub play item and take its new ID.
-					for (int streamType = (int)StreamType.ST_PG_TEXTST; streamType < (int)StreamType.ST_NUM; streamType++) 
+					for (int streamType = (int)StreamType.PG_TextST; streamType < (int)StreamType.End; streamType++) 
 					{ 
 						int numOfStream = stnTable.GetStreamNum((StreamType)streamType); 
 						for (int streamIdx = 0; streamIdx < numOfStream; streamIdx++) 
 						{		 
 							PlayItemStreamInf playItemStreamInf = stnTable.GetStream((StreamType)streamType, streamIdx); 
 							StreamEntry playItemStrmEntry = playItemStreamInf.StreamEntry; 
-							if (playItemStrmEntry.EntryType != StreamEntryType.SET_SEP_BY_RIP_TOOL) 
+							if (playItemStrmEntry.EntryType != StreamEntryType.UsedByPlayItem) 
 							{		 
 								playItemStreamInf.ParentObjectID = subPlayItem.ID; 
 							} 
@@ -797,13 +797,13 @@ namespace QuareTor.Library.SequenceKey
 					result = m_pmng.AddSubPlayItemRefOfClipInfo(subPlayItem.ClipInfoID, playList.ID, subPath.ID, subPlayItem.ID);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "ClipInfoCannotBeUpdated");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ClipInfoCannotBeUpdated");
 						return result;
 					}
 				} 
 			}
 			
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion // "Support function to update ID of The SK PlayList"
@@ -811,7 +811,7 @@ namespace QuareTor.Library.SequenceKey
 		#region Common Function
 		private AuthAppResult ReadInt16Data(FileStream reader, ref short int16Data)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorContinue);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			Byte[] byteData = new Byte[2];
 			try
@@ -821,7 +821,7 @@ namespace QuareTor.Library.SequenceKey
 				int readSize = reader.Read(byteData, 0, 2);
 				if (readSize != 2)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "SKMapFileReadError");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError");
 					return result;
 				}
 				// Little-endian: bytes 0x34, 0x12 give 0x1234. The high byte is shifted unmasked,
@@ -830,11 +830,11 @@ namespace QuareTor.Library.SequenceKey
 			}
 			catch (Exception)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.LWT_CriticalWindow, LogType.CriticalWindow, "SKMapFileReadError");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError");
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.ErrorOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;		
 		}
 		#endregion

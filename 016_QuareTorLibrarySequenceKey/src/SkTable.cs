@@ -22,7 +22,7 @@ namespace QuareTor.Library.SequenceKey
         /// </summary>
         public AuthAppResult CreateFile(ProjectMng pmng, string outputPath)
         {
-            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
             if (!(resResult = CheckArgument(pmng, outputPath)).IsResultSuccess)
             {
                 return resResult;
@@ -40,35 +40,35 @@ namespace QuareTor.Library.SequenceKey
 
         private static AuthAppResult CheckArgument(ProjectMng pmng, string outputPath)
         {
-            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
             if (pmng == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "ProjectManagerIsNotSet");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ProjectManagerIsNotSet");
                 return resResult;
             }
             if (outputPath == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "OutputFilePathIsNotSet");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "OutputFilePathIsNotSet");
                 return resResult;
             }
-            resResult.Code = AuthAppResultCode.NO_ERROR;
+            resResult.Code = AuthAppResultCode.Success;
             return resResult;
         }
 
         private static AuthAppResult AnalyzeSKMap(string skMapPath, ref byte[, ,] variantList)
         {
-            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!File.Exists(skMapPath))
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "SKMapFileDoesNotExist");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileDoesNotExist");
                     return resResult;
                 }
                 FileStream skMapReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
                 if (skMapReader == null)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "SKMapFileOpenError");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError");
                     return resResult;
                 }
                 short SKBCount = 0;
@@ -80,7 +80,7 @@ namespace QuareTor.Library.SequenceKey
                 // array.
                 if ((SKBCount <= 0) || (SKBCount > StreamLimitInfo.MaxNumOfSkb))
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "InvalidSKMapFileData");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
                     return resResult;
                 }
                 int i;
@@ -100,7 +100,7 @@ namespace QuareTor.Library.SequenceKey
                         // as malformed.
                         if ((playListCount < 0) || (playListCount > StreamLimitInfo.MaxNumOfSkPlayList))
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "InvalidSKMapFileData");
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
                             return resResult;
                         }
                         for (int k = 0; k < StreamLimitInfo.NumOfSegment; ++k)
@@ -115,7 +115,7 @@ namespace QuareTor.Library.SequenceKey
                             // a byte.
                             if ((variantID < 1) || (variantID > StreamLimitInfo.NumOfPlayItemInSegment))
                             {
-                                LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "InvalidVariationID");
+                                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidVariationID");
                                 return resResult;
                             }
                             variantList[i, j, k] = (byte)variantID;
@@ -126,16 +126,16 @@ namespace QuareTor.Library.SequenceKey
             }
             catch (Exception)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "InvalidSKMapFileData");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
                 return resResult;
             }
-            resResult.Code = AuthAppResultCode.NO_ERROR;
+            resResult.Code = AuthAppResultCode.Success;
             return resResult;
         }
 
         private static AuthAppResult CreateSKTableFile(byte[, ,] variationList, SK_Info skInfo, string filePath)
         {
-            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
             // A backslash separator is appended only when missing, so the file name is joined
             // correctly whether or not the folder path ends in one.
             if (!filePath[filePath.Length - 1].Equals('\\'))
@@ -174,13 +174,13 @@ namespace QuareTor.Library.SequenceKey
             {
                 return resResult;
             }
-            resResult.Code = AuthAppResultCode.NO_ERROR;
+            resResult.Code = AuthAppResultCode.Success;
             return resResult;
         }
 
         private static AuthAppResult ReadInt16Data(FileStream reader, ref short int16Data)
         {
-            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.ERROR);
+            AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
             byte[] data = new byte[2];
             try
             {
@@ -189,7 +189,7 @@ namespace QuareTor.Library.SequenceKey
                 int retVal = reader.Read(data, 0, 2);
                 if (retVal != 2)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "SKMapFileReadError");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError");
                     return resResult;
                 }
                 // The file stores 16-bit values little-endian. For example, the bytes 0x34 then
@@ -199,10 +199,10 @@ namespace QuareTor.Library.SequenceKey
             }
             catch (Exception)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROGRESS, LogType.ERROR, "SKMapFileReadError");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileReadError");
                 return resResult;
             }
-            resResult.Code = AuthAppResultCode.NO_ERROR;
+            resResult.Code = AuthAppResultCode.Success;
             return resResult;
         }
     }

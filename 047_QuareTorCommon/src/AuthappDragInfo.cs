@@ -94,6 +94,10 @@ namespace QuareTor.Common
         /// for Menu Level Mux Ctrl
         /// </summary>
         UI_TYPE_MUX_CTRL = 144,
+        /// <summary>
+        /// For SequenceKey PlayList generation
+        /// </summary>
+        SK_AUTH_PLAYLIST = 256,
     }
     #endregion
 
