@@ -234,7 +234,7 @@ namespace QuareTor.Library.BD
 					foreach( IGAsset igAsset in igDuplicatedCheck.Values )
 					{
 						ArrayList bos = GetBOinIG( igAsset );
-						foreach( Button bo in bos )
+						foreach( QuareTor.Objects.Asset.Button bo in bos )
 						{
                             NaviCmdUIInf naviCmdInfo;
 							for( int j = 0; j < bo.NaviCmdList.Number_of_NaviCmd; j++ )

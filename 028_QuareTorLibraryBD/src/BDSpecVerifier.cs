@@ -137,9 +137,9 @@ namespace QuareTor.Library.BD
 			// Every checker except metadata runs in CheckWithoutUnusedContent mode, so content
 			// marked as unused is skipped (see VerifyBase.IsNeedVerifyCheck).
 			m_verifyScenario = new VerifyScenario(m_projectMng, VerifyMode.CheckWithoutUnusedContent );
-			m_verifyStream = new VerifyClipStream(m_projectMng, VerifyErrorOption.LogoutAndContinue, VerifyMode.CheckWithoutUnusedContent );
-			m_verifyLayout = new VerifyLayout(m_projectMng, VerifyErrorOption.LogoutAndContinue, VerifyMode.CheckWithoutUnusedContent );
-			m_verifyMetadata = new VerifyMetadata(m_projectMng, VerifyErrorOption.LogoutAndContinue );
+			m_verifyStream = new VerifyClipStream(m_projectMng, BDSpecVerifier.VerifyErrorOption.LogoutAndContinue, VerifyMode.CheckWithoutUnusedContent );
+			m_verifyLayout = new VerifyLayout(m_projectMng, BDSpecVerifier.VerifyErrorOption.LogoutAndContinue, VerifyMode.CheckWithoutUnusedContent );
+			m_verifyMetadata = new VerifyMetadata(m_projectMng, BDSpecVerifier.VerifyErrorOption.LogoutAndContinue );
 		}
 		/// <summary>
 		/// コンストラクタ

@@ -14,8 +14,8 @@ using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Library.ThumbnailCoordinator;
 using QuareTor.Resource;
+using StreamType = QuareTor.Objects.BD.StreamType;
 
 namespace QuareTor.Library.BD
 {

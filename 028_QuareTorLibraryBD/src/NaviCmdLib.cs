@@ -78,7 +78,7 @@ namespace QuareTor.Library.BD
         /// Both the button ID and the page ID must match, because a button ID alone is only unique
         /// within its page.
         /// </summary>
-        public bool ContainsRefButtonID(Asset.Button refButton)
+        public bool ContainsRefButtonID(Objects.Asset.Button refButton)
         {
             // The page that owns the button gives both the page ID to match and the display set to
             // search.
@@ -88,7 +88,7 @@ namespace QuareTor.Library.BD
             {
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
                 {
-                    foreach (Asset.Button btn in overlap.Buttons)
+                    foreach (Objects.Asset.Button btn in overlap.Buttons)
                     {
                         for (int i = 0; i < btn.NaviCmdList.Number_of_NaviCmd; i++)
                         {
@@ -137,7 +137,7 @@ namespace QuareTor.Library.BD
 			{
 				foreach ( ButtonOverlapGroup overlap in page.ButtonOverlapGroup )
 				{
-					foreach ( Asset.Button btn in overlap.Buttons )
+					foreach ( Objects.Asset.Button btn in overlap.Buttons )
 					{
 						// num is the position in the list as it is edited, while i counts the
 						// original commands. Each deletion steps num back so that the num++ at the
@@ -261,7 +261,7 @@ namespace QuareTor.Library.BD
                 ArrayList btnIDs = new ArrayList();
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
                 {
-                    foreach (Asset.Button b in overlap.Buttons)
+                    foreach (Objects.Asset.Button b in overlap.Buttons)
                     {
                         if (!btnIDs.Contains(b.ButtonID))
                         {
@@ -276,7 +276,7 @@ namespace QuareTor.Library.BD
             {
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
                 {
-                    foreach (Asset.Button btn in overlap.Buttons)
+                    foreach (Objects.Asset.Button btn in overlap.Buttons)
                     {
                         int num = 0;
                         int totalNaviCmdNum = btn.NaviCmdList.Number_of_NaviCmd;
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BD
             {
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
                 {
-                    foreach (Asset.Button btn in overlap.Buttons)
+                    foreach (Objects.Asset.Button btn in overlap.Buttons)
                     {
                         for (int i = 0; i < btn.NaviCmdList.Number_of_NaviCmd; i++)
                         {
@@ -369,7 +369,7 @@ namespace QuareTor.Library.BD
         {
 			foreach ( ButtonOverlapGroup overlap in page.ButtonOverlapGroup )
 			{
-				foreach ( Asset.Button btn in overlap.Buttons )
+				foreach ( Objects.Asset.Button btn in overlap.Buttons )
 				{
 					int num = 0;
 					int totalNaviCmdNum = btn.NaviCmdList.Number_of_NaviCmd;
@@ -385,7 +385,7 @@ namespace QuareTor.Library.BD
 							{
 								if ( buttonSortedList.ContainsKey((ushort)operand.Val) )
 								{
-									Asset.Button tmpBtn = (Asset.Button)buttonSortedList[(ushort)operand.Val];
+									Objects.Asset.Button tmpBtn = (Objects.Asset.Button)buttonSortedList[(ushort)operand.Val];
 									operand.Val = (uint)tmpBtn.ButtonID;
 									btn.NaviCmdList.RemoveNaviCmd( num, false );
 									btn.NaviCmdList.InsertNaviCmd( num, cmd.NaviCmdType, operand, cmd.GetOperand(1), false);

@@ -8,14 +8,8 @@ namespace QuareTor.Library.BD
     /// clip error codes to file-specific ones and writes the collected errors through the base
     /// class logger.
     /// </summary>
-    public class VerifyClipStream : VerifyBase
+    public partial class VerifyClipStream : VerifyBase
     {
-        /// <summary>
-        /// Holds BDSpecVerifier.ErrorStatus entries that OutPutLog writes to the log. The ArrayList
-        /// is untyped, so the element type is a convention that OutPutLog relies on through its
-        /// foreach cast.
-        /// </summary>
-        private ArrayList m_errList;
         /// <summary>
         /// Tells ConvESCheckReturnCode which file the check was run against. CLPI selects the clip
         /// information file codes; M2TS selects the stream file codes.

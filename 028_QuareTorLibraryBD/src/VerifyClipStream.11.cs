@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 
 using QuareTor.UI.Log;
 using QuareTor.Common;

@@ -1,4 +1,3 @@
-using MuiAsset=QuareTor.Library.Mui.Asset;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Client.ProjectManager;
@@ -9,7 +8,6 @@ using QuareTor.Resource;
 using QuareTor.Xml.MetadataMaker;
 using QuareTor.Library;
 using QuareTor.Library.CPS;
-using QuareTor.Library.ThumbnailCoordinator;
 
 namespace QuareTor.Library.BD {
 	/// <summary>
@@ -110,7 +108,7 @@ namespace QuareTor.Library.BD {
 				PipMetadata pip = (PipMetadata)playList.ExtensionData;
 				if( null == pip ) {
 					result.Code		= AuthAppResultCode.PiP_PiPMetadataIsEmpty;	// -2600
-					if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+					if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 						SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
 					}
 					return result;
@@ -148,7 +146,7 @@ namespace QuareTor.Library.BD {
 			PlayItem playItem = playList.GetPlayItemByIdx((int)pipHeader.RefToPlayItemId);
 			if( null == playItem ) {
 				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
 				}
@@ -158,7 +156,7 @@ namespace QuareTor.Library.BD {
 					, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, m_prjMng );
 			if( null == spi ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -168,7 +166,7 @@ namespace QuareTor.Library.BD {
 			// -1 means no clip matches the secondary video stream id.
 			if( -1 == idxClip ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -177,7 +175,7 @@ namespace QuareTor.Library.BD {
 			VideoAsset secVideo = PiPMetadataLib.GetSecondaryVideo(m_prjMng, spi, idxClip);
 			if( null == secVideo ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -194,7 +192,7 @@ namespace QuareTor.Library.BD {
 			VideoAsset primaryVideo = PiPMetadataLib.GetPrimaryVideo(m_prjMng, playItem);
 			if( null == primaryVideo ) {
 				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
 				}
@@ -219,7 +217,7 @@ namespace QuareTor.Library.BD {
 				// pp10.4.1  セカンダリビデオストリームとの整合性
 				result = CheckSecondaryVideoPosition(primaryVideo, secVideo, pipData);
 				if( !result.IsResultSuccess ) {
-					if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+					if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 						SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code
 							, string.Format( MessageResourceAccessor.GetMessage("AdditionalInfo_SecondaryVideoInfo")
@@ -264,7 +262,7 @@ namespace QuareTor.Library.BD {
 					// and also fails.
 					if( 45000 > (data2.PiPTimeStamp - data1.PiPTimeStamp) ) {
 						result.Code		= AuthAppResultCode.PiP_IntervalIsLess45000;	// -2623
-						if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+						if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 							SetErrorCode(ObjectType.PlayList, playList.ID, result.Code, string.Format("{0}", playList.ID));
 						}
 						return result;
@@ -290,7 +288,7 @@ namespace QuareTor.Library.BD {
 						if( null == mpeg2 ) {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
@@ -307,7 +305,7 @@ namespace QuareTor.Library.BD {
 								// formats use 40000000; any other format gets no rate check.
 								if( 8000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
@@ -319,7 +317,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Video_720p == mpeg2.VideoFormat ) {
 								if( 40000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
@@ -331,7 +329,7 @@ namespace QuareTor.Library.BD {
 							// A stream whose size, scan and frame rate match no row of the allowed
 							// list is reported once, and its bitrate is not checked.
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg2.CodingType, mpeg2.ID));
@@ -343,7 +341,7 @@ namespace QuareTor.Library.BD {
 						if( null == mpeg4avc ) {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
@@ -357,7 +355,7 @@ namespace QuareTor.Library.BD {
 								|| VideoFormatCode.Video_576p == mpeg4avc.VideoFormat ) {
 								if( 8000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -374,7 +372,7 @@ namespace QuareTor.Library.BD {
 								// 4.1, so a wrong level reports just the level error.
 								if( MPEG4Level.Level4_1 != mpeg4avc.Level ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcLevelNot41;	// -2606
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -387,7 +385,7 @@ namespace QuareTor.Library.BD {
 									// Cpb_size above 12000000 is a violation; equal passes.
 									if( 12000000 < mpeg4avc.Cpb_size ) {
 										result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcVideoUpper12Mbps;	// -2607
-										if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -400,7 +398,7 @@ namespace QuareTor.Library.BD {
 									// passes.
 									if( 3110400 < mpeg4avc.MaxDecFrameBuffering ) {
 										result.Code		= AuthAppResultCode.PiP_MaxDecFrameBufferingOutOfRange;	// -2608
-										if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -416,7 +414,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Video_720p == mpeg4avc.VideoFormat ) {
 								if( 40000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -426,7 +424,7 @@ namespace QuareTor.Library.BD {
 						}
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg4avc.CodingType, mpeg4avc.ID));
@@ -438,7 +436,7 @@ namespace QuareTor.Library.BD {
 						if( null == vc1 ) {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
@@ -452,7 +450,7 @@ namespace QuareTor.Library.BD {
 								|| VideoFormatCode.Video_576p == vc1.VideoFormat ) {
 								if( 8000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
@@ -464,7 +462,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Video_720p == vc1.VideoFormat ) {
 								if( 40000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
@@ -474,7 +472,7 @@ namespace QuareTor.Library.BD {
 						}
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, vc1.CodingType, vc1.ID));

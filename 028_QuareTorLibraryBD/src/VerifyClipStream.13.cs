@@ -7,18 +7,16 @@ using QuareTor.Common.Error;
 using QuareTor.Environment;
 using QuareTor.Library;
 using QuareTor.Library.CPS;
-using QuareTor.Library.BDRomWriter.Resources;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Resource;
 using QuareTor.Xml.MetadataMaker;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 using QuareTor.Client.ProjectManager;
 using EncDec = QuareTor.Library.EncDec;
 using QuareTor.UI.Log;
 using QuareTor.Library.Mui;
-using QuareTor.Library.Bd.Common;
 
 namespace QuareTor.Library.BD
 {
@@ -59,7 +57,7 @@ namespace QuareTor.Library.BD
 					break;
 				default:
 					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_StreamType_Invalid;
-					if (VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID"), secVideo.CodingType, secVideo.ID));
@@ -76,7 +74,7 @@ namespace QuareTor.Library.BD
 				if (MinBitRate < secVideo.BitRate)
 				{
 					result.Code = AuthAppResultCode.ContentValidator_BitRate_Invalid;
-					if (VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID"), secVideo.CodingType, secVideo.ID));
@@ -94,7 +92,7 @@ namespace QuareTor.Library.BD
 				if (MaxBitRate < totalBitRate)
 				{
 					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_TotalBitRateUpper_Invalid;
-					if (VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_VideoTotalBitRate"), priVideo.CodingType, priVideo.ID, spiID , secVideo.CodingType, secVideo.ID , totalBitRate));
@@ -112,7 +110,7 @@ namespace QuareTor.Library.BD
 				&& (priVideo.CodingType != secVideo.CodingType))
 			{
 				result.Code = AuthAppResultCode.ContentValidator_PiP_Primary_VideoType_Invalid;
-				if (VerifyErrorOption.ErrorListUp == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -133,7 +131,7 @@ namespace QuareTor.Library.BD
 							&& (VideoFormatCode.Vid480i != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080i_Secondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -150,7 +148,7 @@ namespace QuareTor.Library.BD
 						&& (VideoFormatCode.Vid576p != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080p_Secondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -167,7 +165,7 @@ namespace QuareTor.Library.BD
 						&& (VideoFormatCode.Vid576p != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_720p_Secondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -182,7 +180,7 @@ namespace QuareTor.Library.BD
 					if (VideoFormatCode.Vid480i != secVideo.VideoFormat)
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_480i_Secondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -197,7 +195,7 @@ namespace QuareTor.Library.BD
 					if (VideoFormatCode.Vid576i != secVideo.VideoFormat)
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_576i_Secondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -210,7 +208,7 @@ namespace QuareTor.Library.BD
 					break;
 				default:
 					result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_Invalid;
-					if (VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimaryVideoInfo"), priVideo.CodingType, priVideo.ID));
@@ -237,7 +235,7 @@ namespace QuareTor.Library.BD
 					else
 					{
 						result.Code = AuthAppResultCode.ContentValidator_FrameRate_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -260,7 +258,7 @@ namespace QuareTor.Library.BD
 						&& (VideoFormatCode.Vid480i == priVideo.VideoFormat || VideoFormatCode.Vid576i == priVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_ScalableSourceSizeEqualSecondary_Invalid;
-						if (VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -274,7 +272,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
-					if (VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -288,7 +286,7 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
-				if (VerifyErrorOption.ErrorListUp == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 						String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -379,7 +377,7 @@ namespace QuareTor.Library.BD
 			{
 				// In Interrupt mode only the first collected code is returned. Otherwise every
 				// code is recorded against the play list.
-				if (VerifyErrorOption.Interrupt == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
 				{
 					return new AuthAppResult(code);
 				}
@@ -421,7 +419,7 @@ namespace QuareTor.Library.BD
 				// A play item with secondary audio entries needs at least one primary audio entry.
 				if (pi.Number_of_secondary_audio_stream_entries > 0 && pi.Number_of_primary_audio_stream_entries == 0)
 				{
-					if (VerifyErrorOption.Interrupt == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
 					{
 						result.Code = AuthAppResultCode.AudioSetupErr_BDAV_Secondary_But_NotPrimaryAudio;
 						return result;
@@ -631,7 +629,7 @@ namespace QuareTor.Library.BD
 			//まとめてエラー登録
 			foreach (AuthAppResultCode code in errList)
 			{
-				if (VerifyErrorOption.Interrupt == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
 				{
 					return new AuthAppResult(code);
 				}

@@ -11,8 +11,6 @@ using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.MUXInfo;
-using QuareTor.Objects.TS;
-using QuareTor.Objects.TS.Frames;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using QuareTor.Client.Interface;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Exceptions;

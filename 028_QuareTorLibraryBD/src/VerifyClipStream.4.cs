@@ -6,7 +6,6 @@ using QuareTor.Library.EncDec;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Client.ProjectManager;
-using BDSpecVerifier = QuareTor.UI.Log.LogViewerCtrl.BDSpecVerifier;
 using QuareTor.Objects.Layout;
 
 namespace QuareTor.Library.BD
@@ -16,11 +15,8 @@ namespace QuareTor.Library.BD
 	/// check follows the same rule: in Interrupt mode it returns the first error code, and
 	/// otherwise it records the error with SetErrorCode and goes on.
 	/// </summary>
-	public class VerifyClipStream : VerifyBase
+	public partial class VerifyClipStream : VerifyBase
 	{
-		private ProjectMng m_prjMng;
-		private BDSpecVerifier.VerifyErrorOption m_option;
-		private LayoutDiscType m_layoutDiscType;
 		
 		#region Verify
 		/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
@@ -11,7 +11,6 @@ using QuareTor.Objects.BD;
 using QuareTor.Objects.MUXInfo;
 using QuareTor.Resource;
 using MUI;
-using QuareTor.Library.ThumbnailCoordinator;
 
 namespace QuareTor.Library.BD
 {
@@ -34,7 +33,7 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -46,7 +45,7 @@ namespace QuareTor.Library.BD
                 {
                     if (unSyncPI)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                             return result;
@@ -59,7 +58,7 @@ namespace QuareTor.Library.BD
                         var subPlayItem = subPath.GetSubPlayItemByIdx(subPlItemIdx);
                         if (subPlayItem == null)
                         {
-                            if (m_option == VerifyErrorOption.Interrupt)
+                            if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
                                 return result;
@@ -69,7 +68,7 @@ namespace QuareTor.Library.BD
                         var clipInfo = GetClipInfo(subPlayItem.ClipInfoID);
                         if (clipInfo == null)
                         {
-                            if (m_option == VerifyErrorOption.Interrupt)
+                            if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO;
                                 return result;
@@ -100,7 +99,7 @@ namespace QuareTor.Library.BD
                             var tblLstOfUsedStream = ClipStreamLib.GetUsedStreamList(m_prjMng, mainPlayItem, 0);
                             if (tblLstOfUsedStream == null)
                             {
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
                                     return result;
@@ -114,7 +113,7 @@ namespace QuareTor.Library.BD
                             // multiple clips.
                             if (((ArrayList)tblLstOfUsedStream[(int)ContentType.IG_Stream]).Count != 0)
                             {
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_REF_MUTI_CLIP_PI_AND_SP;
                                     return result;
@@ -132,7 +131,7 @@ namespace QuareTor.Library.BD
                     // follow.
                     if (playItemIgFlag)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP;
                             return result;
@@ -161,7 +160,7 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -170,7 +169,7 @@ namespace QuareTor.Library.BD
                 }
                 if (subPath.SubPathType == SubPathType.Asynchronous)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -192,7 +191,7 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -201,7 +200,7 @@ namespace QuareTor.Library.BD
                 }
                 if (subPath.SubPathType == SubPathType.Asynchronous)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -225,7 +224,7 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -234,7 +233,7 @@ namespace QuareTor.Library.BD
                 }
                 if (subPath.SubPathType == SubPathType.Asynchronous)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -248,7 +247,7 @@ namespace QuareTor.Library.BD
                 var playItem = playList.GetPlayItemByIdx(playItemIdx);
                 if (playItem == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -257,7 +256,7 @@ namespace QuareTor.Library.BD
                 }
                 if (playItem.Still_mode != StillMode.NoStill)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP;
                         return result;
@@ -267,7 +266,7 @@ namespace QuareTor.Library.BD
                 // Index 0 is exempt because the first play item has no predecessor to connect to.
                 if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.Not_Seamless)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR;
                         return result;
@@ -286,7 +285,7 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
@@ -295,7 +294,7 @@ namespace QuareTor.Library.BD
                 }
                 if (subPath.SubPathType == SubPathType.Asynchronous)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -356,7 +355,7 @@ namespace QuareTor.Library.BD
             }
             if (!clipInfo.IsUsed || !bUsedPlayList)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result.Code = AuthAppResultCode.BDERR_CLIP_NOT_USED;
                     return result;
@@ -368,7 +367,7 @@ namespace QuareTor.Library.BD
             if (DiscMediaType == MuxDiscType.BDROM && clipInfo.BDSystemUseDescriptor != null
                 && clipInfo.BDSystemUseDescriptor.Length > 0)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result.Code = AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS;
                     return result;
@@ -398,7 +397,7 @@ namespace QuareTor.Library.BD
             if (playItem == null)
             {
                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PLAYITEM;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -414,7 +413,7 @@ namespace QuareTor.Library.BD
                     return new AuthAppResult(AuthAppResultCode.NoError);
                 }
                 result.Code = AuthAppResultCode.BDERR_CONNECTION_CONDITION_FIRST_PLAYITEM_ERR;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -425,7 +424,7 @@ namespace QuareTor.Library.BD
             if (previousPlayItem == null)
             {
                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PREVIOUS_PLAYITEM;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -437,7 +436,7 @@ namespace QuareTor.Library.BD
             if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.NoError)
             {
                 result.Code = AuthAppResultCode.BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -467,7 +466,7 @@ namespace QuareTor.Library.BD
             foreach (AuthAppResultCode code in allReturnCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref emConvReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(emConvReturnCode);
                     return result;
@@ -496,7 +495,7 @@ namespace QuareTor.Library.BD
                     if (subPath == null)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }
@@ -507,7 +506,7 @@ namespace QuareTor.Library.BD
                     if (subPath.SubPathType == SubPathType.OutOfMux_ASyncPIP)
                     {
                         result.Code = AuthAppResultCode.BDERR_PAGE_SWITCH_CLIP_CANNOT_PIP;
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }
@@ -521,7 +520,7 @@ namespace QuareTor.Library.BD
                             if (subPlayItem == null)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
                                 }
@@ -532,7 +531,7 @@ namespace QuareTor.Library.BD
                             if (subPlayItem.Sync_PlayItem_id == playItemIdx)
                             {
                                 result.Code = AuthAppResultCode.BDERR_ANGLE_SWITCH_CLIP_REF_SP;
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
                                 }
@@ -554,7 +553,7 @@ namespace QuareTor.Library.BD
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref convEsReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(convEsReturnCode);
                     return result;
@@ -566,7 +565,7 @@ namespace QuareTor.Library.BD
             if (mainClip.SecondaryVideoStreamNum != 0 || angleClip.SecondaryVideoStreamNum != 0)
             {
                 result.Code = AuthAppResultCode.BDERR_SECONDARY_VIDEO_NOT_SUPPROT_NONSEAMLESS_ANGLE_CHANGE;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -594,7 +593,7 @@ namespace QuareTor.Library.BD
                     || previousPlayItem.Still_mode == StillMode.Still_TimeLimited)
                 {
                     result.Code = AuthAppResultCode.BDERR_STILL_NOT_USE_SEAMLESS_CONNECTION;
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return result;
                     }
@@ -604,7 +603,7 @@ namespace QuareTor.Library.BD
             if (!playItem.HasClip || !previousPlayItem.HasClip) //mux stream有的时候要有对应的clip
             {
                 result.Code = AuthAppResultCode.BDERR_PLAYITEM_NO_CLIP;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -617,7 +616,7 @@ namespace QuareTor.Library.BD
             if (curClip == null || !curClip.HasVideoStream || previousClip == null || !previousClip.HasVideoStream)
             {
                 result.Code = AuthAppResultCode.BDERR_SELECT_SEVERAL_ES_CONNECTION;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -630,7 +629,7 @@ namespace QuareTor.Library.BD
             {
                 // GeneralError from the STN comparison ends the check even in record mode. Other
                 // codes fall through, and result is overwritten by later steps.
-                if (m_option == VerifyErrorOption.Interrupt || AuthAppResultCode.GeneralError == result.Code)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt || AuthAppResultCode.GeneralError == result.Code)
                 {
                     return result;
                 }
@@ -663,7 +662,7 @@ namespace QuareTor.Library.BD
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.PlayItemConnection, code, ref convEsReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(convEsReturnCode);
                     return result;
@@ -676,7 +675,7 @@ namespace QuareTor.Library.BD
             // call is ignored.
             if (result.Code == AuthAppResultCode.BDERR_PIP_METADATA_NOT_MATCH_SEAMLESS_PLAYITEM)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -711,7 +710,7 @@ namespace QuareTor.Library.BD
                     result = ClipStreamLib.CheckSpConnectionWithSyncPlayItem(subPlItem, subPath, playItem, playList);
                     if (!result.IsResultSuccess)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }

@@ -11,7 +11,7 @@ using QuareTor.Common.Error;
 using QuareTor.Environment;
 using QuareTor.Client.ProjectManager;
 using QuareTor.UI.Log;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.BD;
@@ -47,7 +47,7 @@ namespace QuareTor.Library.BD
 
 			// Under Interrupt the result is always replaced by the cancel code, even when every
 			// check passed; under other options the disc-library result is returned as is.
-			if (m_option == VerifyErrorOption.Interrupt)
+			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 			{
 				result.Code = AuthAppResultCode.META_EXLIB_ERR_CANCEL_VERIFICATION;
 				return result;
@@ -138,12 +138,12 @@ namespace QuareTor.Library.BD
 			if(!File.Exists(trueFilePath))
 			{
 				result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 				{
 					SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
 					return result;
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -154,11 +154,11 @@ namespace QuareTor.Library.BD
 				if(!result.IsResultSuccess)
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 					{
 						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -175,11 +175,11 @@ namespace QuareTor.Library.BD
 						{
 							// A schema failure is recorded, but the title and thumbnail checks
 							// still run on whatever the reader produced.
-							if(m_option == VerifyErrorOption.Summary)
+							if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 							{
 								SetErrorCode(ObjectType.NONE, 0, result.Code, errMsg);
 							}
-							else if (m_option == VerifyErrorOption.Interrupt)
+							else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -187,7 +187,7 @@ namespace QuareTor.Library.BD
 
 						// Title check
 						result = CheckTitleInfo(discLib);
-						if(!result.IsResultSuccess && m_option == VerifyErrorOption.Interrupt)
+						if(!result.IsResultSuccess && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
 							return result;
 						}
@@ -199,7 +199,7 @@ namespace QuareTor.Library.BD
 						if(!result.IsResultSuccess &&
 							result.Code != AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND)
 						{
-							if(m_option == VerifyErrorOption.Interrupt)
+							if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -262,7 +262,7 @@ namespace QuareTor.Library.BD
 				foreach (LayoutDirEntry de in dirEntry.DirList)
 				{
 					result = AddFileEntryTable(fileList, de, MakeEntryPath(parentEntryPath, entry.FileName));
-					if(!result.IsResultSuccess && (m_option == VerifyErrorOption.Interrupt))
+					if(!result.IsResultSuccess && (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt))
 					{
 						return result;
 					}
@@ -275,11 +275,11 @@ namespace QuareTor.Library.BD
 				if(!File.Exists(entry.SourcePath))
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 					{
 						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -332,12 +332,12 @@ namespace QuareTor.Library.BD
 				if (title == null)
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 					{
 						addTionalInfo = String.Format("[File:{0} Name:{1} BDID:{2}]", m_trueFilePath, title.Name, title.BDID);
 						SetErrorCode(ObjectType.NONE, title.BDID, result.Code, addTionalInfo);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -357,12 +357,12 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
 					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -378,12 +378,12 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
 					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -399,11 +399,11 @@ namespace QuareTor.Library.BD
 				if (!bdidTable.ContainsKey(titleNum))
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 					{
 						SetErrorCode(ObjectType.NONE, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -529,17 +529,17 @@ namespace QuareTor.Library.BD
 						}
 						
 						result = VefifyThumbnailFileCore(largeLogicalFilePath, smallLogicalFilePath);
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
 						{
-							if (m_option == VerifyErrorOption.Interrupt)
+							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
 						}
 
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
 						{
-							if (m_option == VerifyErrorOption.Interrupt)
+							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -624,9 +624,9 @@ namespace QuareTor.Library.BD
 										{
 											result = VefifyThumbnailFileCore(largePath, smallPath);
 										}
-										if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+										if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
 										{
-											if (m_option == VerifyErrorOption.Interrupt)
+											if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 											{
 												return result;
 											}
@@ -673,11 +673,11 @@ namespace QuareTor.Library.BD
 				result = VerifyThumbnailCombination(smallPath, largePath);
 				if(!result.IsResultSuccess)
 				{
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
 					{
 						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}

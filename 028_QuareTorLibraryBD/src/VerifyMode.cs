@@ -2,11 +2,9 @@ using System;
 
 using QuareTor.Common;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Authoring;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
 
-using QuareTor.Common.Hdvd.Text;
 
 namespace QuareTor.Library.BD
 {

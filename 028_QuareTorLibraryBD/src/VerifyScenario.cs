@@ -8,7 +8,6 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.MUXInfo;
 using QuareTor.UI.Log;
-using QuareTor.Resource.BD;
 using QuareTor.Resource;
 
 namespace QuareTor.Library.BD
