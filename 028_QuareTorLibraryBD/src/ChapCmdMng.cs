@@ -118,7 +118,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult MakeChapPlayCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.Movie || IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
 
             //Chap再生ブロック作成
             CreateChapPlayModeList(CreateMode.NewCreate);
@@ -136,7 +136,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemakeChapPlayCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.Movie || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
 
             //Chap再生ブロック作成
             CreateChapPlayModeList(CreateMode.ReCreate);
@@ -152,7 +152,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemoveLinkToPlayListFromChapPlayList(long playListID)
         {
             //チャプター再生リストの削除先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.Movie || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
 
             AuthAppResult retVal;
 
@@ -214,7 +214,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult GoBackBasicCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.Movie || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
 
             int normalBlockStartPos;
 
@@ -276,19 +276,19 @@ namespace QuareTor.Library.BD
             //既にラベルの付加されている命令コードNo以外は付加する
             switch (naviCmdType)
             {
-                case NaviCmdType.If_Bit:
+                case NaviCmdType.BC:
                     break;
-                case NaviCmdType.Jump_TitleOrTopmenu:
+                case NaviCmdType.JumpTitle:
                     break;
-                case NaviCmdType.Play_PlayList:
+                case NaviCmdType.PlayPL:
                     break;
                 case NaviCmdType.Play_PlayItem_From:
                     break;
                 case NaviCmdType.Play_PlayItem_PlayMark:
                     break;
-                case NaviCmdType.Play_PlayItem:
+                case NaviCmdType.PlayPLatPI:
                 case NaviCmdType.Play_PlayList_From:
-                case NaviCmdType.Play_PlayList_PlayMark:
+                case NaviCmdType.PlayPLatMK:
 
                     //命令に紐付いている再生機器名の取得
                     plId = (int)operand1.Val;
@@ -302,7 +302,7 @@ namespace QuareTor.Library.BD
                     }
                     return new AuthAppResult(AuthAppResultCode.Ok);
 
-                case NaviCmdType.Stream_Select:
+                case NaviCmdType.SetStream:
                     break;
                 default:
                     return new AuthAppResult(AuthAppResultCode.ParameterError);
@@ -371,7 +371,7 @@ namespace QuareTor.Library.BD
         /// <remarks>コマンド編集画面の初期化で使用することを想定しているため、インデックスを変更することは出来ない</remarks>
         public AuthAppResult AddChapterGprInitCmds()
         {
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.Movie)
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject)
                 return new AuthAppResult(AuthAppResultCode.ParameterError);
 
             return AddInitChapGprCmds(-1);
@@ -412,31 +412,31 @@ namespace QuareTor.Library.BD
                     case ChapterJumpOffsetIdx.IsChapterCmd:
                         // The first command must set 4092 to 1. AddChapterJump writes that value,
                         // while the init commands write 0, so they are never mistaken for a jump.
-                        if (cmd.NaviCmdType != NaviCmdType.Set_SystemParam ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.Immediate_Value || cmd.GetOperand(0).Val != 4092 || cmd.GetOperand(1).Val != 0x1)
+                        if (cmd.NaviCmdType != NaviCmdType.Move ||
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4092 || cmd.GetOperand(1).Val != 0x1)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapMoCmd:
-                        if (cmd.NaviCmdType != NaviCmdType.Set_SystemParam ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.Immediate_Value || cmd.GetOperand(0).Val != 4093)
+                        if (cmd.NaviCmdType != NaviCmdType.Move ||
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4093)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapPLCmd:
-                        if (cmd.NaviCmdType != NaviCmdType.Set_SystemParam ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.Immediate_Value || cmd.GetOperand(0).Val != 4094)
+                        if (cmd.NaviCmdType != NaviCmdType.Move ||
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4094)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapPLMarkCmd:
-                        if (cmd.NaviCmdType != NaviCmdType.Set_SystemParam ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.Immediate_Value || cmd.GetOperand(0).Val != 4095)
+                        if (cmd.NaviCmdType != NaviCmdType.Move ||
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4095)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapTitleCmd:
-                        if (cmd.NaviCmdType != NaviCmdType.Jump_TitleOrTopmenu)
+                        if (cmd.NaviCmdType != NaviCmdType.JumpTitle)
                             isComp = false;
                         break;
 
@@ -465,19 +465,19 @@ namespace QuareTor.Library.BD
             // Any member of the five-command group can be passed in. Its register number, or the
             // title-jump type, gives its offset back to the start of the group, for example a 4094
             // command at index 7 means a start of 5.
-            if (cmd.NaviCmdType == NaviCmdType.Set_SystemParam &&
-                cmd.GetOperand(0).OperandType == NaviCmdOperandType.Immediate_Value && cmd.GetOperand(0).Val == 4092)
+            if (cmd.NaviCmdType == NaviCmdType.Move &&
+                cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4092)
                 startIndex = idx;
-            else if (cmd.NaviCmdType == NaviCmdType.Set_SystemParam &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.Immediate_Value && cmd.GetOperand(0).Val == 4093)
+            else if (cmd.NaviCmdType == NaviCmdType.Move &&
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4093)
                 startIndex = idx - 1;
-            else if (cmd.NaviCmdType == NaviCmdType.Set_SystemParam &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.Immediate_Value && cmd.GetOperand(0).Val == 4094)
+            else if (cmd.NaviCmdType == NaviCmdType.Move &&
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4094)
                 startIndex = idx - 2;
-            else if (cmd.NaviCmdType == NaviCmdType.Set_SystemParam &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.Immediate_Value && cmd.GetOperand(0).Val == 4095)
+            else if (cmd.NaviCmdType == NaviCmdType.Move &&
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4095)
                 startIndex = idx - 3;
-            else if (cmd.NaviCmdType == NaviCmdType.Jump_TitleOrTopmenu)
+            else if (cmd.NaviCmdType == NaviCmdType.JumpTitle)
                 startIndex = idx - 4;
             else
                 return -1;
@@ -496,7 +496,7 @@ namespace QuareTor.Library.BD
         /// <param name="inf">チャプタージャンプ命令情報(NaviCmdTypeがチャプタージャンプ命令以外の場合は不正な値)</param>
         public void GetChapterJumpCmd(int startIdx, ref NaviCmdUIInf inf)
         {
-            inf.type = NaviCmdType.Link_PL_PL_Mark;
+            inf.type = NaviCmdType.LinkMK;
             // Offsets 2 and 3 are the 4094 and 4095 Set commands. Their second operands hold the
             // PlayList ID and the mark index.
             inf.operand1 = m_naviCmdList[startIdx + 2].GetOperand(1);
@@ -790,8 +790,8 @@ namespace QuareTor.Library.BD
                 NaviCmd cmd = m_naviCmdList[dispIdx];
 
                 //指定した命令IDへのジャンプ命令の場合はその命令を削除(Label付きの場合はLabel削除)
-                if (cmd.NaviCmdType == NaviCmdType.Jump_CommandId &&
-                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.Direct_Value && cmd.GetOperand(0).Val == JumpCmdId)
+                if (cmd.NaviCmdType == NaviCmdType.GoTo &&
+                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == JumpCmdId)
                 {
                     //ラベルが付いていた場合はLabel削除
                     if (m_naviCmdList.GetLabelInf(dispIdx, ref info).IsResultSuccess)
@@ -832,8 +832,8 @@ namespace QuareTor.Library.BD
                 NaviCmd cmd = m_naviCmdList[dispIdx];
 
                 //チャプター情報初期化登録部は削除
-                if (cmd.NaviCmdType == NaviCmdType.Set_SystemParam &&
-                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.Immediate_Value &&
+                if (cmd.NaviCmdType == NaviCmdType.Move &&
+                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue &&
                     (cmd.GetOperand(0).Val == 4092 ||
                     cmd.GetOperand(0).Val == 4093 ||
                     cmd.GetOperand(0).Val == 4094 ||
@@ -1078,11 +1078,11 @@ namespace QuareTor.Library.BD
 
             //該当プレイリストマーク再生命令登録
 
-            operand1 = new NaviCmdOperand(NaviCmdOperandType.Direct_Value, (uint)PlId);
-            operand2 = new NaviCmdOperand(NaviCmdOperandType.Immediate_Value, 4095);
+            operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)PlId);
+            operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 4095);
             // The playback block is inserted at the current EndBlock start, so each new block sits
             // just before EndBlock and pushes EndBlock down.
-            m_naviCmdList.InsertNaviCmd(ChapPlayPos, NaviCmdType.Play_PlayList_PlayMark, operand1, operand2);
+            m_naviCmdList.InsertNaviCmd(ChapPlayPos, NaviCmdType.PlayPLatMK, operand1, operand2);
 
             m_chapLabelMng.AddChapPlayBlockLabel(PlId, ChapPlayPos);
 
@@ -1124,10 +1124,10 @@ namespace QuareTor.Library.BD
         /// <returns>処理結果クラス</returns>
         private AuthAppResult AddMoveCmd(int GprId, int Val, int insertPos)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Immediate_Value, (uint)GprId);
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.Direct_Value, (uint)Val);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)GprId);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)Val);
 
-            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.Set_SystemParam, operand1, operand2);
+            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.Move, operand1, operand2);
         }
 
         /// <summary>
@@ -1139,10 +1139,10 @@ namespace QuareTor.Library.BD
         /// <returns>処理結果クラス</returns>
         private AuthAppResult AddCompEqualCmd(int GprId, int Val, int insertPos)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Immediate_Value, (uint)GprId);
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.Direct_Value, (uint)Val);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)GprId);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)Val);
 
-            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.Cmp_eq, operand1, operand2);
+            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.EQ, operand1, operand2);
         }
 
         /// <summary>
@@ -1159,9 +1159,9 @@ namespace QuareTor.Library.BD
                 GotoDestPos++;
             }
 
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.Direct_Value, (uint)GotoDestPos);
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)GotoDestPos);
 
-            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.Jump_CommandId, operand, null);
+            return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.GoTo, operand, null);
         }
 
         /// <summary>
@@ -1190,7 +1190,7 @@ namespace QuareTor.Library.BD
             // Relies on the comparison command types being contiguous in the NaviCmdType enum,
             // from Cmp_bc through Cmp_lt; inserting a new type between them would make it count as
             // a comparison here.
-            if ((int)cmd.NaviCmdType >= (int)NaviCmdType.Cmp_bc && (int)cmd.NaviCmdType <= (int)NaviCmdType.Cmp_lt)
+            if ((int)cmd.NaviCmdType >= (int)NaviCmdType.BC && (int)cmd.NaviCmdType <= (int)NaviCmdType.LT)
                 return true;
             else
                 return false;
@@ -1203,9 +1203,9 @@ namespace QuareTor.Library.BD
         /// <returns>処理結果クラス</returns>
         private AuthAppResult AddJumpTitleCmd(int titleId)
         {
-            NaviCmdOperand Operand = new NaviCmdOperand(NaviCmdOperandType.Direct_Value, (uint)titleId);
+            NaviCmdOperand Operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)titleId);
 
-            return m_naviCmdList.InsertNaviCmd(-1, NaviCmdType.Jump_TitleOrTopmenu, Operand, null);
+            return m_naviCmdList.InsertNaviCmd(-1, NaviCmdType.JumpTitle, Operand, null);
         }
 
         /// <summary>
@@ -1289,12 +1289,12 @@ namespace QuareTor.Library.BD
             {
                 cmd = m_naviCmdList[i];
 
-                if (cmd.NaviCmdType == NaviCmdType.Play_PlayItem ||
-                    cmd.NaviCmdType == NaviCmdType.Play_PlayList_From || cmd.NaviCmdType == NaviCmdType.Play_PlayList_PlayMark)
+                if (cmd.NaviCmdType == NaviCmdType.PlayPLatPI ||
+                    cmd.NaviCmdType == NaviCmdType.Play_PlayList_From || cmd.NaviCmdType == NaviCmdType.PlayPLatMK)
                 {
                     // Only direct-value PlayList IDs are collected. IDs that already have a
                     // ChapPlayBlock label are skipped, and duplicates are added only once.
-                    if (cmd.GetOperand(0).OperandType == NaviCmdOperandType.Direct_Value &&
+                    if (cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue &&
                         !m_chapLabelMng.IsExistChapPlayLabel((int)cmd.GetOperand(0).Val) && !IsContainsSamePLid((int)cmd.GetOperand(0).Val, PLIds))
                         PLIds.Add((int)cmd.GetOperand(0).Val);
                 }

@@ -113,9 +113,9 @@ namespace QuareTor.Library.BD
             {
                 tmpCmd = m_naviCmdList[i];
 
-                if ( tmpCmd.NaviCmdType != NaviCmdType.Set)
+                if ( tmpCmd.NaviCmdType != NaviCmdType.Move)
                     continue;
-                if ( tmpCmd.GetOperand(0).OperandType != NaviCmdOperandType.Reg)
+                if ( tmpCmd.GetOperand(0).OperandType != NaviCmdOperandType.GPR)
                     continue;
                 // The block is recognised by a Set whose first operand is register 4092, followed
                 // by a Goto.
@@ -125,7 +125,7 @@ namespace QuareTor.Library.BD
                 // Gotoコマンドを探す
                 tmpCmd = m_naviCmdList[i + 1];
 
-                if (tmpCmd.NaviCmdType != NaviCmdType.Goto)
+                if (tmpCmd.NaviCmdType != NaviCmdType.GoTo)
                     continue;
 
                 LabelInf jumpLabelInf = null;
@@ -223,7 +223,7 @@ namespace QuareTor.Library.BD
             NaviCmd checkCmd = m_naviCmdList[cmdidx];
             NaviCmdType naviType = checkCmd.NaviCmdType;
 
-            if( NaviCmdType.Call <= naviType  && naviType <= NaviCmdType.Mov )
+            if( NaviCmdType.Call <= naviType  && naviType <= NaviCmdType.Move )
             {
                 return true;
             }

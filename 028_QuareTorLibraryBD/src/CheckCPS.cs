@@ -303,7 +303,7 @@ namespace QuareTor.Library.BD
 			//結果
 			PlayList ret = null;
 			//コマンドパラメータがPL指定かどうか(=0)
-			if( naviCmdInfo.operand1.OperandType == NaviCmdOperandType.NaviCmdOperandType_PLBDID )
+			if( naviCmdInfo.operand1.OperandType == NaviCmdOperandType.ImmediateValue )
 			{
 				ret = (PlayList)prjMng.GetPlayListByBDID( (int)naviCmdInfo.operand1.Val );
 			}

@@ -152,7 +152,7 @@ namespace QuareTor.Library.BD
 			SubPlayItem			subPlayItem = null;
 
 			// Main Path参照
-			if ( streamEntry.EntryType == StreamEntryType.InMux )
+			if ( streamEntry.EntryType == StreamEntryType.UsedByPlayItem )
 			{
 				if ( !playItem.HasClip )
 				{
@@ -162,7 +162,7 @@ namespace QuareTor.Library.BD
 				refPID = streamEntry.Type1Inf.ref_to_stream_PID_of_mainClip;
 			}
 				// Sub Path参照
-			else if ( streamEntry.EntryType == StreamEntryType.OutMux_SubPath )
+			else if ( streamEntry.EntryType == StreamEntryType.UsedBySubPath )
 			{
 					// 参照先 SubPath 取得
 				subPath	= (SubPath)playList.GetSubPathByIdx( (int)streamEntry.Type2Inf.ref_to_SubPath_id );
@@ -210,7 +210,7 @@ namespace QuareTor.Library.BD
 				refPID = streamEntry.Type2Inf.ref_to_stream_PID_of_subClip;
 			}
 				// InMux_SPIDNE 参照
-			else if ( streamEntry.EntryType == StreamEntryType.InMux_SPIDNE )
+			else if ( streamEntry.EntryType == StreamEntryType.UsedBySubPathInMux )
 			{
 					// 参照先 SubPath 取得
 				subPath	= (SubPath)playList.GetSubPathByIdx( (int)streamEntry.Type3Inf.ref_to_SubPath_id );
@@ -321,33 +321,33 @@ namespace QuareTor.Library.BD
 			switch ( clipStreamType )
 			{
 					// Video
-				case ClipStreamType.PrimaryVideoStream :
+				case ClipStreamType.Video :
 					streamType = StreamType.Video;
 					break;
 
 					// Audio
-				case ClipStreamType.PrimaryAudioStream :
-					streamType = StreamType.Audio;
+				case ClipStreamType.PrimaryAudio :
+					streamType = StreamType.PrimaryAudio;
 					break;
 
 					// PG, TextST
-				case ClipStreamType.PgTextSTStream :
-				case ClipStreamType.Subtitles :
-					streamType = StreamType.Pg;
+				case ClipStreamType.PG :
+				case ClipStreamType.TextST :
+					streamType = StreamType.PG_TextST;
 					break;
 
 					// IG
-				case ClipStreamType.InteractiveGraphicsStream :
-					streamType = StreamType.Ig;
+				case ClipStreamType.IG :
+					streamType = StreamType.IG;
 					break;
 
 					// Secondary Audio
-				case ClipStreamType.SecondaryAudioStream :
+				case ClipStreamType.SecondaryAudio :
 					streamType = StreamType.SecondaryAudio;
 					break;
 
 					// Secondary Video
-				case ClipStreamType.SecondaryVideoStream :
+				case ClipStreamType.SecondaryVideo :
 					streamType = StreamType.SecondaryVideo;
 					break;
 			}
@@ -366,22 +366,22 @@ namespace QuareTor.Library.BD
 
 			switch ( clipStreamType )
 			{
-				case ClipStreamType.PrimaryVideoStream :
-				case ClipStreamType.SecondaryVideoStream :
-					objectType = ObjectType.VideoAsset;
+				case ClipStreamType.Video :
+				case ClipStreamType.SecondaryVideo :
+					objectType = ObjectType.Video;
 					break;
-				case ClipStreamType.PrimaryAudioStream :
-				case ClipStreamType.SecondaryAudioStream :
-					objectType = ObjectType.AudioAsset;
+				case ClipStreamType.PrimaryAudio :
+				case ClipStreamType.SecondaryAudio :
+					objectType = ObjectType.Audio;
 					break;
-				case ClipStreamType.PgTextSTStream :
-					objectType = ObjectType.PGAsset;
+				case ClipStreamType.PG :
+					objectType = ObjectType.PG;
 					break;
-				case ClipStreamType.InteractiveGraphicsStream :
-					objectType = ObjectType.IGAsset;
+				case ClipStreamType.IG :
+					objectType = ObjectType.IG;
 					break;
-				case ClipStreamType.Subtitles :
-					objectType = ObjectType.TextSTAsset;
+				case ClipStreamType.TextST :
+					objectType = ObjectType.TextST;
 					break;
 			}
 			
@@ -408,7 +408,7 @@ namespace QuareTor.Library.BD
 
 			// One list is added for every stream type, even an empty one, so index i of the result
 			// always means ClipStreamType i.
-			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideoStream; streamType++ )
+			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideo; streamType++ )
 			{
 				ArrayList	indexList = new ArrayList();
 
@@ -426,7 +426,7 @@ namespace QuareTor.Library.BD
 						// clip stream indices.
 						if ( clipInfo.ID == stream.StreamParentClipID )
 						{
-							if ( StreamEntryType.InMux == stream.StreamEntry.EntryType )
+							if ( StreamEntryType.UsedByPlayItem == stream.StreamEntry.EntryType )
 							{
 								int		clipIdx = clipInfo.GetStreamIdx( stream.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip );
 								if ( -1 == clipIdx ) return null;
@@ -506,7 +506,7 @@ namespace QuareTor.Library.BD
 
 			PlayItemStreamInf		stream;
 
-			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideoStream; streamType++ )
+			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideo; streamType++ )
 			{
 				ArrayList	indexList = new ArrayList();
 
@@ -522,10 +522,10 @@ namespace QuareTor.Library.BD
 						// chosen clip are collected. InMux entries belong to the PlayItem.
 						if ( ( clipInfo.ID		  == stream.StreamParentClipID )
 							&& ( subPlayItem.ID	 == stream.ParentObjectID )
-							&& (StreamEntryType.InMux != stream.StreamEntry.EntryType) )
+							&& (StreamEntryType.UsedByPlayItem != stream.StreamEntry.EntryType) )
 						{
 							int		refClipIdx ;
-							if ( StreamEntryType.OutMux_SubPath == stream.StreamEntry.EntryType )
+							if ( StreamEntryType.UsedBySubPath == stream.StreamEntry.EntryType )
 							{
 								refClipIdx = clipInfo.GetStreamIdx( stream.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip );
 							}
@@ -572,7 +572,7 @@ namespace QuareTor.Library.BD
 
 			PlayItemStreamInf		stream;
 
-			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideoStream; streamType++ )
+			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideo; streamType++ )
 			{
 				ArrayList	indexList = new ArrayList();
 
@@ -585,7 +585,7 @@ namespace QuareTor.Library.BD
 						if ( stream == null ) return null;
 
 						if ( mainClipInfo.ID == stream.StreamParentClipID
-							&& StreamEntryType.InMux == stream.StreamEntry.EntryType )
+							&& StreamEntryType.UsedByPlayItem == stream.StreamEntry.EntryType )
 						{
 							int		clipIdx = mainClipInfo.GetStreamIdx( stream.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip );
 							if ( -1 == clipIdx ) return null;
@@ -629,7 +629,7 @@ namespace QuareTor.Library.BD
 
 			PlayItemStreamInf		stream;
 
-			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideoStream; streamType++ )
+			for ( int streamType = 0; streamType <= (int)ClipStreamType.SecondaryVideo; streamType++ )
 			{
 				ArrayList	indexList = new ArrayList();
 
@@ -643,10 +643,10 @@ namespace QuareTor.Library.BD
 
 						if ( clipInfo.ID == stream.StreamParentClipID
 							&& subPlayItem.ID == stream.ParentObjectID
-							&& StreamEntryType.InMux != stream.StreamEntry.EntryType )
+							&& StreamEntryType.UsedByPlayItem != stream.StreamEntry.EntryType )
 						{
 							int		refClipIdx = 0;
-							if ( StreamEntryType.OutMux_SubPath == stream.StreamEntry.EntryType )
+							if ( StreamEntryType.UsedBySubPath == stream.StreamEntry.EntryType )
 							{
 								refClipIdx = clipInfo.GetStreamIdx( stream.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip );
 							}
@@ -829,7 +829,7 @@ namespace QuareTor.Library.BD
 					// Time
 				videoTime = new ConvertTime( playItem.IN_time, playList.ConvFrameRate( video.FrameRateCode ) );
 			}
-			else if ( objectType == ObjectType.PlayListMark )
+			else if ( objectType == ObjectType.PlayListMarkData )
 			{
 				PlayList.PlayListMarkData	plMark = playList.GetPlayListMarkDataByIdx( index );
 				if ( plMark == null )
@@ -945,7 +945,7 @@ namespace QuareTor.Library.BD
 				// Secondary Video
 			if ( 1 <= clipInfo.SecondaryVideoStreamNum )
 			{
-				ClipStreamInfo	secondaryVideo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideoStream, 0 );
+				ClipStreamInfo	secondaryVideo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, 0 );
 				if ( secondaryVideo != null )
 				{
 					VideoType	secondaryVideoType = ((VideoAsset)secondaryVideo.StreamAsset).VideoType;
@@ -1038,16 +1038,16 @@ namespace QuareTor.Library.BD
 			switch ( subPathType )
 			{
 				case SubPathType.PrimaryAudioPresentationSubpath :
-					type = ClipStreamType.PrimaryAudioStream;
+					type = ClipStreamType.PrimaryAudio;
 					break;
 				case SubPathType.InteractiveGraphicsPresentationSubpath :
-					type = ClipStreamType.InteractiveGraphicsStream;
+					type = ClipStreamType.IG;
 					break;
 				case SubPathType.PGTextSTPresentationSubpath :
-					type = ClipStreamType.Subtitles;
+					type = ClipStreamType.TextST;
 					break;
 				case SubPathType.SyncSubPlayItem :
-					type = ClipStreamType.AllStream;
+					type = ClipStreamType.Else;
 					break;
 				default :
 					break;
@@ -1117,7 +1117,7 @@ namespace QuareTor.Library.BD
 				ClipStreamType	pathType = GetClipStreamTypeFromSubPathType( subPath.SubPathType );
 				// Sub paths whose type maps to another stream type are skipped. Sync sub paths
 				// (AllStream) are always searched.
-				if ( pathType != streamType && pathType != ClipStreamType.AllStream ) continue;
+				if ( pathType != streamType && pathType != ClipStreamType.Else ) continue;
 
 					// ストリーム種類を持っている場合
 					// SubPlayItemのチェック
@@ -1378,7 +1378,7 @@ namespace QuareTor.Library.BD
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
-						for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+						for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 						{
 							for ( int clipNo = 0; clipNo < streamInfoList[clipType].Count; clipNo ++ )
 							{
@@ -1387,7 +1387,7 @@ namespace QuareTor.Library.BD
 								// It is converted to the PTS clock only for comparison, and the
 								// winner's raw sum is restored below.
 								ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-								if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+								if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 								{
 									TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 									ConvertTime			time = new ConvertTime( mode );
@@ -1405,7 +1405,7 @@ namespace QuareTor.Library.BD
 						{
 							// The value returned for an audio winner is the unconverted offset
 							// plus duration. GetPresentationEndTime converts it again.
-							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 							{
 								longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 							}
@@ -1415,7 +1415,7 @@ namespace QuareTor.Library.BD
 
 					// Primary Audio のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudioStream, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 					if ( streamInfo != null )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1424,7 +1424,7 @@ namespace QuareTor.Library.BD
 
 					// IG のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.InteractiveGraphicsStream, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
 					if ( streamInfo != null )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1433,7 +1433,7 @@ namespace QuareTor.Library.BD
 
 					// TextST のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Subtitles, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
 					if ( null != streamInfo )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1444,13 +1444,13 @@ namespace QuareTor.Library.BD
 					streamInfoList = clipInfo.GetClipStreamInfList();
 					// Starting at type 1 leaves primary video out of the longest search for this
 					// application type.
-					for ( int clipType = 1; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+					for ( int clipType = 1; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 					{
 						for ( int clipNo = 0; clipNo < streamInfoList[clipType].Count; clipNo ++ )
 						{
 							longestStreamInfo = (ClipStreamInfo)streamInfoList[clipType][clipNo];
 							ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-							if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+							if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 							{
 								TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 								ConvertTime			time = new ConvertTime( mode );
@@ -1466,7 +1466,7 @@ namespace QuareTor.Library.BD
 					}
 					if ( streamInfo != null )
 					{
-						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 						{
 							longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 						}
@@ -1475,13 +1475,13 @@ namespace QuareTor.Library.BD
 					// クリップがない
 				case ClipInfo.ApplicationTypes.Undefined :
 					streamInfoList = clipInfo.GetClipStreamInfList();
-					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 					{
 						for ( int clipNo = 0; clipNo < streamInfoList[clipType].Count; clipNo ++ )
 						{
 							longestStreamInfo = (ClipStreamInfo)streamInfoList[clipType][clipNo];
 							ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-							if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+							if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 							{
 								TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 								ConvertTime			time = new ConvertTime( mode );
@@ -1497,7 +1497,7 @@ namespace QuareTor.Library.BD
 					}
 					if ( streamInfo != null )
 					{
-						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 						{
 							longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 						}
@@ -1533,7 +1533,7 @@ namespace QuareTor.Library.BD
 			ulong						duration = GetClipTimeCore( clipAsset, out streamInfo );
 			if ( streamInfo != null )
 			{
-				if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+				if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 				{
 					ConvertTime			time = new ConvertTime( ConvFrameRate( ((AudioAsset)streamInfo.StreamAsset).FrameRate ) );
 					time.PTS = duration;
@@ -1683,7 +1683,7 @@ namespace QuareTor.Library.BD
 				// Audio-led durations are converted with the video frame rate: the clip's own
 				// video for main path clips, or the sync PlayItem clip's video for sub path clips.
 				// Without a video the value is kept as it is.
-				if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+				if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 				{
 					VideoAsset	video = null;
 					if ( !isSubPathClip )
@@ -1907,7 +1907,7 @@ namespace QuareTor.Library.BD
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
-						for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+						for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 						{
 							// selIdxListList must hold one list per stream type up to secondary
 							// video, in ClipStreamType order, as the GetUsedStreamList methods
@@ -1925,7 +1925,7 @@ namespace QuareTor.Library.BD
 								}
 								longestStreamInfo = (ClipStreamInfo)streamInfoList[clipType][clipIdx];
 								ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-								if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+								if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 								{
 									TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 									ConvertTime			time = new ConvertTime( mode );
@@ -1941,7 +1941,7 @@ namespace QuareTor.Library.BD
 						}
 						if ( streamInfo != null )
 						{
-							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 							{
 								longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 							}
@@ -1951,7 +1951,7 @@ namespace QuareTor.Library.BD
 
 					// Primary Audio のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudioStream, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 					if ( streamInfo != null )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1960,7 +1960,7 @@ namespace QuareTor.Library.BD
 
 					// IG のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.InteractiveGraphicsStream, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
 					if ( streamInfo != null )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1969,7 +1969,7 @@ namespace QuareTor.Library.BD
 
 					// TextST のクリップ
 				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
-					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Subtitles, 0 );
+					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
 					if ( null != streamInfo )
 					{
 						longestDuration = streamInfo.TimeInf.Duration;
@@ -1980,7 +1980,7 @@ namespace QuareTor.Library.BD
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
-						for ( int clipType = 1; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+						for ( int clipType = 1; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 						{
 							ArrayList		idxList = (ArrayList)selIdxListList[clipType];
 							for ( int listIdx = 0; listIdx < idxList.Count; listIdx ++ )
@@ -1992,7 +1992,7 @@ namespace QuareTor.Library.BD
 								}
 								longestStreamInfo = (ClipStreamInfo)streamInfoList[clipType][clipIdx];
 								ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-								if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+								if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 								{
 									TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 									ConvertTime			time = new ConvertTime( mode );
@@ -2008,7 +2008,7 @@ namespace QuareTor.Library.BD
 						}
 						if ( streamInfo != null )
 						{
-							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+							if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 							{
 								longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 							}
@@ -2018,7 +2018,7 @@ namespace QuareTor.Library.BD
 					// クリップがない
 				case ClipInfo.ApplicationTypes.Undefined :
 					streamInfoList = clipInfo.GetClipStreamInfList();
-					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideoStream; clipType ++ )
+					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 					{
 						ArrayList		idxList = (ArrayList)selIdxListList[clipType];
 						for ( int listIdx = 0; listIdx < idxList.Count; listIdx ++ )
@@ -2030,7 +2030,7 @@ namespace QuareTor.Library.BD
 							}
 							longestStreamInfo = (ClipStreamInfo)streamInfoList[clipType][clipIdx];
 							ulong				temp = longestStreamInfo.TimeInf.OffsetFromVideo + longestStreamInfo.TimeInf.Duration;
-							if ( clipType == (int)ClipStreamType.PrimaryAudioStream || clipType == (int)ClipStreamType.SecondaryAudioStream )
+							if ( clipType == (int)ClipStreamType.PrimaryAudio || clipType == (int)ClipStreamType.SecondaryAudio )
 							{
 								TCFrameMode			mode = ConvFrameRate( ((AudioAsset)longestStreamInfo.StreamAsset).FrameRate );
 								ConvertTime			time = new ConvertTime( mode );
@@ -2046,7 +2046,7 @@ namespace QuareTor.Library.BD
 					}
 					if ( streamInfo != null )
 					{
-						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudioStream || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudioStream )
+						if ( streamInfo.ClipStreamType == ClipStreamType.PrimaryAudio || streamInfo.ClipStreamType == ClipStreamType.SecondaryAudio )
 						{
 							longestDuration = streamInfo.TimeInf.OffsetFromVideo + streamInfo.TimeInf.Duration;
 						}
@@ -2088,27 +2088,27 @@ namespace QuareTor.Library.BD
 			switch ( streamInfo.ClipStreamType )
 			{
 					// Video
-				case ClipStreamType.PrimaryVideoStream :
+				case ClipStreamType.Video :
 					// フォールスルー
-				case ClipStreamType.SecondaryVideoStream :
+				case ClipStreamType.SecondaryVideo :
 					mode = VideoFrameRateToTCFrameMode( ((VideoAsset)streamInfo.StreamAsset).FrameRateCode );
 					break;
 					// オーディオ
-				case ClipStreamType.PrimaryAudioStream :
+				case ClipStreamType.PrimaryAudio :
 					//フォールスルー
-				case ClipStreamType.SecondaryAudioStream :
+				case ClipStreamType.SecondaryAudio :
 					mode = VideoFrameRateToTCFrameMode( ((AudioAsset)streamInfo.StreamAsset).FrameRate );
 					break;
 					// PGストリーム
-				case ClipStreamType.PgTextSTStream :
+				case ClipStreamType.PG :
 					mode = VideoFrameRateToTCFrameMode( ((PGAsset)streamInfo.StreamAsset).FrameRate );
 					break;
 					// IGストリーム
-				case ClipStreamType.InteractiveGraphicsStream :
+				case ClipStreamType.IG :
 					mode = VideoFrameRateToTCFrameMode( ((IGAsset)streamInfo.StreamAsset).FrameRate );
 					break;
 					// Subtitle
-				case ClipStreamType.Subtitles :
+				case ClipStreamType.TextST :
 					mode = VideoFrameRateToTCFrameMode( ((TextSTAsset)streamInfo.StreamAsset).FrameRate );
 					break;
 			}
@@ -2206,7 +2206,7 @@ namespace QuareTor.Library.BD
 						}
 					}
 				}
-				else if ( CodingType.TextSubtitiles == asset.CodingType )
+				else if ( CodingType.TextSubtitle == asset.CodingType )
 				{
 						// フォントのチェック
 					TextSTFontList		fontList = new TextSTFontList( m_projectMng );
@@ -2292,11 +2292,11 @@ namespace QuareTor.Library.BD
 				IAssetObject	asset = streamObjList[i] as IAssetObject;
 				switch( asset.ObjectType )
 				{
-					case ObjectType.VideoAsset:
-					case ObjectType.AudioAsset:
-					case ObjectType.IGAsset:
-					case ObjectType.PGAsset:
-					case ObjectType.TextSTAsset:
+					case ObjectType.Video:
+					case ObjectType.Audio:
+					case ObjectType.IG:
+					case ObjectType.PG:
+					case ObjectType.TextST:
 						{
 							// Only stream asset types get the flag. The clip and its TS flag are
 							// set afterwards.
@@ -2373,26 +2373,26 @@ namespace QuareTor.Library.BD
 				{
 					switch ( ( (IAssetObject)esAssetList[esAssetIdx] ).ObjectType )
 					{
-						case ObjectType.VideoAsset :
+						case ObjectType.Video :
 							if ( ( (VideoAsset)esAssetList[esAssetIdx] ).UpdateFlag )
 							{
 								return true;
 							}
 							break;
-						case ObjectType.AudioAsset :
+						case ObjectType.Audio :
 							if ( ( (AudioAsset)esAssetList[esAssetIdx] ).UpdateFlag )
 							{
 								return true;
 							}
 							break;
-						case ObjectType.IGAsset :
-						case ObjectType.PGAsset :
+						case ObjectType.IG :
+						case ObjectType.PG :
 							if ( ( (GraphBaseAsset)esAssetList[esAssetIdx] ).UpdateFlag )
 							{
 								return true;
 							}
 							break;
-						case ObjectType.TextSTAsset :
+						case ObjectType.TextST :
 							if ( ( (TextSTAsset)esAssetList[esAssetIdx] ).UpdateFlag )
 							{
 								return true;
@@ -2421,7 +2421,7 @@ namespace QuareTor.Library.BD
 			for ( int esAssetIdx = 0; esAssetIdx < esAssetList.Count; esAssetIdx ++ )
 			{
 				AbstractAsset		asset = (AbstractAsset)esAssetList[esAssetIdx];
-				if ( asset.CodingType == CodingType.TextSubtitiles )
+				if ( asset.CodingType == CodingType.TextSubtitle )
 				{
 					TextSTFontList		fontList = new TextSTFontList( m_projectMng );
 					fontList.MakeFontList( (TextSTAsset)asset );
@@ -2525,7 +2525,7 @@ namespace QuareTor.Library.BD
 		public UInt64 GetPresentationStartPTS()
 		{
 			ClipStreamInfo streamInfo = m_clipInfoObject.GetClipStreamInfo(
-														ClipStreamType.PrimaryVideoStream, 0 );
+														ClipStreamType.Video, 0 );
 			if ( streamInfo == null ) throw new Exception();
 
 			return streamInfo.TimeInf.StartTime + streamInfo.TimeInf.Offset;
@@ -2538,7 +2538,7 @@ namespace QuareTor.Library.BD
 		public UInt64 GetPresentationEndPTS()
 		{
 			ClipStreamInfo streamInfo = m_clipInfoObject.GetClipStreamInfo(
-														ClipStreamType.PrimaryVideoStream, 0 );
+														ClipStreamType.Video, 0 );
 			if ( streamInfo == null ) throw new Exception();
 
 			return streamInfo.TimeInf.StartTime + streamInfo.TimeInf.Offset 
@@ -2563,7 +2563,7 @@ namespace QuareTor.Library.BD
 					|| ClipInfo.ApplicationTypes.BDROM_Main_TS == applicationType )
 				{
 					ClipStreamInfo clipStreamInfo = m_clipInfoObject.GetClipStreamInfo( 
-						ClipStreamType.PrimaryVideoStream, 0 );
+						ClipStreamType.Video, 0 );
 					
 					if ( clipStreamInfo != null )
 					{
@@ -2594,7 +2594,7 @@ namespace QuareTor.Library.BD
 			ArrayList[]	streamInfoList = m_clipInfoObject.GetClipStreamInfList();
 
 				// アセットオブジェクト取得
-			for( int streamInfoType = 0; streamInfoType <= (int)ClipStreamType.SecondaryVideoStream; streamInfoType ++ )
+			for( int streamInfoType = 0; streamInfoType <= (int)ClipStreamType.SecondaryVideo; streamInfoType ++ )
 			{
 				for( int streamInfoCount = 0; streamInfoCount < streamInfoList[streamInfoType].Count; streamInfoCount ++ )
 				{
@@ -2620,13 +2620,13 @@ namespace QuareTor.Library.BD
 			switch ( streamType )
 			{
 					// Primary Video
-				case ClipStreamType.PrimaryVideoStream :
+				case ClipStreamType.Video :
 					// Primary video can be registered only from a PlayItem.
 					if ( ObjectType.PlayItem == entryType ) isValid = true;
 					break;
 
 					// Primary Audio
-				case ClipStreamType.PrimaryAudioStream :
+				case ClipStreamType.PrimaryAudio :
 					if ( ObjectType.PlayItem == entryType )
 					{
 						isValid = true;
@@ -2646,7 +2646,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// PG
-				case ClipStreamType.PgTextSTStream :
+				case ClipStreamType.PG :
 					if ( ObjectType.PlayItem == entryType )
 					{
 						isValid = true;
@@ -2663,7 +2663,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// IG
-				case ClipStreamType.InteractiveGraphicsStream :
+				case ClipStreamType.IG :
 					if ( ObjectType.PlayItem == entryType )
 					{
 						isValid = true;
@@ -2683,7 +2683,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// Subtitles
-				case ClipStreamType.Subtitles :
+				case ClipStreamType.TextST :
 					// TextST subtitles are valid only from a SubPlayItem on a PG/TextST sub path.
 					if ( ObjectType.SubPlayItem == entryType
 						&& SubPathType.PGTextSTPresentationSubpath == subPathType )
@@ -2693,8 +2693,8 @@ namespace QuareTor.Library.BD
 					break;
 
 					// Secondary Audio, Secondary Video
-				case ClipStreamType.SecondaryAudioStream :
-				case ClipStreamType.SecondaryVideoStream :
+				case ClipStreamType.SecondaryAudio :
+				case ClipStreamType.SecondaryVideo :
 					if ( ObjectType.SubPlayItem == entryType )
 					{
 						if ( subPathType == SubPathType.SyncSubPlayItem
@@ -2730,7 +2730,7 @@ namespace QuareTor.Library.BD
 			if ( streamObj != null )
 			{
 				// In-mux streams belong to the PlayItem itself, so null is returned for them.
-				if ( streamObj.StreamEntry.EntryType != StreamEntryType.InMux )
+				if ( streamObj.StreamEntry.EntryType != StreamEntryType.UsedByPlayItem )
 				{
 					subPlayItem = (SubPlayItem)pmng.GetSubPlayItem( streamObj.ParentObjectID );
 				}
@@ -2777,7 +2777,7 @@ namespace QuareTor.Library.BD
 
 				// Only secondary video entries carried in the main clip (InMux_SPIDNE) are
 				// compared across angles.
-				if ( secVideo.StreamEntry.EntryType == StreamEntryType.InMux_SPIDNE )
+				if ( secVideo.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux )
 				{
 						// 参照先 Stream Index 取得
 					int		refIdx = clipInfo.GetStreamIdx( secVideo.StreamEntryType_PID );
@@ -2795,7 +2795,7 @@ namespace QuareTor.Library.BD
 				int					streamIdx = (int)streamIdxList[liIdx];
 
 					// main
-				ClipStreamInfo		mainCsInf = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideoStream, streamIdx );
+				ClipStreamInfo		mainCsInf = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, streamIdx );
 				if ( mainCsInf == null ) return differntVideo;
 
 				for ( int angleIdx = 0; angleIdx < playItem.Number_of_angles; angleIdx++ )
@@ -2806,7 +2806,7 @@ namespace QuareTor.Library.BD
 					ClipInfo	angleClipInfo = (ClipInfo)pmng.GetClipInfo( angle.ClipInfoID );
 					if ( angleClipInfo == null ) return differntVideo;
 
-					ClipStreamInfo		angleCsInf = angleClipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideoStream, streamIdx );
+					ClipStreamInfo		angleCsInf = angleClipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, streamIdx );
 					if ( angleCsInf == null ) return differntVideo;
 
 						// main と angle の中身が違うなら差異あり
@@ -3162,17 +3162,17 @@ namespace QuareTor.Library.BD
 
 			switch( asset.ObjectType )
 			{
-				case ObjectType.VideoAsset:
+				case ObjectType.Video:
 					duration = ( (VideoAsset)asset ).Duration;
 					break;
-				case ObjectType.AudioAsset:
+				case ObjectType.Audio:
 					duration = ( (AudioAsset)asset ).duration;
 					break;
-				case ObjectType.PGAsset:
+				case ObjectType.PG:
 					// PG duration is its end minus its start. No minimum length is applied.
 					duration = ( (PGAsset)asset ).EndTime - ( (PGAsset)asset ).StartTime;
 					break;
-				case ObjectType.IGAsset:
+				case ObjectType.IG:
 				{
 					ulong	startTime = 0, endTime = 0;
 					GetIGStartEndTime( (IGAsset)asset, ref startTime, ref endTime );
@@ -3186,7 +3186,7 @@ namespace QuareTor.Library.BD
 					duration = endTime - startTime;
 				}
 					break;
-				case ObjectType.TextSTAsset:
+				case ObjectType.TextST:
 				{
 					ulong	startTime = 0, endTime = 0;
 					GetTextSTStartEndTime( (TextSTAsset)asset, ref startTime, ref endTime );
@@ -3450,8 +3450,8 @@ namespace QuareTor.Library.BD
 			PlayItem		nextPlayItem = GetNextPlayItem( playItem, playList );
 			// Seamless checks run only when this item joins its previous item, or the next item
 			// joins this one, with a condition other than non-seamless.
-			if (	( null != prevPlayItem && playItem.Connection_condition != ConnectionCondition.NonSeamless )
-				||	( null != nextPlayItem && nextPlayItem.Connection_condition != ConnectionCondition.NonSeamless ) )
+			if (	( null != prevPlayItem && playItem.Connection_condition != ConnectionCondition.NotSeamless )
+				||	( null != nextPlayItem && nextPlayItem.Connection_condition != ConnectionCondition.NotSeamless ) )
 			{
 					// outtimeとintimeの変更
 				PlayItem	buffer = (PlayItem)pmg.GetPlayItem( playItem.ID );
@@ -3460,12 +3460,12 @@ namespace QuareTor.Library.BD
 					buffer.IN_time = inTime;
 					buffer.OUT_time = outTime;
 
-					if ( null != prevPlayItem && playItem.Connection_condition != ConnectionCondition.NonSeamless )
+					if ( null != prevPlayItem && playItem.Connection_condition != ConnectionCondition.NotSeamless )
 					{
 						CheckSeamlessPI( buffer, prevPlayItem, playList, pmg, ref retList );
 					}
 
-					if ( null != nextPlayItem && nextPlayItem.Connection_condition != ConnectionCondition.NonSeamless )
+					if ( null != nextPlayItem && nextPlayItem.Connection_condition != ConnectionCondition.NotSeamless )
 					{
 						CheckSeamlessPrePI( buffer, nextPlayItem, playList, pmg, ref retList );
 					}
@@ -3696,7 +3696,7 @@ namespace QuareTor.Library.BD
 					retList.Add( result );
 				}
 
-				if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NonSeamless)
+				if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NotSeamless)
 				{
 					CheckSeamlessSPI(tempSubPlayItem, prevSubPlayItem, playList, pmg, ref retList);
 				}
@@ -3730,7 +3730,7 @@ namespace QuareTor.Library.BD
 					retList.Add( result );
 				}
 
-				if (curSubPlayItem.Sp_Connection_Condition != SpConnectionCondition.NonSeamless)
+				if (curSubPlayItem.Sp_Connection_Condition != SpConnectionCondition.NotSeamless)
 				{
 					CheckSeamlessSPI(curSubPlayItem, tempSubPlayItem, playList, pmg, ref retList);
 				}
@@ -4233,7 +4233,7 @@ namespace QuareTor.Library.BD
 		{
 			// Plain seamless joins require IN at the clip's first picture, and on every angle for
 			// multi-angle items.
-			if ( playItem.Connection_condition == ConnectionCondition.SeamlessConnection )
+			if ( playItem.Connection_condition == ConnectionCondition.Seamless )
 			{
 					//InTimeが最初の画にあるかどうかチェック。
 				if ( !IsStartTimeInClipVideo( playItem, pmg ) )
@@ -4247,7 +4247,7 @@ namespace QuareTor.Library.BD
 					retList.Add( SetInOutResult.Warning_ConnectionPIOfMaltiAngleInTimeIsAllVideoStartTime );
 				}
 			}
-			else if ( playItem.Connection_condition == ConnectionCondition.SeamlessConnectionMultiAngle )
+			else if ( playItem.Connection_condition == ConnectionCondition.SeamlessConcatenated )
 			{
 					//MultiAngleチェック。
 				if ( prevPlayItem.Is_multi_angle || playItem.Is_multi_angle )
@@ -4289,7 +4289,7 @@ namespace QuareTor.Library.BD
 		/// <param name="retList">返されるリスト。</param>
 		private static void CheckSeamlessPrePI( PlayItem playItem, PlayItem nextPlayItem, PlayList playList, ProjectMng pmg, ref ArrayList retList )
 		{
-			if ( nextPlayItem.Connection_condition == ConnectionCondition.SeamlessConnection )
+			if ( nextPlayItem.Connection_condition == ConnectionCondition.Seamless )
 			{
 					//OutTimeが最終の画にあるかどうかチェック。
 				if ( !IsEndTimeInClipVideo( playItem, pmg ) )
@@ -4303,7 +4303,7 @@ namespace QuareTor.Library.BD
 					retList.Add( SetInOutResult.Warning_PrePIOfMaltiAngleInTimeIsAllVideoEnfTime );
 				}
 			}
-			else if ( nextPlayItem.Connection_condition == ConnectionCondition.SeamlessConnectionMultiAngle )
+			else if ( nextPlayItem.Connection_condition == ConnectionCondition.SeamlessConcatenated )
 			{
 					// MultiAngleのチェック。
 				if ( playItem.Is_multi_angle || nextPlayItem.Is_multi_angle )
@@ -4393,7 +4393,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 						// SPIの同期PIがSeamlessConnectionの場合、Sync_start_PTSをチェック
-					if ( parentPlayItem.Connection_condition == ConnectionCondition.SeamlessConnection )
+					if ( parentPlayItem.Connection_condition == ConnectionCondition.Seamless )
 					{
 						if ( subPlayItem.Sync_start_PTS_of_PlayItem != 0 )
 						{
@@ -4441,13 +4441,13 @@ namespace QuareTor.Library.BD
 				// secondary video, primary audio, secondary audio, PG, IG, TextST.
 				if ( clip.VideoStreamNum > 0 )
 				{
-					csInf = clip.GetClipStreamInfo( ClipStreamType.PrimaryVideoStream, 0 );
+					csInf = clip.GetClipStreamInfo( ClipStreamType.Video, 0 );
 				}
 				if ( null == csInf && clip.SecondaryVideoStreamNum > 0 )
 				{
 					for ( int clipCounter = 0; clipCounter < clip.SecondaryVideoStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.SecondaryVideoStream, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.SecondaryVideo, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4458,7 +4458,7 @@ namespace QuareTor.Library.BD
 				{
 					for ( int clipCounter = 0; clipCounter < clip.PrimaryAudioStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.PrimaryAudioStream, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.PrimaryAudio, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4469,7 +4469,7 @@ namespace QuareTor.Library.BD
 				{
 					for ( int clipCounter = 0; clipCounter < clip.SecondaryAudioStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.SecondaryAudioStream, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.SecondaryAudio, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4480,7 +4480,7 @@ namespace QuareTor.Library.BD
 				{
 					for ( int clipCounter = 0; clipCounter < clip.PGStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.PgTextSTStream, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.PG, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4491,7 +4491,7 @@ namespace QuareTor.Library.BD
 				{
 					for ( int clipCounter = 0; clipCounter < clip.IGStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.InteractiveGraphicsStream, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.IG, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4502,7 +4502,7 @@ namespace QuareTor.Library.BD
 				{
 					for ( int clipCounter = 0; clipCounter < clip.TextSTStreamNum; clipCounter ++ )
 					{
-						csInf = clip.GetClipStreamInfo( ClipStreamType.Subtitles, clipCounter );
+						csInf = clip.GetClipStreamInfo( ClipStreamType.TextST, clipCounter );
 						if ( null != csInf )
 						{
 							break;
@@ -4534,7 +4534,7 @@ namespace QuareTor.Library.BD
 				return appResult;
 			}
 
-			if ( playItem.Connection_condition != ConnectionCondition.NonSeamless )
+			if ( playItem.Connection_condition != ConnectionCondition.NotSeamless )
 			{
 				uint		maxTime = 135000;
 					//次ののアイテムの情報が存在しない場合、メソッドを抜ける。
@@ -4579,7 +4579,7 @@ namespace QuareTor.Library.BD
 				return appResult;
 			}
 
-			if ( subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NonSeamless )
+			if ( subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NotSeamless )
 			{
 				uint		maxTime = 135000;
 					//次ののアイテムの情報が存在しない場合、メソッドを抜ける。
@@ -4640,9 +4640,9 @@ namespace QuareTor.Library.BD
 				// Within one sync PlayItem, a join with no gap must use Seamless2, and a join with
 				// a gap must not use it. Either mismatch fails.
 				if ( ( ( prevEnd == subPlayItem.Sync_start_PTS_of_PlayItem ) 
-					&& ( subPlayItem.Sp_Connection_Condition != SpConnectionCondition.Seamless2 ) )
+					&& ( subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SeamlessConcatenated ) )
 					|| ( ( prevEnd != subPlayItem.Sync_start_PTS_of_PlayItem )
-					&& ( subPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless2 ) ) )
+					&& ( subPlayItem.Sp_Connection_Condition == SpConnectionCondition.SeamlessConcatenated ) ) )
 				{
 					appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemHasNoTimeGapIsNotNonSeamless;
 				}
@@ -4660,7 +4660,7 @@ namespace QuareTor.Library.BD
 		public static AuthAppResult CheckConnectionMultiAngleStructure( PlayItem playItem, PlayItem prevPlayItem, PlayList playList )
 		{
 			AuthAppResult		appResult = new AuthAppResult(AuthAppResultCode.Success);
-			if ( playItem.Connection_condition == ConnectionCondition.SeamlessConnectionMultiAngle )
+			if ( playItem.Connection_condition == ConnectionCondition.SeamlessConcatenated )
 			{
 					// 前のプレイアイテムか自身がマルチアングルかのチェック。
 				if ( prevPlayItem.Is_multi_angle || playItem.Is_multi_angle )
@@ -4701,22 +4701,22 @@ namespace QuareTor.Library.BD
 			// seamless to Seamless2. Conditions not listed pass.
 			switch ( playItem.Connection_condition )
 			{
-				case ConnectionCondition.NonSeamless :
-					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NonSeamless)
+				case ConnectionCondition.NotSeamless :
+					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NotSeamless)
 					{
 						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPINotSeamlessInTimeIsNotClipStartTime;
 						return appResult;
 					}
 					break;
-				case ConnectionCondition.SeamlessConnection :
+				case ConnectionCondition.Seamless :
 					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.Seamless)
 					{
 						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPISeamlessConnectionInTimeIsNotClipStartTime;
 						return appResult;
 					}
 					break;
-				case ConnectionCondition.SeamlessConnectionMultiAngle :
-					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.Seamless2)
+				case ConnectionCondition.SeamlessConcatenated :
+					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SeamlessConcatenated)
 					{
 						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPISeamlessConnectionMultiAngleInTimeIsNotAllVideoStartTime;
 						return appResult;
@@ -4741,7 +4741,7 @@ namespace QuareTor.Library.BD
 		{
 			AuthAppResult		appResult = new AuthAppResult(AuthAppResultCode.Success);
 
-			if (playItem.Connection_condition == ConnectionCondition.NonSeamless)
+			if (playItem.Connection_condition == ConnectionCondition.NotSeamless)
 			{
 				return appResult;
 			}

@@ -34,7 +34,7 @@ namespace QuareTor.Library.BD
 
             switch ( srcCmdType )
             {
-                case NaviCmdType.Goto:
+                case NaviCmdType.GoTo:
                 {
                     return Check_GoToCmd(srcCmd, naviCmdList);
                 }
@@ -56,8 +56,8 @@ namespace QuareTor.Library.BD
         private ReturnCode Check_GoToCmd(NaviCmd naviCmd, NaviCmdList naviCmdList)
         {
             // オペランドは一つしか無い前提で
-            if ( naviCmd.NaviCmdType == NaviCmdType.Goto 
-                && naviCmd.GetOperand(0).OperandType == NaviCmdOperandType.imm)
+            if ( naviCmd.NaviCmdType == NaviCmdType.GoTo 
+                && naviCmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue)
             {
                 // uint.MaxValue is treated as an unset jump target and reported as a missing label
                 // without a lookup.

@@ -145,7 +145,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		public static AuthAppResult AdjustClipPresentationTime(ClipInfo clipInfo)
 		{
-			return	AdjustClipPresentationTime(clipInfo, ClipStreamType.NoData);
+			return	AdjustClipPresentationTime(clipInfo, ClipStreamType.Unknown);
 		}
 
 
@@ -228,9 +228,9 @@ namespace QuareTor.Library.BD
 
 				#region AudioOnly, FullScreenMenu
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					if(ClipStreamType.Audio != withoutStreamType )
+					if(ClipStreamType.PrimaryAudio != withoutStreamType )
 					{
-						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.Audio, 0);
+						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 						AudioAsset			objAudioAsset		= (AudioAsset)objClipStreamInfo.StreamAsset;
 
 						// The MUIVESInfo is disposed on every exit path of this block, including
@@ -272,13 +272,13 @@ namespace QuareTor.Library.BD
 					break;
 
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					if(ClipStreamType.InteractiveGraphics != withoutStreamType )
+					if(ClipStreamType.IG != withoutStreamType )
 					{
 						// A full screen menu always starts at 0 and lasts exactly one video frame
 						// grid of its IG frame rate.
 						PresentationStartTime	= 0;
 
-						objClipStreamInfo		= clipInfo.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+						objClipStreamInfo		= clipInfo.GetClipStreamInfo(ClipStreamType.IG, 0);
 
 						IGAsset				objIGAsset				= (IGAsset)objClipStreamInfo.StreamAsset;
 						pts					= GetOneVideoFrameGridSTC(objIGAsset);
@@ -317,7 +317,7 @@ namespace QuareTor.Library.BD
 						offsetfromSec		= 0;
 
 						// Audio
-						if( (ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ) || ( ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType ) )
+						if( (ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ) || ( ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType ) )
 						{
 							AudioAsset		objAudioAsset			= (AudioAsset)objClipStreamInfo.StreamAsset;
 
@@ -406,7 +406,7 @@ namespace QuareTor.Library.BD
 
 			// The main range is computed first. The slideshow step below shifts it further but
 			// never recomputes it.
-			result = AdjustClipPresentationTime(clipInfo, ClipStreamType.Subtitle);
+			result = AdjustClipPresentationTime(clipInfo, ClipStreamType.PG);
 			if(!result.IsResultSuccess) return result;
 
 			if(clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow)
@@ -1412,7 +1412,7 @@ namespace QuareTor.Library.BD
 
 		private static ClipStreamInfo GetLastPresentationPTS(ClipInfo clipInfo, out UInt64 duration)
 		{
-			return GetLastPresentationPTS(clipInfo, out duration, ClipStreamType.NoData);
+			return GetLastPresentationPTS(clipInfo, out duration, ClipStreamType.Unknown);
 		}
 
 
@@ -1435,13 +1435,13 @@ namespace QuareTor.Library.BD
 			{
 				duration			= pts;
 			}
-			else if( ClipStreamType.Subtitle == lastClipStreamInfo.ClipStreamType ||
-					ClipStreamType.InteractiveGraphics == lastClipStreamInfo.ClipStreamType )
+			else if( ClipStreamType.PG == lastClipStreamInfo.ClipStreamType ||
+					ClipStreamType.IG == lastClipStreamInfo.ClipStreamType )
 			{
 				duration			= pts;
 			}
-			else if( ClipStreamType.Audio == lastClipStreamInfo.ClipStreamType ||
-					ClipStreamType.SESAudio == lastClipStreamInfo.ClipStreamType )
+			else if( ClipStreamType.PrimaryAudio == lastClipStreamInfo.ClipStreamType ||
+					ClipStreamType.SecondaryAudio == lastClipStreamInfo.ClipStreamType )
 			{
 				AudioAsset			audioAsset			= (AudioAsset)lastClipStreamInfo.StreamAsset;
 				MUIVESInfo			docMUIInfo			= new MUIVESInfo(audioAsset.FilePath);
@@ -1462,7 +1462,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetLastPresentationFrameRate(ClipInfo clip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipStreamInfo		objClipStreamInfo		= null;
 
 			switch(clip.ApplicationType)
@@ -1477,13 +1477,13 @@ namespace QuareTor.Library.BD
 					UInt64				pts;
 					objClipStreamInfo	= GetLastPresentationPTS(clip, out pts);
 
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1494,11 +1494,11 @@ namespace QuareTor.Library.BD
 					}
 					break;
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.Audio, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.TextST:
@@ -1541,13 +1541,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								 ((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( pgAsset );
@@ -1598,13 +1598,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( pgAsset );
@@ -1634,7 +1634,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetUsedStreamLastPresentationFrameRate(PlayItem playItem, ClipInfo clip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipStreamInfo		objClipStreamInfo		= null;
 
 			switch(clip.ApplicationType)
@@ -1648,13 +1648,13 @@ namespace QuareTor.Library.BD
 				case ClipInfo.ApplicationTypes.Slideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playItem, clip);
 
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1679,7 +1679,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetUsedStreamLastPresentationFrameRate(PlayList playList, SubPlayItem subPlayItem, int clipIdx, SortedList listClip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipInfo			clip = null;
 
 			if(clipIdx == 0)
@@ -1704,13 +1704,13 @@ namespace QuareTor.Library.BD
 				case ClipInfo.ApplicationTypes.Slideshow:
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playList, subPlayItem, clipIdx, listClip);
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1722,11 +1722,11 @@ namespace QuareTor.Library.BD
 					break;
 
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.Audio, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.TextST:
@@ -2001,7 +2001,7 @@ namespace QuareTor.Library.BD
 
 		public static ClipStreamInfo GetLastPresentationUnitES(ClipInfo clipInfo, out UInt64 pts)
 		{
-            return GetLastPresentationUnitES(clipInfo, out pts, ClipStreamType.NoData);
+            return GetLastPresentationUnitES(clipInfo, out pts, ClipStreamType.Unknown);
 		}
 
 		/// <summary>
@@ -2031,13 +2031,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( (PGAsset)tmpStreamInfo.StreamAsset );
@@ -2236,8 +2236,8 @@ namespace QuareTor.Library.BD
 		private static UInt32 ConvertToBaseFrameRateSTCofPlayItem(UInt32 srcStcVal, PlayItem playItem, SortedList listClip)
 		{
 			UInt32			retSTC			= srcStcVal;
-			VideoFrameRate	frameRate		= VideoFrameRate.Reserved;
-			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Reserved;
+			VideoFrameRate	frameRate		= VideoFrameRate.Rate_Reserved_0;
+			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Rate_Reserved_0;
 
 			ClipInfo		clip			= (ClipInfo)listClip[playItem.ClipInfoID];
 			if(ClipInfo.ApplicationTypes.Movie != clip.ApplicationType)
@@ -2260,8 +2260,8 @@ namespace QuareTor.Library.BD
 			UInt32 srcStcVal, SortedList listClip, PlayList playList, SubPlayItem subPlayItem)
 		{
 			UInt32			retSTC			= srcStcVal;
-			VideoFrameRate	frameRate		= VideoFrameRate.Reserved;
-			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Reserved;
+			VideoFrameRate	frameRate		= VideoFrameRate.Rate_Reserved_0;
+			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Rate_Reserved_0;
 
 			PlayItem		objSyncPlayItem		= playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			ClipInfo		objSyncClip			= (ClipInfo)listClip[objSyncPlayItem.ClipInfoID];
@@ -2419,7 +2419,7 @@ namespace QuareTor.Library.BD
 							return null;
 
 						if( clipInfo.ID == playItemStreamInfo.StreamParentClipID &&
-							(StreamEntryType.Type1 == playItemStreamInfo.StreamEntry.EntryType) )
+							(StreamEntryType.UsedByPlayItem == playItemStreamInfo.StreamEntry.EntryType) )
 						{
 							ClipStreamInfo		clipStreamInfo	= clipInfo.GetClipStreamInfo(
 								playItemStreamInfo.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
@@ -2519,10 +2519,10 @@ namespace QuareTor.Library.BD
 
 						if( clipInfo.ID == playItemStreamInfo.StreamParentClipID &&
 							subPlayItem.ID == playItemStreamInfo.ParentObjectID &&
-							StreamEntryType.Type1 != playItemStreamInfo.StreamEntry.EntryType )
+							StreamEntryType.UsedByPlayItem != playItemStreamInfo.StreamEntry.EntryType )
 						{
 							ClipStreamInfo		clipStreamInfo	= null;
-							if(StreamEntryType.Type2 == playItemStreamInfo.StreamEntry.EntryType)
+							if(StreamEntryType.UsedBySubPath == playItemStreamInfo.StreamEntry.EntryType)
 							{
 								clipStreamInfo	= clipInfo.GetClipStreamInfo(
 									playItemStreamInfo.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);

@@ -82,86 +82,86 @@ namespace QuareTor.Library.BD
 
             switch ( FileEntry.FileType )
             {
-                case BDROM_FILETYPE.ADV_OBJECT:
+                case BDROM_FILETYPE.INDEX:
                     // 65535 and 0 are the unique IDs passed for the FirstPlay and TopMenu entries
                     // of the index numbering.
                     long uniqueID = m_projectMng.ConvertUniqueIDToID( 65535, NumberingType.INDEX );
                     long latestUpdateTime = 0;
-                    ObjectType latestUpdateObjectType = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID, ObjectType.FIRSTPLAY, ref latestUpdateTime, ref latestUpdateObjectType );
+                    ObjectType latestUpdateObjectType = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID, ObjectType.FirstPlayback, ref latestUpdateTime, ref latestUpdateObjectType );
 
                     if ( ! IsUpdateFlg )
                     {
                         uniqueID = m_projectMng.ConvertUniqueIDToID( 0, NumberingType.INDEX );
                         latestUpdateTime = 0;
-                        latestUpdateObjectType = ObjectType.UNKOWN;
+                        latestUpdateObjectType = ObjectType.Unknown;
 
-                        IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID, ObjectType.TOPMENU, ref latestUpdateTime, ref latestUpdateObjectType );
+                        IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID, ObjectType.TopMenu, ref latestUpdateTime, ref latestUpdateObjectType );
                         if ( ! IsUpdateFlg )
                         {
                             ArrayList titleIDList = m_projectMng.GetTitleIDList();
                             foreach ( long ID in titleIDList)
                             {
                                 latestUpdateTime = 0;
-                                latestUpdateObjectType = ObjectType.UNKOWN;
-                                IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.TITLE, ref latestUpdateTime, ref latestUpdateObjectType );
+                                latestUpdateObjectType = ObjectType.Unknown;
+                                IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.Title, ref latestUpdateTime, ref latestUpdateObjectType );
                                 if ( IsUpdateFlg )   break;
                             }
                         }
                     }
                     break;
-                case BDROM_FILETYPE.ADV_NAVIGATION:
+                case BDROM_FILETYPE.MOVIEOBJECT:
                     ArrayList movieObjectIDList = m_projectMng.GetMovieObjectIDList();
                     foreach ( long ID in movieObjectIDList )
                     {
                         latestUpdateTime = 0;
-                        latestUpdateObjectType = ObjectType.UNKOWN;
-                        IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.MOVIEOBJECT, ref latestUpdateTime, ref latestUpdateObjectType );
+                        latestUpdateObjectType = ObjectType.Unknown;
+                        IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.MovieObject, ref latestUpdateTime, ref latestUpdateObjectType );
                         if ( IsUpdateFlg )   break;
                     }
                     break;
-                case BDROM_FILETYPE.ADV_PLAYLIST:
+                case BDROM_FILETYPE.PLAYLIST:
                     // TitleName must hold a number here. int.Parse throws FormatException on any
                     // other text, and the same holds for the other parsing cases.
                     long BDID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.PLAYLIST );
                     latestUpdateTime = 0;
-                    latestUpdateObjectType = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( BDID, ObjectType.PLAYLIST, ref latestUpdateTime, ref latestUpdateObjectType );
+                    latestUpdateObjectType = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( BDID, ObjectType.PlayList, ref latestUpdateTime, ref latestUpdateObjectType );
                     break;
-                case BDROM_FILETYPE.ADV_ASSETINFO :
-                case BDROM_FILETYPE.ADV_STREAM :
+                case BDROM_FILETYPE.CLIPINF :
+                case BDROM_FILETYPE.M2TS :
                     long uniqueID2 = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.CLIP );
                     long latestUpdateTime2 = 0;
-                    ObjectType latestUpdateObjectType2 = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID2, ObjectType.CLIP, ref latestUpdateTime2, ref latestUpdateObjectType2 );
+                    ObjectType latestUpdateObjectType2 = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID2, ObjectType.ClipInfo, ref latestUpdateTime2, ref latestUpdateObjectType2 );
                     break;
-                case BDROM_FILETYPE.ADV_SOUND:
+                case BDROM_FILETYPE.SOUND:
                     ArrayList soundIDList = m_projectMng.GetSoundIDList();
                     foreach ( long ID in soundIDList )
                     {
                         latestUpdateTime = 0;
-                        latestUpdateObjectType = ObjectType.UNKOWN;
-                        IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.SOUND, ref latestUpdateTime, ref latestUpdateObjectType );
+                        latestUpdateObjectType = ObjectType.Unknown;
+                        IsUpdateFlg = m_projectMng.GetUpdateFlag( ID, ObjectType.Sound, ref latestUpdateTime, ref latestUpdateObjectType );
                         if ( IsUpdateFlg )   break;
                     }
                     break;
-                case BDROM_FILETYPE.ADV_FONT:
+                case BDROM_FILETYPE.FONT:
                     long FontFileID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.FONT );
                     long latestUpdateTime3 = 0;
-                    ObjectType latestUpdateObjectType3 = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( FontFileID, ObjectType.FONTFILE, ref latestUpdateTime3, ref latestUpdateObjectType3 );
+                    ObjectType latestUpdateObjectType3 = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( FontFileID, ObjectType.Font, ref latestUpdateTime3, ref latestUpdateObjectType3 );
                     break;
-                case BDROM_FILETYPE.ADV_CACHE_BDJO:
+                case BDROM_FILETYPE.BDJO:
                     long BDJID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.BDJO );
                     long latestUpdateTime4 = 0;
-                    ObjectType latestUpdateObjectType4 = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( BDJID, ObjectType.BDJOBJECT, ref latestUpdateTime4, ref latestUpdateObjectType4 );
+                    ObjectType latestUpdateObjectType4 = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( BDJID, ObjectType.BDJObject, ref latestUpdateTime4, ref latestUpdateObjectType4 );
                     break;
-                case BDROM_FILETYPE.ADV_CACHE_JAR:
+                case BDROM_FILETYPE.JAR:
                     long JarID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.JAR );
                     long latestUpdateTime5 = 0;
-                    ObjectType latestUpdateObjectType5 = ObjectType.UNKOWN;
-                    IsUpdateFlg = m_projectMng.GetUpdateFlag( JarID, ObjectType.JARFILE, ref latestUpdateTime5, ref latestUpdateObjectType5 );
+                    ObjectType latestUpdateObjectType5 = ObjectType.Unknown;
+                    IsUpdateFlg = m_projectMng.GetUpdateFlag( JarID, ObjectType.Jar, ref latestUpdateTime5, ref latestUpdateObjectType5 );
                     break;
             }
 
@@ -343,7 +343,7 @@ namespace QuareTor.Library.BD
         public ArrayList GetProgressiveContentsList(LayoutFileEntry FileEntry, LayoutFileEntryListAsset FileEntryList, VirtualPackageAsset vpAsset )
         {
             // PlayList以外はnullを返す
-            if ( BDROM_FILETYPE.ADV_PLAYLIST != FileEntry.FileType )
+            if ( BDROM_FILETYPE.PLAYLIST != FileEntry.FileType )
             {
                 return null;
             }
@@ -362,7 +362,7 @@ namespace QuareTor.Library.BD
             foreach (int key in contentsList)
             {
                 entry = FileEntryList[key];
-                if ( BDROM_FILETYPE.ADV_STREAM == entry.FileType )
+                if ( BDROM_FILETYPE.M2TS == entry.FileType )
                 {
                     contentsListClip.Add( entry );
                 }
@@ -395,11 +395,11 @@ namespace QuareTor.Library.BD
 
             foreach ( NaviCmdUIInf jumpObj in jumpList )
             {
-                if (    ( NaviCmdType.PLAY_PLAYLIST == jumpObj.type ) || 
-                        ( NaviCmdType.PLAYPOINT_PLAYLIST == jumpObj.type ) ||
-                        ( NaviCmdType.PLAYMARK_PLAYLIST == jumpObj.type ) )
+                if (    ( NaviCmdType.PlayPL == jumpObj.type ) || 
+                        ( NaviCmdType.PlayPLatPI == jumpObj.type ) ||
+                        ( NaviCmdType.PlayPLatMK == jumpObj.type ) )
                 {
-                    if ( NaviCmdOperandType.BDID == jumpObj.operand1.OperandType )
+                    if ( NaviCmdOperandType.ImmediateValue == jumpObj.operand1.OperandType )
                     {
                         PlayList playList = (PlayList)m_projectMng.GetPlayListByBDID( (int)jumpObj.operand1.Val );
                         if ( null == playList )  return false;
@@ -432,7 +432,7 @@ namespace QuareTor.Library.BD
             {
                 return false;
             }
-            fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_CACHE_BDJO , vpAsset );
+            fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.BDJO , vpAsset );
             if ( null == fileEntry )
             {
                 return false;
@@ -454,7 +454,7 @@ namespace QuareTor.Library.BD
                 {
                     return false;
                 }
-                fileEntryOrignal = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_FONT , vpAsset );
+                fileEntryOrignal = GetOrignalFileEntry( ary, BDROM_FILETYPE.FONT , vpAsset );
                 if ( null == fileEntryOrignal )
                 {
                     return false;
@@ -478,7 +478,7 @@ namespace QuareTor.Library.BD
                 {
                     return false;
                 }
-                fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_CACHE_JAR, vpAsset );
+                fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.JAR, vpAsset );
                 if ( null == fileEntry )
                 {
                     return false;
@@ -551,7 +551,7 @@ namespace QuareTor.Library.BD
             }
 
             // 引数チェック
-            if ( null == fileList || 0 == fileList.Count || BDROM_FILETYPE.NONE == fileType )
+            if ( null == fileList || 0 == fileList.Count || BDROM_FILETYPE.UNKNOWN == fileType )
             {
                 return currentEntry;
             }
@@ -565,20 +565,20 @@ namespace QuareTor.Library.BD
                 LayoutDirEntry rootFileEntry;
                 switch ( fileType )
                 {
-                    case BDROM_FILETYPE.ADV_OBJECT:
-                    case BDROM_FILETYPE.ADV_NAVIGATION:
+                    case BDROM_FILETYPE.INDEX:
+                    case BDROM_FILETYPE.MOVIEOBJECT:
                         rootFileEntry = vpAsset.GetDirEntry( BasicDirEntry.DiscDir );
                         break;
-                    case BDROM_FILETYPE.ADV_PLAYLIST:
+                    case BDROM_FILETYPE.PLAYLIST:
                         rootFileEntry = vpAsset.GetDirEntry( 4 );
                         break;
-                    case BDROM_FILETYPE.ADV_ASSETINFO:
+                    case BDROM_FILETYPE.CLIPINF:
                         rootFileEntry = vpAsset.GetDirEntry( 5 );
                         break;
-                    case BDROM_FILETYPE.ADV_CACHE_BDJO:
+                    case BDROM_FILETYPE.BDJO:
                         rootFileEntry = vpAsset.GetDirEntry( 9 );
                         break;
-                    case BDROM_FILETYPE.ADV_CACHE_JAR:
+                    case BDROM_FILETYPE.JAR:
                         rootFileEntry = vpAsset.GetDirEntry( 10 );
                         break;
                     default :
@@ -654,7 +654,7 @@ namespace QuareTor.Library.BD
             LayoutDirEntry discDirEntry = virtualPackageAsset.VirtualPackageDir;
 
             // 各物理ファイルエントリに親ディレクトリのDiscEntryIDを設定する。
-            SetParentDefaultDiscEntryID( DefaultDiscEntryID.NONE , discDirEntry , ref physicalFileEntryTable );
+            SetParentDefaultDiscEntryID( DefaultDiscEntryID.UNKNOWN , discDirEntry , ref physicalFileEntryTable );
 
             // InterleaveGrouping初期化
             interGroupAsset.InterleaveGroupList.Clear();
@@ -684,19 +684,19 @@ namespace QuareTor.Library.BD
 
             // ClipInfo File
             ArrayList clipInfoList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CLIPINFO , "FileName" );
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CLIPINF , "FileName" );
             foreach ( DataRow row in rows )
             {
                 clipInfoList.Add( row["FileID"] );
             }
 
             // Stream File
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.PRIMARY_STREAM , "FileName" );
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.STREAM , "FileName" );
             ArrayList streamList = GetStreamFileEntryList( layoutFileEntryListAsset, rows );
 
             // FontIndex
             ArrayList FontIndexList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.FONT , "FileName" );
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AUXDATA , "FileName" );
             foreach ( DataRow row in rows )
             {
                 if ( "dvb.fontindex" == (string)row["FileName"] )
@@ -739,13 +739,13 @@ namespace QuareTor.Library.BD
             ArrayList certificateList = new ArrayList();
             // The FileID 12 certificate file goes first, then the rest of the directory by
             // FileName. The BACKUP certificate block uses FileID 14 the same way.
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATE + 
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATES + 
                                                     " and FileID=" + 12 );
             foreach ( DataRow row in rows )
             {
                 certificateList.Add( row["FileID"] );
             }
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATE +
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATES +
                                                     " and FileID<>" + 12, "FileName" );
             foreach ( DataRow row in rows )
             {
@@ -788,7 +788,7 @@ namespace QuareTor.Library.BD
 
             // BACKUP ClipInfo
             ArrayList backupClipInfoList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.BACKUP_CLIPINFO , "FileName" );
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.BACKUP_CLIPINF , "FileName" );
             foreach ( DataRow row in rows )
             {
                 backupClipInfoList.Add( row["FileID"] );
@@ -812,13 +812,13 @@ namespace QuareTor.Library.BD
 
             // BACKUP CERTIFICATE
             ArrayList backupCertificateList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.BACKUP_CERTIFICATE + 
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATES_BACKUP + 
                                                     " and FileID=" + 14 );
             foreach ( DataRow row in rows )
             {
                 backupCertificateList.Add( row["FileID"] );
             }
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.BACKUP_CERTIFICATE +
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.CERTIFICATES_BACKUP +
                                                     " and FileID<>" + 14, "FileName" );
             foreach ( DataRow row in rows )
             {
@@ -827,7 +827,7 @@ namespace QuareTor.Library.BD
 
             // AACSMetadata (CPS Unit、Content Certificate、Content Hash Table以外)
             ArrayList AACSMetadataList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACSMETADATA + 
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS + 
                                                     " and FileName<>'Content000.cer' and FileName<>'ContentHash000.tbl'" +
                                                     " and FileName<>'Content001.cer' and FileName<>'ContentHash001.tbl'" +
                                                     " and FileName NOT LIKE 'CPSUnit%'", "FileName" );
@@ -841,7 +841,7 @@ namespace QuareTor.Library.BD
             // The string has no space before "and", so the last condition reads as a token glued
             // to the previous number.
             rows = physicalFileEntryTable.Select( "IsUser=true and DiscEntryID<>" + (int)DefaultDiscEntryID.META +
-                                                    " and DiscEntryID<>" + (int)DefaultDiscEntryID.FONT +
+                                                    " and DiscEntryID<>" + (int)DefaultDiscEntryID.AUXDATA +
                                                     "and DiscEntryID<>" + (int)DefaultDiscEntryID.JAR );
             foreach ( DataRow row in rows )
             {
@@ -863,7 +863,7 @@ namespace QuareTor.Library.BD
             // AACSMetadata (CPS Unit、Content Certificate、Content Hash Table)
             ArrayList metaListAACSMetadata = new ArrayList();
             rows = physicalFileEntryTable.Select(
-                "DiscEntryID=" + (int)DefaultDiscEntryID.AACSMETADATA +
+                "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
                 " and (FileName='Content000.cer' or " +
                 "FileName='ContentHash000.tbl' or " +
                 "FileName LIKE 'CPSUnit%')", "FileName" );
@@ -875,7 +875,7 @@ namespace QuareTor.Library.BD
             // AACS
             if ( metaListCPS.Count > 0 || AACSList.Count > 0 )
             {
-                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 entry.AddFileEntries( (int[])metaListCPS.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])AACSList.ToArray( typeof( int ) ) );
             }
@@ -885,7 +885,7 @@ namespace QuareTor.Library.BD
                  metaList.Count > 0 || bdjList.Count > 0 ||
                  jarList.Count > 0 || certificateList.Count > 0 )
             {
-                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 entry.AddFileEntries( (int[])bdmvList.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])playListList.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])clipInfoList.ToArray( typeof( int ) ) );
@@ -898,7 +898,7 @@ namespace QuareTor.Library.BD
             // ユーザーファイル
             if ( userFileList.Count > 0 )
             {
-                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 entry.AddFileEntries( (int[])userFileList.ToArray( typeof( int ) ) );
             }
             // Stream File
@@ -918,7 +918,7 @@ namespace QuareTor.Library.BD
                  backupClipInfoList.Count > 0 || backupBdjList.Count > 0 ||
                  backupJarList.Count > 0 || backupCertificateList.Count > 0 )
             {
-                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 entry.AddFileEntries( (int[])backupList.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])backupPlayListList.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])backupClipInfoList.ToArray( typeof( int ) ) );
@@ -929,7 +929,7 @@ namespace QuareTor.Library.BD
             // AACSMetadata
             if ( AACSMetadataList.Count > 0 || metaListAACSMetadata.Count > 0 )
             {
-                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 entry.AddFileEntries( (int[])metaListAACSMetadata.ToArray( typeof( int ) ) );
                 entry.AddFileEntries( (int[])AACSMetadataList.ToArray( typeof( int ) ) );
             }
@@ -981,7 +981,7 @@ namespace QuareTor.Library.BD
 
                 // AACSMetadata Layer 1への配置
                 ArrayList contentCertListAACSMetadata = new ArrayList();
-                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACSMETADATA +
+                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
                                                         " and (FileName='Content001.cer' or " +
                                                         "FileName='ContentHash001.tbl')" , "FileName" );
                 foreach ( DataRow row in rows )
@@ -992,7 +992,7 @@ namespace QuareTor.Library.BD
 
                 if ( contentCertListAACSMetadata.Count > 0 )
                 {
-                    LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                    LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                     entry.AddFileEntries( (int[])contentCertListAACSMetadata.ToArray( typeof( int ) ) );
                 }
 
@@ -1002,19 +1002,19 @@ namespace QuareTor.Library.BD
                 {
                     // This group is created before the AACS Content001 group so that streams moved
                     // here sit ahead of it in the physical sequence.
-                    sortGroup = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                    sortGroup = interGroupAsset.AddGroup( InterGroupType.Interleave );
                 }
 
                 if ( contentCertList.Count > 0 )
                 {
-                    LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.INTERLEAVE );
+                    LayoutGroupEntry entry = interGroupAsset.AddGroup( InterGroupType.Interleave );
                     entry.AddFileEntries( (int[])contentCertList.ToArray( typeof( int ) ) );
                 }
 
                 // Assumes the AACS metadata Content001.cer row exists; rows[0] throws if it does
                 // not. This file is the first thing on Layer 1 unless a stream split replaces it
                 // below.
-                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACSMETADATA +
+                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
                                                         " and (FileName='Content001.cer')" , "FileName" );
                 // Default break: everything from the metadata Content001.cer onward counts as
                 // Layer 1.
@@ -1022,7 +1022,7 @@ namespace QuareTor.Library.BD
 
                 if ( null != sortGroup )
                 {
-                    rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.PRIMARY_STREAM, "FileName" );
+                    rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.STREAM, "FileName" );
                     if ( rows.Length > 0 )
                     {
                         ulong size2 = 0;
@@ -1366,7 +1366,7 @@ namespace QuareTor.Library.BD
 
                                 ClipInfo angleClipInfoObject = (ClipInfo)clipInfoObjectSortedList[angleObject.ClipInfoID];
                                 relevStreamInfObject.CurrentClipList.Add( angleClipInfoObject.BDID );
-                                relevStreamInfObject.GroupType = InterGroupType.INTEG;
+                                relevStreamInfObject.GroupType = InterGroupType.Interleave;
                             }
                         }
 
@@ -1379,7 +1379,7 @@ namespace QuareTor.Library.BD
                                 // Only seamless and aligned STC-discontinuous connections link
                                 // clips for interleaving. A clip followed by itself is not listed
                                 // as its own successor.
-                                if ( ConnectionCondition.Seamless == nextItemObject.Connection_condition || ConnectionCondition.VOBU_aligned_STC_discontinuous == nextItemObject.Connection_condition )
+                                if ( ConnectionCondition.Seamless == nextItemObject.Connection_condition || ConnectionCondition.SeamlessConcatenated == nextItemObject.Connection_condition )
                                 {
                                     ClipInfo nextClipInfoObject = (ClipInfo)clipInfoObjectSortedList[nextItemObject.ClipInfoID];
                                     if ( nextClipInfoObject.BDID != clipInfoObject.BDID )
@@ -1441,7 +1441,7 @@ namespace QuareTor.Library.BD
 
                                     if ( nextItemObject.HasClip )
                                     {
-                                        if ( SpConnectionCondition.Seamless_SyncEL == nextItemObject.Sp_Connection_Condition || SpConnectionCondition.VOBU_aligned_STC_discontinuous_SyncEL == nextItemObject.Sp_Connection_Condition )
+                                        if ( SpConnectionCondition.Seamless == nextItemObject.Sp_Connection_Condition || SpConnectionCondition.SeamlessConcatenated == nextItemObject.Sp_Connection_Condition )
                                         {
                                             ClipInfo nextClipInfoObject = (ClipInfo)clipInfoObjectSortedList[nextItemObject.ClipInfoID];
                                             if ( nextClipInfoObject.BDID != clipInfoObject.BDID )
@@ -1489,7 +1489,7 @@ namespace QuareTor.Library.BD
 
                                 if ( 0 >= relevStreamInfObject.CurrentClipList.Count ) break;
 
-                                relevStreamInfObject.GroupType = InterGroupType.INTEG;
+                                relevStreamInfObject.GroupType = InterGroupType.Interleave;
 
                                 break;
                             }
@@ -1534,7 +1534,7 @@ namespace QuareTor.Library.BD
                     updateRelevStreamInf.NextClipList.Add( bdID );
                 }
                 
-                if ( InterGroupType.INTEG == relevStreamInf.GroupType )
+                if ( InterGroupType.Interleave == relevStreamInf.GroupType )
                 {
                     updateRelevStreamInf.GroupType = relevStreamInf.GroupType;
                 }
@@ -1629,13 +1629,13 @@ namespace QuareTor.Library.BD
                     {
                         InterGroupType groupType = relevStreamObject.GroupType;
 
-                        if ( InterGroupType.INTEG == relevStreamObject.GroupType && 1 == interleaveEntries.Count )
+                        if ( InterGroupType.Interleave == relevStreamObject.GroupType && 1 == interleaveEntries.Count )
                         {
                             //
                             // A single file is not interleaved,
                             // so it is grouped as a normal interleave group.
                             //
-                            groupType = InterGroupType.INTERLEAVE;
+                            groupType = InterGroupType.Interleave;
                         }
 
                         LayoutGroupEntry groupEntry = new LayoutGroupEntry( 0, groupType, interleaveEntries );
@@ -1653,7 +1653,7 @@ namespace QuareTor.Library.BD
 
                         if ( null == fileEntrySortedList[bdID] ) break;
 
-                        if ( InterGroupType.INTEG == relevStreamObject.GroupType )
+                        if ( InterGroupType.Interleave == relevStreamObject.GroupType )
                         {
                             for ( int currentCount = 0; currentCount < relevStreamObject.CurrentClipList.Count; currentCount++ )
                             {
@@ -1676,7 +1676,7 @@ namespace QuareTor.Library.BD
                         {
                             nextRelevStreamObject.CurrentClipList.AddRange( relevStreamObject.NextClipList.GetRange(
                                 1, relevStreamObject.NextClipList.Count - 1 ) );
-                            nextRelevStreamObject.GroupType = InterGroupType.INTEG;
+                            nextRelevStreamObject.GroupType = InterGroupType.Interleave;
                         }
 
                         interleaveEntries = new ArrayList();
@@ -1706,8 +1706,8 @@ namespace QuareTor.Library.BD
 
                             // Consecutive plain INTERLEAVE links are merged into the previous
                             // group to keep one continuous group.
-                            if ( InterGroupType.INTERLEAVE == lastGroupEntry.GroupType &&
-                                InterGroupType.INTERLEAVE == nextRelevStreamObject.GroupType )
+                            if ( InterGroupType.Interleave == lastGroupEntry.GroupType &&
+                                InterGroupType.Interleave == nextRelevStreamObject.GroupType )
                             {
                                 lastGroupEntry.AddFileEntries( (int[])interleaveEntries.ToArray( typeof( int ) ) );
                             }
@@ -1715,13 +1715,13 @@ namespace QuareTor.Library.BD
                             {
                                 LayoutGroupEntry groupEntry = new LayoutGroupEntry( 0, nextRelevStreamObject.GroupType, interleaveEntries );
 
-                                if ( InterGroupType.INTEG == nextRelevStreamObject.GroupType && 1 == interleaveEntries.Count )
+                                if ( InterGroupType.Interleave == nextRelevStreamObject.GroupType && 1 == interleaveEntries.Count )
                                 {
                                     //
                                     // A single file is not interleaved,
                                     // so it is grouped as a normal interleave group.
                                     //
-                                    groupEntry.GroupType = InterGroupType.INTERLEAVE;
+                                    groupEntry.GroupType = InterGroupType.Interleave;
                                 }
 
                                 groupEntries.Add( groupEntry );
@@ -1742,7 +1742,7 @@ namespace QuareTor.Library.BD
 
                 if ( 0 < fileIDs.Count )
                 {
-                    groupEntries.Add( new LayoutGroupEntry( 0, InterGroupType.INTERLEAVE, fileIDs ) );
+                    groupEntries.Add( new LayoutGroupEntry( 0, InterGroupType.Interleave, fileIDs ) );
                 }
             }
 
@@ -1782,13 +1782,13 @@ namespace QuareTor.Library.BD
             {
                 InterGroupType groupType = relevStreamInf.GroupType;
 
-                if ( InterGroupType.INTEG == relevStreamInf.GroupType && 1 == interleaveEntries.Count )
+                if ( InterGroupType.Interleave == relevStreamInf.GroupType && 1 == interleaveEntries.Count )
                 {
                     //
                     // A single file is not interleaved,
                     // so it is grouped as a normal interleave group.
                     //
-                    groupType = InterGroupType.INTERLEAVE;
+                    groupType = InterGroupType.Interleave;
                 }
 
                 if ( isSeamless )
@@ -1849,7 +1849,7 @@ namespace QuareTor.Library.BD
                         // The break file is excluded from Layer 0 unless the break is by PTS and
                         // the file is a stream. In that case only its portion before the break is
                         // counted. Files after the break are never counted.
-                        if ( layerAsset.IsLayerBreakByPTS && BDROM_FILETYPE.ADV_STREAM == layoutFileEntryListAsset[id].FileType )
+                        if ( layerAsset.IsLayerBreakByPTS && BDROM_FILETYPE.M2TS == layoutFileEntryListAsset[id].FileType )
                         {
                             size += this.GetFileSizeByFileEntry( layoutFileEntryListAsset, layoutFileEntryListAsset[id], layerAsset, 1, isDropFrame );
                         }
@@ -1884,7 +1884,7 @@ namespace QuareTor.Library.BD
                         // Layer 1 starts at the break file. A non-stream break file counts whole
                         // on Layer 1. Nothing is counted when the break file is not in the
                         // sequence or when there is one layer.
-                        if ( BDROM_FILETYPE.ADV_STREAM == layoutFileEntryListAsset[id].FileType )
+                        if ( BDROM_FILETYPE.M2TS == layoutFileEntryListAsset[id].FileType )
                         {
                             size += this.GetFileSizeByFileEntry( layoutFileEntryListAsset, layoutFileEntryListAsset[id], layerAsset, 2, isDropFrame );
                         }
@@ -1951,17 +1951,17 @@ namespace QuareTor.Library.BD
             {
                 switch ( FileEntry.FileType )
                 {
-                    case BDROM_FILETYPE.ADV_OBJECT:		// index.bdmvの場合
-                    case BDROM_FILETYPE.ADV_NAVIGATION:	// MovieObject.bdmvの場合
-                    case BDROM_FILETYPE.ADV_PLAYLIST:	// xxx.mplsの場合
-                    case BDROM_FILETYPE.ADV_ASSETINFO:	// xxx.clpiの場合
+                    case BDROM_FILETYPE.INDEX:		// index.bdmvの場合
+                    case BDROM_FILETYPE.MOVIEOBJECT:	// MovieObject.bdmvの場合
+                    case BDROM_FILETYPE.PLAYLIST:	// xxx.mplsの場合
+                    case BDROM_FILETYPE.CLIPINF:	// xxx.clpiの場合
                         {
                             // Index, movie object, playlist and clip info files are all counted at
                             // the fixed 4096-byte size from m_indexFileSize.
                             size = m_indexFileSize;
                             break;
                         }
-                    case BDROM_FILETYPE.ADV_STREAM:     // xxx.m2tsの場合
+                    case BDROM_FILETYPE.M2TS:     // xxx.m2tsの場合
                         {
                             ClipInfo clipInfo = (ClipInfo)m_projectMng.GetClipInfoByBDID( int.Parse( FileEntry.TitleName ) );
                             if ( null == clipInfo )   throw new InvalidOperationException( FileEntry.TitleName );
@@ -1998,7 +1998,7 @@ namespace QuareTor.Library.BD
                             }
                             break;
                         }
-                    case BDROM_FILETYPE.ADV_SOUND:	// sound.bdmvの場合
+                    case BDROM_FILETYPE.SOUND:	// sound.bdmvの場合
                         {
                             long maxSize = 0;
                             SoundBdmv.GetFileSize( m_projectMng, out maxSize );
@@ -2006,7 +2006,7 @@ namespace QuareTor.Library.BD
 
                             break;
                         }
-                    case BDROM_FILETYPE.ADV_FONT:	// xxxxx.otf(フォントファイル)の場合
+                    case BDROM_FILETYPE.FONT:	// xxxxx.otf(フォントファイル)の場合
                         {
                             FontAsset fontAsset = GetFontAsset( FileEntry.TitleName, 0 );
                             if ( null != fontAsset )
@@ -2040,7 +2040,7 @@ namespace QuareTor.Library.BD
                             throw new System.IO.FileNotFoundException( FileEntry.FileName );
                         }
                         break;
-                    case BDROM_FILETYPE.ADV_CACHE_BDJO:	// xxx.bdjoファイルの場合
+                    case BDROM_FILETYPE.BDJO:	// xxx.bdjoファイルの場合
                         {
                             BDJObject bdjo = (BDJObject)m_projectMng.GetBDJObjectByBDID( long.Parse( FileEntry.TitleName ) );
                             if ( null == bdjo )      throw new InvalidOperationException( FileEntry.FileName );
@@ -2048,7 +2048,7 @@ namespace QuareTor.Library.BD
                             size = bdjo.GetFileSize();
                             break;
                         }
-                    case BDROM_FILETYPE.ADV_CACHE_JAR:	// xxx.jarファイルの場合
+                    case BDROM_FILETYPE.JAR:	// xxx.jarファイルの場合
                         {
                             Jar jar = (Jar)m_projectMng.GetJarByBDID( long.Parse( FileEntry.TitleName ) );
                             if ( null == jar )      throw new InvalidOperationException( FileEntry.FileName );
@@ -2056,7 +2056,7 @@ namespace QuareTor.Library.BD
                             size = (ulong)jar.FileSize;
                             break;
                         }
-                    case BDROM_FILETYPE.ADV_FILEENCRYPTKEY:	// AACSファイルの場合
+                    case BDROM_FILETYPE.AACS:	// AACSファイルの場合
                         size = CPSFile.GetAACSFileSize( FileEntry.FileName , m_aacsInfoAsset );
                         break;
                 }
@@ -2087,7 +2087,7 @@ namespace QuareTor.Library.BD
         {
             ulong rtn = 0;
             LayoutFileEntry fileEntry = GetLayerBreakFileEntry( layoutFileEntryListAsset, layerAsset );
-            if ( BDROM_FILETYPE.ADV_STREAM != fileEntry.FileType )   return rtn;
+            if ( BDROM_FILETYPE.M2TS != fileEntry.FileType )   return rtn;
 
             ClipInfo clipInfo = (ClipInfo)m_projectMng.GetClipInfoByBDID( int.Parse( fileEntry.TitleName ) );
             if ( null == clipInfo )   return rtn;
@@ -2127,7 +2127,7 @@ namespace QuareTor.Library.BD
             try
             {
                 LayoutFileEntry fileEntry = GetLayerBreakFileEntry( layoutFileEntryListAsset, layerAsset );
-                if ( BDROM_FILETYPE.ADV_STREAM != fileEntry.FileType )
+                if ( BDROM_FILETYPE.M2TS != fileEntry.FileType )
                 {
                     // Only a stream file can hold a PTS break. Any other break file leaves
                     // LayerBreakPTS untouched.
@@ -2185,7 +2185,7 @@ namespace QuareTor.Library.BD
             LayoutFileEntry fileEntry = GetLayerBreakFileEntry( layoutFileEntryList, layerAsset );
             // A non-stream break file, missing clip info or any failure gives 0, so the PTS range
             // collapses to [0, 0].
-            if ( BDROM_FILETYPE.ADV_STREAM != fileEntry.FileType )   return rtn;
+            if ( BDROM_FILETYPE.M2TS != fileEntry.FileType )   return rtn;
 
             ClipInfo clipInfo = (ClipInfo)m_projectMng.GetClipInfoByBDID( int.Parse( fileEntry.TitleName ) );
             if ( null == clipInfo )   return rtn;
@@ -2207,7 +2207,7 @@ namespace QuareTor.Library.BD
         {
             ulong rtn = 0;
             LayoutFileEntry fileEntry = GetLayerBreakFileEntry( layoutFileEntryList, layerAsset );
-            if ( BDROM_FILETYPE.ADV_STREAM != fileEntry.FileType )   return rtn;
+            if ( BDROM_FILETYPE.M2TS != fileEntry.FileType )   return rtn;
 
             ClipInfo clipInfo = (ClipInfo)m_projectMng.GetClipInfoByBDID( int.Parse( fileEntry.TitleName ) );
             if ( null == clipInfo )   return rtn;
@@ -2230,7 +2230,7 @@ namespace QuareTor.Library.BD
         {
             ArrayList ary = fileEntryList.GetBDFileEntryByName( playList.BDID.ToString("00000") + ".mpls" );
             if ( 0 == ary.Count ) return false;
-            LayoutFileEntry fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_PLAYLIST , vpAsset );
+            LayoutFileEntry fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.PLAYLIST , vpAsset );
             if ( null == fileEntry )  return false;
 
             // 旧ファイルエントリチェック
@@ -2268,7 +2268,7 @@ namespace QuareTor.Library.BD
 
             ArrayList ary = fileEntryList.GetBDFileEntryByName( clipInfo.BDID.ToString("00000") + ".clpi" );
             if ( 0 == ary.Count ) return false;
-            LayoutFileEntry fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_ASSETINFO , vpAsset );
+            LayoutFileEntry fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.CLIPINF , vpAsset );
             if ( null == fileEntry )  return false;
 
             // 旧ファイルエントリチェック
@@ -2277,7 +2277,7 @@ namespace QuareTor.Library.BD
             // Clip *.m2tsのチェック
             ary = fileEntryList.GetBDFileEntryByName( clipInfo.BDID.ToString("00000") + ".m2ts" );
             if ( 0 == ary.Count ) return false;
-            LayoutFileEntry fileEntry2 = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_STREAM , vpAsset );
+            LayoutFileEntry fileEntry2 = GetOrignalFileEntry( ary, BDROM_FILETYPE.M2TS , vpAsset );
             if ( null == fileEntry2 )  return false;
 
             // 旧ファイルエントリチェック
@@ -2289,8 +2289,8 @@ namespace QuareTor.Library.BD
             // Only the first IG stream backed by an IGAsset is examined. The rest are skipped.
             for ( cnt = 0 ; cnt < clipInfo.IGStreamNum ; cnt ++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IGSTREAM, cnt );
-                if(clipStreamInfo.StreamObjectType == ObjectType.IGASSET)
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, cnt );
+                if(clipStreamInfo.StreamObjectType == ObjectType.IG)
                 {
                     if(!GetIGRelationObject( (IGAsset)clipStreamInfo.StreamAsset, fileEntryList , ref ContentsList, vpAsset ))
                         return false;
@@ -2304,11 +2304,11 @@ namespace QuareTor.Library.BD
             ClipStreamInfo clipStreamInfoTextST;
             for ( cntTextST = 0 ; cntTextST < clipInfo.TextSTStreamNum ; cntTextST ++ )
             {
-                clipStreamInfoTextST = clipInfo.GetClipStreamInfo( ClipStreamType.TEXTST, cntTextST );
+                clipStreamInfoTextST = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, cntTextST );
                 // A failing TextST check does not fail the play item. The loop just tries the next
                 // TextST stream.
                 if(
-                    clipStreamInfoTextST.StreamObjectType == ObjectType.TEXTSTASSET && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextST.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
+                    clipStreamInfoTextST.StreamObjectType == ObjectType.TextST && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextST.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
                 )
                 {
                     break;
@@ -2334,7 +2334,7 @@ namespace QuareTor.Library.BD
                 ary = fileEntryList.GetBDFileEntryByName( clipInfoM.BDID.ToString("00000") + ".clpi" );
                 if ( 0 == ary.Count ) return false;
 
-                fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_ASSETINFO , vpAsset );
+                fileEntry = GetOrignalFileEntry( ary, BDROM_FILETYPE.CLIPINF , vpAsset );
                 if ( null == fileEntry )  return false;
 
                 // 旧ファイルエントリチェック
@@ -2343,7 +2343,7 @@ namespace QuareTor.Library.BD
                 // Clip *.m2tsのチェック
                 ary = fileEntryList.GetBDFileEntryByName( clipInfoM.BDID.ToString("00000") + ".m2ts" );
                 if ( 0 == ary.Count ) return false;
-                fileEntry2 = GetOrignalFileEntry( ary, BDROM_FILETYPE.ADV_STREAM , vpAsset );
+                fileEntry2 = GetOrignalFileEntry( ary, BDROM_FILETYPE.M2TS , vpAsset );
                 if ( null == fileEntry2 )  return false;
 
                 // 旧ファイルエントリチェック
@@ -2352,8 +2352,8 @@ namespace QuareTor.Library.BD
                 // IGのチェック
                 for ( cnt2 = 0 ; cnt2 < clipInfoM.IGStreamNum ; cnt2 ++ )
                 {
-                    clipStreamInfo2 = clipInfoM.GetClipStreamInfo( ClipStreamType.IGSTREAM, cnt2 );
-                    if(clipStreamInfo2.StreamObjectType == ObjectType.IGASSET)
+                    clipStreamInfo2 = clipInfoM.GetClipStreamInfo( ClipStreamType.IG, cnt2 );
+                    if(clipStreamInfo2.StreamObjectType == ObjectType.IG)
                     {
                         if(!GetIGRelationObject( (IGAsset)clipStreamInfo2.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) )
                             return false;
@@ -2367,9 +2367,9 @@ namespace QuareTor.Library.BD
                 ClipStreamInfo clipStreamInfoTextSTM;
                 for ( cntTextSTM = 0 ; cntTextSTM < clipInfoM.TextSTStreamNum ; cntTextSTM ++ )
                 {
-                    clipStreamInfoTextSTM = clipInfoM.GetClipStreamInfo( ClipStreamType.TEXTST, cntTextSTM );
+                    clipStreamInfoTextSTM = clipInfoM.GetClipStreamInfo( ClipStreamType.TextST, cntTextSTM );
                     if(
-                        clipStreamInfoTextSTM.StreamObjectType == ObjectType.TEXTSTASSET && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextSTM.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
+                        clipStreamInfoTextSTM.StreamObjectType == ObjectType.TextST && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextSTM.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
                     )
                     {
                         break;
@@ -2400,7 +2400,7 @@ namespace QuareTor.Library.BD
                 // Clipinfoのチェック
                 arr = fileEntryList.GetBDFileEntryByName( clipInfo.BDID.ToString("00000") + ".clpi" );
                 if ( 0 == arr.Count ) return false;
-                fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.ADV_ASSETINFO , vpAsset );
+                fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.CLIPINF , vpAsset );
                 if ( null == fileEntry )  return false;
 
                 // 旧ファイルエントリチェック
@@ -2409,7 +2409,7 @@ namespace QuareTor.Library.BD
                 // Clip *.m2tsのチェック
                 arr = fileEntryList.GetBDFileEntryByName( clipInfo.BDID.ToString("00000") + ".m2ts" );
                 if ( 0 == arr.Count ) return false;
-                LayoutFileEntry fileEntry2 = GetOrignalFileEntry( arr, BDROM_FILETYPE.ADV_STREAM , vpAsset );
+                LayoutFileEntry fileEntry2 = GetOrignalFileEntry( arr, BDROM_FILETYPE.M2TS , vpAsset );
                 if ( null == fileEntry2 )  return false;
 
                 // 旧ファイルエントリチェック
@@ -2420,8 +2420,8 @@ namespace QuareTor.Library.BD
                 ClipStreamInfo clipStreamInfo;
                 for ( cntIG = 0 ; cntIG < clipInfo.IGStreamNum ; cntIG ++ )
                 {
-                    clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IGSTREAM, cntIG );
-                    if(clipStreamInfo.StreamObjectType == ObjectType.IGASSET)
+                    clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, cntIG );
+                    if(clipStreamInfo.StreamObjectType == ObjectType.IG)
                     {
                         if(!GetIGRelationObject( (IGAsset)clipStreamInfo.StreamAsset, fileEntryList , ref ContentsList, vpAsset ))
                             return false;
@@ -2435,9 +2435,9 @@ namespace QuareTor.Library.BD
                 ClipStreamInfo clipStreamInfoTextST;
                 for ( cntTextST = 0 ; cntTextST < clipInfo.TextSTStreamNum ; cntTextST ++ )
                 {
-                    clipStreamInfoTextST = clipInfo.GetClipStreamInfo( ClipStreamType.TEXTST, cntTextST );
+                    clipStreamInfoTextST = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, cntTextST );
                     if(
-                        clipStreamInfoTextST.StreamObjectType == ObjectType.TEXTSTASSET && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextST.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
+                        clipStreamInfoTextST.StreamObjectType == ObjectType.TextST && GetTextSTRelationObject( (TextSTAsset)clipStreamInfoTextST.StreamAsset, fileEntryList , ref ContentsList, vpAsset ) 
                     )
                     {
                         break;
@@ -2484,7 +2484,7 @@ namespace QuareTor.Library.BD
                                     arr = fileEntryList.GetBDFileEntryByName( "sound.bdmv" );
                                     if ( 0 == arr.Count ) return false;
 
-                                    LayoutFileEntry fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.ADV_SOUND , vpAsset );
+                                    LayoutFileEntry fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.SOUND , vpAsset );
                                     if ( null == fileEntry )  return false;
 
                                     // 旧ファイルエントリチェック
@@ -2529,7 +2529,7 @@ namespace QuareTor.Library.BD
                 arr = fileEntryList.GetBDFileEntryByName( fontAsset.FontFileNameID.ToString("00000") + ".otf" );
                 if ( 0 == arr.Count )  return false;
 
-                LayoutFileEntry fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.ADV_FONT , vpAsset );
+                LayoutFileEntry fileEntry = GetOrignalFileEntry( arr, BDROM_FILETYPE.FONT , vpAsset );
                 if ( null == fileEntry )  return false;
 
                 // 旧ファイルエントリチェック
@@ -2631,15 +2631,15 @@ namespace QuareTor.Library.BD
                     row["DiscEntryID"] = parentDefaultDirEntryID;
                 }
 
-                if (    entry.DirID == (int)DefaultDiscEntryID.NONE || entry.DirID == (int)DefaultDiscEntryID.BDMV ||
-                        entry.DirID == (int)DefaultDiscEntryID.PLAYLIST || entry.DirID == (int)DefaultDiscEntryID.CLIPINFO ||
-                        entry.DirID == (int)DefaultDiscEntryID.PRIMARY_STREAM || entry.DirID == (int)DefaultDiscEntryID.FONT ||
+                if (    entry.DirID == (int)DefaultDiscEntryID.UNKNOWN || entry.DirID == (int)DefaultDiscEntryID.BDMV ||
+                        entry.DirID == (int)DefaultDiscEntryID.PLAYLIST || entry.DirID == (int)DefaultDiscEntryID.CLIPINF ||
+                        entry.DirID == (int)DefaultDiscEntryID.STREAM || entry.DirID == (int)DefaultDiscEntryID.AUXDATA ||
                         entry.DirID == (int)DefaultDiscEntryID.META || entry.DirID == (int)DefaultDiscEntryID.BDJO ||
                         entry.DirID == (int)DefaultDiscEntryID.JAR || entry.DirID == (int)DefaultDiscEntryID.BACKUP ||
-                        entry.DirID == (int)DefaultDiscEntryID.BACKUP_PLAYLIST || entry.DirID == (int)DefaultDiscEntryID.BACKUP_CLIPINFO ||
+                        entry.DirID == (int)DefaultDiscEntryID.BACKUP_PLAYLIST || entry.DirID == (int)DefaultDiscEntryID.BACKUP_CLIPINF ||
                         entry.DirID == (int)DefaultDiscEntryID.BACKUP_BDJO || entry.DirID == (int)DefaultDiscEntryID.BACKUP_JAR ||
-                        entry.DirID == (int)DefaultDiscEntryID.CERTIFICATE || entry.DirID == (int)DefaultDiscEntryID.BACKUP_CERTIFICATE ||
-                        entry.DirID == (int)DefaultDiscEntryID.AACS || entry.DirID == (int)DefaultDiscEntryID.AACSMETADATA )
+                        entry.DirID == (int)DefaultDiscEntryID.CERTIFICATES || entry.DirID == (int)DefaultDiscEntryID.CERTIFICATES_BACKUP ||
+                        entry.DirID == (int)DefaultDiscEntryID.AACS || entry.DirID == (int)DefaultDiscEntryID.AACS )
                 {   // 基本ディレクトリ配下はそのディレクトリのDiscEntryIDを設定する
                     SetParentDefaultDiscEntryID( (DefaultDiscEntryID)entry.DirID , entry , ref physicalFileEntryTable );
                     continue;
@@ -2657,7 +2657,7 @@ namespace QuareTor.Library.BD
             // VIDEO
             for ( int count = 0; count < clipInfo.VideoStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.VIDEO, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Video, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2665,7 +2665,7 @@ namespace QuareTor.Library.BD
             // PRIMARY AUDIO
             for ( int count = 0; count < clipInfo.PrimaryAudioStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PRIMARYAUDIO, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
 
@@ -2674,7 +2674,7 @@ namespace QuareTor.Library.BD
             // SECONDARY VIDEO
             for ( int count = 0; count < clipInfo.SecondaryVideoStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SECONDARYVIDEO, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2682,7 +2682,7 @@ namespace QuareTor.Library.BD
             // SECONDARY AUDIO
             for ( int count = 0; count < clipInfo.SecondaryAudioStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SECONDARYAUDIO, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryAudio, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2690,7 +2690,7 @@ namespace QuareTor.Library.BD
             // PG
             for ( int count = 0; count < clipInfo.PGStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PGSTREAM, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PG, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2698,7 +2698,7 @@ namespace QuareTor.Library.BD
             // IG
             for ( int count = 0; count < clipInfo.IGStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IGSTREAM, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2706,7 +2706,7 @@ namespace QuareTor.Library.BD
             //TEXTST
             for ( int count = 0; count < clipInfo.TextSTStreamNum; count++ )
             {
-                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TEXTST, count );
+                clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, count );
 
                 fileSize += GetAssetFileSize( clipStreamInfo );
             }
@@ -2814,7 +2814,7 @@ namespace QuareTor.Library.BD
                     {
                         streamArray = clipInfo.GetClipStreamInfList();
 
-                        for ( int i = (int)ClipStreamType.VIDEO; i <= (int)ClipStreamType.SECONDARYVIDEO; i++ )
+                        for ( int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.SecondaryVideo; i++ )
                         {
                             for ( int j = 0; j < streamArray[i].Count; j++ )
                             {
@@ -2835,21 +2835,21 @@ namespace QuareTor.Library.BD
                 case ClipInfo.ApplicationTypes.BrowsableContent1:
                     {
                         // AudioAsset用
-                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PRIMARYAUDIO, 0 );
+                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
                     }
                     break;
 
                 case ClipInfo.ApplicationTypes.BrowsableContent2:
                     {
                         // IGAsset用
-                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IGSTREAM, 0 );
+                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
                     }
                     break;
 
                 case ClipInfo.ApplicationTypes.BrowsableContent3:
                     {
                         // TextSTAsset用
-                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TEXTST, 0 );
+                        streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
                     }
                     break;
 
@@ -2857,7 +2857,7 @@ namespace QuareTor.Library.BD
                     {
                         streamArray = clipInfo.GetClipStreamInfList();
 
-                        for ( int i = (int)ClipStreamType.PRIMARYAUDIO; i <= (int)ClipStreamType.SECONDARYVIDEO; i++ )
+                        for ( int i = (int)ClipStreamType.PrimaryAudio; i <= (int)ClipStreamType.SecondaryVideo; i++ )
                         {
                             for ( int j = 0; j < streamArray[i].Count; j++ )
                             {
@@ -2879,7 +2879,7 @@ namespace QuareTor.Library.BD
 
                     streamArray = clipInfo.GetClipStreamInfList();
 
-                    for ( int i = (int)ClipStreamType.VIDEO; i <= (int)ClipStreamType.SECONDARYVIDEO; i++ )
+                    for ( int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.SecondaryVideo; i++ )
                     {
                         for ( int j = 0; j < streamArray[i].Count; j++ )
                         {
@@ -2950,7 +2950,7 @@ namespace QuareTor.Library.BD
                 return result;
             }
 
-            if ( BDROM_FILETYPE.ADV_STREAM == fileEntry.FileType )
+            if ( BDROM_FILETYPE.M2TS == fileEntry.FileType )
             {
                 bdID = Convert.ToInt32(fileEntry.TitleName);
             }

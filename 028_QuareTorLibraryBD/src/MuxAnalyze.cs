@@ -59,7 +59,7 @@ namespace QuareTor.Library.BD
 
 					// A seamless clean-break connection ties the end of the previous item's clip
 					// to the start of this one. Both sides are checked, the previous item first.
-					if(currentPI.Connection_condition == ConnectionCondition.SeamlessCleanBreak)
+					if(currentPI.Connection_condition == ConnectionCondition.Seamless)
 					{
 						if((playList.PlayList_playback_type == PlayListPlaybackType.Random) || (piIdx != 0))
 						{
@@ -89,7 +89,7 @@ namespace QuareTor.Library.BD
 						SubPlayItem currentSPI = subPath.GetSubPlayItemByIdx(i);
 						// Index 0 is skipped because the first sub play item has no predecessor to
 						// join.
-						if(i != 0 && currentSPI.Sp_Connection_Condition == SpConnectionCondition.SeamlessCleanBreak)
+						if(i != 0 && currentSPI.Sp_Connection_Condition == SpConnectionCondition.Seamless)
 						{
 							SubPlayItem previousSPI = subPath.GetSubPlayItemByIdx(i - 1);
 							ClipInfo previousClip = (ClipInfo)clipList[previousSPI.ClipInfoID];
@@ -506,7 +506,7 @@ namespace QuareTor.Library.BD
 			MUIVESInfo tsVideoInfo = new MUIVESInfo(video.FilePath);	
 			switch(video.CodingType)
 			{
-				case CodingType.MPEG2VIDEO:
+				case CodingType.Video_MPEG2:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
 					if((unit == null) || (!unit.ClosedGOP) || (MUIFrameType.I_FRAME != unit.Type))
@@ -542,7 +542,7 @@ namespace QuareTor.Library.BD
 					break;
 				}
 
-				case CodingType.MPEG4AVCVIDEO:
+				case CodingType.Video_MPEG4AVC:
 				case CodingType.MPEG4MVCVIDEO:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);

@@ -83,7 +83,7 @@ namespace QuareTor.Library.BD
             // The page that owns the button gives both the page ID to match and the display set to
             // search.
             IGPage refPage = this.m_pmg.GetIgPageByChildButtonID(refButton.ID);
-            IGDisplaySet dispSet = (IGDisplaySet)this.m_pmg.GetAsset(refPage.ParentObjectID, ObjectType.IG_DISPLAY_SET);
+            IGDisplaySet dispSet = (IGDisplaySet)this.m_pmg.GetAsset(refPage.ParentObjectID, ObjectType.IGDisplaySet);
             foreach (IGPage page in dispSet.Pages)
             {
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
@@ -93,15 +93,15 @@ namespace QuareTor.Library.BD
                         for (int i = 0; i < btn.NaviCmdList.Number_of_NaviCmd; i++)
                         {
                             NaviCmd cmd = btn.NaviCmdList[i];
-                            if (cmd.NaviCmdType == NaviCmdType.BTN_PAGE_JUMP)
+                            if (cmd.NaviCmdType == NaviCmdType.SetButtonPage)
                             {
                                 // For BTN_PAGE_JUMP, operand 0 holds the button ID and operand 1
                                 // holds the page ID.
                                 NaviCmdOperand operand1 = cmd.GetOperand(0);
                                 NaviCmdOperand operand2 = cmd.GetOperand(1);
-                                if (operand1.OperandType == NaviCmdOperandType.CONSTANTS &&
+                                if (operand1.OperandType == NaviCmdOperandType.ImmediateValue &&
                                     operand1.Val == refButton.ButtonID &&
-                                    operand2.OperandType == NaviCmdOperandType.CONSTANTS &&
+                                    operand2.OperandType == NaviCmdOperandType.ImmediateValue &&
                                     operand2.Val == refPage.PageID)
                                     return true;
                             }
@@ -147,10 +147,10 @@ namespace QuareTor.Library.BD
 						for (int i = 0; i < totalNaviCmdNum; i++)
 						{
 							NaviCmd cmd = btn.NaviCmdList[num];
-							if ( cmd.NaviCmdType == NaviCmdType.BTN_PAGE_JUMP )
+							if ( cmd.NaviCmdType == NaviCmdType.SetButtonPage )
 							{
 								NaviCmdOperand operand = cmd.GetOperand(1);
-								if ( operand.OperandType == NaviCmdOperandType.CONSTANTS )
+								if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
 								{
 									if ( pageSortedList.ContainsKey((byte)operand.Val) )
 									{
@@ -226,7 +226,7 @@ namespace QuareTor.Library.BD
 										num--;
 									}
 								}
-								else if ( operand.OperandType == NaviCmdOperandType.GPRMS )
+								else if ( operand.OperandType == NaviCmdOperandType.GPR )
 								{
 									// In the case of the general register we does not change the value.
 									containsGPRFlg = true;
@@ -283,7 +283,7 @@ namespace QuareTor.Library.BD
                         for (int i = 0; i < totalNaviCmdNum; i++)
                         {
                             NaviCmd cmd = btn.NaviCmdList[num];
-                            if (cmd.NaviCmdType == NaviCmdType.BTN_PAGE_JUMP)
+                            if (cmd.NaviCmdType == NaviCmdType.SetButtonPage)
                             {
                                 NaviCmdOperand operand2 = cmd.GetOperand(1);
                                 // isIncomplete stays true while the command has not yet been
@@ -293,7 +293,7 @@ namespace QuareTor.Library.BD
                                 // Only literal constant operands can be checked here.
                                 // Register-based or expanded operands are skipped.
                                 if(operand2.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.LITERAL
-                                    && operand2.OperandType == NaviCmdOperandType.CONSTANTS)
+                                    && operand2.OperandType == NaviCmdOperandType.ImmediateValue)
                                 {
                                     if (!pageBtnsDic.Contains((byte)operand2.Val))
                                     {
@@ -306,7 +306,7 @@ namespace QuareTor.Library.BD
                                 {
                                     NaviCmdOperand operand = cmd.GetOperand(0);
                                     if (operand.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.LITERAL
-                                    && operand.OperandType == NaviCmdOperandType.CONSTANTS)
+                                    && operand.OperandType == NaviCmdOperandType.ImmediateValue)
                                     {
                                         // btnIDs is null when the page operand is not a literal
                                         // constant, and in that case the button is not checked.
@@ -335,7 +335,7 @@ namespace QuareTor.Library.BD
         /// <param name="refPage">Page to check</param>
         public bool ContainsRefPageID(IGPage refPage)
         {
-            IGDisplaySet dispSet = (IGDisplaySet)this.m_pmg.GetAsset(refPage.ParentObjectID, ObjectType.IG_DISPLAY_SET);
+            IGDisplaySet dispSet = (IGDisplaySet)this.m_pmg.GetAsset(refPage.ParentObjectID, ObjectType.IGDisplaySet);
             foreach (IGPage page in dispSet.Pages)
             {
                 foreach (ButtonOverlapGroup overlap in page.ButtonOverlapGroup)
@@ -345,10 +345,10 @@ namespace QuareTor.Library.BD
                         for (int i = 0; i < btn.NaviCmdList.Number_of_NaviCmd; i++)
                         {
                             NaviCmd cmd = btn.NaviCmdList[i];
-                            if (cmd.NaviCmdType == NaviCmdType.BTN_PAGE_JUMP)
+                            if (cmd.NaviCmdType == NaviCmdType.SetButtonPage)
                             {
                                 NaviCmdOperand operand2 = cmd.GetOperand(1);
-                                if (operand2.OperandType == NaviCmdOperandType.CONSTANTS &&
+                                if (operand2.OperandType == NaviCmdOperandType.ImmediateValue &&
                                     operand2.Val == refPage.PageID)
                                     return true;
                             }
@@ -376,12 +376,12 @@ namespace QuareTor.Library.BD
 					for (int i = 0; i < totalNaviCmdNum; i++)
 					{
 						NaviCmd cmd = btn.NaviCmdList[num];
-						if ( cmd.NaviCmdType == NaviCmdType.BTN_PAGE_JUMP		||
+						if ( cmd.NaviCmdType == NaviCmdType.SetButtonPage		||
 							 cmd.NaviCmdType == NaviCmdType.POP_UP_MENU_SHOW	||
-							 cmd.NaviCmdType == NaviCmdType.POP_UP_MENU_HIDE )
+							 cmd.NaviCmdType == NaviCmdType.PopupMenuOff )
 						{
 							NaviCmdOperand operand = cmd.GetOperand(0);
-							if ( operand.OperandType == NaviCmdOperandType.CONSTANTS )
+							if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
 							{
 								if ( buttonSortedList.ContainsKey((ushort)operand.Val) )
 								{
@@ -446,7 +446,7 @@ namespace QuareTor.Library.BD
 									num--;
 								}
 							}
-							else if ( operand.OperandType == NaviCmdOperandType.GPRMS )
+							else if ( operand.OperandType == NaviCmdOperandType.GPR )
 							{
 								// In the case of the general register we does not change the value.
 								containsGPRFlg = true;
@@ -483,7 +483,7 @@ namespace QuareTor.Library.BD
 						cmd.NaviCmdType == NaviCmdType.DISC_LU_TITLE_BRANCH )
 					{
 						NaviCmdOperand operand = cmd.GetOperand(0);
-						if ( operand.OperandType == NaviCmdOperandType.CONSTANTS )
+						if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
 						{
 							// removedTitleBDIDs is matched against boxed int values, so it must
 							// hold ints for Contains to find them.
@@ -539,7 +539,7 @@ namespace QuareTor.Library.BD
 								addFlg = true;
 							}
 						}
-						else if ( operand.OperandType == NaviCmdOperandType.GPRMS )
+						else if ( operand.OperandType == NaviCmdOperandType.GPR )
 						{
 							// In the case of the general register we does not change the value.
 							containsGPRFlg = true;
@@ -561,7 +561,7 @@ namespace QuareTor.Library.BD
 						cmd.NaviCmdType == NaviCmdType.DISC_LU_TITLE_BRANCH )
 					{
 						NaviCmdOperand operand = cmd.GetOperand(0);
-						if ( operand.OperandType == NaviCmdOperandType.CONSTANTS )
+						if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
 						{
 							if ( titleBDIDSortedList.ContainsKey( (int)operand.Val ) )
 							{
@@ -573,7 +573,7 @@ namespace QuareTor.Library.BD
 								addFlg = true;
 							}
 						}
-						else if ( operand.OperandType == NaviCmdOperandType.GPRMS )
+						else if ( operand.OperandType == NaviCmdOperandType.GPR )
 						{
 							// In the case of the general register we does not change the value.
 							containsGPRFlg = true;
@@ -611,7 +611,7 @@ namespace QuareTor.Library.BD
                         cmd.NaviCmdType == NaviCmdType.DISC_LU_PLAY_MOVIE_OBJECT_BR)
                     {
                         NaviCmdOperand operand = cmd.GetOperand(0);
-                        if (operand.OperandType == NaviCmdOperandType.CONSTANTS)
+                        if (operand.OperandType == NaviCmdOperandType.ImmediateValue)
                         {
                             if (removedMOBDIDs.Contains((int)operand.Val))
                             {
@@ -665,7 +665,7 @@ namespace QuareTor.Library.BD
                                 addFlg = true;
                             }
                         }
-                        else if (operand.OperandType == NaviCmdOperandType.GPRMS)
+                        else if (operand.OperandType == NaviCmdOperandType.GPR)
                         {
                             // In the case of the general register we does not change the value.
                             containsGPRFlg = true;
@@ -685,7 +685,7 @@ namespace QuareTor.Library.BD
                         cmd.NaviCmdType == NaviCmdType.DISC_LU_PLAY_MOVIE_OBJECT_BR)
                     {
                         NaviCmdOperand operand = cmd.GetOperand(0);
-                        if (operand.OperandType == NaviCmdOperandType.CONSTANTS)
+                        if (operand.OperandType == NaviCmdOperandType.ImmediateValue)
                         {
                             if (moBDIDSortedList.ContainsKey((int)operand.Val))
                             {
@@ -695,7 +695,7 @@ namespace QuareTor.Library.BD
                                 addFlg = true;
                             }
                         }
-                        else if (operand.OperandType == NaviCmdOperandType.GPRMS)
+                        else if (operand.OperandType == NaviCmdOperandType.GPR)
                         {
                             // In the case of the general register we does not change the value.
                             containsGPRFlg = true;

@@ -169,14 +169,14 @@ namespace QuareTor.Library.BD
                 return null;
             }
 
-            if (MovieOrButton.None == naviCmdList.MovieOrButton)
+            if (MovieOrButton.UnDefined == naviCmdList.MovieOrButton)
             {
                 return null;
             }
 
             IGPage page = null;
             // ムービーオブジェクトを引く
-            if (MovieOrButton.Movie == naviCmdList.MovieOrButton)
+            if (MovieOrButton.MovieObject == naviCmdList.MovieOrButton)
             {
                 // The movie object is fetched but not used; no page is derived from it.
                 object tmp = m_pmg.GetMovieObject(naviCmdList.ParentObjectID);
@@ -187,7 +187,7 @@ namespace QuareTor.Library.BD
             else
             {
                 // pageを引く
-                object tmp = m_pmg.GetUpstreamAssetObject(naviCmdList.ParentObjectID, ObjectType.ObjectID_Button, ObjectType.ObjectID_IGPage);
+                object tmp = m_pmg.GetUpstreamAssetObject(naviCmdList.ParentObjectID, ObjectType.IGButton, ObjectType.IGPage);
 
                 if (tmp == null) return null;
 
@@ -223,12 +223,12 @@ namespace QuareTor.Library.BD
                 return null;
             }
 
-            if (MovieOrButton.None == naviCmdList.MovieOrButton)
+            if (MovieOrButton.UnDefined == naviCmdList.MovieOrButton)
             {
                 return null;
             }
 
-            if (MovieOrButton.Movie == naviCmdList.MovieOrButton)
+            if (MovieOrButton.MovieObject == naviCmdList.MovieOrButton)
             {
                 object tmp = m_pmg.GetMovieObject(naviCmdList.ParentObjectID);
                 MovieObject mo = (MovieObject)tmp;
@@ -239,8 +239,8 @@ namespace QuareTor.Library.BD
             // pageを引く
             object tmp1 = m_pmg.GetUpstreamAssetObject(
                 naviCmdList.ParentObjectID,
-                ObjectType.ObjectID_Button,
-                ObjectType.ObjectID_IGDisplaySet);
+                ObjectType.IGButton,
+                ObjectType.IGDisplaySet);
             
             if (tmp1 == null)
                 return null;
@@ -279,12 +279,12 @@ namespace QuareTor.Library.BD
                 return null;
             }
 
-            if (MovieOrButton.None == naviCmdList.MovieOrButton)
+            if (MovieOrButton.UnDefined == naviCmdList.MovieOrButton)
             {
                 return null;
             }
 
-            if (MovieOrButton.Movie == naviCmdList.MovieOrButton)
+            if (MovieOrButton.MovieObject == naviCmdList.MovieOrButton)
             {
                 object tmp = m_pmg.GetMovieObject(naviCmdList.ParentObjectID);
                 MovieObject mo = (MovieObject)tmp;
@@ -295,8 +295,8 @@ namespace QuareTor.Library.BD
             // pageを引く
             object tmp1 = m_pmg.GetUpstreamAssetObject(
                 naviCmdList.ParentObjectID,
-                ObjectType.ObjectID_Button,
-                ObjectType.ObjectID_IGDisplaySet);
+                ObjectType.IGButton,
+                ObjectType.IGDisplaySet);
 
             if (tmp1 == null)
                 return null;

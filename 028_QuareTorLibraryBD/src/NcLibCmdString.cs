@@ -438,7 +438,7 @@ namespace QuareTor.Library.BD
 				case NaviCmdType.Break:
 				case NaviCmdType.Resume:
 				case NaviCmdType.TerminatePL:
-				case NaviCmdType.PopupMenuOFF:
+				case NaviCmdType.PopupMenuOff:
 				case NaviCmdType.StillOn:
 				case NaviCmdType.StillOff:
 					naviCmdStr = ConvertNaviCmdStr_OpecordOnly( naviCmdUIInf.type );
@@ -524,7 +524,7 @@ namespace QuareTor.Library.BD
 				case NaviCmdType.BC:
 				// The comparison types produce the "if ( a  op  b ) " fragment, not a full command
 				// line. Callers prepend it to the command that follows.
-				case NaviCmdType.DIFF:
+				case NaviCmdType.NE:
 				case NaviCmdType.LT:
 				case NaviCmdType.GT:
 				case NaviCmdType.LE:
@@ -640,7 +640,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					// Goto[Label???(LabelName)]
 					paramInf[rslt].disptype = Disptype.NameAndType;
@@ -714,7 +714,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id   = naviCmdOperand[indx].Val;
 					paramInf[rslt].type = null;
@@ -798,7 +798,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id   = naviCmdOperand[indx].Val;
 					paramInf[rslt].type = null;
@@ -868,7 +868,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					// LinkPI and LinkMK targets are printed as plain decimal numbers. The null
 					// name sends them to the number-only branch of NaviCmdStrFormat.
@@ -936,7 +936,7 @@ namespace QuareTor.Library.BD
 									
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id   = naviCmdOperand[indx].Val;
 					paramInf[rslt].type = null;
@@ -999,7 +999,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id   = naviCmdOperand[indx].Val;
 					paramInf[rslt].type = null;
@@ -1066,7 +1066,7 @@ namespace QuareTor.Library.BD
 				
 					paramInf[getRslt].name += buf;
 				}
-				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[getRslt].id   = naviCmdOperand[getIndx].Val;
 					paramInf[getRslt].name = null;
@@ -1150,7 +1150,7 @@ namespace QuareTor.Library.BD
 				
 					paramInf[getRslt].name += buf;
 				}
-				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[getRslt].id   = naviCmdOperand[getIndx].Val;
 					paramInf[getRslt].name = null;
@@ -1234,7 +1234,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[getRslt].name += buf;
 				}
-				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[getRslt].id   = naviCmdOperand[getIndx].Val;
 					// And, Or and Xor immediates print as 8-digit hex, e.g. 15 gives "0x0000000F".
@@ -1397,7 +1397,7 @@ namespace QuareTor.Library.BD
 
 							paramInf[workCnt].name += buf;
 						}
-						else if( naviCmdOperand[i].OperandType == NaviCmdOperandType.Immediate )
+						else if( naviCmdOperand[i].OperandType == NaviCmdOperandType.ImmediateValue )
 						{
 							if( naviCmdOperand[i].SetStreamExpandInfo[j].Type == SetStreamExpandInf.StreamType.TextST )
 							{
@@ -1456,7 +1456,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[getRslt].name += buf;
 				}
-				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[getRslt].id     = naviCmdOperand[getIndx].Val;
 					paramInf[getRslt].name   = null;
@@ -1552,7 +1552,7 @@ namespace QuareTor.Library.BD
 						paramInf[rslt].effect_off_flg = null;
 					}
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id = naviCmdOperand[indx].Val;
 					if( rslt == 0 )
@@ -1571,7 +1571,7 @@ namespace QuareTor.Library.BD
 						}
 						// Set Buttonのみ on の場合
 						// 現在のページからButton検索
-						else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.Off && naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.MENU )
+						else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.Off && naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject )
 						{
 							iGPage = GetPage( naviCmdList );
 							if( iGPage != null ) {
@@ -1589,7 +1589,7 @@ namespace QuareTor.Library.BD
 						}
 						// Set Page も即値で指定されている場合
 						// 指定ページからButton検索
-						else if( naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.MENU && naviCmdOperand[ 1 ].OperandType != NaviCmdOperandType.GPR )
+						else if( naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject && naviCmdOperand[ 1 ].OperandType != NaviCmdOperandType.GPR )
 						{
 							iGPage		= GetPage( naviCmdList, ( int )naviCmdOperand[ 1 ].Val );
 							igPageBut	= this.GetButtonObject( iGPage, ( int )naviCmdOperand[ 0 ].Val );
@@ -1618,7 +1618,7 @@ namespace QuareTor.Library.BD
 
 						// Page検索
 						// Menu用 : Page ID
-						if( naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.MENU )
+						if( naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject )
 						{
 							iGPage										= GetPage( naviCmdList, (int)naviCmdOperand[ 1 ].Val );
 						}
@@ -1699,7 +1699,7 @@ namespace QuareTor.Library.BD
 					paramInf[rslt].name += buf;
 				}
 				// EnableButton [???( Button01Name )]
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id   = naviCmdOperand[indx].Val;
 					paramInf[rslt].type = null;
@@ -1764,7 +1764,7 @@ namespace QuareTor.Library.BD
 
 			for( int rslt = 0; rslt < getNum; ++rslt )
 			{
-				if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{	
 					if( rslt == 0 )
 					{
@@ -2027,7 +2027,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[rslt].name += buf;
 				}
-				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[rslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[rslt].id      = naviCmdOperand[indx].Val;
 					paramInf[rslt].IsDispHex = false;
@@ -2094,7 +2094,7 @@ namespace QuareTor.Library.BD
 
 					paramInf[getRslt].name += buf;
 				}
-				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.Immediate )
+				else if( naviCmdOperand[getRslt].OperandType == NaviCmdOperandType.ImmediateValue )
 				{
 					paramInf[getRslt].id   = naviCmdOperand[getIndx].Val;
 					paramInf[getRslt].disptype = Disptype.OnlyNumeric;
@@ -2130,7 +2130,7 @@ namespace QuareTor.Library.BD
 
 			if( naviCmdType == NaviCmdType.EQ )
 			{
-				if( Operand[0].OperandType == NaviCmdOperandType.GPR && Operand[0].Val == 4092 && Operand[1].OperandType == NaviCmdOperandType.Immediate)
+				if( Operand[0].OperandType == NaviCmdOperandType.GPR && Operand[0].Val == 4092 && Operand[1].OperandType == NaviCmdOperandType.ImmediateValue)
 				{
 					if( Operand[1].Val == 0 || Operand[1].Val == 1)
 					{
@@ -2144,7 +2144,7 @@ namespace QuareTor.Library.BD
 			// For Move the check is made only when operand 0 is GPR 4092 and operand 1 is an
 			// immediate; values other than 0 or 1 leave the number.
 			if( naviCmdType == NaviCmdType.Move &&
-				Operand[0].OperandType == NaviCmdOperandType.GPR && Operand[0].Val == 4092 && Operand[1].OperandType == NaviCmdOperandType.Immediate)
+				Operand[0].OperandType == NaviCmdOperandType.GPR && Operand[0].Val == 4092 && Operand[1].OperandType == NaviCmdOperandType.ImmediateValue)
 			{
 				if( Operand[1].Val == 0 || Operand[1].Val == 1)
 				{
@@ -2407,7 +2407,7 @@ namespace QuareTor.Library.BD
 				case NaviCmdType.BC                     : naviCmdOpecordStr = NaviCmdOpeCordStr.BC                    ; break;	// &
 				case NaviCmdType.EQ                     : naviCmdOpecordStr = NaviCmdOpeCordStr.EQ                    ; break;	// ==
 				// DIFF maps to the "!=" text, named NE.
-				case NaviCmdType.DIFF                   : naviCmdOpecordStr = NaviCmdOpeCordStr.NE                    ; break; 	// !=
+				case NaviCmdType.NE                   : naviCmdOpecordStr = NaviCmdOpeCordStr.NE                    ; break; 	// !=
 				case NaviCmdType.GE                     : naviCmdOpecordStr = NaviCmdOpeCordStr.GE                    ; break;	// >=
 				case NaviCmdType.GT                     : naviCmdOpecordStr = NaviCmdOpeCordStr.GT                    ; break;	// >
 				case NaviCmdType.LE                     : naviCmdOpecordStr = NaviCmdOpeCordStr.LE                    ; break;	// <=
@@ -2433,7 +2433,7 @@ namespace QuareTor.Library.BD
 				case NaviCmdType.EnableButton           : naviCmdOpecordStr = NaviCmdOpeCordStr.EnableButton          ; break;
 				case NaviCmdType.DisableButton          : naviCmdOpecordStr = NaviCmdOpeCordStr.DisableButton         ; break;
 				case NaviCmdType.SetSecondaryStream     : naviCmdOpecordStr = NaviCmdOpeCordStr.SetSecondaryStream    ; break;
-				case NaviCmdType.PopupMenuOFF            : naviCmdOpecordStr = NaviCmdOpeCordStr.PopupMenuOff           ; break;
+				case NaviCmdType.PopupMenuOff            : naviCmdOpecordStr = NaviCmdOpeCordStr.PopupMenuOff           ; break;
 				case NaviCmdType.StillOn                : naviCmdOpecordStr = NaviCmdOpeCordStr.StillOn               ; break;
 				case NaviCmdType.StillOff               : naviCmdOpecordStr = NaviCmdOpeCordStr.StillOff              ; break;
 				case NaviCmdType.SetMessageBD           : naviCmdOpecordStr = NaviCmdOpeCordStr.SetMessageBD          ; break;

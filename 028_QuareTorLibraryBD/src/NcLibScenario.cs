@@ -108,7 +108,7 @@ namespace QuareTor.Library.BD
             if(m_naviCmdList == null)
                 return jumpInf;
 
-            jumpInf.type = NaviCmdType.Cmd_None;
+            jumpInf.type = NaviCmdType.Nop;
             jumpInf.IsConditionalCmd = false;
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
@@ -175,16 +175,16 @@ namespace QuareTor.Library.BD
             // a scenario jump but is rejected here.
             switch(naviCmdType)
             {
-                case NaviCmdType.Cmd_PlayPL:
+                case NaviCmdType.PlayPL:
                 case NaviCmdType.Cmd_EnablePlChap:
                 case NaviCmdType.Cmd_DisablePlChap:
-                case NaviCmdType.Cmd_PlayPLMarkChap:
+                case NaviCmdType.PlayPLatMK:
                 case NaviCmdType.Cmd_JumpCounter:
-                case NaviCmdType.Cmd_JumpTitle:
+                case NaviCmdType.JumpTitle:
                 case NaviCmdType.Cmd_PlayTitleAt:
                 case NaviCmdType.Cmd_JumpTitleWithWaitingFirstPlayFinish:
-                case NaviCmdType.Cmd_JumpObject:
-                case NaviCmdType.Cmd_SetButtonPage:
+                case NaviCmdType.JumpObject:
+                case NaviCmdType.SetButtonPage:
                     break;
                 default:
                     return new AuthAppResult(AuthAppResultCode.Err_Unknown);
@@ -253,12 +253,12 @@ namespace QuareTor.Library.BD
 
             // Only JumpObject and JumpTitle are accepted. The title ID must be 1 to 100, or one of
             // the values 0 or 65535. Any other value returns Err_Unknown and inserts nothing.
-            if ((naviCmdType == NaviCmdType.Cmd_JumpObject ||
-                 naviCmdType == NaviCmdType.Cmd_JumpTitle) &&
+            if ((naviCmdType == NaviCmdType.JumpObject ||
+                 naviCmdType == NaviCmdType.JumpTitle) &&
                 ((titleID >= 1 && titleID <= 100) ||
                  (titleID == 0 || titleID == 65535)))
                 {
-                NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.d0, (uint)titleID);
+                NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)titleID);
                 return m_naviCmdList.InsertNaviCmd(-1, naviCmdType, operand, null);
             }
             else
@@ -307,7 +307,7 @@ namespace QuareTor.Library.BD
             NaviCmdOperand Operand2 = new NaviCmdOperand();
             Operand2 = GetSetButtonPageOperand(PageUpdate, PageID);
 
-            return m_naviCmdList.InsertNaviCmd(-1, NaviCmdType.Cmd_SetButtonPage, Operand1, Operand2);
+            return m_naviCmdList.InsertNaviCmd(-1, NaviCmdType.SetButtonPage, Operand1, Operand2);
             }
 
         /// <summary>
@@ -478,19 +478,19 @@ namespace QuareTor.Library.BD
         {
             switch(cmd.NaviCmdType)
             {
-                case NaviCmdType.Cmd_PlayPL:
+                case NaviCmdType.PlayPL:
                 case NaviCmdType.Cmd_EnablePlChap:
                 case NaviCmdType.Cmd_DisablePlChap:
-                case NaviCmdType.Cmd_PlayPLMarkChap:
+                case NaviCmdType.PlayPLatMK:
                 case NaviCmdType.Cmd_JumpCounter:
-                case NaviCmdType.Cmd_JumpTitle:
+                case NaviCmdType.JumpTitle:
                 case NaviCmdType.Cmd_PlayTitleAt:
-                case NaviCmdType.Cmd_PlayPLItem:
+                case NaviCmdType.PlayPLatPI:
                 case NaviCmdType.Cmd_JumpTitleWithWaitingFirstPlayFinish:
-                case NaviCmdType.Cmd_JumpObject:
+                case NaviCmdType.JumpObject:
                     return true;
                 //グループ付け情報が更新されるもののみコマンドの情報とする
-                case NaviCmdType.Cmd_SetButtonPage:
+                case NaviCmdType.SetButtonPage:
                     // GetOperand(1) is dereferenced without a null check, so a SetButtonPage
                     // command is expected to always carry a second operand.
                     if (cmd.GetOperand(1).SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Update)
@@ -519,7 +519,7 @@ namespace QuareTor.Library.BD
                 Inf.SetFlg = SetBtnPageExpandInf.SetFlag.NotUpdate;
 
             NaviCmdOperand Operand = new NaviCmdOperand();
-            Operand.OperandType = NaviCmdOperandType.d0;
+            Operand.OperandType = NaviCmdOperandType.ImmediateValue;
             Operand.Val = ID;
             Operand.SetBtnPageExpandInfo = Inf;
 

@@ -44,7 +44,7 @@ namespace QuareTor.Library.BD
                 res.Message = MessageResourceAccessor.GetMessage("PlayListExtensionDataIsUndefined");
                 return res;
             }
-            if (ObjectType.PiPMetadata != baseMeta.ObjectType)
+            if (ObjectType.PipMetadata != baseMeta.ObjectType)
             {
                 res.Message = MessageResourceAccessor.GetMessage("PlayListExtensionDataIsNotPiPMetadata"); 
                 return res;
@@ -88,18 +88,18 @@ namespace QuareTor.Library.BD
 
             switch (priVideo.VideoFormat)
             {
-                case VideoFormatCode.NTSC_480i:
-                case VideoFormatCode.NTSC_480p:
+                case VideoFormatCode.Format_480i:
+                case VideoFormatCode.Format_480p:
                     priIdx = 0;
                     break;
-                case VideoFormatCode.PAL_576i:
+                case VideoFormatCode.Format_576i:
                     priIdx = 1;
                     break;
-                case VideoFormatCode.HD_1080i:
-                case VideoFormatCode.HD_1080p:
+                case VideoFormatCode.Format_1080i:
+                case VideoFormatCode.Format_1080p:
                     priIdx = 2;
                     break;
-                case VideoFormatCode.HD_720p:
+                case VideoFormatCode.Foramt_720p:
                 case VideoFormatCode.HD_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
@@ -119,9 +119,9 @@ namespace QuareTor.Library.BD
                 {
                     // Standard-definition secondary streams match on frame size alone. Other
                     // formats must also match the table's aspect ratio code.
-                    if (VideoFormatCode.NTSC_480i == secVideo.VideoFormat ||
-                        VideoFormatCode.NTSC_480p == secVideo.VideoFormat ||
-                        VideoFormatCode.PAL_576i == secVideo.VideoFormat)
+                    if (VideoFormatCode.Format_480i == secVideo.VideoFormat ||
+                        VideoFormatCode.Format_480p == secVideo.VideoFormat ||
+                        VideoFormatCode.Format_576i == secVideo.VideoFormat)
                     {
                         secIdx = i;
                         break;
@@ -162,18 +162,18 @@ namespace QuareTor.Library.BD
 
             switch (priVideo.VideoFormat)
             {
-                case VideoFormatCode.NTSC_480i:
-                case VideoFormatCode.NTSC_480p:
+                case VideoFormatCode.Format_480i:
+                case VideoFormatCode.Format_480p:
                     priIdx = 0;
                     break;
-                case VideoFormatCode.PAL_576i:
+                case VideoFormatCode.Format_576i:
                     priIdx = 1;
                     break;
-                case VideoFormatCode.HD_1080i:
-                case VideoFormatCode.HD_1080p:
+                case VideoFormatCode.Format_1080i:
+                case VideoFormatCode.Format_1080p:
                     priIdx = 2;
                     break;
-                case VideoFormatCode.HD_720p:
+                case VideoFormatCode.Foramt_720p:
                 case VideoFormatCode.HD_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
@@ -205,9 +205,9 @@ namespace QuareTor.Library.BD
             // An SD secondary stream always allows luma keying. For other secondaries it is turned
             // off for full-screen scaling, and for 1:1 scaling when both streams share the same
             // format.
-            if (VideoFormatCode.NTSC_480i == secVideo.VideoFormat ||
-                VideoFormatCode.NTSC_480p == secVideo.VideoFormat || 
-                VideoFormatCode.PAL_576i == secVideo.VideoFormat)
+            if (VideoFormatCode.Format_480i == secVideo.VideoFormat ||
+                VideoFormatCode.Format_480p == secVideo.VideoFormat || 
+                VideoFormatCode.Format_576i == secVideo.VideoFormat)
             {                
                 return true;
             }
@@ -281,8 +281,8 @@ namespace QuareTor.Library.BD
                 return null; 
             }
 
-            info = clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryVideo, streamIdx);
-            if (null == info || ObjectType.VideoStream != info.StreamObjectType)
+            info = clipInfo.GetClipStreamInfo(ClipStreamType.Video, streamIdx);
+            if (null == info || ObjectType.Video != info.StreamObjectType)
             {
                 return null;
             }
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BD
             }
 
             info = clipInfo.GetClipStreamInfo(ClipStreamType.SecondaryVideo, clipIdx);
-            if (null == info || ObjectType.VideoStream != info.StreamObjectType)
+            if (null == info || ObjectType.Video != info.StreamObjectType)
             {
                 return null;
             }
@@ -359,13 +359,13 @@ namespace QuareTor.Library.BD
         {
             int clipIdx = -1;
 
-            SubPlayItem subPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(playItem, StreamType.PiPPresentationStream, secVideoStreamID, pmg);
+            SubPlayItem subPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(playItem, StreamType.SecondaryVideo, secVideoStreamID, pmg);
             if (null == subPlayItem)
             {
                 return clipIdx;
             }
 
-            PlayItemStreamInf streamInfo = playItem.GetStreamFromSTN_table(StreamType.PiPPresentationStream, secVideoStreamID);
+            PlayItemStreamInf streamInfo = playItem.GetStreamFromSTN_table(StreamType.SecondaryVideo, secVideoStreamID);
             if (null == streamInfo)
             {
                 return clipIdx;
@@ -447,7 +447,7 @@ namespace QuareTor.Library.BD
             ClipStreamInfo streamInfo = GetClipStreamInfo(pmg, checkSubPlayItem, clipStreamIdx);
 
             // Get Video id from playItem (STN_table stream idx).
-            videoID = playItem.GetStreamIdxInSTN_table(StreamType.PiPPresentationStream, ObjectType.SubPlayItem, checkSubPlayItem.ID, streamInfo);
+            videoID = playItem.GetStreamIdxInSTN_table(StreamType.SecondaryVideo, ObjectType.SubPlayItem, checkSubPlayItem.ID, streamInfo);
             if (-1 == videoID)
             {
                 return -1;
@@ -473,7 +473,7 @@ namespace QuareTor.Library.BD
             if (PipTimelineType.PickupFromPIPData == firstPiPHeader.PipTimelineType)
             {
                 PlayItem pi = playList.GetPlayItemByIdx(firstPiPHeader.RefToPlayItemId);
-                SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.PiPPresentationStream, firstPiPHeader.RefToSecVideoStreamId, pmg);
+                SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, firstPiPHeader.RefToSecVideoStreamId, pmg);
                 // The sub play item found through the STN table is swapped for the instance held
                 // by this playlist's own sub path. As a result, IN/OUT times come from the
                 // playlist passed in rather than from the project copy.
@@ -494,7 +494,7 @@ namespace QuareTor.Library.BD
                 if (PipTimelineType.PickupFromPIPData == pipHeader.PipTimelineType)
                 {
                     PlayItem pi = playList.GetPlayItemByIdx(pipHeader.RefToPlayItemId);
-                    SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.PiPPresentationStream, pipHeader.RefToSecVideoStreamId, pmg);
+                    SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, pmg);
 
                     // The header is re-read from the playlist's own sub path so that the IN time
                     // and the lookups below use the instance being restructured.
@@ -694,7 +694,7 @@ namespace QuareTor.Library.BD
 
                 // Check the valid(cross) time.
                 PlayItem pi = playList.GetPlayItemByIdx(pipHeader.RefToPlayItemId);
-                SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.PiPPresentationStream, pipHeader.RefToSecVideoStreamId, pmg);
+                SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, pmg);
                 spi = playList.GetSubPathByID(spi.ParentObjectID).GetSubPlayItemByID(spi.ID);               
 
                 switch (pipHeader.PipTimelineType)
@@ -871,7 +871,7 @@ namespace QuareTor.Library.BD
             PipMetadata pipMeta = (PipMetadata)(pl.ExtensionData);
             PipMetadata.PipBlockHeader currHeader = pipMeta.GetPiPInfoByIdx(searchIdx);
             PlayItem currPlayItem = pl.GetPlayItemByIdx(currHeader.RefToPlayItemId);
-            SubPlayItem currSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(currPlayItem, StreamType.PiPPresentationStream, currHeader.RefToSecVideoStreamId, pmg);
+            SubPlayItem currSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(currPlayItem, StreamType.SecondaryVideo, currHeader.RefToSecVideoStreamId, pmg);
             int currClipIdx = GetClipIdxBySecondaryVideoID(pmg, currPlayItem, currHeader.RefToSecVideoStreamId);
             // The search runs backwards from the header just before searchIdx, so the nearest
             // qualifying header is picked.
@@ -883,7 +883,7 @@ namespace QuareTor.Library.BD
                     PipTimelineType.InitializePiPData == baseHeader.PipTimelineType)
                 {
                     PlayItem basePlayItem = pl.GetPlayItemByIdx(baseHeader.RefToPlayItemId);
-                    SubPlayItem baseSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(basePlayItem, StreamType.PiPPresentationStream, baseHeader.RefToSecVideoStreamId, pmg);
+                    SubPlayItem baseSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(basePlayItem, StreamType.SecondaryVideo, baseHeader.RefToSecVideoStreamId, pmg);
                     // Both headers must resolve to the same sub play item and the same secondary
                     // clip stream index to count as the same overlay.
                     if (baseSubPlayItem.ID == currSubPlayItem.ID)

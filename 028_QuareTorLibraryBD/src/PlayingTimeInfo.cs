@@ -56,62 +56,62 @@ namespace QuareTor.Library.BD
 
 			//MPEG2
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeMpeg2Video,
+				StreamCodingType.MPEG2Video,
 				(ulong)0);
 
 			//AVC
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeAvcVideo,
+				StreamCodingType.MPEG4AVCVideo,
 				(ulong)0);
 
 			//VC-1
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeVc1Video,
+				StreamCodingType.VC1Video,
 				(ulong)0);
 
 			//LPCM
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeLpcm,
+				StreamCodingType.LPCMAudio,
 				(ulong)0);
 
 			//AC-3
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeAc3,
+				StreamCodingType.DolbyAC3Audio,
 				(ulong)0);
 
 			//RALMEDEX
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeRalmedex,
+				StreamCodingType.RALMEDEXAudio,
 				(ulong)0);
 
 			//Dolby Lossless
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeDolbyLossless,
+				StreamCodingType.DolbyLosslessAudio,
 				(ulong)0);
 
 			//Dolby Digital Plus
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeEAc3,
+				StreamCodingType.DolbyDigitalPlusAudio,
 				(ulong)0);
 
 			//RALMEDEX-HD
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeRalmedexHdAudio,
+				StreamCodingType.DTSHDAudioExceptXLL,
 				(ulong)0);
 
 			//RALMEDEX-HD XLL
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeRalmedexHdMasterAudio,
+				StreamCodingType.DTSHDAudioXLL,
 				(ulong)0);
 
 			//Dolby Digital Plus (secondary)
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeEAc3ForSecondary,
+				StreamCodingType.DolbyDigitalPlusAudioForSecondary,
 				(ulong)0);
 
 			//RALMEDEX-HD (secondary)
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.StreamCodingTypeRalmedexHdAudioForSecondary,
+				StreamCodingType.DTSHDAudioForSecondary,
 				(ulong)0);
 		}
 
@@ -234,46 +234,46 @@ namespace QuareTor.Library.BD
 				m_durationTable_codecType = new ArrayList();
 
 				//Mpeg2-Video
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeMpeg2Video];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.MPEG2Video];
 				m_durationTable_codecType.Add(GetPlayingTime("MPEG2", pts));
 
 				//AVC-Video
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeAvcVideo];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.MPEG4AVCVideo];
 				m_durationTable_codecType.Add(GetPlayingTime("AVC", pts));
 
 				//VC-1-Video
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeVc1Video];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.VC1Video];
 				m_durationTable_codecType.Add(GetPlayingTime("VC-1", pts));
 
 				//LPCM
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeLpcm];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.LPCMAudio];
 				m_durationTable_codecType.Add(GetPlayingTime("LPCM", pts));
 
 				//AC-3
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeAc3];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyAC3Audio];
 				m_durationTable_codecType.Add(GetPlayingTime("AC-3", pts));
 
 				//RALMEDEX
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeRalmedex];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.RALMEDEXAudio];
 				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX", pts));
 
 				//Dolby Lossless
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeDolbyLossless];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyLosslessAudio];
 				m_durationTable_codecType.Add(GetPlayingTime("Dolby Lossless", pts));
 
 				//DD+(Dolby Digital Plus)
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeEAc3] +
-					(ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeEAc3ForSecondary];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyDigitalPlusAudio] +
+					(ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyDigitalPlusAudioForSecondary];
 				m_durationTable_codecType.Add(GetPlayingTime("Dolby Digital Plus", pts));
 
 				//RALMEDEX-HD
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeRalmedexHdAudio] +
-					(ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeRalmedexHdAudioForSecondary];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioExceptXLL] +
+					(ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioForSecondary];
 
 				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX-HD", pts));
 
 				//RALMEDEX-HD-XLL
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeRalmedexHdMasterAudio];
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioXLL];
 				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX-HD XLL", pts));
 			}
 
@@ -360,7 +360,7 @@ namespace QuareTor.Library.BD
 
 			// Click sounds are added to the LPCM total rather than getting a bucket of their own.
 			ulong duration = 
-				(ulong)m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeLpcm];
+				(ulong)m_durationTable_streamCodingType[StreamCodingType.LPCMAudio];
 
 			for (int i = 0; i < soundAll.Count; i++)
 			{
@@ -370,7 +370,7 @@ namespace QuareTor.Library.BD
 				duration += soundWave.duration;
 			}
 
-			m_durationTable_streamCodingType[StreamCodingType.StreamCodingTypeLpcm] = duration;
+			m_durationTable_streamCodingType[StreamCodingType.LPCMAudio] = duration;
 		}
 
 		private void SetBDJInf()
@@ -442,55 +442,55 @@ namespace QuareTor.Library.BD
 
 			switch (codingType)
 			{
-				case CodingType.CodingTypeMpeg2Video:
+				case CodingType.Video_MPEG2:
 					converetd =
-						StreamCodingType.StreamCodingTypeMpeg2Video;
+						StreamCodingType.MPEG2Video;
 
 					break;
 
-				case CodingType.CodingTypeAvcVideo:
+				case CodingType.Video_MPEG4AVC:
 					converetd =
-						StreamCodingType.StreamCodingTypeAvcVideo;
+						StreamCodingType.MPEG4AVCVideo;
 
 					break;
 
-				case CodingType.CodingTypeVc1Video:
+				case CodingType.Video_VC1:
 					converetd =
-						StreamCodingType.StreamCodingTypeVc1Video;
+						StreamCodingType.VC1Video;
 
 					break;
 
-				case CodingType.CodingTypeLpcmAudio:
+				case CodingType.Audio_Wave:
 					converetd =
-						StreamCodingType.StreamCodingTypeLpcm;
+						StreamCodingType.LPCMAudio;
 
 					break;
 
-				case CodingType.CodingTypeAc3Audio:
+				case CodingType.Audio_AC3:
 					converetd =
-						StreamCodingType.StreamCodingTypeAc3;
+						StreamCodingType.DolbyAC3Audio;
 
 					break;
 
-				case CodingType.CodingTypeEAc3Audio:
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
 					converetd =
-						StreamCodingType.StreamCodingTypeEAc3;
+						StreamCodingType.DolbyDigitalPlusAudio;
 
 					break;
 
-				case CodingType.CodingTypeMlpAudio:
+				case CodingType.Audio_DolbyLossless:
 					converetd =
-						StreamCodingType.StreamCodingTypeDolbyLossless;
+						StreamCodingType.DolbyLosslessAudio;
 
 					break;
 
-				case CodingType.CodingTypeRalmedexAudio:
+				case CodingType.Audio_RALMEDEX:
 					converetd =
-						StreamCodingType.StreamCodingTypeRalmedex;
+						StreamCodingType.RALMEDEXAudio;
 
 					break;
 
-				case CodingType.CodingTypeRalmedexHdAudio:
+				case CodingType.Audio_DTSHD:
 					AudioRalmedexHD ralmedexHd =
 						(AudioRalmedexHD)asset;
 
@@ -499,47 +499,47 @@ namespace QuareTor.Library.BD
 					if (0 == ralmedexHd.ExtensionAssignment[0])
 					{
 						converetd =
-							StreamCodingType.StreamCodingTypeRalmedex;
+							StreamCodingType.RALMEDEXAudio;
 					}
 					else if (5 == ralmedexHd.ExtensionAssignment[0])
 					{
 						converetd =
-							StreamCodingType.StreamCodingTypeRalmedexHdMasterAudio;
+							StreamCodingType.DTSHDAudioXLL;
 					}
 					else
 					{
 						converetd =
-							StreamCodingType.StreamCodingTypeRalmedexHdAudio;
+							StreamCodingType.DTSHDAudioExceptXLL;
 					}
 					break;
 
-				case CodingType.CodingTypeEAc3AudioForSecondary:
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
 					converetd =
-						StreamCodingType.StreamCodingTypeEAc3ForSecondary;
+						StreamCodingType.DolbyDigitalPlusAudioForSecondary;
 
 					break;
 
-				case CodingType.CodingTypeRalmedexHdAudioForSecondary:
+				case CodingType.Audio_DTSHDLBR_Secondary:
 					converetd =
-						StreamCodingType.StreamCodingTypeRalmedexHdAudioForSecondary;
+						StreamCodingType.DTSHDAudioForSecondary;
 
 					break;
 
-				case CodingType.CodingTypePGGraphics:
+				case CodingType.PresentionGraphics:
 					converetd =
-						StreamCodingType.StreamCodingTypePgStream;
+						StreamCodingType.PresentionGraphics;
 
 					break;
 
-				case CodingType.CodingTypeIGGraphics:
+				case CodingType.InteractiveGraphics:
 					converetd =
-						StreamCodingType.StreamCodingTypeIgStream;
+						StreamCodingType.InteractiveGraphics;
 
 					break;
 
-				case CodingType.CodingTypeTextSubtitle:
+				case CodingType.TextSubtitle:
 					converetd =
-						StreamCodingType.StreamCodingTypeTextSubtitle;
+						StreamCodingType.TextSubtitle;
 
 					break;
 			}

@@ -68,7 +68,7 @@ namespace QuareTor.Library.BD
         {
             // Only movie-object command lists take these commands; a button list is refused before
             // any command is inserted.
-            if( m_naviCmdList.MovieOrButton != MovieOrButton.MOVIE )
+            if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
                 return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
             }
@@ -227,7 +227,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
 		public AuthAppResult AddSK_PlayPLatPI( uint skbID, uint startPlayListID, NaviCmdOperand operand_playItem, int insertPos )
         {
-            if( m_naviCmdList.MovieOrButton != MovieOrButton.MOVIE )
+            if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
                 return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
             }
@@ -391,7 +391,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
 		public AuthAppResult AddSK_PlayPLatMK( uint skbID, uint startPlayListID, NaviCmdOperand operand_plMark, int insertPos )
         {
-            if( m_naviCmdList.MovieOrButton != MovieOrButton.MOVIE )
+            if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
                 return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
             }
@@ -561,7 +561,7 @@ namespace QuareTor.Library.BD
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
             NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.GPR, PsrId );
 
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.MOV_PSR2PSR, value1, value2 );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.Move, value1, value2 );
         }
 
         /// <summary>
@@ -580,8 +580,8 @@ namespace QuareTor.Library.BD
             // The mask is an immediate applied to register 4091, leaving only the selected
             // key-block byte.
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
-            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.NUM, val );
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.AND_PSR_IMM, value1, value2 );
+            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.And, value1, value2 );
         }
 
         /// <summary>
@@ -602,8 +602,8 @@ namespace QuareTor.Library.BD
             }
 
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
-            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.NUM, val ); 
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.SHR_PSR_IMM, value1, value2 );
+            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val ); 
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.ShiftRight, value1, value2 );
         }
 
         /// <summary>
@@ -616,8 +616,8 @@ namespace QuareTor.Library.BD
         private AuthAppResult AddAddCmd( uint GprId, uint val, int insertPos )
         {
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
-            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.NUM, val );
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.ADD_PSR_IMM, value1, value2 );
+            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.Add, value1, value2 );
         }
 
         /// <summary>
@@ -631,7 +631,7 @@ namespace QuareTor.Library.BD
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId ); 
             // The playlist number comes only from the register, so no second operand is given.
             NaviCmdOperand value2 = null; 
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PLAY_PL, value1, value2 );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPL, value1, value2 );
         }
 
         /// <summary>
@@ -646,7 +646,7 @@ namespace QuareTor.Library.BD
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId ); 
             // The play-item operand is passed through as the caller built it; only the playlist
             // comes from the register.
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PLAY_PLATPI, value1, operand_playItem );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPLatPI, value1, operand_playItem );
         }
 
         /// <summary>
@@ -660,7 +660,7 @@ namespace QuareTor.Library.BD
         {
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
             // The mark operand is passed through as the caller built it.
-            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PLAY_PLATMK, value1, operand_plMark );
+            return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPLatMK, value1, operand_plMark );
         }
 
         #endregion 

@@ -57,36 +57,36 @@ namespace QuareTor.Library.BD
 																  new Pip_ScaleTable(1920, 1080),
 																  new Pip_ScaleTable(1440, 1080),
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3),
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3)
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3)
 															  },
 										  new Pip_ScaleTable[]{
 																  new Pip_ScaleTable(1280, 720),
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3),
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3)
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3)
 															  },
 										  new Pip_ScaleTable[]{
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 576,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3)
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3)
 															  },
 										  new Pip_ScaleTable[]{
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_16_9),
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_16_9),
 																  new Pip_ScaleTable(720, 480,
-																  QuareTor.Objects.Asset.AspectRatio.ar_4_3)
+																  QuareTor.Objects.Asset.AspectRatio.AspectRatio_4_3)
 															  }
 									  };
         }
@@ -303,7 +303,7 @@ namespace QuareTor.Library.BD
             /// because their resolution alone identifies them.
             /// </summary>
             public Pip_ScaleTable(int horizontal, int vertical) :
-                this(horizontal, vertical, QuareTor.Objects.Asset.AspectRatio.ar_unknown)
+                this(horizontal, vertical, QuareTor.Objects.Asset.AspectRatio.AspectRatio_Unknown)
             { }
 
             public Pip_ScaleTable(int horizontal, int vertical, QuareTor.Objects.Asset.AspectRatio aspect)

@@ -43,10 +43,10 @@ namespace QuareTor.Library.BD {
 			// Values outside the listed stream types become "Unknown" rather than throwing.
 			string ret = null;
 			switch (streamType) {
-				case StreamType.ElementaryVideo:   ret = "Video"; break;
-				case StreamType.ElementaryAudio:   ret = "Audio"; break;
-				case StreamType.ElementaryPG_TextST: ret = "PG_TextST"; break;
-				case StreamType.ElementaryIG:      ret = "IG"; break;
+				case StreamType.Video:   ret = "Video"; break;
+				case StreamType.PrimaryAudio:   ret = "Audio"; break;
+				case StreamType.PG_TextST: ret = "PG_TextST"; break;
+				case StreamType.IG:      ret = "IG"; break;
 				case StreamType.SecondaryAudio:    ret = "SecondaryAudio"; break;
 				case StreamType.SecondaryVideo:    ret = "SecondaryVideo"; break;
 				default:                           ret = "Unknown"; break;
@@ -281,7 +281,7 @@ namespace QuareTor.Library.BD {
 			AuthAppResult	result		= new AuthAppResult(AuthAppResultCode.Success);
 
 			switch( secVideo.CodingType ) {
-				case CodingType.MPEG2Video: {
+				case CodingType.Video_MPEG2: {
 						VideoMPEG2	mpeg2 = secVideo as VideoMPEG2;
 						// The coding type and the concrete class should agree; if they do not, the
 						// check stops with an internal error in every mode.
@@ -289,36 +289,36 @@ namespace QuareTor.Library.BD {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(mpeg2) ) {
-							if( VideoFormatCode.Video_480i == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_576i == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_480p == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_576p == mpeg2.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_576i == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_480p == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_576p == mpeg2.VideoFormat ) {
 								// The limit is exclusive: a rate of exactly 8000000 passes.
 								// Standard definition formats use this limit and 720p and 1080
 								// formats use 40000000; any other format gets no rate check.
 								if( 8000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == mpeg2.VideoFormat
-										|| VideoFormatCode.Video_1080p == mpeg2.VideoFormat
-										|| VideoFormatCode.Video_720p == mpeg2.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == mpeg2.VideoFormat
+										|| VideoFormatCode.Format_1080p == mpeg2.VideoFormat
+										|| VideoFormatCode.Foramt_720p == mpeg2.VideoFormat ) {
 								if( 40000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
 									}
@@ -330,33 +330,33 @@ namespace QuareTor.Library.BD {
 							// list is reported once, and its bitrate is not checked.
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg2.CodingType, mpeg2.ID));
 							}
 						}
 					} break;
-				case CodingType.MPEG4AVCVideo: {
+				case CodingType.Video_MPEG4AVC: {
 						VideoMPEG4AVC	mpeg4avc = secVideo as VideoMPEG4AVC;
 						if( null == mpeg4avc ) {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(mpeg4avc) ) {
-							if( VideoFormatCode.Video_480i == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_576i == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_480p == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_576p == mpeg4avc.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_576i == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_480p == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_576p == mpeg4avc.VideoFormat ) {
 								if( 8000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -373,7 +373,7 @@ namespace QuareTor.Library.BD {
 								if( MPEG4Level.Level4_1 != mpeg4avc.Level ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcLevelNot41;	// -2606
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -386,7 +386,7 @@ namespace QuareTor.Library.BD {
 									if( 12000000 < mpeg4avc.Cpb_size ) {
 										result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcVideoUpper12Mbps;	// -2607
 										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
 										}
@@ -399,7 +399,7 @@ namespace QuareTor.Library.BD {
 									if( 3110400 < mpeg4avc.MaxDecFrameBuffering ) {
 										result.Code		= AuthAppResultCode.PiP_MaxDecFrameBufferingOutOfRange;	// -2608
 										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
 										}
@@ -409,13 +409,13 @@ namespace QuareTor.Library.BD {
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == mpeg4avc.VideoFormat
-										|| VideoFormatCode.Video_1080p == mpeg4avc.VideoFormat
-										|| VideoFormatCode.Video_720p == mpeg4avc.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == mpeg4avc.VideoFormat
+										|| VideoFormatCode.Format_1080p == mpeg4avc.VideoFormat
+										|| VideoFormatCode.Foramt_720p == mpeg4avc.VideoFormat ) {
 								if( 40000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -425,45 +425,45 @@ namespace QuareTor.Library.BD {
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg4avc.CodingType, mpeg4avc.ID));
 							}
 						}
 					} break;
-				case CodingType.VC1Video: {
+				case CodingType.Video_VC1: {
 						VideoVC1	vc1 = secVideo as VideoVC1;
 						if( null == vc1 ) {
 							// ここには来ない
 							result.Code		= AuthAppResultCode.InternalError;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(vc1) ) {
-							if( VideoFormatCode.Video_480i == vc1.VideoFormat
-								|| VideoFormatCode.Video_480p == vc1.VideoFormat
-								|| VideoFormatCode.Video_576i == vc1.VideoFormat
-								|| VideoFormatCode.Video_576p == vc1.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == vc1.VideoFormat
+								|| VideoFormatCode.Format_480p == vc1.VideoFormat
+								|| VideoFormatCode.Format_576i == vc1.VideoFormat
+								|| VideoFormatCode.Format_576p == vc1.VideoFormat ) {
 								if( 8000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == vc1.VideoFormat
-										|| VideoFormatCode.Video_1080p == vc1.VideoFormat
-										|| VideoFormatCode.Video_720p == vc1.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == vc1.VideoFormat
+										|| VideoFormatCode.Format_1080p == vc1.VideoFormat
+										|| VideoFormatCode.Foramt_720p == vc1.VideoFormat ) {
 								if( 40000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
 									}
@@ -473,7 +473,7 @@ namespace QuareTor.Library.BD {
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, vc1.CodingType, vc1.ID));
 							}

@@ -42,22 +42,22 @@ namespace QuareTor.Library.BD
 			// rate checks below are skipped.
 			switch (secVideo.VideoFormat)
 			{
-				case VideoFormatCode.Vid480i:
-				case VideoFormatCode.Vid576i:
-				case VideoFormatCode.Vid480p:
-				case VideoFormatCode.Vid576p:
+				case VideoFormatCode.Format_480i:
+				case VideoFormatCode.Format_576i:
+				case VideoFormatCode.Format_480p:
+				case VideoFormatCode.Format_576p:
 					MinBitRate = 8000000;
 					MaxBitRate = 40000000;
 					break;
-				case VideoFormatCode.Vid1080i:
-				case VideoFormatCode.Vid720p:
-				case VideoFormatCode.Vid1080p:
+				case VideoFormatCode.Format_1080i:
+				case VideoFormatCode.Foramt_720p:
+				case VideoFormatCode.Format_1080p:
 					MinBitRate = 40000000;
 					MaxBitRate = 80000000;
 					break;
 				default:
 					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_StreamType_Invalid;
-					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID"), secVideo.CodingType, secVideo.ID));
@@ -74,7 +74,7 @@ namespace QuareTor.Library.BD
 				if (MinBitRate < secVideo.BitRate)
 				{
 					result.Code = AuthAppResultCode.ContentValidator_BitRate_Invalid;
-					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID"), secVideo.CodingType, secVideo.ID));
@@ -92,7 +92,7 @@ namespace QuareTor.Library.BD
 				if (MaxBitRate < totalBitRate)
 				{
 					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_TotalBitRateUpper_Invalid;
-					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_VideoTotalBitRate"), priVideo.CodingType, priVideo.ID, spiID , secVideo.CodingType, secVideo.ID , totalBitRate));
@@ -106,11 +106,11 @@ namespace QuareTor.Library.BD
 
 			// An MPEG-2 primary accepts a secondary of any coding type; any other primary needs
 			// the same coding type as the secondary.
-			if ((CodingType.Mpeg2 != priVideo.CodingType)
+			if ((CodingType.Video_MPEG2 != priVideo.CodingType)
 				&& (priVideo.CodingType != secVideo.CodingType))
 			{
 				result.Code = AuthAppResultCode.ContentValidator_PiP_Primary_VideoType_Invalid;
-				if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -125,13 +125,13 @@ namespace QuareTor.Library.BD
 			// 720p take their own format, 480p or 576p; 480i and 576i take only their own format.
 			switch (priVideo.VideoFormat)
 			{
-				case VideoFormatCode.Vid1080i:
-					if ((VideoFormatCode.Vid1080i != secVideo.VideoFormat)
-							&& (VideoFormatCode.Vid576i != secVideo.VideoFormat)
-							&& (VideoFormatCode.Vid480i != secVideo.VideoFormat))
+				case VideoFormatCode.Format_1080i:
+					if ((VideoFormatCode.Format_1080i != secVideo.VideoFormat)
+							&& (VideoFormatCode.Format_576i != secVideo.VideoFormat)
+							&& (VideoFormatCode.Format_480i != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080i_Secondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -142,13 +142,13 @@ namespace QuareTor.Library.BD
 						}
 					}
 					break;
-				case VideoFormatCode.Vid1080p:
-					if ((VideoFormatCode.Vid1080p != secVideo.VideoFormat)
-						&& (VideoFormatCode.Vid480p != secVideo.VideoFormat)
-						&& (VideoFormatCode.Vid576p != secVideo.VideoFormat))
+				case VideoFormatCode.Format_1080p:
+					if ((VideoFormatCode.Format_1080p != secVideo.VideoFormat)
+						&& (VideoFormatCode.Format_480p != secVideo.VideoFormat)
+						&& (VideoFormatCode.Format_576p != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080p_Secondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -159,13 +159,13 @@ namespace QuareTor.Library.BD
 						}
 					}
 					break;
-				case VideoFormatCode.Vid720p:
-					if ((VideoFormatCode.Vid720p != secVideo.VideoFormat)
-						&& (VideoFormatCode.Vid480p != secVideo.VideoFormat)
-						&& (VideoFormatCode.Vid576p != secVideo.VideoFormat))
+				case VideoFormatCode.Foramt_720p:
+					if ((VideoFormatCode.Foramt_720p != secVideo.VideoFormat)
+						&& (VideoFormatCode.Format_480p != secVideo.VideoFormat)
+						&& (VideoFormatCode.Format_576p != secVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_720p_Secondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -176,11 +176,11 @@ namespace QuareTor.Library.BD
 						}
 					}
 					break;
-				case VideoFormatCode.Vid480i:
-					if (VideoFormatCode.Vid480i != secVideo.VideoFormat)
+				case VideoFormatCode.Format_480i:
+					if (VideoFormatCode.Format_480i != secVideo.VideoFormat)
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_480i_Secondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -191,11 +191,11 @@ namespace QuareTor.Library.BD
 						}
 					}
 					break;
-				case VideoFormatCode.Vid576i:
-					if (VideoFormatCode.Vid576i != secVideo.VideoFormat)
+				case VideoFormatCode.Format_576i:
+					if (VideoFormatCode.Format_576i != secVideo.VideoFormat)
 					{
 						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_576i_Secondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -208,7 +208,7 @@ namespace QuareTor.Library.BD
 					break;
 				default:
 					result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_Invalid;
-					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimaryVideoInfo"), priVideo.CodingType, priVideo.ID));
@@ -224,18 +224,18 @@ namespace QuareTor.Library.BD
 			// and a 50 primary a 25 secondary. The empty branches are those accepted pairs.
 			if (priVideo.FrameRateCode != secVideo.FrameRateCode)
 			{
-				if (VideoFrameRate.Frame60 == priVideo.FrameRateCode && VideoFrameRate.Frame30 == secVideo.FrameRateCode)
+				if (VideoFrameRate.Rate_60_00 == priVideo.FrameRateCode && VideoFrameRate.Rate_30_00 == secVideo.FrameRateCode)
 				{
 				}
 				else
 				{
-					if (VideoFrameRate.Frame50 == priVideo.FrameRateCode && VideoFrameRate.Frame25 == secVideo.FrameRateCode)
+					if (VideoFrameRate.Rate_50_00 == priVideo.FrameRateCode && VideoFrameRate.Rate_25_00 == secVideo.FrameRateCode)
 					{
 					}
 					else
 					{
 						result.Code = AuthAppResultCode.ContentValidator_FrameRate_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -250,15 +250,15 @@ namespace QuareTor.Library.BD
 
 			// Both aspect ratios must be 4:3 or 16:9. A 4:3 and 16:9 mix is rejected only when the
 			// primary is 480i or 576i; HD primaries accept either secondary ratio.
-			if ((AspectRatio.Aspect4to3 == priVideo.AspectRatioCode) || (AspectRatio.Aspect16to9 == priVideo.AspectRatioCode))
+			if ((AspectRatio.AspectRatio_4_3 == priVideo.AspectRatioCode) || (AspectRatio.AspectRatio_16_9 == priVideo.AspectRatioCode))
 			{
-				if ((AspectRatio.Aspect4to3 == secVideo.AspectRatioCode) || (AspectRatio.Aspect16to9 == secVideo.AspectRatioCode))
+				if ((AspectRatio.AspectRatio_4_3 == secVideo.AspectRatioCode) || (AspectRatio.AspectRatio_16_9 == secVideo.AspectRatioCode))
 				{
 					if ((priVideo.AspectRatioCode != secVideo.AspectRatioCode)
-						&& (VideoFormatCode.Vid480i == priVideo.VideoFormat || VideoFormatCode.Vid576i == priVideo.VideoFormat))
+						&& (VideoFormatCode.Format_480i == priVideo.VideoFormat || VideoFormatCode.Format_576i == priVideo.VideoFormat))
 					{
 						result.Code = AuthAppResultCode.ContentValidator_ScalableSourceSizeEqualSecondary_Invalid;
-						if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -272,7 +272,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
-					if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 							String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -286,7 +286,7 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
-				if (BDSpecVerifier.VerifyErrorOption.ErrorListUp == m_option)
+				if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
 						String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_PrimarySecondaryVideoInfos"), priVideo.CodingType, priVideo.ID, spiID, secVideo.CodingType, secVideo.ID));
@@ -508,11 +508,11 @@ namespace QuareTor.Library.BD
 							// The used-status list is indexed by ClipStreamType, and each entry
 							// holds the stream indexes in use. A stream index is compared only
 							// when it is in use on both the previous and the current item.
-							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.AudioForPrimaryAudio];
-							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.AudioForPrimaryAudio];
+							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.PrimaryAudio];
+							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.PrimaryAudio];
 
-							ArrayList pPrimaryAudioStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AudioForPrimaryAudio);
-							ArrayList cPrimaryAudioStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AudioForPrimaryAudio);
+							ArrayList pPrimaryAudioStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+							ArrayList cPrimaryAudioStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 							for (int aIndex = 0; aIndex < cPrimaryAudioStreamList.Count; aIndex++)
 							{
 								if (pclipStreamOnPlayItemUsedStatusList.Contains(aIndex))
@@ -536,11 +536,11 @@ namespace QuareTor.Library.BD
 						//セカンダリオーディオチェック
 						if (0 < pClipInfo.SecondaryAudioStreamNum && 0 < cClipInfo.SecondaryAudioStreamNum)
 						{
-							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.AudioForSubAudio];
-							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.AudioForSubAudio];
+							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.SecondaryAudio];
+							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.SecondaryAudio];
 
-							ArrayList pSecondaryAudioStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AudioForSubAudio);
-							ArrayList cSecondaryAudioStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AudioForSubAudio);
+							ArrayList pSecondaryAudioStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+							ArrayList cSecondaryAudioStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
 							for (int aIndex = 0; aIndex < cSecondaryAudioStreamList.Count; aIndex++)
 							{
 								if (pclipStreamOnPlayItemUsedStatusList.Contains(aIndex))
@@ -564,11 +564,11 @@ namespace QuareTor.Library.BD
 						//セカンダリビデオチェック
 						if (0 < pClipInfo.SecondaryVideoStreamNum && 0 < cClipInfo.SecondaryVideoStreamNum)
 						{
-							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.VideoForSubVideo];
-							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.VideoForSubVideo];
+							ArrayList pclipStreamOnPlayItemUsedStatusList = (ArrayList)pclipStreamUsedStatusList[(int)ClipStreamType.SecondaryVideo];
+							ArrayList cclipStreamOnPlayItemUsedStatusList = (ArrayList)cclipStreamUsedStatusList[(int)ClipStreamType.SecondaryVideo];
 
-							ArrayList pSecondaryVideoStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.VideoForSubVideo);
-							ArrayList cSecondaryVideoStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.VideoForSubVideo);
+							ArrayList pSecondaryVideoStreamList = (ArrayList)pClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+							ArrayList cSecondaryVideoStreamList = (ArrayList)cClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
 							for (int aIndex = 0; aIndex < cSecondaryVideoStreamList.Count; aIndex++)
 							{
 								if (pclipStreamOnPlayItemUsedStatusList.Contains(aIndex))
@@ -589,13 +589,13 @@ namespace QuareTor.Library.BD
 										// the false argument is passed on to each helper.
 										switch (cSecondaryVideoAsset.CodingType)
 										{
-											case CodingType.Mpeg2:
+											case CodingType.Video_MPEG2:
 												result = IsSameVideoStreamOfMpeg2(cSecondaryVideoAsset, pSecondaryVideoAsset, false, errList);
 												break;
-											case CodingType.Avc:
+											case CodingType.Video_MPEG4AVC:
 												result = IsSameVideoStreamOfAvc(cSecondaryVideoAsset, pSecondaryVideoAsset, false, errList);
 												break;
-											case CodingType.Vc1:
+											case CodingType.Video_VC1:
 												result = IsSameVideoStreamOfVc1(cSecondaryVideoAsset, pSecondaryVideoAsset, false, errList);
 												break;
 										}
@@ -650,9 +650,9 @@ namespace QuareTor.Library.BD
 			// returns false.
 			switch (audioStream.CodingType)
 			{
-				case CodingType.LPCM:
-				case CodingType.Dolby_PLUS:
-				case CodingType.RALMEDEX_HD_Secondary:
+				case CodingType.Audio_Wave:
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+				case CodingType.Audio_DTSHDLBR_Secondary:
 					return true;
 			}
 

@@ -74,7 +74,7 @@ namespace QuareTor.Library.BD
                                 authAppResult.Code = AME.ERR_BD_PLPPg_0001;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PLAYLIST, playList.ID, AME.ERR_BD_PLPPg_0001);
+                            SetErrorCode(ObjectType.PlayList, playList.ID, AME.ERR_BD_PLPPg_0001);
                         }
                     }
                 }
@@ -128,7 +128,7 @@ namespace QuareTor.Library.BD
                                 authAppResult.Code = AME.ERR_BD_PLPPg_0006;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PLAYITEM, playItem.ID, AME.ERR_BD_PLPPg_0006);
+                            SetErrorCode(ObjectType.PlayItem, playItem.ID, AME.ERR_BD_PLPPg_0006);
                         }
                     }
                 }
@@ -204,7 +204,7 @@ namespace QuareTor.Library.BD
                                 //検証中断
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, ci.ID, AME.ERR_AD_STREAML_0015);
+                            SetErrorCode(ObjectType.ClipInfo, ci.ID, AME.ERR_AD_STREAML_0015);
                         }
                         //Playlistの中身を検証する
                         continue;
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD
                             continue;
                         }
 
-                        ArrayList csiArray = subClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+                        ArrayList csiArray = subClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
                         ClipStreamInfo csi = (ClipStreamInfo)csiArray[0];
                         AudioAsset aa = (AudioAsset)csi.StreamAsset;
 
@@ -241,7 +241,7 @@ namespace QuareTor.Library.BD
                         {
                             // Only a BD disc with 192000 Hz LPCM audio uses the single fixed main
                             // and sub limit pair. Any other audio uses the tiered table.
-                            if ((CodingType.LPCM == aa.CodingType) && (192000 == aa.SamplingFrequency))
+                            if ((CodingType.Audio_Wave == aa.CodingType) && (192000 == aa.SamplingFrequency))
                             {
                                 //Table3
                                 StreamLimitInfo.BrowsableTSRecRate tsRec = StreamLimitInfo.MaxValOfTSRecRateBrowsableHighLCPMCase1;
@@ -383,14 +383,14 @@ namespace QuareTor.Library.BD
                     {
                         foreach (long id in mainList)
                         {
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, id, AME.ERR_AD_STREAML_0035);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0035);
                         }
                     }
                     if (0 < subList.Count)
                     {
                         foreach (long id in subList)
                         {
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, id, AME.ERR_AD_STREAML_0036);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0036);
                         }
                     }
                 }
@@ -462,7 +462,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    SetErrorCode(ObjectType.PLAYLIST, playList.ID, authAppResult.Code);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, authAppResult.Code);
                 }
             }
             else
@@ -476,7 +476,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    SetErrorCode(ObjectType.PLAYLIST, playList.ID, authAppResult.Code);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, authAppResult.Code);
                 }
             }
             return authAppResult;
@@ -556,11 +556,11 @@ namespace QuareTor.Library.BD
             ISRC isrc;
             switch (ao.ObjectType)
             {
-                case ObjectType.VIDEO:
+                case ObjectType.Video:
                     isrc = ((VideoAsset)asset).Isrc;
                     break;
 
-                case ObjectType.AUDIO:
+                case ObjectType.Audio:
                     isrc = ((AudioAsset)asset).Isrc;
                     break;
 
@@ -569,7 +569,7 @@ namespace QuareTor.Library.BD
                     isrc = ((GraphBaseAsset)asset).Isrc;
                     break;
 
-                case ObjectType.TEXTST:
+                case ObjectType.TextST:
                     isrc = ((TextSTAsset)asset).Isrc;
                     break;
 
@@ -746,7 +746,7 @@ namespace QuareTor.Library.BD
                 {
                     return authAppResult;
                 }
-                authAppResult = GetStreamInfoArray(playItem, ClipStreamType.TEXTST, ref textstStreamList);
+                authAppResult = GetStreamInfoArray(playItem, ClipStreamType.TextST, ref textstStreamList);
                 if (!authAppResult.IsResultSuccess)
                 {
                     return authAppResult;
@@ -754,8 +754,8 @@ namespace QuareTor.Library.BD
 
                 //シームレス接続の場合は有無を
                 bool bSeamless = false;
-                if ((ConnectionCondition.SEAMLESS == playItem.Connection_condition)
-                    || (ConnectionCondition.SEAMLESSSTIL == playItem.Connection_condition))
+                if ((ConnectionCondition.Seamless == playItem.Connection_condition)
+                    || (ConnectionCondition.SeamlessConcatenated == playItem.Connection_condition))
                 {
                     //先頭plのシームレスは不正
                     if (0 == i)
@@ -854,7 +854,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    authAppResult = GetStreamInfoArray(subPlayItem, ClipStreamType.TEXTST, ref textstStreamList);
+                    authAppResult = GetStreamInfoArray(subPlayItem, ClipStreamType.TextST, ref textstStreamList);
                     if (!authAppResult.IsResultSuccess)
                     {
                         return authAppResult;
@@ -864,8 +864,8 @@ namespace QuareTor.Library.BD
                     bool bSeamless = false;
                     // Only the two listed sub path connection types count as seamless. Any other
                     // type goes through the non-seamless branch of AddStreamInfo.
-                    if ((SpConnectionCondition.SEAMLESSSYNC == subPlayItem.Sp_Connection_Condition)
-                        || (SpConnectionCondition.NONSYNCSTILL == subPlayItem.Sp_Connection_Condition))
+                    if ((SpConnectionCondition.Seamless == subPlayItem.Sp_Connection_Condition)
+                        || (SpConnectionCondition.SeamlessConcatenated == subPlayItem.Sp_Connection_Condition))
                     {
 
                         bSeamless = true;

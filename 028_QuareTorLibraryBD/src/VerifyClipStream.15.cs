@@ -118,8 +118,8 @@ namespace QuareTor.Library.BD
 
 			// IG/PGストリーム以外は、前方ポインターへのセットを行なわない
 			// 仕様書の規約です。
-			if( ObjectType.PGSTREAM != targetObject.ObjectType &&
-				ObjectType.IGSTREAM != targetObject.ObjectType )
+			if( ObjectType.PG != targetObject.ObjectType &&
+				ObjectType.IG != targetObject.ObjectType )
 			{
 				return ret;
 			}
@@ -158,13 +158,13 @@ namespace QuareTor.Library.BD
 				// are reported as different.
 				if( prevPiInf.Count <= streamIndex )
 				{
-					if( ObjectType.IGSTREAM == targetObject.ObjectType )
+					if( ObjectType.IG == targetObject.ObjectType )
 					{
 						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDiffer,
 							targetObject.Name, targetObject.ID, targetObject.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 					}
-					else if( ObjectType.PGSTREAM == targetObject.ObjectType )
+					else if( ObjectType.PG == targetObject.ObjectType )
 					{
 						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDiffer,
 							targetObject.Name, targetObject.ID, targetObject.ObjectType,
@@ -585,8 +585,8 @@ namespace QuareTor.Library.BD
 				bool isSeamlessPi = false;
 				// Both plain seamless and seamless-to-multi connections allow a stream to start
 				// with epoch continue.
-				if( ConnectionCondition.SEAMLESS == pi.Connection_condition ||
-					ConnectionCondition.SEAMLESS_to_Multi == pi.Connection_condition )
+				if( ConnectionCondition.Seamless == pi.Connection_condition ||
+					ConnectionCondition.SeamlessConcatenated == pi.Connection_condition )
 				{
 					isSeamlessPi = true;
 				}
@@ -596,7 +596,7 @@ namespace QuareTor.Library.BD
 				ArrayList igInfoArray = new ArrayList();
 				// IG is checked before PG, and a failure in fetching or checking stops the
 				// playlist before PG is looked at.
-				ret = GetStreamInfoArray( pi, ClipStreamType.InteractiveGraphicsStream, ref igInfoArray );
+				ret = GetStreamInfoArray( pi, ClipStreamType.IG, ref igInfoArray );
 				if( ! ret.IsResultSuccess )
 				{
 					return ret;
@@ -608,7 +608,7 @@ namespace QuareTor.Library.BD
 				}
 
 				ArrayList pgInfoArray = new ArrayList();
-				ret = GetStreamInfoArray( pi, ClipStreamType.PresentationGraphicsStream, ref pgInfoArray );
+				ret = GetStreamInfoArray( pi, ClipStreamType.PG, ref pgInfoArray );
 				if( ! ret.IsResultSuccess )
 				{
 					return ret;
@@ -629,14 +629,14 @@ namespace QuareTor.Library.BD
 					SubPlayItem spi = subPath.GetSubPlayItemByIdx( spiIdx );
 
 					bool isSeamlessSpi = false;
-					if( SpConnectionCondition.SEAMLESS == spi.Sp_Connection_Condition ||
-						SpConnectionCondition.SEAMLESS_to_Multi == spi.Sp_Connection_Condition )
+					if( SpConnectionCondition.Seamless == spi.Sp_Connection_Condition ||
+						SpConnectionCondition.SeamlessConcatenated == spi.Sp_Connection_Condition )
 					{
 						isSeamlessSpi = true;
 					}
 
 					ArrayList igInfoArray = new ArrayList();
-					ret = GetStreamInfoArray( spi, ClipStreamType.InteractiveGraphicsStream, ref igInfoArray );
+					ret = GetStreamInfoArray( spi, ClipStreamType.IG, ref igInfoArray );
 					if( ! ret.IsResultSuccess )
 					{
 						return ret;
@@ -648,7 +648,7 @@ namespace QuareTor.Library.BD
 					}
 
 					ArrayList pgInfoArray = new ArrayList();
-					ret = GetStreamInfoArray( spi, ClipStreamType.PresentationGraphicsStream, ref pgInfoArray );
+					ret = GetStreamInfoArray( spi, ClipStreamType.PG, ref pgInfoArray );
 					if( ! ret.IsResultSuccess )
 					{
 						return ret;

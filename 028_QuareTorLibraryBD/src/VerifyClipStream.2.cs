@@ -296,7 +296,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetErrorCode(ObjectType.Clip,
+						SetErrorCode(ObjectType.ClipInfo,
 							clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 					}
 					break;
@@ -318,12 +318,12 @@ namespace QuareTor.Library.BD
 				return result;
 			}
 
-			ArrayList primaryAudioStreamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+			ArrayList primaryAudioStreamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 			for (int i = 0; i < primaryAudioStreamInfoArray.Count; i++)
 			{
 				ClipStreamInfo clipStreamInfo = (ClipStreamInfo)primaryAudioStreamInfoArray[i];
 				AudioAsset audioAsset = (AudioAsset)clipStreamInfo.StreamAsset;
-				if (audioAsset.CodingType == CodingType.LPCM && audioAsset.SamplingFrequency == 192000)
+				if (audioAsset.CodingType == CodingType.Audio_Wave && audioAsset.SamplingFrequency == 192000)
 				{
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
 					{
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetErrorCode(ObjectType.Clip,
+						SetErrorCode(ObjectType.ClipInfo,
 							clipInfo.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDE_CLIP_IS_NOT_EXIST_96KHZ_AUDIO);
 					}
 				}
@@ -464,7 +464,7 @@ namespace QuareTor.Library.BD
 						}
 						else
 						{
-							SetErrorCode(ObjectType.Clip,
+							SetErrorCode(ObjectType.ClipInfo,
 								clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 						}
 						break;
@@ -505,7 +505,7 @@ namespace QuareTor.Library.BD
 							{
 								// The finding is recorded under the sub play item's own clip ID,
 								// not the extra entry's ID.
-								SetErrorCode(ObjectType.Clip,
+								SetErrorCode(ObjectType.ClipInfo,
 									clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 							}
 						}
@@ -544,12 +544,12 @@ namespace QuareTor.Library.BD
 				ClipInfo clip = GetClipInfo(subPlayItem.ClipInfoID);
 				if (clip.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentationPath)
 				{
-					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
 					{
 						ClipStreamInfo clipStreamInfo = (ClipStreamInfo)primaryAudioStreamInfoArray[j];
 						AudioAsset audioAsset = (AudioAsset)clipStreamInfo.StreamAsset;
-						if (audioAsset.CodingType == CodingType.LPCM && audioAsset.SamplingFrequency == 192000)
+						if (audioAsset.CodingType == CodingType.Audio_Wave && audioAsset.SamplingFrequency == 192000)
 						{
 							for (int j2 = 0; j2 < playList.Number_of_SubPaths; j2++)
 							{
@@ -568,7 +568,7 @@ namespace QuareTor.Library.BD
 									continue;
 								}
 
-								ArrayList clipStreamInfoArray3 = clip2.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+								ArrayList clipStreamInfoArray3 = clip2.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 								for (int j3 = 0; j3 < clipStreamInfoArray3.Count; j3++)
 								{
 									ClipStreamInfo clipStreamInfo3 = (ClipStreamInfo)clipStreamInfoArray3[j3];

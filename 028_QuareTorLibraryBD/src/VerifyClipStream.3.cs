@@ -43,7 +43,7 @@ namespace QuareTor.Library.BD
                             result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
                             return result;
                         }
-                        SetErrorCode(ObjectType.VideoAsset, currentVideo.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
                     }
 
                 }
@@ -62,7 +62,7 @@ namespace QuareTor.Library.BD
                             result.Code = AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage;
                             return result;
                         }
-                        SetErrorCode(ObjectType.VideoAsset, currentVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
+                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
                     }
                 }
                 // The ISRC check runs for every stream, whatever the earlier checks found, so one
@@ -74,7 +74,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.VideoAsset, currentVideo.ID, result.Code);
+                    SetErrorCode(ObjectType.Video, currentVideo.ID, result.Code);
                 }
 
             }
@@ -108,7 +108,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
                         return result;
                     }
-                    SetErrorCode(ObjectType.AudioAsset, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
                 }
                 result = CheckISRCAttribute(audio);
                 if (!result.IsResultSuccess)
@@ -117,7 +117,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.AudioAsset, audio.ID, result.Code);
+                    SetErrorCode(ObjectType.Audio, audio.ID, result.Code);
                 }
             }
             streamInfo = streamInfos[2];
@@ -132,7 +132,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PGAsset, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
                 }
                 // Graphics must match the reference video's width, height and frame rate. The
                 // check is skipped when no reference video exists.
@@ -151,7 +151,7 @@ namespace QuareTor.Library.BD
                                 result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.PGAsset, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
                         }
                     }
                 }
@@ -162,7 +162,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.PGAsset, graph.ID, result.Code);
+                    SetErrorCode(ObjectType.PG, graph.ID, result.Code);
                 }
             }
             streamInfo = streamInfos[3];
@@ -177,7 +177,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
                         return result;
                     }
-                    SetErrorCode(ObjectType.IGAsset, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
                 }
                 // Uses the same size and frame rate rule as the PG loop above, including the
                 // exception for 1440-wide video with 1920-wide graphics.
@@ -192,7 +192,7 @@ namespace QuareTor.Library.BD
                                 result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGAsset, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
                         }
                     }
                 }
@@ -203,7 +203,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.IGAsset, graph.ID, result.Code);
+                    SetErrorCode(ObjectType.IG, graph.ID, result.Code);
                 }
             }
             streamInfo = streamInfos[4];
@@ -218,7 +218,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
                         return result;
                     }
-                    SetErrorCode(ObjectType.TextSTAsset, asset.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
                 }
                 // TextST streams follow the same size and frame rate rule as the graphics streams,
                 // with the same 1440 and 1920 exception.
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD
                                 result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.TextSTAsset, asset.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
                         }
                     }
                 }
@@ -244,7 +244,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.TextSTAsset, asset.ID, result.Code);
+                    SetErrorCode(ObjectType.TextST, asset.ID, result.Code);
                 }
             }
             streamInfo = streamInfos[5];
@@ -259,7 +259,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
                         return result;
                     }
-                    SetErrorCode(ObjectType.AudioAsset, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
                 }
                 result = CheckISRCAttribute(audio);
                 if (!result.IsResultSuccess)
@@ -268,7 +268,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.AudioAsset, audio.ID, result.Code);
+                    SetErrorCode(ObjectType.Audio, audio.ID, result.Code);
                 }
 
             }
@@ -288,7 +288,7 @@ namespace QuareTor.Library.BD
                             result.Code = AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage;
                             return result;
                         }
-                        SetErrorCode(ObjectType.VideoAsset, subVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
+                        SetErrorCode(ObjectType.Video, subVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
                     }
                 }
                 result = CheckISRCAttribute(subVideo);
@@ -298,7 +298,7 @@ namespace QuareTor.Library.BD
                     {
                         return result;
                     }
-                    SetErrorCode(ObjectType.VideoAsset, subVideo.ID, result.Code);
+                    SetErrorCode(ObjectType.Video, subVideo.ID, result.Code);
                 }
             }
             // In collect mode the value returned is the result of the last check that ran, so the
@@ -326,7 +326,7 @@ namespace QuareTor.Library.BD
             }
             // When the main video is MPEG-2, the other asset is cast to VideoMPEG2 as well, so it
             // must be MPEG-2 too or the cast throws.
-            if (mainVideo.CodingType == CodingType.MPEG2)
+            if (mainVideo.CodingType == CodingType.Video_MPEG2)
             {
                 if (((VideoMPEG2)mainVideo).ProgressiveSequence != ((VideoMPEG2)angle).ProgressiveSequence)
                 {
@@ -369,7 +369,7 @@ namespace QuareTor.Library.BD
                         result.Code = AuthAppResultCode.PL_PLMarkTimeStamp;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList_PLMark, mark.ID, AuthAppResultCode.PL_PLMarkTimeStamp);
+                    SetErrorCode(ObjectType.PlayListMarkData, mark.ID, AuthAppResultCode.PL_PLMarkTimeStamp);
                 }
             }
             return result;
@@ -426,7 +426,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
             }
-            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.INTER_LEAVED_GRAPHIC);
+            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
             {
                 IGAsset ig = (IGAsset)stream.StreamAsset;
@@ -501,7 +501,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
             }
-            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.INTER_LEAVED_GRAPHIC);
+            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
             {
                 IGAsset ig = (IGAsset)stream.StreamAsset;
@@ -565,7 +565,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
             }
-            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.INTER_LEAVED_GRAPHIC);
+            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
             {
                 IGAsset ig = (IGAsset)stream.StreamAsset;
@@ -676,7 +676,7 @@ namespace QuareTor.Library.BD
                 SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
             }
 
-            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.INTER_LEAVED_GRAPHIC);
+            ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
             {
                 IGAsset ig = (IGAsset)stream.StreamAsset;

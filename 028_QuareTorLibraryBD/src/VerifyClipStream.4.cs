@@ -34,7 +34,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoTextST);
 			}
 			bool flag = false;
 			SortedList sortedList = null;
@@ -58,7 +58,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoFontFile;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoFontFile);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoFontFile);
 			}
 			// sortedList keeps whatever font list was built last, and stays null when there are no
 			// TextST streams, so the null test stops this loop on a clip without subtitles.
@@ -78,11 +78,11 @@ namespace QuareTor.Library.BD
 						authAppResult.Code = AuthAppResultCode.ClipOverFontFileSize;
 						return authAppResult;
 					}
-					SetErrorCode(ObjectType.FontAsset, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.ClipOverFontFileSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.ClipOverFontFileSize);
 				}
 				else if (fileInfo.Length > StreamLimitInfo.MinimumFPBBufferSize)
 				{
-					SetErrorCode(ObjectType.FontAsset, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.FontFileSizeOverFPB_BufferSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.FontFileSizeOverFPB_BufferSize);
 				}
 			}
 			foreach (ClipStreamInfo item2 in arrayList)
@@ -98,7 +98,7 @@ namespace QuareTor.Library.BD
 							authAppResult.Code = AuthAppResultCode.ClipOverTextSTESFileSize;
 							return authAppResult;
 						}
-						SetErrorCode(ObjectType.TextSTAsset, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.ClipOverTextSTESFileSize);
+						SetErrorCode(ObjectType.TextST, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.ClipOverTextSTESFileSize);
 					}
 				}
 			}
@@ -116,7 +116,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
@@ -125,7 +125,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForTextST);
 			}
 			return authAppResult;
 		}
@@ -144,7 +144,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoStream;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoStream);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoStream);
 			}
 			int primaryAudioStreamNum = clipInfo.PrimaryAudioStreamNum;
 			int secondaryAudioStreamNum = clipInfo.SecondaryAudioStreamNum;
@@ -161,7 +161,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
@@ -170,7 +170,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForMenu;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForMenu);
 			}
 			ArrayList arrayList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 			foreach (ClipStreamInfo item in arrayList)
@@ -579,7 +579,7 @@ namespace QuareTor.Library.BD
 					// play item is checked. Any entry that is not InMux fails the check.
 					if (secondaryVideoStreamFromSTN_table.ParentObjectID == subPlayItemByIdx.ID)
 					{
-						if (secondaryVideoStreamFromSTN_table.StreamEntry.EntryType == StreamEntryType.InMux)
+						if (secondaryVideoStreamFromSTN_table.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 						{
 							flag = true;
 							continue;
@@ -656,7 +656,7 @@ namespace QuareTor.Library.BD
 				return authAppResult;
 			// The connection between streams is only checked when this item does not use CC_1 and
 			// a previous sub play item exists.
-			if (SpConnectionCondition.CC_1 != subPlayItem.Sp_Connection_Condition && subPlayItem2 != null)
+			if (SpConnectionCondition.NotSeamless != subPlayItem.Sp_Connection_Condition && subPlayItem2 != null)
 			{
 				authAppResult = CheckSpConnectConditionBetweenAVStreams(playList, subPath, subPlayItem, subPlayItem2, subPlayItemIdx);
 			}

@@ -264,7 +264,7 @@ namespace QuareTor.Library.BD
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP);
                 }
                 // Index 0 is exempt because the first play item has no predecessor to connect to.
-                if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.Not_Seamless)
+                if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -388,7 +388,7 @@ namespace QuareTor.Library.BD
             ConnectionCondition connectCondition, ProjectMng pmg)
         {
             var result = new AuthAppResult(AuthAppResultCode.GeneralError);
-            if (connectCondition == ConnectionCondition.Not_Seamless)
+            if (connectCondition == ConnectionCondition.NotSeamless)
             {
                 result.Code = AuthAppResultCode.NoError;
                 return result;
@@ -408,7 +408,7 @@ namespace QuareTor.Library.BD
             }
             if (playItemIdx == 0)
             {
-                if (playItem.Connection_condition == ConnectionCondition.Not_Seamless)
+                if (playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
                     return new AuthAppResult(AuthAppResultCode.NoError);
                 }
@@ -585,7 +585,7 @@ namespace QuareTor.Library.BD
             int playItemIdx, ProjectMng pmg)
         {
             var result = new AuthAppResult(AuthAppResultCode.NoError);
-            if (playItem.Connection_condition != ConnectionCondition.Not_Seamless)
+            if (playItem.Connection_condition != ConnectionCondition.NotSeamless)
             {
                 // A seamless connection is refused after a previous item that holds a still,
                 // either explicit-cancel or time-limited.

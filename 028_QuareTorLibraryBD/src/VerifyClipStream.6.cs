@@ -190,7 +190,7 @@ namespace QuareTor.Library.BD
             // Walks every stream type from PrimaryVideoStream through SecondaryVideoStream by
             // integer value. Any value in that range without a case below falls to the default and
             // returns Invalid.
-            for (int streamType = (int)StreamType.PrimaryVideoStream; streamType <= (int)StreamType.SecondaryVideoStream; ++streamType)
+            for (int streamType = (int)StreamType.Video; streamType <= (int)StreamType.SecondaryVideo; ++streamType)
             {
                 int num = playItem.GetStreamNum((StreamType)streamType);
                 // When the counts differ, the per-index comparison for this type is skipped,
@@ -217,10 +217,10 @@ namespace QuareTor.Library.BD
                     {
                         switch ((StreamType)streamType)
                         {
-                            case StreamType.PrimaryVideoStream:
-                            case StreamType.PrimaryAudioStream:
-                            case StreamType.PrimaryPGTextSTStream:
-                            case StreamType.IGStream:
+                            case StreamType.Video:
+                            case StreamType.PrimaryAudio:
+                            case StreamType.PG_TextST:
+                            case StreamType.IG:
                                 {
                                     // A missing entry at an index below the declared count is a
                                     // structural failure. It returns Invalid whatever the error
@@ -249,7 +249,7 @@ namespace QuareTor.Library.BD
                                 }
                             // Secondary audio entries carry combination info with primary audio,
                             // and it is compared after the entry and attributes.
-                            case StreamType.SecondaryAudioStream:
+                            case StreamType.SecondaryAudio:
                                 {
                                     PlayItemStreamInf_SecAudio streamInf = playItem.GetSecondaryAudioStreamFromSTN_table(streamIndex);
                                     if (streamInf == null)
@@ -277,7 +277,7 @@ namespace QuareTor.Library.BD
                                 }
                             // Secondary video entries carry two combination tables, with secondary
                             // audio and with PG/TextST, and both are compared.
-                            case StreamType.SecondaryVideoStream:
+                            case StreamType.SecondaryVideo:
                                 {
                                     PlayItemStreamInf_SecVideo streamInf = playItem.GetSecondaryVideoStreamFromSTN_table(streamIndex);
                                     if (streamInf == null)
@@ -381,7 +381,7 @@ namespace QuareTor.Library.BD
             }
 
             // Type_1 refers only to a stream PID in the main clip.
-            if (StreamEntryType.Type_1 == streamInf.StreamEntry.EntryType)
+            if (StreamEntryType.UsedByPlayItem == streamInf.StreamEntry.EntryType)
             {
                 if (streamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip != preStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip)
                 {
@@ -397,7 +397,7 @@ namespace QuareTor.Library.BD
                     }
                 }
             }
-            else if (StreamEntryType.Type_2 == streamInf.StreamEntry.EntryType)
+            else if (StreamEntryType.UsedBySubPath == streamInf.StreamEntry.EntryType)
             {
                 if (streamInf.StreamEntry.Type2Inf.ref_to_SubPath_id != preStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id)
                 {
@@ -440,7 +440,7 @@ namespace QuareTor.Library.BD
                     }
                 }
             }
-            else if (StreamEntryType.Type_3 == streamInf.StreamEntry.EntryType)
+            else if (StreamEntryType.UsedBySubPathInMux == streamInf.StreamEntry.EntryType)
             {
                 if (streamInf.StreamEntry.Type3Inf.ref_to_SubPath_id != preStreamInf.StreamEntry.Type3Inf.ref_to_SubPath_id)
                 {
@@ -533,21 +533,21 @@ namespace QuareTor.Library.BD
             // leave the result Valid without comparing anything.
             switch (streamInf.StreamObjectType)
             {
-                case ObjectType.VideoAsset:                    
+                case ObjectType.Video:                    
                     // The casts require StreamAsset to match the object type. A different asset
                     // type throws InvalidCastException.
                     ret = IsSameVideoStreamAttributesInSTN_table(playItem,                                                                  (VideoAsset)clipStreamInfo.StreamAsset,                                                                 (VideoAsset)preClipStreamInfo.StreamAsset);
                     break;
-                case ObjectType.AudioAsset:
+                case ObjectType.Audio:
                     ret = IsSameAudioStreamAttributesInSTN_table(playItem,                                                                  (AudioAsset)clipStreamInfo.StreamAsset,                                                                 (AudioAsset)preClipStreamInfo.StreamAsset);
                     break;
-                case ObjectType.PGAsset:
+                case ObjectType.PG:
                     ret = IsSamePGStreamAttributesInSTN_table(playItem,                                                              (PGAsset)clipStreamInfo.StreamAsset,                                                              (PGAsset)preClipStreamInfo.StreamAsset);
                     break;
-                case ObjectType.IGAsset:
+                case ObjectType.IG:
                     ret = IsSameIGStreamAttributesInSTN_table(playItem,                                                              (IGAsset)clipStreamInfo.StreamAsset,                                                              (IGAsset)preClipStreamInfo.StreamAsset);
                     break;
-                case ObjectType.TextSTAsset:
+                case ObjectType.TextST:
                     ret = IsSameTextSTStreamAttributesInSTN_table(playItem,                                                                  (TextSTAsset)clipStreamInfo.StreamAsset,                                                                  (TextSTAsset)preClipStreamInfo.StreamAsset);
                     break;
             }

@@ -106,11 +106,11 @@ namespace QuareTor.Library.BD
             {
                 // A coding type outside these three cases leaves res at Unknown, and that is what
                 // gets returned.
-                case CodingType.MPEG2:
+                case CodingType.Video_MPEG2:
                     res = IsSameVideoStreamOfMpeg2(videoAsset, previousVideoAsset, false, array_err); break;
-                case CodingType.AVC:
+                case CodingType.Video_MPEG4AVC:
                     res = IsSameVideoStreamOfAvc(videoAsset, previousVideoAsset, false, array_err); break;
-                case CodingType.VC1:
+                case CodingType.Video_VC1:
                     res = IsSameVideoStreamOfVc1(videoAsset, previousVideoAsset, false, array_err); break;
             }
 
@@ -154,8 +154,8 @@ namespace QuareTor.Library.BD
                     array_err.Add(err);
                 }
 
-                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_VIDEO);
-                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_VIDEO);
+                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
 
             }
             else
@@ -168,8 +168,8 @@ namespace QuareTor.Library.BD
                     array_err.Add(err);
                 }
 
-                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.MAIN_VIDEO);
-                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.MAIN_VIDEO);
+                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
+                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
 
             }
             // The loop runs over the current clip's streams. preClipStreamInfoAry is read at the
@@ -215,13 +215,13 @@ namespace QuareTor.Library.BD
                     // ビデオストリームの同一チェック
                     switch (videoAsset.CodingType)
                     {
-                        case CodingType.MPEG2:
+                        case CodingType.Video_MPEG2:
                             // true selects the seamless variant of the codec comparison, whereas
                             // IsSameVideoStream passes false.
                             res = IsSameVideoStreamOfMpeg2(videoAsset, previousVideoAsset, true, array_err); break;
-                        case CodingType.AVC:
+                        case CodingType.Video_MPEG4AVC:
                             res = IsSameVideoStreamOfAvc(videoAsset, previousVideoAsset, true, array_err); break;
-                        case CodingType.VC1:
+                        case CodingType.Video_VC1:
                             res = IsSameVideoStreamOfVc1(videoAsset, previousVideoAsset, true, array_err); break;
                     }
 
@@ -259,8 +259,8 @@ namespace QuareTor.Library.BD
                 return res;
             }
 
-            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.MAIN_VIDEO);
-            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.MAIN_VIDEO);
+            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
+            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
 
             // res is overwritten on each pass, so the returned value reflects only the last stream
             // compared.
@@ -279,13 +279,13 @@ namespace QuareTor.Library.BD
 
                 switch (mainVideoAsset.CodingType)
                 {
-                    case CodingType.MPEG2:
+                    case CodingType.Video_MPEG2:
                         res = IsSameVideoStreamOfMpeg2(mainVideoAsset, angleVideoAsset, true, array_err);
                         break;
-                    case CodingType.AVC:
+                    case CodingType.Video_MPEG4AVC:
                         res = IsSameVideoStreamOfAvc(mainVideoAsset, angleVideoAsset, true, array_err);
                         break;
-                    case CodingType.VC1:
+                    case CodingType.Video_VC1:
                         res = IsSameVideoStreamOfVc1(mainVideoAsset, angleVideoAsset, true, array_err);
                         break;
                 }
@@ -322,8 +322,8 @@ namespace QuareTor.Library.BD
                 return res;
             }
 
-            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_VIDEO);
-            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_VIDEO);
+            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
 
             for (int i = 0; i < mainClipStreamInfoAry.Count; ++i)
             {
@@ -354,11 +354,11 @@ namespace QuareTor.Library.BD
                 // an attribute check.
                 switch (mainVideoAsset.CodingType)
                 {
-                    case CodingType.MPEG2:
+                    case CodingType.Video_MPEG2:
                         res = IsSameVideoStreamOfMpeg2(mainVideoAsset, angleVideoAsset, true, array_err); break;
-                    case CodingType.AVC:
+                    case CodingType.Video_MPEG4AVC:
                         res = IsSameVideoStreamOfAvc(mainVideoAsset, angleVideoAsset, true, array_err); break;
-                    case CodingType.VC1:
+                    case CodingType.Video_VC1:
                         res = IsSameVideoStreamOfVc1(mainVideoAsset, angleVideoAsset, true, array_err); break;
                 }
             }
@@ -398,14 +398,14 @@ namespace QuareTor.Library.BD
             // Errors reach the caller only through array_err.
             switch (mainVideoAsset.CodingType)
             {
-                case CodingType.MPEG2:
+                case CodingType.Video_MPEG2:
                     // false selects the non-seamless variant for MPEG2 and VC1.
                     IsSameVideoStreamOfMpeg2(mainVideoAsset, angleVideoAsset, false, array_err); break;
-                case CodingType.AVC:
+                case CodingType.Video_MPEG4AVC:
                     // AVC has its own non-seamless comparison instead of the shared one with a
                     // flag.
                     IsSameVideoStreamOfAvcForNonSeamlessAngleChange(mainVideoAsset, angleVideoAsset, array_err); break;
-                case CodingType.VC1:
+                case CodingType.Video_VC1:
                     IsSameVideoStreamOfVc1(mainVideoAsset, angleVideoAsset, false, array_err); break;
             }
 
@@ -444,8 +444,8 @@ namespace QuareTor.Library.BD
                     array_err.Add(err);
                 }
                 // Secondary audio reads SND_AUDIO entries, and primary audio reads AUDIO entries.
-                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_AUDIO);
-                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_AUDIO);
+                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
             }
             else
             {
@@ -456,8 +456,8 @@ namespace QuareTor.Library.BD
                     AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_audio_stream_number_2404;
                     array_err.Add(err);
                 }
-                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
-                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+                curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+                preClipStreamInfoAry = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
             }
             // The positional rule is the same as for video. preClipStreamInfoAry is indexed with
             // the current clip's i, and any reordering gives 2705 or 2706 and ends the check.
@@ -498,23 +498,23 @@ namespace QuareTor.Library.BD
                     // オーディオストリームの同一チェック
                     switch (audioAsset.CodingType)
                     {
-                        case CodingType.LPCM:
+                        case CodingType.Audio_Wave:
                             res = IsSameAudioStreamOfLpcm(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.AC3:
+                        case CodingType.Audio_AC3:
                             res = IsSameAudioStreamOfAc3(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.DDP:
+                        case CodingType.Audio_DolbyDigitalPlus_Primary:
                             res = IsSameAudioStreamOfDdp(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.DDP_PLUS:
+                        case CodingType.Audio_DolbyDigitalPlus_Secondary:
                             // DDP_PLUS and DTSHD_EXT use the comparisons named for secondary
                             // audio, even when called for primary streams.
                             res = IsSameAudioStreamOfDdpForSecondary(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.DDL:
+                        case CodingType.Audio_DolbyLossless:
                             res = IsSameAudioStreamOfDdl(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.RALMEDEX:
+                        case CodingType.Audio_RALMEDEX:
                             res = IsSameAudioStreamOfRalmedex(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.DTSHD:
+                        case CodingType.Audio_DTSHD:
                             res = IsSameAudioStreamOfRalmedexHd(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.DTSHD_EXT:
+                        case CodingType.Audio_DTSHDLBR_Secondary:
                             res = IsSameAudioStreamOfRalmedexHdLbrForSecondary(audioAsset, previousAudioAsset, array_err); break;
                     }
 
@@ -557,8 +557,8 @@ namespace QuareTor.Library.BD
                 return res;
             }
 
-            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
-            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
             // Streams are paired by position. Within each stream pair the switch below decides
             // which rule applies.
             for (int i = 0; i < mainClipStreamInfoAry.Count; ++i)
@@ -577,12 +577,12 @@ namespace QuareTor.Library.BD
 
                 switch (mainAudioAsset.CodingType)
                 {
-                    case CodingType.LPCM:
+                    case CodingType.Audio_Wave:
                     // LPCM and DDL follow the same rule. If the play item is flagged
                     // Is_different_audios, that is an error (2716). Otherwise the two streams must
                     // have identical attributes, or 2717 is recorded. A wrong result here leads to
                     // more errors later.
-                    case CodingType.DDL:
+                    case CodingType.Audio_DolbyLossless:
                         {
                             //15.9.8 ddl→lpcmのパターンはlpcm方式、※ここで間違うと次が連鎖エラー
                             if (playItem.Is_different_audios)
@@ -606,9 +606,9 @@ namespace QuareTor.Library.BD
                                 }
                             }
                         }
-                    case CodingType.DTSHD:
+                    case CodingType.Audio_DTSHD:
                         {
-                            StreamCodingType mainStreamCodingType = StreamCodingType.Unknown;
+                            StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
                             // A RALMEDEX-HD asset is classified by its first extension: 5 counts as
                             // RALMEDEX-HD (PRM_AUDIO_RALMEDEX_EXT), and any other value counts as plain RALMEDEX.
                             // An asset that is not AudioRalmedexHD stays Unknown, and two Unknown
@@ -618,25 +618,25 @@ namespace QuareTor.Library.BD
                                 AudioRalmedexHD mAudioRalmedexHD = (AudioRalmedexHD)((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset;
                                 if (mAudioRalmedexHD.ExtensionAssignment[0] != 5)
                                 {
-                                    mainStreamCodingType = StreamCodingType.PRM_AUDIO_RALMEDEX;  //最初のエクステンションが3の場合はDTS
+                                    mainStreamCodingType = StreamCodingType.RALMEDEXAudio;  //最初のエクステンションが3の場合はDTS
                                 }
                                 else
                                 {
-                                    mainStreamCodingType = StreamCodingType.PRM_AUDIO_RALMEDEX_EXT;  //最初のエクステンションが5の場合はDTS-HD
+                                    mainStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;  //最初のエクステンションが5の場合はDTS-HD
                                 }
                             }
 
-                            StreamCodingType angleStreamCodingType = StreamCodingType.Unknown;
+                            StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
                             if (((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset is AudioRalmedexHD)
                             {
                                 AudioRalmedexHD aAudioRalmedexHD = (AudioRalmedexHD)((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset;
                                 if (aAudioRalmedexHD.ExtensionAssignment[0] != 5)
                                 {
-                                    angleStreamCodingType = StreamCodingType.PRM_AUDIO_RALMEDEX;  //最初のエクステンションが3の場合はDTS
+                                    angleStreamCodingType = StreamCodingType.RALMEDEXAudio;  //最初のエクステンションが3の場合はDTS
                                 }
                                 else
                                 {
-                                    angleStreamCodingType = StreamCodingType.PRM_AUDIO_RALMEDEX_EXT;  //最初のエクステンションが5の場合はDTS-HD
+                                    angleStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;  //最初のエクステンションが5の場合はDTS-HD
                                 }
                             }
 
@@ -654,7 +654,7 @@ namespace QuareTor.Library.BD
                                 // RALMEDEX-core streams get the full RALMEDEX-HD attribute comparison
                                 // whatever the Is_different_audios flag says. Only the extension
                                 // variant follows the different-audios rule.
-                                if (mainStreamCodingType == StreamCodingType.PRM_AUDIO_RALMEDEX)
+                                if (mainStreamCodingType == StreamCodingType.RALMEDEXAudio)
                                 {
                                     res = IsSameAudioStreamOfRalmedexHd(mainAudioAsset, angleAudioAsset, array_err);
                                     break;
@@ -683,7 +683,7 @@ namespace QuareTor.Library.BD
                                 }
                             }
                         }
-                    case CodingType.AC3:
+                    case CodingType.Audio_AC3:
                         {
                             // For AC3, DDP and RALMEDEX the flag works the other way from LPCM/DDL.
                             // With Is_different_audios set, the codec comparison is run. Without
@@ -708,7 +708,7 @@ namespace QuareTor.Library.BD
                             }
 
                         }
-                    case CodingType.DDP:
+                    case CodingType.Audio_DolbyDigitalPlus_Primary:
                         {
                             if (playItem.Is_different_audios)
                             {
@@ -730,7 +730,7 @@ namespace QuareTor.Library.BD
                             }
                         }
 
-                    case CodingType.RALMEDEX:
+                    case CodingType.Audio_RALMEDEX:
                         {
 
                             if (playItem.Is_different_audios)
@@ -784,8 +784,8 @@ namespace QuareTor.Library.BD
                 return res;
             }
 
-            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_AUDIO);
-            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SND_AUDIO);
+            ArrayList mainClipStreamInfoAry = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+            ArrayList angleClipStreamInfoAry = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
             for (int i = 0; i < mainClipStreamInfoAry.Count; ++i)
             {
                 AudioAsset mainAudioAsset = (AudioAsset)((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset;
@@ -807,9 +807,9 @@ namespace QuareTor.Library.BD
                 // of any other type pass without an error.
                 switch (mainAudioAsset.CodingType)
                 {
-                    case CodingType.DDP_PLUS:
+                    case CodingType.Audio_DolbyDigitalPlus_Secondary:
                         res = IsSameAudioStreamOfDdpForSecondary(mainAudioAsset, angleAudioAsset, array_err); break;
-                    case CodingType.DTSHD_EXT:
+                    case CodingType.Audio_DTSHDLBR_Secondary:
                         res = IsSameAudioStreamOfRalmedexHdLbrForSecondary(mainAudioAsset, angleAudioAsset, array_err); break;
                 }
             }

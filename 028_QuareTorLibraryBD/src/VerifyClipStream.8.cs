@@ -21,8 +21,8 @@ namespace QuareTor.Library.BD {
 
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
 
-			ArrayList mainPASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO_STREAM);
-			ArrayList anglePASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO_STREAM);
+			ArrayList mainPASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+			ArrayList anglePASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 
 			// No audio on either side counts as a match.
 			if (mainPASs.Count == 0 && anglePASs.Count == 0) {
@@ -81,8 +81,8 @@ namespace QuareTor.Library.BD {
 
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
 
-			ArrayList mainPGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG_STREAM);
-			ArrayList anglePGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG_STREAM);
+			ArrayList mainPGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
+			ArrayList anglePGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
 
 			if (mainPGs.Count == 0 && anglePGs.Count == 0) {
 				return result;
@@ -104,8 +104,8 @@ namespace QuareTor.Library.BD {
 
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
 
-			ArrayList mainIGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_STREAM);
-			ArrayList angleIGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_STREAM);
+			ArrayList mainIGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
+			ArrayList angleIGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 
 			if (mainIGs.Count == 0 && angleIGs.Count == 0) {
 				return result;
@@ -127,8 +127,8 @@ namespace QuareTor.Library.BD {
 		private AuthAppResult IsSameSecondaryAudioStreamForNonSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
 
-			ArrayList mainSASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO_STREAM_SECONDARY);
-			ArrayList angleSASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO_STREAM_SECONDARY);
+			ArrayList mainSASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+			ArrayList angleSASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
 
 			if (mainSASs.Count == 0 && angleSASs.Count == 0) {
 				return result;
@@ -189,7 +189,7 @@ namespace QuareTor.Library.BD {
 			// curIdxList must equal its position in preIdxList. For example, with cur [0,2] and
 			// pre [2,0], i=0 sits at 0 in cur and 1 in pre, so an error is added. A number missing
 			// from curIdxList is skipped.
-			ArrayList cpsas = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG_STREAM);
+			ArrayList cpsas = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
 
 			for (int i = 0; i < cpsas.Count; i++) {
 				int curIndex = curIdxList.IndexOf(i);
@@ -223,8 +223,8 @@ namespace QuareTor.Library.BD {
 				return result;
 			}
 
-			ArrayList mainPGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG_STREAM);
-			ArrayList anglePGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG_STREAM);
+			ArrayList mainPGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
+			ArrayList anglePGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
 
 			for (int i = 0; i < mainPGs.Count; i++) {
 				PGAsset mainPG = (PGAsset) ((ClipStreamInfo) mainPGs[i]).StreamAsset;
@@ -259,7 +259,7 @@ namespace QuareTor.Library.BD {
 				array_err.Add(err);
 			}
 
-			ArrayList cpsas = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_STREAM);
+			ArrayList cpsas = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 
 			for (int i = 0; i < cpsas.Count; i++) {
 				int curIndex = curIdxList.IndexOf(i);
@@ -292,8 +292,8 @@ namespace QuareTor.Library.BD {
 				return result;
 			}
 
-			ArrayList mainIGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_STREAM);
-			ArrayList angleIGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_STREAM);
+			ArrayList mainIGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
+			ArrayList angleIGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 
 			for (int i = 0; i < mainIGs.Count; i++) {
 				IGAsset mainIG = (IGAsset) ((ClipStreamInfo) mainIGs[i]).StreamAsset;

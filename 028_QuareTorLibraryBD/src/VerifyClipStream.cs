@@ -153,7 +153,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_MaxNumOfPlayList;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PROJECT, 0, AuthAppResultCode.Warning_MaxNumOfPlayList);
+					SetErrorCode(ObjectType.ProjectInfo, 0, AuthAppResultCode.Warning_MaxNumOfPlayList);
 			}
 			foreach(PlayList playList in playLists){
 				appResult = VerifyBDSpecPlayList(playList);
@@ -242,7 +242,7 @@ namespace QuareTor.Library.BD
 						appResult.Code = AuthAppResultCode.Error_NotCoExistVideoAudio;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, AuthAppResultCode.Error_NotCoExistVideoAudio);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Error_NotCoExistVideoAudio);
 				}
 			}
 	
@@ -252,7 +252,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_20_MaxNumOfSubPath;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.SUB_PLAY_ITEM, 0, AuthAppResultCode.Warning_20_MaxNumOfSubPath);
+					SetErrorCode(ObjectType.SubPlayItem, 0, AuthAppResultCode.Warning_20_MaxNumOfSubPath);
 			}
 
 			//4. SubPath
@@ -332,14 +332,14 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_NoPlayItemInPlaylist;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PROJECT, playList.ID, AuthAppResultCode.Warning_NoPlayItemInPlaylist);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_NoPlayItemInPlaylist);
 			}
 			if(playList.Number_of_PlayItems > StreamLimitInfo.MaxNumOfPlayItem){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
 					appResult.Code = AuthAppResultCode.Warning_20_MaxNumOfPlayItem;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PROJECT, playList.ID, AuthAppResultCode.Warning_20_MaxNumOfPlayItem);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_20_MaxNumOfPlayItem);
 			}
 
 			if(playList.Number_of_PlayList_marks != 0){
@@ -355,7 +355,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_NoPLMarkInPlaylist;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PROJECT, playList.ID, AuthAppResultCode.Warning_NoPLMarkInPlaylist);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_NoPLMarkInPlaylist);
 			}
 
 			// This runs in record mode after the no-mark warning too, where the count is zero and
@@ -365,7 +365,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_28_MaxNumOfPlayLiistMark;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PROJECT, playList.ID, AuthAppResultCode.Warning_28_MaxNumOfPlayLiistMark);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_28_MaxNumOfPlayLiistMark);
 			}
 
 			return appResult;
@@ -384,7 +384,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_NoClipInPlayItem;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, AuthAppResultCode.Warning_NoClipInPlayItem);
+					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Warning_NoClipInPlayItem);
 
 				// A play item with no clip skips all further checks. In record mode it returns
 				// Success after recording the warning.
@@ -422,7 +422,7 @@ namespace QuareTor.Library.BD
 					appResult.Code = AuthAppResultCode.Warning_38_MaxNumOfAngleWithMainAngle;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, AuthAppResultCode.Warning_38_MaxNumOfAngleWithMainAngle);
+					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Warning_38_MaxNumOfAngleWithMainAngle);
 			}
 
 			ArrayList mainClipList = ClipStreamLib.GetUsedStreamList(m_prjMng, playItem);
@@ -444,7 +444,7 @@ namespace QuareTor.Library.BD
 						appResult.Code = AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
 				}
 
 				appResult = CheckESAssetAttribute(angleClip, null);
@@ -468,7 +468,7 @@ namespace QuareTor.Library.BD
 						appResult.Code = AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
 				}
 
 				// 結合PlayItemのチェック
@@ -489,7 +489,7 @@ namespace QuareTor.Library.BD
 						appResult.Code = AuthAppResultCode.Error_ScmInternalError;
 						return appResult;
 					}else{
-						SetErrorCode(ObjectType.STREAM, clip.ID, AuthAppResultCode.Error_ScmInternalError);
+						SetErrorCode(ObjectType.ClipInfo, clip.ID, AuthAppResultCode.Error_ScmInternalError);
 					}
 				}
 				else
@@ -506,7 +506,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum);
 						}
 					}
 				}
@@ -526,7 +526,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum1);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum1);
 						}
 					}
 				}
@@ -546,7 +546,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum4);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum4);
 						}
 					}
 				}
@@ -566,7 +566,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumIG);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumIG);
 						}
 					}
 				}
@@ -648,7 +648,7 @@ namespace QuareTor.Library.BD
 									else
 									{
 										bTmpAngleErrorCode = true;
-										SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSA);
+										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSA);
 									}
 								}
 							}
@@ -668,7 +668,7 @@ namespace QuareTor.Library.BD
 									else
 									{
 										bTmpAngleErrorCode = true;
-										SetErrorCode(ObjectType.STREAM, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSV);
+										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSV);
 									}
 								}
 							}
@@ -791,7 +791,7 @@ namespace QuareTor.Library.BD
 							break;
 						}
 
-					SetErrorCode(ObjectType.PLAY_ITEM, playItem.ID, err);
+					SetErrorCode(ObjectType.PlayItem, playItem.ID, err);
 					// Every failing result is recorded, but the returned code is set only when the
 					// failure is the first entry. If the first entry is Success, the method
 					// returns Success despite later recorded errors.

@@ -132,7 +132,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.ObvuLayerInfo,0,AuthAppResultCode.SizeOfLayer0IsTooLarge,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer0IsTooLarge,strMessage) ;
 				}
 			}
 			if(  filesizeLayer2 > layoutLaerInfo.LayerMaxSize)
@@ -148,7 +148,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.ObvuLayerInfo,0,AuthAppResultCode.SizeOfLayer1IsTooLarge,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer1IsTooLarge,strMessage) ;
 				}
 			}
 			// Layer 0 must hold at least as much as layer 1. For example, 20 GB on layer 0 and 21
@@ -167,7 +167,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.ObvuLayerInfo,0,AuthAppResultCode.SizeOfLayer1IsLargerThanSizeOfLayer0,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer1IsLargerThanSizeOfLayer0,strMessage) ;
 				}
 			}
 
@@ -240,7 +240,7 @@ namespace QuareTor.Library.BD
 				}
 
 				// エラーを格納
-				this.SetErrorCode(ObjectType.ObvuLayerInfo,0,AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge,"") ;
+				this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge,"") ;
 			}
 			return result;
 		}
@@ -280,7 +280,7 @@ namespace QuareTor.Library.BD
 						{
 							strName = String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_Name_ID"), jar.Name, jar.ID);
 						}
-						this.SetErrorCode(ObjectType.ObvuLayerInfo,0,AuthAppResultCode.JarFileSizeIsTooLarge,strName) ;
+						this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.JarFileSizeIsTooLarge,strName) ;
 					}
 				}
 			}
@@ -390,7 +390,7 @@ namespace QuareTor.Library.BD
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.ObvuLayerInfo,0,appResult.Code, sb.ToString()) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,appResult.Code, sb.ToString()) ;
 					// In the non-Interrupt mode the error is recorded and Success is returned, so
 					// VerifyLayoutAll goes on to the next check.
 					appResult.Code = AuthAppResultCode.Success;
@@ -597,7 +597,7 @@ namespace QuareTor.Library.BD
 							else
 							{
 								// エラー情報を生成
-								this.SetErrorCode(ObjectType.ObvuLayerInfo, 0,
+								this.SetErrorCode(ObjectType.LayoutLayer, 0,
 									appResult.Code, strTitle.ToString()) ;
 								// In the non-Interrupt mode the error is logged and Success is
 								// returned, so the layout checks still run.
@@ -708,7 +708,7 @@ namespace QuareTor.Library.BD
 				{
 					// The error is recorded before the mode is checked, so the list holds it in
 					// both modes.
-					this.SetErrorCode(ObjectType.ObmfPlayList, pl.ID, AuthAppResultCode.ReferenceContentIsNotContainUsedContent, pl.Name);
+					this.SetErrorCode(ObjectType.PlayList, pl.ID, AuthAppResultCode.ReferenceContentIsNotContainUsedContent, pl.Name);
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 					{
@@ -747,9 +747,9 @@ namespace QuareTor.Library.BD
 			// クリップインフォをチェックする
 			foreach( long assetId in idList )
 			{
-				if( !this.m_projectMgr.GetIsUsedContentFlag(assetId, ObjectType.ObmfClipInfo) )
+				if( !this.m_projectMgr.GetIsUsedContentFlag(assetId, ObjectType.ClipInfo) )
 				{
-					this.SetErrorCode(ObjectType.ObmfClipInfo, assetId,
+					this.SetErrorCode(ObjectType.ClipInfo, assetId,
 							AuthAppResultCode.ReferenceContentIsNotContainUsedContent, this.m_projectMgr.GetObjectName(assetId));
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
@@ -794,11 +794,11 @@ namespace QuareTor.Library.BD
 					// Only jump and play commands with an immediate operand name a playlist
 					// directly. Operands held in registers cannot be resolved here and are
 					// skipped.
-					if( naviCmdUIInf.type == NaviCmdType.JumpMG_Title 
+					if( naviCmdUIInf.type == NaviCmdType.JumpTitle 
 						|| naviCmdUIInf.type == NaviCmdType.JumpTitle
 						|| naviCmdUIInf.type == NaviCmdType.PlayPL )
 					{
-						if( naviCmdUIInf.operand1.OperandType == NaviCmdOperandType.Immediate )
+						if( naviCmdUIInf.operand1.OperandType == NaviCmdOperandType.ImmediateValue )
 						{
 							int bdid = Convert.ToInt32(naviCmdUIInf.operand1.Val);
 							if(!retList.Contains(bdid)) retList.Add(bdid);

@@ -138,9 +138,9 @@ namespace QuareTor.Library.BD
 			if(!File.Exists(trueFilePath))
 			{
 				result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
-					SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					return result;
 				}
 				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -154,9 +154,9 @@ namespace QuareTor.Library.BD
 				if(!result.IsResultSuccess)
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE;
-					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+						SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
@@ -175,9 +175,9 @@ namespace QuareTor.Library.BD
 						{
 							// A schema failure is recorded, but the title and thumbnail checks
 							// still run on whatever the reader produced.
-							if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+							if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 							{
-								SetErrorCode(ObjectType.NONE, 0, result.Code, errMsg);
+								SetErrorCode(ObjectType.Unknown, 0, result.Code, errMsg);
 							}
 							else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -275,9 +275,9 @@ namespace QuareTor.Library.BD
 				if(!File.Exists(entry.SourcePath))
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
@@ -332,10 +332,10 @@ namespace QuareTor.Library.BD
 				if (title == null)
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
 						addTionalInfo = String.Format("[File:{0} Name:{1} BDID:{2}]", m_trueFilePath, title.Name, title.BDID);
-						SetErrorCode(ObjectType.NONE, title.BDID, result.Code, addTionalInfo);
+						SetErrorCode(ObjectType.Unknown, title.BDID, result.Code, addTionalInfo);
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
@@ -357,10 +357,10 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
-					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, addTionalInfo);
 				}
 				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
@@ -378,10 +378,10 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
-					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, addTionalInfo);
 				}
 				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
@@ -399,9 +399,9 @@ namespace QuareTor.Library.BD
 				if (!bdidTable.ContainsKey(titleNum))
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
+						SetErrorCode(ObjectType.Unknown, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
@@ -454,7 +454,7 @@ namespace QuareTor.Library.BD
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
 						// Missing-thumbnail errors are recorded under every option, not only
 						// Summary.
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 						if (smallEntry != null)
 						{
@@ -463,7 +463,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-							SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+							SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 							result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 							break;
 						}
@@ -471,7 +471,7 @@ namespace QuareTor.Library.BD
 					else if(smallEntry == null)
 					{
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 						break;
 					}
@@ -529,7 +529,7 @@ namespace QuareTor.Library.BD
 						}
 						
 						result = VefifyThumbnailFileCore(largeLogicalFilePath, smallLogicalFilePath);
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -537,7 +537,7 @@ namespace QuareTor.Library.BD
 							}
 						}
 
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -577,7 +577,7 @@ namespace QuareTor.Library.BD
 							if (largeEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
-								SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 								if (smallEntry != null)
 								{
@@ -586,7 +586,7 @@ namespace QuareTor.Library.BD
 								else
 								{
 									setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-									SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+									SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 									result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 									break;
 								}
@@ -594,7 +594,7 @@ namespace QuareTor.Library.BD
 							else if(smallEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-								SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 								break;
 							}
@@ -624,7 +624,7 @@ namespace QuareTor.Library.BD
 										{
 											result = VefifyThumbnailFileCore(largePath, smallPath);
 										}
-										if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.Summary)
+										if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 										{
 											if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 											{
@@ -673,9 +673,9 @@ namespace QuareTor.Library.BD
 				result = VerifyThumbnailCombination(smallPath, largePath);
 				if(!result.IsResultSuccess)
 				{
-					if(m_option == BDSpecVerifier.VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+						SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{

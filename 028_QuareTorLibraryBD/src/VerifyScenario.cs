@@ -392,7 +392,7 @@ namespace QuareTor.Library.BD
                     if (MO == null)
                     {
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
-                            || (ObjectType.HDMVTitle == titleAsset.ObjectType))
+                            || (ObjectType.Title == titleAsset.ObjectType))
                         {
                             SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
@@ -437,7 +437,7 @@ namespace QuareTor.Library.BD
                     if (BDJO == null)
                     {
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
-                            || (ObjectType.HDMVTitle == titleAsset.ObjectType))
+                            || (ObjectType.Title == titleAsset.ObjectType))
                         {
                             SetErrInfoAndOutPutLog(AuthAppResultCode.BDJavaTitleHasUnsetBDJOError,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
@@ -665,7 +665,7 @@ namespace QuareTor.Library.BD
             ClipStreamLib csLib = new ClipStreamLib();
             // The IG stream lookup may fill or reuse the cached clip list through the ref
             // argument.
-            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG_Stream, m_projectMng, ref m_clipList);
+            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG, m_projectMng, ref m_clipList);
 
             NaviCmdUIInf tempNaviCmdInfo;
             if (igList != null)
@@ -722,7 +722,7 @@ namespace QuareTor.Library.BD
         {
             NaviCmdUIInf tempNaviCmdInfo = new NaviCmdUIInf();
             ClipStreamLib csLib = new ClipStreamLib();
-            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG_Stream, m_projectMng, ref m_clipList);
+            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG, m_projectMng, ref m_clipList);
 
             if (igList != null)
             {
@@ -762,7 +762,7 @@ namespace QuareTor.Library.BD
                                 case NaviCmdType.CallObject:
                                     // Only a direct operand names a fixed Movie Object; indirect
                                     // operands cannot be resolved here and are skipped.
-                                    if (NaviCmdOperandType.DIRECT == tempNaviCmdInfo.operand1.OperandType)
+                                    if (NaviCmdOperandType.ImmediateValue == tempNaviCmdInfo.operand1.OperandType)
                                     {
                                         tempMO = (MovieObject)m_projectMng.GetMovieObjectByBDID((int)tempNaviCmdInfo.operand1.Val);
                                         if (tempMO != null)
@@ -867,7 +867,7 @@ namespace QuareTor.Library.BD
 
             // A playlist can only be resolved from a direct operand; any other operand type
             // returns null.
-            if (NaviCmdOperandType.DIRECT == naviCmdInfo.operand1.OperandType)
+            if (NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand1.OperandType)
             {
                 tempPlayList = (PlayList)m_projectMng.GetPlayListByBDID((int)naviCmdInfo.operand1.Val);
             }
@@ -882,7 +882,7 @@ namespace QuareTor.Library.BD
                         // An item or mark index that does not exist in the playlist returns null,
                         // so the command is treated as linking to no playlist. Non-direct indices
                         // are not validated.
-                        if ((NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                        if ((NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
                             && (null == tempPlayList.GetPlayItemByIdx((int)naviCmdInfo.operand2.Val)))
                         {
                             return null;
@@ -891,7 +891,7 @@ namespace QuareTor.Library.BD
                     //Mark（PLMark）
                     //Linkコマンドに使うPLMark番号がPlayListに設定されているかをチェックする。
                     case NaviCmdType.PlayPLatMK:
-                        if ((NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                        if ((NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
                             && (null == tempPlayList.GetPlayListMarkDataByIdx((int)naviCmdInfo.operand2.Val)))
                         {
                             return null;
@@ -915,7 +915,7 @@ namespace QuareTor.Library.BD
             PlayList playList = GetPlayListByNaviCmd(naviCmdInfo);
 
             if (playList != null
-                && NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                && NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
             {
                 //4.the mark_type of PLMarks linked with the command
                 PlayList.PlayListMarkData markData = playList.GetPlayListMarkDataByIdx((int)naviCmdInfo.operand2.Val);
@@ -957,7 +957,7 @@ namespace QuareTor.Library.BD
             for (int clipCount = 0; clipCount < m_clipList.Count; clipCount++)
             {
                 ClipInfo clipInfo = (ClipInfo)m_clipList.GetByIndex(clipCount);
-                ArrayList streamList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_Stream);
+                ArrayList streamList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
                 if (streamList != null)
                 {
                     // Each clip's IG assets are deduplicated by ID so that buttons shared by
