@@ -1099,6 +1099,8 @@ namespace QuareTor.Common.Error
         /// This is the last member and has no trailing comma. A member added after it needs a comma
         /// on this line.
         /// </summary>
-        VRFY_WARNING_FPBBufferMayBeOverFlow = -11020
+        VRFY_WARNING_FPBBufferMayBeOverFlow = -11020,
+        /// <summary>BDN attribute value is invalid (BdnError message key RequiredAttributeIsMissing); -1312 follows the last BDN error, -1311.</summary>
+        BdnAttributeValueInvalid = -1312
     }
 }

@@ -147,7 +147,7 @@ namespace QuareTor.Library.EncDec
 
 		public virtual AuthAppResult SetSegmentConstruction(bool isCheckOnly, SegmentManager segmentManager)
 		{
-			return new AuthAppResult(AuthAppResultCode.ERR_INVALID);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 
 		protected bool CheckPTSDTSWithNextDiplaySet(UInt64 nextDisplaySetPTS, SegmentManager nextDisplaySetInf)

@@ -367,7 +367,7 @@ namespace QuareTor.Library.EncDec
 		{
 			try
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 				// Bare instance with ID 0 that is never added to m_assetList, so AddAsset will not
 				// save it.
 				asset = new CompositionObject(0, "");
@@ -390,7 +390,7 @@ namespace QuareTor.Library.EncDec
 		{
 			try
 			{
-				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 				asset = new IGPGPalette(0, "");
 			
 				return result;
@@ -675,7 +675,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		public virtual AuthAppResult NewStillImage(ref StillImage image, CodingType codingType, string filePath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			//Iris1231追加
 			if(m_registStillImage)
@@ -702,7 +702,7 @@ namespace QuareTor.Library.EncDec
 
 		public AuthAppResult NewStillImage_NoAddDB(ref StillImage image, CodingType codingType, string filePath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Any coding type other than ODS, PNG or TIFF leaves image as the caller passed it. If
 			// that is null, the ReadFile call throws.
 			if (codingType == CodingType.ODS)
@@ -740,7 +740,7 @@ namespace QuareTor.Library.EncDec
 			
 			if (!result.IsResultSuccess)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "AnErrorOccurredInProjectManager_NewAsset");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredInProjectManager_NewAsset");
 				return result;
 			}
 			else
@@ -768,7 +768,7 @@ namespace QuareTor.Library.EncDec
 			
 			if (!result.IsResultSuccess)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "AnErrorOccurredInProjectManager_NewAsset");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredInProjectManager_NewAsset");
 				return result;
 			}
 			else
@@ -786,7 +786,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		public virtual AuthAppResult AddAsset()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// An empty queue returns Normal before any progress setup.
 			if (m_assetList.Count == 0)
@@ -819,7 +819,7 @@ namespace QuareTor.Library.EncDec
 						// Assets already written stay in the DB. Because the list is still reset
 						// at the end, the unwritten rest are dropped rather than kept for another
 						// try.
-						result.Code = AuthAppResultCode.Canceled;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 				}
@@ -839,7 +839,7 @@ namespace QuareTor.Library.EncDec
 
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "AnErrorOccurredInProjectManager_AddAsset");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredInProjectManager_AddAsset");
 					// On failure the loop stops at the failing asset. Earlier assets remain saved,
 					// and the failed result is returned.
 					break;
@@ -853,7 +853,7 @@ namespace QuareTor.Library.EncDec
 					result = m_pmng.AddBDFile(BDROM_FILETYPE.Font, otffile);
 					if (!result.IsResultSuccess)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "AnErrorOccurredInProjectManager_AddBDFile_Font");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredInProjectManager_AddBDFile_Font");
 						break;
 					}
 				}

@@ -39,7 +39,7 @@ namespace QuareTor.Library.EncDec
 			// counter, e.g. epoch 0, display set 1, window 2.
 			asset.ID = m_id++;
 			asset.IsVirtual = false;
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -55,7 +55,7 @@ namespace QuareTor.Library.EncDec
 			// The page gets no ID from m_id; it stays at the constructor's 0.
 			asset.Page = new PGPage(0, null);
 			asset.Page.IsVirtual = false;
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -68,7 +68,7 @@ namespace QuareTor.Library.EncDec
 			asset = new CompositionObject(0, null);
 			asset.ID = m_id++;
 			asset.IsVirtual = false;
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -81,7 +81,7 @@ namespace QuareTor.Library.EncDec
 			asset = new IGPGPalette(0, null);
 			asset.ID = m_id++;
 			asset.IsVirtual = false;
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -97,7 +97,7 @@ namespace QuareTor.Library.EncDec
 			// ODS assets use the same -10 folder ID as in the base NewODS.
 			asset.ParentFolderID = -10;//Iris236 昔のコードが復活していました。
 			m_assetList_ods.Add(asset);
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace QuareTor.Library.EncDec
 			asset = new Window(0, null);
 			asset.ID = m_id++;
 			asset.IsVirtual = false;
-			return new AuthAppResult(AuthAppResultCode.Normal);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -156,7 +156,7 @@ namespace QuareTor.Library.EncDec
 			}
 			else
 			{
-				return new AuthAppResult(AuthAppResultCode.Normal);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 		}
 	

@@ -92,8 +92,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch(Exception e)
 			{
-				QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Dialog, QuareTor.UI.Log.LogType.Error, e.Message);
-				QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Dialog, QuareTor.UI.Log.LogType.Error, "AnErrorOccurredDuringUnpackRunLength");
+				QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, e.Message);
+				QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "AnErrorOccurredDuringUnpackRunLength");
 				return false;	
 			}
 
@@ -218,7 +218,7 @@ namespace QuareTor.Library.EncDec
 							// logged, but the result becomes 0.
 							is_pass = true;
 							LogCtrl.OutPutByKey(
-								LogWindowType.Dialog
+								LogWindowType.Result
 								, LogType.Error
 								, "TheSizeOfAnyLineAfterCodingExceedsTheSizeOfTheLineBeforeCoding"
 								, new object[] {row + 1, (cOffEN - start_offset_of_line) * 8, iOrgWidth * 8}
@@ -239,8 +239,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch(Exception e)
 			{
-				QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Dialog, QuareTor.UI.Log.LogType.Error, e.Message);
-				QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Dialog, QuareTor.UI.Log.LogType.Error, "AnErrorOccurredDuringPackRunLength");
+				QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, e.Message);
+				QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "AnErrorOccurredDuringPackRunLength");
 				cOffEN = 0;
 			}
 

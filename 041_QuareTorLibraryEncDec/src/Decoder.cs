@@ -76,13 +76,13 @@ namespace QuareTor.Library.EncDec
             }
             catch (DirectoryNotFoundException ex)
             {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ex.Message);
-                return new AuthAppResult(AuthAppResultCode.Error_0002_004_0002);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                return new AuthAppResult(AuthAppResultCode.DirectoryNotFound);
             }
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ex.Message);
-                return new AuthAppResult(AuthAppResultCode.OpenFileError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             return new AuthAppResult(AuthAppResultCode.Success);
 
@@ -214,13 +214,13 @@ namespace QuareTor.Library.EncDec
 
             if (segmentType != segmentType_decoded)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROJECT, LogType.ERROR, "UnknownSegmentTypeWasFound");
-                result.Code = AuthAppResultCode.Error_0002_004_0007;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "UnknownSegmentTypeWasFound");
+                result.Code = AuthAppResultCode.ESFileFormatError;
             }
             if (length_decoded != length)
             {
-                LogCtrl.OutPutByKey(LogWindowType.PROJECT, LogType.ERROR, "InvalidSegmentLengthWasFound");
-                result.Code = AuthAppResultCode.Error_0002_004_0008;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentLengthWasFound");
+                result.Code = AuthAppResultCode.ESFileFormatError;
             }
             return result;
         }
@@ -250,7 +250,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.Error_CANCEL;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
                 OdsAsset odsAsset = (OdsAsset)list[i];

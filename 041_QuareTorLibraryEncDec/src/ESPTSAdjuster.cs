@@ -165,7 +165,7 @@ namespace QuareTor.Library.EncDec
 				pgAsset_out	= (PGAsset)m_pmng.GetAssetWithInstance(pgAsset_in.ID, ObjectType.Stream_PG, WorkingFolder.ProjectData);
 				if(pgAsset_out == null)
 				{
-					result.Code = AuthAppResultCode.ERR;
+					result.Code = AuthAppResultCode.Error;
 				}
 			}
 

@@ -301,8 +301,8 @@ namespace QuareTor.Library.EncDec
 				}
 				else
 				{
-					LogCtrl.OutPutByKey(LogWindowType.LogBox, LogType.Error, "InvalidWindowIdWasFoundInCompositionObject");
-					return new AuthAppResult(AuthAppResultCode.InvalidRefId);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidWindowIdWasFoundInCompositionObject");
+					return new AuthAppResult(AuthAppResultCode.InvalidValue_WindowRef);
 				}
 			}
 			else

@@ -179,11 +179,11 @@ namespace QuareTor.Library.EncDec
 
                 if (result.IsResultSuccess)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Inform, "Completed", this.m_esFileName, strType);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "Completed", this.m_esFileName, strType);
                 }
-                else if (result.Code == AuthAppResultCode.StopOperation_ByUser)
+                else if (result.Code == AuthAppResultCode.Cancel)
                 {//Canceled
-                    LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Inform, "Canceled", this.m_esFileName , strType);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "Canceled", this.m_esFileName , strType);
                 }
                 this.NoticeResult(result);
             }
@@ -273,7 +273,7 @@ namespace QuareTor.Library.EncDec
                 MessageBoxIcon.None);
 			if (ret != DialogResult.Yes)
             {
-                res.Code = AuthAppResultCode.StopOperation_ByUser;
+                res.Code = AuthAppResultCode.Cancel;
             }
 			this.StartProgressCancel();
 
@@ -308,8 +308,8 @@ namespace QuareTor.Library.EncDec
 					// previous ICS is presented. The PTS gap is then one frame duration.
 					if (currICS.RALMEDEX < prevICS.PTS)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "RALMEDEXOfICSIsLessThanPTSOfPreviousICS");
-						return new AuthAppResult(AuthAppResultCode.ES_Error_PGS_BDav_Composition_RALMEDEX_Smaller_PTS);
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSIsLessThanPTSOfPreviousICS");
+						return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 					}
 
 					minimumInterval = this.m_frameDuration;
@@ -334,8 +334,8 @@ namespace QuareTor.Library.EncDec
 				// previous PTS 90000 with interval 3600 needs a current PTS of at least 93600.
 				if (prevICS.PTS + minimumInterval > currICS.PTS)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "PTSOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCSPlusMinimumInterval");
-					return new AuthAppResult(AuthAppResultCode.ES_Error_PGS_BDav_Composition_RALMEDEX_Smaller_PTS);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "PTSOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCSPlusMinimumInterval");
+					return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 				}
 			}
 
@@ -354,8 +354,8 @@ namespace QuareTor.Library.EncDec
 			{
 				if (currICS.RALMEDEX < prevICS.PTS)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS");
-					return new AuthAppResult(AuthAppResultCode.ES_Error_PGS_BDav_Composition_RALMEDEX_Smaller_PTS);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS");
+					return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 				}
 			}
 			else
@@ -365,8 +365,8 @@ namespace QuareTor.Library.EncDec
 				ulong prevPTSofEND = this.PrevSegmentManager.END.PTS;
 				if (prevPTSofEND > currICS.RALMEDEX)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousEND");
-					return new AuthAppResult(AuthAppResultCode.ES_Error_PGS_BDav_Composition_RALMEDEX_Smaller_PTS);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousEND");
+					return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 				}
 			}
 			return new AuthAppResult(AuthAppResultCode.Success);
@@ -464,9 +464,9 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.UI_DebugMode, LogType.Caution, e.Message);	//Tell the beginners exception information
-				LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "AnErrorOccurredWhenReadingTheESFile");
-				return new AuthAppResult(AuthAppResultCode.Error_CantReadFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, e.Message);	//Tell the beginners exception information
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "AnErrorOccurredWhenReadingTheESFile");
+				return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 			}
 
 			// A short read counts as a failure, in the same way as an exception, so callers get
@@ -476,8 +476,8 @@ namespace QuareTor.Library.EncDec
 				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 			//It is an error because the data cannot be read.
-			LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "AnErrorOccurredWhenReadingTheESFile_ReadedSizeIsInCorrect");
-			return new AuthAppResult(AuthAppResultCode.Error_CantReadFile);
+			LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "AnErrorOccurredWhenReadingTheESFile_ReadedSizeIsInCorrect");
+			return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 		}
 
 		protected AuthAppResult WriteESFile(BinaryWriter bw, byte[] buff, uint offset, uint length)
@@ -488,9 +488,9 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.UI_DebugMode, LogType.Caution, e.Message);	//Tell the beginners exception information
-				LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "AnErrorOccurredWhenWritingTheESFile");
-				return new AuthAppResult(AuthAppResultCode.Error_CantWriteFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, e.Message);	//Tell the beginners exception information
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "AnErrorOccurredWhenWritingTheESFile");
+				return new AuthAppResult(AuthAppResultCode.ESFileWriteError);
 			}
 			return new AuthAppResult(AuthAppResultCode.Success);
 		}
@@ -504,9 +504,9 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.UI_DebugMode, LogType.Caution, e.Message);	//Tell the beginners exception information
-				LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, LogType.Caution, "AnErrorOccurredWhenSeekingTheESFile");
-				return new AuthAppResult(AuthAppResultCode.Error_CantReadFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, e.Message);	//Tell the beginners exception information
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "AnErrorOccurredWhenSeekingTheESFile");
+				return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 			}
 			return new AuthAppResult(AuthAppResultCode.Success);
 		}
@@ -548,23 +548,23 @@ namespace QuareTor.Library.EncDec
 				// can be checked against the window.
 				if (compObj.WindowRef == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode,
-						LogType.Caution, "TheReferenceWindowHasNotBeenSetUpToCompositionObject");
-                    return new AuthAppResult(AuthAppResultCode.ES_Error_BDav_Window_Ref_Not_Register);
+					LogCtrl.OutPutByKey(LogWindowType.Result,
+						LogType.Warning, "TheReferenceWindowHasNotBeenSetUpToCompositionObject");
+                    return new AuthAppResult(AuthAppResultCode.WindowNotSpecified);
 				}
 
 				if (compObj.ObjectRef == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, 
-						LogType.Caution, "TheReferenceObjectHasNotBeenSetUpToCompositionObject");
-                    return new AuthAppResult(AuthAppResultCode.ES_Error_BDav_Object_Ref_Not_Register);
+					LogCtrl.OutPutByKey(LogWindowType.Result, 
+						LogType.Warning, "TheReferenceObjectHasNotBeenSetUpToCompositionObject");
+                    return new AuthAppResult(AuthAppResultCode.ObjectNotSpecified);
 				}
 
 				if (IGPGCheck.CheckCompositionObjectPixelsInsideWindow(compObj) == false)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, 
-						LogType.Caution, "SomePixelsInCompositionObjectIsOutOfWindowRange");
-					return new AuthAppResult(AuthAppResultCode.ES_Error_BDav_Object_Pos_Status);
+					LogCtrl.OutPutByKey(LogWindowType.Result, 
+						LogType.Warning, "SomePixelsInCompositionObjectIsOutOfWindowRange");
+					return new AuthAppResult(AuthAppResultCode.CompositionObjectPixelsOutOfWindow);
 				}
 			}
 
@@ -577,9 +577,9 @@ namespace QuareTor.Library.EncDec
 				{
 					if (IGPGCheck.CheckCompositionObjectPixelsOverlap((CompositionObject)compObjList[0], (CompositionObject)compObjList[1]) == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.UI_DebugMode, 
-							LogType.Caution, "TwoCompositionObjectsInASameWindosAreOverlapping");
-						return new AuthAppResult(AuthAppResultCode.ES_Error_BDav_Object_Pos_OverWrap);
+						LogCtrl.OutPutByKey(LogWindowType.Result, 
+							LogType.Warning, "TwoCompositionObjectsInASameWindosAreOverlapping");
+						return new AuthAppResult(AuthAppResultCode.CompositionObjectPixelsOverlap);
 					}
 				}
 			}

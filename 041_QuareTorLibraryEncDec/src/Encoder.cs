@@ -207,7 +207,7 @@ namespace QuareTor.Library.EncDec
 
         protected AuthAppResult EncodeLastAP()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Emits the trailing repeat display sets still pending after the last regular display
             // set. This requires aa to be non-null.
@@ -229,7 +229,7 @@ namespace QuareTor.Library.EncDec
         private AuthAppResult EncodeRegularDisplaySet()
         {
             // 戻り値
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // DisplaySetから抜き出したSegmentを保持するローカル変数
             Segment segment = null;
@@ -240,7 +240,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.UserCancel;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -466,7 +466,7 @@ namespace QuareTor.Library.EncDec
         /// </remarks>
         private AuthAppResult EncodeAPDisplaySetControl()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             bool tempODSListFlag = false;
             bool tempSegListFlag = false;
@@ -487,7 +487,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.UserCancel;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -549,7 +549,7 @@ namespace QuareTor.Library.EncDec
         /// </remarks>
         private AuthAppResult EncodeAPDisplaySet()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // DisplaySetから抜き出したSegmentを保持するローカル変数
             Segment segment = null;
@@ -560,7 +560,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.UserCancel;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -707,16 +707,16 @@ namespace QuareTor.Library.EncDec
             }
             catch (DirectoryNotFoundException e)
             {
-                LogCtrl.OutPut(LogWindowType.Main, LogType.Error, e.Message);
-                return new AuthAppResult(AuthAppResultCode.OutputFolder_NotFound);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+                return new AuthAppResult(AuthAppResultCode.DirectoryNotFound);
             }
             catch (Exception e)
             {
-                LogCtrl.OutPut(LogWindowType.Main, LogType.Error, e.Message);
-                return new AuthAppResult( AuthAppResultCode.Internal_Error);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+                return new AuthAppResult( AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult( AuthAppResultCode.OK);
+            return new AuthAppResult( AuthAppResultCode.Success);
         }
 
         protected void CloseESFile(AuthAppResult result)
@@ -768,12 +768,12 @@ namespace QuareTor.Library.EncDec
             }
             catch (Exception e)
             {
-                LogCtrl.OutPut(LogWindowType.Main, LogType.Error,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                e.Message);
-                return new AuthAppResult(AuthAppResultCode.Internal_Error);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -910,7 +910,7 @@ namespace QuareTor.Library.EncDec
             if (fileName == null)
                 return true;
 
-            LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "FileNotFound", fileName);
+            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FileNotFound", fileName);
             return false;
 
         }
@@ -941,22 +941,22 @@ namespace QuareTor.Library.EncDec
                 GraphBaseAsset prevAsset = (GraphBaseAsset)m_prevESAsset;
                 if (asset.CodingType != prevAsset.CodingType)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "InternalError_CodingTypeOfAssetDoesNotAccordWithPreviousESAsset");
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_CodingTypeOfAssetDoesNotAccordWithPreviousESAsset");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 if (prevAsset.IsVirtual)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "InternalError_PerviousESIsNotEncoded", m_prevESAsset.Name);
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_PerviousESIsNotEncoded", m_prevESAsset.Name);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 if (prevAsset.VideoHeight != asset.VideoHeight ||
                     prevAsset.VideoWidth != asset.VideoWidth ||
                     prevAsset.FrameRate != asset.FrameRate)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "VideoParameterDoesNotAccordWithPreviousESAsset");
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "VideoParameterDoesNotAccordWithPreviousESAsset");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // When a previous stream is given, this stream must open with EpochContinue so the
@@ -970,8 +970,8 @@ namespace QuareTor.Library.EncDec
                         IGPGDisplaySet ds = (IGPGDisplaySet)epoch.DisplaySets[0];
                         if (ds.EpochFlag != EpochFlag.EpochContinue)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "InternalError_PerviousESAssetWasAppointedButThisAssetIsNotStartFromEpochContinue");
-                            return new AuthAppResult(AuthAppResultCode.NG);
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_PerviousESAssetWasAppointedButThisAssetIsNotStartFromEpochContinue");
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                     }
                 }
@@ -982,15 +982,15 @@ namespace QuareTor.Library.EncDec
                 GraphBaseAsset nextAsset = (GraphBaseAsset)m_nextESAsset;
                 if (asset.CodingType != nextAsset.CodingType)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "InternalError_CodingTypeDoesNotAccordWithNextESAsset");
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_CodingTypeDoesNotAccordWithNextESAsset");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
                 if (nextAsset.VideoHeight != asset.VideoHeight ||
                     nextAsset.VideoWidth != asset.VideoWidth ||
                     nextAsset.FrameRate != asset.FrameRate)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "VideoParameterDoesNotAccordWithNextESAsset");
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "VideoParameterDoesNotAccordWithNextESAsset");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // With no epochs or display sets, the flag stays EpochStart, so a next stream with
@@ -1017,17 +1017,17 @@ namespace QuareTor.Library.EncDec
 
                 if (nextEpochFlag != EpochFlag.EpochContinue)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "InternalError_NextESAssetIsNotStartFromEpochContinue");
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_NextESAssetIsNotStartFromEpochContinue");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         protected AuthAppResult CheckEC_PTSDTS_ByMUI()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             MUIAnalyzer analyzer = new MUIAnalyzer((GraphBaseAsset)m_prevESAsset);
             result = analyzer.Analyze();
@@ -1047,8 +1047,8 @@ namespace QuareTor.Library.EncDec
                 // composition's PTS.
                 if (m_topCSDTS < analyzer.LastCSPTS)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "TheRALMEDEXOfFirstICSIsLessThanPTSOfPreviousICS");
-                    return new AuthAppResult(AuthAppResultCode.PTSDTSOverLapp);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheRALMEDEXOfFirstICSIsLessThanPTSOfPreviousICS");
+                    return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
                 }
 
                 incertMiliSecond = m_frameDuration;
@@ -1061,14 +1061,14 @@ namespace QuareTor.Library.EncDec
             // A sum that overflows past UInt64 wraps around and passes this check.
             if (analyzer.LastCSPTS + incertMiliSecond > m_topCSPTS)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "ThePTSOfFirstICSOrPCSIsLessThanPTSOfPreviousICSOrPCSPlusMinimumInterval");
-                return new AuthAppResult(AuthAppResultCode.PTSDTSOverLapp);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ThePTSOfFirstICSOrPCSIsLessThanPTSOfPreviousICSOrPCSPlusMinimumInterval");
+                return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
             }
 
             if (analyzer.LastENDPTS > m_topCSDTS)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "TheRALMEDEXOfFirstICSOrPCSIsLessThanPTSOfPreviousEND");
-                return new AuthAppResult(AuthAppResultCode.PTSDTSOverLapp);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheRALMEDEXOfFirstICSOrPCSIsLessThanPTSOfPreviousEND");
+                return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
             }
 
             return result;
@@ -1078,7 +1078,7 @@ namespace QuareTor.Library.EncDec
         // ( + Pngの参照実体も)
         protected AuthAppResult GetOdsAssetByPng(StillImage image, OdsAsset odsAsset_in, out OdsAsset odsAsset_out)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             odsAsset_out = null;
 
             if (odsAsset_in.OrigImage == null)

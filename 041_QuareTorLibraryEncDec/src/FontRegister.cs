@@ -42,7 +42,7 @@ namespace QuareTor.Library.EncDec
 		/// <param name="fontAsset">出力するフォントアセット</param>
 		public AuthAppResult Regist(byte fontID, out FontAsset fontAsset)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			fontAsset = null;
 			// A font ID seen before returns the same asset, so each ID gets one asset.

@@ -80,13 +80,13 @@ namespace QuareTor.Library.EncDec
 			
 			if( m_frameDuration > m_ap_interval )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.CREATING_TASK_LOG,LogType.LOG_NG,"AcquisitionPointIntervalShallBeSetGreaterThanOrEqualToFrameDuration");
+				LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error,"AcquisitionPointIntervalShallBeSetGreaterThanOrEqualToFrameDuration");
 				m_ap_interval = 0;
 				
-				return new AuthAppResult(AuthAppResultCode.WARN_OPERATION);
+				return new AuthAppResult(AuthAppResultCode.InvalidValue_APInterval);
 			}
 			
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 		
 		public AuthAppResult SetSegmentConstruction(bool isCheckOnly, SegmentManager segmentManager_prev, IGDisplaySet displaySet_next, IGEpoch epoch_next)
@@ -101,7 +101,7 @@ namespace QuareTor.Library.EncDec
 			
 			// ç≈å„ÇÃESçÏê¨éû
 			if( m_displayEndPTS_forEC == NOTCREATE )
-				return new AuthAppResult(AuthAppResultCode.OK);
+				return new AuthAppResult(AuthAppResultCode.Success);
 
 			m_segmentManager.Initialyze(false);
 			// OCéügóÒñ˛éügóÒñ˛éü
@@ -147,7 +147,7 @@ namespace QuareTor.Library.EncDec
 			}
 
 			if( history_endPTS == 0 )
-				return new AuthAppResult(AuthAppResultCode.OK);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			
 			history_endPTS = m_videoFrameGrid.GetPTS(history_endPTS);
 			m_next_ap_cs_pts = m_videoFrameGrid.GetNearestPTS(csi_prev.PTS + m_ap_interval);
@@ -159,7 +159,7 @@ namespace QuareTor.Library.EncDec
 				// ç≈å„ÇÃEpochÇÃç≈å„ÇÃDisplaySet
 				// éüÇÃESÇÃç≈èâÇÃICSÇÃPTSÇãÅÇﬂÇÈÇÃÇ≈ÅAÇ™Ç∑Ç…AP_intervalå„ÇæÇ¶ÇﬂÇ≈Ç´Ç»Ç¢ÇÃÇ≈Ç±Ç±Ç≈èIóπÇ∑ÇÈ
 				m_next_ap_cs_pts = 0;
-				return new AuthAppResult(AuthAppResultCode.OK);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 			
 			// AP Composition
@@ -189,8 +189,8 @@ namespace QuareTor.Library.EncDec
 			{
 				if( csi_next.RALMEDEX + m_ap_interval < m_segmentManager.END.PTS )
 				{
-					LogCtrl.OutPutByKey(LogWindowType.CREATING_TASK_LOG,LogType.LOG_NG, "AcquisitionPointIntervalIsTooShort");
-					result.Code = AuthAppResultCode.WARN_OPERATION;
+					LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "AcquisitionPointIntervalIsTooShort");
+					result.Code = AuthAppResultCode.InvalidValue_APInterval;
 					return result;
 				}
 			}

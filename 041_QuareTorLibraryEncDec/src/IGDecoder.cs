@@ -119,7 +119,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public void Decode()
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			try
 			{
@@ -167,8 +167,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch( Exception e)
 			{
-				LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-				result.Code = AuthAppResultCode.Fail;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 			Finished( result);
 		}// DecodeProcess
@@ -182,7 +182,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		AuthAppResult DecodeMain()
 		{
-			AuthAppResult	result = new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult	result = new AuthAppResult( AuthAppResultCode.Success );
 
 			MUIManager.MuiItem	mui_item = null;
 			IGEpoch				current_epoch = null;
@@ -200,7 +200,7 @@ namespace QuareTor.Library.EncDec
 
 					if( IsCancel() )
 					{
-						result.Code = AuthAppResultCode.UserCancel;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 
@@ -214,10 +214,10 @@ namespace QuareTor.Library.EncDec
 					if( m_totalSegmentCount == 0 && mui_item.segment_type != ESSegmentType.ICS )
 					{
 						LogCtrl.OutPutByKey( 
-							LogWindowType.None, 
+							LogWindowType.Result, 
 							LogType.Error, 
 							"InvalidSegmentTypeWasFound" );
-						result.Code = AuthAppResultCode.DecodeError;
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						error_offset = (long)m_esFileOffset;
 						break;
 					}
@@ -306,7 +306,7 @@ namespace QuareTor.Library.EncDec
 				else if( error_offset != -1 )
 				{
 					LogCtrl.OutPutByKey( 
-						LogWindowType.None, 
+						LogWindowType.Result, 
 						LogType.Error, 
 						"IGDecodeError",
 						m_ig.FilePath,
@@ -315,8 +315,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch( InvalidDataException e)
 			{
-				LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-				result.Code = AuthAppResultCode.DecodeError;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 				// Without a current MUI item, the current ES offset is the only position
 				// available.
 				if( mui_item != null)
@@ -328,7 +328,7 @@ namespace QuareTor.Library.EncDec
 					error_offset = (long)m_esFileOffset;
 				}
 				LogCtrl.OutPutByKey( 
-					LogWindowType.None, 
+					LogWindowType.Result, 
 					LogType.Error, 
 					"IGDecodeError",
 					m_ig.FilePath,
@@ -336,8 +336,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch( OutOfRangeException e)
 			{
-				LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-				result.Code = AuthAppResultCode.DecodeError;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 				if( mui_item != null)
 				{
 					error_offset = (long)m_esFileOffset - mui_item.segment_size;
@@ -347,7 +347,7 @@ namespace QuareTor.Library.EncDec
 					error_offset = (long)m_esFileOffset;
 				}
 				LogCtrl.OutPutByKey( 
-					LogWindowType.None, 
+					LogWindowType.Result, 
 					LogType.Error, 
 					"IGDecodeError",
 					m_ig.FilePath,
@@ -355,8 +355,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch( MaxOverException e)
 			{
-				LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-				result.Code = AuthAppResultCode.DecodeError;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 				if( mui_item != null)
 				{
 					error_offset = (long)m_esFileOffset - mui_item.segment_size;
@@ -366,7 +366,7 @@ namespace QuareTor.Library.EncDec
 					error_offset = (long)m_esFileOffset;
 				}
 				LogCtrl.OutPutByKey( 
-					LogWindowType.None, 
+					LogWindowType.Result, 
 					LogType.Error, 
 					"IGDecodeError",
 					m_ig.FilePath,
@@ -374,8 +374,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch( Exception e)
 			{
-				LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-				result.Code = AuthAppResultCode.Fail;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}
@@ -390,7 +390,7 @@ namespace QuareTor.Library.EncDec
 			// Walks epoch, display set, page, button group and button, setting each parent ID.
 			// Palettes and objects are parented to the display set, not to the page or effect that
 			// uses them. The first failing AddAsset stops the walk.
-			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Success );
 			long temp_id = 0;
 			for( int i = 0; i < m_ig.Epochs.Count; i++)
 			{
@@ -519,7 +519,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns> Return the result code. </returns>
 		AuthAppResult SetPDSODS()
 		{
-			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Success );
 
 			IGSegmentManager segMng = (IGSegmentManager) CurrentSegmentManager;
 			// Works on the display set of the current segment manager, which is the one whose END
@@ -536,10 +536,10 @@ namespace QuareTor.Library.EncDec
 				if( s_pds == null)
 				{
 					LogCtrl.OutPutByKey( 
-						LogWindowType.None, 
+						LogWindowType.Result, 
 						LogType.Error, 
 						"InvalidPage_PaletteIdRefWasFound" );
-					return new AuthAppResult( AuthAppResultCode.DecodeError );
+					return new AuthAppResult( AuthAppResultCode.DataEngine_DecodeFailed );
 				}
 				page.PaletteRef = (IGPGPalette) s_pds.Asset;
 				AddPaletteList( palette_list, page.PaletteRef);
@@ -590,7 +590,7 @@ namespace QuareTor.Library.EncDec
 				disp_set.AddPalette( palette);
 			}
 
-			return new AuthAppResult( AuthAppResultCode.Sccess );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -609,10 +609,10 @@ namespace QuareTor.Library.EncDec
 				if( s_pds == null)
 				{
 					LogCtrl.OutPutByKey( 
-						LogWindowType.None, 
+						LogWindowType.Result, 
 						LogType.Error, 
 						"InvalidEffect_PaletteIdRefWasFound" );
-					return new AuthAppResult( AuthAppResultCode.DecodeError );
+					return new AuthAppResult( AuthAppResultCode.DataEngine_DecodeFailed );
 				}
 				effect.PaletteRef = (IGPGPalette) s_pds.Asset;
 				AddPaletteList( palatteList, effect.PaletteRef);
@@ -625,10 +625,10 @@ namespace QuareTor.Library.EncDec
 					if( s_ods == null)
 					{
 						LogCtrl.OutPutByKey( 
-							LogWindowType.None, 
+							LogWindowType.Result, 
 							LogType.Error, 
 							"InvalidCompositionObject_ObjectIdRefWasFound" );
-						return new AuthAppResult( AuthAppResultCode.DecodeError );
+						return new AuthAppResult( AuthAppResultCode.DataEngine_DecodeFailed );
 					}
 					comp.ObjectRef = (StillImage) s_ods.Asset;
 
@@ -645,12 +645,12 @@ namespace QuareTor.Library.EncDec
 					}
 					catch( Exception e)
 					{
-						LogCtrl.OutPut( LogWindowType.None, LogType.Error, e.Message );
-						return new AuthAppResult( AuthAppResultCode.DecodeError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, e.Message );
+						return new AuthAppResult( AuthAppResultCode.DataEngine_DecodeFailed );
 					}
 				}
 			}
-			return new AuthAppResult( AuthAppResultCode.Sccess );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -662,7 +662,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns> Return the result code. </returns>
 		AuthAppResult SetPDSODS_ButtonObj( ArrayList list, ushort start_object_id_ref, ushort end_object_id_ref)
 		{
-			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult ret =	new AuthAppResult( AuthAppResultCode.Success );
 
 			IGSegmentManager segMng = (IGSegmentManager) CurrentSegmentManager;
 			Segment_ODS s_ods = null;
@@ -681,11 +681,11 @@ namespace QuareTor.Library.EncDec
 					if( s_ods == null)
 					{
 						LogCtrl.OutPutByKey( 
-							LogWindowType.None, 
+							LogWindowType.Result, 
 							LogType.Error, 
 							"InvalidStartObjectIdRefOrEndObjectIdRefWasFound" );
 						// Objects added before the missing ID stay in the list.
-						ret.Code = AuthAppResultCode.DecodeError; 
+						ret.Code = AuthAppResultCode.DataEngine_DecodeFailed; 
 						break;
 					}
 					list.Add( s_ods.Asset);
@@ -699,10 +699,10 @@ namespace QuareTor.Library.EncDec
 					if( s_ods == null)
 					{
 						LogCtrl.OutPutByKey( 
-							LogWindowType.None, 
+							LogWindowType.Result, 
 							LogType.Error, 
 							"InvalidStartObjectIdRefOrEndObjectIdRefWasFound" );
-						ret.Code = AuthAppResultCode.DecodeError; 
+						ret.Code = AuthAppResultCode.DataEngine_DecodeFailed; 
 						break;
 					}
 					list.Add( s_ods.Asset);

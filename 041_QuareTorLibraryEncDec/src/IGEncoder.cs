@@ -148,7 +148,7 @@ namespace QuareTor.Library.EncDec{
 			// Each step returns early on failure. The order matters: hashes must exist before PNGs
 			// can be matched to existing ODSs, and that replacement must finish before
 			// CheckIGAsset counts ODSs.
-			AuthAppResult        result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result = new AuthAppResult( AuthAppResultCode.Success );
 
 			try{
 
@@ -205,8 +205,8 @@ namespace QuareTor.Library.EncDec{
 
 			}
 			catch( Exception ex ){
-				LogCtrl.OutPut( LogWindowType.MessageWindow , LogType.ERROR , ex.Message );
-				result.Code = AuthAppResultCode.ERROR;
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ex.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 			this.Finished( result );
 
@@ -252,7 +252,7 @@ namespace QuareTor.Library.EncDec{
 		/// <returns></returns>
 		private AuthAppResult EncodeMain(){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			this.m_totalEpochCount    = 0;
 			this.m_totalDisplaySetCount = 0;
@@ -276,7 +276,7 @@ namespace QuareTor.Library.EncDec{
 					IGEpoch epoch = (IGEpoch)this.m_ig[(int)this.m_totalEpochCount];
 					
 					if( this.IsCancel() ){
-						result.Code = AuthAppResultCode.CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 					
@@ -307,9 +307,9 @@ namespace QuareTor.Library.EncDec{
 				}
 			}
 			catch( Exception ex ){
-				LogCtrl.OutPut( LogWindowType.MessageWindow , LogType.ERROR , ex.Message );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ex.Message );
 				this.DisplayRepresentativeErrMsg();
-				return new AuthAppResult( AuthAppResultCode.ERROR );
+				return new AuthAppResult( AuthAppResultCode.Error );
 			}
 
 			if( !result.IsResultSuccess ){
@@ -343,7 +343,7 @@ namespace QuareTor.Library.EncDec{
 		/// <returns></returns>
 		private AuthAppResult EncodeEpoch( IGEpoch epoch , IGEpoch epoch_next ){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			ulong               last_pts                 = 0;
 
@@ -351,7 +351,7 @@ namespace QuareTor.Library.EncDec{
 			for( int i = 0 ; i < epoch.NumberOfDisplaySets && result.IsResultSuccess ; i++ ){
 				
 				if( this.IsCancel() ){
-					result.Code = AuthAppResultCode.CANCEL;
+					result.Code = AuthAppResultCode.Cancel;
 					break;
 				}
 				
@@ -417,7 +417,7 @@ namespace QuareTor.Library.EncDec{
 			}
 
 			// A cancel is not an error, so no error message is shown for it.
-			if( !result.IsResultSuccess && result.Code != AuthAppResultCode.CANCEL ){
+			if( !result.IsResultSuccess && result.Code != AuthAppResultCode.Cancel ){
 				DisplayRepresentativeErrMsg();
 			}
 
@@ -430,7 +430,7 @@ namespace QuareTor.Library.EncDec{
 		/// <returns></returns>
 		private AuthAppResult ReplaceImageToODS(){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			for( int i = 0 ; i < this.m_ig.NumberOfEpochs && result.IsResultSuccess  ; i++ ){
 				IGEpoch epoch = (IGEpoch)this.m_ig[i];
@@ -494,7 +494,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="effect_sequence"></param>
 		/// <returns></returns>
 		private AuthAppResult ReplaceImageToODS_EffectSequence( int epochNo , EffectSequence effect_sequence ){
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			for( int i = 0 ; i < effect_sequence.Effects.Count && result.IsResultSuccess ; i++ ){
 				Effect effect = (Effect)effect_sequence.Effects[i];
@@ -504,8 +504,8 @@ namespace QuareTor.Library.EncDec{
 
 					OdsAsset newODSAsset = this.m_odsManager.GetOdsAssetByEpochNoAndObjectID( (ushort)epochNo , compositionObject.ObjectIDRef );
 					if( newODSAsset == null ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InternalError_ReplaceImageToODS_EffectSequence" );
-						return new AuthAppResult( AuthAppResultCode.ERROR );
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InternalError_ReplaceImageToODS_EffectSequence" );
+						return new AuthAppResult( AuthAppResultCode.Error );
 					}
 
 					// A PNG source is converted into an ODS asset, and the composition object
@@ -555,7 +555,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="isReplaced">置き換えが行われた場合にTrue</param>
 		private AuthAppResult ReplaceImageToODS_Button( int epochNo , ArrayList list , ushort start_object_id_ref , ushort end_object_id_ref , ref bool isReplaced  ){
 
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			IGSegmentManager scm = (IGSegmentManager)this.CurrentSegmentManager;
 			// 65535 in either bound means the button has no object range, so nothing is replaced.
@@ -574,8 +574,8 @@ namespace QuareTor.Library.EncDec{
 
 					OdsAsset newODSAsset = this.m_odsManager.GetOdsAssetByEpochNoAndObjectID( (ushort)epochNo , (ushort)i );
 					if( newODSAsset == null ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InternalError_ReplaceImageToODS_Button" );
-						result.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InternalError_ReplaceImageToODS_Button" );
+						result.Code = AuthAppResultCode.Error;
 						break;
 					}
 
@@ -627,8 +627,8 @@ namespace QuareTor.Library.EncDec{
 
 					OdsAsset newODSAsset = this.m_odsManager.GetOdsAssetByEpochNoAndObjectID( (ushort)epochNo , (ushort)i );
 					if( newODSAsset == null ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InternalError_ReplaceImageToODS_Button" );
-						result.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InternalError_ReplaceImageToODS_Button" );
+						result.Code = AuthAppResultCode.Error;
 						break;
 					}
 
@@ -676,7 +676,7 @@ namespace QuareTor.Library.EncDec{
 		/// IG内の各静止画の有効性をチェックする
 		/// </summary>
 		private AuthAppResult CheckStillImage(){
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			for( int i = 0 ; i < this.m_ig.NumberOfEpochs ; i++ ){
 				IGEpoch epoch = (IGEpoch)this.m_ig.Epochs[i];
@@ -685,12 +685,12 @@ namespace QuareTor.Library.EncDec{
 
 					ushort numberOfODSs = 0;
 					if( !( result = this.GetNumberOfODSsInDisplaySet( ds , ref numberOfODSs ) ).IsResultSuccess ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "IGEncodeError_DisplaySet" , this.m_ig.Name , epoch.Name , ds.Name );
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "IGEncodeError_DisplaySet" , this.m_ig.Name , epoch.Name , ds.Name );
 						return result;
 					}
 				}
 			}
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -732,12 +732,12 @@ namespace QuareTor.Library.EncDec{
 								if( obj.ObjectRef.IsVirtual ){
 									// A virtual image has no real file, so encoding cannot
 									// continue.
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "VirtualStillImageIsUsed_Page" , effect.Name , page.Name );
-									return new AuthAppResult( AuthAppResultCode.ODS_VIRTUAL );
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "VirtualStillImageIsUsed_Page" , effect.Name , page.Name );
+									return new AuthAppResult( AuthAppResultCode.StillImageIsVirtual );
 								}
 
 								if( !this.IsFileExist( obj.ObjectRef ) ){
-									return new AuthAppResult( AuthAppResultCode.ODS_NOT_FOUND );
+									return new AuthAppResult( AuthAppResultCode.FileNotFound );
 								}
 
 								if( !marge.Contains( obj.ObjectRef.ID ) ){
@@ -751,8 +751,8 @@ namespace QuareTor.Library.EncDec{
 								}
 							}
 							else{
-								LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "TheReferenceObjectHasNotBeenSetUpToCompositionObject_Effect_Page" , effect.Name , page.Name );
-								return new AuthAppResult( AuthAppResultCode.INVALID_OBJECT );
+								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "TheReferenceObjectHasNotBeenSetUpToCompositionObject_Effect_Page" , effect.Name , page.Name );
+								return new AuthAppResult( AuthAppResultCode.ObjectNotSpecified );
 							}
 						}
 					} // Effect
@@ -794,7 +794,7 @@ namespace QuareTor.Library.EncDec{
 			// all odss
 			numberOfODSs = (ushort)( marge.Count + buttonCount );
 
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -805,7 +805,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="numberOfButtonObject">静止画の数</param>
 		private AuthAppResult GetNumberOfODSsInAnimationButton( SortedList margeList , ArrayList list , ref ushort numberOfButtonObject , IGPage page , ButtonOverlapGroup bog , Button button ){
 
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			// A single-frame state is deduplicated like a static object. Multi-frame states add
 			// their full frame count; for example, 3 frames add 3.
@@ -825,16 +825,16 @@ namespace QuareTor.Library.EncDec{
 				StillImage still = (StillImage)list[i];
 
 				if( still.IsVirtual ){
-					LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "VirtualStillImageIsUsed_Button" , page.Name , bog.Name , button.Name );
+					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "VirtualStillImageIsUsed_Button" , page.Name , bog.Name , button.Name );
 					// Breaks instead of returning, so the images after the virtual one are neither
 					// checked nor queued.
-					result.Code = AuthAppResultCode.ODS_VIRTUAL;
+					result.Code = AuthAppResultCode.StillImageIsVirtual;
 					break;
 				}
 
 				// ここで静止画の存在チェック
 				if( !this.IsFileExist( still ) ){
-					return new AuthAppResult( AuthAppResultCode.ODS_NOT_FOUND );
+					return new AuthAppResult( AuthAppResultCode.FileNotFound );
 				}
 
 				// ハッシュ値は静止画の差し替え時かここで
@@ -851,7 +851,7 @@ namespace QuareTor.Library.EncDec{
 		/// </summary>
 		private AuthAppResult ComputeHash(){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			// エンコードする前にハッシュ値の収集、計算を行う
 			if( !( result = this.m_objectHash.ComputeHash( this ) ).IsResultSuccess ){
@@ -955,7 +955,7 @@ namespace QuareTor.Library.EncDec{
 		/// </summary>
 		private AuthAppResult CheckIGAsset(){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			int                  startFirstPlaylistODSOffset = 0;
 
@@ -973,9 +973,9 @@ namespace QuareTor.Library.EncDec{
 
 			// エポック数判定
 			if( this.m_ig.NumberOfEpochs == 0 ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "NoEpochInIG" );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "NoEpochInIG" );
 				this.DisplayRepresentativeErrMsg();
-				return new AuthAppResult( AuthAppResultCode.INVALID_EPOCH_COUNT );
+				return new AuthAppResult( AuthAppResultCode.EpochNotRegisted );
 			}
 
 			// 前ESがある場合
@@ -992,8 +992,8 @@ namespace QuareTor.Library.EncDec{
 					IGEpoch epoch = (IGEpoch)this.m_ig[i];
 
 					if( epoch.NumberOfDisplaySets == 0 ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "NoDisplaySetInAEpoch" );
-						result.Code = AuthAppResultCode.INVALID_PAGE;
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "NoDisplaySetInAEpoch" );
+						result.Code = AuthAppResultCode.DisplaySetNotRegisted;
 						break;
 					}
 
@@ -1028,16 +1028,16 @@ namespace QuareTor.Library.EncDec{
 								( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && i == 0 ) ){
 							}
 							else{
-								LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidCompositionState" );
-								result.Code = AuthAppResultCode.INVALID_COMPOSITION_STATE;
+								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
+								result.Code = AuthAppResultCode.InvalidValue_CompositionState;
 								break;
 							}
 						}
 						else{
 							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ||
 								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
-								LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidCompositionState" );
-								result.Code = AuthAppResultCode.INVALID_COMPOSITION_STATE;
+								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
+								result.Code = AuthAppResultCode.InvalidValue_CompositionState;
 								break;
 							}
 						}
@@ -1045,9 +1045,9 @@ namespace QuareTor.Library.EncDec{
 						// StreamModelTypeとuserInterfaceModelの組み合わせのチェック
 						if( ds.StreamModel == StreamModelType.MOVIE_OBJECT &&
 							ds.UserInterfaceModel != UserInterfaceModelType.POPUP_ON ){
-							LogCtrl.OutPutByKey( LogWindowType.MessageWindow ,
-									   LogType.ERROR , "InvalidCombinationOfStreamModelAndUserInterfaceModel" );
-							result.Code = AuthAppResultCode.ERROR_STREAM_MODEL;
+							LogCtrl.OutPutByKey( LogWindowType.Result ,
+									   LogType.Error , "InvalidCombinationOfStreamModelAndUserInterfaceModel" );
+							result.Code = AuthAppResultCode.InvalidValue_UserInterfaceModel;
 							break;
 						}
 
@@ -1056,9 +1056,9 @@ namespace QuareTor.Library.EncDec{
 							if( this.m_ig.NumberOfEpochs > 1 ||
 								epoch.NumberOfDisplaySets > 1 ||
 								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
-								LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR ,
+								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error ,
 												 "TheInteractiveGraphicsMenuShallConsistOfOneAndOnlyOneDisplaySet" );
-								result.Code = AuthAppResultCode.INVALID_LIFE_CYCLE;
+								result.Code = AuthAppResultCode.DifferentValueDuringEpoch;
 								break;
 							}
 							ds.PtsDB = EncDecCommon.GetDefaultVideoOffsetPTS( );
@@ -1078,8 +1078,8 @@ namespace QuareTor.Library.EncDec{
 
 						// DisplaySetにPaletteが存在するか
 						if( ds.Palettes.Count == 0 ){
-							LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "NoPaletteInADisplaySet" );
-							result.Code = AuthAppResultCode.ERROR_PALETTE_UPDATE;
+							LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "NoPaletteInADisplaySet" );
+							result.Code = AuthAppResultCode.ImpossiblePaletteUpdate;
 							break;
 						}
 
@@ -1118,8 +1118,8 @@ namespace QuareTor.Library.EncDec{
 								// Composition timeout, when non-zero, must be after both this
 								// display set's PTS and the epoch's last PTS.
 								if( ds.GetCompositionTimeoutPts() <= ds.GetPts() || ds.GetCompositionTimeoutPts() <= lastInCaluculatedPTS ){
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch" );
-									result.Code = AuthAppResultCode.ERROR_EC_TIMEOUT;
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch" );
+									result.Code = AuthAppResultCode.InvalidValue_CompositionTimeoutPTS;
 									break;
 								}
 							}
@@ -1128,26 +1128,26 @@ namespace QuareTor.Library.EncDec{
 								ulong ralmedex = this.CurrentSegmentManager.GetCS().RALMEDEX;
 								// 先頭のデイスプレイセット
 								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR ,
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error ,
 											 "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch" );
-									result.Code = AuthAppResultCode.ERROR_EC_TIMEOUT;
+									result.Code = AuthAppResultCode.InvalidValue_CompositionTimeoutPTS;
 									break;
 								}
 								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).SelectionTimeoutPtsDB ){
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.WARN , "SelectionTimeOutPtsIsGreaterThanRALMEDEX" );
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Warning , "SelectionTimeOutPtsIsGreaterThanRALMEDEX" );
 								}
 							}
 
 							if( ds.GetSelectionTimeoutPts() != 0 ){
 								// TimeOutのチェック
 								if( ds.GetCompositionTimeoutPts() != 0 && ds.GetSelectionTimeoutPts() > ds.GetCompositionTimeoutPts() ){
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidSelectionTimeOutPts_SectionTimeOutPTSLessThanOrEqualToCompositionTimeOutPts_SelectionTimeOutPtsMoreThanPTSICS" );
-									result.Code = AuthAppResultCode.ERROR_SELECTION_TIMEOUT;
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidSelectionTimeOutPts_SectionTimeOutPTSLessThanOrEqualToCompositionTimeOutPts_SelectionTimeOutPtsMoreThanPTSICS" );
+									result.Code = AuthAppResultCode.InvalidValue_SelectionTimeoutPTS;
 									break;
 								}
 								if( ds.GetSelectionTimeoutPts() <= ds.GetPts() ){
-									LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidSelectionTimeOutPts_SectionTimeOutPTSLessThanOrEqualToCompositionTimeOutPts_SelectionTimeOutPtsMoreThanPTSICS" );
-									result.Code = AuthAppResultCode.ERROR_SELECTION_TIMEOUT;
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidSelectionTimeOutPts_SectionTimeOutPTSLessThanOrEqualToCompositionTimeOutPts_SelectionTimeOutPtsMoreThanPTSICS" );
+									result.Code = AuthAppResultCode.InvalidValue_SelectionTimeoutPTS;
 									break;
 								}
 							}
@@ -1196,8 +1196,8 @@ namespace QuareTor.Library.EncDec{
 
 			} // try
 			catch( Exception ex ){
-				LogCtrl.OutPut( LogWindowType.MessageWindow , LogType.ERROR , ex.Message );
-				result.Code = AuthAppResultCode.ERROR;
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ex.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			// ECチェック
@@ -1221,7 +1221,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="displaySet"></param>
 		private AuthAppResult CheckPageAndButton( int displaySetIdx , IGDisplaySet displaySet , IGEpoch epoch ){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			try{
 				// Page IDs must equal their position in the display set, 0, 1, 2 and so on. A byte
@@ -1233,8 +1233,8 @@ namespace QuareTor.Library.EncDec{
 
 					// IDのチェック
 					if( i != page.PageID ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InternalError_InvalidPageId" );
-						result.Code = AuthAppResultCode.INVALID_PAGE_ID;
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InternalError_InvalidPageId" );
+						result.Code = AuthAppResultCode.InvalidValue_PageID;
 						break;
 					}
 
@@ -1255,9 +1255,9 @@ namespace QuareTor.Library.EncDec{
 						for( int k = 0 ; k < bog.Buttons.Count && result.IsResultSuccess ; k++ ){
 							Button button = (Button)bog.Buttons[k];
 							if( !IGCheck.CheckButtonSize( button ) ){
-								LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , 
+								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , 
 													"AllReferencedObjectsShallHaveTheSameWidthAndHeight" , page.Name , bog.Name , button.Name );
-								result.Code = AuthAppResultCode.ERROR_IG_BUTTON_SIZE;
+								result.Code = AuthAppResultCode.InvalidButtonObjectSize;
 								break;
 							}
 
@@ -1288,9 +1288,9 @@ namespace QuareTor.Library.EncDec{
 						IGCheck.CheckButtonAreaOverlap( page.ButtonOverlapGroup );
 					}
 					catch( Exception ex ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "TwoOrMoreButtonsAreOverlapping"
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "TwoOrMoreButtonsAreOverlapping"
 							, page.Name , ex.Message );
-						result.Code = AuthAppResultCode.ERROR_IG_BUTTON_AREA;
+						result.Code = AuthAppResultCode.ButtonOverlap;
 						break;
 					}
 
@@ -1299,9 +1299,9 @@ namespace QuareTor.Library.EncDec{
 						IGCheck.CheckButtonNumericSelectValue( page.ButtonOverlapGroup );
 					}
 					catch( Exception ex ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , 
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , 
 											 "ShallNotShareTheSameButtonNumericSelectValueWithButtonInDifferentBOG" , page.Name , ex.Message );
-						result.Code = AuthAppResultCode.ERROR_IG_NUMERIC_SELECT_VALUE;
+						result.Code = AuthAppResultCode.ButtonNumericSelectValueDuplicate;
 						break;
 					}
 
@@ -1312,15 +1312,15 @@ namespace QuareTor.Library.EncDec{
 
 					// ver 1.3.8 Animation Boundary & redraw bitに合わせて，Frame Rate Codeの値を各Pageで判定する
 					if( hasAnimationButton && page.AnimationFrameRateCode == 0 ){
-						LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.WARN , "AnimationFrameRateCodeIsZero" ,
+						LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Warning , "AnimationFrameRateCodeIsZero" ,
 							epoch.Name , displaySet.Name , page.Name );
 					}
 						
 				} // Page
 			} // try
 			catch( ArgumentException ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InternalError_InvalidButtonId" );
-				result.Code = AuthAppResultCode.ERROR_UNEXPECTED;
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InternalError_InvalidButtonId" );
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;
@@ -1334,43 +1334,43 @@ namespace QuareTor.Library.EncDec{
 		private AuthAppResult CheckContinuousDisplaySet( IGDisplaySet displaySet , IGDisplaySet displaySet_prev ){
 
 			if( displaySet.Pages.Count != displaySet_prev.Pages.Count ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidNumberOfPages" );
-				return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidNumberOfPages" );
+				return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 			}
 			if( displaySet.StreamModel != displaySet_prev.StreamModel ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidStreamModel" );
-				return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidStreamModel" );
+				return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 			}
 			if( displaySet.UserInterfaceModel != displaySet_prev.UserInterfaceModel ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidUserInterfaceModel" );
-				return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidUserInterfaceModel" );
+				return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 			}
 			if( displaySet.UserTumeoutDurationDB != displaySet_prev.UserTumeoutDurationDB ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidUserTimeOutDuration" );
-				return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidUserTimeOutDuration" );
+				return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 			}
 
 			// ver 1.3.4 継続している場合エポックフラグの値をチェック
 			if( displaySet.EpochFlag != IGDisplaySetEpochFlagType.EpochContinue ){
 				if( displaySet.CompositionTimeoutPtsDB != displaySet_prev.CompositionTimeoutPtsDB ){
-					LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidCompositionTimeOutPts" );
-					return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts" );
+					return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 				}
 
 				if( displaySet.SelectionTimeoutPtsDB != displaySet_prev.SelectionTimeoutPtsDB ){
-					LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "InvalidSelectionTimeOutPts_ItShouldBeSameValueDuringAEpoch" );
-					return new AuthAppResult( AuthAppResultCode.ERROR_CONTINUED_PG );
+					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidSelectionTimeOutPts_ItShouldBeSameValueDuringAEpoch" );
+					return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
 				}
 			}
 			else{
 				// ver 1.3.8 非同期ESを含むことで判定を反転させる
 				if( displaySet_prev.CompositionTimeoutPtsDB != 0  && displaySet.GetPts() >= displaySet_prev.CompositionTimeoutPtsDB ){
-					LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "ThePTSIsNotLessThanCompositionTimeOutPtsOfPreviousES" );
-					return new AuthAppResult( AuthAppResultCode.ERROR_EPOCH_COUNTINUE );
+					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "ThePTSIsNotLessThanCompositionTimeOutPtsOfPreviousES" );
+					return new AuthAppResult( AuthAppResultCode.InvalidValue_CompositionTimeoutPTS );
 				}
 			}
 
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -1379,7 +1379,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="effectSequence"></param>
 		private AuthAppResult CheckEffectSequence( EffectSequence effectSequence ){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			// An empty sequence is valid.
 			if( effectSequence.Effects.Count == 0 ){
@@ -1400,7 +1400,7 @@ namespace QuareTor.Library.EncDec{
 		/// </summary>
 		private AuthAppResult ReplaceImageToODS_BeforeEncode(){
 
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			// すべてのODSの比較をしなければいけないのでSortedListとして取り出しておく
 			SortedList           odsList;
@@ -1463,7 +1463,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="effect_sequence"></param>
 		/// <returns></returns>
 		private AuthAppResult ReplaceImageToODS_EffectSequence_BeforeEncode( EffectSequence effect_sequence , SortedList odsList ){
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			OdsAsset ods = null;
 
@@ -1633,13 +1633,13 @@ namespace QuareTor.Library.EncDec{
 			}
 
 			if( epochName != null && dsName != null ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "IGEncodeError_DisplaySet" , this.m_ig.Name , epochName , dsName );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "IGEncodeError_DisplaySet" , this.m_ig.Name , epochName , dsName );
 			}
 			else if( epochName != null ){
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "IGEncodeError_Epoch" , this.m_ig.Name , epochName );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "IGEncodeError_Epoch" , this.m_ig.Name , epochName );
 			}
 			else{			
-				LogCtrl.OutPutByKey( LogWindowType.MessageWindow , LogType.ERROR , "IGEncodeError" , this.m_ig.Name );
+				LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "IGEncodeError" , this.m_ig.Name );
 			}
 
 		}
@@ -1692,7 +1692,7 @@ namespace QuareTor.Library.EncDec{
 		/// </summary>
 		/// <returns></returns>
 		private void SetSegmentConstruction_PrevES( bool isCheck ){
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			IGAsset ig = (IGAsset)this.m_prevESAsset;
 			// Assumes the previous ES has at least one epoch.
@@ -1838,7 +1838,7 @@ namespace QuareTor.Library.EncDec{
 		/// </summary>
 		/// <returns></returns>
 		private AuthAppResult CheckFirstEpoch_TimeCode(){
-			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult        result             = new AuthAppResult( AuthAppResultCode.Success );
 
 			try{
 				this.m_totalEpochCount    = 0;
@@ -1892,8 +1892,8 @@ namespace QuareTor.Library.EncDec{
 				}
 			} // try
 			catch( Exception ex ){
-				LogCtrl.OutPut( LogWindowType.MessageWindow , LogType.ERROR , ex.Message );
-				result.Code = AuthAppResultCode.ERROR;
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ex.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;

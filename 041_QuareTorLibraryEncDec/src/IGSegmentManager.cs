@@ -117,7 +117,7 @@ namespace QuareTor.Library.EncDec
         public override AuthAppResult SetSegmentConstruction(bool isOnlyCheck, bool isNewEpoch
             , UInt32 totalDisplaySetCount, IGPGDisplaySet displaySet, IGPGDisplaySet displaySet_prev, IGPGEpoch epoch)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             IGDisplaySet ds = (IGDisplaySet)displaySet;
 
@@ -204,7 +204,7 @@ namespace QuareTor.Library.EncDec
         /// <returns>処理結果</returns>
         private AuthAppResult SetSegmentConstruction_PDS(IGDisplaySet displaySet, IGDisplaySet displaySet_prev)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
              IGPGPalette prev_effect_palette = null;     // エフェクト時の、直前のpaletteへの参照
             IGPage page = null;
@@ -240,10 +240,10 @@ namespace QuareTor.Library.EncDec
                         }
                         else
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.Error
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
                                                     , "TheReferencePaletteHasNotBeenSetUpToInEffects"
                                                     , page.Name, effect.Name);
-                            return new AuthAppResult(AuthAppResultCode.IGEffect_NoPalette);
+                            return new AuthAppResult(AuthAppResultCode.PaletteNotDefined);
                         }
                     }
                 }
@@ -263,10 +263,10 @@ namespace QuareTor.Library.EncDec
                         }
                         else
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.Error
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
                                                     , "TheReferencePaletteHasNotBeenSetUpToOutEffects"
                                                     , page.Name, effect.Name);
-                            return new AuthAppResult(AuthAppResultCode.IGEffect_NoPalette);
+                            return new AuthAppResult(AuthAppResultCode.PaletteNotDefined);
                         }
                     }
                 }
@@ -284,10 +284,10 @@ namespace QuareTor.Library.EncDec
                 }
                 else
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Both, LogType.Error
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
                                             , "TheReferencePaletteHasNotBeenSetUpToPage"
                                             , page.Name);
-                    return new AuthAppResult(AuthAppResultCode.IGEffect_NoPalette);
+                    return new AuthAppResult(AuthAppResultCode.PaletteNotDefined);
                 }
             }
 
@@ -312,7 +312,7 @@ namespace QuareTor.Library.EncDec
         /// <returns>処理結果</returns>
         private AuthAppResult SetSegmentConstruction_ODS(bool isOnlyCheck, uint totalDisplaySetCount, IGDisplaySet displaySet)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // OCSを変更した時の処理
             m_odsManager.ChangeDisplaySet();
@@ -493,7 +493,7 @@ namespace QuareTor.Library.EncDec
         /// <returns>処理結果</returns>
         private AuthAppResult SetSegmentConstruction_ODS_EffectSequence(EffectSequence effect_sequence, ODSGroup group)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             for (int efi = 0; efi < effect_sequence.Effects.Count; efi++)
             {
@@ -593,7 +593,7 @@ namespace QuareTor.Library.EncDec
         /// <param name="displaySet">現在のDisplaySet</param>
         private void SetObjectIDRef(IGDisplaySet displaySet)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             for (int pagei = 0; pagei < displaySet.Pages.Count; pagei++)
             {
                 IGPage page = (IGPage)displaySet.Pages[pagei];
@@ -696,7 +696,7 @@ namespace QuareTor.Library.EncDec
         /// <returns>処理結果</returns>
         public override AuthAppResult DecodeSegment(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong esFileOffset)
         {
-            AuthAppResult          result = new AuthAppResult(AuthAppResultCode.Error_UnknownStream);
+            AuthAppResult          result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
 
             switch (muiItem.segment_type)
             {
@@ -735,15 +735,15 @@ namespace QuareTor.Library.EncDec
                         m_end.PTS = muiItem.PTS;
                         m_end.RALMEDEX = muiItem.RALMEDEX;
                         m_stage = Stage.END;
-                        result.Code = AuthAppResultCode.OK;
+                        result.Code = AuthAppResultCode.Success;
                     }
                     break;
                 case ESSegmentType.TRM:
                     // A TRM is accepted in any stage and does not change the stage.
-                    result.Code = AuthAppResultCode.OK;
+                    result.Code = AuthAppResultCode.Success;
                     break;
                 default:
-                    LogCtrl.OutPutByKey(LogWindowType.Both, LogType.Error
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
                                         , "UnknownSegmentTypeWasFound");
                     break;
             }
@@ -775,10 +775,10 @@ namespace QuareTor.Library.EncDec
             // segment is changed.
             if (ics_to_pds_and_ods > pts_ics)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Both, LogType.Error
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
                         , "PTS_ICS_IsTooSmal"
                         , EncDecCommon.GetStringTimeCode(ics_to_pds_and_ods, m_frameRate));
-                return new AuthAppResult(AuthAppResultCode.IG_TooSmallPTS_ICS);
+                return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
             }
 
             // ICS
@@ -832,7 +832,7 @@ namespace QuareTor.Library.EncDec
                 m_end.RALMEDEX = pds.PTS;
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
         #endregion
 

@@ -40,7 +40,7 @@ namespace QuareTor.Library.EncDec
 
         public AuthAppResult Analyze()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             MUIManager mui = new MUIManager(StreamType.Graphic, EncDecMode.Dec);
             // The index file sits beside the asset, at the asset's path plus ".mui".
@@ -69,7 +69,7 @@ namespace QuareTor.Library.EncDec
             }
             // Close is given a success result so that decode mode only releases the file; nothing
             // is renamed or deleted in this mode.
-            mui.Close(new AuthAppResult(AuthAppResultCode.Succeed));
+            mui.Close(new AuthAppResult(AuthAppResultCode.Success));
             mui = null;
 
             return result;

@@ -169,7 +169,7 @@ namespace QuareTor.Library.EncDec
 
             // Every failure is caught and returned as a result code, so callers must check
             // IsResultSuccess rather than expect exceptions.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             try
             {
                 if (m_mode == EncDecMode.Enc)
@@ -239,18 +239,18 @@ namespace QuareTor.Library.EncDec
             }
             catch (DirectoryNotFoundException ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                result.Code = AuthAppResultCode.DirectoryNotFoundException;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                result.Code = AuthAppResultCode.DirectoryNotFound;
             }
             catch (FileNotFoundException ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                result.Code = AuthAppResultCode.FileNotFoundException;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                result.Code = AuthAppResultCode.FileNotFound;
             }
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                result.Code = AuthAppResultCode.UnknownException;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                result.Code = AuthAppResultCode.Error;
             }
 
             return result;
@@ -265,7 +265,7 @@ namespace QuareTor.Library.EncDec
         /// <returns></returns>
         public AuthAppResult Close(AuthAppResult result_in)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (m_mode == EncDecMode.Enc)
             {
                 if (result_in.IsResultSuccess)
@@ -359,7 +359,7 @@ namespace QuareTor.Library.EncDec
         /// <returns></returns>
         public AuthAppResult AddItem(ESSegmentType segment_type, uint segment_size, ulong RALMEDEX, ulong PTS)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Field order and widths must match GetNextMUIItem exactly, since the reader decodes
             // by bit position.
@@ -396,7 +396,7 @@ namespace QuareTor.Library.EncDec
         /// <returns></returns>
         public AuthAppResult AddItem(ESSegmentType segment_type, ulong RALMEDEX, ulong PTS, Byte[] srcData, int srcDataSize)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             CBitAccess bitAccess = new CBitAccess(srcData);
             // srcData starts with an 8-bit type byte. Each segment after it has a 16-bit length
             // and a body, and the type byte of the next segment is skipped together with that
@@ -442,7 +442,7 @@ namespace QuareTor.Library.EncDec
         /// <returns></returns>
         public AuthAppResult ChangeMUIItemPTSDTS(ESSegmentType segment_type, ulong RALMEDEX, ulong PTS)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Holds the 5 bytes at offset 5 of the first matched item. Those bytes start the
             // packed RALMEDEX, so the comparison is made at byte level.
@@ -459,7 +459,7 @@ namespace QuareTor.Library.EncDec
                     if (segment_type == ESSegmentType.END &&
                         m_numberOfMUIItems_Transaction_rd == m_numberOfMUIItems_Total)
                     {
-                        result.Code = AuthAppResultCode.Succeed;
+                        result.Code = AuthAppResultCode.Success;
                         break;
                     }
                     break;
@@ -471,7 +471,7 @@ namespace QuareTor.Library.EncDec
                     // rewritten and InvalidSegmentType is returned.
                     if (m_muiItemBuff[0] != (byte) segment_type) // Is end of segment-type?  
                     {
-                        result.Code = AuthAppResultCode.InvalidSegmentType;
+                        result.Code = AuthAppResultCode.MUIFileContentsError;
                         break;
                     }
 
@@ -542,7 +542,7 @@ namespace QuareTor.Library.EncDec
             {
                 // At the end, success is returned with muiItem set to null; callers treat a null
                 // item as the stop signal.
-                return new AuthAppResult(AuthAppResultCode.Succeed);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
 
             // Is buffering consumed by client completely, and again request next item...
@@ -567,7 +567,7 @@ namespace QuareTor.Library.EncDec
             m_numberOfMUIItems_Transaction_rd++;                                    // Total count of read item.
             m_numberOfMUIItems_Buffering_rd--;                                      // one item consumed
 
-            return new AuthAppResult(AuthAppResultCode.Succeed);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -578,7 +578,7 @@ namespace QuareTor.Library.EncDec
 
         private AuthAppResult WriteItems()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             try
             {
                 // If this operation is first time after 'Enc open',
@@ -597,8 +597,8 @@ namespace QuareTor.Library.EncDec
             }
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                result.Code = AuthAppResultCode.WriteException;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                result.Code = AuthAppResultCode.MUIFileWriteError;
             }            
             // The counters are reset even when the write fails, so buffered items are dropped
             // rather than retried.
@@ -635,7 +635,7 @@ namespace QuareTor.Library.EncDec
         /// <returns></returns>
         private AuthAppResult ReadItems()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             int readedBytes = 0;
             try
             {
@@ -648,16 +648,16 @@ namespace QuareTor.Library.EncDec
                     // Stream type check (after -read)
                     if(m_dataBuff_rd[3] != (byte) m_streamType)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.SYSTEM, LogType.FATAL, "InvalidStreamType");
-                        return new AuthAppResult(AuthAppResultCode.InvalidMUIStructureException);
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidStreamType");
+                        return new AuthAppResult(AuthAppResultCode.MUIFileFormatError);
                     }
                 }
                 readedBytes = m_br.Read(m_dataBuff_rd, 0, (int)SIZEOF_DATABUFF);
             }
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                result.Code = AuthAppResultCode.ReadException;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                result.Code = AuthAppResultCode.MUIFileReadError;
             }
 
             // A trailing partial item is dropped by integer division. For example, 7172 bytes
@@ -671,8 +671,8 @@ namespace QuareTor.Library.EncDec
             }
             else
             {
-                LogCtrl.OutPutByKey(LogWindowType.SYSTEM, LogType.FATAL, "TheMuiFileIncludesIncompleteItem");
-                result.Code = AuthAppResultCode.InvalidMUIStructureException;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheMuiFileIncludesIncompleteItem");
+                result.Code = AuthAppResultCode.MUIFileFormatError;
             }
             return result;
         }
@@ -687,8 +687,8 @@ namespace QuareTor.Library.EncDec
 
             if (m_numberOfMUIItems_Transaction_rd == m_numberOfMUIItems_Total)
             {
-                LogCtrl.OutPutByKey(LogWindowType.SYSTEM, LogType.FATAL, "TheMuiFileIncludesIncompleteItem");
-                return new AuthAppResult(AuthAppResultCode.InvalidMUIStructureException);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheMuiFileIncludesIncompleteItem");
+                return new AuthAppResult(AuthAppResultCode.MUIFileFormatError);
             }
 
             // Is buffering content of MUI is empty?
@@ -705,7 +705,7 @@ namespace QuareTor.Library.EncDec
             Array.Copy(m_dataBuff_rd, ((int)m_bitAccess_rd.GetStartBit() / 8), m_muiItemBuff, 0, SIZEOF_MUIITEM);            
 
             // Set return value
-            return new AuthAppResult(AuthAppResultCode.Succeed);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         public void SkipToNextHeaderFromHeader()
@@ -735,10 +735,10 @@ namespace QuareTor.Library.EncDec
             }
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.SYSTEM, LogType.FATAL, ex.Message);
-                return new AuthAppResult(AuthAppResultCode.UnknownException);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
-            return new AuthAppResult(AuthAppResultCode.Succeed);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         private bool IsRALMEDEXChanged(byte[] ralmedexBuff)

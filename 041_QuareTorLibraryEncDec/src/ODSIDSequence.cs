@@ -87,7 +87,7 @@ namespace QuareTor.Library.EncDec
         ///<param name="image"></param>
         public AuthAppResult Regist(StillImage image, ODSGroup group)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoReason);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             //odsListにStill Imageのデータを登録し、ODSIDとバージョン番号が同じで、ファイルに記録されていないoｄｓを返す。
             Segment_ODS_IG newODS = (Segment_ODS_IG)m_odsManager.GetNewODS();
@@ -95,8 +95,8 @@ namespace QuareTor.Library.EncDec
             // is logged and reported as an error code, and nothing is added to the sequence.
             if (newODS == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
-                return new AuthAppResult(AuthAppResultCode.BeyondTheSpecifiedNumberOfObjectsInADisplaySet);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
+                return new AuthAppResult(AuthAppResultCode.ExceedMaxNumberOfObject);
             }
 
             newODS.Asset = image;
@@ -238,13 +238,13 @@ namespace QuareTor.Library.EncDec
         /// <param name="image"></param>
         public AuthAppResult Add(StillImage image, ODSGroup group)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoReason);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             Segment_ODS_IG newODS = (Segment_ODS_IG)m_odsManager.GetNewODS();
             if (newODS == null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
-                return new AuthAppResult(AuthAppResultCode.BeyondTheSpecifiedNumberOfObjectsInADisplaySet);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
+                return new AuthAppResult(AuthAppResultCode.ExceedMaxNumberOfObject);
             }
 
             newODS.Asset = image;
@@ -282,7 +282,7 @@ namespace QuareTor.Library.EncDec
         /// <param name="list_in"></param>
         public AuthAppResult Add(ArrayList list_in, ODSGroup group, PartialContainInf partialContainInf)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoReason);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             ArrayList list = list_in;
 
             //連結方向が逆のリストの場合逆にする為、新規にリストを作成し順番を逆にして処理する
@@ -470,7 +470,7 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private AuthAppResult Regist_Forword(ArrayList list, int listOffset, Segment_ODS_IG backwardIDODS_in, ODSGroup group)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoReason);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             Segment_ODS_IG backwardIDODS = backwardIDODS_in;
             Segment_ODS_IG newODS = null;
@@ -482,8 +482,8 @@ namespace QuareTor.Library.EncDec
                 // and registered.
                 if (newODS == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
-                    result.Code = AuthAppResultCode.BeyondTheSpecifiedNumberOfObjectsInADisplaySet;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
+                    result.Code = AuthAppResultCode.ExceedMaxNumberOfObject;
                     break;
 
                 }
@@ -528,7 +528,7 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private AuthAppResult Regist_Backword(ArrayList list, int listOffset, Segment_ODS_IG forwardIDODS_in, ODSGroup group)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoReason);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             Segment_ODS_IG forwardIDODS = forwardIDODS_in;
             Segment_ODS_IG newODS = null;
@@ -538,8 +538,8 @@ namespace QuareTor.Library.EncDec
                 newODS = (Segment_ODS_IG)m_odsManager.GetNewODS();
                 if (newODS == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
-                    result.Code = AuthAppResultCode.BeyondTheSpecifiedNumberOfObjectsInADisplaySet;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfObjectsInADisplaySetExceedsMaximum", m_odsManager.MaxNumberOfODSs);
+                    result.Code = AuthAppResultCode.ExceedMaxNumberOfObject;
                     break;
                 }
                 // This mirrors the forward case: the object that follows points back at the new

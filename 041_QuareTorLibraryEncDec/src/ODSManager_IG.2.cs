@@ -456,13 +456,13 @@ namespace QuareTor.Library.EncDec
 			{
 				LogCtrl.OutPutByKey
 					(
-					LogWindowType.Main,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					"NumberOfObjectsInADisplaySetExceedsMaximum",
 					this.m_maxNumberOfODSs
 					);
 
-				return new AuthAppResult( AuthAppResultCode.NumberOfObjectsInADisplaySetExceedsMaximum );
+				return new AuthAppResult( AuthAppResultCode.ExceedMaxNumberOfObject );
 			}
 
 			if ( m_odsList.Count != 0 )
@@ -579,7 +579,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		private AuthAppResult GetObjectIDRef(bool isNewEpoch, ODSGroup group, StillImage image, ref ushort object_id)
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Impossible );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			// object_id starts at 0, so the ref is 0 when no object is found.
 			object_id = 0x0000;
@@ -611,12 +611,12 @@ namespace QuareTor.Library.EncDec
 			{
 				LogCtrl.OutPutByKey
 					(
-					LogWindowType.Main,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					"ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet"
 					);
 
-				result.Code = AuthAppResultCode.ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet;
+				result.Code = AuthAppResultCode.ImpossibleObjectUpdate;
 			}
 			return result;
 		}
@@ -666,27 +666,27 @@ namespace QuareTor.Library.EncDec
 					{
 						LogCtrl.OutPutByKey
 							(
-							LogWindowType.Main,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							"ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet"
 							);
 
 						return new AuthAppResult
 							(
-							AuthAppResultCode.ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet
+							AuthAppResultCode.ImpossibleObjectUpdate
 							);
 					}
 					else
 					{
 						LogCtrl.OutPutByKey
 							(
-							LogWindowType.Main,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							"InternalError_GetObjectID"
 							);
 						return new AuthAppResult
 							(
-							AuthAppResultCode.Impossible
+							AuthAppResultCode.Error
 							);
 					}
 				}

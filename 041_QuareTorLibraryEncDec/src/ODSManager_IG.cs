@@ -324,7 +324,7 @@ namespace QuareTor.Library.EncDec
 
 		virtual public QuareTor.Common.Error.AuthAppResult CheckDecodedObjectBufferSize()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.RESULT_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			uint totalSize = 0;
 
 			ArrayList odsList = m_odsList;
@@ -341,8 +341,8 @@ namespace QuareTor.Library.EncDec
 
 			if(m_decodedObjectBufferSize < totalSize)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.MAIN, LogType.ERR, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
-				result.Code = AuthAppResultCode.IG_DECODE_OVERFLOW_DECODE_OBJECT_BUFFER_SIZE;
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
+				result.Code = AuthAppResultCode.SizeOverFlow;
 			}
 
 			return result;
@@ -513,7 +513,7 @@ namespace QuareTor.Library.EncDec
 				}
 			}
 
-			return new AuthAppResult(AuthAppResultCode.RESULT_OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		public QuareTor.Common.Error.AuthAppResult SetIDAndVersionNumber(Segment_PCS pcs, EpochFlag compositionState)
@@ -568,7 +568,7 @@ namespace QuareTor.Library.EncDec
 					}
 				}
 			}
-			return new AuthAppResult(AuthAppResultCode.RESULT_OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		public void SetOmittInf(Segment_PCS pcs, EpochFlag compositionState)
@@ -724,8 +724,8 @@ namespace QuareTor.Library.EncDec
 			//error number of ods exceded
 			if(index == -1)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.MAIN, LogType.ERR, "TheNumberOfDifferentSizeImagesInAEpochExceedsMaximum");
-				return new AuthAppResult(AuthAppResultCode.IG_ENCODE_NUMBER_OF_DIFFERENT_SIZE_IMAGES_EXCEEDS_MIXIMUM);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfDifferentSizeImagesInAEpochExceedsMaximum");
+				return new AuthAppResult(AuthAppResultCode.ExceedMaxNumberOfObject);
 			}
 
 			//CheckObjectVersionNumber
@@ -744,7 +744,7 @@ namespace QuareTor.Library.EncDec
 				++ods.VersionNumber;
 			}
 
-			return new AuthAppResult(AuthAppResultCode.RESULT_OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		public Segment_ODS GetODSByObjectContentsDuringEpoch(StillImage image)
@@ -813,7 +813,7 @@ namespace QuareTor.Library.EncDec
 
 		override public QuareTor.Common.Error.AuthAppResult CheckDecodedObjectBufferSize()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.RESULT_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			uint totalSize = 0;
 
 			// The sum covers every slot in the epoch, used or not, since all stay resident in the
@@ -827,7 +827,7 @@ namespace QuareTor.Library.EncDec
 
 			if(m_decodedObjectBufferSize < totalSize)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.MAIN, LogType.ERR, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
 				// The overflow is only flagged; the result stays OK and callers must check
 				// IsDecodedObjectBufferSizeOverFlow.
 				m_isDecodedObjectBufferSizeOverFlow = true;

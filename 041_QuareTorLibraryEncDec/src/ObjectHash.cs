@@ -98,7 +98,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns> The result code. </returns>
 		public AuthAppResult ComputeHash( Encoder encoder)
 		{
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			// With an empty list, success is returned without starting the progress display.
 			if( m_list.Count == 0)
 			{
@@ -117,7 +117,7 @@ namespace QuareTor.Library.EncDec
 				// keep their new hash values.
 				if( encoder.IsCancel())
 				{
-					ret.Code = AuthAppResultCode.UserCancel;
+					ret.Code = AuthAppResultCode.Cancel;
 					break;
 				}
 				StillImage still_image = (StillImage) m_list.GetByIndex(i);
@@ -127,11 +127,11 @@ namespace QuareTor.Library.EncDec
 				if( still_image.GetImageData( ref pixel_data) != 0)
 				{
 					LogCtrl.OutPutByKey( 
-						LogWindowType.None, 
+						LogWindowType.Result, 
 						LogType.Error, 
 						"AnErrorOccurredWhenReadingTheImageFile", 
 						still_image.Name );
-					ret.Code = AuthAppResultCode.MUX_ReadError;
+					ret.Code = AuthAppResultCode.ImageFileReadError;
 					break;
 				}
 				// The image's own data is released before hashing; the hash is taken from

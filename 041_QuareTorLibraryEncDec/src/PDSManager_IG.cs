@@ -91,11 +91,11 @@ namespace QuareTor.Library.EncDec
 					else
 					{
 						LogCtrl.OutPutByKey(
-							LogWindowType.Dialog, LogType.Error,
+							LogWindowType.Result, LogType.Error,
 							"NumberOfPalettesExceedsMaximum",
 							new Object[]{m_maxNumberOfPDSs});
 
-						result.Code = AuthAppResultCode.FailOutOfMemory;
+						result.Code = AuthAppResultCode.Error;
 					}
 				}
 				else
@@ -144,11 +144,11 @@ namespace QuareTor.Library.EncDec
 							else
 							{
 								LogCtrl.OutPutByKey(
-									LogWindowType.Dialog, LogType.Error,
+									LogWindowType.Result, LogType.Error,
 									"NumberOfPalettesExceedsMaximum",
 									new Object[]{m_maxNumberOfPDSs});
 
-								result.Code = AuthAppResultCode.FailOutOfMemory;
+								result.Code = AuthAppResultCode.Error;
 							}
 						}
 					}
@@ -212,7 +212,7 @@ namespace QuareTor.Library.EncDec
 
 			if(idx == -1)
 			{
-				return new AuthAppResult(AuthAppResultCode.FailUnspecified);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			return result;

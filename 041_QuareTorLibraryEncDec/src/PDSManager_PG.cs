@@ -234,9 +234,9 @@ namespace QuareTor.Library.EncDec
 			// no free ID could be guaranteed.
 			if(numberOfValidPCSs > MAX_NUMBER_OF_PDS_PG_WITHIN_EPOCH)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.Dialog, LogType.Error,
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,
 					"AtMost8PCSShallBeValidAtAnyPointOfTimeInAEpoch");
-				return new AuthAppResult(AuthAppResultCode.FailPropertyContradictedBetweenSegmentAndEpoch);
+				return new AuthAppResult(AuthAppResultCode.DifferentValueDuringEpoch);
 			}
 
 			// Epoch内での未処理PDS番号を探す
@@ -295,7 +295,7 @@ namespace QuareTor.Library.EncDec
 
 			if(isUsable == -1)
 			{
-				return new AuthAppResult(AuthAppResultCode.FailUnspecified);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			// A new ID starts at version 0, and a reused ID moves up one version.

@@ -95,15 +95,15 @@ namespace QuareTor.Library.EncDec
 			// any epoch; otherwise repeating is turned off by zeroing the interval.
 			if( SeckmentCreateDuration > m_ap_interval )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.CREATING_TASK_LOG,LogType.LOG_NG,"AcquisitionPointIntervalShallBeSetGreaterThanOrEqualToWindowDecodeDuration",
+				LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error,"AcquisitionPointIntervalShallBeSetGreaterThanOrEqualToWindowDecodeDuration",
 				                    EncDecCommon.GetStringTimeCode(SeckmentCreateDuration, m_frameRate));
 				
 				m_ap_interval = 0;
 				
-				return new AuthAppResult(AuthAppResultCode.WARN_OPERATION);
+				return new AuthAppResult(AuthAppResultCode.InvalidValue_APInterval);
 			}
 			
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 		
 		/// <summary>
@@ -143,7 +143,7 @@ namespace QuareTor.Library.EncDec
 
 			// ç≈å„ÇÃESçÏê¨éû
 			if( m_displayEndPTS_forEC == NOTCREATE )
-				return new AuthAppResult(AuthAppResultCode.OK);
+				return new AuthAppResult(AuthAppResultCode.Success);
 
 			if( m_displayEndPTS_forEC != 0 )
 			{
@@ -153,7 +153,7 @@ namespace QuareTor.Library.EncDec
 				{
 					// ç≈å„ÇÃEpochÇÃç≈å„ÇÃDisplaySet
 					// éüÇÃESÇÃç≈èâÇÃICSÇÃPTSÇãÅÇﬂÇÈÇÃÇ≈ÅAÇ™Ç∑Ç…AP_intervalå„ÇæÇ¶ÇﬂÇ≈Ç´Ç»Ç¢ÇÃÇ≈Ç±Ç±Ç≈èIóπÇ∑ÇÈ
-					return new AuthAppResult(AuthAppResultCode.OK);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				}
 				
 				// A page end of zero means open-ended, so the limit from the next stream is used
@@ -167,7 +167,7 @@ namespace QuareTor.Library.EncDec
 			{
 				if( displaySet_prev.Page.EndTime == 0 )
 					// DisplayEnd_PTS == 0 ÇÕÇ†ÇËÇ¶Ç»Ç¢ÅB(SetComposition()ÇÃÇ›ÇÃÇ†ÇËÇ¶Ç»Ç¢ÉpÉ^Å[Éìó}éuÅj
-					return new AuthAppResult(AuthAppResultCode.OK);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				else
 					history_endPTS = displaySet_prev.Page.EndTime;
 			}
@@ -233,8 +233,8 @@ namespace QuareTor.Library.EncDec
 				// or repeats would overlap.
 				if( csi_next.RALMEDEX + m_ap_interval < m_segmentManager.END.PTS )
 				{
-					LogCtrl.OutPutByKey(LogWindowType.CREATING_TASK_LOG,LogType.LOG_NG, "AcquisitionPointIntervalIsTooShort");
-					result.Code = AuthAppResultCode.WARN_OPERATION;
+					LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "AcquisitionPointIntervalIsTooShort");
+					result.Code = AuthAppResultCode.InvalidValue_APInterval;
 					return result;
 				}
 			}

@@ -113,7 +113,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public void Decode()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
@@ -150,8 +150,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				result.Code = AuthAppResultCode.UnknownError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			Finished(result);
@@ -163,7 +163,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		private AuthAppResult DecodeMain()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			MUIManager.MuiItem muiItem = null;
 			PGEpoch epoch = null;
 			bool isEndOfDisplay = false;
@@ -177,7 +177,7 @@ namespace QuareTor.Library.EncDec
 
 					if (IsCancel())
 					{
-						result.Code = AuthAppResultCode.CancelOperation;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 
@@ -189,8 +189,8 @@ namespace QuareTor.Library.EncDec
 					// offset is the current file position.
 					if (m_totalSegmentCount == 0 && muiItem.segment_type != ESSegmentType.PCS)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "InvalidSegmentTypeWasFound");
-						result.Code = AuthAppResultCode.InvalidDataError;
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentTypeWasFound");
+						result.Code = AuthAppResultCode.ESFileContentsError;
 						processDataPosition = (long)m_esFileOffset;
 						break;
 					}
@@ -306,7 +306,7 @@ namespace QuareTor.Library.EncDec
 					if (m_isDetectedBlank == false)
 					{
 						((PGDisplaySet)m_prevDisplaySet).Page.EndTime = 0;
-						LogCtrl.OutPutByKey(LogWindowType.Main, LogType.WARNING, "CannotSpecifyTheLastDisplaySetEndTime");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "CannotSpecifyTheLastDisplaySetEndTime");
 					}
 					SetParentObjectID();
 
@@ -314,13 +314,13 @@ namespace QuareTor.Library.EncDec
 				}
 				else if(processDataPosition != -1)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "PGDecodeError", m_pg.FilePath, processDataPosition);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGDecodeError", m_pg.FilePath, processDataPosition);
 				}
 			}
 			catch(InvalidDataException e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				result.Code = AuthAppResultCode.InvalidDataError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				result.Code = AuthAppResultCode.ESFileContentsError;
 				if (muiItem != null)
 				{
 					processDataPosition = (long)m_esFileOffset - muiItem.segment_size;
@@ -329,12 +329,12 @@ namespace QuareTor.Library.EncDec
 				{
 					processDataPosition = (long)m_esFileOffset;
 				}
-				LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "PGDecodeError", m_pg.FilePath, processDataPosition);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGDecodeError", m_pg.FilePath, processDataPosition);
 			}
 			catch(OutOfRangeException e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				result.Code = AuthAppResultCode.InvalidDataError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				result.Code = AuthAppResultCode.ESFileContentsError;
 				if (muiItem != null)
 				{
 					processDataPosition = (long)m_esFileOffset - muiItem.segment_size;
@@ -343,12 +343,12 @@ namespace QuareTor.Library.EncDec
 				{
 					processDataPosition = (long)m_esFileOffset;
 				}
-				LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "PGDecodeError", m_pg.FilePath, processDataPosition);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGDecodeError", m_pg.FilePath, processDataPosition);
 			}
 			catch (MaxOverException e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				result.Code = AuthAppResultCode.InvalidDataError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				result.Code = AuthAppResultCode.ESFileContentsError;
 				if (muiItem != null)
 				{
 					processDataPosition = (long)m_esFileOffset - muiItem.segment_size;
@@ -357,12 +357,12 @@ namespace QuareTor.Library.EncDec
 				{
 					processDataPosition = (long)m_esFileOffset;
 				}
-				LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "PGDecodeError", m_pg.FilePath, processDataPosition);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGDecodeError", m_pg.FilePath, processDataPosition);
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				result.Code = AuthAppResultCode.UnknownError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}
@@ -449,9 +449,9 @@ namespace QuareTor.Library.EncDec
 				displayset.PaletteRef = GetPaletteFromCurrentEpoch(displayset.PaletteIDRef);
 				if (displayset.PaletteRef == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR,
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,
 						"InvalidPresentationConpositionSegment_PaletteIdRefWasFound");
-					return new AuthAppResult(AuthAppResultCode.InvalidDataError);
+					return new AuthAppResult(AuthAppResultCode.ESFileContentsError);
 				}
 			}
 			else
@@ -469,9 +469,9 @@ namespace QuareTor.Library.EncDec
 				Segment_ODS ods = manager.GetODSByObjectID(compositionObject.ObjectIDRef);
 				if (ods == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR,
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,
 						"InvalidCompositionObject_ObjectIdRefWasFound");
-					return new AuthAppResult(AuthAppResultCode.InvalidDataError);
+					return new AuthAppResult(AuthAppResultCode.ESFileContentsError);
 				}
 
 				// A missing referenced object makes the whole display set invalid.
@@ -532,12 +532,12 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception e)
 			{
-				LogCtrl.OutPut(LogWindowType.Main, LogType.ERROR, e.Message);
-				return new AuthAppResult(AuthAppResultCode.InvalidDataError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+				return new AuthAppResult(AuthAppResultCode.ESFileContentsError);
 			}
 			#endregion
 
-			return new AuthAppResult(AuthAppResultCode.ResultOK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>

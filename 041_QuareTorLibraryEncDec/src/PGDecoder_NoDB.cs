@@ -26,7 +26,7 @@ namespace QuareTor.Library.EncDec
 			pg_out = pg;
 			if (pg == null)
 			{
-				m_result.Code = AuthAppResultCode.UnknownError;
+				m_result.Code = AuthAppResultCode.Error;
 				return m_result;
 			}
 
@@ -36,7 +36,7 @@ namespace QuareTor.Library.EncDec
 			// no epochs, so a populated asset is never decoded twice.
 			if (pg.NonDisplayChildrenFlag == false || ( pg.Epochs != null && pg.Epochs.Count != 0 ))
 			{
-				m_result.Code = AuthAppResultCode.UnknownError;
+				m_result.Code = AuthAppResultCode.Error;
 				return m_result;
 			}
 
@@ -66,7 +66,7 @@ namespace QuareTor.Library.EncDec
 		/// The result is held in a static field, which makes concurrent calls share one result and
 		/// a call can see a value left over from an earlier run.
 		/// </summary>
-		static AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.ResultOK);
+		static AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.Success);
 		public static void NoticeResult(AuthAppResult result)
 		{
 			m_result = result;

@@ -250,8 +250,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch(Exception ex)
 			{
-                LogCtrl.OutPut(LogWindowType.MessageBox, LogType.Error, ex.Message);
-				result.Code = AuthAppResultCode.InternalError;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
             // Start and end times are refreshed only after a successful encode.
             if( result.IsResultSuccess == true )
@@ -325,7 +325,7 @@ namespace QuareTor.Library.EncDec
 				{
                     if (IsCancel())
                     {
-                        result.Code = AuthAppResultCode.USER_CANCEL;
+                        result.Code = AuthAppResultCode.Cancel;
                         break;
                     }
 
@@ -368,9 +368,9 @@ namespace QuareTor.Library.EncDec
 			}
 			catch(Exception ex)
 			{
-                LogCtrl.OutPut(LogWindowType.MessageBox, LogType.Error, ex.Message);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
                 this.DisplayRepresentativeErrMsg();
-				return new AuthAppResult(AuthAppResultCode.InternalError);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			
 			if( result.IsResultSuccess != true)
@@ -407,7 +407,7 @@ namespace QuareTor.Library.EncDec
 			{
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.USER_CANCEL;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -511,7 +511,7 @@ namespace QuareTor.Library.EncDec
                 m_currentDisplaySet++;
 			}
 
-            if (result.IsResultSuccess != true && result.Code != AuthAppResultCode.USER_CANCEL)
+            if (result.IsResultSuccess != true && result.Code != AuthAppResultCode.Cancel)
             {
                 DisplayRepresentativeErrMsg();
             }
@@ -553,8 +553,8 @@ namespace QuareTor.Library.EncDec
                                 // an unresolved ODS cannot borrow a reference.
                                 if (otherCoIdx > displaySet.CompositionObject.Count - 1)
                                 {
-                                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InternalError_ODSNotFound");
-                                    result.Code = AuthAppResultCode.InternalError;
+                                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_ODSNotFound");
+                                    result.Code = AuthAppResultCode.Error;
                                     break;
                                 }
                                 else
@@ -717,8 +717,8 @@ namespace QuareTor.Library.EncDec
                                     // before any hashing.
                                     if (compositionObject.ObjectRef.IsVirtual)
                                     {
-                                        LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "VirtualStillImageIsUsed_DisplaySet", epoch.Name, displaySet.Name);
-                                        return new AuthAppResult(AuthAppResultCode.VirtualStillImageIsUsed);
+                                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "VirtualStillImageIsUsed_DisplaySet", epoch.Name, displaySet.Name);
+                                        return new AuthAppResult(AuthAppResultCode.StillImageIsVirtual);
                                     }
                                     if (!IsFileExist(compositionObject.ObjectRef))
                                     {
@@ -891,9 +891,9 @@ namespace QuareTor.Library.EncDec
 
 			if(m_pg.Epochs == null || m_pg.Epochs.Count == 0)
 			{
-                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoEpochInPG");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoEpochInPG");
                 DisplayRepresentativeErrMsg();
-                return new AuthAppResult(AuthAppResultCode.NoEpochInPG);
+                return new AuthAppResult(AuthAppResultCode.EpochNotRegisted);
 			}
 			else
 			{
@@ -904,8 +904,8 @@ namespace QuareTor.Library.EncDec
 					PGEpoch epoch = (PGEpoch)m_pg[i];
 					if(epoch.DisplaySets == null || epoch.DisplaySets.Count == 0)
 					{
-                        LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoDisplaySetInAEpoch");
-                        result.Code = AuthAppResultCode.NoDisplayeSetInAEpoch;
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoDisplaySetInAEpoch");
+                        result.Code = AuthAppResultCode.DisplaySetNotRegisted;
 						break;
 					}
 
@@ -928,8 +928,8 @@ namespace QuareTor.Library.EncDec
 							if(displaySet.EpochFlag != EpochFlag.EpochStart
 								&& (displaySet.EpochFlag != EpochFlag.NormalState || i != 0) )
 							{
-                                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InvalidCompositionState");
-                                result.Code = AuthAppResultCode.InvalidCompositionState;
+                                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
+                                result.Code = AuthAppResultCode.InvalidValue_CompositionState;
                                 break;
 							}
 						}
@@ -940,30 +940,30 @@ namespace QuareTor.Library.EncDec
 							if(displaySet.EpochFlag == EpochFlag.EpochStart 
 								|| displaySet.EpochFlag == EpochFlag.NormalState )
 							{
-                                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InvalidCompositionState");
-                                result.Code = AuthAppResultCode.InvalidCompositionState;
+                                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
+                                result.Code = AuthAppResultCode.InvalidValue_CompositionState;
                                 break;
 							}
 						}
 
 						if(displaySet.CompositionObject == null)
 						{
-                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoCompositionObjectInADisplaySet");
-                            result.Code = AuthAppResultCode.NoCompositionObjectInADisplaySet;
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoCompositionObjectInADisplaySet");
+                            result.Code = AuthAppResultCode.ObjectNotSpecified;
                             break;
 						}
 
 						if(displaySet.CompositionObject.Count == 0)
 						{
-                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoCompositionObjectInADisplaySet");
-                            result.Code = AuthAppResultCode.NoCompositionObjectInADisplaySet;
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoCompositionObjectInADisplaySet");
+                            result.Code = AuthAppResultCode.ObjectNotSpecified;
                             break;
 						}
 
 						if(displaySet.Page == null)
 						{
-                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoCompositionObjectInADisplaySet");
-                            result.Code = AuthAppResultCode.NoCompositionObjectInADisplaySet;
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoCompositionObjectInADisplaySet");
+                            result.Code = AuthAppResultCode.ObjectNotSpecified;
                             break;
 						}
 
@@ -980,8 +980,8 @@ namespace QuareTor.Library.EncDec
 								
 								if(nextEpoch.NumberOfDisplaySets == 0 )
 								{
-                                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoDisplaySetInAEpoch");
-                                    result.Code = AuthAppResultCode.NoDisplayeSetInAEpoch;
+                                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoDisplaySetInAEpoch");
+                                    result.Code = AuthAppResultCode.DisplaySetNotRegisted;
                                     break;
 								}
 								else
@@ -994,16 +994,16 @@ namespace QuareTor.Library.EncDec
 									{
 										if(displaySet.Page.EndTime > nextDisplaySet.Page.StartTime)
 										{
-                                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "EndTimeIsLargerThanStartTimeOfContinuousDisplaySet");
-                                            result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "EndTimeIsLargerThanStartTimeOfContinuousDisplaySet");
+                                            result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                                             break;
 										}
 									}
 									//最後ではないディスプレイセットのEndTimeは0にできない
 									if(displaySet.Page.EndTime == 0 )
 									{
-                                        LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "StartTimeShallBeSetLessThanEndTime");
-                                        result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "StartTimeShallBeSetLessThanEndTime");
+                                        result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                                         break;
 									}
 								}
@@ -1012,7 +1012,7 @@ namespace QuareTor.Library.EncDec
 							{//最後のEpochの最後のDisplaySet
                                 if (displaySet.Page.EndTime == 0 )
                                 {
-                                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Warning, "EndTimeIsZero");
+                                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "EndTimeIsZero");
                                 }
 							}
 						}
@@ -1023,16 +1023,16 @@ namespace QuareTor.Library.EncDec
 							{
 								if(displaySet.Page.EndTime > nextDisplaySet.Page.StartTime)
 								{
-                                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "EndTimeIsLargerThanStartTimeOfContinuousDisplaySet");
-                                    result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "EndTimeIsLargerThanStartTimeOfContinuousDisplaySet");
+                                    result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                                     break;
 								}
 							}
 							//最後ではないディスプレイセットのEndTimeは0にできない
 							if(displaySet.Page.EndTime == 0 )
 							{
-                                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "StartTimeShallBeSetLessThanEndTime");
-                                result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "StartTimeShallBeSetLessThanEndTime");
+                                result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                                 break;
 							}
 						}
@@ -1076,7 +1076,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (this.IsCancel())
                 {
-                    result.Code = AuthAppResultCode.USER_CANCEL;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
                 result = CheckPaletteUpdateInEpoch(i);
@@ -1102,7 +1102,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (IsCancel())
                 {
-                    result.Code = AuthAppResultCode.USER_CANCEL;
+                    result.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -1182,7 +1182,7 @@ namespace QuareTor.Library.EncDec
             AuthAppResult result = null;
             if ((result = CheckPGAsset_Adjust()).IsResultSuccess != true)
             {
-                if (result.Code != AuthAppResultCode.USER_CANCEL)
+                if (result.Code != AuthAppResultCode.Cancel)
                 {
                     m_totalEpochCount = UInt32.MaxValue;
                     m_currentDisplaySet = UInt32.MaxValue;
@@ -1245,7 +1245,7 @@ namespace QuareTor.Library.EncDec
                 {
                     if (this.IsCancel())
                     {
-                        result.Code = AuthAppResultCode.USER_CANCEL;
+                        result.Code = AuthAppResultCode.Cancel;
                         break;
                     }
 
@@ -1264,7 +1264,7 @@ namespace QuareTor.Library.EncDec
                     {
                         // Only a too-many-objects failure is recoverable, by splitting the epoch
                         // at this display set. Any other failure ends the adjustment.
-                        if (result.Code != AuthAppResultCode.OverMaxNumberOfObject)
+                        if (result.Code != AuthAppResultCode.ExceedMaxNumberOfObject)
                         {
                             break;
                         }
@@ -1273,8 +1273,8 @@ namespace QuareTor.Library.EncDec
                         // because the merged window state would be left inconsistent.
                         if (param.windowMarged == true)
                         {//エポック纏めた状態で、この状態になることは無いと思うが
-                            result.Code = AuthAppResultCode.InternalError;
-                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InternalError_CheckPGAsset_Adjust_ExceedMaxNumberOfObject");
+                            result.Code = AuthAppResultCode.Error;
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_CheckPGAsset_Adjust_ExceedMaxNumberOfObject");
                             return result;
                         }
 
@@ -1325,7 +1325,7 @@ namespace QuareTor.Library.EncDec
                         PGDisplaySet prevDisplay = (PGDisplaySet)prev_epoch.DisplaySets[prev_epoch.DisplaySets.Count - 1];
                         if (prevDisplay.Page.EndTime != 0 && prevDisplay.Page.EndTime != param.displaySet.Page.StartTime)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Warning, "ThePGESStartWithEpochContinueButTheStartTimeOfFirstDisplaySetIsNotEqualToEndTimeOfPreviousESLastDisplaySet");
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ThePGESStartWithEpochContinueButTheStartTimeOfFirstDisplaySetIsNotEqualToEndTimeOfPreviousESLastDisplaySet");
                         }
                         m_topCSPTS = segmentManager.GetCS().PTS;
                         m_topCSDTS = segmentManager.GetCS().RALMEDEX;
@@ -1381,7 +1381,7 @@ namespace QuareTor.Library.EncDec
                 // reported per display set.
                 if (m_odsManager.IsDecodedObjectBufferSizeOverFlow)
                 {
-                    result.Code = AuthAppResultCode.DecodedObjectBufferSizeOverFlow;
+                    result.Code = AuthAppResultCode.SizeOverFlow;
                     break;
                 }
 
@@ -1398,8 +1398,8 @@ namespace QuareTor.Library.EncDec
             // adjustments is an error, even if every individual step succeeded.
             if (m_noChangeDuration && DurationChanged == true)
             {
-                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "EndTimeOfLastDisplaySetWasAdjusted");
-                result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "EndTimeOfLastDisplaySetWasAdjusted");
+                result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                 return result;
             }
 
@@ -1538,7 +1538,7 @@ namespace QuareTor.Library.EncDec
                                 detailMsg = MessageResourceAccessor.GetMessage("StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpoch");
                             }
                             DispTimeCodeCheckErrMsg(param, param.epochIdx, param.displaySetIdx , detailMsg, true, true, false , false);
-                            result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                            result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                         }
                     }
                     else
@@ -1580,7 +1580,7 @@ namespace QuareTor.Library.EncDec
                                 detailMsg = MessageResourceAccessor.GetMessage("StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpoch");
                             }
                             DispTimeCodeCheckErrMsg(param, param.epochIdx, param.displaySetIdx, detailMsg, true, true, false, false);
-                            result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                            result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                         }
                     }
                 }
@@ -1632,7 +1632,7 @@ namespace QuareTor.Library.EncDec
 				{
                     DispTimeCodeCheckErrMsg(param, param.epochIdx, param.displaySetIdx,
                         MessageResourceAccessor.GetMessage("StartTimeIsTooClose"), true, true, false, false);
-					return new AuthAppResult(AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet);
+					return new AuthAppResult(AuthAppResultCode.InvalidContinuousPresentation);
 				}
 			}
 
@@ -1650,7 +1650,7 @@ namespace QuareTor.Library.EncDec
                     {
                         DispTimeCodeCheckErrMsg(param, param.epochIdx, param.displaySetIdx,
                             MessageResourceAccessor.GetMessage("StartTimeIsTooClose"), true, true, false, false);
-                        result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                        result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                     }
                     return result;
                 }
@@ -1749,7 +1749,7 @@ namespace QuareTor.Library.EncDec
             // This uses the temporary managers created above, so the trial build does not disturb
             // the encoder's own segment or ODS/PDS state.
             result = segmentManager.SetSegmentConstruction(false, ((param.displaySetIdx == 0 ? true : false)), 1, param_in.displaySet, param.displaySet_prev, epoch);
-            if (result.IsResultSuccess != true && result.Code == AuthAppResultCode.OverMaxNumberOfObject)
+            if (result.IsResultSuccess != true && result.Code == AuthAppResultCode.ExceedMaxNumberOfObject)
             {
                 ((PGDisplaySetExtension)param_in.displaySet.Extension).numberOfMaxODSError = true;
                 for (int i = 0; i < param_in.displaySet.CompositionObject.Count; i++)
@@ -1884,10 +1884,10 @@ namespace QuareTor.Library.EncDec
 					}
 					if(isExist == false)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error , "TheSizeAndPositionOfContinuousEpochWindowDoesNotAccordWithPreviousESOne");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error , "TheSizeAndPositionOfContinuousEpochWindowDoesNotAccordWithPreviousESOne");
 						DisplayRepresentativeErrMsg();
 
-						result.Code = AuthAppResultCode.InternalError;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 				}
@@ -1912,8 +1912,8 @@ namespace QuareTor.Library.EncDec
             {
                 if (m_pg.Epochs.Count == 1)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "NoEpochInPG");
-                    return new AuthAppResult(AuthAppResultCode.NoEpochInPG);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NoEpochInPG");
+                    return new AuthAppResult(AuthAppResultCode.EpochNotRegisted);
                 }
                 DeleteEpoch(param.epochIdx);
                 needUpdate = true;
@@ -2141,7 +2141,7 @@ namespace QuareTor.Library.EncDec
                 IAssetObject asset = (IAssetObject)m_updatedAssetList.GetByIndex(i);
                 if ((result = m_pmng.SetAsset(asset)).IsResultSuccess != true)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InternalError_SetAsset", asset.ID);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_SetAsset", asset.ID);
                     return result;
                 }
             }
@@ -2151,7 +2151,7 @@ namespace QuareTor.Library.EncDec
                 IAssetObject asset = (IAssetObject)m_removedAssetList.GetByIndex(i);
                 if ((result = m_pmng.RemoveAsset(asset.ID, asset.ObjectType)).IsResultSuccess != true)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "InternalError_RemoveAsset", asset.ID);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_RemoveAsset", asset.ID);
                     return result;
                 }
             }
@@ -2208,16 +2208,16 @@ namespace QuareTor.Library.EncDec
 
             if (epochName != null && displaySetName != null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "PGEncodeError_DisplaySet", m_pg.Name, epochName, displaySetName);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGEncodeError_DisplaySet", m_pg.Name, epochName, displaySetName);
                 return;
             }
 
             if (epochName != null)
             {
-                LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "PGEncodeError_Epoch", m_pg.Name, epochName);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGEncodeError_Epoch", m_pg.Name, epochName);
                 return;
             }
-            LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Error, "PGEncodeError", m_pg.Name);
+            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PGEncodeError", m_pg.Name);
 
         }
 
@@ -2256,15 +2256,15 @@ namespace QuareTor.Library.EncDec
 			
 			if(isError == true)
 			{
-				LogCtrl.OutPut(LogWindowType.MessageBox, LogType.Error, param.errMsg + "  " + param.errDetailMsg);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, param.errMsg + "  " + param.errDetailMsg);
 			}
 			else if(isWarning == true)
 			{
-				LogCtrl.OutPut(LogWindowType.MessageBox, LogType.Warning, param.errMsg + "  " + param.errDetailMsg);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, param.errMsg + "  " + param.errDetailMsg);
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.MessageBox, LogType.Info, param.errMsg + "  " + param.errDetailMsg);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, param.errMsg + "  " + param.errDetailMsg);
 			}
 		}	
 
@@ -2445,7 +2445,7 @@ namespace QuareTor.Library.EncDec
 				canSetTimeCode = CanDispBlankAfterThisDisplaySet(CheckSet , CheckSet_outTC , out newOutTC);
 				if(canSetTimeCode == false)
 				{
-                    result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                    result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                     return result;
 				}
 			}
@@ -2472,7 +2472,7 @@ namespace QuareTor.Library.EncDec
 			PGDisplaySetExtension.TimeCodeInf tc = ext.tc;
 			if ( tc.RALMEDEX_PCS < PTS_PrevPCS)
 			{
-				result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+				result.Code = AuthAppResultCode.InvalidContinuousPresentation;
 			}
 			return result;
 		}
@@ -2494,7 +2494,7 @@ namespace QuareTor.Library.EncDec
 
 			if (PTS_PrevPCS + intervalTime > PTS_PCS)
 			{
-				return new AuthAppResult(AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet);
+				return new AuthAppResult(AuthAppResultCode.InvalidContinuousPresentation);
 			}
 			
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
@@ -2504,7 +2504,7 @@ namespace QuareTor.Library.EncDec
 			{
 				if( prev_tc.PTS_END > tc.RALMEDEX_PCS)
 				{
-					result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+					result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                 }
 			}
 			else
@@ -2512,7 +2512,7 @@ namespace QuareTor.Library.EncDec
                 ulong prev_startPTS = m_videoFrameGrid.GetPTS(param.displaySet_prev.Page.EndTime) - param.currentEpochWindowDecodeDuration;
                 if (prev_startPTS > tc.RALMEDEX_PCS)
                 {
-                    result.Code = AuthAppResultCode.EndTimeIsLargerThanStartTimeOfContinuousDisplaySet;
+                    result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                 }
 			}
 			return result;
@@ -2783,7 +2783,7 @@ namespace QuareTor.Library.EncDec
                     if (epoch.Windows.Count == 2 && epochWindow_adjusted.NumberOfWindows == 1)
                     {
                         Window window2 = (Window)epoch.Windows[1];
-                        LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Info, "WindowWasRemoved", window2.Name, epoch.Name);
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "WindowWasRemoved", window2.Name, epoch.Name);
                         epoch.Windows.Remove(window2);
                         RemoveAsset(window2);
                     }
@@ -2798,7 +2798,7 @@ namespace QuareTor.Library.EncDec
                         newWindow.ParentObjectID = epoch.ID;
                         epoch.AddWindow(newWindow);
                         epochWindow_adjusted[1].WindowAsset = newWindow;
-                        LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Info, "NewWindowWasCreatedInTheEpoch", epoch.Name);
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "NewWindowWasCreatedInTheEpoch", epoch.Name);
                     }
                     this.UpdateAsset(epoch);
                 }
@@ -3005,7 +3005,7 @@ namespace QuareTor.Library.EncDec
                     m_pg.Epochs.Remove(epoch);
                     this.m_parent.RemoveAsset(epoch);
                     this.RemoveEpochInf(epoch);
-                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Info, "ThisEpochWasRemoved", epoch.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "ThisEpochWasRemoved", epoch.Name);
                 }
                 else
                 {
@@ -3027,7 +3027,7 @@ namespace QuareTor.Library.EncDec
                     window.Width != newWindow.Width ||
                     window.Height != newWindow.Height)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.MessageBox, LogType.Info, "WindowSizeAndPositionWasAdjusted", epoch.Name, orgWindow.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "WindowSizeAndPositionWasAdjusted", epoch.Name, orgWindow.Name);
                 }
                 return;
             }

@@ -162,7 +162,7 @@ namespace QuareTor.Library.EncDec
             }
 
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         public void ResetWindow()
@@ -178,7 +178,7 @@ namespace QuareTor.Library.EncDec
             IGPGDisplaySet displaySet_prev,
             IGPGEpoch epoch)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             PGDisplaySet pcs = (PGDisplaySet)displaySet;
 
@@ -238,13 +238,13 @@ namespace QuareTor.Library.EncDec
             }
             else
             {
-                LogCtrl.OutPutByKey(LogWindowType.MAIN
-                                    , LogType.ERROR
+                LogCtrl.OutPutByKey(LogWindowType.Result
+                                    , LogType.Error
                                     , "TheReferencePaletteHasNotBeenSetUpToDisplaySet");
 
                 // Without a palette the display set cannot be built, so construction stops before
                 // any ODS is registered.
-                return new AuthAppResult(AuthAppResultCode.NULL_VALUE); // パレットが設定されていない
+                return new AuthAppResult(AuthAppResultCode.PaletteNotSpecified); // パレットが設定されていない
             }
 
             m_odsManager.Initialyze2();
@@ -318,7 +318,7 @@ namespace QuareTor.Library.EncDec
         override public AuthAppResult DecodeSegment(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong esFileOffset)
         {
             // A segment that arrives in the wrong stage leaves this GENERAL_ERROR result in place.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.GENERAL_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             switch (muiItem.segment_type)
             {
@@ -363,13 +363,13 @@ namespace QuareTor.Library.EncDec
                             }
                             else
                             {
-                                result.Code = AuthAppResultCode.OK;
+                                result.Code = AuthAppResultCode.Success;
                             }
                         }
                         else
                         {
                             // ブランクdisplay Setの処理中の場合はスルーする
-                            result.Code = AuthAppResultCode.OK;
+                            result.Code = AuthAppResultCode.Success;
                         }
                     }
                     break;
@@ -386,7 +386,7 @@ namespace QuareTor.Library.EncDec
                         else
                         {
                             // ブランクdisplay Setの処理中の場合はスルーする
-                            result.Code = AuthAppResultCode.OK;
+                            result.Code = AuthAppResultCode.Success;
                         }
                     }
                     break;
@@ -403,7 +403,7 @@ namespace QuareTor.Library.EncDec
                         else
                         {
                             // ブランクdisplay Setの処理中の場合はスルーする
-                            result.Code = AuthAppResultCode.OK;
+                            result.Code = AuthAppResultCode.Success;
                         }
 
                     }
@@ -416,15 +416,15 @@ namespace QuareTor.Library.EncDec
 
                         m_stage = Stage.END;
 
-                        result.Code = AuthAppResultCode.OK;
+                        result.Code = AuthAppResultCode.Success;
                     }
                     break;
                 case ESSegmentType.TRM:
-                    result.Code = AuthAppResultCode.OK;
+                    result.Code = AuthAppResultCode.Success;
                     break;
                 default:
-                    LogCtrl.OutPutByKey(LogWindowType.MAIN
-                                        , LogType.ERROR
+                    LogCtrl.OutPutByKey(LogWindowType.Result
+                                        , LogType.Error
                                         , "UnknownSegmentTypeWasFound");
                     break;
 
@@ -450,12 +450,12 @@ namespace QuareTor.Library.EncDec
             // wrap around in ulong.
             if (decodeDuration > pts_pcs)
             {
-                LogCtrl.OutPutByKey(LogWindowType.MAIN
-                    , LogType.ERROR
+                LogCtrl.OutPutByKey(LogWindowType.Result
+                    , LogType.Error
                     , "PTS_PCS_IsTooSmal"
                     , EncDecCommon.GetStringTimeCode(decodeDuration, m_frameRate ));
 
-                return new AuthAppResult(AuthAppResultCode.TIME_PARAM_ERROR);
+                return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 
             }
 
@@ -547,7 +547,7 @@ namespace QuareTor.Library.EncDec
 
 
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -558,7 +558,7 @@ namespace QuareTor.Library.EncDec
         /// <param name="palette_id_ref"></param>
         public AuthAppResult SetSegmentConstruction_Brank(ulong pts_pcs, bool inTheMiddleOfEpoch, byte palette_id_ref)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // のエピック 中間点の場合は カウントを増やす
             AddCompositionNumber();
@@ -901,11 +901,11 @@ namespace QuareTor.Library.EncDec
             // are kept.
             if (numberOfValidDisplaySets > NUMBER_OF_MAX_VALID_PCS)
             {
-                LogCtrl.OutPutByKey(LogWindowType.MAIN
-                    , LogType.ERROR
+                LogCtrl.OutPutByKey(LogWindowType.Result
+                    , LogType.Error
                     , "AtMost8PCSShallBeValidAtAnyPointOfTimeInAEpoch");
 
-                return new AuthAppResult(AuthAppResultCode.OUT_OF_RANGE); 
+                return new AuthAppResult(AuthAppResultCode.MaxNumberOfValidPCSError); 
             }
 
             // The list works as a sliding window of the latest 8 display sets. The oldest entry is
@@ -925,7 +925,7 @@ namespace QuareTor.Library.EncDec
             }
             m_displaySetList[m_numberOfDisplaySet - 1].SetPCS(pcs);
 
-            return new AuthAppResult( AuthAppResultCode.OK);
+            return new AuthAppResult( AuthAppResultCode.Success);
         }
     }
 

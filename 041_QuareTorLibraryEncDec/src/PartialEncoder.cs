@@ -474,7 +474,7 @@ namespace QuareTor.Library.EncDec
 					// If the check reports that the adjusted start cannot be shown, the first set
 					// is dropped and the cut still counts as a success. That drop can leave
 					// nothing valid, which MakeAssetInRange checks afterwards.
-					if( result.Code == AuthAppResultCode.E1015_ASSET_LACK_PG_CUT_START_NOEXIST )
+					if( result.Code == AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound )
 					{// 最初のDisplaySetを削除。
 						DeleteFirstDisplaySet();
 						result.Code = AuthAppResultCode.Success;

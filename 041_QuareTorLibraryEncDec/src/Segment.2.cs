@@ -112,7 +112,7 @@ namespace QuareTor.Library.EncDec
             m_PTS = 0;
             m_RALMEDEX = 0;
 
-            return new AuthAppResult(AuthAppResultCode.Result_OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         private void Encode_region_style(byte[] dataBuff, ref ulong offset, TextSTRegionStyle region_style)
@@ -412,7 +412,7 @@ namespace QuareTor.Library.EncDec
             // descriptor bytes.
             ESSegmentDescriptor.Encode(ESSegmentType.END, 0,dataBuff,ref offset);
             m_length = 3;
-            return new AuthAppResult(AuthAppResultCode.Result_OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         public override AuthAppResult Decode(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong offset)

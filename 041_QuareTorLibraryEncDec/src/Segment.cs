@@ -199,7 +199,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		virtual public AuthAppResult Encode(byte[] dataBuff, ulong offset)
 		{
-			return new AuthAppResult(AuthAppResultCode.FailUnspecified);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 		/// <summary>
 		/// デコード
@@ -210,7 +210,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		virtual public AuthAppResult Decode(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong offset)
 		{
-			return new AuthAppResult(AuthAppResultCode.FailUnspecified);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 	}
 

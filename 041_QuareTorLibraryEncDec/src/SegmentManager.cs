@@ -134,12 +134,12 @@ namespace QuareTor.Library.EncDec
 		{
 			// Stays a failure result here unless a derived class overrides it. The same holds for
 			// DecodeSegment and AddWindow.
-			return new AuthAppResult(AuthAppResultCode.FAILED);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 
 		public virtual AuthAppResult DecodeSegment(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong esFileOffset)
 		{
-			return new AuthAppResult(AuthAppResultCode.FAILED);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 		public Segment GetCS()
 		{
@@ -273,7 +273,7 @@ namespace QuareTor.Library.EncDec
 		#region Add segment
 		public virtual AuthAppResult AddWindow(byte window_id, ref QuareTor.Objects.Asset.Window window)
 		{
-			return new AuthAppResult(AuthAppResultCode.FAILED);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 
 		public void CopyWDS(Segment_WDS wds)

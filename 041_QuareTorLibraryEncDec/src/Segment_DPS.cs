@@ -123,9 +123,9 @@ namespace QuareTor.Library.EncDec
             if (m_length > 65522u)
             {
                 // Max PES Packet size [%u] exceed MAX [%u]
-                LogCtrl.OutPutByKey(LogWindowType.MC, LogType.INF, "SizeOfDialogPresentationExceedMaximumSize",
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "SizeOfDialogPresentationExceedMaximumSize",
                                 65522u); 
-                return new AuthAppResult(AuthAppResultCode.LimitationOverFlow);
+                return new AuthAppResult(AuthAppResultCode.SizeOverFlow);
             }
             ESSegmentDescriptor.Encode(ESSegmentType.DPS, m_length - 3u,
                                 dataBuff, ref originalStartPointer);
@@ -429,7 +429,7 @@ namespace QuareTor.Library.EncDec
                 // with LimitationOverFlow, not an exception.
                 if (dataSrcPos < 0 || dataSrcPos + 3 > dataSrc.Length || newTextDataPos + 3 > m_textData.Length)
                 {
-                    return new AuthAppResult(AuthAppResultCode.LimitationOverFlow);
+                    return new AuthAppResult(AuthAppResultCode.SizeOverFlow);
                 }
                 inlineStyleCommand = dataSrc[dataSrcPos + 1];
                 parameterLength = dataSrc[dataSrcPos + 2];
@@ -441,7 +441,7 @@ namespace QuareTor.Library.EncDec
                 {
                     if (dataSrcPos + 2 > dataSrc.Length || newTextDataPos + 9 > m_textData.Length)
                     {
-                        return new AuthAppResult(AuthAppResultCode.LimitationOverFlow);
+                        return new AuthAppResult(AuthAppResultCode.SizeOverFlow);
                     }
                     // The stored form always records a length of 8 for the asset ID that follows.
                     m_textData[newTextDataPos++] = 8;
@@ -466,7 +466,7 @@ namespace QuareTor.Library.EncDec
                     if (dataSrcPos + 1 + parameterLength > dataSrc.Length ||
                         newTextDataPos + 1 + parameterLength > m_textData.Length)
                     {
-                        return new AuthAppResult(AuthAppResultCode.LimitationOverFlow);
+                        return new AuthAppResult(AuthAppResultCode.SizeOverFlow);
                     }
 
                     // A 0xff at this parameter position marks older TextST data. The position

@@ -202,8 +202,8 @@ namespace QuareTor.Library.EncDec
 			// allocated.
 			if (this.m_segmentDataSize > Segment_ICS.MAX_SIZEOF_ICS)
             {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "SizeOfInterctiveCompositionExceedsMaximumSize");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SizeOfInterctiveCompositionExceedsMaximumSize");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			this.m_segmentDataBuff = new byte[this.m_segmentDataSize];
@@ -464,8 +464,8 @@ namespace QuareTor.Library.EncDec
 			if (page.UOMaskTable != null) {
                 this.Encode_UO_mask_table(dataBuff, ref offset, page.UOMaskTable);
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_UOMaskIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_UOMaskIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			EffectSequence inEffect = page.InEffect;
@@ -475,8 +475,8 @@ namespace QuareTor.Library.EncDec
 					return result;
 				}
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_InEffectsIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_InEffectsIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			EffectSequence outEffect = page.OutEffect;
@@ -486,8 +486,8 @@ namespace QuareTor.Library.EncDec
 					return result;
 				}
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_OutEffectsIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_OutEffectsIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			dataBuff[offset++] = page.AnimationFrameRateCode;
@@ -601,8 +601,8 @@ namespace QuareTor.Library.EncDec
 				if (windowID != -1) {
 					ESCompositionObject.Encode(m_segmentManager, compositionObject, (byte)windowID, dataBuff, ref offset);
 				} else {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_WindowNotFound");
-                    result.Code = AuthAppResultCode.EncodeFailed;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_WindowNotFound");
+                    result.Code = AuthAppResultCode.DataEngine_EncodeFailed;
 					break;
 				}
 			}
@@ -704,32 +704,32 @@ namespace QuareTor.Library.EncDec
                 dataBuff[offset++] = (byte)(neigborInfoStruct.UpperButtonRef.ButtonID >> 8);
                 dataBuff[offset++] = (byte)(neigborInfoStruct.UpperButtonRef.ButtonID >> 0);
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_UpperButtonIdRefIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_UpperButtonIdRefIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			if (neigborInfoStruct.LowerButtonRef != null) {
                 dataBuff[offset++] = (byte)(neigborInfoStruct.LowerButtonRef.ButtonID >> 8);
                 dataBuff[offset++] = (byte)(neigborInfoStruct.LowerButtonRef.ButtonID >> 0);
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_LowerButtonIdRefIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_LowerButtonIdRefIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			if (neigborInfoStruct.LeftButtonRef != null) {
                 dataBuff[offset++] = (byte)(neigborInfoStruct.LeftButtonRef.ButtonID >> 8);
                 dataBuff[offset++] = (byte)(neigborInfoStruct.LeftButtonRef.ButtonID >> 0);
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_LeftButtonIdRefIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_LeftButtonIdRefIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			if (neigborInfoStruct.RightButtonRef != null) {
                 dataBuff[offset++] = (byte)(neigborInfoStruct.RightButtonRef.ButtonID >> 8);
                 dataBuff[offset++] = (byte)(neigborInfoStruct.RightButtonRef.ButtonID >> 0);
 			} else {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InternalError_RightButtonIdRefIsNull");
-                return new AuthAppResult(AuthAppResultCode.EncodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_RightButtonIdRefIsNull");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_EncodeFailed);
 			}
 			
 			return new AuthAppResult(AuthAppResultCode.Success);
@@ -928,15 +928,15 @@ namespace QuareTor.Library.EncDec
             // A second first-in-sequence fragment before the previous sequence ended means the
             // stream is out of order.
             if (m_first_in_sequence_flag == 1 && first_in_sequence_flag == 1) {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidFirstInSequenceFlagWasFoundInICS");
-                return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidFirstInSequenceFlagWasFoundInICS");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
             
             // A stored last flag that was never cleared means a fragment arrived after its
             // sequence had ended.
             if (m_last_in_sequence_flag == 1) {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidLastInSequenceFlagWasFoundInICS");
-                return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidLastInSequenceFlagWasFoundInICS");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
             
             m_first_in_sequence_flag = first_in_sequence_flag;
@@ -971,12 +971,12 @@ namespace QuareTor.Library.EncDec
                 // Later fragments must repeat the composition state, composition number, PTS and
                 // RALMEDEX of the first fragment, or they do not belong to this composition.
                 if (m_composition_state != composition_state || m_composition_number != composition_number) {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidCompositionStateOrCompositionNumberWasFoundInICS");
-                    return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionStateOrCompositionNumberWasFoundInICS");
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
                 if (m_PTS != muiItem.PTS || m_RALMEDEX != muiItem.RALMEDEX) {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidPTSOrRALMEDEXWasFoundInICS");
-                    return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrRALMEDEXWasFoundInICS");
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
                 displaySet = (IGDisplaySet)m_asset;
             }
@@ -992,8 +992,8 @@ namespace QuareTor.Library.EncDec
                 (m_segmentDataBuff == null ||
                  (long)m_offset + copySize > m_segmentDataBuff.Length ||
                  segSize + copySize > dataBuff.Length)) {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "SizeOfInterctiveCompositionExceedsMaximumSize");
-                return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SizeOfInterctiveCompositionExceedsMaximumSize");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
             for (int i = 0; i < copySize; i++) {
                 m_segmentDataBuff[m_offset++] = dataBuff[segSize++];
@@ -1151,8 +1151,8 @@ namespace QuareTor.Library.EncDec
             if (defaultSelectedIDRef != ButtonDefine.ButtonIDRefNotDefined) {
                 page.SelectedButtonRef = this.GetButtonRefInPage(page, defaultSelectedIDRef);
                 if (page.SelectedButtonRef == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidDefaultSelectedButtonIdRefWasFoundInICS");
-                    return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidDefaultSelectedButtonIdRefWasFoundInICS");
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
             }
             
@@ -1162,8 +1162,8 @@ namespace QuareTor.Library.EncDec
                 page.DefaultActivatedButtonState = DefaultActivatedButtonState.Valid;
                 page.ActivatedButtonRef = this.GetButtonRefInPage(page, defaultActivatedIDRef);
                 if (page.ActivatedButtonRef == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidDefaultActivatedButtonIdRefWasFoundInICS");
-                    return new AuthAppResult(AuthAppResultCode.DecodeFailed);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidDefaultActivatedButtonIdRefWasFoundInICS");
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
             } else if (defaultActivatedIDRef == ButtonDefine.NoSelectableIDRef) {
                 page.DefaultActivatedButtonState = DefaultActivatedButtonState.NoneSeletable;
@@ -1276,8 +1276,8 @@ namespace QuareTor.Library.EncDec
             if (defaultValidButtonIDRef != ButtonDefine.ButtonIDRefNotDefined) {
                 bog.DefaultValidButtonRef = this.GetButtonRefInBOG(bog, defaultValidButtonIDRef);
                 if (bog.DefaultValidButtonRef == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidDefaultValidButtonIdRefWasFoundInICS");
-                    result.Code = AuthAppResultCode.DecodeFailed;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidDefaultValidButtonIdRefWasFoundInICS");
+                    result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
                 }
             }
             
@@ -1506,26 +1506,26 @@ namespace QuareTor.Library.EncDec
 					NeigborInfoStruct neigborInfoStruct = button.GetNeigborInfo();
 					neigborInfoStruct.UpperButtonRef = this.GetButtonRefInPage(page, neigborInfoStruct.upper_button_id_ref);
 					if (neigborInfoStruct.UpperButtonRef == null) {
-						LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidUpperButtonIdRefWasFoundInICS");
-						result.Code = AuthAppResultCode.DecodeFailed;
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidUpperButtonIdRefWasFoundInICS");
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						break;
 					}
 					neigborInfoStruct.LowerButtonRef = this.GetButtonRefInPage(page, neigborInfoStruct.lower_button_id_ref);
 					if (neigborInfoStruct.LowerButtonRef == null) {
-						LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidLowerButtonIdRefWasFoundInICS");
-						result.Code = AuthAppResultCode.DecodeFailed;
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidLowerButtonIdRefWasFoundInICS");
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						break;
 					}
 					neigborInfoStruct.LeftButtonRef = this.GetButtonRefInPage(page, neigborInfoStruct.left_button_id_ref);
 					if (neigborInfoStruct.LeftButtonRef == null) {
-						LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidLeftButtonIdRefWasFoundInICS");
-						result.Code = AuthAppResultCode.DecodeFailed;
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidLeftButtonIdRefWasFoundInICS");
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						break;
 					}
 					neigborInfoStruct.RightButtonRef = this.GetButtonRefInPage(page, neigborInfoStruct.right_button_id_ref);
 					if (neigborInfoStruct.RightButtonRef == null) {
-						LogCtrl.OutPutByKey(LogWindowType.AUTHORIZE, LogType.ERROR, "InvalidRightButtonIdRefWasFoundInICS");
-						result.Code = AuthAppResultCode.DecodeFailed;
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidRightButtonIdRefWasFoundInICS");
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						break;
 					}
 					button.SetNeigborInfo(neigborInfoStruct);

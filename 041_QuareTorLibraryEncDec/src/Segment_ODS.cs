@@ -167,7 +167,7 @@ namespace QuareTor.Library.EncDec
         private AuthAppResult PrepareEncodeData(bool isRebuildEnc, CodingType codingType, IAssetObject parentAsset)
         {
             StillImage.PixelData stLocalPixelData = new StillImage.PixelData();
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.AuthSucceeded);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             StillImage localImageAsset = null;
             bool isProcessingNecessary = false;
             int enc_imageWidth = 0;
@@ -202,11 +202,11 @@ namespace QuareTor.Library.EncDec
                             localImageAsset = odsAsset.OrigImage;
                             // The result is reset to success so that the read failure does not end
                             // the fallback.
-                            appResult.Code = AuthAppResultCode.AuthSucceeded;
+                            appResult.Code = AuthAppResultCode.Success;
                         }
                         else
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "ODSFileIsBrokenOrMissing",
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ODSFileIsBrokenOrMissing",
                                 new string[] { odsAsset.FilePath, odsAsset.OrigImage.FilePath });
                             // The failed result is returned here, so the caller stops encoding
                             // this object.
@@ -215,7 +215,7 @@ namespace QuareTor.Library.EncDec
                     }
                     else
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "ESFileIsBrokenOrMissing",
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ESFileIsBrokenOrMissing",
                             new string[] { odsAsset.FilePath });
                         return appResult;
                     }
@@ -252,9 +252,9 @@ namespace QuareTor.Library.EncDec
                 {
                     if (localImageAsset.GetImageData(ref stLocalPixelData) != 0)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "AnErrorOccurredWhenReadingTheImageFile",
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredWhenReadingTheImageFile",
                             new string[] { localImageAsset.FilePath });
-                        return new AuthAppResult(AuthAppResultCode.SegmentEncodeImageFileReadError);
+                        return new AuthAppResult(AuthAppResultCode.ImageFileReadError);
                     }
                 }
                 /* Free image data. */
@@ -263,12 +263,12 @@ namespace QuareTor.Library.EncDec
 
             catch (Exception ex)
             {
-                LogCtrl.OutPut(LogWindowType.AUTHORING, LogType.ERROR, ex.Message);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ex.Message);
 
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "AnErrorOccurredWhenReadingTheImageFile",
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredWhenReadingTheImageFile",
                     new string[] { localImageAsset.FilePath });
 
-                return new AuthAppResult(AuthAppResultCode.SegmentEncodeImageFileReadError);
+                return new AuthAppResult(AuthAppResultCode.ImageFileReadError);
             }
             // The run-length data is written into m_segmentDataBuff at offset 0; a size of 0 marks
             // failure.
@@ -276,9 +276,9 @@ namespace QuareTor.Library.EncDec
 
             if (m_segmentDataSize == 0)
             {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "RunLengthEncodingError",
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "RunLengthEncodingError",
                     new string[] { localImageAsset.FilePath });
-                appResult.Code = AuthAppResultCode.SegmentEncodeRunLengthError;
+                appResult.Code = AuthAppResultCode.RunLengthError;
                 return appResult;
             }
 
@@ -289,7 +289,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (isProcessingNecessary)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.NOTICE, "AboveErrorWasRecoveredByReadingTheLinkedPngOrTiffFile");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "AboveErrorWasRecoveredByReadingTheLinkedPngOrTiffFile");
                 }
             }
 
@@ -395,7 +395,7 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         public override AuthAppResult Encode(byte[] dataBuff, ulong offset)
         {
-            return new AuthAppResult(AuthAppResultCode.CommonUnimplemented);
+            return new AuthAppResult(AuthAppResultCode.Error);
         }
 
         /// <summary>
@@ -477,11 +477,11 @@ namespace QuareTor.Library.EncDec
             // already been written.
             if (this.m_length > 0x100000)
             {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "TheSizeOfODSExceedAllowableSize",
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheSizeOfODSExceedAllowableSize",
                     new object[] { odsAsset.Name, 0x100000u, this.m_length });
-                return new AuthAppResult(AuthAppResultCode.TitleODSDecodeTitleDataSizeOver);
+                return new AuthAppResult(AuthAppResultCode.SizeOverFlow);
             }
-            return new AuthAppResult(AuthAppResultCode.AuthSucceeded);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -507,7 +507,7 @@ namespace QuareTor.Library.EncDec
             Array.Copy(m_segmentDataBuff, 0, dataBuff, (Int64)offset, (Int64)asset.DataLength);
             m_length = (uint)asset.DataLength;
 
-            return new AuthAppResult(AuthAppResultCode.AuthSucceeded);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -531,16 +531,16 @@ namespace QuareTor.Library.EncDec
             // last-in-sequence fragment.
             if (this.m_first_in_sequence_flag == 1 && first_in_sequence_flag == 1)
             {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "InvalidFirstInSequenceFlagWasFoundInODS");
-                return new AuthAppResult(AuthAppResultCode.DecodeODSSequenceProcessingError);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidFirstInSequenceFlagWasFoundInODS");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
 
             // This segment's last flag is cleared when a sequence ends, so a value of 1 here means
             // a fragment came after the end.
             if (this.m_last_in_sequence_flag == 1)
             {
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "InvalidLastInSequenceFlagWasFoundInODS");
-                return new AuthAppResult(AuthAppResultCode.DecodeODSSequenceProcessingError);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidLastInSequenceFlagWasFoundInODS");
+                return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
 
             this.m_first_in_sequence_flag = first_in_sequence_flag;
@@ -562,8 +562,8 @@ namespace QuareTor.Library.EncDec
             {
                 if (this.m_PTS != muiItem.PTS || this.m_RALMEDEX != muiItem.RALMEDEX)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "InvalidPTSOrRALMEDEXWasFoundInODS");
-                    return new AuthAppResult(AuthAppResultCode.DecodeODSSequenceProcessingError);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrRALMEDEXWasFoundInODS");
+                    return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
                 this.m_dataLength += muiItem.segment_size;
             }
@@ -577,7 +577,7 @@ namespace QuareTor.Library.EncDec
                 ((OdsAsset)(this.Asset)).DataLength = this.m_dataLength;
             }
 
-            return new AuthAppResult(AuthAppResultCode.AuthSucceeded);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -592,18 +592,18 @@ namespace QuareTor.Library.EncDec
             }
             catch (DirectoryNotFoundException e)
             {
-                LogCtrl.OutPut(LogWindowType.AUTHORING, LogType.ERROR, e.Message);
-                return new AuthAppResult(AuthAppResultCode.SegFragCreateDirNotFoundError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+                return new AuthAppResult(AuthAppResultCode.DirectoryNotFound);
             }
 
             catch (Exception e)
             {
-                LogCtrl.OutPut(LogWindowType.AUTHORING, LogType.ERROR, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.AUTHORING, LogType.ERROR, "AnErrorOccurredWhenReadingTheESFile");
-                return new AuthAppResult(AuthAppResultCode.SegmentDecodeOpenESFileError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredWhenReadingTheESFile");
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
 
-            return new AuthAppResult(AuthAppResultCode.AuthSucceeded);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         #endregion

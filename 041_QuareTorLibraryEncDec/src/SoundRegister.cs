@@ -41,7 +41,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public AuthAppResult Regist( byte soundID, out SoundAsset soundAsset)
 		{
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Sccess );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			soundAsset = null;
 
 			if( m_soundAssetArray.Contains( soundID))

@@ -51,19 +51,19 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         public AuthAppResult CheckDSS(Asset.TextSTDialogStyle dss)
         {
-            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.AuthAppResult_OK);
+            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.Success);
             SortedList inLinePaletteEntires = new SortedList();
 
             if (dss.RegionStyles.Count == 0)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "NoRegionStylesInADialogStyle");
-                return new AuthAppResult(AuthAppResultCode.TextNoRegionStylesInADialogStyle);
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "NoRegionStylesInADialogStyle");
+                return new AuthAppResult(AuthAppResultCode.RegionNotSpecified);
             }
 
             if (dss.Palette == null)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InternalError_PaletteIsNullInDSS");
-                return new AuthAppResult(AuthAppResultCode.TextST_InvalidPaletteEntry);
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InternalError_PaletteIsNullInDSS");
+                return new AuthAppResult(AuthAppResultCode.PaletteNotDefined);
             }
 
             // The first region style is the reference count. The loop starts at 1 because index 0
@@ -73,8 +73,8 @@ namespace QuareTor.Library.EncDec
             {
                 if (userControlStyleCount != ((Asset.TextSTRegionStyle)dss.RegionStyles[loopRegionStyleIdx]).UserControls.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "SameNumberOfUserControlStylesShallBeDefinedInAllRegionStyles");
-                    retVal.Code = AuthAppResultCode.TextSameNumberOfUserControlStylesShallBeDefinedInAllRegionStyles;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "SameNumberOfUserControlStylesShallBeDefinedInAllRegionStyles");
+                    retVal.Code = AuthAppResultCode.NumberOfUserControlStyleError;
                     return retVal;
                 }
             }
@@ -86,8 +86,8 @@ namespace QuareTor.Library.EncDec
                 {
                     if (false == userControl.CheckFontInfo())
                     {
-                        UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "FontSizeDeltaIsZerobutTextBoxAndLineSpaceInformationIsValidValue", regionStyle.Name, userControl.Name);
-                        retVal = new AuthAppResult(AuthAppResultCode.TextST_FontSizeDeltaIsZerobutTextBoxAndLineSpaceInformationIsValidValue);
+                        UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "FontSizeDeltaIsZerobutTextBoxAndLineSpaceInformationIsValidValue", regionStyle.Name, userControl.Name);
+                        retVal = new AuthAppResult(AuthAppResultCode.InvalidValue_UserControlStyle);
                         return retVal;
                     }
                 }
@@ -96,8 +96,8 @@ namespace QuareTor.Library.EncDec
                 // REFファイルが登録されていないチェック
                 if (null == regionStyle.Font.FontRef)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TheReferenceFontHasNotBeenSetUpToRegionStyle", regionStyle.Name);
-                    return new AuthAppResult(AuthAppResultCode.TextSTFontReferenceNotSetError);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TheReferenceFontHasNotBeenSetUpToRegionStyle", regionStyle.Name);
+                    return new AuthAppResult(AuthAppResultCode.FontNotSpecified);
                 }
 
                 if (!inLinePaletteEntires.Contains(regionStyle.Font.PaletteEntryIDRef))
@@ -133,9 +133,9 @@ namespace QuareTor.Library.EncDec
 
             if (dpsArray.Count == 0)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "NoDialogPresentationsInTextST");
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TextSTEncodeError", m_textST.Name);
-                return new AuthAppResult(AuthAppResultCode.TextSTRegionStyleReferenceNotSetError);
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "NoDialogPresentationsInTextST");
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TextSTEncodeError", m_textST.Name);
+                return new AuthAppResult(AuthAppResultCode.RegionNotSpecified);
             }
             for (Int32 loopDPSIdx = 0; loopDPSIdx < dpsArray.Count; loopDPSIdx++)
             {
@@ -143,11 +143,11 @@ namespace QuareTor.Library.EncDec
 
                 if ((retVal = CheckDPS(dps)).IsResultSuccess == false)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TextSTEncodeError_DialogPresentation", m_textST.Name, dps.Name);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TextSTEncodeError_DialogPresentation", m_textST.Name, dps.Name);
                     return retVal;
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.AuthAppResult_OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -157,12 +157,12 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         public AuthAppResult CheckDPS(Asset.TextSTDialogPresentation dps)
         {
-            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.AuthAppResult_OK);
+            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.Success);
 
             if (0 == dps.NumberOfDialogRegions)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "NoDialogRregionInADialogPresentation");
-                return new AuthAppResult(AuthAppResultCode.TextSTNoDialogRegionImageAssigned);
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "NoDialogRregionInADialogPresentation");
+                return new AuthAppResult(AuthAppResultCode.RegionNotSpecified);
             }
 
             if (Asset.PaletteRefType.PaletteRefType_ON == dps.PaletteUpdateFlag)
@@ -170,15 +170,15 @@ namespace QuareTor.Library.EncDec
                 if (null == dps.Palette)
                 {
                     // PUPがONの時は、Palatteを設定する
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "PaleteUpdateFlagIsSetToTrueButThereIsNoPaletteInADialogPresentation");
-                    return new AuthAppResult(AuthAppResultCode.TextST_PUPisONButPaletteNULLError);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "PaleteUpdateFlagIsSetToTrueButThereIsNoPaletteInADialogPresentation");
+                    return new AuthAppResult(AuthAppResultCode.PaletteNotSpecified);
                 }
             }
 
             if (false == dps.CheckTime())
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "StartTimeShallBeSetLessThanEndTime");
-                return new AuthAppResult(AuthAppResultCode.TextST_InvalidTimeStamp);
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "StartTimeShallBeSetLessThanEndTime");
+                return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
             }
 
             // isContinousPresentationの初期化
@@ -194,8 +194,8 @@ namespace QuareTor.Library.EncDec
                 // RegionStyleRefを設定していない場合
                 if (null == dialogRegion.RegionStyleRef)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TheReferenceRegionStyleHasNotBeenSetUpToDialogRegion");
-                    retVal.Code = AuthAppResultCode.TextSTNoDialogRegionImageAssigned;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TheReferenceRegionStyleHasNotBeenSetUpToDialogRegion");
+                    retVal.Code = AuthAppResultCode.RegionNotSpecified;
                     break;
                 }
 
@@ -204,8 +204,8 @@ namespace QuareTor.Library.EncDec
                 {
                     if (null == m_dps_prev)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "ContinuousPresentFlagOfFirstDialogPresentationShallBeSet0");
-                        retVal.Code = AuthAppResultCode.TextST_InvalidCPFByFirstDialogPresentation;
+                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "ContinuousPresentFlagOfFirstDialogPresentationShallBeSet0");
+                        retVal.Code = AuthAppResultCode.InvalidValue_ContinuousPresentFlag;
                         break;
                     }
                     // A single flagged region marks the whole presentation as continuous.
@@ -215,15 +215,15 @@ namespace QuareTor.Library.EncDec
                 //DialogRegion.RegionSubの初期化されているか
                 if ((dialogRegion.RegionSubtitle.TextData == null) || (dialogRegion.RegionSubtitle.TextData.Length == 0))
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "RegionSubtitleHasNotBeenSetUpToDialogRegion");
-                    retVal.Code = AuthAppResultCode.TextST_RegionStyleIsNotSetError;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "RegionSubtitleHasNotBeenSetUpToDialogRegion");
+                    retVal.Code = AuthAppResultCode.RegionNotSpecified;
                     break;
                 }
 
                 if (false == Asset.TextSTCheck.CheckFontSize(dialogRegion.RegionStyleRef, dialogRegion.RegionSubtitle.TextData))
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TheFinalFontSizeShallNotBeWithinTheRangeOf8_144");
-                    retVal.Code = AuthAppResultCode.TextST_FontSIZE_RANGE_ERROR;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TheFinalFontSizeShallNotBeWithinTheRangeOf8_144");
+                    retVal.Code = AuthAppResultCode.FontSizeError;
                     break;
                 }
             }
@@ -249,8 +249,8 @@ namespace QuareTor.Library.EncDec
                         }
                         else
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "RegionWidthAndRegionHeightShallNotChangeFromPreviousDialogPresentation");
-                            return new AuthAppResult(AuthAppResultCode.TextST_InvalidCPFByFirstDialogPresentation);
+                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "RegionWidthAndRegionHeightShallNotChangeFromPreviousDialogPresentation");
+                            return new AuthAppResult(AuthAppResultCode.InvalidValue_ContinuousPresentFlag);
                         }
                     }
                 }
@@ -268,8 +268,8 @@ namespace QuareTor.Library.EncDec
                     if (EncDecMode.Enc == m_encDecMode)
                     {
                         // Paltのときは、dictionaryがnullになっている可能性が在るためチェックをスキップする。
-                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_FirstDPSShouldNotBePaletteUpdate");
-                        return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_FirstDPSShouldNotBePaletteUpdate");
+                        return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                     }
                 }
                 else
@@ -277,8 +277,8 @@ namespace QuareTor.Library.EncDec
                     // ２つのDPSのRegion数が等しいか
                     if (dps.NumberOfDialogRegions != m_dps_prev.NumberOfDialogRegions)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
-                        return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
+                        return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                     }
 
                     // 各ポジションのDRが全て等しいか
@@ -288,27 +288,27 @@ namespace QuareTor.Library.EncDec
                         Asset.TextSTDialogRegion prev_dialogRegion = (Asset.TextSTDialogRegion)m_dps_prev.DialogRegions[loopDialogRegionIdx];
                         if (cur_dialogRegion.ForcedOnFlag != prev_dialogRegion.ForcedOnFlag)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
-                            return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
+                            return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                         }
 
                         if (cur_dialogRegion.RegionStyleRef.ID != prev_dialogRegion.RegionStyleRef.ID)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
-                            return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_GraphicalCompositionIsNotIdenticalToThePreviousDialogPresentation");
+                            return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                         }
                         if (cur_dialogRegion.RegionSubtitle.TextData.Length != prev_dialogRegion.RegionSubtitle.TextData.Length)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_RegionSubtitleIsNotIdenticalToThePreviousDialogPresentation");
-                            return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                            QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_RegionSubtitleIsNotIdenticalToThePreviousDialogPresentation");
+                            return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                         }
 
                         for (Int32 loopIdx = 0; loopIdx < cur_dialogRegion.RegionSubtitle.TextData.Length; loopIdx++)
                         {
                             if (false == cur_dialogRegion.RegionSubtitle.TextData.GetValue(loopIdx).Equals(prev_dialogRegion.RegionSubtitle.TextData.GetValue(loopIdx)))
                             {
-                                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "InvalidPaletteUpdate_RegionSubtitleIsNotIdenticalToThePreviousDialogPresentation");
-                                return new AuthAppResult(AuthAppResultCode.TextST_InvalidPUPByFirstDialogPresentation);
+                                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "InvalidPaletteUpdate_RegionSubtitleIsNotIdenticalToThePreviousDialogPresentation");
+                                return new AuthAppResult(AuthAppResultCode.InvalidPaletteUpdate);
                             }
                         }
                     }
@@ -335,8 +335,8 @@ namespace QuareTor.Library.EncDec
                 if (m_dps_prev.StartTime + intervalTime > dps.StartTime)
                 {
                     
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TheIntervalFromStartTimeToStartTimeIsTooShort", EncDecCommon.GetStringTimeCode(intervalTime, m_textST.FrameRate));
-                    return new AuthAppResult(AuthAppResultCode.TextST_InvalidTimeStamp);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TheIntervalFromStartTimeToStartTimeIsTooShort", EncDecCommon.GetStringTimeCode(intervalTime, m_textST.FrameRate));
+                    return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
                 }
 
                 // A continuous presentation must begin exactly when the previous one ends.
@@ -345,14 +345,14 @@ namespace QuareTor.Library.EncDec
                 {
                     if (m_dps_prev.EndTime != dps.StartTime)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "EndTimeAndStartTimeIsNotSameTime");
-                        return new AuthAppResult(AuthAppResultCode.TextST_InvalidTimeStamp);
+                        QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "EndTimeAndStartTimeIsNotSameTime");
+                        return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
                     }
                 }
                 else if (m_dps_prev.EndTime > dps.StartTime)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "StartTimeIsLessThanEndTime");
-                    return new AuthAppResult(AuthAppResultCode.TextST_InvalidTimeStamp);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "StartTimeIsLessThanEndTime");
+                    return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
                 }
             }
 
@@ -362,8 +362,8 @@ namespace QuareTor.Library.EncDec
                 // DRの座標がオーバーラップしていないかの確認 (マンデイトレフェス)
                 if (false == Asset.TextSTCheck.CheckRegionOverlapInGP(dps.DialogRegions))
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TwoRegionsWithinADialogPresentationAreOverlappingInGraphicPlane");
-                    return new AuthAppResult(AuthAppResultCode.TextST_DRisOverLapped);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TwoRegionsWithinADialogPresentationAreOverlappingInGraphicPlane");
+                    return new AuthAppResult(AuthAppResultCode.RegionOverlapInGP);
                 }
 
                 // DRのテキストFROWが同じかの確認 (マンデイトレフェス)
@@ -371,8 +371,8 @@ namespace QuareTor.Library.EncDec
                 Asset.TextSTDialogRegion smallerDR = (Asset.TextSTDialogRegion)dps.DialogRegions[1];
                 if (biggerDR.RegionStyleRef.TextBoxDB.TextFlow != smallerDR.RegionStyleRef.TextBoxDB.TextFlow)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TwoRegionssTextFlowAreNotSameValueWithinADialogPresentation");
-                    return new AuthAppResult(AuthAppResultCode.TextST_DR_TextFlowIsDifference);
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TwoRegionssTextFlowAreNotSameValueWithinADialogPresentation");
+                    return new AuthAppResult(AuthAppResultCode.TextFlowIsNotSameWithinDialogPresentation);
                 }
             }
 
@@ -384,8 +384,8 @@ namespace QuareTor.Library.EncDec
             }
             if (numberOfDirchar > TextSTChecker.MAX_NUMBEROF_CHARACTERS_IN_DPS)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "TheNumberOfCharactersContainedInTheDPSExceedsMaximum");
-                return new AuthAppResult(AuthAppResultCode.TextST_Exceed_DPS_MaxCharacters); 
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "TheNumberOfCharactersContainedInTheDPSExceedsMaximum");
+                return new AuthAppResult(AuthAppResultCode.MaxNumberOfCharacterError); 
             }
 
             if ((retVal = CheckDPSPaletteEntry(this.m_textST.DialogStyle.Palette, dps)).IsResultSuccess == false)
@@ -602,7 +602,7 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private AuthAppResult CheckPaletteEntries(Asset.TextSTPalette palette, SortedList refEntries)
         {
-            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.AuthAppResult_OK);
+            AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.Success);
 
             for (Int32 loopIdx = 0; loopIdx < refEntries.Count; loopIdx++)
             {
@@ -611,8 +611,8 @@ namespace QuareTor.Library.EncDec
                 Byte refEntry = (Byte)refEntries.GetByIndex(loopIdx);
                 if ((refEntry != 0xFF) && (-1 == palette.FindPaletteByEntryId(refEntry)))
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.DetailWindow, UI.Log.LogType.Error, "APaletteDoesNotHaveAEntry", palette.ID, Convert.ToByte(refEntry));
-                    retVal.Code = AuthAppResultCode.TextST_InvalidPaletteEntry;
+                    QuareTor.UI.Log.LogCtrl.OutPutByKey(UI.Log.LogWindowType.Result, UI.Log.LogType.Error, "APaletteDoesNotHaveAEntry", palette.ID, Convert.ToByte(refEntry));
+                    retVal.Code = AuthAppResultCode.PaletteNotDefined;
                     break;
                 }
             }

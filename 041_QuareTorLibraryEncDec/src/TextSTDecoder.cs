@@ -77,7 +77,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public void Decode()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
@@ -107,8 +107,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_OTHER;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 			// Runs on every path that reaches this point, including after an exception.
 			Finished(result);
@@ -120,7 +120,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns>処理結果</returns>
 		private AuthAppResult DecodeMain()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			MUIManager.MuiItem muiItem = null;
 			long errSegmentOffset = -1;
 
@@ -132,7 +132,7 @@ namespace QuareTor.Library.EncDec
 					errSegmentOffset = -1;
 					if (IsCancel())
 					{
-						result.Code = AuthAppResultCode.ERROR_CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 
@@ -145,9 +145,9 @@ namespace QuareTor.Library.EncDec
 					// 最初のセグメントがDSSではない場合はデコードエラーにする
 					if (m_totalSegmentCount == 0 && muiItem.segment_type != ESSegmentType.DSS)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error
 							, "InvalidSegmentTypeWasFound");
-						result.Code = AuthAppResultCode.ERROR_TEXTST_DECODE;
+						result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 						errSegmentOffset = (long)m_esFileOffset;
 						break;
 					}
@@ -195,8 +195,8 @@ namespace QuareTor.Library.EncDec
 							// Set after the palette save so only that palette is written back.
 							m_textST.IsVirtual = true;
 
-							LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.INFORMATION, "TheTextSTBecameVirtualMaterial");
-							LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.INFORMATION, "PleaseReEncodeThisTextST");
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "TheTextSTBecameVirtualMaterial");
+							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "PleaseReEncodeThisTextST");
 						}
 
 						// Assets are added to the project only after parent IDs are set and
@@ -208,14 +208,14 @@ namespace QuareTor.Library.EncDec
 				{
 					// Only failures tied to a segment log a file offset; a cancel or index read
 					// error leaves the offset at -1.
-					LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTDecodeError",
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTDecodeError",
 						m_textST.FilePath, errSegmentOffset);
 				}
 			}
 			catch (InvalidDataException exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_TEXTST_DECODE;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 
 				// With no current index item the offset cannot be adjusted back to the segment
 				// start.
@@ -225,37 +225,37 @@ namespace QuareTor.Library.EncDec
 				}
 				else { errSegmentOffset = (long)m_esFileOffset; }
 
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTDecodeError",
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTDecodeError",
 						m_textST.FilePath, errSegmentOffset);
 			}
 			catch (OutOfRangeException exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_TEXTST_DECODE;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 				if (muiItem != null)
 				{
 					errSegmentOffset = (long)m_esFileOffset - muiItem.segment_size;
 				}
 				else { errSegmentOffset = (long)m_esFileOffset; }
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTDecodeError",
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTDecodeError",
 						m_textST.FilePath, errSegmentOffset);
 			}
 			catch (MaxOverException exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_TEXTST_DECODE;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 				if (muiItem != null)
 				{
 					errSegmentOffset = (long)m_esFileOffset - muiItem.segment_size;
 				}
 				else { errSegmentOffset = (long)m_esFileOffset; }
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTDecodeError",
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTDecodeError",
 						m_textST.FilePath, errSegmentOffset);
 			}
 			catch (Exception exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_OTHER;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}
@@ -268,7 +268,7 @@ namespace QuareTor.Library.EncDec
 		private AuthAppResult DecodeSegment(MUIManager.MuiItem muiItem)
 		{
 			// Starts as a failure so an unknown segment type returns an error after logging.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_DECODE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
 
 			if (muiItem.segment_type == ESSegmentType.DSS)
 			{
@@ -310,11 +310,11 @@ namespace QuareTor.Library.EncDec
 			else if (muiItem.segment_type == ESSegmentType.TRM)
 			{
 				// Termination セグメントのデコードは何もしない
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			}
 			else
 			{
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "InvalidSegmentTypeWasFound");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSegmentTypeWasFound");
 			}
 			return result;
 		}
@@ -328,7 +328,7 @@ namespace QuareTor.Library.EncDec
 		public static AuthAppResult SetRegionStyleRef(TextSTDialogStyle dialog_style_set
 			, TextSTDialogPresentation dps)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Stops at the first region whose style ID has no match, leaving later regions
 			// unlinked.
 			for (int i = 0; i < dps.NumberOfDialogRegions; i++)
@@ -347,8 +347,8 @@ namespace QuareTor.Library.EncDec
 				// 参照先が見つからない場合はエラー
 				if (dialog_region.RegionStyleRef == null)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "InvalidRegionStyleRefWasFound");
-					result.Code = AuthAppResultCode.ERROR_TEXTST_DECODE;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidRegionStyleRefWasFound");
+					result.Code = AuthAppResultCode.DataEngine_DecodeFailed;
 					break;
 				}
 			}
@@ -363,7 +363,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns></returns>
 		private AuthAppResult SetParentObjectID()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			long regist_id = 0;
 
 			//ダイアログ基本スタイルセットの親IDを、TextSTAssetのIDに設定

@@ -99,7 +99,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public void Encode()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			try
 			{
 				// The grid needs the video fields held by the base class and must be initialised
@@ -155,8 +155,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch (Exception exception)
 			{
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_OTHER;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 			Finished(result);
 		}
@@ -194,7 +194,7 @@ namespace QuareTor.Library.EncDec
 					dps_asset = (TextSTDialogPresentation)dps_array[i];
 					if (IsCancel())
 					{
-						result.Code = AuthAppResultCode.ERROR_CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 
@@ -213,16 +213,16 @@ namespace QuareTor.Library.EncDec
 			catch (Exception exception)
 			{
 				// フレームワークのエラーはここでキャッチ 
-				LogCtrl.OutPut(LogWindowType.NONE, LogType.ERROR, exception.Message);
-				result.Code = AuthAppResultCode.ERROR_OTHER;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, exception.Message);
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			if (result.IsResultSuccess == false
-				&& result.Code != AuthAppResultCode.ERROR_CANCEL)
+				&& result.Code != AuthAppResultCode.Cancel)
 			{
 				// dps_asset is the page being worked on when the error happened; it is null if the
 				// failure came before the first page.
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTEncodeError_DialogPresentation"
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTEncodeError_DialogPresentation"
 					, m_textST.Name, dps_asset.Name);
 			}
 			return result;
@@ -301,7 +301,7 @@ namespace QuareTor.Library.EncDec
 		/// <returns>処理結果</returns>
 		private AuthAppResult SetRegionStyleRef(ArrayList RegionStyleArray, TextSTDialogPresentation dps)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for (int i = 0; i < dps.DialogRegions.Count; i++)
 			{
@@ -324,8 +324,8 @@ namespace QuareTor.Library.EncDec
 				// ここにくることはない
 				if (!bIsFind)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "InternalError_RegionStyleReferenceNotFound");
-					result.Code = AuthAppResultCode.ERROR_OTHER;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InternalError_RegionStyleReferenceNotFound");
+					result.Code = AuthAppResultCode.Error;
 					break;
 				}
 			}
@@ -344,7 +344,7 @@ namespace QuareTor.Library.EncDec
 			// BASE部分のチェック
 			if ((result = m_checker.CheckDSS(m_textST.DialogStyle)).IsResultSuccess == false)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.NONE, LogType.ERROR, "TextSTEncodeError", m_textST.Name);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TextSTEncodeError", m_textST.Name);
 				return result;
 			}
 

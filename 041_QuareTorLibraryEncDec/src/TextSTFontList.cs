@@ -70,7 +70,7 @@ namespace QuareTor.Library.EncDec
 				// rather than being skipped.
 				if(font == null)
 				{
-					return new AuthAppResult((AuthAppResultCode.ERR_TEXTST_FONT_REF_NULL));
+					return new AuthAppResult((AuthAppResultCode.FontNotSpecified));
 				}
 
 				if(! (result = RegistFont(font.ID, font)).IsResultSuccess)
@@ -90,7 +90,7 @@ namespace QuareTor.Library.EncDec
 					// Missing text data is an error, not an empty region.
 					if(regionSubTitle.TextData == null)
 					{
-						return new AuthAppResult((AuthAppResultCode.ERR_TEXTST_NO_REGIONSUBTITLE_TEXTDATA_FILE));
+						return new AuthAppResult((AuthAppResultCode.InvalidValue_RegionSubTitle));
 					}
 					if(! (result = RegistFont_RegionSubTitle(regionSubTitle.TextData)).IsResultSuccess)
 					{
@@ -172,7 +172,7 @@ namespace QuareTor.Library.EncDec
 			// of 255; 255 distinct fonts fill the list, giving IDs 0 to 254.
 			if(m_fontAssetArray.Count >= MAX_NUMBEROF_FONTS)
 			{
-				result.Code = AuthAppResultCode.ERR_TEXTST_TOO_MANY_FONTS;
+				result.Code = AuthAppResultCode.TooManyFonts;
 				return result;
 			}
 
@@ -186,7 +186,7 @@ namespace QuareTor.Library.EncDec
 				}
 				else
 				{
-					result.Code = AuthAppResultCode.ERR_TEXTST_INVALID_FONT_ASSET;
+					result.Code = AuthAppResultCode.FontNotFound;
 				}
 			}
 			else

@@ -173,8 +173,8 @@ namespace QuareTor.Library.EncDec
 			}
 			catch
 			{
-				LogCtrl.OutPutByKey(LogWindowType.CloseAfterEncode, LogType.ERROR, "FailedInReadingVesFile", ((AbstractAsset)m_videoAsset).FilePath);
-				return new AuthAppResult(AuthAppResultCode.ERR_FILE_READING);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInReadingVesFile", ((AbstractAsset)m_videoAsset).FilePath);
+				return new AuthAppResult(AuthAppResultCode.MUIFileReadError);
 			}
 			return new AuthAppResult(AuthAppResultCode.Success);
 

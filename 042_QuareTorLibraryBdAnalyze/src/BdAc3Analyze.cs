@@ -35,13 +35,13 @@ namespace QuareTor.Library.BdAnalyze
         public AuthAppResult BdAnalyze(object assetClass)
         {
             // Create return value
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // A wrong asset type returns NG without writing any log entry, unlike the header
             // checks below.
             if (!(assetClass is AudioAC3))
             {
-                result.Code = AuthAppResultCode.NG;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -51,8 +51,8 @@ namespace QuareTor.Library.BdAnalyze
             // The bit rate limit is inclusive: a value of exactly 4736000 still passes.
             if (ac3Asset.BitRate > 4736000.0)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "BitRateNotSupported", ac3Asset.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "BitRateNotSupported", ac3Asset.FilePath);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // Only bsid values 8, 6 and 4 are accepted; every other value is rejected.
@@ -60,15 +60,15 @@ namespace QuareTor.Library.BdAnalyze
             && 6 != ac3Asset.AC3Info.Bsid 
             && 4 != ac3Asset.AC3Info.Bsid)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "bsidNotSupported", ac3Asset.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "bsidNotSupported", ac3Asset.FilePath);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }          
 
             // Only sample rate code 0 passes.
             if (ac3Asset.AC3Info.SampleRateCode != 0)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "SamplingRateNotSupported", ac3Asset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamplingRateNotSupported", ac3Asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -76,8 +76,8 @@ namespace QuareTor.Library.BdAnalyze
             // allowed range.
             if (AC3_MIN_FRAMERATE_SIZE > ac3Asset.AC3Info.FrameSizeCode || AC3_MAX_FRAMERATE_SIZE < ac3Asset.AC3Info.FrameSizeCode)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "FrameSizeCodeNotSupported", ac3Asset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FrameSizeCodeNotSupported", ac3Asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -85,8 +85,8 @@ namespace QuareTor.Library.BdAnalyze
             // other mode passes.
             if (ac3Asset.AC3Info.Acmod == AC3_ACMOD_DUALMONO)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "AudioCodingModeNotSupported", ac3Asset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AudioCodingModeNotSupported", ac3Asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             else

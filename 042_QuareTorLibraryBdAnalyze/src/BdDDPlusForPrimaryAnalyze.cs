@@ -34,7 +34,7 @@ namespace QuareTor.Library.BdAnalyze
             // A wrong asset type returns NG without writing any log entry.
             if (!(assetClass is AudioDDP))
             {
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             AudioDDP header = (AudioDDP)assetClass;
@@ -44,32 +44,32 @@ namespace QuareTor.Library.BdAnalyze
             if (header.BitRate > 4736000.0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("BitRateOfDolbyDigitalSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // Only bsid 8 or 6 is accepted for the embedded frame.
             if (header.AC3Info.Bsid != 8 && header.AC3Info.Bsid != 6)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("BsidOfDolbyDigitalSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.AC3Info.SampleRateCode != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("FscodOfDolbyDigitalSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.AC3Info.FrameSizeCode < 8 || header.AC3Info.FrameSizeCode > 37)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("FrmsizecodOfDolbyDigitalSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.AC3Info.Acmod == 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("AcmodOfDolbyDigitalSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // The substream must have bsid 16, sample rate code 0, a non-zero acmod, numblkscod 3,
@@ -78,40 +78,40 @@ namespace QuareTor.Library.BdAnalyze
             if (header.SubBsid != 16)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("BsidOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubFscod != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("FscodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (0 == header.SubAcmod)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("AcmodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubNumblkscod != 3)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("NumblkscodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubStrmtyp != 1)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("StrmtypOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubStreamid != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("SubstreamidOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -120,8 +120,8 @@ namespace QuareTor.Library.BdAnalyze
         /// </summary>
         private void OutputErrorLog(string parameter, string filePath)
         {
-            LogCtrl.OutPutByKey(LogWindowType.Authoring,
-                                LogType.ERROR,
+            LogCtrl.OutPutByKey(LogWindowType.Result,
+                                LogType.Error,
                                 "NotSupported",
                                 filePath,
                                 parameter

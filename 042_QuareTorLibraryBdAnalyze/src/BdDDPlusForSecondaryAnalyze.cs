@@ -35,7 +35,7 @@ namespace QuareTor.Library.BdAnalyze
             // A wrong asset type returns NG without writing any log entry.
             if (!(assetClass is AudioDDP))
             {
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             AudioDDP header = (AudioDDP)assetClass;
@@ -44,25 +44,25 @@ namespace QuareTor.Library.BdAnalyze
             if (header.BitRate > 256000)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("BitRateOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubBsid != 16)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("BsidOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubFscod != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("FscodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubNumblkscod != 3)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("NumblkscodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // The frame size limit depends on acmod. Acmod 1 or 11 allows at most 255, and acmod
@@ -73,7 +73,7 @@ namespace QuareTor.Library.BdAnalyze
                 if (header.SubFrameSize > 255)
                 {
                     OutputErrorLog(MessageResourceAccessor.GetMessage("FrmsizOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
             }
             else if (11 < header.SubAcmod)
@@ -81,7 +81,7 @@ namespace QuareTor.Library.BdAnalyze
                 if (header.SubFrameSize > 1023)
                 {
                     OutputErrorLog(MessageResourceAccessor.GetMessage("FrmsizOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                    return new AuthAppResult(AuthAppResultCode.NG);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
             }
 
@@ -90,20 +90,20 @@ namespace QuareTor.Library.BdAnalyze
             if (header.SubAcmod == 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("AcmodOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // Secondary streams need stream type 0, while primary requires 1.
             if (header.SubStrmtyp != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("StrmtypOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubStreamid != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("SubstreamidOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // Mixing metadata must be present (value 1) and program scale must be off (value 0).
@@ -111,16 +111,16 @@ namespace QuareTor.Library.BdAnalyze
             if (header.SubMixmdate != 1)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("MixmdateOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.SubPgmscle != 0)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage("PgmscleOfDolbyDigitalPlusSynchronizationFrames"), header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -130,8 +130,8 @@ namespace QuareTor.Library.BdAnalyze
         /// <param name="filePath">checked file path</param>
         private void OutputErrorLog(string parameter, string filePath)
         {
-            LogCtrl.OutPutByKey(LogWindowType.Authoring,
-                                LogType.ERROR,
+            LogCtrl.OutPutByKey(LogWindowType.Result,
+                                LogType.Error,
                                 "NotSupported",
                                 filePath,
                                 parameter

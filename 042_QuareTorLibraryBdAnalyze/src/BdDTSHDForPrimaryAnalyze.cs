@@ -33,7 +33,7 @@ namespace QuareTor.Library.BdAnalyze
             // A non-AudioRalmedexHD argument fails without any log entry, since there is no file path
             // to report.
             if (!(assetClass is AudioRalmedexHD))
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             this.dtshd = (AudioRalmedexHD)assetClass;
 
@@ -43,7 +43,7 @@ namespace QuareTor.Library.BdAnalyze
                 // Core plus extension rate must stay within 24500000; for example 1509000 +
                 // 23000000 = 24509000 fails.
                 OutPutErrorLog("BitRate");
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //Core substream
@@ -52,14 +52,14 @@ namespace QuareTor.Library.BdAnalyze
             {
                 // The core frame must hold exactly 15 PCM sample blocks; any other count fails.
                 OutPutErrorLog(MessageResourceAccessor.GetMessage("DurationOfSyncronizedFrameOfTheCoreSubstream"));
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //Sampling frequency of the core sub-stream
             if (this.dtshd.SamplingFrequency != 48000)
             {
                 OutPutErrorLog(MessageResourceAccessor.GetMessage("SamplingFrequencyOfTheCoreSubstream"));
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //Bit rate of the core sub-stream
@@ -67,7 +67,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 // Both bounds are inclusive, so 192000 and 1536000 pass while 191999 fails.
                 OutPutErrorLog(MessageResourceAccessor.GetMessage("BitRateOfTheCoreSubstream"));
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //Audio channel arrangement of the core sub-stream
@@ -82,7 +82,7 @@ namespace QuareTor.Library.BdAnalyze
                     // When XCH or XXCH extends the core and no extension slot holds 5, only
                     // arrangement 9 is accepted.
                     OutPutErrorLog(MessageResourceAccessor.GetMessage("AudioChannelArrangementOfTheCoreSubstream"));
-                    return new AuthAppResult(AuthAppResultCode.Failed);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
             }
             else
@@ -102,7 +102,7 @@ namespace QuareTor.Library.BdAnalyze
                         break;
                     default:
                         OutPutErrorLog(MessageResourceAccessor.GetMessage("AudioChannelArrangementOfTheCoreSubstream"));
-                        return new AuthAppResult(AuthAppResultCode.Failed);
+                        return new AuthAppResult(AuthAppResultCode.Error);
                 }
             }
 
@@ -110,7 +110,7 @@ namespace QuareTor.Library.BdAnalyze
             if (this.dtshd.LowFrequencyEffectsFlag == 3)
             {
                 OutPutErrorLog(MessageResourceAccessor.GetMessage("LowFrequencyEffectsFlagOfTheCoreSubstream"));
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (this.dtshd.IsUsedCoreEXTAudio)
@@ -123,14 +123,14 @@ namespace QuareTor.Library.BdAnalyze
                         if (this.dtshd.BitRate < 640000)
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("BitRateOfTheCoreSubstreamUsingXCH"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         break;
                     case 6: // XXCH
                         if (this.dtshd.BitRate < 768000)
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("BitRateOfTheCoreSubstreamUsingXXCH"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         break;
                     case 2: // X96
@@ -139,7 +139,7 @@ namespace QuareTor.Library.BdAnalyze
                         if (this.dtshd.BitRate < (ulong)(300000 * this.dtshd.NumberOfCoreEXTChannels))
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("BitRateOfTheCoreSubstreamUsingX96"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         break;
                 }
@@ -155,7 +155,7 @@ namespace QuareTor.Library.BdAnalyze
                     if (this.dtshd.ExChannelArrangement == 0)
                     {
                         OutPutErrorLog(MessageResourceAccessor.GetMessage("AudioChannelArrangementOfTheExtentionSubstream"));
-                        return new AuthAppResult(AuthAppResultCode.Failed);
+                        return new AuthAppResult(AuthAppResultCode.Error);
                     }
 
                     //for mixing LBR, HD-HRA or HD-MA
@@ -165,7 +165,7 @@ namespace QuareTor.Library.BdAnalyze
                         if (this.dtshd.ExBitsPerSample < 16 || this.dtshd.ExBitsPerSample > 24)
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("BitRateOfExtentionSubstreams"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         //Sampling Frequency EXT audio
@@ -174,14 +174,14 @@ namespace QuareTor.Library.BdAnalyze
                             && this.dtshd.ExSamplingFrequency != 192000)
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("SamplingFrequencyOfTheExtentionSubstream"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         //Number Of Channels EXT audio
                         if (this.dtshd.ExNumberOfChannels > 8)
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("NumberOfChannelsOfTheExtentionSubstream"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         //EXT audio
@@ -195,7 +195,7 @@ namespace QuareTor.Library.BdAnalyze
                             && ((this.dtshd.ExChannelArrangement & 23) != 23))
                         {
                             OutPutErrorLog(MessageResourceAccessor.GetMessage("AudioChannelArrangementOfTheExtentionSubstream"));
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         // Sampling at 192000 allows at most 6 extension channels, so 192000 with 8
@@ -203,16 +203,16 @@ namespace QuareTor.Library.BdAnalyze
                         if (this.dtshd.ExSamplingFrequency == 192000
                             && this.dtshd.ExNumberOfChannels > 6)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "SamplingFrequencyAndNumberOfChannelsNotSupported");
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamplingFrequencyAndNumberOfChannelsNotSupported");
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         // The extension substream may not carry fewer channels than the core, for
                         // example 5 against a 6-channel core fails.
                         if (this.dtshd.ExNumberOfChannels < this.dtshd.NumberOfChannels)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "TheNumberOfChannelsForExtensionSubstreamIsSmallerThanTheNumberOfChannelsForCoreSubstream");
-                            return new AuthAppResult(AuthAppResultCode.Failed);
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfChannelsForExtensionSubstreamIsSmallerThanTheNumberOfChannelsForCoreSubstream");
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
 
                         // After the first slot equal to 5 passes, the loop ends and later slots
@@ -231,7 +231,7 @@ namespace QuareTor.Library.BdAnalyze
                                 && this.dtshd.ChannelArrangement != 9)
                             {
                                 OutPutErrorLog(MessageResourceAccessor.GetMessage("AudioChannelArrangementOfTheCoreSubstream"));
-                                return new AuthAppResult(AuthAppResultCode.Failed);
+                                return new AuthAppResult(AuthAppResultCode.Error);
 
                             }
                         }
@@ -251,7 +251,7 @@ namespace QuareTor.Library.BdAnalyze
         {
             // Logs the shared NotSupported message with the file path and the rejected item; it
             // relies on dtshd being set by BdAnalyze first.
-            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "NotSupported", new object[] { dtshd.FilePath, s_ErrContent});
+            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NotSupported", new object[] { dtshd.FilePath, s_ErrContent});
         }
     }
 

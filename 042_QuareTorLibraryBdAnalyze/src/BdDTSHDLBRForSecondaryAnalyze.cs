@@ -32,7 +32,7 @@ namespace QuareTor.Library.BdAnalyze
             // Only the extension (LBR) fields of the asset are checked here; core fields are
             // ignored.
             if (!(assetClass is AudioRalmedexHD))
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             this.dtshdlbr = (AudioRalmedexHD)assetClass;
 
@@ -41,7 +41,7 @@ namespace QuareTor.Library.BdAnalyze
             if (this.dtshdlbr.ExSamplingFrequency != 48000)
             {
                 OutPutErrorLog("Sampling Frequency");
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //Bit rate of the extension sub-stream (LBR)                                
@@ -49,7 +49,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 // 256000 itself passes; only a rate above it fails.
                 OutPutErrorLog("Bit Rate");
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //BMixMetadata    =   1             
@@ -57,14 +57,14 @@ namespace QuareTor.Library.BdAnalyze
             {
                 // Secondary audio must carry mixing metadata, so a disabled flag fails.
                 OutPutErrorLog("BMixMetadataEnable");
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             //NuMainAudioScaleCode must be 0 or 1
             if (this.dtshdlbr.NuMainAudioScaleCode != 0 && this.dtshdlbr.NuMainAudioScaleCode != 1)
             {
                 OutPutErrorLog("NuMainAudioScaleCode");
-                return new AuthAppResult(AuthAppResultCode.Failed);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             return new AuthAppResult(AuthAppResultCode.Success);
@@ -79,7 +79,7 @@ namespace QuareTor.Library.BdAnalyze
         {
             // Labels are passed as literal text rather than resource keys, so they are not
             // localized.
-            LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "NotSupported", new object[] { dtshdlbr.FilePath, s_ErrContent });
+            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NotSupported", new object[] { dtshdlbr.FilePath, s_ErrContent });
         }
     }
 

@@ -32,7 +32,7 @@ namespace QuareTor.Library.BdAnalyze
             // A wrong asset type returns NG without writing any log entry.
             if (!(assetClass is AudioDDLossless))
             {
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             AudioDDLossless header = (AudioDDLossless)assetClass;
@@ -44,7 +44,7 @@ namespace QuareTor.Library.BdAnalyze
                 OutputErrorLog(MessageResourceAccessor.GetMessage
                                     ("FscodOfDolbyDigitalSyncronizationFrame")
                                     , header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.AC3Info.FrameSizeCode < 8
@@ -53,7 +53,7 @@ namespace QuareTor.Library.BdAnalyze
                 OutputErrorLog(MessageResourceAccessor.GetMessage
                                     ("FrmsizecodOfDolbyDigitalSyncronizationFrame")
                                     , header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             if (header.AC3Info.Acmod == 0)
@@ -61,7 +61,7 @@ namespace QuareTor.Library.BdAnalyze
                 OutputErrorLog(MessageResourceAccessor.GetMessage
                                     ("AcmodOfDolbyDigitalSyncronizationFrame")
                                     , header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // The code is used as an index into subSamplingFrequencyList. A code outside that list
@@ -74,11 +74,11 @@ namespace QuareTor.Library.BdAnalyze
                 OutputErrorLog(MessageResourceAccessor.GetMessage
                                     ("SamplingRatesOfMLPSyncronizationFrame")
                                     , header.FilePath);
-                return new AuthAppResult(AuthAppResultCode.NG);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             }
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
 
         }
 
@@ -89,8 +89,8 @@ namespace QuareTor.Library.BdAnalyze
         /// <param name="filePath">checked file path</param>
         private void OutputErrorLog(string parameter, string filePath)
         {
-            LogCtrl.OutPutByKey(LogWindowType.Authoring,
-                                LogType.ERROR,
+            LogCtrl.OutPutByKey(LogWindowType.Result,
+                                LogType.Error,
                                 "NotSupported",
                                 filePath,
                                 parameter

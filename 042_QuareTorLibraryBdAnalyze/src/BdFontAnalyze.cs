@@ -56,7 +56,7 @@ namespace QuareTor.Library.BdAnalyze
             // Non-font input fails without a log entry.
             if (!(assetClass is FontAsset))
             {
-                result.Code = AuthAppResultCode.Failed;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -64,16 +64,16 @@ namespace QuareTor.Library.BdAnalyze
 
             if (BD_SFNT_VERSION != asset.SfntVersion)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR,  "SfntVersionNotSupported", asset.FilePath);
-                result.Code = AuthAppResultCode.Failed;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error,  "SfntVersionNotSupported", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             // The font count must be exactly 1; a file holding more than one font fails.
             if (BD_FONT_COUNT != asset.FontCount)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "FontCountNotSupported", asset.FilePath);
-                result.Code = AuthAppResultCode.Failed;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FontCountNotSupported", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -81,8 +81,8 @@ namespace QuareTor.Library.BdAnalyze
             // it fails.
             if (!asset.isExistCmapTable((UInt16)PlatformID.PlatformID_3, (UInt16)EncodingID.EncodingID_1, (UInt16)SubtableFormat.SubtableFormat_4))
             {
-                LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "PlatformIDAndSubtableFormatNotSupported", asset.FilePath);
-                result.Code = AuthAppResultCode.Failed;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PlatformIDAndSubtableFormatNotSupported", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -90,8 +90,8 @@ namespace QuareTor.Library.BdAnalyze
             // English name.
             if (String.Compare(asset.FontName, "Unkown") == 0)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Both, LogType.ERR, "EnglishFontNameIsNotRegistered", asset.FilePath);
-                result.Code = AuthAppResultCode.Failed;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "EnglishFontNameIsNotRegistered", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 

@@ -120,8 +120,8 @@ namespace QuareTor.Library.BdAnalyze
 			// expected size 0, so it is rejected first.
 			if(audioChannel == 0)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "ChannelAssignmentNotSupported", audioWave.FilePath);
-				authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ChannelAssignmentNotSupported", audioWave.FilePath);
+				authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 
 				if(muiXuiVesInfoAudio != null)
 				{
@@ -139,53 +139,53 @@ namespace QuareTor.Library.BdAnalyze
 				// disposed below.
 				if(payloadSize != audioChannel * this.BaseSize_480)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else if ((48000 == (int)audioWave.SamplingFrequency) && ((20 == audioWave.BitsPerSample) || (24 == audioWave.BitsPerSample)))
 			{
 				if(payloadSize != audioChannel * this.BaseSize_720)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else if ((96000 == (int)audioWave.SamplingFrequency) && (16 == audioWave.BitsPerSample))
 			{
 				if(payloadSize != audioChannel * this.BaseSize_960)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else if ((96000 == (int)audioWave.SamplingFrequency) && ((20 == audioWave.BitsPerSample) || (24 == audioWave.BitsPerSample)))
 			{
 				if (payloadSize != audioChannel * this.BaseSize_1440)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else if ((192000 == (int)audioWave.SamplingFrequency) && (16 == audioWave.BitsPerSample))
 			{
 				if (payloadSize != audioChannel * this.BaseSize_1920)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else if ((192000 == (int)audioWave.SamplingFrequency) && ((20 == audioWave.BitsPerSample) || (24 == audioWave.BitsPerSample)))
 			{
 				if (payloadSize != audioChannel * this.BaseSize_2880)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
-					authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "PayloadSizeNotSupported", audioWave.FilePath);
+					authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				}
 			}
 			else
 			{
-				authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 			}
 
 			if(muiXuiVesInfoAudio != null)
@@ -241,7 +241,7 @@ namespace QuareTor.Library.BdAnalyze
                 if (muiXuiVesInfo.LoadAllEsInfo() == false)
                 {
                     ////インデックスエラー
-				    authAppResult.Code = AuthAppResultCode.Abort;
+				    authAppResult.Code = AuthAppResultCode.Error;
 				    this.NoticeEnd(authAppResult);
 
 				    if(muiXuiVesInfo != null)
@@ -252,7 +252,7 @@ namespace QuareTor.Library.BdAnalyze
             }
             catch
             {
-				authAppResult.Code = AuthAppResultCode.Abort;
+				authAppResult.Code = AuthAppResultCode.Error;
 				this.NoticeEnd(authAppResult);
 
 				if(muiXuiVesInfo != null)
@@ -270,7 +270,7 @@ namespace QuareTor.Library.BdAnalyze
                     // Cancellation is polled once per unit, before that unit is counted.
                     if (this.InquireCancel() == true)
                     {//中止画面の場合
-				        authAppResult.Code = AuthAppResultCode.Abort;
+				        authAppResult.Code = AuthAppResultCode.Error;
 				        this.NoticeEnd(authAppResult);
 
 				        if(muiXuiVesInfo != null)
@@ -297,8 +297,8 @@ namespace QuareTor.Library.BdAnalyze
                         // B, the third B makes gopNum 3 and ends the analysis.
                         if (gopNum > this.BFAME_MAX_NUM)
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "NumberOfBFrameNotSupported", this.m_muiFilePath);
-				            authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+                            LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfBFrameNotSupported", this.m_muiFilePath);
+				            authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				            this.NoticeEnd(authAppResult);
 
 				            if(muiXuiVesInfo != null)
@@ -319,8 +319,8 @@ namespace QuareTor.Library.BdAnalyze
                 // not the GOP just iterated.
                 if (this.IsBdFieldNum(muiXuiVesInfo.GetFrameCountGOP(gopPitch)) == false)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "NumberOfFieldNotSupported", this.m_muiFilePath);
-				    authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfFieldNotSupported", this.m_muiFilePath);
+				    authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				    this.NoticeEnd(authAppResult);
 
 				    if(muiXuiVesInfo != null)
@@ -334,8 +334,8 @@ namespace QuareTor.Library.BdAnalyze
                     // A still image must be a single-frame GOP that ends with a sequence end code.
                     if (1 != muiXuiVesInfo.GetFrameCountGOP(gopPitch))
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "InvalidGOPStructure", this.m_muiFilePath);
-				        authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidGOPStructure", this.m_muiFilePath);
+				        authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				        this.NoticeEnd(authAppResult);
 
 				        if(muiXuiVesInfo != null)
@@ -348,7 +348,7 @@ namespace QuareTor.Library.BdAnalyze
                     UnitInfo unitInfo = muiXuiVesInfo.GetMUIUnitInfo(gopPitch, 1);		// 対象GOP，対象フレーム
                     if(unitInfo == null)
                     {
-				        authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				        authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				        this.NoticeEnd(authAppResult);
 
 				        if(muiXuiVesInfo != null)
@@ -358,8 +358,8 @@ namespace QuareTor.Library.BdAnalyze
 			        }
 			        else if (unitInfo.SequenceEndCode != true)
 			        {//シーケンス終了コードが無い場合
-                        LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "SequencEndCodeNotFound", this.m_muiFilePath);
-				        authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SequencEndCodeNotFound", this.m_muiFilePath);
+				        authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				        this.NoticeEnd(authAppResult);
 
 				        if(muiXuiVesInfo != null)
@@ -374,8 +374,8 @@ namespace QuareTor.Library.BdAnalyze
                     // whole stream but is rechecked on every outer pass.
                     if (muiXuiVesInfo.SequenceEndCodeNum > 1)
                     {//シーケンス終了コードが複数の場合
-                        LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "NumberOfSeqeuenceEndCodeNotSupported", this.m_muiFilePath);
-				        authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfSeqeuenceEndCodeNotSupported", this.m_muiFilePath);
+				        authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 				        this.NoticeEnd(authAppResult);
 
 				        if(muiXuiVesInfo != null)

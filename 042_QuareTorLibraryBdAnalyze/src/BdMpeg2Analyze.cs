@@ -34,7 +34,7 @@ namespace QuareTor.Library.BdAnalyze
         /// This holds the final result. The worker thread or the cancel path overwrites it when the
         /// dialog is used, and it starts as NORMAL.
         /// </summary>
-        AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.NORMAL);
+        AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.Success);
         ProgressBar m_prgBar = null;
         VideoMPEG2 m_VideoMpeg2Class = null;
 
@@ -64,12 +64,12 @@ namespace QuareTor.Library.BdAnalyze
          */
         public AuthAppResult BdAnalyze(Object assetClass)
         {
-            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.NORMAL);
+            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
 
             // パラメータチェック
             if (!(assetClass is VideoMPEG2))
             {
-                oResultClass.Code = AuthAppResultCode.FATAL;
+                oResultClass.Code = AuthAppResultCode.Error;
                 return oResultClass;
             }
             m_VideoMpeg2Class = (VideoMPEG2)assetClass;
@@ -118,7 +118,7 @@ namespace QuareTor.Library.BdAnalyze
                     oResultClass = ParamCheck1280_720();
                     break;
                 default:
-                    oResultClass.Code = AuthAppResultCode.FATAL;
+                    oResultClass.Code = AuthAppResultCode.Error;
                     break;
             }
             if (oResultClass.IsResultSuccess)
@@ -141,7 +141,7 @@ namespace QuareTor.Library.BdAnalyze
                 // A cancel overrides whatever result the worker delivered, so a cancelled run
                 // never counts as success even when the analysis finished.
                 if (m_prgBar.IsCancel())
-                    this.m_result.Code = AuthAppResultCode.LOGIC_CANCEL;
+                    this.m_result.Code = AuthAppResultCode.Cancel;
             }
             // A non-null progress bar means the analysis ran and m_result already holds its
             // outcome; otherwise the parameter check failed and its result becomes the return
@@ -162,7 +162,7 @@ namespace QuareTor.Library.BdAnalyze
                 // and it does not change the returned code.
                 if (m_VideoMpeg2Class.IsStartTimeReseted)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Default, LogType.Warning, "TimeStampIsInvalid",
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TimeStampIsInvalid",
                                         new object[] { m_VideoMpeg2Class.FilePath });
                 }
             }
@@ -184,7 +184,7 @@ namespace QuareTor.Library.BdAnalyze
          */
         AuthAppResult ParamCheckNtsc()
         {
-            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.NORMAL);
+            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
             if (AspectRatio.asr_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
                 && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
@@ -303,7 +303,7 @@ namespace QuareTor.Library.BdAnalyze
          */
         AuthAppResult ParamCheckPal()
         {
-            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.NORMAL);
+            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
             if (AspectRatio.asr_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
                 && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
@@ -387,7 +387,7 @@ namespace QuareTor.Library.BdAnalyze
          */
         private AuthAppResult ParamCheck1920_1080()
         {
-            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.NORMAL);
+            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
             if (AspectRatio.asr_1_1 != this.m_VideoMpeg2Class.AspectRatioCode
                 && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
@@ -501,7 +501,7 @@ namespace QuareTor.Library.BdAnalyze
         private AuthAppResult ParamCheck1280_720()
         {
 
-            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.NORMAL);
+            AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
             if (AspectRatio.asr_1_1 != this.m_VideoMpeg2Class.AspectRatioCode
                 && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
@@ -645,7 +645,7 @@ namespace QuareTor.Library.BdAnalyze
             resultClass.Message = string.Format(MessageResourceAccessor.GetMessage("NotSupported"),
                                                 this.m_VideoMpeg2Class.FilePath,
                                                 s_ErrContent);
-            resultClass.Code = AuthAppResultCode.FATAL_VIDEO_NOTSUPPORT;
+            resultClass.Code = AuthAppResultCode.DataEngine_BdSpecAssetValueError;
         }
     }
 }

@@ -26,7 +26,7 @@ namespace QuareTor.Library.BdAnalyze
             AuthAppResult loadResult = new AuthAppResult(AuthAppResultCode.Success);
             if (!(assetClass is VideoMPEG2))
             {
-                loadResult.Code = AuthAppResultCode.Other;
+                loadResult.Code = AuthAppResultCode.Error;
                 return loadResult;
             }
             // The cast asset is kept in a field because OutPutErrorLog reads its FilePath, so this
@@ -55,7 +55,7 @@ namespace QuareTor.Library.BdAnalyze
             // does not change the result, so the asset is still accepted.
             if (loadResult.IsResultSuccess && m_VideoMpeg2Class.IsStartTimeReseted)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Notice, LogType.WARNING, "TimeStampIsInvalid", m_VideoMpeg2Class.FilePath);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TimeStampIsInvalid", m_VideoMpeg2Class.FilePath);
             }
             return loadResult;
         }
@@ -436,7 +436,7 @@ namespace QuareTor.Library.BdAnalyze
             // name of the failing item. It also changes the passed result's code to
             // parameter-not-supported.
             resultClass.Message = String.Format(MessageResourceAccessor.GetMessage("NotSupported"), m_VideoMpeg2Class.FilePath, s_ErrContent);
-            resultClass.Code = AuthAppResultCode.ASSET_LOAD_ERROR_PARAM_NOT_SUPPORTED;
+            resultClass.Code = AuthAppResultCode.DataEngine_BdSpecAssetValueError;
             return resultClass;
         }
     }

@@ -129,9 +129,9 @@ namespace QuareTor.Library.BdAnalyze
             {
                 // A reset start time only adds a warning to the log. It does not fail the
                 // analysis, so the stream can still succeed.
-                LogCtrl.OutPutByKey(LogWindowType.Bd, LogType.Warning, "TimeStampIsInvalid", mpeg4.FilePath);
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TimeStampIsInvalid", mpeg4.FilePath);
             }
-            result.Code = AuthAppResultCode.Sucess;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -1063,7 +1063,7 @@ namespace QuareTor.Library.BdAnalyze
             // the report names the first rule that failed, e.g. "Cpb_size" or
             // "Frame_crop_bottom_offset".
             resultClass.Message = string.Format(MessageResourceAccessor.GetMessage("NotSupported"), mpeg4.FilePath, m_ErrMsg);
-            resultClass.Code = AuthAppResultCode.AuthorSpecConfalict;
+            resultClass.Code = AuthAppResultCode.DataEngine_BdSpecAssetValueError;
             return resultClass;
         }
     }

@@ -37,7 +37,7 @@ namespace QuareTor.Library.BdAnalyze
 		{
 			// UNKNOWN is the default, so any early return that does not set a code reports
 			// UNKNOWN.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.UNKNOWN );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			// A wrong asset type returns UNKNOWN with no message, and no field name is recorded.
 			if (!(assetClass is VideoMPEG4AVC)) {
@@ -114,10 +114,10 @@ namespace QuareTor.Library.BdAnalyze
 			// fails the check.
 			if (this.mpeg4.IsStartTimeReseted)
 			{
-				LogCtrl.OutPutByKey(LogWindowType.MAIN_WINDOWS, LogType.NOTICE, "TimeStampIsInvalid", new object[] { this.mpeg4.FilePath });
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "TimeStampIsInvalid", new object[] { this.mpeg4.FilePath });
 			}
 
-			result.Code = AuthAppResultCode.SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 
 			return result; 
 		}
@@ -1470,14 +1470,14 @@ namespace QuareTor.Library.BdAnalyze
 		{
 			if (this.m_ErrMsg == null) 
 			{
-				resultClass.Code = AuthAppResultCode.UNKNOWN;
+				resultClass.Code = AuthAppResultCode.Error;
 				return resultClass; 
 			}
 			// The format string takes the file path as argument 0 and the failing field name as
 			// argument 1.
 			resultClass.Message =
 				string.Format(MessageResourceAccessor.GetMessage("NotSupported"), this.mpeg4.FilePath,  this.m_ErrMsg);
-			resultClass.Code = AuthAppResultCode.BD_NOT_SUPPORTED;
+			resultClass.Code = AuthAppResultCode.DataEngine_BdSpecAssetValueError;
 
 			return resultClass; 
 		}

@@ -32,12 +32,12 @@ namespace QuareTor.Library.BdAnalyze
         /// <param name="assetClass"></param>
         public AuthAppResult BdAnalyze(object assetClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // A wrong asset type returns NG without writing any log entry.
             if (!(assetClass is AudioRalmedex))
             {
-                result.Code = AuthAppResultCode.NG;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -46,8 +46,8 @@ namespace QuareTor.Library.BdAnalyze
             // Exactly 15 PCM sample blocks are required.
             if (15 != ralmedexAsset.NumberOfPCMSampleBlocks)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "AudioFrameLengthNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AudioFrameLengthNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -55,16 +55,16 @@ namespace QuareTor.Library.BdAnalyze
             // 1536000, not RALMEDEX_MAX_BITRATEE.
             if (RALMEDEX_MIN_BITRATEE > ralmedexAsset.BitRate || 1536000 < ralmedexAsset.BitRate)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "BitRateNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "BitRateNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             // Only 48000 Hz is accepted.
             if (48000 != ralmedexAsset.SamplingFrequency)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "SamplingFrequencyNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamplingFrequencyNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -74,8 +74,8 @@ namespace QuareTor.Library.BdAnalyze
              && ((ralmedexAsset.CoreEXTAudioType == 0)
                || (ralmedexAsset.CoreEXTAudioType == 6)) && (ralmedexAsset.ChannelArrangement != 9))
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "ChannelArrangementNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ChannelArrangementNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -83,16 +83,16 @@ namespace QuareTor.Library.BdAnalyze
             // passes.
             if (!IsRalmedexChannelArrangement(ralmedexAsset.ChannelArrangement))
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "ChannelArrangementNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ChannelArrangementNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             // Only flag value 3 is rejected; the other low-frequency effects values pass.
             if (3 == ralmedexAsset.LowFrequencyEffectsFlag)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Authoring, LogType.ERROR, "LowFrequencyEffectNotSupported", ralmedexAsset.FilePath);
-                result.Code = AuthAppResultCode.NG;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "LowFrequencyEffectNotSupported", ralmedexAsset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 

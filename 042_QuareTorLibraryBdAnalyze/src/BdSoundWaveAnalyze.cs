@@ -58,12 +58,12 @@ namespace QuareTor.Library.BdAnalyze
 			// code. Oversize logs as an error and overlong as a warning.
 			if (soundAsset.DataSize > MAX_SIZE_OF_SOUND_DATA)
 			{//最大サウンドデータサイズ以上の場合
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "SoundExceedsMaximumSize");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SoundExceedsMaximumSize");
 			}
 
 			if (soundAsset.DataTime > MAX_TIME_OF_SOUND_DATA)
 			{//最大サウンド再生時間以上の場合
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Warning, "SoundExceedsMaximumTime");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "SoundExceedsMaximumTime");
 			}
 
 			// Only mono or stereo is accepted. The first failing format check returns, so later
@@ -71,27 +71,27 @@ namespace QuareTor.Library.BdAnalyze
 			if ((1 != soundAsset.Channel) &&
 			    (2 != soundAsset.Channel))
 			{//チャンネル数がMonoまたはStereo以外の場合
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "ChannelNotSupported", soundAsset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ChannelNotSupported", soundAsset.FilePath);
 
-				authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 
 				return authAppResult;
 			}
 
 			if (48000 != soundAsset.SamplingRate)
 			{//サンプリングレートが48KHz以外の場合
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "SamplingRateNotSupported", soundAsset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamplingRateNotSupported", soundAsset.FilePath);
 
-				authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 
 				return authAppResult;
 			}
 
 			if (16 != soundAsset.BitsPerSample)
 			{//量子化ビット数が16ビット以外の場合
-				LogCtrl.OutPutByKey(LogWindowType.PanelArea, LogType.Error, "BitsPerSampleNotSupported", soundAsset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "BitsPerSampleNotSupported", soundAsset.FilePath);
 
-				authAppResult.Code = AuthAppResultCode.MuiFileAnalyzeError;
+				authAppResult.Code = AuthAppResultCode.MUIFileContentsError;
 
 				return authAppResult;
 			}

@@ -48,13 +48,13 @@ namespace QuareTor.Library.BdAnalyze
         {
             // Starts as OK and every failure returns at once, so at most one error is logged per
             // asset.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             //可能继承IBdAnalyze接口的对象时传入null
             if (!(assetClass is StillImage))
             {
                 // Also catches null, since a null argument is not a StillImage; nothing is logged
                 // here.
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -66,15 +66,15 @@ namespace QuareTor.Library.BdAnalyze
                 PngAsset assetPng = assetClass as PngAsset;
                 if (assetPng == null)
                 {
-                    result.Code = AuthAppResultCode.ERROR;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 // Color type 3 is the PNG indexed-color type; any other type stops the check
                 // before the palette is read.
                 if (assetPng.ColorType != 3)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "FormatOfColorPaletteIsNotIndexedColor", ((AbstractAsset)assetPng).FilePath);
-                    result.Code = AuthAppResultCode.ERROR;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FormatOfColorPaletteIsNotIndexedColor", ((AbstractAsset)assetPng).FilePath);
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -83,8 +83,8 @@ namespace QuareTor.Library.BdAnalyze
                 // the entries are never examined.
                 if (assetPng.GetPaletteData(ref paletteData) != 0)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetPng).FilePath);
-                    result.Code = AuthAppResultCode.ERROR;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetPng).FilePath);
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -92,7 +92,7 @@ namespace QuareTor.Library.BdAnalyze
                 // skips the check, and a non-transparent entry only warns, so the result stays OK.
                 if ((paletteData.entries.Length >= 256)&&(paletteData.entries[255].T != 0))
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.WARNING, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetPng).FilePath);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetPng).FilePath);
                 }
             }
             else if (asset.CodingType == CodingType.Tiff)
@@ -100,42 +100,42 @@ namespace QuareTor.Library.BdAnalyze
                 TiffAsset assetTiff = assetClass as TiffAsset;
                 if (assetTiff == null)
                 {
-                    result.Code = AuthAppResultCode.ERROR;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 // Photometric interpretation 3 is the TIFF palette-color value.
                 if (assetTiff.PhotometricInterpretation != 3)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "FormatOfColorPaletteIsNotIndexedColor", ((AbstractAsset)assetTiff).FilePath);
-                    result.Code = AuthAppResultCode.ERROR;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FormatOfColorPaletteIsNotIndexedColor", ((AbstractAsset)assetTiff).FilePath);
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 // Compression values 0 and 1 are both accepted as uncompressed; any other value is
                 // rejected before the palette is read.
                 if (assetTiff.Compression != 0 && assetTiff.Compression != 1)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "CompressionTypeNotSupported", ((AbstractAsset)assetTiff).FilePath);
-                    result.Code = AuthAppResultCode.ERROR;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "CompressionTypeNotSupported", ((AbstractAsset)assetTiff).FilePath);
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
                 YUVPalette paletteData = new YUVPalette();
                 if (assetTiff.GetPaletteData(ref paletteData) != 0)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetTiff).FilePath);
-                    result.Code = AuthAppResultCode.ERROR;
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetTiff).FilePath);
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
                 if ((paletteData.entries.Length >= 256) && (paletteData.entries[255].T != 0))
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.WARNING, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetTiff).FilePath);
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetTiff).FilePath);
                 }
             }
             else
             {
                 // Coding types other than Png and Tiff are rejected without a log entry.
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             // Width and height are checked only after the format checks pass, so a file failing
@@ -143,15 +143,15 @@ namespace QuareTor.Library.BdAnalyze
             // fail.
             if (MIN_OBJECT_WIDTH > asset.Width || MAX_OBJECT_WIDTH < asset.Width)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "WidthNotSupported", asset.FilePath);
-                result.Code = AuthAppResultCode.ERROR;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "WidthNotSupported", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             if (MIN_OBJECT_HEIGHT > asset.Height || MAX_OBJECT_HEIGHT < asset.Height)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Main, LogType.ERROR, "HeightNotSupported", asset.FilePath);
-                result.Code = AuthAppResultCode.ERROR;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "HeightNotSupported", asset.FilePath);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 

@@ -36,7 +36,7 @@ namespace QuareTor.Library.BdAnalyze
             // is returns false for null.
             if (!(assetClass is VideoVC1))
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.ERROR_UNKNOWN);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.Error);
                 return r;
             }
 
@@ -47,7 +47,7 @@ namespace QuareTor.Library.BdAnalyze
             // sees for a track with several faults.
             if (vc1.PROFILE != Profile.ADVANCE)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ProfileNotSupportedInBDStandard")
                     ,vc1.FilePath);
@@ -59,7 +59,7 @@ namespace QuareTor.Library.BdAnalyze
             // because their else branch treats every other track as LEVEL_02.
             if (vc1.LEVEL != Level.LEVEL_03 && vc1.LEVEL != Level.LEVEL_02)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_LevelNotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -76,7 +76,7 @@ namespace QuareTor.Library.BdAnalyze
                     && (vc1.HorizontalSize != 1440 || vc1.VerticalSize != 1080)
                     && (vc1.HorizontalSize != 1280 || vc1.VerticalSize != 720))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_CombinationOfHorizontalSize_VerticalSize_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -90,7 +90,7 @@ namespace QuareTor.Library.BdAnalyze
                     && (vc1.HorizontalSize != 720 || vc1.VerticalSize != 576)
                     )
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_CombinationOfHorizontalSize_VerticalSize_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -106,7 +106,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.CODED_WIDTH != vc1.MAX_CODED_WIDTH || vc1.CODED_HEIGHT != vc1.MAX_CODED_HEIGHT)
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_CODED_WIDTHandCODED_HEIGHT_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -119,7 +119,7 @@ namespace QuareTor.Library.BdAnalyze
             // checked below are only taken as meaningful when it is present.
             if (!vc1.DISPLAY_EXT)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_DISPLAY_EXT_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -129,7 +129,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (!vc1.ASPECT_RATIO_FLAG)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_LATIO_FLAG_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -142,7 +142,7 @@ namespace QuareTor.Library.BdAnalyze
             // per-size checks compare.
             if (vc1.FRAMERATEIND)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATEIND_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -152,7 +152,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (!vc1.FRAMERATE_FLAG)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATE_FRAG_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -162,7 +162,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.PANSCAN_FLAG)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_PANSCAN_FLAG_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -174,7 +174,7 @@ namespace QuareTor.Library.BdAnalyze
             // PULLDOWN holds.
             if (vc1.INTERLACE && !vc1.PULLDOWN)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_PULLDOWN_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -186,7 +186,7 @@ namespace QuareTor.Library.BdAnalyze
             // the 480 and 576 checks apply a lower one of 20000000.
             if (vc1.LEVEL == Level.LEVEL_03 && vc1.BitRate > 40000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BitRate_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -198,7 +198,7 @@ namespace QuareTor.Library.BdAnalyze
             // values for the later limits to compare against.
             if (!vc1.HRD_PARAM_FLAG)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_HRD_PARAM_FLAG_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -224,7 +224,7 @@ namespace QuareTor.Library.BdAnalyze
                     return Check1080(vc1);
 
                 default:
-                    return new AuthAppResult(AuthAppResultCode.ERROR_UNKNOWN);
+                    return new AuthAppResult(AuthAppResultCode.Error);
             }
         }
         #endregion
@@ -239,7 +239,7 @@ namespace QuareTor.Library.BdAnalyze
         {
             if (vc1.MAX_CODED_WIDTH != 359 || vc1.MAX_CODED_HEIGHT != 239)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -250,7 +250,7 @@ namespace QuareTor.Library.BdAnalyze
             // Only the single frame rate code pair NR=3, DR=2 is accepted at this size.
             if (vc1.FRAMERATENR != 3 || vc1.FRAMERATEDR != 2)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATENRandFRAMERATEDR_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -262,7 +262,7 @@ namespace QuareTor.Library.BdAnalyze
             // it passed the PULLDOWN check in BdAnalyze.
             if (!vc1.INTERLACE)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_INTERLACE_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -274,7 +274,7 @@ namespace QuareTor.Library.BdAnalyze
             // lines, so the two lists must not be merged.
             if (vc1.ASPECT_RATIO != 3 && vc1.ASPECT_RATIO != 5)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -285,7 +285,7 @@ namespace QuareTor.Library.BdAnalyze
             // Bit rate and buffer limits are inclusive: a value equal to the limit passes.
             if (vc1.BitRate > 20000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BitRate_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -295,7 +295,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BufferSize_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -311,7 +311,7 @@ namespace QuareTor.Library.BdAnalyze
                 // group.
                 if ((vc1.COLOR_PRIM != 6 || vc1.TRANCEFER_CHAR != 6 || vc1.MATRIX_COEF != 6))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -320,7 +320,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -331,7 +331,7 @@ namespace QuareTor.Library.BdAnalyze
         {
             if (vc1.MAX_CODED_WIDTH != 359 || vc1.MAX_CODED_HEIGHT != 287)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -341,7 +341,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.FRAMERATENR != 2 || vc1.FRAMERATEDR != 1)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATENRandFRAMERATEDR_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (!vc1.INTERLACE)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_INTERLACE_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -361,7 +361,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.ASPECT_RATIO != 2 && vc1.ASPECT_RATIO != 4)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -371,7 +371,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 20000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BitRate_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -381,7 +381,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BufferSize_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -396,7 +396,7 @@ namespace QuareTor.Library.BdAnalyze
                 // Check525.
                 if ((vc1.COLOR_PRIM != 5 || vc1.TRANCEFER_CHAR != 5 || vc1.MATRIX_COEF != 6))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -405,7 +405,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
         /// <summary>
         /// Rules for 1920x1080 and 1440x1080. The two allowed maximum coded widths correspond to
@@ -416,7 +416,7 @@ namespace QuareTor.Library.BdAnalyze
             if ((vc1.MAX_CODED_WIDTH != 959 || vc1.MAX_CODED_HEIGHT != 539)
                 && (vc1.MAX_CODED_WIDTH != 719 || vc1.MAX_CODED_HEIGHT != 539))
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -432,7 +432,7 @@ namespace QuareTor.Library.BdAnalyze
                 if ((vc1.FRAMERATENR != 3 || vc1.FRAMERATEDR != 2)
                     && (vc1.FRAMERATENR != 2 || vc1.FRAMERATEDR != 1))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATENRandFRAMERATEDRorINTERLACE_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -445,7 +445,7 @@ namespace QuareTor.Library.BdAnalyze
                 if ((vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 1) &&
                     (vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 2))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATENRandFRAMERATEDRorINTERLACE_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -458,7 +458,7 @@ namespace QuareTor.Library.BdAnalyze
             // size of 3 and 2. Any other code except 1 has already been rejected at this point.
             if (vc1.ASPECT_RATIO != 1 && vc1.ASPECT_RATIO != 15)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -470,7 +470,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.ASPECT_HORIZ_SIZE != 3 || vc1.ASPECT_VERT_SIZE != 2)
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -481,7 +481,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 40000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BitRate_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -491,7 +491,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BufferSize_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -503,7 +503,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if ((vc1.COLOR_PRIM != 1 || vc1.TRANCEFER_CHAR != 1 || vc1.MATRIX_COEF != 1))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -512,7 +512,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
         /// <summary>
         /// Rules for 1280x720. Unlike the other sizes, this check does not require a list of
@@ -523,7 +523,7 @@ namespace QuareTor.Library.BdAnalyze
         {
             if (vc1.MAX_CODED_HEIGHT == 639 && vc1.MAX_CODED_WIDTH == 359)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -538,7 +538,7 @@ namespace QuareTor.Library.BdAnalyze
                 (vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 1) &&
                 (vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 2))
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_FRAMERATENRandFRAMERATEDR_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -549,7 +549,7 @@ namespace QuareTor.Library.BdAnalyze
             // This size must be progressive, the opposite of the 480 and 576 rules.
             if (vc1.INTERLACE)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_INTERLACE_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -561,7 +561,7 @@ namespace QuareTor.Library.BdAnalyze
             // rejected here.
             if (vc1.ASPECT_RATIO != 1)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -571,7 +571,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 40000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BitRate_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -581,7 +581,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
                     MessageResourceAccessor.GetMessage("ErrorContent_BufferSize_NotSupportedInBDStandard")
                     , vc1.FilePath);
@@ -593,7 +593,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if ((vc1.COLOR_PRIM != 1 || vc1.TRANCEFER_CHAR != 1 || vc1.MATRIX_COEF != 1))
                 {
-                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.NOT_MATCH_BDStandard);
+                    AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                     r.Message = string.Format(
                         MessageResourceAccessor.GetMessage("ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard")
                         , vc1.FilePath);
@@ -602,7 +602,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -612,8 +612,8 @@ namespace QuareTor.Library.BdAnalyze
         private void OutputErrorLog(string parameter,string filePath)
         {
             LogCtrl.OutPutByKey(
-              LogWindowType.ALYS_INFO,
-              LogType.ERROR,
+              LogWindowType.Result,
+              LogType.Error,
               "NotSupported",
               filePath,
               parameter);

@@ -26,14 +26,14 @@ namespace QuareTor.Library.BdAnalyze
             if (!(assetClass is VideoVC1))
             {
                 // 翻訳対象外
-                return new AuthAppResult(AuthAppResultCode.InternalError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             // Each check below returns on the first failure, so only one message is ever reported.
             // Reordering the checks changes which rule a bad stream is told it breaks.
             VideoVC1 vc1 = (VideoVC1)assetClass;
             if (vc1.PROFILE != Profile.Advanced)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_ProfileNotSupportedInBDStandard"), vc1.FilePath);
@@ -44,7 +44,7 @@ namespace QuareTor.Library.BdAnalyze
             // picture sizes and the bit rate cap checked further down.
             if ((vc1.LEVEL != Level.l2) && (vc1.LEVEL != Level.l3))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_LevelNotSupportedInBDStandard"), vc1.FilePath);
@@ -63,7 +63,7 @@ namespace QuareTor.Library.BdAnalyze
                   && ((vc1.HorizontalSize != 1280)
                   || (vc1.VerticalSize != 720)))// 1280X720
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                              MessageResourceAccessor.GetMessage(
                               "ErrorContent_CombinationOfHorizontalSize_VerticalSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -78,7 +78,7 @@ namespace QuareTor.Library.BdAnalyze
                   && ((vc1.HorizontalSize != 720)
                   || (vc1.VerticalSize != 576))) // 720X576
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                              MessageResourceAccessor.GetMessage(
                               "ErrorContent_CombinationOfHorizontalSize_VerticalSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -93,7 +93,7 @@ namespace QuareTor.Library.BdAnalyze
                 if ((vc1.CODED_WIDTH != vc1.MAX_CODED_WIDTH)
                   || (vc1.CODED_HEIGHT != vc1.MAX_CODED_HEIGHT))
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_CODED_WIDTHandCODED_HEIGHT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -105,7 +105,7 @@ namespace QuareTor.Library.BdAnalyze
             // tested next would not be present.
             if (!vc1.DISPLAY_EXT)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_DISPLAY_EXT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -114,7 +114,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (!vc1.ASPECT_RATIO_FLAG)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_ASPECT_LATIO_FLAG_NotSupportedInBDStandard"), vc1.FilePath);
@@ -125,7 +125,7 @@ namespace QuareTor.Library.BdAnalyze
             // codes that the Check methods compare.
             if (vc1.FRAMERATEIND)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_FRAMERATEIND_NotSupportedInBDStandard"), vc1.FilePath);
@@ -134,7 +134,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (!vc1.FRAMERATE_FLAG)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_FRAMERATE_FRAG_NotSupportedInBDStandard"), vc1.FilePath);
@@ -143,7 +143,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.PANSCAN_FLAG)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_PANSCAN_FLAG_NotSupportedInBDStandard"), vc1.FilePath);
@@ -154,7 +154,7 @@ namespace QuareTor.Library.BdAnalyze
             // whatever PULLDOWN holds.
             if (vc1.INTERLACE&&!vc1.PULLDOWN)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_PULLDOWN_NotSupportedInBDStandard"), vc1.FilePath);
@@ -165,7 +165,7 @@ namespace QuareTor.Library.BdAnalyze
             // Check625, which apply their own lower cap of 8,000,000.
             if ((vc1.LEVEL == Level.l3) && (vc1.BitRate > 40000000))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_BitRate_NotSupportedInBDStandard"), vc1.FilePath);
@@ -176,7 +176,7 @@ namespace QuareTor.Library.BdAnalyze
             // against limits below.
             if (!vc1.HRD_PARAM_FLAG)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                          MessageResourceAccessor.GetMessage(
                           "ErrorContent_HRD_PARAM_FLAG_NotSupportedInBDStandard"), vc1.FilePath);
@@ -197,7 +197,7 @@ namespace QuareTor.Library.BdAnalyze
                 case 1080:
                     return Check1080(vc1);
             }
-            return new AuthAppResult(AuthAppResultCode.InternalError);
+            return new AuthAppResult(AuthAppResultCode.Error);
         }
         // Check525
         private AuthAppResult Check525(VideoVC1 vc1)
@@ -206,7 +206,7 @@ namespace QuareTor.Library.BdAnalyze
             // 1) * 2 = 720 and (239 + 1) * 2 = 480.
             if (vc1.MAX_CODED_WIDTH != 359 || vc1.MAX_CODED_HEIGHT != 239)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_MAX_CODED_WIDTHorMAX_CODED_HEIGHT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -221,7 +221,7 @@ namespace QuareTor.Library.BdAnalyze
                 &&(vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 1 || vc1.INTERLACE)
                 &&(vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 2 || vc1.INTERLACE))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_FRAMERATENRandFRAMERATEDRorINTERLACE_NotSupportedInBDStandard"), vc1.FilePath);
@@ -232,7 +232,7 @@ namespace QuareTor.Library.BdAnalyze
             // pair.
             if ((vc1.ASPECT_RATIO != 3) && (vc1.ASPECT_RATIO != 5))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard"), vc1.FilePath);
@@ -241,7 +241,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 8000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BitRate_NotSupportedInBDStandard"), vc1.FilePath);
@@ -252,7 +252,7 @@ namespace QuareTor.Library.BdAnalyze
             // differs.
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BufferSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -265,14 +265,14 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.COLOR_PRIM != 6 || vc1.TRANCEFER_CHAR != 6 || vc1.MATRIX_COEF != 6)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard"), vc1.FilePath);
                     return result;
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
 
 
         }
@@ -282,7 +282,7 @@ namespace QuareTor.Library.BdAnalyze
             // (359 + 1) * 2 = 720 and (287 + 1) * 2 = 576.
             if (vc1.MAX_CODED_WIDTH != 359 || vc1.MAX_CODED_HEIGHT != 287)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -293,7 +293,7 @@ namespace QuareTor.Library.BdAnalyze
             // types are accepted.
             if (vc1.FRAMERATENR != 2 || vc1.FRAMERATEDR != 1)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_FRAMERATENRandFRAMERATEDR_NotSupportedInBDStandard"), vc1.FilePath);
@@ -302,7 +302,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if ((vc1.ASPECT_RATIO != 2) && (vc1.ASPECT_RATIO != 4))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard"), vc1.FilePath);
@@ -311,7 +311,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 8000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BitRate_NotSupportedInBDStandard"), vc1.FilePath);
@@ -320,7 +320,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BufferSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -333,14 +333,14 @@ namespace QuareTor.Library.BdAnalyze
                 // MATRIX_COEF stays at 6.
                 if (vc1.COLOR_PRIM != 5 || vc1.TRANCEFER_CHAR != 5 || vc1.MATRIX_COEF != 6)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard"), vc1.FilePath);
                     return result;
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
     // Check1080
         private AuthAppResult Check1080(VideoVC1 vc1)
@@ -352,7 +352,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.MAX_CODED_WIDTH != 719 || vc1.MAX_CODED_HEIGHT != 539)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -367,7 +367,7 @@ namespace QuareTor.Library.BdAnalyze
                 if ((vc1.FRAMERATENR != 3 || vc1.FRAMERATEDR != 2)
                     && (vc1.FRAMERATENR != 2 || vc1.FRAMERATEDR != 1))
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_FRAMERATENRandFRAMERATEDRorINTERLACE_NotSupportedInBDStandard"), vc1.FilePath);
@@ -379,7 +379,7 @@ namespace QuareTor.Library.BdAnalyze
                 if ((vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 1)
                     && (vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 2))
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_FRAMERATENRandFRAMERATEDRorINTERLACE_NotSupportedInBDStandard"), vc1.FilePath);
@@ -390,7 +390,7 @@ namespace QuareTor.Library.BdAnalyze
             // below.
             if ((vc1.ASPECT_RATIO != 1) && (vc1.ASPECT_RATIO != 15))
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard"), vc1.FilePath);
@@ -403,7 +403,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.ASPECT_HORIZ_SIZE != 3 || vc1.ASPECT_VERT_SIZE != 2)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard"), vc1.FilePath);
@@ -415,7 +415,7 @@ namespace QuareTor.Library.BdAnalyze
             // Check1080 is reached some other way.
             if (vc1.BitRate > 40000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BitRate_NotSupportedInBDStandard"), vc1.FilePath);
@@ -424,7 +424,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BufferSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -436,14 +436,14 @@ namespace QuareTor.Library.BdAnalyze
                 // The 720 and 1080 heights both require 1 for all three colour values.
                 if (vc1.COLOR_PRIM != 1 || vc1.TRANCEFER_CHAR != 1 || vc1.MATRIX_COEF != 1)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard"), vc1.FilePath);
                     return result;
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
     // Check720
         private AuthAppResult Check720(VideoVC1 vc1)
@@ -451,7 +451,7 @@ namespace QuareTor.Library.BdAnalyze
             // (639 + 1) * 2 = 1280 and (359 + 1) * 2 = 720.
             if (vc1.MAX_CODED_WIDTH != 639 || vc1.MAX_CODED_HEIGHT != 359)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_MAX_CODED_WIDTHandMAX_CODED_HEIGHT_NotSupportedInBDStandard"), vc1.FilePath);
@@ -467,7 +467,7 @@ namespace QuareTor.Library.BdAnalyze
                     {
                         if (vc1.FRAMERATENR != 1 || vc1.FRAMERATEDR != 2)
                         {
-                            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                             result.Message = string.Format(
                                   MessageResourceAccessor.GetMessage(
                                       "ErrorContent_FRAMERATENRandFRAMERATEDR_NotSupportedInBDStandard"), vc1.FilePath);
@@ -480,7 +480,7 @@ namespace QuareTor.Library.BdAnalyze
             // stream with both faults is reported for its frame rate.
             if(vc1.INTERLACE)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_INTERLACE_NotSupportedInBDStandard"), vc1.FilePath);
@@ -490,7 +490,7 @@ namespace QuareTor.Library.BdAnalyze
             // Only ASPECT_RATIO 1 passes at 720. Code 15 is not offered here.
             if (vc1.ASPECT_RATIO != 1)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_ASPECT_RATIO_NotSupportedInBDStandard"), vc1.FilePath);
@@ -499,7 +499,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BitRate > 40000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BitRate_NotSupportedInBDStandard"), vc1.FilePath);
@@ -508,7 +508,7 @@ namespace QuareTor.Library.BdAnalyze
 
             if (vc1.BufferSize > 30000000)
             {
-                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
                       MessageResourceAccessor.GetMessage(
                           "ErrorContent_BufferSize_NotSupportedInBDStandard"), vc1.FilePath);
@@ -519,14 +519,14 @@ namespace QuareTor.Library.BdAnalyze
             {
                 if (vc1.COLOR_PRIM != 1 || vc1.TRANCEFER_CHAR != 1 || vc1.MATRIX_COEF != 1)
                 {
-                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ErrorFormat);
+                    AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     result.Message = string.Format(
                           MessageResourceAccessor.GetMessage(
                               "ErrorContent_COLOR_PRIMandTRANCEFER_CHARandMATRIX_COEF_NotSupportedInBDStandard"), vc1.FilePath);
                     return result;
                 }
             }
-            return new AuthAppResult(AuthAppResultCode.SUCCESS);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
         #endregion
     }

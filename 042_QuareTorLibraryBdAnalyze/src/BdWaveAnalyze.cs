@@ -35,12 +35,12 @@ namespace QuareTor.Library.BdAnalyze
         /// </summary>
         public AuthAppResult BdAnalyze(object assetClass)
         {
-            AuthAppResult oResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult oResult = new AuthAppResult(AuthAppResultCode.Success);
             // A non-AudioWave input, including null, returns Unknown without logging, because
             // there is no file path to name.
             if (!(assetClass is AudioWave))
             {
-                oResult.Code = AuthAppResultCode.Unknown;
+                oResult.Code = AuthAppResultCode.Error;
                 return oResult;
             }
             AudioWave wave = (AudioWave)assetClass;
@@ -50,30 +50,30 @@ namespace QuareTor.Library.BdAnalyze
                 && (ulong)SamplingFrequencyValue.Freq96kHz != wave.SamplingFrequency
                 && (ulong)SamplingFrequencyValue.Freq192kHz != wave.SamplingFrequency)
             {
-                LogCtrl.OutPutByKey(LogWindowType.UnknownType, LogType.Error, "SamplingFrequencyNotSupported", wave.FilePath);
-                oResult.Code = AuthAppResultCode.Unknown;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamplingFrequencyNotSupported", wave.FilePath);
+                oResult.Code = AuthAppResultCode.Error;
                 return oResult;
             }
 
             if (16 != wave.BitsPerSample && 20 != wave.BitsPerSample && 24 != wave.BitsPerSample)
             {
-                LogCtrl.OutPutByKey(LogWindowType.UnknownType, LogType.Error, "BitsPerSampleNotSupported", wave.FilePath);
-                oResult.Code = AuthAppResultCode.Unknown;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "BitsPerSampleNotSupported", wave.FilePath);
+                oResult.Code = AuthAppResultCode.Error;
                 return oResult;
             }
 
             // The limit depends on the sample rate, so this runs after the rate check has passed.
             if (!IsNumberOfChannel(wave.NumberOfChannels, wave.SamplingFrequency))
             {
-                LogCtrl.OutPutByKey(LogWindowType.UnknownType, LogType.Error, "NumberOfChannelNotSupported", wave.FilePath);
-                oResult.Code = AuthAppResultCode.Unknown;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfChannelNotSupported", wave.FilePath);
+                oResult.Code = AuthAppResultCode.Error;
                 return oResult;
             }
 
             if (!IsLpcmChannelAssignment(wave.ChannelAssignment))
             {
-                LogCtrl.OutPutByKey(LogWindowType.UnknownType, LogType.Error, "ChannelAssignmentNotSupported", wave.FilePath);
-                oResult.Code = AuthAppResultCode.Unknown;
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ChannelAssignmentNotSupported", wave.FilePath);
+                oResult.Code = AuthAppResultCode.Error;
                 return oResult;
             }
 

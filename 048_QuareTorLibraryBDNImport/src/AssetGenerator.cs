@@ -52,7 +52,7 @@ namespace QuareTor.Library.BDNImport
 		/// </summary>
 		public virtual QuareTor.Common.Error.AuthAppResult GenerateAssets()
 		{
-			return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ResultUnkownError);
+			return new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 		}
 
 		public virtual void Free()
@@ -107,7 +107,7 @@ namespace QuareTor.Library.BDNImport
 																			int entryCount,
 																			bool isSetAssetList)
 		{
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ResultOK);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 			
 			//パレットのコントラスト差分値を保存する領域
 			int[] pltDifferenceVal_conData = new int[256];
@@ -281,7 +281,7 @@ namespace QuareTor.Library.BDNImport
 					ptsInterval = minFrameTime;
 
 				// Tells the user that the requested step count was reduced.
-				BdnError.ErrorOutput(QuareTor.Common.Error.AuthAppResultCode.DivideEventCountChangeErr, steps.ToString());
+				BdnError.ErrorOutput(QuareTor.Common.Error.AuthAppResultCode.BdnEffectStepsAdjusted, steps.ToString());
 			}
 
 			return steps;
@@ -309,7 +309,7 @@ namespace QuareTor.Library.BDNImport
 															int graphicNum,
 															BdnEvent bdnEvent)
 		{
-			QuareTor.Common.Error.AuthAppResult r = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ResultOK);
+			QuareTor.Common.Error.AuthAppResult r = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 			try
 			{
@@ -325,7 +325,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (!(r = m_assetFactory.GetNewPaletteObject(ref yuvPalette)).IsResultSuccess)
 				{
-					r.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+					r.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 					return r;
 				}
 				
@@ -343,7 +343,7 @@ namespace QuareTor.Library.BDNImport
 					}
 					catch
 					{
-						r.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+						r.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 						return r;
 					}
 				}
@@ -535,7 +535,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				r.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+				r.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 				return r;
 			}
 		}
@@ -545,14 +545,14 @@ namespace QuareTor.Library.BDNImport
 		/// </summary>
 		protected QuareTor.Common.Error.AuthAppResult SetYuvPaletteFromPaletteID(ref YUVPalette yuvPalette, string paletteID)
 		{
-			QuareTor.Common.Error.AuthAppResult ret = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ResultOK);
+			QuareTor.Common.Error.AuthAppResult ret = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 			//paletteIDからパレットを取得
 			BdnPalette palette = m_bdn.GetPaletteByPaletteID(paletteID);
 
 			if (palette == null)
 			{
-				ret.Code = QuareTor.Common.Error.AuthAppResultCode.GetPaletteIDFromPaletteRecordError;
+				ret.Code = QuareTor.Common.Error.AuthAppResultCode.BdnInvalidRegionPaletteID;
 				BdnError.ErrorOutput(ret.Code, paletteID);
 				return ret;
 			}
@@ -581,7 +581,7 @@ namespace QuareTor.Library.BDNImport
                     rgbe.R = src.R_Y;
 					if (!ColorCoefficient.RGBtoYUV(yuvMode, rgbe, ref dst))
 					{
-						ret.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+						ret.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 						BdnError.ErrorOutput(ret.Code);
 						return ret;
 					}
@@ -761,7 +761,7 @@ namespace QuareTor.Library.BDNImport
 		/// </summary>
 		public QuareTor.Common.Error.AuthAppResult CreateOdsAsset(BdnEvent bdnEvent, bool registStillImage)
 		{
-			QuareTor.Common.Error.AuthAppResult r = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.ResultOK);
+			QuareTor.Common.Error.AuthAppResult r = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 			
 			try
 			{
@@ -772,7 +772,7 @@ namespace QuareTor.Library.BDNImport
 				//エンコードパスは必ず存在しなければならないのでないとエラー
 				if (!System.IO.Directory.Exists(projInfo.EncodePath))
 				{
-					r.Code = QuareTor.Common.Error.AuthAppResultCode.TargetFolderError;
+					r.Code = QuareTor.Common.Error.AuthAppResultCode.DirectoryNotFound;
 
 					string message = "Encode Path: " + projInfo.EncodePath;
 					BdnError.ErrorOutput(r.Code, message);
@@ -788,7 +788,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (!System.IO.Directory.Exists(outDir))
 				{
-					r.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+					r.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 					BdnError.ErrorOutput(r.Code);
 					return r;
 				}
@@ -885,7 +885,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				r.Code = QuareTor.Common.Error.AuthAppResultCode.ExecuteError;
+				r.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 				BdnError.ErrorOutput(r.Code);
 				return r;
 			}

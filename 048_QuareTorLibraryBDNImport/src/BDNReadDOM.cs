@@ -84,7 +84,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		public AuthAppResult Read(string strFile, ref BdnClass bBdn)
 		{
-			AuthAppResult	ret	= new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult	ret	= new AuthAppResult(AuthAppResultCode.Error);
 
 			if(!  File.Exists(strFile))
 			{
@@ -92,7 +92,7 @@ namespace QuareTor.Library.BDNImport
 				m_bAccXml = null;
 				// Missing or unreadable input is reported as FileNotExist and returns before any
 				// XML is opened, so the cursor fields are dropped without use.
-				ret.Code = AuthAppResultCode.FileNotExist;
+				ret.Code = AuthAppResultCode.FileNotFound;
 				BdnError.ErrorOutput( ret.Code, strFile); //'%sファイルが存在しないか、アクセス権がありません
 				return ret;
 			}
@@ -125,7 +125,7 @@ namespace QuareTor.Library.BDNImport
 			// error (readNodeEvents) are not reported a second time.
 			if(	!ret.IsResultSuccess && ret.Code != AuthAppResultCode.Cancel &&  m_currDBNode != null)
 			{
-				ret.Code = AuthAppResultCode.InvalidReading;
+				ret.Code = AuthAppResultCode.BdnInvalidInvalidDomRead;
 				if(m_errLocationInf != null)
 				{
 					// The location reads like "<TextRegions> <Region>#3 <TextBox>", built from the
@@ -153,7 +153,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult Parse()
 		{
-			AuthAppResult	ret	= new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult	ret	= new AuthAppResult(AuthAppResultCode.Error);
 
 			// The order matters: each reader starts from m_bDb, the sibling left by the previous
 			// reader, and moves forward with GetNextElement. Reordering these calls breaks that
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BDNImport
 				// Any exception, such as a null cursor when an optional section is missing at the
 				// end of the file, becomes a plain Fail with no message here. Read then adds the
 				// InvalidReading message.
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			return new AuthAppResult(AuthAppResultCode.Success);
 		}
@@ -256,7 +256,7 @@ namespace QuareTor.Library.BDNImport
 			catch
 			{
 				//The inputted BDN-file isn't an XML-file.
-				ret.Code = AuthAppResultCode.InvalidFormatFile;
+				ret.Code = AuthAppResultCode.Bdn_ParseError;
 				BdnError.ErrorOutput(	ret.Code, strFile);	//%s字以下がBDNファイルとして解析できませんでした。
 			}
 			return ret;
@@ -303,7 +303,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns></returns>
 		private AuthAppResult readNodeDescription()
 		{
-		    AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+		    AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			m_currDBNode = m_bDb;
 
 			BdAuthoringAccessXml accXml = m_bAccXml;
@@ -323,7 +323,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetFirstChildElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				ret.Code = AuthAppResultCode.NoneDescriptionChild;
+				ret.Code = AuthAppResultCode.BdnChildAttributeRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Description");	//"<%s>要素の子要素がありません
 				return ret;
 			}
@@ -332,7 +332,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Description")
 			{
-				ret.Code = AuthAppResultCode.NoneDescriptionElement;
+				ret.Code = AuthAppResultCode.BdnDescriptionRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Description" );	//"<%s>要素がありません
 				return ret;
 			}
@@ -344,7 +344,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetFirstChildElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				ret.Code = AuthAppResultCode.NoneDescriptionElement;
+				ret.Code = AuthAppResultCode.BdnDescriptionRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Name");	//"<%s>要素の子要素がありません
 				return ret;
 			}
@@ -353,7 +353,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Name" )
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Name");	//"<%s>要素がありません
 				return ret;
 			}
@@ -383,7 +383,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetNextElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Language");	//"<%s>要素がありません
 				return ret;
 			}
@@ -392,7 +392,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Language" )
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Language");	//"<%s>要素がありません
 				return ret;
 			}
@@ -413,7 +413,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetNextElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Format");	//"<%s>要素がありません
 				return ret;
 			}
@@ -422,7 +422,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Format" )
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Format");	//"<%s>要素がありません
 				return ret;
 			}
@@ -436,7 +436,7 @@ namespace QuareTor.Library.BDNImport
 		    {
                 case null:
 		            //Illegal VideoFormat
-		            ret.Code = AuthAppResultCode.NoneVideoFormat;
+		            ret.Code = AuthAppResultCode.BdnVideoFormatRequiredError;
 		            BdnError.ErrorOutput(ret.Code, currNodeName); //<VideoFormat>の属性値が指定された値と一致しません "%s"
 		            return ret;
 		        case "480i":case "480I":
@@ -465,7 +465,7 @@ namespace QuareTor.Library.BDNImport
 		            break;
 		        default:
                     //なし
-                    ret.Code = AuthAppResultCode.UnknownVideoFormat;
+                    ret.Code = AuthAppResultCode.BdnVideoFormatInvalid;
                     BdnError.ErrorOutput(ret.Code, currNodeName); //<VideoFormat>の属性が指定された値と一致しません "%s"
                     return ret;
             }
@@ -489,7 +489,7 @@ namespace QuareTor.Library.BDNImport
 			switch (currNodeName)
 			{
 				case null:
-					ret.Code = AuthAppResultCode.NoneElement;
+					ret.Code = AuthAppResultCode.BdnElementRequiredError;
 					BdnError.ErrorOutput(ret.Code, "FrameRate");
 					return ret;
 				case "23.976":
@@ -511,7 +511,7 @@ namespace QuareTor.Library.BDNImport
 					frameRate = TCFrameMode.TC50;
 					break;
 				default:
-					ret.Code = AuthAppResultCode.UnknownFrameRate;
+					ret.Code = AuthAppResultCode.BdnFramerateInvalid;
 					BdnError.ErrorOutput(ret.Code, currNodeName);
 					return ret;
 			}
@@ -519,7 +519,7 @@ namespace QuareTor.Library.BDNImport
 			//Drop frame is only allowed for the NTSC frame rates
 			if(bBdn.Description.Format.DropFrame && currNodeName != "23.976" && currNodeName != "29.97" && currNodeName != "59.94")
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.IllegalDropFrame);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnDropFrameReplace);
 				bBdn.Description.Format.DropFrame = false;
 			}
 			// FrameRate and DropFrame must be set before any GetPTS call, because timecodes are
@@ -534,7 +534,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetNextElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Events");	//"<%s>要素がありません
 				return ret;
 			}
@@ -543,7 +543,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Events" )
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code, "Events");	//"<%s>要素がありません
 				return ret;
 			}
@@ -552,7 +552,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetAttributeText("Type");
 			if(currNodeName == null)
 			{
-				ret.Code = AuthAppResultCode.NoneAttribute;
+				ret.Code = AuthAppResultCode.BdnAttributeRequiredError;
 				BdnError.ErrorOutput(ret.Code,	"Type");	//<%s>属性の値が取得できません
 				return ret;
 			}
@@ -674,7 +674,7 @@ namespace QuareTor.Library.BDNImport
 			// Fail.
 			if(m_currDBNode == null && (m_bBdn.Description.Events.Type == "text"))
 			{
-				ret.Code = AuthAppResultCode.MissingPalettes;
+				ret.Code = AuthAppResultCode.BdnPalettesRequiredError;
 				BdnError.ErrorOutput(ret.Code);	//"<%s>要素がありません
 				return ret;
 			}
@@ -685,7 +685,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(m_bBdn.Description.Events.Type == "text")
 				{
-					ret.Code = AuthAppResultCode.MissingPalettes;
+					ret.Code = AuthAppResultCode.BdnPalettesRequiredError;
 					BdnError.ErrorOutput(ret.Code);	//"<%s>要素がありません
 					return ret;
 				}
@@ -708,7 +708,7 @@ namespace QuareTor.Library.BDNImport
 			///////////////////////////
 			if(numOfPaletteElements == 0)
 			{
-				ret.Code = AuthAppResultCode.NoneElement;
+				ret.Code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(ret.Code,	"Palette");	//"<%s>要素の子要素がありません
 				return ret;
 			}
@@ -743,7 +743,7 @@ namespace QuareTor.Library.BDNImport
 				currPaletteID = m_currDBNode.GetAttributeText("PaletteID");
 				if(currPaletteID == null)
 				{
-					ret.Code = AuthAppResultCode.NoneElement;
+					ret.Code = AuthAppResultCode.BdnElementRequiredError;
 					BdnError.ErrorOutput(ret.Code,	"PaletteID");	//"<%s>属性の値が取得できません
 					return ret;
 				}
@@ -753,7 +753,7 @@ namespace QuareTor.Library.BDNImport
 				currNodeName = m_currDBNode.GetAttributeText("ColorMode");
 				if(currNodeName == null)
 				{
-					ret.Code = AuthAppResultCode.NoneElement;
+					ret.Code = AuthAppResultCode.BdnElementRequiredError;
 					BdnError.ErrorOutput(ret.Code,	"ColorMode");	//"<%s>属性の値が取得できません
 					return ret;
 				}
@@ -766,7 +766,7 @@ namespace QuareTor.Library.BDNImport
 				
 				if(numOfPaletteEntryElements == 0)
 				{
-					ret.Code = AuthAppResultCode.NoneAttribute;
+					ret.Code = AuthAppResultCode.BdnAttributeRequiredError;
 					BdnError.ErrorOutput(ret.Code,	"Palette Entry");	//"<%s>属性の値が取得できません
 					return ret;
 				}
@@ -856,7 +856,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult readPaletteEntry(BdnPaletteEntry entry, ref byte index)
 		{
-			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.IllegalAttributeValue);
+			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
 
 			int attributeVal = 0;
 			
@@ -970,7 +970,7 @@ namespace QuareTor.Library.BDNImport
 			// catch.
 			if(m_currDBNode == null && (m_bBdn.Description.Events.Type == "text"))
 			{
-				ret.Code = AuthAppResultCode.MissingFonts;
+				ret.Code = AuthAppResultCode.BdnFontsRequiredError;
 				BdnError.ErrorOutput(ret.Code);	//"<%s>要素がありません
 				return ret;
 			}
@@ -981,7 +981,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(m_bBdn.Description.Events.Type == "text")
 				{
-					ret.Code = AuthAppResultCode.MissingFonts;
+					ret.Code = AuthAppResultCode.BdnFontsRequiredError;
 					BdnError.ErrorOutput(ret.Code);	//"<%s>要素がありません
 					return ret;
 				}
@@ -1004,7 +1004,7 @@ namespace QuareTor.Library.BDNImport
 			
 			if(numOfFontElements == 0)
 			{
-				ret.Code = AuthAppResultCode.MissingFonts;
+				ret.Code = AuthAppResultCode.BdnFontsRequiredError;
 				BdnError.ErrorOutput(ret.Code);	//"<%s>要素がありません
 				return ret;
 			}
@@ -1031,7 +1031,7 @@ namespace QuareTor.Library.BDNImport
 
 				if(currFontID == null)
 				{
-					ret.Code = AuthAppResultCode.NoneAttribute;
+					ret.Code = AuthAppResultCode.BdnAttributeRequiredError;
 					BdnError.ErrorOutput(ret.Code, "FontID" );	//"<%s>属性の値が取得できません
 					return ret;
 				}
@@ -1040,7 +1040,7 @@ namespace QuareTor.Library.BDNImport
 				currNodeName = m_currDBNode.GetAttributeText("FontFile");
 				if(currNodeName == null)
 				{
-					ret.Code = AuthAppResultCode.NoneAttribute;
+					ret.Code = AuthAppResultCode.BdnAttributeRequiredError;
 					// This message names FontID although the missing attribute is FontFile.
 					BdnError.ErrorOutput(ret.Code, "FontID");	//"<%s>属性の値が取得できません
 					return ret;
@@ -1099,8 +1099,8 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = bAccXml.GetNextElement(m_currDBNode);
 			if(m_currDBNode == null && (m_bBdn.Description.Events.Type == "text"))
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.MissingTextRegion);
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTRegionRequiredError);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get element name
@@ -1109,8 +1109,8 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(m_bBdn.Description.Events.Type == "text")
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.MissingTextRegion);
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTRegionRequiredError);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				else
 				{
@@ -1132,15 +1132,15 @@ namespace QuareTor.Library.BDNImport
 			///////////////////////////
 			if(numOfTextRegionsElements == 0)
 			{
-				AuthAppResultCode code = AuthAppResultCode.NoneElement;
+				AuthAppResultCode code = AuthAppResultCode.BdnElementRequiredError;
 				BdnError.ErrorOutput(code, "RegionCount");	//"<%s>属性の値が取得できません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			// There are at most 60 regions, matching RegionStyleID 0 to 59 that readText accepts.
 			if(numOfTextRegionsElements > 60)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.LimitedRegionCount);
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnRegionMaxOver);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			m_currDBNode = bAccXml.GetFirstChildElement(m_currDBNode);
 
@@ -1165,9 +1165,9 @@ namespace QuareTor.Library.BDNImport
 				currRegionStyleName = m_currDBNode.GetAttributeText("RegionStyleID");
 				if(currRegionStyleName == null)
 				{
-					AuthAppResultCode code = AuthAppResultCode.NoneAttribute;
+					AuthAppResultCode code = AuthAppResultCode.BdnAttributeRequiredError;
 					BdnError.ErrorOutput(code, "RegionStyleID");	//"<%s>属性の値が取得できません
-					ret.Code = AuthAppResultCode.Fail;
+					ret.Code = AuthAppResultCode.Error;
 					break;
 				}
 
@@ -1215,8 +1215,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(! bRS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "RegionStyle");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "RegionStyle");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1233,8 +1233,8 @@ namespace QuareTor.Library.BDNImport
 							}
 							catch (Exception e)
 							{
-								BdnError.ErrorOutput(AuthAppResultCode.InvalidSetRegionRect, e.Message);
-								ret.Code = AuthAppResultCode.Fail;
+								BdnError.ErrorOutput(AuthAppResultCode.BdnUserControlStyleOutOfRange, e.Message);
+								ret.Code = AuthAppResultCode.Error;
 								break;
 							}
 						}
@@ -1250,8 +1250,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(! bTB_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "TextBox");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "TextBox");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1270,8 +1270,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(! bLS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "LineSpace");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "LineSpace");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1286,8 +1286,8 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(! bFI_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "FontInfo");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "FontInfo");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1299,7 +1299,7 @@ namespace QuareTor.Library.BDNImport
 					{
 						// An unknown child only triggers a message. ret is unchanged, so parsing
 						// goes on.
-						BdnError.ErrorOutput(AuthAppResultCode.UnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
+						BdnError.ErrorOutput(AuthAppResultCode.BdnUnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
 					}
 
 					// The cursor stays on the last child so GetParentElement below returns to this
@@ -1323,26 +1323,26 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(! bRS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "RegionStyle");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "RegionStyle");	//"<%s>要素がありません
 						}
 						if(! bTB_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "TextBox");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "TextBox");	//"<%s>要素がありません
 						}
 						if(! bLS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "LineSpace");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "LineSpace");	//"<%s>要素がありません
 						}
 						if(! bFI_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "FontInfo");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "FontInfo");	//"<%s>要素がありません
 						}
 						// The cursor is reset to the section anchor. It stays non-null, so Read
 						// still adds the InvalidReading message.
 						m_currDBNode = m_bDb;
 
 					
-						ret.Code = AuthAppResultCode.Fail;
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -1445,15 +1445,15 @@ namespace QuareTor.Library.BDNImport
 				// TextRegions for this.
 				if(! (ret = m_bBdn.SetTextDialogStylePalette(currNodeStr)).IsResultSuccess)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadPaletteIDRef, currNodeStr);	//変換できるデータが見つかりません
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidRegionPaletteID, currNodeStr);	//変換できるデータが見つかりません
 					return ret;
 				}
 			}
 
 			else
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "RegionPaletteID");	//%sの属性がありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "RegionPaletteID");	//%sの属性がありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 
@@ -1464,8 +1464,8 @@ namespace QuareTor.Library.BDNImport
 				// above, so RegionPaletteID must be processed first.
 				if (! m_bBdn.IsValidTextPaletteEntryID((byte)num))
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadPaletteEntryIDRef, num);
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidBackgroundPaletteEntryID, num);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				regionRC.BackgroundPaletteEntryIDRef = (byte)num;
 			}
@@ -1617,8 +1617,8 @@ namespace QuareTor.Library.BDNImport
 					font.FontIDRef = (byte) attributeVal;
 				else
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadFontIDRef, attributeVal);	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnNotFoundRefFont, attributeVal);	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else
@@ -1646,22 +1646,22 @@ namespace QuareTor.Library.BDNImport
 				// after it) or a plain decimal byte; for example "0x05" and "5" both give 5.
 				if(! (ret = GetValOfHexString(currNodeName, ref tmpFntStl)).IsResultSuccess)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.IllegalFormatString);	//不正な形式の文字列
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidFontStyle);	//不正な形式の文字列
 					return ret;
 				}
 				
 				// A byte is never below 0, so only the upper bound of 7 has an effect.
 				if(tmpFntStl < 0 || tmpFntStl > 7)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadFontStyleValue);	//不正なフォントスタイル値
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnFontStyleOutOfRange);	//不正なフォントスタイル値
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				font.FontStyle = (FontStyleType)tmpFntStl;
 			}
 			else
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "FontStyle");	//%sの属性がありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "FontStyle");	//%sの属性がありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			
 			//Get the FontPaletteEntryID
@@ -1669,8 +1669,8 @@ namespace QuareTor.Library.BDNImport
 			{
 				if (! m_bBdn.IsValidTextPaletteEntryID((byte)attributeVal))
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadFontPaletteEntryIDRef, attributeVal);	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidFontPaletteEntryID, attributeVal);	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				font.PaletteEntryIDRef = (byte)attributeVal;
 			}
@@ -1683,8 +1683,8 @@ namespace QuareTor.Library.BDNImport
 			{
 				if (! m_bBdn.IsValidTextPaletteEntryID((byte)num))
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "FontOutlinePaletteEntryID", num);	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "FontOutlinePaletteEntryID", num);	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				font.OutLinePaletteEntryIDRef = (byte)num;
 			}
@@ -1700,21 +1700,21 @@ namespace QuareTor.Library.BDNImport
 				byte tmpThick = 0;
 				if(! (ret = GetValOfHexString(currNodeName, ref tmpThick)).IsResultSuccess)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.IllegalOutlineFormatString);	//不正な形式の文字列
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidFontOutlineThickness);	//不正な形式の文字列
 					return ret;
 				}
 				// The thickness uses the same notation as FontStyle and must be 1 to 3.
 				if(tmpThick < 1 || tmpThick > 3)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadOutlineValue);	//不正なアウトライン値
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnFontOutlineThicknessOutOfRange);	//不正なアウトライン値
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				font.OutLineThickness = (OutlineTicknessType)tmpThick;
 			}
 			else
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "FontOutlineThickness");	//%sの属性がありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "FontOutlineThickness");	//%sの属性がありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//FontRef
@@ -1738,15 +1738,15 @@ namespace QuareTor.Library.BDNImport
 
 			if(numOfUserCS == 0)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "UserChangeableStyle");	//%sの要素がありません
-				ret.Code = AuthAppResultCode.Fail;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "UserChangeableStyle");	//%sの要素がありません
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 			// There are at most 25 styles, matching UserStyleID 0 to 24.
 			if(numOfUserCS > 25)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.LimitedUserChangeableStyleCount);	//'%d' ユーザ変更可能スタイルの最大数を超えました
-				ret.Code = AuthAppResultCode.Fail;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnUserChangeableStyleMaxOver);	//'%d' ユーザ変更可能スタイルの最大数を超えました
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 			m_currDBNode = ac.GetFirstChildElement(m_currDBNode);
@@ -1775,8 +1775,8 @@ namespace QuareTor.Library.BDNImport
 					// checked below, not in order.
 					if(i == 0 && attributeVal != 0)
 					{
-						BdnError.ErrorOutput(AuthAppResultCode.BadUserStyleIDValue);
-						ret.Code = AuthAppResultCode.Fail;
+						BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidUserStyleIDStartValue);
+						ret.Code = AuthAppResultCode.Error;
 						break;
 					}
 				}
@@ -1826,8 +1826,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(!bRP_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "RegionPosition");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "RegionPosition");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1844,8 +1844,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(! bTP_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "TextBoxPositionAndSize");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "TextBoxPositionAndSize");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1861,8 +1861,8 @@ namespace QuareTor.Library.BDNImport
 
 						if(! bLS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "LineSpace");	//"<%s>要素がありません
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "LineSpace");	//"<%s>要素がありません
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -1876,7 +1876,7 @@ namespace QuareTor.Library.BDNImport
 					}
 					else
 					{
-						BdnError.ErrorOutput(AuthAppResultCode.UnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
+						BdnError.ErrorOutput(AuthAppResultCode.BdnUnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
 					}
 
 					if(j != numOfUserChangeableStyleElements -1)
@@ -1899,22 +1899,22 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(!bRP_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "RegionPosition");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "RegionPosition");	//"<%s>要素がありません
 						}
 						if(! bTP_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "TextBoxPositionAndSize");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "TextBoxPositionAndSize");	//"<%s>要素がありません
 						}
 						if(! bLS_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "LineSpace");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "LineSpace");	//"<%s>要素がありません
 						}
 						if(! bFI_get)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "FontSize");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "FontSize");	//"<%s>要素がありません
 						}
 
-						ret.Code = AuthAppResultCode.Fail;
+						ret.Code = AuthAppResultCode.Error;
 
 						m_currDBNode = m_bDb;
 					}
@@ -1927,8 +1927,8 @@ namespace QuareTor.Library.BDNImport
 							TextSTUserControlStyle ustyle = (TextSTUserControlStyle)region.UserControls[u];
 							if((ustyle.UserStyleID) == userControlStyle.UserStyleID)
 							{
-								BdnError.ErrorOutput(AuthAppResultCode.EqualUserChangeableStyleCount);	//"ユーザ変更可能なスタイル要素カウントが等しくありません
-								ret.Code = AuthAppResultCode.Fail;
+								BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidUserChangeableStyleNum);	//"ユーザ変更可能なスタイル要素カウントが等しくありません
+								ret.Code = AuthAppResultCode.Error;
 								// This break leaves only the duplicate-search loop, and ret.Code
 								// does not stop the region check below; a duplicate is caught only
 								// because the outer loop stops afterwards, yet the style is still
@@ -1941,15 +1941,15 @@ namespace QuareTor.Library.BDNImport
 						// region check
 						if(! TextSTCheck.CheckRegionOfUserControlStyle(region, userControlStyle.RegionInfo,(ushort) m_bBdn.Description.Format.VideoWidth, (ushort)m_bBdn.Description.Format.VideoHeight))
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadUserChangeableStyleData, "Region");	//"<%s>の値が不正です
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnUserControlStyleOutOfRange, "Region");	//"<%s>の値が不正です
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 						// textBox check
 						if(! TextSTCheck.CheckTextBoxOfUserControlStyle(region, userControlStyle.TextBoxInfo))
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadUserChangeableStyleData, "TextBox");	//"<%s>の値が不正です
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnUserControlStyleOutOfRange, "TextBox");	//"<%s>の値が不正です
+							ret.Code = AuthAppResultCode.Error;
 							break;
 						}
 
@@ -2195,7 +2195,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult readNodeEffects()
 		{
-			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.Error);
 			
 			m_currDBNode = m_bDb;
 
@@ -2257,7 +2257,7 @@ namespace QuareTor.Library.BDNImport
 				// then throws, caught by Parse.
 				if(m_bBdn.EffectList.ContainsKey(effect.EffectID))
 				{
-					ret.Code = AuthAppResultCode.EqualEffectIDKey;
+					ret.Code = AuthAppResultCode.BdnSameEffectIDDefined;
 					BdnError.ErrorOutput(ret.Code);
 					return ret;
 				}
@@ -2288,7 +2288,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult readNodeEvents()
 		{
-			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult ret	= new AuthAppResult(AuthAppResultCode.Error);
 			m_currDBNode = m_bDb;
 
 			BdAuthoringAccessXml accXml = m_bAccXml;
@@ -2306,7 +2306,7 @@ namespace QuareTor.Library.BDNImport
 			m_currDBNode = accXml.GetNextElement(m_currDBNode);
 			if(m_currDBNode == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Events");	//"<%s>要素がありません
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Events");	//"<%s>要素がありません
 				// Nulling the cursor stops Read from adding a second InvalidReading message on top
 				// of this one.
 				m_currDBNode = null;
@@ -2317,7 +2317,7 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementName();
 			if(currNodeName != "Events" )
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Events");	//"<%s>要素がありません
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Events");	//"<%s>要素がありません
 				m_currDBNode = null;
 				return ret;
 			}
@@ -2365,8 +2365,8 @@ namespace QuareTor.Library.BDNImport
 				
 				if(eve.InTC >= eve.OutTC)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "OutTC", currEveOutTC);	//OutTC="%s"の属性値が正しい時間ではありません
-					ret.Code = AuthAppResultCode.Fail;
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "OutTC", currEveOutTC);	//OutTC="%s"の属性値が正しい時間ではありません
+					ret.Code = AuthAppResultCode.Error;
 					break;
 				}
 
@@ -2392,8 +2392,8 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(currNodeName.Equals("graphic") || string.Compare(currNodeName, "text") == 0)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.TooManyChildElement);	//"<%s>要素の子要素の数が多いです
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnUserMuximumGraphicTextSTOver);	//"<%s>要素の子要素の数が多いです
+							ret.Code = AuthAppResultCode.Error;
 							m_innerLocationInf = currLocationInf;
 							break;
 						}
@@ -2413,8 +2413,8 @@ namespace QuareTor.Library.BDNImport
 						}
 						else
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.InvalidElement);	//"<%s>要素の連結親要素が違います
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnGrammaticalError);	//"<%s>要素の連結親要素が違います
+							ret.Code = AuthAppResultCode.Error;
 						}
 					}
 					else if(currNodeName.Equals("text"))
@@ -2428,8 +2428,8 @@ namespace QuareTor.Library.BDNImport
 						}
 						else
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.InvalidElement);	//"<%s>要素の連結親要素が違います
-							ret.Code = AuthAppResultCode.Fail;
+							BdnError.ErrorOutput(AuthAppResultCode.BdnGrammaticalError);	//"<%s>要素の連結親要素が違います
+							ret.Code = AuthAppResultCode.Error;
 						}
 					}
 					else if(string.Compare(currNodeName, "inlineeffect") == 0)
@@ -2450,7 +2450,7 @@ namespace QuareTor.Library.BDNImport
 					}
 					else
 					{
-						BdnError.ErrorOutput(AuthAppResultCode.UnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
+						BdnError.ErrorOutput(AuthAppResultCode.BdnUnknownElement,m_currDBNode.GetElementName());	//知らない要素名 "%s"
 					}
 
 					if(! ret.IsResultSuccess)
@@ -2472,13 +2472,13 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(string.Compare(m_bBdn.Description.Events.Type.ToLower(), "graphic") == 0)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Graphic");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Graphic");	//"<%s>要素がありません
 						}
 						else
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Text");	//"<%s>要素がありません
+							BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Text");	//"<%s>要素がありません
 						}
-						ret.Code = AuthAppResultCode.Fail;
+						ret.Code = AuthAppResultCode.Error;
 						m_currDBNode = m_bDb;
 					}
 					else
@@ -2486,7 +2486,7 @@ namespace QuareTor.Library.BDNImport
 						//Add to Events list for event
 						if(! (ret = bBdn.Events.Add(eve)).IsResultSuccess)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadEventData, (i+1), currEveInTC, currEveOutTC);	//#%dのイベントの時間が指定した条件を満たしていません "%s","%s"
+							BdnError.ErrorOutput(AuthAppResultCode.BdnParameterError, (i+1), currEveInTC, currEveOutTC);	//#%dのイベントの時間が指定した条件を満たしていません "%s","%s"
 							m_currDBNode = null;
 							break;
 						}
@@ -2557,8 +2557,8 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue,"X", m_currDBNode.GetAttributeText("X") );	//属性の値が正しくありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue,"X", m_currDBNode.GetAttributeText("X") );	//属性の値が正しくありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get the Graphic Y
@@ -2570,8 +2570,8 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Y", m_currDBNode.GetAttributeText("Y"));	//属性の値が正しくありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Y", m_currDBNode.GetAttributeText("Y"));	//属性の値が正しくありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get the Graphic width
@@ -2587,8 +2587,8 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(GrWidthNum <= 0)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "AutoSizeWidth", graphic.AutoSizeWidth.ToString());
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "AutoSizeWidth", graphic.AutoSizeWidth.ToString());
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					graphic.AutoSizeWidth = (int)GrWidthNum;
@@ -2597,8 +2597,8 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Width", m_currDBNode.GetAttributeText("Width") );	//属性の値が正しくありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Width", m_currDBNode.GetAttributeText("Width") );	//属性の値が正しくありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get the Graphic height
@@ -2612,8 +2612,8 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(GrHeightNum <= 0)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "AutoSizeHeight", graphic.AutoSizeHeight.ToString());	//属性の値が正しくありません
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "AutoSizeHeight", graphic.AutoSizeHeight.ToString());	//属性の値が正しくありません
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					graphic.AutoSizeHeight = (int)GrHeightNum;
@@ -2621,8 +2621,8 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Height", m_currDBNode.GetAttributeText("Height"));	//属性の値が正しくありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Height", m_currDBNode.GetAttributeText("Height"));	//属性の値が正しくありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get the Graphic palette
@@ -2636,8 +2636,8 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetElementText();
 			if(currNodeName == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneImageFileName);	//イメージファイルの名前が見つからない
-				return new AuthAppResult(AuthAppResultCode.FailToCreateFilePath);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnGraphicFileNameRequiredError);	//イメージファイルの名前が見つからない
+				return new AuthAppResult(AuthAppResultCode.BdnGraphicFileNameRequiredError);
 			}
 
 			// The image path resolves against the file's directory, and the file must exist or the
@@ -2646,8 +2646,8 @@ namespace QuareTor.Library.BDNImport
 			Uri graphicPath		= new Uri(currPath, currNodeName);
 			if(!File.Exists(graphicPath.LocalPath))
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.ImageFileNotExist, currNodeName);	//%s BDNファイルからリンクされているイメージファイルがありません
-				return new AuthAppResult(AuthAppResultCode.FileNotExist);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnImageFileNotFound, currNodeName);	//%s BDNファイルからリンクされているイメージファイルがありません
+				return new AuthAppResult(AuthAppResultCode.FileNotFound);
 				
 			}
 			graphic.SetFilePath(graphicPath.LocalPath);
@@ -2686,8 +2686,8 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetAttributeText("Type");
 			if(currNodeName == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Type");	//"<%s>属性の値が取得できません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Type");	//"<%s>属性の値が取得できません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 
@@ -2753,7 +2753,7 @@ namespace QuareTor.Library.BDNImport
 			// unknown ID is reported as a missing attribute.
 			if(effectID == null || ! m_bBdn.EffectList.ContainsKey(effectID))
 			{
-				ret.Code = AuthAppResultCode.NoneAttribute;
+				ret.Code = AuthAppResultCode.BdnAttributeRequiredError;
 				BdnError.ErrorOutput(ret.Code, "EffectID");	//"<%s>属性の値が取得できません
 				return ret;
 			}
@@ -2819,8 +2819,8 @@ namespace QuareTor.Library.BDNImport
 			currNodeName = m_currDBNode.GetAttributeText("Type");
 			if(currNodeName == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Type");	//"<%s>属性の値が取得できません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Type");	//"<%s>属性の値が取得できません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			// Text files allow only fade. Graphic files allow fade, crop, color or position,
 			// case-insensitively.
@@ -2828,7 +2828,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(currNodeName.ToLower() != "fade")
 				{
-					ret.Code = AuthAppResultCode.IllegalEffectType;
+					ret.Code = AuthAppResultCode.BdnNotSupportedEffect;
 					BdnError.ErrorOutput(ret.Code);
 					return ret;
 				}
@@ -2838,7 +2838,7 @@ namespace QuareTor.Library.BDNImport
 				if(currNodeName.ToLower() != "fade" && currNodeName.ToLower() != "crop" &&
 					currNodeName.ToLower() != "color" && currNodeName.ToLower() != "position")
 				{
-					ret.Code = AuthAppResultCode.IllegalEffectType;
+					ret.Code = AuthAppResultCode.BdnNotSupportedEffect;
 					BdnError.ErrorOutput(ret.Code);
 					return ret;
 				}
@@ -2860,7 +2860,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					ret.Code = AuthAppResultCode.BadEffectStartTCData;
+					ret.Code = AuthAppResultCode.BdnOffsetStartTceInvalid;
 					BdnError.ErrorOutput(ret.Code);	//エフェクトのオフセットスタートタイムが正しくありません
 					return ret;
 				}
@@ -2879,7 +2879,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					ret.Code = AuthAppResultCode.BadEffectEndTCData;
+					ret.Code = AuthAppResultCode.BdnOffsetEndTcInvalid;
 					BdnError.ErrorOutput(ret.Code);	//エフェクトのオフセットエンドタイムが正しくありません
 					return ret;
 				}
@@ -2888,8 +2888,8 @@ namespace QuareTor.Library.BDNImport
 				// with no end is caught by the check further down.
 				if(effect.OffsetEndTC <= effect.OffsetStartTC)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "OffsetEndTC", endTC);	//<OffsetEndTC/>属性にある='%s' 値が正しくありません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "OffsetEndTC", endTC);	//<OffsetEndTC/>属性にある='%s' 値が正しくありません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 
@@ -2911,8 +2911,8 @@ namespace QuareTor.Library.BDNImport
 				catch
 				{
 
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Duration", durationTC);	//<Duration>属性にある='%s' 値が正しくありません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Duration", durationTC);	//<Duration>属性にある='%s' 値が正しくありません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 
@@ -2952,8 +2952,8 @@ namespace QuareTor.Library.BDNImport
 					}
 					catch
 					{
-						BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Steps", m_currDBNode.GetAttributeText("Steps"));	//%s属性の値が正しくありません(全角を使用していませんか？)
-						return new AuthAppResult( AuthAppResultCode.Fail);
+						BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Steps", m_currDBNode.GetAttributeText("Steps"));	//%s属性の値が正しくありません(全角を使用していませんか？)
+						return new AuthAppResult( AuthAppResultCode.Error);
 					}
 				}
 
@@ -2965,8 +2965,8 @@ namespace QuareTor.Library.BDNImport
 			if(m_currDBNode == null)
 			{
 				m_currDBNode = currDBNode;
-				BdnError.ErrorOutput(AuthAppResultCode.NoneChildElement, "Effect");	//"<%s>要素の子要素がありません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnChildAttributeRequiredError, "Effect");	//"<%s>要素の子要素がありません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			//Get the element name
@@ -2981,7 +2981,7 @@ namespace QuareTor.Library.BDNImport
 				currNodeName = m_currDBNode.GetAttributeText("FadeType");
 				if(currNodeName == null)
 				{
-					ret.Code = AuthAppResultCode.NoneFadeType;
+					ret.Code = AuthAppResultCode.BdnFadeTypeInvalid;
 					BdnError.ErrorOutput(ret.Code);	//"<%s>属性の値が取得できません");
 					return ret;
 				}
@@ -2990,8 +2990,8 @@ namespace QuareTor.Library.BDNImport
 				// FadeIN is refused when m_bBdn.IsStartEffectOK is false.
 				if(effect.Fade.FadeType == FadeType.FadeIN && ! m_bBdn.IsStartEffectOK)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAppearEffect);	//正しくないフェードインの先頭位置判定が行われました。
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnNotSupportedEffect);	//正しくないフェードインの先頭位置判定が行われました。
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 
@@ -3074,7 +3074,7 @@ namespace QuareTor.Library.BDNImport
 
 							if(Coeff == null || Coeff2 == null || Coeff3 == null || Coeff4 == null)
 							{
-								ret.Code = AuthAppResultCode.NoneElement;
+								ret.Code = AuthAppResultCode.BdnElementRequiredError;
 								BdnError.ErrorOutput(ret.Code, "Factor Element");	//変換できるデータが見つかりません
 								return ret;
 							}
@@ -3093,28 +3093,28 @@ namespace QuareTor.Library.BDNImport
 							if(effect.Color.Coefficients_Y_R > 1.0 ||
 								effect.Color.Coefficients_Y_R < 0.0 )
 							{
-								ret.Code = AuthAppResultCode.BadAttributeValue;
+								ret.Code = AuthAppResultCode.BdnInvalidValue;
 								BdnError.ErrorOutput(ret.Code, "Y_R", effect.Color.Coefficients_Y_R.ToString());	//<Factor/>の属性値が範囲外です%s = %s
 								return ret;
 							}
 							if(effect.Color.Coefficients_Cb_G  > 1.0 ||
 								effect.Color.Coefficients_Cb_G  < 0.0 )
 							{
-								ret.Code = AuthAppResultCode.BadAttributeValue;
+								ret.Code = AuthAppResultCode.BdnInvalidValue;
 								BdnError.ErrorOutput(ret.Code, "Cb_G", effect.Color.Coefficients_Cb_G.ToString());	//<Factor/>の属性値が範囲外です%s = %s
 								return ret;
 							}
 							if(effect.Color.Coefficients_Cr_B > 1.0 ||
 								effect.Color.Coefficients_Cr_B < 0.0 )
 							{
-								ret.Code = AuthAppResultCode.BadAttributeValue;
+								ret.Code = AuthAppResultCode.BdnInvalidValue;
 								BdnError.ErrorOutput(ret.Code, "Cr_B", effect.Color.Coefficients_Cr_B.ToString());	//<Factor/>の属性値が範囲外です%s = %s
 								return ret;
 							}
 							if(effect.Color.Coefficients_T_A > 1.0 ||
 								effect.Color.Coefficients_T_A < 0.0 )
 							{
-								ret.Code = AuthAppResultCode.BadAttributeValue;
+								ret.Code = AuthAppResultCode.BdnInvalidValue;
 								BdnError.ErrorOutput(ret.Code, "T_A", effect.Color.Coefficients_T_A.ToString());	//<Factor/>の属性値が範囲外です%s = %s
 								return ret;
 							}
@@ -3122,7 +3122,7 @@ namespace QuareTor.Library.BDNImport
 						}
 						catch
 						{
-							ret.Code = AuthAppResultCode.NoneElement;
+							ret.Code = AuthAppResultCode.BdnElementRequiredError;
 							BdnError.ErrorOutput(ret.Code, "Factor");	//<%s>要素の形式が正しくありません
 							return ret;
 						}
@@ -3132,7 +3132,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					ret.Code = AuthAppResultCode.NoneChildElement;
+					ret.Code = AuthAppResultCode.BdnChildAttributeRequiredError;
 					BdnError.ErrorOutput(ret.Code, "Color");	//"<%s>要素の子要素がありません
 					return ret;
 				}
@@ -3168,15 +3168,15 @@ namespace QuareTor.Library.BDNImport
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "X");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "X", m_currDBNode.GetAttributeText("X"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "X", m_currDBNode.GetAttributeText("X"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				//Get the Y attribute
@@ -3190,15 +3190,15 @@ namespace QuareTor.Library.BDNImport
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "Y");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Y", m_currDBNode.GetAttributeText("Y"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Y", m_currDBNode.GetAttributeText("Y"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 			}
@@ -3233,21 +3233,21 @@ namespace QuareTor.Library.BDNImport
 						effect.Crop.Y_Top = attributeVal;
 						if(effect.Crop.Y_Top < 0 )
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Y_Top", effect.Crop.Y_Top.ToString());	//変換できるデータが見つかりません
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Y_Top", effect.Crop.Y_Top.ToString());	//変換できるデータが見つかりません
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "Y_Top");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Y_Top", m_currDBNode.GetAttributeText("Y_Top"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Y_Top", m_currDBNode.GetAttributeText("Y_Top"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				//Get the X_Left attribute
@@ -3260,21 +3260,21 @@ namespace QuareTor.Library.BDNImport
 						effect.Crop.X_Left = attributeVal;
 						if(effect.Crop.X_Left  < 0 )
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "X_Left", effect.Crop.X_Left.ToString());	//属性値が範囲外です%s = %s
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "X_Left", effect.Crop.X_Left.ToString());	//属性値が範囲外です%s = %s
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "X_Left");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "X_Left", m_currDBNode.GetAttributeText("X_Left"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "X_Left", m_currDBNode.GetAttributeText("X_Left"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				//Get the Height_Bottom attribute
@@ -3288,21 +3288,21 @@ namespace QuareTor.Library.BDNImport
 						effect.Crop.Height_Bottom = attributeVal;
 						if(effect.Crop.Height_Bottom < 0 )
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Height_Bottom", effect.Crop.Height_Bottom.ToString());	//属性値が範囲外です%s = %s
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Height_Bottom", effect.Crop.Height_Bottom.ToString());	//属性値が範囲外です%s = %s
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "Height_Bottom");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Height_Bottom", m_currDBNode.GetAttributeText("Height_Bottom"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Height_Bottom", m_currDBNode.GetAttributeText("Height_Bottom"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				//Get the Width_Right attribute
@@ -3315,27 +3315,27 @@ namespace QuareTor.Library.BDNImport
 						effect.Crop.Width_Right = attributeVal;
 						if(effect.Crop.Width_Right < 0 )
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Width_Right", effect.Crop.Width_Right.ToString());	//属性値が範囲外です%s = %s
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Width_Right", effect.Crop.Width_Right.ToString());	//属性値が範囲外です%s = %s
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 					else
 					{
-						ret.Code = AuthAppResultCode.NoneElement;
+						ret.Code = AuthAppResultCode.BdnElementRequiredError;
 						BdnError.ErrorOutput(ret.Code, "Width_Right");	//%sの属性がありません
 						return ret;
 					}
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "Width_Right", m_currDBNode.GetAttributeText("Width_Right"));	//変換できるデータが見つかりません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "Width_Right", m_currDBNode.GetAttributeText("Width_Right"));	//変換できるデータが見つかりません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				
 			}
 			else
 			{
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 
@@ -3346,14 +3346,14 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(startTC == null || endTC == null)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.NoneElement, "Effect TC");	//%sなる属性の値が指定されてません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnElementRequiredError, "Effect TC");	//%sなる属性の値が指定されてません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				if(effect.Anchor != AnchorType.Else || durationTC != null)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.NoneElement, "Effect TC");	//%sなる属性の値が正しくありません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnElementRequiredError, "Effect TC");	//%sなる属性の値が正しくありません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 
@@ -3361,8 +3361,8 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(effect.Anchor == AnchorType.Else ||  durationTC == null)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.NoneElement, "Effect TC");	//%sなる属性の値が指定されてません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnElementRequiredError, "Effect TC");	//%sなる属性の値が指定されてません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			// Returns from the effect's child to the Effect element so the caller's sibling walk
@@ -3396,8 +3396,8 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, "RegionStyleID", textRef);
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, "RegionStyleID", textRef);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else
@@ -3410,8 +3410,8 @@ namespace QuareTor.Library.BDNImport
 			string str = m_currDBNode.GetElementText();
 			if(str == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, "Text");	//"<%s>属性の値が取得できません
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, "Text");	//"<%s>属性の値が取得できません
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 
@@ -3464,25 +3464,25 @@ namespace QuareTor.Library.BDNImport
 					{
 						if(attributeVal < minVal || attributeVal > maxVal)
 						{
-							BdnError.ErrorOutput(AuthAppResultCode.NumericAttributeValueIsOutOfRange, attributeName, minVal, maxVal);	//属性'%s'の値は '%d' 〜 '%d' の範囲です
-							return new AuthAppResult(AuthAppResultCode.Fail);
+							BdnError.ErrorOutput(AuthAppResultCode.BdnValidOutOfRange, attributeName, minVal, maxVal);	//属性'%s'の値は '%d' 〜 '%d' の範囲です
+							return new AuthAppResult(AuthAppResultCode.Error);
 						}
 					}
 				}
 				catch
 				{
 					if(b_MsgOutput)
-						BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, attributeName, strVal);	//属性の値が正しくありません
-					return new AuthAppResult(AuthAppResultCode.Fail);
+						BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, attributeName, strVal);	//属性の値が正しくありません
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else
 			{
 				if(b_MsgOutput)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, attributeName);	//属性の値が正しくありません
+					BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, attributeName);	//属性の値が正しくありません
 				}
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			return new AuthAppResult(AuthAppResultCode.Success);
@@ -3499,7 +3499,7 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult GetValOfHexString(string str, ref byte val)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			val = 0;
 
 			str = str.Trim();
@@ -3541,13 +3541,13 @@ namespace QuareTor.Library.BDNImport
 		/// </returns>
 		private AuthAppResult GetPTS(string name, string val, ref ulong pts)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			//Get the PTS check
 			if(val == null)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.NoneAttribute, name );	//%sなる属性の値が指定されてません
-				ret.Code = AuthAppResultCode.Fail;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnAttributeRequiredError, name );	//%sなる属性の値が指定されてません
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -3583,7 +3583,7 @@ namespace QuareTor.Library.BDNImport
 					if(tc.Hours != conTc.Hours || tc.Minutes != conTc.Minutes || tc.Seconds != conTc.Seconds || tc.Frames != conTc.Frames)
 					{
 						string str = String.Format( "{0:D2}:{1:D2}:{2:D2}:{3:D2}", conTc.Hours, conTc.Minutes, conTc.Seconds, conTc.Frames);
-						BdnError.ErrorOutput(AuthAppResultCode.ChangeTimeCode, name, val, str);	//'%s'の '%s' は '%s' と変更されました。
+						BdnError.ErrorOutput(AuthAppResultCode.BdnAdjustedSteps, name, val, str);	//'%s'の '%s' は '%s' と変更されました。
 					}
 					pts = TimeConverter.TimeCodeToPTS(conTc, m_bBdn.Description.Format.FrameRate, m_bBdn.Description.Format.DropFrame);
 					ret.Code = AuthAppResultCode.Success;
@@ -3596,7 +3596,7 @@ namespace QuareTor.Library.BDNImport
 			// the trimmed value.
 			if(!ret.IsResultSuccess)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BadAttributeValue, name, val);	//%sなる属性の値が正しくありません "%s"
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidValue, name, val);	//%sなる属性の値が正しくありません "%s"
 			}
 			return ret;
 		}

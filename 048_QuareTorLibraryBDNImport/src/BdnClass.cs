@@ -58,12 +58,12 @@ namespace QuareTor.Library.BDNImport
 		    // ID is kept.
 		    if( m_palettes.Contains(paletteID) )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_SAMEPALIDALREADYEXIST);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnSomePaletteIDRepeated);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 		
 		    m_palettes.Add(paletteID, palette);
-		    return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+		    return new AuthAppResult(AuthAppResultCode.Success);
 	    }
 
         public BdnPalette GetTextDialogStylePalette()
@@ -78,14 +78,14 @@ namespace QuareTor.Library.BDNImport
         /// </summary>
         public AuthAppResult SetTextDialogStylePalette(string paletteID)
         {
-            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Success);
             
             if (m_textDialogStylePalette == null)
             {
                 m_textDialogStylePalette = GetPaletteByPaletteID(paletteID);
                 if (m_textDialogStylePalette == null)
                 {
-                    authResult.Code = AuthAppResultCode.AUTHAPP_INVALID_PARAMS; 
+                    authResult.Code = AuthAppResultCode.BdnParameterError; 
                 }
             }
 
@@ -153,14 +153,14 @@ namespace QuareTor.Library.BDNImport
 		    }
 		    catch
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDFONTIDFORMAT);			
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnFontIDInvalid);			
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 		
 		    if( fid < 0 || fid > 254 )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_FONTIDVALUEOUTOFRANGE);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnFontIDOutOfRange);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 			
 		    // The first font added must have ID 0; the list is created only when that first font
@@ -169,8 +169,8 @@ namespace QuareTor.Library.BDNImport
 		    {
 			    if( fid != 0 )
 			    {
-				    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDFIRSTFONTID);
-				    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+				    BdnError.ErrorOutput(AuthAppResultCode.BdnFontIDInvalidStartValue);
+				    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 			    }
 			
 			    m_fonts = new SortedList();
@@ -180,8 +180,8 @@ namespace QuareTor.Library.BDNImport
 		    // int key would not compare equal here.
 		    if( m_fonts.Contains((byte)fid) )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_DUPLDFONTID);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnSomeFontIDRepeated);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 		
 		    // Only .otf files are accepted, with a case-insensitive extension check. A font file
@@ -190,8 +190,8 @@ namespace QuareTor.Library.BDNImport
 		
 		    if( fExt != ".otf" )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDFONTFILEEXTENSION, fExt);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);				
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidFontFileExtension, fExt);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);				
 		    }
 
 		    // Check If ths fontFile is already Added
@@ -200,13 +200,13 @@ namespace QuareTor.Library.BDNImport
 			    string tFont = (string)m_fonts.GetByIndex(i);
 			    if( string.Compare(fontFile, tFont) == 0 )
 			    {
-				    BdnError.ErrorOutput(AuthAppResultCode.ERROR_DUPLDFONTFILE);
-				    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+				    BdnError.ErrorOutput(AuthAppResultCode.BdnFontFileDuplication);
+				    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 			    }
 		    }
 		
 		    m_fonts.Add((byte)fid, fontFile);
-		    return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+		    return new AuthAppResult(AuthAppResultCode.Success);
 	    }
 	
 
@@ -255,8 +255,8 @@ namespace QuareTor.Library.BDNImport
 	    {
 		    if( m_textRegions != null && m_textRegions.Count == 60 )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_REACHEDMAXNUMBEROFREGIONS);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnRegionMaxOver);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 
 		    int rID = 0;
@@ -266,14 +266,14 @@ namespace QuareTor.Library.BDNImport
 		    }
 		    catch
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDREGIONIDFORMAT, regionStyleID);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnRegionStyleIDRequiredError, regionStyleID);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }
 		
 		    if( rID < 0 || rID > 59 )
 		    {
-			    BdnError.ErrorOutput(AuthAppResultCode.ERROR_REGIONIDVALUEOUTOFRANGE);
-			    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+			    BdnError.ErrorOutput(AuthAppResultCode.BdnRegionStyleIDOutOfRange);
+			    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 		    }		
 		
 		    // The first region added must have ID 0. Keys are stored as int, so lookups by region
@@ -282,8 +282,8 @@ namespace QuareTor.Library.BDNImport
 		    {
 			    if( rID != 0 )
 			    {
-				    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDFIRSTREGIONID);
-                    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+				    BdnError.ErrorOutput(AuthAppResultCode.BdnRegionStyleIDInvalidStartValue);
+                    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 			    }
 			
 			    m_textRegions = new SortedList();
@@ -292,8 +292,8 @@ namespace QuareTor.Library.BDNImport
 		    {
 				if (m_textRegions.Contains(rID))
 			    {
-				    BdnError.ErrorOutput(AuthAppResultCode.ERROR_DUPLDREGIONID);
-				    return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+				    BdnError.ErrorOutput(AuthAppResultCode.BdnSomeRegionStyleIDRepeated);
+				    return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 			    }
 				
 				{
@@ -303,8 +303,8 @@ namespace QuareTor.Library.BDNImport
 					
 					if( tReg.UserControls.Count != region.UserControls.Count )
 					{
-						BdnError.ErrorOutput(AuthAppResultCode.ERROR_MISMATCHEDLINEHEIGHT);
-						return new AuthAppResult(AuthAppResultCode.AUTHAPP_INVALID_PARAMS);
+						BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidUserChangeableStyleNum);
+						return new AuthAppResult(AuthAppResultCode.BdnParameterError);
 					}
 				}
 		    }
@@ -312,7 +312,7 @@ namespace QuareTor.Library.BDNImport
 		    // object carries its own key.
 		    region.RegionStyleID = (byte)rID;
 		    m_textRegions.Add(rID, region);
-		    return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+		    return new AuthAppResult(AuthAppResultCode.Success);
 	    }
 	
 	    public TextSTRegionStyle GetTextRegionByRegionID(int regionID)
@@ -389,9 +389,9 @@ namespace QuareTor.Library.BDNImport
 		public AuthAppResult AddEffect(BdnEffect effect)
 		{
 			if( m_effects.ContainsKey(effect.EffectID) )
-				return new AuthAppResult(AuthAppResultCode.AUTHAPP_ERR);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			m_effects.Add(effect.EffectID, effect);
-			return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		public void EffectClear()
@@ -404,7 +404,7 @@ namespace QuareTor.Library.BDNImport
 	    /// </summary>
 	    public static AuthAppResult DeleteAllUnUsedODSFile(ProjectMng pmng)
 	    {
-		    AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+		    AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.Success);
 		
 		    try
 		    {
@@ -464,7 +464,7 @@ namespace QuareTor.Library.BDNImport
 		    }
 		    catch
 		    {
-			    retVal.Code = AuthAppResultCode.ERROR_CANTDELETEALLODSFILES;
+			    retVal.Code = AuthAppResultCode.Error;
 			    BdnError.ErrorOutput(retVal.Code);
 			    return retVal;
 		    }

@@ -118,7 +118,7 @@ namespace QuareTor.Library.BDNImport
 			bool retVal = false;
 			if( langCode == null )
 			{
-				AuthAppResultCode code = AuthAppResultCode.ERROR_INVALIDLANGUAGECODE;
+				AuthAppResultCode code = AuthAppResultCode.BdnInvalidLangCode;
 				BdnError.ErrorOutput(code, "null");
 				return false;
 			}
@@ -136,7 +136,7 @@ namespace QuareTor.Library.BDNImport
 		    }
 			if( !retVal )
 			{
-				AuthAppResultCode code = AuthAppResultCode.ERROR_INVALIDLANGUAGECODE;
+				AuthAppResultCode code = AuthAppResultCode.BdnInvalidLangCode;
 				BdnError.ErrorOutput(code, langCode);
 			}
 		    return retVal;
@@ -296,7 +296,7 @@ namespace QuareTor.Library.BDNImport
 				    if( value.ToLower() != "graphic" &&  
 					    value.ToLower() != "text"  )
 				    {
-					    BdnError.ErrorOutput(AuthAppResultCode.ERROR_INVALIDPALETTEEVENTSTYPE, value);
+					    BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidType, value);
 					    throw new InvalidDataException(value.ToString());
 				    }
 

@@ -164,7 +164,7 @@ namespace QuareTor.Library.BDNImport
 			else
 			{
 				// Invalid effect type
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_EFFECT_TYPE, type);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnNotSupportedEffect, type);
 				throw new QuareTor.Common.Exceptions.InvalidDataException(type);
 			}
 		}
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			else
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_FADE_TYPE, fadeType);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnUnKnownFadeType, fadeType);
 				throw new QuareTor.Common.Exceptions.InvalidDataException(fadeType);
 			}
 		}
@@ -252,7 +252,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			else
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_EFFECT_ANCHOR, anchor);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnUnKnownAnchorType, anchor);
 				throw new QuareTor.Common.Exceptions.InvalidDataException(anchor);
 			}
 		}

@@ -360,14 +360,14 @@ namespace QuareTor.Library.BDNImport
 		/// <param name="graphic">graphic</param>
 		public AuthAppResult AddGraphic(BdnGraphic graphic)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// The list holds at most two objects. A third add reports an error and returns Fail,
 			// and the list stays unchanged.
 			if(m_object.Count == 2)
 			{
                 // オブジェクト数が 2 で且つ、非対応の場合はエラー
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_NONSUPPORT, new string[]{});
-				result.Code = AuthAppResultCode.Fail;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnUnSupportedElement, new string[]{});
+				result.Code = AuthAppResultCode.Error;
 			}
 			else
 			{
@@ -392,13 +392,13 @@ namespace QuareTor.Library.BDNImport
 		/// <param name="text">text</param>
 		public AuthAppResult AddText(BdnText text)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Uses the same two-object limit as AddGraphic and shares the list with it, so
 			// graphics and texts count together.
 			if(m_object.Count == 2)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_TEXT_OBJECT_INFO, new string[]{});
-				result.Code = AuthAppResultCode.Fail;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnUserMuximumGraphicTextSTOver, new string[]{});
+				result.Code = AuthAppResultCode.Error;
 			}
 			else
 			{

@@ -20,7 +20,7 @@ namespace QuareTor.Library.BDNImport
 		
 		    m_bEvents.Add(eve);
 
-		    return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+		    return new AuthAppResult(AuthAppResultCode.Success);
 	    }
 		
 		public ArrayList BdnEventList

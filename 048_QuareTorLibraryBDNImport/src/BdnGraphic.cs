@@ -28,7 +28,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				if(value.ToLower() != "png" && value.ToLower() != "tiff")
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_TYPE, value);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidType, value);
 					throw new InvalidDataException(value.ToString());
 				}
 				else
@@ -117,7 +117,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_XPOS, value);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidGraphicX, value);
 					throw new InvalidDataException(value.ToString());
 				}
 			}
@@ -141,7 +141,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_YPOS, value);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidGraphicY, value);
 					throw new InvalidDataException(value.ToString());
 				}
 			}
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_XPOS, value);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidGraphicX, value);
 					throw new InvalidDataException(value.ToString());
 				}
 			}
@@ -365,7 +365,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				catch
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_YPOS, value);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidGraphicY, value);
 					throw new InvalidDataException(value.ToString());
 				}
 			}
@@ -485,7 +485,7 @@ namespace QuareTor.Library.BDNImport
 			if(CodingType == CodingType.PNG && ext.ToLower() != ".png" 
 				|| CodingType == CodingType.TIFF && ext.ToLower() != ".tif")
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.UNSATISIED_EXTENSION_AND_TYPE, filePath, m_sType);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnTypeExtensionMissMach, filePath, m_sType);
 			}
 
 			m_sFilePath = filePath;

@@ -111,8 +111,8 @@ namespace QuareTor.Library.BDNImport
 			else if(effect.Steps>255 || effect.Steps<=1 )
 			{
 				// steps属性が256以上、又は1以下の場合はエラー
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_STEPS, new string[]{});
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidStepsNum, new string[]{});
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			// Rebuilds the list if Free has nulled it, so an effect can be added after Free.
@@ -123,7 +123,7 @@ namespace QuareTor.Library.BDNImport
 			
 			m_Effectlist.Add(effect);
 
-			return new AuthAppResult(AuthAppResultCode.Succeed);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
         /// <summary>

@@ -63,7 +63,7 @@ namespace QuareTor.Library.BDNImport
 					string.Compare(m_colorMode,"ycrcb") !=0 )
 				{
 					// Invalid cololr mode
-                    BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_COLOR_MODE, value);
+                    BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidColorMode, value);
 					throw new QuareTor.Common.Exceptions.InvalidDataException(value);
 				}
 			}
@@ -88,12 +88,12 @@ namespace QuareTor.Library.BDNImport
 		public AuthAppResult addEntry(BdnPaletteEntry paletteEntry, byte index, string type)
 		{
 			// initialize result
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// パレットエントリは順番に記述しているかチェックする
 			if( string.Compare(type.ToLower(), "text") == 0 && m_entryList.Count != index)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_PALETTE_ID);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidPaletteNum);
 				return result;
 			}
 
@@ -101,7 +101,7 @@ namespace QuareTor.Library.BDNImport
 			if(m_entryList.Count == MAX_NUMBEROF_ENTRIES)
 			{
 				// BDN_PALETTE_IS_FULL
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_PALETTE_IS_FULL);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidPaletteEntryNum);
 				return result;
 			}
 
@@ -109,7 +109,7 @@ namespace QuareTor.Library.BDNImport
 			if(m_entryList.ContainsKey(index))
 			{
 				// index is unique
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INDEX_MUST_BE_UNIQUE);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidPaletteNum);
 				return result;
 			}
 
@@ -117,7 +117,7 @@ namespace QuareTor.Library.BDNImport
 			m_entryList.Add(index, paletteEntry);
 				
 			// setting succeed code
-			result.Code = AuthAppResultCode.Succeed;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}

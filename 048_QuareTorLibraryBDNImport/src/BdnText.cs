@@ -49,8 +49,8 @@ namespace QuareTor.Library.BDNImport
 			// valueの長さが偶数かをチェック
 			if(value.Length % 2 !=0 )
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.BDN_INVALID_TEXT_REGION_SUBTITLE_LENGTH);
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				BdnError.ErrorOutput(AuthAppResultCode.BdnInvalidTextElementLength);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			else
 			{	// リジョンサブタイトルの長さは4を引いた数を2で割る
@@ -64,7 +64,7 @@ namespace QuareTor.Library.BDNImport
 					m_regionSubtitle[i-2] = Convert.ToByte(value.Substring(i*2, 2), 16);
 				}
 			}
-			return new AuthAppResult(AuthAppResultCode.Succeed);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -75,7 +75,7 @@ namespace QuareTor.Library.BDNImport
 		{
 			// Stores the caller's array directly, so later edits by the caller show through.
 			m_regionSubtitle = regionSubtitle;
-			return new AuthAppResult(AuthAppResultCode.Succeed);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 	}
 }

@@ -75,7 +75,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns>AuthAppResult</returns>
 		public override AuthAppResult GenerateAssets()
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 		
 			EpochFlag compositionState = EpochFlag.EpochStart;
 
@@ -121,7 +121,7 @@ namespace QuareTor.Library.BDNImport
 					bool isUsePrevGraphicInfo = false;
 					if (IsCancel())
 					{	// 中止キー押下時
-						authAppResult.Code = AuthAppResultCode.CancelExcute;
+						authAppResult.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 					BdnEvent bdnEvent;
@@ -216,30 +216,30 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch (InvalidDataException ex)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.XmlFileReadReferenceError, ex.Message);
-				authAppResult.Code = AuthAppResultCode.Generic;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError, ex.Message);
+				authAppResult.Code = AuthAppResultCode.Error;
 			}
 			catch (OutOfRangeException ex)
 			{	
-				BdnError.ErrorOutput(AuthAppResultCode.XmlFileReadReferenceError, ex.Message);
-				authAppResult.Code = AuthAppResultCode.Generic;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError, ex.Message);
+				authAppResult.Code = AuthAppResultCode.Error;
 			}
 			catch (MaxOverException ex)
 			{
-				BdnError.ErrorOutput(AuthAppResultCode.XmlFileReadReferenceError, ex.Message);
-				authAppResult.Code = AuthAppResultCode.Generic;
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError, ex.Message);
+				authAppResult.Code = AuthAppResultCode.Error;
 			}
 
 			// エラー処理
-			if (!authAppResult.IsResultSuccess && authAppResult.Code != AuthAppResultCode.CancelExcute)
+			if (!authAppResult.IsResultSuccess && authAppResult.Code != AuthAppResultCode.Cancel)
 			{	// メモリ確保失敗時
-				if (authAppResult.Code == AuthAppResultCode.MemoryAllocationFailure)
+				if (authAppResult.Code == AuthAppResultCode.Error)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Import, LogType.Fatal, "BDNImportFailed");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "BDNImportFailed");
 				}
 				else if (eventCount != this.m_bdn.Events.NumOfEvents)
 				{
-					BdnError.ErrorOutput(AuthAppResultCode.PGParseError, eventCount + 1, this.m_bdn.Events[eventCount].GetGraphic(0).FileName);
+					BdnError.ErrorOutput(AuthAppResultCode.BdnPGProcessError, eventCount + 1, this.m_bdn.Events[eventCount].GetGraphic(0).FileName);
 				}
 			}
 
@@ -272,7 +272,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns>成否</returns>
 		public AuthAppResult CreateAssetProc(EpochFlag compositionState, PGEpoch epoch, BdnEvent Event)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList effectInfo1 = new ArrayList();			//Event内のスタート時間を反映した各グラフィックのエフェクト全体の情報
 			ArrayList effectInfo2 = new ArrayList();			//Event内のスタート時間を反映した各グラフィックのエフェクト全体の情報
@@ -489,7 +489,7 @@ namespace QuareTor.Library.BDNImport
 		}
 		
         private AuthAppResult GetCompositionInfo(BdnEvent Event, ref CompositionPosition prevComPos1, ref CompositionPosition prevComPos2, ref ArrayList compositionList, PGEpoch epoch, ArrayList graphicList, bool b_firstDisplaySet) {
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
             for (int i = 0; i < Event.NumberOfObjects; i++) {
                 CompositionObject compositionObject = null;
                 BdnGraphic targetBdnGraphic = Event.GetGraphic(i);
@@ -528,7 +528,7 @@ namespace QuareTor.Library.BDNImport
                     }
                     compositionObject.WindowRef = GetRefWindow(epoch.Windows, targetBdnGraphic);
                     if (compositionObject.WindowRef == null) {
-                        authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALWINDOW;
+                        authAppResult.Code = AuthAppResultCode.BdnPGProcessError;
                         BdnError.ErrorOutput(authAppResult.Code);
                         break;
                     }
@@ -600,7 +600,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns></returns>
 		private AuthAppResult CreateDisplaySets(ArrayList displaySetInfoList, EpochFlag compositionState, PGEpoch epoch, BdnEvent Event)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 
 			//ADD 前処理文追加
 			for (int i = 0;i < this.m_bdn.PrevGraphicInfoList.Count;i++){
@@ -741,7 +741,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns></returns>
 		private AuthAppResult AdjustedPalette(IGPGPalette palette1, IGPGPalette palette2, IGPGPalette orgColorPalette, UInt16 paletteOffset, ref IGPGPalette adjustPalette)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
@@ -795,7 +795,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch
 			{
-				authAppResult.Code = AuthAppResultCode.Generic;
+				authAppResult.Code = AuthAppResultCode.Error;
 				return authAppResult;
 			}
 
@@ -997,7 +997,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns></returns>
 		private AuthAppResult MakeCompositionForPos(ArrayList compList , BdnGraphic bdnGraphic , int adjustedSteps , Position position ,ref Position prevposition , PGEpoch epoch)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 
 			int targetX = 0;
 			int targetY = 0;
@@ -1092,7 +1092,7 @@ namespace QuareTor.Library.BDNImport
 				co.WindowRef = GetRefWindow(epoch.Windows, bdnGraphic);
 				if (co.WindowRef == null)
 				{
-					authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALWINDOW;
+					authAppResult.Code = AuthAppResultCode.BdnPGProcessError;
 					BdnError.ErrorOutput(authAppResult.Code);
 					return authAppResult;
 				}
@@ -1205,7 +1205,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns>成否</returns>
 		private AuthAppResult MakeCompositionForCrop(ArrayList compList , BdnGraphic bdnGraphic , int adjustedSteps , Crop crop , ref Crop prevCrop , PGEpoch epoch)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
 			float stepX = (float)0.0;
 			float stepY = (float)0.0;
 			float stepW = (float)0.0;
@@ -1224,7 +1224,7 @@ namespace QuareTor.Library.BDNImport
 			if ((bdnGraphic.Width < crop.Width_Right) || (bdnGraphic.Height < crop.Height_Bottom))
 			{
 				//クロップ幅がイメージの幅を超えている
-				authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALCROP;
+				authAppResult.Code = AuthAppResultCode.BdnCropSizeError;
 				return authAppResult;
 			}
 			
@@ -1298,7 +1298,7 @@ namespace QuareTor.Library.BDNImport
 				((targetCropRect.VerticalPosition + targetCropRect.Height) > bdnGraphic.Height))
 			{
 				//クロップ領域がイメージからはみ出ているエラー
-				authAppResult.Code = AuthAppResultCode.OutOfRangeParameter;
+				authAppResult.Code = AuthAppResultCode.BdnCropSizeError;
 				BdnError.ErrorOutput(authAppResult.Code, "Crop Position", "Crop Size.");
 				return authAppResult;
 			}
@@ -1355,7 +1355,7 @@ namespace QuareTor.Library.BDNImport
 				co.WindowRef = GetRefWindow(epoch.Windows, bdnGraphic);
 				if (co.WindowRef == null)
 				{
-					authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALWINDOW;
+					authAppResult.Code = AuthAppResultCode.BdnPGProcessError;
 					BdnError.ErrorOutput(authAppResult.Code);
 					return authAppResult;
 				}
@@ -1428,7 +1428,7 @@ namespace QuareTor.Library.BDNImport
 		/// <returns>成否</returns>
         private AuthAppResult MakePaletteForColor(ArrayList paletteList, Color color, ref Color prevColor, IGPGPalette palette, int steps, UInt16 paletteOffset, int graphicNum, SortedList imageEntryInfoList) {
 
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
             ColorMode colorMode = ColorCoefficient.GetColorModeByScanLine((UInt16)m_bdn.Description.Format.VideoHeight);
 
             //各エフェクトステップにかける前のパレット情報
@@ -1559,7 +1559,7 @@ namespace QuareTor.Library.BDNImport
                         if (!imageEntryInfoList.ContainsKey(targetIndex))
                         {
                             //変換後IDが見つからない
-                            authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALWINDOW;
+                            authAppResult.Code = AuthAppResultCode.BdnPGProcessError;
                             return authAppResult;
                         }
 
@@ -1625,7 +1625,7 @@ namespace QuareTor.Library.BDNImport
 
                             if (!b_setFlag)
                             {
-                                authAppResult.Code = AuthAppResultCode.PGParseErrorILLIGALWINDOW;
+                                authAppResult.Code = AuthAppResultCode.BdnPGProcessError;
                                 return authAppResult;
                             }
 
@@ -1696,7 +1696,7 @@ namespace QuareTor.Library.BDNImport
         }
         private AuthAppResult GetAdjustedStepsAndInterval(ulong effectStarttime, int evtIndex, int steps, ulong duration, EffectType effectType, out ulong adjustedInterval, out int adjustedSteps, out ulong lastDisplaySetStarttime, out ulong minimumInterval)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
             // adjustedSteps can differ from the requested steps. adjustedInterval is the spacing
             // between step starts, and lastDisplaySetStarttime is the latest start allowed for a
             // display set.

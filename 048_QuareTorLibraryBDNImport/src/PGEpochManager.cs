@@ -1845,11 +1845,11 @@ namespace QuareTor.Library.BDNImport
 
 			if (isError)
 			{
-				LogCtrl.OutPut (LogWindowType.Normal, LogType.Error, param.errMsg + " " + param.errDetailMsg);
+				LogCtrl.OutPut (LogWindowType.Result, LogType.Error, param.errMsg + " " + param.errDetailMsg);
 			}
 			else
 			{
-				LogCtrl.OutPut (LogWindowType.Normal, LogType.Warning, param.errMsg + " " + param.errDetailMsg);
+				LogCtrl.OutPut (LogWindowType.Result, LogType.Warning, param.errMsg + " " + param.errDetailMsg);
 			}
 		}
 		

@@ -53,7 +53,7 @@ namespace QuareTor.Library.BDNImport
 		/////////////////////////////////////////////////////////////////////////
 		public override AuthAppResult GenerateAssets()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (!(result = m_assetFactory.NewTextST(out m_textST)).IsResultSuccess)
 			{
@@ -98,7 +98,7 @@ namespace QuareTor.Library.BDNImport
 				{
 					if (this.IsCancel())
 					{
-						result.Code = AuthAppResultCode.INTERNAL_OK_CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						break;
 					}
 
@@ -171,21 +171,21 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch (InvalidDataException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_EVENT_DATA_VALUE_INALIS,
+				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
-				result.Code = AuthAppResultCode.AUTHAPP_NG;
+				result.Code = AuthAppResultCode.Error;
 			}
 			catch (OutOfRangeException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_EVENT_DATA_VALUE_INALIS,
+				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
-				result.Code = AuthAppResultCode.AUTHAPP_NG;
+				result.Code = AuthAppResultCode.Error;
 			}
 			catch (MaxOverException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_EVENT_DATA_VALUE_INALIS,
+				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
-				result.Code = AuthAppResultCode.AUTHAPP_NG;
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			if (!result.IsResultSuccess)
@@ -193,10 +193,10 @@ namespace QuareTor.Library.BDNImport
 				// A per-event error is reported only when the failure was not a cancel and the
 				// loop stopped before the last event.
 				if (!result.IsResultSuccess &&
-					result.Code != AuthAppResultCode.INTERNAL_OK_CANCEL &&
+					result.Code != AuthAppResultCode.Cancel &&
 					eventIdx != this.m_bdn.Events.NumOfEvents)
 				{
-					this.BdnError.ErrorOutput(AuthAppResultCode.AUTHPP_ERR_BDNIMPORTTEXT_ERROR_OCCURRED,
+					this.BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTProcessError,
 											(eventIdx+1));
 				}
 			}
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BDNImport
 		/////////////////////////////////////////////////////////////////////////
 		private AuthAppResult MakeFontAssetList()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			ArrayList projectFontList = m_pmng.GetFontAll();
 
@@ -237,8 +237,8 @@ namespace QuareTor.Library.BDNImport
 					if (!System.IO.File.Exists(fontFilePath))
 					{
 						// Error 存在しない。
-						BdnError.ErrorOutput(AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_FILE_NOT_FOUND, fontFilePath);
-						result.Code = AuthAppResultCode.AUTHAPP_NG_FILE_NOT_FOUND;
+						BdnError.ErrorOutput(AuthAppResultCode.BdnFontFileNotFound, fontFilePath);
+						result.Code = AuthAppResultCode.FileNotFound;
 						break;
 					}
 
@@ -261,8 +261,8 @@ namespace QuareTor.Library.BDNImport
 					if (!(fontAsset.SetFileSize(fontFilePath) && fontAsset.SetLastWriteTime(fontFilePath)))
 					{
 						// Error
-						BdnError.ErrorOutput(AuthAppResultCode.AUTHAPP_NG_COULD_NOT_GET_ASSET_INFORMATION, fontFilePath);
-						result.Code = AuthAppResultCode.AUTHAPP_NG_OPERATION_FAILED;
+						BdnError.ErrorOutput(AuthAppResultCode.BdnReadFileFailed, fontFilePath);
+						result.Code = AuthAppResultCode.Error;
 						break;
 					}
 
@@ -416,8 +416,8 @@ namespace QuareTor.Library.BDNImport
 													out paletteEntry_dst.Y, out paletteEntry_dst.Cr, out paletteEntry_dst.Cb))
 					{
 						// error RGB to YUV
-						this.BdnError.ErrorOutput(AuthAppResultCode.AUTHAPP_NG_RGBtoYUV_TRANSFER, new Object[]{});
-						return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG_INVALID_DATA);
+						this.BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
+						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
 					}
 				}
 				else
@@ -457,7 +457,7 @@ namespace QuareTor.Library.BDNImport
 			}
 
 
-			return new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/////////////////////////////////////////////////////////////////////////
@@ -543,8 +543,8 @@ namespace QuareTor.Library.BDNImport
 				{
 					if (!TextSTCheck.CheckRegionOverlapInGP(dialog_presentation.DialogRegions))
 					{
-						LogCtrl.OutPutByKey(LogWindowType.GUI, LogType.ERR, "TwoRegionsWithinADialogPresentationAreOverlappingInGraphicPlane");
-						return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG_INVALID_DATA);		
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TwoRegionsWithinADialogPresentationAreOverlappingInGraphicPlane");
+						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);		
 					}
 
 					TextSTDialogRegion region0 = (TextSTDialogRegion)dialog_presentation.DialogRegions[0];
@@ -552,8 +552,8 @@ namespace QuareTor.Library.BDNImport
 
 					if (region0.RegionStyleRef.TextBoxDB.TextFlow != region1.RegionStyleRef.TextBoxDB.TextFlow)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.GUI, LogType.ERR, "TwoRegionssTextFlowAreNotSameValueWithinADialogPresentation");
-						return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG_INVALID_DATA);		
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TwoRegionssTextFlowAreNotSameValueWithinADialogPresentation");
+						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);		
 					}
 				}
 
@@ -571,7 +571,7 @@ namespace QuareTor.Library.BDNImport
 		private AuthAppResult CreateDialogRegion(BdnEvent Event, TextSTDialogRegion dialog_region_dst, BdnText dialog_region_src,
 												 bool continuous_present_flag, int dialogRegionIdx, bool isFadeInEffect)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			dialog_region_dst.ContinuousPresentFlag		= false;
 			dialog_region_dst.ForcedOnFlag				= dialog_region_src.Forced;
@@ -616,7 +616,7 @@ namespace QuareTor.Library.BDNImport
 		// BDNからの取込の場合のみ必要となるメソッド
 		private AuthAppResult ConvertTextData(ushort region_subtitle_length, byte[] textData_src, out byte[] textData_dst, bool isFadeInEffect)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			textData_dst = null;
 
@@ -642,7 +642,7 @@ namespace QuareTor.Library.BDNImport
 				// command is decoded.
 				if (textData_SRC_p + 3 > textData_SRC.Length)
 				{
-					result.Code = AuthAppResultCode.AUTHAPP_NG_INVALID_DATA;
+					result.Code = AuthAppResultCode.BdnInvalidValue;
 					break;
 				}
 
@@ -685,7 +685,7 @@ namespace QuareTor.Library.BDNImport
 				if (textData_SRC_p + srcNeed > textData_SRC.Length ||
 					workBuffP + dstNeed + 3 > m_workBuff.Length)
 				{
-					result.Code = AuthAppResultCode.AUTHAPP_NG_INVALID_DATA;
+					result.Code = AuthAppResultCode.BdnInvalidValue;
 					break;
 				}
 
@@ -744,9 +744,9 @@ namespace QuareTor.Library.BDNImport
 					if (!m_fontAssetList.Contains(fileFontByte))
 					{
 						this.BdnError.ErrorOutput(
-							AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_FONTID_NOT_FOUND,
+							AuthAppResultCode.BdnNotFoundRefFont,
 							fileFontByte);
-						return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG_INVALID_DATA);
+						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
 					}
 
 					FontAsset fontAsset = (FontAsset)m_fontAssetList[fileFontByte];
@@ -856,10 +856,10 @@ namespace QuareTor.Library.BDNImport
 				else
 				{
 					this.BdnError.ErrorOutput(
-						AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_TEXT_DATA_CODE_UNKNOWNED,
+						AuthAppResultCode.BdnUnknownDataType,
 						ctrlCode);
 
-					result.Code = AuthAppResultCode.AUTHAPP_NG_INVALID_DATA;
+					result.Code = AuthAppResultCode.BdnInvalidValue;
 					
 					break;
 				}
@@ -906,7 +906,7 @@ namespace QuareTor.Library.BDNImport
 		///////////////////////////////////////////////////////////////////
 		private AuthAppResult CreateEffectDialogPresentations(int eventIdx, ulong startTime, ulong endTime, BdnEvent Event)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			BdnEffect FadeInDef				= null;
 			BdnEffect FadeOutDef				= null;
@@ -1051,7 +1051,7 @@ namespace QuareTor.Library.BDNImport
 						if (fadeOutEff.Duration > tmpEnd)
 						{
 							this.BdnError.ErrorOutput(
-								AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_INVALIDDISPLAY_OCCURRED,
+								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(fadeOutEff.Duration, this.m_textST.FrameRate),
 												EncDecCommon.GetStringTimeCode(tmpEnd, this.m_textST.FrameRate),
@@ -1089,7 +1089,7 @@ namespace QuareTor.Library.BDNImport
 						}
 						else
 						{
-							result.Code		= AuthAppResultCode.AUTHAPP_NG;
+							result.Code		= AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -1100,7 +1100,7 @@ namespace QuareTor.Library.BDNImport
 						if (Eff.Duration > tmpEnd)
 						{
 							this.BdnError.ErrorOutput(
-								AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_INVALIDDISPLAY_OCCURRED,
+								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(Eff.Duration, this.m_textST.FrameRate),
 												EncDecCommon.GetStringTimeCode(tmpEnd, this.m_textST.FrameRate),
@@ -1188,7 +1188,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (idx >= m_FadeInPaletteList.Count)
 				{
-					return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				TextSTPalette palette = (TextSTPalette)m_FadeInPaletteList[idx];
@@ -1397,7 +1397,7 @@ namespace QuareTor.Library.BDNImport
 							BdnEvent Event,
 							bool isExistFadeIn)
 		{
-			AuthAppResult result			= new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result			= new AuthAppResult(AuthAppResultCode.Success);
 
 			ulong curTime					= startTime;
 
@@ -1412,7 +1412,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (idx >= m_FadeOutPaletteList.Count)
 				{
-					return new AuthAppResult(AuthAppResultCode.AUTHAPP_NG);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 
 				TextSTPalette palette = (TextSTPalette)m_FadeOutPaletteList[idx];
@@ -1543,7 +1543,7 @@ namespace QuareTor.Library.BDNImport
 		/////////////////////////////////////////////////////////////////////////
 		private AuthAppResult CheckDPSInterval(TextSTDialogPresentation dps, TextSTDialogPresentation dps_prev)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AUTHAPP_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			int[] codedDataBitN = new int[5];
 
@@ -1557,9 +1557,9 @@ namespace QuareTor.Library.BDNImport
 			{
 				// error 前後のDPS間隔のチェックエラー
 				this.BdnError.ErrorOutput(
-					AuthAppResultCode.AUTHPP_ERR_BDNIMPORT_EVENT_TIME_OVERLAPPED,
+					AuthAppResultCode.BdnStartTimeIntervalMinimum,
 					new Object[]{EncDecCommon.GetStringTimeCode(intervalTime, m_textST.FrameRate)});
-				result.Code = AuthAppResultCode.AUTHAPP_NG_TIME_INFORMATION_DUPLICATION;
+				result.Code = AuthAppResultCode.BdnStartTimeIntervalMinimum;
 			}
 
 			return result;
