@@ -76,7 +76,7 @@ namespace QuareTor.Library.BD
             }
    
 			
-			return new AuthAppResult( AuthAppResultCode.CODE_SUCCESS );			
+			return new AuthAppResult( AuthAppResultCode.Success );			
 		}
         
         /// <summary>
@@ -133,14 +133,14 @@ namespace QuareTor.Library.BD
 			
 			if( aacsInfoAsset == null )
 			{
-				return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP );
+				return new AuthAppResult( AuthAppResultCode.Error );
 			}
 			// The layer count is read together with the key-block flag; it stays 1 if Init was not
 			// run or failed earlier.
 			m_isSK = aacsInfoAsset.IsUseSKBFlag();
 		    m_numberOfLayers = aacsInfoAsset.GetTotalNumberOfLayers();
 
-			return new AuthAppResult( AuthAppResultCode.CODE_SUCCESS );			
+			return new AuthAppResult( AuthAppResultCode.Success );			
 		}
 		
 		/// <summary>
@@ -152,7 +152,7 @@ namespace QuareTor.Library.BD
 			ArrayList allMOs = m_pmng.GetMovieObjectAll();
 			if( allMOs == null )
 			{
-				return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP );
+				return new AuthAppResult( AuthAppResultCode.Error );
 			}
 
 			// Reset first so a repeated Init does not keep an earlier true.
@@ -162,7 +162,7 @@ namespace QuareTor.Library.BD
 			{
 				m_isBDPlusDisc = true;
 			}
-			return new AuthAppResult( AuthAppResultCode.CODE_SUCCESS );			
+			return new AuthAppResult( AuthAppResultCode.Success );			
 		}
 
 		/// <summary>

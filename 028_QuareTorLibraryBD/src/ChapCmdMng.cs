@@ -94,7 +94,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddChapterJump(int titleID, int moID, int playListID, int plMarkIndex)
         {
             // MovieCommandが設定されている場合はチャプタージャンプコマンドは追加しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.PlayListMark) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.PlayListMark) return new AuthAppResult(AuthAppResultCode.Error);
 
             // プレイリスト情報を記録しておく
             AddMoveCmd(4092, 1, -1);
@@ -105,7 +105,7 @@ namespace QuareTor.Library.BD
             // Titleジャンプ命令を登録
             AddJumpTitleCmd(titleID);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -118,12 +118,12 @@ namespace QuareTor.Library.BD
         public AuthAppResult MakeChapPlayCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.Error);
 
             //Chap再生ブロック作成
             CreateChapPlayModeList(CreateMode.NewCreate);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -136,12 +136,12 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemakeChapPlayCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.Error);
 
             //Chap再生ブロック作成
             CreateChapPlayModeList(CreateMode.ReCreate);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemoveLinkToPlayListFromChapPlayList(long playListID)
         {
             //チャプター再生リストの削除先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.Error);
 
             AuthAppResult retVal;
 
@@ -161,7 +161,7 @@ namespace QuareTor.Library.BD
             // With no playback blocks, there is no chapter state to unlink.
             if (chapPlayBlockNum == 0)
             {
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             //チャプターブロック数が1個且つ通常再生ブロックのプレイリストマークで挿入されている場合
             if (chapPlayBlockNum == 1 && m_chapLabelMng.IsExistChapPlayLabel((int)playListID))
@@ -203,7 +203,7 @@ namespace QuareTor.Library.BD
                 ///"ChapPlayMode"から"ReChapPlayMode"へ移行する際の処理終了
                 ///--------------------------------------------------------------
             }
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult GoBackBasicCmdList()
         {
             //チャプター再生リストの挿入先がムービーならチャプター再生リストを作成しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.ParameterError);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject || !IsChapPlayCmdList()) return new AuthAppResult(AuthAppResultCode.Error);
 
             int normalBlockStartPos;
 
@@ -239,7 +239,7 @@ namespace QuareTor.Library.BD
             //初期化ブロック削除
             RemoveChapGprInitCmds();
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace QuareTor.Library.BD
             //挿入先が取得できない場合はエラーを返す
             if (inputPos == -1)
             {
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             m_naviCmdList.InsertNaviCmd(inputPos, naviCmdType, operand1, operand2);
@@ -300,15 +300,15 @@ namespace QuareTor.Library.BD
                         AddChapPlayBlock(plId);
                         AddBranchChapCmd(plId);
                     }
-                    return new AuthAppResult(AuthAppResultCode.Ok);
+                    return new AuthAppResult(AuthAppResultCode.Success);
 
                 case NaviCmdType.SetStream:
                     break;
                 default:
-                    return new AuthAppResult(AuthAppResultCode.ParameterError);
+                    return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -372,7 +372,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddChapterGprInitCmds()
         {
             if (m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject)
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             return AddInitChapGprCmds(-1);
         }
@@ -531,7 +531,7 @@ namespace QuareTor.Library.BD
             // An empty ID list returns an error, which leaves the blocks that were just created or
             // cleared as they are.
             if(chapPLids == null || chapPLids.Count < 1)
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             //対象とするプレイリストIDが未登録の場合にChap再生処理ブロックの登録
             CreateChapPlayAllBlocks(chapPLids, mode);
@@ -539,7 +539,7 @@ namespace QuareTor.Library.BD
             //ChapBranchブロックの生成
             CreateChapBranchBlock(chapPLids, mode);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -554,7 +554,7 @@ namespace QuareTor.Library.BD
                 AddChapPlayBlock(i);
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -568,7 +568,7 @@ namespace QuareTor.Library.BD
 
             //NormalBlock再生にジャンプする命令の追加
             if (normalBlockStartPos == -1)
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             AddNormalPlayBranchCmd(normalBlockStartPos);
             // Every branch entry is a compare followed by a goto, so the insert position moves
             // forward by 2 for each entry.
@@ -583,7 +583,7 @@ namespace QuareTor.Library.BD
                 normalBlockStartPos += 2;
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -598,7 +598,7 @@ namespace QuareTor.Library.BD
             // reflects the one-command shift that insertion causes.
             AddGotoCmd(GetNormalBlockStartPos(), InsertPos + 1);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -613,7 +613,7 @@ namespace QuareTor.Library.BD
             AddCompEqualCmd(4094, plid, InsertPos);
             AddGotoCmd(m_chapLabelMng.GetBeginningPos_ChapPlayBlock(plid), InsertPos + 1);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -677,7 +677,7 @@ namespace QuareTor.Library.BD
                     dispIdx++;
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -694,11 +694,11 @@ namespace QuareTor.Library.BD
             //ChapStartBlockが無効の場合
             if (startBlockEndPos == -1)
             {
-                return new AuthAppResult(AuthAppResultCode.Ok);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             //ここからの比較処理を繰返す
             RemoveLinkToPlayList(playListID, startBlockStartPos, startBlockEndPos);
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -714,7 +714,7 @@ namespace QuareTor.Library.BD
 
             //ここからの比較処理を繰返す
             RemoveLinkToPlayList(playListID, endBlockStartPos, endblockEndPos);
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -729,7 +729,7 @@ namespace QuareTor.Library.BD
             int EndPos = m_naviCmdList.Number_of_NaviCmd - 1;
 
             RemoveLinkToPlayList(playListID, StartPos, EndPos);
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -770,7 +770,7 @@ namespace QuareTor.Library.BD
                 else
                     dispIdx++;
             }
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -812,7 +812,7 @@ namespace QuareTor.Library.BD
                     dispIdx++;
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -858,7 +858,7 @@ namespace QuareTor.Library.BD
                     dispIdx++;
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -985,7 +985,7 @@ namespace QuareTor.Library.BD
             //再生命令の後にEdblockまでジャンプする命令を挿入
             AddGotoCmd(m_chapLabelMng.GetBeginningPos_EndBlock(), m_chapLabelMng.GetBeginningPos_EndBlock());
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -1004,7 +1004,7 @@ namespace QuareTor.Library.BD
             //ラベルの挿入
             m_chapLabelMng.AddEndBlockLabel(EndPlayBlockStartPos);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1024,7 +1024,7 @@ namespace QuareTor.Library.BD
                 m_naviCmdList.RemoveNaviCmd(dispIdx);
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1037,7 +1037,7 @@ namespace QuareTor.Library.BD
             int startPos = GetFirstChapterPlayBlockPos();
             if (startPos == -1)
             {
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             int EndPlayBlockPos = m_chapLabelMng.GetBeginningPos_EndBlock() - 1;
             int dispIdx = startPos;
@@ -1050,7 +1050,7 @@ namespace QuareTor.Library.BD
                 m_naviCmdList.RemoveNaviCmd(dispIdx);
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace QuareTor.Library.BD
         private AuthAppResult AddChapStartBlock()
         {
             // Does nothing and always returns Ok.
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1091,7 +1091,7 @@ namespace QuareTor.Library.BD
             //マーク番号レジスタの初期化命令登録
             AddMoveCmd(4095, 0, NormalPlayBlockStartPos);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 
@@ -1112,7 +1112,7 @@ namespace QuareTor.Library.BD
             // at the shifted location.
             AddGotoCmd(m_chapLabelMng.GetBeginningPos_ChapPlayBlock(playListID), NormalBlockStartPos + 1);
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1233,10 +1233,10 @@ namespace QuareTor.Library.BD
             }
             catch
             {
-                return new AuthAppResult(AuthAppResultCode.ParameterError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            return new AuthAppResult(AuthAppResultCode.Ok);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
 

@@ -46,7 +46,7 @@ namespace QuareTor.Library.BD
 		{
 			// Walks the first playback, the top menu and every title, collecting CPS unit
 			// mismatches instead of stopping at the first one.
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.AARC_SUCCESS );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			MismatchCPSUnitNoInfo mismatchClip = null;
 			
 			// A null list is replaced here, and the ref lets the caller receive it.
@@ -161,7 +161,7 @@ namespace QuareTor.Library.BD
 		public AuthAppResult CheckCPSUnitofFirstPlayback( ProjectMng prjMng, FirstPlayback firstPlayback, ref MismatchCPSUnitNoInfo mismatchInfo )
 		{
 			//結果
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.AARC_SUCCESS );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			//不整合情報初期化
 			mismatchInfo = null;
 			
@@ -190,7 +190,7 @@ namespace QuareTor.Library.BD
 		public AuthAppResult CheckCPSUnitofTopMenu( ProjectMng prjMng, TopMenu topMenu, ref MismatchCPSUnitNoInfo mismatchInfo )
 		{
 			//結果
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.AARC_SUCCESS );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			//不整合情報初期化
 			mismatchInfo = null;
 			
@@ -215,7 +215,7 @@ namespace QuareTor.Library.BD
 		public AuthAppResult CheckCPSUnitofTitle( ProjectMng prjMng, Title title, ref MismatchCPSUnitNoInfo mismatchInfo )
 		{
 			//結果
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.AARC_SUCCESS );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 			//不整合情報初期化
 			mismatchInfo = null;
 			
@@ -336,7 +336,7 @@ namespace QuareTor.Library.BD
 		/// <returns>正常に終るかどうかの判定</returns>
 		private AuthAppResult CheckCPSUnitNoInClipList( SortedList clipList, int titleBDID, AACSInfoAsset aacsInfo, ref ArrayList mismatchClipList )
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.AARC_SUCCESS);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 			if( null == mismatchClipList )
 			{
 				mismatchClipList = new ArrayList();

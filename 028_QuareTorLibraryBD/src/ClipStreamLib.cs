@@ -3773,7 +3773,7 @@ namespace QuareTor.Library.BD
 					{
 						checkResult = SetInOutResult.Error;
 						retList.Add(checkResult);
-						result.Code = AuthAppResultCode.AlgorithmError;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					
@@ -3790,14 +3790,14 @@ namespace QuareTor.Library.BD
 				{
 					checkResult = SetInOutResult.Warning_SubPlayItemHasTimeGapIsLessThan3Sec;
 					retList.Add(checkResult);
-					result.Code = AuthAppResultCode.AlgorithmError;
+					result.Code = AuthAppResultCode.Error;
 				}
 			}
 			else if (prevSubPIStart > nowSubPIStart)
 			{
 				checkResult = SetInOutResult.Warning_SubPlayItemHasTimeOverlap;
 				retList.Add(checkResult);
-				result.Code = AuthAppResultCode.AlgorithmError;
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;

@@ -50,7 +50,7 @@ namespace QuareTor.Library.BD
 			if(listPlayList == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("PlayListCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -58,7 +58,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -164,7 +164,7 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -211,7 +211,7 @@ namespace QuareTor.Library.BD
 						{
 							result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindVideoStreamInfo"),
 								clipInfo.ID);
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							return result;
 						}
@@ -239,7 +239,7 @@ namespace QuareTor.Library.BD
 						if(objMUIVESInfo.ErrorString != null && objMUIVESInfo.ErrorString.Length > 0)
 						{
 							result.Message = objMUIVESInfo.ErrorString;
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							if(objMUIVESInfo != null)
 								objMUIVESInfo.Dispose();
@@ -251,7 +251,7 @@ namespace QuareTor.Library.BD
 						{
 							result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindPresentationUnitInfo"),
 								objAudioAsset.ID);
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							if(objMUIVESInfo != null)
 								objMUIVESInfo.Dispose();
@@ -325,7 +325,7 @@ namespace QuareTor.Library.BD
 							if(objMUIVESInfo.ErrorString != null && objMUIVESInfo.ErrorString.Length > 0)
 							{
 								result.Message = objMUIVESInfo.ErrorString;
-								result.Code = AuthAppResultCode.Fail;
+								result.Code = AuthAppResultCode.Error;
 								
 								if(objMUIVESInfo != null)
 									objMUIVESInfo.Dispose();
@@ -337,7 +337,7 @@ namespace QuareTor.Library.BD
 							{
 								result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindPresentationUnitInfo"),
 									objAudioAsset.ID);
-								result.Code = AuthAppResultCode.Fail;
+								result.Code = AuthAppResultCode.Error;
 
 								if(objMUIVESInfo != null)
 									objMUIVESInfo.Dispose();
@@ -372,7 +372,7 @@ namespace QuareTor.Library.BD
 				default:
 					result.Message = String.Format(MessageResourceAccessor.GetMessage("UnknownClipInfoApplicationType"),
 						clipInfo.ID);
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 
 					return result;
 			}
@@ -399,7 +399,7 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -415,7 +415,7 @@ namespace QuareTor.Library.BD
 				if(listPlayList == null)
 				{
 					result.Message = MessageResourceAccessor.GetMessage("PlayListCollectionIsUndefined");
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 
 					return result;
 				}
@@ -499,7 +499,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -507,7 +507,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -542,7 +542,7 @@ namespace QuareTor.Library.BD
 			if(playItem == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayItemIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -550,7 +550,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -562,7 +562,7 @@ namespace QuareTor.Library.BD
 			{
 				result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindClipInfo_PIID"),
 					playItem.ID);
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -625,7 +625,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -633,7 +633,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -676,7 +676,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -684,7 +684,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -835,7 +835,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -843,7 +843,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -907,7 +907,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -915,7 +915,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1110,7 +1110,7 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1134,7 +1134,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1165,7 +1165,7 @@ namespace QuareTor.Library.BD
 			if(playItem == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayItemIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1185,7 +1185,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1212,7 +1212,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1252,7 +1252,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}

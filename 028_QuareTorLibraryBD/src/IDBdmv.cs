@@ -19,7 +19,7 @@ namespace QuareTor.Library.BD
 
         public static AuthAppResult CreateFile(ProjectMng prjMng, string outputFolder)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             byte[] strBDMid = new byte[] { (byte)'B', (byte)'D', (byte)'I', (byte)'D' };
             byte[] strBDMVersion = new byte[4];

@@ -2131,14 +2131,14 @@ namespace QuareTor.Library.BD
                 {
                     // Only a stream file can hold a PTS break. Any other break file leaves
                     // LayerBreakPTS untouched.
-                    AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.ERROR );
+                    AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.Error );
                     return resulttmp;
                 }
 
                 ClipInfo clipinfo = (ClipInfo)m_projectMng.GetClipInfoByBDID( int.Parse( fileEntry.TitleName ) );
                 if ( null == clipinfo )   
                 {
-                    AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.ERROR );
+                    AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.Error );
                     return resulttmp;
                 }
 
@@ -2147,7 +2147,7 @@ namespace QuareTor.Library.BD
             }
             catch
             {
-                AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.ERROR );
+                AuthAppResult resulttmp = new AuthAppResult( AuthAppResultCode.Error );
                 return resulttmp;
             }
 
@@ -2163,12 +2163,12 @@ namespace QuareTor.Library.BD
             {
                 // An out-of-range request still stores the clamped PTS, but it reports ERROR so
                 // the caller can tell that the value moved.
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 newPtsNum = GetLayerbreakPTSMin( layoutFileEntryListAsset, layerAsset, isDropFrame );
             }
             else if ( GetLayerbreakPTSMax( layoutFileEntryListAsset, layerAsset, isDropFrame ) < newPtsNum )
             {
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 newPtsNum = GetLayerbreakPTSMax( layoutFileEntryListAsset, layerAsset, isDropFrame );
             }
             newPtsCode = TimeConverter.PTSToTimeCode( newPtsNum, frameMode, isDropFrame );
@@ -2927,7 +2927,7 @@ namespace QuareTor.Library.BD
             LayoutLayerAsset layoutLayerAsset = (LayoutLayerAsset)m_projectMng.GetLayoutLayer();
             if ( null == layoutLayerAsset )
             {
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -2939,14 +2939,14 @@ namespace QuareTor.Library.BD
             LayoutFileEntryListAsset layoutFileEntryListAsset = m_projectMng.GetLayoutFileEntryListAsset();
             if ( null == layoutFileEntryListAsset )
             {
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             LayoutFileEntry fileEntry = GetLayoutFileEntry( layoutFileEntryListAsset, (int)layoutLayerAsset.LayerBreakFileID );
             if ( null == fileEntry )
             {
-                result.Code = AuthAppResultCode.ERROR;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 

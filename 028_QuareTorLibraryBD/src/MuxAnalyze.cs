@@ -42,7 +42,7 @@ namespace QuareTor.Library.BD
 					PlayItem currentPI = playList.GetPlayItemByIdx(piIdx);
 					if(currentPI == null)
 					{
-						result.Code = AuthAppResultCode.Fail;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -147,14 +147,14 @@ namespace QuareTor.Library.BD
 				PlayItem.Angle angle = playItem.GetAngle(angleIdx);
 				if(angle == null)
 				{
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				ClipInfo angleClip = (ClipInfo)prjMng.GetClipInfo(angle.ClipInfoID);
 				if(angleClip == null)
 				{
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 

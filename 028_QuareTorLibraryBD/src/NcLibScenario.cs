@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddNaviCmd(NaviCmdType naviCmdType, NaviCmdOperand operand1, NaviCmdOperand operand2)
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             AuthAppResult result;
 
@@ -187,7 +187,7 @@ namespace QuareTor.Library.BD
                 case NaviCmdType.SetButtonPage:
                     break;
                 default:
-                    return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                    return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // In chapter play mode the command goes to the chapter mode list through ChapCmdMng.
@@ -215,7 +215,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddChapterJump(int titleID, int moID, int playListID, int plMarkIndex)
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
@@ -231,7 +231,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddSK_PlayPL(uint skbID, uint startPlayListID)
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             SKPlayPLMng sbPlayMng = new SKPlayPLMng(m_naviCmdList);
 
@@ -249,7 +249,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddBranchToTitle(NaviCmdType naviCmdType, int titleID)
         {
             if (m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             // Only JumpObject and JumpTitle are accepted. The title ID must be 1 to 100, or one of
             // the values 0 or 65535. Any other value returns Err_Unknown and inserts nothing.
@@ -263,7 +263,7 @@ namespace QuareTor.Library.BD
             }
             else
             {
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
         }
 
@@ -274,7 +274,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddChapterGprInitCmds()
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
@@ -292,13 +292,13 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddSetButtonPage(bool BtnUpdate, uint ButtonID, bool PageUpdate, uint PageID)
         {
             if (m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
             // ButtonID and PageID are unsigned, so the < 0 tests never hold. The range that
             // applies is button 0 to 0x1F and page 0 to 0xFE, and anything outside it is rejected
             // before an operand is built.
             if (ButtonID < 0 || ButtonID > 0x1F ||
                 PageID < 0 || PageID > 0xFE )
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             NaviCmdOperand Operand1 = new NaviCmdOperand();
             // The operands created on the line above are replaced at once by the ones
@@ -317,7 +317,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult MakeChapPlayCmdList()
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
@@ -327,7 +327,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemakeChapPlayCmdList()
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
@@ -343,7 +343,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         public AuthAppResult RemoveLink( ObjectType dstType, long dstID, long dstParentID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Having no list counts as success, since there is nothing to unlink. The chapter
             // variant below returns Err_Unknown in the same case.
@@ -367,7 +367,7 @@ namespace QuareTor.Library.BD
                         m_naviCmdList.RemoveNaviCmd(--i);
                     }
 
-                    result.Code = AuthAppResultCode.NoError;
+                    result.Code = AuthAppResultCode.Success;
                 }
             }
 
@@ -381,7 +381,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         public AuthAppResult RemoveLinkToPlayList( long playListID )
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if(m_naviCmdList == null)
                 return result;
@@ -404,7 +404,7 @@ namespace QuareTor.Library.BD
                         m_naviCmdList.RemoveNaviCmd(--i);
                     }
 
-                    result.Code = AuthAppResultCode.NoError;
+                    result.Code = AuthAppResultCode.Success;
                 }
             }
             return result;
@@ -418,7 +418,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult RemoveLinkToPlayListFromChapPlayList( long playListID )
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
@@ -432,7 +432,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult GoBackBasicCmdList()
         {
             if(m_naviCmdList == null)
-                return new AuthAppResult(AuthAppResultCode.Err_Unknown);
+                return new AuthAppResult(AuthAppResultCode.Error);
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 

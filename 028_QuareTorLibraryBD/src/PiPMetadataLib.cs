@@ -24,7 +24,7 @@ namespace QuareTor.Library.BD
         /// <returns>A result of restructuring</returns>
         public static AuthAppResult RestructurePiPMetadata(ProjectMng pmg, ref PlayList playList)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             if (null == pmg)
             {
@@ -465,7 +465,7 @@ namespace QuareTor.Library.BD
         /// <returns>Restructure PiPMetadata Header result</returns>
         private static AuthAppResult RestructurePiPMetadata_Header(ProjectMng pmg, PlayList playList, ref PipMetadata pipMeta)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             // The first header is read without checking for zero headers. The playlist must hold
             // at least one PiP block header.
@@ -661,7 +661,7 @@ namespace QuareTor.Library.BD
                 }
             }
 
-            res.Code = AuthAppResultCode.OK;
+            res.Code = AuthAppResultCode.Success;
             return res;
         }
 
@@ -674,7 +674,7 @@ namespace QuareTor.Library.BD
         /// <returns>Restructure PiPMetadata TimeStamp result</returns>
         private static AuthAppResult RestructurePiPMetadata_TimeStamp(ProjectMng pmg, PlayList playList, ref PipMetadata pipMeta)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             for (int pipheaderIdx = 0; pipheaderIdx < pipMeta.NumOfPiPBlockHeaderEntries; pipheaderIdx++)
             {
@@ -853,7 +853,7 @@ namespace QuareTor.Library.BD
                 
             }
 
-            res.Code = AuthAppResultCode.OK;
+            res.Code = AuthAppResultCode.Success;
             return res;
         }
 

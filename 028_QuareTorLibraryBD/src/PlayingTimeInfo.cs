@@ -42,7 +42,7 @@ namespace QuareTor.Library.BD
 			ProjectMng pmng)
 		{
 			m_result = new AuthAppResult(
-				AuthAppResultCode.AuthAppResultCodeSucess);
+				AuthAppResultCode.Success);
 
 			// Each reportable stream coding type is seeded with zero, so AddDuration can unbox
 			// without a null check.
@@ -179,7 +179,7 @@ namespace QuareTor.Library.BD
 				// An error code that is already set is kept, and only the message is replaced.
 				if (m_result.IsResultSuccess)
 				{
-					m_result.Code = AuthAppResultCode.AuthAppResultCodeError;
+					m_result.Code = AuthAppResultCode.Error;
 				}
 			}
 
@@ -414,7 +414,7 @@ namespace QuareTor.Library.BD
 			{
 				// The code is set to error before throwing so the shared result already reports
 				// failure when the catch in MakePlayingTimeTable reads it.
-				m_result.Code = AuthAppResultCode.AuthAppResultCodeError;
+				m_result.Code = AuthAppResultCode.Error;
 
 				throw new InvalidDataException(
 					MessageResourceAccessor.GetMessage("TheSpecifiedFileNameIsNotInLayoutFile"));

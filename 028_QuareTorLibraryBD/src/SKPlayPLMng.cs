@@ -70,7 +70,7 @@ namespace QuareTor.Library.BD
             // any command is inserted.
             if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
-                return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
             /// SK PlayPLÆÃÍ­¤Î¥³¥Þ¥ó¥É¿ô(2 : GPR4091¤Î½é´ü²½, 2 : GPR4091¤Ë¤änvb¤ò¤½¤Î¤Þ¤Þ¥¹¥È¥¢, 1:SK PlayPL)
@@ -116,10 +116,10 @@ namespace QuareTor.Library.BD
                     break;
 
                 default:
-                    return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                    return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
-            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.CODE_ERR_AUTHORING_APP);
+            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.Error);
 
             // insertPos¤¬-1¤Î¾ì¹ç
             if( insertPos == -1 )
@@ -212,7 +212,7 @@ namespace QuareTor.Library.BD
             
             // The result of the play command insert is not checked here; this returns success once
             // the add step has succeeded.
-            return new AuthAppResult( AuthAppResultCode.CODE_SUCCESS );
+            return new AuthAppResult( AuthAppResultCode.Success );
         }
 
 
@@ -229,7 +229,7 @@ namespace QuareTor.Library.BD
         {
             if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
-                return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
             /// SK PlayPLÆÃÍ­¤Î¥³¥Þ¥ó¥É¿ô(2 : GPR4091¤Î½é´ü²½, 2 : GPR4091¤Ë¤änvb¤ò¤½¤Î¤Þ¤Þ¥¹¥È¥¢, 1:SK PlayPL)
@@ -274,10 +274,10 @@ namespace QuareTor.Library.BD
                     break;
 
                 default:
-                    return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                    return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
-            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.CODE_ERR_AUTHORING_APP);
+            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.Error);
 
             // insertPos¤¬-1¤Î¾ì¹ç
             if( insertPos == -1 )
@@ -393,7 +393,7 @@ namespace QuareTor.Library.BD
         {
             if( m_naviCmdList.MovieOrButton != MovieOrButton.MovieObject )
             {
-                return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
             /// SK PlayPLÆÃÍ­¤Î¥³¥Þ¥ó¥É¿ô(2 : GPR4091¤Î½é´ü²½, 2 : GPR4091¤Ë¤änvb¤ò¤½¤Î¤Þ¤Þ¥¹¥È¥¢, 1:SK PlayPL)
@@ -437,10 +437,10 @@ namespace QuareTor.Library.BD
                     break;
 
                 default:
-                    return new AuthAppResult( AuthAppResultCode.CODE_ERR_AUTHORING_APP ); 
+                    return new AuthAppResult( AuthAppResultCode.Error ); 
             }
 
-            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.CODE_ERR_AUTHORING_APP);
+            AuthAppResult ar = new AuthAppResult(AuthAppResultCode.Error);
 
             // insertPos¤¬-1¤Î¾ì¹ç
             if( insertPos == -1 )
@@ -598,7 +598,7 @@ namespace QuareTor.Library.BD
             // shift 0 anyway and lower m_cmdNum there instead.
             if( val == 0 )
             {
-                return new AuthAppResult( AuthAppResultCode.CODE_SUCCESS );
+                return new AuthAppResult( AuthAppResultCode.Success );
             }
 
             NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );

@@ -33,7 +33,7 @@ namespace QuareTor.Library.BD
         public static QuareTor.Common.Error.AuthAppResult CreateFile(ProjectMng projectMgr, string outputFolder)
         {
             AuthAppResult result =
-            	new AuthAppResult(AuthAppResultCode.Undefined);
+            	new AuthAppResult(AuthAppResultCode.Error);
 
             byte zero = 0;
             int intZero = 0;
@@ -235,7 +235,7 @@ namespace QuareTor.Library.BD
                             asset.ReadWaveData(ref data);
                             if (data == null)
                             {
-                                result.Code = AuthAppResultCode.AuthAppResultFliltererror;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
 
@@ -259,7 +259,7 @@ namespace QuareTor.Library.BD
 
                 if (dataOffset % 2 != 0) bw.Write(zero);
 
-                result.Code = AuthAppResultCode.AuthAppResultOK;
+                result.Code = AuthAppResultCode.Success;
             }
             catch (FileNotFoundException e)
             {
@@ -321,7 +321,7 @@ namespace QuareTor.Library.BD
         public static QuareTor.Common.Error.AuthAppResult GetFileSize(ProjectMng projectMgr, out long fileSize)
         {
             AuthAppResult result =
-            	new AuthAppResult(AuthAppResultCode.Undefined);
+            	new AuthAppResult(AuthAppResultCode.Error);
 
             long totalSoundDataSize = 0;
             fileSize = 0;
@@ -400,7 +400,7 @@ namespace QuareTor.Library.BD
             }
             else
             {
-                result.Code = AuthAppResultCode.AuthAppResultOK;
+                result.Code = AuthAppResultCode.Success;
             }
             #endregion
 

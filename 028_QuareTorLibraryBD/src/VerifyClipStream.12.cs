@@ -247,12 +247,12 @@ namespace QuareTor.Library.BD {
 					if( null == data1 ) {
 						// A missing entry stops the check with UnknownError, which is never added
 						// to the error list, in either mode.
-						result.Code		= AuthAppResultCode.UnknownError;
+						result.Code		= AuthAppResultCode.Error;
 						return result;
 					}
 					PipMetadata.PipBlockHeader.PipBlockData data2 = pipHeader.GetPiPCompositionByIdx(n+1);
 					if( null == data2 ) {
-						result.Code		= AuthAppResultCode.UnknownError;
+						result.Code		= AuthAppResultCode.Error;
 						return result;
 					}
 					// Timestamps are compared as the difference of consecutive entries, so entries
@@ -287,7 +287,7 @@ namespace QuareTor.Library.BD {
 						// check stops with an internal error in every mode.
 						if( null == mpeg2 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
+							result.Code		= AuthAppResultCode.Error;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BD {
 						VideoMPEG4AVC	mpeg4avc = secVideo as VideoMPEG4AVC;
 						if( null == mpeg4avc ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
+							result.Code		= AuthAppResultCode.Error;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -435,7 +435,7 @@ namespace QuareTor.Library.BD {
 						VideoVC1	vc1 = secVideo as VideoVC1;
 						if( null == vc1 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
+							result.Code		= AuthAppResultCode.Error;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")

@@ -33,7 +33,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult CheckPiPCombination(VideoAsset priVideo, VideoAsset secVideo, long piID, long spiID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ulong MinBitRate = 0;
 			ulong MaxBitRate = 0;
 
@@ -307,7 +307,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult CheckSecondaryVideoPosition(VideoAsset priVideo, VideoAsset secVideo, PipMetadata.PipBlockHeader.PipBlockData pipBlock)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			Size targetSize = PiPMetadataLib.GetScaleSize(priVideo, secVideo, pipBlock.PiPScaleType);
 			Size primaryVideoSize = PiPMetadataLib.GetScaleSizePrimaryVideo(priVideo);
 			if ((primaryVideoSize.Width - (pipBlock.PiPHorizontalPosition + targetSize.Width) < 0) || (pipBlock.PiPHorizontalPosition < 0)
@@ -395,7 +395,7 @@ namespace QuareTor.Library.BD
 
 			// Succeeded is returned even when errors were recorded in list mode; callers read the
 			// recorded errors.
-			result.Code = AuthAppResultCode.Succeeded;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		/// <summary>
@@ -430,7 +430,7 @@ namespace QuareTor.Library.BD
 					}
 				}
 			}
-			result.Code = AuthAppResultCode.Succeeded;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		/// <summary>
@@ -452,7 +452,7 @@ namespace QuareTor.Library.BD
 			else
 			{
 				//同期対象ではない
-				result.Code = AuthAppResultCode.Succeeded;
+				result.Code = AuthAppResultCode.Success;
 				return result;
 			}
 
@@ -636,7 +636,7 @@ namespace QuareTor.Library.BD
 				SetErrorCode(ObjectType.SubPath, subPath.ID, code);
 			}
 
-			result.Code = AuthAppResultCode.Succeeded;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		/// <summary>

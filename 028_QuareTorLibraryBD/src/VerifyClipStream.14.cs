@@ -32,14 +32,14 @@ namespace QuareTor.Library.BD
         {
             // The result stays ERR_DUMMY on every early return, so a missing play item or stream
             // entry is reported as a failure rather than success.
-            AuthAppResult authAppResult = new AuthAppResult(AME.ERR_DUMMY);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Error);
 
             for (int i = 0; i < playList.Number_of_PlayItems; i++)
             {
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -79,7 +79,7 @@ namespace QuareTor.Library.BD
                     }
                 }
             }
-            authAppResult.Code = AME.SUCCESS;
+            authAppResult.Code = AME.Success;
             return authAppResult;
         }
         #endregion Play List内の全PlayItem組み合わせ(AudioMixingなし)
@@ -92,14 +92,14 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult VerifyPriAudioRefEntriesNumInSecAudio(PlayList playList)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.ERR_DUMMY);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Error);
 
             for (int i = 0; i < playList.Number_of_PlayItems; i++)
             {
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -133,7 +133,7 @@ namespace QuareTor.Library.BD
                     }
                 }
             }
-            authAppResult.Code = AME.SUCCESS;
+            authAppResult.Code = AME.Success;
             return authAppResult;
         }
         #endregion STN_Table制約
@@ -177,7 +177,7 @@ namespace QuareTor.Library.BD
         {
             // In continue mode the returned code is the last error set in this method, while each
             // faulty clip is also recorded by ID.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             ArrayList mainList = new ArrayList();
             ArrayList subList = new ArrayList();
             for (int idx = 0; idx < playList.Number_of_PlayItems; idx++)
@@ -410,7 +410,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult VerifyAudioMixingInPlayList(PlayList playList)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
 
             // Mixing is required if any play item has a secondary audio entry, or if any of its IG
             // streams has a button with a sound.
@@ -544,7 +544,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult CheckISRCAttribute(Object asset)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
 
             // A null asset, or an asset type not listed below, passes without any ISRC check.
             IAssetObject ao = (IAssetObject)asset;
@@ -617,7 +617,7 @@ namespace QuareTor.Library.BD
         {
             // The result starts as success so that a run where no playlist needs checking returns
             // success without touching the output list.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             
             ArrayList igEncodeInfArrayList = new ArrayList();
             ArrayList pgEncodeInfArrayList = new ArrayList();
@@ -647,7 +647,7 @@ namespace QuareTor.Library.BD
                     {
                         // Resets the code for a skipped playlist, so the check below never sees a
                         // failure left over from an earlier iteration.
-                        authAppResult.Code = AME.SUCCESS;
+                        authAppResult.Code = AME.Success;
                     }
                     // Stops at the first playlist that fails. Entries gathered from earlier
                     // playlists are dropped, because the output list is only filled after this
@@ -668,7 +668,7 @@ namespace QuareTor.Library.BD
             }
             else
             {
-                authAppResult.Code = AME.SUCCESS;
+                authAppResult.Code = AME.Success;
             }
 
             if (!authAppResult.IsResultSuccess)
@@ -707,7 +707,7 @@ namespace QuareTor.Library.BD
         {
             // Walks the main path in order. A seamless play item is linked to the streams of the
             // play item just before it.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             //指定PLのccssはCADならば全て同じCCSをさしている
             ArrayList prevIgStreamList = new ArrayList();
             ArrayList prevPgStreamList = new ArrayList();
@@ -721,7 +721,7 @@ namespace QuareTor.Library.BD
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -812,7 +812,7 @@ namespace QuareTor.Library.BD
         {
             // Same gathering as for the main path, but over every sub play item of every sub path.
             // There is no first-item seamless check here.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             //指定PLのccssはCADならば全て同じCCSをさしている
             ArrayList prevIgStreamList = new ArrayList();
             ArrayList prevPgStreamList = new ArrayList();
@@ -826,7 +826,7 @@ namespace QuareTor.Library.BD
                 SubPath subpath = playList.GetSubPathByIdx(i);
                 if (null == subpath)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -917,7 +917,7 @@ namespace QuareTor.Library.BD
             // (connectStreamElem). SetPrevAsset uses this pair to find the counterpart in
             // prevStreamList. For example, the third stream of the second group is passed as (1,
             // 2).
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             bool bCreateObjectInfo = false;
             int connectStreamAry = 0;
 

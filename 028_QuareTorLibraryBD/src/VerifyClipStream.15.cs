@@ -109,7 +109,7 @@ namespace QuareTor.Library.BD
 			// currentObjectのタイプチェック
 			if( ! (currentObject is AbstractAsset) )
 			{
-				ret.Code = AuthAppResultCode.OtherError;
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -678,7 +678,7 @@ namespace QuareTor.Library.BD
 					// Idx = 3はIG
 					if( ! ( streamInf.StreamAsset is IGAsset ) )
 					{
-						ret.Code = AuthAppResultCode.OtherError;
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -722,7 +722,7 @@ namespace QuareTor.Library.BD
 					// Idx = 2はPG
 					if( ! ( streamInf.StreamAsset is PGAsset ) )
 					{
-						ret.Code = AuthAppResultCode.OtherError;
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -799,7 +799,7 @@ namespace QuareTor.Library.BD
 			}
 			catch
 			{
-				reuslt.Code = AuthAppResultCode.OtherError;
+				reuslt.Code = AuthAppResultCode.Error;
 			}
 		}
 	}

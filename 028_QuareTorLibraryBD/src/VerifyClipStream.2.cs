@@ -27,7 +27,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifySetSubPlayItemInOutTime(PlayList playList, SubPlayItem subPlayItem)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// check subPlayItem's In/Out time and SyncStartPTS
 			ArrayList resultList =
@@ -234,7 +234,7 @@ namespace QuareTor.Library.BD
 				}
 			}
 
-			result.Code = AuthAppResultCode.TS_OK;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -249,7 +249,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyClipInPlayItem(PlayItem playItem, ref UInt32 browsableCnt, ref UInt32 otherTypeCnt)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// check Clip in playItem
 			if (!playItem.HasClip)
@@ -263,7 +263,7 @@ namespace QuareTor.Library.BD
 				{
 					// In Collect mode a play item without a clip is passed over and nothing is
 					// recorded for it.
-					return new AuthAppResult(AuthAppResultCode.TS_OK);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				}
 			}
 
@@ -311,7 +311,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyLPCMStreamInClip(ClipInfo clipInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (clipInfo.PrimaryAudioStreamNum == 0)
 			{
@@ -366,7 +366,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifySubPath(PlayList playList, SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool verifyResult;
 			switch (subPath.SubPathType)
 			{
@@ -416,7 +416,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyClipInSubPath(SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			PlayList playList = (PlayList)m_prjMng.GetPlayList(subPath.ParentObjectID);
 
 			for (int j = 0; j < subPath.Number_of_SubPlayItems; j++)
@@ -431,7 +431,7 @@ namespace QuareTor.Library.BD
 				result = CheckESAssetAttribute(clip, playItemClip);
 				// A stream attribute mismatch returns immediately in both modes and is not
 				// recorded as a per-object error.
-				if (result.Code != AuthAppResultCode.TS_OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
 					return result;
 				}
@@ -480,7 +480,7 @@ namespace QuareTor.Library.BD
 						ClipInfo multiClip = GetClipInfo(subPlayItem.GetMultiClipEntriesByIdx(multiClipIdx).ClipInfoID);
 						// check ES Attribute in SubPlayItemClip and playItem Clip
 						result = CheckESAssetAttribute(multiClip, playItemClip);
-						if (result.Code != AuthAppResultCode.TS_OK)
+						if (result.Code != AuthAppResultCode.Success)
 						{
 							return result;
 						}
@@ -523,7 +523,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyLPCMStreamInSubPath(PlayList playList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for (int i = 0; i < playList.Number_of_SubPaths; i++)
 			{

@@ -23,7 +23,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathIGMenu(PlayList playList, bool playItemIgFlag)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             var unSyncPI = false;
             // Starts at 1, so the sub-path at index 0 is never examined here.
             // VerifyAllSubPathTextST, VerifyAllSubPathOutOfMux_ASync_PiP and
@@ -154,7 +154,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathTextST(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
@@ -183,7 +183,7 @@ namespace QuareTor.Library.BD
 
         private AuthAppResult VerifyAllSubPathOutOfMux_Sync_PiP_MoreES(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             // Unlike its siblings, this loop starts at 0, so the first sub-path is also tested for
             // being Asynchronous.
             for (var subPathIndex = 0; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
@@ -218,7 +218,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathOutOfMux_ASync_PiP(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
@@ -279,7 +279,7 @@ namespace QuareTor.Library.BD
 
         private AuthAppResult VerifyAllSubPathInMux_Sync_PiP(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
@@ -313,7 +313,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         public AuthAppResult VerifyAllClip()
         {
-            var ret = new AuthAppResult(AuthAppResultCode.NoError);
+            var ret = new AuthAppResult(AuthAppResultCode.Success);
             var clipLst = m_prjMng.GetAllClipInfo();
             if (clipLst == null || clipLst.Count <= 0)
             {
@@ -329,7 +329,7 @@ namespace QuareTor.Library.BD
 
         public AuthAppResult VerifyClip(ClipInfo clipInfo)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             // Clips that IsNeedVerifyCheck rejects return NoError without any check.
             if (!IsNeedVerifyCheck(clipInfo.IsUsedContent))
             {
@@ -376,7 +376,7 @@ namespace QuareTor.Library.BD
             }
             // In record mode the outcome is always NoError. Faults are reported only through
             // SetErrorCode.
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -387,10 +387,10 @@ namespace QuareTor.Library.BD
         private AuthAppResult CheckPlayItemConnectCondition(PlayList playList, int playItemIdx,
             ConnectionCondition connectCondition, ProjectMng pmg)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             if (connectCondition == ConnectionCondition.NotSeamless)
             {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
             var playItem = playList.GetPlayItemByIdx(playItemIdx);
@@ -404,13 +404,13 @@ namespace QuareTor.Library.BD
                 SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
                 // In record mode the missing play item is recorded, and NoError is returned so
                 // that the caller keeps verifying other items.
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             if (playItemIdx == 0)
             {
                 if (playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
-                    return new AuthAppResult(AuthAppResultCode.NoError);
+                    return new AuthAppResult(AuthAppResultCode.Success);
                 }
                 result.Code = AuthAppResultCode.BDERR_CONNECTION_CONDITION_FIRST_PLAYITEM_ERR;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -418,7 +418,7 @@ namespace QuareTor.Library.BD
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var previousPlayItem = playList.GetPlayItemByIdx(playItemIdx - 1);
             if (previousPlayItem == null)
@@ -433,7 +433,7 @@ namespace QuareTor.Library.BD
             // Whatever code CheckConnectCondition returns is collapsed into
             // BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION. Its detailed codes are recorded
             // inside that method.
-            if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.NoError)
+            if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.Success)
             {
                 result.Code = AuthAppResultCode.BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -442,7 +442,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         
@@ -453,7 +453,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult PlayItemIsSeamlessAngleChange(PlayItem playItem, ClipInfo mainClip, ClipInfo angleClip)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             var allReturnCode = new ArrayList();
             IsSameVideoStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
             IsSameAudioStreamForSeamlessAngleChange(playItem, mainClip, angleClip, allReturnCode);
@@ -462,7 +462,7 @@ namespace QuareTor.Library.BD
             IsSameSecAudioStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
             IsSameSecVideoStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
 
-            var emConvReturnCode = AuthAppResultCode.GeneralError;
+            var emConvReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in allReturnCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref emConvReturnCode);
@@ -473,14 +473,14 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, emConvReturnCode);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         private AuthAppResult PlayItemIsNonSeamlessAngleChange(PlayList playList, PlayItem playItem, ClipInfo mainClip,
             ClipInfo angleClip)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             var tblErrCode = new ArrayList();
             // The sub-path restrictions apply only when the angle clip sits at clip index 1 of the
             // play item. Other angle indexes go straight to the stream comparisons.
@@ -549,7 +549,7 @@ namespace QuareTor.Library.BD
             IsSameIGForNonSeamlessAngleChange(mainClip, angleClip, tblErrCode);
             IsSameSecondaryAudioStreamForNonSeamlessAngleChange(mainClip, angleClip, tblErrCode);
 
-            var convEsReturnCode = AuthAppResultCode.GeneralError;
+            var convEsReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref convEsReturnCode);
@@ -571,7 +571,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -584,7 +584,7 @@ namespace QuareTor.Library.BD
         private AuthAppResult CheckConnectCondition(PlayList playList, PlayItem playItem, PlayItem previousPlayItem,
             int playItemIdx, ProjectMng pmg)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             if (playItem.Connection_condition != ConnectionCondition.NotSeamless)
             {
                 // A seamless connection is refused after a previous item that holds a still,
@@ -608,7 +608,7 @@ namespace QuareTor.Library.BD
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var curClip = GetClipInfo(playItem.ClipInfoID);
             var previousClip = GetClipInfo(previousPlayItem.ClipInfoID);
@@ -621,15 +621,15 @@ namespace QuareTor.Library.BD
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var tblErrCode = new ArrayList();
             result = IsSameSTN_table(playItem, previousPlayItem);
-            if (result.Code != AuthAppResultCode.NoError)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 // GeneralError from the STN comparison ends the check even in record mode. Other
                 // codes fall through, and result is overwritten by later steps.
-                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt || AuthAppResultCode.GeneralError == result.Code)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt || AuthAppResultCode.Error == result.Code)
                 {
                     return result;
                 }
@@ -642,7 +642,7 @@ namespace QuareTor.Library.BD
             {
                 // Missing used-stream lists return GeneralError under either option, without
                 // recording anything against the item.
-                return new AuthAppResult(AuthAppResultCode.GeneralError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             // Video, audio, PG and IG are compared in turn. Each pair of lists is taken from the
             // same ContentType slot of the current item and the previous item.
@@ -658,7 +658,7 @@ namespace QuareTor.Library.BD
             streamLst = (ArrayList)useStreamLst[(int)ContentType.IG_Stream];
             previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.IG_Stream];
             IsSameIGStream(curClip, previousClip, streamLst, previousStreamLst, tblErrCode);
-            var convEsReturnCode = AuthAppResultCode.GeneralError;
+            var convEsReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.PlayItemConnection, code, ref convEsReturnCode);
@@ -720,7 +720,7 @@ namespace QuareTor.Library.BD
             }
             // Reached only in record mode or when nothing failed. Any earlier codes are available
             // only through SetErrorCode.
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
     }

@@ -34,7 +34,7 @@ namespace QuareTor.Library.BD
         {
             // Starts as Invalid so that any early return, including the In_Mux and default cases,
             // reports a failure unless the full comparison is reached.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Invalid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // Both sub-play items need a clip before their clip info can be compared. A missing
             // clip is always reported as BDSpecVerify_2691.
@@ -110,7 +110,7 @@ namespace QuareTor.Library.BD
                     // violation. It returns Invalid without recording an error code.
                     if (firstSubPlayItem == null || secondSubPlayItem == null)
                     {
-                        ret.Code = AuthAppResultCode.Invalid;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // ENTIRE.NONE is passed to both lookups so that the two lists are built the
@@ -126,7 +126,7 @@ namespace QuareTor.Library.BD
                     // below depend on both lists being present.
                     if (firstSubPlayItemENSTList == null || secondSubPlayItemENSTList == null)
                     {
-                        ret.Code = AuthAppResultCode.Invalid;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
 
@@ -171,7 +171,7 @@ namespace QuareTor.Library.BD
             }
             // Reached only for the two sub-path types handled above. The comparison helpers record
             // their own findings, and their results are not folded into ret.
-            ret.Code = AuthAppResultCode.Valid;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
 
@@ -186,7 +186,7 @@ namespace QuareTor.Library.BD
             // Checks whether two consecutive play items declare identical STN tables: the same
             // stream counts per type, then per index the same entries, attributes and combination
             // info.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // Walks every stream type from PrimaryVideoStream through SecondaryVideoStream by
             // integer value. Any value in that range without a case below falls to the default and
             // returns Invalid.
@@ -228,20 +228,20 @@ namespace QuareTor.Library.BD
                                     PlayItemStreamInf streamInf = playItem.GetStreamFromSTN_table((StreamType)streamType, streamIndex);
                                     if (streamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     PlayItemStreamInf previousStreamInf = previousPlayItem.GetStreamFromSTN_table((StreamType)streamType, streamIndex);
                                     if (previousStreamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     ret = IsSameStreamInfInSTN_table(playItem, streamInf, previousStreamInf);
                                     // Stops on any error in Interrupt mode, and on Invalid in
                                     // every mode. In the other modes spec errors were already
                                     // recorded by the callee, so the loop goes on.
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
@@ -254,22 +254,22 @@ namespace QuareTor.Library.BD
                                     PlayItemStreamInf_SecAudio streamInf = playItem.GetSecondaryAudioStreamFromSTN_table(streamIndex);
                                     if (streamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     PlayItemStreamInf_SecAudio previousStreamInf = previousPlayItem.GetSecondaryAudioStreamFromSTN_table(streamIndex);
                                     if (previousStreamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     ret = IsSameStreamInfInSTN_table(playItem, streamInf, previousStreamInf);
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
                                     ret = IsSameCombInfoSecAudioToPriAudio(playItem,                                             streamInf.CombInfoPriAudio,                                             previousStreamInf.CombInfoPriAudio);
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
@@ -282,34 +282,34 @@ namespace QuareTor.Library.BD
                                     PlayItemStreamInf_SecVideo streamInf = playItem.GetSecondaryVideoStreamFromSTN_table(streamIndex);
                                     if (streamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     PlayItemStreamInf_SecVideo previousStreamInf = previousPlayItem.GetSecondaryVideoStreamFromSTN_table(streamIndex);
                                     if (previousStreamInf == null)
                                     {
-                                        ret.Code = AuthAppResultCode.Invalid;
+                                        ret.Code = AuthAppResultCode.Error;
                                         return ret;
                                     }
                                     ret = IsSameStreamInfInSTN_table(playItem, streamInf, previousStreamInf);
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
                                     ret = IsSameCombInfoSecVideoToSecAudio(playItem,                                              streamInf.CombInfoCombInfoPiPAudio,                                              previousStreamInf.CombInfoCombInfoPiPAudio);
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
                                     ret = IsSameCombInfoSecVideoToPGTextST(playItem,                                                streamInf.CombInfoPiPTextST,                                                previousStreamInf.CombInfoPiPTextST);
-                                    if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+                                    if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
                                     {
                                         return ret;
                                     }
                                     break;
                                 }
                             default:
-                                ret.Code = AuthAppResultCode.Invalid;
+                                ret.Code = AuthAppResultCode.Error;
                                 return ret;
                         }   // switch
                     }  // for
@@ -318,9 +318,9 @@ namespace QuareTor.Library.BD
             } // for
             // Errors found in non-Interrupt mode were already recorded on the play item. The
             // result is reset to Valid so the caller keeps checking other items.
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -336,10 +336,10 @@ namespace QuareTor.Library.BD
         {
             // Compares one stream entry first, then the stream attributes. The attribute check is
             // skipped only when the entry check must stop the run.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             ret = IsSameStreamEntryInSTN_table(playItem, streamInf, preStreamInf);
-            if (AuthAppResultCode.Valid != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Invalid == ret.Code))
+            if (AuthAppResultCode.Success != ret.Code && (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option || AuthAppResultCode.Error == ret.Code))
             {
                 return ret;
             }
@@ -358,7 +358,7 @@ namespace QuareTor.Library.BD
         {
             // Compares the stream entry of one STN table slot in two consecutive play items. Which
             // reference fields are compared depends on the entry type.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             // When the entry types differ, the type-specific fields are not comparable. The method
             // records BDSpecVerify_4309 and returns early.
@@ -376,7 +376,7 @@ namespace QuareTor.Library.BD
                 }
                 // Returns Valid after recording, so the caller goes on to the attribute comparison
                 // and later entries.
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
 
@@ -472,15 +472,15 @@ namespace QuareTor.Library.BD
             else
             {
                 // An entry type other than 1, 2 or 3 cannot be compared and returns Invalid.
-                ret.Code = AuthAppResultCode.Invalid;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
 
             // Any recorded mismatch is turned back into Valid so that only Interrupt mode or
             // Invalid stops the caller.
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -496,21 +496,21 @@ namespace QuareTor.Library.BD
         private AuthAppResult IsSameStreamAttributesInSTN_table(PlayItem playItem,                                             PlayItemStreamInf streamInf,                                             PlayItemStreamInf preStreamInf)
         {
             // Compares the coded attributes of the clip streams that two STN entries point at.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             // Each entry is resolved through its own parent clip. The two entries may belong to
             // different clips.
             ClipInfo clipInfo = GetClipInfo(streamInf.StreamParentClipID);
             if (clipInfo == null)
             {
-                ret.Code = AuthAppResultCode.Invalid;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
 
             ClipInfo preClipInfo = GetClipInfo(preStreamInf.StreamParentClipID);
             if (preClipInfo == null)
             {
-                ret.Code = AuthAppResultCode.Invalid;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
 
@@ -519,13 +519,13 @@ namespace QuareTor.Library.BD
             ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(streamInf.StreamEntryType_PID);
             if (clipStreamInfo == null)
             {
-                ret.Code = AuthAppResultCode.Invalid;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
             ClipStreamInfo preClipStreamInfo = preClipInfo.GetClipStreamInfo(preStreamInf.StreamEntryType_PID);
             if (preClipStreamInfo == null)
             {
-                ret.Code = AuthAppResultCode.Invalid;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
 
@@ -566,7 +566,7 @@ namespace QuareTor.Library.BD
         {
             // Video entries must match in coding type, video format and frame rate code. Each
             // mismatch is recorded separately.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             if (videoStream.CodingType != preVideoStream.CodingType)
             {
@@ -609,9 +609,9 @@ namespace QuareTor.Library.BD
             }
             // Mismatches found in non-Interrupt mode are already recorded, so the result returns
             // to Valid.
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -628,7 +628,7 @@ namespace QuareTor.Library.BD
             // Audio entries must match in coding type, channel count, sampling frequency and
             // language code. All four are checked even after an earlier mismatch in non-Interrupt
             // mode.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             if (audioStream.CodingType != preAudioStream.CodingType)
             {
@@ -682,9 +682,9 @@ namespace QuareTor.Library.BD
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code, strTemp);
                 }
             }
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -698,7 +698,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult IsSamePGStreamAttributesInSTN_table(PlayItem playItem,                                                          PGAsset pgStream,                                                          PGAsset prePgStream)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // PG streams are compared by language code only. The reset to Valid sits inside the
             // branch because there is a single check.
             if (pgStream.LanguageCode != prePgStream.LanguageCode)
@@ -713,7 +713,7 @@ namespace QuareTor.Library.BD
                     string strTemp = GetObjectTypeString(pgStream.ObjectType);
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code, strTemp);
                 }
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -727,7 +727,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult IsSameIGStreamAttributesInSTN_table(PlayItem playItem,                                                          IGAsset igStream,                                                          IGAsset preIgStream)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // IG streams, like PG streams, are compared by language code only.
             if (igStream.LanguageCode != preIgStream.LanguageCode)
             {
@@ -741,7 +741,7 @@ namespace QuareTor.Library.BD
                     string strTemp = GetObjectTypeString(igStream.ObjectType);
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code, strTemp);
                 }
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -756,7 +756,7 @@ namespace QuareTor.Library.BD
         private AuthAppResult IsSameTextSTStreamAttributesInSTN_table(PlayItem playItem,                                                          TextSTAsset textSTStream,                                                          TextSTAsset preTextSTStream)
         {
             // TextST streams must match in character code and language code.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             if (textSTStream.CharactorCode != preTextSTStream.CharactorCode)
             {
                 ret.Code = AuthAppResultCode.BDSpecVerify_4319; //-3311;
@@ -782,9 +782,9 @@ namespace QuareTor.Library.BD
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code, strTemp);
                 }
             }
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -800,7 +800,7 @@ namespace QuareTor.Library.BD
         {
             // Primary audio references in the combination info must match in count, then entry by
             // entry in the same order.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // When the counts differ, the entry loop is skipped, because the indexes would not
             // line up. The error is recorded and Valid is returned.
             if (combInfo.Number_of_primary_audio_ref_entries != preCombInfo.Number_of_primary_audio_ref_entries)
@@ -814,7 +814,7 @@ namespace QuareTor.Library.BD
                 {
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code);
                 }
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
 
@@ -837,9 +837,9 @@ namespace QuareTor.Library.BD
                     }
                 }
             }
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -855,7 +855,7 @@ namespace QuareTor.Library.BD
         {
             // Secondary audio references for PiP must match in count, then entry by entry in the
             // same order.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Valid);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // A count mismatch returns right after recording, so the per-entry comparison never
             // reads past the shorter table.
             if (combInfo.Number_of_secondary_audio_ref_entries != preCombInfo.Number_of_secondary_audio_ref_entries)
@@ -869,7 +869,7 @@ namespace QuareTor.Library.BD
                 {
                     SetErrorCode(playItem.ObjectType, playItem.ID, ret.Code);
                 }
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
 
@@ -893,9 +893,9 @@ namespace QuareTor.Library.BD
                 }
             }
             // Recorded mismatches do not stop the caller outside Interrupt mode.
-            if (AuthAppResultCode.Valid != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                ret.Code = AuthAppResultCode.Valid;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }

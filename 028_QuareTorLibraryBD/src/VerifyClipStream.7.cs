@@ -83,7 +83,7 @@ namespace QuareTor.Library.BD
         /// <returns>もしビデオストリームの同一チェックを行わなければ-1で返す。</returns>
         private AuthAppResult IsSameVideoStream(VideoAsset videoAsset, VideoAsset previousVideoAsset, ArrayList array_err)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             // Video type is checked before coding type. Only the first difference found is added
             // to array_err, and the codec-specific comparison is skipped.
             if (videoAsset.VideoType != previousVideoAsset.VideoType)
@@ -128,7 +128,7 @@ namespace QuareTor.Library.BD
         /// <param name="array_err">エラー情報</param>
         private AuthAppResult IsSameVideoStreamEX(ClipInfo current, ClipInfo previous, ArrayList curIdxList, ArrayList preIdxList, bool isSecVideo, ArrayList array_err)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             // クリップ情報を取得
             ArrayList curClipStreamInfoAry = new ArrayList();
@@ -423,7 +423,7 @@ namespace QuareTor.Library.BD
         /// <param name="array_err">エラー情報</param>
         private AuthAppResult IsSameAudioStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList, ArrayList preIdxList, bool isSecAudio, ArrayList array_err)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             //curIdxListとpreIdxListがすべて空の場合
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {

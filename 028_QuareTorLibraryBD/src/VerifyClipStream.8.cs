@@ -19,7 +19,7 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSamePrimaryAudioStreamForNonSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList mainPASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 			ArrayList anglePASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
@@ -79,7 +79,7 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSamePGForNonSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList mainPGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
 			ArrayList anglePGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PG);
@@ -102,7 +102,7 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameIGForNonSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList mainIGs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 			ArrayList angleIGs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
@@ -125,7 +125,7 @@ namespace QuareTor.Library.BD {
 		/// not compared.
 		/// </summary>
 		private AuthAppResult IsSameSecondaryAudioStreamForNonSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList mainSASs = mainClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
 			ArrayList angleSASs = angleClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
@@ -175,7 +175,7 @@ namespace QuareTor.Library.BD {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
 
 			if (curIdxList.Count == 0 && preIdxList.Count == 0) {
-				return new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 
 			// A count mismatch is recorded but does not stop the check, so the index comparison
@@ -197,11 +197,11 @@ namespace QuareTor.Library.BD {
 				if (curIndex != -1 && preIdxList.IndexOf(i) != curIndex ) {
 					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
 					array_err.Add(err);
-					return new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				}
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -211,7 +211,7 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSamePGStreamForSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (mainClip.PGStreamNum == 0 && angleClip.PGStreamNum == 0) {
 				return result;
@@ -250,7 +250,7 @@ namespace QuareTor.Library.BD {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
 
 			if (curIdxList.Count == 0 && preIdxList.Count == 0) {
-				return new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 
 			// Recorded without returning, so the position loop still runs.
@@ -267,11 +267,11 @@ namespace QuareTor.Library.BD {
 				if (curIndex != -1 && preIdxList.IndexOf(i) != curIndex ) {
 					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
 					array_err.Add(err);
-					return new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				}
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -280,7 +280,7 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameIGStreamForSeamlessAngleChange(ClipInfo mainClip, ClipInfo angleClip, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (mainClip.IGStreamNum == 0 && angleClip.IGStreamNum == 0) {
 				return result;
@@ -360,7 +360,7 @@ namespace QuareTor.Library.BD {
 				}
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -424,7 +424,7 @@ namespace QuareTor.Library.BD {
 
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -467,7 +467,7 @@ namespace QuareTor.Library.BD {
 				array_err.Add(err);
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -526,7 +526,7 @@ namespace QuareTor.Library.BD {
 				}
 			}
 
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion VC1 코덱의 사항
@@ -554,7 +554,7 @@ namespace QuareTor.Library.BD {
 				array_err.Add(err);
 			}
 			
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion LPCM 코덱의 사항
@@ -578,7 +578,7 @@ namespace QuareTor.Library.BD {
 				array_err.Add(err);
 			}
 			
-			result.Code = AuthAppResultCode.SUCCEED_TO_VERIFY_CLIPSTREAM;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion AC3 코덱의 사항

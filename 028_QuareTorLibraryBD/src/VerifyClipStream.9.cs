@@ -15,7 +15,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfDdp(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
 			AuthAppResultCode err_code;
 
@@ -52,7 +52,7 @@ namespace QuareTor.Library.BD
 
 			// Mismatches found above do not change this result. They are reported only through
 			// array_err.
-			aRtn.Code = AuthAppResultCode.OK;
+			aRtn.Code = AuthAppResultCode.Success;
 
 			return aRtn;
 		}
@@ -62,7 +62,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfDdpForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
 			if ((int)((AudioDDP)current).SubAcmod != (int)((AudioDDP)previous).SubAcmod)
 			{
@@ -70,7 +70,7 @@ namespace QuareTor.Library.BD
 				array_err.Add(err_code);
 			}
 
-			aRtn.Code = AuthAppResultCode.OK;
+			aRtn.Code = AuthAppResultCode.Success;
 
 			return aRtn;
 		}
@@ -80,7 +80,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfDdl(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
 			AuthAppResultCode err_code;
 
@@ -119,7 +119,7 @@ namespace QuareTor.Library.BD
 				array_err.Add(err_code);
 			}
 
-			aRtn.Code = AuthAppResultCode.OK;
+			aRtn.Code = AuthAppResultCode.Success;
 
 			return aRtn;
 		}
@@ -130,7 +130,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfRalmedex(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
 			if ((int)((AudioRalmedex)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
 			{
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BD
 				array_err.Add(err_code);
 			}
 
-			aRtn.Code = AuthAppResultCode.OK;
+			aRtn.Code = AuthAppResultCode.Success;
 
 			return aRtn;
 		}
@@ -195,7 +195,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfRalmedexHd(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
 			if ((int)((AudioRalmedexHD)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
 			{
@@ -273,7 +273,7 @@ namespace QuareTor.Library.BD
 				array_err.Add(err_code);
 			}
 
-			aRtn.Code = AuthAppResultCode.OK;
+			aRtn.Code = AuthAppResultCode.Success;
 
 			return aRtn;
 		}
@@ -285,7 +285,7 @@ namespace QuareTor.Library.BD
 		private AuthAppResult IsSameAudioStreamOfRalmedexHdLbrForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
 			// This starts as OK instead of UnknownError, because no later step changes the code.
-			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
 			{

@@ -125,14 +125,14 @@ namespace QuareTor.Library.BD
 
 				if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 				{
-					result.Code = AuthAppResultCode.SizeOfLayer0IsTooLarge; 
+					result.Code = AuthAppResultCode.VRFY_WARNING_SizeOfLayer0IsTooLarge; 
 					result.Message = strMessage;
 					return result;
 				}
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer0IsTooLarge,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.VRFY_WARNING_SizeOfLayer0IsTooLarge,strMessage) ;
 				}
 			}
 			if(  filesizeLayer2 > layoutLaerInfo.LayerMaxSize)
@@ -141,14 +141,14 @@ namespace QuareTor.Library.BD
 
 				if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 				{
-					result.Code = AuthAppResultCode.SizeOfLayer1IsTooLarge; 
+					result.Code = AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsTooLarge; 
 					result.Message = strMessage;
 					return result;
 				}
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer1IsTooLarge,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsTooLarge,strMessage) ;
 				}
 			}
 			// Layer 0 must hold at least as much as layer 1. For example, 20 GB on layer 0 and 21
@@ -160,14 +160,14 @@ namespace QuareTor.Library.BD
 
 				if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 				{
-					result.Code = AuthAppResultCode.SizeOfLayer1IsLargerThanSizeOfLayer0; 
+					result.Code = AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsLargerThanSizeOfLayer0; 
 					result.Message = strMessage;
 					return result;
 				}
 				else
 				{
 					// エラー情報を生成
-					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.SizeOfLayer1IsLargerThanSizeOfLayer0,strMessage) ;
+					this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsLargerThanSizeOfLayer0,strMessage) ;
 				}
 			}
 
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BD
 			if( !result.IsResultSuccess
 				&& m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 			{
-				result.Code = AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge;
+				result.Code = AuthAppResultCode.VRFY_TotalSizeOfJarFilesIsTooLarge;
 				return result;
 			}
 
@@ -198,7 +198,7 @@ namespace QuareTor.Library.BD
 				{
 					// This returns result, not ret, so the caller sees the total-size code even
 					// though a single file was too large.
-					result.Code = AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge;
+					result.Code = AuthAppResultCode.VRFY_TotalSizeOfJarFilesIsTooLarge;
 					return result;
 				}
 				else
@@ -235,12 +235,12 @@ namespace QuareTor.Library.BD
 			{
 				if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 				{
-					result.Code = AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge;
+					result.Code = AuthAppResultCode.VRFY_TotalSizeOfJarFilesIsTooLarge;
 					return result;
 				}
 
 				// エラーを格納
-				this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge,"") ;
+				this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.VRFY_TotalSizeOfJarFilesIsTooLarge,"") ;
 			}
 			return result;
 		}
@@ -266,7 +266,7 @@ namespace QuareTor.Library.BD
 					{
 						if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 						{
-							result.Code = AuthAppResultCode.JarFileSizeIsTooLarge;
+							result.Code = AuthAppResultCode.VRFY_JarFileSizeIsTooLarge;
 							return result;
 						}
 
@@ -280,7 +280,7 @@ namespace QuareTor.Library.BD
 						{
 							strName = String.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_Name_ID"), jar.Name, jar.ID);
 						}
-						this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.JarFileSizeIsTooLarge,strName) ;
+						this.SetErrorCode(ObjectType.LayoutLayer,0,AuthAppResultCode.VRFY_JarFileSizeIsTooLarge,strName) ;
 					}
 				}
 			}
@@ -368,11 +368,11 @@ namespace QuareTor.Library.BD
 				// 制約項目
 				if(applicationType == ClipInfo.ApplicationTypes.PresentationGraphics) //PGの場合
 				{
-					appResult.Code = AuthAppResultCode.BrowsableClipsAreNotInSameLayer;
+					appResult.Code = AuthAppResultCode.VRFY_BrowsableClipsAreNotInSameLayer;
 				}
 				else
 				{
-					appResult.Code = AuthAppResultCode.MultiAngleClipsAreNotInSameLayer;
+					appResult.Code = AuthAppResultCode.VRFY_MultiAngleClipsAreNotInSameLayer;
 				}
 
 				StringBuilder sb = new StringBuilder();
@@ -589,7 +589,7 @@ namespace QuareTor.Library.BD
 							string strMessage = MessageResourceAccessor.GetMessage("AdditionalInfo_BDJOInfo");
 							string strTitle	  = String.Format( strMessage, bdjObj.Name, bdjObj.ID, j, organization_id );
 
-							appResult.Code = AuthAppResultCode.BDJOOrganizationIDMismatch;
+							appResult.Code = AuthAppResultCode.VRFY_WARNING_BDJOOrganizationIDMismatch;
 							if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 							{
 								appResult.Message = strTitle;
@@ -905,7 +905,7 @@ namespace QuareTor.Library.BD
 			// エラー内容により表示を変更する
 			switch( error.errCode )
 			{
-				case AuthAppResultCode.SizeOfLayer0IsTooLarge:
+				case AuthAppResultCode.VRFY_WARNING_SizeOfLayer0IsTooLarge:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("SizeOfLayer0IsTooLarge_WithInfo"), strInfo);
@@ -916,7 +916,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.SizeOfLayer1IsTooLarge:
+				case AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsTooLarge:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("SizeOfLayer1IsTooLarge_WithInfo"), strInfo);
@@ -927,7 +927,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.SizeOfLayer1IsLargerThanSizeOfLayer0:
+				case AuthAppResultCode.VRFY_WARNING_SizeOfLayer1IsLargerThanSizeOfLayer0:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("SizeOfLayer1IsLargerThanSizeOfLayer0_WithInfo"), strInfo);
@@ -938,7 +938,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.TotalSizeOfJarFilesIsTooLarge:
+				case AuthAppResultCode.VRFY_TotalSizeOfJarFilesIsTooLarge:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("TotalSizeOfJarFilesIsTooLarge_WithInfo"), strInfo);
@@ -949,7 +949,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.JarFileSizeIsTooLarge:
+				case AuthAppResultCode.VRFY_JarFileSizeIsTooLarge:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("JarFileSizeIsTooLarge_WithInfo"), strInfo);
@@ -960,7 +960,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.BDJOOrganizationIDMismatch:
+				case AuthAppResultCode.VRFY_WARNING_BDJOOrganizationIDMismatch:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("BDJOOrganizationIDMismatch_WithInfo"), strInfo);
@@ -984,7 +984,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.BrowsableClipsAreNotInSameLayer:
+				case AuthAppResultCode.VRFY_BrowsableClipsAreNotInSameLayer:
 					if( bInfo )
 					{
 						strMessage = string.Format(MessageResourceAccessor.GetMessage("BrowsableClipsAreNotInSameLayer_WithInfo"), strInfo);
@@ -995,7 +995,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.MultiAngleClipsAreNotInSameLayer:
+				case AuthAppResultCode.VRFY_MultiAngleClipsAreNotInSameLayer:
 					if( bInfo )
 					{
 						strMessage = string.Format(MessageResourceAccessor.GetMessage("MultiAngleClipsAreNotInSameLayer_WithInfo"), strInfo);

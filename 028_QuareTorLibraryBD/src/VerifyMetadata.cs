@@ -41,7 +41,7 @@ namespace QuareTor.Library.BD
 
 		public AuthAppResult VerifyMetadataAll()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			result = m_vefiryDiscLib.VerifyDiscLibAll();
 
@@ -107,7 +107,7 @@ namespace QuareTor.Library.BD
 
 		public AuthAppResult VerifyDiscLibAll()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			result = CreateFileEntryTables();
 			if (result.IsResultSuccess)
@@ -116,9 +116,9 @@ namespace QuareTor.Library.BD
 				{
 					// Every metadata file is checked. Any single failure makes the overall code
 					// FAILURE, and the individual codes survive only in the error list.
-					if(VerifyDiscLib(entry).Code != AuthAppResultCode.SUCCESS)
+					if(VerifyDiscLib(entry).Code != AuthAppResultCode.Success)
 					{
-						result.Code = AuthAppResultCode.FAILURE;
+						result.Code = AuthAppResultCode.Error;
 					}
 				}
 			}
@@ -128,7 +128,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult VerifyDiscLib(LayoutFileEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			string trueFilePath = entry.SourcePath;
 			// Kept in a field so that the later checks can name the metadata file in their
 			// messages.
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BD
 					}
 					catch (Exception)
 					{
-						result.Code = AuthAppResultCode.FAILURE;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 				}
@@ -217,7 +217,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult LoadDiscLib(string filePath, ref DiscLib discLib, ref string errMsg)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			DiscLibReader discLibReader = new DiscLibReader();
 			discLibReader.Read(filePath);
 			discLib = discLibReader.DiscLib;
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult CreateFileEntryTables()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			LayoutFileEntryListAsset fileList = m_pMng.GetLayoutFileEntryListAsset();
 			VirtualPackageAsset vpAsset = m_pMng.GetVirtualPackageAsset();
 			// The DL directory is searched only among the direct children of this directory entry.
@@ -255,7 +255,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult AddFileEntryTable(LayoutFileEntryListAsset fileList, LayoutDirEntry dirEntry, string parentEntryPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			LayoutFileEntry entry = fileList[dirEntry.DirID];
 			if (entry.IsDir)
 			{
@@ -323,7 +323,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult CheckTitleInfo(DiscLib discLib)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			Hashtable bdidTable = new Hashtable();
 			string addTionalInfo;
 			
@@ -414,7 +414,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult VefifyThumbnailFile(string parentEntryPath, DiscLib discLib)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			string large = null, small = null;
 			string titleLarge = null, titleSmall = null;
@@ -529,7 +529,7 @@ namespace QuareTor.Library.BD
 						}
 						
 						result = VefifyThumbnailFileCore(largeLogicalFilePath, smallLogicalFilePath);
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
+						if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -537,7 +537,7 @@ namespace QuareTor.Library.BD
 							}
 						}
 
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
+						if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -624,7 +624,7 @@ namespace QuareTor.Library.BD
 										{
 											result = VefifyThumbnailFileCore(largePath, smallPath);
 										}
-										if (result.Code != AuthAppResultCode.SUCCESS && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
+										if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 										{
 											if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 											{
@@ -661,7 +661,7 @@ namespace QuareTor.Library.BD
 		{
 			// The result starts as FAILURE, so a logical path missing from the table returns
 			// FAILURE without recording an error.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			LayoutFileEntry smallEntry = (LayoutFileEntry)this.m_thumbnailFileEntryPathTable[smallLogicalPath];
 			LayoutFileEntry largeEntry = (LayoutFileEntry)this.m_thumbnailFileEntryPathTable[largeLogicalPath];
 
@@ -730,7 +730,7 @@ namespace QuareTor.Library.BD
 			long max = 0x20000L;
 			if (CheckFileSize(filePath, -1L, max))
 			{
-				result.Code = AuthAppResultCode.SUCCESS;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
@@ -785,7 +785,7 @@ namespace QuareTor.Library.BD
 								if (imgLarge.Size.Width == 480 &&
 									imgLarge.Size.Height == 360)
 								{
-									result.Code = AuthAppResultCode.SUCCESS;
+									result.Code = AuthAppResultCode.Success;
 								}
 							}
 						}
@@ -797,7 +797,7 @@ namespace QuareTor.Library.BD
 								{
 									if (imgLarge.Size.Height == 360)
 									{
-										result.Code = AuthAppResultCode.SUCCESS;
+										result.Code = AuthAppResultCode.Success;
 									}
 								}
 							}

@@ -147,7 +147,7 @@ namespace QuareTor.Library.BD
 
             // The same CheckCPS instance, result variable and out parameter are reused for First
             // Playback, TopMenu and every Title, so each check overwrites the previous values.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UndefinitionError);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             CheckCPS check = new CheckCPS();
             MismatchCPSUnitNoInfo emptyCPSClipInfo = null;
 
@@ -157,7 +157,7 @@ namespace QuareTor.Library.BD
             // which falls through to the "UnexpectedError" message.
             if (firstPlayback == null)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.UndefinitionError, null, null, false);
+                SetErrInfoAndOutPutLog(AuthAppResultCode.Error, null, null, false);
             }
             else
             {
@@ -203,7 +203,7 @@ namespace QuareTor.Library.BD
             TopMenu topMenu = (TopMenu)m_projectMng.GetTopMenu();
             if (topMenu == null)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.UndefinitionError, null, null, false);
+                SetErrInfoAndOutPutLog(AuthAppResultCode.Error, null, null, false);
             }
             else
             {
