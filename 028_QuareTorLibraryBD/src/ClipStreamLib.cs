@@ -466,7 +466,7 @@ namespace QuareTor.Library.BD
 			long							syncSubPlayItemId;
 
 				// SubPath is SynchronousSubPlayItem Structure
-			if ( ( subPath.SubPathType == SubPathType.SyncSubPlayItem ) ||
+			if ( ( subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ) ||
 				 ( subPath.SubPathType == SubPathType.SyncPIDNESubPlayItemClip ) )
 			{
 				// A positive index means an earlier SubPlayItem shares this sync PlayItem. Streams
@@ -1037,16 +1037,16 @@ namespace QuareTor.Library.BD
 			ClipStreamType	type = (ClipStreamType)(-1);
 			switch ( subPathType )
 			{
-				case SubPathType.PrimaryAudioPresentationSubpath :
+				case SubPathType.PrimaryAudioForBrowsableSlideShow :
 					type = ClipStreamType.PrimaryAudio;
 					break;
-				case SubPathType.InteractiveGraphicsPresentationSubpath :
+				case SubPathType.IGMenu :
 					type = ClipStreamType.IG;
 					break;
-				case SubPathType.PGTextSTPresentationSubpath :
+				case SubPathType.TextST :
 					type = ClipStreamType.TextST;
 					break;
-				case SubPathType.SyncSubPlayItem :
+				case SubPathType.OutOfMux_Sync_PiP_MoreES :
 					type = ClipStreamType.Else;
 					break;
 				default :
@@ -2635,9 +2635,9 @@ namespace QuareTor.Library.BD
 					{
 						switch ( subPathType )
 						{
-							case SubPathType.PrimaryAudioPresentationSubpath :
-							case SubPathType.SyncSubPlayItem :
-							case SubPathType.AssyncSubPlayItem :
+							case SubPathType.PrimaryAudioForBrowsableSlideShow :
+							case SubPathType.OutOfMux_Sync_PiP_MoreES :
+							case SubPathType.OutOfMux_ASync_PiP :
 							case SubPathType.SyncPIDNESubPlayItemClip :
 								isValid = true;
 								break;
@@ -2653,8 +2653,8 @@ namespace QuareTor.Library.BD
 					}
 					else if ( ObjectType.SubPlayItem == entryType )
 					{
-						if ( subPathType == SubPathType.SyncSubPlayItem
-							|| subPathType == SubPathType.AssyncSubPlayItem
+						if ( subPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
+							|| subPathType == SubPathType.OutOfMux_ASync_PiP
 							|| subPathType == SubPathType.SyncPIDNESubPlayItemClip )
 						{
 							isValid = true;
@@ -2672,9 +2672,9 @@ namespace QuareTor.Library.BD
 					{
 						switch ( subPathType )
 						{
-							case SubPathType.InteractiveGraphicsPresentationSubpath :
-							case SubPathType.SyncSubPlayItem :
-							case SubPathType.AssyncSubPlayItem :
+							case SubPathType.IGMenu :
+							case SubPathType.OutOfMux_Sync_PiP_MoreES :
+							case SubPathType.OutOfMux_ASync_PiP :
 							case SubPathType.SyncPIDNESubPlayItemClip :
 								isValid = true;
 								break;
@@ -2686,7 +2686,7 @@ namespace QuareTor.Library.BD
 				case ClipStreamType.TextST :
 					// TextST subtitles are valid only from a SubPlayItem on a PG/TextST sub path.
 					if ( ObjectType.SubPlayItem == entryType
-						&& SubPathType.PGTextSTPresentationSubpath == subPathType )
+						&& SubPathType.TextST == subPathType )
 					{
 						isValid = true;
 					}
@@ -2697,8 +2697,8 @@ namespace QuareTor.Library.BD
 				case ClipStreamType.SecondaryVideo :
 					if ( ObjectType.SubPlayItem == entryType )
 					{
-						if ( subPathType == SubPathType.SyncSubPlayItem
-							|| subPathType == SubPathType.AssyncSubPlayItem
+						if ( subPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
+							|| subPathType == SubPathType.OutOfMux_ASync_PiP
 							|| subPathType == SubPathType.SyncPIDNESubPlayItemClip )
 						{
 							isValid = true;
@@ -2900,7 +2900,7 @@ namespace QuareTor.Library.BD
 							ulong		time = 0;
 							// Only autonomous display sets have a timeout end. A zero timeout
 							// falls back to the display set's own PTS.
-							if ( dispSet.StreamModel == StreamModelType.AutonomousType )
+							if ( dispSet.StreamModel == StreamModelType.NonMultiplexed )
 							{
 								time = dispSet.GetCompositionTimeoutPts();
 							}
@@ -2925,7 +2925,7 @@ namespace QuareTor.Library.BD
 						IGDisplaySet	dispSet = (IGDisplaySet)epoch.DisplaySets[epoch.DisplaySets.Count-1];
 
 							// 最終 Display Set が AUTONOMOUS_TYPEの場合
-						if ( dispSet.StreamModel == StreamModelType.AutonomousType )
+						if ( dispSet.StreamModel == StreamModelType.NonMultiplexed )
 						{
 							endTime = dispSet.GetCompositionTimeoutPts();
 						}
@@ -3036,7 +3036,7 @@ namespace QuareTor.Library.BD
 						ulong	endT = 0;
 
 						startT = dispSet.GetPts();
-						if ( dispSet.StreamModel == StreamModelType.AutonomousType )
+						if ( dispSet.StreamModel == StreamModelType.NonMultiplexed )
 						{
 							endT = dispSet.GetCompositionTimeoutPts();
 						}
@@ -3081,7 +3081,7 @@ namespace QuareTor.Library.BD
 						IGDisplaySet	dispSet = (IGDisplaySet)epoch.DisplaySets[epoch.DisplaySets.Count-1];
 
 							// 最終 Display Set が AUTONOMOUS_TYPEの場合
-						if ( dispSet.StreamModel == StreamModelType.AutonomousType )
+						if ( dispSet.StreamModel == StreamModelType.NonMultiplexed )
 						{
 							endTime = dispSet.GetCompositionTimeoutPts();
 						}
@@ -3250,8 +3250,8 @@ namespace QuareTor.Library.BD
 					return retList;
 				}
 
-				if ( subPathObject.SubPathType == SubPathType.PGTextSTPresentationSubpath ||
-					subPathObject.SubPathType == SubPathType.SyncSubPlayItem ||
+				if ( subPathObject.SubPathType == SubPathType.TextST ||
+					subPathObject.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
 					subPathObject.SubPathType == SubPathType.SyncPIDNESubPlayItemClip )
 				{
 					// Used to match each SubPlayItem's Sync_PlayItem_id, which holds a PlayItem
@@ -3304,7 +3304,7 @@ namespace QuareTor.Library.BD
 								}
 							}
 
-							if ( SubPathType.SyncSubPlayItem == subPathObject.SubPathType )
+							if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPathObject.SubPathType )
 							{
 								// A sync SubPlayItem that would run past the new PlayItem length
 								// (sync start plus its own length) gives a warning, not an error.
@@ -3585,7 +3585,7 @@ namespace QuareTor.Library.BD
 				return retList;
 			}
 
-			if ( SubPathType.SyncSubPlayItem == subPath.SubPathType )
+			if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType )
 			{
 				// For a sync SubPlayItem, its length plus the sync start must fit inside the sync
 				// PlayItem's length. Otherwise a warning is added.
@@ -4000,7 +4000,7 @@ namespace QuareTor.Library.BD
 				}
 				return false;
 			}
-			if ( unit.BeginningOfGOP || unit.FrameType == MuiXuiVesInfo.Frametype.I_FRAME )
+			if ( unit.BeginningOfGOP || unit.FrameType == MuiXuiVesInfo.Frametype.FR_I )
 			{
 				ConvertTime			gopTime = new ConvertTime( mode );
 				UnitInfo			gopUnit = new UnitInfo();
@@ -4088,7 +4088,7 @@ namespace QuareTor.Library.BD
 				}
 				return false;
 			}
-			if ( unit.BeginningOfGOP || unit.FrameType == MuiXuiVesInfo.Frametype.I_FRAME )
+			if ( unit.BeginningOfGOP || unit.FrameType == MuiXuiVesInfo.Frametype.FR_I )
 			{
 				ConvertTime			gopTime = new ConvertTime( mode );
 				UnitInfo			gopUnit = new UnitInfo();

@@ -440,7 +440,7 @@ namespace QuareTor.Library.BD
 					{
 						subPath			= playList.GetSubPathByID(refSubPlayItemInfo.SubPathID);
 						// Only browsable slideshow sub paths carry the sync point used here.
-						if(subPath.SubPathType != SubPathType.BrowsableSlideshow)
+						if(subPath.SubPathType != SubPathType.PrimaryAudioForBrowsableSlideShow)
 							continue;
 
 						subPlayItem		= subPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
@@ -750,7 +750,7 @@ namespace QuareTor.Library.BD
 
 						if( SubPathType.SyncPip				== subPath.SubPathType ||
 							SubPathType.SyncImage			== subPath.SubPathType ||
-							SubPathType.BrowsableSlideshow	== subPath.SubPathType )
+							SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 						{
 							PlayItem	pipPlayItem		= playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 							// Sync_start is converted at the sync play item's video rate and then
@@ -773,7 +773,7 @@ namespace QuareTor.Library.BD
 									long		outBackupPlayItem		= (long)preSyncPlayItem.OUT_time - (long)preSubPlayItem.SubPlayItem_OUT_time;
 									preSubPlayItem.SubPlayItem_OUT_time	= preSyncPlayItem.OUT_time;
 									
-									if(SubPathType.BrowsableSlideshow == subPath.SubPathType)
+									if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType)
 									{
 										ClipInfo	preSubClipInfo	= (ClipInfo)listClip[preSubPlayItem.ClipInfoID];
 										preSubClipInfo.PresentationEndTime	= (uint)(preSubClipInfo.PresentationEndTime + outBackupPlayItem);
@@ -785,7 +785,7 @@ namespace QuareTor.Library.BD
 								}
 							}
 							
-							if(SubPathType.BrowsableSlideshow == subPath.SubPathType ||
+							if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
 								SubPathType.SyncImage == subPath.SubPathType)
 							{
 								// Signed shift that moves IN onto the sync point. The shift may be
@@ -802,7 +802,7 @@ namespace QuareTor.Library.BD
 									subPlayItem.SubPlayItem_OUT_time 		= (uint)((long)subPlayItem.SubPlayItem_OUT_time+offsetTime);
 								}
                             
-								if( SubPathType.BrowsableSlideshow == subPath.SubPathType )
+								if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 								{
 									ClipInfo	objCurClipInfo	= (ClipInfo)listClip[subPlayItem.ClipInfoID];
 									// A browsable slideshow clip moves with its sub play item, so
@@ -853,7 +853,7 @@ namespace QuareTor.Library.BD
 			{
 				SubPath				subPath				= playList.GetSubPathByIdx(i);
 
-				if( SubPathType.BrowsableSlideshow == subPath.SubPathType || SubPathType.SyncImage ==  subPath.SubPathType)
+				if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType || SubPathType.SyncImage ==  subPath.SubPathType)
 				{
 					for(int j=0; j<subPath.Number_of_SubPlayItems; j++)
 					{
@@ -875,7 +875,7 @@ namespace QuareTor.Library.BD
 							// Only asynchronous sub paths of this same play list are moved.
 							// References to other play lists are not found here and are left
 							// alone.
-							if( (refSubPath != null) && (SubPathType.Asynchronous == refSubPath.SubPathType) )
+							if( (refSubPath != null) && (SubPathType.OutOfMux_ASync_PiP == refSubPath.SubPathType) )
 							{
 								SubPlayItem		refSubPlayItem = refSubPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
 								if(refSubPlayItem != null)
@@ -1230,7 +1230,7 @@ namespace QuareTor.Library.BD
 
 					if( SubPathType.SyncPip				== subPath.SubPathType ||
 						SubPathType.SyncImage			== subPath.SubPathType ||
-						SubPathType.BrowsableSlideshow	== subPath.SubPathType )
+						SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 					{
 						subPlayItem.Sync_start_PTS_of_PlayItem += DEFAULT_STC_START_OFFSET;
 					}
@@ -1338,8 +1338,8 @@ namespace QuareTor.Library.BD
 			MUIUnitInfo			firstUnitInfo		= videoMUIInfo.GetUnitInfo( 0 );
 			MUIUnitInfo			lastUnitInfo		= videoMUIInfo.GetUnitInfo( videoMUIInfo.UnitCount-1 );
 
-			if( firstUnitInfo.Type == MUIFrameType.IFrame ||
-				firstUnitInfo.Type == MUIFrameType.IDRFrame )
+			if( firstUnitInfo.Type == MUIFrameType.FR_I ||
+				firstUnitInfo.Type == MUIFrameType.FR_I )
 			{
 				if( firstUnitInfo.ClosedGOP == false )
 				{
@@ -2154,7 +2154,7 @@ namespace QuareTor.Library.BD
 				IGEpoch			firstEpoch		= (IGEpoch)igAsset.Epochs[0];
 				IGDisplaySet	firstDisplSet	= (IGDisplaySet)firstEpoch.DisplaySets[0];
 
-				if(igDisplaySet.StreamModel == StreamModelType.OutMuxed)
+				if(igDisplaySet.StreamModel == StreamModelType.NonMultiplexed)
 				{
 					if(0 != igDisplaySet.CompositionTimeoutPts_Adjusted)
 					{
@@ -2362,7 +2362,7 @@ namespace QuareTor.Library.BD
 				foreach(ClipInfo.RefSubPlayItemInfo subPlayItemInfo in subPlayItemRefs)
 				{
 					SubPath		subPath			= (SubPath)prjMng.GetSubPath(subPlayItemInfo.SubPathID);
-					if(SubPathType.BrowsableSlideshow == subPath.SubPathType)
+					if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType)
 					{
 						PlayList		playList		= (PlayList)prjMng.GetPlayList(subPlayItemInfo.PlayListID);
 						SubPlayItem		subPlayItem		= (SubPlayItem)prjMng.GetSubPlayItem(subPlayItemInfo.SubPlayItemID);
@@ -2462,7 +2462,7 @@ namespace QuareTor.Library.BD
 			if(subPath == null)
 				return null;
 
-			if( SubPathType.BrowsableSlideshow == subPath.SubPathType ||
+			if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
 				SubPathType.SyncImage == subPath.SubPathType )
 			{
 				#region Synchronous

@@ -85,14 +85,14 @@ namespace QuareTor.Library.BD
                 case BDROM_FILETYPE.INDEX:
                     // 65535 and 0 are the unique IDs passed for the FirstPlay and TopMenu entries
                     // of the index numbering.
-                    long uniqueID = m_projectMng.ConvertUniqueIDToID( 65535, NumberingType.INDEX );
+                    long uniqueID = m_projectMng.ConvertUniqueIDToID( 65535, NumberingType.TitleBDID );
                     long latestUpdateTime = 0;
                     ObjectType latestUpdateObjectType = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID, ObjectType.FirstPlayback, ref latestUpdateTime, ref latestUpdateObjectType );
 
                     if ( ! IsUpdateFlg )
                     {
-                        uniqueID = m_projectMng.ConvertUniqueIDToID( 0, NumberingType.INDEX );
+                        uniqueID = m_projectMng.ConvertUniqueIDToID( 0, NumberingType.TitleBDID );
                         latestUpdateTime = 0;
                         latestUpdateObjectType = ObjectType.Unknown;
 
@@ -123,14 +123,14 @@ namespace QuareTor.Library.BD
                 case BDROM_FILETYPE.PLAYLIST:
                     // TitleName must hold a number here. int.Parse throws FormatException on any
                     // other text, and the same holds for the other parsing cases.
-                    long BDID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.PLAYLIST );
+                    long BDID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.PlayListBDID );
                     latestUpdateTime = 0;
                     latestUpdateObjectType = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( BDID, ObjectType.PlayList, ref latestUpdateTime, ref latestUpdateObjectType );
                     break;
                 case BDROM_FILETYPE.CLIPINF :
                 case BDROM_FILETYPE.M2TS :
-                    long uniqueID2 = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.CLIP );
+                    long uniqueID2 = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.ClipInfoBDID );
                     long latestUpdateTime2 = 0;
                     ObjectType latestUpdateObjectType2 = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( uniqueID2, ObjectType.ClipInfo, ref latestUpdateTime2, ref latestUpdateObjectType2 );
@@ -146,19 +146,19 @@ namespace QuareTor.Library.BD
                     }
                     break;
                 case BDROM_FILETYPE.FONT:
-                    long FontFileID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.FONT );
+                    long FontFileID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.FontFileNameID );
                     long latestUpdateTime3 = 0;
                     ObjectType latestUpdateObjectType3 = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( FontFileID, ObjectType.Font, ref latestUpdateTime3, ref latestUpdateObjectType3 );
                     break;
                 case BDROM_FILETYPE.BDJO:
-                    long BDJID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.BDJO );
+                    long BDJID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.BDJObjectBDID );
                     long latestUpdateTime4 = 0;
                     ObjectType latestUpdateObjectType4 = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( BDJID, ObjectType.BDJObject, ref latestUpdateTime4, ref latestUpdateObjectType4 );
                     break;
                 case BDROM_FILETYPE.JAR:
-                    long JarID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.JAR );
+                    long JarID = m_projectMng.ConvertUniqueIDToID( int.Parse( FileEntry.TitleName ), NumberingType.JarBDID );
                     long latestUpdateTime5 = 0;
                     ObjectType latestUpdateObjectType5 = ObjectType.Unknown;
                     IsUpdateFlg = m_projectMng.GetUpdateFlag( JarID, ObjectType.Jar, ref latestUpdateTime5, ref latestUpdateObjectType5 );
@@ -1411,7 +1411,7 @@ namespace QuareTor.Library.BD
                     SubPath subPathObject = playListObject.GetSubPathByIdx( subPathCount );
 
                     // exclude text ST sub path
-                    if ( SubPathType.Out_of_mux_synchronous_file != subPathObject.SubPathType )
+                    if ( SubPathType.OutOfMux_Sync_PiP_MoreES != subPathObject.SubPathType )
                     {
                         for ( int subPlayItemIndex = 0; subPlayItemIndex < subPathObject.Number_of_SubPlayItems; subPlayItemIndex++ )
                         {

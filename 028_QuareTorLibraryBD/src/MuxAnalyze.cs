@@ -509,7 +509,7 @@ namespace QuareTor.Library.BD
 				case CodingType.Video_MPEG2:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
-					if((unit == null) || (!unit.ClosedGOP) || (MUIFrameType.I_FRAME != unit.Type))
+					if((unit == null) || (!unit.ClosedGOP) || (MUIFrameType.FR_I != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)
@@ -529,7 +529,7 @@ namespace QuareTor.Library.BD
 					}
 					
 					unit = tsVideoInfo.GetUnitInfo(1);
-					if((unit == null) || (MUIFrameType.P_FRAME != unit.Type))
+					if((unit == null) || (MUIFrameType.FR_P != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)
@@ -546,7 +546,7 @@ namespace QuareTor.Library.BD
 				case CodingType.MPEG4MVCVIDEO:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
-					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.P_FRAME != unit.Type))
+					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.FR_P != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)

@@ -107,7 +107,7 @@ namespace QuareTor.Library.BD
 			CmdLineInf cmdLineInf = naviCmdList.GetCmdLineInfByUILine( line );
 			// A label line carries no command text, so this overload gives null for it.
 			// GetStringizedNaviCmds instead moves on to the command below the label.
-			if( cmdLineInf.lineType == LineType.Label )
+			if( cmdLineInf.lineType == LineType.label )
 				return null;
 							
 			// Guards against a UI line that maps to no command, so GetNaviCmdLineString is called
@@ -227,7 +227,7 @@ namespace QuareTor.Library.BD
 			CmdLineInf cmdLineInf = naviCmdList.GetCmdLineInfByUILine( line );
 			// A label line has no command of its own, so the next UI line is used; that command's
 			// IsWithLabel then brings the label name back into the list.
-			if( cmdLineInf.lineType == LineType.Label )
+			if( cmdLineInf.lineType == LineType.label )
 				cmdLineInf = naviCmdList.GetCmdLineInfByUILine( ++line );
 							
 			// Label Data からコマンド列を得る処理のため例外・エラー出力なし
@@ -1303,7 +1303,7 @@ namespace QuareTor.Library.BD
 				{	
 					// SetStreamType の分ループを回し
 					// SetFlgが1であれば処理を行う
-					bool setFlg = ( naviCmdOperand[i].SetStreamExpandInfo[j].SetFlg == SetStreamExpandInf.SetFlag.On ) ? true : false;
+					bool setFlg = ( naviCmdOperand[i].SetStreamExpandInfo[j].SetFlg == SetStreamExpandInf.SetFlag.Set ) ? true : false;
 
 					// 処理タイプを判別 &　Ture/FalseBoolを定義
 					switch( naviCmdOperand[i].SetStreamExpandInfo[j].Type )
@@ -1318,9 +1318,9 @@ namespace QuareTor.Library.BD
 
 						// TextST always takes a field, even when its stream is not set, so its
 						// display flag (DispON/DispOFF) is still shown.
-						case SetStreamExpandInf.StreamType.TextST:
+						case SetStreamExpandInf.StreamType.PG_TextST:
 						{
-							bool textSTDispFlag = ( naviCmdOperand[i].SetStreamExpandInfo[j].TextST_DispFlag == SetStreamExpandInf.SetFlag.On ) ? true : false;
+							bool textSTDispFlag = ( naviCmdOperand[i].SetStreamExpandInfo[j].TextST_DispFlag == SetStreamExpandInf.SetFlag.Set ) ? true : false;
 
 							// SetStream "PG_TextST:0  Video:0 Audio:0 IG"
 							if( !setFlg && !textSTDispFlag )
@@ -1378,7 +1378,7 @@ namespace QuareTor.Library.BD
 					{
 						if( naviCmdOperand[i].OperandType == NaviCmdOperandType.GPR )
 						{
-							if( naviCmdOperand[i].SetStreamExpandInfo[j].Type == SetStreamExpandInf.StreamType.TextST )
+							if( naviCmdOperand[i].SetStreamExpandInfo[j].Type == SetStreamExpandInf.StreamType.PG_TextST )
 							{
 								paramInf[workCnt].disptype   = Disptype.StreamNumberTextSTGpr;
 							}
@@ -1399,7 +1399,7 @@ namespace QuareTor.Library.BD
 						}
 						else if( naviCmdOperand[i].OperandType == NaviCmdOperandType.ImmediateValue )
 						{
-							if( naviCmdOperand[i].SetStreamExpandInfo[j].Type == SetStreamExpandInf.StreamType.TextST )
+							if( naviCmdOperand[i].SetStreamExpandInfo[j].Type == SetStreamExpandInf.StreamType.PG_TextST )
 							{
 								// Immediate numbers print directly, e.g. "Audio:No=2". TextST also
 								// adds its display flag.
@@ -1542,7 +1542,7 @@ namespace QuareTor.Library.BD
 					paramInf[rslt].name += buf;
 
 					// ページエフェクト解除
-					if( naviCmdOperand[rslt].SetBtnPageExpandInfo.Effect_off_flag == SetBtnPageExpandInf.SetFlag.On )
+					if( naviCmdOperand[rslt].SetBtnPageExpandInfo.Effect_off_flag == SetBtnPageExpandInf.SetFlag.Set )
 					{
 						paramInf[rslt].effect_off_flg = m_EffectOffFlgOnStr;
 						paramInf[rslt].disptype = Disptype.SetBtnPage_PageEffectOffFlg;
@@ -1565,13 +1565,13 @@ namespace QuareTor.Library.BD
 
 
 						// Set Buttonフラグがoffの場合
-						if( setButtonFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.Off )
+						if( setButtonFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.NotSet )
 						{
 							paramInf[ rslt ].disptype							= Disptype.NotDisp;
 						}
 						// Set Buttonのみ on の場合
 						// 現在のページからButton検索
-						else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.Off && naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject )
+						else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.NotSet && naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject )
 						{
 							iGPage = GetPage( naviCmdList );
 							if( iGPage != null ) {
@@ -1606,7 +1606,7 @@ namespace QuareTor.Library.BD
 						}
 					}
 					// SetButtonのRslt1		: Set Page
-					else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.Off )
+					else if( setPageFlag == QuareTor.Objects.BD.SetBtnPageExpandInf.SetFlag.NotSet )
 					{
 						paramInf[ rslt ].disptype						= Disptype.NotDisp;
 					}
@@ -1629,7 +1629,7 @@ namespace QuareTor.Library.BD
 
 
 						// ページエフェクト解除
-						if( naviCmdOperand[ rslt ].SetBtnPageExpandInfo.Effect_off_flag == SetBtnPageExpandInf.SetFlag.On )
+						if( naviCmdOperand[ rslt ].SetBtnPageExpandInfo.Effect_off_flag == SetBtnPageExpandInf.SetFlag.Set )
 						{
 							paramInf[ rslt ].effect_off_flg				= m_EffectOffFlgOnStr;
 							paramInf[ rslt ].disptype					= Disptype.SetBtnPage_PageEffectOffFlg;
@@ -1771,7 +1771,7 @@ namespace QuareTor.Library.BD
 						// ビデオ
 						paramInf[0].disptype   = Disptype.SecondaryVideoNoAndFlg;
 						paramInf[0].streamtype = m_SecVideoStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Flag )
 						{
 							paramInf[0].name = m_NumberStr;
 							paramInf[0].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val1;
@@ -1783,7 +1783,7 @@ namespace QuareTor.Library.BD
 							paramInf[0].disptype = Disptype.SecondaryVideoFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_v_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_v_Flag )
 						{
 							paramInf[0].displayFlg = m_DisplayOnStr;
 						}
@@ -1794,7 +1794,7 @@ namespace QuareTor.Library.BD
 
 						// The size text is filled only when the size flag is on. Otherwise
 						// videoSize stays null and prints as empty.
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
 						{
 							if( SetSecStreamExpandInf.VideoSize.VS_FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
 							{
@@ -1811,7 +1811,7 @@ namespace QuareTor.Library.BD
 						// オーディオ・旧字幕
 						paramInf[1].disptype   = Disptype.SecondaryStreamNoAndFlg;
 						paramInf[1].streamtype = m_SecAudioStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Audio_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Audio_Flag )
 						{
 							paramInf[1].name = m_NumberStr;
 							paramInf[1].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val1;
@@ -1821,7 +1821,7 @@ namespace QuareTor.Library.BD
 							paramInf[1].disptype = Disptype.SecondaryStreamFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_a_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_a_Flag )
 						{
 							paramInf[1].displayFlg = m_DisplayOnStr;
 						}
@@ -1832,7 +1832,7 @@ namespace QuareTor.Library.BD
 
 						paramInf[2].disptype   = Disptype.SecondaryStreamNoAndFlg;
 						paramInf[2].streamtype = m_PiP_PG_textSTStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_textST_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_textST_Flag )
 						{
 							paramInf[2].name = m_NumberStr;
 							paramInf[2].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val2;
@@ -1842,7 +1842,7 @@ namespace QuareTor.Library.BD
 							paramInf[2].disptype = Disptype.SecondaryStreamFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_s_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_s_Flag )
 						{
 							paramInf[2].displayFlg = m_DisplayOnStr;
 						}
@@ -1851,7 +1851,7 @@ namespace QuareTor.Library.BD
 							paramInf[2].displayFlg = m_DisplayOffStr;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_TextST_valid_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_TextST_valid_Flag )
 						{
 							paramInf[2].pipvalidFlg = m_PG_textST_Valid_OnStr;
 						}
@@ -1871,7 +1871,7 @@ namespace QuareTor.Library.BD
 						paramInf[0].disptype   = Disptype.SecondaryVideoGprNoAndFlg;
 						paramInf[0].type       = null;
 						paramInf[0].streamtype = m_SecVideoStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Flag )
 						{
 							paramInf[0].name = m_NumberStr;
 							paramInf[0].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val1;
@@ -1886,7 +1886,7 @@ namespace QuareTor.Library.BD
 							paramInf[0].disptype = Disptype.SecondaryVideoFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_v_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_v_Flag )
 						{
 							paramInf[0].displayFlg = m_DisplayOnStr;
 						}
@@ -1895,7 +1895,7 @@ namespace QuareTor.Library.BD
 							paramInf[0].displayFlg = m_DisplayOffStr;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
 						{
 							if( SetSecStreamExpandInf.VideoSize.VS_FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
 							{
@@ -1913,7 +1913,7 @@ namespace QuareTor.Library.BD
 						paramInf[1].disptype = Disptype.SecondaryStreamGprNoAndFlg;
 						paramInf[1].type     = null;
 						paramInf[1].streamtype = m_SecAudioStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Audio_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Audio_Flag )
 						{
 							paramInf[1].name = m_NumberStr;
 							paramInf[1].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val1;
@@ -1928,7 +1928,7 @@ namespace QuareTor.Library.BD
 							paramInf[1].disptype = Disptype.SecondaryStreamFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_a_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_a_Flag )
 						{
 							paramInf[1].displayFlg = m_DisplayOnStr;
 						}
@@ -1940,7 +1940,7 @@ namespace QuareTor.Library.BD
 						paramInf[2].disptype   = Disptype.SecondaryStreamGprNoAndFlg;
 						paramInf[2].type       = null;
 						paramInf[2].streamtype = m_PiP_PG_textSTStr;
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_textST_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_textST_Flag )
 						{
 							paramInf[2].name = m_NumberStr;
 							paramInf[2].id   = naviCmdOperand[rslt].SetSecStreamExpandInfo.Val2;
@@ -1955,7 +1955,7 @@ namespace QuareTor.Library.BD
 							paramInf[2].disptype = Disptype.SecondaryStreamFlg;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_s_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Disp_s_Flag )
 						{
 							paramInf[2].displayFlg = m_DisplayOnStr;
 						}
@@ -1964,7 +1964,7 @@ namespace QuareTor.Library.BD
 							paramInf[2].displayFlg = m_DisplayOffStr;
 						}
 
-						if( SetSecStreamExpandInf.SetFlag.On == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_TextST_valid_Flag )
+						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.PG_TextST_valid_Flag )
 						{
 							paramInf[2].pipvalidFlg = m_PG_textST_Valid_OnStr;
 						}

@@ -493,7 +493,7 @@ namespace QuareTor.Library.BD
                 case NaviCmdType.SetButtonPage:
                     // GetOperand(1) is dereferenced without a null check, so a SetButtonPage
                     // command is expected to always carry a second operand.
-                    if (cmd.GetOperand(1).SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Update)
+                    if (cmd.GetOperand(1).SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Set)
                         return true;
                     else
                         return false;
@@ -514,9 +514,9 @@ namespace QuareTor.Library.BD
             // grouping alone. The ID is stored in both cases.
             SetBtnPageExpandInf Inf = new SetBtnPageExpandInf();
             if (UpdateFlag == true)
-                Inf.SetFlg = SetBtnPageExpandInf.SetFlag.Update;
+                Inf.SetFlg = SetBtnPageExpandInf.SetFlag.Set;
             else
-                Inf.SetFlg = SetBtnPageExpandInf.SetFlag.NotUpdate;
+                Inf.SetFlg = SetBtnPageExpandInf.SetFlag.NotSet;
 
             NaviCmdOperand Operand = new NaviCmdOperand();
             Operand.OperandType = NaviCmdOperandType.ImmediateValue;

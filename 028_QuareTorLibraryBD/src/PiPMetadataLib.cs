@@ -212,13 +212,13 @@ namespace QuareTor.Library.BD
                 return true;
             }
 
-            if (PipScaleType.PipFullScreenPresentationScaleFactor == scalingType)
+            if (PipScaleType.FullScreenScaling == scalingType)
             {
                 return false;
             }
 
             if (secVideo.VideoFormat == priVideo.VideoFormat && 
-                PipScaleType.Pip1_1ScaleFactor == scalingType)
+                PipScaleType.NoScaling == scalingType)
             {
                 return false;
             }

@@ -912,10 +912,10 @@ namespace QuareTor.Library.BD
             // Every result starts as an error and is lowered to a warning only when
             // IsWarningResultCode says so. A code unknown to that check is therefore logged as an
             // error.
-            LogType logType = LogType.L_ERROR;
+            LogType logType = LogType.Error;
             if (AuthAppResult.IsWarningResultCode(error.errCode)) 
             {
-                logType = LogType.L_WARN;
+                logType = LogType.Warning;
             }
 
             // The log window comes from m_logWindowType on this instance. Results from this

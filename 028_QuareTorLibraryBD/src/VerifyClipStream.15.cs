@@ -133,7 +133,7 @@ namespace QuareTor.Library.BD
 			if( GetFirstEpochFlag( currentObject, ref flag ) )
 			{
 				// Epoch Continueの場合
-				if( EpochFlag.EPOCH_CONTINUE == flag )
+				if( EpochFlag.EpochContinue == flag )
 				{
 					isEpochContinue = true;
 				}
@@ -394,7 +394,7 @@ namespace QuareTor.Library.BD
 						return ret;
 					}
 
-					if( EpochFlag.EPOCH_CONTINUE == flag )
+					if( EpochFlag.EpochContinue == flag )
 					{
 						isSeamlessIg = true;
 						break;
@@ -422,7 +422,7 @@ namespace QuareTor.Library.BD
 						return ret;
 					}
 
-					if( EpochFlag.EPOCH_CONTINUE == flag )
+					if( EpochFlag.EpochContinue == flag )
 					{
 						isSeamlessPg = true;
 						break;
@@ -689,7 +689,7 @@ namespace QuareTor.Library.BD
 					{
 						// Seamless接続以外でストリームのFlagがEpochContinue
 						// だったらエラー
-						if( ! isSeamless && EpochFlag.EPOCH_CONTINUE == flag )
+						if( ! isSeamless && EpochFlag.EpochContinue == flag )
 						{
 							SetAuthAppResult( ref ret, AuthAppResultCode.EpochContinueErrorIG,
 								tempObject.Name, tempObject.ID, tempObject.ObjectType,
@@ -733,7 +733,7 @@ namespace QuareTor.Library.BD
 					{
 						// Seamless接続以外でストリームのFlagがEpochContinue
 						// だったらエラー
-						if( ! isSeamless && EpochFlag.EPOCH_CONTINUE == flag )
+						if( ! isSeamless && EpochFlag.EpochContinue == flag )
 						{
 							SetAuthAppResult( ref ret, AuthAppResultCode.EpochContinueErrorIG,
 								tempObject.Name, tempObject.ID, tempObject.ObjectType,

@@ -150,8 +150,8 @@ namespace QuareTor.Library.BD
 			if (0 < subPlayItem.Sync_start_PTS_of_PlayItem)
 			{
 				// check is a sync type
-				if (subPath.SubPathType != SubPathType.SynchronousTextST &&
-						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP &&
+				if (subPath.SubPathType != SubPathType.TextST &&
+						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES &&
 						subPath.SubPathType != SubPathType.IGSynchronousPictureInPicture)
 				{
 					result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_SYNC_TYPE;
@@ -373,13 +373,13 @@ namespace QuareTor.Library.BD
 				case SubPathType.InMuxPg_txtst:
 					verifyResult = VerifySubPathTypeForPrimaryAudioForBrowsableSlideShow(playList, subPath);
 					break;
-				case SubPathType.SynchronousIGMenu:
+				case SubPathType.IGMenu:
 					verifyResult = VerifySubPathTypeForIGMenu(playList, subPath);
 					break;
-				case SubPathType.SynchronousTextST:
+				case SubPathType.TextST:
 					verifyResult = VerifySubPathTypeForTextST(playList, subPath);
 					break;
-				case SubPathType.OutOfMux_Sync_PiP:
+				case SubPathType.OutOfMux_Sync_PiP_MoreES:
 					verifyResult = VerifySubPathTypeForOutOfMux_Sync_PiP_MoreES(playList, subPath);
 					break;
 				case SubPathType.OutOfMux_ASync_PiP:

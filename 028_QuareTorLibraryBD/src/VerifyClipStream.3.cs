@@ -438,7 +438,7 @@ namespace QuareTor.Library.BD
                     {
                         // In this application type an interactive graphics display set must not be
                         // synchronous. Each offending display set is reported by its own ID.
-                        if (StreamModelType.Synchronous == ds.StreamModel)
+                        if (StreamModelType.Multiplexed == ds.StreamModel)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
@@ -511,7 +511,7 @@ namespace QuareTor.Library.BD
                     ArrayList displaySetList = epoch.DisplaySets;
                     foreach (IGDisplaySet ds in displaySetList)
                     {
-                        if (StreamModelType.Synchronous == ds.StreamModel)
+                        if (StreamModelType.Multiplexed == ds.StreamModel)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
@@ -575,7 +575,7 @@ namespace QuareTor.Library.BD
                     ArrayList displaySetList = epoch.DisplaySets;
                     foreach (IGDisplaySet ds in displaySetList)
                     {
-                        if (StreamModelType.Synchronous == ds.StreamModel)
+                        if (StreamModelType.Multiplexed == ds.StreamModel)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
@@ -688,7 +688,7 @@ namespace QuareTor.Library.BD
                     {
                         // This is the reverse of the other application types: popup menus reject
                         // the asynchronous model and allow synchronous display sets.
-                        if (StreamModelType.Asynchronous == ds.StreamModel)
+                        if (StreamModelType.NonMultiplexed == ds.StreamModel)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {

@@ -687,7 +687,7 @@ namespace QuareTor.Library.BD
 			case SubPathType.TextST:
 				authAppResult = VerifyAllSubPathTextST(playList);
 				break;
-			case SubPathType.OutOfMux_Sync_PiP_MoreEs:
+			case SubPathType.OutOfMux_Sync_PiP_MoreES:
 				authAppResult = VerifyAllSubPathOutOfMux_Sync_PiP_MoreES(playList);
 				break;
 			case SubPathType.OutOfMux_ASync_PiP:

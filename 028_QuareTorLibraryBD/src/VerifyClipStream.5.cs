@@ -40,8 +40,8 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Out_Of_Mux_Sync_PIP || subPath.SubPathType == SubPathType.OutOfMux_ASyncPIP
-                    || subPath.SubPathType == SubPathType.InMux_SyncPIP)
+                if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
+                    || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                 {
                     if (unSyncPI)
                     {
@@ -124,7 +124,7 @@ namespace QuareTor.Library.BD
                         }
                     }
                 }
-                else if (subPath.SubPathType == SubPathType.Asynchronous)
+                else if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     // When the play item side already carries IG, an Asynchronous sub-path is an
                     // error at once. Otherwise it only arms unSyncPI for the PIP sub-paths that
@@ -167,7 +167,7 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -198,7 +198,7 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -231,7 +231,7 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -254,7 +254,7 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (playItem.Still_mode != StillMode.NoStill)
+                if (playItem.Still_mode != StillMode.NotStill)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -292,7 +292,7 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
@@ -503,7 +503,7 @@ namespace QuareTor.Library.BD
                     }
                     // An out-of-mux asynchronous PIP sub-path anywhere in the playlist is
                     // reported, whatever its sub-play items sync to.
-                    if (subPath.SubPathType == SubPathType.OutOfMux_ASyncPIP)
+                    if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                     {
                         result.Code = AuthAppResultCode.BDERR_PAGE_SWITCH_CLIP_CANNOT_PIP;
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -512,7 +512,7 @@ namespace QuareTor.Library.BD
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
                     }
-                    else if (subPath.SubPathType != SubPathType.PG_textST) //字幕SubPath没有独自的SubPlayItem，不需要检查。
+                    else if (subPath.SubPathType != SubPathType.TextST) //字幕SubPath没有独自的SubPlayItem，不需要检查。
                     {
                         for (var i = 0; i < subPath.Number_of_SubPlayItems; i++)
                         {
@@ -589,8 +589,8 @@ namespace QuareTor.Library.BD
             {
                 // A seamless connection is refused after a previous item that holds a still,
                 // either explicit-cancel or time-limited.
-                if (previousPlayItem.Still_mode == StillMode.Still_ExplicitCancel
-                    || previousPlayItem.Still_mode == StillMode.Still_TimeLimited)
+                if (previousPlayItem.Still_mode == StillMode.StillInFinitDuration
+                    || previousPlayItem.Still_mode == StillMode.StillFinitDuration)
                 {
                     result.Code = AuthAppResultCode.BDERR_STILL_NOT_USE_SEAMLESS_CONNECTION;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -692,8 +692,8 @@ namespace QuareTor.Library.BD
                 {
                     continue;
                 }
-                if (subPath.SubPathType == SubPathType.Out_Of_Mux_Sync_PIP
-                    || subPath.SubPathType == SubPathType.InMux_SyncPIP)
+                if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
+                    || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                 {
                     // Takes the first sub-play item, at position 0, that is synced to the current
                     // play item's index.

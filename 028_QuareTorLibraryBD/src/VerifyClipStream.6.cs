@@ -74,8 +74,8 @@ namespace QuareTor.Library.BD
             ArrayList firstPlayItemENSTList = new ArrayList();
             switch (subPath.SubPathType)
             {
-                case SubPathType.Out_Of_SynOnTimelineofPrimaryPath://  = 5, // Out of Syn On Timeline of Primary-path (Secondary Audio)                                       
-                case SubPathType.Synchronous_Picture_in_PictureofTimelineofPrimaryPath:// = 7,  // Synchronous Picture-in-Picture presentation path
+                case SubPathType.OutOfMux_Sync_PiP_MoreES://  = 5, // Out of Syn On Timeline of Primary-path (Secondary Audio)                                       
+                case SubPathType.InMux_Sync_PiP:// = 7,  // Synchronous Picture-in-Picture presentation path
                     // SubPath is only for Out_Of_Syn_On_Timeline_of_PrimaryPath and Synchronous_Picture-in-Picture_presentation_path
                     // 　PlayItem：the PlayItems that the paths in Main Path and Sub Paths are synchronized with as declared in SyncPlayItemId.
                     SubPlayItem firstSubPlayItem = null;

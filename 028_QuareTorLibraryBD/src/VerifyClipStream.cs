@@ -94,7 +94,7 @@ namespace QuareTor.Library.BD
 		};
 		#endregion
 		#region Log用
-		private LogWindowType		m_logWindowType	= LogWindowType.DiscImage;
+		private LogWindowType		m_logWindowType	= LogWindowType.Result;
 		#endregion
 
 		#region VerifyMovieClipStream用

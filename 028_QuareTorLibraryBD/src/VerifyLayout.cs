@@ -39,7 +39,7 @@ namespace QuareTor.Library.BD
 		private ArrayList				m_errorList;
 		private BDSpecVerifier.VerifyErrorOption	m_option;
 		private LayoutLib				m_layoutLib;
-		private LogWindowType			m_logWindowType = LogWindowType.Nothing;
+		private LogWindowType			m_logWindowType = LogWindowType.Result;
 		#endregion
 
 		#region public method
@@ -1031,7 +1031,7 @@ namespace QuareTor.Library.BD
 					break;
 			}
 			// ログ表示
-			LogCtrl.OutPut( m_logWindowType, LogType.ERROR, strMessage);
+			LogCtrl.OutPut( m_logWindowType, LogType.Error, strMessage);
 		}
 
 		/// <summary>

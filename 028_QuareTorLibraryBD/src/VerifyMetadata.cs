@@ -878,7 +878,7 @@ namespace QuareTor.Library.BD
 				}
 			}
 
-			LogType errorTy = LogType.ERROR;
+			LogType errorTy = LogType.Error;
 
 			switch (error.errCode)
 			{
@@ -894,7 +894,7 @@ namespace QuareTor.Library.BD
 				case AuthAppResultCode.META_TITLE_INFO_IS_INVALID:
 					message = string.Format(MessageResourceAccessor.GetMessage("TitleOrTopMenuOrFirstPlayBackIsNotFound_WithInfo"), stringInfo);
 					// A title mismatch is logged as information, not as an error.
-					errorTy = LogType.INFORM;
+					errorTy = LogType.Info;
 					break;
 				case AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND:
 					message = string.Format(MessageResourceAccessor.GetMessage("ImageFileIsNotFound_WithInfo"), stringInfo);

@@ -36,7 +36,7 @@ namespace QuareTor.Library.BD
         private ProjectMng m_projectMng;
 
         /// <summary>LoggWindowType</summary>
-        private LogWindowType m_logWindowType = LogWindowType.None;
+        private LogWindowType m_logWindowType = LogWindowType.Result;
 
         /// <summary>処理結果オブジェクト</summary>
         private AuthAppResult m_retCode;
@@ -287,8 +287,8 @@ namespace QuareTor.Library.BD
                         // Only the two BD-J playback types set this flag. It matters only for
                         // BD-RE discs, where any BD-J title produces one warning for the whole
                         // disc.
-                        if ((TitlePlaybackType.BD_J_title_with_BDJO_setting == title.Title_playback_type) ||
-                            (TitlePlaybackType.BD_J_title_with_PDCF_setting == title.Title_playback_type))
+                        if ((TitlePlaybackType.BDJ_MovieTitle == title.Title_playback_type) ||
+                            (TitlePlaybackType.BDJ_InteractiveTitle == title.Title_playback_type))
                         {
                             hasBDJTitle = true;
                         }
@@ -385,7 +385,7 @@ namespace QuareTor.Library.BD
             switch (playbackType)
             {
                 //1.Movie title (including FirstPlayback and TopMenu)
-                case TitlePlaybackType.HD_movie_title_with_MO_setting:
+                case TitlePlaybackType.MovieTitle:
                     // TopMenu and HDMV titles report the HDMV message, while every other owner,
                     // such as First Playback or a plain Movie Title, reports the Movie Title
                     // message. Both go through the same switch case.
@@ -416,7 +416,7 @@ namespace QuareTor.Library.BD
                     }
                     break;
                 //2.HDMV title
-                case TitlePlaybackType.HD_movie_title_with_LinkPlaylist_setting:
+                case TitlePlaybackType.InteractiveTitle:
                     if (MO == null)
                     {
                         SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
@@ -432,8 +432,8 @@ namespace QuareTor.Library.BD
                     }
                     break;
                 //3.HDJ title
-                case TitlePlaybackType.BD_J_title_with_BDJO_setting:
-                case TitlePlaybackType.BD_J_title_with_PDCF_setting:
+                case TitlePlaybackType.BDJ_MovieTitle:
+                case TitlePlaybackType.BDJ_InteractiveTitle:
                     if (BDJO == null)
                     {
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
@@ -1149,10 +1149,10 @@ namespace QuareTor.Library.BD
 
             if (outPutMassage != null)
             {
-                type = LogType.GENERAL;
+                type = LogType.Normal;
                 if (isWorning)
                 {
-                    type = LogType.WARNING;
+                    type = LogType.Warning;
                 }
 
                 // The first object decides the log format: no object logs only the message, two
