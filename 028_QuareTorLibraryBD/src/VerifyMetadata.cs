@@ -11,7 +11,7 @@ using QuareTor.Common.Error;
 using QuareTor.Environment;
 using QuareTor.Client.ProjectManager;
 using QuareTor.UI.Log;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.BD;
@@ -41,13 +41,13 @@ namespace QuareTor.Library.BD
 
 		public AuthAppResult VerifyMetadataAll()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			result = m_vefiryDiscLib.VerifyDiscLibAll();
 
 			// Under Interrupt the result is always replaced by the cancel code, even when every
 			// check passed; under other options the disc-library result is returned as is.
-			if (m_option == VerifyErrorOption.Interrupt)
+			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 			{
 				result.Code = AuthAppResultCode.META_EXLIB_ERR_CANCEL_VERIFICATION;
 				return result;
@@ -107,7 +107,7 @@ namespace QuareTor.Library.BD
 
 		public AuthAppResult VerifyDiscLibAll()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			result = CreateFileEntryTables();
 			if (result.IsResultSuccess)
@@ -116,9 +116,9 @@ namespace QuareTor.Library.BD
 				{
 					// Every metadata file is checked. Any single failure makes the overall code
 					// FAILURE, and the individual codes survive only in the error list.
-					if(VerifyDiscLib(entry).Code != AuthAppResultCode.SUCCESS)
+					if(VerifyDiscLib(entry).Code != AuthAppResultCode.Success)
 					{
-						result.Code = AuthAppResultCode.FAILURE;
+						result.Code = AuthAppResultCode.Error;
 					}
 				}
 			}
@@ -128,7 +128,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult VerifyDiscLib(LayoutFileEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			string trueFilePath = entry.SourcePath;
 			// Kept in a field so that the later checks can name the metadata file in their
 			// messages.
@@ -138,12 +138,12 @@ namespace QuareTor.Library.BD
 			if(!File.Exists(trueFilePath))
 			{
 				result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
-					SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					return result;
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -154,11 +154,11 @@ namespace QuareTor.Library.BD
 				if(!result.IsResultSuccess)
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+						SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -175,11 +175,11 @@ namespace QuareTor.Library.BD
 						{
 							// A schema failure is recorded, but the title and thumbnail checks
 							// still run on whatever the reader produced.
-							if(m_option == VerifyErrorOption.Summary)
+							if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 							{
-								SetErrorCode(ObjectType.NONE, 0, result.Code, errMsg);
+								SetErrorCode(ObjectType.Unknown, 0, result.Code, errMsg);
 							}
-							else if (m_option == VerifyErrorOption.Interrupt)
+							else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -187,7 +187,7 @@ namespace QuareTor.Library.BD
 
 						// Title check
 						result = CheckTitleInfo(discLib);
-						if(!result.IsResultSuccess && m_option == VerifyErrorOption.Interrupt)
+						if(!result.IsResultSuccess && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
 							return result;
 						}
@@ -199,7 +199,7 @@ namespace QuareTor.Library.BD
 						if(!result.IsResultSuccess &&
 							result.Code != AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND)
 						{
-							if(m_option == VerifyErrorOption.Interrupt)
+							if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BD
 					}
 					catch (Exception)
 					{
-						result.Code = AuthAppResultCode.FAILURE;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 				}
@@ -217,7 +217,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult LoadDiscLib(string filePath, ref DiscLib discLib, ref string errMsg)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			DiscLibReader discLibReader = new DiscLibReader();
 			discLibReader.Read(filePath);
 			discLib = discLibReader.DiscLib;
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult CreateFileEntryTables()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			LayoutFileEntryListAsset fileList = m_pMng.GetLayoutFileEntryListAsset();
 			VirtualPackageAsset vpAsset = m_pMng.GetVirtualPackageAsset();
 			// The DL directory is searched only among the direct children of this directory entry.
@@ -255,14 +255,14 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult AddFileEntryTable(LayoutFileEntryListAsset fileList, LayoutDirEntry dirEntry, string parentEntryPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			LayoutFileEntry entry = fileList[dirEntry.DirID];
 			if (entry.IsDir)
 			{
 				foreach (LayoutDirEntry de in dirEntry.DirList)
 				{
 					result = AddFileEntryTable(fileList, de, MakeEntryPath(parentEntryPath, entry.FileName));
-					if(!result.IsResultSuccess && (m_option == VerifyErrorOption.Interrupt))
+					if(!result.IsResultSuccess && (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt))
 					{
 						return result;
 					}
@@ -275,11 +275,11 @@ namespace QuareTor.Library.BD
 				if(!File.Exists(entry.SourcePath))
 				{
 					result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -323,7 +323,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult CheckTitleInfo(DiscLib discLib)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			Hashtable bdidTable = new Hashtable();
 			string addTionalInfo;
 			
@@ -332,12 +332,12 @@ namespace QuareTor.Library.BD
 				if (title == null)
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
 						addTionalInfo = String.Format("[File:{0} Name:{1} BDID:{2}]", m_trueFilePath, title.Name, title.BDID);
-						SetErrorCode(ObjectType.NONE, title.BDID, result.Code, addTionalInfo);
+						SetErrorCode(ObjectType.Unknown, title.BDID, result.Code, addTionalInfo);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -357,12 +357,12 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
-					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, addTionalInfo);
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -378,12 +378,12 @@ namespace QuareTor.Library.BD
 			else
 			{
 				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-				if(m_option == VerifyErrorOption.Summary)
+				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
-					SetErrorCode(ObjectType.NONE, 0, result.Code, addTionalInfo);
+					SetErrorCode(ObjectType.Unknown, 0, result.Code, addTionalInfo);
 				}
-				else if (m_option == VerifyErrorOption.Interrupt)
+				else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
 				}
@@ -399,11 +399,11 @@ namespace QuareTor.Library.BD
 				if (!bdidTable.ContainsKey(titleNum))
 				{
 					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
+						SetErrorCode(ObjectType.Unknown, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -414,7 +414,7 @@ namespace QuareTor.Library.BD
 
 		private AuthAppResult VefifyThumbnailFile(string parentEntryPath, DiscLib discLib)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			string large = null, small = null;
 			string titleLarge = null, titleSmall = null;
@@ -454,7 +454,7 @@ namespace QuareTor.Library.BD
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
 						// Missing-thumbnail errors are recorded under every option, not only
 						// Summary.
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 						if (smallEntry != null)
 						{
@@ -463,7 +463,7 @@ namespace QuareTor.Library.BD
 						else
 						{
 							setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-							SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+							SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 							result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 							break;
 						}
@@ -471,7 +471,7 @@ namespace QuareTor.Library.BD
 					else if(smallEntry == null)
 					{
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-						SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 						break;
 					}
@@ -529,17 +529,17 @@ namespace QuareTor.Library.BD
 						}
 						
 						result = VefifyThumbnailFileCore(largeLogicalFilePath, smallLogicalFilePath);
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
-							if (m_option == VerifyErrorOption.Interrupt)
+							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
 						}
 
-						if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+						if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 						{
-							if (m_option == VerifyErrorOption.Interrupt)
+							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
 							}
@@ -577,7 +577,7 @@ namespace QuareTor.Library.BD
 							if (largeEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
-								SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 								if (smallEntry != null)
 								{
@@ -586,7 +586,7 @@ namespace QuareTor.Library.BD
 								else
 								{
 									setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-									SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+									SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 									result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 									break;
 								}
@@ -594,7 +594,7 @@ namespace QuareTor.Library.BD
 							else if(smallEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-								SetErrorCode(ObjectType.NONE, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
 								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
 								break;
 							}
@@ -624,9 +624,9 @@ namespace QuareTor.Library.BD
 										{
 											result = VefifyThumbnailFileCore(largePath, smallPath);
 										}
-										if (result.Code != AuthAppResultCode.SUCCESS && m_option != VerifyErrorOption.Summary)
+										if (result.Code != AuthAppResultCode.Success && m_option != BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 										{
-											if (m_option == VerifyErrorOption.Interrupt)
+											if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 											{
 												return result;
 											}
@@ -661,7 +661,7 @@ namespace QuareTor.Library.BD
 		{
 			// The result starts as FAILURE, so a logical path missing from the table returns
 			// FAILURE without recording an error.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			LayoutFileEntry smallEntry = (LayoutFileEntry)this.m_thumbnailFileEntryPathTable[smallLogicalPath];
 			LayoutFileEntry largeEntry = (LayoutFileEntry)this.m_thumbnailFileEntryPathTable[largeLogicalPath];
 
@@ -673,11 +673,11 @@ namespace QuareTor.Library.BD
 				result = VerifyThumbnailCombination(smallPath, largePath);
 				if(!result.IsResultSuccess)
 				{
-					if(m_option == VerifyErrorOption.Summary)
+					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.NONE, 0, result.Code, m_trueFilePath);
+						SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
 					}
-					else if (m_option == VerifyErrorOption.Interrupt)
+					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
 					}
@@ -730,7 +730,7 @@ namespace QuareTor.Library.BD
 			long max = 0x20000L;
 			if (CheckFileSize(filePath, -1L, max))
 			{
-				result.Code = AuthAppResultCode.SUCCESS;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
@@ -785,7 +785,7 @@ namespace QuareTor.Library.BD
 								if (imgLarge.Size.Width == 480 &&
 									imgLarge.Size.Height == 360)
 								{
-									result.Code = AuthAppResultCode.SUCCESS;
+									result.Code = AuthAppResultCode.Success;
 								}
 							}
 						}
@@ -797,7 +797,7 @@ namespace QuareTor.Library.BD
 								{
 									if (imgLarge.Size.Height == 360)
 									{
-										result.Code = AuthAppResultCode.SUCCESS;
+										result.Code = AuthAppResultCode.Success;
 									}
 								}
 							}
@@ -878,7 +878,7 @@ namespace QuareTor.Library.BD
 				}
 			}
 
-			LogType errorTy = LogType.ERROR;
+			LogType errorTy = LogType.Error;
 
 			switch (error.errCode)
 			{
@@ -894,7 +894,7 @@ namespace QuareTor.Library.BD
 				case AuthAppResultCode.META_TITLE_INFO_IS_INVALID:
 					message = string.Format(MessageResourceAccessor.GetMessage("TitleOrTopMenuOrFirstPlayBackIsNotFound_WithInfo"), stringInfo);
 					// A title mismatch is logged as information, not as an error.
-					errorTy = LogType.INFORM;
+					errorTy = LogType.Info;
 					break;
 				case AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND:
 					message = string.Format(MessageResourceAccessor.GetMessage("ImageFileIsNotFound_WithInfo"), stringInfo);
