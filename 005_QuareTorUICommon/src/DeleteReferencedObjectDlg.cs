@@ -320,37 +320,37 @@ namespace QuareTor.UI.Common
 		{
 			IconResource icon = new IconResource(AppEnv.ResourceFolderPath);
 			ImageList imageList = new ImageList();
-			imageList.Images.Add(icon.GetIcon("EpochIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("DisplaySetIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("PageIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("EffectIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("EpochIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("DisplaySetIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("PageIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("EffectIcon",IconResource.IconSize.Iconsize16));
 
-			imageList.Images.Add(icon.GetIcon("CompositionObjectIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("BoGIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("ButtonIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("RegionStyleIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("CompositionObjectIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("BoGIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("ButtonIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("RegionStyleIcon",IconResource.IconSize.Iconsize16));
 			
-			imageList.Images.Add(icon.GetIcon("DialogRegionIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("DialogPresentationIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("RegionSubTitleIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("InteractiveGraphicsIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("DialogRegionIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("DialogPresentationIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("RegionSubTitleIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("InteractiveGraphicsIcon",IconResource.IconSize.Iconsize16));
 			
-			imageList.Images.Add(icon.GetIcon("PresentionGraphicsIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("TextSTIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("PlayListIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("PlayItemIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("PresentionGraphicsIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("TextSTIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("PlayListIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("PlayItemIcon",IconResource.IconSize.Iconsize16));
 
-			imageList.Images.Add(icon.GetIcon("SubPathIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("SubPlayItemIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("PlayListMarkIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("ClipIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("SubPathIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("SubPlayItemIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("PlayListMarkIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("ClipIcon",IconResource.IconSize.Iconsize16));
 
-			imageList.Images.Add(icon.GetIcon("FirstPlayBackIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("TopMenuIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("TitleIcon",IconResource.IconSize.icon16));
-			imageList.Images.Add(icon.GetIcon("MovieObjectIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("FirstPlayBackIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("TopMenuIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("TitleIcon",IconResource.IconSize.Iconsize16));
+			imageList.Images.Add(icon.GetIcon("MovieObjectIcon",IconResource.IconSize.Iconsize16));
 
-			imageList.Images.Add(icon.GetIcon("NoImageIcon",IconResource.IconSize.icon16));
+			imageList.Images.Add(icon.GetIcon("NoImageIcon",IconResource.IconSize.Iconsize16));
 
 			this.liv_RefObj.SmallImageList = imageList;
 		}
@@ -364,63 +364,63 @@ namespace QuareTor.UI.Common
 			switch(objectType)
 			{
 					//Epoch
-				case ObjectType.EpochInfo :
-				case ObjectType.CopiedEpochInfo :
+				case ObjectType.IGEpoch :
+				case ObjectType.PGEpoch :
 					index = DeleteReferencedObjectDlg.IconIndex.Epoch;
 					break;
 
 					//DisplaySet
-				case ObjectType.DisplaySetInfo :
-				case ObjectType.CopiedDisplaySetInfo :
+				case ObjectType.IGDisplaySet :
+				case ObjectType.PGDisplaySet :
 					index = DeleteReferencedObjectDlg.IconIndex.DisplaySet;
 					break;
 
 					//Page
-				case ObjectType.PageInfo :
+				case ObjectType.IGPage :
 					index = DeleteReferencedObjectDlg.IconIndex.Page;
 					break;
 
-				case ObjectType.CompositionObject :
+				case ObjectType.IGPGCompositionObject :
 					index = DeleteReferencedObjectDlg.IconIndex.CompositionObject;
 					break;
 					
 					//Effect
-				case ObjectType.EffectInfo :
+				case ObjectType.IGEffect :
 					index = DeleteReferencedObjectDlg.IconIndex.Effect;
 					break;
 
 					//BOG
-				case ObjectType.BOG :
+				case ObjectType.IGButtonOverlapGroup :
 					index = DeleteReferencedObjectDlg.IconIndex.BOG;
 					break;
 
 					//Button
-				case ObjectType.Button :
+				case ObjectType.IGButton :
 					index = DeleteReferencedObjectDlg.IconIndex.Button;
 					break;
 
 					//RegionStyle
-				case ObjectType.RegionStyle :
+				case ObjectType.TextSTRegionStyle :
 					index = DeleteReferencedObjectDlg.IconIndex.RegionStyle;
 					break;
 
 					//DialogRegion
-				case ObjectType.DialogRegion :
+				case ObjectType.TextSTDialogRegion :
 					index = DeleteReferencedObjectDlg.IconIndex.DialogRegion;
 					break;
 
 					//DialogPresentation
-				case ObjectType.DialogPresentation :
+				case ObjectType.TextSTDialogPresentation :
 					index = DeleteReferencedObjectDlg.IconIndex.DialogPresentation;
 					break;
 
 					//RegionSubtitle
-				case ObjectType.RegionSubTitle :
+				case ObjectType.TextSTRegionSubtitle :
 					index = DeleteReferencedObjectDlg.IconIndex.RegionSubTitle;
 					break;
 
 					//IG
-				case ObjectType.Graphics :
+				case ObjectType.IG :
 					index = DeleteReferencedObjectDlg.IconIndex.IG;
 					break;
 
@@ -435,7 +435,7 @@ namespace QuareTor.UI.Common
 					break;
 
 					//PlayList
-				case ObjectType.MainPathInfo :
+				case ObjectType.PlayList :
 					index = DeleteReferencedObjectDlg.IconIndex.PlayList;
 					break;
 
@@ -443,7 +443,7 @@ namespace QuareTor.UI.Common
 					index = DeleteReferencedObjectDlg.IconIndex.PlayItem;
 					break;
 
-				case ObjectType.SubPathInfo :
+				case ObjectType.SubPath :
 					index = DeleteReferencedObjectDlg.IconIndex.SubPath;
 					break;
 
@@ -451,7 +451,7 @@ namespace QuareTor.UI.Common
 					index = DeleteReferencedObjectDlg.IconIndex.SubPlayItem;
 					break;
 
-				case ObjectType.PlayListMark :
+				case ObjectType.PlayListMarkData :
 					index = DeleteReferencedObjectDlg.IconIndex.PlayListMark;
 					break;
 
@@ -460,7 +460,7 @@ namespace QuareTor.UI.Common
 					break;
 
 					//TopMenu
-				case ObjectType.FirstPlayBack :
+				case ObjectType.FirstPlayback :
 					index = DeleteReferencedObjectDlg.IconIndex.FirstPlayback;
 					break;
 

@@ -54,7 +54,7 @@ namespace QuareTor.UI.Common
 		{
 			result = new SyncPISettingDlgResults(AuthAppResultCode.Success);
 
-			TCFrameMode frameMode = TCFrameMode.Invalid;
+			TCFrameMode frameMode = TCFrameMode.TC_Rate_Unknown;
 			SyncSPISettingDlgIO yuusiIO = new SyncSPISettingDlgIO();
 			yuusiIO.PlayItemList = new System.Collections.ArrayList();
 
@@ -69,7 +69,7 @@ namespace QuareTor.UI.Common
 					// indexes only when no item is null.
 					yuusiIO.PlayItemList.Add(pi.Name);
 
-					if (TCFrameMode.Invalid == frameMode && pi.HasClip)
+					if (TCFrameMode.TC_Rate_Unknown == frameMode && pi.HasClip)
 					{
 						ClipInfo ci = (ClipInfo)pmng.GetClipInfo(pi.ClipInfoID);
 						if (null != ci && ci.HasVideoStream && null != pi.GetVideoStreamFromSTN_table(0))
@@ -83,9 +83,9 @@ namespace QuareTor.UI.Common
 
 			// Without a video-bearing PlayItem there is no frame rate to validate against, so the
 			// dialog is never shown.
-			if (frameMode == TCFrameMode.Invalid)
+			if (frameMode == TCFrameMode.TC_Rate_Unknown)
 			{
-				result.ResultCode = (AuthAppResultCode)AuthAppResultCode.SyncPISettingNotExitPi;
+				result.ResultCode = (AuthAppResultCode)AuthAppResultCode.VRFY_PlayItemIsNotFound;
 				return;
 			}
 
@@ -98,7 +98,7 @@ namespace QuareTor.UI.Common
 			// Result stays false unless OK was clicked, because the dialog constructor resets it.
 			if (false == yuusiIO.Result)
 			{
-				result.ResultCode = (AuthAppResultCode)AuthAppResultCode.SyncPISettingNotExecute;
+				result.ResultCode = (AuthAppResultCode)AuthAppResultCode.Cancel;
 				return;
 			}
 
