@@ -32,14 +32,14 @@ namespace QuareTor.Library.BD
         {
             // The result stays ERR_DUMMY on every early return, so a missing play item or stream
             // entry is reported as a failure rather than success.
-            AuthAppResult authAppResult = new AuthAppResult(AME.ERR_DUMMY);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Error);
 
             for (int i = 0; i < playList.Number_of_PlayItems; i++)
             {
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -74,12 +74,12 @@ namespace QuareTor.Library.BD
                                 authAppResult.Code = AME.ERR_BD_PLPPg_0001;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PLAYLIST, playList.ID, AME.ERR_BD_PLPPg_0001);
+                            SetErrorCode(ObjectType.PlayList, playList.ID, AME.ERR_BD_PLPPg_0001);
                         }
                     }
                 }
             }
-            authAppResult.Code = AME.SUCCESS;
+            authAppResult.Code = AME.Success;
             return authAppResult;
         }
         #endregion Play List内の全PlayItem組み合わせ(AudioMixingなし)
@@ -92,14 +92,14 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult VerifyPriAudioRefEntriesNumInSecAudio(PlayList playList)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.ERR_DUMMY);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Error);
 
             for (int i = 0; i < playList.Number_of_PlayItems; i++)
             {
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -128,12 +128,12 @@ namespace QuareTor.Library.BD
                                 authAppResult.Code = AME.ERR_BD_PLPPg_0006;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PLAYITEM, playItem.ID, AME.ERR_BD_PLPPg_0006);
+                            SetErrorCode(ObjectType.PlayItem, playItem.ID, AME.ERR_BD_PLPPg_0006);
                         }
                     }
                 }
             }
-            authAppResult.Code = AME.SUCCESS;
+            authAppResult.Code = AME.Success;
             return authAppResult;
         }
         #endregion STN_Table制約
@@ -177,7 +177,7 @@ namespace QuareTor.Library.BD
         {
             // In continue mode the returned code is the last error set in this method, while each
             // faulty clip is also recorded by ID.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             ArrayList mainList = new ArrayList();
             ArrayList subList = new ArrayList();
             for (int idx = 0; idx < playList.Number_of_PlayItems; idx++)
@@ -204,7 +204,7 @@ namespace QuareTor.Library.BD
                                 //検証中断
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, ci.ID, AME.ERR_AD_STREAML_0015);
+                            SetErrorCode(ObjectType.ClipInfo, ci.ID, AME.ERR_AD_STREAML_0015);
                         }
                         //Playlistの中身を検証する
                         continue;
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD
                             continue;
                         }
 
-                        ArrayList csiArray = subClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+                        ArrayList csiArray = subClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
                         ClipStreamInfo csi = (ClipStreamInfo)csiArray[0];
                         AudioAsset aa = (AudioAsset)csi.StreamAsset;
 
@@ -241,7 +241,7 @@ namespace QuareTor.Library.BD
                         {
                             // Only a BD disc with 192000 Hz LPCM audio uses the single fixed main
                             // and sub limit pair. Any other audio uses the tiered table.
-                            if ((CodingType.LPCM == aa.CodingType) && (192000 == aa.SamplingFrequency))
+                            if ((CodingType.Audio_Wave == aa.CodingType) && (192000 == aa.SamplingFrequency))
                             {
                                 //Table3
                                 StreamLimitInfo.BrowsableTSRecRate tsRec = StreamLimitInfo.MaxValOfTSRecRateBrowsableHighLCPMCase1;
@@ -383,14 +383,14 @@ namespace QuareTor.Library.BD
                     {
                         foreach (long id in mainList)
                         {
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, id, AME.ERR_AD_STREAML_0035);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0035);
                         }
                     }
                     if (0 < subList.Count)
                     {
                         foreach (long id in subList)
                         {
-                            SetErrorCode(ObjectType.CLIP_INFORMATION, id, AME.ERR_AD_STREAML_0036);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0036);
                         }
                     }
                 }
@@ -410,7 +410,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult VerifyAudioMixingInPlayList(PlayList playList)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
 
             // Mixing is required if any play item has a secondary audio entry, or if any of its IG
             // streams has a button with a sound.
@@ -462,7 +462,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    SetErrorCode(ObjectType.PLAYLIST, playList.ID, authAppResult.Code);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, authAppResult.Code);
                 }
             }
             else
@@ -476,7 +476,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    SetErrorCode(ObjectType.PLAYLIST, playList.ID, authAppResult.Code);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, authAppResult.Code);
                 }
             }
             return authAppResult;
@@ -544,7 +544,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult CheckISRCAttribute(Object asset)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
 
             // A null asset, or an asset type not listed below, passes without any ISRC check.
             IAssetObject ao = (IAssetObject)asset;
@@ -556,11 +556,11 @@ namespace QuareTor.Library.BD
             ISRC isrc;
             switch (ao.ObjectType)
             {
-                case ObjectType.VIDEO:
+                case ObjectType.Video:
                     isrc = ((VideoAsset)asset).Isrc;
                     break;
 
-                case ObjectType.AUDIO:
+                case ObjectType.Audio:
                     isrc = ((AudioAsset)asset).Isrc;
                     break;
 
@@ -569,7 +569,7 @@ namespace QuareTor.Library.BD
                     isrc = ((GraphBaseAsset)asset).Isrc;
                     break;
 
-                case ObjectType.TEXTST:
+                case ObjectType.TextST:
                     isrc = ((TextSTAsset)asset).Isrc;
                     break;
 
@@ -617,7 +617,7 @@ namespace QuareTor.Library.BD
         {
             // The result starts as success so that a run where no playlist needs checking returns
             // success without touching the output list.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             
             ArrayList igEncodeInfArrayList = new ArrayList();
             ArrayList pgEncodeInfArrayList = new ArrayList();
@@ -647,7 +647,7 @@ namespace QuareTor.Library.BD
                     {
                         // Resets the code for a skipped playlist, so the check below never sees a
                         // failure left over from an earlier iteration.
-                        authAppResult.Code = AME.SUCCESS;
+                        authAppResult.Code = AME.Success;
                     }
                     // Stops at the first playlist that fails. Entries gathered from earlier
                     // playlists are dropped, because the output list is only filled after this
@@ -668,7 +668,7 @@ namespace QuareTor.Library.BD
             }
             else
             {
-                authAppResult.Code = AME.SUCCESS;
+                authAppResult.Code = AME.Success;
             }
 
             if (!authAppResult.IsResultSuccess)
@@ -707,7 +707,7 @@ namespace QuareTor.Library.BD
         {
             // Walks the main path in order. A seamless play item is linked to the streams of the
             // play item just before it.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             //指定PLのccssはCADならば全て同じCCSをさしている
             ArrayList prevIgStreamList = new ArrayList();
             ArrayList prevPgStreamList = new ArrayList();
@@ -721,7 +721,7 @@ namespace QuareTor.Library.BD
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (null == playItem)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -746,7 +746,7 @@ namespace QuareTor.Library.BD
                 {
                     return authAppResult;
                 }
-                authAppResult = GetStreamInfoArray(playItem, ClipStreamType.TEXTST, ref textstStreamList);
+                authAppResult = GetStreamInfoArray(playItem, ClipStreamType.TextST, ref textstStreamList);
                 if (!authAppResult.IsResultSuccess)
                 {
                     return authAppResult;
@@ -754,8 +754,8 @@ namespace QuareTor.Library.BD
 
                 //シームレス接続の場合は有無を
                 bool bSeamless = false;
-                if ((ConnectionCondition.SEAMLESS == playItem.Connection_condition)
-                    || (ConnectionCondition.SEAMLESSSTIL == playItem.Connection_condition))
+                if ((ConnectionCondition.Seamless == playItem.Connection_condition)
+                    || (ConnectionCondition.SeamlessConcatenated == playItem.Connection_condition))
                 {
                     //先頭plのシームレスは不正
                     if (0 == i)
@@ -812,7 +812,7 @@ namespace QuareTor.Library.BD
         {
             // Same gathering as for the main path, but over every sub play item of every sub path.
             // There is no first-item seamless check here.
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             //指定PLのccssはCADならば全て同じCCSをさしている
             ArrayList prevIgStreamList = new ArrayList();
             ArrayList prevPgStreamList = new ArrayList();
@@ -826,7 +826,7 @@ namespace QuareTor.Library.BD
                 SubPath subpath = playList.GetSubPathByIdx(i);
                 if (null == subpath)
                 {
-                    authAppResult.Code = AME.ERR_DUMMY;
+                    authAppResult.Code = AME.Error;
                     return authAppResult;
                 }
 
@@ -854,7 +854,7 @@ namespace QuareTor.Library.BD
                     {
                         return authAppResult;
                     }
-                    authAppResult = GetStreamInfoArray(subPlayItem, ClipStreamType.TEXTST, ref textstStreamList);
+                    authAppResult = GetStreamInfoArray(subPlayItem, ClipStreamType.TextST, ref textstStreamList);
                     if (!authAppResult.IsResultSuccess)
                     {
                         return authAppResult;
@@ -864,8 +864,8 @@ namespace QuareTor.Library.BD
                     bool bSeamless = false;
                     // Only the two listed sub path connection types count as seamless. Any other
                     // type goes through the non-seamless branch of AddStreamInfo.
-                    if ((SpConnectionCondition.SEAMLESSSYNC == subPlayItem.Sp_Connection_Condition)
-                        || (SpConnectionCondition.NONSYNCSTILL == subPlayItem.Sp_Connection_Condition))
+                    if ((SpConnectionCondition.Seamless == subPlayItem.Sp_Connection_Condition)
+                        || (SpConnectionCondition.SeamlessConcatenated == subPlayItem.Sp_Connection_Condition))
                     {
 
                         bSeamless = true;
@@ -917,7 +917,7 @@ namespace QuareTor.Library.BD
             // (connectStreamElem). SetPrevAsset uses this pair to find the counterpart in
             // prevStreamList. For example, the third stream of the second group is passed as (1,
             // 2).
-            AuthAppResult authAppResult = new AuthAppResult(AME.SUCCESS);
+            AuthAppResult authAppResult = new AuthAppResult(AME.Success);
             bool bCreateObjectInfo = false;
             int connectStreamAry = 0;
 

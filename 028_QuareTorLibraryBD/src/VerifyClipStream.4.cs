@@ -6,7 +6,6 @@ using QuareTor.Library.EncDec;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Client.ProjectManager;
-using BDSpecVerifier = QuareTor.UI.Log.LogViewerCtrl.BDSpecVerifier;
 using QuareTor.Objects.Layout;
 
 namespace QuareTor.Library.BD
@@ -16,11 +15,8 @@ namespace QuareTor.Library.BD
 	/// check follows the same rule: in Interrupt mode it returns the first error code, and
 	/// otherwise it records the error with SetErrorCode and goes on.
 	/// </summary>
-	public class VerifyClipStream : VerifyBase
+	public partial class VerifyClipStream : VerifyBase
 	{
-		private ProjectMng m_prjMng;
-		private BDSpecVerifier.VerifyErrorOption m_option;
-		private LayoutDiscType m_layoutDiscType;
 		
 		#region Verify
 		/// <summary>
@@ -38,7 +34,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoTextST);
 			}
 			bool flag = false;
 			SortedList sortedList = null;
@@ -62,7 +58,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoFontFile;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoFontFile);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoFontFile);
 			}
 			// sortedList keeps whatever font list was built last, and stays null when there are no
 			// TextST streams, so the null test stops this loop on a clip without subtitles.
@@ -82,11 +78,11 @@ namespace QuareTor.Library.BD
 						authAppResult.Code = AuthAppResultCode.ClipOverFontFileSize;
 						return authAppResult;
 					}
-					SetErrorCode(ObjectType.FontAsset, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.ClipOverFontFileSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.ClipOverFontFileSize);
 				}
 				else if (fileInfo.Length > StreamLimitInfo.MinimumFPBBufferSize)
 				{
-					SetErrorCode(ObjectType.FontAsset, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.FontFileSizeOverFPB_BufferSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.FontFileSizeOverFPB_BufferSize);
 				}
 			}
 			foreach (ClipStreamInfo item2 in arrayList)
@@ -102,7 +98,7 @@ namespace QuareTor.Library.BD
 							authAppResult.Code = AuthAppResultCode.ClipOverTextSTESFileSize;
 							return authAppResult;
 						}
-						SetErrorCode(ObjectType.TextSTAsset, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.ClipOverTextSTESFileSize);
+						SetErrorCode(ObjectType.TextST, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.ClipOverTextSTESFileSize);
 					}
 				}
 			}
@@ -120,7 +116,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
@@ -129,7 +125,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForTextST;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForTextST);
 			}
 			return authAppResult;
 		}
@@ -148,7 +144,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipNoStream;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipNoStream);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoStream);
 			}
 			int primaryAudioStreamNum = clipInfo.PrimaryAudioStreamNum;
 			int secondaryAudioStreamNum = clipInfo.SecondaryAudioStreamNum;
@@ -165,7 +161,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
@@ -174,7 +170,7 @@ namespace QuareTor.Library.BD
 					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForMenu;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.Clip, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForMenu);
 			}
 			ArrayList arrayList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 			foreach (ClipStreamInfo item in arrayList)
@@ -583,7 +579,7 @@ namespace QuareTor.Library.BD
 					// play item is checked. Any entry that is not InMux fails the check.
 					if (secondaryVideoStreamFromSTN_table.ParentObjectID == subPlayItemByIdx.ID)
 					{
-						if (secondaryVideoStreamFromSTN_table.StreamEntry.EntryType == StreamEntryType.InMux)
+						if (secondaryVideoStreamFromSTN_table.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 						{
 							flag = true;
 							continue;
@@ -660,7 +656,7 @@ namespace QuareTor.Library.BD
 				return authAppResult;
 			// The connection between streams is only checked when this item does not use CC_1 and
 			// a previous sub play item exists.
-			if (SpConnectionCondition.CC_1 != subPlayItem.Sp_Connection_Condition && subPlayItem2 != null)
+			if (SpConnectionCondition.NotSeamless != subPlayItem.Sp_Connection_Condition && subPlayItem2 != null)
 			{
 				authAppResult = CheckSpConnectConditionBetweenAVStreams(playList, subPath, subPlayItem, subPlayItem2, subPlayItemIdx);
 			}
@@ -691,7 +687,7 @@ namespace QuareTor.Library.BD
 			case SubPathType.TextST:
 				authAppResult = VerifyAllSubPathTextST(playList);
 				break;
-			case SubPathType.OutOfMux_Sync_PiP_MoreEs:
+			case SubPathType.OutOfMux_Sync_PiP_MoreES:
 				authAppResult = VerifyAllSubPathOutOfMux_Sync_PiP_MoreES(playList);
 				break;
 			case SubPathType.OutOfMux_ASync_PiP:

@@ -8,7 +8,6 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.MUXInfo;
 using QuareTor.UI.Log;
-using QuareTor.Resource.BD;
 using QuareTor.Resource;
 
 namespace QuareTor.Library.BD
@@ -37,7 +36,7 @@ namespace QuareTor.Library.BD
         private ProjectMng m_projectMng;
 
         /// <summary>LoggWindowType</summary>
-        private LogWindowType m_logWindowType = LogWindowType.None;
+        private LogWindowType m_logWindowType = LogWindowType.Result;
 
         /// <summary>処理結果オブジェクト</summary>
         private AuthAppResult m_retCode;
@@ -148,7 +147,7 @@ namespace QuareTor.Library.BD
 
             // The same CheckCPS instance, result variable and out parameter are reused for First
             // Playback, TopMenu and every Title, so each check overwrites the previous values.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UndefinitionError);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             CheckCPS check = new CheckCPS();
             MismatchCPSUnitNoInfo emptyCPSClipInfo = null;
 
@@ -158,7 +157,7 @@ namespace QuareTor.Library.BD
             // which falls through to the "UnexpectedError" message.
             if (firstPlayback == null)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.UndefinitionError, null, null, false);
+                SetErrInfoAndOutPutLog(AuthAppResultCode.Error, null, null, false);
             }
             else
             {
@@ -204,7 +203,7 @@ namespace QuareTor.Library.BD
             TopMenu topMenu = (TopMenu)m_projectMng.GetTopMenu();
             if (topMenu == null)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.UndefinitionError, null, null, false);
+                SetErrInfoAndOutPutLog(AuthAppResultCode.Error, null, null, false);
             }
             else
             {
@@ -288,8 +287,8 @@ namespace QuareTor.Library.BD
                         // Only the two BD-J playback types set this flag. It matters only for
                         // BD-RE discs, where any BD-J title produces one warning for the whole
                         // disc.
-                        if ((TitlePlaybackType.BD_J_title_with_BDJO_setting == title.Title_playback_type) ||
-                            (TitlePlaybackType.BD_J_title_with_PDCF_setting == title.Title_playback_type))
+                        if ((TitlePlaybackType.BDJ_MovieTitle == title.Title_playback_type) ||
+                            (TitlePlaybackType.BDJ_InteractiveTitle == title.Title_playback_type))
                         {
                             hasBDJTitle = true;
                         }
@@ -386,14 +385,14 @@ namespace QuareTor.Library.BD
             switch (playbackType)
             {
                 //1.Movie title (including FirstPlayback and TopMenu)
-                case TitlePlaybackType.HD_movie_title_with_MO_setting:
+                case TitlePlaybackType.MovieTitle:
                     // TopMenu and HDMV titles report the HDMV message, while every other owner,
                     // such as First Playback or a plain Movie Title, reports the Movie Title
                     // message. Both go through the same switch case.
                     if (MO == null)
                     {
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
-                            || (ObjectType.HDMVTitle == titleAsset.ObjectType))
+                            || (ObjectType.Title == titleAsset.ObjectType))
                         {
                             SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
@@ -417,7 +416,7 @@ namespace QuareTor.Library.BD
                     }
                     break;
                 //2.HDMV title
-                case TitlePlaybackType.HD_movie_title_with_LinkPlaylist_setting:
+                case TitlePlaybackType.InteractiveTitle:
                     if (MO == null)
                     {
                         SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
@@ -433,12 +432,12 @@ namespace QuareTor.Library.BD
                     }
                     break;
                 //3.HDJ title
-                case TitlePlaybackType.BD_J_title_with_BDJO_setting:
-                case TitlePlaybackType.BD_J_title_with_PDCF_setting:
+                case TitlePlaybackType.BDJ_MovieTitle:
+                case TitlePlaybackType.BDJ_InteractiveTitle:
                     if (BDJO == null)
                     {
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
-                            || (ObjectType.HDMVTitle == titleAsset.ObjectType))
+                            || (ObjectType.Title == titleAsset.ObjectType))
                         {
                             SetErrInfoAndOutPutLog(AuthAppResultCode.BDJavaTitleHasUnsetBDJOError,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
@@ -666,7 +665,7 @@ namespace QuareTor.Library.BD
             ClipStreamLib csLib = new ClipStreamLib();
             // The IG stream lookup may fill or reuse the cached clip list through the ref
             // argument.
-            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG_Stream, m_projectMng, ref m_clipList);
+            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG, m_projectMng, ref m_clipList);
 
             NaviCmdUIInf tempNaviCmdInfo;
             if (igList != null)
@@ -723,7 +722,7 @@ namespace QuareTor.Library.BD
         {
             NaviCmdUIInf tempNaviCmdInfo = new NaviCmdUIInf();
             ClipStreamLib csLib = new ClipStreamLib();
-            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG_Stream, m_projectMng, ref m_clipList);
+            ArrayList igList = csLib.GetStreamAssets(playList, ClipStreamType.IG, m_projectMng, ref m_clipList);
 
             if (igList != null)
             {
@@ -763,7 +762,7 @@ namespace QuareTor.Library.BD
                                 case NaviCmdType.CallObject:
                                     // Only a direct operand names a fixed Movie Object; indirect
                                     // operands cannot be resolved here and are skipped.
-                                    if (NaviCmdOperandType.DIRECT == tempNaviCmdInfo.operand1.OperandType)
+                                    if (NaviCmdOperandType.ImmediateValue == tempNaviCmdInfo.operand1.OperandType)
                                     {
                                         tempMO = (MovieObject)m_projectMng.GetMovieObjectByBDID((int)tempNaviCmdInfo.operand1.Val);
                                         if (tempMO != null)
@@ -868,7 +867,7 @@ namespace QuareTor.Library.BD
 
             // A playlist can only be resolved from a direct operand; any other operand type
             // returns null.
-            if (NaviCmdOperandType.DIRECT == naviCmdInfo.operand1.OperandType)
+            if (NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand1.OperandType)
             {
                 tempPlayList = (PlayList)m_projectMng.GetPlayListByBDID((int)naviCmdInfo.operand1.Val);
             }
@@ -883,7 +882,7 @@ namespace QuareTor.Library.BD
                         // An item or mark index that does not exist in the playlist returns null,
                         // so the command is treated as linking to no playlist. Non-direct indices
                         // are not validated.
-                        if ((NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                        if ((NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
                             && (null == tempPlayList.GetPlayItemByIdx((int)naviCmdInfo.operand2.Val)))
                         {
                             return null;
@@ -892,7 +891,7 @@ namespace QuareTor.Library.BD
                     //Mark（PLMark）
                     //Linkコマンドに使うPLMark番号がPlayListに設定されているかをチェックする。
                     case NaviCmdType.PlayPLatMK:
-                        if ((NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                        if ((NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
                             && (null == tempPlayList.GetPlayListMarkDataByIdx((int)naviCmdInfo.operand2.Val)))
                         {
                             return null;
@@ -916,7 +915,7 @@ namespace QuareTor.Library.BD
             PlayList playList = GetPlayListByNaviCmd(naviCmdInfo);
 
             if (playList != null
-                && NaviCmdOperandType.DIRECT == naviCmdInfo.operand2.OperandType)
+                && NaviCmdOperandType.ImmediateValue == naviCmdInfo.operand2.OperandType)
             {
                 //4.the mark_type of PLMarks linked with the command
                 PlayList.PlayListMarkData markData = playList.GetPlayListMarkDataByIdx((int)naviCmdInfo.operand2.Val);
@@ -958,7 +957,7 @@ namespace QuareTor.Library.BD
             for (int clipCount = 0; clipCount < m_clipList.Count; clipCount++)
             {
                 ClipInfo clipInfo = (ClipInfo)m_clipList.GetByIndex(clipCount);
-                ArrayList streamList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG_Stream);
+                ArrayList streamList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
                 if (streamList != null)
                 {
                     // Each clip's IG assets are deduplicated by ID so that buttons shared by
@@ -1150,10 +1149,10 @@ namespace QuareTor.Library.BD
 
             if (outPutMassage != null)
             {
-                type = LogType.GENERAL;
+                type = LogType.Normal;
                 if (isWorning)
                 {
-                    type = LogType.WARNING;
+                    type = LogType.Warning;
                 }
 
                 // The first object decides the log format: no object logs only the message, two
