@@ -812,7 +812,7 @@ namespace QuareTor.Objects.Asset
             int[] frameTable = new int[9] 
                                    {
                                        //兼用
-                                       (int)TCFrameMode.DF_NULL,   //No Setting
+                                       (int)TCFrameMode.TC_Rate_Unknown,   //No Setting
 
                                        //　一般的に あるフレームレートが 整数で丸められたフレームレートが適用されている と
                                        //　実際 視聴が行われる時に使われるフレームレート（再生される速さ）も 同じだと
@@ -820,16 +820,16 @@ namespace QuareTor.Objects.Asset
 
 
                                        //For NTSC
-                                       (int)TCFrameMode.DF_23_97,  //23.976
-                                       (int)TCFrameMode.DF_24_00,  //24
-                                       (int)TCFrameMode.DF_25_00,  //25 
-                                       (int)TCFrameMode.DF_29_97,  //29.97    
-                                       (int)TCFrameMode.DF_49_95,  //49.95(※50 -> Fixed 49.95 ※50P, 50i 共に well known 49.95に正式) ※HDV
+                                       (int)TCFrameMode.TC_Rate_23_976,  //23.976
+                                       (int)TCFrameMode.TC_Rate_24,  //24
+                                       (int)TCFrameMode.TC_Rate_25,  //25 
+                                       (int)TCFrameMode.TC_Rate_29_97,  //29.97    
+                                       (int)TCFrameMode.TC_Rate_50,  //49.95(※50 -> Fixed 49.95 ※50P, 50i 共に well known 49.95に正式) ※HDV
 
                                        //For PAL
-                                       (int)TCFrameMode.DF_50_00,   //50
-                                       (int)TCFrameMode.DF_59_95,   //59.94(※60 -> Fixed 59.94 ※60P, 60i 共に well known 59.94に正式)
-                                       (int)TCFrameMode.DF_119_88   //119.88(※120 -> Fixed 119.88 ※120P, 120i 共に well known 119.88に正式)  ※HDV
+                                       (int)TCFrameMode.TC_Rate_50,   //50
+                                       (int)TCFrameMode.TC_Rate_59_94,   //59.94(※60 -> Fixed 59.94 ※60P, 60i 共に well known 59.94に正式)
+                                       (int)TCFrameMode.TC_Rate_120   //119.88(※120 -> Fixed 119.88 ※120P, 120i 共に well known 119.88に正式)  ※HDV
                                    };
 
             // The enum value is used directly as a table index, so it must stay within 0..8. A -1
@@ -849,59 +849,59 @@ namespace QuareTor.Objects.Asset
             {
                 if (bActual)
                 {
-                    tcFrameMode = TCFrameMode.DF_23_98;
+                    tcFrameMode = TCFrameMode.TC_Rate_23_976_Actual;
                 }
                 else
                 {
-                    tcFrameMode = TCFrameMode.DF_23_97;
+                    tcFrameMode = TCFrameMode.TC_Rate_23_976;
                 }
             }
             else if (VideoFrameRate.Rate_24_00 == frameRate)
             {
-                tcFrameMode = TCFrameMode.DF_24_00;
+                tcFrameMode = TCFrameMode.TC_Rate_24;
             }
             else if (VideoFrameRate.Rate_25_00 == frameRate)
             {
-                tcFrameMode = TCFrameMode.DF_25_00;
+                tcFrameMode = TCFrameMode.TC_Rate_25;
             }
             else if (VideoFrameRate.Rate_29_97 == frameRate)
             {
                 if (bActual)
                 {
-                    tcFrameMode = TCFrameMode.DF_29_98;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97_Actual;
                 }
                 else if (isDrop)
                 {
-                    tcFrameMode = TCFrameMode.DFDF_29_97;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97DF;
                 }
                 else
                 {
-                    tcFrameMode = TCFrameMode.DF_29_97;
+                    tcFrameMode = TCFrameMode.TC_Rate_29_97;
                 }
             }
             else if (VideoFrameRate.Rate_50_00 == frameRate)
             {
                 // 50 fps maps to the 49.95 mode, not 50.
-                tcFrameMode = TCFrameMode.DF_49_95;
+                tcFrameMode = TCFrameMode.TC_Rate_50;
             }
             else if (VideoFrameRate.Rate_59_94 == frameRate)
             {
                 if (bActual)
                 {
-                    tcFrameMode = TCFrameMode.DF_59_96;
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94_Actual;
                 }
                 else if (isDrop)
                 {
-                    tcFrameMode = TCFrameMode.DFDF_59_94;
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94DF;
                 }
                 else
                 {
-                    tcFrameMode = TCFrameMode.DF_59_94;
+                    tcFrameMode = TCFrameMode.TC_Rate_59_94;
                 }
             }
             else
             {
-                tcFrameMode = TCFrameMode.DF_NULL;
+                tcFrameMode = TCFrameMode.TC_Rate_Unknown;
             }
             return tcFrameMode;
         }
@@ -911,13 +911,13 @@ namespace QuareTor.Objects.Asset
         /// </summary>
         public void ReadFile()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // A missing file returns without raising ReadFileResult; the result object is never
             // used.
             if (false == File.Exists(this.FilePath))
             {
-                result.Code = AuthAppResultCode.File_NotExist;
+                result.Code = AuthAppResultCode.FileNotFound;
                 return ;
             }
 
@@ -936,7 +936,7 @@ namespace QuareTor.Objects.Asset
         {
             AuthAppResult result = base.ReadFile(vesFilePath);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -950,14 +950,14 @@ namespace QuareTor.Objects.Asset
 
            if (VideoType.VideoType_Unknown == vt)
            {
-               return new AuthAppResult(AuthAppResultCode.Suppose_SourceNotFound);
+               return new AuthAppResult(AuthAppResultCode.FileNotFound);
            }
 
            VideoType = vt;
 
            if (0 == esFilePathList.Count)
            {
-               return new AuthAppResult(AuthAppResultCode.Suppose_SourceNotFound);
+               return new AuthAppResult(AuthAppResultCode.FileNotFound);
            }
 
            EsFilePathList = esFilePathList;
@@ -1023,7 +1023,7 @@ namespace QuareTor.Objects.Asset
 					        ret = ReadNalUnit(br, offset, ref nalType, ref bufOffset);
 					        if(0 != ret)  
 					        {
-						        return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+						        return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 					        }
 
 
@@ -1039,7 +1039,7 @@ namespace QuareTor.Objects.Asset
 						            ret = DecodeRBSPBuf(br, bufOffset, nalType, out nalBuff);
 						            if(0 != ret)  
 						            {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 
 						            break;
@@ -1060,12 +1060,12 @@ namespace QuareTor.Objects.Asset
 						            // SEI parsing use state taken from the SPS.
 						            if( bPPSHeader )
                                     {
-							            return  new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return  new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 						            ret = ReadSPSHeader(nalBuff, ref readSize);
 						            if(0 != ret)  
 						            {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 
 						            // The next start-code search begins after the parsed header
@@ -1082,12 +1082,12 @@ namespace QuareTor.Objects.Asset
 						            // A PPS without an earlier SPS counts as a malformed stream.
 						            if( false == bSPSHeader )
                                     {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 						            ret = ReadPPSHeader(nalBuff, ref readSize);
 						            if(0 != ret)  
 						            {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 
 						            offset = bufOffset + readSize;
@@ -1100,7 +1100,7 @@ namespace QuareTor.Objects.Asset
 						            ret = ReadSEIHeader(nalBuff, ref readSize, ref navType2);
 						            if(0 != ret)  
 						            {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
 
 						            // Only picture timing SEI (payload type 1) ends the loop
@@ -1123,7 +1123,7 @@ namespace QuareTor.Objects.Asset
 						            }
                                     else
                                     {
-							            return new AuthAppResult(AuthAppResultCode.Suppose_ReadESFile);
+							            return new AuthAppResult(AuthAppResultCode.ESFileReadError);
 						            }
                                     break;
 						            }
@@ -1133,7 +1133,7 @@ namespace QuareTor.Objects.Asset
 
                     catch
                     {
-                        return new AuthAppResult(AuthAppResultCode.Suppose_CatchError);
+                        return new AuthAppResult(AuthAppResultCode.Error);
                     }
 
 
@@ -1148,7 +1148,7 @@ namespace QuareTor.Objects.Asset
             }
             catch 
             {
-                return new AuthAppResult(AuthAppResultCode.Suppose_CatchError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             finally
             {
@@ -1164,18 +1164,18 @@ namespace QuareTor.Objects.Asset
             // index read failure.
             if (-2 == ret2)
             {
-                return new AuthAppResult(AuthAppResultCode.File_ReadCancel);
+                return new AuthAppResult(AuthAppResultCode.Cancel);
 
             }
             else if (-1 == ret2)
             {
-                return new AuthAppResult(AuthAppResultCode.Suppose_SourceNotFound);
+                return new AuthAppResult(AuthAppResultCode.FileNotFound);
             }
             else if (0 == ret2)
             {
                 // Success is reported only when the GOP scan returns 0; ReadFileResult must have a
                 // subscriber.
-                ReadFileResult(new AuthAppResult(AuthAppResultCode.OK));
+                ReadFileResult(new AuthAppResult(AuthAppResultCode.Success));
             }
 
             // These results are only formatted into local strings that are never used afterwards;
@@ -1185,7 +1185,7 @@ namespace QuareTor.Objects.Asset
             string pstTimecode = string.Format("{0}:{1}:{2}:{3}", inTimecode.Hours, inTimecode.Minutes, inTimecode.Seconds, inTimecode.Frames);
             string prnTime = string.Format("MPEG-2 Duration({0}):{1} -> {2} -> {3}", this.FilePath, Duration.ToString(), pstTimecode, tcPts);
 
-            return new AuthAppResult(AuthAppResultCode.OK);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1366,7 +1366,7 @@ namespace QuareTor.Objects.Asset
                 {
                     // Only I-frame units are visited. unitNo++ after each one moves the search
                     // forward past the current unit.
-                    unitNo = muiVESInfo.GetNextUnit(unitNo, MUIFrameType.I_FRAME);
+                    unitNo = muiVESInfo.GetNextUnit(unitNo, MUIFrameType.FR_I);
                     if (unitNo < 0)
                     {
                         break;
