@@ -40,7 +40,7 @@ namespace QuareTor.Library.BD
             foreach ( DictionaryEntry entry in clipList )
             {
                 ClipInfo clip = ( ClipInfo )entry.Value;
-                if ( clip.ProjectType == ProjectType.BD )                             
+                if ( clip.ProjectType == QuareTor.Common.ProjectType.Disc )                             
                     m_clipList.Add( clip.ID, clip);
 			}
             

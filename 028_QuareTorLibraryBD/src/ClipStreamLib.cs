@@ -3972,7 +3972,7 @@ namespace QuareTor.Library.BD
 			time.PTSClock = playItem.IN_time*2;
 			// The IN time is moved onto the elementary stream's own PTS base by adding its start
 			// PTS, which is how the MUI unit tables are indexed.
-			ulong				inTime = time.PTS+vesInfo.StartPTS;
+			ulong				inTime = time.PTS+(ulong)vesInfo.StartPTS;
 
 			int				unitNo = muiInfo.GetMUIUnitNoFromPts( inTime, MuiXuiVesInfo.Frametype.ALL_FRAME );
 			if ( unitNo < 0 )
@@ -4004,7 +4004,7 @@ namespace QuareTor.Library.BD
 			{
 				ConvertTime			gopTime = new ConvertTime( mode );
 				UnitInfo			gopUnit = new UnitInfo();
-				AuthAppResult		result = muiInfo.GetFirstPtsMuiUnitInGOP( (ulong)(unit.PTS-vesInfo.StartPTS), mode, asset.IsDropFrame, out gopUnit );
+				AuthAppResult		result = muiInfo.GetFirstPtsMuiUnitInGOP( (ulong)(unit.PTS-vesInfo.StartPTS), mode, asset.IsDropFrame, ref gopUnit );
 				if ( result.IsResultSuccess && unit.PTS != gopUnit.PTS )
 				{
 					unit = gopUnit;
@@ -4060,7 +4060,7 @@ namespace QuareTor.Library.BD
 			TCFrameMode			mode = VideoFrameRateToTCFrameMode( asset.FrameRateCode );
 			ConvertTime			time = new ConvertTime( mode );
 			time.PTSClock = playItem.OUT_time*2;
-			ulong				outTime = time.PTS+vesInfo.StartPTS;
+			ulong				outTime = time.PTS+(ulong)vesInfo.StartPTS;
 
 			int				unitNo = muiInfo.GetMUIUnitNoFromPts( outTime, MuiXuiVesInfo.Frametype.ALL_FRAME );
 			if ( unitNo < 0 )
@@ -4092,7 +4092,7 @@ namespace QuareTor.Library.BD
 			{
 				ConvertTime			gopTime = new ConvertTime( mode );
 				UnitInfo			gopUnit = new UnitInfo();
-				AuthAppResult		result = muiInfo.GetFirstPtsMuiUnitInGOP( (ulong)(unit.PTS-vesInfo.StartPTS), mode, asset.IsDropFrame, out gopUnit );
+				AuthAppResult		result = muiInfo.GetFirstPtsMuiUnitInGOP( (ulong)(unit.PTS-vesInfo.StartPTS), mode, asset.IsDropFrame, ref gopUnit );
 				if ( result.IsResultSuccess && unit.PTS != gopUnit.PTS )
 				{
 					unit = gopUnit;
@@ -4132,7 +4132,7 @@ namespace QuareTor.Library.BD
 			bool			result = false;
 			TCFrameMode		tcMode = VideoFrameRateToTCFrameMode( video.FrameRateCode );
 			ConvertTime		convertTime = new ConvertTime( time, tcMode );
-			ConvertTime		findTime = video.FindPicture( PictureSearchMode.Short, PictureType.I_Picture,
+			ConvertTime		findTime = video.FindPicture( PictureSearchMode.Short, PictureType.PictureType_I,
 																								convertTime.PTSClock );
 			if ( null != findTime && convertTime.PTSClock == findTime.PTSClock )
 			{

@@ -289,7 +289,7 @@ namespace QuareTor.Library.BD
 				ClipStreamInfo audio = previousClip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, i);
 				if(audio != null)
 				{
-					MUIVESInfo tsAudioInfo = new MUIVESInfo(audio.StreamAsset.FilePath);
+					MUIVESInfo tsAudioInfo = new MUIVESInfo(((AbstractAsset)audio.StreamAsset).FilePath);
 					// At least two units are needed, because the last unit and the one before it
 					// are both read.
 					if(1 < tsAudioInfo.UnitCount)
@@ -311,7 +311,7 @@ namespace QuareTor.Library.BD
 						if((prevPTS > videoDuration) || (lastPTS < videoDuration))
 						{	
 							result.Code = AuthAppResultCode.ClipIsNotCleanBreak;
-							esName = audio.StreamAsset.Name;
+							esName = ((AbstractAsset)audio.StreamAsset).Name;
 							if(tsVideoInfo != null)
 							{
 								tsVideoInfo.Dispose();
@@ -358,7 +358,7 @@ namespace QuareTor.Library.BD
 					if(lastPTS >= videoDuration)
 					{
 						result.Code = AuthAppResultCode.ClipIsNotCleanBreak;
-						esName = pg.StreamAsset.Name;
+						esName = ((AbstractAsset)pg.StreamAsset).Name;
 						if(tsVideoInfo != null)
 						{
 							tsVideoInfo.Dispose();
@@ -393,7 +393,7 @@ namespace QuareTor.Library.BD
 					if(lastPTS >= videoDuration)
 					{
 						result.Code = AuthAppResultCode.ClipIsNotCleanBreak;
-						esName = ig.StreamAsset.Name;
+						esName = ((AbstractAsset)ig.StreamAsset).Name;
 						if(tsVideoInfo != null)
 						{
 							tsVideoInfo.Dispose();
@@ -409,7 +409,7 @@ namespace QuareTor.Library.BD
 				ClipStreamInfo audio = previousClip.GetClipStreamInfo(ClipStreamType.SecondaryAudio, i);
 				if(audio != null)
 				{
-					MUIVESInfo tsAudioInfo = new MUIVESInfo(audio.StreamAsset.FilePath);
+					MUIVESInfo tsAudioInfo = new MUIVESInfo(((AbstractAsset)audio.StreamAsset).FilePath);
 					if(1 < tsAudioInfo.UnitCount)
 					{
 						MUIUnitInfo prevUnit = tsAudioInfo.GetUnitInfo(tsAudioInfo.UnitCount - 2);
@@ -422,7 +422,7 @@ namespace QuareTor.Library.BD
 						if(prevPTS > videoDuration)
 						{	
 							result.Code = AuthAppResultCode.ClipIsNotCleanBreak;
-							esName = audio.StreamAsset.Name;
+							esName = ((AbstractAsset)audio.StreamAsset).Name;
 							if(tsVideoInfo != null)
 							{
 								tsVideoInfo.Dispose();
@@ -612,7 +612,7 @@ namespace QuareTor.Library.BD
 					MUIVESInfo tsVideoInfo = new MUIVESInfo(((VideoAsset)mainPathClip.VideoStream.StreamAsset).FilePath);
 					mainPathVideoDuration = tsVideoInfo.Duration;
 
-					MUIVESInfo tsSecondaryVideoInfo = new MUIVESInfo(unitStream.StreamAsset.FilePath);
+					MUIVESInfo tsSecondaryVideoInfo = new MUIVESInfo(((AbstractAsset)unitStream.StreamAsset).FilePath);
 					if(1 < tsSecondaryVideoInfo.UnitCount)
 					{
 						MUIUnitInfo unit = tsSecondaryVideoInfo.GetUnitInfo(tsSecondaryVideoInfo.UnitCount - 1);
@@ -673,7 +673,7 @@ namespace QuareTor.Library.BD
 				ClipStreamInfo secondaryVideo = previousClip.GetClipStreamInfo(ClipStreamType.SecondaryVideo, i);
 				if(secondaryVideo != null)
 				{
-					MUIVESInfo tsSecondaryVideoInfo = new MUIVESInfo(secondaryVideo.StreamAsset.FilePath);
+					MUIVESInfo tsSecondaryVideoInfo = new MUIVESInfo(((AbstractAsset)secondaryVideo.StreamAsset).FilePath);
 					if(1 < tsSecondaryVideoInfo.UnitCount)
 					{
 						MUIUnitInfo prevUnit = tsSecondaryVideoInfo.GetUnitInfo(tsSecondaryVideoInfo.UnitCount - 2);

@@ -1796,7 +1796,7 @@ namespace QuareTor.Library.BD
 						// videoSize stays null and prints as empty.
 						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
 						{
-							if( SetSecStreamExpandInf.VideoSize.VS_FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
+							if( SetSecStreamExpandInf.VideoSize.FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
 							{
 								paramInf[0].videoSize  = m_FullScreenStr;
 							}
@@ -1897,7 +1897,7 @@ namespace QuareTor.Library.BD
 
 						if( SetSecStreamExpandInf.SetFlag.Set == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_size_Flag )
 						{
-							if( SetSecStreamExpandInf.VideoSize.VS_FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
+							if( SetSecStreamExpandInf.VideoSize.FullScreen == naviCmdOperand[rslt].SetSecStreamExpandInfo.Video_Size )
 							{
 								paramInf[0].videoSize  = m_FullScreenStr;
 							}

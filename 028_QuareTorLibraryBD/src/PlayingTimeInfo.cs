@@ -155,13 +155,13 @@ namespace QuareTor.Library.BD
 							if (forEditor)
 							{
 								AddDuration(
-									clipStreamInfo.StreamAsset,
+									(AbstractAsset)clipStreamInfo.StreamAsset,
 									clipStreamInfo);
 							}
 							else
 							{
 								AddDuration(
-									clipStreamInfo.StreamAsset);
+									(AbstractAsset)clipStreamInfo.StreamAsset);
 							}
 						}
 					}

@@ -232,7 +232,7 @@ namespace QuareTor.Library.BD
                     {
                         if (!asset.IsVirtual)
                         {
-                            asset.ReadWaveData(ref data);
+                            asset.ReadWaveData(out data);
                             if (data == null)
                             {
                                 result.Code = AuthAppResultCode.Error;

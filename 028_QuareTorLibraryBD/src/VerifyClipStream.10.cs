@@ -463,11 +463,11 @@ namespace QuareTor.Library.BD
             // foreach casts each ArrayList element to BDSpecVerifier.ErrorStatus, so the list must
             // hold only that type; any other element throws InvalidCastException when it is
             // reached. m_errList must be assigned before this method runs. Entries are logged in
-            // list order, one base.OutPutLog call each, so the log keeps the order in which the
+            // list order, one this.OutPutLog call each, so the log keeps the order in which the
             // errors were added. An empty list writes nothing.
             foreach (BDSpecVerifier.ErrorStatus errStatus in m_errList)
             {
-                base.OutPutLog(errStatus);
+                this.OutPutLog(errStatus);
             }
         }
     }

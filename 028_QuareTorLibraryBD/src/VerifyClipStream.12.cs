@@ -370,7 +370,7 @@ namespace QuareTor.Library.BD {
 								// For standard definition AVC the level must be 4.1. The buffer
 								// and frame buffering limits are checked only when the level is
 								// 4.1, so a wrong level reports just the level error.
-								if( MPEG4Level.Level4_1 != mpeg4avc.Level ) {
+								if( MPEG4Level.Level_4_1 != mpeg4avc.Level ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcLevelNot41;	// -2606
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code

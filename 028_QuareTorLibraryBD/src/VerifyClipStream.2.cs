@@ -44,7 +44,7 @@ namespace QuareTor.Library.BD
 				for (int i = 0; i < resultList.Count; i++)
 				{
 					ClipStreamLib.SetInOutResult callResult = (ClipStreamLib.SetInOutResult)resultList[i];
-					if (callResult != ClipStreamLib.SetInOutResult.NoError)
+					if (callResult != ClipStreamLib.SetInOutResult.Success)
 					{
 						switch (callResult)
 						{

@@ -185,7 +185,7 @@ namespace QuareTor.Library.BD
 						// Any IG display set built on the muxed-video stream model fails the
 						// check. Each offending display set is recorded under its own ID when
 						// errors are being collected.
-						if (item3.StreamModel == IGStreamModelType.ModelForMUX_VIDEO_STREAM)
+						if (item3.StreamModel == StreamModelType.Multiplexed)
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{

@@ -107,11 +107,11 @@ namespace QuareTor.Library.BD
                                 SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM);
                             }
 
-                            // The used-stream table is indexed by ContentType, and each slot holds
+                            // The used-stream table is indexed by ClipStreamType, and each slot holds
                             // an ArrayList. A non-empty IG slot on the reference item means it
                             // already uses an IG stream, which is reported as a reference to
                             // multiple clips.
-                            if (((ArrayList)tblLstOfUsedStream[(int)ContentType.IG_Stream]).Count != 0)
+                            if (((ArrayList)tblLstOfUsedStream[(int)ClipStreamType.IG]).Count != 0)
                             {
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
@@ -645,18 +645,18 @@ namespace QuareTor.Library.BD
                 return new AuthAppResult(AuthAppResultCode.Error);
             }
             // Video, audio, PG and IG are compared in turn. Each pair of lists is taken from the
-            // same ContentType slot of the current item and the previous item.
-            streamLst = (ArrayList)useStreamLst[(int)ContentType.Video_Stream];
-            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.Video_Stream];
+            // same ClipStreamType slot of the current item and the previous item.
+            streamLst = (ArrayList)useStreamLst[(int)ClipStreamType.Video];
+            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ClipStreamType.Video];
             IsSameVideoStreamEX(curClip, previousClip, streamLst, previousStreamLst, false, tblErrCode);
-            streamLst = (ArrayList)useStreamLst[(int)ContentType.Audio_Stream];
-            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.Audio_Stream];
+            streamLst = (ArrayList)useStreamLst[(int)ClipStreamType.PrimaryAudio];
+            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ClipStreamType.PrimaryAudio];
             IsSameAudioStream(curClip, previousClip, streamLst, previousStreamLst, false, tblErrCode);
-            streamLst = (ArrayList)useStreamLst[(int)ContentType.PG_Stream];
-            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.PG_Stream];
+            streamLst = (ArrayList)useStreamLst[(int)ClipStreamType.PG];
+            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ClipStreamType.PG];
             IsSamePGStream(curClip, previousClip, streamLst, previousStreamLst, tblErrCode);
-            streamLst = (ArrayList)useStreamLst[(int)ContentType.IG_Stream];
-            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.IG_Stream];
+            streamLst = (ArrayList)useStreamLst[(int)ClipStreamType.IG];
+            previousStreamLst = (ArrayList)previousUseStreamLst[(int)ClipStreamType.IG];
             IsSameIGStream(curClip, previousClip, streamLst, previousStreamLst, tblErrCode);
             var convEsReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in tblErrCode)

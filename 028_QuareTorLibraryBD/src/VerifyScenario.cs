@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD
                 VerifyTitle(firstPlayback.TitlePalybackType, firstPlayback, firstPlayback.MO, firstPlayback.BDJO);
 
                 //2.2.Verify the CPS_unit_number of First Playback.
-                ret = check.CheckCPSUnitofFirstPlayback(m_projectMng, firstPlayback, out emptyCPSClipInfo);
+                ret = check.CheckCPSUnitofFirstPlayback(m_projectMng, firstPlayback, ref emptyCPSClipInfo);
                 if (!ret.IsResultSuccess)
                 {
                     // InvalidCPSUnitNoError is the only code for which the out parameter's clip
@@ -211,7 +211,7 @@ namespace QuareTor.Library.BD
                 VerifyTitle(topMenu.TitlePalybackType, topMenu, topMenu.MO, topMenu.BDJO);
 
                 //3.2.Verify the CPS_unit_number of TopMenu.
-                ret = check.CheckCPSUnitofTopMenu(m_projectMng, topMenu, out emptyCPSClipInfo);
+                ret = check.CheckCPSUnitofTopMenu(m_projectMng, topMenu, ref emptyCPSClipInfo);
                 if (!ret.IsResultSuccess)
                 {
                     if (AuthAppResultCode.InvalidCPSUnitNoError == ret.Code)
@@ -254,7 +254,7 @@ namespace QuareTor.Library.BD
                         VerifyTitle(title.Title_playback_type, title, title.MO, title.BDJO);
 
                         //4.2.Verify the CPS_unit_number of Title.
-                        ret = check.CheckCPSUnitofTitle(m_projectMng, title, out emptyCPSClipInfo);
+                        ret = check.CheckCPSUnitofTitle(m_projectMng, title, ref emptyCPSClipInfo);
                         if (!ret.IsResultSuccess)
                         {
                             if (AuthAppResultCode.InvalidCPSUnitNoError == ret.Code)
@@ -552,7 +552,7 @@ namespace QuareTor.Library.BD
                 // This is reset on every command so that only a playlist resolved by the current
                 // command is passed to VerifyPlayList.
                 firstPlayList = null;
-                movieObject.NaviCmdList.GetNaviCmdUIInf(i, out naviCmdInfo);
+                movieObject.NaviCmdList.GetNaviCmdUIInf(i, ref naviCmdInfo);
                 switch (naviCmdInfo.type)
                 {
                     //PLMarkへのLinkはMark_Typeを検証する。
@@ -679,7 +679,7 @@ namespace QuareTor.Library.BD
                     {
                         for (int i = 0; i < boAsset.NaviCmdList.Number_of_NaviCmd; i++)
                         {
-                            boAsset.NaviCmdList.GetNaviCmdUIInf(i, out tempNaviCmdInfo);
+                            boAsset.NaviCmdList.GetNaviCmdUIInf(i, ref tempNaviCmdInfo);
                             switch (tempNaviCmdInfo.type)
                             {
                                 //PlayItem、PLMarkへのLink
@@ -747,7 +747,7 @@ namespace QuareTor.Library.BD
                     {
                         for (int i = 0; i < boAsset.NaviCmdList.Number_of_NaviCmd; i++)
                         {
-                            boAsset.NaviCmdList.GetNaviCmdUIInf(i, out tempNaviCmdInfo);
+                            boAsset.NaviCmdList.GetNaviCmdUIInf(i, ref tempNaviCmdInfo);
                             switch (tempNaviCmdInfo.type)
                             {
                                 //ボタンでの使用に適さないコマンドは、BO中でコールしない。
@@ -791,7 +791,7 @@ namespace QuareTor.Library.BD
 
             for (int i = 0; i < MO.NaviCmdList.Number_of_NaviCmd; i++)
             {
-                MO.NaviCmdList.GetNaviCmdUIInf(i, out tempNaviCmdInfo);
+                MO.NaviCmdList.GetNaviCmdUIInf(i, ref tempNaviCmdInfo);
 
                 //5.A MO called from a BO must not use Jump Object, Call Object or BD_PLUS commands.
                 if (NaviCmdType.JumpObject == tempNaviCmdInfo.type
@@ -920,7 +920,7 @@ namespace QuareTor.Library.BD
                 //4.the mark_type of PLMarks linked with the command
                 PlayList.PlayListMarkData markData = playList.GetPlayListMarkDataByIdx((int)naviCmdInfo.operand2.Val);
                 // Only Entry_Mark is accepted for a mark targeted by a play-at-mark command.
-                if (markData != null && MarkType.Entry_Mark != markData.Mark_Type)
+                if (markData != null && MarkType.EntryMark != markData.Mark_Type)
                 {
                     SetErrInfoAndOutPutLog(AuthAppResultCode.PLMarkMarkTypeIsInvalidError,
                         new ErrorObjectInfo(markData.ID, markData.ObjectType, markData.Name),
@@ -945,7 +945,7 @@ namespace QuareTor.Library.BD
                 {
                     for (int commandCount = 0; commandCount < movieObject.NaviCmdList.Number_of_NaviCmd; commandCount++)
                     {
-                        movieObject.NaviCmdList.GetNaviCmdUIInf(commandCount, out tempNaviCmdUIInf);
+                        movieObject.NaviCmdList.GetNaviCmdUIInf(commandCount, ref tempNaviCmdUIInf);
 
                         //Navigation Command
                         VerifyNaviCommandAndPSRForBDR_RE(tempNaviCmdUIInf, movieObject);
@@ -983,7 +983,7 @@ namespace QuareTor.Library.BD
                         {
                             for (int i = 0; i < boAsset.NaviCmdList.Number_of_NaviCmd; i++)
                             {
-                                boAsset.NaviCmdList.GetNaviCmdUIInf(i, out tempNaviCmdUIInf);
+                                boAsset.NaviCmdList.GetNaviCmdUIInf(i, ref tempNaviCmdUIInf);
 
                                 //Navigation Command
                                 VerifyNaviCommandAndPSRForBDR_RE(tempNaviCmdUIInf, igAssetTmp);
