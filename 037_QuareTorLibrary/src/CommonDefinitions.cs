@@ -76,6 +76,9 @@ namespace QuareTor.Library
 		/// flag, which is why TC_Rate_24 is 23.
 		/// </summary>
 		TC_Rate_250						= 249,	// 250 Frame Rate
+		// Used by VideoFrameGrid.GetFps, which lists them as rates this program cannot use.
+		TC_Rate_240						= 239,	// 240 Frame Rate
+		TC_Rate_239_76DF				= ( ( 1 << 0x08 ) + 239 ),	// 239.76df (Drop-Frame)
 	}
 	
 	/// <summary>

@@ -17,7 +17,7 @@ namespace QuareTor.Library.EncDec
 		protected const UInt64 NOTCREATE = UInt64.MaxValue;
 
 		protected SegmentManager m_segmentManager = null;
-		protected VideoFrameRate m_frameRate = VideoFrameRate.NONE;
+		protected VideoFrameRate m_frameRate = VideoFrameRate.Rate_Unknown;
 		protected UInt64 m_frameDuration = 0;
 		protected ODSManager m_odsManager = null;
 		protected ODSManager m_odsManager_prev = null;

@@ -50,7 +50,7 @@ namespace QuareTor.Library.EncDec
 		protected uint m_totalDisplaySetCount = 0;
 		protected uint m_currentDisplaySet = 0;
 		protected uint m_totalSegmentCount = 0;
-		VideoFrameRate m_frameRate = VideoFrameRate.Unknown;
+		VideoFrameRate m_frameRate = VideoFrameRate.Rate_Unknown;
 		protected ulong m_frameDuration = 0;	//region PTS per frame
 
 		protected bool m_isFirstDisplaySet = true;
@@ -374,31 +374,31 @@ namespace QuareTor.Library.EncDec
 
 		public static TCFrameMode GetTCFrameMode(VideoFrameRate frameRate)
 		{
-			// Rates with no mapping here, such as FPS_59_94_Drop and FPS_60_Drop, return Unknown.
-			TCFrameMode tcframerate = TCFrameMode.Unknown;
-			if (frameRate == VideoFrameRate.NTSC_Drop)
+			// Rates with no mapping here, such as Rate_30_00 and Rate_60_00, return TC_Rate_Unknown.
+			TCFrameMode tcframerate = TCFrameMode.TC_Rate_Unknown;
+			if (frameRate == VideoFrameRate.Rate_23_97)
 			{
-				tcframerate = TCFrameMode.FPS_2997drop;
+				tcframerate = TCFrameMode.TC_Rate_23_976;
 			}
-			else if (frameRate == VideoFrameRate.NTSC_NonDrop)
+			else if (frameRate == VideoFrameRate.Rate_24_00)
 			{
-				tcframerate = TCFrameMode.FPS_2997non;
+				tcframerate = TCFrameMode.TC_Rate_24;
 			}
-			else if (frameRate == VideoFrameRate.PAL)
+			else if (frameRate == VideoFrameRate.Rate_25_00)
 			{
-				tcframerate = TCFrameMode.FPS_25;
+				tcframerate = TCFrameMode.TC_Rate_25;
 			}
-			else if (frameRate == VideoFrameRate.FPS_50)
+			else if (frameRate == VideoFrameRate.Rate_29_97)
 			{
-				tcframerate = TCFrameMode.FPS_250;
+				tcframerate = TCFrameMode.TC_Rate_29_97;
 			}
-			else if (frameRate == VideoFrameRate.FPS_59_94_NonDrop)
+			else if (frameRate == VideoFrameRate.Rate_50_00)
 			{
-				tcframerate = TCFrameMode.FPS_5994non;
+				tcframerate = TCFrameMode.TC_Rate_50;
 			}
-			else if (frameRate == VideoFrameRate.FPS_60)
+			else if (frameRate == VideoFrameRate.Rate_59_94)
 			{
-				tcframerate = TCFrameMode.FPS_60;
+				tcframerate = TCFrameMode.TC_Rate_59_94;
 			}
 			return tcframerate;
 		}
@@ -430,22 +430,22 @@ namespace QuareTor.Library.EncDec
 			ulong frameDuration = 0;
 			switch (frameRate)
 			{
-				case VideoFrameRate.NTSC_Drop:
-				case VideoFrameRate.NTSC_NonDrop:
+				case VideoFrameRate.Rate_23_97:
+				case VideoFrameRate.Rate_24_00:
 					frameDuration = 3750;
 					break;
-				case VideoFrameRate.PAL:
+				case VideoFrameRate.Rate_25_00:
 					frameDuration = 3600;
 					break;
-				case VideoFrameRate.FPS_50:
-				case VideoFrameRate.FPS_59_94_Drop:
+				case VideoFrameRate.Rate_29_97:
+				case VideoFrameRate.Rate_30_00:
 					frameDuration = 3000;
 					break;
-				case VideoFrameRate.FPS_59_94_NonDrop:
+				case VideoFrameRate.Rate_50_00:
 					frameDuration = 1800;
 					break;
-				case VideoFrameRate.FPS_60:
-				case VideoFrameRate.FPS_60_Drop:
+				case VideoFrameRate.Rate_59_94:
+				case VideoFrameRate.Rate_60_00:
 					frameDuration = 1500;
 					break;
 			}

@@ -18,7 +18,7 @@ namespace QuareTor.Library.EncDec
         private byte[] m_textData = null;
 
         private TextSTDialogStyle m_dialog_style_set = null;
-        private VideoFrameRate m_videoFrameRate = VideoFrameRate.UnKnown;
+        private VideoFrameRate m_videoFrameRate = VideoFrameRate.Rate_Unknown;
         private bool m_isOldVersionTextST = false;
         private VideoFrameGrid_TextST m_videoFrameGrid = null;
 

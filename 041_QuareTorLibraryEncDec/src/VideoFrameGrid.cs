@@ -406,7 +406,7 @@ namespace QuareTor.Library.EncDec
 
 			// Frame length in units of PTS times 300: 1126125 for 50 Hz and 450450 otherwise.
 			// 450450 equals 1501.5 PTS, one frame at 60000/1001.
-			if(m_frameRate == VideoFrameRate.Hz50)
+			if(m_frameRate == VideoFrameRate.Rate_50_00)
 			{
 				frameDur = 1126125;
 			}
@@ -494,27 +494,27 @@ namespace QuareTor.Library.EncDec
 
 			switch(frameMode)
 			{
-				case TCFrameMode.DF_23:
-				case TCFrameMode.NDF_23:
+				case TCFrameMode.TC_Rate_23_976:
+				case TCFrameMode.TC_Rate_24:
 					ret = 24;
 					break;
-				case TCFrameMode.NDF_24:
+				case TCFrameMode.TC_Rate_25:
 					ret = 25;
 					break;
-				case TCFrameMode.NDF_29:
+				case TCFrameMode.TC_Rate_29_97:
 					ret = 30;
 					break;
-				case TCFrameMode.DF_59:
+				case TCFrameMode.TC_Rate_59_94DF:
 					ret = 60;
 					break;
-				case TCFrameMode.NDF_49:
+				case TCFrameMode.TC_Rate_50:
 					ret = 50;
 					break;
 
 				// 以下のＴＣフレームレートは、このプログラムでは使用不可能
-				case TCFrameMode.DF_29:
-				case TCFrameMode.DF_239:
-				case TCFrameMode.NDF_239:
+				case TCFrameMode.TC_Rate_29_97DF:
+				case TCFrameMode.TC_Rate_239_76DF:
+				case TCFrameMode.TC_Rate_240:
 				default:
 					break;
 			}

@@ -453,8 +453,8 @@ namespace QuareTor.Library.BdAnalyze
             else if (4 == this.m_tvSystem)
             {
                 if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                    ((VideoFrameRate.Rate_24000_1001 == this.m_VideoMpeg2.FrameRateCode)
-                  || (VideoFrameRate.Rate_24        == this.m_VideoMpeg2.FrameRateCode)) )
+                    ((VideoFrameRate.Rate_23_97 == this.m_VideoMpeg2.FrameRateCode)
+                  || (VideoFrameRate.Rate_24_00        == this.m_VideoMpeg2.FrameRateCode)) )
                 {
                     if ((long)MaxfieldNum.fieldNum_24 < fieldNum)
                     {
@@ -462,7 +462,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                         (VideoFrameRate.Rate_50 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_50_00 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_50 < fieldNum)
                     {
@@ -470,7 +470,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                         (VideoFrameRate.Rate_60000_1001 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_59_94 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_60 < fieldNum)
                     {
@@ -478,7 +478,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == false) &&
-                         (VideoFrameRate.Rate_25 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_25_00 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_50 < fieldNum)
                     {
@@ -486,7 +486,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == false) &&
-                         (VideoFrameRate.Rate_30000_1001 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_29_97 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_60 < fieldNum)
                     {

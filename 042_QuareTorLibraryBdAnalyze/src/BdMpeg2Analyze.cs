@@ -241,7 +241,7 @@ namespace QuareTor.Library.BdAnalyze
             }
             // NTSC input must be interlaced at 29.97. A progressive sequence fails even when its
             // frame rate matches.
-            if (VideoFrameRate.FRC_29_97 != this.m_VideoMpeg2Class.FrameRateCode
+            if (VideoFrameRate.Rate_29_97 != this.m_VideoMpeg2Class.FrameRateCode
                 || this.m_VideoMpeg2Class.ProgressiveSequence)
             {
                 this.OutPutErrorLog(oResultClass, "FrameRateCode and ProgressiveSequence");
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             // PAL input must be interlaced at 25; this mirrors the NTSC rule.
-            if (VideoFrameRate.FRC_25 != this.m_VideoMpeg2Class.FrameRateCode
+            if (VideoFrameRate.Rate_25_00 != this.m_VideoMpeg2Class.FrameRateCode
                 || this.m_VideoMpeg2Class.ProgressiveSequence)
             {
                 this.OutPutErrorLog(oResultClass, "FrameRateCode");
@@ -443,8 +443,8 @@ namespace QuareTor.Library.BdAnalyze
             // interlaced input must be 25 or 29.97.
             if (this.m_VideoMpeg2Class.ProgressiveSequence)
             {
-                if (VideoFrameRate.FRC_23_97 != this.m_VideoMpeg2Class.FrameRateCode
-                    && VideoFrameRate.FRC_24 != this.m_VideoMpeg2Class.FrameRateCode)
+                if (VideoFrameRate.Rate_23_97 != this.m_VideoMpeg2Class.FrameRateCode
+                    && VideoFrameRate.Rate_24_00 != this.m_VideoMpeg2Class.FrameRateCode)
                 {
                     this.OutPutErrorLog(oResultClass, "FrameRateCode and ProgressiveSequence");
                     return oResultClass;
@@ -452,8 +452,8 @@ namespace QuareTor.Library.BdAnalyze
             }
             else
             {
-                if (VideoFrameRate.FRC_25 != this.m_VideoMpeg2Class.FrameRateCode
-                    && VideoFrameRate.FRC_29_97 != this.m_VideoMpeg2Class.FrameRateCode)
+                if (VideoFrameRate.Rate_25_00 != this.m_VideoMpeg2Class.FrameRateCode
+                    && VideoFrameRate.Rate_29_97 != this.m_VideoMpeg2Class.FrameRateCode)
                 {
                     this.OutPutErrorLog(oResultClass, "FrameRateCode and ProgressiveSequence");
                     return oResultClass;
@@ -552,10 +552,10 @@ namespace QuareTor.Library.BdAnalyze
             // frames per second; interlaced input always fails.
             if (m_VideoMpeg2Class.ProgressiveSequence)
             {
-                if (VideoFrameRate.FRC_23_97 != this.m_VideoMpeg2Class.FrameRateCode
-                    && VideoFrameRate.FRC_24 != this.m_VideoMpeg2Class.FrameRateCode
-                    && VideoFrameRate.FRC_50 != this.m_VideoMpeg2Class.FrameRateCode
-                    && VideoFrameRate.FRC_59_94 != this.m_VideoMpeg2Class.FrameRateCode)
+                if (VideoFrameRate.Rate_23_97 != this.m_VideoMpeg2Class.FrameRateCode
+                    && VideoFrameRate.Rate_24_00 != this.m_VideoMpeg2Class.FrameRateCode
+                    && VideoFrameRate.Rate_50_00 != this.m_VideoMpeg2Class.FrameRateCode
+                    && VideoFrameRate.Rate_59_94 != this.m_VideoMpeg2Class.FrameRateCode)
                 {
                     this.OutPutErrorLog(oResultClass, "FrameRateCode");
                     return oResultClass;

@@ -134,11 +134,11 @@ namespace QuareTor.Library.BdAnalyze
             }
             // A frame rate of 29.97 is accepted with either scan type. 24 and 23.97 are accepted
             // only when ProgressiveSequence is set. Anything else fails.
-            if (VideoFrameRate.r29_97 != m_VideoMpeg2Class.FrameRateCode)
+            if (VideoFrameRate.Rate_29_97 != m_VideoMpeg2Class.FrameRateCode)
             {
-                if (VideoFrameRate.r24 != m_VideoMpeg2Class.FrameRateCode || !m_VideoMpeg2Class.ProgressiveSequence)
+                if (VideoFrameRate.Rate_24_00 != m_VideoMpeg2Class.FrameRateCode || !m_VideoMpeg2Class.ProgressiveSequence)
                 {
-                    if (VideoFrameRate.r23_97 != m_VideoMpeg2Class.FrameRateCode || !m_VideoMpeg2Class.ProgressiveSequence)
+                    if (VideoFrameRate.Rate_23_97 != m_VideoMpeg2Class.FrameRateCode || !m_VideoMpeg2Class.ProgressiveSequence)
                     {
                         // The localized message text is passed as the item name, so it is placed
                         // into the NotSupported message as is.
@@ -225,7 +225,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             // PAL input accepts only 25 frames per second, with no dependency on the scan type.
-            if (VideoFrameRate.r25 != m_VideoMpeg2Class.FrameRateCode)
+            if (VideoFrameRate.Rate_25_00 != m_VideoMpeg2Class.FrameRateCode)
             {
                 return OutPutErrorLog(loadResult, "FrameRateCode");
             }
@@ -306,12 +306,12 @@ namespace QuareTor.Library.BdAnalyze
             // 29.97.
             if (m_VideoMpeg2Class.ProgressiveSequence)
             {
-                if (VideoFrameRate.r24 != m_VideoMpeg2Class.FrameRateCode && VideoFrameRate.r23_97 != m_VideoMpeg2Class.FrameRateCode)
+                if (VideoFrameRate.Rate_24_00 != m_VideoMpeg2Class.FrameRateCode && VideoFrameRate.Rate_23_97 != m_VideoMpeg2Class.FrameRateCode)
                 {
                     return OutPutErrorLog(loadResult, MessageResourceAccessor.GetMessage("CombinationOfFrameRateCodeAndProgressiveSequence"));
                 }
             }
-            else if (VideoFrameRate.r25 != m_VideoMpeg2Class.FrameRateCode && VideoFrameRate.r29_97 != m_VideoMpeg2Class.FrameRateCode)
+            else if (VideoFrameRate.Rate_25_00 != m_VideoMpeg2Class.FrameRateCode && VideoFrameRate.Rate_29_97 != m_VideoMpeg2Class.FrameRateCode)
             {
                 return OutPutErrorLog(loadResult, MessageResourceAccessor.GetMessage("CombinationOfFrameRateCodeAndProgressiveSequence"));
             }
@@ -397,10 +397,10 @@ namespace QuareTor.Library.BdAnalyze
             if (m_VideoMpeg2Class.ProgressiveSequence)
             {
                 // Progressive 720-line input may use 24, 23.97, 60 or 59.94 (the _N codes).
-                if (VideoFrameRate.r24 != m_VideoMpeg2Class.FrameRateCode &&
-                    VideoFrameRate.r23_97 != m_VideoMpeg2Class.FrameRateCode &&
-                    VideoFrameRate.r60_N != m_VideoMpeg2Class.FrameRateCode &&
-                    VideoFrameRate.r59_97_N != m_VideoMpeg2Class.FrameRateCode)
+                if (VideoFrameRate.Rate_24_00 != m_VideoMpeg2Class.FrameRateCode &&
+                    VideoFrameRate.Rate_23_97 != m_VideoMpeg2Class.FrameRateCode &&
+                    VideoFrameRate.Rate_60_00 != m_VideoMpeg2Class.FrameRateCode &&
+                    VideoFrameRate.Rate_59_94 != m_VideoMpeg2Class.FrameRateCode)
                 {
                     return OutPutErrorLog(loadResult, MessageResourceAccessor.GetMessage("CombinationOfFrameRateCodeAndProgressiveSequence"));
                 }

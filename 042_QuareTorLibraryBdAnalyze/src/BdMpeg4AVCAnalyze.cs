@@ -281,7 +281,7 @@ namespace QuareTor.Library.BdAnalyze
                 OutPutErrorLog("VerticalSize");
                 return false;
             }
-            if (((VideoAsset)mpeg4).FrameRateCode != VideoFrameRate.Rate29_97)
+            if (((VideoAsset)mpeg4).FrameRateCode != VideoFrameRate.Rate_29_97)
             {
                 OutPutErrorLog("FrameRateCode");
                 return false;
@@ -411,7 +411,7 @@ namespace QuareTor.Library.BdAnalyze
                 OutPutErrorLog("VerticalSize");
                 return false;
             }
-            if (((VideoAsset)mpeg4).FrameRateCode != VideoFrameRate.Rate25)
+            if (((VideoAsset)mpeg4).FrameRateCode != VideoFrameRate.Rate_25_00)
             {
                 OutPutErrorLog("FrameRateCode");
                 return false;
@@ -521,8 +521,8 @@ namespace QuareTor.Library.BdAnalyze
                 //  或いは、 colour_description_present_flag は 0
                 //  video_full_range_flag が 0 であること
                 //  chroma_loc_info_present_flag が 0 であること
-                if ((VideoFrameRate.Rate29_97 != ((VideoAsset)mpeg4).FrameRateCode)
-                    && (VideoFrameRate.Rate25 != ((VideoAsset)mpeg4).FrameRateCode))
+                if ((VideoFrameRate.Rate_29_97 != ((VideoAsset)mpeg4).FrameRateCode)
+                    && (VideoFrameRate.Rate_25_00 != ((VideoAsset)mpeg4).FrameRateCode))
                 {
                     OutPutErrorLog("FrameRateCode");
                     return false;
@@ -622,8 +622,8 @@ namespace QuareTor.Library.BdAnalyze
                 //  或いは、 colour_description_present_flag は 0
                 //  video_full_range_flag が 0 であること
                 //  chroma_loc_info_present_flag が 0 であること
-                if ((VideoFrameRate.Rate29_97 != ((VideoAsset)mpeg4).FrameRateCode)
-                    && (VideoFrameRate.Rate25 != ((VideoAsset)mpeg4).FrameRateCode))
+                if ((VideoFrameRate.Rate_29_97 != ((VideoAsset)mpeg4).FrameRateCode)
+                    && (VideoFrameRate.Rate_25_00 != ((VideoAsset)mpeg4).FrameRateCode))
                 {
                     OutPutErrorLog("FrameRateCode");
                     return false;
@@ -739,8 +739,8 @@ namespace QuareTor.Library.BdAnalyze
                 //  或いは、colour_description_present_flag は 0
                 //  video_full_range_flag が 0 であること
                 //  chroma_loc_info_present_flag が 0 であること
-                if ((VideoFrameRate.Rate23_976 != ((VideoAsset)mpeg4).FrameRateCode)
-                    && (VideoFrameRate.Rate24 != ((VideoAsset)mpeg4).FrameRateCode))
+                if ((VideoFrameRate.Rate_23_97 != ((VideoAsset)mpeg4).FrameRateCode)
+                    && (VideoFrameRate.Rate_24_00 != ((VideoAsset)mpeg4).FrameRateCode))
                 {
                     OutPutErrorLog("FrameRateCode");
                     return false;
@@ -839,8 +839,8 @@ namespace QuareTor.Library.BdAnalyze
                 //  或いは、colour_description_present_flag は 0
                 //  video_full_range_flag が 0 であること
                 //  chroma_loc_info_present_flag が 0 であること
-                if ((VideoFrameRate.Rate23_976 != ((VideoAsset)mpeg4).FrameRateCode)
-                    && (VideoFrameRate.Rate24 != ((VideoAsset)mpeg4).FrameRateCode))
+                if ((VideoFrameRate.Rate_23_97 != ((VideoAsset)mpeg4).FrameRateCode)
+                    && (VideoFrameRate.Rate_24_00 != ((VideoAsset)mpeg4).FrameRateCode))
                 {
                     OutPutErrorLog("FrameRateCode");
                     return false;
@@ -948,10 +948,10 @@ namespace QuareTor.Library.BdAnalyze
             //  或いは、colour_description_present_flag は 0
             //  video_full_range_flag が 0 であること
             //  chroma_loc_info_present_flag が 0 であること
-            if ((VideoFrameRate.Rate59_94 != ((VideoAsset)mpeg4).FrameRateCode)
-                && (VideoFrameRate.Rate50 != ((VideoAsset)mpeg4).FrameRateCode)
-                && (VideoFrameRate.Rate23_976 != ((VideoAsset)mpeg4).FrameRateCode)
-                && (VideoFrameRate.Rate24 != ((VideoAsset)mpeg4).FrameRateCode))
+            if ((VideoFrameRate.Rate_59_94 != ((VideoAsset)mpeg4).FrameRateCode)
+                && (VideoFrameRate.Rate_50_00 != ((VideoAsset)mpeg4).FrameRateCode)
+                && (VideoFrameRate.Rate_23_97 != ((VideoAsset)mpeg4).FrameRateCode)
+                && (VideoFrameRate.Rate_24_00 != ((VideoAsset)mpeg4).FrameRateCode))
             {
                 // 720p accepts 59.94, 50, 23.976 or 24 frames per second. Interlaced rates such as
                 // 29.97 and 25 fail here.

@@ -274,10 +274,10 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// 480I[7]
-			if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_I)
-				&& ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_P) 
+			if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+				&& ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97) 
 				|| !this.mpeg4.FrameMbsOnlyFlag)
-				&& ( (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_24_P)
+				&& ( (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_24_00)
 				|| !this.mpeg4.FrameMbsOnlyFlag) )
 			{
 				
@@ -433,9 +433,9 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// 480P[7]
-			if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_I)
-				&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_P)
-				&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_24_P))
+			if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+				&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+				&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_24_00))
 			{
 				this.OutPutErrorLog("FrameRateCode");
 				return false;
@@ -586,7 +586,7 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// 576I[7]
-			if (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_25_I) 
+			if (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_25_00) 
 			{
 				this.OutPutErrorLog("FrameRateCode");
 				return false;
@@ -738,7 +738,7 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// 576P[7]
-			if (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_25_I) 
+			if (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_25_00) 
 			{
 
 				this.OutPutErrorLog("FrameRateCode");
@@ -863,8 +863,8 @@ namespace QuareTor.Library.BdAnalyze
 				// 1080I[1-1]
 
 				// 1080I[3-1] 
-				if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_I)
-					&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_25_I))
+				if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+					&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_25_00))
 				{
 					this.OutPutErrorLog("FrameRateCode");
 					return false;
@@ -972,8 +972,8 @@ namespace QuareTor.Library.BdAnalyze
 				// 1080I[2-1]
 
 				// 1080I[3-1] 
-				if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_I)
-					&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_25_I))
+				if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+					&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_25_00))
 				{
 					this.OutPutErrorLog("FrameRateCode");
 					return false;
@@ -1105,8 +1105,8 @@ namespace QuareTor.Library.BdAnalyze
 				// 1080P[1-1]
 
 				// 1080P[3-1] 
-				if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_P)
-					&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_24_P))
+				if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+					&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_24_00))
 				{
 					this.OutPutErrorLog("FrameRateCode");
 					return false;
@@ -1214,8 +1214,8 @@ namespace QuareTor.Library.BdAnalyze
 				// 1080P[2-1]
 
 				// 1080P[3-1] 
-				if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_P)
-					&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_24_P))
+				if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+					&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_24_00))
 				{
 					this.OutPutErrorLog("FrameRateCode");
 					return false;
@@ -1345,10 +1345,10 @@ namespace QuareTor.Library.BdAnalyze
 			// 720P[1-1]
 
 			// 720P[3-1] 
-			if ((this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_59_94_P)
-				&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_50_P)
-				&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_29_97_P)
-				&& (this.mpeg4.FrameRateCode != VideoFrameRate.FRAME_RATE_24_P))
+			if ((this.mpeg4.FrameRateCode != VideoFrameRate.Rate_59_94)
+				&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_50_00)
+				&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_29_97)
+				&& (this.mpeg4.FrameRateCode != VideoFrameRate.Rate_24_00))
 			{
 				this.OutPutErrorLog("FrameRateCode");
 				return false;

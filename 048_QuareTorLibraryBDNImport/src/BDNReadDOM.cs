@@ -493,22 +493,22 @@ namespace QuareTor.Library.BDNImport
 					BdnError.ErrorOutput(ret.Code, "FrameRate");
 					return ret;
 				case "23.976":
-					frameRate = TCFrameMode.TC23_976;
+					frameRate = TCFrameMode.TC_Rate_23_976;
 					break;
 				case "24":
-					frameRate = TCFrameMode.TC24;
+					frameRate = TCFrameMode.TC_Rate_24;
 					break;
 				case "25":
-					frameRate = TCFrameMode.TC25;
+					frameRate = TCFrameMode.TC_Rate_25;
 					break;
 				case "29.97":
-					frameRate = TCFrameMode.TC29_97;
+					frameRate = TCFrameMode.TC_Rate_29_97;
 					break;
 				case "59.94":
-					frameRate = TCFrameMode.TC59_94;
+					frameRate = TCFrameMode.TC_Rate_59_94;
 					break;
 				case "50":
-					frameRate = TCFrameMode.TC50;
+					frameRate = TCFrameMode.TC_Rate_50;
 					break;
 				default:
 					ret.Code = AuthAppResultCode.BdnFramerateInvalid;

@@ -204,38 +204,38 @@ namespace QuareTor.Library.BDNImport
 		    {
 			    get
 			    {
-				    VideoFrameRate frame = VideoFrameRate.VFRATE_UNDEFINED;
-				    if( m_eFrameRate == TCFrameMode.TC_24P || m_eFrameRate == TCFrameMode.TC_24D )
+				    VideoFrameRate frame = VideoFrameRate.Rate_Unknown;
+				    if( m_eFrameRate == TCFrameMode.TC_Rate_23_976 || m_eFrameRate == TCFrameMode.TC_Rate_23_976_Actual )
 				    {
-					    frame = VideoFrameRate.VFRATE_23976;
+					    frame = VideoFrameRate.Rate_23_97;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_23p98 )
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_24 )
 				    {
-					    frame = VideoFrameRate.VFRATE_2398;
+					    frame = VideoFrameRate.Rate_24_00;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_25P )
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_25 )
 				    {
-					    frame = VideoFrameRate.VFRATE_24;
+					    frame = VideoFrameRate.Rate_25_00;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_29DP || m_eFrameRate == TCFrameMode.TC_29NP || m_eFrameRate == TCFrameMode.TC_29_95P)
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_29_97 || m_eFrameRate == TCFrameMode.TC_Rate_29_97DF || m_eFrameRate == TCFrameMode.TC_Rate_29_97_Actual)
 				    {
-					    frame = VideoFrameRate.VFRATE_2997;
+					    frame = VideoFrameRate.Rate_29_97;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_29_97DF )
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_30 )
 				    {
-					    frame = VideoFrameRate.VFRATE_2997DF;
+					    frame = VideoFrameRate.Rate_30_00;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_30_30DF )
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_50 )
 				    {
-					    frame = VideoFrameRate.VFRATE_3030DF;
+					    frame = VideoFrameRate.Rate_50_00;
 				    }
-				    else if( m_eFrameRate == TCFrameMode.TC_59_94P || m_eFrameRate == TCFrameMode.TC_59_95P || m_eFrameRate == TCFrameMode.TC_60P )
+				    else if( m_eFrameRate == TCFrameMode.TC_Rate_59_94 || m_eFrameRate == TCFrameMode.TC_Rate_59_94DF || m_eFrameRate == TCFrameMode.TC_Rate_59_94_Actual )
 				    {
-					    frame = VideoFrameRate.VFRATE_5994;
+					    frame = VideoFrameRate.Rate_59_94;
 				    }
-                    else if (m_eFrameRate == TCFrameMode.TC_60000_1001)
+                    else if (m_eFrameRate == TCFrameMode.TC_Rate_60)
 				    {
-					    frame = VideoFrameRate.VFRATE_5994DF;
+					    frame = VideoFrameRate.Rate_60_00;
 				    }
 
 				    return frame;
@@ -252,14 +252,14 @@ namespace QuareTor.Library.BDNImport
 				    ulong ret = 0;
 				    switch( VideoFrameRate )
 				    {
-					    case VideoFrameRate.VFRATE_23976:	ret = 3750;	break;
-					    case VideoFrameRate.VFRATE_2398:	ret = 3750;	break;
-					    case VideoFrameRate.VFRATE_24:		ret = 3600;	break;
-					    case VideoFrameRate.VFRATE_2997:	ret = 3000;	break;
-					    case VideoFrameRate.VFRATE_2997DF:	ret = 3000;	break;
-					    case VideoFrameRate.VFRATE_3030DF:	ret = 1800;	break;
-					    case VideoFrameRate.VFRATE_5994:	ret = 1500;	break;
-					    case VideoFrameRate.VFRATE_5994DF:	ret = 1500;	break;
+					    case VideoFrameRate.Rate_23_97:	ret = 3750;	break;
+					    case VideoFrameRate.Rate_24_00:	ret = 3750;	break;
+					    case VideoFrameRate.Rate_25_00:		ret = 3600;	break;
+					    case VideoFrameRate.Rate_29_97:	ret = 3000;	break;
+					    case VideoFrameRate.Rate_30_00:	ret = 3000;	break;
+					    case VideoFrameRate.Rate_50_00:	ret = 1800;	break;
+					    case VideoFrameRate.Rate_59_94:	ret = 1500;	break;
+					    case VideoFrameRate.Rate_60_00:	ret = 1500;	break;
                     }
 				    
 				    return ret;
