@@ -329,7 +329,7 @@ namespace QuareTor.Library.BdAnalyze
 				    return;
 	            }
 
-                if (this.m_VideoMpeg2.VideoType == VideoType.Still)
+                if (this.m_VideoMpeg2.VideoType == VideoType.VideoType_TimebaseSlideShow)
                 {//ビデオタイプがStill
                     // A still image must be a single-frame GOP that ends with a sequence end code.
                     if (1 != muiXuiVesInfo.GetFrameCountGOP(gopPitch))
@@ -368,7 +368,7 @@ namespace QuareTor.Library.BdAnalyze
 				        return;
 			        }
                 }
-                else if (this.m_VideoMpeg2.VideoType == VideoType.Main)
+                else if (this.m_VideoMpeg2.VideoType == VideoType.VideoType_Movie)
                 {//ビデオタイプがMain
                     // Main video may hold at most one sequence end code. The count is for the
                     // whole stream but is rechecked on every outer pass.

@@ -185,8 +185,8 @@ namespace QuareTor.Library.BdAnalyze
         AuthAppResult ParamCheckNtsc()
         {
             AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
-            if (AspectRatio.asr_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
-                && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
+                && AspectRatio.AspectRatio_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
                 this.OutPutErrorLog(oResultClass, "AspectRatio");
                 return oResultClass;
@@ -304,8 +304,8 @@ namespace QuareTor.Library.BdAnalyze
         AuthAppResult ParamCheckPal()
         {
             AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
-            if (AspectRatio.asr_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
-                && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_4_3 != this.m_VideoMpeg2Class.AspectRatioCode
+                && AspectRatio.AspectRatio_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
                 this.OutPutErrorLog(oResultClass, "AspectRatio");
                 return oResultClass;
@@ -388,8 +388,8 @@ namespace QuareTor.Library.BdAnalyze
         private AuthAppResult ParamCheck1920_1080()
         {
             AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
-            if (AspectRatio.asr_1_1 != this.m_VideoMpeg2Class.AspectRatioCode
-                && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_Reserved_1 != this.m_VideoMpeg2Class.AspectRatioCode
+                && AspectRatio.AspectRatio_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
                 this.OutPutErrorLog(oResultClass, "AspectRatio");
                 return oResultClass;
@@ -502,8 +502,8 @@ namespace QuareTor.Library.BdAnalyze
         {
 
             AuthAppResult oResultClass = new AuthAppResult(AuthAppResultCode.Success);
-            if (AspectRatio.asr_1_1 != this.m_VideoMpeg2Class.AspectRatioCode
-                && AspectRatio.asr_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_Reserved_1 != this.m_VideoMpeg2Class.AspectRatioCode
+                && AspectRatio.AspectRatio_16_9 != this.m_VideoMpeg2Class.AspectRatioCode)
             {
                 this.OutPutErrorLog(oResultClass, "AspectRatio");
                 return oResultClass;

@@ -81,7 +81,7 @@ namespace QuareTor.Library.BdAnalyze
                 // The comparison is strict, so a bit rate of exactly 8,000,000 passes.
                 return OutPutErrorLog(loadResult, "BitRate");
             }
-            if (AspectRatio.Square != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.By16_9 != m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_Reserved_1 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.AspectRatio_16_9 != m_VideoMpeg2Class.AspectRatioCode)
             {
                 return OutPutErrorLog(loadResult, "AspectRatio");
             }
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BdAnalyze
                 // The comparison is strict, so a bit rate of exactly 8,000,000 passes.
                 return OutPutErrorLog(loadResult, "BitRate");
             }
-            if (AspectRatio.Square != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.By16_9 != m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_Reserved_1 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.AspectRatio_16_9 != m_VideoMpeg2Class.AspectRatioCode)
             {
                 return OutPutErrorLog(loadResult, "AspectRatio");
             }
@@ -261,7 +261,7 @@ namespace QuareTor.Library.BdAnalyze
                 return OutPutErrorLog(loadResult, "BitRate");
             }
             // HD sizes accept 4:3 and 16:9 codes, while SD sizes accept Square and 16:9.
-            if (AspectRatio.By4_3 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.By16_9 != m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_4_3 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.AspectRatio_16_9 != m_VideoMpeg2Class.AspectRatioCode)
             {
                 return OutPutErrorLog(loadResult, "AspectRatio");
             }
@@ -355,7 +355,7 @@ namespace QuareTor.Library.BdAnalyze
             {
                 return OutPutErrorLog(loadResult, "BitRate");
             }
-            if (AspectRatio.By4_3 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.By16_9 != m_VideoMpeg2Class.AspectRatioCode)
+            if (AspectRatio.AspectRatio_4_3 != m_VideoMpeg2Class.AspectRatioCode && AspectRatio.AspectRatio_16_9 != m_VideoMpeg2Class.AspectRatioCode)
             {
                 return OutPutErrorLog(loadResult, "AspectRatio");
             }

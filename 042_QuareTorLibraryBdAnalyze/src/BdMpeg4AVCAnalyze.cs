@@ -4,7 +4,6 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Resource;
 using QuareTor.Objects;
-using QuareTor.Objects.Base;
 using QuareTor.Objects.Asset;
 using QuareTor.UI.Common;
 using QuareTor.UI.ProgressBar;
@@ -76,7 +75,7 @@ namespace QuareTor.Library.BdAnalyze
             }
 
             //480i 檢查
-            if (mpeg4.VideoFormat == VideoFormatCode._480i)
+            if (mpeg4.VideoFormat == VideoFormatCode.Format_480i)
             {
                 if (!Format_480iCheck())
                 {
@@ -85,7 +84,7 @@ namespace QuareTor.Library.BdAnalyze
             }
 
             //576i 檢查
-            else if (mpeg4.VideoFormat == VideoFormatCode._576i)
+            else if (mpeg4.VideoFormat == VideoFormatCode.Format_576i)
             {
                 if (!Format_576iCheck())
                 {
@@ -93,7 +92,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             //1080i 檢查
-            else if (mpeg4.VideoFormat == VideoFormatCode._1080i)
+            else if (mpeg4.VideoFormat == VideoFormatCode.Format_1080i)
             {
                 if (!Format_1080iCheck())
                 {
@@ -101,7 +100,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             //1080p 檢查
-            else if (mpeg4.VideoFormat == VideoFormatCode._1080p)
+            else if (mpeg4.VideoFormat == VideoFormatCode.Format_1080p)
             {
                 if (!Format_1080pCheck())
                 {
@@ -109,7 +108,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             //720p 檢查
-            else if (mpeg4.VideoFormat == VideoFormatCode._720p)
+            else if (mpeg4.VideoFormat == VideoFormatCode.Foramt_720p)
             {
                 if (!Format_720pCheck())
                 {
@@ -169,19 +168,19 @@ namespace QuareTor.Library.BdAnalyze
                 }
             }
             // Only Main and High profiles pass. Every other profile fails with "Profile".
-            if ((MPEG4Profile.High != mpeg4.Profile)
-                &&(MPEG4Profile.Main != mpeg4.Profile))
+            if ((MPEG4Profile.HighProfile != mpeg4.Profile)
+                &&(MPEG4Profile.MainProfile != mpeg4.Profile))
             {
                 OutPutErrorLog("Profile");
                 return false;
             }
             // Allowed levels are 3.0, 3.1, 3.2, 4.0 and 4.1. Anything outside this set fails,
             // including levels above 4.1.
-            if ((MPEG4Level.Level41 != mpeg4.Level)
-                &&(MPEG4Level.Level40 != mpeg4.Level)
-                &&(MPEG4Level.Level32 != mpeg4.Level)
-                &&(MPEG4Level.Level31 != mpeg4.Level)
-                &&(MPEG4Level.Level30 != mpeg4.Level))
+            if ((MPEG4Level.Level_4_1 != mpeg4.Level)
+                &&(MPEG4Level.Level_4_0 != mpeg4.Level)
+                &&(MPEG4Level.Level_3_2 != mpeg4.Level)
+                &&(MPEG4Level.Level_3_1 != mpeg4.Level)
+                &&(MPEG4Level.Level_3_0 != mpeg4.Level))
             {
                 OutPutErrorLog("Level");
                 return false;
@@ -220,7 +219,7 @@ namespace QuareTor.Library.BdAnalyze
             }
 
             //profile_idc が 100（High Profile）であることの場合
-            if ((MPEG4Profile.High == mpeg4.Profile)
+            if ((MPEG4Profile.HighProfile == mpeg4.Profile)
                 && (1 != mpeg4.Chroma_format_idc))
             {
                 //  chroma_format_idc が 1 であること
@@ -233,12 +232,12 @@ namespace QuareTor.Library.BdAnalyze
             // Interim video types accept progressive formats only. Because this runs before the
             // per-format checks, an interlaced interim stream is reported as "VideoFormat" and not
             // under a size or crop field.
-            if ((VideoType.FullSizeBdInterim == ((VideoAsset)mpeg4).VideoType)
-                || (VideoType.SimpleBdInterim == ((VideoAsset)mpeg4).VideoType))
+            if ((VideoType.VideoType_FullSizeBdInterim == ((VideoAsset)mpeg4).VideoType)
+                || (VideoType.VideoType_SimpleBdInterim == ((VideoAsset)mpeg4).VideoType))
             {
-                if ((VideoFormatCode._1080i == ((VideoAsset)mpeg4).VideoFormat)
-                    || (VideoFormatCode._576i == ((VideoAsset)mpeg4).VideoFormat)
-                    || (VideoFormatCode._480i == ((VideoAsset)mpeg4).VideoFormat))
+                if ((VideoFormatCode.Format_1080i == ((VideoAsset)mpeg4).VideoFormat)
+                    || (VideoFormatCode.Format_576i == ((VideoAsset)mpeg4).VideoFormat)
+                    || (VideoFormatCode.Format_480i == ((VideoAsset)mpeg4).VideoFormat))
                 {
                     OutPutErrorLog("VideoFormat");
                     return false;

@@ -53,49 +53,49 @@ namespace QuareTor.Library.BdAnalyze
 				return this.OutPutErrorLog(result);
 			}
 
-			if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_480I)
+			if (this.mpeg4.VideoFormat == VideoFormatCode.Format_480i)
 			{
 				if (!this.Format_480Check())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_480P)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Format_480p)
 			{
 				if (!this.Format_480pCheck())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_576I)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Format_576i)
 			{
 				if (!this.Format_576Check())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_576P)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Format_576p)
 			{
 				if (!this.Format_576pCheck())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_1080I)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Format_1080i)
 			{
 				if (!this.Format_1080iCheck())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_1080P)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Format_1080p)
 			{
 				if (!this.Format_1080pCheck())
 				{
 					return this.OutPutErrorLog(result);
 				}
 			}
-			else if (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_720P)
+			else if (this.mpeg4.VideoFormat == VideoFormatCode.Foramt_720p)
 			{
 				if (!this.Format_720pCheck())
 				{
@@ -156,19 +156,19 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// Common check [9]
-			if ( (this.mpeg4.Profile != MPEG4Profile.PROFILE_CONSTRAINED_HIGH) 
-				&& (this.mpeg4.Profile != MPEG4Profile.PROFILE_MAIN) )
+			if ( (this.mpeg4.Profile != MPEG4Profile.HighProfile) 
+				&& (this.mpeg4.Profile != MPEG4Profile.MainProfile) )
 			{
 				this.OutPutErrorLog("Profile");
 				return false;
 			}
 
 			// Common check [10]
-			if ((this.mpeg4.Level != MPEG4Level.LEVEL_41) 
-				&& (this.mpeg4.Level != MPEG4Level.LEVEL_40) 
-				&& (this.mpeg4.Level != MPEG4Level.LEVEL_32)
-				&& (this.mpeg4.Level != MPEG4Level.LEVEL_31) 
-				&& (this.mpeg4.Level != MPEG4Level.LEVEL_30) ) 
+			if ((this.mpeg4.Level != MPEG4Level.Level_4_1) 
+				&& (this.mpeg4.Level != MPEG4Level.Level_4_0) 
+				&& (this.mpeg4.Level != MPEG4Level.Level_3_2)
+				&& (this.mpeg4.Level != MPEG4Level.Level_3_1) 
+				&& (this.mpeg4.Level != MPEG4Level.Level_3_0) ) 
 			{
 				this.OutPutErrorLog("Level");
 				return false;
@@ -203,7 +203,7 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// Common check [21]
-			if ((this.mpeg4.Profile == MPEG4Profile.PROFILE_CONSTRAINED_HIGH)
+			if ((this.mpeg4.Profile == MPEG4Profile.HighProfile)
 				&& (this.mpeg4.Chroma_format_idc != 1)  )
 			{
 				this.OutPutErrorLog("Chroma_format_idc");
@@ -211,12 +211,12 @@ namespace QuareTor.Library.BdAnalyze
 			}
 
 			// Common check [22](a) 
-			if ((this.mpeg4.VideoType == VideoType.INTER_LACE_FIELD)
-				|| (this.mpeg4.VideoType == VideoType.INTER_LACE_FRAME))
+			if ((this.mpeg4.VideoType == VideoType.VideoType_InterlaceField)
+				|| (this.mpeg4.VideoType == VideoType.VideoType_InterlaceFrame))
 			{
-				if ((this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_1080I)
-					|| (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_576I)
-					|| (this.mpeg4.VideoFormat == VideoFormatCode.FORMAT_480I))
+				if ((this.mpeg4.VideoFormat == VideoFormatCode.Format_1080i)
+					|| (this.mpeg4.VideoFormat == VideoFormatCode.Format_576i)
+					|| (this.mpeg4.VideoFormat == VideoFormatCode.Format_480i))
 				{
 					this.OutPutErrorLog("VideoFormat");
 					return false;
@@ -232,7 +232,7 @@ namespace QuareTor.Library.BdAnalyze
 		private bool Format_480Check()
 		{
 			// 480I[1]
-			if (this.mpeg4.Level != MPEG4Level.LEVEL_32)
+			if (this.mpeg4.Level != MPEG4Level.Level_3_2)
 			{
 				this.OutPutErrorLog("Level");
 				return false;
@@ -391,7 +391,7 @@ namespace QuareTor.Library.BdAnalyze
 		private bool Format_480pCheck()
 		{
 			// 480P[1]
-			if (this.mpeg4.Level != MPEG4Level.LEVEL_32)
+			if (this.mpeg4.Level != MPEG4Level.Level_3_2)
 			{
 				this.OutPutErrorLog("Level");
 				return false;
@@ -544,7 +544,7 @@ namespace QuareTor.Library.BdAnalyze
 		private bool Format_576Check()
 		{
 			// 576I[1]
-			if (this.mpeg4.Level != MPEG4Level.LEVEL_32)
+			if (this.mpeg4.Level != MPEG4Level.Level_3_2)
 			{
 				this.OutPutErrorLog("Level");
 				return false;
@@ -696,7 +696,7 @@ namespace QuareTor.Library.BdAnalyze
 		private bool Format_576pCheck()
 		{
 			// 576P[1]
-			if (this.mpeg4.Level != MPEG4Level.LEVEL_32)
+			if (this.mpeg4.Level != MPEG4Level.Level_3_2)
 			{
 				this.OutPutErrorLog("Level");
 				return false;

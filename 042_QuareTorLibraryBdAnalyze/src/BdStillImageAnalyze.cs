@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using QuareTor.Common.Error;
 using QuareTor.Common;
-using QuareTor.Library.Logic;
 using QuareTor.Objects.Asset;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;

@@ -45,7 +45,7 @@ namespace QuareTor.Library.BdAnalyze
             // The checks run in a fixed order and the first failure returns at once, so the
             // message names only the first broken rule. Reordering changes which message a user
             // sees for a track with several faults.
-            if (vc1.PROFILE != Profile.ADVANCE)
+            if (vc1.PROFILE != Profile.Advanced)
             {
                 AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
@@ -57,7 +57,7 @@ namespace QuareTor.Library.BdAnalyze
 
             // Only LEVEL_02 and LEVEL_03 get past this point. The size checks below rely on that,
             // because their else branch treats every other track as LEVEL_02.
-            if (vc1.LEVEL != Level.LEVEL_03 && vc1.LEVEL != Level.LEVEL_02)
+            if (vc1.LEVEL != Level.L3 && vc1.LEVEL != Level.L2)
             {
                 AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
@@ -70,7 +70,7 @@ namespace QuareTor.Library.BdAnalyze
             // Picture size is tied to level: LEVEL_03 allows only 1920x1080, 1440x1080 or
             // 1280x720, and LEVEL_02 allows only 720x480 or 720x576. Each pair must match as a
             // whole, so 1440x720 fails even though both numbers appear in the list.
-            if (vc1.LEVEL == Level.LEVEL_03)
+            if (vc1.LEVEL == Level.L3)
             {
                 if ((vc1.HorizontalSize != 1920 || vc1.VerticalSize != 1080)
                     && (vc1.HorizontalSize != 1440 || vc1.VerticalSize != 1080)
@@ -184,7 +184,7 @@ namespace QuareTor.Library.BdAnalyze
 
             // This is an early, level-wide bit rate cap. The per-size checks repeat the limit, and
             // the 480 and 576 checks apply a lower one of 20000000.
-            if (vc1.LEVEL == Level.LEVEL_03 && vc1.BitRate > 40000000)
+            if (vc1.LEVEL == Level.L3 && vc1.BitRate > 40000000)
             {
                 AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(

@@ -42,7 +42,7 @@ namespace QuareTor.Library.BdAnalyze
 
             // Only level 2 and level 3 pass. Which of the two it is decides both the allowed
             // picture sizes and the bit rate cap checked further down.
-            if ((vc1.LEVEL != Level.l2) && (vc1.LEVEL != Level.l3))
+            if ((vc1.LEVEL != Level.L2) && (vc1.LEVEL != Level.L3))
             {
                 AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(
@@ -50,7 +50,7 @@ namespace QuareTor.Library.BdAnalyze
                           "ErrorContent_LevelNotSupportedInBDStandard"), vc1.FilePath);
                 return result;
             }
-            if (vc1.LEVEL == Level.l3)
+            if (vc1.LEVEL == Level.L3)
             {
                 // Level 3 accepts only 1920x1080, 1440x1080 or 1280x720. Each bracketed pair is
                 // true when the stream is not that size, so the error fires only when it matches
@@ -163,7 +163,7 @@ namespace QuareTor.Library.BdAnalyze
 
             // The level 3 cap of 40,000,000 is applied here. Level 2 streams reach Check525 or
             // Check625, which apply their own lower cap of 8,000,000.
-            if ((vc1.LEVEL == Level.l3) && (vc1.BitRate > 40000000))
+            if ((vc1.LEVEL == Level.L3) && (vc1.BitRate > 40000000))
             {
                 AuthAppResult result = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                 result.Message = string.Format(

@@ -1,8 +1,6 @@
 using QuareTor.Common.Error;
 using QuareTor.Objects.Asset;
 using QuareTor.UI.Log;
-using QuareTor.Resource.Language;
-using QuareTor.Resource.Language.Log;
 
 namespace QuareTor.Library.BdAnalyze
 {

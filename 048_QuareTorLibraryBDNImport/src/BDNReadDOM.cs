@@ -2988,7 +2988,7 @@ namespace QuareTor.Library.BDNImport
 				effect.SetFadeType(currNodeName);
 
 				// FadeIN is refused when m_bBdn.IsStartEffectOK is false.
-				if(effect.Fade.FadeType == FadeType.FadeIN && ! m_bBdn.IsStartEffectOK)
+				if(effect.Fade.FadeType == FadeType.FadeIn && ! m_bBdn.IsStartEffectOK)
 				{
 					BdnError.ErrorOutput(AuthAppResultCode.BdnNotSupportedEffect);	//正しくないフェードインの先頭位置判定が行われました。
 					return new AuthAppResult(AuthAppResultCode.Error);

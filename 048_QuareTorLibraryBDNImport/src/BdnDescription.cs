@@ -341,7 +341,7 @@ namespace QuareTor.Library.BDNImport
 		    }
 		
 		    private string					m_sType	= "";
-		    private TextSTCharactorCode		m_charactorCode = TextSTCharactorCode.UTF8;
+		    private TextSTCharactorCode		m_charactorCode = TextSTCharactorCode.Unicode_2_0_UTF_8;
 		    private ulong					m_nFirstEventInTC = 0;
 		    private ulong					m_nLastEventOutTC = 0;
 		    private int						m_nNumberofEvents = 0;

@@ -2,11 +2,6 @@ using System;
 using System.Collections;
 using QuareTor.Common.Error;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Script;
-using QuareTor.Objects.Statement;
-using QuareTor.Objects.Composition;
-using QuareTor.Objects.Transition;
-using QuareTor.Objects.Reference;
 using QuareTor.Objects.Layout;
 using QuareTor.Common.Exceptions;
 

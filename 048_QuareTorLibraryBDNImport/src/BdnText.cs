@@ -1,5 +1,4 @@
 using System;
-using QuareTor.Objects.Statement;
 using QuareTor.Common.Error;
 
 namespace QuareTor.Library.BDNImport

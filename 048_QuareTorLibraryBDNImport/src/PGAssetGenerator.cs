@@ -628,7 +628,7 @@ namespace QuareTor.Library.BDNImport
                 if (displaySetCount == 0)
                     epockFlag = compositionState;
                 else
-                    epockFlag = EpochFlag.Normal;
+                    epockFlag = EpochFlag.NormalCase;
 				
 				BdnDisplaySetInfo dispInfo	= (BdnDisplaySetInfo)(displaySetInfoList[displaySetCount]);
 				
@@ -652,7 +652,7 @@ namespace QuareTor.Library.BDNImport
 				
 				bool singleEvent = false;
 				
-				PaletteUpdateFlagType PaletteUpdateType = PaletteUpdateFlagType.NoUpdate;
+				PaletteUpdateFlagType PaletteUpdateType = PaletteUpdateFlagType.NonPaletteUpdate;
 				IGPGPalette palette1 = null;
 				IGPGPalette palette2 = null;
 				// エフェクト情報取得

@@ -584,7 +584,7 @@ namespace QuareTor.Library.BDNImport
 					// else starts a new epoch.
 					if (CanODSOmitt (param.eventIdx, null))
 					{
-						param.compositionState = EpochFlag.Normal;
+						param.compositionState = EpochFlag.NormalCase;
 						param.epochIdx = m_numberOfEpochs-1;
 					}
 					else if (param.Event_prev.OutTC == param.Event.InTC)
@@ -888,7 +888,7 @@ namespace QuareTor.Library.BDNImport
 			while (true)
 			{
 				if (param.compositionState == EpochFlag.EpochContinue ||
-					param.compositionState == EpochFlag.Normal)
+					param.compositionState == EpochFlag.NormalCase)
 				{
 					// ＯＤＳの限界値を超えるかどうか（継続不能か）
 					if (!m_odsManager.CanRegistImageToEpoch (m_numberOfEpochs-1, param.Event))
@@ -1195,7 +1195,7 @@ namespace QuareTor.Library.BDNImport
 			// were relative to zero from SetODSRelativePTS and are shifted by it here.
 			Event.RALMEDEX = PTSDuration - decodeDuration;
 
-			if (param.compositionState != EpochFlag.Normal || ! param.isPaletteUpdate)
+			if (param.compositionState != EpochFlag.NormalCase || ! param.isPaletteUpdate)
 			{
 				minObjectDecodeTime = Event.RALMEDEX;
 			}
@@ -1499,7 +1499,7 @@ namespace QuareTor.Library.BDNImport
 			// effect decode-time
 			if ((effectType == EffectType.Crop) || (effectType == EffectType.Position))
 			{
-				effectDecodeDuration += (UInt64)GetPlaneInitializationDuration (epochIdx, EpochFlag.Normal);
+				effectDecodeDuration += (UInt64)GetPlaneInitializationDuration (epochIdx, EpochFlag.NormalCase);
 			}
 
 			// 最大decode時間
@@ -1559,7 +1559,7 @@ namespace QuareTor.Library.BDNImport
 
 			// Objects already present earlier in a Normal composition need no decode wait. Epoch
 			// start and epoch continue always wait.
-			if (compositionState != EpochFlag.Normal || !CanODSOmitt (eventIdx, graphic))
+			if (compositionState != EpochFlag.NormalCase || !CanODSOmitt (eventIdx, graphic))
 			{
 				pts = graphic.PTS;
 
@@ -1908,7 +1908,7 @@ namespace QuareTor.Library.BDNImport
 					canOmmit = IsReferSameGraphicSpecified (graphic_curr, pEvent);
 				}
 
-				if (canOmmit || pEvent.CompositionState != EpochFlag.Normal)
+				if (canOmmit || pEvent.CompositionState != EpochFlag.NormalCase)
 				{
 					break;
 				}

@@ -288,7 +288,7 @@ namespace QuareTor.Library.BDNImport
 			// the palette is registered.
 			dialog_style.Palette.ParentObjectID = dialog_style.ID;
 			
-			dialog_style.PlayerStyleFlag = PlayerStyleFlagType.Enable;
+			dialog_style.PlayerStyleFlag = PlayerStyleFlagType.PermitPlayerOwnStyle;
 
 			for (int i=0; i < this.m_bdn.NumberOfTextRegions; i++)
 			{
@@ -495,13 +495,13 @@ namespace QuareTor.Library.BDNImport
 			// send a palette update.
 			if (palette == null)
 			{
-				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.Disable;
+				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.NonPaletteUpdate;
 			}
 			else
 			{
 				palette.ParentObjectID				= dialog_presentation.ID;
 
-				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.Enable;
+				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.PaletteUpdate;
 				dialog_presentation.Palette				= palette;
 			}
 			

@@ -11,6 +11,16 @@ namespace QuareTor.Objects.Asset
         VideoType_Unknown = -1,
         VideoType_Movie = 1,
         VideoType_TimebaseSlideShow = 2,
-        VideoType_BrowsableSlideShow = 3
+        VideoType_BrowsableSlideShow = 3,
+        /// <summary>
+        /// Interim BD video types; the analysers accept only progressive formats for them.
+        /// </summary>
+        VideoType_FullSizeBdInterim = 4,
+        VideoType_SimpleBdInterim = 5,
+        /// <summary>
+        /// Interlaced (field or frame coded) video; the secondary AVC analyser rejects it for interlaced formats.
+        /// </summary>
+        VideoType_InterlaceField = 6,
+        VideoType_InterlaceFrame = 7
     };
 }
