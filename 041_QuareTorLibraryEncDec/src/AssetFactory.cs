@@ -9,7 +9,7 @@ using QuareTor.Common.Interface;
 using QuareTor.UI.Log;
 using QuareTor.Client.ProjectManager;
 
-using EncDecCommon;
+using static QuareTor.Library.EncDec.EncDecCommon;
 
 using QuareTor.Library.ODS;
 

@@ -6,7 +6,7 @@ using QuareTor.Common.Exceptions;
 
 using QuareTor.Objects.Asset;
 
-using MUIManager;
+using static QuareTor.Library.EncDec.MUIManager;
 
 using QuareTor.Library;
 using QuareTor.Library.ODS;

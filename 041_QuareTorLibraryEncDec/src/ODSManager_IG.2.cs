@@ -14,7 +14,6 @@ using QuareTor.UI.Log;
 
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Segment;
 using QuareTor.Client.ProjectManager;
 
 namespace QuareTor.Library.EncDec

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using QuareTor.Common.Error;
 using QuareTor.Objects.Asset;
-using QuareTor.Library.Essence;
-using MUIManager=MUI.Parser;
 using QuareTor.UI.Log;
-using Asset=QuareTor.Library.Essence.Asset;
 
 namespace QuareTor.Library.EncDec
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Text;
 
-using QuareTor.Library.Common;
 using QuareTor.Objects.Asset;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Library.ODS;
-using QuareTor.Objects.MediaFormatList;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Library.EncDec

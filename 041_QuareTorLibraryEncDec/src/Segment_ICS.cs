@@ -7,7 +7,7 @@ using QuareTor.Objects.BD;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
-using MUIManager;
+using static QuareTor.Library.EncDec.MUIManager;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Library.EncDec

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using MUIManager;
+using static QuareTor.Library.EncDec.MUIManager;
 using QuareTor.Objects.Asset;
 using QuareTor.Common.Interface;
 using QuareTor.Library.EncDec;
