@@ -123,7 +123,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewPG(ref PGAsset asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG, CodingType.PG, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PG, CodingType.PresentionGraphics, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -145,7 +145,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPGEpoch(ref PGEpoch asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_EPOCH, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PG_EPOCH, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -165,7 +165,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPGDisplaySet(ref PGDisplaySet asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_DISPLAYSET, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PG_DISPLAYSET, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -185,7 +185,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewPGPage(ref PGPage asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_PAGE, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PG_PAGE, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -205,7 +205,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewCompositionObject(ref CompositionObject asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.COMPOSITION_OBJ, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.COMPOSITION_OBJ, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -225,7 +225,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIG(ref IGAsset asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG, CodingType.IG, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IG, CodingType.InteractiveGraphics, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -245,7 +245,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGEpoch(ref IGEpoch asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_EPOCH, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IG_EPOCH, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -265,7 +265,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGDisplaySet(ref IGDisplaySet asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_DISPLAYSET, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IG_DISPLAYSET, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -285,7 +285,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGPage(ref IGPage asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_PAGE, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IG_PAGE, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -305,7 +305,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewBOG(ref ButtonOverlapGroup asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.BUTTON_OVERLAP_GROUP, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.BUTTON_OVERLAP_GROUP, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -325,7 +325,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewButton(ref Button asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.BUTTON, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.BUTTON, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -345,7 +345,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPalette(ref IGPGPalette asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IGPG_PALETTE, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGPG_PALETTE, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -422,7 +422,7 @@ namespace QuareTor.Library.EncDec
 				// Object変換
 				image = (StillImage)newObj;
 				image.IsVirtual = false;
-				if (codingType == CodingType.ODS)
+				if (codingType == CodingType.Still_OSDImage)
 				{
 					// -10 is the same folder ID that NewODS gives ODS assets.
 					image.ParentFolderID = -10;//ODSの場合フォルダIDにごみ箱IDを入れる
@@ -442,7 +442,7 @@ namespace QuareTor.Library.EncDec
 			object newObj = null;
 			// ODS is requested as a STILL_IMAGE with ODS coding, so it goes to m_assetList for the
 			// DB and also to m_assetList_ods.
-			AuthAppResult result = NewAsset(ObjectType.STILL_IMAGE, CodingType.ODS, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.STILL_IMAGE, CodingType.Still_OSDImage, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -464,7 +464,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewWindow(ref Window asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.WINDOW, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.WINDOW, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -484,7 +484,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewEffect(ref Effect effect)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.EFFECT, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.EFFECT, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -504,7 +504,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewTextST(ref TextSTAsset asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST, CodingType.TEXTST, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST, CodingType.TextSubtitle, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -524,7 +524,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewRegionStyle(ref TextSTRegionStyle regionStyle)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_REGION_STYLE, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST_REGION_STYLE, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -544,7 +544,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewUserControlStyle(ref TextSTUserControlStyle userControlStyle)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_USERCONTROL, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST_USERCONTROL, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -564,7 +564,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewDialogPresentation(ref TextSTDialogPresentation dialogPresentation)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_PRESENTATION, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_PRESENTATION, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -584,7 +584,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewDialogRegion(ref TextSTDialogRegion dialogRegion)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_REGION, CodingType.RAW, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_REGION, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -604,7 +604,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewTextSTPalette(ref TextSTPalette palette)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_PALLET, CodingType.TEXTST, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TEXTST_PALLET, CodingType.TextSubtitle, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -626,7 +626,7 @@ namespace QuareTor.Library.EncDec
 		{
 			object newObj = null;
             // fontFileがnullでない場合にはfontFileを引数に
-            AuthAppResult result = NewAsset(ObjectType.FONT, CodingType.MISC, fontFile, ref newObj);
+            AuthAppResult result = NewAsset(ObjectType.FONT, CodingType.Font_OpenType, fontFile, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -655,7 +655,7 @@ namespace QuareTor.Library.EncDec
 		{
 			object newObj = null;
 			// A sound is requested as MOVIE_MAT with AC3 coding, not as a type of its own.
-			AuthAppResult result = NewAsset(ObjectType.MOVIE_MAT, CodingType.AC3, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.MOVIE_MAT, CodingType.Audio_AC3, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -705,17 +705,17 @@ namespace QuareTor.Library.EncDec
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Any coding type other than ODS, PNG or TIFF leaves image as the caller passed it. If
 			// that is null, the ReadFile call throws.
-			if (codingType == CodingType.ODS)
+			if (codingType == CodingType.Still_OSDImage)
 			{
 				// The file path is left out here on purpose: a path set at this point would be
 				// reset later, so the caller sets it afterwards.
 				image = new OdsAsset(0, "", false, null);	// Iris1353 filePath is already set in "foldered" Create_XXXXX functions
 			}//この時点でODSファイルパスを入れても操作がResetImageされてしまうため　入れません
-			else if (codingType == CodingType.PNG)
+			else if (codingType == CodingType.Still_PNG)
 			{
 				image = new PngAsset(0, "", false, filePath);
 			}
-			else if (codingType == CodingType.TIFF)
+			else if (codingType == CodingType.Still_TIFF)
 			{
 				image = new TiffAsset(0, "", false, filePath);
 			}

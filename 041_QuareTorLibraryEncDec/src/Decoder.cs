@@ -43,7 +43,7 @@ namespace QuareTor.Library.EncDec
         {
             m_dataBuff = new byte[dataBuffSize];
 
-            if (codingType != CodingType.HBES)
+            if (codingType != CodingType.TextSubtitle)
             {
                 this.m_apDisplaySetManager = new APDisplaySetManager();
             }

@@ -335,7 +335,7 @@ namespace QuareTor.Library.EncDec
 			{
 				// forced_on is set only for PG streams; for other coding types the asset's
 				// previous value is kept when the bit is set.
-				if (segmentManager.StreamAsset.CodingType == CodingType.PGGraph)
+				if (segmentManager.StreamAsset.CodingType == CodingType.PresentionGraphics)
 				{
 					asset.ForcedOnFlag = true;
 				}

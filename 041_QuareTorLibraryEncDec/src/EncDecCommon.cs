@@ -41,7 +41,7 @@ namespace QuareTor.Library.EncDec
         protected PDSManager m_pdsManager = null;
         protected AssetFactory m_assetFactory = null;
 		EncDecMode m_mode = EncDecMode.UnKnown;
-		protected CodingType m_codingType = CodingType.UnKnwon;
+		protected CodingType m_codingType = CodingType.Unknown;
 		protected SegmentManager[] m_segMng = null;
 		int m_currentSegmentManagerIdx = 0;
 
@@ -90,7 +90,7 @@ namespace QuareTor.Library.EncDec
 			// Only the two-slot array is created here. The managers themselves are filled in by
 			// the derived class.
 			m_segMng = new SegmentManager[2];
-			if (codingType == CodingType.PresentationGraphics || codingType == CodingType.InteractiveGraphics)
+			if (codingType == CodingType.PresentionGraphics || codingType == CodingType.InteractiveGraphics)
 			{
 				m_muiManager = new MUIManager(StreamType.Graphic, mode);
 			}
@@ -341,7 +341,7 @@ namespace QuareTor.Library.EncDec
 
 			// When the previous presentation-graphics display set has no palette reference, it
 			// inherits its palette and the remaining RALMEDEX checks are skipped.
-			if (m_codingType == CodingType.PresentationGraphics)
+			if (m_codingType == CodingType.PresentionGraphics)
 			{
 				PGDisplaySet pg = (PGDisplaySet)prevICS.Asset;
 				if (pg != null && pg.PaletteRef == null)

@@ -324,7 +324,7 @@ namespace QuareTor.Library.EncDec
                             GetOmittedODSDataLengthAndOffset((Segment_ODS)segment, out dataLength, out dataOffset);
 
                             // 2010.2.27 開始が「ODSファイルとPNGファイルが同じだが、形が違う場合」は、改めて作らないといけない
-                            if (origImage.CodingType == CodingType.OdsByPng)
+                            if (origImage.CodingType == CodingType.Still_OSDImage)
                             {
                                 odsAsset = (OdsAsset)origImage;
 
@@ -346,7 +346,7 @@ namespace QuareTor.Library.EncDec
                                     odsAsset.DataOffset = dataOffset;
 
                                     // 2012.8.7 PGの場合ODSが二重なので、それを所とかないと行けない…はず
-                                    if (m_codingType == CodingType.PG)
+                                    if (m_codingType == CodingType.PresentionGraphics)
                                     {
                                         Segment_ODS segmentPG = (Segment_ODS)segment;
                                         if (segmentPG.ODSAsset_CompositionObjectIdx2 != null)
@@ -378,7 +378,7 @@ namespace QuareTor.Library.EncDec
                                 m_odsManager.ReplaceImageToODS(origImage, odsAsset);
                             }
 
-                            if (m_codingType == CodingType.IG)
+                            if (m_codingType == CodingType.InteractiveGraphics)
                             {
                                 if (isSameFile == false)
                                 {
@@ -440,7 +440,7 @@ namespace QuareTor.Library.EncDec
 
                     // Progress counts every IG ODS, omitted ones included, so the count matches
                     // the number of ODS segments and not the bytes written.
-                    if (m_codingType == CodingType.IG && segment.ESSegmentType == ESSegmentType.ODS)
+                    if (m_codingType == CodingType.InteractiveGraphics && segment.ESSegmentType == ESSegmentType.ODS)
                     {
                         AddProgress();
                     }
@@ -512,7 +512,7 @@ namespace QuareTor.Library.EncDec
             }
 
             // ２重化情報の終了を影響処理
-            if (m_codingType == CodingType.PG)
+            if (m_codingType == CodingType.PresentionGraphics)
             {
                 // 2重化住んでいたら、制御情報を終了させる
                 PGAPDisplaySetManager pg_aa = (PGAPDisplaySetManager)aa;
@@ -564,7 +564,7 @@ namespace QuareTor.Library.EncDec
                     break;
                 }
 
-                if (m_codingType == CodingType.PG)
+                if (m_codingType == CodingType.PresentionGraphics)
                 {
                     // Segment取得
                     segment = ((PGAPDisplaySetManager)aa).GetNextSegment();
@@ -587,7 +587,7 @@ namespace QuareTor.Library.EncDec
                         // Only OdsByPng images, other than those shared with the previous stream,
                         // are read back from this stream's file. All others are fully encoded
                         // again.
-                        if (odsImage.CodingType != CodingType.OdsByPng)
+                        if (odsImage.CodingType != CodingType.Still_OSDImage)
                         {
                             need = false;
                         }
@@ -677,7 +677,7 @@ namespace QuareTor.Library.EncDec
             {
                 String filePath = null;
 
-                if (m_codingType == CodingType.VES)
+                if (m_codingType == CodingType.TextSubtitle)
                 {
                     filePath = m_esFileName;
 
@@ -741,7 +741,7 @@ namespace QuareTor.Library.EncDec
             // and PG in PTS-change mode the temporary file is kept.
             if (result.IsResultSuccess == false && m_fs != null)
             {
-                if (m_codingType == CodingType.VES)
+                if (m_codingType == CodingType.TextSubtitle)
                 {
                     File.Delete(m_esFileName);
                 }
@@ -852,7 +852,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (!image.IsFileExist())
                 {
-                    if (image.CodingType == CodingType.OdsByPng)
+                    if (image.CodingType == CodingType.Still_OSDImage)
                     {
                         OdsAsset odsAsset = (OdsAsset)image;
                         if (odsAsset.OrigImage != null)
@@ -877,7 +877,7 @@ namespace QuareTor.Library.EncDec
             else
             {
                 // RebuildEncが引数としてtrueで来る時は、存在チェックが不要な場合もある
-                if (image.CodingType == CodingType.OdsByPng)
+                if (image.CodingType == CodingType.Still_OSDImage)
                 {
                     OdsAsset odsAsset = (OdsAsset)image;
                     if (odsAsset.OrigImage != null)
@@ -922,7 +922,7 @@ namespace QuareTor.Library.EncDec
 
             // PG omitted ODS segments share data with another ODS, so the PG manager supplies the
             // length and offset of that shared data.
-            if (m_codingType == CodingType.IG || ods.CanOmitt == false)
+            if (m_codingType == CodingType.InteractiveGraphics || ods.CanOmitt == false)
             {
                 dataLength = ods.Length;
                 dataOffset = ods.ESFileOffset;
@@ -1041,7 +1041,7 @@ namespace QuareTor.Library.EncDec
             // PrevCSPTS + 最小間隔 ≦ CS.PTS
             // PrevENDPTS ≦ CS.RALMEDEX
             UInt64 incertMiliSecond = 0;
-            if (m_codingType == CodingType.IG)
+            if (m_codingType == CodingType.InteractiveGraphics)
             {
                 // Only IG checks that the first composition's RALMEDEX is not before the previous
                 // composition's PTS.

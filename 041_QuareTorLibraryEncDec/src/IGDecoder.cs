@@ -42,7 +42,7 @@ namespace QuareTor.Library.EncDec
 		/// <param name="pmng"> The handle of ProjectManager object. </param>
 		/// <param name="ig"> The handle of IGAsset object. </param>
 		/// <param name="esFileName"> File path of ES file. </param>
-		public IGDecoder( ProjectMng pmng, IGAsset ig, string esFileName, string muiFileName) : base( pmng, CodingType.IGS, esFileName, muiFileName)
+		public IGDecoder( ProjectMng pmng, IGAsset ig, string esFileName, string muiFileName) : base( pmng, CodingType.InteractiveGraphics, esFileName, muiFileName)
 		{
 			m_soundRegister = new SoundRegister( m_assetFactory, pmng);
 

@@ -38,7 +38,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="ig">IG エンコード元</param>
 		/// <param name="esFileName">出力ストリームファイル名称</param>
 		/// <param name="muiFileName">出力多重情報ファイル名称</param>
-		public IGEncoder( ProjectMng pmng , IGAsset ig , string esFileName , string muiFileName ) : base( pmng , CodingType.IGES , esFileName , muiFileName ){
+		public IGEncoder( ProjectMng pmng , IGAsset ig , string esFileName , string muiFileName ) : base( pmng , CodingType.InteractiveGraphics , esFileName , muiFileName ){
 			
 			this.m_odsManager = new ODSManager_IG(EncDecMode.Enc, this.m_assetFactory, esFileName);
 			
@@ -510,7 +510,7 @@ namespace QuareTor.Library.EncDec{
 
 					// A PNG source is converted into an ODS asset, and the composition object
 					// itself is saved.
-					if( codingType != CodingType.ODS_ONLY ){
+					if( codingType != CodingType.Still_OSDImage ){
 						OdsAsset ods = null;
 						if( !( result = this.GetOdsAssetByPng( compositionObject.ObjectRef , newODSAsset , out ods ) ).IsResultSuccess ){
 							break;
@@ -579,7 +579,7 @@ namespace QuareTor.Library.EncDec{
 						break;
 					}
 
-					if( img.CodingType != CodingType.ODS_ONLY ){
+					if( img.CodingType != CodingType.Still_OSDImage ){
 						// PNG静止画参照の場合
 
 						isReplaced = true;
@@ -632,7 +632,7 @@ namespace QuareTor.Library.EncDec{
 						break;
 					}
 
-					if( img.CodingType != CodingType.ODS_ONLY ){
+					if( img.CodingType != CodingType.Still_OSDImage ){
 						// PNG静止画参照の場合
 
 						isReplaced = true;
@@ -1472,7 +1472,7 @@ namespace QuareTor.Library.EncDec{
 				foreach( CompositionObject compositionObject in effect.CompositionObjects ){
 					CodingType codingType = compositionObject.ObjectRef.CodingType;
 
-					if( codingType != CodingType.ODS_ONLY ){
+					if( codingType != CodingType.Still_OSDImage ){
 						// A hash match from a different source file is not used, unless the ODS
 						// has no original image at all.
 						if( ( ods = this.GetODSAssetByHash( odsList , compositionObject.ObjectRef.HashValue , ((StillImage)compositionObject.ObjectRef).FilePath ) ) != null ){
@@ -1501,7 +1501,7 @@ namespace QuareTor.Library.EncDec{
 
 			for( int i = 0 ; i < imageList.Count ; i++ ){
 				StillImage still = (StillImage)imageList[i];
-				if( still.CodingType != CodingType.ODS_ONLY ){
+				if( still.CodingType != CodingType.Still_OSDImage ){
 					if( ( ods = this.GetODSAssetByHash( odsList , still.HashValue , ((StillImage)still).FilePath ) ) != null ){
 						if( ods.OrigImage == null || ods.OrigImage.FilePath == still.FilePath ){
 							imageList[i] = ods;
@@ -1555,7 +1555,7 @@ namespace QuareTor.Library.EncDec{
 				Effect effect = (Effect)effect_sequence.Effects[i];
 				for( int j = 0 ; j < effect.CompositionObjects.Count ; j++ ){
 					CompositionObject compositionObject = (CompositionObject)effect.CompositionObjects[j];
-					if( compositionObject.ObjectRef.CodingType == CodingType.ODS_ONLY &&
+					if( compositionObject.ObjectRef.CodingType == CodingType.Still_OSDImage &&
 						!odsList.Contains( compositionObject.ObjectRef.ID ) ){
 						odsList.Add( compositionObject.ObjectRef.ID , compositionObject.ObjectRef );
 					}
@@ -1573,7 +1573,7 @@ namespace QuareTor.Library.EncDec{
 			for( int i = 0 ; i < imageList.Count ; i++ ){
 				StillImage img = (StillImage)imageList[i];
 
-				if( img.CodingType == CodingType.ODS_ONLY &&
+				if( img.CodingType == CodingType.Still_OSDImage &&
 					!odsList.Contains( img.ID ) ){
 					odsList.Add( img.ID , img );
 				}

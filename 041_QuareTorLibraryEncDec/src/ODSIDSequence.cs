@@ -107,7 +107,7 @@ namespace QuareTor.Library.EncDec
             newODS.ForwardIDODS = null;
             newODS.BackwardIDODS = null;
             // Only ODS coded images carry an original data offset. Other coding types record 0.
-            if (image.CodingType == CodingType.ODS)
+            if (image.CodingType == CodingType.Still_OSDImage)
             {
                 newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
             }
@@ -257,7 +257,7 @@ namespace QuareTor.Library.EncDec
             // Precondition: m_lastIDODS must already be set by a Regist call, or this dereference
             // throws. The new object is linked after the current tail in both directions.
             m_lastIDODS.ForwardIDODS = newODS;
-            if (image.CodingType == CodingType.ODS)
+            if (image.CodingType == CodingType.Still_OSDImage)
             {
                 newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
             }
@@ -501,7 +501,7 @@ namespace QuareTor.Library.EncDec
                 newODS.BackwardIDODS = backwardIDODS;
                 backwardIDODS = newODS;
 
-                if (image.CodingType == CodingType.ODS)
+                if (image.CodingType == CodingType.Still_OSDImage)
                 {
                     newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
                 }
@@ -556,7 +556,7 @@ namespace QuareTor.Library.EncDec
                 newODS.ForwardIDODS = forwardIDODS;
                 forwardIDODS = newODS;
 
-                if (image.CodingType == CodingType.ODS)
+                if (image.CodingType == CodingType.Still_OSDImage)
                 {
                     newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
                 }

@@ -63,7 +63,7 @@ namespace QuareTor.Library.EncDec
 		/// <param name="assetFactory"></param>
 		/// <param name="esFileName"></param>
 		public ODSManager_IG( EncDecMode mode,  AssetFactory assetFactory, string esFileName ) : 
-														base(CodingType.PGStream, assetFactory, esFileName)
+														base(CodingType.InteractiveGraphics, assetFactory, esFileName)
 		{
 			m_maxNumberOfODSs = MAX_NUMBER_OF_ODS;
 
@@ -945,7 +945,7 @@ namespace QuareTor.Library.EncDec
 				// Only PNG objects that came from the previous ES file are rebound to a same-hash
 				// image in this epoch. They are marked unencoded so they get encoded again, and
 				// they take the new image's data offset.
-				if ( prev.CodingType == CodingType.PNG  &&  prev.FilePath == m_prevESFilePath )
+				if ( prev.CodingType == CodingType.Still_PNG  &&  prev.FilePath == m_prevESFilePath )
 				{
 					ods.IsEncoded = false;
 

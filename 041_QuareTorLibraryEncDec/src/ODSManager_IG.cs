@@ -39,7 +39,7 @@ namespace QuareTor.Library.EncDec
 		protected SortedList	m_odsAssetList = null;
 		protected ushort		m_currentODS = 0;
 		protected AssetFactory	m_assetFactory = null;
-		protected CodingType	m_codingType = CodingType._UNKNOWN_;
+		protected CodingType	m_codingType = CodingType.Unknown;
 		protected string		m_esFileName = null;
 		protected byte[]		m_segmentDataBuff = null;
 		protected int			m_maxNumberOfODSs = 0;
@@ -176,7 +176,7 @@ namespace QuareTor.Library.EncDec
 				ods.Copy(src);
 				// GetNewODS already adds to the list in subclasses; this extra add only applies to
 				// the one coding type.
-				if(m_codingType == CodingType.MPEG4_MVC_BASE_IG)
+				if(m_codingType == CodingType.InteractiveGraphics)
 				{
 					m_odsList.Add(ods);
 				}
@@ -194,7 +194,7 @@ namespace QuareTor.Library.EncDec
 					ods.IsEncoded = true;
 				}
 			}
-			if( m_codingType == CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST 
+			if( m_codingType == CodingType.PresentionGraphics 
 				&& m_odsAssetList.Contains(image.ID) == false)
 			{
 				m_odsAssetList.Add(image.ID, odsAsset);
@@ -364,7 +364,7 @@ namespace QuareTor.Library.EncDec
 		private bool						m_isDecodedObjectBufferSizeOverFlow = false;
 
 		public ODSManager_PG(AssetFactory assetFactory, string esFileName, PGValidDisplaySetManager validDisplaySetmanager)
-				:base(CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST, assetFactory, esFileName)
+				:base(CodingType.PresentionGraphics, assetFactory, esFileName)
 		{
 			m_maxNumberOfODSs				= MAX_NUMBER_OF_ODS;
 			m_decodedObjectBufferSize		= SIZEOF_DECODED_OBJECT_BUFFER;
@@ -465,7 +465,7 @@ namespace QuareTor.Library.EncDec
 
 			if(odsPG != null)
 			{
-				if(image.CodingType != CodingType.ODS)
+				if(image.CodingType != CodingType.Still_OSDImage)
 				{
 					odsPG.ImageAssetID = image.ID;
 				}
@@ -486,7 +486,7 @@ namespace QuareTor.Library.EncDec
 			odsPG.IsEncoded = false;
 			odsPG.Used = true;
 
-			if(image.CodingType == CodingType.ODS)
+			if(image.CodingType == CodingType.Still_OSDImage)
 			{
 				odsPG.DataOffset_org	= ((Objects.Asset.OdsAsset)image).DataOffset;
 			}
@@ -504,7 +504,7 @@ namespace QuareTor.Library.EncDec
 			else
 			{
 				odsPG.CompositionObjectIdx2 = compositionObjectIdx;
-				if(image.CodingType == CodingType.ODS)
+				if(image.CodingType == CodingType.Still_OSDImage)
 				{
 					odsPG.ODSAsset_CompositionObjectIdx2 = (OdsAsset)image;
 				}
@@ -728,7 +728,7 @@ namespace QuareTor.Library.EncDec
 			//CheckObjectVersionNumber
             if(m_epochODSList.Contains(index) == false)
 			{
-				ods = new Segment_ODS(CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST, null, m_segmentDataBuff);
+				ods = new Segment_ODS(CodingType.PresentionGraphics, null, m_segmentDataBuff);
                 ods.ID = (ushort)index;
 				ods.VersionNumber = 0;
 				m_epochODSList.Add(index, ods);

@@ -25,7 +25,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public PDSManager_IG(AssetFactory assetFactory) : base(assetFactory)
 		{
-			m_codingType = CodingType.IG;
+			m_codingType = CodingType.InteractiveGraphics;
 			m_maxNumberOfPDSs = MAX_NUMBER_OF_PDS_IG;
 
 			m_palatteList_prevDisplaySet = new SortedList();

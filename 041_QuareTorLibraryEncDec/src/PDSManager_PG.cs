@@ -33,7 +33,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public PDSManager_PG(AssetFactory assetFactory, PGValidDisplaySetManager validDisplaySetmanager) : base(assetFactory)
 		{
-			m_codingType = CodingType.PG;
+			m_codingType = CodingType.PresentionGraphics;
 			m_maxNumberOfPDSs = MAX_NUMBER_OF_PDS_PG;
 			
 			m_validDisplaySetmanager = validDisplaySetmanager;
@@ -301,7 +301,7 @@ namespace QuareTor.Library.EncDec
 			// A new ID starts at version 0, and a reused ID moves up one version.
 			if(!m_epochPDSList.Contains(isUsable))
 			{
-				pds = new Segment_PDS(CodingType.PG);
+				pds = new Segment_PDS(CodingType.PresentionGraphics);
 				pds.ID = (UInt16)isUsable;
 				pds.VersionNumber = 0;
 				m_epochPDSList.Add(isUsable, pds);

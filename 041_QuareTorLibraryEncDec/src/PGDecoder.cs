@@ -41,7 +41,7 @@ namespace QuareTor.Library.EncDec
 
 		#region Constructor
 		public PGDecoder(ProjectMng pmng, PGAsset pg, string esFileName, string muiFileName)
-			: base(pmng, CodingType.PG, esFileName, muiFileName)
+			: base(pmng, CodingType.PresentionGraphics, esFileName, muiFileName)
 		{
 			// One ODS manager and one PDS manager are shared by both segment managers, so objects
 			// and palettes decoded in one display set stay reachable from the next.

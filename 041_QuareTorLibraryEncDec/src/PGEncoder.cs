@@ -32,7 +32,7 @@ namespace QuareTor.Library.EncDec
         private bool m_noChangeDuration = false;
 
 		public PGEncoder( QuareTor.Client.ProjectManager.ProjectMng pmng, PGAsset pg, string esFileName, string muiFileName)
-			:base(pmng, CodingType._PG, esFileName, muiFileName)
+			:base(pmng, CodingType.PresentionGraphics, esFileName, muiFileName)
 		{
             m_validDisplaySetmanager = new PGValidDisplaySetManager();
 			m_odsManager = new ODSManager_PG(m_assetFactory, esFileName, m_validDisplaySetmanager);
@@ -539,7 +539,7 @@ namespace QuareTor.Library.EncDec
 
                         StillImage orgImage = co.ObjectRef;
                         // A non-PNG reference is replaced with the ODS generated for that image.
-                        if (co.ObjectRef.CodingType != CodingType._PNG)
+                        if (co.ObjectRef.CodingType != CodingType.Still_PNG)
                         {
                             co.ObjectRef = m_odsManager.GetOdsAssetByImageAssetID(co.ObjectRef);
 
@@ -594,7 +594,7 @@ namespace QuareTor.Library.EncDec
                                 {
                                     if (image2.Width == image1.Width && image2.Height == image1.Height && ObjectHash.HashCmp(image2.HashValue, image1.HashValue))
                                     {
-                                        if (image2.CodingType != CodingType._PNG)
+                                        if (image2.CodingType != CodingType.Still_PNG)
                                         {
                                             StillImage ods2 = m_odsManager.GetOdsAssetByImageAssetID(image2);
                                             if (ods2 != null)
@@ -783,7 +783,7 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private void ListUpTempODSFiles(StillImage image)
         {
-            if (image.CodingType == CodingType._PNG)
+            if (image.CodingType == CodingType.Still_PNG)
             {
                 string filePath = Path.GetExtension(image.FilePath);
                 // The extension comparison is exact and case-sensitive, so only ".ods" in lower

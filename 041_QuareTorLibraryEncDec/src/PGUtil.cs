@@ -33,7 +33,7 @@ namespace QuareTor.Library.EncDec
         public PGSegmentManager(VideoFrameRate frameRate
             , AssetFactory assetFactory
             ,  string esFileName)
-            : base(CodingType.PG, frameRate, assetFactory, esFileName)
+            : base(CodingType.PresentionGraphics, frameRate, assetFactory, esFileName)
         {
             m_brankPCS = new PGDisplaySet(0, null , EpochFlag.NORMAL_CASE , null  );
 

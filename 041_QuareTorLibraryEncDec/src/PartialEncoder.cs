@@ -71,9 +71,9 @@ namespace QuareTor.Library.EncDec
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 		    // コードタイプで、分岐させる。
-			if( m_codingType == CodingType.PG_Probably || m_codingType == CodingType.IG_Probably )
+			if( m_codingType == CodingType.PresentionGraphics || m_codingType == CodingType.InteractiveGraphics )
 			{
-				if( m_codingType == CodingType.PG_Probably )
+				if( m_codingType == CodingType.PresentionGraphics )
 				{
 					ChackEnableDisplaySet_PG(esOffset, duration);
 				}
@@ -608,7 +608,7 @@ namespace QuareTor.Library.EncDec
 			ArrayList displaySets = epoch.DisplaySets;
 			IGPGDisplaySet displaySet= displaySets[0] as IGPGDisplaySet;
 
-			if( m_asset.CodingType == CodingType.PG_Probably )
+			if( m_asset.CodingType == CodingType.PresentionGraphics )
 			{
 				// The new offset is the kept first start minus the original first start. For
 				// example, 140000 minus 90000 gives 50000. Because of the access-point shift it
@@ -652,7 +652,7 @@ namespace QuareTor.Library.EncDec
 			public AuthAppResult Check(Encoder encoder_in, AbstractAsset asset)
 			{
 				AuthAppResult result = null;
-				if( asset.CodingType == CodingType.PG_Probably )
+				if( asset.CodingType == CodingType.PresentionGraphics )
 				{
 					PGEncoder encoder = new PGEncoder( encoder_in.ProjectMng,
 													   (PGAsset)asset,
@@ -665,7 +665,7 @@ namespace QuareTor.Library.EncDec
 										   0);
 					result = encoder.CheckFirstEpoch();
 				}
-				else if( asset.CodingType == CodingType.IG_Probably )
+				else if( asset.CodingType == CodingType.InteractiveGraphics )
 				{
 					IGEncoder encoder = new IGEncoder(encoder_in.ProjectMng,
 													  (IGAsset)asset,

@@ -50,7 +50,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public Segment(AssetFactory assetFactory)
 		{
-			m_codingType = CodingType.UserData;
+			m_codingType = CodingType.Unknown;
 			m_assetFactory = assetFactory;
 			m_bitAccess = new CBitAccess();
 		}

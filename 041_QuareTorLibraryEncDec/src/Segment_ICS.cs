@@ -68,7 +68,7 @@ namespace QuareTor.Library.EncDec
 		/// <param name="segmentManager">object of type segment managaer</param>
 		/// <param name="soundRegister">object of sound register</param>
 		public Segment_ICS(SegmentManager segmentManager, SoundRegister soundRegister)
-			: base(CodingType.Interactive_Composition_Segment, segmentManager)
+			: base(CodingType.InteractiveGraphics, segmentManager)
 		{
 			m_segmentType = ESSegmentType.ICS;
             m_soundRegister = soundRegister;

@@ -44,7 +44,7 @@ namespace QuareTor.Library.EncDec
 
             // Decode rate used by GetDecodeDuration: 128e6 for PG, 64e6 for every other coding
             // type.
-            if (this.m_codingType == CodingType.PG)
+            if (this.m_codingType == CodingType.PresentionGraphics)
             {
                 this.m_rd = 128 * Math.Pow(10.0, 6.0);
             }
@@ -172,7 +172,7 @@ namespace QuareTor.Library.EncDec
             bool isProcessingNecessary = false;
             int enc_imageWidth = 0;
 
-            if (((AbstractAsset)m_asset).CodingType == CodingType.ODS)
+            if (((AbstractAsset)m_asset).CodingType == CodingType.Still_OSDImage)
             {
                 OdsAsset odsAsset = (OdsAsset)m_asset;
                 // With isRebuildEnc and a linked image that exists, the picture is always
@@ -230,7 +230,7 @@ namespace QuareTor.Library.EncDec
 
             // IG lines are packed to the menu video width; every other type uses a fixed line
             // width of 4096.
-            if (codingType == CodingType.IG)
+            if (codingType == CodingType.InteractiveGraphics)
             {
                 IGAsset igAsset = (IGAsset)parentAsset;
                 enc_imageWidth = igAsset.VideoWidth;

@@ -14,7 +14,7 @@ namespace QuareTor.Library.EncDec
         public Segment_ODS_IG(
             SegmentManager segmentManager,
             byte[] segmentDataBuff) :
-            base(QuareTor.Objects.Asset.CodingType.IG, segmentManager, segmentDataBuff)
+            base(QuareTor.Objects.Asset.CodingType.InteractiveGraphics, segmentManager, segmentDataBuff)
         {
         }
         #endregion

@@ -26,7 +26,7 @@ namespace QuareTor.Library.EncDec
 		private byte						m_palette_id_ref = 0;
 
 		public Segment_PCS(SegmentManager segmentManager)
-			: base(CodingType.PGGraph, segmentManager)
+			: base(CodingType.PresentionGraphics, segmentManager)
 		{
 			m_segmentType = ESSegmentType.PCS;
 		}

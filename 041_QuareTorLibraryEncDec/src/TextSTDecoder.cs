@@ -49,7 +49,7 @@ namespace QuareTor.Library.EncDec
 		public TextSTDecoder(
 			ProjectMng pmng, TextSTAsset textST
 			, string esFileName, string muiFileName)
-			: base(pmng, CodingType.TEXTST, esFileName, muiFileName)
+			: base(pmng, CodingType.TextSubtitle, esFileName, muiFileName)
 		{
 			// The fields set here are shared by the segment decoders and the checker built below.
 			m_textST = textST;

@@ -52,7 +52,7 @@ namespace QuareTor.Library.EncDec
 		public TextSTEncoder(
 			ProjectMng pmng, TextSTAsset textST
 			, string esFileName, string muiFileName)
-			: base(pmng, CodingType.TEXTST, esFileName, muiFileName)
+			: base(pmng, CodingType.TextSubtitle, esFileName, muiFileName)
 		{
 			m_textST = textST;
 

@@ -135,7 +135,7 @@ namespace QuareTor.Library.EncDec
 				}
 				else
 				{
-					if(m_graphicAsset.CodingType == CodingType.TextST)
+					if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 					{
 						videoOffset = AdjustVideoOffset(videoOffset);			//< 最も近いフレームグリッドのPTSを得る
 					}
@@ -161,7 +161,7 @@ namespace QuareTor.Library.EncDec
 					CreateVideoFrameTable(virtualNo_offset, unitInfo_firstVideo, unitInfo_offsetVideo);
 				}
 
-				if(m_graphicAsset.CodingType != CodingType.TextST)
+				if(m_graphicAsset.CodingType != CodingType.TextSubtitle)
 				{
 					((GraphBaseAsset)m_graphicAsset).StreamPresentationStartTime = (ulong)m_videoFrameTable.GetKey(0);
 
@@ -318,7 +318,7 @@ namespace QuareTor.Library.EncDec
 					{
 						MUIUnitInfo unit = (MUIUnitInfo)m_videoFrameTable.GetByIndex(elapsedFrames);
 						ulong ptsOffset = (ulong)unit.PTS - m_firstOffsetVideoPTS;
-						if(m_graphicAsset.CodingType == CodingType.TextST)
+						if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 						{
 							vpts = m_presentationStartTime + m_videoOffset_pts + ptsOffset;
 						}
@@ -329,7 +329,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else
 					{
-						if(m_graphicAsset.CodingType == CodingType.TextST)
+						if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 						{
 							vpts = GetPTSByDuration(ptsClock) + m_presentationStartTime + m_videoOffset_pts;
 						}

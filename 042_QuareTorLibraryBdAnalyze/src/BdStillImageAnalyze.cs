@@ -58,7 +58,7 @@ namespace QuareTor.Library.BdAnalyze
             }
 
             StillImage asset = (StillImage)assetClass;
-            if (asset.CodingType == CodingType.Png)
+            if (asset.CodingType == CodingType.Still_PNG)
             {
                 // CodingType and the runtime class are separate facts; an asset tagged Png that is
                 // not a PngAsset fails without a log entry.
@@ -94,7 +94,7 @@ namespace QuareTor.Library.BdAnalyze
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetPng).FilePath);
                 }
             }
-            else if (asset.CodingType == CodingType.Tiff)
+            else if (asset.CodingType == CodingType.Still_TIFF)
             {
                 TiffAsset assetTiff = assetClass as TiffAsset;
                 if (assetTiff == null)

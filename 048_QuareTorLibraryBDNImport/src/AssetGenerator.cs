@@ -135,7 +135,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				QuareTor.Objects.Asset.IGPGPalette outPlt = null;
 				QuareTor.Objects.Asset.TextSTPalette outTextPlt = null;
-				if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.CodingTypePG)
+				if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.PresentionGraphics)
 				{
 					//アセットリストに登録
 					if (isSetAssetList)
@@ -231,7 +231,7 @@ namespace QuareTor.Library.BDNImport
 							dst.T = (byte)(pltWork / 10000);
 						}
 						
-						if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.CodingTypePG)
+						if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.PresentionGraphics)
 						{
 							outPlt.Add(dst);
 						}
@@ -260,7 +260,7 @@ namespace QuareTor.Library.BDNImport
 			ulong diffTime = endTime - startTime;
 			ulong minFrameTime = 0;
 
-			if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.CodingTypePG)
+			if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.PresentionGraphics)
 				minFrameTime = m_frameDuration;
 			else
 				minFrameTime = m_frameDuration * 2;
@@ -405,7 +405,7 @@ namespace QuareTor.Library.BDNImport
 
 					TextSTPalette outTextPalette = null;
 
-					if (m_parentAsset.CodingType == CodingType.CodingTypePG)
+					if (m_parentAsset.CodingType == CodingType.PresentionGraphics)
 					{
 						if (!(r = m_assetFactory.GetNewPaletteObject(ref outPalette)).IsResultSuccess)
 						{
@@ -501,7 +501,7 @@ namespace QuareTor.Library.BDNImport
 								dst.T = (byte)(workCnt / 10000);
 							}
 
-							if (m_parentAsset.CodingType == CodingType.CodingTypePG)
+							if (m_parentAsset.CodingType == CodingType.PresentionGraphics)
 							{
 								outPalette.Add(dst);
 							}
@@ -856,18 +856,18 @@ namespace QuareTor.Library.BDNImport
 
 						
 					//エンコード
-					SegmentManager segMgr = new SegmentManager(CodingType.CodingTypePG, m_bdn.Description.Format.VideoFrameRate, m_assetFactory, ods.FilePath);
+					SegmentManager segMgr = new SegmentManager(CodingType.PresentionGraphics, m_bdn.Description.Format.VideoFrameRate, m_assetFactory, ods.FilePath);
 
 					// The shared buffers are reused for every object, so they are cleared to stop
 					// one object's bytes leaking into the next.
 					System.Array.Clear(m_segmentDataBuff, 0, m_segmentDataBuff.Length);
-					Segment_ODS segOds   = new Segment_ODS(CodingType.CodingTypePG, segMgr, m_segmentDataBuff);
+					Segment_ODS segOds   = new Segment_ODS(CodingType.PresentionGraphics, segMgr, m_segmentDataBuff);
 					segOds.Asset = stillAsset;
 					segOds.IsBdn = true;
 					segOds.PixelData = graphData.PixelData;
 					
 					System.Array.Clear(m_OdsDataBuff, 0, m_OdsDataBuff.Length);
-					segOds.FullEncode(m_OdsDataBuff, 0, true, CodingType.CodingTypePG, null);
+					segOds.FullEncode(m_OdsDataBuff, 0, true, CodingType.PresentionGraphics, null);
 
 					FileStream fs = new FileStream(ods.FilePath, FileMode.Create, FileAccess.ReadWrite);
 					ods.DataLength = (ulong)segOds.Length;

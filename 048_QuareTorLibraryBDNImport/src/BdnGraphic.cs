@@ -50,12 +50,12 @@ namespace QuareTor.Library.BDNImport
 				if(m_sType.ToLower() == "png")
 				{
 					// png
-					codingType = CodingType.PNG;
+					codingType = CodingType.Still_PNG;
 				}
 				else if(m_sType.ToLower()=="tiff")
 				{
 					// tiff
-					codingType = CodingType.TIFF;
+					codingType = CodingType.Still_TIFF;
 				}
 			
 				return codingType;
@@ -482,8 +482,8 @@ namespace QuareTor.Library.BDNImport
 			if(ext == ".tiff" || ext == ".TIFF" ) ext = ".tif";
 
 			// A mismatch is only reported. The path is still stored, so import goes on.
-			if(CodingType == CodingType.PNG && ext.ToLower() != ".png" 
-				|| CodingType == CodingType.TIFF && ext.ToLower() != ".tif")
+			if(CodingType == CodingType.Still_PNG && ext.ToLower() != ".png" 
+				|| CodingType == CodingType.Still_TIFF && ext.ToLower() != ".tif")
 			{
 				BdnError.ErrorOutput(AuthAppResultCode.BdnTypeExtensionMissMach, filePath, m_sType);
 			}

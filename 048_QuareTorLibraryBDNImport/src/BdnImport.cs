@@ -1890,7 +1890,7 @@ namespace QuareTor.Library.BDNImport
 					#region	pattened不可能コーデックの場合の、ぴくせるコード書き換えを編集するかどうかのチェック
 					// BmpU32 images are skipped here; all other coding types are read, freed, and
 					// then cropped or resized.
-					if(bdnGraphic.StillImage.CodingType != CodingType.BmpU32)
+					if(bdnGraphic.StillImage.CodingType != CodingType.Unknown)
 					{
 						StillImage.PixelData qImgPixData = new StillImage.PixelData();
 						//	PIXデータを取得

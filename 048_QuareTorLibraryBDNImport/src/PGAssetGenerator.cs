@@ -153,7 +153,7 @@ namespace QuareTor.Library.BDNImport
 							{
 								// Update Color entry ID 
 								bdnGpTarget.StillImage	= allSettingImageRef;
-								if (allSettingImageRef.CodingType == CodingType.ODS)
+								if (allSettingImageRef.CodingType == CodingType.Still_OSDImage)
 								{
 									StillImage.PixelData pixelData = new StillImage.PixelData();
 									((OdsAsset) allSettingImageRef).GetSettingImageData(ref pixelData);
@@ -1710,7 +1710,7 @@ namespace QuareTor.Library.BDNImport
             ArrayList stillImageList = m_pmng.GetAllStillImage();
             foreach (StillImage asset in stillImageList)
             {
-                if (asset.CodingType != CodingType.ODS && asset.FilePath != null)
+                if (asset.CodingType != CodingType.Still_OSDImage && asset.FilePath != null)
                     RegistDataAsset(asset.FilePath, asset);
             }
 
