@@ -156,7 +156,7 @@ namespace QuareTor.Library.EncDec
 			
 			// A new epoch decoding before the planned repeat leaves no room for it; ep_pts_adj is
 			// zero, so the test is against the bare planned PTS.
-			if( ((IGPGDisplaySet)nextDisplaySetInf.GetCS().Asset).EpochFlag == EpochFlag.NEW && nextDisplaySetInf.GetCS().RALMEDEX < m_next_ap_cs_pts + ep_pts_adj)
+			if( ((IGPGDisplaySet)nextDisplaySetInf.GetCS().Asset).EpochFlag == EpochFlag.EpochStart && nextDisplaySetInf.GetCS().RALMEDEX < m_next_ap_cs_pts + ep_pts_adj)
 				return false;
 			
 			// The next set starts decoding before the old end, so the end moves to one second
@@ -284,7 +284,7 @@ namespace QuareTor.Library.EncDec
 		{
 			bool retVal = false;
 			
-			if( composition_state == EpochFlag.ACQUISITION_POINT )
+			if( composition_state == EpochFlag.AcquisitionPoint )
 			{
 				if( m_prev_composition_number == composition_number )
 				{

@@ -145,7 +145,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPGEpoch(ref PGEpoch asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_EPOCH, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PGEpoch, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -165,7 +165,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPGDisplaySet(ref PGDisplaySet asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_DISPLAYSET, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PGDisplaySet, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -185,7 +185,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewPGPage(ref PGPage asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.PG_PAGE, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.PGPage, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -205,7 +205,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewCompositionObject(ref CompositionObject asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.COMPOSITION_OBJ, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGPGCompositionObject, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -245,7 +245,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGEpoch(ref IGEpoch asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_EPOCH, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGEpoch, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -265,7 +265,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGDisplaySet(ref IGDisplaySet asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_DISPLAYSET, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGDisplaySet, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -285,7 +285,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewIGPage(ref IGPage asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IG_PAGE, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGPage, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -305,7 +305,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewBOG(ref ButtonOverlapGroup asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.BUTTON_OVERLAP_GROUP, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGButtonOverlapGroup, CodingType.Unknown, ref newObj);
 		
 			if (result.IsResultSuccess)
 			{
@@ -325,7 +325,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewButton(ref Button asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.BUTTON, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGButton, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -345,7 +345,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewPalette(ref IGPGPalette asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.IGPG_PALETTE, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGPGPalette, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -442,7 +442,7 @@ namespace QuareTor.Library.EncDec
 			object newObj = null;
 			// ODS is requested as a STILL_IMAGE with ODS coding, so it goes to m_assetList for the
 			// DB and also to m_assetList_ods.
-			AuthAppResult result = NewAsset(ObjectType.STILL_IMAGE, CodingType.Still_OSDImage, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.StillImage, CodingType.Still_OSDImage, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -464,7 +464,7 @@ namespace QuareTor.Library.EncDec
 		public virtual AuthAppResult NewWindow(ref Window asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.WINDOW, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGPGWindow, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -484,7 +484,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewEffect(ref Effect effect)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.EFFECT, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.IGEffect, CodingType.Unknown, ref newObj);
 
 			if (result.IsResultSuccess)
 			{
@@ -504,7 +504,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewTextST(ref TextSTAsset asset)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST, CodingType.TextSubtitle, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextST, CodingType.TextSubtitle, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -524,7 +524,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewRegionStyle(ref TextSTRegionStyle regionStyle)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_REGION_STYLE, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextSTRegionStyle, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -544,7 +544,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewUserControlStyle(ref TextSTUserControlStyle userControlStyle)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_USERCONTROL, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextSTUserControlStyle, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -564,7 +564,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewDialogPresentation(ref TextSTDialogPresentation dialogPresentation)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_PRESENTATION, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextSTDialogPresentation, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -584,7 +584,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewDialogRegion(ref TextSTDialogRegion dialogRegion)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_DIALOG_REGION, CodingType.Unknown, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextSTDialogRegion, CodingType.Unknown, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -604,7 +604,7 @@ namespace QuareTor.Library.EncDec
 		public AuthAppResult NewTextSTPalette(ref TextSTPalette palette)
 		{
 			object newObj = null;
-			AuthAppResult result = NewAsset(ObjectType.TEXTST_PALLET, CodingType.TextSubtitle, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.TextSTPalette, CodingType.TextSubtitle, ref newObj);
 			
 			if (result.IsResultSuccess)
 			{
@@ -626,7 +626,7 @@ namespace QuareTor.Library.EncDec
 		{
 			object newObj = null;
             // fontFileがnullでない場合にはfontFileを引数に
-            AuthAppResult result = NewAsset(ObjectType.FONT, CodingType.Font_OpenType, fontFile, ref newObj);
+            AuthAppResult result = NewAsset(ObjectType.Font, CodingType.Font_OpenType, fontFile, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -655,7 +655,7 @@ namespace QuareTor.Library.EncDec
 		{
 			object newObj = null;
 			// A sound is requested as MOVIE_MAT with AC3 coding, not as a type of its own.
-			AuthAppResult result = NewAsset(ObjectType.MOVIE_MAT, CodingType.Audio_AC3, ref newObj);
+			AuthAppResult result = NewAsset(ObjectType.Sound, CodingType.Audio_AC3, ref newObj);
 
 			if(result.IsResultSuccess)
 			{
@@ -682,7 +682,7 @@ namespace QuareTor.Library.EncDec
 			//DBに初期値登録をする
 			{
 				object newObj = null;
-				result = NewAsset(ObjectType.STILL_IMAGE, codingType, filePath, ref newObj);
+				result = NewAsset(ObjectType.StillImage, codingType, filePath, ref newObj);
 
 				if(result.IsResultSuccess)
 				{
@@ -845,12 +845,12 @@ namespace QuareTor.Library.EncDec
 					break;
 				}
 
-				if (asset.ObjectType == ObjectType.FONT && !asset.IsVirtual)
+				if (asset.ObjectType == ObjectType.Font && !asset.IsVirtual)
 				{
 					// The font file name is FontFileNameID padded to five digits, e.g. 42 becomes
 					// "00042.otf".
 					string otffile = ((FontAsset)asset).FontFileNameID.ToString("00000")+ ".otf";
-					result = m_pmng.AddBDFile(BDROM_FILETYPE.Font, otffile);
+					result = m_pmng.AddBDFile(BDROM_FILETYPE.FONT, otffile);
 					if (!result.IsResultSuccess)
 					{
 						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredInProjectManager_AddBDFile_Font");

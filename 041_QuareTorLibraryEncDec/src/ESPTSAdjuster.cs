@@ -162,7 +162,7 @@ namespace QuareTor.Library.EncDec
 			}
 			else
 			{
-				pgAsset_out	= (PGAsset)m_pmng.GetAssetWithInstance(pgAsset_in.ID, ObjectType.Stream_PG, WorkingFolder.ProjectData);
+				pgAsset_out	= (PGAsset)m_pmng.GetAssetWithInstance(pgAsset_in.ID, ObjectType.PG, WorkingFolder.ProjectData);
 				if(pgAsset_out == null)
 				{
 					result.Code = AuthAppResultCode.Error;

@@ -996,7 +996,7 @@ namespace QuareTor.Library.EncDec
                 // With no epochs or display sets, the flag stays EpochStart, so a next stream with
                 // no content fails the check.
                 EpochFlag nextEpochFlag = EpochFlag.EpochStart;
-                if (m_asset.ObjectType == ObjectType.PGAsset)
+                if (m_asset.ObjectType == ObjectType.PG)
                 {
                     nextEpochFlag = ((PGAsset)nextAsset).FirstEpochCompositionState;
                 }

@@ -165,7 +165,7 @@ namespace QuareTor.Library.EncDec
 			// AP Composition
 			Segment_ICS csi_next = (Segment_ICS)m_segmentManager.GetCS();
 			csi_next.Asset = displaySet_prev;
-			csi_next.CompositionState = EpochFlag.ACQUISITION_POINT;
+			csi_next.CompositionState = EpochFlag.AcquisitionPoint;
 
 			if( isCheckOnly == false )
 			{

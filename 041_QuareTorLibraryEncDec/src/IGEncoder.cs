@@ -77,7 +77,7 @@ namespace QuareTor.Library.EncDec{
 				IGEpoch epoch = (IGEpoch)ig[0];
 				if( epoch.NumberOfDisplaySets != 0 ){
 					IGDisplaySet displaySet = (IGDisplaySet)epoch.DisplaySets[0];
-					if( displaySet.StreamModel == StreamModelType.MOVIE_OBJECT ){
+					if( displaySet.StreamModel == StreamModelType.Multiplexed ){
 						this.m_apDisplaySetManager = new IGAPDisplaySetManager( this.m_pdsManager , this.m_odsManager , ig , esFileName );
 						this.m_apDisplaySetList = this.m_apDisplaySetManager;
 					}
@@ -893,7 +893,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// ActivatedButton
-						if( page.DefaultActivatedButtonState == DefaultActivatedButtonState.DEFAULT_BUTTON ){
+						if( page.DefaultActivatedButtonState == DefaultActivatedButtonState.ButtonID ){
 							this.ComputeHashOfButton( page.ActivatedButtonRef );
 						}
 
@@ -1043,8 +1043,8 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// StreamModelTypeとuserInterfaceModelの組み合わせのチェック
-						if( ds.StreamModel == StreamModelType.MOVIE_OBJECT &&
-							ds.UserInterfaceModel != UserInterfaceModelType.POPUP_ON ){
+						if( ds.StreamModel == StreamModelType.Multiplexed &&
+							ds.UserInterfaceModel != UserInterfaceModelType.PopUp ){
 							LogCtrl.OutPutByKey( LogWindowType.Result ,
 									   LogType.Error , "InvalidCombinationOfStreamModelAndUserInterfaceModel" );
 							result.Code = AuthAppResultCode.InvalidValue_UserInterfaceModel;
@@ -1052,7 +1052,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// StreamModel時はエポック数は１、またStreamModel時はDSも１似個でオーサリングする
-						if( ds.StreamModel == StreamModelType.PLAY_LIST_FORMAT ){
+						if( ds.StreamModel == StreamModelType.NonMultiplexed ){
 							if( this.m_ig.NumberOfEpochs > 1 ||
 								epoch.NumberOfDisplaySets > 1 ||
 								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
@@ -1112,7 +1112,7 @@ namespace QuareTor.Library.EncDec{
 							this.m_topCSDTS = this.CurrentSegmentManager.GetCS().RALMEDEX;
 						}
 
-						if( ds.StreamModel == StreamModelType.MOVIE_OBJECT ){
+						if( ds.StreamModel == StreamModelType.Multiplexed ){
 							// TimeOutのチェック
 							if( ds.GetCompositionTimeoutPts() != 0 ){
 								// Composition timeout, when non-zero, must be after both this

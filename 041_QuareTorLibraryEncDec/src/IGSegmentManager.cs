@@ -26,7 +26,7 @@ namespace QuareTor.Library.EncDec
         /// <summary>新規Epochフラグ</summary>
         private bool             m_isNewEpoch = true;
         /// <summary>ESとしてのストリームモデル</summary>
-        private StreamModelType  m_streamModel = StreamModelType.MultiplexedStream;
+        private StreamModelType  m_streamModel = StreamModelType.Multiplexed;
         #endregion
 
         #region プロパティー
@@ -444,7 +444,7 @@ namespace QuareTor.Library.EncDec
                     }
                 }
             }
-            if (((IGPGDisplaySet)displaySet).EpochFlag == EpochFlag.NotEpoch)
+            if (((IGPGDisplaySet)displaySet).EpochFlag == EpochFlag.NormalCase)
             {
                 // A set that is not an epoch carries no objects in the stream, so the ODS list is
                 // forced empty instead of building physical rows.
@@ -471,7 +471,7 @@ namespace QuareTor.Library.EncDec
             }
 
             // 最後のODSを更新
-            if (m_streamModel == StreamModelType.MultiplexedStream)
+            if (m_streamModel == StreamModelType.Multiplexed)
             {
                 m_lastODS = m_odsManager.GetLastODS_multiPlexed();
             }
@@ -714,14 +714,14 @@ namespace QuareTor.Library.EncDec
                     }
                     break;
                 case ESSegmentType.PDS:
-                    if (m_stage == Stage.NoData || m_stage == Stage.PDS)
+                    if (m_stage == Stage.CS || m_stage == Stage.PDS)
                     {
                         result = m_pdsManager.DecodePDS(muiItem, dataBuff);
                         m_stage = Stage.PDS;
                     }
                     break;
                 case ESSegmentType.ODS:
-                    if (m_stage == Stage.NoData || m_stage == Stage.PDS || m_stage == Stage.ODS)
+                    if (m_stage == Stage.CS || m_stage == Stage.PDS || m_stage == Stage.ODS)
                     {
                         result = m_odsManager.DecodeODS(muiItem, dataBuff, esFileOffset);
                         m_stage = Stage.ODS;

@@ -177,7 +177,7 @@ namespace QuareTor.Library.EncDec
             //最も長く連結できる方向とODSを決定する
             for (int tmpCnt = 0; tmpCnt < LoopNum; tmpCnt++)
             {
-                if (tmpPci[tmpCnt].direction_dst != Direction.Non)
+                if (tmpPci[tmpCnt].direction_dst != Direction.None)
                 {
                     // The strict comparison keeps the earlier candidate on a tie, so the forward
                     // source check wins over the reversed one when both contain the same number.
@@ -350,7 +350,7 @@ namespace QuareTor.Library.EncDec
 
                     //比較して、ODSベース+探索方向が違うリストがあっても、最もHitした個数が多い場合はPartialContainInfに登録する
                     for( int tmpCnt=0; tmpCnt<2; tmpCnt++ ) 
-                     if (tmpPci[tmpCnt].direction_dst != Direction.Non &&
+                     if (tmpPci[tmpCnt].direction_dst != Direction.None &&
                            partialContainInf.numberOfContain < tmpPci[tmpCnt].numberOfContain)
                      {
                          partialContainInf.direction_dst = tmpPci[tmpCnt].direction_dst;
@@ -364,7 +364,7 @@ namespace QuareTor.Library.EncDec
             }
 
             //完全にはコンテインしておらず、部分的にはエンコードされている場合は条件をセットする
-            if (result != LocalResult.ContainAll && partialContainInf.direction_dst != Direction.Non)
+            if (result != LocalResult.ContainAll && partialContainInf.direction_dst != Direction.None)
             {
                 result = LocalResult.ContainPartial;
             }

@@ -573,7 +573,7 @@ namespace QuareTor.Library.EncDec
 			PGDisplaySet puDisplaySet = (PGDisplaySet)pcs.Asset;
 			// A new epoch or acquisition point cannot rely on earlier objects, so nothing stays
 			// omittable.
-			if(compositionState != EpochFlag.Normal)
+			if(compositionState != EpochFlag.NormalCase)
 			{
 				//all ods in epoch is canOmitt = false
 				SetAllODSCanNotOmitt();
@@ -589,7 +589,7 @@ namespace QuareTor.Library.EncDec
 
 					Segment_ODS epockODS = GetODSByObjectContentsDuringEpoch((StillImage)odsPG.Asset);
 					if( epockODS != null &&
-						compositionState == EpochFlag.Normal)
+						compositionState == EpochFlag.NormalCase)
 					{	
 						odsPG.CanOmitt = epockODS.CanOmitt;
 					}

@@ -181,7 +181,7 @@ namespace QuareTor.Library.EncDec
 			// AP Composition
 			Segment_PCS csi_next = (Segment_PCS)m_segmentManager.GetCS();
 			csi_next.Asset = displaySet_prev;
-			csi_next.CompositionState = EpochFlag.ACQUISITION_POINT;
+			csi_next.CompositionState = EpochFlag.AcquisitionPoint;
 
 			// composition_number
 			m_isCompositionNumberIncremented = false;
@@ -190,7 +190,7 @@ namespace QuareTor.Library.EncDec
 			{
 				// A normal composition that carried a palette update takes the next number, so the
 				// repeat is not read as a copy of a set with different palette content.
-				if( csi_prev.CompositionState == EpochFlag.NORMAL &&
+				if( csi_prev.CompositionState == EpochFlag.NormalCase &&
 				    csi_prev.PaletteUpdateFlag == PaletteUpdateFlag.Include )
 				{
 					m_isCompositionNumberIncremented = true;

@@ -224,7 +224,7 @@ namespace QuareTor.Library.EncDec
 								// A new epoch starts on an Obsolete state, or on a NormalCase when
 								// no epoch exists yet. Any other state appends to the current
 								// epoch.
-								if (flag == EpochFlag.Obsolete
+								if (flag == EpochFlag.EpochStart
 									|| (flag == EpochFlag.NormalCase && m_pg.Epochs == null))
 								{
 									if ((result = m_assetFactory.NewPGEpoch(ref epoch)).IsResultSuccess == false)
@@ -291,7 +291,7 @@ namespace QuareTor.Library.EncDec
 							}
 							else
 							{
-								result = CheckPTSDTS(EpochFlag.Normal);
+								result = CheckPTSDTS(EpochFlag.NormalCase);
 							}
 						}
 

@@ -433,7 +433,7 @@ namespace QuareTor.Library.EncDec
                 {
                     isNull = true;
                 }
-                else if (displaySet.EpochFlag == EpochFlag.NormalState && m_prevESAsset == null)
+                else if (displaySet.EpochFlag == EpochFlag.NormalCase && m_prevESAsset == null)
                 {
                     isNull = true;
                 }
@@ -926,7 +926,7 @@ namespace QuareTor.Library.EncDec
 							// except that the very first epoch of the PG may also use NormalState
 							// to continue a previous stream.
 							if(displaySet.EpochFlag != EpochFlag.EpochStart
-								&& (displaySet.EpochFlag != EpochFlag.NormalState || i != 0) )
+								&& (displaySet.EpochFlag != EpochFlag.NormalCase || i != 0) )
 							{
                                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
                                 result.Code = AuthAppResultCode.InvalidValue_CompositionState;
@@ -938,7 +938,7 @@ namespace QuareTor.Library.EncDec
 							// Display sets after the first in an epoch must be neither EpochStart
 							// nor NormalState.
 							if(displaySet.EpochFlag == EpochFlag.EpochStart 
-								|| displaySet.EpochFlag == EpochFlag.NormalState )
+								|| displaySet.EpochFlag == EpochFlag.NormalCase )
 							{
                                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
                                 result.Code = AuthAppResultCode.InvalidValue_CompositionState;
@@ -1108,10 +1108,10 @@ namespace QuareTor.Library.EncDec
 
                 //パレット状態のクリア
                 displaySet_current = (PGDisplaySet)displaySetList[j];
-                displaySet_current.PaletteUpdateFlag = PaletteUpdateFlagType.None;
+                displaySet_current.PaletteUpdateFlag = PaletteUpdateFlagType.NonPaletteUpdate;
 
                 //前にブランクがある場合、パレット流用不可
-                if (displaySet_current.EpochFlag == EpochFlag.Normal) 
+                if (displaySet_current.EpochFlag == EpochFlag.NormalCase) 
                 {
                     if (m_pg.IsDispBlank_beforeThisDisplaySet(epochIdx, j) != true)
                     {
@@ -1130,16 +1130,16 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private void CheckPaletteUpdateInDisplaySet(PGDisplaySet displaySet_prev, PGDisplaySet displaySet)
         {
-            displaySet.PaletteUpdateFlag = PaletteUpdateFlagType.None;
+            displaySet.PaletteUpdateFlag = PaletteUpdateFlagType.NonPaletteUpdate;
 
             // A palette-only update is flagged when the composition objects are the same and only
             // the palette contents differ.
-            if(displaySet.EpochFlag == EpochFlag.Normal && Segment_PCS.IsSameCompositionObject(displaySet, displaySet_prev))
+            if(displaySet.EpochFlag == EpochFlag.NormalCase && Segment_PCS.IsSameCompositionObject(displaySet, displaySet_prev))
             {
                 bool isSameAsPrevPalette = ESPalette.IsSame(displaySet.PaletteRef, displaySet_prev.PaletteRef);
                 if (isSameAsPrevPalette == false)
                 {
-                    displaySet.PaletteUpdateFlag = PaletteUpdateFlagType.IdIsNoChangedDespiteUpdatedContents;
+                    displaySet.PaletteUpdateFlag = PaletteUpdateFlagType.PaletteUpdate;
                 }
             }
         }
@@ -1318,7 +1318,7 @@ namespace QuareTor.Library.EncDec
                         break;
                     }
 
-                    if(param.displaySetIdx == 0 && param.displaySet.EpochFlag == EpochFlag.NormalState && m_prevESAsset != null)
+                    if(param.displaySetIdx == 0 && param.displaySet.EpochFlag == EpochFlag.NormalCase && m_prevESAsset != null)
                     {
                         PGAsset prevpg = (PGAsset)m_prevESAsset;
                         PGEpoch prev_epoch = (PGEpoch)prevpg.Epochs[prevpg.Epochs.Count - 1];
@@ -1476,7 +1476,7 @@ namespace QuareTor.Library.EncDec
             result = new AuthAppResult(AuthAppResultCode.Success);
             // The first display set of the first epoch has no predecessor, so no timing against a
             // previous PCS applies to it.
-            if (displaySet.EpochFlag == EpochFlag.EpochStart || displaySet.EpochFlag == EpochFlag.NormalState)
+            if (displaySet.EpochFlag == EpochFlag.EpochStart || displaySet.EpochFlag == EpochFlag.NormalCase)
             {//epochの最初のdisplaySet
                 if (param.displaySet_prev != null)
                 {//最初のDisplaySetでなければ
@@ -1599,7 +1599,7 @@ namespace QuareTor.Library.EncDec
 
             // A palette-only update needs one frame of spacing. Any other update needs the full
             // window decode duration after the previous PCS.
-            if (displaySet.PaletteUpdateFlag == PaletteUpdateFlagType.IdIsNoChangedDespiteUpdatedContents)
+            if (displaySet.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate)
             {
                 intervalTime = param.frameDuration;
             }
@@ -1611,7 +1611,7 @@ namespace QuareTor.Library.EncDec
             // least 1057.
             if (PTS_PrevPCS + intervalTime > PTS_PCS)
             {
-                if (displaySet.PaletteUpdateFlag != PaletteUpdateFlagType.IdIsNoChangedDespiteUpdatedContents)
+                if (displaySet.PaletteUpdateFlag != PaletteUpdateFlagType.PaletteUpdate)
                 {
                     if (param.checkPhase == EventRegistParam.TimeCodeCheckPhase.Adjust && m_displaySetAdjuster.IsWindowAdjustable)
                     {
@@ -1732,7 +1732,7 @@ namespace QuareTor.Library.EncDec
             // The flag is temporarily set to EpochUpdate so the display set is built as part of
             // the merged previous epoch. It is set back to EpochStart below in every case. Any
             // actual move is done later by RelocateDisplaySet.
-            param_in.displaySet.EpochFlag = EpochFlag.EpochUpdate;
+            param_in.displaySet.EpochFlag = EpochFlag.EpochContinue;
             ArrayList windowRefList = new ArrayList();
             for (int i = 0; i < param_in.displaySet.CompositionObject.Count; i++)
             {
@@ -1922,7 +1922,7 @@ namespace QuareTor.Library.EncDec
             {//次のディスプレイセットをエポックの先頭にする．
                 PGDisplaySet nextDisplaySet = (PGDisplaySet)epoch.DisplaySets[param.displaySetIdx + 1];
                 nextDisplaySet.EpochFlag = EpochFlag.EpochStart;
-                nextDisplaySet.PaletteUpdateFlag = PaletteUpdateFlagType.None;
+                nextDisplaySet.PaletteUpdateFlag = PaletteUpdateFlagType.NonPaletteUpdate;
                 UpdateAsset(nextDisplaySet);
             }
             else if (param.windowMarged == true && param.displaySetIdx == epoch.NumberOfDisplaySets - 1)
@@ -2449,7 +2449,7 @@ namespace QuareTor.Library.EncDec
                     return result;
 				}
 			}
-			if(param.displaySet.EpochFlag == EpochFlag.EpochStart || param.displaySet.EpochFlag == EpochFlag.NormalState)
+			if(param.displaySet.EpochFlag == EpochFlag.EpochStart || param.displaySet.EpochFlag == EpochFlag.NormalCase)
 			{//epochの最初のdisplaySet
 				if(param.displaySet_prev != null)
 				{//最初のDisplaySetでなければ
@@ -2483,7 +2483,7 @@ namespace QuareTor.Library.EncDec
             PGDisplaySet displaySet = param.displaySet;
 			PGDisplaySetExtension.TimeCodeInf tc = ((PGDisplaySetExtension)param.displaySet.Extension).tc;
 			PGDisplaySetExtension.TimeCodeInf prev_tc = ((PGDisplaySetExtension)param.displaySet_prev.Extension).tc;
-			if (displaySet.PaletteUpdateFlag == PaletteUpdateFlagType.IdIsNoChangedDespiteUpdatedContents)
+			if (displaySet.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate)
 			{
 				intervalTime = param.frameDuration;
 			}
@@ -2958,7 +2958,7 @@ namespace QuareTor.Library.EncDec
                 string detailMsg = null;
                 PGEpoch prev_epoch = (PGEpoch)m_pg.Epochs[param.epochIdx - 1];
                 PGEpoch epoch = (PGEpoch)m_pg.Epochs[param.epochIdx];
-                param.displaySet.EpochFlag = EpochFlag.EpochUpdate;
+                param.displaySet.EpochFlag = EpochFlag.EpochContinue;
                 param.displaySet.ParentObjectID = prev_epoch.ID;
                 prev_epoch.DisplaySets.Add(param.displaySet);
 
@@ -2977,7 +2977,7 @@ namespace QuareTor.Library.EncDec
                 {
                     PGDisplaySet targetDisplaySet = (PGDisplaySet)epoch.DisplaySets[i];
                     m_parent.UpdateAsset(targetDisplaySet);
-                    if (targetDisplaySet.PaletteUpdateFlag == PaletteUpdateFlagType.IdIsNoChangedDespiteUpdatedContents)
+                    if (targetDisplaySet.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate)
                     {
                         relocateDisplaySetList.Add(targetDisplaySet);
                         prev_epoch.DisplaySets.Add(targetDisplaySet);

@@ -35,7 +35,7 @@ namespace QuareTor.Library.EncDec
             ,  string esFileName)
             : base(CodingType.PresentionGraphics, frameRate, assetFactory, esFileName)
         {
-            m_brankPCS = new PGDisplaySet(0, null , EpochFlag.NORMAL_CASE , null  );
+            m_brankPCS = new PGDisplaySet(0, null , EpochFlag.NormalCase , null  );
 
             m_cs = new Segment_PCS(this);
         }
@@ -199,7 +199,7 @@ namespace QuareTor.Library.EncDec
             {
                 if (!isOnlyCheck)
                 {
-                    if (pcs.PaletteUpdateFlag == PaletteUpdateFlagType.UPDATE_CASE  ||
+                    if (pcs.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate  ||
                         IsNeedIncrementCompositionNumber(displaySet, displaySet_prev))
                     {
                         // No.281我々は、合成 Numver をノーマルケースで１増やす。
@@ -210,15 +210,15 @@ namespace QuareTor.Library.EncDec
 
             // A NORMAL_CASE palette-only update carries no WDS. Every other display set has one
             // WDS, reloaded from the epoch's windows at an epoch start or acquisition point.
-            if (displaySet.EpochFlag == EpochFlag.NORMAL_CASE && 
-                pcs.PaletteUpdateFlag == PaletteUpdateFlagType.UPDATE_CASE)
+            if (displaySet.EpochFlag == EpochFlag.NormalCase && 
+                pcs.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate)
             {
                 m_numberOfWDS = 0;
             }
             else
             {
                 // Epoch_Start か Acquisition_Point かを判断
-                if (isNewEpoch || displaySet.EpochFlag == EpochFlag.ACQUISITION_POINT)
+                if (isNewEpoch || displaySet.EpochFlag == EpochFlag.AcquisitionPoint)
                 {
                     for (int i = 0; i < pgEpoch.Windows.Count ; i++)
                     {
@@ -234,7 +234,7 @@ namespace QuareTor.Library.EncDec
             if (pcs.PaletteRef != null)
             {
                 m_pdsManager.RegistPDS( pcs.PaletteRef
-                                      , pcs.PaletteUpdateFlag == PaletteUpdateFlagType.UPDATE_CASE ? true : false);
+                                      , pcs.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate ? true : false);
             }
             else
             {
@@ -339,8 +339,8 @@ namespace QuareTor.Library.EncDec
                        // m_epochCount counts epochs. An acquisition point counts only when no
                        // epoch has been seen yet, which is the case when a stream starts
                        // mid-epoch.
-                       if (this.CompositionState == EpochFlag.EPOCH_START ||
-                           (this.CompositionState == EpochFlag.ACQUISITION_POINT && m_epochCount == 0))
+                       if (this.CompositionState == EpochFlag.EpochStart ||
+                           (this.CompositionState == EpochFlag.AcquisitionPoint && m_epochCount == 0))
                        {
                            m_epochCount++;
                        }
@@ -354,8 +354,8 @@ namespace QuareTor.Library.EncDec
                         if (!m_isBrankDisplaySet )
                         {
                             // WDSはエポックの最初の１回しか処理しない。
-                            if (this.CompositionState == EpochFlag.EPOCH_START ||
-                                (this.CompositionState == EpochFlag.ACQUISITION_POINT && m_epochCount == 1))
+                            if (this.CompositionState == EpochFlag.EpochStart ||
+                                (this.CompositionState == EpochFlag.AcquisitionPoint && m_epochCount == 1))
                             {
                                 result = m_wds.Decode(muiItem, dataBuff, 0);
 
@@ -490,7 +490,7 @@ namespace QuareTor.Library.EncDec
                 Segment_PDS pds = m_pdsManager.GetPDS(i);
 
                 // Option Segment で IsResumption = false なら出力しない
-                if (!pds.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NORMAL_CASE)
+                if (!pds.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NormalCase)
                 {
                     pds.PTS = m_cs.RALMEDEX;
                     pds.RALMEDEX = m_cs.RALMEDEX;
@@ -509,7 +509,7 @@ namespace QuareTor.Library.EncDec
                 if (ods.Used)
                 {
                     // Option Segment で IsResumption = false なら出力しない
-                    if (!ods.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NORMAL_CASE)
+                    if (!ods.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NormalCase)
                     {
                         // 時間　オフセットを加味
                         ods.PTS += m_cs.RALMEDEX;
@@ -566,7 +566,7 @@ namespace QuareTor.Library.EncDec
             PCS = m_brankPCS;
 
             // pcsにパレット更新無しを明示しておく
-            ((Segment_PCS)GetCS()).PaletteUpdateFlag = PaletteUpdateFlagType.NONE;
+            ((Segment_PCS)GetCS()).PaletteUpdateFlag = PaletteUpdateFlagType.NonPaletteUpdate;
 
             m_numberOfWDS = 1;
 
@@ -690,7 +690,7 @@ namespace QuareTor.Library.EncDec
             ulong duration = 0;
 
             // PCSの示す Epoch が Epoch Startなら
-            if (((ISegment_CS)GetCS()).CompositionState == EpochFlag.EPOCH_START)
+            if (((ISegment_CS)GetCS()).CompositionState == EpochFlag.EpochStart)
             {
                 duration = GetVideoInitializeDuration();
             }
@@ -755,7 +755,7 @@ namespace QuareTor.Library.EncDec
             if (ods != null)
             {
                 // Option Segment で IsResumption = false なら出力しない
-                if (!ods.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NORMAL_CASE)
+                if (!ods.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NormalCase)
                 {
                     decodedStartTime = ods.PTS;
 

@@ -146,7 +146,7 @@ namespace QuareTor.Library.EncDec
 					{
 						// A set at or after the window start that already carries an epoch flag
 						// can open the cut stream unchanged.
-						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.None) )
+						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.NormalCase) )
 						{
 							m_startIdx_epoch     = idx_epoch;
 							m_startIdx_displaySet    = idx_displaySet;
@@ -228,7 +228,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else if( new_startTime >= startTime )
 					{
-						displaySet.EpochFlag = EpochFlag.Epoch_Start;
+						displaySet.EpochFlag = EpochFlag.EpochStart;
 						if( displaySet is PGDisplaySet ) {
 							((PGDisplaySet)displaySet).Page.StartTime = new_startTime;
 						}else {
@@ -287,7 +287,7 @@ namespace QuareTor.Library.EncDec
 
 					if( m_startIdx_epoch == -1 )
 					{
-						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.None) )
+						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.NormalCase) )
 						{
 							m_startIdx_epoch     = idx_epoch;
 							m_startIdx_displaySet    = idx_displaySet;
@@ -422,7 +422,7 @@ namespace QuareTor.Library.EncDec
 							}else if( idx_displaySet == m_startIdx_displaySet ){
 								// The first kept set must open an epoch so the cut stream starts
 								// on an epoch start.
-								displaySet.EpochFlag = EpochFlag.Epoch_Start;
+								displaySet.EpochFlag = EpochFlag.EpochStart;
 							}
 						}
 					}
@@ -510,7 +510,7 @@ namespace QuareTor.Library.EncDec
 			IGPGDisplaySet displaySet1 = displaySets[1] as IGPGDisplaySet;
 			epoch.DisplaySets.Remove(displaySet0);
 			// The following set takes over as the epoch start of the first epoch.
-			displaySet1.EpochFlag = EpochFlag.Epoch_Start;
+			displaySet1.EpochFlag = EpochFlag.EpochStart;
 		}
 		#endregion
 

@@ -247,7 +247,7 @@ namespace QuareTor.Library.EncDec
 		protected bool IsNeedIncrementCompositionNumber(QuareTor.Objects.Asset.IGPGDisplaySet displaySet, QuareTor.Objects.Asset.IGPGDisplaySet displaySet_prev)
 		{
 			bool needInc = false;
-			if( displaySet.EpochFlag == QuareTor.Objects.Asset.EpochFlag.Start)
+			if( displaySet.EpochFlag == QuareTor.Objects.Asset.EpochFlag.EpochStart)
 			{
 				if(displaySet_prev != null)
 				{

@@ -261,7 +261,7 @@ namespace QuareTor.Library.EncDec
 			uint size = 8;
 			
 			IGDisplaySet displaySet = (IGDisplaySet)m_asset;
-			if (displaySet.StreamModel == StreamModelType.Composition_Timebase)
+			if (displaySet.StreamModel == StreamModelType.Multiplexed)
 				size += 10;		// composition_time_out_pts, selection_time_out_pts
 			
 			for (int i=0; i<displaySet.Pages.Count; i++) {
@@ -387,7 +387,7 @@ namespace QuareTor.Library.EncDec
             // Stream model and user interface model share one byte; each enum value already sits
             // at its own bit position, so OR-ing them combines them.
             dataBuff[offset++] = (byte)((byte)displaySet.StreamModel | (byte)displaySet.UserInterfaceModel); // stream_model, user_interface_model
-            if (displaySet.StreamModel == StreamModelType.Composition_Timebase) {
+            if (displaySet.StreamModel == StreamModelType.Multiplexed) {
 				ulong ctPts = m_videoFrameGrid.GetTimeOutPTS(displaySet.GetCompositionTimeoutPts()); 
 				// In adjust mode a timeout at or after the presentation end is written as zero and
 				// the adjusted composition timeout is stored back on the display set.
@@ -787,7 +787,7 @@ namespace QuareTor.Library.EncDec
 			
 			// With auto action on, the selected state is never shown repeatedly, so its repeat
 			// flag is written as zero.
-			if (selectedStateInfoStruct.ObjectRef.Count <= 1 || button.AutoActionFlag == AutoActionFlagType.ON) {
+			if (selectedStateInfoStruct.ObjectRef.Count <= 1 || button.AutoActionFlag == AutoActionFlagType.Automatically) {
                 dataBuff[offset++] = 0;
             } else {
                 dataBuff[offset++] = (byte)selectedStateInfoStruct.RepeatFlag;
@@ -846,9 +846,9 @@ namespace QuareTor.Library.EncDec
 			ushort buttonIDRef = 0;
 			// The activated button field has three cases: a real button ID, the no-selectable
 			// marker, or the not-defined marker.
-			if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.Valid) {
+			if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.ButtonID) {
 				buttonIDRef = page.ActivatedButtonRef.ButtonID;
-			} else if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.NoneSeletable) {
+			} else if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.NoButton) {
 				buttonIDRef = QuareTor.Objects.Asset.ButtonDefine.NoSelectableIDRef;
 			} else {
 				buttonIDRef = QuareTor.Objects.Asset.ButtonDefine.ButtonIDRefNotDefined;
@@ -1035,7 +1035,7 @@ namespace QuareTor.Library.EncDec
             displaySet.StreamModel = (StreamModelType)(tmp << 7);
             
             // PtsDB is cleared whenever there are no timeout fields to go with it.
-            if (displaySet.StreamModel != StreamModelType.Composition_Timebase) {
+            if (displaySet.StreamModel != StreamModelType.Multiplexed) {
 				displaySet.PtsDB = 0;
 			}
 			
@@ -1043,7 +1043,7 @@ namespace QuareTor.Library.EncDec
             displaySet.UserInterfaceModel = (UserInterfaceModelType)(tmp << 6);
             
 			m_bitAccess.AddStartBit(6); // reserved_for_future_use
-            if (displaySet.StreamModel == StreamModelType.Composition_Timebase) {
+            if (displaySet.StreamModel == StreamModelType.Multiplexed) {
 				// The reserved 7 bits before each 33-bit timeout PTS are skipped.
 				m_bitAccess.AddStartBit(7);
                 displaySet.SetCompositionTimeoutPts(m_streamAsset.FrameRate, this.GetTimeoutPTS(displaySet));
@@ -1159,16 +1159,16 @@ namespace QuareTor.Library.EncDec
             if (defaultActivatedIDRef != ButtonDefine.NoSelectableIDRef &&
                 defaultActivatedIDRef != ButtonDefine.ButtonIDRefNotDefined) {
                 
-                page.DefaultActivatedButtonState = DefaultActivatedButtonState.Valid;
+                page.DefaultActivatedButtonState = DefaultActivatedButtonState.ButtonID;
                 page.ActivatedButtonRef = this.GetButtonRefInPage(page, defaultActivatedIDRef);
                 if (page.ActivatedButtonRef == null) {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidDefaultActivatedButtonIdRefWasFoundInICS");
                     return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
             } else if (defaultActivatedIDRef == ButtonDefine.NoSelectableIDRef) {
-                page.DefaultActivatedButtonState = DefaultActivatedButtonState.NoneSeletable;
+                page.DefaultActivatedButtonState = DefaultActivatedButtonState.NoButton;
             } else {
-                page.DefaultActivatedButtonState = DefaultActivatedButtonState.NotDefined;
+                page.DefaultActivatedButtonState = DefaultActivatedButtonState.CurrentrySelectedButton;
             }
             
             // Neighbour refs are resolved last for the same reason: a button can point to one read
@@ -1578,7 +1578,7 @@ namespace QuareTor.Library.EncDec
             if (displaySet.UserInterfaceModel != displaySet_prev.UserInterfaceModel) {
                 return false;
             }
-            if (displaySet.StreamModel == StreamModelType.Composition_Timebase) {
+            if (displaySet.StreamModel == StreamModelType.Multiplexed) {
                 if (displaySet.GetCompositionTimeoutPts() != displaySet_prev.GetCompositionTimeoutPts()) {
                     return false;
                 }
@@ -1631,7 +1631,7 @@ namespace QuareTor.Library.EncDec
                 return false;
             }
             
-            if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.Valid) {
+            if (page.DefaultActivatedButtonState == DefaultActivatedButtonState.ButtonID) {
                 if (page.ActivatedButtonRef.ButtonID != page_prev.ActivatedButtonRef.ButtonID) {
                     return false;
                 }

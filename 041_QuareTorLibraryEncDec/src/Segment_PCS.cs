@@ -17,12 +17,12 @@ namespace QuareTor.Library.EncDec
 	/// </summary>
 	public class Segment_PCS : Segment, ISegment_CS
 	{
-		private EpochFlag m_composition_state = EpochFlag.CompositionFlagPresentation;
+		private EpochFlag m_composition_state = EpochFlag.NormalCase;
 		private ushort m_composition_number = 0;
 
 		private GraphBaseAsset m_streamAsset = null;
 
-		private PaletteUpdateFlagType		m_palette_update_flag = PaletteUpdateFlagType.None;
+		private PaletteUpdateFlagType		m_palette_update_flag = PaletteUpdateFlagType.NonPaletteUpdate;
 		private byte						m_palette_id_ref = 0;
 
 		public Segment_PCS(SegmentManager segmentManager)

@@ -178,7 +178,7 @@ namespace QuareTor.Library.EncDec
 
 			if(fontAsset == null)
 			{
-				FontAsset fontAssetTmp = (FontAsset)m_pmng.GetAsset(assetID, ObjectType.Asset_Font);
+				FontAsset fontAssetTmp = (FontAsset)m_pmng.GetAsset(assetID, ObjectType.Font);
 
 				if(fontAssetTmp != null)
 				{

@@ -142,7 +142,7 @@ namespace QuareTor.Library.EncDec
 					ulong videoPTS_offset = (ulong)unitInfo_firstVideo.PTS + videoOffset;
 
 					//< PTSからvirtualUintNo取得
-					int virtualNo_offset = m_vesInfo_video.FindUnit((long)videoPTS_offset, MUIFrameType.All, 90000);
+					int virtualNo_offset = m_vesInfo_video.FindUnit((long)videoPTS_offset, MUIFrameType.FR_UNKNOWN, 90000);
 
 					//< virtualNoからMUIUnitInfoを取得
 					unitInfo_offsetVideo = m_vesInfo_video.GetVirtualUnitInfo(virtualNo_offset);
@@ -193,7 +193,7 @@ namespace QuareTor.Library.EncDec
 			for(;;)
 			{
 				/**< 次Videoの仮想フレーム番号獲得*/
-				videoVirtualNo = m_vesInfo_video.GetNextUnit(videoVirtualNo, MUIFrameType.All);
+				videoVirtualNo = m_vesInfo_video.GetNextUnit(videoVirtualNo, MUIFrameType.FR_UNKNOWN);
 
 				/**< 次Videoがない。エンコード失敗*/
 				if(-1 == videoVirtualNo )
@@ -206,7 +206,7 @@ namespace QuareTor.Library.EncDec
 					videoUnitInfoTmp = m_vesInfo_video.GetVirtualUnitInfo(videoVirtualNo);
 
 					// ピクチャが現れるまでループするようにする
-					if (videoUnitInfoTmp.Type == MUIFrameType.I || videoUnitInfoTmp.Type == MUIFrameType.P)
+					if (videoUnitInfoTmp.Type == MUIFrameType.FR_I || videoUnitInfoTmp.Type == MUIFrameType.FR_P)
 					{
 						// FrameDataData または、 FrameStartFrameEndの場合
 
@@ -229,7 +229,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else
 					{
-						if (videoUnitInfoTmp.Type == MUIFrameType.PB)
+						if (videoUnitInfoTmp.Type == MUIFrameType.FR_B)
 						{
 							// ４：２：２の場合、Fieldの構成が入れ替わる可能性があるので、
 							// その時点の最初のピクチャを求める
@@ -262,7 +262,7 @@ namespace QuareTor.Library.EncDec
 			MUIUnitInfo videoUnitInfo = null;
 			while(true)
 			{
-				startVideoUnitNo = m_vesInfo_video.GetNextUnit(startVideoUnitNo, MUIFrameType.All);
+				startVideoUnitNo = m_vesInfo_video.GetNextUnit(startVideoUnitNo, MUIFrameType.FR_UNKNOWN);
 
 				if(startVideoUnitNo == -1)
 				{
@@ -270,7 +270,7 @@ namespace QuareTor.Library.EncDec
 				}
 
 				videoUnitInfo = m_vesInfo_video.GetVirtualUnitInfo(startVideoUnitNo);
-				if((videoUnitInfo.Type == MUIFrameType.P) || (videoUnitInfo.Type == MUIFrameType.IB) || (videoUnitInfo.Type == MUIFrameType.PB))
+				if((videoUnitInfo.Type == MUIFrameType.FR_P) || (videoUnitInfo.Type == MUIFrameType.FR_I) || (videoUnitInfo.Type == MUIFrameType.FR_B))
 				{
 					if(videoUnitInfo.PTS >= unitInfo_offsetVideo.PTS)			// オフセット後のビデオからCRREATE
 					{
@@ -298,7 +298,7 @@ namespace QuareTor.Library.EncDec
 				return m_workTC.PTS;
 			}
 
-			if(m_videoAsset.VideoType == VideoType.PreRender)
+			if(m_videoAsset.VideoType == VideoType.VideoType_PreRender)
 			{
 				vpts = GetPTSByDuration(ptsClock);
 			}

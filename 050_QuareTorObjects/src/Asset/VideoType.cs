@@ -21,6 +21,10 @@ namespace QuareTor.Objects.Asset
         /// Interlaced (field or frame coded) video; the secondary AVC analyser rejects it for interlaced formats.
         /// </summary>
         VideoType_InterlaceField = 6,
-        VideoType_InterlaceFrame = 7
+        VideoType_InterlaceFrame = 7,
+        /// <summary>
+        /// Pre-rendered video; VideoFrameGrid takes its PTS from the frame duration.
+        /// </summary>
+        VideoType_PreRender = 8
     };
 }
