@@ -50,7 +50,7 @@ namespace QuareTor.Library.BD
 			if(listPlayList == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("PlayListCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -58,7 +58,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -145,7 +145,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		public static AuthAppResult AdjustClipPresentationTime(ClipInfo clipInfo)
 		{
-			return	AdjustClipPresentationTime(clipInfo, ClipStreamType.NoData);
+			return	AdjustClipPresentationTime(clipInfo, ClipStreamType.Unknown);
 		}
 
 
@@ -164,7 +164,7 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -211,7 +211,7 @@ namespace QuareTor.Library.BD
 						{
 							result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindVideoStreamInfo"),
 								clipInfo.ID);
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							return result;
 						}
@@ -228,9 +228,9 @@ namespace QuareTor.Library.BD
 
 				#region AudioOnly, FullScreenMenu
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					if(ClipStreamType.Audio != withoutStreamType )
+					if(ClipStreamType.PrimaryAudio != withoutStreamType )
 					{
-						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.Audio, 0);
+						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 						AudioAsset			objAudioAsset		= (AudioAsset)objClipStreamInfo.StreamAsset;
 
 						// The MUIVESInfo is disposed on every exit path of this block, including
@@ -239,7 +239,7 @@ namespace QuareTor.Library.BD
 						if(objMUIVESInfo.ErrorString != null && objMUIVESInfo.ErrorString.Length > 0)
 						{
 							result.Message = objMUIVESInfo.ErrorString;
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							if(objMUIVESInfo != null)
 								objMUIVESInfo.Dispose();
@@ -251,7 +251,7 @@ namespace QuareTor.Library.BD
 						{
 							result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindPresentationUnitInfo"),
 								objAudioAsset.ID);
-							result.Code = AuthAppResultCode.Fail;
+							result.Code = AuthAppResultCode.Error;
 
 							if(objMUIVESInfo != null)
 								objMUIVESInfo.Dispose();
@@ -272,13 +272,13 @@ namespace QuareTor.Library.BD
 					break;
 
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					if(ClipStreamType.InteractiveGraphics != withoutStreamType )
+					if(ClipStreamType.IG != withoutStreamType )
 					{
 						// A full screen menu always starts at 0 and lasts exactly one video frame
 						// grid of its IG frame rate.
 						PresentationStartTime	= 0;
 
-						objClipStreamInfo		= clipInfo.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+						objClipStreamInfo		= clipInfo.GetClipStreamInfo(ClipStreamType.IG, 0);
 
 						IGAsset				objIGAsset				= (IGAsset)objClipStreamInfo.StreamAsset;
 						pts					= GetOneVideoFrameGridSTC(objIGAsset);
@@ -317,7 +317,7 @@ namespace QuareTor.Library.BD
 						offsetfromSec		= 0;
 
 						// Audio
-						if( (ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ) || ( ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType ) )
+						if( (ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ) || ( ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType ) )
 						{
 							AudioAsset		objAudioAsset			= (AudioAsset)objClipStreamInfo.StreamAsset;
 
@@ -325,7 +325,7 @@ namespace QuareTor.Library.BD
 							if(objMUIVESInfo.ErrorString != null && objMUIVESInfo.ErrorString.Length > 0)
 							{
 								result.Message = objMUIVESInfo.ErrorString;
-								result.Code = AuthAppResultCode.Fail;
+								result.Code = AuthAppResultCode.Error;
 								
 								if(objMUIVESInfo != null)
 									objMUIVESInfo.Dispose();
@@ -337,7 +337,7 @@ namespace QuareTor.Library.BD
 							{
 								result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindPresentationUnitInfo"),
 									objAudioAsset.ID);
-								result.Code = AuthAppResultCode.Fail;
+								result.Code = AuthAppResultCode.Error;
 
 								if(objMUIVESInfo != null)
 									objMUIVESInfo.Dispose();
@@ -372,7 +372,7 @@ namespace QuareTor.Library.BD
 				default:
 					result.Message = String.Format(MessageResourceAccessor.GetMessage("UnknownClipInfoApplicationType"),
 						clipInfo.ID);
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 
 					return result;
 			}
@@ -399,14 +399,14 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
 
 			// The main range is computed first. The slideshow step below shifts it further but
 			// never recomputes it.
-			result = AdjustClipPresentationTime(clipInfo, ClipStreamType.Subtitle);
+			result = AdjustClipPresentationTime(clipInfo, ClipStreamType.PG);
 			if(!result.IsResultSuccess) return result;
 
 			if(clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow)
@@ -415,7 +415,7 @@ namespace QuareTor.Library.BD
 				if(listPlayList == null)
 				{
 					result.Message = MessageResourceAccessor.GetMessage("PlayListCollectionIsUndefined");
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 
 					return result;
 				}
@@ -440,7 +440,7 @@ namespace QuareTor.Library.BD
 					{
 						subPath			= playList.GetSubPathByID(refSubPlayItemInfo.SubPathID);
 						// Only browsable slideshow sub paths carry the sync point used here.
-						if(subPath.SubPathType != SubPathType.BrowsableSlideshow)
+						if(subPath.SubPathType != SubPathType.PrimaryAudioForBrowsableSlideShow)
 							continue;
 
 						subPlayItem		= subPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
@@ -499,7 +499,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
                 result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -507,7 +507,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -542,7 +542,7 @@ namespace QuareTor.Library.BD
 			if(playItem == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayItemIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -550,7 +550,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -562,7 +562,7 @@ namespace QuareTor.Library.BD
 			{
 				result.Message = String.Format(MessageResourceAccessor.GetMessage("CouldNotFindClipInfo_PIID"),
 					playItem.ID);
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -625,7 +625,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -633,7 +633,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -676,7 +676,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -684,7 +684,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -750,7 +750,7 @@ namespace QuareTor.Library.BD
 
 						if( SubPathType.SyncPip				== subPath.SubPathType ||
 							SubPathType.SyncImage			== subPath.SubPathType ||
-							SubPathType.BrowsableSlideshow	== subPath.SubPathType )
+							SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 						{
 							PlayItem	pipPlayItem		= playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 							// Sync_start is converted at the sync play item's video rate and then
@@ -773,7 +773,7 @@ namespace QuareTor.Library.BD
 									long		outBackupPlayItem		= (long)preSyncPlayItem.OUT_time - (long)preSubPlayItem.SubPlayItem_OUT_time;
 									preSubPlayItem.SubPlayItem_OUT_time	= preSyncPlayItem.OUT_time;
 									
-									if(SubPathType.BrowsableSlideshow == subPath.SubPathType)
+									if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType)
 									{
 										ClipInfo	preSubClipInfo	= (ClipInfo)listClip[preSubPlayItem.ClipInfoID];
 										preSubClipInfo.PresentationEndTime	= (uint)(preSubClipInfo.PresentationEndTime + outBackupPlayItem);
@@ -785,7 +785,7 @@ namespace QuareTor.Library.BD
 								}
 							}
 							
-							if(SubPathType.BrowsableSlideshow == subPath.SubPathType ||
+							if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
 								SubPathType.SyncImage == subPath.SubPathType)
 							{
 								// Signed shift that moves IN onto the sync point. The shift may be
@@ -802,7 +802,7 @@ namespace QuareTor.Library.BD
 									subPlayItem.SubPlayItem_OUT_time 		= (uint)((long)subPlayItem.SubPlayItem_OUT_time+offsetTime);
 								}
                             
-								if( SubPathType.BrowsableSlideshow == subPath.SubPathType )
+								if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 								{
 									ClipInfo	objCurClipInfo	= (ClipInfo)listClip[subPlayItem.ClipInfoID];
 									// A browsable slideshow clip moves with its sub play item, so
@@ -835,7 +835,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -843,7 +843,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -853,7 +853,7 @@ namespace QuareTor.Library.BD
 			{
 				SubPath				subPath				= playList.GetSubPathByIdx(i);
 
-				if( SubPathType.BrowsableSlideshow == subPath.SubPathType || SubPathType.SyncImage ==  subPath.SubPathType)
+				if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType || SubPathType.SyncImage ==  subPath.SubPathType)
 				{
 					for(int j=0; j<subPath.Number_of_SubPlayItems; j++)
 					{
@@ -875,7 +875,7 @@ namespace QuareTor.Library.BD
 							// Only asynchronous sub paths of this same play list are moved.
 							// References to other play lists are not found here and are left
 							// alone.
-							if( (refSubPath != null) && (SubPathType.Asynchronous == refSubPath.SubPathType) )
+							if( (refSubPath != null) && (SubPathType.OutOfMux_ASync_PiP == refSubPath.SubPathType) )
 							{
 								SubPlayItem		refSubPlayItem = refSubPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
 								if(refSubPlayItem != null)
@@ -907,7 +907,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -915,7 +915,7 @@ namespace QuareTor.Library.BD
 			if(listClip == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoCollectionIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1110,7 +1110,7 @@ namespace QuareTor.Library.BD
 			if(clipInfo == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("ClipInfoIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1134,7 +1134,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1165,7 +1165,7 @@ namespace QuareTor.Library.BD
 			if(playItem == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayItemIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1185,7 +1185,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1212,7 +1212,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1230,7 +1230,7 @@ namespace QuareTor.Library.BD
 
 					if( SubPathType.SyncPip				== subPath.SubPathType ||
 						SubPathType.SyncImage			== subPath.SubPathType ||
-						SubPathType.BrowsableSlideshow	== subPath.SubPathType )
+						SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 					{
 						subPlayItem.Sync_start_PTS_of_PlayItem += DEFAULT_STC_START_OFFSET;
 					}
@@ -1252,7 +1252,7 @@ namespace QuareTor.Library.BD
 			if(playList == null)
 			{
 				result.Message = MessageResourceAccessor.GetMessage("PlayListIsUndefined");
-				result.Code = AuthAppResultCode.Fail;
+				result.Code = AuthAppResultCode.Error;
 
 				return result;
 			}
@@ -1338,8 +1338,8 @@ namespace QuareTor.Library.BD
 			MUIUnitInfo			firstUnitInfo		= videoMUIInfo.GetUnitInfo( 0 );
 			MUIUnitInfo			lastUnitInfo		= videoMUIInfo.GetUnitInfo( videoMUIInfo.UnitCount-1 );
 
-			if( firstUnitInfo.Type == MUIFrameType.IFrame ||
-				firstUnitInfo.Type == MUIFrameType.IDRFrame )
+			if( firstUnitInfo.Type == MUIFrameType.FR_I ||
+				firstUnitInfo.Type == MUIFrameType.FR_I )
 			{
 				if( firstUnitInfo.ClosedGOP == false )
 				{
@@ -1412,7 +1412,7 @@ namespace QuareTor.Library.BD
 
 		private static ClipStreamInfo GetLastPresentationPTS(ClipInfo clipInfo, out UInt64 duration)
 		{
-			return GetLastPresentationPTS(clipInfo, out duration, ClipStreamType.NoData);
+			return GetLastPresentationPTS(clipInfo, out duration, ClipStreamType.Unknown);
 		}
 
 
@@ -1435,13 +1435,13 @@ namespace QuareTor.Library.BD
 			{
 				duration			= pts;
 			}
-			else if( ClipStreamType.Subtitle == lastClipStreamInfo.ClipStreamType ||
-					ClipStreamType.InteractiveGraphics == lastClipStreamInfo.ClipStreamType )
+			else if( ClipStreamType.PG == lastClipStreamInfo.ClipStreamType ||
+					ClipStreamType.IG == lastClipStreamInfo.ClipStreamType )
 			{
 				duration			= pts;
 			}
-			else if( ClipStreamType.Audio == lastClipStreamInfo.ClipStreamType ||
-					ClipStreamType.SESAudio == lastClipStreamInfo.ClipStreamType )
+			else if( ClipStreamType.PrimaryAudio == lastClipStreamInfo.ClipStreamType ||
+					ClipStreamType.SecondaryAudio == lastClipStreamInfo.ClipStreamType )
 			{
 				AudioAsset			audioAsset			= (AudioAsset)lastClipStreamInfo.StreamAsset;
 				MUIVESInfo			docMUIInfo			= new MUIVESInfo(audioAsset.FilePath);
@@ -1462,7 +1462,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetLastPresentationFrameRate(ClipInfo clip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipStreamInfo		objClipStreamInfo		= null;
 
 			switch(clip.ApplicationType)
@@ -1477,13 +1477,13 @@ namespace QuareTor.Library.BD
 					UInt64				pts;
 					objClipStreamInfo	= GetLastPresentationPTS(clip, out pts);
 
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1494,11 +1494,11 @@ namespace QuareTor.Library.BD
 					}
 					break;
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.Audio, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.TextST:
@@ -1541,13 +1541,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								 ((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( pgAsset );
@@ -1598,13 +1598,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( pgAsset );
@@ -1634,7 +1634,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetUsedStreamLastPresentationFrameRate(PlayItem playItem, ClipInfo clip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipStreamInfo		objClipStreamInfo		= null;
 
 			switch(clip.ApplicationType)
@@ -1648,13 +1648,13 @@ namespace QuareTor.Library.BD
 				case ClipInfo.ApplicationTypes.Slideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playItem, clip);
 
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1679,7 +1679,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private static VideoFrameRate GetUsedStreamLastPresentationFrameRate(PlayList playList, SubPlayItem subPlayItem, int clipIdx, SortedList listClip)
 		{
-			VideoFrameRate		frameRate = VideoFrameRate.Reserved;
+			VideoFrameRate		frameRate = VideoFrameRate.Rate_Reserved_0;
 			ClipInfo			clip = null;
 
 			if(clipIdx == 0)
@@ -1704,13 +1704,13 @@ namespace QuareTor.Library.BD
 				case ClipInfo.ApplicationTypes.Slideshow:
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playList, subPlayItem, clipIdx, listClip);
-					if( ClipStreamType.Audio == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.SESAudio == objClipStreamInfo.ClipStreamType )
+					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.SecondaryAudio == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
-					else if( ClipStreamType.Subtitle == objClipStreamInfo.ClipStreamType ||
-						ClipStreamType.InteractiveGraphics == objClipStreamInfo.ClipStreamType )
+					else if( ClipStreamType.PG == objClipStreamInfo.ClipStreamType ||
+						ClipStreamType.IG == objClipStreamInfo.ClipStreamType )
 					{
 						frameRate			= ((GraphBaseAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					}
@@ -1722,11 +1722,11 @@ namespace QuareTor.Library.BD
 					break;
 
 				case ClipInfo.ApplicationTypes.AudioOnly:
-					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.Audio, 0);
+					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.FullScreenMenu:
-					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, 0);
+					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
 				case ClipInfo.ApplicationTypes.TextST:
@@ -2001,7 +2001,7 @@ namespace QuareTor.Library.BD
 
 		public static ClipStreamInfo GetLastPresentationUnitES(ClipInfo clipInfo, out UInt64 pts)
 		{
-            return GetLastPresentationUnitES(clipInfo, out pts, ClipStreamType.NoData);
+            return GetLastPresentationUnitES(clipInfo, out pts, ClipStreamType.Unknown);
 		}
 
 		/// <summary>
@@ -2031,13 +2031,13 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						if(typeIndex == (int)ClipStreamType.InteractiveGraphics)
+						if(typeIndex == (int)ClipStreamType.IG)
 						{
 							tmpPTS = GetIGDurationPTS( (IGAsset)tmpStreamInfo.StreamAsset );
 							tmpPTS += ConvertActualPTS(tmpStreamInfo.TimeInf.OffsetFromVideo,
 								((IGAsset)tmpStreamInfo.StreamAsset).FrameRate);
 						}
-						else if(typeIndex == (int)ClipStreamType.Subtitle)
+						else if(typeIndex == (int)ClipStreamType.PG)
 						{
 							PGAsset		pgAsset = (PGAsset)tmpStreamInfo.StreamAsset;
 							tmpPTS = GetPGDurationPTS( (PGAsset)tmpStreamInfo.StreamAsset );
@@ -2154,7 +2154,7 @@ namespace QuareTor.Library.BD
 				IGEpoch			firstEpoch		= (IGEpoch)igAsset.Epochs[0];
 				IGDisplaySet	firstDisplSet	= (IGDisplaySet)firstEpoch.DisplaySets[0];
 
-				if(igDisplaySet.StreamModel == StreamModelType.OutMuxed)
+				if(igDisplaySet.StreamModel == StreamModelType.NonMultiplexed)
 				{
 					if(0 != igDisplaySet.CompositionTimeoutPts_Adjusted)
 					{
@@ -2236,8 +2236,8 @@ namespace QuareTor.Library.BD
 		private static UInt32 ConvertToBaseFrameRateSTCofPlayItem(UInt32 srcStcVal, PlayItem playItem, SortedList listClip)
 		{
 			UInt32			retSTC			= srcStcVal;
-			VideoFrameRate	frameRate		= VideoFrameRate.Reserved;
-			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Reserved;
+			VideoFrameRate	frameRate		= VideoFrameRate.Rate_Reserved_0;
+			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Rate_Reserved_0;
 
 			ClipInfo		clip			= (ClipInfo)listClip[playItem.ClipInfoID];
 			if(ClipInfo.ApplicationTypes.Movie != clip.ApplicationType)
@@ -2260,8 +2260,8 @@ namespace QuareTor.Library.BD
 			UInt32 srcStcVal, SortedList listClip, PlayList playList, SubPlayItem subPlayItem)
 		{
 			UInt32			retSTC			= srcStcVal;
-			VideoFrameRate	frameRate		= VideoFrameRate.Reserved;
-			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Reserved;
+			VideoFrameRate	frameRate		= VideoFrameRate.Rate_Reserved_0;
+			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Rate_Reserved_0;
 
 			PlayItem		objSyncPlayItem		= playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			ClipInfo		objSyncClip			= (ClipInfo)listClip[objSyncPlayItem.ClipInfoID];
@@ -2362,7 +2362,7 @@ namespace QuareTor.Library.BD
 				foreach(ClipInfo.RefSubPlayItemInfo subPlayItemInfo in subPlayItemRefs)
 				{
 					SubPath		subPath			= (SubPath)prjMng.GetSubPath(subPlayItemInfo.SubPathID);
-					if(SubPathType.BrowsableSlideshow == subPath.SubPathType)
+					if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType)
 					{
 						PlayList		playList		= (PlayList)prjMng.GetPlayList(subPlayItemInfo.PlayListID);
 						SubPlayItem		subPlayItem		= (SubPlayItem)prjMng.GetSubPlayItem(subPlayItemInfo.SubPlayItemID);
@@ -2419,7 +2419,7 @@ namespace QuareTor.Library.BD
 							return null;
 
 						if( clipInfo.ID == playItemStreamInfo.StreamParentClipID &&
-							(StreamEntryType.Type1 == playItemStreamInfo.StreamEntry.EntryType) )
+							(StreamEntryType.UsedByPlayItem == playItemStreamInfo.StreamEntry.EntryType) )
 						{
 							ClipStreamInfo		clipStreamInfo	= clipInfo.GetClipStreamInfo(
 								playItemStreamInfo.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
@@ -2462,7 +2462,7 @@ namespace QuareTor.Library.BD
 			if(subPath == null)
 				return null;
 
-			if( SubPathType.BrowsableSlideshow == subPath.SubPathType ||
+			if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
 				SubPathType.SyncImage == subPath.SubPathType )
 			{
 				#region Synchronous
@@ -2519,10 +2519,10 @@ namespace QuareTor.Library.BD
 
 						if( clipInfo.ID == playItemStreamInfo.StreamParentClipID &&
 							subPlayItem.ID == playItemStreamInfo.ParentObjectID &&
-							StreamEntryType.Type1 != playItemStreamInfo.StreamEntry.EntryType )
+							StreamEntryType.UsedByPlayItem != playItemStreamInfo.StreamEntry.EntryType )
 						{
 							ClipStreamInfo		clipStreamInfo	= null;
-							if(StreamEntryType.Type2 == playItemStreamInfo.StreamEntry.EntryType)
+							if(StreamEntryType.UsedBySubPath == playItemStreamInfo.StreamEntry.EntryType)
 							{
 								clipStreamInfo	= clipInfo.GetClipStreamInfo(
 									playItemStreamInfo.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
