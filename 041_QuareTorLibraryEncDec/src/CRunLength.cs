@@ -36,7 +36,7 @@ namespace QuareTor.Library.EncDec
 
 				while(column != iOrgHeight)
 				{
-					colour  = acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
+					colour  = (uint)acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
 					// A nonzero 8-bit value is one literal pixel. Zero is an escape followed by
 					// two flag bits.
 					if(colour == 0) //end of line or run-length code string
@@ -68,12 +68,12 @@ namespace QuareTor.Library.EncDec
 							if(acsSrc.GetValue(1) == 0) // run-length counts < 63
 							{
 								counts = int.Parse(acsSrc.GetValue(int.Parse(base_bits[0].ToString())).ToString());
-								colour = acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
+								colour = (uint)acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
 							}
 							else // run-length counts > 63
 							{
 								counts = int.Parse(acsSrc.GetValue(int.Parse(base_bits[1].ToString())).ToString());
-								colour = acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
+								colour = (uint)acsSrc.GetValue(int.Parse(base_colour_bits.ToString()));
 							}
 						}
 					}

@@ -148,7 +148,7 @@ namespace QuareTor.Library.BDNImport
 
         private void FixTimeCode()
         {
-            QuareTor.Library.BDNImport.TimeCode tc = new TimeCode();            
+            QuareTor.Library.TimeCode tc = new TimeCode();            
             if( CheckTimeCode( textBox_APInterval.Text, ref tc ) )
             {
                 // The entry is snapped to a frame that is valid for the frame mode before
@@ -167,7 +167,7 @@ namespace QuareTor.Library.BDNImport
             }            
         } 
 
-        private bool CheckTimeCode( string timeCode_str, ref QuareTor.Library.BDNImport.TimeCode timeCode )
+        private bool CheckTimeCode( string timeCode_str, ref QuareTor.Library.TimeCode timeCode )
         {
             string timeCode_str_trim = timeCode_str.Trim();
             // Blank text counts as valid and leaves the TimeCode at its default values, so
