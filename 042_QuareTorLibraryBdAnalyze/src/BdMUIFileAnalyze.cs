@@ -290,7 +290,7 @@ namespace QuareTor.Library.BdAnalyze
 
                     count++;
 
-                    if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FRAME_B)
+                    if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_B)
                     {//フレームタイプがBフレームの場合
                         gopNum++;
                         // More than two consecutive B-frames is rejected. With the pattern I B B
@@ -521,7 +521,7 @@ namespace QuareTor.Library.BdAnalyze
 			// types as bytes from m_muiVideo.
 			foreach (byte val in frameCollection)
 			{
-				if ((byte)MuiXuiVesInfo.Frametype.FRAME_B == val)
+				if ((byte)MuiXuiVesInfo.Frametype.FR_B == val)
 				{
 					bFrameCnt++;
 				}

@@ -171,19 +171,19 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch (InvalidDataException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
 			catch (OutOfRangeException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
 			catch (MaxOverException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
@@ -196,7 +196,7 @@ namespace QuareTor.Library.BDNImport
 					result.Code != AuthAppResultCode.Cancel &&
 					eventIdx != this.m_bdn.Events.NumOfEvents)
 				{
-					this.BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTProcessError,
+					BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTProcessError,
 											(eventIdx+1));
 				}
 			}
@@ -416,7 +416,7 @@ namespace QuareTor.Library.BDNImport
 													out paletteEntry_dst.Y, out paletteEntry_dst.Cr, out paletteEntry_dst.Cb))
 					{
 						// error RGB to YUV
-						this.BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
+						BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
 						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
 					}
 				}
@@ -743,7 +743,7 @@ namespace QuareTor.Library.BDNImport
 					// text points to a font that was never imported.
 					if (!m_fontAssetList.Contains(fileFontByte))
 					{
-						this.BdnError.ErrorOutput(
+						BdnError.ErrorOutput(
 							AuthAppResultCode.BdnNotFoundRefFont,
 							fileFontByte);
 						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
@@ -855,7 +855,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					this.BdnError.ErrorOutput(
+					BdnError.ErrorOutput(
 						AuthAppResultCode.BdnUnknownDataType,
 						ctrlCode);
 
@@ -982,7 +982,7 @@ namespace QuareTor.Library.BDNImport
 						return result;
 					}
 
-					if (Eff.Anchor == BdnEffect.AnchorOption.Tc_in)
+					if (Eff.Anchor == AnchorType.Start)
 					{
 						m_DivideFadeEffectStartTime = Event.InTC;
 					}
@@ -1004,7 +1004,7 @@ namespace QuareTor.Library.BDNImport
 					max_steps			= this.GetMaxSteps(startTime, startTime+Eff.Duration, setSteps, out perSteps);
 				
 					// ver 7.9 分割描画 Support
-					if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+					if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 					{
 						if (!(result = this.FadeInEffect(
 							eventIdx, startTime, startTime+Eff.Duration,
@@ -1050,7 +1050,7 @@ namespace QuareTor.Library.BDNImport
 
 						if (fadeOutEff.Duration > tmpEnd)
 						{
-							this.BdnError.ErrorOutput(
+							BdnError.ErrorOutput(
 								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(fadeOutEff.Duration, this.m_textST.FrameRate),
@@ -1099,7 +1099,7 @@ namespace QuareTor.Library.BDNImport
 
 						if (Eff.Duration > tmpEnd)
 						{
-							this.BdnError.ErrorOutput(
+							BdnError.ErrorOutput(
 								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(Eff.Duration, this.m_textST.FrameRate),
@@ -1116,7 +1116,7 @@ namespace QuareTor.Library.BDNImport
 							break;
 						}
 
-						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 						{
 							result = this.FadeOutEffect(
 								eventIdx, dps_endTime, endTime,
@@ -1133,7 +1133,7 @@ namespace QuareTor.Library.BDNImport
 					else
 					{
 						// ver 7.9 分割描画 Support
-						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 						{
 							result = this.FadeOutEffect(
 								eventIdx, endTime-Eff.Duration, endTime,
@@ -1556,7 +1556,7 @@ namespace QuareTor.Library.BDNImport
 			if ((dps_prev.StartTime + intervalTime) > dps.StartTime)
 			{
 				// error 前後のDPS間隔のチェックエラー
-				this.BdnError.ErrorOutput(
+				BdnError.ErrorOutput(
 					AuthAppResultCode.BdnStartTimeIntervalMinimum,
 					new Object[]{EncDecCommon.GetStringTimeCode(intervalTime, m_textST.FrameRate)});
 				result.Code = AuthAppResultCode.BdnStartTimeIntervalMinimum;
