@@ -19,7 +19,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		public static bool Unpack_RunLength(byte[] pSrcData, int iOrgHeight, byte[] pDstData)
 		{
-			CBitAccess	acsSrc = new CBitAccess(pSrcData);
+			ODS.CBitAccess	acsSrc = new ODS.CBitAccess(pSrcData);
 			try
 			{
 				uint[] base_bits = { 6, 14 };

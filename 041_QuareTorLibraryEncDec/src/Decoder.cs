@@ -140,7 +140,7 @@ namespace QuareTor.Library.EncDec
 
             if (muiItem.segment_type == ESSegmentType.PCS || muiItem.segment_type == ESSegmentType.ICS)
             {
-                CBitAccess bitAccess = new CBitAccess();
+                ODS.CBitAccess bitAccess = new ODS.CBitAccess();
                 bitAccess.Init(m_dataBuff, 8);
 
                 ushort compositionNumber = 0;
@@ -205,7 +205,7 @@ namespace QuareTor.Library.EncDec
         }
         public static AuthAppResult DecodeSegmentDescriptor(ESSegmentType segmentType, uint length,
             ref ESSegmentType segmentType_decoded, ref uint length_decoded,
-            CBitAccess bitAccess)
+            ODS.CBitAccess bitAccess)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 

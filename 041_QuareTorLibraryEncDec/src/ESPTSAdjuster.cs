@@ -56,7 +56,7 @@ namespace QuareTor.Library.EncDec
 		{
 			// Any coding type other than Graphic or IG is treated as TextST and cast to
 			// TextSTAsset.
-			if(m_asset.CodingType == CodingType.PresentionGraphics)			//< グラフィック
+			if(((AbstractAsset)m_asset).CodingType == CodingType.PresentionGraphics)			//< グラフィック
 			{
 				AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 				PGAsset pgAsset = null;
@@ -109,7 +109,7 @@ namespace QuareTor.Library.EncDec
 				encoder.Dispose();
 				encoder = null;
 			}
-			else if(m_asset.CodingType == CodingType.InteractiveGraphics)			//< IG
+			else if(((AbstractAsset)m_asset).CodingType == CodingType.InteractiveGraphics)			//< IG
 			{
 				IGEncoder encoder = new IGEncoder(m_pmng, (IGAsset)m_asset, m_esFileName, m_muiFileName);
 

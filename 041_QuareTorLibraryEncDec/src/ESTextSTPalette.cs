@@ -45,7 +45,7 @@ namespace QuareTor.Library.EncDec
 		/// <param name="palette">デコードするタイトル定義セグメントのパレット</param>
 		/// <param name="bitAccess">エンコードデータアクセスクラス</param>
 		/// <param name="isNeedReEncode">再エンコードが必要かどうか</param>
-		public static void Decode(TextSTPalette palette, CBitAccess bitAccess, ref bool isNeedReEncode)
+		public static void Decode(TextSTPalette palette, ODS.CBitAccess bitAccess, ref bool isNeedReEncode)
 		{
 			// Stays true unless an entry with ID 0 is read.
 			isNeedReEncode = true;

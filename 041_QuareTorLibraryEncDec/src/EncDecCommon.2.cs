@@ -27,7 +27,7 @@ namespace QuareTor.Library.EncDec
 			// Big-endian 16-bit length; any bits above 16 are dropped.
 			pDst[offset++] = (byte)(length);
 		}
-		public static void Decode(ref ESSegmentType type, ref UInt32 length, CBitAccess bitAccess)
+		public static void Decode(ref ESSegmentType type, ref UInt32 length, ODS.CBitAccess bitAccess)
 		{
 			// • セグメント・タイプ UINT(8) = Display Setセグメント(0x80) 	1 byte
 			type = (ESSegmentType)(byte)bitAccess.GetValue(8);
@@ -50,6 +50,18 @@ namespace QuareTor.Library.EncDec
 
 			// • composition_state  1byte
 			pDst[offset++] = (byte)composition_state;
+		}
+
+		/// <summary>
+		/// Reads what Encode writes: composition_number (2 bytes) and composition_state (1 byte).
+		/// </summary>
+		public static void Decode(ref ushort composition_number, ref EpochFlag composition_state, ODS.CBitAccess bitAccess)
+		{
+			// • composition_number	2byte
+			composition_number = (ushort)bitAccess.GetValue(16);
+
+			// • composition_state  1byte
+			composition_state = (EpochFlag)bitAccess.GetValue(8);
 		}
 	}
 
@@ -91,7 +103,7 @@ namespace QuareTor.Library.EncDec
 			pDst[offset++] = (byte)(((byte)graphic.FrameRate << 4) & 0xf0);
 		}
 
-		public static void Decode(GraphBaseAsset asset, CBitAccess bitAccess)
+		public static void Decode(GraphBaseAsset asset, ODS.CBitAccess bitAccess)
 		{
 			asset.VideoWidth = (UInt16)bitAccess.GetValue(16);
 			asset.VideoHeight = (UInt16)bitAccess.GetValue(16);
@@ -138,7 +150,7 @@ namespace QuareTor.Library.EncDec
 			pDst[offset++] = (byte)(rect.Height);
 		}
 
-		public static void Decode(ref byte window_id, ref AWindow rect, CBitAccess bitAccess)
+		public static void Decode(ref byte window_id, ref AWindow rect, ODS.CBitAccess bitAccess)
 		{
 			// • window_id UINT(8) 		1byte
 			window_id = (byte)bitAccess.GetValue(8);
@@ -281,7 +293,58 @@ namespace QuareTor.Library.EncDec
 
 			return true;
 		}
-		public static AuthAppResult Decode(CompositionObject asset, CBitAccess bitAccess, SegmentManager segmentManager, ArrayList windows)
+		/// <summary>
+		/// Writes the fields Decode reads, in the same order: 8 bytes without cropping and 16 with
+		/// cropping (see GetSize). As in Decode, forced_on is only used for PG streams.
+		/// </summary>
+		public static void Encode(SegmentManager segmentManager, CompositionObject compositionObject, byte windowID, byte[] pDst, ref ulong offset)
+		{
+			// • Object_id 2byte
+			pDst[offset++] = (byte)(compositionObject.ObjectIDRef >> 8);
+			pDst[offset++] = (byte)(compositionObject.ObjectIDRef);
+
+			// • Window_id 1byte
+			pDst[offset++] = windowID;
+
+			// object_cropping_flag	1bit
+			// forced_on_flag   1bit
+			// reserved     6bit
+			byte flag = 0;
+			if (compositionObject.ObjectCroppingFlag)
+			{
+				flag |= 0x80;
+			}
+			if (compositionObject.ForcedOnFlag && segmentManager.StreamAsset.CodingType == CodingType.PresentionGraphics)
+			{
+				flag |= 0x40;
+			}
+			pDst[offset++] = flag;
+
+			// • compositionImagePosition  4Byte
+			CompositionPosition compPos = compositionObject.CompositionPositionDB;
+			pDst[offset++] = (byte)(compPos.HorizontalPosition >> 8);
+			pDst[offset++] = (byte)(compPos.HorizontalPosition);
+			pDst[offset++] = (byte)(compPos.VerticalPosition >> 8);
+			pDst[offset++] = (byte)(compPos.VerticalPosition);
+
+			if (compositionObject.ObjectCroppingFlag)
+			{
+				// • croppedImagePosition      4Byte
+				// • croppedImageWidth         2Byte
+				// • croppedImageHeight        2Byte
+				ACroppingRect cropping = compositionObject.CroppingRectDB;
+				pDst[offset++] = (byte)(cropping.HorizontalPosition >> 8);
+				pDst[offset++] = (byte)(cropping.HorizontalPosition);
+				pDst[offset++] = (byte)(cropping.VerticalPosition >> 8);
+				pDst[offset++] = (byte)(cropping.VerticalPosition);
+				pDst[offset++] = (byte)(cropping.Width >> 8);
+				pDst[offset++] = (byte)(cropping.Width);
+				pDst[offset++] = (byte)(cropping.Height >> 8);
+				pDst[offset++] = (byte)(cropping.Height);
+			}
+		}
+
+		public static AuthAppResult Decode(CompositionObject asset, ODS.CBitAccess bitAccess, SegmentManager segmentManager, ArrayList windows)
 		{
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
@@ -409,7 +472,7 @@ namespace QuareTor.Library.EncDec
 			pDst[offset++] = entry.T;
 		}
 
-		public static void DecodePaletteEntry(ref YUVPaletteEntry entry, CBitAccess bitAccess)
+		public static void DecodePaletteEntry(ref YUVPaletteEntry entry, ODS.CBitAccess bitAccess)
 		{
 			// • palette_entry_id  1byte 
 			// • Y                 1byte

@@ -319,7 +319,7 @@ namespace QuareTor.Library.EncDec
 					//Acquisition of PDS "Palette Update Flag".
 					//  The simple substitute for PDD. And because the PDD is not yet implemented. PDD is not included
 					//  in the "Palette Update Flag" of PCS, when handling the PDS.
-					if (((Segment_PCS)currICS).PaletteUpdateFlag == EpochFlag.EpochStart)
+					if (((Segment_PCS)currICS).PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate)
 					{
 						minimumInterval = this.m_frameDuration;
 					}

@@ -529,7 +529,7 @@ namespace QuareTor.Library.EncDec
                     // The composition number is bumped only when the display set actually differs
                     // from the previous one, or carries a palette update. This needs a previous
                     // display set in PrevSegmentManager.
-                    if (ds.PaletteUpdateFlag == PaletteUpdateFlag.On ||
+                    if (ds.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate ||
                         !Segment_PCS.IsSameDisplaySetWithoutPaletteUpdateFlag(ds, dsPrev))
                     {
                         ((Segment_PCS)CurrentSegmentManager.GetCS()).AddCompositionNumber();

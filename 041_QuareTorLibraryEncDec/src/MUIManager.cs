@@ -70,8 +70,8 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         private byte[] m_dataBuff_wt = null;
         private byte[] m_muiItemBuff = null;
-        private CBitAccess m_bitAccess_rd = null;
-        private CBitAccess m_bitAccess_wt = null;
+        private ODS.CBitAccess m_bitAccess_rd = null;
+        private ODS.CBitAccess m_bitAccess_wt = null;
         #endregion Private members (Read(and ChangeItem)/Write tool)
 
         #region Private members (Counter)
@@ -201,7 +201,7 @@ namespace QuareTor.Library.EncDec
                         m_fs2 = new FileStream(muiFileName, FileMode.Open, FileAccess.Read, FileShare.None);
                         m_br = new BinaryReader(m_fs2);
 
-                        m_bitAccess_rd = new CBitAccess();
+                        m_bitAccess_rd = new ODS.CBitAccess();
                         m_dataBuff_rd = new byte[SIZEOF_DATABUFF];
                         m_bitAccess_rd.Init(m_dataBuff_rd, 0);
 
@@ -210,7 +210,7 @@ namespace QuareTor.Library.EncDec
                         m_muiItemBuff = new byte[SIZEOF_MUIITEM];
                     }
 
-                    m_bitAccess_wt = new CBitAccess();
+                    m_bitAccess_wt = new ODS.CBitAccess();
                     m_dataBuff_wt = new byte[SIZEOF_DATABUFF];
                     m_bitAccess_wt.Init(m_dataBuff_wt, 0);
                 }
@@ -219,7 +219,7 @@ namespace QuareTor.Library.EncDec
                     m_fs = new FileStream(muiFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
                     m_br = new BinaryReader(m_fs);
 
-                    m_bitAccess_rd = new CBitAccess();
+                    m_bitAccess_rd = new ODS.CBitAccess();
                     m_dataBuff_rd = new byte[SIZEOF_DATABUFF];
                     m_bitAccess_rd.Init(m_dataBuff_rd, 0);
                 }
@@ -397,7 +397,7 @@ namespace QuareTor.Library.EncDec
         public AuthAppResult AddItem(ESSegmentType segment_type, ulong RALMEDEX, ulong PTS, Byte[] srcData, int srcDataSize)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
-            CBitAccess bitAccess = new CBitAccess(srcData);
+            ODS.CBitAccess bitAccess = new ODS.CBitAccess(srcData);
             // srcData starts with an 8-bit type byte. Each segment after it has a 16-bit length
             // and a body, and the type byte of the next segment is skipped together with that
             // body.

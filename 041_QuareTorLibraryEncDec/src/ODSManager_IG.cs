@@ -230,7 +230,7 @@ namespace QuareTor.Library.EncDec
 		{
 			AuthAppResult result = null;
 			OdsAsset odsAsset = null;
-			CBitAccess bitAccess = new CBitAccess();
+			ODS.CBitAccess bitAccess = new ODS.CBitAccess();
 			bitAccess.Init(dataBuff, 0);
 
 			//Not Used

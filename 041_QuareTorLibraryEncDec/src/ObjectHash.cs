@@ -124,7 +124,7 @@ namespace QuareTor.Library.EncDec
 
 				// A read failure stops the whole run. The remaining images are left without new
 				// hashes.
-				if( still_image.GetImageData( ref pixel_data) != 0)
+				if( still_image.GetImageData( out pixel_data) != 0)
 				{
 					LogCtrl.OutPutByKey( 
 						LogWindowType.Result, 

@@ -179,7 +179,7 @@ namespace QuareTor.Library.EncDec
 			AuthAppResult result = null;
 			IGPGPalette palette = null;
 
-			CBitAccess bitAccess = new CBitAccess();
+			ODS.CBitAccess bitAccess = new ODS.CBitAccess();
 
 			bitAccess.Init(dataBuff, 0);
 

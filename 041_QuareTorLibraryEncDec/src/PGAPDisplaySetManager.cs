@@ -191,7 +191,7 @@ namespace QuareTor.Library.EncDec
 				// A normal composition that carried a palette update takes the next number, so the
 				// repeat is not read as a copy of a set with different palette content.
 				if( csi_prev.CompositionState == EpochFlag.NormalCase &&
-				    csi_prev.PaletteUpdateFlag == PaletteUpdateFlag.Include )
+				    csi_prev.PaletteUpdateFlag == PaletteUpdateFlagType.PaletteUpdate )
 				{
 					m_isCompositionNumberIncremented = true;
 					csi_next.CompositionNumber = (UInt16)(csi_prev.CompositionNumber + 1);

@@ -32,7 +32,7 @@ namespace QuareTor.Library.EncDec
 							  string muiFileName) : base(pmng, asset.CodingType, esFileName, muiFileName)
 		{
 			m_asset = asset;
-			m_codingType = m_asset.CodingType;
+			m_codingType = ((AbstractAsset)m_asset).CodingType;
 		}
 
 		public void Encode(ulong esOffset, ulong duration, ulong itemOffset, out bool noValidDisplaySets, out ulong offset_new)
@@ -469,7 +469,7 @@ namespace QuareTor.Library.EncDec
 			if( m_startTimeAdjusted )
 			{
 				PTSChecker checker = new PTSChecker();
-				if( !( result = checker.Check(this, m_asset)).IsResultSuccess )
+				if( !( result = checker.Check(this, (AbstractAsset)m_asset)).IsResultSuccess )
 				{
 					// If the check reports that the adjusted start cannot be shown, the first set
 					// is dropped and the cut still counts as a success. That drop can leave
@@ -608,7 +608,7 @@ namespace QuareTor.Library.EncDec
 			ArrayList displaySets = epoch.DisplaySets;
 			IGPGDisplaySet displaySet= displaySets[0] as IGPGDisplaySet;
 
-			if( m_asset.CodingType == CodingType.PresentionGraphics )
+			if( ((AbstractAsset)m_asset).CodingType == CodingType.PresentionGraphics )
 			{
 				// The new offset is the kept first start minus the original first start. For
 				// example, 140000 minus 90000 gives 50000. Because of the access-point shift it
@@ -630,7 +630,7 @@ namespace QuareTor.Library.EncDec
 
 		private void EncodeAsset(ulong itemOffset)
 		{
-			ESPTSAdjuster encoder = new ESPTSAdjuster(this, m_asset);
+			ESPTSAdjuster encoder = new ESPTSAdjuster(this, (AbstractAsset)m_asset);
 			// The kept stream is shifted by the video offset plus the new offset, less the item
 			// offset.
 			encoder.SetAdjustParam(null, null, m_videoOffset + m_esOffset_new - itemOffset, m_presentationStartTime, m_presentationEndTime, 0);

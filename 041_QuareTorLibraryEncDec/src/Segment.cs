@@ -17,7 +17,7 @@ namespace QuareTor.Library.EncDec
 		// MemberVariable ------------------------------------------------------------
 		protected AssetFactory			m_assetFactory = null;								///アセットファクトリー
 		protected SegmentManager		m_segmentManager = null;							///上位のセグメントマネージャ
-		protected CBitAccess			m_bitAccess = null;									///ビットアクセスクラス
+		protected ODS.CBitAccess			m_bitAccess = null;									///ビットアクセスクラス
 		protected ESSegmentType			m_segmentType = ESSegmentType.UnKnown;				///セグメントタイプ
 		protected UInt16				m_ID = 0;											///ID
 		/// <summary>
@@ -42,7 +42,7 @@ namespace QuareTor.Library.EncDec
 			{
 				m_assetFactory = segmentManager.AssetFactory;
 			}
-			m_bitAccess = new CBitAccess();
+			m_bitAccess = new ODS.CBitAccess();
 		}
 
 		/// <summary>
@@ -52,7 +52,7 @@ namespace QuareTor.Library.EncDec
 		{
 			m_codingType = CodingType.Unknown;
 			m_assetFactory = assetFactory;
-			m_bitAccess = new CBitAccess();
+			m_bitAccess = new ODS.CBitAccess();
 		}
 
 		//def シーケンス前の下準備用

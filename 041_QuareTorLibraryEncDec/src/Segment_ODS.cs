@@ -250,7 +250,7 @@ namespace QuareTor.Library.EncDec
                 }
                 else
                 {
-                    if (localImageAsset.GetImageData(ref stLocalPixelData) != 0)
+                    if (localImageAsset.GetImageData(out stLocalPixelData) != 0)
                     {
                         LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredWhenReadingTheImageFile",
                             new string[] { localImageAsset.FilePath });
@@ -519,7 +519,7 @@ namespace QuareTor.Library.EncDec
             byte first_in_sequence_flag;
             byte last_in_sequence_flag;
             OdsAsset odsAsset = (OdsAsset)m_asset;
-            CBitAccess bitAccess = new CBitAccess();
+            ODS.CBitAccess bitAccess = new ODS.CBitAccess();
             bitAccess.Init(dataBuff, (Int32)offset);
 
             first_in_sequence_flag = (byte)bitAccess.GetValue(1);

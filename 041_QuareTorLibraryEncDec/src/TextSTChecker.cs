@@ -165,7 +165,7 @@ namespace QuareTor.Library.EncDec
                 return new AuthAppResult(AuthAppResultCode.RegionNotSpecified);
             }
 
-            if (Asset.PaletteRefType.PaletteRefType_ON == dps.PaletteUpdateFlag)
+            if (Asset.PaletteUpdateFlagType.PaletteUpdate == dps.PaletteUpdateFlag)
             {
                 if (null == dps.Palette)
                 {
@@ -260,7 +260,7 @@ namespace QuareTor.Library.EncDec
             // A palette update must repeat the previous composition exactly: the same region
             // count, forced-on flags, style IDs and byte-identical text. Only the palette may
             // differ.
-            if (Asset.PaletteRefType.PaletteRefType_ON == dps.PaletteUpdateFlag)
+            if (Asset.PaletteUpdateFlagType.PaletteUpdate == dps.PaletteUpdateFlag)
             {
                 if (null == m_dps_prev)
                 {
@@ -324,7 +324,7 @@ namespace QuareTor.Library.EncDec
 
             if (null != m_dps_prev)
             {
-                if (Asset.PaletteRefType.PaletteRefType_ON == dps.PaletteUpdateFlag)
+                if (Asset.PaletteUpdateFlagType.PaletteUpdate == dps.PaletteUpdateFlag)
                 {
                     // A palette update needs only two frames of spacing, not the text decoding
                     // time.
@@ -446,10 +446,10 @@ namespace QuareTor.Library.EncDec
         private static Int32 GetCharactersTableIdx(Asset.FontStyleType fontStyle, Byte fontSize)
         {
             Int32 index = 0;
-            if ((fontStyle != Asset.FontStyleType.FontStyle_Bold)
-            && (fontStyle != Asset.FontStyleType.FontStyle_Italic)
-            && (fontStyle != Asset.FontStyleType.FontStyle_BoldItalic)
-            && (fontStyle != Asset.FontStyleType.FontStyle_Outline))
+            if ((fontStyle != Asset.FontStyleType.Bold)
+            && (fontStyle != Asset.FontStyleType.Italic)
+            && (fontStyle != Asset.FontStyleType.BoldItalic)
+            && (fontStyle != Asset.FontStyleType.Outline))
             {
                 if ((8 <= fontSize) && (fontSize <= 72))
                 {
@@ -484,7 +484,7 @@ namespace QuareTor.Library.EncDec
         {
             Int32 length_value = 0;
 
-            if (charCode == Asset.TextSTCharactorCode.TextSTCharactorCode_UTF8)
+            if (charCode == Asset.TextSTCharactorCode.Unicode_2_0_UTF_8)
             {
                 System.Text.UTF8Encoding uTF8Encoding = new System.Text.UTF8Encoding();
                 length_value = uTF8Encoding.GetCharCount(data, offset, length);

@@ -80,7 +80,7 @@ namespace QuareTor.Library.BdAnalyze
                 YUVPalette paletteData = new YUVPalette();
                 // A nonzero return means the palette could not be read; the error is logged and
                 // the entries are never examined.
-                if (assetPng.GetPaletteData(ref paletteData) != 0)
+                if (assetPng.GetPaletteData(out paletteData) != 0)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetPng).FilePath);
                     result.Code = AuthAppResultCode.Error;
@@ -119,7 +119,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
 
                 YUVPalette paletteData = new YUVPalette();
-                if (assetTiff.GetPaletteData(ref paletteData) != 0)
+                if (assetTiff.GetPaletteData(out paletteData) != 0)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetTiff).FilePath);
                     result.Code = AuthAppResultCode.Error;

@@ -1894,7 +1894,7 @@ namespace QuareTor.Library.BDNImport
 					{
 						StillImage.PixelData qImgPixData = new StillImage.PixelData();
 						//	PIXデータを取得
-						if(bdnGraphic.StillImage.GetImageData(ref qImgPixData,true) != 0)
+						if(bdnGraphic.StillImage.GetImageData(out qImgPixData,true) != 0)
 						{
 							result.Code = (AuthAppResultCode)(-1200);
 							return result;

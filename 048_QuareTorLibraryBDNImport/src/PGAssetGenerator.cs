@@ -156,7 +156,7 @@ namespace QuareTor.Library.BDNImport
 								if (allSettingImageRef.CodingType == CodingType.Still_OSDImage)
 								{
 									StillImage.PixelData pixelData = new StillImage.PixelData();
-									((OdsAsset) allSettingImageRef).GetSettingImageData(ref pixelData);
+									((OdsAsset) allSettingImageRef).GetSettingImageData(out pixelData);
 									bdnGpTarget.PixelData = pixelData;
 								}
 								

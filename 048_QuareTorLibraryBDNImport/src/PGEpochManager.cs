@@ -1653,7 +1653,7 @@ namespace QuareTor.Library.BDNImport
 
 						int retvalue = 0;
 
-						if ((retvalue = graphic.StillImage.GetImageData (ref image_pixelData, false)) != 0)
+						if ((retvalue = graphic.StillImage.GetImageData (out image_pixelData, false)) != 0)
 						{
 							result.Code = (AuthAppResultCode) (-1200);
 							return result;
@@ -2334,7 +2334,7 @@ namespace QuareTor.Library.BDNImport
 		    image.ColorMode = ColorCoefficient.GetColorModeByScanLine (m_pg.VideoHeight);
                                        
 		    YUVPalette	imagePaletteTmp = new YUVPalette ();
-			int			returnValue = image.GetPaletteData(ref imagePaletteTmp);
+			int			returnValue = image.GetPaletteData(out imagePaletteTmp);
 
 			if (returnValue == 0){
 				if ((result = m_assetFactory.GetNewPaletteObject (ref palette)).IsResultSuccess)
