@@ -2,7 +2,6 @@ using System.Windows.Forms;
 
 using QuareTor.Common.Error;
 using QuareTor.Common;
-using QuareTor.Library.Logic;
 using QuareTor.Objects.Asset;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;
@@ -59,7 +58,7 @@ namespace QuareTor.Library.BdAnalyze
             }
 
             StillImage asset = (StillImage)assetClass;
-            if (asset.CodingType == CodingType.Png)
+            if (asset.CodingType == CodingType.Still_PNG)
             {
                 // CodingType and the runtime class are separate facts; an asset tagged Png that is
                 // not a PngAsset fails without a log entry.
@@ -81,7 +80,7 @@ namespace QuareTor.Library.BdAnalyze
                 YUVPalette paletteData = new YUVPalette();
                 // A nonzero return means the palette could not be read; the error is logged and
                 // the entries are never examined.
-                if (assetPng.GetPaletteData(ref paletteData) != 0)
+                if (assetPng.GetPaletteData(out paletteData) != 0)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetPng).FilePath);
                     result.Code = AuthAppResultCode.Error;
@@ -95,7 +94,7 @@ namespace QuareTor.Library.BdAnalyze
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "The256thPaletteEntryIsNotATransparentColor", ((AbstractAsset)assetPng).FilePath);
                 }
             }
-            else if (asset.CodingType == CodingType.Tiff)
+            else if (asset.CodingType == CodingType.Still_TIFF)
             {
                 TiffAsset assetTiff = assetClass as TiffAsset;
                 if (assetTiff == null)
@@ -120,7 +119,7 @@ namespace QuareTor.Library.BdAnalyze
                 }
 
                 YUVPalette paletteData = new YUVPalette();
-                if (assetTiff.GetPaletteData(ref paletteData) != 0)
+                if (assetTiff.GetPaletteData(out paletteData) != 0)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInTheAcquisitionOfPaletteData", ((AbstractAsset)assetTiff).FilePath);
                     result.Code = AuthAppResultCode.Error;

@@ -1890,11 +1890,11 @@ namespace QuareTor.Library.BDNImport
 					#region	pattened不可能コーデックの場合の、ぴくせるコード書き換えを編集するかどうかのチェック
 					// BmpU32 images are skipped here; all other coding types are read, freed, and
 					// then cropped or resized.
-					if(bdnGraphic.StillImage.CodingType != CodingType.BmpU32)
+					if(bdnGraphic.StillImage.CodingType != CodingType.Unknown)
 					{
 						StillImage.PixelData qImgPixData = new StillImage.PixelData();
 						//	PIXデータを取得
-						if(bdnGraphic.StillImage.GetImageData(ref qImgPixData,true) != 0)
+						if(bdnGraphic.StillImage.GetImageData(out qImgPixData,true) != 0)
 						{
 							result.Code = (AuthAppResultCode)(-1200);
 							return result;
