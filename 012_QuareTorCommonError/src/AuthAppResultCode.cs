@@ -1101,6 +1101,14 @@ namespace QuareTor.Common.Error
         /// </summary>
         VRFY_WARNING_FPBBufferMayBeOverFlow = -11020,
         /// <summary>BDN attribute value is invalid (BdnError message key RequiredAttributeIsMissing); -1312 follows the last BDN error, -1311.</summary>
-        BdnAttributeValueInvalid = -1312
+        BdnAttributeValueInvalid = -1312,
+        /// <summary>Partial mux: nothing changed (no clip, database or FS update), so no mux XML is written (MuxXMLWriter).</summary>
+        NoNeedForPartialMultiplex = -1501,
+        /// <summary>Mux XML: the Java launch failed, the mux request is dropped (MuxController).</summary>
+        Fail_DI_Parameter = -1502,
+        /// <summary>Partial mux: the update data is not found, the pass for that output type is skipped (MuxController).</summary>
+        Budata_CreateFile_Not_Found = -1503,
+        /// <summary>ES PTS adjustment ended with a warning; the mux checks stop and hand it to the caller (MuxDBLib.VerifyPresentationTime).</summary>
+        Warning = -1504
     }
 }

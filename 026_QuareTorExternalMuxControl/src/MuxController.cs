@@ -184,7 +184,7 @@ namespace QuareTor.External.MuxControl
 				// ダイアログで入力された値をlist.txtに格納
 				if ( m_muxDBAccess.SetMuxInfo( info ) == -1 )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "CannotSaveDialogSettingValues_MUX" );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "CannotSaveDialogSettingValues_MUX" );
 					return -1;
 				}
 
@@ -215,7 +215,7 @@ namespace QuareTor.External.MuxControl
 
 				if( layFileList == null )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "InvalidLayoutFile" );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "InvalidLayoutFile" );
 					return -1;
 				}
 
@@ -308,7 +308,7 @@ namespace QuareTor.External.MuxControl
 						}
 						message = message + e.Message;
 
-						LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "CannotWriteMUXFiles", message );
+						LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "CannotWriteMUXFiles", message );
 						return -1;
 					}
 
@@ -449,7 +449,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch ( Exception ex )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "Remote_FailedToGetRequestInformation_MUX", ex.Message );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "Remote_FailedToGetRequestInformation_MUX", ex.Message );
 
 					// Answering Yes drops both slots and their MUI files, even though only the
 					// first failing request was checked.
@@ -484,7 +484,7 @@ namespace QuareTor.External.MuxControl
 						}
 						catch ( Exception ex )
 						{
-							LogCtrl.OutPutByKey( LogWindowType.Main, LogType.NOTICE, "Remote_FailedToGetConfirmation", ex.Message );
+							LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Info, "Remote_FailedToGetConfirmation", ex.Message );
 						}
 
 						string[] esFiles;
@@ -654,7 +654,7 @@ namespace QuareTor.External.MuxControl
 
 						catch ( Exception ex )
 						{
-							LogCtrl.OutPutByKey( LogWindowType.Main, LogType.NOTICE, "Remote_FailedToGetConfirmation", ex.Message );
+							LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Info, "Remote_FailedToGetConfirmation", ex.Message );
 						}
 						// An errored request still counts as handled, so a failed job does not
 						// block new ones.
@@ -708,7 +708,7 @@ namespace QuareTor.External.MuxControl
 			// サーバを強制的に起動する
 			if ( !AutoLaunchMUXServer( muxInfo.MuxServer ) )
 			{
-				LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "Remote_FailedToRequestToTheServer_NotFoundMuxRemotingServerExectionInLocalhost" );
+				LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "Remote_FailedToRequestToTheServer_NotFoundMuxRemotingServerExectionInLocalhost" );
 				return -1;
 			}
 
@@ -742,7 +742,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch ( Exception e )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "Remote_FailedToRequestToTheServer_MUX", e.Message );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "Remote_FailedToRequestToTheServer_MUX", e.Message );
 					return -1;
 				}
 
@@ -776,7 +776,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch ( Exception e )
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "Remote_FailedToRequestToTheServer_MUX", e.Message );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "Remote_FailedToRequestToTheServer_MUX", e.Message );
 					return -1;
 				}
 
@@ -821,7 +821,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.NOTICE, "CouldNotDeleteFile", _muiPath );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Info, "CouldNotDeleteFile", _muiPath );
 				}
 				try
 				{
@@ -829,7 +829,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.NOTICE, "CouldNotDeleteFile", _muiPath );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Info, "CouldNotDeleteFile", _muiPath );
 				}
 				try
 				{
@@ -848,7 +848,7 @@ namespace QuareTor.External.MuxControl
 				}
 				catch
 				{
-					LogCtrl.OutPutByKey( LogWindowType.Main, LogType.NOTICE, "CouldNotDeleteFile", _muiPath );
+					LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Info, "CouldNotDeleteFile", _muiPath );
 				}
 			}
 		}
@@ -878,7 +878,7 @@ namespace QuareTor.External.MuxControl
 			}
 			catch( Exception e )
 			{
-				LogCtrl.OutPut( LogWindowType.Main, LogType.ERR, "[MUX] " + e.Message );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, "[MUX] " + e.Message );
 				m_fontAssetList = null;
 				m_bdjoAssetList = null;
 				m_jarAssetList  = null;
@@ -1010,7 +1010,7 @@ namespace QuareTor.External.MuxControl
 				// AACSフォルダの内容を作成
 				CPCMFAsset cpcmfAsset = m_projectMgr.GetCPCMF();
 				// Throws if GetCPCMF returns null.
-				if ( cpcmfAsset.CpMode == DefineCpsValue.CP_Mode.AACS )
+				if ( cpcmfAsset.CpMode == DefineCpsValue.CP_Mode.use_AACS )
 				{
 					CreationAACSFiles( outputPath , bREDiscOutput );
 				}
@@ -1081,14 +1081,14 @@ namespace QuareTor.External.MuxControl
                     switch( currentEntry.FileType )
                     {
                         // サウンドの作成
-                        case BDROM_FILETYPE.BDMV_Sound:
+                        case BDROM_FILETYPE.SOUND:
                             // モジュールの出力
                             DirectoryInfo folderInfo = Directory.GetParent( currentPath );
                             AuthAppResult soundResult = SoundBdmv.CreateFile( m_projectMgr, folderInfo.FullName );
                             // A missing global sound asset is accepted, so the sound file may not
                             // be written.
-                            if( soundResult.Code == AuthAppResultCode.NormalEnd
-                                || soundResult.Code == AuthAppResultCode.Sound_NotGettingGlobalAsset )
+                            if( soundResult.Code == AuthAppResultCode.Success
+                                || soundResult.Code == AuthAppResultCode.NumOfSoundWaveZeroError )
                             {
                                 break;
                             }
@@ -1098,10 +1098,10 @@ namespace QuareTor.External.MuxControl
                                 throw new InvalidDataException( wordDescription );
                             }
                             
-                        case BDROM_FILETYPE.BDMV_IDInfo:
+                        case BDROM_FILETYPE.CERTIFICATES:
                             DirectoryInfo folderInfo_ = Directory.GetParent( currentPath );
                             AuthAppResult IDResult = IDBdmv.CreateFile( m_projectMgr, folderInfo_.FullName );
-                            if ( IDResult.Code == AuthAppResultCode.NormalEnd )
+                            if ( IDResult.Code == AuthAppResultCode.Success )
                                 break;
                             else
                             {
@@ -1111,7 +1111,7 @@ namespace QuareTor.External.MuxControl
 
                         
 				    		// フォントファイルならば出力先で生成する
-						    case BDROM_FILETYPE.BDMV_FONT:
+						    case BDROM_FILETYPE.FONT:
 							    // ファイルの出力
 							    if( true == CopyFontFile( currentPath, currentEntry ) )
 							    {
@@ -1125,7 +1125,7 @@ namespace QuareTor.External.MuxControl
 							    }
 						
 						    //　bdjoファイルならば出力先で生成する
-						    case BDROM_FILETYPE.BDMV_Bdjo:
+						    case BDROM_FILETYPE.BDJO:
 							    // ファイルの出力
 							    if( true == CopyBdjoFile( currentPath, currentEntry ) )
 							    {
@@ -1139,7 +1139,7 @@ namespace QuareTor.External.MuxControl
 							    }
 						
 						    //　jarファイルならば出力先で生成する
-						    case BDROM_FILETYPE.BDMV_Jar:
+						    case BDROM_FILETYPE.JAR:
 							    // ファイルの出力
 							    if( true == CopyJarFile( currentPath, currentEntry ) )
 							    {
@@ -1297,7 +1297,7 @@ namespace QuareTor.External.MuxControl
 			catch
 			{
 				// DBファイルのバックアップ
-				LogCtrl.OutPutByKey( LogWindowType.Main, LogType.ERR, "TheDuplicateOfBackupOfDBFileFailed" );
+				LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "TheDuplicateOfBackupOfDBFileFailed" );
 			}
 		}
 
@@ -1382,7 +1382,7 @@ namespace QuareTor.External.MuxControl
 			// The message is built before the code is checked; a NormalEnd result gives an empty
 			// string.
 			string wordDescription2		= GetCreateAACSResultMessage( createResult.Code );
-			if ( createResult.Code != AuthAppResultCode.NormalEnd )
+			if ( createResult.Code != AuthAppResultCode.Success )
 			{
 				throw new InvalidDataException( wordDescription2 );
 			}
@@ -1392,7 +1392,7 @@ namespace QuareTor.External.MuxControl
 				// SKBファイル作成
 				SegmentKeyFile	skFile = new SegmentKeyFile();
 				createResult = skFile.CreateFile( m_projectMgr, outputPath );
-				if ( createResult.Code != AuthAppResultCode.NormalEnd )
+				if ( createResult.Code != AuthAppResultCode.Success )
 				{
 					wordDescription2 = MessageResourceAccessor.GetMessage( "DBFilesCannotBeCreated_SKBInformationSegmentInvalid" );
 					throw new InvalidDataException( wordDescription2 );
@@ -1425,95 +1425,95 @@ namespace QuareTor.External.MuxControl
 			string message;
 			switch ( (int)resultCode )
 			{
-				case (int)AuthAppResultCode.Invalid_CCS_Type: 		
+				case (int)AuthAppResultCode.AACS_InvalidCCIAndOtherInfoType: 		
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidCCIAndOtherInfoType" ) );
 					break;
-				case (int)AuthAppResultCode.CPS_InvalidNumofSKB:
+				case (int)AuthAppResultCode.AACS_InvalidSKBNumber:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidSKBNumber" ) );
 					break;
-                case (int)AuthAppResultCode.CPS_InvalidBasicCCIInfoForAACS:
+                case (int)AuthAppResultCode.AACS_InvalidBasicCCIForAACS:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidBasicCCIForAACS" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCpsUnitNumberParameter:
+				case (int)AuthAppResultCode.AACS_InvalidCPSUnitUsageFile:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidCPSUnitUsageFile" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCpsUnitInfo:
+				case (int)AuthAppResultCode.AACS_InvalidCPSUnitInfoAsset:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidCPSUnitInfoAsset" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidNumofCpsUnits:
+				case (int)AuthAppResultCode.AACS_InvalidNumofCPSUnit:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidNumofCPSUnit" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidTitleInfo:
+				case (int)AuthAppResultCode.AACS_InvalidTitleInfo:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidTitleInfo" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCpsUnitNumber: 
+				case (int)AuthAppResultCode.AACS_InvalidCPSUnitnumber: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidCPSUnitnumber" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCkbStartAddress: 
+				case (int)AuthAppResultCode.AACS_InvalidUnitkeyBlockStartAddress: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidUnitkeyBlockStartAddress" ) );
 					break;				
 			
-				case (int)AuthAppResultCode.CPS_InvalidCpsUnitKeyFile:
+				case (int)AuthAppResultCode.AACS_InvalidCPSUnitKeyFile:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidCPSUnitKeyFile" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCrlFileSize:
+				case (int)AuthAppResultCode.AACS_InvalidContentRevocationListFileSize:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidContentRevocationListFileSize" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidLayerNumber: 
+				case (int)AuthAppResultCode.AACS_InvalidLayerNumber: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidLayerNumber" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidNumOfLayerBoundary: 
+				case (int)AuthAppResultCode.AACS_InvalidTotalNumberofLayers: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidTotalNumberofLayers" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_InvalidCpsCert: 
+				case (int)AuthAppResultCode.AACS_InvalidContentCertificate: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_InvalidContentCertificate" ) );
 					break;
 
-                case (int)AuthAppResultCode.CPS_FileAccessError_ManagedCopyManifestFile:
+                case (int)AuthAppResultCode.AACS_FileAccessError_ManagedCopyManifestFile:
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_ManagedCopyManifestFile" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_Skb: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_SequenceKeyBlock: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_SequenceKeyBlock" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_CpsUnit: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_CPSUnitUsageFile: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_CPSUnitUsageFile" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_CpsUnitKeyFile: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_CPSUnitKeyFile: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_CPSUnitKeyFile" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_MKB: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_MediaKeyBlock: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_MediaKeyBlock" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_Cch: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_ContentHashTable: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_ContentHashTable" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_Crl: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_ContentRevocationList: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_ContentRevocationList" ) );
 					break;
 
-				case (int)AuthAppResultCode.CPS_FileAccessError_CpsCert: 
+				case (int)AuthAppResultCode.AACS_FileAccessError_ContentCertificate: 
 					message = string.Format( MessageResourceAccessor.GetMessage( "AACS_FileAccessError_ContentCertificate" ) );
 					break;
 				
 				default:
 					// エラーではない場合
-					if ( resultCode == AuthAppResultCode.NormalEnd ) 
+					if ( resultCode == AuthAppResultCode.Success ) 
 					{
 						message = "";
 					}
@@ -1531,7 +1531,7 @@ namespace QuareTor.External.MuxControl
 		{
 			// RE output needs both the enabled feature and the RE disc type; either alone gives
 			// the normal AACS layout.
-			if ( bREDiscFuncEnabled && ( muxDiscType == MUXInfo.MuxDiscType.RE ) )
+			if ( bREDiscFuncEnabled && ( muxDiscType == MUXInfo.MuxDiscType.BDRE ) )
 			{
 				return true;
 			}
@@ -1692,7 +1692,7 @@ namespace QuareTor.External.MuxControl
 
 			if( layFileList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Main, LogType.ERR, "[MUX] Invalid Layout File" );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, "[MUX] Invalid Layout File" );
 				return -1;
 			}
 
@@ -1737,7 +1737,7 @@ namespace QuareTor.External.MuxControl
 				this.DeleteMuiFile( muxInfo.ESFilePaths_2nd );
 				this.DeleteMuiFile( xmlWriter.MuiFilePathList );
 
-				LogCtrl.OutPut( LogWindowType.Main, LogType.ERR, "[MUX] Can not write MUX file(s) : " + e.Message );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, "[MUX] Can not write MUX file(s) : " + e.Message );
 				return -1;
 			}
 

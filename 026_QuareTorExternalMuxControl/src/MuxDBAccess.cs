@@ -268,7 +268,7 @@ namespace QuareTor.External.MuxControl
 			info.SetManufacturer(projectInfoAsset.ManufacturerName);
 
 			LayoutLayerAsset layoutLayerAsset = (LayoutLayerAsset)m_projectMgr.GetLayoutLayer();
-			string  driveType = (layoutLayerAsset.DiscType==LayoutDiscType.BD9) ?  "BD9" : "BD25/50";
+			string  driveType = (layoutLayerAsset.DiscType==LayoutDiscType.BD_9) ?  "BD9" : "BD25/50";
 			info.SetDriveType(driveType);
 
 			writer.AddInformation(info);
@@ -921,7 +921,7 @@ namespace QuareTor.External.MuxControl
 
 				// CP info is left out only for test output with the TestData disc type, matching
 				// the copy-permission rule in GetTSProcess.
-				if( !m_projectMgr.IsEnableTestOutput || muxInfo.SelectedOutputDiscType != MUXInfo.MuxDiscType.TestData)
+				if( !m_projectMgr.IsEnableTestOutput || muxInfo.SelectedOutputDiscType != MUXInfo.MuxDiscType.BDRE)
 				{
 					CpInfo cpInfo = m_muxDBLib.GetMUXIF_FsCPInfo();
 					if(null!=cpInfo)
@@ -990,7 +990,7 @@ namespace QuareTor.External.MuxControl
 			{
 				// Without a layout file entry list, nothing is cleared and only a warning is
 				// logged.
-				LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearUpdateFlags" );
+				LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearUpdateFlags" );
 				return;
 			}
 
@@ -1020,7 +1020,7 @@ namespace QuareTor.External.MuxControl
 
 					foreach (MUXInfo.OutputFileInfoStruct oFileInfo in muxInfo.CompletedFiles)
 					{
-						if (oFileInfo.FileUse == MUXInfo.FileUseType.CLIP)
+						if (oFileInfo.FileUse == MUXInfo.FileUseType.BDMV)
 						{
 							System.IO.FileInfo fileInfo = new System.IO.FileInfo( oFileInfo.FilePath);
                             
@@ -1094,7 +1094,7 @@ namespace QuareTor.External.MuxControl
 							// cleared.
 							if (null == playList)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearPlayListUpdateFlag", nPlayListNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearPlayListUpdateFlag", nPlayListNumber );
 								continue;
 							}
 
@@ -1127,11 +1127,11 @@ namespace QuareTor.External.MuxControl
 							BD.ClipInfo clipInfo = (BD.ClipInfo)m_projectMgr.GetClipInfoByBDID( nClipInfoNumber );
 							if (null == clipInfo)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearClipInfoUpdateFlag", nClipInfoNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearClipInfoUpdateFlag", nClipInfoNumber );
 								continue;
 							}
 
-							m_projectMgr.SetUpdateFlag( clipInfo.ID, ObjectType.ClipInformationFile, false );
+							m_projectMgr.SetUpdateFlag( clipInfo.ID, ObjectType.ClipInfo, false );
 						}
 					}
 				}
@@ -1145,7 +1145,7 @@ namespace QuareTor.External.MuxControl
 
 				LayoutVolumeAsset volume = (LayoutVolumeAsset)m_projectMgr.GetLayoutVolume();
 				if (null != volume)
-					m_projectMgr.SetUpdateFlag( volume.ID, ObjectType.LayoutVolume, false );
+					m_projectMgr.SetUpdateFlag( volume.ID, ObjectType.LayoutVolue, false );
 
 				CPCMFAsset cpcmfAsset = m_projectMgr.GetCPCMF();
 				if (null != cpcmfAsset)
@@ -1156,7 +1156,7 @@ namespace QuareTor.External.MuxControl
 
 				InterleaveGroupingAsset asset = m_projectMgr.GetInterleaveGroupingAsset();
 				if (null != asset)
-					m_projectMgr.SetUpdateFlag( asset.ID, ObjectType.InterleaveGroupingAsset, false );
+					m_projectMgr.SetUpdateFlag( asset.ID, ObjectType.InterleaveGrouping, false );
 
 				LayoutFileEntryListAsset layoutFileEntryListAsset = m_projectMgr.GetLayoutFileEntryListAsset();
 				if (null != layoutFileEntryListAsset)
@@ -1193,7 +1193,7 @@ namespace QuareTor.External.MuxControl
 							BDJObject bdj = (BDJObject)m_projectMgr.GetBDJObjectByBDID( nObjectNumber );
 							if (null == bdj)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearBDJObjectUpdateFlag", nObjectNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearBDJObjectUpdateFlag", nObjectNumber );
 								continue;
 							}
 							m_projectMgr.SetUpdateFlag( bdj.ID, ObjectType.BDJObject, false );
@@ -1204,10 +1204,10 @@ namespace QuareTor.External.MuxControl
 							Jar jar = (Jar)m_projectMgr.GetJarByBDID( nJarNumber );
 							if (null == jar)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearJARUpdateFlag", nJarNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearJARUpdateFlag", nJarNumber );
 								continue;
 							}
-							m_projectMgr.SetUpdateFlag( jar.ID, ObjectType.JAR, false );
+							m_projectMgr.SetUpdateFlag( jar.ID, ObjectType.Jar, false );
 						}
 					}
 				}
@@ -1226,11 +1226,11 @@ namespace QuareTor.External.MuxControl
 
 					LayoutVolumeAsset volume = (LayoutVolumeAsset)m_projectMgr.GetLayoutVolume();
 					if (null != volume)
-						m_projectMgr.SetUpdateFlag( volume.ID, ObjectType.LayoutVolume, true );
+						m_projectMgr.SetUpdateFlag( volume.ID, ObjectType.LayoutVolue, true );
 
 					InterleaveGroupingAsset asset = m_projectMgr.GetInterleaveGroupingAsset();
 					if (null != asset)
-						m_projectMgr.SetUpdateFlag( asset.ID, ObjectType.InterleaveGroupingAsset, true );
+						m_projectMgr.SetUpdateFlag( asset.ID, ObjectType.InterleaveGrouping, true );
 
 					LayoutFileEntryListAsset layoutFileEntryListAsset = m_projectMgr.GetLayoutFileEntryListAsset();
 					if (null != layoutFileEntryListAsset)
@@ -1255,7 +1255,7 @@ namespace QuareTor.External.MuxControl
 
 					foreach (MUXInfo.OutputFileInfoStruct oFileInfo in muxInfo.CompletedFiles)
 					{
-						if (oFileInfo.FileUse == MUXInfo.FileUseType.CLIP_LOCAL)
+						if (oFileInfo.FileUse == MUXInfo.FileUseType.OnBoard)
 						{
 							System.IO.FileInfo fileInfo = new System.IO.FileInfo( oFileInfo.FilePath);
                             
@@ -1319,7 +1319,7 @@ namespace QuareTor.External.MuxControl
 							BD.PlayList playList = (BD.PlayList)m_projectMgr.GetPlayListByBDID( nPlayListNumber );
 							if (null == playList)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearPlayListUpdateFlag", nPlayListNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearPlayListUpdateFlag", nPlayListNumber );
 								continue;
 							}
 
@@ -1352,11 +1352,11 @@ namespace QuareTor.External.MuxControl
 							BD.ClipInfo clipInfo = (BD.ClipInfo)m_projectMgr.GetClipInfoByBDID( nClipInfoNumber );
 							if (null == clipInfo)
 							{
-								LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearClipInfoUpdateFlag", nClipInfoNumber );
+								LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearClipInfoUpdateFlag", nClipInfoNumber );
 								continue;
 							}
 
-							m_projectMgr.SetUpdateFlag( clipInfo.ID, ObjectType.ClipInformationFile, false );
+							m_projectMgr.SetUpdateFlag( clipInfo.ID, ObjectType.ClipInfo, false );
 						}
 					}
 				}
@@ -1379,7 +1379,7 @@ namespace QuareTor.External.MuxControl
 						BDJObject bdj = (BDJObject)m_projectMgr.GetBDJObjectByBDID( nObjectNumber );
 						if (null == bdj)
 						{
-							LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearBDJObjectUpdateFlag", nObjectNumber );
+							LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearBDJObjectUpdateFlag", nObjectNumber );
 							continue;
 						}
 						m_projectMgr.SetUpdateFlag( bdj.ID, ObjectType.BDJObject, false );
@@ -1390,10 +1390,10 @@ namespace QuareTor.External.MuxControl
 						Jar jar = (Jar)m_projectMgr.GetJarByBDID( nJarNumber );
 						if (null == jar)
 						{
-							LogCtrl.OutPutByKey( LogWindowType.BUILD, LogType.WARNING, "CouldNotClearJARUpdateFlag", nJarNumber );
+							LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Warning, "CouldNotClearJARUpdateFlag", nJarNumber );
 							continue;
 						}
-						m_projectMgr.SetUpdateFlag( jar.ID, ObjectType.JAR, false );
+						m_projectMgr.SetUpdateFlag( jar.ID, ObjectType.Jar, false );
 					}
 				}
 			}
@@ -1834,7 +1834,7 @@ namespace QuareTor.External.MuxControl
 			//-----------------
 			// Copy permission
 			//-----------------
-			if( m_projectMgr.IsEnableTestOutput && muxInfo.SelectedOutputDiscType == MUXInfo.MuxDiscType.TestData )
+			if( m_projectMgr.IsEnableTestOutput && muxInfo.SelectedOutputDiscType == MUXInfo.MuxDiscType.BDRE )
 			{
 				// Only test output with the TestData disc type gets the 'no restriction'
 				// indicator. Every other build gets 'copying is permitted'.
@@ -2039,7 +2039,7 @@ namespace QuareTor.External.MuxControl
 					updateFS = updateInfo.bUpdateFS;
 				}
 				// Local-only output never builds a disc image, even for a full build.
-				if( muxInfo.OutputType == MUXInfo.MuxOutputType.Local )
+				if( muxInfo.OutputType == MUXInfo.MuxOutputType.LocalStorage )
 				{
 					updateFS = false;
 				}

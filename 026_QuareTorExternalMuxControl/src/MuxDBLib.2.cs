@@ -56,7 +56,7 @@ namespace QuareTor.External.MuxControl
             bool bOnDisc;
             // Only entries whose IsDisc matches this flag are compared with the mux file list
             // further below.
-            if (outputType == MuxOutputType.BD_VOLUME)
+            if (outputType == MuxOutputType.BDDisc)
                 bOnDisc = true;
             else
                 bOnDisc = false;
@@ -292,7 +292,7 @@ namespace QuareTor.External.MuxControl
             }
 
             // The file system rebuild flag is only ever set for BD_VOLUME output.
-            if (outputType == MuxOutputType.BD_VOLUME) {
+            if (outputType == MuxOutputType.BDDisc) {
                 if (muxClipAraray.Count > 0 || 
                     IndxType == true || 
                     bdinfoType == true) {
@@ -356,31 +356,31 @@ namespace QuareTor.External.MuxControl
 
             // A first-playback entry that is set to a movie object or BD-J but has no object
             // assigned is written as HDMV with mobj reference 0xFFFF.
-            if ((m_objFirstPlayback.IndexObjectType == IndexObjectType.MOVIE_OBJECT && m_objFirstPlayback.MO == null)
-                || (m_objFirstPlayback.IndexObjectType == IndexObjectType.BD_J && m_objFirstPlayback.BDJO == null)) {
+            if ((m_objFirstPlayback.IndexObjectType == IndexObjectType.MovieObject && m_objFirstPlayback.MO == null)
+                || (m_objFirstPlayback.IndexObjectType == IndexObjectType.BDJObject && m_objFirstPlayback.BDJO == null)) {
                 indexes.SetFirstPlaybackObjectType( (byte)0x01);
                 indexes.SetFirstPlaybackMobjIdRef( (ushort)0xFFFF);
                 indexes.SetFirstPlaybackHdmvTitlePlaybackType( (byte)0x00);
-            }else if (m_objFirstPlayback.IndexObjectType == IndexObjectType.MOVIE_OBJECT) {
+            }else if (m_objFirstPlayback.IndexObjectType == IndexObjectType.MovieObject) {
                 indexes.SetFirstPlaybackObjectType( (byte)0x01);
                 indexes.SetFirstPlaybackMobjIdRef( (ushort)m_objFirstPlayback.MO.BDID);
-                byte bPlaybacktype = (byte)((m_objFirstPlayback.HDMVTitlePlaybackType == TitlePlaybackType.NORMAL) ? 0x00 : 0x01);
+                byte bPlaybacktype = (byte)((m_objFirstPlayback.HDMVTitlePlaybackType == TitlePlaybackType.MovieTitle) ? 0x00 : 0x01);
                 indexes.SetFirstPlaybackHdmvTitlePlaybackType( (byte)bPlaybacktype);
             }else{ //HDMV_JAVA
                 indexes.SetFirstPlaybackObjectType( (byte)0x10);
-                byte bPlaybacktype = (byte)((m_objFirstPlayback.BDJTitlePalybackType == TitlePlaybackType.BD_J) ? 0x10: 0x11);
+                byte bPlaybacktype = (byte)((m_objFirstPlayback.BDJTitlePalybackType == TitlePlaybackType.BDJ_MovieTitle) ? 0x10: 0x11);
                 indexes.SetFirstPlaybackBdjTitlePlaybackType( (byte)bPlaybacktype);
                 indexes.SetFirstPlaybackBdjoFileName( m_objFirstPlayback.BDJO.GetBDJOFileName());
             }
 
             // The same no-object fallback as first playback, except that the top-menu HDMV
             // playback type is written as 0x01, not 0x00.
-            if ((m_objTopMenu.IndexObjectType == IndexObjectType.MOVIE_OBJECT && m_objTopMenu.MO == null) 
-                || (m_objTopMenu.IndexObjectType == IndexObjectType.BD_J && m_objTopMenu.BDJO == null)) {
+            if ((m_objTopMenu.IndexObjectType == IndexObjectType.MovieObject && m_objTopMenu.MO == null) 
+                || (m_objTopMenu.IndexObjectType == IndexObjectType.BDJObject && m_objTopMenu.BDJO == null)) {
                 indexes.SetTopMenuObjectType( (byte)0x01);
                 indexes.SetTopMenuMobjIdRef( (ushort)0xFFFF);
                 indexes.SetTopMenuHdmvTitlePlaybackType( (byte)0x01);
-            }else if (m_objTopMenu.IndexObjectType == IndexObjectType.MOVIE_OBJECT) {
+            }else if (m_objTopMenu.IndexObjectType == IndexObjectType.MovieObject) {
                 indexes.SetTopMenuObjectType( (byte)0x01);
                 indexes.SetTopMenuMobjIdRef( (ushort)m_objTopMenu.MO.BDID);
                 // Top menu HDMV playback type is always 0x01 here, whatever the project setting.
@@ -460,9 +460,9 @@ namespace QuareTor.External.MuxControl
 					default:	work = 0x000;	break;	// default
 				}
 
-				if (objTitle.IndexObjectType == IndexObjectType.MOVIE_OBJECT) {
+				if (objTitle.IndexObjectType == IndexObjectType.MovieObject) {
 					Mpls_title.SetTitleObjectType( (byte)0x01);					
-					if (objTitle.Title_playback_type == TitlePlaybackType.NORMAL)
+					if (objTitle.Title_playback_type == TitlePlaybackType.MovieTitle)
 						Mpls_title.SetHdmvTitlePlaybackType( (byte)0x00);
 					else
 						Mpls_title.SetHdmvTitlePlaybackType( (byte)0x01);
@@ -471,7 +471,7 @@ namespace QuareTor.External.MuxControl
 				}else{ //BD_J
 					Mpls_title.SetTitleObjectType( (byte)0x10);
 					Mpls_title.SetTitleAccessType( (byte)work);
-					if (objTitle.Title_playback_type == TitlePlaybackType.BD_J) {
+					if (objTitle.Title_playback_type == TitlePlaybackType.BDJ_MovieTitle) {
 						Mpls_title.SetBdjTitlePlaybackType( (byte)0x10);
 					}else{
 						Mpls_title.SetBdjTitlePlaybackType( (byte)0x11);
@@ -546,15 +546,15 @@ namespace QuareTor.External.MuxControl
                 bool MenuCallMask = false;
                 bool TitleSearchMask = false;
 
-                if (objMobj.Resume_intention_flag == ResumeIntentionFlag.INTENTONAL)
+                if (objMobj.Resume_intention_flag == ResumeIntentionFlag.Suspended)
                 {
                     bResumeIntentionFlag = true;
                 }
-                if (objMobj.Menu_call_mask == Mask.AUTHORIZED)
+                if (objMobj.Menu_call_mask == Mask.Prohibited)
                 {
                     MenuCallMask = true;
                 }
-                if (objMobj.Title_search_mask == Mask.AUTHORIZED)
+                if (objMobj.Title_search_mask == Mask.Prohibited)
                 {
                     TitleSearchMask = true;
                 }
@@ -609,7 +609,7 @@ namespace QuareTor.External.MuxControl
         }
         public AuthAppResult SetPlayList(PlayList objPlayList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_PARAMETER);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             if (objPlayList == null) {
                 return result;
             }
@@ -624,12 +624,12 @@ namespace QuareTor.External.MuxControl
             if (m_listPlayList.ContainsKey(objPlayList.ID) == false)
                 m_listPlayList.Add(objPlayList.ID, objPlayList);
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         public AuthAppResult SetClipInfo(ClipInfo objClip)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_PARAMETER);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             if (objClip == null) {
                 return result;
             }
@@ -641,13 +641,13 @@ namespace QuareTor.External.MuxControl
             if (m_listClip.ContainsKey(objClip.ID) == false)
                 m_listClip.Add(objClip.ID, objClip);
 
-            result.Code = AuthAppResultCode.SUCCESS;
+            result.Code = AuthAppResultCode.Success;
             return result;
 
         }
         public MoviePlaylistFile GetMUXIF_MoviePlaylistFile()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_PARAMETER);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             MoviePlaylistFile fileMpls = new MoviePlaylistFile();
             fileMpls.SetVersion( MUXIF_XMLVER);
             fileMpls.SetSchemaLocation( MUXIF_MPLSXSD);
@@ -676,15 +676,15 @@ namespace QuareTor.External.MuxControl
                 mpls.SetFileName( strFileName);
                 mpls.SetTypeIndicator( MUXIF_TYPE_MPLS);
                 mpls.SetVersionNumber( m_prjInfo.BDROMVersion);
-                mpls.SetAudioMixAppFlag( (objPlayList.PlayList_audio_mix_app_flag == Mask.AUTHORIZED) ? true : false);
-                mpls.SetLosslessMayBypassMixerFlag( (objPlayList.PlayList_lossless_may_bypass_mixer_flag == Mask.AUTHORIZED) ? true : false);
+                mpls.SetAudioMixAppFlag( (objPlayList.PlayList_audio_mix_app_flag == Mask.Prohibited) ? true : false);
+                mpls.SetLosslessMayBypassMixerFlag( (objPlayList.PlayList_lossless_may_bypass_mixer_flag == Mask.Prohibited) ? true : false);
                 mpls.SetPlayListPlaybackType( (byte)objPlayList.PlayList_playback_type);
                 // Playback count is written only for random and shuffle playlists.
-                if (objPlayList.PlayList_playback_type == PlayListPlaybackType.RANDOM ||
-                    objPlayList.PlayList_playback_type == PlayListPlaybackType.SHUFFLE) {
+                if (objPlayList.PlayList_playback_type == PlayListPlaybackType.Random ||
+                    objPlayList.PlayList_playback_type == PlayListPlaybackType.Shuffle) {
                     mpls.SetPlaybackCount( objPlayList.Playback_count);
                 }
-                mpls.SetPlayListRandomAccessFlag( (objPlayList.PlayList_random_access_flag == Mask.AUTHORIZED) ? true : false);
+                mpls.SetPlayListRandomAccessFlag( (objPlayList.PlayList_random_access_flag == Mask.Prohibited) ? true : false);
 
                 MuxDBMpls mplsInfo = new MuxDBMpls(objPlayList.BDID);
                 mplsInfo.mpls = mpls;
@@ -762,10 +762,10 @@ namespace QuareTor.External.MuxControl
                     item.SetRefToStcId((byte)objPlayItem.Ref_to_STC_id);
                     item.SetInTime( (ulong)objPlayItem.IN_time );
                     item.SetOutTime( (ulong)objPlayItem.OUT_time );
-                    item.SetPlayItemRandomAccessFlag( (objPlayItem.PlayItem_random_access_flag == Mask.AUTHORIZED) ? true : false);
+                    item.SetPlayItemRandomAccessFlag( (objPlayItem.PlayItem_random_access_flag == Mask.Prohibited) ? true : false);
                     item.SetStillMode( (byte)(int)objPlayItem.Still_mode );
                     // Still time is written only for STILL_MODE; other still modes leave it unset.
-                    if (objPlayItem.Still_mode == StillMode.STILL_MODE) {
+                    if (objPlayItem.Still_mode == StillMode.StillFinitDuration) {
                         item.SetstillTime( objPlayItem.Still_time );
                     }
                     item.SetIsSeamlessAngleChange(objPlayItem.Is_seamless_angle_change);
@@ -776,7 +776,7 @@ namespace QuareTor.External.MuxControl
                     {
                         objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
                         ArrayList defaultAudioClipStreamInfoAry
-                            = objClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+                            = objClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
                         // Default なAngleが同じ Audio を含んでいないか調べる.
                         for (int n = 0; n < objPlayItem.Number_of_angles; ++n)
                         {
@@ -787,7 +787,7 @@ namespace QuareTor.External.MuxControl
                                 break;
                             objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(chkPlayItemAngle.ClipInfoID);
                             ArrayList chkClipStreamInfoAry
-                                = objClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.AUDIO);
+                                = objClipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
                             for (int s = 0; s < defaultAudioClipStreamInfoAry.Count; ++s)
                             {
                                 // Audio streams are compared position by position between the

@@ -135,7 +135,7 @@ namespace QuareTor.External.MuxControl
 							// Full-screen scaling ignores the stored position and writes 0,0. For
 							// example, a stored position of (640, 360) with full-screen scale is
 							// written as (0, 0).
-							if(PipScaleType.PiPFullScreen
+							if(PipScaleType.FullScreenScaling
 								== pipComposition.PiPScaleType)
 							{
 								pipHoriPos = 0;
@@ -445,13 +445,13 @@ namespace QuareTor.External.MuxControl
 			// A type 1 entry resolves through the play item's own clip and main-clip PID. Types 2
 			// and 3 resolve through the sub-path. Any other type throws, and the message carries
 			// the play item ID.
-			if(StreamEntryType.TYPE_1 == objStreamInf.StreamEntry.EntryType)
+			if(StreamEntryType.UsedByPlayItem == objStreamInf.StreamEntry.EntryType)
 			{
 				clipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				clipStreaminfo = clipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				videoStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if(StreamEntryType.TYPE_2 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPath == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -461,7 +461,7 @@ namespace QuareTor.External.MuxControl
 				videoStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				videoStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if(StreamEntryType.TYPE_3 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPathInMux == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -521,13 +521,13 @@ namespace QuareTor.External.MuxControl
 			ClipInfo clipInfo;
 			ClipStreamInfo clipStreaminfo;
 
-			if(StreamEntryType.TYPE_1 == objStreamInf.StreamEntry.EntryType)
+			if(StreamEntryType.UsedByPlayItem == objStreamInf.StreamEntry.EntryType)
 			{
 				clipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				clipStreaminfo = clipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				audioStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if(StreamEntryType.TYPE_2 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPath == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -537,7 +537,7 @@ namespace QuareTor.External.MuxControl
 				audioStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				audioStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if(StreamEntryType.TYPE_3 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPathInMux == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -556,7 +556,7 @@ namespace QuareTor.External.MuxControl
 
 			// This preset value is always replaced after the asset check, because an asset is
 			// either found or the method throws.
-			codingType = StreamCodingType.Lpcm;
+			codingType = StreamCodingType.LPCMAudio;
 			string languageCode = DEFAULT_LANGCODE;
 
 			audioAsset = (AudioAsset)clipStreaminfo.StreamAsset;
@@ -584,7 +584,7 @@ namespace QuareTor.External.MuxControl
 			byte audioPresentationType = this.GetAudioPresentationType(audioAsset);
 			audioStream.SetAudioLanguageCode(languageCode);
 
-			if(StreamCodingType.Ralmedex != codingType)
+			if(StreamCodingType.RALMEDEXAudio != codingType)
 			{
 				audioStream.SetAudioPresentationType(audioPresentationType);
 				byte samplingFrequency = this.ConvertSamplingFrequency(audioAsset);
@@ -616,13 +616,13 @@ namespace QuareTor.External.MuxControl
 			ClipInfo clipInfo;
 			ClipStreamInfo clipStreaminfo;
 
-			if(StreamEntryType.TYPE_1 == objStreamInf.StreamEntry.EntryType)
+			if(StreamEntryType.UsedByPlayItem == objStreamInf.StreamEntry.EntryType)
 			{
 				clipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				clipStreaminfo = clipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				pgTextStStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if(StreamEntryType.TYPE_2 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPath == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -632,7 +632,7 @@ namespace QuareTor.External.MuxControl
 				pgTextStStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				pgTextStStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if(StreamEntryType.TYPE_3 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPathInMux == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -667,7 +667,7 @@ namespace QuareTor.External.MuxControl
 
 			// PG assets set the PG language code. TextST assets set the TextST language code and
 			// the character code. Any other coding type throws.
-			if(StreamCodingType.PgGraphicsStream == codingType)
+			if(StreamCodingType.PresentionGraphics == codingType)
 			{
 				// The cast to PGAsset relies on the PG coding type. An asset of another class with
 				// this coding type would throw InvalidCastException.
@@ -678,7 +678,7 @@ namespace QuareTor.External.MuxControl
 				}
 				pgTextStStream.SetPgLnguageCode(languageCode);
 			}
-			else if(StreamCodingType.TextST == codingType)
+			else if(StreamCodingType.TextSubtitle == codingType)
 			{
 
 				if((null != ((TextSTAsset)asset).LanguageCode)
@@ -720,13 +720,13 @@ namespace QuareTor.External.MuxControl
 			ClipInfo clipInfo;
 			ClipStreamInfo clipStreaminfo;
 
-			if(StreamEntryType.TYPE_1 == objStreamInf.StreamEntry.EntryType)
+			if(StreamEntryType.UsedByPlayItem == objStreamInf.StreamEntry.EntryType)
 			{
 				clipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				clipStreaminfo = clipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				igStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if(StreamEntryType.TYPE_2 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPath == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,
@@ -736,7 +736,7 @@ namespace QuareTor.External.MuxControl
 				igStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				igStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if(StreamEntryType.TYPE_3 == objStreamInf.StreamEntry.EntryType)
+			else if(StreamEntryType.UsedBySubPathInMux == objStreamInf.StreamEntry.EntryType)
 			{
 				clipStreaminfo
 					= ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList,

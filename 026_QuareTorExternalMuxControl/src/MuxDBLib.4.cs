@@ -32,20 +32,20 @@ namespace QuareTor.External.MuxControl
 			SecondaryVideoStream objSecondaryVideoStream = new SecondaryVideoStream();
 			objSecondaryVideoStream.SetStreamEntryType((byte)objStreamInf.StreamEntry.EntryType);
 			ClipStreamInfo objClipStreamInfo;
-			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InClipStream)
+			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 			{
 				ClipInfo objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				objClipStreamInfo = objClipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				objSecondaryVideoStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InSubClip)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryVideoStream.SetRefToSubPathId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id);
 				objSecondaryVideoStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				objSecondaryVideoStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InUsedClipStream)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryVideoStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
@@ -119,20 +119,20 @@ namespace QuareTor.External.MuxControl
 			SecondaryAudioStream objSecondaryAudioStream = new SecondaryAudioStream();
 			objSecondaryAudioStream.SetStreamEntryType((byte)objStreamInf.StreamEntry.EntryType);
 			ClipStreamInfo objClipStreamInfo;
-			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InClipStream)
+			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 			{
 				ClipInfo objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				objClipStreamInfo = objClipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				objSecondaryAudioStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InSubClip)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryAudioStream.SetRefToSubPathId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id);
 				objSecondaryAudioStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				objSecondaryAudioStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InUsedClipStream)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryAudioStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
@@ -167,7 +167,7 @@ namespace QuareTor.External.MuxControl
 			objSecondaryAudioStream.SetAudioLanguageCode(strLang);
 			
 			// Both branches do the same work, so RALMEDEX and other codings are written identically.
-			if (codingType != StreamCodingType.RalmedexAudio)
+			if (codingType != StreamCodingType.RALMEDEXAudio)
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
 				byte bSamplingFreq = this.ConvertSamplingFrequency(audioAsset);
@@ -207,61 +207,61 @@ namespace QuareTor.External.MuxControl
 
 			switch (codingType)
 			{
-				case CodingType.MPEG2VIDEO:
-					resultObj = StreamCodingType.VideoMPEG2;
+				case CodingType.Video_MPEG2:
+					resultObj = StreamCodingType.MPEG2Video;
 					break;
-				case CodingType.MPEG4AVC:
-					resultObj = StreamCodingType.VideoAVC;
+				case CodingType.Video_MPEG4AVC:
+					resultObj = StreamCodingType.MPEG4AVCVideo;
 					break;
-				case CodingType.VC1:
-					resultObj = StreamCodingType.VideoVC1;
+				case CodingType.Video_VC1:
+					resultObj = StreamCodingType.VC1Video;
 					break;
-				case CodingType.LPCM:
-					resultObj = StreamCodingType.LpcmAudio;
+				case CodingType.Audio_Wave:
+					resultObj = StreamCodingType.LPCMAudio;
 					break;
-				case CodingType.DOLBYDIGITAL:
-					resultObj = StreamCodingType.Ac3;
+				case CodingType.Audio_AC3:
+					resultObj = StreamCodingType.DolbyAC3Audio;
 					break;
-				case CodingType.DOLBYDIGITALPLUS:
-					resultObj = StreamCodingType.Ac3Plus;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					resultObj = StreamCodingType.DolbyDigitalPlusAudio;
 					break;
-				case CodingType.DOLBYDIGITALLOSSLESS:
-					resultObj = StreamCodingType.Ac3TrueHD;
+				case CodingType.Audio_DolbyLossless:
+					resultObj = StreamCodingType.DolbyLosslessAudio;
 					break;
-				case CodingType.RALMEDEX:
-					resultObj = StreamCodingType.RalmedexAudio;
+				case CodingType.Audio_RALMEDEX:
+					resultObj = StreamCodingType.RALMEDEXAudio;
 					break;
-				case CodingType.DTSHD:
+				case CodingType.Audio_DTSHD:
 					AudioRalmedexHD ralmedexHd = (AudioRalmedexHD)asset;
 					// ExtensionAssignment[0] picks the RALMEDEX-HD variant: 0 maps to plain RALMEDEX, 5 to
 					// RalmedexHdMaster, any other value to RalmedexHd.
 					if (ralmedexHd.ExtensionAssignment[0] == 0)	//NormalRALMEDEX
 					{
-						resultObj =StreamCodingType.RalmedexAudio;
+						resultObj =StreamCodingType.RALMEDEXAudio;
 					}
 					else if (ralmedexHd.ExtensionAssignment[0] == 5)	// (0x0101)
 					{						
-						resultObj =StreamCodingType.RalmedexHdMaster;
+						resultObj =StreamCodingType.DTSHDAudioXLL;
 					}
 					else
 					{
-						resultObj =StreamCodingType.RalmedexHd;
+						resultObj =StreamCodingType.DTSHDAudioExceptXLL;
 					}
 					break;
-				case CodingType.DOLBYDIGITALPLUS_EXTENSION:
-					resultObj =StreamCodingType.SecAc3Plus;
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
+					resultObj =StreamCodingType.DolbyDigitalPlusAudioForSecondary;
 					break;
-				case CodingType.DTSHD_EXTENSION:
-					resultObj =StreamCodingType.SecDst;
+				case CodingType.Audio_DTSHDLBR_Secondary:
+					resultObj =StreamCodingType.DTSHDAudioForSecondary;
 					break;
-				case CodingType.PRESENTATIONGRAPHICS:
-					resultObj =StreamCodingType.Pg;
+				case CodingType.PresentionGraphics:
+					resultObj =StreamCodingType.PresentionGraphics;
 					break;
-				case CodingType.INTERACTIVEGRAPHICS:
-					resultObj =StreamCodingType.IG;
+				case CodingType.InteractiveGraphics:
+					resultObj =StreamCodingType.InteractiveGraphics;
 					break;
-				case CodingType.SUBTITLE:
-					resultObj =StreamCodingType.PqText;
+				case CodingType.TextSubtitle:
+					resultObj =StreamCodingType.TextSubtitle;
 					break;
 			}
 			return resultObj;
@@ -272,13 +272,13 @@ namespace QuareTor.External.MuxControl
 			byte retFormat;
 			switch (video.CodingType)
 			{
-				case CodingType.MPEG2VIDEO:
+				case CodingType.Video_MPEG2:
 					retFormat = GetMpeg2VideoFormat((VideoMPEG2)video);
 					break;
-				case CodingType.MPEG4AVC:
+				case CodingType.Video_MPEG4AVC:
 					retFormat = GetAVCVideoFormat((VideoMPEG4AVC)video);
 					break;
-				case CodingType.VC1:
+				case CodingType.Video_VC1:
 					retFormat = GetVC1VideoFormat((VideoVC1)video);
 					break;
 				default:
@@ -707,7 +707,7 @@ namespace QuareTor.External.MuxControl
 						if (iPlayItemIdx < tmpPlayList.Number_of_PlayItems - 1)
 						{
 							PlayItem tmpPlayItem = tmpPlayList.GetPlayItemByIdx(iPlayItemIdx + 1);
-							if (tmpPlayItem.Connection_condition == ConnectionCondition.Seemless)
+							if (tmpPlayItem.Connection_condition == ConnectionCondition.Seamless)
 							{
 								// One seamless unit per seamless transition: this clip is the
 								// previous clip and the next item's clip, plus every angle clip
@@ -770,7 +770,7 @@ namespace QuareTor.External.MuxControl
 							if (objCli.VideoStreamNum != 0 || objCli.SecondaryVideoStreamNum != 0)
 							{
 								SubPlayItem tmpSubPlayItem = subPath.GetSubPlayItemByIdx(iSubPlayItemIdx + 1);
-								if (tmpSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seemless)
+								if (tmpSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless)
 								{
 									ClipInfo clip = (ClipInfo) m_listClip[tmpSubPlayItem.ClipInfoID];
 									MuxDBATCDeltaEntry muxDbAtcDeltaEntry = GetMuxDBAtcDeltaEntry(objCli, clip);

@@ -103,7 +103,7 @@ namespace QuareTor.External.MuxControl
                 throw new InvalidDataException(strMsg);
             }
 
-            ushort glPID = clipInfo.GetStreamPID(ClipStreamType.VIDEO, 0);
+            ushort glPID = clipInfo.GetStreamPID(ClipStreamType.Video, 0);
             esCtrlData.SetStreamPid(glPID);
 
             ClipStreamInfo clipStream = clipInfo.VideoStream;
@@ -165,7 +165,7 @@ namespace QuareTor.External.MuxControl
                     (ArrayList)(videoAsset.EsFilePathList),
                     strVESFile,
                     strMUIFile,
-                    ObjectType.VIDEOSTREAM
+                    ObjectType.Video
                     );
             esCtrlData.SetVesInputFilename(strVESFile);
             esCtrlData.SetMuiInputFilename(strMUIFile);
@@ -246,7 +246,7 @@ namespace QuareTor.External.MuxControl
                     strVESFile,
                     strESFile,
                     strMUIFile,
-                    ObjectType.AUDIOSTREAM
+                    ObjectType.Audio
                     );
 
             esCtrlData.SetVesInputFilename(strVESFile);
@@ -487,7 +487,7 @@ namespace QuareTor.External.MuxControl
                         = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                     if (playItem != null)
                     {
-                        if (playItem.Connection_condition == ConnectionCondition.ConnectAV)
+                        if (playItem.Connection_condition == ConnectionCondition.SeamlessConcatenated)
                         {
                             return true;
                         }
@@ -504,7 +504,7 @@ namespace QuareTor.External.MuxControl
                                 throw new InvalidDataException(strMsg);
                             }
 
-                            if (playItemNext.Connection_condition == ConnectionCondition.ConnectAV)
+                            if (playItemNext.Connection_condition == ConnectionCondition.SeamlessConcatenated)
                             {
                                 return true;
                             }
@@ -582,7 +582,7 @@ namespace QuareTor.External.MuxControl
                     (ArrayList)(videoAsset.EsFilePathList),
                     strVESFile,
                     strMUIFile,
-                    ObjectType.VIDEOSTREAM
+                    ObjectType.Video
                     );
             esCtrlData.SetVesInputFilename(strVESFile);
             esCtrlData.SetMuiInputFilename(strMUIFile);
@@ -614,7 +614,7 @@ namespace QuareTor.External.MuxControl
             }
 
             // Check VES
-            if (objectType == ObjectType.VIDEOSTREAM || objectType == ObjectType.AUDIOSTREAM)
+            if (objectType == ObjectType.Video || objectType == ObjectType.Audio)
             {
                 // In case VES is not necessary,
                 //   (Pg, Ig, TextSt)
@@ -651,7 +651,7 @@ namespace QuareTor.External.MuxControl
             }
 
             // Check VES
-            if (objectType == ObjectType.VIDEOSTREAM || objectType == ObjectType.AUDIOSTREAM)
+            if (objectType == ObjectType.Video || objectType == ObjectType.Audio)
             {
                 // In case VES is not necessary,
                 //   (Pg, Ig, TextSt)

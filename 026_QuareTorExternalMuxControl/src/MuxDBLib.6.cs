@@ -58,7 +58,7 @@ namespace QuareTor.External.MuxControl
 					// The main video is always taken as index 0 of the clip's video streams, so a
 					// clip carries at most one main video entry here.
 					ushVideoPID = xClip.GetStreamPID( ClipStreamType.Video, 0 );
-					scVideo = StreamCodingType.MPEG2VIDEO;	// default value
+					scVideo = StreamCodingType.MPEG2Video;	// default value
 					videoAsset = csiForVideo.StreamAsset as VideoAsset;
 					if (videoAsset == null)
 					{
@@ -74,15 +74,15 @@ namespace QuareTor.External.MuxControl
 					// attached, but the PID and coding type are still written below.
 					switch (scVideo)
 					{
-						case StreamCodingType.MPEG2VIDEO:
+						case StreamCodingType.MPEG2Video:
 							stream = SetMPEG2StreamCodingInfo(videoAsset as VideoMPEG2);
 							streamsInPs_Video.SetMpeg2VideoStream(stream as Mpeg2VideoStreamCL);
 							break;
-						case StreamCodingType.AVC:
+						case StreamCodingType.MPEG4AVCVideo:
 							stream = SetMPEG4AVCStreamCodingInfo(videoAsset as VideoMPEG4AVC);
 							streamsInPs_Video.SetMpeg4VideoStream(stream as Mpeg4VideoStreamCL);
 							break;
-						case StreamCodingType.VC1VIDEO:
+						case StreamCodingType.VC1Video:
 							stream = SetVC1StreamCodingInfo(videoAsset as VideoVC1);
 							streamsInPs_Video.SetVC1VideoStream(stream as VC1VideoStreamCL);
 							break;
@@ -106,7 +106,7 @@ namespace QuareTor.External.MuxControl
 					StreamsInPs streamsInPs_PrimaryAudio = new StreamsInPs();
 					ClipStreamInfo csiForPrimaryAudio = xClip.GetClipStreamInfo(ClipStreamType.PrimaryAudio,  nAudioCount);
 					ushort ushPrimaryAudioPID = xClip.GetStreamPID( ClipStreamType.PrimaryAudio, nAudioCount );
-					StreamCodingType scPrimaryAudio = StreamCodingType.LPCM;	// default value
+					StreamCodingType scPrimaryAudio = StreamCodingType.LPCMAudio;	// default value
 					// The stream info itself is not null-checked here, unlike the main video; a
 					// null entry surfaces as a NullReferenceException on this line.
 					AudioAsset audioAsset = csiForPrimaryAudio.StreamAsset as AudioAsset;
@@ -138,7 +138,7 @@ namespace QuareTor.External.MuxControl
 						// LPCM carries its own payload size, channel assignment and
 						// bits-per-sample code; the asset is cast to AudioWave, so a non-wave
 						// asset with LPCM coding throws InvalidCastException.
-						case StreamCodingType.LPCM:
+						case StreamCodingType.LPCMAudio:
 							// set audio_presentation_type
 							byte bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -166,9 +166,9 @@ namespace QuareTor.External.MuxControl
 							break;
 						// The three AC-3 families share one path; the asset must be an AudioAC3
 						// for the casts below to succeed.
-						case StreamCodingType.AC3:
-						case StreamCodingType.AC3PLUS:
-						case StreamCodingType.AC3_MLP:
+						case StreamCodingType.DolbyAC3Audio:
+						case StreamCodingType.DolbyDigitalPlusAudio:
+						case StreamCodingType.DolbyLosslessAudio:
 							// set audio_presentation_type
 							bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -204,7 +204,7 @@ namespace QuareTor.External.MuxControl
 							
 							// Only the lossless variant gets an MLP sampling rate; for plain AC-3
 							// and AC-3 plus the rate is left at whatever Ac3Audio starts with.
-							if (scPrimaryAudio == StreamCodingType.AC3_MLP)
+							if (scPrimaryAudio == StreamCodingType.DolbyLosslessAudio)
 							{
 								// The as-cast yields null when the asset is not an
 								// AudioDDLossless, which then fails inside
@@ -214,7 +214,7 @@ namespace QuareTor.External.MuxControl
 							}
 							audioStream.SetAc3Audio(stream_AC3);
 							break;
-						case StreamCodingType.RALMEDEX:
+						case StreamCodingType.RALMEDEXAudio:
 							// set audio_presentation_type
 							bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -233,8 +233,8 @@ namespace QuareTor.External.MuxControl
 						
 						// RALMEDEX-HD and RALMEDEX-HD Master share one path; the RALMEDEX stream type is chosen
 						// from the extension assignment in GetRALMEDEXStreamType.
-						case StreamCodingType.DTSHD:
-						case StreamCodingType.DTSHD_MASTER:
+						case StreamCodingType.DTSHDAudioExceptXLL:
+						case StreamCodingType.DTSHDAudioXLL:
 							// set audio_presentation_type
 							bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -277,7 +277,7 @@ namespace QuareTor.External.MuxControl
 
 					// The PG default is overwritten by the conversion below, so the written coding
 					// type follows the asset, not this constant.
-					StreamCodingType scPG = StreamCodingType.PG;	// default value
+					StreamCodingType scPG = StreamCodingType.PresentionGraphics;	// default value
 
 					PGAsset pgAsset = csiForPG.StreamAsset as PGAsset;
 					if (pgAsset == null)
@@ -322,7 +322,7 @@ namespace QuareTor.External.MuxControl
 
 					// Unlike PG and TextST, IG never passes through ConvertStreamCodingType, so
 					// the written coding type is always StreamCodingType.IG.
-					StreamCodingType scIG = StreamCodingType.IG;	// default value
+					StreamCodingType scIG = StreamCodingType.InteractiveGraphics;	// default value
 
 					IGAsset igAsset = csiForIG.StreamAsset as IGAsset;
 					if (igAsset == null)
@@ -364,7 +364,7 @@ namespace QuareTor.External.MuxControl
 					ClipStreamInfo csiForTextSt = xClip.GetClipStreamInfo(ClipStreamType.TextST, nTextStStreamCount);
 					ushort ushTextStPID = xClip.GetStreamPID( ClipStreamType.TextST, nTextStStreamCount );				
 
-					StreamCodingType scTextSt = StreamCodingType.TEXTSUBTITLE;	// default value
+					StreamCodingType scTextSt = StreamCodingType.TextSubtitle;	// default value
 
 					TextSTAsset textStAsset = csiForTextSt.StreamAsset as TextSTAsset;
 					if (textStAsset == null)
@@ -413,7 +413,7 @@ namespace QuareTor.External.MuxControl
 						
 					// The RALMEDEX default is replaced by the conversion below; only AC3_SEC and
 					// DTSHD_SEC get codec details in the switch.
-					StreamCodingType scSecondaryAudio = StreamCodingType.RALMEDEX;	// default value
+					StreamCodingType scSecondaryAudio = StreamCodingType.RALMEDEXAudio;	// default value
 
 					AudioAsset audioAsset = csiForSecondaryAudio.StreamAsset as AudioAsset;
 					if (audioAsset == null)
@@ -439,7 +439,7 @@ namespace QuareTor.External.MuxControl
 
 					switch (scSecondaryAudio)
 					{
-						case StreamCodingType.AC3_SEC:
+						case StreamCodingType.DolbyDigitalPlusAudioForSecondary:
 							// set audio_presentation_type
 							byte bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -473,7 +473,7 @@ namespace QuareTor.External.MuxControl
 							stream_AC3.SetText("");
 							audioStream.SetAc3Audio(stream_AC3);
 							break;
-						case StreamCodingType.DTSHD_SEC:
+						case StreamCodingType.DTSHDAudioForSecondary:
 							// set audio_presentation_type
 							bytePreType = GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -517,7 +517,7 @@ namespace QuareTor.External.MuxControl
 					ushort ushSVideoPID = xClip.GetStreamPID(csiForSecondaryVideo);
 					// Secondary video uses the same coding switch as main video; an unlisted
 					// coding type again leaves no coding info attached.
-					StreamCodingType scSVideo = StreamCodingType.MPEG2VIDEO;	// default value
+					StreamCodingType scSVideo = StreamCodingType.MPEG2Video;	// default value
 					VideoAsset	videoAsset = csiForSecondaryVideo.StreamAsset as VideoAsset;
 					if (videoAsset == null)
 					{
@@ -529,15 +529,15 @@ namespace QuareTor.External.MuxControl
 					VideoStreamBase stream = null;
 					switch(scSVideo)
 					{
-						case StreamCodingType.MPEG2VIDEO:
+						case StreamCodingType.MPEG2Video:
 							stream = SetMPEG2StreamCodingInfo(videoAsset as VideoMPEG2);
 							streamsInPs_SecondaryVideo.SetMpeg2VideoStream(stream as Mpeg2VideoStreamCL);
 							break;
-						case StreamCodingType.AVC:
+						case StreamCodingType.MPEG4AVCVideo:
 							stream = SetMPEG4AVCStreamCodingInfo(videoAsset as VideoMPEG4AVC);
 							streamsInPs_SecondaryVideo.SetMpeg4VideoStream(stream as Mpeg4VideoStreamCL);
 							break;
-						case StreamCodingType.VC1VIDEO:
+						case StreamCodingType.VC1Video:
 							stream = SetVC1StreamCodingInfo(videoAsset as VideoVC1);
 							streamsInPs_SecondaryVideo.SetVC1VideoStream(stream as VC1VideoStreamCL);
 							break;
@@ -564,28 +564,28 @@ namespace QuareTor.External.MuxControl
 		/// </summary>
 		private Ac3Audio.Ac3StreamType GetAC3StreamType(AudioAsset audioAsset)
 		{
-			Ac3Audio.Ac3StreamType ac3Type = Ac3Audio.Ac3StreamType.ATSC_A52_AC3_AUDIO_STREAM;
+			Ac3Audio.Ac3StreamType ac3Type = Ac3Audio.Ac3StreamType.DD_PRI;
 			switch(audioAsset.CodingType)
 			{
-				case CodingType.AC3:
-					ac3Type = Ac3Audio.Ac3StreamType.ATSC_A52_AC3_AUDIO_STREAM;
+				case CodingType.Audio_AC3:
+					ac3Type = Ac3Audio.Ac3StreamType.DD_PRI;
 					break;
-				case CodingType.AC3PLUS:
-					ac3Type = Ac3Audio.Ac3StreamType.AC3PLUS_AUDIO_STREAM;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					ac3Type = Ac3Audio.Ac3StreamType.DDP_PRI;
 					break;
-				case CodingType.AC3_MLP:
+				case CodingType.Audio_DolbyLossless:
 					// Lossless sources with more than two channels get the DDLossless-derived
 					// type; mono and stereo fall back to the plain AC-3 type.
 					if(audioAsset.NumberOfChannels > 2)
 					{
-						ac3Type = Ac3Audio.Ac3StreamType.AC3_AUDIO_STREAM_WHICH_FROM_DDLOSSLESS_AUDIO;
+						ac3Type = Ac3Audio.Ac3StreamType.DLL_PRI;
 					}
 					else
 					{
-						ac3Type = Ac3Audio.Ac3StreamType.AC3_AUDIO_STREAM;
+						ac3Type = Ac3Audio.Ac3StreamType.DD_PRI;
 					}
 					break;
-				case CodingType.AC3_ES:
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
 					ac3Type = Ac3Audio.Ac3StreamType.AC3_PLUS_SUBSTREAM;
 					break;
 			}
@@ -599,15 +599,15 @@ namespace QuareTor.External.MuxControl
 		/// </summary>
 		private RalmedexAudio.RalmedexStreamType GetRALMEDEXStreamType(AudioAsset audio)
 		{
-			RalmedexAudio.RalmedexStreamType ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_AUDIO_STREAM;
+			RalmedexAudio.RalmedexStreamType ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_PRI;
 			StreamCodingType coding =  ConvertStreamCodingType(audio.CodingType, audio);
 			switch(coding)
 			{
-				case StreamCodingType.RALMEDEX:
-					ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_AUDIO_STREAM;
+				case StreamCodingType.RALMEDEXAudio:
+					ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_PRI;
 					break;
-				case StreamCodingType.DTSHD:
-				case StreamCodingType.DTSHD_MASTER:
+				case StreamCodingType.DTSHDAudioExceptXLL:
+				case StreamCodingType.DTSHDAudioXLL:
 					// The as-cast is used without a null check, so a RALMEDEX-HD coding type on an
 					// asset that is not AudioRalmedexHD throws here; the extension assignment array
 					// must also hold at least one element.
@@ -616,24 +616,24 @@ namespace QuareTor.External.MuxControl
 					// value selects the general RALMEDEX-HD type.
 					if(headExAudio.ExtensionAssignment[0] == 5)
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_5_1_AUDIO_STREAM_FROM_DTSHD;
+						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_XLL_PRI;
 					}
 					else
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_AUDIO_STREAM_FROM_DTSHD;
+						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_LOSSY_PRI;
 					}
 					break;
-				case StreamCodingType.DTSHD_SEC:
+				case StreamCodingType.DTSHDAudioForSecondary:
 					AudioRalmedexHD subAudio = audio as AudioRalmedexHD;
 					// Secondary RALMEDEX-HD with more than two extension channels is treated as 5.1;
 					// two or fewer selects the non-5.1 secondary type.
 					if(subAudio.ExNumberOfChannels > 2)
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_5_1_AUDIO_STREAM_FROM_DTSHD_SEC;
+						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_2ND_HI;
 					}
 					else
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_AUDIO_STREAM_FROM_DTSHD_SEC;
+						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_2ND_LO;
 					}
 					break;
 			}
@@ -669,7 +669,7 @@ namespace QuareTor.External.MuxControl
 		/// </summary>
 		private Ac3Audio.MlpSamplingRate ConvertToMlpSamlingRateCode(AudioDDLossless dllAudio)
 		{
-			Ac3Audio.MlpSamplingRate mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.NO_NEED;
+			Ac3Audio.MlpSamplingRate mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.MLP_NOT_USED;
 
 			ulong uFreq = 0;		
 			// Codes of 3 and above are not looked up, which keeps the index inside the three-entry
@@ -681,13 +681,13 @@ namespace QuareTor.External.MuxControl
 				switch(uFreq)
 				{
 					case 48000:
-						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.FREQ48KHZ;
+						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.MLP_48KHZ;
 						break;
 					case 96000:
-						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.FREQ96KHZ;
+						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.MLP_96KHZ;
 						break;
 					case 192000:
-						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.FREQ192KHZ;
+						mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.MLP_192KHZ;
 						break;
 				}
 			}

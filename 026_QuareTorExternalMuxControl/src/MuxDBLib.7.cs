@@ -647,7 +647,7 @@ namespace QuareTor.External.MuxControl
 					// These two content hash tables are left out of the file entry list. The same
 					// two names are also skipped in both physical grouping loops, so the logical
 					// and physical descriptions stay consistent.
-					if (aFileEntry.FileType == BDROM_FILETYPE.CONTENTHASH && (srcPath.EndsWith("ContentHash000.tbl") || srcPath.EndsWith("ContentHash001.tbl")))
+					if (aFileEntry.FileType == BDROM_FILETYPE.AACS && (srcPath.EndsWith("ContentHash000.tbl") || srcPath.EndsWith("ContentHash001.tbl")))
 					{
 						continue;
 					}
@@ -735,7 +735,7 @@ namespace QuareTor.External.MuxControl
 					{
 						int fileID = (int)muxFileIDList[j];
 						LayoutFileEntry fileEntry = m_layoutFileList[fileID];
-						if (fileEntry.FileType == BDROM_FILETYPE.CONTENTHASH && (fileEntry.FileName == "ContentHash000.tbl" || fileEntry.FileName == "ContentHash001.tbl"))
+						if (fileEntry.FileType == BDROM_FILETYPE.AACS && (fileEntry.FileName == "ContentHash000.tbl" || fileEntry.FileName == "ContentHash001.tbl"))
 						{
 							continue;
 						}
@@ -746,7 +746,7 @@ namespace QuareTor.External.MuxControl
 						docSeq.SetSequenceFileId(docID);
 					}
 				}//UnitGroup
-				else if (groupEntry.GroupType == InterGroupType.InterLeaved)
+				else if (groupEntry.GroupType == InterGroupType.Interleave)
 				{
 					dbPhysicalDir = new MuxDBPhysicalDir(false);
 					dbPhysicalDir.list = new System.Collections.ArrayList();
@@ -769,7 +769,7 @@ namespace QuareTor.External.MuxControl
 					{
 						int fileID = (int)muxFileIDList[j];
 						LayoutFileEntry fileEntry = m_layoutFileList[fileID];
-						if (fileEntry.FileType == BDROM_FILETYPE.CONTENTHASH && (fileEntry.FileName == "ContentHash000.tbl" || fileEntry.FileName == "ContentHash001.tbl"))
+						if (fileEntry.FileType == BDROM_FILETYPE.AACS && (fileEntry.FileName == "ContentHash000.tbl" || fileEntry.FileName == "ContentHash001.tbl"))
 						{
 							continue;
 						}

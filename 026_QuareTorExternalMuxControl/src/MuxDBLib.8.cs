@@ -111,7 +111,7 @@ namespace QuareTor.External.MuxControl
 				// For an unspecified disc type, 32 KB blocks are used instead of 64 KB. With two
 				// layers, the size is forced to 4250000000, which gives 4250000000 / 32768 =
 				// 129699 blocks.
-				if(m_layoutLayer.DiscType == LayoutDiscType.NotSpecif){
+				if(m_layoutLayer.DiscType == LayoutDiscType.unknown){
 					unitSize = 32768; // 1 block = 32KBytes
 					if(m_layoutLayer.NumberOfLayer == 2){
 						fileSize = 4250000000;
@@ -202,7 +202,7 @@ namespace QuareTor.External.MuxControl
 				fsOutputFilename.SetBDCMF(bdcmfFullPath);
 				fsOutputFilename.SetFAI(faiFullPath);
 			}else{
-				fsOutputFilename.SetCMFType(CMFType.CP);
+				fsOutputFilename.SetCMFType(CMFType.SonyCMF);
 				if(m_layoutLayer.NumberOfLayer > 1){
 					cptbl0FullPath = cleanFolderPath + "\\" + "cptbl0.dat";
 					cptbl1FullPath = cleanFolderPath + "\\" + "cptbl1.dat";
@@ -250,7 +250,7 @@ namespace QuareTor.External.MuxControl
 			}else{
 				// Version, BCA flag and CP mode are set only for CP output. Unique ID and region
 				// code are set for both output types.
-				cpInfo.SetCMFType(CMFType.CP);
+				cpInfo.SetCMFType(CMFType.SonyCMF);
 				// version
 				cpInfo.SetVersion(m_cpCmfInfo.CptblVer);
 				// SKB_flag
@@ -307,23 +307,23 @@ namespace QuareTor.External.MuxControl
 		}
 
 		public LayoutFileEntry GetPlayListFileEntryByBDID(int bdid){
-			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.FILETYPE_M2TS_PL);
+			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.PLAYLIST);
 		}
 
 		public LayoutFileEntry GetSClipInfoFileEntryByBDID(int bdid){
-			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.FILETYPE_M2TS_CLIPINFO);
+			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.CLIPINF);
 		}
 
 		public LayoutFileEntry GetStreamFileEntryByBDID(int bdid, VirtualPackageAsset vpAsset){
-			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.FILETYPE_M2TS, vpAsset);
+			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.M2TS, vpAsset);
 		}
 
 		public LayoutFileEntry GetBdjoFileEntryByBDID(int bdid){
-			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.FILETYPE_BDJO);
+			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.BDJO);
 		}
 
 		public LayoutFileEntry GetJarFileEntryByBDID(int bdid){
-			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.FILETYPE_JAR);
+			return GetFileEntryByBDID(bdid, BDROM_FILETYPE.JAR);
 		}
 
 		private LayoutFileEntry GetFileEntryByBDID(int bdid, BDROM_FILETYPE fileType){
@@ -410,143 +410,143 @@ namespace QuareTor.External.MuxControl
 			Mask maskTemp;
 			
 			// 1. UO_activatebuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_activateButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.ACTIVATE_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetActivateButtonMask(tmpFlag);
 
 			// 2. UO_anglechangemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_angleChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.ANGLE_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetAngleChangeMask(tmpFlag);
 
 			// 3. UO_audiochangemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_audioChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.PRIMARY_AUDIO_STREAM_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetAudioChangeMask(tmpFlag);
 
 			// 4. UO_backwardplaymask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_backwardPlayMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.BACKWARD_PLAY_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetBackwardPlayMask(tmpFlag);
 
 			// 5. UO_chaptersearchmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_chapterSearchMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.CHAPTER_SEARCH_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetChapterSearchMask(tmpFlag);
 
 			// 6. UO_forwardplaymask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_forwardPlayMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.FORWARD_PLAY_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetForwardPlayMask(tmpFlag);
 
 			// 7. UO_movedownselectedbuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_moveDownSelectedButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.MOVE_DOWN_SELECTTED_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetMoveDownSelectedButtonMask(tmpFlag);
 
 			// 8. UO_moveleftselectedbuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_moveLeftSelectedButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.MOVE_LEFT_SELECTTED_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetMoveLeftSelectedButtonMask(tmpFlag);
 
 			// 9. UO_moverightselectedbuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_moveRightSelectedButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.MOVE_RIGHT_SELECTTED_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetMoveRightSelectedButtonMask(tmpFlag);
 
 			// 10.UO_moveupselectedbuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_moveUpSelectedButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.MOVE_UP_SELECTTED_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetMoveUpSelectedButtonMask(tmpFlag);
 
 			// 11.UO_pauseonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_pauseOnMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.PAUSE_ON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPauseOnMask(tmpFlag);
 
 			// 12.UO_popupoffmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_popupOffMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.POPUP_OFF_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPopupOffMask(tmpFlag);
 
 			// 13.UO_popnupmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_PopupOnMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.POPUP_ON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPopupOnMask(tmpFlag);
 
 			// 14.UO_resumemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_resumeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.RESUME_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetResumeMask(tmpFlag);
 
 			// 15.UO_selectandactivatemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_selectAndActivateMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SELECT_BUTTON_AND_ACTIVATE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSelectAndActivateMask(tmpFlag);
 
 			// 16.UO_selectbuttonmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_selectButtonMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SELECT_BUTTON_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSelectButtonMask(tmpFlag);
 
 			// 17.UO_skipbacktopreviouspointmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_skipBackToPreviousPointMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SKIP_BACK_TO_PREVIOUS_POINT_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSkipBackToPreviousPointMask(tmpFlag);
 
 			// 18.UO_skiptonextpointmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_skipToNextPointMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SKIP_TO_NEXT_POINT_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSkipToNextPointMask(tmpFlag);
 
 			// 19.UO_stilloffmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_stillOffMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.STILL_OFF_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetStillOffMask(tmpFlag);
 
 			// 20.UO_stopmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_stopMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.STOP_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetStopMask(tmpFlag);
 
 			// 21.UO_timesearchmask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BDAV_timeSearchMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.TIME_SEARCH_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetTimeSearchMask(tmpFlag);
 
 			// 22.UO_pg_textst_enabledisablemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_PgTextSTEnableDisableMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.PG_TEXTST_ENABLE_DISABLE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPgTextStEnableDisableMask(tmpFlag);
 
 			// 23.UO_pg_textst_streamnumberchangemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_PgTextSTStreamNumberChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.PG_TEXTST_STREAM_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPgTextStStreamNumberChangeMask(tmpFlag);
 
 			// 24.UO_secondaryvideoenabledisablemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_SecondaryVideoEnableDisableMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SECONDARY_VIDEO_ENABLE_DISABLE_MAMSK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSecondaryVideoEnableDisableMask(tmpFlag);
 
 			// 25.UO_secondaryvideostreamnumberchangemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_SecondaryVideoStreamNumberChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SECONDARY_VIDEO_STREAM_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSecondaryVideoStreamNumberChangeMask(tmpFlag);
 
 			// 26.UO_secondaryaudioenabledisablemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_SecondaryAudioEnableDisableMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SECONDARY_AUDIO_ENABLE_DISABLE_MAMSK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSecondaryAudioEnableDisableMask(tmpFlag);
 
 			// 27.UO_secondaryaudiostreamnumberchangemask
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_SecondaryAudioStreamNumberChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.SECONDARY_AUDIO_STREAM_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetSecondaryAudioStreamNumberChangeMask(tmpFlag);
 
 			// The PiP PG/TextST stream change mask is mapped the same way as the numbered entries.
-			maskTemp = adbUoMask.GetMaskValue(UO_Type.UO_BD_PipPgTextStStreamNumberChangeMask);
-			tmpFlag = (maskTemp == Mask.ENABLE) ? true : false;
+			maskTemp = adbUoMask.GetMaskValue(UO_Type.PIP_PG_TEXTST_STREAM_NUMBER_CHANGE_MASK);
+			tmpFlag = (maskTemp == Mask.Prohibited) ? true : false;
 			uoMaskTable.SetPipPgTextStStreamNumberChangeMask(tmpFlag);
 
 			return uoMaskTable;
@@ -607,22 +607,22 @@ namespace QuareTor.External.MuxControl
 		private float FrameByPTS(VideoFrameRate frameRate){
 			float frameByPTS = 0;
 			switch(frameRate){
-				case VideoFrameRate.F23p976f:
+				case VideoFrameRate.Rate_23_97:
 					frameByPTS = 3753.75f;
 					break;
-				case VideoFrameRate.F24f:
+				case VideoFrameRate.Rate_24_00:
 					frameByPTS = 3750.00f;
 					break;
-				case VideoFrameRate.F25f:
+				case VideoFrameRate.Rate_25_00:
 					frameByPTS = 3600.00f;
 					break;
-				case VideoFrameRate.F29p97f:
+				case VideoFrameRate.Rate_29_97:
 					frameByPTS = 3003.00f;
 					break;
-				case VideoFrameRate.F50f:
+				case VideoFrameRate.Rate_50_00:
 					frameByPTS = 1800.00f;
 					break;
-				case VideoFrameRate.F59p94f:
+				case VideoFrameRate.Rate_59_94:
 					frameByPTS = 1501.50f;
 					break;
 				// Unlisted rates are treated as 24 fps rather than failing.

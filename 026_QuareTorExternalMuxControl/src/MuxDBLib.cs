@@ -209,7 +209,7 @@ namespace QuareTor.External.MuxControl
         //
         private ArrayList m_seamlessUnitList = null;
         //output disc type
-        private MUXInfo.MuxDiscType m_outputDiscType = MUXInfo.MuxDiscType.NORMAL;
+        private MUXInfo.MuxDiscType m_outputDiscType = MUXInfo.MuxDiscType.BDROM;
         //
         //for BDCMF
         private BDCMFAsset m_BDCMFAsset = null;
@@ -344,32 +344,32 @@ namespace QuareTor.External.MuxControl
             m_BDCMFAsset.ParentFolderID = -1;
             m_BDCMFAsset.ParentObjectID = -1;
             m_BDCMFAsset.ProjectID = Guid.NewGuid();
-            m_BDCMFAsset.ProjectType = ProjectType.BD;
+            m_BDCMFAsset.ProjectType = ProjectType.Disc;
             m_BDCMFAsset.Name = "BDCMF";
             //
             m_BDCMFAsset.BDCMF_ContentProtection.CPType = BDCMF_ContentProtection.CPTypeType.None;
-            m_BDCMFAsset.BDCMF_ContentProtection.Option.SRM_DTCP = BDCMFAsset.UseNoneFlg.UseNone.None;
-            m_BDCMFAsset.BDCMF_ContentProtection.Option.SRM_HDCP = BDCMFAsset.UseNoneFlg.UseNone.None;
+            m_BDCMFAsset.BDCMF_ContentProtection.Option.SRM_DTCP = BDCMFAsset.UseNoneFlg.UseNone.NONE;
+            m_BDCMFAsset.BDCMF_ContentProtection.Option.SRM_HDCP = BDCMFAsset.UseNoneFlg.UseNone.NONE;
             //
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCADescriptor = BDCMF_DiscInfo_BDInfo_BCAInfo.BCADescriptorType.NONE;
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCAID_SN = BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.AUTO;
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCAID_UD = BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.AUTO;
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BDI = BDCMFAsset.UseNoneFlg.UseNone.None;
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.PMSN = BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.AUTO;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCADescriptor = BDCMF_DiscInfo_BDInfo_BCAInfo.BCADescriptorType.NoBCACode;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCAID_SN = BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.NONE;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BCAID_UD = BDCMF_DiscInfo_BDInfo_BCAInfo.BCAIDType.NONE;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.BDI = BDCMFAsset.UseNoneFlg.UseNone.NONE;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.BCAInfo.PMSN = BDCMF_DiscInfo_BDInfo_BCAInfo.PMSNType.NONE;
             m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.Density = 25;
-            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.ROM_Mark = BDCMFAsset.UseNoneFlg.UseNone.Use;
-            m_BDCMFAsset.BDCMF_DiscInfo.DiscType.BDType = BDCMF_DiscInfo_DiscType.BDTypeType.SLBD;
+            m_BDCMFAsset.BDCMF_DiscInfo.BDInfo.ROM_Mark = BDCMFAsset.UseNoneFlg.UseNone.USE;
+            m_BDCMFAsset.BDCMF_DiscInfo.DiscType.BDType = BDCMF_DiscInfo_DiscType.BDTypeType.BD;
             m_BDCMFAsset.BDCMF_DiscInfo.DiscType.DiscSize = 12;
-            m_BDCMFAsset.BDCMF_DiscInfo.DiscType.HybridType = BDCMF_DiscInfo_DiscType.HybridTypeType.None;
+            m_BDCMFAsset.BDCMF_DiscInfo.DiscType.HybridType = BDCMF_DiscInfo_DiscType.HybridTypeType.NOHYBRID;
             m_BDCMFAsset.BDCMF_DiscInfo.Note = "";
             //
             m_BDCMFAsset.BDCMF_General.CMFType = "A";
-            m_BDCMFAsset.BDCMF_General.ContentCategory = BDCMF_General.ContentCategoryType.None;
+            m_BDCMFAsset.BDCMF_General.ContentCategory = BDCMF_General.ContentCategoryType.BDROM_Movie_Media;
             // The master ID is stamped with the local time to the minute, so two instances created
             // in the same minute get the same ID.
             m_BDCMFAsset.BDCMF_General.MasterID = "DVDit_" + System.DateTime.Now.ToString("yyyyMMdd_HHmm");
             m_BDCMFAsset.BDCMF_General.Note = "";
-            m_BDCMFAsset.BDCMF_General.CPS.AACS = BDCMFAsset.UseNoneFlg.UseNone.Use;
+            m_BDCMFAsset.BDCMF_General.CPS.AACS = BDCMFAsset.UseNoneFlg.UseNone.USE;
             //
             m_BDCMFAsset.BDCMF_ProcessHistory.Facility.Location = "";
             m_BDCMFAsset.BDCMF_ProcessHistory.Facility.Name = "Example Facility";
@@ -379,13 +379,13 @@ namespace QuareTor.External.MuxControl
             m_BDCMFAsset.BDCMF_ProcessHistory.Tool.Info1 = "";
             m_BDCMFAsset.BDCMF_ProcessHistory.Tool.Info2 = "";
             //
-            m_BDCMFAsset.BDCMF_TitleInfo.ContentInfo.BDLive = BDCMFAsset.UseNoneFlg.UseNone.None;
+            m_BDCMFAsset.BDCMF_TitleInfo.ContentInfo.BDLive = BDCMFAsset.UseNoneFlg.UseNone.NONE;
             m_BDCMFAsset.BDCMF_TitleInfo.ContentOwnerNote = "";
             m_BDCMFAsset.BDCMF_TitleInfo.CopyrightNotice = "";
             m_BDCMFAsset.BDCMF_TitleInfo.Note = "";
-            m_BDCMFAsset.BDCMF_TitleInfo.Region.A = BDCMF_TitleInfo_Region.Region.RegionType.NotRestricted;
-            m_BDCMFAsset.BDCMF_TitleInfo.Region.B = BDCMF_TitleInfo_Region.Region.RegionType.NotRestricted;
-            m_BDCMFAsset.BDCMF_TitleInfo.Region.C = BDCMF_TitleInfo_Region.Region.RegionType.NotRestricted;
+            m_BDCMFAsset.BDCMF_TitleInfo.Region.A = BDCMF_TitleInfo_Region.Region.RegionType.Allowed;
+            m_BDCMFAsset.BDCMF_TitleInfo.Region.B = BDCMF_TitleInfo_Region.Region.RegionType.Allowed;
+            m_BDCMFAsset.BDCMF_TitleInfo.Region.C = BDCMF_TitleInfo_Region.Region.RegionType.Allowed;
             m_BDCMFAsset.BDCMF_TitleInfo.TitleName = "";
             //
             ArrayList listClipAll = m_prjMgr.GetAllClipInfo();
@@ -410,7 +410,7 @@ namespace QuareTor.External.MuxControl
                     {
                         if (!sl.ContainsKey(ci.ID))
                         {
-                            ci.ProjectType = ProjectType.BD;
+                            ci.ProjectType = ProjectType.Disc;
                             sl.Add(ci.ID, ci);
                         }
                     }
@@ -514,7 +514,7 @@ namespace QuareTor.External.MuxControl
 
         public AuthAppResult VerifyPresentationTime()
         {
-            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
             // Elementary stream PTS adjustment runs first; a Warning result stops the later steps
             // and is returned to the caller, while any other failure throws.
             ESPTSAdjustCtrl adjustCtrl = new ESPTSAdjustCtrl(m_prjMgr, m_listPlayList, m_listClip,  External.SimulatorDataEngine.ModuleType.BRDMUX, null, m_muxInfo.ESOutputFolder);
@@ -556,7 +556,7 @@ namespace QuareTor.External.MuxControl
             for (int i = 0; i < m_listClip.Count; i++)
             {
                 ClipInfo ci = (ClipInfo)m_listClip.GetByIndex(i);
-                if (ci.ApplicationType == ClipInfo.ApplicationTypes.BROWSABLE_SLIDE_SHOW)
+                if (ci.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow)
                 {
                     ClipStreamInfo csi = ci.VideoStream;
                     if (csi != null)
@@ -610,7 +610,7 @@ namespace QuareTor.External.MuxControl
 
                     // The search starts at the play item's IN point, measured from the stream's
                     // first PTS, and is bounded by the doubled clip length.
-                    int indx = muiInfoVes.FindUnit(muiInfoVes.StartPTS + in_time_of_palyitem, MUI.MUIFrameType.ANY_FRAME, ClipStartPTS90kHz);
+                    int indx = muiInfoVes.FindUnit(muiInfoVes.StartPTS + in_time_of_palyitem, MUI.MUIFrameType.FR_UNKNOWN, ClipStartPTS90kHz);
 
                     MUI.MUIUnitInfo unit_info;
 

@@ -45,7 +45,7 @@ namespace QuareTor.External.MuxControl
 		private ProjectMng m_prjMng = null;
 		private EventMng m_eventMng = null;
 		private ProgressBar m_prgBar = null;
-		private AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.Normal);
+		private AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.Success);
 		private PartialMUIManager m_partialMUIManager = null;
 
 		private MuxDBAccess m_muxDBAccess = null;
@@ -106,7 +106,7 @@ namespace QuareTor.External.MuxControl
 		/// <returns></returns>
 		public AuthAppResult CreateMuxXMLFiles( ref MuxFileInfo muxFileInfo, MuxDBAccess muxDBAccess )
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			MuxUpdateObjectInfo updateMuxInfo = new MuxUpdateObjectInfo();
 			try
 			{
@@ -117,7 +117,7 @@ namespace QuareTor.External.MuxControl
 				{
 					// ES Encode
 					result = ESEncode(muxDBAccess);
-					if( result.Code == AuthAppResultCode.StopByUser )
+					if( result.Code == AuthAppResultCode.Cancel )
 					{
 						return result;
 					}
@@ -132,14 +132,14 @@ namespace QuareTor.External.MuxControl
 
 					// Create MUIs.
 					result = CreateMUIFile(muxDBAccess);
-					if( result.Code == AuthAppResultCode.StopByUser )
+					if( result.Code == AuthAppResultCode.Cancel )
 					{
 						return result;
 					}
 					
 					result = muxDBAccess.VerifyPresentationTime();
 
-					if( result.Code == AuthAppResultCode.StopByUser )
+					if( result.Code == AuthAppResultCode.Cancel )
 					{
 						return result;
 					}
@@ -225,7 +225,7 @@ namespace QuareTor.External.MuxControl
 		/// </summary>
 		private bool IsChangedKeepSameExtentSizeSetting( MUXInfo muxInfo )
 		{
-			if( MUXInfo.MuxOutputType.BD == muxInfo.OutputType )
+			if( MUXInfo.MuxOutputType.BDDisc == muxInfo.OutputType )
 			{
 				if( muxInfo.IsDoneTS )
 				{
@@ -239,7 +239,7 @@ namespace QuareTor.External.MuxControl
 			{
 				if( muxInfo.IsDoneTS_2nd )
 				{
-					if( MUXInfo.MuxOutputType.UDF2_5 == muxInfo.OutputType )
+					if( MUXInfo.MuxOutputType.LocalStorage == muxInfo.OutputType )
 					{
 						if( muxInfo.IsSetKeepSameExtentSize_2nd != muxInfo.KeepSameAngleExtentSize )
 						{
@@ -258,7 +258,7 @@ namespace QuareTor.External.MuxControl
 		/// <returns></returns>
 		private AuthAppResult ESEncode(MuxDBAccess muxDBAccess)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			bool bIsUsedContent = false;
 			ArrayList clipInfos = m_prjMng.GetAllClipInfo();
@@ -287,7 +287,7 @@ namespace QuareTor.External.MuxControl
 
 			if (bIsUsedContent)
 			{
-				VerifyClipStream verifyClip = new VerifyClipStream( m_prjMng, BDSpecVerifier.VerifyErrorOption.BreakWhenReadError, VerifyMode.FOR_MUX );
+				VerifyClipStream verifyClip = new VerifyClipStream( m_prjMng, BDSpecVerifier.VerifyErrorOption.BreakWhenReadError, VerifyMode.CheckWithoutUnusedContent );
 
 				// Check Epoch
 				result = verifyClip.CheckEpochContinueCondition();
@@ -352,7 +352,7 @@ namespace QuareTor.External.MuxControl
 			if (!m_prjMng.EnableUpdateDB)
 			{
 				result = new AuthAppResult(m_prjMng.GetProjectDBStateErrorResultCode());
-				if( result.Code == AuthAppResultCode.ProjectDbSaveStateIsBusyForDownload )
+				if( result.Code == AuthAppResultCode.ProhibitUpdateDBDuringDL )
 				{
 					throw new InvalidDataException(MessageResourceAccessor.GetMessage("NotPossibleMultiplex_UntilTheEndOfDownloadingIsConfirmed"));
 				}
@@ -376,7 +376,7 @@ namespace QuareTor.External.MuxControl
 						result = EncodeESProc((ESEncodeInfoStruct)encodeInfoList[i]);
 						if( result.IsResultSuccess == false )
 						{
-							if( result.Code == AuthAppResultCode.StopByUser)
+							if( result.Code == AuthAppResultCode.Cancel)
 							{
 								// On a user stop, the method returns with the sequence still open;
 								// only a failure cancels it.
@@ -400,7 +400,7 @@ namespace QuareTor.External.MuxControl
 
 						if( result.IsResultSuccess == false )
 						{
-							if( result.Code == AuthAppResultCode.StopByUser )
+							if( result.Code == AuthAppResultCode.Cancel )
 							{
 								return result;
 							}
@@ -440,7 +440,7 @@ namespace QuareTor.External.MuxControl
 				{
 					// BDJ objects are written as five-digit BDID names, for example ID 7 becomes
 					// 00007.bdjo under MUX\BDJO.
-					result = m_eventMng.EncodeBDJO(bdjo, dstFolder + bdjo.BDID.ToString("00000") + ".bdjo", AuthAppUIType.BDJO_ENCODE);
+					result = m_eventMng.EncodeBDJO(bdjo, dstFolder + bdjo.BDID.ToString("00000") + ".bdjo", AuthAppUIType.UI_TYPE_MUX_CTRL);
 					if( result.IsResultSuccess == false )
 					{
 						string errorMsg = string.Format( MessageResourceAccessor.GetMessage("EncodeFailed_BDJO"), bdjo.Name, bdjo.BDID.ToString("00000") );
@@ -453,7 +453,7 @@ namespace QuareTor.External.MuxControl
 			{
 				foreach( BDJObject bdjo in encodeBDJOList )
 				{
-					result = m_eventMng.EncodeBDJO(bdjo, dstFolder + bdjo.BDID.ToString("00000") + ".bdjo", AuthAppUIType.BDJO_ENCODE);
+					result = m_eventMng.EncodeBDJO(bdjo, dstFolder + bdjo.BDID.ToString("00000") + ".bdjo", AuthAppUIType.UI_TYPE_MUX_CTRL);
 					if( result.IsResultSuccess == false )
 					{
 						string errorMsg = string.Format( MessageResourceAccessor.GetMessage("EncodeFailed_BDJO"), bdjo.Name, bdjo.BDID.ToString("00000") );
@@ -467,12 +467,12 @@ namespace QuareTor.External.MuxControl
 
 		private AuthAppResult EncodeESProc( ESEncodeInfoStruct encodeESInfo )
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// Each asset is its own rollback unit. Success commits and broadcasts a content
 			// change, failure rolls back and discards, so one failed asset does not leave partial
 			// edits.
-			m_prjMng.InitRollbackInfo(ObjectType.ALL);
+			m_prjMng.InitRollbackInfo(ObjectType.Unknown);
 
 			result = EncodeAssets(encodeESInfo);
 
@@ -483,8 +483,8 @@ namespace QuareTor.External.MuxControl
 
 				m_eventMng.ClearEvent();
 
-				BCEventParams eventParam = new BCEventParams(BCEventReason.CONTENTS_CHANGE, "Encode");
-				m_eventMng.SendBCEvent(BC_CODE.MAIN_CONTENTS, encodeESInfo.Asset.ObjectType, encodeESInfo.AssetID, AuthAppUIType.MUX, eventParam);
+				BCEventParams eventParam = new BCEventParams(BCEventReason.Changed, "Encode");
+				m_eventMng.SendBCEvent(BC_CODE.OBJECT_UPDATED, encodeESInfo.Asset.ObjectType, encodeESInfo.AssetID, AuthAppUIType.UI_TYPE_MUX_CTRL, eventParam);
 			}
 			else
 			{
@@ -500,7 +500,7 @@ namespace QuareTor.External.MuxControl
 		/// <param name="encodeESInfo"></param>
 		private AuthAppResult EncodeAssets(ESEncodeInfoStruct encodeESInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
@@ -521,17 +521,17 @@ namespace QuareTor.External.MuxControl
 					esFolder = Path.GetDirectoryName(encodeESInfo.Asset.FilePath);
 				}
 
-				if (encodeESInfo.Asset.CodingType == CodingType.PG)
+				if (encodeESInfo.Asset.CodingType == CodingType.PresentionGraphics)
 				{
 					PGEncode(encodeESInfo, esFolder);
 				}
 
-				if (encodeESInfo.Asset.CodingType == CodingType.IG)
+				if (encodeESInfo.Asset.CodingType == CodingType.InteractiveGraphics)
 				{
 					IGEncode(encodeESInfo, esFolder);
 				}
 
-				if (encodeESInfo.Asset.CodingType == CodingType.TEXT)
+				if (encodeESInfo.Asset.CodingType == CodingType.TextSubtitle)
 				{
 					TextSTEncode( (TextSTAsset)encodeESInfo.Asset, esFolder );
 				}
@@ -540,17 +540,17 @@ namespace QuareTor.External.MuxControl
 				// return code here; other failures have already thrown from the encode methods.
 				if( m_result.IsResultSuccess == false)
 				{
-					if( m_result.Code == AuthAppResultCode.StopByUser )
+					if( m_result.Code == AuthAppResultCode.Cancel )
 					{
-						LogCtrl.OutPut( LogWindowType.MUX, LogType.NOTIFY, m_result.Message );
+						LogCtrl.OutPut( LogWindowType.External, LogType.Info, m_result.Message );
 						result.Code = m_result.Code;
 					}
 				}
 			}
 			catch( Exception ex)
 			{
-				LogCtrl.OutPut( LogWindowType.MUX, LogType.ERROR, ex.Message );
-				result.Code = AuthAppResultCode.UnknownError;
+				LogCtrl.OutPut( LogWindowType.External, LogType.Error, ex.Message );
+				result.Code = AuthAppResultCode.Error;
 			}
 
 			return result;
@@ -589,7 +589,7 @@ namespace QuareTor.External.MuxControl
 			// result the encoder reported.
 			if( m_prgBar.IsCancel() )
 			{
-				m_result.Code = AuthAppResultCode.StopByUser;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 
 			m_prgBar.Dispose();
@@ -600,7 +600,7 @@ namespace QuareTor.External.MuxControl
 
 			if( m_result.IsResultSuccess == false )
 			{
-				if( m_result.Code == AuthAppResultCode.StopByUser )
+				if( m_result.Code == AuthAppResultCode.Cancel )
 				{
 					m_result.Message = string.Format(MessageResourceAccessor.GetMessage( "EncodeCanceled_Name" ), encodeInfo.Asset.Name);
 				}
@@ -611,7 +611,7 @@ namespace QuareTor.External.MuxControl
 				}
 			}
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			if(m_result.IsResultSuccess)
 			{	
 				if(pgAsset.NonDisplayChildrenFlag)
@@ -670,7 +670,7 @@ namespace QuareTor.External.MuxControl
 			{
 				pgAsset_out = (PGAsset)m_prjMng.GetAssetWithInstance(
 					pgAsset_in.ID, 
-					ObjectType.ASSET, 
+					ObjectType.PG, 
 					(int)ApplicationType.MUX);
 				if (pgAsset_out==null)
 				{
@@ -703,7 +703,7 @@ namespace QuareTor.External.MuxControl
 			
 			if( m_prgBar.IsCancel() )
 			{
-				m_result.Code = AuthAppResultCode.StopByUser;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 
 			m_prgBar.Dispose();
@@ -714,7 +714,7 @@ namespace QuareTor.External.MuxControl
 
 			if( m_result.IsResultSuccess == false )
 			{
-				if( m_result.Code == AuthAppResultCode.StopByUser )
+				if( m_result.Code == AuthAppResultCode.Cancel )
 				{
 					m_result.Message = string.Format(MessageResourceAccessor.GetMessage( "EncodeCanceled_Name" ), encodeInfo.Asset.Name);
 				}
@@ -762,7 +762,7 @@ namespace QuareTor.External.MuxControl
 			
 			if( m_prgBar.IsCancel() )
 			{
-				m_result.Code = AuthAppResultCode.StopByUser;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 
 			m_prgBar.Dispose();
@@ -773,7 +773,7 @@ namespace QuareTor.External.MuxControl
 
 			if( m_result.IsResultSuccess == false )
 			{
-				if( m_result.Code == AuthAppResultCode.StopByUser )
+				if( m_result.Code == AuthAppResultCode.Cancel )
 				{
 					m_result.Message = string.Format(MessageResourceAccessor.GetMessage( "EncodeCanceled_Name" ), textST.Name);
 				}
@@ -812,9 +812,9 @@ namespace QuareTor.External.MuxControl
 
 			switch(asset.CodingType)
 			{
-				case CodingType.PG: esExtension = ".pes";   break;
-				case CodingType.IG: esExtension = ".ies";   break;
-				case CodingType.TEXT: esExtension = ".tes";   break;
+				case CodingType.PresentionGraphics: esExtension = ".pes";   break;
+				case CodingType.InteractiveGraphics: esExtension = ".ies";   break;
+				case CodingType.TextSubtitle: esExtension = ".tes";   break;
 				// Coding types other than PG, IG and text get a null path.
 				default:			return esFilePath;
 			}
@@ -919,19 +919,19 @@ namespace QuareTor.External.MuxControl
 
 			CheckClipConsistency(clipList);
 			
-			BDSpecVerifier verifier = new BDSpecVerifier(m_prjMng, LogWindowType.MUX);
+			BDSpecVerifier verifier = new BDSpecVerifier(m_prjMng, LogWindowType.External);
 			verifier.ClipList = clipList;
 			verifier.DiscType = ((LayoutLayerAsset)m_prjMng.GetLayoutLayer()).DiscType;
 			verifier.DiscMediaType = m_muxInfo.SelectedOutputDiscType;
 	        AuthAppResult r1 = verifier.VerifyStream();
 			AuthAppResult r2 = verifier.VerifyScenario();
 			AuthAppResult r3 = null;
-			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BD )
+			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BDDisc )
 			{
 				r3 = verifier.VerifyLayout();
 			}
 			AuthAppResult r4 = null;
-			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BD )
+			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BDDisc )
 			{
 				r4 = verifier.VerifyMetadata();
 			}
@@ -1198,7 +1198,7 @@ namespace QuareTor.External.MuxControl
 			FsOutputFilename outputFile = new FsOutputFilename();
 
 			FSDescriptorWriter fsWriter = null;
-			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BD )
+			if( m_muxInfo.OutputType == MUXInfo.MuxOutputType.BDDisc )
 			{
 				// Only BD output gets an FS descriptor. The default output names are filled in
 				// first, then the layer-1 names are blanked when a physical image name is set, and
@@ -1244,7 +1244,7 @@ namespace QuareTor.External.MuxControl
 			m_muxXMLFilePath.ProjectDefinitionFile = projectDefinitionPath;
 
 			// BD-CMF フォルダ作成.
-			if( MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && 
+			if( MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && 
 				m_muxInfo.DisableFSProcessing == false &&
 				MUXInfo.CMFOutputType.Creator == m_muxInfo.CmfOutputType )
 			{
@@ -1286,7 +1286,7 @@ namespace QuareTor.External.MuxControl
 
 		private AuthAppResult CreateMUIFile(MuxDBAccess muxDBAccess)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// The worker thread reads m_muxDBAccess, so it must be set before the thread starts.
 			m_muxDBAccess = muxDBAccess;
@@ -1304,7 +1304,7 @@ namespace QuareTor.External.MuxControl
 
 			if( m_prgBar.IsCancel() )
 			{
-				m_result.Code = AuthAppResultCode.StopByUser;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 
 			m_prgBar.Dispose();
@@ -1317,7 +1317,7 @@ namespace QuareTor.External.MuxControl
 			if( m_result.IsResultSuccess == false )
 			{
 				result.Code = m_result.Code;
-				if( result.Code == AuthAppResultCode.StopByUser )
+				if( result.Code == AuthAppResultCode.Cancel )
 				{
 					return result;
 				}
@@ -1365,10 +1365,10 @@ namespace QuareTor.External.MuxControl
 					// Streams are processed in this order: video, image subtitle, secondary video,
 					// text subtitle. Stream types that are not listed here are never visited.
 					ArrayList orderOfEncode = new ArrayList();
-					orderOfEncode.Add((int)ClipStreamType.VIDEO_STREAM);
-					orderOfEncode.Add((int)ClipStreamType.IMG_SUBTITLE_STREAM);
-					orderOfEncode.Add((int)ClipStreamType.SEC_VIDEO_STREAM);
-					orderOfEncode.Add((int)ClipStreamType.TEXT_SUBTITLE_STREAM);
+					orderOfEncode.Add((int)ClipStreamType.Video);
+					orderOfEncode.Add((int)ClipStreamType.PG);
+					orderOfEncode.Add((int)ClipStreamType.SecondaryVideo);
+					orderOfEncode.Add((int)ClipStreamType.TextST);
 					for( int i = 0; i < orderOfEncode.Count; ++i )
 					{
 						int type = (int)orderOfEncode[i];
@@ -1381,8 +1381,8 @@ namespace QuareTor.External.MuxControl
 
 							bool cleanBreak = false;
 							ulong offsetFromMainVideo = 0;
-							if (streamInfo.ClipStreamType == ClipStreamType.IMG_SUBTITLE_STREAM ||
-								streamInfo.ClipStreamType == ClipStreamType.SEC_VIDEO_STREAM)
+							if (streamInfo.ClipStreamType == ClipStreamType.PG ||
+								streamInfo.ClipStreamType == ClipStreamType.SecondaryVideo)
 							{
 								if (mainVideo != null && IsSeamlessConnectionClip(clip))
 								{
@@ -1418,13 +1418,13 @@ namespace QuareTor.External.MuxControl
 								m_result = m_partialMUIManager.CreateMUIFileByMUIGenerator(streamInfo, cleanBreak, mainVideo, offsetFromMainVideo);
 								if (m_result.IsResultSuccess == false)
 								{
-									if (m_result.Code == AuthAppResultCode.StopByUser)
+									if (m_result.Code == AuthAppResultCode.Cancel)
 									{
-										LogCtrl.OutPut(LogWindowType.MUX, LogType.NOTIFY, m_result.Message);
+										LogCtrl.OutPut(LogWindowType.External, LogType.Info, m_result.Message);
 									}
 									else
 									{
-										LogCtrl.OutPut(LogWindowType.MUX, LogType.ERROR, m_result.Message);
+										LogCtrl.OutPut(LogWindowType.External, LogType.Error, m_result.Message);
 									}
 									NoticeResult(m_result);
 									// The first failure ends the whole run. NoticeResult still has
@@ -1463,7 +1463,7 @@ namespace QuareTor.External.MuxControl
 						PlayItem nextPrevItem = playList.GetPlayItemByIdx( playItemIdx+1 );
 						//一応整合性チェック。
 						//BD_XMLSchema_Verifier参酌。
-						if( nextPrevItem.Connection_condition == ConnectionCondition.SEAMLESS_CONNNECTION )
+						if( nextPrevItem.Connection_condition == ConnectionCondition.Seamless )
 						{
 							return true;
 						}
@@ -1482,7 +1482,7 @@ namespace QuareTor.External.MuxControl
 					if( subPath.Number_of_SubPlayItems > 1 && subPlayItemIdx < subPath.Number_of_SubPlayItems - 1 )
 					{
 						SubPlayItem nextPrevItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx + 1 );
-						if( nextPrevItem.Sp_Connection_Condition == SpConnectionCondition.SEAMLESS_CONNNECTION )
+						if( nextPrevItem.Sp_Connection_Condition == SpConnectionCondition.Seamless )
 						{
 							return true;
 						}
@@ -1527,7 +1527,7 @@ namespace QuareTor.External.MuxControl
 			int unitID = -1;
 			// Returns the last audio unit when pts is at or past it. Otherwise it returns
 			// whichever of the found unit and the last unit is closer to pts.
-			int lastUnitID = audioVes.FindUnit(audioVes.StartPTS+audioVes.Duration, MUI.MUIFrameType.MUI_FRAME_TYPE_ALL, effectiveRange);
+			int lastUnitID = audioVes.FindUnit(audioVes.StartPTS+audioVes.Duration, MUI.MUIFrameType.FR_UNKNOWN, effectiveRange);
 			MUI.MUIUnitInfo lastUnitInfo = audioVes.GetUnitInfo(lastUnitID);
 			
 			if( lastUnitInfo.PTS <= pts )
@@ -1656,7 +1656,7 @@ namespace QuareTor.External.MuxControl
 				flgAttr &= ~FileAttributes.ReadOnly;
 				System.IO.File.SetAttributes(xmlBaseFolder + "ProjectDefinition.xsd", flgAttr);
 
-				if( MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && 
+				if( MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && 
 					m_muxInfo.DisableFSProcessing == false &&
 					MUXInfo.CMFOutputType.Creator == m_muxInfo.CmfOutputType )
 				{
@@ -1688,7 +1688,7 @@ namespace QuareTor.External.MuxControl
 		{
 			// This runs only for BD output with FS processing enabled and the Creator CMF type.
 			// The same condition guards the BDCMF.CMF file and the schema copy.
-			if( MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && 
+			if( MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && 
 				m_muxInfo.DisableFSProcessing == false &&
 				MUXInfo.CMFOutputType.Creator == m_muxInfo.CmfOutputType )
 			{
@@ -1775,8 +1775,8 @@ namespace QuareTor.External.MuxControl
 
 				// BD output takes only clips that are BDMV disc contents, and UDF2_5 takes only
 				// the others. Each list goes to that output type's own request field.
-				if( (MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && isBdmvContents != false)
-					|| (MUXInfo.MuxOutputType.UDF2_5 == m_muxInfo.OutputType && isBdmvContents == false) )
+				if( (MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && isBdmvContents != false)
+					|| (MUXInfo.MuxOutputType.LocalStorage == m_muxInfo.OutputType && isBdmvContents == false) )
 				{
 					updateFileList.Add(fileNumber.ToString("00000"));
 				}
@@ -1791,11 +1791,11 @@ namespace QuareTor.External.MuxControl
 				m_muxInfo.RequestTSProcess = false;
 			}
 
-			if( MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType )
+			if( MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType )
 			{
 				m_muxInfo.RequestTSFiles = (string[])updateFileList.ToArray( typeof(string) );
 			}
-			else if( MUXInfo.MuxOutputType.UDF2_5 == m_muxInfo.OutputType )
+			else if( MUXInfo.MuxOutputType.LocalStorage == m_muxInfo.OutputType )
 			{
 				m_muxInfo.RequestTSFiles_2nd = (string[])updateFileList.ToArray( typeof(string) );
 			}
@@ -1824,29 +1824,29 @@ namespace QuareTor.External.MuxControl
 				string fileName = clip.BDID.ToString("00000") + ".m2ts";
 				bool isBdmvContents = muxDBAccess.IsBDMVDiscContentsFileByFileName( fileName );
 
-				if( (MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && isBdmvContents != false)
-					|| (MUXInfo.MuxOutputType.UDF2_5 == m_muxInfo.OutputType && isBdmvContents == false) )
+				if( (MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && isBdmvContents != false)
+					|| (MUXInfo.MuxOutputType.LocalStorage == m_muxInfo.OutputType && isBdmvContents == false) )
 				{
 					fileList.Add(clip.BDID.ToString("00000"));
 				}
 			}
 			
-			if( MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType )
+			if( MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType )
 			{
 				m_muxInfo.RequestTSFiles = (string[])fileList.ToArray( typeof(string) );
 			}
-			else if( MUXInfo.MuxOutputType.UDF2_5 == m_muxInfo.OutputType )
+			else if( MUXInfo.MuxOutputType.LocalStorage == m_muxInfo.OutputType )
 			{
 				m_muxInfo.RequestTSFiles_2nd = (string[])fileList.ToArray( typeof(string) );
 			}
 
 			// With FS processing disabled on BD, the FS request is cleared. UDF2_5 clears only the
 			// second-pass FS request; every other case requests FS.
-			if(MUXInfo.MuxOutputType.BD == m_muxInfo.OutputType && m_muxInfo.DisableFSProcessing == true)
+			if(MUXInfo.MuxOutputType.BDDisc == m_muxInfo.OutputType && m_muxInfo.DisableFSProcessing == true)
 			{
 				m_muxInfo.RequestFSProcess = false;
 			}
-			else if( MUXInfo.MuxOutputType.UDF2_5 == m_muxInfo.OutputType )
+			else if( MUXInfo.MuxOutputType.LocalStorage == m_muxInfo.OutputType )
 			{
 				m_muxInfo.RequestFSProcess_2nd = false;
 			}
@@ -1865,24 +1865,24 @@ namespace QuareTor.External.MuxControl
 		{
 			switch(asset.CodingType)
 			{
-				case CodingType.VIDEO_MPEG2:
-					esType = MUI.MUIESType.MUI_ES_TYPE_VIDEO_MPEG2;  break;
-				case CodingType.VIDEO_VC1:
-					esType = MUI.MUIESType.MUI_ES_TYPE_VIDEO_MPEG2_VC1;  break;
-				case CodingType.VIDEO_H264:
-					esType = MUI.MUIESType.MUI_ES_TYPE_VIDEO_MPEG2_H264;  break;
-				case CodingType.SOUND_LPCM:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_LPCM;  break;
+				case CodingType.Video_MPEG2:
+					esType = MUI.MUIESType.MPEG2;  break;
+				case CodingType.Video_VC1:
+					esType = MUI.MUIESType.VC1;  break;
+				case CodingType.Video_MPEG4AVC:
+					esType = MUI.MUIESType.AVC;  break;
+				case CodingType.Audio_Wave:
+					esType = MUI.MUIESType.LPCM;  break;
 				case CodingType.SOUND_AD:
 					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_AD;  break;
-				case CodingType.SOUND_DD:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_DD;  break;
+				case CodingType.Audio_AC3:
+					esType = MUI.MUIESType.AC3;  break;
 				case CodingType.SOUND_DD_EX:
 					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_DD_EX;  break;
-				case CodingType.SOUND_DD_PLUS:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_DD_PLUS;  break;
-				case CodingType.SOUND_RALMEDEX_HD:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_RALMEDEX_HD;  break;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					esType = MUI.MUIESType.DDP;  break;
+				case CodingType.Audio_DTSHD:
+					esType = MUI.MUIESType.RALMEDEX_HD;  break;
 				case CodingType.SOUND_RALMEDEX_HD_MASTER:
 					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_RALMEDEX_HD_MASTER;  break;
 				case CodingType.SOUND_RALMEDEX_HD_HR:
@@ -1904,12 +1904,12 @@ namespace QuareTor.External.MuxControl
 			// Main-feature and slide-show clips use their own video. Presentation clips borrow the
 			// video of the synced play item's clip, but only when the next sub play item connects
 			// seamlessly.
-			if (clip.ApplicationType == ClipInfo.ApplicationTypes.MAIN_FEATURE ||
-				clip.ApplicationType == ClipInfo.ApplicationTypes.BROWSABLE_SLIDE_SHOW)
+			if (clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication ||
+				clip.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow)
 			{
 				mainVideo = clip.VideoStream;
 			}
-			else if (clip.ApplicationType == ClipInfo.ApplicationTypes.PRESENTATION &&
+			else if (clip.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath &&
 					 clip.AllSubPlayItemRefs.Count > 0)
 			{
 				for (int i = 0; i < clip.AllSubPlayItemRefs.Count; ++i)
@@ -1921,7 +1921,7 @@ namespace QuareTor.External.MuxControl
 						SubPath subPath = (SubPath)m_prjMng.GetSubPath(((ClipInfo.RefSubPlayItemInfo)clip.AllSubPlayItemRefs[i]).SubPathID);
 						SubPlayItem subPlayItem = (SubPlayItem)m_prjMng.GetSubPlayItem(((ClipInfo.RefSubPlayItemInfo)clip.AllSubPlayItemRefs[i]).SubPlayItemID);
 
-						if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.PRESENT_SYNC)
+						if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 						{
 							// Get Main Video.
 							PlayItem syncPlayItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
@@ -1931,7 +1931,7 @@ namespace QuareTor.External.MuxControl
 								if (subPlayItemIdx < subPath.Number_of_SubPlayItems - 1)
 								{
 									SubPlayItem nextSubPlayItem = subPath.GetSubPlayItemByIdx(subPlayItemIdx + 1);
-									if( nextSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.SEAMLESS_CONNNECTION )
+									if( nextSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless )
 									{
 										SortedList clipList = m_muxDBAccess.GetClipList();
 										ClipInfo syncClip = (ClipInfo)clipList[syncPlayItem.ClipInfoID];
