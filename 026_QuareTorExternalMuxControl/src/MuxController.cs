@@ -471,12 +471,12 @@ namespace QuareTor.External.MuxControl
 				if( requestInfo != null )
 				{
 					// イベントの待ちが一番この場合に近いと考える
-					if( ( requestInfo.Status & MuxStatus.EventWaiting ) == 0 )
+					if( ( requestInfo.Status & MuxRequestStatus.EndFlag ) == 0 )
 					{
 						return false;
 					}
 
-					if( requestInfo.Status == MuxStatus.Completed )
+					if( requestInfo.Status == MuxRequestStatus.Processed )
 					{
 						try
 						{
@@ -636,7 +636,7 @@ namespace QuareTor.External.MuxControl
 						
 						doneIDList.Add( true );
 					}
-					else if( requestInfo.Status == MuxStatus.Error )
+					else if( requestInfo.Status == MuxRequestStatus.Canceled )
 					{
 						try
 						{
@@ -1577,23 +1577,23 @@ namespace QuareTor.External.MuxControl
 			{
 				if( DialogResult.Yes == MessageBox.Show( statusMsg.pMsgStr, statusMsg.pFileName, MessageBoxButtons.YesNo ) )
 				{
-					return ( int )MessageBoxAction.Yes;
+					return ( int )DialogResult.Yes;
 				}
 				else
 				{
 					m_eventEndMessageReceived.Set();
-					return ( int )MessageBoxAction.No;
+					return ( int )DialogResult.No;
 				}
 			}
 			if( statusMsg.MsgType == Ctrl.MessageType.ERROR )
 			{
 				m_eventEndMessageReceived.Set();
-				return ( int )MessageBoxAction.No;
+				return ( int )DialogResult.No;
 			}
 			if( statusMsg.StatusNum == MuxCommon.MuxStatusCode.Process_Finish_OK )
 			{
 				m_eventEndMessageReceived.Set();
-				return ( int )MessageBoxAction.OK;
+				return ( int )DialogResult.OK;
 			}
 
 			// A negative percentage marks the end of a phase. The first non-negative value after
@@ -1634,7 +1634,7 @@ namespace QuareTor.External.MuxControl
 			{
 				m_eventCancelRequest.Set();
 			}
-			return ( int )MessageBoxAction.OK;
+			return ( int )DialogResult.OK;
 		}
 		/// <summary>
 		/// Runs the mux library in process for one BD disc output, without the server. It forces

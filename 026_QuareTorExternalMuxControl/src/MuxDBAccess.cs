@@ -1776,7 +1776,7 @@ namespace QuareTor.External.MuxControl
 			//--------------------------
 			// M2ts
 			//--------------------------
-			if( muxInfo.ProcessingType == ProcessType.UPDATED )
+			if( muxInfo.ProcessingType == (ushort)MUXInfo.MuxProcessType.PARTIAL_PROCESSING )
 			{
 				// Per-clip ids are listed explicitly, so the all-m2ts switch is turned off in both
 				// branches.
@@ -1893,7 +1893,7 @@ namespace QuareTor.External.MuxControl
 
 			bool updateDB = true;
 			DbProcess dbp = new DbProcess();
-			if ( muxInfo.ProcessingType == ProcessType.UPDATED )
+			if ( muxInfo.ProcessingType == (ushort)MUXInfo.MuxProcessType.PARTIAL_PROCESSING )
 			{
 				// For UPDATED builds, the DB step runs only if the update info asks for it.
 				// Otherwise it always runs.
@@ -2034,7 +2034,7 @@ namespace QuareTor.External.MuxControl
 			}
 			else
 			{
-				if ( muxInfo.ProcessingType == ProcessType.UPDATED )
+				if ( muxInfo.ProcessingType == (ushort)MUXInfo.MuxProcessType.PARTIAL_PROCESSING )
 				{
 					updateFS = updateInfo.bUpdateFS;
 				}

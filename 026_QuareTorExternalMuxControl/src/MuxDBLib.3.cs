@@ -8,6 +8,7 @@ using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Resource;
 using QuareTor.Xml.MuxMaker;
+using QuareTor.External.SimulatorDataEngine;
 
 using ClipInfo = QuareTor.Objects.BD.ClipInfo;
 using PlayItem = QuareTor.Objects.BD.PlayItem;
@@ -581,19 +582,19 @@ namespace QuareTor.External.MuxControl
 
 			audioStream.SetStreamCodingType((byte)codingType);
 
-			byte audioPresentationType = this.GetAudioPresentationType(audioAsset);
+			byte audioPresentationType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 			audioStream.SetAudioLanguageCode(languageCode);
 
 			if(StreamCodingType.RALMEDEXAudio != codingType)
 			{
 				audioStream.SetAudioPresentationType(audioPresentationType);
-				byte samplingFrequency = this.ConvertSamplingFrequency(audioAsset);
+				byte samplingFrequency = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				audioStream.SetSamplingFrequency(samplingFrequency);
 			}
 			else
 			{
 				audioStream.SetAudioPresentationType(audioPresentationType);
-				byte samplingFrequency = this.ConvertSamplingFrequency(audioAsset);
+				byte samplingFrequency = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				audioStream.SetSamplingFrequency(samplingFrequency);
 			}
 
@@ -650,10 +651,10 @@ namespace QuareTor.External.MuxControl
 			}
 
 			// The stream object type is read here but has no effect on what the method writes.
-			StreamObjectType streamObjectType = objStreamInf.StreamObjectType;
+			QuareTor.Common.ObjectType streamObjectType = objStreamInf.StreamObjectType;
 			string languageCode = DEFAULT_LANGCODE;
 
-			asset = clipStreaminfo.StreamAsset;
+			asset = (AbstractAsset)clipStreaminfo.StreamAsset;
 
 			if(null == asset)
 			{

@@ -13,6 +13,7 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Xml;
 using QuareTor.Library.BD;
 using QuareTor.Xml.MuxMaker;
+using QuareTor.External.SimulatorDataEngine;
 
 using ClipInfo = QuareTor.Objects.BD.ClipInfo;
 using PlayItem = QuareTor.Objects.BD.PlayItem;
@@ -163,20 +164,20 @@ namespace QuareTor.External.MuxControl
 			}
 			objSecondaryAudioStream.SetStreamCodingType((byte)codingType);
 
-			byte bPresentationType = GetAudioPresentationType(audioAsset);
+			byte bPresentationType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 			objSecondaryAudioStream.SetAudioLanguageCode(strLang);
 			
 			// Both branches do the same work, so RALMEDEX and other codings are written identically.
 			if (codingType != StreamCodingType.RALMEDEXAudio)
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
-				byte bSamplingFreq = this.ConvertSamplingFrequency(audioAsset);
+				byte bSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				objSecondaryAudioStream.SetSamplingFrequency(bSamplingFreq);
 			}
 			else
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
-				byte bSamplingFreq = this.ConvertSamplingFrequency(audioAsset);
+				byte bSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				objSecondaryAudioStream.SetSamplingFrequency(bSamplingFreq);
 			}
 			

@@ -9,6 +9,7 @@ using QuareTor.Common;
 using QuareTor.Common.Exceptions;
 using QuareTor.Xml.MuxMaker;
 using QuareTor.Library.CPS;
+using QuareTor.External.SimulatorDataEngine;
 
 using ClipInfo = QuareTor.Objects.BD.ClipInfo;
 namespace QuareTor.External.MuxControl
@@ -140,11 +141,11 @@ namespace QuareTor.External.MuxControl
 						// asset with LPCM coding throws InvalidCastException.
 						case StreamCodingType.LPCMAudio:
 							// set audio_presentation_type
-							byte bytePreType = GetAudioPresentationType(audioAsset);
+							byte bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 							
 							// set sampling_frequency
-							byte bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							byte bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 							
 							// set LPCM audio data
@@ -170,11 +171,11 @@ namespace QuareTor.External.MuxControl
 						case StreamCodingType.DolbyDigitalPlusAudio:
 						case StreamCodingType.DolbyLosslessAudio:
 							// set audio_presentation_type
-							bytePreType = GetAudioPresentationType(audioAsset);
+							bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 
 							// set sampling_frequency
-							bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
 							Ac3Audio stream_AC3 = new Ac3Audio();
@@ -216,11 +217,11 @@ namespace QuareTor.External.MuxControl
 							break;
 						case StreamCodingType.RALMEDEXAudio:
 							// set audio_presentation_type
-							bytePreType = GetAudioPresentationType(audioAsset);
+							bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 
 							// set sampling_frequency
-							bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
 							// set RALMEDEX audio data
@@ -236,11 +237,11 @@ namespace QuareTor.External.MuxControl
 						case StreamCodingType.DTSHDAudioExceptXLL:
 						case StreamCodingType.DTSHDAudioXLL:
 							// set audio_presentation_type
-							bytePreType = GetAudioPresentationType(audioAsset);
+							bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 
 							// set sampling_frequency
-							bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
 							// set RALMEDEX audio data
@@ -441,11 +442,11 @@ namespace QuareTor.External.MuxControl
 					{
 						case StreamCodingType.DolbyDigitalPlusAudioForSecondary:
 							// set audio_presentation_type
-							byte bytePreType = GetAudioPresentationType(audioAsset);
+							byte bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 
 							// set sampling_frequency
-							byte bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							byte bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
 							Ac3Audio stream_AC3 = new Ac3Audio();
@@ -475,11 +476,11 @@ namespace QuareTor.External.MuxControl
 							break;
 						case StreamCodingType.DTSHDAudioForSecondary:
 							// set audio_presentation_type
-							bytePreType = GetAudioPresentationType(audioAsset);
+							bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
 
 							// set sampling_frequency
-							bytSamplingFreq = ConvertSamplingFrequency(audioAsset);
+							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
 							// set RALMEDEX audio data
@@ -639,6 +640,21 @@ namespace QuareTor.External.MuxControl
 			}
 
 			return ralmedexType;
+		}
+
+		/// <summary>
+		/// True for a clip played on the main path (a movie, time-based slideshow or browsable
+		/// slideshow clip); clips of the other application types are played by sub paths only.
+		/// </summary>
+		private bool IsMainPathClip(ClipInfo clip)
+		{
+			if (clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication ||
+				clip.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow ||
+				clip.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow)
+			{
+				return true;
+			}
+			return false;
 		}
 
 		/// <summary>

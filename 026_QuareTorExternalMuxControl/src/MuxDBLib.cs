@@ -620,7 +620,7 @@ namespace QuareTor.External.MuxControl
                     // only sequence-end markers inside that window are counted.
                     while (unit_info != null)
                     {
-                        if (unit_info.Type == MUI.MUIUnitType.EOF)
+                        if (unit_info.Type == MUI.MUIFrameType.FR_END)
                         {
                             break;
                         }
