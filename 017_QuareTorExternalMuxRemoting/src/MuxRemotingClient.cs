@@ -16,7 +16,6 @@ namespace QuareTor.External.MuxRemoting.Client
 		#region fields
 		//--------
 		private static readonly object s_channelLock = new object();
-		private static bool s_channelRegistered = false;
 		private IMuxRemotingService m_service = null;
 		//--------
 		#endregion
@@ -24,17 +23,17 @@ namespace QuareTor.External.MuxRemoting.Client
 		#region service method
 		//--------
 		/// <summary>
-		/// Gets the proxy of the service on the given server. No call goes over the network here;
-		/// an unreachable server shows as an exception on the first request.
+		/// Gets the proxy of the service on the given server, registering a TCP client channel
+		/// first when no "tcp" channel is registered in the process. No call goes over the network
+		/// here; an unreachable server shows as an exception on the first request.
 		/// </summary>
 		public void ConnectToService( string server )
 		{
 			lock( s_channelLock )
 			{
-				if( !s_channelRegistered )
+				if( ChannelServices.GetChannel( "tcp" ) == null )
 				{
 					ChannelServices.RegisterChannel( new TcpClientChannel(), false );
-					s_channelRegistered = true;
 				}
 			}
 			string url = string.Format( "tcp://{0}:{1}/{2}", server,
