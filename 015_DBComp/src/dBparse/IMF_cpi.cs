@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using MuxBase;
+using FileAllocator;
 
 namespace DBComp.dBparse
 {
@@ -18,7 +19,7 @@ namespace DBComp.dBparse
 		/// <param name="pPath">IMF ファイルの格納パス</param>
 		public CIMF_m2ts(String pPath)
 			: base(
-				FileType.FileType_m2ts,
+				FileType.FileType_m2tsifo,
 				pPath,
 				0,
 				4 + 1 + 4)
@@ -97,7 +98,7 @@ namespace DBComp.dBparse
 				{
 					ex = e;
 
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 
 					if (	ex.GetType() == typeof(FileNotFoundException) 
 						||	ex.GetType() == typeof(DirectoryNotFoundException)
@@ -118,7 +119,7 @@ namespace DBComp.dBparse
 					}
 					else
 					{
-						er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+						er = MuxCommon.MuxStatusCode.OSError;
 					}
 					
 					ThrowMuxErr(er, ex.Message);
@@ -232,7 +233,7 @@ namespace DBComp.dBparse
 			catch (Exception e)
 			{
 				ex = e;
-				er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+				er = MuxCommon.MuxStatusCode.OSError;
 				closeDB();
 
 				if (	ex.GetType() == typeof(FileNotFoundException)
@@ -254,7 +255,7 @@ namespace DBComp.dBparse
 				}
 				else
 				{
-					er = MuxCommon.MuxStatusCode.MUX_ERR_SYS_ERR;
+					er = MuxCommon.MuxStatusCode.OSError;
 				}
 				ThrowMuxErr(er, ex.Message);
 			}
