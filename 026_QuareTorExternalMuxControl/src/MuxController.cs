@@ -191,7 +191,7 @@ namespace QuareTor.External.MuxControl
 				Cursor.Current = Cursors.WaitCursor;
 
 				// 選択された情報でベリファイやってあげる - #8267対応のため修正
-				VerifyLayout check = new VerifyLayout( m_projectMgr, BDSpecVerifier.VerifyErrorOption.STOP_AT_FIRST_ERROR );
+				VerifyLayout check = new VerifyLayout( m_projectMgr, BDSpecVerifier.VerifyErrorOption.Interrupt );
 				check.VerifySelectedContents();
 
 				if( check.ErrorList.Count > 0 )

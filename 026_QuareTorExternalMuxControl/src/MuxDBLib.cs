@@ -517,7 +517,7 @@ namespace QuareTor.External.MuxControl
             AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
             // Elementary stream PTS adjustment runs first; a Warning result stops the later steps
             // and is returned to the caller, while any other failure throws.
-            ESPTSAdjustCtrl adjustCtrl = new ESPTSAdjustCtrl(m_prjMgr, m_listPlayList, m_listClip,  External.SimulatorDataEngine.ModuleType.BRDMUX, null, m_muxInfo.ESOutputFolder);
+            ESPTSAdjustCtrl adjustCtrl = new ESPTSAdjustCtrl(m_prjMgr, m_listPlayList, m_listClip,  External.SimulatorDataEngine.ModuleType.mux, null, m_muxInfo.ESOutputFolder);
             result = adjustCtrl.Adjust();
             if (!result.IsResultSuccess)
             {
@@ -724,7 +724,7 @@ namespace QuareTor.External.MuxControl
                     CSLInstance.SetClipInfo(ci);
                     ClipStreamLib.ClipLibStatusCode status;
                     status = CSLInstance.CheckComplianceBetweenPlayItems();
-                    if (status != ClipStreamLib.ClipLibStatusCode.OK)
+                    if (status != ClipStreamLib.ClipLibStatusCode.Success)
                     {
                         throw new InvalidDataException(Resource.MessageResourceAccessor.GetMessage("ClipConsistencyError"));
                     }

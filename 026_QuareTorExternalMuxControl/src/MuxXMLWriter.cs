@@ -287,7 +287,7 @@ namespace QuareTor.External.MuxControl
 
 			if (bIsUsedContent)
 			{
-				VerifyClipStream verifyClip = new VerifyClipStream( m_prjMng, BDSpecVerifier.VerifyErrorOption.BreakWhenReadError, VerifyMode.CheckWithoutUnusedContent );
+				VerifyClipStream verifyClip = new VerifyClipStream( m_prjMng, BDSpecVerifier.VerifyErrorOption.Interrupt, VerifyMode.CheckWithoutUnusedContent );
 
 				// Check Epoch
 				result = verifyClip.CheckEpochContinueCondition();
@@ -657,7 +657,7 @@ namespace QuareTor.External.MuxControl
 
 			if(pgAsset_in.NonDisplayChildrenFlag)
 			{
-				m_result = PGDecoder_NoDB.GetPGFromESFile(m_prjMng, pgAsset_in.ID, ref pgAsset_out);
+				m_result = PGDecoder_NoDB.GetPGFromESFile(m_prjMng, pgAsset_in.ID, out pgAsset_out);
 				if(!m_result.IsResultSuccess)
 				{
 					string errorMsg = string.Format(
@@ -671,7 +671,7 @@ namespace QuareTor.External.MuxControl
 				pgAsset_out = (PGAsset)m_prjMng.GetAssetWithInstance(
 					pgAsset_in.ID, 
 					ObjectType.PG, 
-					(int)ApplicationType.MUX);
+					3);	// nestLevel 3: epochs, display sets and compositions
 				if (pgAsset_out==null)
 				{
 					string errorMsg = string.Format(
@@ -1099,7 +1099,7 @@ namespace QuareTor.External.MuxControl
 				{
 					lib.SetClipInfo( info );
 					ClipStreamLib.ClipLibStatusCode code = lib.CheckComplianceBetweenPlayItems();
-					if( code != ClipStreamLib.ClipLibStatusCode.APP_OK )
+					if( code != ClipStreamLib.ClipLibStatusCode.Success )
 					{
 						throw new InvalidDataException(MessageResourceAccessor.GetMessage("ClipConsistencyError"));
 					}
@@ -1295,7 +1295,7 @@ namespace QuareTor.External.MuxControl
 			m_prgBar = new ProgressBar();
 			m_prgBar.SetDialogResult(DialogResult.None);
 
-			m_partialMUIManager = new PartialMUIManager( m_projectFilePath, m_prjMng, m_prgBar, ModuleType.MUX );
+			m_partialMUIManager = new PartialMUIManager( m_projectFilePath, m_prjMng, m_prgBar, ModuleType.mux );
 
 			Thread thread = new Thread(new ThreadStart(_CreateMUIFile));
 			thread.Start();
