@@ -134,7 +134,7 @@ namespace QuareTor.Library.BD
 				// The play item's own clip fails once more than one play item refers to it.
 				if(clip.AllPlayItemRefs.Count > 1)
 				{
-					result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+					result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 					result.Message = string.Format("Clip: {0}", clip.Name);
 					return result;
 				}
@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD
 					// play item. A single foreign reference fails the check.
 					if((refPI.PlayListID != playItem.ParentObjectID) || (refPI.PlayItemID != playItem.ID))
 					{
-						result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+						result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 						result.Message = string.Format("Clip: {0}", angleClip.Name);
 						return result;
 					}
@@ -176,7 +176,7 @@ namespace QuareTor.Library.BD
 				// count.
 				if(refSPIs.Count != 0)
 				{
-					result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+					result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 					result.Message = string.Format("Clip: {0}", angleClip.Name);
 					return result;
 				}
@@ -769,7 +769,7 @@ namespace QuareTor.Library.BD
 
 			switch(result.Code)
 			{
-				case AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems:		// -1110
+				case AuthAppResultCode.ClipIsShareInMultiAngle:		// -1110
 				{
 					message = MessageResourceAccessor.GetMessage("CanNotShareMultiAngleClipInMultiplePlayItems");			
 					errorMessage = string.Format(message, result.Message);

@@ -107,7 +107,7 @@ namespace QuareTor.Library.BD {
 				// プレイリストはセカンダリビデオアセットを含む
 				PipMetadata pip = (PipMetadata)playList.ExtensionData;
 				if( null == pip ) {
-					result.Code		= AuthAppResultCode.PiP_PiPMetadataIsEmpty;	// -2600
+					result.Code		= AuthAppResultCode.VRFY_PiP_PlayListIsNotFoundPiPMetadata;	// -2600
 					if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 						SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
 					}
@@ -145,7 +145,7 @@ namespace QuareTor.Library.BD {
 			// play item is reported against the playlist.
 			PlayItem playItem = playList.GetPlayItemByIdx((int)pipHeader.RefToPlayItemId);
 			if( null == playItem ) {
-				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
+				result.Code		= AuthAppResultCode.VRFY_PiP_PrimaryVideoStreamNotFound;	// -2601
 				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
@@ -155,7 +155,7 @@ namespace QuareTor.Library.BD {
 			SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx( playItem
 					, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, m_prjMng );
 			if( null == spi ) {
-				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
+				result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamNotFound;	// -2602
 				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD {
 			int idxClip = PiPMetadataLib.GetClipIdxBySecondaryVideoID( m_prjMng, playItem, pipHeader.RefToSecVideoStreamId );
 			// -1 means no clip matches the secondary video stream id.
 			if( -1 == idxClip ) {
-				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
+				result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamNotFound;	// -2602
 				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
@@ -174,7 +174,7 @@ namespace QuareTor.Library.BD {
 			}
 			VideoAsset secVideo = PiPMetadataLib.GetSecondaryVideo(m_prjMng, spi, idxClip);
 			if( null == secVideo ) {
-				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
+				result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamNotFound;	// -2602
 				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
@@ -191,7 +191,7 @@ namespace QuareTor.Library.BD {
 			// プライマリビデオ情報を取得
 			VideoAsset primaryVideo = PiPMetadataLib.GetPrimaryVideo(m_prjMng, playItem);
 			if( null == primaryVideo ) {
-				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
+				result.Code		= AuthAppResultCode.VRFY_PiP_PrimaryVideoStreamNotFound;	// -2601
 				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
@@ -261,7 +261,7 @@ namespace QuareTor.Library.BD {
 					// 95000 - 50000 = 45000 passes. A decreasing pair gives a negative difference
 					// and also fails.
 					if( 45000 > (data2.PiPTimeStamp - data1.PiPTimeStamp) ) {
-						result.Code		= AuthAppResultCode.PiP_IntervalIsLess45000;	// -2623
+						result.Code		= AuthAppResultCode.VRFY_PiP_InvalidPiPTimeStampInterval;	// -2623
 						if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 							SetErrorCode(ObjectType.PlayList, playList.ID, result.Code, string.Format("{0}", playList.ID));
 						}
@@ -287,7 +287,7 @@ namespace QuareTor.Library.BD {
 						// check stops with an internal error in every mode.
 						if( null == mpeg2 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.Error;	// -2603
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoCoding;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -304,7 +304,7 @@ namespace QuareTor.Library.BD {
 								// Standard definition formats use this limit and 720p and 1080
 								// formats use 40000000; any other format gets no rate check.
 								if( 8000000 < mpeg2.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_SDMV_BitRate_Over;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -316,7 +316,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Format_1080p == mpeg2.VideoFormat
 										|| VideoFormatCode.Foramt_720p == mpeg2.VideoFormat ) {
 								if( 40000000 < mpeg2.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_HDMV_BitRate_Over;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -328,7 +328,7 @@ namespace QuareTor.Library.BD {
 						else {
 							// A stream whose size, scan and frame rate match no row of the allowed
 							// list is reported once, and its bitrate is not checked.
-							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoFormat;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BD {
 						VideoMPEG4AVC	mpeg4avc = secVideo as VideoMPEG4AVC;
 						if( null == mpeg4avc ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.Error;	// -2603
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoCoding;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -354,7 +354,7 @@ namespace QuareTor.Library.BD {
 								|| VideoFormatCode.Format_480p == mpeg4avc.VideoFormat
 								|| VideoFormatCode.Format_576p == mpeg4avc.VideoFormat ) {
 								if( 8000000 < mpeg4avc.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_SDMV_BitRate_Over;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -371,7 +371,7 @@ namespace QuareTor.Library.BD {
 								// and frame buffering limits are checked only when the level is
 								// 4.1, so a wrong level reports just the level error.
 								if( MPEG4Level.Level_4_1 != mpeg4avc.Level ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcLevelNot41;	// -2606
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_Mpeg4_InvalidLevel;	// -2606
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -384,7 +384,7 @@ namespace QuareTor.Library.BD {
 								else {
 									// Cpb_size above 12000000 is a violation; equal passes.
 									if( 12000000 < mpeg4avc.Cpb_size ) {
-										result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcVideoUpper12Mbps;	// -2607
+										result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_Mpeg4_CpbSize_Over;	// -2607
 										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -397,7 +397,7 @@ namespace QuareTor.Library.BD {
 									// MaxDecFrameBuffering above 3110400 is a violation; equal
 									// passes.
 									if( 3110400 < mpeg4avc.MaxDecFrameBuffering ) {
-										result.Code		= AuthAppResultCode.PiP_MaxDecFrameBufferingOutOfRange;	// -2608
+										result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_Mpeg4_DPBSize_Over;	// -2608
 										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -413,7 +413,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Format_1080p == mpeg4avc.VideoFormat
 										|| VideoFormatCode.Foramt_720p == mpeg4avc.VideoFormat ) {
 								if( 40000000 < mpeg4avc.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_HDMV_BitRate_Over;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -423,7 +423,7 @@ namespace QuareTor.Library.BD {
 							}
 						}
 						else {
-							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoFormat;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -435,7 +435,7 @@ namespace QuareTor.Library.BD {
 						VideoVC1	vc1 = secVideo as VideoVC1;
 						if( null == vc1 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.Error;	// -2603
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoCoding;	// -2603
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -449,7 +449,7 @@ namespace QuareTor.Library.BD {
 								|| VideoFormatCode.Format_576i == vc1.VideoFormat
 								|| VideoFormatCode.Format_576p == vc1.VideoFormat ) {
 								if( 8000000 < vc1.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_SDMV_BitRate_Over;	// -2604
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -461,7 +461,7 @@ namespace QuareTor.Library.BD {
 										|| VideoFormatCode.Format_1080p == vc1.VideoFormat
 										|| VideoFormatCode.Foramt_720p == vc1.VideoFormat ) {
 								if( 40000000 < vc1.BitRate ) {
-									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
+									result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_HDMV_BitRate_Over;	// -2605
 									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
@@ -471,7 +471,7 @@ namespace QuareTor.Library.BD {
 							}
 						}
 						else {
-							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
+							result.Code		= AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoFormat;	// -2610
 							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")

@@ -40,7 +40,7 @@ namespace QuareTor.Library.BD
             // clip is always reported as BDSpecVerify_2691.
             if (!subPlayItem.HasClip || !previousSubPlayItem.HasClip)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_2691; //-2229;
+                ret.Code = AuthAppResultCode.VRFY_ConectCond_SubPlayItemHasNotClip; //-2229;
                 // In Interrupt mode the check stops at the first error. In every other mode the
                 // error is recorded on the item and checking goes on.
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
@@ -66,7 +66,7 @@ namespace QuareTor.Library.BD
             // stream comparisons below cannot run without both clips.
             if (clipInfo == null || previousClipInfo == null)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_2693; //-2231;
+                ret.Code = AuthAppResultCode.VRFY_ConectCond_SubPlayHasNotClip; //-2231;
                 return ret;
             }
             // Stays empty in this method. It is handed to every stream comparison below as the
@@ -198,7 +198,7 @@ namespace QuareTor.Library.BD
                 // type name.
                 if (num != previousPlayItem.GetStreamNum((StreamType)streamType))
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4308; //-3300;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamNum_InSTN; //-3300;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -364,7 +364,7 @@ namespace QuareTor.Library.BD
             // records BDSpecVerify_4309 and returns early.
             if (streamInf.StreamEntry.EntryType != preStreamInf.StreamEntry.EntryType)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4309; //-3301;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamEntryType_InSTN; //-3301;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -385,7 +385,7 @@ namespace QuareTor.Library.BD
             {
                 if (streamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip != preStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4310; //-3302;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToStreamPID_InSTN; //-3302;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -401,7 +401,7 @@ namespace QuareTor.Library.BD
             {
                 if (streamInf.StreamEntry.Type2Inf.ref_to_SubPath_id != preStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4311; //-3303;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToSubPathId_InSTN; //-3303;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -414,7 +414,7 @@ namespace QuareTor.Library.BD
                 }
                 if (streamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id != preStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4312; //-3304;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToSubClipEntryId_InSTN; //-3304;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -428,7 +428,7 @@ namespace QuareTor.Library.BD
                 // A PID mismatch uses BDSpecVerify_4310 for both main-clip and sub-clip PIDs.
                 if (streamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip != preStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4310; //-3302;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToStreamPID_InSTN; //-3302;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -444,7 +444,7 @@ namespace QuareTor.Library.BD
             {
                 if (streamInf.StreamEntry.Type3Inf.ref_to_SubPath_id != preStreamInf.StreamEntry.Type3Inf.ref_to_SubPath_id)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4311; //-3303;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToSubPathId_InSTN; //-3303;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -457,7 +457,7 @@ namespace QuareTor.Library.BD
                 }
                 if (streamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip != preStreamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4310; //-3302;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_RefToStreamPID_InSTN; //-3302;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -570,7 +570,7 @@ namespace QuareTor.Library.BD
 
             if (videoStream.CodingType != preVideoStream.CodingType)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4313; //-3305;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamCodingType_InSTN; //-3305;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -585,7 +585,7 @@ namespace QuareTor.Library.BD
             // the coding type error.
             if (videoStream.VideoFormat != preVideoStream.VideoFormat)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4314; //-3306;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_VideoFormat_InSTN; //-3306;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -597,7 +597,7 @@ namespace QuareTor.Library.BD
             }
             if (videoStream.FrameRateCode != preVideoStream.FrameRateCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4315; //-3307;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_VideoFrameRate_InSTN; //-3307;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -632,7 +632,7 @@ namespace QuareTor.Library.BD
 
             if (audioStream.CodingType != preAudioStream.CodingType)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4313; //-3305;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamCodingType_InSTN; //-3305;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -645,7 +645,7 @@ namespace QuareTor.Library.BD
             }
             if (audioStream.NumberOfChannels != preAudioStream.NumberOfChannels)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4316; //-3308;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_AudioPresentationType_InSTN; //-3308;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -657,7 +657,7 @@ namespace QuareTor.Library.BD
             }
             if (audioStream.SamplingFrequency != preAudioStream.SamplingFrequency)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4317; //-3309;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_AudioSamplingFrequency_InSTN; //-3309;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -671,7 +671,7 @@ namespace QuareTor.Library.BD
             // streams.
             if (audioStream.LanguageCode != preAudioStream.LanguageCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4318; //-3310;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamLanguageCode_InSTN; //-3310;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -703,7 +703,7 @@ namespace QuareTor.Library.BD
             // branch because there is a single check.
             if (pgStream.LanguageCode != prePgStream.LanguageCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4318; //-3310;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamLanguageCode_InSTN; //-3310;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -731,7 +731,7 @@ namespace QuareTor.Library.BD
             // IG streams, like PG streams, are compared by language code only.
             if (igStream.LanguageCode != preIgStream.LanguageCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4318; //-3310;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamLanguageCode_InSTN; //-3310;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -759,7 +759,7 @@ namespace QuareTor.Library.BD
             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             if (textSTStream.CharactorCode != preTextSTStream.CharactorCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4319; //-3311;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_TextSTCharCode_InSTN; //-3311;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -771,7 +771,7 @@ namespace QuareTor.Library.BD
             }
             if (textSTStream.LanguageCode != preTextSTStream.LanguageCode)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4318; //-3310;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamLanguageCode_InSTN; //-3310;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -805,7 +805,7 @@ namespace QuareTor.Library.BD
             // line up. The error is recorded and Valid is returned.
             if (combInfo.Number_of_primary_audio_ref_entries != preCombInfo.Number_of_primary_audio_ref_entries)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4320; //-3312;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecAudioToPriAudioRefEntryNum_InSTN; //-3312;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -826,7 +826,7 @@ namespace QuareTor.Library.BD
                 ushort preAudioRef = preCombInfo.GetPriAudioIdRef(i);
                 if (priAudioIdRef != preAudioRef)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4321; //-3313;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecAudioToPriAudioIdRef_InSTN; //-3313;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;
@@ -860,7 +860,7 @@ namespace QuareTor.Library.BD
             // reads past the shorter table.
             if (combInfo.Number_of_secondary_audio_ref_entries != preCombInfo.Number_of_secondary_audio_ref_entries)
             {
-                ret.Code = AuthAppResultCode.BDSpecVerify_4322; //-3314;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecVideoToSecAudioRefEntryNum_InSTN; //-3314;
                 if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                 {
                     return ret;
@@ -881,7 +881,7 @@ namespace QuareTor.Library.BD
                 ushort preAudioRef = preCombInfo.GetSecAudioIdRefForPiP(i);
                 if (secAudioIdRef != preAudioRef)
                 {
-                    ret.Code = AuthAppResultCode.BDSpecVerify_4323; //-3315;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecVideoToSecAudioIdRef_InSTN; //-3315;
                     if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
                     {
                         return ret;

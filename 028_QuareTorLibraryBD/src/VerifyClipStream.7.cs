@@ -24,7 +24,7 @@ namespace QuareTor.Library.BD
             {
                 // A count mismatch ends the check in both modes. The per-entry loop below would
                 // otherwise index entries that exist in only one of the two combinations.
-                ret.Code = AuthAppResultCode.Result_ST_change_invalid_descriptor_3316;
+                ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecVideoToPG_TextSTRefEntryNum_InSTN;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return ret;
@@ -53,7 +53,7 @@ namespace QuareTor.Library.BD
                 // mismatch, so [1,2] against [2,1] records two errors.
                 if (temp != pretemp)
                 {
-                    ret.Code = AuthAppResultCode.Result_OTT_change_invalid_descriptor_3317;
+                    ret.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_SecVideoToPG_TextSTIdRef_InSTN;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return ret;
@@ -88,7 +88,7 @@ namespace QuareTor.Library.BD
             // to array_err, and the codec-specific comparison is skipped.
             if (videoAsset.VideoType != previousVideoAsset.VideoType)
             {
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_video_type_2401;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_VideoType;
                 array_err.Add(err);
                 // Mismatches are reported only through array_err. The returned result stays
                 // Success, so callers must inspect the list and not the return code.
@@ -96,7 +96,7 @@ namespace QuareTor.Library.BD
             }
             if (videoAsset.CodingType != previousVideoAsset.CodingType)
             {
-                AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_video_coding_type_differs_2702;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
                 array_err.Add(err);
                 return new AuthAppResult(AuthAppResultCode.Success);
             }
@@ -137,7 +137,7 @@ namespace QuareTor.Library.BD
             // reported as neither seamless nor angle (2700).
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_stream_neither_seamless_nor_angle_2700;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_MainVideoIsNotSelected;
                 array_err.Add(err);
                 return new AuthAppResult(AuthAppResultCode.Success);
             }
@@ -150,7 +150,7 @@ namespace QuareTor.Library.BD
                 if (curIdxList.Count != preIdxList.Count)
                 {
                     // セカンドビデオの数違い(3.4.9)
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_video_stream_number_2403;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num;
                     array_err.Add(err);
                 }
 
@@ -164,7 +164,7 @@ namespace QuareTor.Library.BD
                 if (curIdxList.Count != preIdxList.Count)
                 {
                     // プライマリビデオの数違い(3.4.5)
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_video_stream_number_2403;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num;
                     array_err.Add(err);
                 }
 
@@ -188,12 +188,12 @@ namespace QuareTor.Library.BD
                     {
                         if (isSecVideo)
                         {
-                            AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_comb_info_secondary_stream_number_differs_2704;
+                            AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurSecVideo_PreSecVideo_PID;
                             array_err.Add(err);
                         }
                         else
                         {
-                            AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_comb_info_primary_stream_number_differs_2703;
+                            AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurPriVideo_PrePriVideo_PID;
                             array_err.Add(err);
                         }
                         // The first positional mismatch ends the whole check, and later streams
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BD
 
                     if (videoAsset.CodingType != previousVideoAsset.CodingType)
                     {
-                        AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_video_coding_type_differs_2702;
+                        AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
                         array_err.Add(err);
                         return new AuthAppResult(AuthAppResultCode.Success);
                     }
@@ -254,7 +254,7 @@ namespace QuareTor.Library.BD
             if (mainClip.VideoStreamNum != angleClip.VideoStreamNum)
             {
                 // 2403
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_video_stream_number_2403;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num;
                 array_err.Add(err);
                 return res;
             }
@@ -272,7 +272,7 @@ namespace QuareTor.Library.BD
                 // A coding type difference returns at once, and later streams are not examined.
                 if (mainVideoAsset.CodingType != angleVideoAsset.CodingType)
                 {
-                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_video_coding_type_differs_2702;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
                     array_err.Add(err);
                     return res;
                 }
@@ -317,7 +317,7 @@ namespace QuareTor.Library.BD
             if (mainClip.SecondaryVideoStreamNum != angleClip.SecondaryVideoStreamNum)
             {
                 // 2403からチェック
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_video_stream_number_2403;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num;
                 array_err.Add(err);
                 return res;
             }
@@ -332,7 +332,7 @@ namespace QuareTor.Library.BD
 
                 if (mainVideoAsset.CodingType != angleVideoAsset.CodingType)
                 {
-                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_video_coding_type_differs_2702;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
                     array_err.Add(err);
                     // The loop ends on the first coding type mismatch, and res keeps the result of
                     // the earlier streams.
@@ -380,7 +380,7 @@ namespace QuareTor.Library.BD
             if (mainClip.VideoStreamNum != angleClip.VideoStreamNum)
             {
                 // 2403
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_video_stream_number_2403;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num;
                 array_err.Add(err);
                 return res;
             }
@@ -389,7 +389,7 @@ namespace QuareTor.Library.BD
             VideoAsset angleVideoAsset = (VideoAsset)angleClip.VideoStream.StreamAsset;
             if (mainVideoAsset.CodingType != angleVideoAsset.CodingType)
             {
-                AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_video_coding_type_differs_2702;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
                 array_err.Add(err);
                 return res;
             }
@@ -440,7 +440,7 @@ namespace QuareTor.Library.BD
                 if (curIdxList.Count != preIdxList.Count)
                 {
                     // セカンドオーディオの数違い(3.4.10)
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_audio_stream_number_2404;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Audio_Num;
                     array_err.Add(err);
                 }
                 // Secondary audio reads SND_AUDIO entries, and primary audio reads AUDIO entries.
@@ -453,7 +453,7 @@ namespace QuareTor.Library.BD
                 if (curIdxList.Count != preIdxList.Count)
                 {
                     // プライマリオーディオの数違い(3.4.6)
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_audio_stream_number_2404;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Audio_Num;
                     array_err.Add(err);
                 }
                 curClipStreamInfoAry = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
@@ -471,13 +471,13 @@ namespace QuareTor.Library.BD
                     {
                         if (isSecAudio)
                         {
-                            AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_comb_info_secondary_stream_number_differs_2706;
+                            AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurSecAudio_PreSecAudio_PID;
                             array_err.Add(err);
 
                         }
                         else
                         {
-                            AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_comb_info_primary_stream_number_differs_2705;
+                            AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurPriAudio_PrePriAudio_PID;
                             array_err.Add(err);
                         }
                         return new AuthAppResult(AuthAppResultCode.Success);
@@ -490,7 +490,7 @@ namespace QuareTor.Library.BD
                     // the check.
                     if (audioAsset.CodingType != previousAudioAsset.CodingType)
                     {
-                        AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_audio_type_2402;
+                        AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
                         array_err.Add(err);
                         return new AuthAppResult(AuthAppResultCode.Success);
                     }
@@ -552,7 +552,7 @@ namespace QuareTor.Library.BD
             if (mainClip.PrimaryAudioStreamNum != angleClip.PrimaryAudioStreamNum)
             {
                 // 2404からチェック
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_audio_stream_number_2404;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Audio_Num;
                 array_err.Add(err);
                 return res;
             }
@@ -568,7 +568,7 @@ namespace QuareTor.Library.BD
 
                 if (mainAudioAsset.CodingType != angleAudioAsset.CodingType)
                 {
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_audio_type_2402;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
                     array_err.Add(err);
                     // Ends the loop on the first coding type mismatch, and later streams are not
                     // checked.
@@ -587,7 +587,7 @@ namespace QuareTor.Library.BD
                             //15.9.8 ddl→lpcmのパターンはlpcm方式、※ここで間違うと次が連鎖エラー
                             if (playItem.Is_different_audios)
                             {
-                                AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_different_audios_both_edited_2716;
+                                AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_PlayItemIsSetDifferentAudios;
                                 array_err.Add(err);
                                 // The break leaves the switch and goes on to the next stream.
                                 break;
@@ -600,7 +600,7 @@ namespace QuareTor.Library.BD
                                 }
                                 else
                                 {
-                                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_multiplex_audio_stream_attributes_differ_or_specified_2717;
+                                    AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurAudio_PreAudio_DifferentAudios;
                                     array_err.Add(err);
                                     break;
                                 }
@@ -643,7 +643,7 @@ namespace QuareTor.Library.BD
 
                             if (mainStreamCodingType != angleStreamCodingType)
                             {
-                                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_audio_type_2402;
+                                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
                                 array_err.Add(err);
                                 // continue skips the rest of this stream's case and moves on to
                                 // the next stream, so other streams are still checked.
@@ -663,7 +663,7 @@ namespace QuareTor.Library.BD
                                 {
                                     if (playItem.Is_different_audios)
                                     {
-                                        AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_different_audios_both_edited_2716;
+                                        AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_PlayItemIsSetDifferentAudios;
                                         array_err.Add(err);
                                         break;
                                     }
@@ -675,7 +675,7 @@ namespace QuareTor.Library.BD
                                         }
                                         else
                                         {
-                                            AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_multiplex_audio_stream_attributes_differ_or_specified_2717;
+                                            AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurAudio_PreAudio_DifferentAudios;
                                             array_err.Add(err);
                                             break;
                                         }
@@ -701,7 +701,7 @@ namespace QuareTor.Library.BD
                                 }
                                 else
                                 {
-                                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_multiplex_audio_stream_attributes_differ_or_specified_2717;
+                                    AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurAudio_PreAudio_DifferentAudios;
                                     array_err.Add(err);
                                     break;
                                 }
@@ -723,7 +723,7 @@ namespace QuareTor.Library.BD
                                 }
                                 else
                                 {
-                                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_multiplex_audio_stream_attributes_differ_or_specified_2717;
+                                    AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurAudio_PreAudio_DifferentAudios;
                                     array_err.Add(err);
                                     break;
                                 }
@@ -746,7 +746,7 @@ namespace QuareTor.Library.BD
                                 }
                                 else
                                 {
-                                    AuthAppResultCode err = AuthAppResultCode.Seamless_angle_change_multiplex_audio_stream_attributes_differ_or_specified_2717;
+                                    AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurAudio_PreAudio_DifferentAudios;
                                     array_err.Add(err);
                                     break;
                                 }
@@ -779,7 +779,7 @@ namespace QuareTor.Library.BD
             if (mainClip.SecondaryAudioStreamNum != angleClip.SecondaryAudioStreamNum)
             {
                 // 2404からチェック
-                AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_secondary_audio_stream_number_2404;
+                AuthAppResultCode err = AuthAppResultCode.VRFY_Different_Cur_Pre_Audio_Num;
                 array_err.Add(err);
                 return res;
             }
@@ -793,7 +793,7 @@ namespace QuareTor.Library.BD
 
                 if (mainAudioAsset.CodingType != angleAudioAsset.CodingType)
                 {
-                    AuthAppResultCode err = AuthAppResultCode.Timing_consistency_failed_audio_type_2402;
+                    AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
                     array_err.Add(err);
                     // Stops at the first coding type mismatch.
                     break;

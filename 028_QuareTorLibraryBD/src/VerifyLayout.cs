@@ -708,11 +708,11 @@ namespace QuareTor.Library.BD
 				{
 					// The error is recorded before the mode is checked, so the list holds it in
 					// both modes.
-					this.SetErrorCode(ObjectType.PlayList, pl.ID, AuthAppResultCode.ReferenceContentIsNotContainUsedContent, pl.Name);
+					this.SetErrorCode(ObjectType.PlayList, pl.ID, AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent, pl.Name);
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 					{
-						appResult.Code = AuthAppResultCode.ReferenceContentIsNotContainUsedContent;
+						appResult.Code = AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent;
 						break;
 					}
 				}
@@ -750,11 +750,11 @@ namespace QuareTor.Library.BD
 				if( !this.m_projectMgr.GetIsUsedContentFlag(assetId, ObjectType.ClipInfo) )
 				{
 					this.SetErrorCode(ObjectType.ClipInfo, assetId,
-							AuthAppResultCode.ReferenceContentIsNotContainUsedContent, this.m_projectMgr.GetObjectName(assetId));
+							AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent, this.m_projectMgr.GetObjectName(assetId));
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 					{
-						appResult.Code = AuthAppResultCode.ReferenceContentIsNotContainUsedContent;
+						appResult.Code = AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent;
 						break;
 					}
 				}
@@ -971,7 +971,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.ReferenceContentIsNotContainUsedContent:
+				case AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent:
 					if( bInfo )
 					{
 						// This message takes the object type, asset ID and name as arguments. It
@@ -1006,7 +1006,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.UndefinendError:
+				case AuthAppResultCode.Error:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("UndefinedError_WithInfo"), strInfo);

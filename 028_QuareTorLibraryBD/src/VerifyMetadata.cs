@@ -137,7 +137,7 @@ namespace QuareTor.Library.BD
 			// File Check ----------------->
 			if(!File.Exists(trueFilePath))
 			{
-				result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
+				result.Code = AuthAppResultCode.VRFY_Metadata_File_NotFound;
 				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
@@ -153,7 +153,7 @@ namespace QuareTor.Library.BD
 				result = VerifyFileSize(trueFilePath);
 				if(!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE;
+					result.Code = AuthAppResultCode.VRFY_Metadata_SizeOfMetadadtaFile_TooLarge;
 					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
 						SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
@@ -197,7 +197,7 @@ namespace QuareTor.Library.BD
 						// A missing thumbnail never stops the run, even under Interrupt, because
 						// it has already been recorded in the error list.
 						if(!result.IsResultSuccess &&
-							result.Code != AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND)
+							result.Code != AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound)
 						{
 							if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
@@ -225,7 +225,7 @@ namespace QuareTor.Library.BD
 			if(0 < discLibReader.ErrorElementList.Count)
 			{
 				errMsg = filePath;
-				result.Code = AuthAppResultCode.META_EXLIB_ERR_NOT_XML;
+				result.Code = AuthAppResultCode.VRFY_MetadataFile_DoesNotConform;
 			}
 
 			return result;
@@ -274,10 +274,10 @@ namespace QuareTor.Library.BD
 				// unless the option is Interrupt.
 				if(!File.Exists(entry.SourcePath))
 				{
-					result.Code = AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND;
+					result.Code = AuthAppResultCode.VRFY_Metadata_File_NotFound;
 					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
-						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND, entry.SourcePath);
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_File_NotFound, entry.SourcePath);
 					}
 					else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
@@ -331,7 +331,7 @@ namespace QuareTor.Library.BD
 			{
 				if (title == null)
 				{
-					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
+					result.Code = AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound;
 					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
 						addTionalInfo = String.Format("[File:{0} Name:{1} BDID:{2}]", m_trueFilePath, title.Name, title.BDID);
@@ -356,7 +356,7 @@ namespace QuareTor.Library.BD
 			}
 			else
 			{
-				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
+				result.Code = AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound;
 				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
@@ -377,7 +377,7 @@ namespace QuareTor.Library.BD
 			}
 			else
 			{
-				result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
+				result.Code = AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound;
 				if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 				{
 					addTionalInfo = String.Format("[File:{0}]", m_trueFilePath);
@@ -398,7 +398,7 @@ namespace QuareTor.Library.BD
 				// first playback or the top menu.
 				if (!bdidTable.ContainsKey(titleNum))
 				{
-					result.Code = AuthAppResultCode.META_TITLE_INFO_IS_INVALID;
+					result.Code = AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound;
 					if(m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
 					{
 						SetErrorCode(ObjectType.Unknown, titleNum, result.Code, String.Format("[File:{0} Unused BDID:{1}]", m_trueFilePath, titleNum));
@@ -454,8 +454,8 @@ namespace QuareTor.Library.BD
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
 						// Missing-thumbnail errors are recorded under every option, not only
 						// Summary.
-						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+						result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 						if (smallEntry != null)
 						{
 							break;
@@ -463,16 +463,16 @@ namespace QuareTor.Library.BD
 						else
 						{
 							setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-							SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-							result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+							SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+							result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 							break;
 						}
 					}
 					else if(smallEntry == null)
 					{
 						setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-						result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+						SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+						result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 						break;
 					}
 					else
@@ -577,8 +577,8 @@ namespace QuareTor.Library.BD
 							if (largeEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, largePath);
-								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+								result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 								if (smallEntry != null)
 								{
 									break;
@@ -586,16 +586,16 @@ namespace QuareTor.Library.BD
 								else
 								{
 									setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-									SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-									result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+									SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+									result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 									break;
 								}
 							}
 							else if(smallEntry == null)
 							{
 								setcounter = string.Format("MetadataFile:{0},ImageFile:{1}.", m_trueFilePath, smallPath);
-								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND, setcounter);
-								result.Code = AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND;
+								SetErrorCode(ObjectType.Unknown, 0, AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound, setcounter);
+								result.Code = AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound;
 								break;
 							}
 							else
@@ -724,7 +724,7 @@ namespace QuareTor.Library.BD
 
 		public AuthAppResult VerifyFileSize(string filePath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.VRFY_Metadata_SizeOfMetadadtaFile_TooLarge);
 			// 0x20000 is 131072 bytes (128 KiB). A file of exactly that size passes, and one byte
 			// more fails.
 			long max = 0x20000L;
@@ -739,7 +739,7 @@ namespace QuareTor.Library.BD
 		{
 			// Empty paths, missing files or an image that fails to load all return the
 			// invalid-thumbnail code.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.META_INVALID_THUMBNAIL_IMAGE_FILE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.VRFY_Metadata_Invalid_Thumbnail_Combination);
 			if (smallPath.Length > 0 && largePath.Length > 0)
 			{
 				if (File.Exists(smallPath) && File.Exists(largePath))
@@ -882,24 +882,24 @@ namespace QuareTor.Library.BD
 
 			switch (error.errCode)
 			{
-				case AuthAppResultCode.META_IMAGE_FILE_IS_NOT_FOUND:
+				case AuthAppResultCode.VRFY_Metadata_File_NotFound:
 					message = string.Format(MessageResourceAccessor.GetMessage("MetadataFileIsNotFound_WithInfo"), stringInfo);
 					break;
-				case AuthAppResultCode.META_INVALID_THUMBNAIL_IMAGE_FILE:
+				case AuthAppResultCode.VRFY_Metadata_Invalid_Thumbnail_Combination:
 					message = String.Format(MessageResourceAccessor.GetMessage("InvalidCombinationOfThumbnail_WithInfo"), stringInfo);
 					break;
-				case AuthAppResultCode.META_IMAGE_FILE_SIZE_TOOLARGE:
+				case AuthAppResultCode.VRFY_Metadata_SizeOfMetadadtaFile_TooLarge:
 					message = string.Format(MessageResourceAccessor.GetMessage("SizeOfMetadadtaFileIsTooLarge_WithInfo"), stringInfo);
 					break;
-				case AuthAppResultCode.META_TITLE_INFO_IS_INVALID:
+				case AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound:
 					message = string.Format(MessageResourceAccessor.GetMessage("TitleOrTopMenuOrFirstPlayBackIsNotFound_WithInfo"), stringInfo);
 					// A title mismatch is logged as information, not as an error.
 					errorTy = LogType.Info;
 					break;
-				case AuthAppResultCode.META_THUMBNAIL_IMAGE_FILE_IS_NOT_FOUND:
+				case AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound:
 					message = string.Format(MessageResourceAccessor.GetMessage("ImageFileIsNotFound_WithInfo"), stringInfo);
 					break;
-				case AuthAppResultCode.META_EXLIB_ERR_NOT_XML:
+				case AuthAppResultCode.VRFY_MetadataFile_DoesNotConform:
 					message = string.Format(MessageResourceAccessor.GetMessage("MetadataFileDoesNotConformToSchema"), stringInfo);
 					break;
 				default:

@@ -171,7 +171,7 @@ namespace QuareTor.Library.BD
                     // InvalidCPSUnitNoError is the only code for which the out parameter's clip
                     // list is read; each offending clip is logged paired with its owning object
                     // and with BDIDs shown. Any other failure logs only the owning object.
-                    if (AuthAppResultCode.InvalidCPSUnitNoError == ret.Code)
+                    if (AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code)
                     {
                         foreach (ClipInfo clip in emptyCPSClipInfo.ClipList)
                         {
@@ -214,7 +214,7 @@ namespace QuareTor.Library.BD
                 ret = check.CheckCPSUnitofTopMenu(m_projectMng, topMenu, ref emptyCPSClipInfo);
                 if (!ret.IsResultSuccess)
                 {
-                    if (AuthAppResultCode.InvalidCPSUnitNoError == ret.Code)
+                    if (AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code)
                     {
                         foreach (ClipInfo clip in emptyCPSClipInfo.ClipList)
                         {
@@ -257,7 +257,7 @@ namespace QuareTor.Library.BD
                         ret = check.CheckCPSUnitofTitle(m_projectMng, title, ref emptyCPSClipInfo);
                         if (!ret.IsResultSuccess)
                         {
-                            if (AuthAppResultCode.InvalidCPSUnitNoError == ret.Code)
+                            if (AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code)
                             {
                                 foreach (ClipInfo clip in emptyCPSClipInfo.ClipList)
                                 {
@@ -307,7 +307,7 @@ namespace QuareTor.Library.BD
 
                     if (hasBDJTitle)
                     {
-                        SetErrInfoAndOutPutLog(AuthAppResultCode.BDJOIsAccessedInBDR_RE, null, null, false);
+                        SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_BDJApplicationMayAccessPSR20, null, null, false);
                     }
                 }
             }
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BD
                     // Objects.
                     if (614400 < max)
                     {
-                        SetErrInfoAndOutPutLog(AuthAppResultCode.MaxNaviCommandError, null, null, false);
+                        SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_TooManyNaviCommands, null, null, false);
                         return;
                     }
                 }
@@ -371,7 +371,7 @@ namespace QuareTor.Library.BD
 
             if (614400 < max)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.MaxNaviCommandError, null, null, false);
+                SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_TooManyNaviCommands, null, null, false);
             }
         }
 
@@ -394,14 +394,14 @@ namespace QuareTor.Library.BD
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
                             || (ObjectType.Title == titleAsset.ObjectType))
                         {
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_HDMVTitle_UnsetMO,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
                             null,
                             false);
                         }
                         else
                         {
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.MovieTitleHasUnsetMOError,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_MovieTitle_UnsetMO,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
                             null,
                             false);
@@ -419,7 +419,7 @@ namespace QuareTor.Library.BD
                 case TitlePlaybackType.InteractiveTitle:
                     if (MO == null)
                     {
-                        SetErrInfoAndOutPutLog(AuthAppResultCode.HDMVTitleHasUnsetMOError,
+                        SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_HDMVTitle_UnsetMO,
                         new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
                         null,
                         false);
@@ -439,14 +439,14 @@ namespace QuareTor.Library.BD
                         if ((ObjectType.TopMenu == titleAsset.ObjectType)
                             || (ObjectType.Title == titleAsset.ObjectType))
                         {
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.BDJavaTitleHasUnsetBDJOError,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_BDJTitle_UnsetBDJO,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
                             null,
                             false);
                         }
                         else
                         {
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.BDJTitleHasUnsetBDJOError,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BDJTitle_UnsetBDJO,
                             new ErrorObjectInfo(titleAsset.ID, titleAsset.ObjectType, titleAsset.Name),
                             null,
                             false);
@@ -490,7 +490,7 @@ namespace QuareTor.Library.BD
             //1.check whether the size of one file exceeds 614,400 bytes.
             if (614400ul < BDJO.GetFileSize())
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.BDJOFileSizeIsTooLargeError,
+                SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_TooLargeBDJOFileSize,
                                         new ErrorObjectInfo(BDJO.ID, (int)BDJO.BDID, BDJO.ObjectType, BDJO.Name),
                                         null,
                                         true);
@@ -508,7 +508,7 @@ namespace QuareTor.Library.BD
                     refJar = (Jar)m_projectMng.GetJarByBDID(bdid);
                     if (refJar.IsVirtual)
                     {
-                        SetErrInfoAndOutPutLog(AuthAppResultCode.UseVirtualJARError,
+                        SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_Virtual_Jar,
                                                 new ErrorObjectInfo(BDJO.ID, (int)BDJO.BDID, BDJO.ObjectType, BDJO.Name),
                                                 new ErrorObjectInfo(refJar.ID, (int)bdid, refJar.ObjectType, refJar.Name),
                                                 true);
@@ -524,7 +524,7 @@ namespace QuareTor.Library.BD
                 FontAsset font = (FontAsset)m_projectMng.GetFontByBDID(bdidFontFileNameValue);
                 if (font.IsVirtual)
                 {
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.UseVirtualFontError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_Virtual_Font,
                                             new ErrorObjectInfo(BDJO.ID, (int)BDJO.BDID, BDJO.ObjectType, BDJO.Name),
                                             new ErrorObjectInfo(font.ID, (int)bdidFontFileNameValue, font.ObjectType, font.Name),
                                             true);
@@ -583,7 +583,7 @@ namespace QuareTor.Library.BD
                         // Title; any other Movie Object may use them.
                         if (isMovieTitle)
                         {
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.MovieTitleHasInvalidNaviCmdError,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_MO_InMovieTitle_InvalidNaviCmd,
                                 new ErrorObjectInfo(movieObject.ID, movieObject.ObjectType, movieObject.Name),
                                 null,
                                 false);
@@ -621,7 +621,7 @@ namespace QuareTor.Library.BD
                 //First Playback, Top Menu or Movie TitleのMOが複数のPlayListを指す制約検証
                 if (isMultiPlayList)
                 {
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.MOHasMultiPlayListsError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_MOHasMultiplePlayLists,
                         new ErrorObjectInfo(movieObject.ID, movieObject.ObjectType, movieObject.Name),
                         null,
                         false);
@@ -643,7 +643,7 @@ namespace QuareTor.Library.BD
             {
                 if (HasLinkCmdInPlayList(playList))
                 {
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.SessionPlayListHasInvalidLinkCmdError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BO_InvalidLinkCmd,
                         new ErrorObjectInfo(playList.ID, playList.ObjectType, playList.Name),
                         null,
                         false);
@@ -706,7 +706,7 @@ namespace QuareTor.Library.BD
             //1.the PlayList_playback_type of playlists defining a Movie Title other than 1 (NORMAL).
             if (PlayListPlaybackType.Normal_PlayList != playList.PlayList_playback_type)
             {
-                SetErrInfoAndOutPutLog(AuthAppResultCode.MoviePlayListPlaybacktypeIsInvalidError,
+                SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_PlayList_InvalidPlaybackType,
                                         new ErrorObjectInfo(playList.ID, playList.ObjectType, playList.Name),
                                         null,
                                         false);
@@ -753,7 +753,7 @@ namespace QuareTor.Library.BD
                                 //ボタンでの使用に適さないコマンドは、BO中でコールしない。
                                 case NaviCmdType.JumpObject:
                                 case NaviCmdType.BD_PLUS:
-                                    SetErrInfoAndOutPutLog(AuthAppResultCode.InvalidNaviCmdInBOError,
+                                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BO_InvalidNaviCmd,
                                         new ErrorObjectInfo(boAsset.ID, boAsset.ObjectType, boAsset.Name),
                                         null,
                                         false);
@@ -798,7 +798,7 @@ namespace QuareTor.Library.BD
                  || NaviCmdType.CallObject == tempNaviCmdInfo.type
                  || NaviCmdType.BD_PLUS == tempNaviCmdInfo.type)
                 {
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.InvalidNaviCmdInCalledMOError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_MO_CalledByCallObject_InvalidNaviCmd,
                                             new ErrorObjectInfo(MO.ID, MO.ObjectType, MO.Name),
                                             null,
                                             false);
@@ -922,7 +922,7 @@ namespace QuareTor.Library.BD
                 // Only Entry_Mark is accepted for a mark targeted by a play-at-mark command.
                 if (markData != null && MarkType.EntryMark != markData.Mark_Type)
                 {
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.PLMarkMarkTypeIsInvalidError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_PLMark_InvalidMarkType,
                         new ErrorObjectInfo(markData.ID, markData.ObjectType, markData.Name),
                         null,
                         false);
@@ -1007,7 +1007,7 @@ namespace QuareTor.Library.BD
                 //Set Navi Command
                 case NaviCmdType.StoragePSR:
                 case NaviCmdType.SetPSR:
-                    SetErrInfoAndOutPutLog(AuthAppResultCode.UseBDPlusNaviCommandError,
+                    SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BDPlusNaviCommandIsUsed,
                         new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                         null,
                         false);
@@ -1023,7 +1023,7 @@ namespace QuareTor.Library.BD
                             naviCmdInfo.operand1.Val == PSR_NUMBER_FOR_SK_2)
                         {
                             //PSR Set Result
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.NaviCmdIsSetPSRInBDR_RE,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_PSR96_97_IsAccessed,
                                 new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                                 null,
                                 false);
@@ -1031,7 +1031,7 @@ namespace QuareTor.Library.BD
                         if (naviCmdInfo.operand1.Val == PSR_NUMBER_FOR_REGION)
                         {
                             //PSR Set Result
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.PSRIsAccessedInBDR_RE,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_PSR20_IsAccessed,
                                 new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                                 null,
                                 false);
@@ -1044,7 +1044,7 @@ namespace QuareTor.Library.BD
                             naviCmdInfo.operand2.Val == PSR_NUMBER_FOR_SK_2)
                         {
                             //PSR Set Result
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.NaviCmdIsSetPSRInBDR_RE,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_PSR96_97_IsAccessed,
                                 new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                                 null,
                                 false);
@@ -1052,7 +1052,7 @@ namespace QuareTor.Library.BD
                         if (naviCmdInfo.operand2.Val == PSR_NUMBER_FOR_REGION)
                         {
                             //PSR Set Result
-                            SetErrInfoAndOutPutLog(AuthAppResultCode.PSRIsAccessedInBDR_RE,
+                            SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_WARNING_PSR20_IsAccessed,
                                 new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                                 null,
                                 false);
@@ -1078,68 +1078,68 @@ namespace QuareTor.Library.BD
 
             switch (errCode)
             {
-                case AuthAppResultCode.MOHasMultiPlayListsError:
+                case AuthAppResultCode.VRFY_WARNING_MOHasMultiplePlayLists:
                     outPutMassage = MessageResourceAccessor.GetMessage("MOHasMultiplePlayLists");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.HDMVTitleHasUnsetMOError:
+                case AuthAppResultCode.VRFY_WARNING_HDMVTitle_UnsetMO:
                     outPutMassage = MessageResourceAccessor.GetMessage("HDMVTitle_UnsetMO");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.BDJavaTitleHasUnsetBDJOError:
+                case AuthAppResultCode.VRFY_WARNING_BDJTitle_UnsetBDJO:
                     outPutMassage = MessageResourceAccessor.GetMessage("BDJTitle_UnsetBDJO");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.PSRIsAccessedInBDR_RE:
+                case AuthAppResultCode.VRFY_WARNING_PSR20_IsAccessed:
                     outPutMassage = MessageResourceAccessor.GetMessage("PSR20_IsAccessed");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.NaviCmdIsSetPSRInBDR_RE:
+                case AuthAppResultCode.VRFY_WARNING_PSR96_97_IsAccessed:
                     outPutMassage = MessageResourceAccessor.GetMessage("PSR96_97_IsAccessed");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.BDJOIsAccessedInBDR_RE:
+                case AuthAppResultCode.VRFY_WARNING_BDJApplicationMayAccessPSR20:
                     outPutMassage = MessageResourceAccessor.GetMessage("BDJApplicationMayAccessPSR20");
                     isWorning = true;
                     break;
-                case AuthAppResultCode.MaxNaviCommandError:
+                case AuthAppResultCode.VRFY_TooManyNaviCommands:
                     outPutMassage = MessageResourceAccessor.GetMessage("TooManyNaviCommands");
                     break;
-                case AuthAppResultCode.PLMarkMarkTypeIsInvalidError:
+                case AuthAppResultCode.VRFY_PLMark_InvalidMarkType:
                     outPutMassage = MessageResourceAccessor.GetMessage("PLMark_InvalidMarkType");
                     break;
-                case AuthAppResultCode.MovieTitleHasInvalidNaviCmdError:
+                case AuthAppResultCode.VRFY_MO_InMovieTitle_InvalidNaviCmd:
                     outPutMassage = MessageResourceAccessor.GetMessage("MO_InMovieTitle_InvalidNaviCmd");
                     break;
-                case AuthAppResultCode.MoviePlayListPlaybacktypeIsInvalidError:
+                case AuthAppResultCode.VRFY_PlayList_InvalidPlaybackType:
                     outPutMassage = MessageResourceAccessor.GetMessage("PlayList_InvalidPlaybackType");
                     break;
-                case AuthAppResultCode.UseBDPlusNaviCommandError:
+                case AuthAppResultCode.VRFY_BDPlusNaviCommandIsUsed:
                     outPutMassage = MessageResourceAccessor.GetMessage("BDPlusNaviCommandIsUsed");
                     break;
-                case AuthAppResultCode.InvalidNaviCmdInCalledMOError:
+                case AuthAppResultCode.VRFY_MO_CalledByCallObject_InvalidNaviCmd:
                     outPutMassage = MessageResourceAccessor.GetMessage("MO_CalledByCallObject_InvalidNaviCmd");
                     break;
-                case AuthAppResultCode.MovieTitleHasUnsetMOError:
+                case AuthAppResultCode.VRFY_MovieTitle_UnsetMO:
                     outPutMassage = MessageResourceAccessor.GetMessage("MovieTitle_UnsetMO");
                     break;
-                case AuthAppResultCode.BDJTitleHasUnsetBDJOError:
+                case AuthAppResultCode.VRFY_BDJTitle_UnsetBDJO:
                     outPutMassage = MessageResourceAccessor.GetMessage("BDJTitle_UnsetBDJO");
                     break;
-                case AuthAppResultCode.InvalidNaviCmdInBOError:
+                case AuthAppResultCode.VRFY_BO_InvalidNaviCmd:
                     outPutMassage = MessageResourceAccessor.GetMessage("BO_InvalidNaviCmd");
                     break;
-                case AuthAppResultCode.SessionPlayListHasInvalidLinkCmdError:
+                case AuthAppResultCode.VRFY_BO_InvalidLinkCmd:
                     outPutMassage = MessageResourceAccessor.GetMessage("BO_InvalidLinkCmd");
                     break;
-                case AuthAppResultCode.InvalidCPSUnitNoError:
+                case AuthAppResultCode.VRFY_InvalidCPSUnitNo:
                     outPutMassage = MessageResourceAccessor.GetMessage("InvalidCPSUnitNo");
                     break;
-                case AuthAppResultCode.UseVirtualJARError:
-                case AuthAppResultCode.UseVirtualFontError:
+                case AuthAppResultCode.VRFY_Virtual_Jar:
+                case AuthAppResultCode.VRFY_Virtual_Font:
                     outPutMassage = MessageResourceAccessor.GetMessage("UseVirtualAsset");
                     break;
-                case AuthAppResultCode.BDJOFileSizeIsTooLargeError:
+                case AuthAppResultCode.VRFY_TooLargeBDJOFileSize:
                     outPutMassage = MessageResourceAccessor.GetMessage("TooLargeBDJOFileSize");
                     break;
                 default:
