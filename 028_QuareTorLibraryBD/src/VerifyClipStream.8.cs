@@ -32,7 +32,7 @@ namespace QuareTor.Library.BD {
 			// When the counts differ, no per-stream comparison is made, because pairing by index
 			// would go out of range.
 			if (mainPASs.Count != anglePASs.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_AudioStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -50,7 +50,7 @@ namespace QuareTor.Library.BD {
 				if (mainPA.CodingType != anglePA.CodingType) {
 					// A coding type mismatch ends the check at once, so sampling frequency and
 					// channel count of this pair and of all later pairs are not examined.
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_CODING_TYPE_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_Different_CurAudio_PreAudio_CodingType;
 					array_err.Add(err);
 					return result;
 				}
@@ -89,7 +89,7 @@ namespace QuareTor.Library.BD {
 			}
 
 			if (mainPGs.Count != anglePGs.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_PGStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -112,7 +112,7 @@ namespace QuareTor.Library.BD {
 			}
 
 			if (mainIGs.Count != angleIGs.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_IGStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -135,7 +135,7 @@ namespace QuareTor.Library.BD {
 			}
 
 			if (mainSASs.Count != angleSASs.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_AudioStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -150,7 +150,7 @@ namespace QuareTor.Library.BD {
 				// Audio_Sampling_Frequency and Number_of_Audio_Channels in the case of the Non-seamless connection between PlayItems in a Clip.
 				//
 				if (mainSA.CodingType != angleSA.CodingType) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_CODING_TYPE_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_Different_CurAudio_PreAudio_CodingType;
 					array_err.Add(err);
 					return result;
 				}
@@ -172,7 +172,7 @@ namespace QuareTor.Library.BD {
 		/// overwritten. Mismatches appear only in array_err. previous is not read.
 		/// </summary>
 		private AuthAppResult IsSamePGStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList, ArrayList preIdxList, ArrayList array_err) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (curIdxList.Count == 0 && preIdxList.Count == 0) {
 				return new AuthAppResult(AuthAppResultCode.Success);
@@ -181,7 +181,7 @@ namespace QuareTor.Library.BD {
 			// A count mismatch is recorded but does not stop the check, so the index comparison
 			// below still runs and can add a second code.
 			if (curIdxList.Count != preIdxList.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_PGStreamNum;
 				array_err.Add(err);
 			}
 
@@ -195,7 +195,7 @@ namespace QuareTor.Library.BD {
 				int curIndex = curIdxList.IndexOf(i);
 
 				if (curIndex != -1 && preIdxList.IndexOf(i) != curIndex ) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurPG_PrePG_PID;
 					array_err.Add(err);
 					return new AuthAppResult(AuthAppResultCode.Success);
 				}
@@ -218,7 +218,7 @@ namespace QuareTor.Library.BD {
 			}
 
 			if (mainClip.PGStreamNum != angleClip.PGStreamNum) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_PGStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -233,7 +233,7 @@ namespace QuareTor.Library.BD {
 				// A pair is reported only when both the ID and the file path differ. Sharing
 				// either one counts as the same stream. Only the first mismatch is reported.
 				if (mainPG.ID != anglePG.ID && mainPG.FilePath != anglePG.FilePath) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurPG_PrePG_PID;
 					array_err.Add(err);
 					break;
 				}
@@ -247,7 +247,7 @@ namespace QuareTor.Library.BD {
 		/// read, and the result is always the success code.
 		/// </summary>
 		private AuthAppResult IsSameIGStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList, ArrayList preIdxList, ArrayList array_err) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (curIdxList.Count == 0 && preIdxList.Count == 0) {
 				return new AuthAppResult(AuthAppResultCode.Success);
@@ -255,7 +255,7 @@ namespace QuareTor.Library.BD {
 
 			// Recorded without returning, so the position loop still runs.
 			if (curIdxList.Count != preIdxList.Count) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_IGStreamNum;
 				array_err.Add(err);
 			}
 
@@ -265,7 +265,7 @@ namespace QuareTor.Library.BD {
 				int curIndex = curIdxList.IndexOf(i);
 
 				if (curIndex != -1 && preIdxList.IndexOf(i) != curIndex ) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurIG_PreIG_PID;
 					array_err.Add(err);
 					return new AuthAppResult(AuthAppResultCode.Success);
 				}
@@ -287,7 +287,7 @@ namespace QuareTor.Library.BD {
 			}
 
 			if (mainClip.IGStreamNum != angleClip.IGStreamNum) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidAngle_IGStreamNum;
 				array_err.Add(err);
 				return result;
 			}
@@ -302,7 +302,7 @@ namespace QuareTor.Library.BD {
 				// The pair is treated as the same when either the ID or the file path matches.
 				// Only the first mismatch is added.
 				if (mainIG.ID != angleIG.ID && mainIG.FilePath != angleIG.FilePath) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_IG_STREAM_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurIG_PreIG_PID;
 					array_err.Add(err);
 					break;
 				}
@@ -320,42 +320,42 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameVideoStreamOfMpeg2(VideoAsset current, VideoAsset previous, bool seamlessFlag, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (current.HorizontalSize != previous.HorizontalSize) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_HORIZONTAL_SIZE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_HorizontalSize;
 				array_err.Add(err);
 			}
 
 			if (current.VerticalSize != previous.VerticalSize) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_VERTICAL_SIZE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_VerticalSize;
 				array_err.Add(err);
 			}
 
 			if (current.AspectRatioCode != previous.AspectRatioCode) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_RATIO_CODE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_AspectRatioCode;
 				array_err.Add(err);
 			}
 
 			if (current.FrameRateCode != previous.FrameRateCode) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_FRAME_RATE_CODE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_FrameRateCode;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG2) current).ProgressiveSequence != ((VideoMPEG2) previous).ProgressiveSequence) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_PROGRESSIVE_SEQUENCE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_ProgressiveSequence;
 				array_err.Add(err);
 			}
 
 			// Bit rate and VBV buffer size are compared only when seamlessFlag is set.
 			if (seamlessFlag) {
 				if (((VideoAsset) ((VideoMPEG2) current)).BitRate != ((VideoAsset) ((VideoMPEG2) previous)).BitRate) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_BITRATE_FOR_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_BitRate;
 					array_err.Add(err);
 				}
 
 				if (((VideoMPEG2) current).VBVBufferSize != ((VideoMPEG2) previous).VBVBufferSize) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_VBV_BUFFER_SIZE_FOR_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_VBVBufferSize;
 					array_err.Add(err);
 				}
 			}
@@ -375,32 +375,32 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameVideoStreamOfAvc(VideoAsset current, VideoAsset previous, bool seamlessFlag, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (((VideoMPEG4AVC)current).Pic_width_in_mbs_minus1 != ((VideoMPEG4AVC)previous).Pic_width_in_mbs_minus1) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_WIDTH_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_width_in_mbs_minus1;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)current).Pic_height_in_map_units_minus1 != ((VideoMPEG4AVC)previous).Pic_height_in_map_units_minus1) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_HEIGHT_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_height_in_map_units_minus1;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)current).Aspect_ratio_idc != ((VideoMPEG4AVC)previous).Aspect_ratio_idc) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_RATIO_CODE_FOR_ANGLE_BLOCK_AVC;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Aspect_ratio_idc;
 				array_err.Add(err);
 			}
 
 			if (current.FrameRateCode != previous.FrameRateCode) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_FRAME_RATE_CODE_FOR_ANGLE_BLOCK_AVC;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameRateCode;
 				array_err.Add(err);
 			}
 
 			// Frame/field coding must match as well, because it changes how the height field is
 			// scaled.
 			if (((VideoMPEG4AVC)current).FrameMbsOnlyFlag != ((VideoMPEG4AVC)previous).FrameMbsOnlyFlag) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_FRAME_MB_ONLY_FLAG_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameMbsOnlyFlag;
 				array_err.Add(err);
 			}
 
@@ -408,17 +408,17 @@ namespace QuareTor.Library.BD {
 			// changes.
 			if (seamlessFlag) {
 				if (((VideoAsset) ((VideoMPEG4AVC)current)).BitRate != ((VideoAsset) ((VideoMPEG4AVC)previous)).BitRate) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_BITRATE_FOR_ANGLE_BLOCK_AVC;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Bit_rate;
 					array_err.Add(err);
 				}
 
 				if (((VideoMPEG4AVC)current).Cpb_size != ((VideoMPEG4AVC)previous).Cpb_size) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_STREAM_CPB_SIZE_FOR_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Cpb_size;
 					array_err.Add(err);
 				}
 
 				if (((VideoMPEG4AVC)current).Entropy_coding_mode_flag != ((VideoMPEG4AVC)previous).Entropy_coding_mode_flag) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_STREAM_ENTROPY_CODING_MODE_FLAG_FOR_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Entropy_coding_mode_flag;
 					array_err.Add(err);
 				}
 
@@ -435,35 +435,35 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameVideoStreamOfAvcForNonSeamlessAngleChange(VideoAsset mainVideo, VideoAsset angleVideo, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (((VideoMPEG4AVC)mainVideo).Pic_width_in_mbs_minus1 != ((VideoMPEG4AVC)angleVideo).Pic_width_in_mbs_minus1) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_WIDTH_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_width_in_mbs_minus1;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)mainVideo).Pic_height_in_map_units_minus1 != ((VideoMPEG4AVC)angleVideo).Pic_height_in_map_units_minus1) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_HEIGHT_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_height_in_map_units_minus1;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)mainVideo).Aspect_ratio_idc != ((VideoMPEG4AVC)angleVideo).Aspect_ratio_idc) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_RATIO_CODE_FOR_ANGLE_BLOCK_AVC;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Aspect_ratio_idc;
 				array_err.Add(err);
 			}
 
 			if (mainVideo.FrameRateCode != angleVideo.FrameRateCode) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_FRAME_RATE_CODE_FOR_ANGLE_BLOCK_AVC;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameRateCode;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)mainVideo).FrameMbsOnlyFlag != ((VideoMPEG4AVC)angleVideo).FrameMbsOnlyFlag) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_FRAME_MB_ONLY_FLAG_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameMbsOnlyFlag;
 				array_err.Add(err);
 			}
 
 			if (((VideoMPEG4AVC)mainVideo).Entropy_coding_mode_flag != ((VideoMPEG4AVC)angleVideo).Entropy_coding_mode_flag) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_STREAM_ENTROPY_CODING_MODE_FLAG_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Entropy_coding_mode_flag;
 				array_err.Add(err);
 			}
 
@@ -480,48 +480,48 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameVideoStreamOfVc1(VideoAsset current, VideoAsset previous, bool seamlessFlag, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (((VideoVC1)current).MAX_CODED_WIDTH != ((VideoVC1)previous).MAX_CODED_WIDTH) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_MAX_CODEDWIDTH_FOR_ANGLE_BLOCK_VC1;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_MaxCodedWidth;
 				array_err.Add(err);
 			}
 
 			if (((VideoVC1)current).MAX_CODED_HEIGHT != ((VideoVC1)previous).MAX_CODED_HEIGHT) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_MAX_CODEDHEIGHT_FOR_ANGLE_BLOCK_VC1;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_MaxCodedHeight;
 				array_err.Add(err);
 			}
 
 			if (((VideoVC1)current).ASPECT_RATIO != ((VideoVC1)previous).ASPECT_RATIO) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_RATIO_FOR_ANGLE_BLOCK_VC1;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_AspectRatio;
 				array_err.Add(err);
 			}
 
 			if (((VideoVC1)current).FRAMERATENR != ((VideoVC1)previous).FRAMERATENR) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_FRAMERATENR_FOR_ANGLE_BLOCK_VC1;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_FrameRateNr;
 				array_err.Add(err);
 			}
 
 			if (((VideoVC1)current).FRAMERATEDR != ((VideoVC1)previous).FRAMERATEDR) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_FRAMERATEDR_FOR_ANGLE_BLOCK_VC1;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_FrameRateDr;
 				array_err.Add(err);
 			}
 
 			if (((VideoVC1)current).INTERLACE != ((VideoVC1)previous).INTERLACE) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_SAMPLING_FREQUENCY_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_Interlace;
 				array_err.Add(err);
 			}
 
 			// Bit rate and buffer size are compared only for seamless changes.
 			if (seamlessFlag) {
 				if (((VideoAsset) ((VideoVC1)current)).BitRate != ((VideoAsset) ((VideoVC1)previous)).BitRate) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_BITRATE_FOR_ANGLE_BLOCK_VC1;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_BitRate;
 					array_err.Add(err);
 				}
 
 
 				if (((VideoVC1)current).BufferSize != ((VideoVC1)previous).BufferSize) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_VIDEO_ASPECT_BUFFER_SIZE_FOR_ANGLE_BLOCK_VC1;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_BufferSize;
 					array_err.Add(err);
 				}
 			}
@@ -537,20 +537,20 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfLpcm(AudioAsset current, AudioAsset previous, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (((AudioWave) current).SamplingFrequency != ((AudioWave) previous).SamplingFrequency) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_SAMPLING_FREQUENCY_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_SamplingFrequency;
 				array_err.Add(err);
 			}
 			
 			if (((AudioWave)current).BitsPerSample != ((AudioWave)previous).BitsPerSample) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_SAMPLE_BIT_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_BitsPerSample;
 				array_err.Add(err);
 			}
 
 			if (((AudioWave)current).ChannelAssignment != ((AudioWave)previous).ChannelAssignment) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_CHANNEL_ASSIGNMENT_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_ChannelAssignment;
 				array_err.Add(err);
 			}
 			
@@ -566,15 +566,15 @@ namespace QuareTor.Library.BD {
 		/// </summary>
 		private AuthAppResult IsSameAudioStreamOfAc3(AudioAsset current, AudioAsset previous, ArrayList array_err) {
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.INVALID_ANGLE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			
 			if (((AudioAC3) current).AC3Info.FrameSizeCode != ((AudioAC3) previous).AC3Info.FrameSizeCode) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_FRAMESIZE_CODE_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAc3_PreAc3_FrameSizeCode;
 				array_err.Add(err);
 			}
 
 			if (((AudioAC3) current).AC3Info.Acmod != ((AudioAC3) previous).AC3Info.Acmod) {
-				AuthAppResultCode err = AuthAppResultCode.DIFFERENT_AUDIO_ACMOD_FOR_ANGLE_BLOCK;
+				AuthAppResultCode err = AuthAppResultCode.VRFY_Different_CurAc3_PreAc3_Acmod;
 				array_err.Add(err);
 			}
 			

@@ -150,10 +150,10 @@ namespace QuareTor.Library.BD
 			// In Interrupt mode an over-limit playlist count stops before any playlist is checked.
 			if(playLists.Count > StreamLimitInfo.MaxNumOfPlayList){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_MaxNumOfPlayList;
+					appResult.Code = AuthAppResultCode.VRFY_TooManyPlayLists;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.ProjectInfo, 0, AuthAppResultCode.Warning_MaxNumOfPlayList);
+					SetErrorCode(ObjectType.ProjectInfo, 0, AuthAppResultCode.VRFY_TooManyPlayLists);
 			}
 			foreach(PlayList playList in playLists){
 				appResult = VerifyBDSpecPlayList(playList);
@@ -249,10 +249,10 @@ namespace QuareTor.Library.BD
 			//3. Number_of_SubPaths
 			if(playList.Number_of_SubPaths > StreamLimitInfo.MaxNumOfSubPath){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_20_MaxNumOfSubPath;
+					appResult.Code = AuthAppResultCode.VRFY_TooManySubPathes;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.SubPlayItem, 0, AuthAppResultCode.Warning_20_MaxNumOfSubPath);
+					SetErrorCode(ObjectType.SubPlayItem, 0, AuthAppResultCode.VRFY_TooManySubPathes);
 			}
 
 			//4. SubPath
@@ -329,17 +329,17 @@ namespace QuareTor.Library.BD
 			// An empty playlist in record mode still goes on to the mark checks.
 			if(playList.Number_of_PlayItems == 0){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_NoPlayItemInPlaylist;
+					appResult.Code = AuthAppResultCode.VRFY_PlayItemIsNotFound;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_NoPlayItemInPlaylist);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.VRFY_PlayItemIsNotFound);
 			}
 			if(playList.Number_of_PlayItems > StreamLimitInfo.MaxNumOfPlayItem){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_20_MaxNumOfPlayItem;
+					appResult.Code = AuthAppResultCode.VRFY_TooManyPlayItems;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_20_MaxNumOfPlayItem);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.VRFY_TooManyPlayItems);
 			}
 
 			if(playList.Number_of_PlayList_marks != 0){
@@ -352,20 +352,20 @@ namespace QuareTor.Library.BD
 			}
 			else{
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_NoPLMarkInPlaylist;
+					appResult.Code = AuthAppResultCode.VRFY_PlMarkIsNotFound;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_NoPLMarkInPlaylist);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.VRFY_PlMarkIsNotFound);
 			}
 
 			// This runs in record mode after the no-mark warning too, where the count is zero and
 			// the limit is not hit.
 			if(playList.Number_of_PlayList_marks > StreamLimitInfo.MaxNumOfPlayListMark){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_28_MaxNumOfPlayLiistMark;
+					appResult.Code = AuthAppResultCode.VRFY_TooManyPLMarks;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.Warning_28_MaxNumOfPlayLiistMark);
+					SetErrorCode(ObjectType.ProjectInfo, playList.ID, AuthAppResultCode.VRFY_TooManyPLMarks);
 			}
 
 			return appResult;
@@ -419,10 +419,10 @@ namespace QuareTor.Library.BD
 
 			if(playItem.Number_of_angles > StreamLimitInfo.MaxNumOfAngleWithMainAngle){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_38_MaxNumOfAngleWithMainAngle;
+					appResult.Code = AuthAppResultCode.VRFY_TooManyAngles;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Warning_38_MaxNumOfAngleWithMainAngle);
+					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.VRFY_TooManyAngles);
 			}
 
 			ArrayList mainClipList = ClipStreamLib.GetUsedStreamList(m_prjMng, playItem);
@@ -486,10 +486,10 @@ namespace QuareTor.Library.BD
 				if (vsArrayList.Count == 0)
 				{
 					if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-						appResult.Code = AuthAppResultCode.Error_ScmInternalError;
+						appResult.Code = AuthAppResultCode.Error;
 						return appResult;
 					}else{
-						SetErrorCode(ObjectType.ClipInfo, clip.ID, AuthAppResultCode.Error_ScmInternalError);
+						SetErrorCode(ObjectType.ClipInfo, clip.ID, AuthAppResultCode.Error);
 					}
 				}
 				else
@@ -500,13 +500,13 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNum;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_VideoStreamNum;
 							return appResult;
 						}
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_VideoStreamNum);
 						}
 					}
 				}
@@ -520,13 +520,13 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNum1;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_AudioStreamNum;
 							return appResult;
 						}
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum1);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_AudioStreamNum);
 						}
 					}
 				}
@@ -540,13 +540,13 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNum4;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_PGStreamNum;
 							return appResult;
 						}
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNum4);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_PGStreamNum);
 						}
 					}
 				}
@@ -560,13 +560,13 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNumIG;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_IGStreamNum;
 							return appResult;
 						}
 						else
 						{
 							bTmpAngleErrorCode = true;
-							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumIG);
+							SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_IGStreamNum);
 						}
 					}
 				}
@@ -642,13 +642,13 @@ namespace QuareTor.Library.BD
 								{
 									if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 									{
-										appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNumSA;
+										appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_SecAudioStreamNum;
 										return appResult;
 									}
 									else
 									{
 										bTmpAngleErrorCode = true;
-										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSA);
+										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_SecAudioStreamNum);
 									}
 								}
 							}
@@ -662,13 +662,13 @@ namespace QuareTor.Library.BD
 								{
 									if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 									{
-										appResult.Code = AuthAppResultCode.Error_NotMatch_ClipStreamNumSV;
+										appResult.Code = AuthAppResultCode.VRFY_InvalidAngle_SecVideoStreamNum;
 										return appResult;
 									}
 									else
 									{
 										bTmpAngleErrorCode = true;
-										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.Error_NotMatch_ClipStreamNumSV);
+										SetErrorCode(ObjectType.ClipInfo, angleClip.ID, AuthAppResultCode.VRFY_InvalidAngle_SecVideoStreamNum);
 									}
 								}
 							}
@@ -727,67 +727,67 @@ namespace QuareTor.Library.BD
 					switch(retId)
 					{
 						case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
-							err = AuthAppResultCode.Error_InTimeOutTimeBadRelation;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_MoreThanTime;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Error_OutOfRange:
-							err = AuthAppResultCode.Error_InTimeOutTimeOutOfRange;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRange;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Error_OutOfRangeSyncSubPI:
-							err = AuthAppResultCode.Error_InTimeOutTimeOutOfRangeWhenSyncSubPlayItemRef;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeSyncSubPI;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Error_OutOfRangeVideoTime:
-							err = AuthAppResultCode.Error_InTimeOutTimeOutOfRangeOutOfRangeVideoTime;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeVideoTime;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
-							err = AuthAppResultCode.Error_OutTimeLessThanSyncSubPlayItem;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OverOutTimeSyncSPI;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_IsNotIpicture:
-							err = AuthAppResultCode.Error_NotMatchIn_timeFirstPictureIPicture;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_IsNotIpicture;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_OutOfRangeAllVideo:
-							err = AuthAppResultCode.Error_InTimeOutTimeNotCorrectMultiAngle;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeAllVideo;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsClipStartTime:
-							err = AuthAppResultCode.Error_WhenConnectionPI_inTimeIsNotClipStartTime;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_ConnectionPIInTimeIsClipStartTime;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsGop:
-							err = AuthAppResultCode.Error_WhenPrePI_outTimeIsNotCorrectMultiAngleChgClip;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_ConnectionPIInTimeIsGop;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_ConnectionPIOfMaltiAngleInTimeIsAllVideoStartTime:
-							err = AuthAppResultCode.Error_when_prePI_outTimeIsNotCorrectMultiAngleChgClip;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_ConnectionPIOfMaltiAngleInTimeIsAllVideoStartTime;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsClipEndTime:
-							err = AuthAppResultCode.Error_WhenPrePI_outTimeIsNotClipEndTime;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_PrePIOutTimeIsClipEndTime;
 							break;
 
 						case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsGop:
-							err = AuthAppResultCode.Error_WhenPrePI_outTimeIsNotGop;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_PrePIOutTimeIsGop;
 							break;
 						case ClipStreamLib.SetInOutResult.Warning_PrePIOfMaltiAngleInTimeIsAllVideoEnfTime:
-							err = AuthAppResultCode.Error_WhenPrePI_outTimeIsNotAllVideoEndTime;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_PrePIOfMaltiAngleInTimeIsAllVideoEnfTime;
 							break;
 						case ClipStreamLib.SetInOutResult.Warning_PrePIOrConnectionPIIsNotMaltiAngle:
-							err = AuthAppResultCode.Error_Inoutunmatch_withNonseamlessMultiangleSubClipTime;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_PrePIOrConnectionPIIsNotMaltiAngle;
 							break;
 						// This maps to the same code as Error_OutOfRange, so the two cannot be
 						// told apart from the error list.
 						case ClipStreamLib.SetInOutResult.Warning_OutOfRangeVideoTimeForAngle:
-							err = AuthAppResultCode.Error_InTimeOutTimeOutOfRange;
+							err = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRange;
 							break;
 						// Any result not mapped above is reported as an internal error, not
 						// ignored.
 						default:
-							err = AuthAppResultCode.Error_InternalError;
+							err = AuthAppResultCode.Error;
 							break;
 						}
 
