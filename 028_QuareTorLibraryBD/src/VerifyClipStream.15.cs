@@ -141,7 +141,7 @@ namespace QuareTor.Library.BD
 			else
 			{
 				// Objectが見つからない
-				SetAuthAppResult( ref ret, AuthAppResultCode.EpochDisplaySetIsNotFound,
+				SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound,
 					targetObject.Name, targetObject.ID, targetObject.ObjectType,
 					ErrMsg.DisplaySetNotFound );
 				return ret;
@@ -160,13 +160,13 @@ namespace QuareTor.Library.BD
 				{
 					if( ObjectType.IG == targetObject.ObjectType )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDiffer,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_EpochContinuePrevPG_NotFound,
 							targetObject.Name, targetObject.ID, targetObject.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 					}
 					else if( ObjectType.PG == targetObject.ObjectType )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDiffer,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_EpochContinuePrevPG_NotFound,
 							targetObject.Name, targetObject.ID, targetObject.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 					}
@@ -182,7 +182,7 @@ namespace QuareTor.Library.BD
 					null != encodeObjectInf.PrevObject &&
 					encodeObjectInf.PrevObject.ID != prevAsset.ID) 
 				{
-					SetAuthAppResult( ref ret, AuthAppResultCode.PrevObjUsedTwoOrMorePlaces,
+					SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_StartEpochContinue_UsesInTwoOrMorePlaces,
 						targetObject.Name, targetObject.ID, targetObject.ObjectType,
 						ErrMsg.EsStartsEpContinueUsedTwoOrMorePlaces );
 					return ret;
@@ -389,7 +389,7 @@ namespace QuareTor.Library.BD
 					if( ! GetFirstEpochFlag( streamInf.StreamAsset, ref flag ) )
 					{
 						AbstractAsset oaa = ( AbstractAsset )streamInf.StreamAsset;
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochDisplaySetIsNotFound,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound,
 							oaa.Name, oaa.ID, oaa.ObjectType, ErrMsg.DisplaySetNotFound );
 						return ret;
 					}
@@ -417,7 +417,7 @@ namespace QuareTor.Library.BD
 					if( ! GetFirstEpochFlag( streamInf.StreamAsset, ref flag ) )
 					{
 						AbstractAsset oaa = ( AbstractAsset )streamInf.StreamAsset;
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochDisplaySetIsNotFound,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound,
 							oaa.Name, oaa.ID, oaa.ObjectType, ErrMsg.DisplaySetNotFound );
 						return ret;
 					}
@@ -442,7 +442,7 @@ namespace QuareTor.Library.BD
 				// 先行PlayItemとのPlayElement個数チェック
 				if( prevIgInfoArray.Count != currentIgInfoArray.Count )
 				{
-					SetAuthAppResult( ref ret, AuthAppResultCode.SeamlessCurPiAndPrePiDifferIG,
+					SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_Different_Cur_Pre_IG_Num,
 						playItem.Name, playItem.ID, playItem.ObjectType,
 						ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 					return ret;
@@ -454,7 +454,7 @@ namespace QuareTor.Library.BD
 					// 先行PlayItemにAngleのないPlayItemでチェックしてはいけない。
 					if( 0 == ( ( ArrayList )prevIgInfoArray[playItemIdx] ).Count )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDifferIG,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_EpochContinuePrevIG_NotFound,
 							playItem.Name, playItem.ID, playItem.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 						return ret;
@@ -464,7 +464,7 @@ namespace QuareTor.Library.BD
 					if( ( ( ArrayList )prevIgInfoArray[playItemIdx] ).Count !=
 						( ( ArrayList )currentIgInfoArray[playItemIdx] ).Count )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.SeamlessCurPiAndPrePiDifferIG,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_Different_Cur_Pre_IG_Num,
 							playItem.Name, playItem.ID, playItem.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 						return ret;
@@ -479,7 +479,7 @@ namespace QuareTor.Library.BD
 				// 先行PlayItemとのPlayElement個数チェック
 				if( prevPgInfoArray.Count != currentPgInfoArray.Count )
 				{
-					SetAuthAppResult( ref ret, AuthAppResultCode.SeamlessCurPiAndPrePiDifferPG,
+					SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_Different_Cur_Pre_PG_Num,
 						playItem.Name, playItem.ID, playItem.ObjectType,
 						ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 					return ret;
@@ -491,7 +491,7 @@ namespace QuareTor.Library.BD
 					// 先行PlayItemにAngleのないPlayItemでチェックしてはいけない。
 					if( 0 == ( ( ArrayList )prevPgInfoArray[playItemIdx] ).Count )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochInformationPiPrevDiffer,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_EpochContinuePrevPG_NotFound,
 							playItem.Name, playItem.ID, playItem.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 						return ret;
@@ -501,7 +501,7 @@ namespace QuareTor.Library.BD
 					if( ( ( ArrayList )prevPgInfoArray[playItemIdx] ).Count !=
 						( ( ArrayList )currentPgInfoArray[playItemIdx] ).Count )
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.SeamlessCurPiAndPrePiDifferPG,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_Different_Cur_Pre_PG_Num,
 							playItem.Name, playItem.ID, playItem.ObjectType,
 							ErrMsg.SeamlessCurPiAndPrePiObjectNumDifferent );
 						return ret;
@@ -691,7 +691,7 @@ namespace QuareTor.Library.BD
 						// だったらエラー
 						if( ! isSeamless && EpochFlag.EpochContinue == flag )
 						{
-							SetAuthAppResult( ref ret, AuthAppResultCode.EpochContinueErrorIG,
+							SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_StartEpochContinue_Use_NotSeamless,
 								tempObject.Name, tempObject.ID, tempObject.ObjectType,
 								ErrMsg.EsStartsEpContinueUsedPiOtherThanSeamlessConnection );
 							return ret;
@@ -699,7 +699,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochDisplaySetIsNotFound,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound,
 							tempObject.Name, tempObject.ID, tempObject.ObjectType,
 							ErrMsg.DisplaySetNotFound );
 						return ret;
@@ -735,7 +735,7 @@ namespace QuareTor.Library.BD
 						// だったらエラー
 						if( ! isSeamless && EpochFlag.EpochContinue == flag )
 						{
-							SetAuthAppResult( ref ret, AuthAppResultCode.EpochContinueErrorIG,
+							SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_StartEpochContinue_Use_NotSeamless,
 								tempObject.Name, tempObject.ID, tempObject.ObjectType,
 								ErrMsg.EsStartsEpContinueUsedPiOtherThanSeamlessConnection );
 							return ret;
@@ -743,7 +743,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetAuthAppResult( ref ret, AuthAppResultCode.EpochDisplaySetIsNotFound,
+						SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ES_FirstDisplaySet_NotFound,
 							tempObject.Name, tempObject.ID, tempObject.ObjectType,
 							ErrMsg.DisplaySetNotFound );
 						return ret;

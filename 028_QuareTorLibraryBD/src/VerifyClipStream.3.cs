@@ -40,10 +40,10 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
+                            result.Code = AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem;
                             return result;
                         }
-                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem);
                     }
 
                 }
@@ -59,10 +59,10 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage;
+                            result.Code = AuthAppResultCode.VRFY_ClosedCaptionLanguageCodeIsInvalid;
                             return result;
                         }
-                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
+                        SetErrorCode(ObjectType.Video, currentVideo.ID, AuthAppResultCode.VRFY_ClosedCaptionLanguageCodeIsInvalid);
                     }
                 }
                 // The ISRC check runs for every stream, whatever the earlier checks found, so one
@@ -105,10 +105,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
+                        result.Code = AuthAppResultCode.VRFY_LanguageCodeIsNotSet;
                         return result;
                     }
-                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.VRFY_LanguageCodeIsNotSet);
                 }
                 result = CheckISRCAttribute(audio);
                 if (!result.IsResultSuccess)
@@ -129,10 +129,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
+                        result.Code = AuthAppResultCode.VRFY_LanguageCodeIsNotSet;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.VRFY_LanguageCodeIsNotSet);
                 }
                 // Graphics must match the reference video's width, height and frame rate. The
                 // check is skipped when no reference video exists.
@@ -148,10 +148,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
+                                result.Code = AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.PG, graph.ID, AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem);
                         }
                     }
                 }
@@ -174,10 +174,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
+                        result.Code = AuthAppResultCode.VRFY_LanguageCodeIsNotSet;
                         return result;
                     }
-                    SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.VRFY_LanguageCodeIsNotSet);
                 }
                 // Uses the same size and frame rate rule as the PG loop above, including the
                 // exception for 1440-wide video with 1920-wide graphics.
@@ -189,10 +189,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
+                                result.Code = AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.IG, graph.ID, AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem);
                         }
                     }
                 }
@@ -215,10 +215,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
+                        result.Code = AuthAppResultCode.VRFY_LanguageCodeIsNotSet;
                         return result;
                     }
-                    SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.VRFY_LanguageCodeIsNotSet);
                 }
                 // TextST streams follow the same size and frame rate rule as the graphics streams,
                 // with the same 1440 and 1920 exception.
@@ -230,10 +230,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream;
+                                result.Code = AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.ClipInfo_DifferentVideoBetweenStream);
+                            SetErrorCode(ObjectType.TextST, asset.ID, AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem);
                         }
                     }
                 }
@@ -256,10 +256,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.ClipInfo_InvalidLanguageCode;
+                        result.Code = AuthAppResultCode.VRFY_LanguageCodeIsNotSet;
                         return result;
                     }
-                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.ClipInfo_InvalidLanguageCode);
+                    SetErrorCode(ObjectType.Audio, audio.ID, AuthAppResultCode.VRFY_LanguageCodeIsNotSet);
                 }
                 result = CheckISRCAttribute(audio);
                 if (!result.IsResultSuccess)
@@ -285,10 +285,10 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage;
+                            result.Code = AuthAppResultCode.VRFY_ClosedCaptionLanguageCodeIsInvalid;
                             return result;
                         }
-                        SetErrorCode(ObjectType.Video, subVideo.ID, AuthAppResultCode.VideoAsset_NotSetClosedCaptionLanguage);
+                        SetErrorCode(ObjectType.Video, subVideo.ID, AuthAppResultCode.VRFY_ClosedCaptionLanguageCodeIsInvalid);
                     }
                 }
                 result = CheckISRCAttribute(subVideo);
@@ -354,10 +354,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.PL_RefToPlayItemId;
+                        result.Code = AuthAppResultCode.VRFY_PlayItemIsNotFound;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, 0, AuthAppResultCode.PL_RefToPlayItemId);
+                    SetErrorCode(ObjectType.PlayList, 0, AuthAppResultCode.VRFY_PlayItemIsNotFound);
                     continue;
                 }
                 // A mark exactly on IN_time or OUT_time is accepted. Only times strictly outside
@@ -366,10 +366,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.PL_PLMarkTimeStamp;
+                        result.Code = AuthAppResultCode.VRFY_PlMark_InvalidMarkTime;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayListMarkData, mark.ID, AuthAppResultCode.PL_PLMarkTimeStamp);
+                    SetErrorCode(ObjectType.PlayListMarkData, mark.ID, AuthAppResultCode.VRFY_PlMark_InvalidMarkTime);
                 }
             }
             return result;
@@ -386,10 +386,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NoVideoStream;
+                    result.Code = AuthAppResultCode.VRFY_MainVideoIsNotFound;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NoVideoStream);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_MainVideoIsNotFound);
             }
             int videoStreamNum = clipInfo.VideoStreamNum;
             int secondaryVideoStreamNum = clipInfo.SecondaryVideoStreamNum;
@@ -409,10 +409,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NumberOfStreamForApp;
+                    result.Code = AuthAppResultCode.VRFY_TooManyESFiles;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
             }
 
             // The ceiling depends on both the application type and the layout disc type, so the
@@ -421,10 +421,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_MaxTSRecordingRate;
+                    result.Code = AuthAppResultCode.VRFY_TooHighTSRecordingRate;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooHighTSRecordingRate);
             }
             ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
@@ -442,10 +442,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.IGDisplaySet_StreamModelType;
+                                result.Code = AuthAppResultCode.VRFY_IGIsMultiplexed;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.IGDisplaySet_StreamModelType);
+                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsMultiplexed);
                         }
                     }
                 }
@@ -465,10 +465,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NoVideoStream;
+                    result.Code = AuthAppResultCode.VRFY_MainVideoIsNotFound;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NoVideoStream);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_MainVideoIsNotFound);
             }
             int videoStreamNum = clipInfo.VideoStreamNum;
             int secondaryVideoStreamNum = clipInfo.SecondaryVideoStreamNum;
@@ -487,19 +487,19 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NumberOfStreamForApp;
+                    result.Code = AuthAppResultCode.VRFY_TooManyESFiles;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
             }
             if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_MaxTSRecordingRate;
+                    result.Code = AuthAppResultCode.VRFY_TooHighTSRecordingRate;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooHighTSRecordingRate);
             }
             ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
@@ -515,10 +515,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.IGDisplaySet_StreamModelType;
+                                result.Code = AuthAppResultCode.VRFY_IGIsMultiplexed;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.IGDisplaySet_StreamModelType);
+                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsMultiplexed);
                         }
                     }
                 }
@@ -537,10 +537,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NoVideoStream;
+                    result.Code = AuthAppResultCode.VRFY_MainVideoIsNotFound;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NoVideoStream);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_MainVideoIsNotFound);
             }
             int videoStreamNum = clipInfo.VideoStreamNum;
             int secondaryVideoStreamNum = clipInfo.SecondaryVideoStreamNum;
@@ -560,10 +560,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NumberOfStreamForApp;
+                    result.Code = AuthAppResultCode.VRFY_TooManyESFiles;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
             }
             ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
             foreach (ClipStreamInfo stream in igList)
@@ -579,10 +579,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.IGDisplaySet_StreamModelType;
+                                result.Code = AuthAppResultCode.VRFY_IGIsMultiplexed;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.IGDisplaySet_StreamModelType);
+                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsMultiplexed);
                         }
                     }
                 }
@@ -601,10 +601,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NoRequiredStream;
+                    result.Code = AuthAppResultCode.VRFY_ESIsNotFound;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NoRequiredStream);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_ESIsNotFound);
             }
             // Despite their names, these locals hold, in order, the primary audio, secondary
             // audio, IG and TextST counts. So the rule is one primary audio stream at most, and
@@ -621,10 +621,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NumberOfStreamForApp;
+                    result.Code = AuthAppResultCode.VRFY_TooManyESFiles;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
             }
 
             return result;
@@ -641,10 +641,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NoRequiredStream;
+                    result.Code = AuthAppResultCode.VRFY_ESIsNotFound;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NoRequiredStream);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_ESIsNotFound);
             }
             int primaryAudioStreamNum = clipInfo.PrimaryAudioStreamNum;
             int secondaryAudioStreamNum = clipInfo.SecondaryAudioStreamNum;
@@ -660,20 +660,20 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_NumberOfStreamForApp;
+                    result.Code = AuthAppResultCode.VRFY_TooManyESFiles;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_NumberOfStreamForApp);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
             }
 
             if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.ClipInfo_MaxTSRecordingRate;
+                    result.Code = AuthAppResultCode.VRFY_TooHighTSRecordingRate;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipInfo_MaxTSRecordingRate);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooHighTSRecordingRate);
             }
 
             ArrayList igList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
@@ -692,10 +692,10 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.ClipInfo_StreamModelTypeForPopupMenu;
+                                result.Code = AuthAppResultCode.VRFY_IGIsNonMultiplexed;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.ClipInfo_StreamModelTypeForPopupMenu);
+                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsNonMultiplexed);
                         }
                     }
                 }

@@ -31,10 +31,10 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipNoTextST;
+					authAppResult.Code = AuthAppResultCode.VRFY_TextSTIsNotFound;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TextSTIsNotFound);
 			}
 			bool flag = false;
 			SortedList sortedList = null;
@@ -55,10 +55,10 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipNoFontFile;
+					authAppResult.Code = AuthAppResultCode.VRFY_FontFileIsNotFound;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoFontFile);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_FontFileIsNotFound);
 			}
 			// sortedList keeps whatever font list was built last, and stays null when there are no
 			// TextST streams, so the null test stops this loop on a clip without subtitles.
@@ -75,10 +75,10 @@ namespace QuareTor.Library.BD
 				{
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
-						authAppResult.Code = AuthAppResultCode.ClipOverFontFileSize;
+						authAppResult.Code = AuthAppResultCode.VRFY_TooLargeFontFile;
 						return authAppResult;
 					}
-					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.ClipOverFontFileSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.VRFY_TooLargeFontFile);
 				}
 				else if (fileInfo.Length > StreamLimitInfo.MinimumFPBBufferSize)
 				{
@@ -95,10 +95,10 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							authAppResult.Code = AuthAppResultCode.ClipOverTextSTESFileSize;
+							authAppResult.Code = AuthAppResultCode.VRFY_TooLargeTextSTESFile;
 							return authAppResult;
 						}
-						SetErrorCode(ObjectType.TextST, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.ClipOverTextSTESFileSize);
+						SetErrorCode(ObjectType.TextST, ((AbstractAsset)textSTAsset).ID, AuthAppResultCode.VRFY_TooLargeTextSTESFile);
 					}
 				}
 			}
@@ -113,19 +113,19 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST;
+					authAppResult.Code = AuthAppResultCode.VRFY_TooManyESFiles;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForTextST;
+					authAppResult.Code = AuthAppResultCode.VRFY_TooHighTSRecordingRate;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForTextST);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooHighTSRecordingRate);
 			}
 			return authAppResult;
 		}
@@ -141,10 +141,10 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipNoStream;
+					authAppResult.Code = AuthAppResultCode.VRFY_ESIsNotFound;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipNoStream);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_ESIsNotFound);
 			}
 			int primaryAudioStreamNum = clipInfo.PrimaryAudioStreamNum;
 			int secondaryAudioStreamNum = clipInfo.SecondaryAudioStreamNum;
@@ -158,19 +158,19 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu;
+					authAppResult.Code = AuthAppResultCode.VRFY_TooManyESFiles;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverNumOfStreamCodingTypeForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooManyESFiles);
 			}
 			if (clipInfo.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(clipInfo.ApplicationType, m_layoutDiscType))
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.ClipOverTS_RecordingRateForMenu;
+					authAppResult.Code = AuthAppResultCode.VRFY_TooHighTSRecordingRate;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.ClipOverTS_RecordingRateForMenu);
+				SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_TooHighTSRecordingRate);
 			}
 			ArrayList arrayList = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.IG);
 			foreach (ClipStreamInfo item in arrayList)
@@ -189,10 +189,10 @@ namespace QuareTor.Library.BD
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
-								authAppResult.Code = AuthAppResultCode.ClipHasMuxVideoInIG;
+								authAppResult.Code = AuthAppResultCode.VRFY_IGIsMultiplexed;
 								return authAppResult;
 							}
-							SetErrorCode(ObjectType.IGDisplaySet, ((AbstractAsset)item3).ID, AuthAppResultCode.ClipHasMuxVideoInIG);
+							SetErrorCode(ObjectType.IGDisplaySet, ((AbstractAsset)item3).ID, AuthAppResultCode.VRFY_IGIsMultiplexed);
 						}
 					}
 				}
@@ -606,7 +606,7 @@ namespace QuareTor.Library.BD
 			PlayItem playItemByIdx = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			if (playItemByIdx == null || !playItemByIdx.HasClip)
 			{
-				authAppResult.Code = AuthAppResultCode.SubPlayItemMasterHasNoClip;
+				authAppResult.Code = AuthAppResultCode.VRFY_SyncPlayItemOfSubPlayItemIsNotFound;
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return authAppResult;
@@ -619,7 +619,7 @@ namespace QuareTor.Library.BD
 			ClipInfo clipInfo = GetClipInfo(playItemByIdx.ClipInfoID);
 			if (clipInfo == null || !clipInfo.HasVideoStream)
 			{
-				authAppResult.Code = AuthAppResultCode.SubPlayItemMasterHasNoClip;
+				authAppResult.Code = AuthAppResultCode.VRFY_SyncPlayItemOfSubPlayItemIsNotFound;
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return authAppResult;
@@ -700,10 +700,10 @@ namespace QuareTor.Library.BD
 			default:
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					authAppResult.Code = AuthAppResultCode.SubPathTypeFilterErr;
+					authAppResult.Code = AuthAppResultCode.VRFY_InvalidSubPath;
 					return authAppResult;
 				}
-				SetErrorCode(ObjectType.SubPath, subPathByIdx.ID, AuthAppResultCode.SubPathTypeFilterErr);
+				SetErrorCode(ObjectType.SubPath, subPathByIdx.ID, AuthAppResultCode.VRFY_InvalidSubPath);
 				break;
 			}
 			return authAppResult;
