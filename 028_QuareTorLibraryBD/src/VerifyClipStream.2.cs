@@ -49,51 +49,51 @@ namespace QuareTor.Library.BD
 						switch (callResult)
 						{
 							case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_INIOUTTIME_MORE_THAN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_MoreThanTime;
 								break;
 							// An out-of-range time reports the same code as a time past the limit,
 							// so the two cases cannot be told apart downstream.
 							case ClipStreamLib.SetInOutResult.Error_OutOfRange:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_INIOUTTIME_MORE_THAN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_MoreThanTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_OutOfRangeSPIMultiAngle:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_INIOUTTIME_OUT_OF_RANGE_SPI_MULTI_ANGLE;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OutOfRangeSPIMultiAngle;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_INIOUTTIME_OVER_OUT_TIME_SYNC_SPI;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OverOutTimeSyncSPI;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_PreSPIOutTimeIsClipEndTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_PRE_SPI_OUT_TIME_IS_CLIP_END_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_PreSPIOutTimeIsClipEndTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIInTimeIsClipStartTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_CONNECTION_SPI_IN_TIME_IS_CLIP_START_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_ConnectionSPIInTimeIsClipStartTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SPISyncStartPtsOfPlayItemIsPIInTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SPI_SYNC_START_PTS_IS_PI_IN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPISyncStartPtsOfPlayItemIsPIInTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIPlayingIntervalLessThan3Sec:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_CONNECTION_SPI_PLAYINGINTERVAL_LESS_THAN_3SEC;
+								result.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemPlayingIntervalLessThan3Sec;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeGapIsLessThan3Sec:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_TIMEGAP_IS_LESS_THAN_3SEC;
+								result.Code = AuthAppResultCode.VRFY_GapTimeOfPrevAndCurentSubPlayItem_Is_below_3Second;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeOverlap:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_TIMEOVERLAP;
+								result.Code = AuthAppResultCode.VRFY_ThereISOverlapBetweenPrevSubPlayItemAndCurentSubPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasNoTimeGapIsNonSeamless:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_NO_TIMEGAP_IS_NON_SEAMLESS;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItemIsNotSPConnectionConditon;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_MultiSubPlayItemHasNoTimeGapIsSeamlessConcatenated:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_MULTI_SUBPLAYITEM_HAS_NO_TIMEGAP_IS_SEAMLESSCONCATENATED;
+								result.Code = AuthAppResultCode.VRFY_MultiSubPlayItemNoInterval_Is_SeamlessConcatenated;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheOUT_timeOfPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsUnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_UNDER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_PREV_SUB_PLAY_ITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_UnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheSyncStartPTSofPlayItemOfNextSubPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_NEXT_SUB_PLAY_ITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheSyncStartPTSofPlayItemOfNextSubPlayItem;
 								break;
 						}
 
@@ -144,7 +144,7 @@ namespace QuareTor.Library.BD
 		private AuthAppResult CheckSubPlayItemSyncStartPTS(PlayList playList, SubPath subPath, SubPlayItem subPlayItem)
 		{
 			// Starts as TS_ERR so that an early return at a missing play item reports failure.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_ERR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// A value of zero means no sync point was set, so none of the checks apply.
 			if (0 < subPlayItem.Sync_start_PTS_of_PlayItem)
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BD
 					{
 						if (subPlayItem.Sync_start_PTS_of_PlayItem >= nextSubPlayItem.Sync_start_PTS_of_PlayItem)
 						{
-							result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_NEXT_SUB_PLAY_ITEM;
+							result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheSyncStartPTSofPlayItemOfNextSubPlayItem;
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
@@ -202,7 +202,7 @@ namespace QuareTor.Library.BD
 						// check the Sync_start_PTS is over play time of playItem
 						if (subPlayItem.Sync_start_PTS_of_PlayItem >= playItem.OUT_time - playItem.IN_time)
 						{
-							result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+							result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
@@ -220,7 +220,7 @@ namespace QuareTor.Library.BD
 					// check the Sync_start_PTS is over play time of playItem
 					if (subPlayItem.Sync_start_PTS_of_PlayItem >= playItem.OUT_time - playItem.IN_time)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+						result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
 							return result;
@@ -397,13 +397,13 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_TYPE_AND_CLIP_ARE_MISMATCH;
+					result.Code = AuthAppResultCode.VRFY_Mismatch_SpiAppType_SubPathType;
 					return result;
 				}
 				else
 				{
 					SetErrorCode(ObjectType.SubPath,
-						subPath.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_TYPE_AND_CLIP_ARE_MISMATCH);
+						subPath.ID, AuthAppResultCode.VRFY_Mismatch_SpiAppType_SubPathType);
 				}
 			}
 

@@ -35,10 +35,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
                     || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
@@ -60,21 +60,21 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM);
+                            SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.Error);
                         }
                         var clipInfo = GetClipInfo(subPlayItem.ClipInfoID);
                         if (clipInfo == null)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
                             SetErrorCode(ObjectType.SubPlayItem, subPlayItem.ID,
-                                AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO);
+                                AuthAppResultCode.Error);
                         }
                         // Only clips with at least one IG stream go on to the reference-item
                         // check. When IGStreamNum is 0 the sub-play item is not examined further.
@@ -101,10 +101,10 @@ namespace QuareTor.Library.BD
                             {
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
-                                    result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                    result.Code = AuthAppResultCode.Error;
                                     return result;
                                 }
-                                SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM);
+                                SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.Error);
                             }
 
                             // The used-stream table is indexed by ClipStreamType, and each slot holds
@@ -162,10 +162,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
@@ -193,10 +193,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
@@ -226,10 +226,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
@@ -249,10 +249,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (playItem.Still_mode != StillMode.NotStill)
                 {
@@ -287,10 +287,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
@@ -357,10 +357,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.BDERR_CLIP_NOT_USED;
+                    result.Code = AuthAppResultCode.VRFY_ClipIsNotReferredToByAnyItem;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.BDERR_CLIP_NOT_USED);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_ClipIsNotReferredToByAnyItem);
             }
             // A system-use descriptor is rejected only on BDROM discs. Both a null array and a
             // zero-length array pass.
@@ -369,10 +369,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS;
+                    result.Code = AuthAppResultCode.VRFY_BDSystemUseDescriptorIsUsed;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_BDSystemUseDescriptorIsUsed);
             }
             // In record mode the outcome is always NoError. Faults are reported only through
             // SetErrorCode.
@@ -396,7 +396,7 @@ namespace QuareTor.Library.BD
             var playItem = playList.GetPlayItemByIdx(playItemIdx);
             if (playItem == null)
             {
-                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PLAYITEM;
+                result.Code = AuthAppResultCode.Error;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -412,7 +412,7 @@ namespace QuareTor.Library.BD
                 {
                     return new AuthAppResult(AuthAppResultCode.Success);
                 }
-                result.Code = AuthAppResultCode.BDERR_CONNECTION_CONDITION_FIRST_PLAYITEM_ERR;
+                result.Code = AuthAppResultCode.VRFY_InvalidConectCond_FirstPlayItem_Is_Seamless;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -423,7 +423,7 @@ namespace QuareTor.Library.BD
             var previousPlayItem = playList.GetPlayItemByIdx(playItemIdx - 1);
             if (previousPlayItem == null)
             {
-                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PREVIOUS_PLAYITEM;
+                result.Code = AuthAppResultCode.Error;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -494,7 +494,7 @@ namespace QuareTor.Library.BD
                     SubPath subPath = playList.GetSubPathByIdx(subPathIndex);
                     if (subPath == null)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
@@ -519,7 +519,7 @@ namespace QuareTor.Library.BD
                             SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                             if (subPlayItem == null)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                result.Code = AuthAppResultCode.Error;
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
