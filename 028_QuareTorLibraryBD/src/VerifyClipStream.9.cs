@@ -21,18 +21,18 @@ namespace QuareTor.Library.BD
 
 			if ((int)((AudioDDP)current).AC3Info.FrameSizeCode != (int)((AudioDDP)previous).AC3Info.FrameSizeCode)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_FrameSizeCode;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDP)current).AC3Info.Acmod != (int)((AudioDDP)previous).AC3Info.Acmod)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_Acmod;
 				array_err.Add(err_code);
 			}
 			if ((int)((AudioDDP)current).SubFrameSize != (int)((AudioDDP)previous).SubFrameSize)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectBSIEP_FAILED_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_FrameSize;
 				array_err.Add(err_code);
 			}
 
@@ -40,13 +40,13 @@ namespace QuareTor.Library.BD
 			{
 				// This adds the same code as the Acmod check above, so a difference in both fields
 				// puts that code in the list twice.
-				err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_Acmod;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDP)current).SubChannelMap != (int)((AudioDDP)previous).SubChannelMap)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectBSIEP_FAILED_ChanmapSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_chanmap;
 				array_err.Add(err_code);
 			}
 
@@ -66,7 +66,7 @@ namespace QuareTor.Library.BD
 
 			if ((int)((AudioDDP)current).SubAcmod != (int)((AudioDDP)previous).SubAcmod)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBSIDDP_FAILED_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_Acmod;
 				array_err.Add(err_code);
 			}
 
@@ -86,36 +86,36 @@ namespace QuareTor.Library.BD
 
 			if ((int)((AudioDDLossless)current).AC3Info.FrameSizeCode != (int)((AudioDDLossless)previous).AC3Info.FrameSizeCode)
 			{
-				err_code = AuthAppResultCode.BDAudio_DDLossless_FrameSizeCodeSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_FrameSizeCode;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDLossless)current).AC3Info.Acmod != (int)((AudioDDLossless)previous).AC3Info.Acmod)
 			{
-				err_code = AuthAppResultCode.BDAudio_DDLossless_AcmodSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_Acmod;
 				array_err.Add(err_code);
 			}
 			if ((int)((AudioDDLossless)current).SubSamplingFrequencyCode != (int)((AudioDDLossless)previous).SubSamplingFrequencyCode)
 			{
-				err_code = AuthAppResultCode.BDAudio_DDLossless_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDLossless)current).SubNumberOfSubstreams != (int)((AudioDDLossless)previous).SubNumberOfSubstreams)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_NumberOfSubstreamSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_NumberOfMlpSubstreams;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDLossless)current).NumberOfChannels != (int)((AudioDDLossless)previous).NumberOfChannels)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_NumberOfChannelSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_NumberOfChannels;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioDDLossless)current).SubChannelAssignmentCode != (int)((AudioDDLossless)previous).SubChannelAssignmentCode)
 			{
-				err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChAssignSubstreamsBetweenPlayItemsDifferOCR;
+				err_code = AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_AudioChannelAssignment;
 				array_err.Add(err_code);
 			}
 
@@ -134,25 +134,25 @@ namespace QuareTor.Library.BD
 
 			if ((int)((AudioRalmedex)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectASO_FAILED_NumberOfCoreFramesSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedex)current).BitRate != (int)((AudioRalmedex)previous).BitRate)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_BitrateSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_BitRate;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedex)current).SamplingFrequency != (int)((AudioRalmedex)previous).SamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedex)current).ChannelArrangement != (int)((AudioRalmedex)previous).ChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
@@ -165,13 +165,13 @@ namespace QuareTor.Library.BD
 
 				&& (int)((AudioRalmedex)current).CoreEXTChannelArrangement != (int)((AudioRalmedex)previous).CoreEXTChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedex)current).LowFrequencyEffectsFlag != (int)((AudioRalmedex)previous).LowFrequencyEffectsFlag)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_LFESubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag;
 				array_err.Add(err_code);
 			}
 
@@ -181,7 +181,7 @@ namespace QuareTor.Library.BD
 				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
 				&& (int)((AudioRalmedex)current).CoreEXTAudioType != (int)((AudioRalmedex)previous).CoreEXTAudioType)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ExtSubTypeSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType;
 				array_err.Add(err_code);
 			}
 
@@ -199,25 +199,25 @@ namespace QuareTor.Library.BD
 
 			if ((int)((AudioRalmedexHD)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_NumberOfCoreFramesSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedexHD)current).BitRate != (int)((AudioRalmedexHD)previous).BitRate)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectASO_FAILED_BitrateSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_BitRate;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedexHD)current).SamplingFrequency != (int)((AudioRalmedexHD)previous).SamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedexHD)current).ChannelArrangement != (int)((AudioRalmedexHD)previous).ChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
@@ -229,13 +229,13 @@ namespace QuareTor.Library.BD
 				&& ((AudioRalmedexHD)previous).CoreEXTAudioType == AudioRalmedexHD.EXT_ID.EXT_XLL
 				&& (int)((AudioRalmedexHD)current).CoreEXTChannelArrangement != (int)((AudioRalmedexHD)previous).CoreEXTChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
 			if ((int)((AudioRalmedexHD)current).LowFrequencyEffectsFlag != (int)((AudioRalmedexHD)previous).LowFrequencyEffectsFlag)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_LFESubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag;
 				array_err.Add(err_code);
 			}
 
@@ -243,7 +243,7 @@ namespace QuareTor.Library.BD
 				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
 				&& (int)((AudioRalmedexHD)current).CoreEXTAudioType != (int)((AudioRalmedexHD)previous).CoreEXTAudioType)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ExtSubTypeSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType;
 				array_err.Add(err_code);
 			}
 
@@ -251,7 +251,7 @@ namespace QuareTor.Library.BD
 			{
 				// This shares its code with the core sampling frequency check, so a single pair of
 				// segments can add it twice.
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
@@ -259,7 +259,7 @@ namespace QuareTor.Library.BD
 			{
 				// This is the same code used for the core and XLL channel checks above, so one
 				// stream can add it up to three times.
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectRalmedexHD_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
@@ -269,7 +269,7 @@ namespace QuareTor.Library.BD
 			if (((AudioRalmedexHD)current).ExtensionAssignment[0] != ((AudioRalmedexHD)previous).ExtensionAssignment[0]
 				|| ((AudioRalmedexHD)current).ExtensionAssignment[1] != ((AudioRalmedexHD)previous).ExtensionAssignment[1])
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectPST_FAILED_ExtSettingSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment;
 				array_err.Add(err_code);
 			}
 
@@ -289,13 +289,13 @@ namespace QuareTor.Library.BD
 
 			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBackSTRalmedexHDLBR_FAILED_SamplingFrequencySubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
 			if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.BDAudio_IncorrectBackSTRalmedexHDLBR_FAILED_ChannelInfoSubstreamsBetweenPlayItemsDifferOCR;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
