@@ -56,7 +56,7 @@ namespace QuareTor.Library.BD
 					MaxBitRate = 80000000;
 					break;
 				default:
-					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_StreamType_Invalid;
+					result.Code = AuthAppResultCode.VRFY_PiP_SecondaryVideoStreamInvalidVideoCoding;
 					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
@@ -91,7 +91,7 @@ namespace QuareTor.Library.BD
 				ulong totalBitRate = priVideo.BitRate + secVideo.BitRate;
 				if (MaxBitRate < totalBitRate)
 				{
-					result.Code = AuthAppResultCode.ContentValidator_AvcHdSec_TotalBitRateUpper_Invalid;
+					result.Code = AuthAppResultCode.VRFY_PiP_TotalBitRate_Over;
 					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -109,7 +109,7 @@ namespace QuareTor.Library.BD
 			if ((CodingType.Video_MPEG2 != priVideo.CodingType)
 				&& (priVideo.CodingType != secVideo.CodingType))
 			{
-				result.Code = AuthAppResultCode.ContentValidator_PiP_Primary_VideoType_Invalid;
+				result.Code = AuthAppResultCode.VRFY_PiP_InvalidCodingType_Conbination;
 				if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -130,7 +130,7 @@ namespace QuareTor.Library.BD
 							&& (VideoFormatCode.Format_576i != secVideo.VideoFormat)
 							&& (VideoFormatCode.Format_480i != secVideo.VideoFormat))
 					{
-						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080i_Secondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideo_1080i_Pixels_Irrelevance_or_different_ScanType;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -147,7 +147,7 @@ namespace QuareTor.Library.BD
 						&& (VideoFormatCode.Format_480p != secVideo.VideoFormat)
 						&& (VideoFormatCode.Format_576p != secVideo.VideoFormat))
 					{
-						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_1080p_Secondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideo_1080p_Pixels_Irrelevance_or_different_ScanType;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -164,7 +164,7 @@ namespace QuareTor.Library.BD
 						&& (VideoFormatCode.Format_480p != secVideo.VideoFormat)
 						&& (VideoFormatCode.Format_576p != secVideo.VideoFormat))
 					{
-						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_720p_Secondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideo_720p_Pixels_Irrelevance_or_different_ScanType;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -179,7 +179,7 @@ namespace QuareTor.Library.BD
 				case VideoFormatCode.Format_480i:
 					if (VideoFormatCode.Format_480i != secVideo.VideoFormat)
 					{
-						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_480i_Secondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideo_480i_Pixels_Irrelevance_or_different_ScanType;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -194,7 +194,7 @@ namespace QuareTor.Library.BD
 				case VideoFormatCode.Format_576i:
 					if (VideoFormatCode.Format_576i != secVideo.VideoFormat)
 					{
-						result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_576i_Secondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideo_576i_Pixels_Irrelevance_or_different_ScanType;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -234,7 +234,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						result.Code = AuthAppResultCode.ContentValidator_FrameRate_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_InvalidFrameRate_Conbination;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -271,7 +271,7 @@ namespace QuareTor.Library.BD
 				}
 				else
 				{
-					result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
+					result.Code = AuthAppResultCode.VRFY_PiP_SDMV_InvalidAspectRaito_Conbination;
 					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -285,7 +285,7 @@ namespace QuareTor.Library.BD
 			}
 			else
 			{
-				result.Code = AuthAppResultCode.ContentValidator_SecondaryVideoAR_Invalid;
+				result.Code = AuthAppResultCode.VRFY_PiP_SDMV_InvalidAspectRaito_Conbination;
 				if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 				{
 					SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -313,7 +313,7 @@ namespace QuareTor.Library.BD
 			if ((primaryVideoSize.Width - (pipBlock.PiPHorizontalPosition + targetSize.Width) < 0) || (pipBlock.PiPHorizontalPosition < 0)
 				|| (primaryVideoSize.Height - (pipBlock.PiPVerticalPosition + targetSize.Height) < 0) || (pipBlock.PiPVerticalPosition < 0))
 			{
-				result.Code = AuthAppResultCode.ContentValidator_SecondaryVideo_Position_Invalid;
+				result.Code = AuthAppResultCode.VRFY_PiP_SecondaryVideo_InvalidPosition;
 			}
 			return result;
 		}
@@ -325,7 +325,7 @@ namespace QuareTor.Library.BD
 		/// <returns>チェック結果</returns>
 		private AuthAppResult VerifyVideoStreamInPlayList(PlayList playList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ContentValidator_ArgumentError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList errList = new ArrayList();
 
 			VideoAsset cvideo = null;
@@ -405,7 +405,7 @@ namespace QuareTor.Library.BD
 		/// <returns>チェック結果</returns>
 		private AuthAppResult VerifyAudioNumInPlayList(PlayList playList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ContentValidator_ArgumentError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			for (int i = 0; i < playList.Number_of_PlayItems; ++i)
 			{
@@ -421,12 +421,12 @@ namespace QuareTor.Library.BD
 				{
 					if (BDSpecVerifier.VerifyErrorOption.Interrupt == m_option)
 					{
-						result.Code = AuthAppResultCode.AudioSetupErr_BDAV_Secondary_But_NotPrimaryAudio;
+						result.Code = AuthAppResultCode.VRFY_InvalidPlayItem_ThereIsNoPriAudio_butIsSecAudio;
 						return result;
 					}
 					else
 					{
-						SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.AudioSetupErr_BDAV_Secondary_But_NotPrimaryAudio);
+						SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayItem_ThereIsNoPriAudio_butIsSecAudio);
 					}
 				}
 			}
@@ -440,7 +440,7 @@ namespace QuareTor.Library.BD
 		/// <returns>チェック結果</returns>
 		private AuthAppResult VerifyStreamInSubPath(SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ContentValidator_ArgumentError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList errList = new ArrayList();
 
 			// Only synchronous sub-paths, including the in-depth variant, need matching codecs

@@ -71,10 +71,10 @@ namespace QuareTor.Library.BD
                             //又は副映像に多重化された音声FPと異なるクリップに外部多重化されている
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                authAppResult.Code = AME.ERR_BD_PLPPg_0001;
+                                authAppResult.Code = AME.VRFY_InvalidPiPCombinationStream_SecAudioIsNotInSameClip;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PlayList, playList.ID, AME.ERR_BD_PLPPg_0001);
+                            SetErrorCode(ObjectType.PlayList, playList.ID, AME.VRFY_InvalidPiPCombinationStream_SecAudioIsNotInSameClip);
                         }
                     }
                 }
@@ -125,10 +125,10 @@ namespace QuareTor.Library.BD
                             //                Zeroでない副音声FPのnumber_of_PriAudio_ref_Entriesが0でない
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                authAppResult.Code = AME.ERR_BD_PLPPg_0006;
+                                authAppResult.Code = AME.VRFY_InvalidSecAudioMixing_SecVideoNumIsNotZero_RefPriAudioIsNotZero;
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.PlayItem, playItem.ID, AME.ERR_BD_PLPPg_0006);
+                            SetErrorCode(ObjectType.PlayItem, playItem.ID, AME.VRFY_InvalidSecAudioMixing_SecVideoNumIsNotZero_RefPriAudioIsNotZero);
                         }
                     }
                 }
@@ -198,13 +198,13 @@ namespace QuareTor.Library.BD
                         // the limit for its application type and disc type.
                         if (ci.TSRecordingRate > StreamLimitInfo.GetMaxValTSRecordingRate(ci.ApplicationType, m_layoutDiscType))
                         {
-                            authAppResult.Code = AME.ERR_AD_STREAML_0015;
+                            authAppResult.Code = AME.VRFY_TooHighTSRecordingRate;
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
                                 //検証中断
                                 return authAppResult;
                             }
-                            SetErrorCode(ObjectType.ClipInfo, ci.ID, AME.ERR_AD_STREAML_0015);
+                            SetErrorCode(ObjectType.ClipInfo, ci.ID, AME.VRFY_TooHighTSRecordingRate);
                         }
                         //Playlistの中身を検証する
                         continue;
@@ -248,7 +248,7 @@ namespace QuareTor.Library.BD
                                 if (tsRec.MainTS < ci.TSRecordingRate)
                                 {
                                     //Message : 主ストリームは所定の範囲外
-                                    authAppResult.Code = AME.ERR_AD_STREAML_0035;
+                                    authAppResult.Code = AME.VEFY_BrowsableComb_MainPath_TooHighTSRecordingRate;
                                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                     {
                                         return authAppResult;
@@ -266,7 +266,7 @@ namespace QuareTor.Library.BD
                                 if (tsRec.SubTS < subClip.TSRecordingRate)
                                 {
                                     //Message : 副ストリームは所定の範囲外
-                                    authAppResult.Code = AME.ERR_AD_STREAML_0036;
+                                    authAppResult.Code = AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate;
                                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                     {
                                         return authAppResult;
@@ -285,7 +285,7 @@ namespace QuareTor.Library.BD
                                     if (StreamLimitInfo.MaxValOfTSRecRateBrowsableCase1[1].SubTS < subClip.TSRecordingRate)
                                     {
                                         //Message : 副ストリームは所定の範囲外
-                                        authAppResult.Code = AME.ERR_AD_STREAML_0036;
+                                        authAppResult.Code = AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate;
                                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                         {
                                             return authAppResult;
@@ -301,7 +301,7 @@ namespace QuareTor.Library.BD
                                     if (StreamLimitInfo.MaxValOfTSRecRateBrowsableCase1[0].SubTS < subClip.TSRecordingRate)
                                     {
                                         //Message : 副ストリームは所定の範囲外
-                                        authAppResult.Code = AME.ERR_AD_STREAML_0036;
+                                        authAppResult.Code = AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate;
                                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                         {
                                             return authAppResult;
@@ -315,7 +315,7 @@ namespace QuareTor.Library.BD
                                 else
                                 {
                                     //Message : 主ストリームは所定の範囲外
-                                    authAppResult.Code = AME.ERR_AD_STREAML_0035;
+                                    authAppResult.Code = AME.VEFY_BrowsableComb_MainPath_TooHighTSRecordingRate;
                                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                     {
                                         return authAppResult;
@@ -335,7 +335,7 @@ namespace QuareTor.Library.BD
                                 if (StreamLimitInfo.MaxValOfTSRecRateBrowsableCase2[1].SubTS < subClip.TSRecordingRate)
                                 {
                                     //Message : 副ストリームは所定の範囲外
-                                    authAppResult.Code = AME.ERR_AD_STREAML_0036;
+                                    authAppResult.Code = AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate;
                                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                     {
                                         return authAppResult;
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BD
                                 if (StreamLimitInfo.MaxValOfTSRecRateBrowsableCase2[0].SubTS < subClip.TSRecordingRate)
                                 {
                                     //Message : 副ストリームは所定の範囲外
-                                    authAppResult.Code = AME.ERR_AD_STREAML_0036;
+                                    authAppResult.Code = AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate;
                                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                     {
                                         return authAppResult;
@@ -365,7 +365,7 @@ namespace QuareTor.Library.BD
                             else
                             {
                                 //Message : 主ストリームは所定の範囲外
-                                authAppResult.Code = AME.ERR_AD_STREAML_0035;
+                                authAppResult.Code = AME.VEFY_BrowsableComb_MainPath_TooHighTSRecordingRate;
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return authAppResult;
@@ -383,14 +383,14 @@ namespace QuareTor.Library.BD
                     {
                         foreach (long id in mainList)
                         {
-                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0035);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.VEFY_BrowsableComb_MainPath_TooHighTSRecordingRate);
                         }
                     }
                     if (0 < subList.Count)
                     {
                         foreach (long id in subList)
                         {
-                            SetErrorCode(ObjectType.ClipInfo, id, AME.ERR_AD_STREAML_0036);
+                            SetErrorCode(ObjectType.ClipInfo, id, AME.VEFY_BrowsableComb_SubPath_TooHighTSRecordingRate);
                         }
                     }
                 }
@@ -457,7 +457,7 @@ namespace QuareTor.Library.BD
                     //Message : 使用されており＿＿＿が定義されていなければならない
                     //Playlist(1) =   Playlistで使用している音声多重化ストリームにClickデータがある または 音声ミキシング対象
                     //                のFPがあるにもかかわらずplsiにミキシングフラグが設定されていない
-                    authAppResult.Code = AME.ERR_BD_PLPPg_0026;
+                    authAppResult.Code = AME.VRFY_InvalidPlayList_AudioMixingFlag_NotAppliedAudioMixing;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return authAppResult;
@@ -471,7 +471,7 @@ namespace QuareTor.Library.BD
                 {
                     //Message : 使用していないにもかかわらず音声ミキシング情報が定義されている（定義されてはいけない）
                     //Playlist(2) =   Playlistで使用している音声多重化ストリームにClickデータはなく かつ 音声ミキシング対象のFPがないにもかかわらずplsiにミキシングフラグが設定されている
-                    authAppResult.Code = AME.ERR_BD_PLPPg_0027;
+                    authAppResult.Code = AME.VRFY_InvalidPlayList_AudioMixingFlag_SetAppliedAudioMixing;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return authAppResult;
@@ -596,7 +596,7 @@ namespace QuareTor.Library.BD
             }
 
             //Message : ISRCの設定が一部だけ行われている
-            authAppResult.Code = AME.ERR_BD_ISRCI_0001;
+            authAppResult.Code = AME.VRFY_Shortage_ISRC;
             return authAppResult;
         }
         #endregion ISRC項目検証
@@ -732,7 +732,7 @@ namespace QuareTor.Library.BD
                 // being skipped.
                 if (!playItem.HasClip)
                 {
-                    SetAuthAppResult(ref authAppResult, AME.ERR_AD_TIOgl_0600, playItem.Name, playItem.ID, playItem.ObjectType,
+                    SetAuthAppResult(ref authAppResult, AME.VRFY_ConectCond_PlayItemHasNotClip, playItem.Name, playItem.ID, playItem.ObjectType,
                                         ErrMsg.PlayItemDoesNotHaveClip);
                     return authAppResult;
                 } 
@@ -760,7 +760,7 @@ namespace QuareTor.Library.BD
                     //先頭plのシームレスは不正
                     if (0 == i)
                     {
-                        SetAuthAppResult(ref authAppResult, AME.ERR_Ep_0001, playItem.Name, playItem.ID, playItem.ObjectType,
+                        SetAuthAppResult(ref authAppResult, AME.VRFY_InvalidConectCond_FirstPlayItem_Is_Seamless, playItem.Name, playItem.ID, playItem.ObjectType,
                                         ErrMsg.FirstPlayItemSeamless);
                         return authAppResult;
                     }
@@ -839,7 +839,7 @@ namespace QuareTor.Library.BD
                     ArrayList textstStreamList = new ArrayList();
                     if (!subPlayItem.HasClip)
                     {
-                        SetAuthAppResult(ref authAppResult, AME.ERR_AD_TIOgl_0701, subPlayItem.Name, subPlayItem.ID, subPlayItem.ObjectType,
+                        SetAuthAppResult(ref authAppResult, AME.VRFY_ConectCond_SubPlayItemHasNotClip, subPlayItem.Name, subPlayItem.ID, subPlayItem.ObjectType,
                                             ErrMsg.PlayItemDoesNotHaveClip);
                         return authAppResult;
                     }
@@ -946,7 +946,7 @@ namespace QuareTor.Library.BD
                             if (!GetFirstEpochFlag(csInfo.StreamAsset, ref firstEpFlag))
                             {
                                 //Message : Displayで使用するObjectが1つ以上存在しない
-                                SetAuthAppResult(ref authAppResult, AME.ERR_Erep_0401, ((AbstractAsset)csInfo.StreamAsset).Name, ((AbstractAsset)csInfo.StreamAsset).ID, ((AbstractAsset)csInfo.StreamAsset).ObjectType,
+                                SetAuthAppResult(ref authAppResult, AME.VRFY_ES_FirstDisplaySet_NotFound, ((AbstractAsset)csInfo.StreamAsset).Name, ((AbstractAsset)csInfo.StreamAsset).ID, ((AbstractAsset)csInfo.StreamAsset).ObjectType,
                                                         ErrMsg.DisplaySetNotFound);
                                 return authAppResult;
                             }
@@ -1005,7 +1005,7 @@ namespace QuareTor.Library.BD
                         if (encodeObjInfo.IsFirstEpochContinue)
                         {
                             //Message : "Esが必須であるにもかかわらず、シームレス以外によって使用されている
-                            SetAuthAppResult(ref authAppResult, AME.ERR_Esep_0001, ((AbstractAsset)csInfo.StreamAsset).Name, encodeObjInfo.CurrentObject.ID, encodeObjInfo.CurrentObject.ObjectType,
+                            SetAuthAppResult(ref authAppResult, AME.VRFY_ES_StartEpochContinue_Use_NotSeamless, ((AbstractAsset)csInfo.StreamAsset).Name, encodeObjInfo.CurrentObject.ID, encodeObjInfo.CurrentObject.ObjectType,
                                                 ErrMsg.EsStartsEpContinueUsedPiOtherThanSeamlessConnection);
                             return authAppResult;
                         }

@@ -238,7 +238,7 @@ namespace QuareTor.Library.BD
 			// ClipInfo存在チェック
 			if( ! playItem.HasClip )
 			{
-				SetAuthAppResult( ref ret, AuthAppResultCode.PlayItemDoesNotHaveClip,
+				SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip,
 					playItem.Name, playItem.ID, playItem.ObjectType,
 					ErrMsg.PlayItemDoesNotHaveClip );
 				return ret;
@@ -306,7 +306,7 @@ namespace QuareTor.Library.BD
 			// ClipInfo存在チェック
 			if( ! subPlayItem.HasClip )
 			{
-				SetAuthAppResult( ref ret, AuthAppResultCode.SubPlayItemDoesNotHaveClip,
+				SetAuthAppResult( ref ret, AuthAppResultCode.VRFY_ConectCond_SubPlayItemHasNotClip,
 					subPlayItem.Name, subPlayItem.ID, subPlayItem.ObjectType,
 					ErrMsg.SubPlayItemDoesNotHaveClip );
 				return ret;

@@ -602,7 +602,7 @@ namespace QuareTor.Library.BD
             }
             if (!playItem.HasClip || !previousPlayItem.HasClip) //mux stream有的时候要有对应的clip
             {
-                result.Code = AuthAppResultCode.BDERR_PLAYITEM_NO_CLIP;
+                result.Code = AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;

@@ -381,10 +381,10 @@ namespace QuareTor.Library.BD
 
 			if(!playItem.HasClip){
 				if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-					appResult.Code = AuthAppResultCode.Warning_NoClipInPlayItem;
+					appResult.Code = AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip;
 					return appResult;
 				}else
-					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Warning_NoClipInPlayItem);
+					SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip);
 
 				// A play item with no clip skips all further checks. In record mode it returns
 				// Success after recording the warning.
