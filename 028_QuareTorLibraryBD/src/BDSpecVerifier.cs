@@ -195,7 +195,7 @@ namespace QuareTor.Library.BD
 			// success.
 			if ( 0 < m_verifyStream.ErrorList.Count )
 			{
-				result.Code = AuthAppResultCode.AARC_EMP_EXECUTE_FAIL;
+				result.Code = AuthAppResultCode.Error;
 			}
 			
 			return result;
@@ -211,7 +211,7 @@ namespace QuareTor.Library.BD
 			m_verifyLayout.OutPutLog();
 			if ( 0 < m_verifyLayout.ErrorList.Count )
 			{
-				result.Code = AuthAppResultCode.AARC_EMP_EXECUTE_FAIL;
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}
@@ -225,7 +225,7 @@ namespace QuareTor.Library.BD
 			m_verifyMetadata.OutPutLog();
 			if ( 0 < m_verifyMetadata.ErrorList.Count )
 			{
-				result.Code = AuthAppResultCode.AARC_EMP_EXECUTE_FAIL;
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}

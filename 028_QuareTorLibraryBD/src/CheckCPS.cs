@@ -63,7 +63,7 @@ namespace QuareTor.Library.BD
 			// instead of treating it as a mismatch.
 			if( null == firstPlay )
 			{
-				ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID_MO_INFO;
+				ret.Code = AuthAppResultCode.VRFY_FirstPlayback_NotFound;
 				//使用Modelを初期化
 				m_aacsInfo = null;
 				return ret;
@@ -73,7 +73,7 @@ namespace QuareTor.Library.BD
 			{
 				//エラーの種類がCPSユニット不整合の場合は、エラーにしないで不整合情報を不整合情報リストに追加
 				//それ以外は、ここで処理を中断する
-				if( AuthAppResultCode.AARC_CPSUNIT_INVALID == ret.Code && null != mismatchClip )
+				if( AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code && null != mismatchClip )
 				{
 					mismatchInfoList.Add( mismatchClip );
 				}
@@ -90,7 +90,7 @@ namespace QuareTor.Library.BD
 			// A missing top menu also ends the check with its own error code.
 			if( null == topMenu )
 			{
-				ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID_TOPMENU_INFO;
+				ret.Code = AuthAppResultCode.VRFY_TopMenu_NotFound;
 				//使用Modelを初期化
 				m_aacsInfo = null;
 				return ret;
@@ -100,7 +100,7 @@ namespace QuareTor.Library.BD
 			{
 				//エラーの種類がCPSユニット不整合の場合は、エラーにしないで不整合情報を不整合情報リストに追加
 				//それ以外は、ここで処理を中断する
-				if( AuthAppResultCode.AARC_CPSUNIT_INVALID == ret.Code && null != mismatchClip )
+				if( AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code && null != mismatchClip )
 				{
 					mismatchInfoList.Add( mismatchClip );
 				}
@@ -124,7 +124,7 @@ namespace QuareTor.Library.BD
 					{
 						//エラーの種類がCPSユニット不整合の場合は、エラーにしないで不整合情報を不整合情報リストに追加
 						//それ以外は、ここで処理を中断する
-						if( AuthAppResultCode.AARC_CPSUNIT_INVALID == ret.Code && null != mismatchClip )
+						if( AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code && null != mismatchClip )
 						{
 							mismatchInfoList.Add( mismatchClip );
 						}
@@ -140,7 +140,7 @@ namespace QuareTor.Library.BD
 			//不整合情報が存在すれば、エラーを格納する
 			if( 0 < mismatchInfoList.Count )
 			{
-				ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID;
+				ret.Code = AuthAppResultCode.VRFY_InvalidCPSUnitNo;
 			}
 			//使用Modelを初期化
 			m_aacsInfo = null;
@@ -175,7 +175,7 @@ namespace QuareTor.Library.BD
 				if( null != mismatchClipList && 0 < mismatchClipList.Count )
 				{
 					mismatchInfo = new MismatchCPSUnitNoInfo( firstPlayback, mismatchClipList );
-					ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID;
+					ret.Code = AuthAppResultCode.VRFY_InvalidCPSUnitNo;
 				}
 			}
 			return ret;
@@ -200,7 +200,7 @@ namespace QuareTor.Library.BD
 				if( null != mismatchClipList && 0 < mismatchClipList.Count )
 				{
 					mismatchInfo = new MismatchCPSUnitNoInfo( topMenu, mismatchClipList );
-					ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID;
+					ret.Code = AuthAppResultCode.VRFY_InvalidCPSUnitNo;
 				}
 			}
 			return ret;
@@ -225,7 +225,7 @@ namespace QuareTor.Library.BD
 				if( null != mismatchClipList && 0 < mismatchClipList.Count )
 				{
 					mismatchInfo = new MismatchCPSUnitNoInfo( title, mismatchClipList );
-					ret.Code = AuthAppResultCode.AARC_CPSUNIT_INVALID;
+					ret.Code = AuthAppResultCode.VRFY_InvalidCPSUnitNo;
 				}
 			}
 			return ret;

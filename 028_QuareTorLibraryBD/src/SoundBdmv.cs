@@ -48,7 +48,7 @@ namespace QuareTor.Library.BD
 
             if (numOfSoundObjects == 0)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorNoSoundAsset;
+                result.Code = AuthAppResultCode.NumOfSoundWaveZeroError;
                 return result;
             }
 
@@ -89,14 +89,14 @@ namespace QuareTor.Library.BD
             }
             if (invalidWaveParam)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorFatalWaveAssetFound;
+                result.Code = AuthAppResultCode.InvalidParamOfSoundData;
                 return result;
             }
 
             // check if all sound assets are virtual assets
             if (numOfSoundObjects - numOfVirtualSoundAsset == 0)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorNoSoundAsset;
+                result.Code = AuthAppResultCode.NumOfSoundWaveZeroError;
                 return result;
             }
 
@@ -106,7 +106,7 @@ namespace QuareTor.Library.BD
             numOfSoundObjects = (int)((SoundAsset)(SoundWave)soundList[soundList.Count - 1]).SoundID + 1;
             if (numOfSoundObjects > MAX_NUM_OF_SOUND_ENTRIES)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorTooManySoundEntries;
+                result.Code = AuthAppResultCode.MaxNumOfSoundWaveError;
                 return result;
             }
             // The header has a fixed size (6, 36 and 4 bytes) plus 10 bytes per entry. For 3
@@ -115,7 +115,7 @@ namespace QuareTor.Library.BD
             long totalSize = 6 + 36 + 4 + numOfSoundObjects * 10;
             if (totalSize + totalSoundDataSize > MAX_FILESIZE)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorTooLargeFile;
+                result.Code = AuthAppResultCode.MaxSizeOfSoundBdmvError;
                 return result;
             }
             #endregion
@@ -263,7 +263,7 @@ namespace QuareTor.Library.BD
             }
             catch (FileNotFoundException e)
             {
-                result.Code = AuthAppResultCode.BDFileOutputErrorFileNotFound;
+                result.Code = AuthAppResultCode.FileNotFound;
 #pragma warning disable 168
                 string msg =
                     String.Format(
@@ -274,7 +274,7 @@ namespace QuareTor.Library.BD
             }
             catch (DirectoryNotFoundException e)
             {
-                result.Code = AuthAppResultCode.BDFileOutputErrorDirNotFound;
+                result.Code = AuthAppResultCode.DirectoryNotFound;
 #pragma warning disable 168
                 string msg =
                     String.Format(
@@ -285,7 +285,7 @@ namespace QuareTor.Library.BD
             }
             catch (PathTooLongException e)
             {
-                result.Code = AuthAppResultCode.BDFileOutputErrorDirNotFound;
+                result.Code = AuthAppResultCode.DirectoryNotFound;
 #pragma warning disable 168
                 string msg =
                     String.Format(
@@ -334,7 +334,7 @@ namespace QuareTor.Library.BD
 
             if (numOfSoundAssets == 0)
             {
-                result.Code = AuthAppResultCode.AuthAppResultBDMVFileSize0;
+                result.Code = AuthAppResultCode.NumOfSoundWaveZeroError;
                 return result;
             }
 
@@ -374,14 +374,14 @@ namespace QuareTor.Library.BD
             }
             if (invalidWaveParam)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorFatalWaveAssetFound;
+                result.Code = AuthAppResultCode.InvalidParamOfSoundData;
                 return result;
             }
 
             // check if all sound assets are virtual assets
             if (numOfSoundAssets - numOfVirtualSoundAsset == 0)
             {
-                result.Code = AuthAppResultCode.AuthAppResultBDMVFileSize0;
+                result.Code = AuthAppResultCode.NumOfSoundWaveZeroError;
                 return result;
             }
 
@@ -389,14 +389,14 @@ namespace QuareTor.Library.BD
             numOfSoundAssets = (int)((SoundAsset)(SoundWave)soundList[soundList.Count - 1]).SoundID + 1;
             if (numOfSoundAssets > MAX_NUM_OF_SOUND_ENTRIES)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorTooManySoundEntries;
+                result.Code = AuthAppResultCode.MaxNumOfSoundWaveError;
                 return result;
             }
             long totalSize = 6 + 36 + 4 + numOfSoundAssets * 10;
             fileSize = totalSize + totalSoundDataSize;
             if (fileSize > MAX_FILESIZE)
             {
-                result.Code = AuthAppResultCode.SoundBdmvFileGenEndErrorTooLargeFile;
+                result.Code = AuthAppResultCode.MaxSizeOfSoundBdmvError;
             }
             else
             {

@@ -49,7 +49,7 @@ namespace QuareTor.Library.BD
 			// check passed; under other options the disc-library result is returned as is.
 			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 			{
-				result.Code = AuthAppResultCode.META_EXLIB_ERR_CANCEL_VERIFICATION;
+				result.Code = AuthAppResultCode.Cancel;
 				return result;
 			}
 
