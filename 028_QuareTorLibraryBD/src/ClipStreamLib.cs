@@ -1473,7 +1473,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 					// クリップがない
-				case ClipInfo.ApplicationTypes.Undefined :
+				case ClipInfo.ApplicationTypes.Unknown :
 					streamInfoList = clipInfo.GetClipStreamInfList();
 					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 					{
@@ -1591,7 +1591,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// クリップがない
-				case ClipInfo.ApplicationTypes.Undefined :
+				case ClipInfo.ApplicationTypes.Unknown :
 					break;
 			}
 
@@ -1657,7 +1657,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// クリップがない
-				case ClipInfo.ApplicationTypes.Undefined :
+				case ClipInfo.ApplicationTypes.Unknown :
 					break;
 			}
 			return startTime;
@@ -1790,7 +1790,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// クリップがない
-				case ClipInfo.ApplicationTypes.Undefined :
+				case ClipInfo.ApplicationTypes.Unknown :
 					break;
 			}
 
@@ -2016,7 +2016,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 					// クリップがない
-				case ClipInfo.ApplicationTypes.Undefined :
+				case ClipInfo.ApplicationTypes.Unknown :
 					streamInfoList = clipInfo.GetClipStreamInfList();
 					for ( int clipType = 0; clipType <= (int)ClipStreamType.SecondaryVideo; clipType ++ )
 					{

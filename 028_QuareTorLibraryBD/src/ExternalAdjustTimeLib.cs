@@ -178,7 +178,7 @@ namespace QuareTor.Library.BD
 			switch(clipInfo.ApplicationType)
 			{
 				#region Movie
-				case ClipInfo.ApplicationTypes.Movie:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					// If video is the excluded type, the Movie range becomes 0..0.
 					if( withoutStreamType != ClipStreamType.Video )
 					{
@@ -227,7 +227,7 @@ namespace QuareTor.Library.BD
 				#endregion
 
 				#region AudioOnly, FullScreenMenu
-				case ClipInfo.ApplicationTypes.AudioOnly:
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
 					if(ClipStreamType.PrimaryAudio != withoutStreamType )
 					{
 						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
@@ -271,7 +271,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case ClipInfo.ApplicationTypes.FullScreenMenu:
+				case ClipInfo.ApplicationTypes.PopupMenu:
 					if(ClipStreamType.IG != withoutStreamType )
 					{
 						// A full screen menu always starts at 0 and lasts exactly one video frame
@@ -289,7 +289,7 @@ namespace QuareTor.Library.BD
 				#endregion
 
 				#region TextST
-				case ClipInfo.ApplicationTypes.TextST:
+				case ClipInfo.ApplicationTypes.TextSubtitle:
 					if(ClipStreamType.TextST != withoutStreamType )
 					{
 						objClipStreamInfo	= clipInfo.GetClipStreamInfo(ClipStreamType.TextST, 0);
@@ -1467,7 +1467,7 @@ namespace QuareTor.Library.BD
 
 			switch(clip.ApplicationType)
 			{
-				case ClipInfo.ApplicationTypes.Movie:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					objClipStreamInfo	= clip.VideoStream;
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					break;
@@ -1493,15 +1493,15 @@ namespace QuareTor.Library.BD
 						frameRate			= ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.AudioOnly:
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
 					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
-				case ClipInfo.ApplicationTypes.FullScreenMenu:
+				case ClipInfo.ApplicationTypes.PopupMenu:
 					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
-				case ClipInfo.ApplicationTypes.TextST:
+				case ClipInfo.ApplicationTypes.TextSubtitle:
 					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.TextST, 0);
 					TextSTAsset			textSTAsset			= (TextSTAsset)objClipStreamInfo.StreamAsset;
 					frameRate = textSTAsset.FrameRate;
@@ -1639,7 +1639,7 @@ namespace QuareTor.Library.BD
 
 			switch(clip.ApplicationType)
 			{
-				case ClipInfo.ApplicationTypes.Movie:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 				case ClipInfo.ApplicationTypes.InteractiveMenu:
 					objClipStreamInfo	= clip.VideoStream;
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
@@ -1696,7 +1696,7 @@ namespace QuareTor.Library.BD
 
 			switch(clip.ApplicationType)
 			{
-				case ClipInfo.ApplicationTypes.Movie:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					objClipStreamInfo	= clip.VideoStream;
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					break;
@@ -1721,15 +1721,15 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case ClipInfo.ApplicationTypes.AudioOnly:
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
 					objClipStreamInfo	= clip.GetClipStreamInfo(ClipStreamType.PrimaryAudio, 0);
 					frameRate = ((AudioAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
-				case ClipInfo.ApplicationTypes.FullScreenMenu:
+				case ClipInfo.ApplicationTypes.PopupMenu:
 					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.IG, 0);
 					frameRate = ((IGAsset)objClipStreamInfo.StreamAsset).FrameRate;
 					break;
-				case ClipInfo.ApplicationTypes.TextST:
+				case ClipInfo.ApplicationTypes.TextSubtitle:
 					objClipStreamInfo		= clip.GetClipStreamInfo(ClipStreamType.TextST, 0);
 					TextSTAsset			textSTAsset			= (TextSTAsset)objClipStreamInfo.StreamAsset;
 					frameRate = textSTAsset.FrameRate;
@@ -2240,7 +2240,7 @@ namespace QuareTor.Library.BD
 			VideoFrameRate	usedStreamLastFrameRate	= VideoFrameRate.Rate_Reserved_0;
 
 			ClipInfo		clip			= (ClipInfo)listClip[playItem.ClipInfoID];
-			if(ClipInfo.ApplicationTypes.Movie != clip.ApplicationType)
+			if(ClipInfo.ApplicationTypes.MovieApplication != clip.ApplicationType)
 			{
 				if( ClipInfo.ApplicationTypes.InteractiveMenu == clip.ApplicationType ||
 					ClipInfo.ApplicationTypes.Slideshow == clip.ApplicationType )
@@ -2316,7 +2316,7 @@ namespace QuareTor.Library.BD
 			ArrayList			playItemRefs			= streamParentClipInfo.AllPlayItemRefs;
 			ArrayList			subPlayItemRefs			= streamParentClipInfo.AllSubPlayItemRefs;
 
-			if( ClipInfo.ApplicationTypes.Movie == streamParentClipInfo.ApplicationType || 
+			if( ClipInfo.ApplicationTypes.MovieApplication == streamParentClipInfo.ApplicationType || 
 				ClipInfo.ApplicationTypes.Slideshow == streamParentClipInfo.ApplicationType)
 			{
 				foreach(ClipInfo.RefPlayItemInfo playItemInfo in playItemRefs)
@@ -2340,7 +2340,7 @@ namespace QuareTor.Library.BD
 					}
 				}
 			}
-			else if(ClipInfo.ApplicationTypes.TextST == streamParentClipInfo.ApplicationType)
+			else if(ClipInfo.ApplicationTypes.TextSubtitle == streamParentClipInfo.ApplicationType)
 			{
 				foreach(ClipInfo.RefSubPlayItemInfo subPlayItemInfo in subPlayItemRefs)
 				{

@@ -2798,7 +2798,7 @@ namespace QuareTor.Library.BD
 
             switch ( clipInfo.ApplicationType )
             {
-                case ClipInfo.ApplicationTypes.MainMovie:
+                case ClipInfo.ApplicationTypes.MovieApplication:
 
                     // Video Check
                     if ( 0 < clipInfo.VideoStreamNum )
@@ -2875,7 +2875,7 @@ namespace QuareTor.Library.BD
 
                     break;
 
-                case ClipInfo.ApplicationTypes.NONE:
+                case ClipInfo.ApplicationTypes.Unknown:
 
                     streamArray = clipInfo.GetClipStreamInfList();
 

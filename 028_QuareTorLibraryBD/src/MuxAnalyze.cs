@@ -587,7 +587,7 @@ namespace QuareTor.Library.BD
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			string errorMsg;
 
-			if((ClipInfo.ApplicationTypes.ElementaryStreamSubTS == previousClip.ApplicationType) && (0 == previousClip.GetStreamNum(ClipStreamType.SecondaryVideo)))
+			if((ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == previousClip.ApplicationType) && (0 == previousClip.GetStreamNum(ClipStreamType.SecondaryVideo)))
 			{
 				result.Code = AuthAppResultCode.VideoESNotRegistedWithClip;
 				errorMsg = "PlayList: {0}, SubPath : {1}, SubPlayItem: {2}, Clip: {3}";
@@ -710,18 +710,18 @@ namespace QuareTor.Library.BD
 		{
 			ulong offsetFromMainVideo = 0;
 
-			if((ClipInfo.ApplicationTypes.MovieMainTS == clip.ApplicationType) || (ClipInfo.ApplicationTypes.TimeBasedSlideshowMainTS == clip.ApplicationType))
+			if((ClipInfo.ApplicationTypes.MovieApplication == clip.ApplicationType) || (ClipInfo.ApplicationTypes.TimebaseSlideshow == clip.ApplicationType))
 			{
 				offsetFromMainVideo = streamInfo.TimeInf.OffsetFromVideo;
 			}
-			else if(ClipInfo.ApplicationTypes.TextSubtitleSubTS == clip.ApplicationType)
+			else if(ClipInfo.ApplicationTypes.TextSubtitle == clip.ApplicationType)
 			{
 				// The subtraction is unsigned, so it assumes the sync start is not before the main
 				// clip's start.
 				offsetFromMainVideo = subPI.Sync_start_PTS_of_PlayItem - mainPathClip.PresentationStartTime;
 				offsetFromMainVideo *= 2;
 			}
-			else if(ClipInfo.ApplicationTypes.ElementaryStreamSubTS == clip.ApplicationType)
+			else if(ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == clip.ApplicationType)
 			{
 				offsetFromMainVideo = subPI.Sync_start_PTS_of_PlayItem - mainPathClip.PresentationStartTime;
 				offsetFromMainVideo *= 2;

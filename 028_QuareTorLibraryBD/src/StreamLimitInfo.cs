@@ -611,7 +611,7 @@ namespace QuareTor.Library.BD
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_None );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.Unknown );
 						break;
 					case SubPathType.SubPathType_Sync_IGMenu:
 						refStr.MinNumOfSubPlayItem					= 1;
@@ -629,7 +629,7 @@ namespace QuareTor.Library.BD
 						refStr.PermitedOfMultiClip					= true;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_Browsable );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
 						break;
 					case SubPathType.SubPathType_BrowsableSync:
 						refStr.MinNumOfSubPlayItem					= 1;
@@ -638,7 +638,7 @@ namespace QuareTor.Library.BD
 						refStr.PermitedOfMultiClip					= true;
 						refStr.PermitedOfSyncToPlayItem				= true;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_TextST );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.TextSubtitle );
 						break;
 					case SubPathType.SubPathType_SoundEffect:
 						refStr.MinNumOfSubPlayItem					= 1;
@@ -647,7 +647,7 @@ namespace QuareTor.Library.BD
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= true;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_AUDIO );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
 						break;
 					case SubPathType.SubPathType_DM_2body:
 						refStr.MinNumOfSubPlayItem					= 1;
@@ -656,7 +656,7 @@ namespace QuareTor.Library.BD
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_AUDIO );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
 						break;
 					case SubPathType.SubPathType_DM_1body:
 						refStr.MinNumOfSubPlayItem					= 1;

@@ -279,10 +279,10 @@ namespace QuareTor.Library.BD
 			
 			switch (clip.ApplicationType)
 			{
-				case ClipInfo.ApplicationTypes.MainPath:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					result = VerifyMovieApplication(clip);
 					break;
-				case ClipInfo.ApplicationTypes.TimeBasedSlideShow:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 					result = VerifyTimebaseSlideshow(clip);
 					break;
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
@@ -438,19 +438,19 @@ namespace QuareTor.Library.BD
 
 				switch (clip.ApplicationType)
 				{
-					case ClipInfo.ApplicationTypes.MainPath:
+					case ClipInfo.ApplicationTypes.MovieApplication:
 						result = VerifyMovieApplication(clip);
 						break;
-					case ClipInfo.ApplicationTypes.TimeBasedSlideShow:
+					case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 						result = VerifyTimebaseSlideshow(clip);
 						break;
-					case ClipInfo.ApplicationTypes.AudioPresentationPath:
+					case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
 						result = VerifyMusicForBrowsableSlideShow(clip);
 						break;
-					case ClipInfo.ApplicationTypes.InteractiveGraphicsPath:
+					case ClipInfo.ApplicationTypes.PopupMenu:
 						result = VerifyPopupMenu(clip);
 						break;
-					case ClipInfo.ApplicationTypes.PresentationGraphicPath:
+					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
 						result = VerifyTextSubtitle(clip);
 						break;
 					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
@@ -486,11 +486,11 @@ namespace QuareTor.Library.BD
 						}
 
 						// Extra clip entries may only be IG or PG/text subtitle clips.
-						if (ClipInfo.ApplicationTypes.InteractiveGraphicsPath == multiClip.ApplicationType)
+						if (ClipInfo.ApplicationTypes.PopupMenu == multiClip.ApplicationType)
 						{
 							result = VerifyPopupMenu(multiClip);
 						}
-						else if (ClipInfo.ApplicationTypes.PresentationGraphicPath == multiClip.ApplicationType)
+						else if (ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == multiClip.ApplicationType)
 						{
 							result = VerifyTextSubtitle(multiClip);
 						}
@@ -542,7 +542,7 @@ namespace QuareTor.Library.BD
 				}
 
 				ClipInfo clip = GetClipInfo(subPlayItem.ClipInfoID);
-				if (clip.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentationPath)
+				if (clip.ApplicationType == ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow)
 				{
 					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
@@ -563,7 +563,7 @@ namespace QuareTor.Library.BD
 
 								ClipInfo clip2 = GetClipInfo(subPlayItem2.ClipInfoID);
 
-								if (clip2.ApplicationType != ClipInfo.ApplicationTypes.AudioPresentationPath)
+								if (clip2.ApplicationType != ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow)
 								{
 									continue;
 								}

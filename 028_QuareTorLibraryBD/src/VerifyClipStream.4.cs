@@ -234,7 +234,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForBrowsableSlideShowAudio)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow)
 			{
 				return false;
 			}
@@ -248,7 +248,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForBrowsableSlideShow)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow)
 			{
 				return false;
 			}
@@ -290,7 +290,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForInteractiveGraphicsPlusMenu)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.PopupMenu)
 			{
 				return false;
 			}
@@ -304,7 +304,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForBrowsableSlideShow)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow)
 			{
 				return false;
 			}

@@ -439,7 +439,7 @@ namespace QuareTor.Library.BD
 
 				// This tests the main clip, not the angle clip, inside the angle loop. In record
 				// mode the same error is therefore recorded once per angle.
-				if(clip.ApplicationType != ClipInfo.ApplicationTypes.Movie && clip.ApplicationType != ClipInfo.ApplicationTypes.TimeBasedSlideshow){
+				if(clip.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clip.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow){
 					if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
 						appResult.Code = AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles;
 						return appResult;
@@ -452,13 +452,13 @@ namespace QuareTor.Library.BD
 					return appResult;
 				}
 
-				if(ClipInfo.ApplicationTypes.Movie == angleClip.ApplicationType){
+				if(ClipInfo.ApplicationTypes.MovieApplication == angleClip.ApplicationType){
 					appResult = VerifyMovieApplication(angleClip);
 					if (appResult.Code != AuthAppResultCode.Success){
 						return appResult;
 					}
 				}
-				else if(ClipInfo.ApplicationTypes.TimeBasedSlideshow == angleClip.ApplicationType){
+				else if(ClipInfo.ApplicationTypes.TimebaseSlideshow == angleClip.ApplicationType){
 					appResult = VerifyTimebaseSlideshow(angleClip);
 					if (appResult.Code != AuthAppResultCode.Success){
 						return appResult;

@@ -322,11 +322,11 @@ namespace QuareTor.Library.BD
 				// 最初のPlayItemの種別からビデオ制約かオーディオ制約か判断する
 				PlayItem pi = pl.GetPlayItemByIdx( 0 );
 				ClipInfo ci = (ClipInfo)m_projectMgr.GetClipInfo( pi.ClipInfoID );
-				if ( ci.ApplicationType == ClipInfo.ApplicationTypes.PresentationGraphics )
+				if ( ci.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath )
 				{
 					//１つのプレイリストに含まれるオーディオプレゼンテーションクリップ群の配置制約チェック
 					clipList = GetBrowsableClipListInSamePlayList( pl );
-					applicationType = ClipInfo.ApplicationTypes.PresentationGraphics;
+					applicationType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
 				else
 				{
@@ -366,7 +366,7 @@ namespace QuareTor.Library.BD
 			if ( inValidPlaylist == true )
 			{
 				// 制約項目
-				if(applicationType == ClipInfo.ApplicationTypes.PresentationGraphics) //PGの場合
+				if(applicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) //PGの場合
 				{
 					appResult.Code = AuthAppResultCode.VRFY_BrowsableClipsAreNotInSameLayer;
 				}
@@ -418,7 +418,7 @@ namespace QuareTor.Library.BD
 			{
 				PlayItem   playItem = playList.GetPlayItemByIdx(i);
 				ClipInfo clp = (ClipInfo)m_projectMgr.GetClipInfo( playItem.ClipInfoID );
-				if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.PresentationGraphics )
+				if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath )
 				{
 					clipList.Add( clp );
 				}
@@ -434,7 +434,7 @@ namespace QuareTor.Library.BD
 					if ( subPlayItem != null )
 					{
 						ClipInfo clp = (ClipInfo)m_projectMgr.GetClipInfo( subPlayItem.ClipInfoID );
-						if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentation )
+						if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow )
 						{
 							clipList.Add(clp);
 						}
