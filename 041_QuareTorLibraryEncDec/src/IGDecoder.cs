@@ -61,7 +61,7 @@ namespace QuareTor.Library.EncDec
 			{
 				m_segmentManager[i] = new IGSegmentManager( ig.FrameRate, m_assetFactory, m_soundRegister, m_esFileName);
 				m_segmentManager[i].StreamAsset = ig;
-				m_segmentManagerArray[ i] = m_segmentManager[i];
+				m_segMng[ i] = m_segmentManager[i];
 
 				m_segmentManager[i].ODSManager = m_odsManager;
 				m_segmentManager[i].PDSManager = m_pdsManager;
@@ -69,8 +69,8 @@ namespace QuareTor.Library.EncDec
 
 			m_ig = ig;
 			// The base class references point at the same managers that this class disposes.
-			m_odsManagerBase = m_odsManager;
-			m_pdsManagerBase = m_pdsManager;
+			base.m_odsManager = m_odsManager;
+			base.m_pdsManager = m_pdsManager;
 		}
 
 

@@ -51,7 +51,7 @@ namespace QuareTor.Library.EncDec{
 			// consistent across alternating display sets.
 			for( int i = 0 ; i < 2 ; i++ ){
 				this.m_segmentManager[i] = new IGSegmentManager( ig.FrameRate, this.m_assetFactory, null, m_esFileName );
-				this.m_segmentList[i] = this.m_segmentManager[i];
+				this.m_segMng[i] = this.m_segmentManager[i];
 
 				this.m_segmentManager[i].StreamAsset = ig;
 				this.m_segmentManager[i].ODSManager = this.m_odsManager;
@@ -66,8 +66,8 @@ namespace QuareTor.Library.EncDec{
 
 			// ここでODSとPDSを作成している
 			// Assetは関連を考えないといけないのでずれないように一端此処で作成
-			this.m_odsListManager = this.m_odsManager;
-			this.m_pdsListManager = this.m_pdsManager;
+			base.m_odsManager = this.m_odsManager;
+			base.m_pdsManager = this.m_pdsManager;
 			this.m_asset = ig;
 
 			// The AP display set manager is created only when an AP interval is set and the first
@@ -79,7 +79,7 @@ namespace QuareTor.Library.EncDec{
 					IGDisplaySet displaySet = (IGDisplaySet)epoch.DisplaySets[0];
 					if( displaySet.StreamModel == StreamModelType.Multiplexed ){
 						this.m_apDisplaySetManager = new IGAPDisplaySetManager( this.m_pdsManager , this.m_odsManager , ig , esFileName );
-						this.m_apDisplaySetList = this.m_apDisplaySetManager;
+						this.aa = this.m_apDisplaySetManager;
 					}
 				}
 			}
@@ -363,10 +363,10 @@ namespace QuareTor.Library.EncDec{
 
 				// エポックフラグを調べてセグメント構造を切り替える
 				bool isHead = false;
-				if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+				if( ds.EpochFlag == EpochFlag.NormalCase ){
 					isHead = true;
 				}
-				else if( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue &&
+				else if( ds.EpochFlag == EpochFlag.EpochContinue &&
 						( this.m_prevESAsset == null ) ){
 					isHead = true;
 				}
@@ -1024,8 +1024,8 @@ namespace QuareTor.Library.EncDec{
 						// もし、先頭がEpoch継続フラグだったらエラー
 						// ヘッドフラグが中途にあったらエラー
 						if( j == 0 ){
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ||
-								( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && i == 0 ) ){
+							if( ds.EpochFlag == EpochFlag.NormalCase ||
+								( ds.EpochFlag == EpochFlag.EpochContinue && i == 0 ) ){
 							}
 							else{
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
@@ -1034,8 +1034,8 @@ namespace QuareTor.Library.EncDec{
 							}
 						}
 						else{
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ||
-								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
+							if( ds.EpochFlag == EpochFlag.NormalCase ||
+								ds.EpochFlag == EpochFlag.EpochContinue ){
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
 								result.Code = AuthAppResultCode.InvalidValue_CompositionState;
 								break;
@@ -1055,7 +1055,7 @@ namespace QuareTor.Library.EncDec{
 						if( ds.StreamModel == StreamModelType.NonMultiplexed ){
 							if( this.m_ig.NumberOfEpochs > 1 ||
 								epoch.NumberOfDisplaySets > 1 ||
-								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
+								ds.EpochFlag == EpochFlag.EpochContinue ){
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error ,
 												 "TheInteractiveGraphicsMenuShallConsistOfOneAndOnlyOneDisplaySet" );
 								result.Code = AuthAppResultCode.DifferentValueDuringEpoch;
@@ -1065,7 +1065,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// 継続しているdisplaysetのチェック
-						if( j != 0 || ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && this.m_prevDisplaySet != null ){
+						if( j != 0 || ds.EpochFlag == EpochFlag.EpochContinue && this.m_prevDisplaySet != null ){
 							if( !( result = this.CheckContinuousDisplaySet( ds , (IGDisplaySet)this.m_prevDisplaySet ) ).IsResultSuccess ){
 								break;
 							}
@@ -1085,10 +1085,10 @@ namespace QuareTor.Library.EncDec{
 
 						// セグメント構造を設定
 						bool isHead = false;
-						if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+						if( ds.EpochFlag == EpochFlag.NormalCase ){
 							isHead = true;
 						}
-						else if( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue &&
+						else if( ds.EpochFlag == EpochFlag.EpochContinue &&
 							( this.m_prevESAsset == null ) ){
 							isHead = true;
 						}
@@ -1107,7 +1107,7 @@ namespace QuareTor.Library.EncDec{
 
 						// The first CS timing of a continued epoch is stored for the later check
 						// against the multiplex info.
-						if( j == 0 && ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && this.m_prevESAsset != null ){
+						if( j == 0 && ds.EpochFlag == EpochFlag.EpochContinue && this.m_prevESAsset != null ){
 							this.m_topCSPTS = this.CurrentSegmentManager.GetCS().PTS;
 							this.m_topCSDTS = this.CurrentSegmentManager.GetCS().RALMEDEX;
 						}
@@ -1124,7 +1124,7 @@ namespace QuareTor.Library.EncDec{
 								}
 							}
 							// Timeoutのチェック
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal && i != 0 ){
+							if( ds.EpochFlag == EpochFlag.NormalCase && i != 0 ){
 								ulong ralmedex = this.CurrentSegmentManager.GetCS().RALMEDEX;
 								// 先頭のデイスプレイセット
 								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
@@ -1351,7 +1351,7 @@ namespace QuareTor.Library.EncDec{
 			}
 
 			// ver 1.3.4 継続している場合エポックフラグの値をチェック
-			if( displaySet.EpochFlag != IGDisplaySetEpochFlagType.EpochContinue ){
+			if( displaySet.EpochFlag != EpochFlag.EpochContinue ){
 				if( displaySet.CompositionTimeoutPtsDB != displaySet_prev.CompositionTimeoutPtsDB ){
 					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts" );
 					return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
@@ -1856,7 +1856,7 @@ namespace QuareTor.Library.EncDec{
 						// セグメント構造を設定
 						bool isHead = false;
 						// Unlike the full check, EpochContinue is never treated as a head here.
-						if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+						if( ds.EpochFlag == EpochFlag.NormalCase ){
 							isHead = true;
 						}
 						if( !( result = this.CurrentSegmentManager.SetSegmentConstruction( true , isHead ,

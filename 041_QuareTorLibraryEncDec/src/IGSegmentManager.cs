@@ -845,7 +845,7 @@ namespace QuareTor.Library.EncDec
         {
             UInt64 result = 0;
 
-            if (((Segment_ICS)GetCS()).CompositionState == IGCompositionState.EpochStart)
+            if (((Segment_ICS)GetCS()).CompositionState == EpochFlag.EpochStart)
             {
                 // Epochの 初めの PCSが " Epoch_Start " の場合、 Epochの 初めのODSは、
                 // PCS の RALMEDEX ＋ max( Plane initialize遅れ, ＦＲＭＷの劣化を防ぐためのODSデコード時間 )がPTS

@@ -105,7 +105,7 @@ namespace QuareTor.Library.EncDec
 				return ret;
 			}
 
-			encoder.StartProgress( StringResource.Message(StringID.EncodePreparing), (uint)m_list.Count);
+			encoder.StartProgress( MessageResourceAccessor.GetMessage("EncodePreparing"), (uint)m_list.Count);
 
 			StillImage.PixelData pixel_data = new StillImage.PixelData();
 			// One scratch buffer is allocated once and reused for every image, so its size is not

@@ -55,7 +55,7 @@ namespace QuareTor.Library.EncDec
 				m_segmentManager[i] = new PGSegmentManager(pg.FrameRate, m_assetFactory, m_esFileName);
 				m_segmentManager[i].StreamAsset = pg;
 
-				SegmentManagers[i] = m_segmentManager[i];
+				m_segMng[i] = m_segmentManager[i];
 
 				m_segmentManager[i].ODSManager = m_odsManager;
 				m_segmentManager[i].PDSManager = m_pdsManager;
@@ -63,8 +63,8 @@ namespace QuareTor.Library.EncDec
 
 			m_pg = pg;
 
-			this.ODSManager = m_odsManager;
-			this.PDSManager = m_pdsManager;
+			base.m_odsManager = m_odsManager;
+			base.m_pdsManager = m_pdsManager;
 
 			// Decoded objects can carry the same generated or stored names, so the factory's
 			// duplicate-name check is turned off for this decoder.

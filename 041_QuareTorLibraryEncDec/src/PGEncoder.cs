@@ -42,7 +42,7 @@ namespace QuareTor.Library.EncDec
             for (int i = 0; i < 2; i++)
             {
                 m_segmentManager[i] = new PGSegmentManager(pg.FrameRate, m_assetFactory, m_esFileName);
-                m_segmentManagers[i] = m_segmentManager[i];
+                m_segMng[i] = m_segmentManager[i];
                 m_segmentManager[i].StreamAsset = pg;
                 m_segmentManager[i].ODSManager = m_odsManager;
                 m_segmentManager[i].PDSManager = m_pdsManager;
@@ -52,13 +52,13 @@ namespace QuareTor.Library.EncDec
             m_pg = pg;
             this.SetFrameRate( pg.FrameRate );
 
-            m_ods = m_odsManager;
-            m_pds = m_pdsManager;
+            base.m_odsManager = m_odsManager;
+            base.m_pdsManager = m_pdsManager;
 
 			if(pg.APInterval != 0)
 			{
                 m_apDisplaySetManager = new PGAPDisplaySetManager(m_pdsManager, m_odsManager, pg, esFileName);
-			    m_ap = m_apDisplaySetManager;
+			    aa = m_apDisplaySetManager;
                 m_apDisplaySetManager.ValidDisplaySetManager = m_validDisplaySetmanager;
             }
 

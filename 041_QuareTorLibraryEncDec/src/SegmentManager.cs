@@ -159,6 +159,15 @@ namespace QuareTor.Library.EncDec
 			get	{	return m_numberOfWDS;	}
 			set { m_numberOfWDS = value; }
 		}
+		/// <summary>
+		/// The PDS manager's ForceEmpty flag, seen through this segment manager (Encoder clears and
+		/// restores it around the acquisition point display sets).
+		/// </summary>
+		public bool ForceEmpty
+		{
+			get	{	return m_pdsManager.ForceEmpty;	}
+			set	{	m_pdsManager.ForceEmpty = value;	}
+		}
 		public ushort NumberOfPDS
 		{
 			get	{	return m_pdsManager.NumberOfPDS;	}

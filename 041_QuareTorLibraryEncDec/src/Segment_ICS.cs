@@ -436,7 +436,7 @@ namespace QuareTor.Library.EncDec
             
             // The stored size excludes the 3-byte size field itself; for a 200-byte composition it
             // is 197.
-            uint offset_for_end = m_segmentDataSize - 3;
+            uint offset_for_end = (uint)(m_segmentDataSize - 3);
             dataBuff[offsetOfSize++] = (byte)(offset_for_end >> 16);
             dataBuff[offsetOfSize++] = (byte)(offset_for_end >>  8);
             dataBuff[offsetOfSize++] = (byte)(offset_for_end >>  0);

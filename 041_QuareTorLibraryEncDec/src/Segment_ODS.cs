@@ -439,11 +439,11 @@ namespace QuareTor.Library.EncDec
 
                     // object_data_length: length of ODS information
                     // object_data_length = read_size + 4(width + height)
-                    dataBuff[offset++] = (byte)((this.SegmentDataSize + 4) >> 16);
+                    dataBuff[offset++] = (byte)((this.m_segmentDataSize + 4) >> 16);
                     // The 24-bit length covers the whole object, so it counts every fragment plus
                     // the 4 bytes of width and height.
-                    dataBuff[offset++] = (byte)((this.SegmentDataSize + 4) >> 8);
-                    dataBuff[offset++] = (byte)(this.SegmentDataSize + 4);
+                    dataBuff[offset++] = (byte)((this.m_segmentDataSize + 4) >> 8);
+                    dataBuff[offset++] = (byte)(this.m_segmentDataSize + 4);
                     dataBuff[offset++] = (byte)(odsAsset.Width >> 8);
                     dataBuff[offset++] = (byte)odsAsset.Width;
                     dataBuff[offset++] = (byte)(odsAsset.Height >> 8);

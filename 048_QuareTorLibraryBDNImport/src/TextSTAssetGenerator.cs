@@ -55,7 +55,7 @@ namespace QuareTor.Library.BDNImport
 		{
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-			if (!(result = m_assetFactory.NewTextST(out m_textST)).IsResultSuccess)
+			if (!(result = m_assetFactory.NewTextST(ref m_textST)).IsResultSuccess)
 			{
 				return result;
 			}
@@ -214,7 +214,7 @@ namespace QuareTor.Library.BDNImport
 			for (int i=0; i<this.m_bdn.NumberOfFonts; i++)
 			{
 				byte fontIdRef			= 0;
-				string fontFilePath		= this.m_bdn.GetFontFileByIdx(i, out fontIdRef);
+				string fontFilePath		= this.m_bdn.GetFontFileByIdx(i, ref fontIdRef);
 
 				bool isExisted			= false;
 
@@ -243,7 +243,7 @@ namespace QuareTor.Library.BDNImport
 					}
 
 					FontAsset fontAsset = null;
-					if (!(result = m_assetFactory.NewFont(out fontAsset, fontFilePath)).IsResultSuccess)
+					if (!(result = m_assetFactory.NewFont(ref fontAsset, fontFilePath)).IsResultSuccess)
 					{
 						break;
 					}
@@ -295,7 +295,7 @@ namespace QuareTor.Library.BDNImport
 				TextSTRegionStyle region_style_src = this.m_bdn.GetTextRegionByIdx(i);
 				TextSTRegionStyle region_style_dst = null;
 
-				if (!(result = m_assetFactory.NewRegionStyle(out region_style_dst)).IsResultSuccess)
+				if (!(result = m_assetFactory.NewRegionStyle(ref region_style_dst)).IsResultSuccess)
 				{
 					break;
 				}
@@ -310,7 +310,7 @@ namespace QuareTor.Library.BDNImport
 					TextSTUserControlStyle user_control_style_src = (TextSTUserControlStyle)region_style_src.UserControls[j];
 					TextSTUserControlStyle user_control_style_dst = null;
 				
-					if (!(result = m_assetFactory.NewUserControlStyle(out user_control_style_dst)).IsResultSuccess)
+					if (!(result = m_assetFactory.NewUserControlStyle(ref user_control_style_dst)).IsResultSuccess)
 					{
 						break;
 					}
@@ -399,7 +399,7 @@ namespace QuareTor.Library.BDNImport
 
 			for (byte i=0; i<palette_src.NumberOfEntry; i++)
 			{
-				BdnPaletteEntry paletteEntry_src = palette_src.GetPaletteEntryByIdx(i, out entry_id);
+				BdnPaletteEntry paletteEntry_src = palette_src.GetPaletteEntryByIdx(i, ref entry_id);
 
 				YUVPaletteEntry paletteEntry_dst = new YUVPaletteEntry();
 				
@@ -413,7 +413,7 @@ namespace QuareTor.Library.BDNImport
 					// RGB => YUV 変換
 					if (!ColorCoefficient.RGBtoYUV(colorMode,
 													paletteEntry_src.R_Y, paletteEntry_src.G_Cb, paletteEntry_src.B_Cr,
-													out paletteEntry_dst.Y, out paletteEntry_dst.Cr, out paletteEntry_dst.Cb))
+													ref paletteEntry_dst.Y, ref paletteEntry_dst.Cr, ref paletteEntry_dst.Cb))
 					{
 						// error RGB to YUV
 						BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
@@ -468,7 +468,7 @@ namespace QuareTor.Library.BDNImport
 
 			TextSTDialogPresentation dialog_presentation		= null;
 
-			if (!(result = m_assetFactory.NewDialogPresentation(out dialog_presentation)).IsResultSuccess)
+			if (!(result = m_assetFactory.NewDialogPresentation(ref dialog_presentation)).IsResultSuccess)
 			{
 				return result;
 			}
@@ -509,7 +509,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				TextSTDialogRegion dialog_region		= null;
 
-				if (!(result = m_assetFactory.NewDialogRegion(out dialog_region)).IsResultSuccess)
+				if (!(result = m_assetFactory.NewDialogRegion(ref dialog_region)).IsResultSuccess)
 				{
 					break;
 				}
@@ -1001,7 +1001,7 @@ namespace QuareTor.Library.BDNImport
 				{
 					this.m_regionSubtitleArray = null;
 
-					max_steps			= this.GetMaxSteps(startTime, startTime+Eff.Duration, setSteps, out perSteps);
+					max_steps			= this.GetMaxSteps(startTime, startTime+Eff.Duration, setSteps, ref perSteps);
 				
 					// ver 7.9 分割描画 Support
 					if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
@@ -1066,7 +1066,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					max_steps			= this.GetMaxSteps(endTime-Eff.Duration, endTime, setSteps, out perSteps);
+					max_steps			= this.GetMaxSteps(endTime-Eff.Duration, endTime, setSteps, ref perSteps);
 					
 					if (EffectDispList.Count == 1)
 					{
@@ -1503,7 +1503,7 @@ namespace QuareTor.Library.BDNImport
 			TextSTPalette orgPalette		= this.m_textST.DialogStyle.Palette;
 
 			TextSTPalette outputPalette		= null;
-			this.m_assetFactory.NewTextSTPalette(out outputPalette);
+			this.m_assetFactory.NewTextSTPalette(ref outputPalette);
 			
 			for (byte j=0; j<this.m_numberOfOrigPaletteEntries; j++)
 			{
@@ -1549,7 +1549,7 @@ namespace QuareTor.Library.BDNImport
 
 			// Get interval time
 			//  (start-time of next-DPS) - (start-time + decode-time) of this-DPS
-			ulong intervalTime = TextSTChecker.GetDecodeingTime(dps, out codedDataBitN, m_textST.CharactorCode);
+			ulong intervalTime = TextSTChecker.GetDecodeingTime(dps, ref codedDataBitN, m_textST.CharactorCode);
 
 			// The next presentation may not start until the previous one's start plus the decoding
 			// time computed for the new presentation.
