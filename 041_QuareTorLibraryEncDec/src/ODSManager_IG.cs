@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using QuareTor.Common.Error;
 using QuareTor.Objects.Asset;
-using QuareTor.Library.Essence;
-using MUIManager=MUI.Parser;
 using QuareTor.UI.Log;
-using Asset=QuareTor.Library.Essence.Asset;
 
 namespace QuareTor.Library.EncDec
 {
@@ -42,7 +39,7 @@ namespace QuareTor.Library.EncDec
 		protected SortedList	m_odsAssetList = null;
 		protected ushort		m_currentODS = 0;
 		protected AssetFactory	m_assetFactory = null;
-		protected CodingType	m_codingType = CodingType._UNKNOWN_;
+		protected CodingType	m_codingType = CodingType.Unknown;
 		protected string		m_esFileName = null;
 		protected byte[]		m_segmentDataBuff = null;
 		protected int			m_maxNumberOfODSs = 0;
@@ -179,7 +176,7 @@ namespace QuareTor.Library.EncDec
 				ods.Copy(src);
 				// GetNewODS already adds to the list in subclasses; this extra add only applies to
 				// the one coding type.
-				if(m_codingType == CodingType.MPEG4_MVC_BASE_IG)
+				if(m_codingType == CodingType.InteractiveGraphics)
 				{
 					m_odsList.Add(ods);
 				}
@@ -197,7 +194,7 @@ namespace QuareTor.Library.EncDec
 					ods.IsEncoded = true;
 				}
 			}
-			if( m_codingType == CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST 
+			if( m_codingType == CodingType.PresentionGraphics 
 				&& m_odsAssetList.Contains(image.ID) == false)
 			{
 				m_odsAssetList.Add(image.ID, odsAsset);
@@ -233,7 +230,7 @@ namespace QuareTor.Library.EncDec
 		{
 			AuthAppResult result = null;
 			OdsAsset odsAsset = null;
-			CBitAccess bitAccess = new CBitAccess();
+			ODS.CBitAccess bitAccess = new ODS.CBitAccess();
 			bitAccess.Init(dataBuff, 0);
 
 			//Not Used
@@ -367,7 +364,7 @@ namespace QuareTor.Library.EncDec
 		private bool						m_isDecodedObjectBufferSizeOverFlow = false;
 
 		public ODSManager_PG(AssetFactory assetFactory, string esFileName, PGValidDisplaySetManager validDisplaySetmanager)
-				:base(CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST, assetFactory, esFileName)
+				:base(CodingType.PresentionGraphics, assetFactory, esFileName)
 		{
 			m_maxNumberOfODSs				= MAX_NUMBER_OF_ODS;
 			m_decodedObjectBufferSize		= SIZEOF_DECODED_OBJECT_BUFFER;
@@ -468,7 +465,7 @@ namespace QuareTor.Library.EncDec
 
 			if(odsPG != null)
 			{
-				if(image.CodingType != CodingType.ODS)
+				if(image.CodingType != CodingType.Still_OSDImage)
 				{
 					odsPG.ImageAssetID = image.ID;
 				}
@@ -489,7 +486,7 @@ namespace QuareTor.Library.EncDec
 			odsPG.IsEncoded = false;
 			odsPG.Used = true;
 
-			if(image.CodingType == CodingType.ODS)
+			if(image.CodingType == CodingType.Still_OSDImage)
 			{
 				odsPG.DataOffset_org	= ((Objects.Asset.OdsAsset)image).DataOffset;
 			}
@@ -507,7 +504,7 @@ namespace QuareTor.Library.EncDec
 			else
 			{
 				odsPG.CompositionObjectIdx2 = compositionObjectIdx;
-				if(image.CodingType == CodingType.ODS)
+				if(image.CodingType == CodingType.Still_OSDImage)
 				{
 					odsPG.ODSAsset_CompositionObjectIdx2 = (OdsAsset)image;
 				}
@@ -576,7 +573,7 @@ namespace QuareTor.Library.EncDec
 			PGDisplaySet puDisplaySet = (PGDisplaySet)pcs.Asset;
 			// A new epoch or acquisition point cannot rely on earlier objects, so nothing stays
 			// omittable.
-			if(compositionState != EpochFlag.Normal)
+			if(compositionState != EpochFlag.NormalCase)
 			{
 				//all ods in epoch is canOmitt = false
 				SetAllODSCanNotOmitt();
@@ -592,7 +589,7 @@ namespace QuareTor.Library.EncDec
 
 					Segment_ODS epockODS = GetODSByObjectContentsDuringEpoch((StillImage)odsPG.Asset);
 					if( epockODS != null &&
-						compositionState == EpochFlag.Normal)
+						compositionState == EpochFlag.NormalCase)
 					{	
 						odsPG.CanOmitt = epockODS.CanOmitt;
 					}
@@ -731,7 +728,7 @@ namespace QuareTor.Library.EncDec
 			//CheckObjectVersionNumber
             if(m_epochODSList.Contains(index) == false)
 			{
-				ods = new Segment_ODS(CodingType.MPEG4_MVC_UNIC_AND_ADD_PG_TXTST, null, m_segmentDataBuff);
+				ods = new Segment_ODS(CodingType.PresentionGraphics, null, m_segmentDataBuff);
                 ods.ID = (ushort)index;
 				ods.VersionNumber = 0;
 				m_epochODSList.Add(index, ods);

@@ -32,7 +32,7 @@ namespace QuareTor.Library.EncDec
 							  string muiFileName) : base(pmng, asset.CodingType, esFileName, muiFileName)
 		{
 			m_asset = asset;
-			m_codingType = m_asset.CodingType;
+			m_codingType = ((AbstractAsset)m_asset).CodingType;
 		}
 
 		public void Encode(ulong esOffset, ulong duration, ulong itemOffset, out bool noValidDisplaySets, out ulong offset_new)
@@ -71,9 +71,9 @@ namespace QuareTor.Library.EncDec
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 		    // コードタイプで、分岐させる。
-			if( m_codingType == CodingType.PG_Probably || m_codingType == CodingType.IG_Probably )
+			if( m_codingType == CodingType.PresentionGraphics || m_codingType == CodingType.InteractiveGraphics )
 			{
-				if( m_codingType == CodingType.PG_Probably )
+				if( m_codingType == CodingType.PresentionGraphics )
 				{
 					ChackEnableDisplaySet_PG(esOffset, duration);
 				}
@@ -146,7 +146,7 @@ namespace QuareTor.Library.EncDec
 					{
 						// A set at or after the window start that already carries an epoch flag
 						// can open the cut stream unchanged.
-						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.None) )
+						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.NormalCase) )
 						{
 							m_startIdx_epoch     = idx_epoch;
 							m_startIdx_displaySet    = idx_displaySet;
@@ -228,7 +228,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else if( new_startTime >= startTime )
 					{
-						displaySet.EpochFlag = EpochFlag.Epoch_Start;
+						displaySet.EpochFlag = EpochFlag.EpochStart;
 						if( displaySet is PGDisplaySet ) {
 							((PGDisplaySet)displaySet).Page.StartTime = new_startTime;
 						}else {
@@ -287,7 +287,7 @@ namespace QuareTor.Library.EncDec
 
 					if( m_startIdx_epoch == -1 )
 					{
-						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.None) )
+						if( startTime <= displaySet_startTime && (displaySet.EpochFlag != EpochFlag.NormalCase) )
 						{
 							m_startIdx_epoch     = idx_epoch;
 							m_startIdx_displaySet    = idx_displaySet;
@@ -422,7 +422,7 @@ namespace QuareTor.Library.EncDec
 							}else if( idx_displaySet == m_startIdx_displaySet ){
 								// The first kept set must open an epoch so the cut stream starts
 								// on an epoch start.
-								displaySet.EpochFlag = EpochFlag.Epoch_Start;
+								displaySet.EpochFlag = EpochFlag.EpochStart;
 							}
 						}
 					}
@@ -469,7 +469,7 @@ namespace QuareTor.Library.EncDec
 			if( m_startTimeAdjusted )
 			{
 				PTSChecker checker = new PTSChecker();
-				if( !( result = checker.Check(this, m_asset)).IsResultSuccess )
+				if( !( result = checker.Check(this, (AbstractAsset)m_asset)).IsResultSuccess )
 				{
 					// If the check reports that the adjusted start cannot be shown, the first set
 					// is dropped and the cut still counts as a success. That drop can leave
@@ -510,7 +510,7 @@ namespace QuareTor.Library.EncDec
 			IGPGDisplaySet displaySet1 = displaySets[1] as IGPGDisplaySet;
 			epoch.DisplaySets.Remove(displaySet0);
 			// The following set takes over as the epoch start of the first epoch.
-			displaySet1.EpochFlag = EpochFlag.Epoch_Start;
+			displaySet1.EpochFlag = EpochFlag.EpochStart;
 		}
 		#endregion
 
@@ -608,7 +608,7 @@ namespace QuareTor.Library.EncDec
 			ArrayList displaySets = epoch.DisplaySets;
 			IGPGDisplaySet displaySet= displaySets[0] as IGPGDisplaySet;
 
-			if( m_asset.CodingType == CodingType.PG_Probably )
+			if( ((AbstractAsset)m_asset).CodingType == CodingType.PresentionGraphics )
 			{
 				// The new offset is the kept first start minus the original first start. For
 				// example, 140000 minus 90000 gives 50000. Because of the access-point shift it
@@ -630,7 +630,7 @@ namespace QuareTor.Library.EncDec
 
 		private void EncodeAsset(ulong itemOffset)
 		{
-			ESPTSAdjuster encoder = new ESPTSAdjuster(this, m_asset);
+			ESPTSAdjuster encoder = new ESPTSAdjuster(this, (AbstractAsset)m_asset);
 			// The kept stream is shifted by the video offset plus the new offset, less the item
 			// offset.
 			encoder.SetAdjustParam(null, null, m_videoOffset + m_esOffset_new - itemOffset, m_presentationStartTime, m_presentationEndTime, 0);
@@ -652,7 +652,7 @@ namespace QuareTor.Library.EncDec
 			public AuthAppResult Check(Encoder encoder_in, AbstractAsset asset)
 			{
 				AuthAppResult result = null;
-				if( asset.CodingType == CodingType.PG_Probably )
+				if( asset.CodingType == CodingType.PresentionGraphics )
 				{
 					PGEncoder encoder = new PGEncoder( encoder_in.ProjectMng,
 													   (PGAsset)asset,
@@ -665,7 +665,7 @@ namespace QuareTor.Library.EncDec
 										   0);
 					result = encoder.CheckFirstEpoch();
 				}
-				else if( asset.CodingType == CodingType.IG_Probably )
+				else if( asset.CodingType == CodingType.InteractiveGraphics )
 				{
 					IGEncoder encoder = new IGEncoder(encoder_in.ProjectMng,
 													  (IGAsset)asset,

@@ -1,12 +1,10 @@
 using System;
 using System.Text;
 
-using QuareTor.Library.Common;
 using QuareTor.Objects.Asset;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Library.ODS;
-using QuareTor.Objects.MediaFormatList;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Library.EncDec
@@ -18,7 +16,7 @@ namespace QuareTor.Library.EncDec
         private byte[] m_textData = null;
 
         private TextSTDialogStyle m_dialog_style_set = null;
-        private VideoFrameRate m_videoFrameRate = VideoFrameRate.UnKnown;
+        private VideoFrameRate m_videoFrameRate = VideoFrameRate.Rate_Unknown;
         private bool m_isOldVersionTextST = false;
         private VideoFrameGrid_TextST m_videoFrameGrid = null;
 

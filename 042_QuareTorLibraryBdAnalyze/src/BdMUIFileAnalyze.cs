@@ -290,7 +290,7 @@ namespace QuareTor.Library.BdAnalyze
 
                     count++;
 
-                    if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FRAME_B)
+                    if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_B)
                     {//フレームタイプがBフレームの場合
                         gopNum++;
                         // More than two consecutive B-frames is rejected. With the pattern I B B
@@ -329,7 +329,7 @@ namespace QuareTor.Library.BdAnalyze
 				    return;
 	            }
 
-                if (this.m_VideoMpeg2.VideoType == VideoType.Still)
+                if (this.m_VideoMpeg2.VideoType == VideoType.VideoType_TimebaseSlideShow)
                 {//ビデオタイプがStill
                     // A still image must be a single-frame GOP that ends with a sequence end code.
                     if (1 != muiXuiVesInfo.GetFrameCountGOP(gopPitch))
@@ -368,7 +368,7 @@ namespace QuareTor.Library.BdAnalyze
 				        return;
 			        }
                 }
-                else if (this.m_VideoMpeg2.VideoType == VideoType.Main)
+                else if (this.m_VideoMpeg2.VideoType == VideoType.VideoType_Movie)
                 {//ビデオタイプがMain
                     // Main video may hold at most one sequence end code. The count is for the
                     // whole stream but is rechecked on every outer pass.
@@ -453,8 +453,8 @@ namespace QuareTor.Library.BdAnalyze
             else if (4 == this.m_tvSystem)
             {
                 if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                    ((VideoFrameRate.Rate_24000_1001 == this.m_VideoMpeg2.FrameRateCode)
-                  || (VideoFrameRate.Rate_24        == this.m_VideoMpeg2.FrameRateCode)) )
+                    ((VideoFrameRate.Rate_23_97 == this.m_VideoMpeg2.FrameRateCode)
+                  || (VideoFrameRate.Rate_24_00        == this.m_VideoMpeg2.FrameRateCode)) )
                 {
                     if ((long)MaxfieldNum.fieldNum_24 < fieldNum)
                     {
@@ -462,7 +462,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                         (VideoFrameRate.Rate_50 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_50_00 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_50 < fieldNum)
                     {
@@ -470,7 +470,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == true) &&
-                         (VideoFrameRate.Rate_60000_1001 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_59_94 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_60 < fieldNum)
                     {
@@ -478,7 +478,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == false) &&
-                         (VideoFrameRate.Rate_25 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_25_00 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_50 < fieldNum)
                     {
@@ -486,7 +486,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
                 else if ((this.m_VideoMpeg2.ProgressiveSequence == false) &&
-                         (VideoFrameRate.Rate_30000_1001 == this.m_VideoMpeg2.FrameRateCode))
+                         (VideoFrameRate.Rate_29_97 == this.m_VideoMpeg2.FrameRateCode))
                 {
                     if ((long)MaxfieldNum.fieldNum_60 < fieldNum)
                     {
@@ -521,7 +521,7 @@ namespace QuareTor.Library.BdAnalyze
 			// types as bytes from m_muiVideo.
 			foreach (byte val in frameCollection)
 			{
-				if ((byte)MuiXuiVesInfo.Frametype.FRAME_B == val)
+				if ((byte)MuiXuiVesInfo.Frametype.FR_B == val)
 				{
 					bFrameCnt++;
 				}
