@@ -208,7 +208,7 @@ namespace QuareTor.Library.BD
         }
 
         /// <summary>
-        /// Relies on the enum order of NaviCmdType: every type declared between Call and Mov
+        /// Relies on the enum order of NaviCmdType: every type declared between BC and LT
         /// counts, so reordering the enum changes the result.
         /// </summary>
         private bool IsCompCmd(int cmdidx)
@@ -223,7 +223,7 @@ namespace QuareTor.Library.BD
             NaviCmd checkCmd = m_naviCmdList[cmdidx];
             NaviCmdType naviType = checkCmd.NaviCmdType;
 
-            if( NaviCmdType.Call <= naviType  && naviType <= NaviCmdType.Move )
+            if( NaviCmdType.BC <= naviType  && naviType <= NaviCmdType.LT )
             {
                 return true;
             }

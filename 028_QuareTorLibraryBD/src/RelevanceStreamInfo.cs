@@ -104,7 +104,7 @@ namespace QuareTor.Library.BD
 			// can later replace them, even with null.
 			this.m_currentClipList = new ArrayList();
 			// 接続タイプはデフォルト対応
-			this.m_groupType = InterGroupType.DEFAULT;
+			this.m_groupType = InterGroupType.Unknown;
 			
 			// BDID設定
 			this.m_clipBDID = clipBDID;
