@@ -10,7 +10,7 @@ using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
 

@@ -450,7 +450,7 @@ namespace QuareTor.Library.BD
 					case ClipInfo.ApplicationTypes.PopupMenu:
 						result = VerifyPopupMenu(clip);
 						break;
-					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
+					case ClipInfo.ApplicationTypes.TextSubtitle:
 						result = VerifyTextSubtitle(clip);
 						break;
 					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
@@ -490,7 +490,7 @@ namespace QuareTor.Library.BD
 						{
 							result = VerifyPopupMenu(multiClip);
 						}
-						else if (ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == multiClip.ApplicationType)
+						else if (ClipInfo.ApplicationTypes.TextSubtitle == multiClip.ApplicationType)
 						{
 							result = VerifyTextSubtitle(multiClip);
 						}

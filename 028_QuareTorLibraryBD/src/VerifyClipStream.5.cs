@@ -8,7 +8,7 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.Resource;
 using MUI;
 

@@ -7,7 +7,7 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Library.BD

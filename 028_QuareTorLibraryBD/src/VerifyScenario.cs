@@ -6,7 +6,7 @@ using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Common;
 using QuareTor.Common.Interface;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.UI.Log;
 using QuareTor.Resource;
 
