@@ -917,19 +917,19 @@ namespace QuareTor.Library.BD
 			{
 					// クリップにメインビデオのESがある場合、Videoのタイプで決まる
 				VideoType	videoType = ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType;
-				if ( videoType == VideoType.MPEG2 )
+				if ( videoType == VideoType.VideoType_Movie )
 				{
-					appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
+					appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
 					return appTypes;
 				}
-				else if ( videoType == VideoType.VC1 )
+				else if ( videoType == VideoType.VideoType_TimebaseSlideShow )
 				{
-					appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
+					appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
 					return appTypes;
 				}
-				else if ( videoType == VideoType.H264 )
+				else if ( videoType == VideoType.VideoType_BrowsableSlideShow )
 				{
-					appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS );
+					appTypes.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
 					return appTypes;
 				}
 				return appTypes;
@@ -938,7 +938,7 @@ namespace QuareTor.Library.BD
 				// TextST
 			if ( 1 <= clipInfo.TextSTStreamNum )
 			{
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_TextST );
+				appTypes.Add( ClipInfo.ApplicationTypes.TextSubtitle );
 				return appTypes;
 			}
 
@@ -951,14 +951,14 @@ namespace QuareTor.Library.BD
 					VideoType	secondaryVideoType = ((VideoAsset)secondaryVideo.StreamAsset).VideoType;
 					// A VC-1 secondary video allows only the VC-1 type. Any other codec allows
 					// Main TS and the IG/PG/TextST type.
-					if ( secondaryVideoType == VideoType.VC1 )
+					if ( secondaryVideoType == VideoType.VideoType_TimebaseSlideShow )
 					{
-						appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
+						appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
 					}
 					else
 					{
-						appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-						appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+						appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+						appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 					}
 				}
 				return appTypes;
@@ -967,62 +967,62 @@ namespace QuareTor.Library.BD
 				// Secondary Audio
 			if ( 1 <= clipInfo.SecondaryAudioStreamNum )
 			{
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+				appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+				appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
+				appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 				return appTypes;
 			}
 
 				// Primary Audio
 			if ( 1 <= clipInfo.PrimaryAudioStreamNum )
 			{
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
+				appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+				appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
 				// The PG/TextST type is offered only for a single primary audio stream with no IG
 				// or PG.
 				if ( 1 == clipInfo.PrimaryAudioStreamNum
 					&& 0 == clipInfo.IGStreamNum
 						&& 0 == clipInfo.PGStreamNum )
 				{
-					appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST );
+					appTypes.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
 				}
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+				appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 				return appTypes;
 			}
 
 				// PG
 			if ( 1 <= clipInfo.PGStreamNum )
 			{
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+				appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+				appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
+				appTypes.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
+				appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 				return appTypes;
 			}
 
 				// IG
 			if ( 1 <= clipInfo.IGStreamNum )
 			{
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS );
+				appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+				appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
+				appTypes.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
 				// The IG-only type is offered only when the clip has exactly one IG stream.
 				if ( 1 == clipInfo.IGStreamNum )
 				{
-					appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG );
+					appTypes.Add( ClipInfo.ApplicationTypes.PopupMenu );
 				}
-				appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+				appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 				return appTypes;
 			}
 
 				// 上記のパターンで決まらなかった場合
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_TS );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_TextST );
-			appTypes.Add( ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST );
+			appTypes.Add( ClipInfo.ApplicationTypes.MovieApplication );
+			appTypes.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
+			appTypes.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
+			appTypes.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
+			appTypes.Add( ClipInfo.ApplicationTypes.PopupMenu );
+			appTypes.Add( ClipInfo.ApplicationTypes.TextSubtitle );
+			appTypes.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 			return appTypes;
 		}
 
@@ -1364,7 +1364,7 @@ namespace QuareTor.Library.BD
 			switch ( clipInfo.ApplicationType )
 			{
 					// 必ずビデオありクリップ
-				case ClipInfo.ApplicationTypes.BDROM_Main_TS :
+				case ClipInfo.ApplicationTypes.MovieApplication :
 					if ( 0 < clipInfo.VideoStreamNum )
 					{
 						streamInfo = clipInfo.VideoStream;
@@ -1373,8 +1373,8 @@ namespace QuareTor.Library.BD
 					break;
 
 					// 全ストリームから最も長いものを採用
-				case ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS :
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow :
+				case ClipInfo.ApplicationTypes.BrowsableSlideshow :
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
@@ -1414,7 +1414,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// Primary Audio のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 					if ( streamInfo != null )
 					{
@@ -1423,7 +1423,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// IG のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
+				case ClipInfo.ApplicationTypes.PopupMenu :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
 					if ( streamInfo != null )
 					{
@@ -1432,7 +1432,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// TextST のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
+				case ClipInfo.ApplicationTypes.TextSubtitle :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
 					if ( null != streamInfo )
 					{
@@ -1440,7 +1440,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST :
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath :
 					streamInfoList = clipInfo.GetClipStreamInfList();
 					// Starting at type 1 leaves primary video out of the longest search for this
 					// application type.
@@ -1541,8 +1541,8 @@ namespace QuareTor.Library.BD
 				}
 			}
 			// For VC-1 and AVC clips without primary video, the end falls back to the start time.
-			if ( clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS
-				|| clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS )
+			if ( clipAsset.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow
+				|| clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow )
 			{
 				if ( 0 == clipAsset.VideoStreamNum )
 				{
@@ -1566,9 +1566,9 @@ namespace QuareTor.Library.BD
 			switch ( clipInfo.ApplicationType )
 			{
 					// メインビデオファイルがあるはず
-				case ClipInfo.ApplicationTypes.BDROM_Main_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS :
+				case ClipInfo.ApplicationTypes.MovieApplication :
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow :
+				case ClipInfo.ApplicationTypes.BrowsableSlideshow :
 				{
 					if ( 0 < clipInfo.VideoStreamNum )
 					{
@@ -1578,16 +1578,16 @@ namespace QuareTor.Library.BD
 					break;
 				}
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
+				case ClipInfo.ApplicationTypes.PopupMenu :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
+				case ClipInfo.ApplicationTypes.TextSubtitle :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST :
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath :
 					break;
 
 					// クリップがない
@@ -1619,9 +1619,9 @@ namespace QuareTor.Library.BD
 			switch ( clipInfo.ApplicationType )
 			{
 					// メインビデオファイルがあるはず
-				case ClipInfo.ApplicationTypes.BDROM_Main_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS :
+				case ClipInfo.ApplicationTypes.MovieApplication :
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow :
+				case ClipInfo.ApplicationTypes.BrowsableSlideshow :
 				{
 					if ( !isSubPathClip )
 					{
@@ -1644,16 +1644,16 @@ namespace QuareTor.Library.BD
 					break;
 				}
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
+				case ClipInfo.ApplicationTypes.PopupMenu :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
+				case ClipInfo.ApplicationTypes.TextSubtitle :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST :
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath :
 					break;
 
 					// クリップがない
@@ -1708,8 +1708,8 @@ namespace QuareTor.Library.BD
 					}
 				}
 			}
-			if ( clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS
-				|| clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS )
+			if ( clipAsset.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow
+				|| clipAsset.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow )
 			{
 				if ( !isSubPathClip )
 				{
@@ -1754,9 +1754,9 @@ namespace QuareTor.Library.BD
 			switch ( clipInfo.ApplicationType )
 			{
 					// メインビデオファイルがあるはず
-				case ClipInfo.ApplicationTypes.BDROM_Main_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS :
+				case ClipInfo.ApplicationTypes.MovieApplication :
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow :
+				case ClipInfo.ApplicationTypes.BrowsableSlideshow :
 					{
 						if ( !isSubPathClip )
 						{
@@ -1777,16 +1777,16 @@ namespace QuareTor.Library.BD
 						break;
 					}
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
+				case ClipInfo.ApplicationTypes.PopupMenu :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
+				case ClipInfo.ApplicationTypes.TextSubtitle :
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST :
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath :
 					break;
 
 					// クリップがない
@@ -1878,7 +1878,7 @@ namespace QuareTor.Library.BD
 			switch ( clipInfo.ApplicationType )
 			{
 					// 必ずビデオありクリップ
-				case ClipInfo.ApplicationTypes.BDROM_Main_TS :
+				case ClipInfo.ApplicationTypes.MovieApplication :
 				{
 					if ( !isSubPathClip )
 					{
@@ -1902,8 +1902,8 @@ namespace QuareTor.Library.BD
 				}
 
 					// 選ばれたストリームから最も長いものを採用
-				case ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS :
-				case ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS :
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow :
+				case ClipInfo.ApplicationTypes.BrowsableSlideshow :
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
@@ -1950,7 +1950,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// Primary Audio のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_PG_TextST :
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 					if ( streamInfo != null )
 					{
@@ -1959,7 +1959,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// IG のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG :
+				case ClipInfo.ApplicationTypes.PopupMenu :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
 					if ( streamInfo != null )
 					{
@@ -1968,7 +1968,7 @@ namespace QuareTor.Library.BD
 					break;
 
 					// TextST のクリップ
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_TextST :
+				case ClipInfo.ApplicationTypes.TextSubtitle :
 					streamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
 					if ( null != streamInfo )
 					{
@@ -1976,7 +1976,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case ClipInfo.ApplicationTypes.BDROM_MainTS_IG_PG_TextST :
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath :
 					if ( clipInfo.HasAnyStream )
 					{
 						streamInfoList = clipInfo.GetClipStreamInfList();
@@ -2558,9 +2558,9 @@ namespace QuareTor.Library.BD
 			{
 				ClipInfo.ApplicationTypes applicationType = m_clipInfoObject.ApplicationType;
 				
-				if ( ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS == applicationType 
-					|| ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS == applicationType
-					|| ClipInfo.ApplicationTypes.BDROM_Main_TS == applicationType )
+				if ( ClipInfo.ApplicationTypes.BrowsableSlideshow == applicationType 
+					|| ClipInfo.ApplicationTypes.TimebaseSlideshow == applicationType
+					|| ClipInfo.ApplicationTypes.MovieApplication == applicationType )
 				{
 					ClipStreamInfo clipStreamInfo = m_clipInfoObject.GetClipStreamInfo( 
 						ClipStreamType.Video, 0 );
@@ -3367,8 +3367,8 @@ namespace QuareTor.Library.BD
 
 				// * Video IN時間チェック
 				// * Video Iピクチャー判定
-			if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS ||
-				clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS )
+			if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow ||
+				clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow )
 			{
 					// Video クリップ範囲チェック
 				if ( priVideo.TimeInf.StartTime + priVideo.TimeInf.Offset > inTime*2
@@ -3418,8 +3418,8 @@ namespace QuareTor.Library.BD
 						}
 					}
 
-					if ( clip.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_vc1_TS ||
-						clip.ApplicationType == ClipInfo.ApplicationTypes.BDROM_Main_AVC_TS )
+					if ( clip.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow ||
+						clip.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow )
 					{
 							// Video クリップ範囲チェック
 						if ( priVideo.TimeInf.StartTime + priVideo.TimeInf.Offset > inTime*2

@@ -196,8 +196,8 @@ namespace QuareTor.Library.BD
 				#endregion
 
 				#region Slideshow
-				case ClipInfo.ApplicationTypes.Slideshow:
-				case ClipInfo.ApplicationTypes.InteractiveMenu:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
 					// The end time comes from the stream that finishes last, not counting the
 					// excluded type. The start still always comes from the video stream.
 					objClipStreamInfo	= GetLastPresentationPTS(clipInfo, out pts, withoutStreamType);
@@ -1472,8 +1472,8 @@ namespace QuareTor.Library.BD
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					break;
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
-				case ClipInfo.ApplicationTypes.Slideshow:
-				case ClipInfo.ApplicationTypes.InteractiveMenu:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
 					UInt64				pts;
 					objClipStreamInfo	= GetLastPresentationPTS(clip, out pts);
 
@@ -1640,12 +1640,12 @@ namespace QuareTor.Library.BD
 			switch(clip.ApplicationType)
 			{
 				case ClipInfo.ApplicationTypes.MovieApplication:
-				case ClipInfo.ApplicationTypes.InteractiveMenu:
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
 					objClipStreamInfo	= clip.VideoStream;
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					break;
 
-				case ClipInfo.ApplicationTypes.Slideshow:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playItem, clip);
 
 					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
@@ -1701,7 +1701,7 @@ namespace QuareTor.Library.BD
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
 					break;
 
-				case ClipInfo.ApplicationTypes.Slideshow:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
 					objClipStreamInfo		= GetUsedStreamLastPresentationUnitES(playList, subPlayItem, clipIdx, listClip);
 					if( ClipStreamType.PrimaryAudio == objClipStreamInfo.ClipStreamType ||
@@ -2242,8 +2242,8 @@ namespace QuareTor.Library.BD
 			ClipInfo		clip			= (ClipInfo)listClip[playItem.ClipInfoID];
 			if(ClipInfo.ApplicationTypes.MovieApplication != clip.ApplicationType)
 			{
-				if( ClipInfo.ApplicationTypes.InteractiveMenu == clip.ApplicationType ||
-					ClipInfo.ApplicationTypes.Slideshow == clip.ApplicationType )
+				if( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == clip.ApplicationType ||
+					ClipInfo.ApplicationTypes.TimebaseSlideshow == clip.ApplicationType )
 				{
 					ClipStreamInfo	objClipStreamInfo = clip.VideoStream;
 					frameRate = ((VideoAsset)objClipStreamInfo.StreamAsset).FrameRateCode;
@@ -2317,7 +2317,7 @@ namespace QuareTor.Library.BD
 			ArrayList			subPlayItemRefs			= streamParentClipInfo.AllSubPlayItemRefs;
 
 			if( ClipInfo.ApplicationTypes.MovieApplication == streamParentClipInfo.ApplicationType || 
-				ClipInfo.ApplicationTypes.Slideshow == streamParentClipInfo.ApplicationType)
+				ClipInfo.ApplicationTypes.TimebaseSlideshow == streamParentClipInfo.ApplicationType)
 			{
 				foreach(ClipInfo.RefPlayItemInfo playItemInfo in playItemRefs)
 				{

@@ -2807,8 +2807,8 @@ namespace QuareTor.Library.BD
                     }
                     break;
 
-                case ClipInfo.ApplicationTypes.GraphicsContent1:
-                case ClipInfo.ApplicationTypes.GraphicsContent2:
+                case ClipInfo.ApplicationTypes.TimebaseSlideshow:
+                case ClipInfo.ApplicationTypes.BrowsableSlideshow:
 
                     if ( clipInfo.HasAnyStream )
                     {
@@ -2832,28 +2832,28 @@ namespace QuareTor.Library.BD
 
                     break;
 
-                case ClipInfo.ApplicationTypes.BrowsableContent1:
+                case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
                     {
                         // AudioAsset用
                         streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
                     }
                     break;
 
-                case ClipInfo.ApplicationTypes.BrowsableContent2:
+                case ClipInfo.ApplicationTypes.PopupMenu:
                     {
                         // IGAsset用
                         streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, 0 );
                     }
                     break;
 
-                case ClipInfo.ApplicationTypes.BrowsableContent3:
+                case ClipInfo.ApplicationTypes.TextSubtitle:
                     {
                         // TextSTAsset用
                         streamTimeInfo = clipInfo.GetClipStreamInfo( ClipStreamType.TextST, 0 );
                     }
                     break;
 
-                case ClipInfo.ApplicationTypes.SEEAMLESS_BGV:
+                case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
                     {
                         streamArray = clipInfo.GetClipStreamInfList();
 

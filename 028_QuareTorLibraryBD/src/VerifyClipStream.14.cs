@@ -189,7 +189,7 @@ namespace QuareTor.Library.BD
                 }
 
                 ClipInfo ci = GetClipInfo(playItem.ClipInfoID);
-                if ((null != ci) && (ci.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideBeginAt))
+                if ((null != ci) && (ci.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow))
                 {
                     //Playlist(1)
                     if (0 == playList.Number_of_SubPaths)
@@ -227,7 +227,7 @@ namespace QuareTor.Library.BD
                         // with exactly one primary audio stream. That also guarantees the audio
                         // list read below has an element at index 0.
                         if((null == subClip)
-                            ||(ClipInfo.ApplicationTypes.PictureOnDemand != subClip.ApplicationType)
+                            ||(ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != subClip.ApplicationType)
                             || (1 != subClip.PrimaryAudioStreamNum))
                         {
                             continue;

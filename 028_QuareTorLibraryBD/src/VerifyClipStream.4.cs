@@ -304,7 +304,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow)
 			{
 				return false;
 			}
@@ -340,7 +340,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForFixedPositionPresentationGraphics)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TextSubtitle)
 			{
 				return false;
 			}
@@ -361,7 +361,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
 			{
 				return false;
 			}
@@ -405,7 +405,7 @@ namespace QuareTor.Library.BD
 				{
 					return false;
 				}
-				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1OutOfMuxPiPBase)
+				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath)
 				{
 					return false;
 				}
@@ -419,7 +419,7 @@ namespace QuareTor.Library.BD
 				{
 					return false;
 				}
-				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo)
+				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
 				{
 					return false;
 				}
@@ -464,7 +464,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1OutOfMuxPiPBase)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath)
 			{
 				return false;
 			}
@@ -478,7 +478,7 @@ namespace QuareTor.Library.BD
 			{
 				return false;
 			}
-			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo)
+			if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
 			{
 				return false;
 			}
@@ -549,7 +549,7 @@ namespace QuareTor.Library.BD
 				{
 					return false;
 				}
-				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo)
+				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
 				{
 					return false;
 				}
@@ -563,7 +563,7 @@ namespace QuareTor.Library.BD
 				{
 					return false;
 				}
-				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle1PrimaryAudioVideo && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.ForTitle2PrimaryAudioVideo)
+				if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
 				{
 					return false;
 				}
