@@ -1849,50 +1849,50 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		public static TCFrameMode	ConvertToTCFrameMode(VideoFrameRate frameRate, bool bActual)
 		{
-			TCFrameMode			retTCFrameMode		= TCFrameMode.VPeriod_Unknown;
-			if(VideoFrameRate.Rate_1080_2997_P == frameRate)
+			TCFrameMode			retTCFrameMode		= TCFrameMode.TC_Rate_Unknown;
+			if(VideoFrameRate.Rate_23_97 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_P_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_23_976_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_P;
+					retTCFrameMode	= TCFrameMode.TC_Rate_23_976;
 				}
 			}
-			else if(VideoFrameRate.Rate_1080_2398_P == frameRate)
+			else if(VideoFrameRate.Rate_24_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_1080_2398_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_24;
 			}
-			else if(VideoFrameRate.Rate_1080_24_P == frameRate)
+			else if(VideoFrameRate.Rate_25_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_1080_24_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_25;
 			}
-			else if(VideoFrameRate.Rate_1080_2997_I == frameRate)
+			else if(VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_I_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_29_97_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_I;
+					retTCFrameMode	= TCFrameMode.TC_Rate_29_97;
 				}
 			}
-			else if(VideoFrameRate.Rate_720_50_P == frameRate)
+			else if(VideoFrameRate.Rate_50_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_720_50_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_50;
 			}
-			else if(VideoFrameRate.Rate_480_23_96_P == frameRate)
+			else if(VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_480_2997_P_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_59_94_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_480_2997_P;
+					retTCFrameMode	= TCFrameMode.TC_Rate_59_94;
 				}
 			}
 
@@ -1961,34 +1961,34 @@ namespace QuareTor.Library.BD
             UInt32			retValue			= 1;
             switch(igAsset.FrameRate)
             {
-                case VideoFrameRate.Rate_1080_2997_P:
+                case VideoFrameRate.Rate_23_97:
                     retValue = 1876;
                     break;
 
-                case VideoFrameRate.Rate_1080_2398_P:
+                case VideoFrameRate.Rate_24_00:
                     retValue = 1875;
                     break;
 
-                case VideoFrameRate.Rate_1080_24_P:
+                case VideoFrameRate.Rate_25_00:
                     retValue = 1800;
                     break;
 
-                case VideoFrameRate.Rate_1080_2997_I:
+                case VideoFrameRate.Rate_29_97:
                     retValue = 1501;
                     break;
 
-                case VideoFrameRate.Rate_720_59_94_P:
+                case VideoFrameRate.Rate_30_00:
                     retValue = 1500;
                     break;
 
-                case VideoFrameRate.Rate_720_50_P:
+                case VideoFrameRate.Rate_50_00:
                     retValue = 900;
                     break;
 
-                case VideoFrameRate.Rate_480_23_96_P:
+                case VideoFrameRate.Rate_59_94:
                     retValue = 750;
                     break;
-                case VideoFrameRate.Rate_480_29_97_I:
+                case VideoFrameRate.Rate_60_00:
                     retValue = 750;
                     break;
                 default:
