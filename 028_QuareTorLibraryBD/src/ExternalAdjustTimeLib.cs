@@ -948,7 +948,7 @@ namespace QuareTor.Library.BD
 					// The offset is removed using the pre-conversion play item IN_time read from
 					// the project. The result is re-based on the converted IN_time of this play
 					// list's play item.
-					case PipTimelineType.args:
+					case PipTimelineType.SyncPip_RefToTimeline_PlayItem:
 						subPlayItem			= ClipStreamLib.GetSubPlayItemByStreamIdx(secPlayItem, StreamType.SecondaryVideo, pipBlockHeader.RefToSecVideoStreamId, prjMng);
 						// Read before subPlayItem is replaced by this play list's own instance.
 						UInt64	subPlayItemTimeOffset = subPlayItem.Sync_start_PTS_of_PlayItem;
@@ -961,7 +961,7 @@ namespace QuareTor.Library.BD
 						pipTStampOffset			= secPlayItem.IN_time;
 						break;
 
-					case PipTimelineType.position:
+					case PipTimelineType.AsyncPip_RefToTimeline_SubPath:
 						subPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(secPlayItem, StreamType.SecondaryVideo, pipBlockHeader.RefToSecVideoStreamId, prjMng);
 						// The base is the sub play item IN time before the lookup below, and it is
 						// replaced by the IN time of this play list's sub play item.
@@ -975,7 +975,7 @@ namespace QuareTor.Library.BD
 
 					// Stamps are measured from the primary video's StartTime/2 and returned to the
 					// same base.
-					case PipTimelineType.parentVideo:
+					case PipTimelineType.AsyncPip_RefToTimeline_PlayItem:
 						objClip					= (ClipInfo)listClip[secPlayItem.ClipInfoID];
 						ClipStreamInfo.StreamTimeInf	timeInf	= objClip.VideoStream.TimeInf;
 						standardVideoAsset	= PiPMetadataLib.GetPrimaryVideo(prjMng, secPlayItem);
@@ -987,7 +987,7 @@ namespace QuareTor.Library.BD
 				#region change pipmeta value
 
 				// Unknown timeline types keep their stamps unchanged.
-				if(pipBlockHeader.PipTimelineType!=PipTimelineType.unknown)
+				if(pipBlockHeader.PipTimelineType!=PipTimelineType.Reserved)
 				{
 					UInt32 originalTStamp;
 					for(int j=0; j<pipBlockHeader.NumOfPiPBlockDataEntries; j++)
