@@ -198,6 +198,28 @@ namespace QuareTor.Library.BD
 			return ret;
 		}
 		/// <summary>
+		/// 先頭のDisplaySetのEpochFlagを取得する。PG/IGアセットの最初のEpochの最初のDisplaySetのFlagを
+		/// flagに設定する。アセットがPG/IGでない場合、EpochまたはDisplaySetがない場合はfalseを返す。
+		/// </summary>
+		/// <param name="asset">PG/IGアセット</param>
+		/// <param name="flag">取得したEpochFlag</param>
+		/// <returns>取得できたかどうか</returns>
+		private bool GetFirstEpochFlag( object asset, ref EpochFlag flag )
+		{
+			GraphBaseAsset graphAsset = asset as GraphBaseAsset;
+			if( null == graphAsset || 0 == graphAsset.NumberOfEpochs )
+			{
+				return false;
+			}
+			IGPGEpoch epoch = (IGPGEpoch)graphAsset.Epochs[0];
+			if( null == epoch || 0 == epoch.NumberOfDisplaySets )
+			{
+				return false;
+			}
+			flag = ((IGPGDisplaySet)epoch.DisplaySets[0]).EpochFlag;
+			return true;
+		}
+		/// <summary>
 		/// Next EncodeObjectInfをセットする
 		/// </summary>
 		/// <param name="encodeInfArrayList"></param>
