@@ -162,7 +162,7 @@ namespace QuareTor.Library.EncDec
 			}
 			else
 			{
-				pgAsset_out	= (PGAsset)m_pmng.GetAssetWithInstance(pgAsset_in.ID, ObjectType.PG, WorkingFolder.ProjectData);
+				pgAsset_out	= (PGAsset)m_pmng.GetAssetWithInstance(pgAsset_in.ID, ObjectType.PG, 3);	// nestLevel 3: epochs, display sets and compositions
 				if(pgAsset_out == null)
 				{
 					result.Code = AuthAppResultCode.Error;

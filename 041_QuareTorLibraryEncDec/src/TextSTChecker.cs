@@ -438,6 +438,59 @@ namespace QuareTor.Library.EncDec
         }
 
         /// <summary>
+        /// Adds the characters of one dialog region to table, each text string in the speed bucket
+        /// of the font style and size in force for it. The region style's font applies first; an
+        /// inline font style (0x03) or font size (0x04) record changes it, and an end of inline
+        /// style (0x0B) returns to the region style. The records are walked as in
+        /// GetInLinePaletteEntries.
+        /// </summary>
+        private static void GetNumberOfCharactersDependingOnSpeed(Asset.TextSTDialogRegion dialogRegion, Int32[] table, Asset.TextSTCharactorCode charCode)
+        {
+            Asset.FontStyleType fontStyle = dialogRegion.RegionStyleRef.Font.FontStyle;
+            Byte fontSize = dialogRegion.RegionStyleRef.Font.FontSize;
+            Byte[] textData = dialogRegion.RegionSubtitle.TextData;
+
+            if (null != textData)
+            {
+                Int32 length = textData.Length;
+
+                Int32 index = 0;
+                Int32 preIndex = 0;
+                Byte func = 0;
+                Byte param = 0;
+
+                while (length > 0)
+                {
+                    preIndex = index;
+
+                    index++;
+                    func = textData[index++];
+                    param = textData[index++];
+
+                    if (func == 0x01) //Text
+                    {
+                        table[GetCharactersTableIdx(fontStyle, fontSize)] += GetCharCount(textData, index, param, charCode);
+                    }
+                    else if (func == 0x03) //Font
+                    {
+                        fontStyle = (Asset.FontStyleType)textData[index];
+                    }
+                    else if (func == 0x04) //FontSize
+                    {
+                        fontSize = textData[index];
+                    }
+                    else if (func == 0x0B) //End of inline style
+                    {
+                        fontStyle = dialogRegion.RegionStyleRef.Font.FontStyle;
+                        fontSize = dialogRegion.RegionStyleRef.Font.FontSize;
+                    }
+                    index += param;
+                    length -= (index - preIndex);
+                }
+            }
+        }
+
+        /// <summary>
         /// Maps a font style and final size to a speed bucket. Styles other than bold, italic,
         /// bold-italic and outline use bucket 0 for sizes 8..72 and bucket 1 otherwise. The listed
         /// styles use 2 for 8..54, 3 for 55..72 and 4 otherwise, so an out-of-range size still gets

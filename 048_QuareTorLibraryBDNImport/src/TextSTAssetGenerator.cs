@@ -340,13 +340,13 @@ namespace QuareTor.Library.BDNImport
 			}
 			
 			// Register PaletteInfo
-			if (!(result = this.m_pmng.AddAsset(this.m_textST.DialogStyle.Palette, out assetID)).IsResultSuccess)
+			if (!(result = this.m_pmng.AddAsset(this.m_textST.DialogStyle.Palette, ref assetID)).IsResultSuccess)
 			{
 				return result;
 			}
 
 			// Register DialogStyle
-			if (!(result = this.m_pmng.AddAsset(this.m_textST.DialogStyle, out assetID)).IsResultSuccess)
+			if (!(result = this.m_pmng.AddAsset(this.m_textST.DialogStyle, ref assetID)).IsResultSuccess)
 			{
 				return result;
 			}
@@ -527,7 +527,7 @@ namespace QuareTor.Library.BDNImport
 
 				long	assetID = 0;
 
-				if (!(result = this.m_pmng.AddAsset(dialog_region.RegionSubtitle, out assetID)).IsResultSuccess)
+				if (!(result = this.m_pmng.AddAsset(dialog_region.RegionSubtitle, ref assetID)).IsResultSuccess)
 				{
 					break;
 				}
