@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 
-using QuareTor.Common.Def;
 using QuareTor.Common.Exceptions;
 
 using QuareTor.Resource;
 
-using QuareTor.Objects.Aux_Def;
 using QuareTor.Objects.Asset.GraphAsset;
 
 
@@ -23,7 +21,7 @@ namespace QuareTor.Objects.Asset
         public EffectSequence(long lID, string strName)
             : base(lID, strName)
         {
-            ObjectType = Common.ObjectType.EffectSequence;
+            ObjectType = Common.ObjectType.IGEffectSequence;
         }
 
         public ArrayList Windows
@@ -300,7 +298,7 @@ namespace QuareTor.Objects.Asset
                 Name = "Effect#" + lID.ToString();
             }
             m_bPaletteRef = bPaletteRef;
-            ObjectType = Common.ObjectType.Effect;
+            ObjectType = Common.ObjectType.IGEffect;
         }
 
         public Effect(long lID, string strName)
@@ -310,7 +308,7 @@ namespace QuareTor.Objects.Asset
             {
                 Name = "Effect#" + lID.ToString();
             }
-            ObjectType = Common.ObjectType.Effect;
+            ObjectType = Common.ObjectType.IGEffect;
         }
 
         public ArrayList CompositionObjects
