@@ -14,7 +14,6 @@ using QuareTor.Objects.CPS;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Resource;
 using QuareTor.Environment;
 
 namespace QuareTor.Client.ProjectManager

@@ -7,7 +7,6 @@ using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.AssetObjectParser;
 using QuareTor.Database;
 using System.Xml.Schema;
 using System.Xml;
@@ -280,7 +279,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public void SetProjectStateBeginEvent()
 		{
-            // This holds the same reference as m_projectStateInfo, not a snapshot.
+            // ProjectStateInfo is a struct: this takes a copy of m_projectStateInfo.
             // RollBackProjectStateCancelEvent copies it back into m_projectStateInfo.
             m_projectStateInfoBeginEvent = m_projectStateInfo;
 		}

@@ -8,14 +8,9 @@ using QuareTor.Common.Interface;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.Error;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MCPL;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Scenario;
-using QuareTor.Objects.Simulation;
 
-using QuareTor.Client.ProjectManager.Command;
 
 using QuareTor.Database;
 using QuareTor.Library;
@@ -37,16 +32,6 @@ namespace QuareTor.Client.ProjectManager
 		/// スチル用PlayItemリストのディレクトリID。
 		/// </summary>
 		private const uint DIR_ID_PLAYITEM_LIST_STILL = 27;
-
-		/// <summary>
-		/// プロジェクトアセットのインスタンス。
-		/// </summary>
-		protected IProjectMngDBIF access;
-
-		/// <summary>
-		/// プロジェクト変換の有無。true：プロジェクト変換有り、false：プロジェクト変換無し。
-		/// </summary>
-		private bool m_isConverted = false;
 
 		/// <summary>
 		/// 旧バージョン(0.9.4.x〜0.9.6.x)で保存されたプロジェクトのテキスト字幕・汎用グラフィクスに対し変換を行います。

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using QuareTor.Common;
-using QuareTor.Common.ErrorCode;
 using QuareTor.Database;
 using QuareTor.Environment;
 using QuareTor.Common.Interface;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Trigger;
 
 namespace QuareTor.Client.ProjectManager
 {

@@ -6,7 +6,6 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.Asset;
 
-using IfEs = QuareTor.Common.Error.ComConst;
 
 namespace QuareTor.Client.ProjectManager
 {

@@ -4,31 +4,19 @@ using System.Data.Common;
 using QuareTor.Library;
 using QuareTor.Library.Mui;
 using ObjCommon = QuareTor.Common;
-using ErrorInfoSpace = QuareTor.Common.ErrorInfo;
 
 using QuareTor.Environment;
 using AuthAppResult = QuareTor.Common.Error.AuthAppResult;
 using AuthAppResultCode = QuareTor.Common.Error.AuthAppResultCode;
-using ErrResult = QuareTor.Common.Error.ErrResult;
-using ErrCode = QuareTor.Common.Error.ErrCode;
 using IAssetObject = QuareTor.Common.Interface.IAssetObject;
 using QuareTor.Resource;
 
 using QuareTor.Library.FileTracking;
-using QuareTor.Library.FileTracking.Figure2d;
-using QuareTor.Library.FileTracking.GSEIG;
-using QuareTor.Library.FileTracking.SPumux;
-using QuareTor.Library.FileTracking.IGAuthor;
-using QuareTor.Library.FileTracking.TextST;
-using QuareTor.Library.Project;
 
 using QuareTor.Database;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Asset.GraphAsset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Bdmv;
-using QuareTor.Objects.Ts;
-using QuareTor.Objects.Ts.Exhibit;
 
 using QuareTor.Common.Error;
 using QuareTor.Objects;

@@ -17,16 +17,6 @@ namespace QuareTor.Client.ProjectManager
 	/// </summary>
 	public partial class ProjectMngCore
 	{
-		// The maximum length of file name.
-		private const int OBJECT_NAME_MAX_LENTH = 256;
-
-		// The IF for the ProjectMng DB. The functions in ProjectMngCore are the upper layer functions
-		// for this IF.
-		protected IProjectMngDBIF access;
-
-		// Project DB status
-		private ProjectDBState m_projectDBState;
-
 
 		#region GetChildIAssetInfo
 

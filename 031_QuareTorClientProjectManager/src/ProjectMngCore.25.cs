@@ -1,20 +1,13 @@
 using System;
 using System.Collections;
 using System.IO;
-using QuareTor.Client.ClientResource;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Database;
-using QuareTor.Database.DbButton;
-using QuareTor.Database.DbGraphicsIG;
-using QuareTor.Database.DbGraphicsIG.IGType;
-using QuareTor.Database.DbPresentationGraphics;
 using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using Cwd = QuareTor.Environment.ClientWorkDir;
-using FileConfig = QuareTor.Environment.Config.FileConfig;
 
 
 namespace QuareTor.Client.ProjectManager {

@@ -7,7 +7,6 @@ using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Setting;
 using db = QuareTor.Database;
 using obj = QuareTor.Objects.BD;
 

@@ -1,16 +1,13 @@
 using System;
 using System.Collections;
 using QuareTor.Database;
-using QuareTor.Security;
 using QuareTor.Objects;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.MovieObject;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Environment;
 using QuareTor.Library.FileTracking;
-using QuareTor.XmlData;
 using QuareTor.Common.Interface;
 using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Library;

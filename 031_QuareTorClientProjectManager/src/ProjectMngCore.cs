@@ -10,8 +10,6 @@ using QuareTor.Database;
 using QuareTor.Objects.Asset;
 
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MultiScreen;
-using QuareTor.Objects.Platform;
 using QuareTor.Objects.Project;
 using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Resource;
@@ -256,13 +254,13 @@ namespace QuareTor.Client.ProjectManager
         ProgressiveEntryListAsset m_progressiveEntryListAsset = null;
 
         // ProjectStateInfo
-        protected ProjectStateInfo m_projectStateInfo = null;
+        protected ProjectStateInfo m_projectStateInfo;
 
         // Previous Project State
-        protected ProjectStateInfo m_projectStateInfoRB = null;
+        protected ProjectStateInfo m_projectStateInfoRB;
 
         // Previous Project State（更新前の状態をＤＢに記録していないUndo／Redo操作に対するイベント用）
-        protected ProjectStateInfo m_projectStateInfoBeginEvent = null;
+        protected ProjectStateInfo m_projectStateInfoBeginEvent;
 
         // 編集対象ファイルを開いたか？
         protected bool m_isProjectStateUpdatable;

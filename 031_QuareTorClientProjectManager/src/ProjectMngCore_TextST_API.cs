@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using QuareTor.Common.Error;
 using QuareTor.Common;
-using QuareTor.Common.ListItem;
 using QuareTor.Database;
 using Oid = System.Int64;
 using QuareTor.Objects.Asset;

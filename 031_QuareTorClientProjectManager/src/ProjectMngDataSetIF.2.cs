@@ -4,7 +4,6 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Database;
 using QuareTor.Database.DataSet;
-using QuareTor.Resource.Client;
 using QuareTor.Xml.SysInfoMaker;
 
 namespace QuareTor.Client.ProjectManager {

@@ -5,7 +5,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Database;
 using QuareTor.Database.DataSet;
 using QuareTor.Resource;
-using QuareTor.Library.NaviCmdListEdit;
 
 namespace QuareTor.Client.ProjectManager
 {

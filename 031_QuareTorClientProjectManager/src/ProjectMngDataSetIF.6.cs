@@ -35,14 +35,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="compositionList">コンポジションリスト</param>
 		/// <param name="buttonList">ボタンリスト</param>
 		/// <returns>AuthAppResult</returns>
-		public QuareTor.Common.Error.AuthAppResult GetIGObjectRefList( long id, out ArrayList compositionList, out ArrayList buttonList )
+		public QuareTor.Common.Error.AuthAppResult GetIGObjectRefList( long id, ref ArrayList compositionList, ref ArrayList buttonList )
 		{
 			QuareTor.Common.Error.AuthAppResult retResult;
 			lock( m_accessor )
 			{
-				// Both out lists are filled inside the same lock, so they come from one consistent
+				// Both lists are filled inside the same lock, so they come from one consistent
 				// state of the accessor.
-				retResult = m_accessor.GetDbIGObjectRefList( id, out compositionList, out buttonList );
+				retResult = m_accessor.GetDbIGObjectRefList( id, ref compositionList, ref buttonList );
 			}
 			return retResult;
 		}
@@ -53,12 +53,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id">ID</param>
 		/// <param name="compositionList">コンポジションリスト</param>
 		/// <returns>AuthAppResult</returns>
-		public QuareTor.Common.Error.AuthAppResult GetPGObjectRefList( long id, out ArrayList compositionList )
+		public QuareTor.Common.Error.AuthAppResult GetPGObjectRefList( long id, ref ArrayList compositionList )
 		{
 			QuareTor.Common.Error.AuthAppResult retResult;
 			lock( m_accessor )
 			{
-				retResult = m_accessor.GetDbPGObjectRefList( id, out compositionList );
+				retResult = m_accessor.GetDbPGObjectRefList( id, ref compositionList );
 			}
 			return retResult;
 		}
@@ -69,12 +69,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id"></param>
 		/// <param name="naviCmdList"></param>
 		/// <returns></returns>
-		public QuareTor.Common.Error.AuthAppResult GetAllNaviCmdListByIGID( long id, out ArrayList naviCmdList )
+		public QuareTor.Common.Error.AuthAppResult GetAllNaviCmdListByIGID( long id, ref ArrayList naviCmdList )
 		{
 			QuareTor.Common.Error.AuthAppResult retResult;
 			lock( m_accessor )
 			{
-				retResult = m_accessor.GetAllNaviCmdListByIGID( id, out naviCmdList );
+				retResult = m_accessor.GetAllNaviCmdListByIGID( id, ref naviCmdList );
 			}
 			return retResult;
 		}
@@ -99,12 +99,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id">TextSTのID</param>
 		/// <param name="regionStyleList">RegionStyleリスト</param>
 		/// <returns>AuthAppResult</returns>
-		public QuareTor.Common.Error.AuthAppResult GetRegionStyleListByTextSTId( long id, out ArrayList regionStyleList )
+		public QuareTor.Common.Error.AuthAppResult GetRegionStyleListByTextSTId( long id, ref ArrayList regionStyleList )
 		{
 			QuareTor.Common.Error.AuthAppResult retResult;
 			lock( m_accessor )
 			{
-				retResult = m_accessor.GetRegionStyleListByTextSTId( id, out regionStyleList );
+				retResult = m_accessor.GetRegionStyleListByTextSTId( id, ref regionStyleList );
 			}
 			return retResult;
 		}

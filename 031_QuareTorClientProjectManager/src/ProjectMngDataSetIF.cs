@@ -6,7 +6,6 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Database;
 using QuareTor.Database.DataSet;
-using QuareTor.Environment.Setting;
 using QuareTor.Library.FileTracking;
 using QuareTor.Resource;
 using QuareTor.Xml.SysInfoMaker;

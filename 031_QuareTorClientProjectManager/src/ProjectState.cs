@@ -2,24 +2,6 @@ using System;
 
 namespace QuareTor.Client.ProjectManager
 {
-	#region ProjectState
-	/// <summary>
-	/// Packageの状態を表す列挙子
-	/// </summary>
-	public enum ProjectState
-	{
-		NOT_LOADED,
-		OPENED,
-		SELECTED,
-		DRAGGING,
-		CUTTING,
-		COPING,
-		PASTING,
-		MOVING,
-		DELETING,
-	}
-	#endregion
-    
     #region ProjectStateInfo
 	/// <summary>
 	/// Package管理情報をとりまとめるクラス
