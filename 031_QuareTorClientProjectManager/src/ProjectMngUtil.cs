@@ -99,7 +99,7 @@ namespace QuareTor.Client.ProjectManager
 					retVal = DbDataObjectType.Alias;
 					break;
 				case ObjectType.Folder:
-					retVal = DbDataObjectType.Folder;
+					retVal = DbDataObjectType.FOLDER;
 					break;
 				case ObjectType.Execution:
 					retVal = DbDataObjectType.Execution;
@@ -165,12 +165,12 @@ namespace QuareTor.Client.ProjectManager
 					retVal = DbDataObjectType.Comment;
 					break;
 				// Unknown, any kind not listed above, and any integer cast to ObjectType that
-				// names no member all map to DbDataObjectType.Unknown. No exception is thrown, so
+				// names no member all map to DbDataObjectType.UNKNOWN. No exception is thrown, so
 				// a newly added ObjectType member silently becomes Unknown until a case is added
 				// here.
 				case ObjectType.Unknown:
 				default:
-					retVal = DbDataObjectType.Unknown;
+					retVal = DbDataObjectType.UNKNOWN;
 					break;
 			}
 			return retVal;
@@ -252,7 +252,7 @@ namespace QuareTor.Client.ProjectManager
 				case DbDataObjectType.Alias:
 					retVal = ObjectType.Alias;
 					break;
-				case DbDataObjectType.Folder:
+				case DbDataObjectType.FOLDER:
 					retVal = ObjectType.Folder;
 					break;
 				case DbDataObjectType.Execution:
@@ -317,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
 					break;
 				// Group, GroupMember and Permission have a case only in this direction.
 				// ConvertToDbDataObjectType has no case for them, so converting ObjectType.Group
-				// forward yields DbDataObjectType.Unknown, and the round trip does not hold for
+				// forward yields DbDataObjectType.UNKNOWN, and the round trip does not hold for
 				// these three kinds.
 				case DbDataObjectType.Group:
 					retVal = ObjectType.Group;
@@ -331,7 +331,7 @@ namespace QuareTor.Client.ProjectManager
 				case DbDataObjectType.Comment:
 					retVal = ObjectType.Comment;
 					break;
-				// This catches DbDataObjectType.Unknown, any member not listed above, and any
+				// This catches DbDataObjectType.UNKNOWN, any member not listed above, and any
 				// undefined numeric value, and maps all of them to ObjectType.Unknown without
 				// throwing.
 				default:

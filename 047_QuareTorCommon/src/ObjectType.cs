@@ -98,5 +98,52 @@ namespace QuareTor.Common
       , BDCMF
       , BUMFAssetInfo
       , SKInfo
+      // Kinds that only ProjectMngUtil.ConvertToDbDataObjectType / ConvertToObjectType (031) name;
+      // no BD object kind above means the same.
+      , Feature
+      , System
+      , Experiment
+      , Run
+      , PrjRevision
+      , File
+      , FileActivation
+      , Module
+      , ModuleActivation
+      , Profile
+      , Role
+      , Test
+      , Mode
+      , MonitoredProject
+      , MonitoredProcess
+      , MonitoredSubProcess
+      , Snapshot
+      , MetaID
+      , QcLock
+      , Variable
+      , Alias
+      , Execution
+      , ExecutionEntry
+      , Notification
+      , SimParamLink
+      , Echo
+      , EchoLink
+      , FolderLink
+      , ExecutionLink
+      , ExecutionEntryLink
+      , NotificationLink
+      , Report
+      , ReportEntry
+      , Schedule
+      , ScheduleEntry
+      , Template
+      , TemplateEntry
+      , SimParam
+      , Tag
+      , TagLink
+      , Attachment
+      , Comment
+      , Group
+      , GroupMember
+      , Permission
     }
 }
