@@ -1702,7 +1702,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>LayoutLogicalDir設定結果</returns>
 		public AuthAppResult SetLayoutDir(object LayoutLogicalDirClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.IncorrectCode);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			return result;
 		} // SetLayoutDir

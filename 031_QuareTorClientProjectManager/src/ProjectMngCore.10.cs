@@ -177,15 +177,15 @@ namespace QuareTor.Client.ProjectManager
 		{
 			AuthAppResultCode code;
 			if( e is System.Xml.XmlException )
-				code = AuthAppResultCode.XMLInvalid;
+				code = AuthAppResultCode.XmlError;
 			else if( e is DirectoryNotFoundException )
 				code = AuthAppResultCode.DirectoryNotFound;
 			else if( e is FileNotFoundException )
 				code = AuthAppResultCode.FileNotFound;
 			else if( e is PathTooLongException )
-			    code = AuthAppResultCode.FilePathTooLong;
+			    code = AuthAppResultCode.PathTooLong;
 			else
-				code = AuthAppResultCode.Unknown;
+				code = AuthAppResultCode.Error;
 
 			return code;
 
@@ -201,7 +201,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// No path sets Succeeded, so callers get Unknown on success and CannotRollBack on
 			// failure.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
@@ -216,7 +216,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -227,14 +227,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="objType">編集対象のオブジェクトタイプ</param>
 		public AuthAppResult StorePostSnapshot( QuareTor.Common.ObjectType objType )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				access.CreateSnapshot();
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -250,11 +250,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackSequence( )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoRB ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -262,7 +262,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 
 			// The layout instance is reset after every rollback attempt, even when restoring the
@@ -290,12 +290,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackProjectStateCancelEvent()
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoBeginEvent ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -303,7 +303,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -319,15 +319,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult StartBackupNumbering( )
 		{
 			// This always returns Succeeded; the catch cannot be reached.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
-				rc.Code = AuthAppResultCode.Succeeded;
+				rc.Code = AuthAppResultCode.Success;
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -344,15 +344,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult RollBackSequenceNumbering( )
 		{
 			// This always returns RollBackDataNotFound.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 }					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -490,7 +490,7 @@ namespace QuareTor.Client.ProjectManager
 			// Errors are mapped into appResult but never returned, so callers see only a null
 			// result.
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -507,7 +507,7 @@ namespace QuareTor.Client.ProjectManager
 		public object GetNaviCmdListByParentInfo( long parentObjectId, QuareTor.Common.ObjectType parentObjectType )
 		{
 			NaviCmdList naviCmdListClass = null;
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
 			try{
 				CmdList dbObj = null;
@@ -552,7 +552,7 @@ namespace QuareTor.Client.ProjectManager
 		protected object GetNaviCmdListProc( object dbObj )
 		{
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -610,7 +610,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviCmdList( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -624,7 +624,7 @@ namespace QuareTor.Client.ProjectManager
 
 				if ( IsNameTooLong(((IAssetObject)naviCmdListClass).Name) )
 				{
-					rc.Code = AuthAppResultCode.TooLongName;
+					rc.Code = AuthAppResultCode.NameErrorTooLong;
 					return rc;
 				}
 
@@ -655,7 +655,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		protected AuthAppResult SetNaviCmdListProc( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -803,7 +803,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviRegister( NaviRegisterItem naviRegisterItemClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -842,7 +842,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>削除処理の結果情報</returns>
 		public AuthAppResult RemoveNaviRegister( long id )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -1021,7 +1021,7 @@ namespace QuareTor.Client.ProjectManager
 		#region UpdateFlag
 		public AuthAppResult SetUpdateFlag( long objectId, QuareTor.Common.ObjectType objectType, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -1130,7 +1130,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="flag">変更フラグの値。</param>
 		public AuthAppResult SetTSUpdateFlag( long clipId, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{

@@ -722,7 +722,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// The initial value ObjectUpdateFail is replaced by the access result, or by the code
 			// converted from an exception.
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ObjectUpdateFail);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				if(!EnableUpdateDB)
@@ -751,7 +751,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult UpdateRelationalObject(object newObj, object oldObj)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ObjectUpdateFail);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			if(!EnableUpdateDB)
 			{
 				ret.Code = GetProjectDBStateErrorResultCode();
@@ -776,10 +776,10 @@ namespace QuareTor.Client.ProjectManager
 						// the play items that reference them. Every other type succeeds without
 						// touching the database.
 						UpdatePlayItemByRelationalObject( newObj, oldObj );
-						ret.Code = AuthAppResultCode.ObjectUpdateSuccess;
+						ret.Code = AuthAppResultCode.Success;
 						break;
 					default:
-						ret.Code = AuthAppResultCode.ObjectUpdateSuccess;
+						ret.Code = AuthAppResultCode.Success;
 						break;
 				}
 			}
@@ -787,7 +787,7 @@ namespace QuareTor.Client.ProjectManager
 			{
 				// Any exception from the cast or from the play item update is reported as
 				// ObjectUpdateFail, and the exception itself is dropped.
-				ret.Code = AuthAppResultCode.ObjectUpdateFail;
+				ret.Code = AuthAppResultCode.Error;
 			}
 			return ret;
 		}

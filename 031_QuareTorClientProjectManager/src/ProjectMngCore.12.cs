@@ -326,7 +326,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult GetButtonId( long bogId, ref ushort buttonId ) 
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -368,7 +368,7 @@ namespace QuareTor.Client.ProjectManager
 		}
 		public AuthAppResult GetButtonIdList( long pageId, int cnt, ref ArrayList buttonIdList )
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -451,7 +451,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult GetEmptyPageIDList(long parentDisplaysetID, ref ArrayList pageIDList)
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -629,7 +629,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getIGObjectRefList</returns>
 		public AuthAppResult GetIGObjectRefList( long id, ref ArrayList compositionList, ref ArrayList buttonList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCompList = new ArrayList();
 			ArrayList	dbButtonList = new ArrayList();
 
@@ -656,7 +656,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getPGObjectRefList</returns>
 		public AuthAppResult GetPGObjectRefList( long id, ref ArrayList compositionList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCompList = new ArrayList();
 
 			ret = access.GetPGObjectRefList(id,ref dbCompList);
@@ -677,7 +677,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getAllNaviCmdListByIGID</returns>
 		public AuthAppResult GetAllNaviCmdListByIGID( long id, ref ArrayList naviCmdList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCmdList = new ArrayList();
 
 			ret = access.GetAllNaviCmdListByIGID(id,ref dbCmdList);
@@ -711,7 +711,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of GetRegionStyleListByTextSTId</returns>
 		public AuthAppResult GetRegionStyleListByTextSTId( long id, ref ArrayList regionStyleList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbRegionStyleList = new ArrayList();
 
 			ret = access.GetRegionStyleListByTextSTId(id,ref dbRegionStyleList);
@@ -825,41 +825,41 @@ namespace QuareTor.Client.ProjectManager
 		public long ConvertUniqueIDToID( long uniqueId, NumberingType type )
 		{
 			bool		flag = true;
-			UniqueIDType	conv = UniqueIDType.PLAYLIST_ID;
+			UniqueIDType	conv = UniqueIDType.PlayListBDID;
 
 			switch( type )
 			{
 				// BD_PLAYLIST
 				case NumberingType.PlayListBDID:		// getPlayListBDIDList
-					conv = UniqueIDType.PLAYLIST_ID;
+					conv = UniqueIDType.PlayListBDID;
 					break;
 				// BD_MOVIEOBJECT
 				case NumberingType.MovieObjectBDID:		// getMovieObjectBDIDList
-					conv = UniqueIDType.MOVIEOBJECT_ID;
+					conv = UniqueIDType.MovieObjectBDID;
 					break;
 				// BD_TITLE
 				case NumberingType.TitleBDID:		// getTitleBDIDList
-					conv = UniqueIDType.TITLE_ID;
+					conv = UniqueIDType.TitleBDID;
 					break;
 				// BD_CLIP_INFO
 				case NumberingType.ClipInfoBDID:		// getClipInfoBDIDList
-					conv = UniqueIDType.CLIPINFO_ID;
+					conv = UniqueIDType.ClipInfoBDID;
 					break;
 				// BD_SOUND
 				case NumberingType.SoundID:		// getSoundIDIdList
-					conv = UniqueIDType.SOUND_ID;
+					conv = UniqueIDType.SoundID;
 					break;
 				// BD_FONT
 				case NumberingType.FontFileNameID:		// getFontFileNameIdList
-					conv = UniqueIDType.FONT_ID;
+					conv = UniqueIDType.FontFileNameID;
 					break;
 				// BD_BDJOBJECT
 				case NumberingType.BDJObjectBDID:		// getBDJObjectBDIDList
-					conv = UniqueIDType.BDJOBJECT_ID;
+					conv = UniqueIDType.BDJObjectBDID;
 					break;
 				// BD_JAR
 				case NumberingType.JarBDID:		// getJarBDIDList
-					conv = UniqueIDType.JAR_ID;
+					conv = UniqueIDType.JarBDID;
 					break;
 				default:
 					flag = false;
@@ -881,7 +881,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>PlayList Database ID</returns>
 		public long ConvertPlayListBDIDToID( int playListBDID )
 		{
-			return ( access.ConvertUniqueIDToID( playListBDID, UniqueIDType.PLAYLIST_ID ) );
+			return ( access.ConvertUniqueIDToID( playListBDID, UniqueIDType.PlayListBDID ) );
 		}
 
 		/// <summary>
@@ -891,7 +891,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ClipInfo Database ID</returns>
 		public long ConvertClipInfoBDIDToID( int clipInfoBDID )
 		{
-			return ( access.ConvertUniqueIDToID( clipInfoBDID, UniqueIDType.CLIPINFO_ID ) );
+			return ( access.ConvertUniqueIDToID( clipInfoBDID, UniqueIDType.ClipInfoBDID ) );
 		}
 
 		/// <summary>
@@ -914,7 +914,7 @@ namespace QuareTor.Client.ProjectManager
 			}
 			else
 			{
-				id = access.ConvertUniqueIDToID( titleBDID, UniqueIDType.TITLE_ID );
+				id = access.ConvertUniqueIDToID( titleBDID, UniqueIDType.TitleBDID );
 			}
 
 			return ( id );
@@ -927,7 +927,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>MovieObject Database ID</returns>
 		public long ConvertMovieObjectBDIDToID( int movieObjectBDID)
 		{
-			return ( access.ConvertUniqueIDToID( movieObjectBDID, UniqueIDType.MOVIEOBJECT_ID ) );
+			return ( access.ConvertUniqueIDToID( movieObjectBDID, UniqueIDType.MovieObjectBDID ) );
 		}
 
 		/// <summary>

@@ -39,7 +39,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>成否</returns>
 		public AuthAppResult ConvertOldTextST()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -114,7 +114,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult ConvertCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -307,7 +307,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult InitCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// AACSInfoの作成
 			AACSInfoAsset aacs = new AACSInfoAsset();
@@ -388,7 +388,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult AddCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -423,7 +423,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult RemoveCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -544,7 +544,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult ConvertMultiLPCM()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -888,7 +888,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>BD-J ObjectID</returns>
 		public long ConvertBDJObjectBDIDToID(int bdjObjectBDID)
 		{
-			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJ_OBJECT);
+			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJObjectBDID);
 		}
 
 		/// <summary>
@@ -898,7 +898,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>JarファイルID</returns>
 		public long ConvertJarBDIDToID(int jarBDID)
 		{
-			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JAR);
+			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JarBDID);
 		}
 
 		/// <summary>

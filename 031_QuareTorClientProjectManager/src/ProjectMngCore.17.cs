@@ -317,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
 		protected AuthAppResult SetAssetBase( object asset, DbAssetBase dbAsset )
 		{
 			// 初期化
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 			IAssetObject obj = (IAssetObject)asset;
 			AbstractAsset abstractAsset = (AbstractAsset)asset;
@@ -348,7 +348,7 @@ namespace QuareTor.Client.ProjectManager
 				dbAsset.SetIsCreateAUMap( abstractAsset.IsCreatedAUMap );
 			}
 
-			result.Code = AuthAppResultCode.Ok;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -359,7 +359,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetAssetIsrc( ISRC isrc, DbIsrc dbIsrc )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 
 			isSet = dbIsrc.SetCopyrightHolder( isrc.CopyrightHolder );
@@ -376,7 +376,7 @@ namespace QuareTor.Client.ProjectManager
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.Ok;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -387,7 +387,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetAudio( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( obj != null ){
 				AudioAsset audioAsset = (AudioAsset)obj;
@@ -454,7 +454,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetAudioBase( AudioAsset audio, DbAudio dbAudio )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 
 			if( audio != null ){
@@ -487,7 +487,7 @@ namespace QuareTor.Client.ProjectManager
 						break;
 					}
 				}
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -495,7 +495,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult SetAudioAc3( AudioAC3 ac3, DbAudioAc3 dbAc3Info )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ac3 != null ){
 				if(SetAudioBase( ac3, dbAc3Info ).IsResultSuccess == false){
@@ -521,7 +521,7 @@ namespace QuareTor.Client.ProjectManager
 				dbAc3Info.SetLfeon(				info.LfeOn);
 				dbAc3Info.SetNumchannels(		info.NumChannels);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -529,7 +529,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult SetAudioWave( AudioWave wave, DbAudioWave dbWaveInfo )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( wave != null ){
 				if(SetAudioBase( wave, dbWaveInfo ).IsResultSuccess == false){
@@ -539,14 +539,14 @@ namespace QuareTor.Client.ProjectManager
 				dbWaveInfo.SetBitsPerSample( wave.BitsPerSample);
 				dbWaveInfo.SetChannelAssignment( wave.ChannelAssignment );
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioRalmedex( AudioRalmedex ralmedex, DbAudioRalmedex dbRalmedex )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ralmedex != null ){
 				if(SetAudioBase( ralmedex, dbRalmedex ).IsResultSuccess == false){
@@ -561,14 +561,14 @@ namespace QuareTor.Client.ProjectManager
 				dbRalmedex.SetCoreEXTChannelArrangement(ralmedex.CoreEXTChannelArrangement);
 				dbRalmedex.SetCoreEXTSamplingFrequency(ralmedex.CoreEXTSamplingFrequency);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioRalmedexHD( AudioRalmedexHD ralmedexHD, DbAudioRalmedexHD dbRalmedexHD )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ralmedexHD != null ){
 				// RALMEDEX-HD extends RALMEDEX, so the RALMEDEX and common fields are filled first and the
@@ -586,14 +586,14 @@ namespace QuareTor.Client.ProjectManager
 				dbRalmedexHD.SetExtensionAssignment1( ralmedexHD.ExtensionAssignment[0] );
 				dbRalmedexHD.SetExtensionAssignment2( ralmedexHD.ExtensionAssignment[1] );
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioDDPlus( AudioDDP ddPlus, DbAudioDDPlus dbDDPlus )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ddPlus != null ){
 				// Dolby Digital Plus and TrueHD records extend the AC-3 record, so the AC-3 and
@@ -607,14 +607,14 @@ namespace QuareTor.Client.ProjectManager
 				dbDDPlus.SetSubAcmod( ddPlus.SubAcmod);
 				dbDDPlus.SetSubChannelMap( ddPlus.SubChannelMap);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioDDLossless( AudioDDLossless DDLossless, DbAudioDDLossless dbDDLossless )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( DDLossless != null ){
 				// The lossless record also builds on the AC-3 fields before its own substream
@@ -635,7 +635,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 				}
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
@@ -646,7 +646,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetVideo( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if(obj != null){
 				DbVideo info = null;

@@ -133,7 +133,7 @@ namespace QuareTor.Client.ProjectManager
                 dbVideo.SetEsFilePathList(video.EsFilePathList);
                 dbVideo.SetMultiEsFlag(video.MultiEsFlag);
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -159,7 +159,7 @@ namespace QuareTor.Client.ProjectManager
                 dbMpeg2.SetVbvBufferSize(video.VBVBufferSize);
                 dbMpeg2.SetLocalHeader(video.LocalHeader);
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -219,7 +219,7 @@ namespace QuareTor.Client.ProjectManager
                 dbMpeg4Avc.SetAvcTimingAndHrdDescriptor(dbATAHD);
 
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
 
             return result;
@@ -250,7 +250,7 @@ namespace QuareTor.Client.ProjectManager
                 dbVC1.SetFrameRateDR(video.FRAMERATEDR);
                 dbVC1.SetInterlace(video.INTERLACE);
                 dbVC1.SetBufferSize(video.BufferSize);
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -523,7 +523,7 @@ namespace QuareTor.Client.ProjectManager
             dbAsset.SetId(obj.ID);
             dbAsset.SetParentObjectId(obj.ParentObjectID);
             dbAsset.SetIsVirtual(obj.IsVirtual);
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         // 取得
@@ -557,7 +557,7 @@ namespace QuareTor.Client.ProjectManager
             dbPL.SetName(a.Name);
             dbPL.SetId(a.ID);
             dbPL.SetParentObjectId(a.ParentObjectID);
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 

@@ -172,7 +172,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveButton(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             
 			try
 			{
@@ -216,7 +216,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetBog(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.ButtonOverlapGroup buttonOverlapGroup = (QuareTor.Objects.Asset.ButtonOverlapGroup)obj;
             DbBog bog = new DbBog();
 			// Shared asset fields are written first, and a failure there stops the save before
@@ -284,7 +284,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveBog(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.ButtonOverlapGroup buttonOverlapGroup = (QuareTor.Objects.Asset.ButtonOverlapGroup)obj;
@@ -316,7 +316,7 @@ namespace QuareTor.Client.ProjectManager
         
 		protected AuthAppResult SetWindow(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.Window window = (QuareTor.Objects.Asset.Window)obj;
             DbWindow dbWindow = new DbWindow();
 			result = SetAssetSubordinate(obj, dbWindow);
@@ -383,7 +383,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveWindow(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.Window window = (QuareTor.Objects.Asset.Window)obj;
@@ -419,7 +419,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetCompositionObject(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.CompositionObject compositionObject = (QuareTor.Objects.Asset.CompositionObject)obj;
 			DbComposition dbComposition = new DbComposition();
 			result = SetAssetSubordinate(obj, dbComposition);
@@ -524,7 +524,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveCompositionObject(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.CompositionObject compositionObject = (QuareTor.Objects.Asset.CompositionObject)obj;
@@ -560,7 +560,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetEffect(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)obj;
 			DbEffect dbEffect = new DbEffect();
 			result = this.SetAssetSubordinate(obj, dbEffect);
@@ -653,7 +653,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveEffect(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)obj;
@@ -689,7 +689,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetEffectSequence(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.EffectSequence effectSequence = (QuareTor.Objects.Asset.EffectSequence)obj;
 			DbEffectSequence dbEffectSequence = new DbEffectSequence();
 			result = this.SetAssetSubordinate(obj, dbEffectSequence);
@@ -750,7 +750,7 @@ namespace QuareTor.Client.ProjectManager
         
 		protected AuthAppResult RemoveEffectSequence(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.EffectSequence effectSequence = (QuareTor.Objects.Asset.EffectSequence)obj;
@@ -801,7 +801,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetIgPgPalette(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.IGPGPalette paletteAufObj = (QuareTor.Objects.Asset.IGPGPalette)obj;
 			DbIgPgPalette dbIgPgPalette = new DbIgPgPalette();
 			result = this.SetAssetSubordinate(obj, dbIgPgPalette);

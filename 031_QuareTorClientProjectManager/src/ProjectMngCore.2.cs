@@ -20,7 +20,7 @@ namespace QuareTor.Client.ProjectManager
     {
         public AuthAppResult SetAsset(object assetClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -66,7 +66,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult NameCheckSequence(object assetClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 IAssetObject asset = (IAssetObject)assetClass;
@@ -117,15 +117,15 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (this.IsNameTooLong(asset.Name))
                     {
-                        result.Code = AuthAppResultCode.InvalidAssetName;
+                        result.Code = AuthAppResultCode.NameErrorTooLong;
                         return result;
                     }
 
-                    result.Code = AuthAppResultCode.OK;
+                    result.Code = AuthAppResultCode.Success;
                 }
                 else
                 {
-                    result.Code = AuthAppResultCode.ContainsSameNameObjectInStructuredFolder;
+                    result.Code = AuthAppResultCode.NameErrorSameName;
                 }
             }
             catch (Exception ex)
@@ -138,7 +138,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult SetAssetSequence(object assetClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 IAssetObject asset = (IAssetObject)assetClass;
@@ -161,7 +161,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult LangCodeCheckSequence(object assetClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 IAssetObject asset = (IAssetObject)assetClass;
@@ -202,7 +202,7 @@ namespace QuareTor.Client.ProjectManager
                     default:
                         {
                             // Other assets have no LangCode quality.
-                            result.Code = AuthAppResultCode.OK;
+                            result.Code = AuthAppResultCode.Success;
                             return result;
                         }
                 }
@@ -215,7 +215,7 @@ namespace QuareTor.Client.ProjectManager
                     if (bdjObj.AppCacheInfo.Entries != null)
                     {
                         LangCodeResource langCodeRes = new LangCodeResource(AppEnv.ResourceFolderPath);
-                        result.Code = AuthAppResultCode.OK;
+                        result.Code = AuthAppResultCode.Success;
                         foreach (BDJEntry entry in bdjObj.AppCacheInfo.Entries)
                         {
                             // Null, empty, "*.*" and "%%%" codes are accepted without a lookup.
@@ -226,7 +226,7 @@ namespace QuareTor.Client.ProjectManager
                                 && !entry.LanguageCode.Equals("%%%")
                                 && !langCodeRes.ContainsLanguageCode(entry.LanguageCode))
                             {
-                                result.Code = AuthAppResultCode.Fail;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
                         }
@@ -237,7 +237,7 @@ namespace QuareTor.Client.ProjectManager
                     // A missing or empty language code is allowed for every single-code type.
                     if (langCode == null || langCode.Equals(string.Empty))
                     {
-                        result.Code = AuthAppResultCode.OK;
+                        result.Code = AuthAppResultCode.Success;
                         return result;
                     }
                     if (asset.ObjectType == ObjectType.Jar)
@@ -246,7 +246,7 @@ namespace QuareTor.Client.ProjectManager
                         // other types they must appear in the resource like any code.
                         if (langCode.Equals("*.*") || langCode.Equals("%%%"))
                         {
-                            result.Code = AuthAppResultCode.OK;
+                            result.Code = AuthAppResultCode.Success;
                             return result;
                         }
                     }
@@ -255,7 +255,7 @@ namespace QuareTor.Client.ProjectManager
                     // A code not found in the resource leaves the result at Fail.
                     if (langCodeRes.ContainsLanguageCode(langCode))
                     {
-                        result.Code = AuthAppResultCode.OK;
+                        result.Code = AuthAppResultCode.Success;
                         return result;
                     }
                 }
@@ -273,13 +273,13 @@ namespace QuareTor.Client.ProjectManager
         {
             // The asset's own ID is passed, so the asset's own record never counts as a duplicate
             // of itself.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (access.ContainsSameNameAssetInFolder(
                 parentFolderID,
                 iAsset.Name,
                 iAsset.ID))
             {
-                result.Code = AuthAppResultCode.ContainsSameNameObjectInFolder;
+                result.Code = AuthAppResultCode.NameErrorSameName;
                 return result;
             }
             return result;
@@ -360,7 +360,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult MoveAsset(long assetId, long dstParentId, ObjectType objectType, ObjectType dstParentType)
         {
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
             try
             {
                 if (!EnableUpdateDB)
@@ -395,7 +395,7 @@ namespace QuareTor.Client.ProjectManager
                         }
                         else
                         {
-                            result.Code = AuthAppResultCode.ContainsSameNameObjectInDestination;
+                            result.Code = AuthAppResultCode.MoveErrorSameNameObject;
                         }
                     }
                 }
@@ -417,7 +417,7 @@ namespace QuareTor.Client.ProjectManager
                     }
                     else
                     {
-                        result.Code = AuthAppResultCode.ContainsSameNameObjectInDestination;
+                        result.Code = AuthAppResultCode.MoveErrorSameNameObject;
                     }
                 }
             }
@@ -543,7 +543,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult RemovePlayList(object playListClass)
         {
-	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
             // The cast happens outside the try, so an argument that is not a PlayList throws to
             // the caller instead of turning into a result code.
             PlayList playList = (PlayList)playListClass;
@@ -673,7 +673,7 @@ namespace QuareTor.Client.ProjectManager
         
         public AuthAppResult RemovePlayItem(object playItemClass)
         {
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
             // The cast happens outside the try; a null argument instead throws inside it at
             // playItem.ID and is mapped to a result code.
             PlayItem playItem = (PlayItem)playItemClass;
@@ -722,7 +722,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetPlayList(object playListClass, bool isUpdateChild)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -735,7 +735,7 @@ namespace QuareTor.Client.ProjectManager
                 // SetPlayListSequence.
                 if (this.IsNameTooLong(((IAssetObject)playListClass).Name))
                 {
-                    result.Code = AuthAppResultCode.InvalidAssetName;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -762,7 +762,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetPlayItem(object playItemClass)
         {
-	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 	        try
 	        {
@@ -774,7 +774,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (this.IsNameTooLong(((IAssetObject)playItemClass).Name))
                 {
-                    result.Code = AuthAppResultCode.InvalidAssetName;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -808,7 +808,7 @@ namespace QuareTor.Client.ProjectManager
         }
         protected AuthAppResult SetPlayItemProc(object playItemClass, bool isNecessaryNameCheck)
         {
-	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 	        try
 	        {
@@ -829,7 +829,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult MovePlayList(long playListID, long dstParentFolderId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -859,7 +859,7 @@ namespace QuareTor.Client.ProjectManager
                     }
                     else
                     {
-                        result.Code = AuthAppResultCode.ContainsSameNameObjectInDestination;
+                        result.Code = AuthAppResultCode.MoveErrorSameNameObject;
                     }
                 }
             }
@@ -998,7 +998,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetPLMark(object plmarkClass)
         {
-	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
             try
             {
                 if (!EnableUpdateDB)
@@ -1009,7 +1009,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (this.IsNameTooLong(((IAssetObject)plmarkClass).Name))
                 {
-                    result.Code = AuthAppResultCode.InvalidAssetName;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1043,7 +1043,7 @@ namespace QuareTor.Client.ProjectManager
         }
         protected AuthAppResult SetPLMarkProc(object plmarkClass, bool isNecessaryNameCheck)
         {
-	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fail );
+	        AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 	        try
 	        {
                 DbPlMark dbPLMark = new DbPlMark();
@@ -1067,7 +1067,7 @@ namespace QuareTor.Client.ProjectManager
 
                             if (this.IsNameTooLong(plMarkData.Name))
                             {
-                                result.Code = AuthAppResultCode.InvalidAssetName;
+                                result.Code = AuthAppResultCode.NameErrorTooLong;
                                 return result;
                             }
                         }
@@ -1088,7 +1088,7 @@ namespace QuareTor.Client.ProjectManager
 
                             if (resultCheck)
                             {
-                                result.Code = AuthAppResultCode.ContainsSameNameObjectInFolder;
+                                result.Code = AuthAppResultCode.NameErrorSameName;
                                 return result;
                             }
                         }

@@ -17,7 +17,7 @@ namespace QuareTor.Client.ProjectManager {
 
             // Starts as Exception so that any path not reaching a database call reports failure;
             // it is overwritten by the base-field save below.
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error);
 
             // The cast throws InvalidCastException for anything but a TextSTPalette; callers must
             // route by object type.
@@ -197,7 +197,7 @@ namespace QuareTor.Client.ProjectManager {
         /// being thrown.
         /// </summary>
         protected AuthAppResult RemovePalette(object obj) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
                 IGPGPalette igpgp = (IGPGPalette)obj;
                 result = access.RemoveAsset(igpgp.ID, igpgp.ObjectType);
@@ -255,7 +255,7 @@ namespace QuareTor.Client.ProjectManager {
         /// <param name="obj">Object</param>
         protected AuthAppResult SetIgPage(object obj) {
 
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error);
 
             IGPage igp = (IGPage)obj;
 
@@ -419,7 +419,7 @@ namespace QuareTor.Client.ProjectManager {
         }
 
         protected AuthAppResult RemoveIgPage(object obj) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
                 IGPage igp = (IGPage)obj;
                 result = access.RemoveAsset(igp.ID, igp.ObjectType);
@@ -453,7 +453,7 @@ namespace QuareTor.Client.ProjectManager {
         /// <param name="obj">Object</param>
         protected AuthAppResult SetPgPage(object obj) {
 
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error);
 
             PGPage pgp = (PGPage)obj;
 
@@ -502,7 +502,7 @@ namespace QuareTor.Client.ProjectManager {
 
 
         protected AuthAppResult RemovePgPage(object obj) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
                 PGPage pgp = (PGPage)obj;
                 result = access.RemoveAsset(pgp.ID, pgp.ObjectType);
@@ -540,7 +540,7 @@ namespace QuareTor.Client.ProjectManager {
         /// <param name="obj">Object</param>
         protected AuthAppResult SetPgDisplaySet(object obj) {
 
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error);
 
             PGDisplaySet pgds = (PGDisplaySet)obj;
 
@@ -651,7 +651,7 @@ namespace QuareTor.Client.ProjectManager {
 
 
         protected AuthAppResult RemovePgDisplaySet(object obj) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
                 PGDisplaySet pgds = (PGDisplaySet)obj;
                 result = access.RemoveAsset(pgds.ID, pgds.ObjectType);
@@ -685,7 +685,7 @@ namespace QuareTor.Client.ProjectManager {
         /// <param name="obj">Object</param>
         protected AuthAppResult SetIgDisplaySet(object obj) {
 
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error);
 
             IGDisplaySet igds = (IGDisplaySet)obj;
 
@@ -786,7 +786,7 @@ namespace QuareTor.Client.ProjectManager {
 
 
         protected AuthAppResult RemoveIgDisplaySet(object obj) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Exception);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
                 IGDisplaySet igds = (IGDisplaySet)obj;
                 result = access.RemoveAsset(igds.ID, igds.ObjectType);

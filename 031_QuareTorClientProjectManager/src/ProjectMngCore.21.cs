@@ -59,7 +59,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetIgEpoch(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			IGEpoch epoch = (IGEpoch)obj;
 			DbIgEpoch dbEpoch = new DbIgEpoch();
 			// Base asset fields are written first. If that fails, nothing else is staged and the
@@ -132,7 +132,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveIgEpoch(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				IGEpoch epoch = (IGEpoch)obj;
 				// The ID goes back to the pool only after the database removal succeeds, so a
@@ -170,7 +170,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetPgEpoch(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			PGEpoch epoch = (PGEpoch)obj;
 			DbPgEpoch dbEpoch = new DbPgEpoch();
 			result = SetAssetSubordinate(obj, dbEpoch);
@@ -241,7 +241,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemovePgEpoch(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				PGEpoch epoch = (PGEpoch)obj;
 				result = access.RemoveAsset(epoch.ID, epoch.ObjectType);
@@ -276,7 +276,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetTextSTRegionSubtitle(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			TextSTRegionSubtitle regionSubtitle = (TextSTRegionSubtitle)obj;
 			DbRegionSubtitle dbRegionSubtitle = new DbRegionSubtitle();
 			result = SetAssetSubordinate(obj, dbRegionSubtitle);
@@ -329,7 +329,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveTextSTRegionSubtitle(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				TextSTRegionSubtitle regionSubtitle = (TextSTRegionSubtitle)obj;
 				result = access.RemoveAsset(regionSubtitle.ID, regionSubtitle.ObjectType);
@@ -380,7 +380,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetTextSTDialogRegion(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			TextSTDialogRegion dialogRegion = (TextSTDialogRegion)obj;
 			DbDialogRegion dbDialogRegion = new DbDialogRegion();
 			result = SetAssetSubordinate(obj, dbDialogRegion);
@@ -454,7 +454,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveTextSTDialogRegion(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				TextSTDialogRegion dialogRegion = (TextSTDialogRegion)obj;
 				result = access.RemoveAsset(dialogRegion.ID, dialogRegion.ObjectType);
@@ -489,7 +489,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetTextSTDialogPresentation(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			TextSTDialogPresentation dialogPres = (TextSTDialogPresentation)obj;
 			DbDialogPresentation dbPres = new DbDialogPresentation();
 			result = SetAssetSubordinate(obj, dbPres);
@@ -598,7 +598,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveTextSTDialogPresentation(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				TextSTDialogPresentation dialogPres = (TextSTDialogPresentation)obj;
 				result = access.RemoveAsset(dialogPres.ID, dialogPres.ObjectType);
@@ -633,7 +633,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetTextSTUserControlStyle(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			TextSTUserControlStyle controlStyle = (TextSTUserControlStyle)obj;
 			DbUserControlStyle dbStyle = new DbUserControlStyle();
 			result = SetAssetSubordinate(obj, dbStyle);
@@ -789,7 +789,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveTextSTUserControlStyle(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.DataUpdateFailed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				TextSTUserControlStyle controlStyle = (TextSTUserControlStyle)obj;
 				result = access.RemoveAsset(controlStyle.ID, controlStyle.ObjectType);

@@ -296,7 +296,7 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="dbPlayList">DbPlayListオブジェクト（ref）</param>
         protected AuthAppResult SetPlayListSequence(QuareTor.Objects.BD.PlayList playList, bool isUpdateChild, ref DbPlayList dbPlayList)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.NOT_TRANSITION_YET);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 
             bool result = false;
 
@@ -311,7 +311,7 @@ namespace QuareTor.Client.ProjectManager
                     playList.Name = savename;
                     if (IsNameTooLong(playList.Name))
                     {
-                        authAppResult.Code = AuthAppResultCode.OVER_LIMIT_LENGTH;
+                        authAppResult.Code = AuthAppResultCode.NameErrorTooLong;
                         return authAppResult;
                     }
                 }
@@ -325,7 +325,7 @@ namespace QuareTor.Client.ProjectManager
                 if (!playList.Name.Equals(access.GetObjectName(playList.ID)) &&
                     access.ContainsSameNameAssetInFolder(playList.ParentFolderID, playList.Name, playList.ID))
                 {
-                    authAppResult.Code = AuthAppResultCode.DUPLICATE_ASSET;
+                    authAppResult.Code = AuthAppResultCode.NameErrorSameName;
                     return authAppResult;
                 }
             }
@@ -450,7 +450,7 @@ namespace QuareTor.Client.ProjectManager
 
             if (result)
             {
-                authAppResult.Code = AuthAppResultCode.ERROR_NONE;
+                authAppResult.Code = AuthAppResultCode.Success;
             }
 
             return authAppResult;
@@ -465,7 +465,7 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="dbPlayItem">DbPlayItem</param>
         protected AuthAppResult SetPlayItemSequence(QuareTor.Objects.BD.PlayItem playItem, bool isNecessaryNameCheck, ref DbPlayItem dbPlayItem)
         {
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.NOT_TRANSITION_YET);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 
             bool result = false;
 
@@ -482,7 +482,7 @@ namespace QuareTor.Client.ProjectManager
                         playItem.Name = savename;
                         if (IsNameTooLong(playItem.Name))
                         {
-                            authAppResult.Code = AuthAppResultCode.OVER_LIMIT_LENGTH;
+                            authAppResult.Code = AuthAppResultCode.NameErrorTooLong;
                             return authAppResult;
                         }
                     }
@@ -496,7 +496,7 @@ namespace QuareTor.Client.ProjectManager
                     if (!playItem.Name.Equals(access.GetObjectName(playItem.ID)) &&
                         access.ContainsSameNameAssetInObject(playItem.ParentObjectID, playItem.Name, playItem.ID))
                     {
-                        authAppResult.Code = AuthAppResultCode.DUPLICATE_ASSET;
+                        authAppResult.Code = AuthAppResultCode.NameErrorSameName;
                         return authAppResult;
                     }
                 }
@@ -648,7 +648,7 @@ namespace QuareTor.Client.ProjectManager
 
             if (result)
             {
-                authAppResult.Code = AuthAppResultCode.ERROR_NONE;
+                authAppResult.Code = AuthAppResultCode.Success;
             }
 
             return authAppResult;
@@ -767,7 +767,7 @@ namespace QuareTor.Client.ProjectManager
         protected AuthAppResult SetUoMaskTableProc(QuareTor.Objects.BD.UOMaskTable uoMaskTable)
         {
             // AuthAppResultの処理経路上、初めのバリデーションチェックをクリアしているものとする
-            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.NOT_TRANSITION_YET);
+            AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // A null table returns NOT_TRANSITION_YET without touching the database, and callers
             // treat that as failure.

@@ -24,7 +24,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         public AuthAppResult SetPipMetadata(object pipMetadata)
         {
-            var result = new AuthAppResult(AuthAppResultCode.PmngSystemError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             // A null argument skips the DB write and returns the initial system-error result.
             if (pipMetadata != null)
             {
@@ -116,7 +116,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemovePipMetadata(object pipMetadata)
         {
-            var result = new AuthAppResult(AuthAppResultCode.PmngSystemError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -200,7 +200,7 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="sk_Info">SE情報</param>
         public AuthAppResult SetSkInfo(object sk_Info)
         {
-            var result = new AuthAppResult(AuthAppResultCode.PmngSystemError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
 
             // A null argument returns the initial system-error result without touching the DB.
             if (sk_Info != null)
@@ -476,7 +476,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         private AuthAppResult UndoCore(int revision, bool isRemakeDelta)
         {
-            AuthAppResult l_result = new AuthAppResult(AuthAppResultCode.PmngSystemError);
+            AuthAppResult l_result = new AuthAppResult(AuthAppResultCode.Error);
 
             // When the DB cannot be updated, the project-state error code is returned and the
             // layout cache is left unchanged.
@@ -495,7 +495,7 @@ namespace QuareTor.Client.ProjectManager
 
             // The result is always NoError once this point is reached; the outcome of access.Undo
             // is not checked.
-            l_result.Code = AuthAppResultCode.NoError;   //エラー無し。
+            l_result.Code = AuthAppResultCode.Success;   //エラー無し。
             //
             // レイアウトキャッシュ：eMC_AP_1005 で初期化
             //
@@ -516,7 +516,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult Redo(int revision)
         {
-            AuthAppResult l_result = new AuthAppResult(AuthAppResultCode.PmngSystemError);
+            AuthAppResult l_result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!EnableUpdateDB)
             {
@@ -528,7 +528,7 @@ namespace QuareTor.Client.ProjectManager
             // exception is thrown.
             access.Redo(revision);
 
-            l_result.Code = AuthAppResultCode.NoError;   //エラー無し。
+            l_result.Code = AuthAppResultCode.Success;   //エラー無し。
             //
             // レイアウトキャッシュ：eMC_AP_1005 で初期化
             //

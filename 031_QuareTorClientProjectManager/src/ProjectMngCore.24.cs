@@ -414,14 +414,14 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// When updates are permitted, or the state is not one of the two prohibitions, this
 			// returns ExeE_Other.
-			AuthAppResultCode resultCode = AuthAppResultCode.ExeE_Other;
+			AuthAppResultCode resultCode = AuthAppResultCode.Error;
 			switch (m_projectDBState)
 			{
 				case ProjectDBState.Prohibit_DuringMUX:
-					resultCode = AuthAppResultCode.Err_PrjctStsDBUpdt_Mux;
+					resultCode = AuthAppResultCode.ProhibitUpdateDBDuringMUX;
 					break;
 				case ProjectDBState.Prohibit_DuringDL:
-					resultCode = AuthAppResultCode.Err_PrjctStsDBUpdt_DLd;
+					resultCode = AuthAppResultCode.ProhibitUpdateDBDuringDL;
 					break;
 			}
 			return resultCode;
@@ -540,7 +540,7 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetIsUsedContentFlag(Hashtable table)
 		{
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ExeS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			try{
 				// Processing stops at the first failure and returns that result. Entries handled
 				// before it keep their changes.
@@ -566,7 +566,7 @@ namespace QuareTor.Client.ProjectManager
 			}catch{
 				// On an exception, the code is set on the last result obtained rather than on a
 				// new result object.
-				result.Code = AuthAppResultCode.ExeE_Other;
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}

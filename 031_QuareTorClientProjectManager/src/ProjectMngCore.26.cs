@@ -23,7 +23,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// first save that fails. Objects already saved stay saved, and their ids stay in the list.
 		/// </summary>
 		public AuthAppResult UpdateRelatedInfo(long referencedID, ref ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (relatedObjectIDs == null) {
 				relatedObjectIDs = new ArrayList();
@@ -101,7 +101,7 @@ namespace QuareTor.Client.ProjectManager {
 				relatedInfo.Clear();
 			}
 			// With no dependents at all, the call still reports success.
-			result.Code = AuthAppResultCode.SUCCESS_OK;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -112,7 +112,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// </summary>
 		private AuthAppResult UpdateRelatedInfoIG(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.IG);
 			if (dbObj is DbInteractiveGraphics) {
 				DbInteractiveGraphics dbIgs = (DbInteractiveGraphics)dbObj;
@@ -125,7 +125,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoIGPage(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.IG_PAGE);
 			if (dbObj is DbIgPage) {
 				bool chgFlg = false;
@@ -180,7 +180,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoIGEffect(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.IG_EFFECT);
 			if (dbObj is DbEffect) {
 				bool chgFlg = false;
@@ -207,7 +207,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoPG(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.PG);
 			if (dbObj is DbPresentationGraphics) {
 				DbPresentationGraphics dbPgsd = (DbPresentationGraphics)dbObj;
@@ -220,7 +220,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoPGDisplaySet(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.PG_DISPLAYSET);
 			if (dbObj is DbPgDisplaySet) {
 				DbPgDisplaySet dbPsds = (DbPgDisplaySet)dbObj;
@@ -233,7 +233,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoTextST(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.TEXTST);
 			if (dbObj is DbTextSubtitle) {
 				DbTextSubtitle dbTst = (DbTextSubtitle)dbObj;
@@ -246,7 +246,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoDialogPresentation(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.DIALOGCOLOR);
 			if (dbObj is DbDialogPresentation) {
 				DbDialogPresentation dbDpcs = (DbDialogPresentation)dbObj;
@@ -259,7 +259,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoIGButton(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.BUTTON);
 			if (dbObj is DbButton) {
 				bool chgFlg = false;
@@ -347,7 +347,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// </summary>
 		private AuthAppResult UpdateRelatedInfoIGBOG(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.BOG);
 			if (dbObj is DbBog) {
 				bool chgFlg = false;
@@ -371,7 +371,7 @@ namespace QuareTor.Client.ProjectManager {
 
 		private AuthAppResult UpdateRelatedInfoCompositionObject(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			object dbObj = access.GetAsset(id, ObjectType.COMPOSITION);
 			if (dbObj is DbComposition) {
 				bool chgFlg = false;
@@ -529,7 +529,7 @@ namespace QuareTor.Client.ProjectManager {
 		 */
 		public AuthAppResult RemoveGraphicES(long id) {
 			// An id that is neither IG nor PG leaves result at ERROR_NG, and nothing is removed.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList childObjIDs = new ArrayList();
 			ObjectType objectType = access.GetObjectTypeFromID(id);
 			if (objectType == ObjectType.IG) {
@@ -585,7 +585,7 @@ namespace QuareTor.Client.ProjectManager {
 		 * </summary>
 		 */
 		public AuthAppResult ExchangeIDofGraphicES(long currentID, long orgID) {
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ERROR_NG);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			ObjectType objectType = access.GetObjectTypeFromID(currentID);
 			// Only IG and PG are handled. Any other type returns ERROR_NG.
 			if ((objectType == ObjectType.IG) || (objectType == ObjectType.PG)) {

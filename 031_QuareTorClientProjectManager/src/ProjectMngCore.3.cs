@@ -33,11 +33,11 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="isRefUpdate">When true, only the reference information of the Clip is set.</param>
         /// <returns>
         /// The success or failure of the execution of this API.
-		/// QuareTor.Common.Error.AuthAppResultCode.SUCCEEDED 
+		/// QuareTor.Common.Error.AuthAppResultCode.Success 
         ///            : Process succeeded
-		/// QuareTor.Common.Error.AuthAppResultCode.PJMNG_SETCLIPINFO_OVERFLOWNAME
+		/// QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong
         ///            : The name is too long
-		/// QuareTor.Common.Error.AuthAppResultCode.PJMNG_SETCLIPINFO_EXISTSAMENAME
+		/// QuareTor.Common.Error.AuthAppResultCode.NameErrorSameName
         ///            : Asset with same name is already exist in the folder
         /// </returns>
         /// <remarks>
@@ -51,7 +51,7 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetClipInfo(object clipInfoClass, bool isRefUpdate)
         {
 		  // Every early return reports FAILED unless a more specific code has been set.
-		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // When isRefUpdate is true, the name checks, unique naming, CPS unit registration and
             // stream data are all skipped, and only the PlayItem and SubPlayItem references are
@@ -75,7 +75,7 @@ namespace QuareTor.Client.ProjectManager
                 // (2)naming check
                 if (IsNameTooLong(((ClipInfo)clipInfoClass).Name))
                 {
-                    ret.Code = AuthAppResultCode.PJMNG_SETCLIPINFO_OVERFLOWNAME;
+                    ret.Code = AuthAppResultCode.NameErrorTooLong;
                     return ret;
                 }
 
@@ -94,7 +94,7 @@ namespace QuareTor.Client.ProjectManager
                         // than the one that passed the first check.
                         if (IsNameTooLong(((ClipInfo)clipInfoClass).Name))
                         {
-                            ret.Code = AuthAppResultCode.PJMNG_SETCLIPINFO_OVERFLOWNAME;
+                            ret.Code = AuthAppResultCode.NameErrorTooLong;
                             return ret;
                         }
                     }
@@ -114,7 +114,7 @@ namespace QuareTor.Client.ProjectManager
                     if (!((ClipInfo)clipInfoClass).Name.Equals(access.GetObjectName(((ClipInfo)clipInfoClass).ID))
                         && (access.ContainsSameNameAssetInFolder(((ClipInfo)clipInfoClass).ParentFolderID, ((ClipInfo)clipInfoClass).Name, ((ClipInfo)clipInfoClass).ID)))
                     {
-                        ret.Code = AuthAppResultCode.PJMNG_SETCLIPINFO_EXISTSAMENAME;
+                        ret.Code = AuthAppResultCode.NameErrorSameName;
                         return ret;
                     }
                 }
@@ -269,12 +269,12 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="clipInfoClass">Set specified Clip information to project DB</param>
         /// <returns>
         /// The success or failure of the execution of this API.
-        /// QuareTor.Common.Error.AuthAppResultCode.SUCCEEDED 
+        /// QuareTor.Common.Error.AuthAppResultCode.Success 
         ///            : Process succeeded
         /// </returns>
         public AuthAppResult SetRefOfClipInfo(object clipInfoClass)
         {
-		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -337,7 +337,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult AddPlayItemRefOfClipInfo(long clipInfoId, long playListId,
                                                              long playItemId, int angleId)
         {
-		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+		  AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -375,7 +375,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult AddSubPlayItemRefOfClipInfo(long clipInfoId, long playListId,
                                                              long subPathId, long subPlayItemId)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -409,7 +409,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult RemovePlayItemRefOfClipInfo(long clipInfoId, long playListId,
                                                                 long playItemId, int angleId)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -447,7 +447,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult RemoveSubPlayItemRefOfClipInfo(long clipInfoId, long playListId,
                                                                 long subPathId, long subPlayItemId)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -555,18 +555,18 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="clipInfoClass">ClipInfo object in project DB</param>
         /// <returns>
         /// The success or failure of the execution of this API.
-        /// QuareTor.Common.Error.AuthAppResultCode.SUCCEEDED 
+        /// QuareTor.Common.Error.AuthAppResultCode.Success 
         ///            : Process succeeded
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVECLIPINFO_EXCEPTIONINDBACCESS
+        /// QuareTor.Common.Error.AuthAppResultCode.Error
         ///            : Exception occurred in the DB access
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVECLIPINFO_FAILED				
+        /// QuareTor.Common.Error.AuthAppResultCode.Error				
         ///            : Cannot execute because of OTHERS
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVECLIPINFO_PARAMETERERROR
+        /// QuareTor.Common.Error.AuthAppResultCode.Error
         ///            : Parameter error
         /// </returns>
         public AuthAppResult RemoveClipInfo(object clipInfoClass)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Casting
@@ -605,7 +605,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult RemoveRefPlayItemInfoFromClipInfo(long clipInfoId, long playListId, long playItemId, int angleId)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
 
@@ -665,20 +665,20 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="parentObject">PlayItem or SubPlayItem object</param>
         /// <returns>
         /// The success or failure of the execution of this API.
-        ///  QuareTor.Common.Error.AuthAppResultCode.SUCCEEDED 
+        ///  QuareTor.Common.Error.AuthAppResultCode.Success 
         ///             : Process succeeded
         ///  QuareTor.Common.Error.AuthAppResultCode.PJMNG_UPDATECLIPINFO_DBSTATEERROR
         ///             : The project DB state is not normal
-        ///  QuareTor.Common.Error.AuthAppResultCode.PJMNG_UPDATECLIPINFO_EXCEPTIONINDBACCESS
+        ///  QuareTor.Common.Error.AuthAppResultCode.Error
         ///             : Exception occurred in the DB access
-        ///  QuareTor.Common.Error.AuthAppResultCode.PJMNG_UPDATECLIPINFO_FAILED 
+        ///  QuareTor.Common.Error.AuthAppResultCode.Error 
         ///             : Cannot execute because of OTHERS
-        ///  QuareTor.Common.Error.AuthAppResultCode.PJMNG_UPDATECLIPINFO_PARAMETERERROR
+        ///  QuareTor.Common.Error.AuthAppResultCode.Error
         ///             : Parameter error
         /// </returns>
         public AuthAppResult UpdateClipInfo(object clipInfo, object parentObject)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -843,7 +843,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>The success or failure of the execution of this API.</returns>
         protected AuthAppResult RemoveClipInfoSequence(object removeObject)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
 
@@ -910,7 +910,7 @@ namespace QuareTor.Client.ProjectManager
         protected AuthAppResult RemoveClipInfoRefPlayItemInfo(ClipInfo clipInfo, long playListID,
                                                               long playItemID, int angleID)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 //remove ref
@@ -1085,7 +1085,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
 		public AuthAppResult SetDownMixCoefficient(object downMixCoefficient)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 
@@ -1162,18 +1162,18 @@ namespace QuareTor.Client.ProjectManager
         /// <param name="downMixCoefficient">Delete DownMixCoefficient object</param>
         /// <returns>
         /// The success or failure of the execution of this API.
-        /// QuareTor.Common.Error.AuthAppResultCode.SUCCEEDED				
+        /// QuareTor.Common.Error.AuthAppResultCode.Success				
         ///           : Process succeeded
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVEDOWNMIXCOEFFICIENT_FAILED 
+        /// QuareTor.Common.Error.AuthAppResultCode.Error 
         ///           : Cannot execute because of OTHERS
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVEDOWNMIXCOEFFICIENT_EXCEPTIONINDBACCESS
+        /// QuareTor.Common.Error.AuthAppResultCode.Error
         ///           : Exception occurred in the DB access
-        /// QuareTor.Common.Error.AuthAppResultCode.PJMNG_REMOVEDOWNMIXCOEFFICIENT_PARAMETERERROR
+        /// QuareTor.Common.Error.AuthAppResultCode.Error
         ///           : Parameter error
         /// </returns>
         public AuthAppResult RemoveDownMixCoefficient(object downMixCoefficient)
         {
-             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILED);
+             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // (1)Normal state check 

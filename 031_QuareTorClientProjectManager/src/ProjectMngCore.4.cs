@@ -39,7 +39,7 @@ namespace QuareTor.Client.ProjectManager
         /// </remarks>
         public AuthAppResult NewProject(string filePath, ProjectInfoAsset projectInfo)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
 
                 //Create the DB environment.
@@ -584,7 +584,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetFirstPlayback(object obj)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -599,7 +599,7 @@ namespace QuareTor.Client.ProjectManager
                 // DescExceedCharCnt and the DB is left unchanged.
                 if (IsNameTooLong(firstPlayback.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -646,7 +646,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetTopMenu(object obj)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -659,7 +659,7 @@ namespace QuareTor.Client.ProjectManager
                 QuareTor.Objects.BD.TopMenu topMenu = (QuareTor.Objects.BD.TopMenu)obj;
                 if (IsNameTooLong(topMenu.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1044,7 +1044,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetTitle(object titleClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -1057,7 +1057,7 @@ namespace QuareTor.Client.ProjectManager
                 obj.Title title = (obj.Title)titleClass;
                 if (IsNameTooLong(title.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1077,7 +1077,7 @@ namespace QuareTor.Client.ProjectManager
                     if (SetUniqueAssetName(title.ID, layerFolderId, true, ref unique)) {
                         title.Name = unique;
                         if (IsNameTooLong(title.Name)) {
-                            result.Code = AuthAppResultCode.DescExceedCharCnt;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
@@ -1089,7 +1089,7 @@ namespace QuareTor.Client.ProjectManager
                     // Names are trimmed before the comparison, so a name differing from the stored
                     // one only by spaces compares as unchanged.
                     if (!title.Name.Equals(access.GetObjectName(title.ID)) && access.ContainsSameNameAssetInFolder(layerFolderId, title.Name, title.ID)) {
-                        result.Code = AuthAppResultCode.NameDuplicated;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -1156,7 +1156,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetMovieObject(object movieObjectClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -1169,7 +1169,7 @@ namespace QuareTor.Client.ProjectManager
                 obj.MovieObject mo = (obj.MovieObject)movieObjectClass;
                 if (IsNameTooLong(mo.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1181,14 +1181,14 @@ namespace QuareTor.Client.ProjectManager
                     if (SetUniqueAssetName(mo.ID, mo.ParentObjectID, false, ref unique)) {
                         mo.Name = unique;
                         if (IsNameTooLong(mo.Name)) {
-                            result.Code = AuthAppResultCode.DescExceedCharCnt;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
                 } else {
                     DeleteSpaceFromName(mo);
                     if (!mo.Name.Equals(access.GetObjectName(mo.ID)) && access.ContainsSameNameAssetInObject(mo.ParentObjectID, mo.Name, mo.ID)) {
-                        result.Code = AuthAppResultCode.NameDuplicated;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -1259,7 +1259,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult RemoveTitle(object titleClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 

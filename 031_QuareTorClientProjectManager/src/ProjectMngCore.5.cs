@@ -12,7 +12,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult RemoveMovieObject(object movieObjectClass)
         {
             // Starts as Failed so that any path that does not set a result reports failure.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -298,7 +298,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetBDJObject(object bdjObjectClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -313,7 +313,7 @@ namespace QuareTor.Client.ProjectManager
                 // The length is checked before uniquifying, to reject an over-long name early.
                 if (IsNameTooLong(bdjObject.Name))// –¼‘O‚ÌŒŸØ
                 {
-                    result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -337,7 +337,7 @@ namespace QuareTor.Client.ProjectManager
                         // over it.
                         if (this.IsNameTooLong(bdjObject.Name))// –¼‘O‚ÌŒŸØ
                         {
-                            result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
@@ -351,7 +351,7 @@ namespace QuareTor.Client.ProjectManager
                     if (bdjObject.Name.Equals(access.GetObjectName(bdjObject.ID)) == false
                         && access.ContainsSameNameAssetInFolder(bdjObject.ParentFolderID, bdjObject.Name, bdjObject.ID) == true)
                     {
-                        result.Code = AuthAppResultCode.ManagerErrorMovieObject_ExistSameObject;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -431,7 +431,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDJObject(object bdjObjectClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -629,7 +629,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult SetBDJApplication(object bdjApplicationClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -644,7 +644,7 @@ namespace QuareTor.Client.ProjectManager
 				/* Ä’è‚µ‚½–¼‘O‚É–‘è‚ª‚ ‚é‚©‚Ì“`î‚ðŒŸØ */
 				if (IsNameTooLong(bdjApp.Name))
 				{
-					result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+					result.Code = AuthAppResultCode.NameErrorTooLong;
 					return result;
 				}
 				/* ì¬‚µ‚½–¼‘O‚É–‘è‚ª‚ ‚é‚©‚Ì“`î‚ðŒŸØ */
@@ -661,7 +661,7 @@ namespace QuareTor.Client.ProjectManager
 
 						if (this.IsNameTooLong(bdjApp.Name))// –¼‘O‚ÌŒŸØ
 						{
-							result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+							result.Code = AuthAppResultCode.NameErrorTooLong;
 							return result;
 						}
 					}
@@ -675,7 +675,7 @@ namespace QuareTor.Client.ProjectManager
 					if (bdjApp.Name.Equals(access.GetObjectName(bdjApp.ID)) == false
 						&& access.ContainsSameNameAssetInObject(bdjApp.ParentObjectID, bdjApp.Name, bdjApp.ID) == true)
 					{
-						result.Code = AuthAppResultCode.ManagerErrorMovieObject_ExistSameObject;
+						result.Code = AuthAppResultCode.NameErrorSameName;
 						return result;
 					}
 				}
@@ -739,7 +739,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult RemoveBDJApplication(object bdjApplicationClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -849,7 +849,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult SetBDJApplicationProfile(object bdjProfileClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -864,7 +864,7 @@ namespace QuareTor.Client.ProjectManager
 				/* Ä’è‚µ‚½–¼‘O‚É–‘è‚ª‚ ‚é‚©‚Ì“`î‚ðŒŸØ */
 				if (IsNameTooLong(bdjProfileInfo.Name))
 				{
-					result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+					result.Code = AuthAppResultCode.NameErrorTooLong;
 					return result;
 				}
 				/* ì¬‚µ‚½–¼‘O‚É–‘è‚ª‚ ‚é‚©‚Ì“`î‚ðŒŸØ */
@@ -879,7 +879,7 @@ namespace QuareTor.Client.ProjectManager
 
 						if (this.IsNameTooLong(bdjProfileInfo.Name))// –¼‘O‚ÌŒŸØ
 						{
-							result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+							result.Code = AuthAppResultCode.NameErrorTooLong;
 							return result;
 						}
 					}
@@ -893,7 +893,7 @@ namespace QuareTor.Client.ProjectManager
 					if (bdjProfileInfo.Name.Equals(access.GetObjectName(bdjProfileInfo.ID)) == false
 						&& access.ContainsSameNameAssetInObject(bdjProfileInfo.ParentObjectID, bdjProfileInfo.Name, bdjProfileInfo.ID) == true)
 					{
-						result.Code = AuthAppResultCode.ManagerErrorMovieObject_ExistSameObject;
+						result.Code = AuthAppResultCode.NameErrorSameName;
 						return result;
 					}
 				}
@@ -926,7 +926,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult RemoveBDJApplicationProfile(object bdjProfileClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -1026,7 +1026,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult SetBDJApplicationName(object bdjApplicationNameClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -1040,7 +1040,7 @@ namespace QuareTor.Client.ProjectManager
 
 				if (IsNameTooLong(bdjApplicationNameInfo.Name))// –¼‘O‚ÌŒŸØ
 				{
-					result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+					result.Code = AuthAppResultCode.NameErrorTooLong;
 					return result;
 				}
 				// The language code is checked before any name uniqueness work. A failing code
@@ -1063,7 +1063,7 @@ namespace QuareTor.Client.ProjectManager
 
 						if (this.IsNameTooLong(bdjApplicationNameInfo.Name))// –¼‘O‚ÌŒŸØ
 						{
-							result.Code = AuthAppResultCode.ManagerErrorMovieObject_NameFieldOverflow;
+							result.Code = AuthAppResultCode.NameErrorTooLong;
 							return result;
 						}
 					}
@@ -1077,7 +1077,7 @@ namespace QuareTor.Client.ProjectManager
 					if (bdjApplicationNameInfo.Name.Equals(access.GetObjectName(bdjApplicationNameInfo.ID)) == false
 						&& access.ContainsSameNameAssetInObject(bdjApplicationNameInfo.ParentObjectID, bdjApplicationNameInfo.Name, bdjApplicationNameInfo.ID) == true)
 					{
-						result.Code = AuthAppResultCode.ManagerErrorMovieObject_ExistSameObject;
+						result.Code = AuthAppResultCode.NameErrorSameName;
 						return result;
 					}
 				}

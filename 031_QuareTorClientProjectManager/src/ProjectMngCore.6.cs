@@ -21,7 +21,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult RemoveBDJApplicationName(object bdjApplicationNameClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -184,7 +184,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult SetJar( object jarObjectClass )
         {
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.UNKNOWN_ERROR );
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
             string newName;
 
             try
@@ -201,7 +201,7 @@ namespace QuareTor.Client.ProjectManager
                 // make it unique, so the name that passes this check may fail the second one.
                 if (IsNameTooLong(jarObject.Name))
                 {
-                    result.Code = AuthAppResultCode.MUX_NAME_TOO_LONG;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -222,7 +222,7 @@ namespace QuareTor.Client.ProjectManager
 
                         if (IsNameTooLong(jarObject.Name))
                         {
-                            result.Code = AuthAppResultCode.MUX_NAME_TOO_LONG;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
@@ -234,7 +234,7 @@ namespace QuareTor.Client.ProjectManager
                     // that already matches another asset in the folder is still allowed through.
                     if (!jarObject.Name.Equals(access.GetObjectName(jarObject.ID)) && access.ContainsSameNameAssetInFolder(jarObject.ParentFolderID, jarObject.Name, jarObject.ID))
                     {
-                        result.Code = AuthAppResultCode.MUX_NAME_ALREADY_EXIST;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -268,7 +268,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult RemoveJar( object jarObjectClass )
         {
-            AuthAppResult result = new AuthAppResult( AuthAppResultCode.UNKNOWN_ERROR );
+            AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
             try
             {
@@ -320,7 +320,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetCommand(String command)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -363,7 +363,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetPSRs(Hashtable psrs)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -400,7 +400,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetGPRs(Hashtable gprs)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -430,7 +430,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult AddBDFile(BDROM_FILETYPE bdromFileType, string fileName, string sourcePath)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             try
             {
@@ -588,7 +588,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDFile(BDROM_FILETYPE bdromFileType, string fileName)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NO_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             try
             {

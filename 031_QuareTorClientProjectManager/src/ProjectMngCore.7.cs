@@ -88,7 +88,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // The result starts as an error code; it is replaced only by the database call's
             // result or an explicit success code, so an early exit reports failure.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // Every setter in this class refuses the change while the project database cannot
@@ -126,7 +126,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetLayoutLayer(object LayoutLayerClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -179,7 +179,7 @@ namespace QuareTor.Client.ProjectManager
                         }
                         else
                         {
-                            result.Code = AuthAppResultCode.CIPHER_LIB_ERROR;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     }
@@ -203,7 +203,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetLayoutFileEntryListAssetCore(object layoutFileEntryListClass, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -253,7 +253,7 @@ namespace QuareTor.Client.ProjectManager
                     // The cast is safe at this point because isSuccess can only become true inside
                     // the type check above.
                     this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, ((LayoutFileEntryListAsset)layoutFileEntryListClass).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -279,7 +279,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult AddLayoutFileEntry(LayoutFileEntry fileEntry)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -317,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult RemoveLayoutFileEntry(uint fileId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -344,7 +344,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetVirtualPackageAssetCore(object virtualPackageAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -384,7 +384,7 @@ namespace QuareTor.Client.ProjectManager
                         this.m_virtualPackageAsset = null;
                     }
                     this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, ((VirtualPackageAsset)virtualPackageAsset).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -425,7 +425,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult AddVirtualPackageDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -453,7 +453,7 @@ namespace QuareTor.Client.ProjectManager
                 if (isSuccess)
                 {
                     this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -525,7 +525,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult RemoveVirtualPackageDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -549,7 +549,7 @@ namespace QuareTor.Client.ProjectManager
                 if (result.IsResultSuccess)
                 {
                     this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -566,7 +566,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetBindingUnitAssetCore(object bindingUnitAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -604,7 +604,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_bindingUnitDataAsset = null;
                     }
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -645,7 +645,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult RemoveBindingUnitDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -666,7 +666,7 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -679,7 +679,7 @@ namespace QuareTor.Client.ProjectManager
 
         private AuthAppResult SetInterleaveGroupingAssetCore(object interleaveGroupingAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -741,7 +741,7 @@ namespace QuareTor.Client.ProjectManager
                         this.m_interleaveGroupingAsset = null;
                     }
                     this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutInterleaveGroup, ((InterleaveGroupingAsset)interleaveGroupingAsset).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -764,7 +764,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetTitleInfoAssetCore(object titleInfoAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -805,7 +805,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_titleInfoAsset = null;
                     }
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -824,7 +824,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult UpdateTitleContents(TitleRelation titleRel)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -853,7 +853,7 @@ namespace QuareTor.Client.ProjectManager
                 // update succeeds.
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -871,7 +871,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetProgressiveEntryListAssetCore(object progressiveEntryListAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -905,7 +905,7 @@ namespace QuareTor.Client.ProjectManager
                         this.m_progressiveEntryListAsset = null;
                     }
 
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -924,7 +924,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult RemoveProgressivePlayList(int fileId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -941,7 +941,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -960,7 +960,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult ClearTitleInfoAsset()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -977,7 +977,7 @@ namespace QuareTor.Client.ProjectManager
                 if (isSuccess)
                 {
                     this.m_titleInfoAsset = null;
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }

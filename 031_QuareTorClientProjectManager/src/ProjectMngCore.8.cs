@@ -122,7 +122,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // Starts as IOERROR, so any early return that does not set another code reports an I/O
             // failure.
-            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.IOERROR);
+            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -382,7 +382,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetMuxInfo(Object MuxInfoClass)
         {
-            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.IOERROR);
+            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -516,7 +516,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult RemoveMuxInfo()
         {
-            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.IOERROR);
+            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -545,7 +545,7 @@ namespace QuareTor.Client.ProjectManager
         
         public AuthAppResult RemoveDownloaderInfo()
         {
-            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.IOERROR);
+            AuthAppResult retResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {

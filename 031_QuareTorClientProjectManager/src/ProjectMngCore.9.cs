@@ -88,7 +88,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult SaveXml(string filePath, bool isStateUpdate)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // The handle must be released before writing, or the save would conflict with this
             // process's own lock.
@@ -137,7 +137,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         public AuthAppResult LoadProject(string filePath, ProjectReader.ProcessingHandler handler)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // The old lock is dropped before loading, so a failed load leaves no file locked.
             this.UnlockFile();
@@ -231,7 +231,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult ExportDBFileForBDJEditor(string filePath)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -251,7 +251,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         private AuthAppResult ConvertPostProcess()
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Success);
 
             ProjectInfoAsset project = (ProjectInfoAsset)this.GetProjectInfo();
 
@@ -317,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult CloseProject()
         {
             // initialize return value
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -340,7 +340,7 @@ namespace QuareTor.Client.ProjectManager
                 // Convert information
                 m_isConverted = false;
 
-                p_ret.Code = AuthAppResultCode.NoError;
+                p_ret.Code = AuthAppResultCode.Success;
 
                 // The lock is released last. If an earlier step throws, the file stays locked.
                 this.UnlockFile();
@@ -363,7 +363,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult SaveSystemInfo(string filePath)
         {
             // Return value
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -371,7 +371,7 @@ namespace QuareTor.Client.ProjectManager
                 // with no more detailed code.
                 if (this.systemInfoAccess.SaveSystemXML(filePath))
                 {
-                    p_ret.Code = AuthAppResultCode.NoError;
+                    p_ret.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception e)
@@ -390,13 +390,13 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult LoadSystemInfo(string filePath)
         {
             // Return value
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
                 if (this.systemInfoAccess.LoadSystemXML(filePath))
                 {
-                    p_ret.Code = AuthAppResultCode.NoError;
+                    p_ret.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception e)
@@ -415,7 +415,7 @@ namespace QuareTor.Client.ProjectManager
         public AuthAppResult SetSystemInfo(SystemInfo info)
         {
             // Return value
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -469,7 +469,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (this.systemInfoAccess.SetSystemInfo(dbSysjInfo))
                 {
-                    p_ret.Code = AuthAppResultCode.NoError;
+                    p_ret.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception e)

@@ -367,7 +367,7 @@ namespace QuareTor.Client.ProjectManager
             }
             else
             {
-                result = new AuthAppResult(AuthAppResultCode.ResultOK);
+                result = new AuthAppResult(AuthAppResultCode.Success);
             }
             return result;
         }
@@ -487,7 +487,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果。作成したフォルダのIDは第３引数へ出力されます。</returns>
         public AuthAppResult AddFolder(long parentFolderId, string folderName, ref long id)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             // id is cleared first so the caller never sees a stale value on an early return.
             id = Constants.UNDEF_ID;
 
@@ -499,7 +499,7 @@ namespace QuareTor.Client.ProjectManager
 
             if (IsNameTooLong(folderName))
             {
-                appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                appResult.Code = AuthAppResultCode.NameErrorTooLong;
                 return appResult;
             }
 
@@ -544,7 +544,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult SetFolder(object folderAsset)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -558,7 +558,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (IsNameTooLong(folder.Name))
                 {
-                    appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                    appResult.Code = AuthAppResultCode.NameErrorTooLong;
                     return appResult;
                 }
 
@@ -580,7 +580,7 @@ namespace QuareTor.Client.ProjectManager
             }
             catch (Exception)
             {
-                appResult.Code = AuthAppResultCode.ResultNG;
+                appResult.Code = AuthAppResultCode.Error;
             }
             return appResult;
         }
@@ -592,7 +592,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveFolder(long folderId)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -674,7 +674,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RenameFolder(long folderId, string folderName)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -686,7 +686,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (IsNameTooLong(folderName))
                 {
-                    appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                    appResult.Code = AuthAppResultCode.NameErrorTooLong;
                     return appResult;
                 }
 
@@ -706,7 +706,7 @@ namespace QuareTor.Client.ProjectManager
                     else
                     {
                         // 同名のフォルダが存在しています。
-                        appResult.Code = AuthAppResultCode.FolderSameNameExists;
+                        appResult.Code = AuthAppResultCode.NameErrorSameName;
                     }
                 }
             }
@@ -726,7 +726,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult MoveFolder(long srcFolderId, long dstParentFolderId)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -758,7 +758,7 @@ namespace QuareTor.Client.ProjectManager
                     else
                     {
                         // 同名のフォルダが存在しています。
-                        appResult.Code = AuthAppResultCode.FolderMoveSameNameExists;
+                        appResult.Code = AuthAppResultCode.MoveErrorSameNameObject;
                     }
                 }
             }
@@ -905,7 +905,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         public AuthAppResult AddAsset(object assetClass, bool isSetUniqueAssetName, bool isNeedPathCheck, ref long id)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             long soundID = Constants.UNDEF_ID;
             long fontFileNameID = Constants.UNDEF_ID;
 
@@ -920,7 +920,7 @@ namespace QuareTor.Client.ProjectManager
                 // 名前の長さチェック
                 if (IsNameTooLong(((IAssetObject)assetClass).Name))
                 {
-                    ret.Code = AuthAppResultCode.AssetNameTooLong;
+                    ret.Code = AuthAppResultCode.NameErrorTooLong;
                     return ret;
                 }
 
@@ -1013,7 +1013,7 @@ namespace QuareTor.Client.ProjectManager
                     // アセットを直す毎に、UniqueAssetName以降の判定を掛けなおす必要あり
                     if (bResult && IsNameTooLong(((IAssetObject)assetClass).Name))
                     {
-                        ret.Code = AuthAppResultCode.AssetNameTooLong;
+                        ret.Code = AuthAppResultCode.NameErrorTooLong;
                         return ret;
                     }
                 }
@@ -1058,7 +1058,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>映像アセットのクラス</returns>
         public AuthAppResult NewAsset(ObjectType objectType, CodingType codingType, bool isVirtual, string filePath, object param, ref object assetClass)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             long id = Constants.UNDEF_ID;
             try
             {
@@ -1093,7 +1093,7 @@ namespace QuareTor.Client.ProjectManager
                     }
                     else
                     {
-                        ret.Code = AuthAppResultCode.ResultOK;
+                        ret.Code = AuthAppResultCode.Success;
                     }
                 }
                 else
@@ -1119,7 +1119,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveAsset(long assetId, ObjectType objectType)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -1176,7 +1176,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveSoundAsset(long assetId, long soundId)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -1220,7 +1220,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveFontAsset(long assetId, long fontFileNameId)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)

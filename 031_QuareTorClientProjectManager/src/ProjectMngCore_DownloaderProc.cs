@@ -278,7 +278,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // The result starts as SetInfoError, so an argument that is not a DownloaderInfo
             // returns that code without touching the database.
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {

@@ -22,7 +22,7 @@ namespace QuareTor.Client.ProjectManager
             // This starts as an error and becomes NoError only when every stored object converts.
             // The list is created before the try, so the out parameter is never null, even on
             // exception.
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
             infoList = new ArrayList();
 
             try
@@ -65,7 +65,7 @@ namespace QuareTor.Client.ProjectManager
                 // SetInfoError while still returning the rows that did convert.
                 if (dbObjectList.Count == infoList.Count)
                 {
-                    p_ret.Code = AuthAppResultCode.NoError;
+                    p_ret.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception e)
@@ -83,7 +83,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult SetScenarioUnitObjectInfo(ScenarioUnitObjectInfo info, bool isUserOperation)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -159,7 +159,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult RemoveScenarioUnitObjectInfo(ScenarioUnitObjectInfo searchInfo)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -188,7 +188,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult RemoveChildScenarioUnitObjectInfo(long parentId)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {

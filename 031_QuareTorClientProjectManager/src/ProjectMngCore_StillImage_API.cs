@@ -134,7 +134,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSound( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			SoundAsset sound = (SoundAsset)obj;
 			// The cast before this check throws for a wrong type; only a null argument reaches the
@@ -167,7 +167,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSoundBase( SoundAsset sound, DbSound dbSound )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( sound != null )
 			{
@@ -191,7 +191,7 @@ namespace QuareTor.Client.ProjectManager
 				dbSound.SetIsUpdate( true );
 
                 // Success is reported only after every field has been copied.
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -205,7 +205,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSoundWave( SoundWave wave, DbWave dbWave )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( wave != null )
 			{
@@ -214,7 +214,7 @@ namespace QuareTor.Client.ProjectManager
 					return result;
                 }
 
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -227,7 +227,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetStillImage( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			StillImage tiff = (StillImage)obj;
 			if( tiff != null )
@@ -295,7 +295,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetFont( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			FontAsset font = (FontAsset)obj;
 			if( font != null )

@@ -24,7 +24,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// The Default code is returned unchanged on any early exit, so callers must treat it
 			// as not-succeeded rather than as an error code of its own.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			// A wrong type throws InvalidCastException here; unlike the getter and remover, this
 			// method has no catch, so the exception reaches the caller.
@@ -251,7 +251,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult RemoveTextSTRegionStyle( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			try
 			{
 				TextSTRegionStyle localObj = (TextSTRegionStyle)obj;
@@ -321,7 +321,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetTextSTDialogStyle( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			
 			TextSTDialogStyle localObj = (TextSTDialogStyle)obj;
 			DbDialogStyle dbObj = new DbDialogStyle();
@@ -409,7 +409,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult RemoveTextSTDialogStyle( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			try
 			{
 				TextSTDialogStyle localObj = (TextSTDialogStyle)obj;

@@ -153,7 +153,7 @@ namespace QuareTor.Client.ProjectManager {
 			lock(m_accessor) {
 				// データベースのフラグをセットする.
 				if (m_accessor.SetVirtualFlagByAssetID(id, virtualFlag) == true) {
-					result.Code = AuthAppResultCode.OK;
+					result.Code = AuthAppResultCode.Success;
 				}
 			}
 
@@ -188,12 +188,12 @@ namespace QuareTor.Client.ProjectManager {
 				}
 				// 検索対象が不明の場合は、PG・IG・テキスト字幕を検索対象とする。
 				if (searchType == DbDataObjectType.UNKNOWN) {
-					if (curtype == DbDataObjectType.PLAY_LIST_ITEMS_PRESENTATION_GRAPHICS) {
-						searchType = DbDataObjectType.PLAY_LIST_ITEMS_PRESENTATION_GRAPHICS;
-					} else if (curtype == DbDataObjectType.PLAY_LIST_ITEMS_INTERACTIVE_GRAPHICS) {
-						searchType = DbDataObjectType.PLAY_LIST_ITEMS_INTERACTIVE_GRAPHICS;
-					} else if (curtype == DbDataObjectType.PLAY_LIST_ITEMS_TEXT_SUBTITLE) {
-						searchType = DbDataObjectType.PLAY_LIST_ITEMS_TEXT_SUBTITLE;
+					if (curtype == DbDataObjectType.PG) {
+						searchType = DbDataObjectType.PG;
+					} else if (curtype == DbDataObjectType.IG) {
+						searchType = DbDataObjectType.IG;
+					} else if (curtype == DbDataObjectType.TEXT_SUBTITLE) {
+						searchType = DbDataObjectType.TEXT_SUBTITLE;
 					}
 				}
 
@@ -250,7 +250,7 @@ namespace QuareTor.Client.ProjectManager {
 			long searchId;
 			// This is the same upstream walk with BDJ as the target, but the object is fetched
 			// through GetBDJObject rather than DBIFGetAsset.
-			if (SearchUpstreamAssetObjectID(curId, ObjectType.BDJ, out searchId) == true) {
+			if (SearchUpstreamAssetObjectID(curId, ObjectType.BDJObject, out searchId) == true) {
 				dbData = GetBDJObject(searchId);
 			}
 
@@ -314,9 +314,9 @@ namespace QuareTor.Client.ProjectManager {
 
 			// グラフィックス系アセットの場合のみフレームレートを取得する。
 			switch (reqDataType) {
-				case DbDataObjectType.PLAY_LIST_ITEMS_INTERACTIVE_GRAPHICS:
-				case DbDataObjectType.PLAY_LIST_ITEMS_PRESENTATION_GRAPHICS:
-				case DbDataObjectType.PLAY_LIST_ITEMS_TEXT_SUBTITLE:
+				case DbDataObjectType.IG:
+				case DbDataObjectType.PG:
+				case DbDataObjectType.TEXT_SUBTITLE:
 					// The lock is taken only for the graphics types, so the other paths never
 					// touch the accessor.
 					lock(m_accessor) {
@@ -357,34 +357,34 @@ namespace QuareTor.Client.ProjectManager {
 						case DbDataObjectType.VIDEO:
 							retObj = m_accessor.GetDbVideoByID(id);
 							break;
-						case DbDataObjectType.PLAY_LIST_ITEMS_PRESENTATION_GRAPHICS:
+						case DbDataObjectType.PG:
 							retObj = m_accessor.GetDbPresentationGraphicsByID(id);
 							break;
-						case DbDataObjectType.PLAY_LIST_ITEMS_INTERACTIVE_GRAPHICS:
+						case DbDataObjectType.IG:
 							retObj = m_accessor.GetDbInteractiveGraphicsByID(id);
 							break;
-						case DbDataObjectType.PLAY_LIST_ITEMS_TEXT_SUBTITLE:
+						case DbDataObjectType.TEXT_SUBTITLE:
 							retObj = m_accessor.GetDbTextSubtitleByID(id);
 							break;
-						case DbDataObjectType.PLAY_LIST_ITEMS_STILL_IMAGE:
+						case DbDataObjectType.STILL_IMAGE:
 							retObj = m_accessor.GetDbStillImageByID(id);
 							break;
-						case DbDataObjectType.ATTRIBUTES_FONT:
+						case DbDataObjectType.FONT:
 							retObj = m_accessor.GetDbFontByID(id);
 							break;
-						case DbDataObjectType.ATTRIBUTES_SOUND:
+						case DbDataObjectType.SOUND:
 							retObj = m_accessor.GetDbSoundByID(id);
 							break;
-						case DbDataObjectType.PLAY_LIST_ITEMS_BUTTON:
+						case DbDataObjectType.BO:
 							retObj = m_accessor.GetDbButtonByID(id);
 							break;
 						case DbDataObjectType.BOG:
 							retObj = m_accessor.GetDbBogByID(id);
 							break;
-						case DbDataObjectType.DEScriptorsIG_C_EPOCH:
+						case DbDataObjectType.IG_EPOCH:
 							retObj = m_accessor.GetDbIgEpochByID(id);
 							break;
-						case DbDataObjectType.DEScriptorsPG_C_EPOCH:
+						case DbDataObjectType.PG_EPOCH:
 							retObj = m_accessor.GetDbPgEpochByID(id);
 							break;
 						case DbDataObjectType.IG_PAGE:
@@ -393,25 +393,25 @@ namespace QuareTor.Client.ProjectManager {
 						case DbDataObjectType.PG_PAGE:
 							retObj = m_accessor.GetDbPgPageByID(id);
 							break;
-						case DbDataObjectType.IG_DISPLAYSET:
+						case DbDataObjectType.IG_DISPLAY_SET:
 							retObj = m_accessor.GetDbIgDisplaySetByID(id);
 							break;
-						case DbDataObjectType.PG_DISPLAYSET:
+						case DbDataObjectType.PG_DISPLAY_SET:
 							retObj = m_accessor.GetDbPgDisplaySetByID(id);
 							break;
-						case DbDataObjectType.TEFFECT:
+						case DbDataObjectType.EFFECT:
 							retObj = m_accessor.GetDbEffectByID(id);
 							break;
-						case DbDataObjectType.IG_PG_PALETTE:
+						case DbDataObjectType.IGPG_PALETTE:
 							retObj = m_accessor.GetDbIgPgPaletteByID(id);
 							break;
-						case DbDataObjectType.TEXT_ST_PALETTE:
+						case DbDataObjectType.TEXTST_PALETTE:
 							retObj = m_accessor.GetDbTextStPaletteByID(id);
 							break;
-						case DbDataObjectType.COMPOSITION:
+						case DbDataObjectType.COMPOSITION_OBJECT:
 							retObj = m_accessor.GetDbCompositionByID(id);
 							break;
-						case DbDataObjectType.EFFECTSEQUENCE:
+						case DbDataObjectType.EFFECT_SEQUENCE:
 							retObj = m_accessor.GetDbEffectSequenceByID(id);
 							break;
 						case DbDataObjectType.DIALOG_PRESENTATION:
@@ -429,16 +429,16 @@ namespace QuareTor.Client.ProjectManager {
 						case DbDataObjectType.REGION_SUBTITLE:
 							retObj = m_accessor.GetDbRegionSubtitleByID(id);
 							break;
-						case DbDataObjectType.USERCONTROL_STYLE:
+						case DbDataObjectType.USER_CONTROL_STYLE:
 							retObj = m_accessor.GetDbUserControlStyleByID(id);
 							break;
 						case DbDataObjectType.WINDOW:
 							retObj = m_accessor.GetDbWindowByID(id);
 							break;
-						case DbDataObjectType.CONTINUOUS_ANGLE_NAVI:
+						case DbDataObjectType.UO_MASK_TABLE:
 							retObj = m_accessor.GetDbUoMaskTableByID(id);
 							break;
-						case DbDataObjectType.COMMAND:
+						case DbDataObjectType.CMD_LIST:
 							retObj = m_accessor.GetCmdListByID(id);
 							break;
 						case DbDataObjectType.FOLDER:
@@ -473,107 +473,105 @@ namespace QuareTor.Client.ProjectManager {
 					// This switch uses ObjectType, not DbDataObjectType, so its cases are spelled
 					// differently from DBIFGetAsset.
 					switch (objectType) {
-						case ObjectType.AUDIO:
+						case ObjectType.Audio:
 							m_accessor.RemoveDbAudioByID(assetId);
 							break;
-						case ObjectType.VIDEO:
+						case ObjectType.Video:
 							// The row is removed and its back-color references are cleared within
 							// one lock, so other threads never see the references without the row.
 							m_accessor.RemoveDbVideoByID(assetId);
 							// バックカラー情報のビデオ参照をクリアする
 							m_accessor.ClearBackColorInfoVideoRefs(assetId);
 							break;
-						case ObjectType.PRESENTATION_GRAPHICS:
+						case ObjectType.PG:
 							m_accessor.RemoveDbPresentationGraphicsByID(assetId);
 							break;
-						case ObjectType.INTERACTIVE_GRAPHICS:
+						case ObjectType.IG:
 							m_accessor.RemoveDbInteractiveGraphicsByID(assetId);
 							break;
-						case ObjectType.TEXT_SUBTITLE:
+						case ObjectType.TextST:
 							m_accessor.RemoveDbTextSubtitleByID(assetId);
 							break;
-						case ObjectType.STILL_IMAGE:
+						case ObjectType.StillImage:
 							// Same pairing as for video: the still image row and its back-color
 							// references are handled under one lock.
 							m_accessor.RemoveDbStillImageByID(assetId);
 							// バックカラー情報のスチルイメージ参照をクリアする
 							m_accessor.ClearBackColorInfoStillImageRefs(assetId);
 							break;
-						case ObjectType.SOUND:
+						case ObjectType.Sound:
 							m_accessor.RemoveDbSoundByID(assetId);
 							break;
-						case ObjectType.FONT:
+						case ObjectType.Font:
 							m_accessor.RemoveDbFontByID(assetId);
 							break;
-						case ObjectType.IG_C_EPOCH:
+						case ObjectType.IGEpoch:
 							m_accessor.RemoveDbIgEpochByID(assetId);
 							break;
-						case ObjectType.PG_C_EPOCH:
+						case ObjectType.PGEpoch:
 							m_accessor.RemoveDbPgEpochByID(assetId);
 							break;
-						case ObjectType.IG_DISPLAYSET:
+						case ObjectType.IGDisplaySet:
 							m_accessor.RemoveDbIgDisplaySetByID(assetId);
 							break;
-						case ObjectType.PG_DISPLAYSET:
+						case ObjectType.PGDisplaySet:
 							m_accessor.RemoveDbPgDisplaySetByID(assetId);
 							break;
-						case ObjectType.IG_PAGE:
+						case ObjectType.IGPage:
 							m_accessor.RemoveDbIgPageByID(assetId);
 							break;
-						case ObjectType.PG_PAGE:
+						case ObjectType.PGPage:
 							m_accessor.RemoveDbPgPageByID(assetId);
 							break;
-						// TEFFECT removes an effect sequence, and TEFFECT_A removes an effect.
-						// This mapping is the reverse of what the names alone would suggest.
-						case ObjectType.TEFFECT:
+						case ObjectType.IGEffectSequence:
 							m_accessor.RemoveDbEffectSequenceByID(assetId);
 							break;
-						case ObjectType.TEFFECT_A:
+						case ObjectType.IGEffect:
 							m_accessor.RemoveDbEffectByID(assetId);
 							break;
-						case ObjectType.BOG:
+						case ObjectType.IGButtonOverlapGroup:
 							m_accessor.RemoveDbBogByID(assetId);
 							break;
-						case ObjectType.BUTTON:
+						case ObjectType.IGButton:
 							m_accessor.RemoveDbButtonByID(assetId);
 							break;
-						case ObjectType.COMPOSITION:
+						case ObjectType.IGPGCompositionObject:
 							m_accessor.RemoveDbCompositionByID(assetId);
 							break;
-						case ObjectType.IG_PG_PALETTE:
+						case ObjectType.IGPGPalette:
 							m_accessor.RemoveDbIgPgPaletteByID(assetId);
 							break;
-						case ObjectType.DIALOG_PRESENTATION:
+						case ObjectType.TextSTDialogPresentation:
 							m_accessor.RemoveDbDialogPresentationByID(assetId);
 							break;
-						case ObjectType.DIALOG_REGION:
+						case ObjectType.TextSTDialogRegion:
 							m_accessor.RemoveDbDialogRegionByID(assetId);
 							break;
-						case ObjectType.DIALOG_STYLE:
+						case ObjectType.TextSTDialogStyle:
 							m_accessor.RemoveDbDialogStyleByID(assetId);
 							break;
-						case ObjectType.TEXT_ST_PALETTE:
+						case ObjectType.TextSTPalette:
 							m_accessor.RemoveDbTextStPaletteByID(assetId);
 							break;
-						case ObjectType.REGION_STYLE:
+						case ObjectType.TextSTRegionStyle:
 							m_accessor.RemoveDbRegionStyleByID(assetId);
 							break;
-						case ObjectType.REGION_SUBTITLE:
+						case ObjectType.TextSTRegionSubtitle:
 							m_accessor.RemoveDbRegionSubtitleByID(assetId);
 							break;
-						case ObjectType.USERCONTROL_STYLE:
+						case ObjectType.TextSTUserControlStyle:
 							m_accessor.RemoveDbUserControlStyleByID(assetId);
 							break;
-						case ObjectType.WINDOW:
+						case ObjectType.IGPGWindow:
 							m_accessor.RemoveDbWindowByID(assetId);
 							break;
-						case ObjectType.CONTINUOUS_ANGLE_NAVI:
+						case ObjectType.UOMaskTable:
 							m_accessor.RemoveDbUoMaskTableByID(assetId);
 							break;
-						case ObjectType.CMDLIST:
+						case ObjectType.NaviCmdList:
 							m_accessor.RemoveCmdListByID(assetId);
 							break;
-						case ObjectType.JAR:
+						case ObjectType.Jar:
 							m_accessor.RemoveDbJarByID(assetId);
 							break;
 						default:
@@ -586,7 +584,7 @@ namespace QuareTor.Client.ProjectManager {
 			} catch { }
 			// The OK code depends only on whether objectType was one of the listed cases.
 			if (isCheckResult)
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -638,34 +636,34 @@ namespace QuareTor.Client.ProjectManager {
 					case DbDataObjectType.VIDEO:
 						result = SetVideo(dbAsset);
 						break;
-					case DbDataObjectType.PLAY_LIST_ITEMS_PRESENTATION_GRAPHICS:
+					case DbDataObjectType.PG:
 						result = SetPg((DbPresentationGraphics)dbAsset);
 						break;
-					case DbDataObjectType.PLAY_LIST_ITEMS_INTERACTIVE_GRAPHICS:
+					case DbDataObjectType.IG:
 						result = SetIg((DbInteractiveGraphics)dbAsset);
 						break;
-					case DbDataObjectType.PLAY_LIST_ITEMS_TEXT_SUBTITLE:
+					case DbDataObjectType.TEXT_SUBTITLE:
 						result = SetTextSubtitle(dbAsset);
 						break;
-					case DbDataObjectType.PLAY_LIST_ITEMS_STILL_IMAGE:
+					case DbDataObjectType.STILL_IMAGE:
 						result = SetStillImage(dbAsset);
 						break;
-					case DbDataObjectType.ATTRIBUTES_FONT:
+					case DbDataObjectType.FONT:
 						result = SetFont(dbAsset);
 						break;
-					case DbDataObjectType.ATTRIBUTES_SOUND:
+					case DbDataObjectType.SOUND:
 						result = SetSound(dbAsset);
 						break;
-					case DbDataObjectType.PLAY_LIST_ITEMS_BUTTON:
+					case DbDataObjectType.BO:
 						result = SetButton((DbButton)dbAsset);
 						break;
 					case DbDataObjectType.BOG:
 						result = SetBog((DbBog)dbAsset);
 						break;
-					case DbDataObjectType.DEScriptorsIG_C_EPOCH:
+					case DbDataObjectType.IG_EPOCH:
 						result = SetIgEpoch((DbIgEpoch)dbAsset);
 						break;
-					case DbDataObjectType.DEScriptorsPG_C_EPOCH:
+					case DbDataObjectType.PG_EPOCH:
 						result = SetPgEpoch((DbPgEpoch)dbAsset);
 						break;
 					case DbDataObjectType.IG_PAGE:
@@ -674,25 +672,25 @@ namespace QuareTor.Client.ProjectManager {
 					case DbDataObjectType.PG_PAGE:
 						result = SetPgPage((DbPgPage)dbAsset);
 						break;
-					case DbDataObjectType.IG_DISPLAYSET:
+					case DbDataObjectType.IG_DISPLAY_SET:
 						result = SetIgDisplaySet((DbIgDisplaySet)dbAsset);
 						break;
-					case DbDataObjectType.PG_DISPLAYSET:
+					case DbDataObjectType.PG_DISPLAY_SET:
 						result = SetPgDisplaySet((DbPgDisplaySet)dbAsset);
 						break;
-					case DbDataObjectType.TEFFECT:
+					case DbDataObjectType.EFFECT:
 						result = SetEffect((DbEffect)dbAsset);
 						break;
-					case DbDataObjectType.IG_PG_PALETTE:
+					case DbDataObjectType.IGPG_PALETTE:
 						result = SetIgPgPalette((DbIgPgPalette)dbAsset);
 						break;
-					case DbDataObjectType.TEXT_ST_PALETTE:
+					case DbDataObjectType.TEXTST_PALETTE:
 						result = SetTextStPalette(dbAsset);
 						break;
-					case DbDataObjectType.COMPOSITION:
+					case DbDataObjectType.COMPOSITION_OBJECT:
 						result = SetComposition((DbComposition)dbAsset);
 						break;
-					case DbDataObjectType.EFFECTSEQUENCE:
+					case DbDataObjectType.EFFECT_SEQUENCE:
 						result = SetEffectSequence((DbEffectSequence)dbAsset);
 						break;
 					case DbDataObjectType.DIALOG_PRESENTATION:
@@ -710,16 +708,16 @@ namespace QuareTor.Client.ProjectManager {
 					case DbDataObjectType.REGION_SUBTITLE:
 						result = SetRegionSubtitle(dbAsset);
 						break;
-					case DbDataObjectType.USERCONTROL_STYLE:
+					case DbDataObjectType.USER_CONTROL_STYLE:
 						result = SetUserControlStyle(dbAsset);
 						break;
 					case DbDataObjectType.WINDOW:
 						result = SetWindow((DbWindow)dbAsset);
 						break;
-					case DbDataObjectType.CONTINUOUS_ANGLE_NAVI:
+					case DbDataObjectType.UO_MASK_TABLE:
 						result = SetUoMaskTable(dbAsset);
 						break;
-					case DbDataObjectType.COMMAND:
+					case DbDataObjectType.CMD_LIST:
 						result = SetNaviCmdList(dbAsset);
 						break;
 					case DbDataObjectType.FOLDER:
@@ -768,7 +766,7 @@ namespace QuareTor.Client.ProjectManager {
 			lock(m_accessor) {
 				// bdid is a BD-side playlist number, and it is turned into the internal row ID
 				// before the lookup.
-				id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.PLAYLIST);
+				id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.PlayListBDID);
 				dbPlayList = m_accessor.GetDbPlayListByID(id);
 			}
 
@@ -807,7 +805,7 @@ namespace QuareTor.Client.ProjectManager {
 				}
 
 				// This line is reached only when no exception was thrown inside the lock.
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			} catch { }
 
 			return result;
@@ -828,7 +826,7 @@ namespace QuareTor.Client.ProjectManager {
 				m_accessor.RemoveDbPlayItemByID(id);
 			}
 
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			} catch { }
 
 			return result;
@@ -847,7 +845,7 @@ namespace QuareTor.Client.ProjectManager {
 				lock(m_accessor) {
 					// データベースのアクセサにプレイリストの登録をリクエスト
 					if(m_accessor.SetDbPlayList(dbPlayList)) {
-						result.Code = AuthAppResultCode.OK;
+						result.Code = AuthAppResultCode.Success;
 					}
 				}
 			}catch { }
@@ -867,7 +865,7 @@ namespace QuareTor.Client.ProjectManager {
 				lock(m_accessor) {
 					// データベースのアクセサにプレイアイテムの登録をリクエスト
 					if(m_accessor.SetDbPlayItem(dbPlayItem)) {
-						result.Code = AuthAppResultCode.OK;
+						result.Code = AuthAppResultCode.Success;
 					}
 				}
 			}catch { }

@@ -67,11 +67,11 @@ namespace QuareTor.Client.ProjectManager
 		/// a false return and any exception come back to the caller as unknown, with no detail.
 		/// </summary>
 		public AuthAppResult SetPLMark( DbPlMark dbPlMark) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbPlMark( dbPlMark ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -86,12 +86,12 @@ namespace QuareTor.Client.ProjectManager
 		/// row with this id existed. Any exception leaves the code at unknown and is swallowed.
 		/// </summary>
 		public AuthAppResult RemovePLMark(long id) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbPlMarkByID( id );
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -128,11 +128,11 @@ namespace QuareTor.Client.ProjectManager
 		/// unknown.
 		/// </summary>
 		public AuthAppResult SetSubPlayItem( DbSubPlayItem dbSubPlayItem ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbSubPlayItem( dbSubPlayItem ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -150,11 +150,11 @@ namespace QuareTor.Client.ProjectManager
 			SubClipEntry dbSubClipEntry,
 			long playItemId,
 			ushort index) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetSubClipEntry( dbSubClipEntry, playItemId, index ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -168,12 +168,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Reports success as long as the remove call does not throw.
 		/// </summary>
 		public AuthAppResult RemoveSubPlayItem( long id ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbSubPlayItemByID( id );
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -190,11 +190,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetSubPath( DbSubPath dbSubPath ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbSubPath( dbSubPath ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -208,12 +208,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Reports success as long as the remove call does not throw.
 		/// </summary>
 		public AuthAppResult RemoveSubPath( long id ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbSubPathByID( id );
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -237,7 +237,7 @@ namespace QuareTor.Client.ProjectManager
 			long id;
 			DbClipInfo dbClipInfo;
 			lock( m_accessor ) {
-				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.ClipInfoUniqueId );
+				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.ClipInfoBDID );
 				dbClipInfo = m_accessor.GetDbClipInfoByID( id );
 			}
 			return dbClipInfo;
@@ -252,11 +252,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetClipInfo( DbClipInfo dbClipInfo ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbClipInfo( dbClipInfo ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -267,11 +267,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetRefOfClipInfo( DbClipInfo dbClipInfo ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbRefOfClipInfo( dbClipInfo ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -286,11 +286,11 @@ namespace QuareTor.Client.ProjectManager
 		/// the result at unknown.
 		/// </summary>
 		public AuthAppResult AddPlayItemRefOfClipInfo( long clipInfoId, long playListId, long playItemId, int angleId ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.AddPlayItemRefOfClipInfo( clipInfoId, playListId, playItemId, angleId ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -301,11 +301,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 		
 		public AuthAppResult AddSubPlayItemRefOfClipInfo( long clipInfoId, long playListId, long subPathId, long subPlayItemId ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.AddSubPlayItemRefOfClipInfo( clipInfoId, playListId, subPathId, subPlayItemId ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -320,11 +320,11 @@ namespace QuareTor.Client.ProjectManager
 		/// depends on the accessor's bool, not only on the absence of an exception.
 		/// </summary>
 		public AuthAppResult RemovePlayItemRefOfClipInfo( long clipInfoId, long playListId, long playItemId, int angleId ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.RemovePlayItemRefOfClipInfo( clipInfoId, playListId, playItemId, angleId ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -335,11 +335,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 		
 		public AuthAppResult RemoveSubPlayItemRefOfClipInfo( long clipInfoId, long playListId, long subPathId, long subPlayItemId ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.RemoveSubPlayItemRefOfClipInfo( clipInfoId, playListId, subPathId, subPlayItemId ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -353,12 +353,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Success means only that no exception was raised during the remove.
 		/// </summary>
 		public AuthAppResult RemoveClipInfo( long id ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbClipInfoByID( id );
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -379,12 +379,12 @@ namespace QuareTor.Client.ProjectManager
 		/// does not throw.
 		/// </summary>
 		public AuthAppResult RemoveMuxInfo() {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbMuxInfo();
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -396,12 +396,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Clears the downloader info as a whole; it succeeds whenever the call does not throw.
 		/// </summary>
 		public AuthAppResult RemoveDownloaderInfo() {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbDownloaderInfo();
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -418,11 +418,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetDownMixCoefficient( DbDownMixCoefficient dbCoeff ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbDownMixCoefficient( dbCoeff ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -436,12 +436,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Success whenever no exception is raised, even if nothing matched the id.
 		/// </summary>
 		public AuthAppResult RemoveDownMixCoefficient( long id ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					m_accessor.RemoveDbDownMixCoefficient( id );
 				}
-				theRet.Code = AuthAppResultCode.success;
+				theRet.Code = AuthAppResultCode.Success;
 			}
 			catch {
 				;
@@ -455,7 +455,7 @@ namespace QuareTor.Client.ProjectManager
 		/// calls already waiting on the old instance still run against the old data.
 		/// </summary>
 		public AuthAppResult InitProjectDB() {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			
 			// DB DataSet 確保
 			m_authDBDataSet			= new AuthDBDataSet();
@@ -469,16 +469,16 @@ namespace QuareTor.Client.ProjectManager
 				m_accessor = new DataSetAccessor( m_authDBDataSet, m_authDBFileTrackDataSet);
 			}
 
-			theRet.Code = AuthAppResultCode.success;
+			theRet.Code = AuthAppResultCode.Success;
 			return theRet;
 		}
 
 		public AuthAppResult SetProjectDesc( ProjectDesc dbProjectDesc ){
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetProjectDesc( dbProjectDesc ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -521,11 +521,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetFirstPlayback(DbFirstPlayback obj) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbFirstPlayback( obj ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -536,11 +536,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetTopMenu(DbTopMenu obj) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbTopMenu( obj ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -566,7 +566,7 @@ namespace QuareTor.Client.ProjectManager
 			long id;
 			DbTitle dbTitle;
 			lock( m_accessor ) {
-				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.TitleUniqueId );
+				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.TitleBDID );
 				dbTitle = m_accessor.GetDbTitleByID( id );
 			}
 			return dbTitle;
@@ -604,7 +604,7 @@ namespace QuareTor.Client.ProjectManager
 			long id;
 			DbMovieObject dbMovieObject;
 			lock( m_accessor ) {
-				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.MovieObjectUniqueId );
+				id = m_accessor.ConvertUniqueIDToID( bdid, UniqueIDType.MovieObjectBDID );
 				dbMovieObject = m_accessor.GetDbMovieObjectByID( id );
 			}
 			return dbMovieObject;
@@ -695,11 +695,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		public AuthAppResult SetTitle( DbTitle dbTitle ) {
-			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.unknown );
+			AuthAppResult theRet = new AuthAppResult( AuthAppResultCode.Error );
 			try {
 				lock( m_accessor ) {
 					if( m_accessor.SetDbTitle( dbTitle ) ) {
-						theRet.Code = AuthAppResultCode.success;
+						theRet.Code = AuthAppResultCode.Success;
 					}
 				}
 			}

@@ -21,7 +21,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // Starts at UnknownError so that every path that does not reach the success
             // assignment, including a swallowed exception, reports failure without extra branches.
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -31,7 +31,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbMovieObject(dbMo) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -47,7 +47,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveTitle(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -57,7 +57,7 @@ namespace QuareTor.Client.ProjectManager
 
                 // Set after the lock is released but still inside the try, so an exception from
                 // the accessor skips it and leaves UnknownError.
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -71,7 +71,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveMovieObject(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -79,7 +79,7 @@ namespace QuareTor.Client.ProjectManager
                     m_accessor.RemoveDbMovieObjectByID(id);
                 }
 
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -92,7 +92,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveNaviCmdList(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -100,7 +100,7 @@ namespace QuareTor.Client.ProjectManager
                     m_accessor.RemoveCmdListByID(id);
                 }
 
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -152,7 +152,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // The returned id is passed on without a check, so what a missing unique id yields
                 // depends entirely on ConvertUniqueIDToID and GetDbBDJObjectByID.
-                id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.BDJObject);
+                id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.BDJObjectBDID);
                 dbBdjo = m_accessor.GetDbBDJObjectByID(id);
             }
             return dbBdjo;
@@ -164,7 +164,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetBDJObject(DbBDJObject dbBdjo)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -172,7 +172,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbBDJObject(dbBdjo) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDJObject(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -195,7 +195,7 @@ namespace QuareTor.Client.ProjectManager
                     m_accessor.RemoveDbBDJObjectByID(id);
                 }
 
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -232,7 +232,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetBDJApplication(DbBDJApplication dbBdjApp)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -240,7 +240,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbBDJApplication(dbBdjApp) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -256,13 +256,13 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDJApplication(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
                 {
                     m_accessor.RemoveDbBDJApplicationByID(id);
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
 
             }
@@ -286,7 +286,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetBDJProfile(DbBDJProfile dbBdjProf)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -294,7 +294,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbBDJProfile(dbBdjProf) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -310,13 +310,13 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDJProfile(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
                 {
                     m_accessor.RemoveDbBDJProfileByID(id);
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception)
@@ -339,7 +339,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetBDJApplicationName(DbBDJApplicationName dbBdjApp)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -347,7 +347,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbBDJApplicationName(dbBdjApp) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -362,7 +362,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveBDJApplicationName(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -370,7 +370,7 @@ namespace QuareTor.Client.ProjectManager
                     m_accessor.RemoveDbBDJApplicationNameByID(id);
                 }
 
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -412,7 +412,7 @@ namespace QuareTor.Client.ProjectManager
             DbJar dbJar = null;
             lock (m_accessor)
             {
-                id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.Jar);
+                id = m_accessor.ConvertUniqueIDToID(bdid, UniqueIDType.JarBDID);
                 dbJar = m_accessor.GetDbJarByID(id);
             }
             return dbJar;
@@ -420,7 +420,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetJar(DbJar dbJar)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -428,7 +428,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbJar(dbJar) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -443,7 +443,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveJar(long id)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 lock (m_accessor)
@@ -451,7 +451,7 @@ namespace QuareTor.Client.ProjectManager
                     m_accessor.RemoveDbJarByID(id);
                 }
 
-                res.Code = AuthAppResultCode.Succeeded;
+                res.Code = AuthAppResultCode.Success;
             }
             catch (Exception)
             {
@@ -491,7 +491,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetCommand(string command)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -499,7 +499,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbCommand(command) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -532,7 +532,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetPSRs(Hashtable psrs)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -540,7 +540,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbPSRs(psrs) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -567,7 +567,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetGPRs(Hashtable gprs)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -575,7 +575,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetDbGPRs(gprs) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -843,7 +843,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetLayoutVolume(VolumeInfo dbVolumeInfo)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -851,7 +851,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetVolumeInfo(dbVolumeInfo) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -864,7 +864,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetLayoutLayer(LayerInfo dbLayerInfo)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -872,7 +872,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (m_accessor.SetLayerInfo(dbLayerInfo) == true)
                     {
-                        res.Code = AuthAppResultCode.Succeeded;
+                        res.Code = AuthAppResultCode.Success;
                     }
                 }
             }
@@ -891,14 +891,14 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetFileEntryList(FileEntryList dbFileEntryList)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 // The whole list goes to SetFileEntry, so the stored file entries are replaced
                 // rather than merged.
                 if (m_accessor.SetFileEntry(dbFileEntryList) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;
@@ -906,12 +906,12 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult AddFileEntry(FileEntry dbFileEntry)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 if (m_accessor.AddFileEntry(dbFileEntry) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;
@@ -923,12 +923,12 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveFileEntry(uint fileId)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 if (m_accessor.RemoveFileEntry(fileId) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;
@@ -941,12 +941,12 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult SetVirtualPackageList(VirtualPackageDirStruct dbDirStruct)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 if (m_accessor.SetVirtualPackageList(dbDirStruct) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;
@@ -958,12 +958,12 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult AddVirtualPackageDirEntry(DirEntry dbParentDirEntry, DirEntry dbDirEntry)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 if (m_accessor.AddVirtualPackageDirEntry(dbParentDirEntry, dbDirEntry) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;
@@ -975,12 +975,12 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult RemoveVirtualPackageDirEntry(DirEntry dbParentDirEntry, uint dirId)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
             lock (m_accessor)
             {
                 if (m_accessor.RemoveVirtualPackageDirEntry(dbParentDirEntry, dirId) == true)
                 {
-                    res.Code = AuthAppResultCode.Succeeded;
+                    res.Code = AuthAppResultCode.Success;
                 }
             }
             return res;

@@ -27,24 +27,24 @@ namespace QuareTor.Client.ProjectManager
 			// at a time. Fail is the default, and the result changes to OK only when the store
 			// reports success. This method has no try, so an exception from the store reaches the
 			// caller instead of becoming Fail.
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.SetBindingUnitList(dbDirStruct)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
 		}
 		public AuthAppResult RemoveBindingUnitDirEntry(DirEntry dbParentDirEntry, uint dirId)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				// Removes the binding-unit directory entry dirId under dbParentDirEntry. OK only
 				// when the store reports the removal succeeded.
 				if (m_accessor.RemoveBindingUnitDirEntry(dbParentDirEntry,dirId))
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -58,11 +58,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult SetInterleaveGroup(InterleaveGroupingStruct dbInterleave) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.SetInterleaveGroup(dbInterleave)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -76,11 +76,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult SetTitleContents(IndexTitleContents dbIndexTitle) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.SetTitleContents(dbIndexTitle)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -91,11 +91,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="titleContents"></param>
 		public AuthAppResult UpdateTitleContents(TitleContents titleContents) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.UpdateTitleContents(titleContents)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -107,11 +107,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="dbpPlayList"></param>
 		public AuthAppResult SetProgressivePlayList(ProgressivePlayList dbpPlayList)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.SetProgressivePlayList(dbpPlayList)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -123,11 +123,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="fileId"></param>
 		public AuthAppResult RemoveProgressivePlayList(uint fileId)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			lock ( m_accessor ) {
 				if (m_accessor.RemoveProgressivePlayList(fileId)) 
 				{
-					authAppResult.Code = AuthAppResultCode.OK;
+					authAppResult.Code = AuthAppResultCode.Success;
 				}
 			}
 			return authAppResult;
@@ -180,14 +180,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns> object </returns>
 		public AuthAppResult SetMuxInfo(DbMuxInfo dbMuxInfo) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			// Unlike SetBindingUnitList and the other methods above, any exception from the store
 			// is caught here and reported as Fail.
 			try {
 				lock ( m_accessor ) {
 					if (m_accessor.SetDbMuxInfo(dbMuxInfo))
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -215,12 +215,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult SetDownloaderInfo(DbDownloaderInfo dbDLInfo) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if (m_accessor.SetDbDownloaderInfo(dbDLInfo))
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -267,12 +267,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult SetScenarioInfo(DbScenarioObjectInfo info) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbScenarioObjectInfo(info) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -291,7 +291,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult RemoveScenarioInfo(long id, DbDataObjectType type, long parentId, DbDataObjectType parentType, int index) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// The store's result is not checked here. OK is set whenever the call returns
@@ -300,7 +300,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				// This line is reached only if the removal did not throw, and it runs after the
 				// lock has been released.
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -308,14 +308,14 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult RemoveChildScenarioInfo(long parentId) 
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// As in RemoveScenarioInfo, success here means only that no exception was
 					// thrown.
 					m_accessor.RemoveDbChildScenarioObjectInfoByParentID(parentId);
 				}
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -326,12 +326,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetAudio(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbAudio(obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -345,7 +345,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetVideo(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// SetDbVideo takes the untyped object, but the lines below cast it to DbVideo.
@@ -358,7 +358,7 @@ namespace QuareTor.Client.ProjectManager
 						// those references still point to it.
 						if(((DbVideo)obj).GetIsVirtual() == true)
 							m_accessor.ClearBackColorInfoVideoRefs(((DbVideo)obj).GetId());
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -372,7 +372,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetPg(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// If obj is not a DbPresentationGraphics, the cast throws
@@ -380,7 +380,7 @@ namespace QuareTor.Client.ProjectManager
 					// not touched.
 					if ( m_accessor.SetDbPresentationGraphics( (DbPresentationGraphics)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -394,12 +394,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetIg(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbInteractiveGraphics( (DbInteractiveGraphics)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -413,12 +413,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetSound(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbSound( (DbSound)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -432,7 +432,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetStillImage(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// The store write comes first. For a virtual still image, back-colour
@@ -441,7 +441,7 @@ namespace QuareTor.Client.ProjectManager
 					{
 						if(((DbStillImage)obj).GetIsVirtual() == true)
 							m_accessor.ClearBackColorInfoStillImageRefs(((DbStillImage)obj).GetId());
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -455,12 +455,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetFont(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbFont( (DbFont)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -488,14 +488,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetNaviCmdList(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					// A caller passing anything other than a CmdList gets Fail from the swallowed
 					// cast exception, not an error.
 					if ( m_accessor.SetCmdList((CmdList)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -523,12 +523,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetNaviRegister(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbNaviRegister((DbNaviRegister)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -542,7 +542,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id"></param>
 		public AuthAppResult RemoveNaviRegister(long id)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) 
 				{
@@ -550,7 +550,7 @@ namespace QuareTor.Client.ProjectManager
 					// thrown.
 					m_accessor.RemoveDbNaviRegisterByNaviRegisterID(id);
 				}
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -576,12 +576,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetUoMaskTable(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbUoMaskTable((DbUoMaskTable)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -595,14 +595,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id"></param>
 		public AuthAppResult RemoveUoMaskTable(long id)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) 
 				{
 					// Same rule as the other Remove methods: OK unless the removal throws.
 					m_accessor.RemoveDbUoMaskTableByID(id);
 				}
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -628,12 +628,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetPiPMetadata(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbPiPMetadataBlock((DbPiPMetadataBlock)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -647,14 +647,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="id"></param>
 		public AuthAppResult RemovePiPMetadata(long id)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) 
 				{
 					// OK unless RemoveDbPiPMetadataBlockByID throws.
 					m_accessor.RemoveDbPiPMetadataBlockByID(id);
 				}
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -679,12 +679,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="obj"></param>
 		public AuthAppResult SetSkInfo(object obj)
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) {
 					if ( m_accessor.SetDbSkInfo((DbSkInfo)obj) )
 					{
-						authAppResult.Code = AuthAppResultCode.OK;	
+						authAppResult.Code = AuthAppResultCode.Success;	
 					}
 				}
 			}
@@ -697,14 +697,14 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult RemoveSkInfo()
 		{
-			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
 			try {
 				lock ( m_accessor ) 
 				{
 					// OK unless RemoveDbSkInfo throws.
 					m_accessor.RemoveDbSkInfo();
 				}
-				authAppResult.Code = AuthAppResultCode.OK;	
+				authAppResult.Code = AuthAppResultCode.Success;	
 			}
 			catch{}
 			return authAppResult;
@@ -783,7 +783,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult SaveXml(string filePath) 
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			DateTime startTime = DateTime.Now;
 			ProjectWriter writer = null;
 			lock( m_accessor )  {
@@ -793,7 +793,7 @@ namespace QuareTor.Client.ProjectManager
 				writer = new ProjectWriter(m_accessor);
 				try {
 					writer.Write(filePath);
-					result.Code = AuthAppResultCode.OK;
+					result.Code = AuthAppResultCode.Success;
 				}
 				catch(Exception ) {
 				}
@@ -803,7 +803,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult LoadProject(string filePath, ProjectReader.ProcessingHandler handler) 
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			DateTime startTime = DateTime.Now;
 			ProjectReader reader = null;
 			try {
@@ -818,7 +818,7 @@ namespace QuareTor.Client.ProjectManager
 					reader = new ProjectReader(m_accessor);
 					reader.RegisterProcessingHandler( handler );
 					reader.Read(filePath);
-					result.Code = AuthAppResultCode.OK;
+					result.Code = AuthAppResultCode.Success;
 				}
 			}
 			catch(Exception ) {
@@ -837,7 +837,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult ExportDBFileForBDJEditor(string filePath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			BDJProjectWriter writer = null;
 			lock( m_accessor )  {
 				// Only the writer's construction is locked. The write below runs unlocked, so
@@ -847,7 +847,7 @@ namespace QuareTor.Client.ProjectManager
 			try {
 				// Exceptions from the export are swallowed and reported as Fail with no message.
 				writer.Write(filePath);
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			}catch{
 			}
 			return result;

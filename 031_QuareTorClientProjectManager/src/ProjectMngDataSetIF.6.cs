@@ -152,7 +152,7 @@ namespace QuareTor.Client.ProjectManager
 			// the mapping between the two steps.
 			lock( m_accessor )
 			{
-				id = m_accessor.ConvertUniqueIDToID( bdid, QuareTor.Database.UniqueIDType.Bdid );
+				id = m_accessor.ConvertUniqueIDToID( bdid, QuareTor.Database.UniqueIDType.FontFileNameID );
 				font = m_accessor.GetDbFontByID( id );
 			}
 			return font;
@@ -1134,7 +1134,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// The result starts as Failure and becomes Success only when the accessor reports that
 			// the store succeeded.
-			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Failure );
+			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error );
 			try
 			{
 				lock( m_accessor )
@@ -1158,7 +1158,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public QuareTor.Common.Error.AuthAppResult SetIgEpoch( object obj )
 		{
-			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Failure );
+			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error );
 			try
 			{
 				lock( m_accessor )
@@ -1182,7 +1182,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public QuareTor.Common.Error.AuthAppResult SetPgEpoch( object obj )
 		{
-			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Failure );
+			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error );
 			try
 			{
 				lock( m_accessor )
@@ -1206,7 +1206,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public QuareTor.Common.Error.AuthAppResult SetIgPgPalette( object obj )
 		{
-			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Failure );
+			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error );
 			try
 			{
 				lock( m_accessor )
@@ -1230,7 +1230,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public QuareTor.Common.Error.AuthAppResult SetTextStPalette( object obj )
 		{
-			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Failure );
+			QuareTor.Common.Error.AuthAppResult retResult = new QuareTor.Common.Error.AuthAppResult( QuareTor.Common.Error.AuthAppResultCode.Error );
 			try
 			{
 				lock( m_accessor )

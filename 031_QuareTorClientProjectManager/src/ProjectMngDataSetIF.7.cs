@@ -28,7 +28,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// The result starts as a DBAccess failure and becomes AppSucceeded only when the
 			// accessor reports true, so every other path returns the failure code.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				// m_accessor is the one lock shared by every accessor call in this class, so a
@@ -41,7 +41,7 @@ namespace QuareTor.Client.ProjectManager
 					// casts without error and goes to the accessor as null.
 					if (m_accessor.SetDbIgDisplaySet((DbIgDisplaySet) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -59,14 +59,14 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// Same pattern as SetIgDisplaySet. Any exception, including a failed cast to
 			// DbPgDisplaySet, ends as the DBAccess result.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbPgDisplaySet((DbPgDisplaySet) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -85,14 +85,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetIgPage(object obj)
 		{
 			// Same pattern. Only a true return from SetDbIgPage turns the code into AppSucceeded.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbIgPage((DbIgPage) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -110,14 +110,14 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// Same pattern. The cast target is DbPgPage, so passing an Ig page object here yields
 			// DBAccess, not an exception.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbPgPage((DbPgPage) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -137,14 +137,14 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// Same pattern. The Bog record and the individual button records are written through
 			// separate accessor calls.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbBog((DbBog) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -160,14 +160,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetButton(object obj)
 		{
 			// Same pattern for a single DbButton.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbButton((DbButton) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -186,14 +186,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetEffectSequence(object obj)
 		{
 			// Same pattern for DbEffectSequence.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbEffectSequence((DbEffectSequence) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -209,14 +209,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetEffect(object obj)
 		{
 			// Same pattern for DbEffect.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbEffect((DbEffect) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -232,14 +232,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetWindow(object obj)
 		{
 			// Same pattern for DbWindow.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbWindow((DbWindow) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -255,14 +255,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetComposition(object obj)
 		{
 			// Same pattern for DbComposition.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbComposition((DbComposition) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -281,14 +281,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetDialogStyle(object obj)
 		{
 			// Same pattern for DbDialogStyle.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbDialogStyle((DbDialogStyle) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -305,14 +305,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetRegionStyle(object obj)
 		{
 			// Same pattern for DbRegionStyle.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbRegionStyle((DbRegionStyle) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -328,14 +328,14 @@ namespace QuareTor.Client.ProjectManager
 		public  AuthAppResult SetUserControlStyle(object obj)
 		{
 			// Same pattern for DbUserControlStyle.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbUserControlStyle((DbUserControlStyle) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -354,14 +354,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetDialogPresentation(object obj)
 		{
 			// Same pattern for DbDialogPresentation.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbDialogPresentation((DbDialogPresentation) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -377,14 +377,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetDialogRegion(object obj)
 		{
 			// Same pattern for DbDialogRegion.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbDialogRegion((DbDialogRegion) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -400,14 +400,14 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetRegionSubtitle(object obj)
 		{
 			// Same pattern for DbRegionSubtitle.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
 				lock (m_accessor)
 				{
 					if (m_accessor.SetDbRegionSubtitle((DbRegionSubtitle) obj))
 					{
-						result.Code  = AuthAppResultCode.AppSucceeded;
+						result.Code  = AuthAppResultCode.Success;
 					}
 				}
 			}
@@ -450,7 +450,7 @@ namespace QuareTor.Client.ProjectManager
 					case ObjectType.SubPlayItem:
 						result = m_accessor.IsNewSubPlayItem(id);
 						break;
-					case ObjectType.PLMark:
+					case ObjectType.PlayListMarkData:
 						result = m_accessor.IsNewPLMark(id);
 						break;
 					case ObjectType.Title:
@@ -498,7 +498,7 @@ namespace QuareTor.Client.ProjectManager
 				switch (objectType)
 				{
 					// The layout types keep one flag per kind, so id is ignored for them.
-					case ObjectType.LayoutVolume:
+					case ObjectType.LayoutVolue:
 						result = m_accessor.GetLayoutVolumeUpdateFlag();
 						break;
 					case ObjectType.LayoutLayer:
@@ -507,13 +507,13 @@ namespace QuareTor.Client.ProjectManager
 					case ObjectType.LayoutFileEntryList:
 						result = m_accessor.GetLayoutFileEntryListUpdateFlag();
 						break;
-					case ObjectType.LayoutVirtualPackage:
+					case ObjectType.VirtualPackage:
 						result = m_accessor.GetLayoutVirtualPackageUpdateFlag();
 						break;
-					case ObjectType.LayoutGroupingInfo:
+					case ObjectType.InterleaveGrouping:
 						result = m_accessor.GetLayoutInterleaveGroupingUpdateFlag();
 						break;
-					case ObjectType.LayoutCPInfo:
+					case ObjectType.CPInfo:
 						result = m_accessor.GetLayoutCPInfoUpdateFlag();
 						break;
 					default:
@@ -541,7 +541,7 @@ namespace QuareTor.Client.ProjectManager
 			// Failure is the default, as in the Set methods, but nothing is caught here. An
 			// exception from the converter or the accessor propagates while the lock is released
 			// by the lock statement.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 			bool ret = false;
 
 			lock (m_accessor)
@@ -549,7 +549,7 @@ namespace QuareTor.Client.ProjectManager
 				switch (objectType)
 				{
 					// As in GetUpdateFlag, the layout types take a single flag and do not use id.
-					case ObjectType.LayoutVolume:
+					case ObjectType.LayoutVolue:
 						ret = m_accessor.SetLayoutVolumeUpdateFlag(flag);
 						break;
 					case ObjectType.LayoutLayer:
@@ -558,13 +558,13 @@ namespace QuareTor.Client.ProjectManager
 					case ObjectType.LayoutFileEntryList:
 						ret = m_accessor.SetLayoutFileEntryListUpdateFlag(flag);
 						break;
-					case ObjectType.LayoutVirtualPackage:
+					case ObjectType.VirtualPackage:
 						ret = m_accessor.SetLayoutVirtualPackageUpdateFlag(flag);
 						break;
-					case ObjectType.LayoutGroupingInfo:
+					case ObjectType.InterleaveGrouping:
 						ret = m_accessor.SetLayoutInterleaveGroupingUpdateFlag(flag);
 						break;
-					case ObjectType.LayoutCPInfo:
+					case ObjectType.CPInfo:
 						ret = m_accessor.SetLayoutCPInfoUpdateFlag(flag);
 						break;
 					default:
@@ -579,7 +579,7 @@ namespace QuareTor.Client.ProjectManager
 			// state.
 			if (ret)
 			{
-				result.Code = AuthAppResultCode.AppSucceeded;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
@@ -594,13 +594,13 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// This overload takes no type. The id is treated as a time sequence id, per the
 			// parameter docs, and no conversion is done.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 
 			lock (m_accessor)
 			{
 				if (m_accessor.SetUpdateFlag(id, flag))
 				{
-					result.Code = AuthAppResultCode.AppSucceeded;
+					result.Code = AuthAppResultCode.Success;
 				}
 			}
 
@@ -617,13 +617,13 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// This sets the TS flag for the given id. The code is AppSucceeded only on a true
 			// return.
-			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.DBAccess);
+			AuthAppResult result  = new AuthAppResult(AuthAppResultCode.Error);
 
 			lock (m_accessor)
 			{
 				if (m_accessor.SetTSUpdateFlag(id, flag))
 				{
-					result.Code = AuthAppResultCode.AppSucceeded;
+					result.Code = AuthAppResultCode.Success;
 				}
 			}
 

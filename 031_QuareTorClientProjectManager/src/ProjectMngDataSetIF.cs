@@ -38,12 +38,12 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult SetFolder(DbFolder dbFolder)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			try {
 				lock(m_accessor) {
 					if(m_accessor.SetDbFolder(dbFolder)) {
-						ret.Code = AuthAppResultCode.SUCCEEDED;
+						ret.Code = AuthAppResultCode.Success;
 					}
 				}
 			} catch(Exception ) {
@@ -53,11 +53,11 @@ namespace QuareTor.Client.ProjectManager
 		}
 		public AuthAppResult GetParentFolderId(long assetId, ref long parentFolderId)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			lock(m_accessor) {
 				if(m_accessor.GetParentDbFolderId(assetId, ref parentFolderId)) {
-					ret.Code = AuthAppResultCode.SUCCEEDED;
+					ret.Code = AuthAppResultCode.Success;
 				}
 			}
 
@@ -134,7 +134,7 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult GetSameNameFolderNum(long folderId, long parentFolderId,
 			string str, ref int retNum)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// retNum stays 0 on a null name or on any exception, and the result is then FAILURE.
 			retNum = 0;
@@ -200,7 +200,7 @@ namespace QuareTor.Client.ProjectManager
 					retNum = (int)mng.GetNewId();
 				}
 
-				ret.Code = AuthAppResultCode.SUCCEEDED;
+				ret.Code = AuthAppResultCode.Success;
 			} catch(Exception ) {
 			}
 
@@ -389,7 +389,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult RenameFolder(long folderId, string str, long parentFolderId)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			if(str == null) {
 				return ret;
@@ -412,7 +412,7 @@ namespace QuareTor.Client.ProjectManager
 
 						lock(m_accessor) {
 							if(m_accessor.SetDbFolder(dbFolder)) {
-								ret.Code = AuthAppResultCode.SUCCEEDED;
+								ret.Code = AuthAppResultCode.Success;
 							}
 						}
 					}
@@ -449,13 +449,13 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult RemoveFolder(long folderId)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			try {
 				lock(m_accessor) {
 					m_accessor.RemoveDbFolderByID(folderId);
 				}
-				ret.Code = AuthAppResultCode.SUCCEEDED;
+				ret.Code = AuthAppResultCode.Success;
 			} catch(Exception ) {
 			}
 
@@ -468,7 +468,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult MoveFolder(long folderId, long parentFolderId)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.FAILURE);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			try {
 				lock(m_accessor) {
@@ -613,13 +613,13 @@ namespace QuareTor.Client.ProjectManager
 		{
 			bool ret = false;
 
-			if(ObjectType.WindowAsset == objectType) {
+			if(ObjectType.IGPGWindow == objectType) {
 				ret = IsWindowRefByCmpObject(objectID);
-			} else if(ObjectType.ButtonAsset == objectType) {
+			} else if(ObjectType.IGButton == objectType) {
 				ret = IsButtonRef(objectID);
-			} else if(ObjectType.DialogRegionAsset == objectType) {
+			} else if(ObjectType.TextSTDialogRegion == objectType) {
 				ret = IsDialogRegionRefByRegionStyle(objectID);
-			} else if(ObjectType.PaletteAsset == objectType) {
+			} else if(ObjectType.IGPGPalette == objectType) {
 				ret = IsPaletteRef(objectID);
 			}
 
@@ -635,7 +635,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			bool ret = false;
 
-			DbIgPage igPage = (DbIgPage)SearchUpstreamAssetObject(assetId, ObjectType.ButtonAsset, ObjectType.IgPage);
+			DbIgPage igPage = (DbIgPage)SearchUpstreamAssetObject(assetId, ObjectType.IGButton, ObjectType.IGPage);
 			// Returns false when no owning IG page is found upstream.
 			if(igPage == null) {
 				return false;
@@ -790,7 +790,7 @@ namespace QuareTor.Client.ProjectManager
 			try {
 				DbTextSubtitle textSubtitle = 
 					(DbTextSubtitle)SearchUpstreamAssetObject(regionStyleId, 
-						ObjectType.DialogRegionAsset, ObjectType.TextSubtitle);
+						ObjectType.TextSTDialogRegion, ObjectType.TextST);
 
 				if (textSubtitle == null) {
 					return(false);
