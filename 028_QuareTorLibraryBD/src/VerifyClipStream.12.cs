@@ -1,4 +1,3 @@
-using MuiAsset=QuareTor.Library.Mui.Asset;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Client.ProjectManager;
@@ -9,7 +8,6 @@ using QuareTor.Resource;
 using QuareTor.Xml.MetadataMaker;
 using QuareTor.Library;
 using QuareTor.Library.CPS;
-using QuareTor.Library.ThumbnailCoordinator;
 
 namespace QuareTor.Library.BD {
 	/// <summary>
@@ -45,10 +43,10 @@ namespace QuareTor.Library.BD {
 			// Values outside the listed stream types become "Unknown" rather than throwing.
 			string ret = null;
 			switch (streamType) {
-				case StreamType.ElementaryVideo:   ret = "Video"; break;
-				case StreamType.ElementaryAudio:   ret = "Audio"; break;
-				case StreamType.ElementaryPG_TextST: ret = "PG_TextST"; break;
-				case StreamType.ElementaryIG:      ret = "IG"; break;
+				case StreamType.Video:   ret = "Video"; break;
+				case StreamType.PrimaryAudio:   ret = "Audio"; break;
+				case StreamType.PG_TextST: ret = "PG_TextST"; break;
+				case StreamType.IG:      ret = "IG"; break;
 				case StreamType.SecondaryAudio:    ret = "SecondaryAudio"; break;
 				case StreamType.SecondaryVideo:    ret = "SecondaryVideo"; break;
 				default:                           ret = "Unknown"; break;
@@ -110,7 +108,7 @@ namespace QuareTor.Library.BD {
 				PipMetadata pip = (PipMetadata)playList.ExtensionData;
 				if( null == pip ) {
 					result.Code		= AuthAppResultCode.PiP_PiPMetadataIsEmpty;	// -2600
-					if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+					if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 						SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
 					}
 					return result;
@@ -148,7 +146,7 @@ namespace QuareTor.Library.BD {
 			PlayItem playItem = playList.GetPlayItemByIdx((int)pipHeader.RefToPlayItemId);
 			if( null == playItem ) {
 				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
 				}
@@ -158,7 +156,7 @@ namespace QuareTor.Library.BD {
 					, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, m_prjMng );
 			if( null == spi ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -168,7 +166,7 @@ namespace QuareTor.Library.BD {
 			// -1 means no clip matches the secondary video stream id.
 			if( -1 == idxClip ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -177,7 +175,7 @@ namespace QuareTor.Library.BD {
 			VideoAsset secVideo = PiPMetadataLib.GetSecondaryVideo(m_prjMng, spi, idxClip);
 			if( null == secVideo ) {
 				result.Code		= AuthAppResultCode.PiP_RefToSecVideoStreamIdIsWrong;	// -2602
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayItem
 							, playItem.ID, result.Code, string.Format("{0}", pipHeader.RefToSecVideoStreamId));
 				}
@@ -194,7 +192,7 @@ namespace QuareTor.Library.BD {
 			VideoAsset primaryVideo = PiPMetadataLib.GetPrimaryVideo(m_prjMng, playItem);
 			if( null == primaryVideo ) {
 				result.Code		= AuthAppResultCode.PiP_RefToPlayItemIdIsWrong;	// -2601
-				if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+				if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 					SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code, string.Format("{0}", (long)pipHeader.RefToPlayItemId));
 				}
@@ -219,7 +217,7 @@ namespace QuareTor.Library.BD {
 				// pp10.4.1  セカンダリビデオストリームとの整合性
 				result = CheckSecondaryVideoPosition(primaryVideo, secVideo, pipData);
 				if( !result.IsResultSuccess ) {
-					if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+					if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 						SetErrorCode(ObjectType.PlayList
 							, playList.ID, result.Code
 							, string.Format( MessageResourceAccessor.GetMessage("AdditionalInfo_SecondaryVideoInfo")
@@ -249,12 +247,12 @@ namespace QuareTor.Library.BD {
 					if( null == data1 ) {
 						// A missing entry stops the check with UnknownError, which is never added
 						// to the error list, in either mode.
-						result.Code		= AuthAppResultCode.UnknownError;
+						result.Code		= AuthAppResultCode.Error;
 						return result;
 					}
 					PipMetadata.PipBlockHeader.PipBlockData data2 = pipHeader.GetPiPCompositionByIdx(n+1);
 					if( null == data2 ) {
-						result.Code		= AuthAppResultCode.UnknownError;
+						result.Code		= AuthAppResultCode.Error;
 						return result;
 					}
 					// Timestamps are compared as the difference of consecutive entries, so entries
@@ -264,7 +262,7 @@ namespace QuareTor.Library.BD {
 					// and also fails.
 					if( 45000 > (data2.PiPTimeStamp - data1.PiPTimeStamp) ) {
 						result.Code		= AuthAppResultCode.PiP_IntervalIsLess45000;	// -2623
-						if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
+						if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
 							SetErrorCode(ObjectType.PlayList, playList.ID, result.Code, string.Format("{0}", playList.ID));
 						}
 						return result;
@@ -283,44 +281,44 @@ namespace QuareTor.Library.BD {
 			AuthAppResult	result		= new AuthAppResult(AuthAppResultCode.Success);
 
 			switch( secVideo.CodingType ) {
-				case CodingType.MPEG2Video: {
+				case CodingType.Video_MPEG2: {
 						VideoMPEG2	mpeg2 = secVideo as VideoMPEG2;
 						// The coding type and the concrete class should agree; if they do not, the
 						// check stops with an internal error in every mode.
 						if( null == mpeg2 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							result.Code		= AuthAppResultCode.Error;	// -2603
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(mpeg2) ) {
-							if( VideoFormatCode.Video_480i == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_576i == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_480p == mpeg2.VideoFormat
-								|| VideoFormatCode.Video_576p == mpeg2.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_576i == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_480p == mpeg2.VideoFormat
+								|| VideoFormatCode.Format_576p == mpeg2.VideoFormat ) {
 								// The limit is exclusive: a rate of exactly 8000000 passes.
 								// Standard definition formats use this limit and 720p and 1080
 								// formats use 40000000; any other format gets no rate check.
 								if( 8000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == mpeg2.VideoFormat
-										|| VideoFormatCode.Video_1080p == mpeg2.VideoFormat
-										|| VideoFormatCode.Video_720p == mpeg2.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == mpeg2.VideoFormat
+										|| VideoFormatCode.Format_1080p == mpeg2.VideoFormat
+										|| VideoFormatCode.Foramt_720p == mpeg2.VideoFormat ) {
 								if( 40000000 < mpeg2.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg2.CodingType, mpeg2.ID));
 									}
@@ -331,34 +329,34 @@ namespace QuareTor.Library.BD {
 							// A stream whose size, scan and frame rate match no row of the allowed
 							// list is reported once, and its bitrate is not checked.
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg2.CodingType, mpeg2.ID));
 							}
 						}
 					} break;
-				case CodingType.MPEG4AVCVideo: {
+				case CodingType.Video_MPEG4AVC: {
 						VideoMPEG4AVC	mpeg4avc = secVideo as VideoMPEG4AVC;
 						if( null == mpeg4avc ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							result.Code		= AuthAppResultCode.Error;	// -2603
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(mpeg4avc) ) {
-							if( VideoFormatCode.Video_480i == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_576i == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_480p == mpeg4avc.VideoFormat
-								|| VideoFormatCode.Video_576p == mpeg4avc.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_576i == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_480p == mpeg4avc.VideoFormat
+								|| VideoFormatCode.Format_576p == mpeg4avc.VideoFormat ) {
 								if( 8000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -374,8 +372,8 @@ namespace QuareTor.Library.BD {
 								// 4.1, so a wrong level reports just the level error.
 								if( MPEG4Level.Level4_1 != mpeg4avc.Level ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcLevelNot41;	// -2606
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -387,8 +385,8 @@ namespace QuareTor.Library.BD {
 									// Cpb_size above 12000000 is a violation; equal passes.
 									if( 12000000 < mpeg4avc.Cpb_size ) {
 										result.Code		= AuthAppResultCode.PiP_SecMpeg4AvcVideoUpper12Mbps;	// -2607
-										if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
 										}
@@ -400,8 +398,8 @@ namespace QuareTor.Library.BD {
 									// passes.
 									if( 3110400 < mpeg4avc.MaxDecFrameBuffering ) {
 										result.Code		= AuthAppResultCode.PiP_MaxDecFrameBufferingOutOfRange;	// -2608
-										if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-											SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+										if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+											SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 														, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																			, mpeg4avc.CodingType, mpeg4avc.ID));
 										}
@@ -411,13 +409,13 @@ namespace QuareTor.Library.BD {
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == mpeg4avc.VideoFormat
-										|| VideoFormatCode.Video_1080p == mpeg4avc.VideoFormat
-										|| VideoFormatCode.Video_720p == mpeg4avc.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == mpeg4avc.VideoFormat
+										|| VideoFormatCode.Format_1080p == mpeg4avc.VideoFormat
+										|| VideoFormatCode.Foramt_720p == mpeg4avc.VideoFormat ) {
 								if( 40000000 < mpeg4avc.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, mpeg4avc.CodingType, mpeg4avc.ID));
 									}
@@ -426,46 +424,46 @@ namespace QuareTor.Library.BD {
 						}
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, mpeg4avc.CodingType, mpeg4avc.ID));
 							}
 						}
 					} break;
-				case CodingType.VC1Video: {
+				case CodingType.Video_VC1: {
 						VideoVC1	vc1 = secVideo as VideoVC1;
 						if( null == vc1 ) {
 							// ここには来ない
-							result.Code		= AuthAppResultCode.InternalError;	// -2603
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							result.Code		= AuthAppResultCode.Error;	// -2603
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, secVideo.CodingType, secVideo.ID));
 							}
 							return result;
 						}
 						if( IsAllowedToSetSecondaryVideo(vc1) ) {
-							if( VideoFormatCode.Video_480i == vc1.VideoFormat
-								|| VideoFormatCode.Video_480p == vc1.VideoFormat
-								|| VideoFormatCode.Video_576i == vc1.VideoFormat
-								|| VideoFormatCode.Video_576p == vc1.VideoFormat ) {
+							if( VideoFormatCode.Format_480i == vc1.VideoFormat
+								|| VideoFormatCode.Format_480p == vc1.VideoFormat
+								|| VideoFormatCode.Format_576i == vc1.VideoFormat
+								|| VideoFormatCode.Format_576p == vc1.VideoFormat ) {
 								if( 8000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver80Mbps;	// -2604
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
 									}
 								}
 							}
-							else if( VideoFormatCode.Video_1080i == vc1.VideoFormat
-										|| VideoFormatCode.Video_1080p == vc1.VideoFormat
-										|| VideoFormatCode.Video_720p == vc1.VideoFormat ) {
+							else if( VideoFormatCode.Format_1080i == vc1.VideoFormat
+										|| VideoFormatCode.Format_1080p == vc1.VideoFormat
+										|| VideoFormatCode.Foramt_720p == vc1.VideoFormat ) {
 								if( 40000000 < vc1.BitRate ) {
 									result.Code		= AuthAppResultCode.PiP_SecMpeg2VideoRateOver40Mbps;	// -2605
-									if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-										SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+									if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+										SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 													, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																		, vc1.CodingType, vc1.ID));
 									}
@@ -474,8 +472,8 @@ namespace QuareTor.Library.BD {
 						}
 						else {
 							result.Code		= AuthAppResultCode.PiP_DisallowedToSecondaryVideoStreamObject;	// -2610
-							if( BDSpecVerifier.VerifyErrorOption.ListUp == m_option ) {
-								SetErrorCode(ObjectType.MenuThumbnail, spiID, result.Code
+							if( BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option ) {
+								SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code
 											, string.Format(MessageResourceAccessor.GetMessage("AdditionalInfo_StreamType_ID")
 																, vc1.CodingType, vc1.ID));
 							}

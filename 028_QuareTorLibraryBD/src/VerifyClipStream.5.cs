@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using BDSpecVerifier;
+using static QuareTor.Library.BD.BDSpecVerifier;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
@@ -11,7 +11,6 @@ using QuareTor.Objects.BD;
 using QuareTor.Objects.MUXInfo;
 using QuareTor.Resource;
 using MUI;
-using QuareTor.Library.ThumbnailCoordinator;
 
 namespace QuareTor.Library.BD
 {
@@ -24,7 +23,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathIGMenu(PlayList playList, bool playItemIgFlag)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             var unSyncPI = false;
             // Starts at 1, so the sub-path at index 0 is never examined here.
             // VerifyAllSubPathTextST, VerifyAllSubPathOutOfMux_ASync_PiP and
@@ -34,19 +33,19 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Out_Of_Mux_Sync_PIP || subPath.SubPathType == SubPathType.OutOfMux_ASyncPIP
-                    || subPath.SubPathType == SubPathType.InMux_SyncPIP)
+                if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
+                    || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                 {
                     if (unSyncPI)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                             return result;
@@ -59,7 +58,7 @@ namespace QuareTor.Library.BD
                         var subPlayItem = subPath.GetSubPlayItemByIdx(subPlItemIdx);
                         if (subPlayItem == null)
                         {
-                            if (m_option == VerifyErrorOption.Interrupt)
+                            if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
                                 return result;
@@ -69,7 +68,7 @@ namespace QuareTor.Library.BD
                         var clipInfo = GetClipInfo(subPlayItem.ClipInfoID);
                         if (clipInfo == null)
                         {
-                            if (m_option == VerifyErrorOption.Interrupt)
+                            if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO;
                                 return result;
@@ -100,7 +99,7 @@ namespace QuareTor.Library.BD
                             var tblLstOfUsedStream = ClipStreamLib.GetUsedStreamList(m_prjMng, mainPlayItem, 0);
                             if (tblLstOfUsedStream == null)
                             {
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
                                     return result;
@@ -114,7 +113,7 @@ namespace QuareTor.Library.BD
                             // multiple clips.
                             if (((ArrayList)tblLstOfUsedStream[(int)ContentType.IG_Stream]).Count != 0)
                             {
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_REF_MUTI_CLIP_PI_AND_SP;
                                     return result;
@@ -125,14 +124,14 @@ namespace QuareTor.Library.BD
                         }
                     }
                 }
-                else if (subPath.SubPathType == SubPathType.Asynchronous)
+                else if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
                     // When the play item side already carries IG, an Asynchronous sub-path is an
                     // error at once. Otherwise it only arms unSyncPI for the PIP sub-paths that
                     // follow.
                     if (playItemIgFlag)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP;
                             return result;
@@ -155,22 +154,22 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathTextST(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -184,7 +183,7 @@ namespace QuareTor.Library.BD
 
         private AuthAppResult VerifyAllSubPathOutOfMux_Sync_PiP_MoreES(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             // Unlike its siblings, this loop starts at 0, so the first sub-path is also tested for
             // being Asynchronous.
             for (var subPathIndex = 0; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
@@ -192,16 +191,16 @@ namespace QuareTor.Library.BD
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -219,22 +218,22 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult VerifyAllSubPathOutOfMux_ASync_PiP(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -248,16 +247,16 @@ namespace QuareTor.Library.BD
                 var playItem = playList.GetPlayItemByIdx(playItemIdx);
                 if (playItem == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (playItem.Still_mode != StillMode.NoStill)
+                if (playItem.Still_mode != StillMode.NotStill)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP;
                         return result;
@@ -265,9 +264,9 @@ namespace QuareTor.Library.BD
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP);
                 }
                 // Index 0 is exempt because the first play item has no predecessor to connect to.
-                if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.Not_Seamless)
+                if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR;
                         return result;
@@ -280,22 +279,22 @@ namespace QuareTor.Library.BD
 
         private AuthAppResult VerifyAllSubPathInMux_Sync_PiP(PlayList playList)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             for (var subPathIndex = 1; subPathIndex < playList.Number_of_SubPaths; subPathIndex++)
             {
                 var subPath = playList.GetSubPathByIdx(subPathIndex);
                 if (subPath == null)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
                 }
-                if (subPath.SubPathType == SubPathType.Asynchronous)
+                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                 {
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
                         return result;
@@ -314,7 +313,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         public AuthAppResult VerifyAllClip()
         {
-            var ret = new AuthAppResult(AuthAppResultCode.NoError);
+            var ret = new AuthAppResult(AuthAppResultCode.Success);
             var clipLst = m_prjMng.GetAllClipInfo();
             if (clipLst == null || clipLst.Count <= 0)
             {
@@ -330,7 +329,7 @@ namespace QuareTor.Library.BD
 
         public AuthAppResult VerifyClip(ClipInfo clipInfo)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
+            var result = new AuthAppResult(AuthAppResultCode.Success);
             // Clips that IsNeedVerifyCheck rejects return NoError without any check.
             if (!IsNeedVerifyCheck(clipInfo.IsUsedContent))
             {
@@ -356,7 +355,7 @@ namespace QuareTor.Library.BD
             }
             if (!clipInfo.IsUsed || !bUsedPlayList)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result.Code = AuthAppResultCode.BDERR_CLIP_NOT_USED;
                     return result;
@@ -368,7 +367,7 @@ namespace QuareTor.Library.BD
             if (DiscMediaType == MuxDiscType.BDROM && clipInfo.BDSystemUseDescriptor != null
                 && clipInfo.BDSystemUseDescriptor.Length > 0)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result.Code = AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS;
                     return result;
@@ -377,7 +376,7 @@ namespace QuareTor.Library.BD
             }
             // In record mode the outcome is always NoError. Faults are reported only through
             // SetErrorCode.
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -388,44 +387,44 @@ namespace QuareTor.Library.BD
         private AuthAppResult CheckPlayItemConnectCondition(PlayList playList, int playItemIdx,
             ConnectionCondition connectCondition, ProjectMng pmg)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
-            if (connectCondition == ConnectionCondition.Not_Seamless)
+            var result = new AuthAppResult(AuthAppResultCode.Error);
+            if (connectCondition == ConnectionCondition.NotSeamless)
             {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
             var playItem = playList.GetPlayItemByIdx(playItemIdx);
             if (playItem == null)
             {
                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PLAYITEM;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
                 // In record mode the missing play item is recorded, and NoError is returned so
                 // that the caller keeps verifying other items.
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             if (playItemIdx == 0)
             {
-                if (playItem.Connection_condition == ConnectionCondition.Not_Seamless)
+                if (playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
-                    return new AuthAppResult(AuthAppResultCode.NoError);
+                    return new AuthAppResult(AuthAppResultCode.Success);
                 }
                 result.Code = AuthAppResultCode.BDERR_CONNECTION_CONDITION_FIRST_PLAYITEM_ERR;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var previousPlayItem = playList.GetPlayItemByIdx(playItemIdx - 1);
             if (previousPlayItem == null)
             {
                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PREVIOUS_PLAYITEM;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -434,16 +433,16 @@ namespace QuareTor.Library.BD
             // Whatever code CheckConnectCondition returns is collapsed into
             // BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION. Its detailed codes are recorded
             // inside that method.
-            if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.NoError)
+            if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.Success)
             {
                 result.Code = AuthAppResultCode.BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         
@@ -454,7 +453,7 @@ namespace QuareTor.Library.BD
         /// </summary>
         private AuthAppResult PlayItemIsSeamlessAngleChange(PlayItem playItem, ClipInfo mainClip, ClipInfo angleClip)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             var allReturnCode = new ArrayList();
             IsSameVideoStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
             IsSameAudioStreamForSeamlessAngleChange(playItem, mainClip, angleClip, allReturnCode);
@@ -463,25 +462,25 @@ namespace QuareTor.Library.BD
             IsSameSecAudioStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
             IsSameSecVideoStreamForSeamlessAngleChange(mainClip, angleClip, allReturnCode);
 
-            var emConvReturnCode = AuthAppResultCode.GeneralError;
+            var emConvReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in allReturnCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref emConvReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(emConvReturnCode);
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, emConvReturnCode);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         private AuthAppResult PlayItemIsNonSeamlessAngleChange(PlayList playList, PlayItem playItem, ClipInfo mainClip,
             ClipInfo angleClip)
         {
-            var result = new AuthAppResult(AuthAppResultCode.GeneralError);
+            var result = new AuthAppResult(AuthAppResultCode.Error);
             var tblErrCode = new ArrayList();
             // The sub-path restrictions apply only when the angle clip sits at clip index 1 of the
             // play item. Other angle indexes go straight to the stream comparisons.
@@ -496,7 +495,7 @@ namespace QuareTor.Library.BD
                     if (subPath == null)
                     {
                         result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }
@@ -504,16 +503,16 @@ namespace QuareTor.Library.BD
                     }
                     // An out-of-mux asynchronous PIP sub-path anywhere in the playlist is
                     // reported, whatever its sub-play items sync to.
-                    if (subPath.SubPathType == SubPathType.OutOfMux_ASyncPIP)
+                    if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                     {
                         result.Code = AuthAppResultCode.BDERR_PAGE_SWITCH_CLIP_CANNOT_PIP;
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
                     }
-                    else if (subPath.SubPathType != SubPathType.PG_textST) //字幕SubPath没有独自的SubPlayItem，不需要检查。
+                    else if (subPath.SubPathType != SubPathType.TextST) //字幕SubPath没有独自的SubPlayItem，不需要检查。
                     {
                         for (var i = 0; i < subPath.Number_of_SubPlayItems; i++)
                         {
@@ -521,7 +520,7 @@ namespace QuareTor.Library.BD
                             if (subPlayItem == null)
                             {
                                 result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
                                 }
@@ -532,7 +531,7 @@ namespace QuareTor.Library.BD
                             if (subPlayItem.Sync_PlayItem_id == playItemIdx)
                             {
                                 result.Code = AuthAppResultCode.BDERR_ANGLE_SWITCH_CLIP_REF_SP;
-                                if (m_option == VerifyErrorOption.Interrupt)
+                                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
                                 }
@@ -550,11 +549,11 @@ namespace QuareTor.Library.BD
             IsSameIGForNonSeamlessAngleChange(mainClip, angleClip, tblErrCode);
             IsSameSecondaryAudioStreamForNonSeamlessAngleChange(mainClip, angleClip, tblErrCode);
 
-            var convEsReturnCode = AuthAppResultCode.GeneralError;
+            var convEsReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.SeamlessAngle, code, ref convEsReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(convEsReturnCode);
                     return result;
@@ -566,13 +565,13 @@ namespace QuareTor.Library.BD
             if (mainClip.SecondaryVideoStreamNum != 0 || angleClip.SecondaryVideoStreamNum != 0)
             {
                 result.Code = AuthAppResultCode.BDERR_SECONDARY_VIDEO_NOT_SUPPROT_NONSEAMLESS_ANGLE_CHANGE;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -585,16 +584,16 @@ namespace QuareTor.Library.BD
         private AuthAppResult CheckConnectCondition(PlayList playList, PlayItem playItem, PlayItem previousPlayItem,
             int playItemIdx, ProjectMng pmg)
         {
-            var result = new AuthAppResult(AuthAppResultCode.NoError);
-            if (playItem.Connection_condition != ConnectionCondition.Not_Seamless)
+            var result = new AuthAppResult(AuthAppResultCode.Success);
+            if (playItem.Connection_condition != ConnectionCondition.NotSeamless)
             {
                 // A seamless connection is refused after a previous item that holds a still,
                 // either explicit-cancel or time-limited.
-                if (previousPlayItem.Still_mode == StillMode.Still_ExplicitCancel
-                    || previousPlayItem.Still_mode == StillMode.Still_TimeLimited)
+                if (previousPlayItem.Still_mode == StillMode.StillInFinitDuration
+                    || previousPlayItem.Still_mode == StillMode.StillFinitDuration)
                 {
                     result.Code = AuthAppResultCode.BDERR_STILL_NOT_USE_SEAMLESS_CONNECTION;
-                    if (m_option == VerifyErrorOption.Interrupt)
+                    if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return result;
                     }
@@ -604,12 +603,12 @@ namespace QuareTor.Library.BD
             if (!playItem.HasClip || !previousPlayItem.HasClip) //mux stream有的时候要有对应的clip
             {
                 result.Code = AuthAppResultCode.BDERR_PLAYITEM_NO_CLIP;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var curClip = GetClipInfo(playItem.ClipInfoID);
             var previousClip = GetClipInfo(previousPlayItem.ClipInfoID);
@@ -617,20 +616,20 @@ namespace QuareTor.Library.BD
             if (curClip == null || !curClip.HasVideoStream || previousClip == null || !previousClip.HasVideoStream)
             {
                 result.Code = AuthAppResultCode.BDERR_SELECT_SEVERAL_ES_CONNECTION;
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
-                return new AuthAppResult(AuthAppResultCode.NoError);
+                return new AuthAppResult(AuthAppResultCode.Success);
             }
             var tblErrCode = new ArrayList();
             result = IsSameSTN_table(playItem, previousPlayItem);
-            if (result.Code != AuthAppResultCode.NoError)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 // GeneralError from the STN comparison ends the check even in record mode. Other
                 // codes fall through, and result is overwritten by later steps.
-                if (m_option == VerifyErrorOption.Interrupt || AuthAppResultCode.GeneralError == result.Code)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt || AuthAppResultCode.Error == result.Code)
                 {
                     return result;
                 }
@@ -643,7 +642,7 @@ namespace QuareTor.Library.BD
             {
                 // Missing used-stream lists return GeneralError under either option, without
                 // recording anything against the item.
-                return new AuthAppResult(AuthAppResultCode.GeneralError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             // Video, audio, PG and IG are compared in turn. Each pair of lists is taken from the
             // same ContentType slot of the current item and the previous item.
@@ -659,11 +658,11 @@ namespace QuareTor.Library.BD
             streamLst = (ArrayList)useStreamLst[(int)ContentType.IG_Stream];
             previousStreamLst = (ArrayList)previousUseStreamLst[(int)ContentType.IG_Stream];
             IsSameIGStream(curClip, previousClip, streamLst, previousStreamLst, tblErrCode);
-            var convEsReturnCode = AuthAppResultCode.GeneralError;
+            var convEsReturnCode = AuthAppResultCode.Error;
             foreach (AuthAppResultCode code in tblErrCode)
             {
                 ConvESCheckReturnCode(ESCheckType.PlayItemConnection, code, ref convEsReturnCode);
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     result = new AuthAppResult(convEsReturnCode);
                     return result;
@@ -676,7 +675,7 @@ namespace QuareTor.Library.BD
             // call is ignored.
             if (result.Code == AuthAppResultCode.BDERR_PIP_METADATA_NOT_MATCH_SEAMLESS_PLAYITEM)
             {
-                if (m_option == VerifyErrorOption.Interrupt)
+                if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
@@ -693,8 +692,8 @@ namespace QuareTor.Library.BD
                 {
                     continue;
                 }
-                if (subPath.SubPathType == SubPathType.Out_Of_Mux_Sync_PIP
-                    || subPath.SubPathType == SubPathType.InMux_SyncPIP)
+                if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
+                    || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                 {
                     // Takes the first sub-play item, at position 0, that is synced to the current
                     // play item's index.
@@ -711,7 +710,7 @@ namespace QuareTor.Library.BD
                     result = ClipStreamLib.CheckSpConnectionWithSyncPlayItem(subPlItem, subPath, playItem, playList);
                     if (!result.IsResultSuccess)
                     {
-                        if (m_option == VerifyErrorOption.Interrupt)
+                        if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
                         }
@@ -721,7 +720,7 @@ namespace QuareTor.Library.BD
             }
             // Reached only in record mode or when nothing failed. Any earlier codes are available
             // only through SetErrorCode.
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
     }
