@@ -147,6 +147,27 @@ namespace QuareTor.Database
 		Audio_DolbyDigitalPlus_Secondary,
 		Audio_DTSHDLBR_Secondary,
 		Jar,
+		// Wave format kinds that ProjectMngCore.ConvertToCondingType (031) names; no encode type
+		// above means the same.
+		LINEAR_PCM_BE,
+		LINEAR_ULAW,
+		LINEAR_ALAW,
+		LINEAR_PCM_BE_4BIT,
+		INTEL_IMAADPCM,
+		MS_IMAADPCM,
+		ACM_IMAADPCM,
+		CD2VSD_ADPCM,
+		CD2VSD_VARITABLE_ADPCM,
+		DVI4,
+		VOX,
+		DVI_IMAADPCM,
+		OKI_ADPCM,
+		OKI_ADPCM_NIBBLE,
+		MS_ADPCM,
+		MPEGAUDIO,
+		OKI_ADCPM4B,
+		YAMAHA_ADPCM,
+		GSM610,
 	}
 	/// <summary>
 	/// The member name itself is written as the DBFileType attribute, so renaming a member changes

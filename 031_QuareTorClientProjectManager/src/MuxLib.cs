@@ -47,9 +47,9 @@ namespace QuareTor.Client.ProjectManager
         {
             // Only these three object types have change rules in GetUpdateObjectList; callers use
             // this to skip the diff for all others.
-            if ( type == ObjectType.PLAY_ITEM
-                || type == ObjectType.SUB_PLAY_ITEM
-                || type == ObjectType.CLIP_INFO )
+            if ( type == ObjectType.PlayItem
+                || type == ObjectType.SubPlayItem
+                || type == ObjectType.ClipInfo )
                 return true;
             else
                 return false;
@@ -71,13 +71,13 @@ namespace QuareTor.Client.ProjectManager
             {
             // The casts assume old and new are both of the type named by objType; a mismatch
             // throws InvalidCastException.
-            case ObjectType.PLAY_ITEM:
+            case ObjectType.PlayItem:
                 list = GetUpdateObjectListFromPlayItem( (PlayItem)oldObject, (PlayItem)newObject, clipInfo );
                 break;
-            case ObjectType.SUB_PLAY_ITEM:
+            case ObjectType.SubPlayItem:
                 list = GetUpdateObjectListFromSubPlayItem( (SubPlayItem)oldObject, (SubPlayItem)newObject, clipInfo );
                 break;
-            case ObjectType.CLIP_INFO:
+            case ObjectType.ClipInfo:
                 list = GetUpdateObjectListFromClipInfo( (ClipInfo)oldObject, (ClipInfo)newObject );
                 break;
             default:
@@ -99,7 +99,7 @@ namespace QuareTor.Client.ProjectManager
 
             //new
             updateObj.AssetID = newPlayItem.ID;
-            updateObj.objectType = ObjectType.PLAY_ITEM;
+            updateObj.objectType = ObjectType.PlayItem;
             // This entry keeps TSUpdateFlag false; only the ClipInfo entries added later set it.
             list.Add( updateObj );
             
@@ -114,7 +114,7 @@ namespace QuareTor.Client.ProjectManager
                     // clipInfo is optional. When it is null, only the per-angle ClipInfos below
                     // are queued.
                     updateObj.AssetID = clipInfo.ID;
-                    updateObj.objectType = ObjectType.CLIP_INFO;
+                    updateObj.objectType = ObjectType.ClipInfo;
                     updateObj.TSUpdateFlag = true;
                     list.Add( updateObj );
                 }
@@ -123,7 +123,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     PlayItem.Angle angle = newPlayItem.GetAngle(i);
                     updateObj.AssetID = angle.ClipInfoID;
-                    updateObj.objectType = ObjectType.CLIP_INFO;
+                    updateObj.objectType = ObjectType.ClipInfo;
                     updateObj.TSUpdateFlag = true;
                     list.Add( updateObj );
                 }
@@ -132,13 +132,13 @@ namespace QuareTor.Client.ProjectManager
                 return list;       //処理終了
             }
             else if(oldPlayItem.Connection_condition != newPlayItem.Connection_condition
-                 && newPlayItem.Connection_condition != ConnectionCondition.ND_BORDERLESS)
+                 && newPlayItem.Connection_condition != ConnectionCondition.NotSeamless)
             {
                 //入力ClipInfo
                 if( clipInfo != null )
                 {
                     updateObj.AssetID = clipInfo.ID;
-                    updateObj.objectType = ObjectType.CLIP_INFO;
+                    updateObj.objectType = ObjectType.ClipInfo;
                     updateObj.TSUpdateFlag = true;
                     list.Add( updateObj );
                 }
@@ -147,7 +147,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     PlayItem.Angle angle = newPlayItem.GetAngle(i);
                     updateObj.AssetID = angle.ClipInfoID;
-                    updateObj.objectType = ObjectType.CLIP_INFO;
+                    updateObj.objectType = ObjectType.ClipInfo;
                     updateObj.TSUpdateFlag = true;
                     list.Add( updateObj );
                 }
@@ -164,7 +164,7 @@ namespace QuareTor.Client.ProjectManager
                         // Only the input ClipInfo is remultiplexed here; the per-angle clips are
                         // not queued for this change.
                         updateObj.AssetID = clipInfo.ID;
-                        updateObj.objectType = ObjectType.CLIP_INFO;
+                        updateObj.objectType = ObjectType.ClipInfo;
                         updateObj.TSUpdateFlag = true;
                         list.Add( updateObj );
                     }
@@ -190,7 +190,7 @@ namespace QuareTor.Client.ProjectManager
 
             //new
             updateObj.AssetID = newSubPlayItem.ID;
-            updateObj.objectType = ObjectType.SUB_PLAY_ITEM;
+            updateObj.objectType = ObjectType.SubPlayItem;
             list.Add( updateObj );
 
             //SubPlayItem_Connection_Condition
@@ -202,7 +202,7 @@ namespace QuareTor.Client.ProjectManager
                     // the copy added next.
                     updateObj.TSUpdateFlag = true;
                     updateObj.AssetID = clipInfo.ID;
-                    updateObj.objectType = ObjectType.CLIP_INFO;
+                    updateObj.objectType = ObjectType.ClipInfo;
                     list.Add( updateObj );
                 }
             }
@@ -222,7 +222,7 @@ namespace QuareTor.Client.ProjectManager
             //new
             updateObj.AssetID = newClipInfo.ID;
             // The entry is not added here; each branch adds it once, with or without the TS flag.
-            updateObj.objectType = ObjectType.CLIP_INFO;
+            updateObj.objectType = ObjectType.ClipInfo;
 
             //ApplicationType
             if( oldClipInfo.ApplicationType != newClipInfo.ApplicationType)
@@ -341,7 +341,7 @@ namespace QuareTor.Client.ProjectManager
             ArrayList [] oldArray = oldClipInfo.GetClipStreamInfList();
             ArrayList [] newArray = newClipInfo.GetClipStreamInfList();
             // Covers every stream type from Audio to SecondaryAudio, inclusive of both.
-            for( int i = (int)ClipStreamType.Audio; i < (int)ClipStreamType.SecondaryAudio + 1; i++ )
+            for( int i = (int)ClipStreamType.PrimaryAudio; i < (int)ClipStreamType.SecondaryAudio + 1; i++ )
             {
                 ArrayList oldList = oldArray[i];
                 ArrayList newList = newArray[i];
@@ -370,7 +370,7 @@ namespace QuareTor.Client.ProjectManager
             // video instead of the absolute offset.
             ArrayList [] oldArray = oldClipInfo.GetClipStreamInfList();
             ArrayList [] newArray = newClipInfo.GetClipStreamInfList();
-            for( int i = (int)ClipStreamType.Audio; i < (int)ClipStreamType.SecondaryAudio + 1; i++ )
+            for( int i = (int)ClipStreamType.PrimaryAudio; i < (int)ClipStreamType.SecondaryAudio + 1; i++ )
             {
                 ArrayList oldList = oldArray[i];
                 ArrayList newList = newArray[i];
@@ -395,13 +395,13 @@ namespace QuareTor.Client.ProjectManager
         private static bool IsSameStream( ClipInfo oldClipInfo, ClipInfo newClipInfo )
         {
             //View Video Stream
-            if( !IsSameVideoStream( oldClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.VIDEO ), 
-                                    newClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.VIDEO ) ) )
+            if( !IsSameVideoStream( oldClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.Video ), 
+                                    newClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.Video ) ) )
                 return false;
             
             //View Audio Stream
-            if( !IsSameAudioStream( oldClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.Audio ), 
-                                    newClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.Audio ) ) )
+            if( !IsSameAudioStream( oldClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.PrimaryAudio ), 
+                                    newClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.PrimaryAudio ) ) )
                 return false;
 
             //Secondary View Audio Stream
@@ -435,7 +435,7 @@ namespace QuareTor.Client.ProjectManager
                 if( oldVideoAsset.CodingType != newVideoAsset.CodingType )
                     return false;
                 //Codec別類似性チェック
-                if( newVideoAsset.CodingType == CodingType.MPEG2_VIDEO )
+                if( newVideoAsset.CodingType == CodingType.Video_MPEG2 )
                 {
                     // The subtype cast relies on CodingType matching the concrete class. Old and
                     // new CodingType were already found equal above, so both objects have the same
@@ -443,12 +443,12 @@ namespace QuareTor.Client.ProjectManager
                     if(!IsSameMpeg2VideoStream((VideoMPEG2)oldVideoAsset, (VideoMPEG2)newVideoAsset))
                         return false;
                 }
-                else if( newVideoAsset.CodingType == CodingType.MPEG4_AVC )
+                else if( newVideoAsset.CodingType == CodingType.Video_MPEG4AVC )
                 {
                     if(!IsSameMpeg4VideoStream((VideoMPEG4AVC)oldVideoAsset, (VideoMPEG4AVC)newVideoAsset))
                         return false;
                 }
-                else if( newVideoAsset.CodingType == CodingType.VC1 )
+                else if( newVideoAsset.CodingType == CodingType.Video_VC1 )
                 {
                     if(!IsSameVC1VideoStream((VideoVC1)oldVideoAsset, (VideoVC1)newVideoAsset))
                         return false;
@@ -487,14 +487,14 @@ namespace QuareTor.Client.ProjectManager
                 if( oldAudioAsset.LanguageCode != newAudioAsset.LanguageCode )
                     return false;
                 //Codec別類似性チェック
-                if( newAudioAsset.CodingType == CodingType.LPCM )
+                if( newAudioAsset.CodingType == CodingType.Audio_Wave )
                 {
                     // Codecs other than LPCM and AC3 are compared only on path, codec, sampling
                     // frequency and language.
                     if(!IsSameWaveAudioStream((AudioWave)oldAudioAsset, (AudioWave)newAudioAsset))
                         return false;
                 }
-                else if( newAudioAsset.CodingType == CodingType.AC3 )
+                else if( newAudioAsset.CodingType == CodingType.Audio_AC3 )
                 {
                     if(!IsSameAC3AudioStream((AudioAC3)oldAudioAsset, (AudioAC3)newAudioAsset))
                         return false;

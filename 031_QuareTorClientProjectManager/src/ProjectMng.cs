@@ -1340,7 +1340,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// Exist is the fallback. If FileTracker throws, the exception is swallowed and the
 			// file is reported as existing rather than as an error.
-			FileState result = FileState.Exist;
+			FileState result = FileState.NoChange;
 			try
 			{
 				// This is the only call in the class that bypasses the core and goes straight to
@@ -2002,7 +2002,7 @@ namespace QuareTor.Client.ProjectManager
 		/// 引数のオブジェクトIDに対応するオブジェクトタイプを返す。
 		/// </summary>
 		/// <param name="id">オブジェクトID</param>
-		/// <returns>取得したオブジェクト IDがなければ、ObjectType.None</returns>
+		/// <returns>取得したオブジェクト IDがなければ、ObjectType.Unknown</returns>
 		public ObjectType GetObjectType(long id)
 		{
 			return pmngCore.GetObjectType(id);
@@ -3715,9 +3715,9 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="foundObjects">取得したオブジェクトを保持するためのリスト</param>
 		/// <returns>アセット情報の取得結果</returns>
 		public AuthAppResult GetObjectByName(string name, ArrayList foundObjects) {
-			// ObjectType.None is passed as the type argument for the overload without a type
+			// ObjectType.Unknown is passed as the type argument for the overload without a type
 			// filter.
-			return pmngCore.GetObjectByName(name, ObjectType.None, foundObjects);
+			return pmngCore.GetObjectByName(name, ObjectType.Unknown, foundObjects);
 		} // GetObjectByName
 
 		/// <summary>

@@ -514,7 +514,7 @@ namespace QuareTor.Client.ProjectManager
 			
 				// Parent types other than button and movie object leave dbObj null.
 				// GetNaviCmdListProc then throws on the null and the result is null.
-				if( parentObjectType == QuareTor.Common.ObjectType.DbButtonObject ){
+				if( parentObjectType == QuareTor.Common.ObjectType.IGButton ){
 					DbButton dbButton = access.GetButton( parentObjectId );
 					if( dbButton == null )
 						return null;
@@ -635,7 +635,7 @@ namespace QuareTor.Client.ProjectManager
 					NaviCmdList newClass = (NaviCmdList)naviCmdListClass;
 					// The update flag result is not checked; the save is still reported as
 					// succeeded.
-					this.SetUpdateFlag( newClass.ID,QuareTor.Common.ObjectType.NaviCmdListObject, true );
+					this.SetUpdateFlag( newClass.ID,QuareTor.Common.ObjectType.NaviCmdList, true );
 					this.SetProjectState( ProjectState.Updated );
 				}
 
@@ -720,7 +720,7 @@ namespace QuareTor.Client.ProjectManager
 
 			try 
 			{
-				naviRegisterList = new NaviRegisterList( RegisterType.SystemRegister );
+				naviRegisterList = new NaviRegisterList( RegisterType.PSR );
 				ArrayList IdList = access.GetNaviRegisterIdList();
 				foreach( long id in IdList )
 				{					
@@ -786,7 +786,7 @@ namespace QuareTor.Client.ProjectManager
 				if ( dbNaviRegister.IsIdFlg() )
 				{
 					// The id is narrowed to int; values past the int range are not checked.
-					naviRegisterItemClass = new NaviRegisterItem( (int)dbNaviRegister.GetId(), dbNaviRegister.GetName(), dbNaviRegister.GetExplanation(), RegisterAttri.Readable );
+					naviRegisterItemClass = new NaviRegisterItem( (int)dbNaviRegister.GetId(), dbNaviRegister.GetName(), dbNaviRegister.GetExplanation(), RegisterAttri.SystemOnly );
 				}
 			}
 			catch
@@ -884,7 +884,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long id in list )
 					{
-						FontAsset font = (FontAsset)GetAsset(id, QuareTor.Common.ObjectType.FontAssetObject);
+						FontAsset font = (FontAsset)GetAsset(id, QuareTor.Common.ObjectType.Font);
 						if ( font != null ) fontAll.Add(font);
 					}
 				}
@@ -933,7 +933,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long id in list )
 					{
-						object obj = GetAsset( id, QuareTor.Common.ObjectType.SoundAssetObject );
+						object obj = GetAsset( id, QuareTor.Common.ObjectType.Sound );
 						if ( obj != null )
 							soundObjAll.Add( obj );
 					}
@@ -999,7 +999,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long jarId in list )
 					{
-						Jar jarObj = (Jar)GetAsset( jarId, ObjectType.JarAssetObject );
+						Jar jarObj = (Jar)GetAsset( jarId, ObjectType.Jar );
 						if (jarObj != null)
 							jarAll.Add(jarObj);
 					}
@@ -1068,7 +1068,7 @@ namespace QuareTor.Client.ProjectManager
 			{
 				switch( objectType )
 				{
-					case QuareTor.Common.ObjectType.PlayListItem:
+					case QuareTor.Common.ObjectType.PlayItem:
 						if ( ((PlayItem)newObject).UpdateFlag )
 						{
 							PlayItem oldObject = (PlayItem)this.GetPlayItem( ((PlayItem)newObject).ID );
@@ -1080,7 +1080,7 @@ namespace QuareTor.Client.ProjectManager
 							updateList = MuxLib.GetUpdateObjectList( oldObject, newObject, objectType, clopInf );
 						}
 						break;
-					case QuareTor.Common.ObjectType.SubPlayListItem:
+					case QuareTor.Common.ObjectType.SubPlayItem:
 						if ( ((SubPlayItem)newObject).UpdateFlag )
 						{
 							SubPlayItem oldObject = (SubPlayItem)this.GetSubPlayItem( ((SubPlayItem)newObject).ID );
@@ -1090,7 +1090,7 @@ namespace QuareTor.Client.ProjectManager
 							updateList = MuxLib.GetUpdateObjectList( oldObject, newObject, objectType, clopInf );
 						}
 						break;
-					case QuareTor.Common.ObjectType.ClipInf:
+					case QuareTor.Common.ObjectType.ClipInfo:
 						if ( ((ClipInfo)newObject).UpdateFlag )
 						{
 							ClipInfo oldObject = (ClipInfo)this.GetClipInfo( ((ClipInfo)newObject).ID );
@@ -1114,9 +1114,9 @@ namespace QuareTor.Client.ProjectManager
 		{
 			foreach( MuxLib.UpdateObject updObj in updateList )
 			{
-				if ( updObj.objectType == ObjectType.ClipInf )
+				if ( updObj.objectType == ObjectType.ClipInfo )
 				{
-					this.SetUpdateFlag( updObj.AssetID, ObjectType.ClipInf, true );
+					this.SetUpdateFlag( updObj.AssetID, ObjectType.ClipInfo, true );
 					if ( updObj.TSUpdateFlag )
 						this.SetTSUpdateFlag( updObj.AssetID, true );
 				}

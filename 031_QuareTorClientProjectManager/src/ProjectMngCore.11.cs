@@ -33,10 +33,10 @@ namespace QuareTor.Client.ProjectManager
 				//以下のオブジェクト種別の場合は、引数の外部変数dstIdに引数のobjectIdをセットして、
 				//引数の外部変数dstTypeに引数のobjectTypeをセットして、戻り値にtrueをセットして、処理を終了する。
 				case ObjectType.Folder:
-				case ObjectType.AssetAudio:
-				case ObjectType.AssetGraphic:
-				case ObjectType.AssetInteractiveGraphic:
-				case ObjectType.AssetTextSubtitle:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.TextST:
 				case ObjectType.XmlData:
 				case ObjectType.Section:
 				case ObjectType.AssetPlayControl:
@@ -45,7 +45,7 @@ namespace QuareTor.Client.ProjectManager
 				case ObjectType.PlayItemSettings:
 				case ObjectType.PlayItemMaskSettings:
 				case ObjectType.PlayList:
-				case ObjectType.Movie:
+				case ObjectType.MovieObject:
 				case ObjectType.PlayListBackground:
 				case ObjectType.ClipInfo:
 				case ObjectType.FolderWithColor:
@@ -61,7 +61,7 @@ namespace QuareTor.Client.ProjectManager
 					blResult = true;
 					break;
 				//オブジェクト種別が「ナビゲーションコマンドリスト」の場合
-				case ObjectType.NaviCommandList:
+				case ObjectType.NaviCmdList:
 				{
 					//引数のobjectIdを使用して、Accessクラスのメソッドを使って、ナビゲーションコマンドリスト情報テーブルインスタンスの取得を行い、
 					//ローカル変数dbCmdListインスタンスにセットする。
@@ -80,7 +80,7 @@ namespace QuareTor.Client.ProjectManager
 							if(access.GetMovieObject(dstId) != null)
 							{
 								//引数の外部変数dstTypeにMOVIEを、戻り値にTRUEをセットして、処理を終了する。
-								dstType = ObjectType.Movie;
+								dstType = ObjectType.MovieObject;
 								// The parent of a command list is tried as a movie first. Only
 								// when no movie has that ID is it treated as a definition under an
 								// IG asset.
@@ -89,12 +89,12 @@ namespace QuareTor.Client.ProjectManager
 							else //取得した結果がNULLであった場合
 							{
 								//引数のdstIdを使用して、Accessクラスのメソッドを使って、定義ファイルの上流素材IDの探索を行う。
-								if(access.SearchUpstreamAssetObjectID(dstId, ObjectType.AssetInteractiveGraphic, out small_cImageID))
+								if(access.SearchUpstreamAssetObjectID(dstId, ObjectType.IG, out small_cImageID))
 								{
 									//外部変数dstId、外部変数dstTypeにそれぞれ小画像ID、IGを入力して、
 									//関数の戻り値にTRUE を入力して処理を終了する。
 									dstId = small_cImageID;
-									dstType = ObjectType.AssetInteractiveGraphic;
+									dstType = ObjectType.IG;
 									blResult = true;
 								}
 							}
@@ -104,7 +104,7 @@ namespace QuareTor.Client.ProjectManager
 				break;
 
 				//オブジェクト種別が「マスク関数リスト」の場合
-				case ObjectType.UoMaskTable:
+				case ObjectType.UOMaskTable:
 				{
 					//引数のobjectIdを使用して、Accessクラスのメソッドを使って、プレイアイテムのマスク関数リスト情報テーブルインスタンスの取得を行い、
 					//ローカル変数dbUoMaskTableインスタンスにセットする。
@@ -145,12 +145,12 @@ namespace QuareTor.Client.ProjectManager
 								else //取得した結果がNULLであった場合
 								{
 									//引数のdstIdを使用して、Accessクラスのメソッドを使って、定義ファイルの上流素材IDの探索を行う。
-									if(access.SearchUpstreamAssetObjectID(dstId, ObjectType.AssetInteractiveGraphic, out small_cImageID))
+									if(access.SearchUpstreamAssetObjectID(dstId, ObjectType.IG, out small_cImageID))
 									{
 										//外部変数dstId、外部変数dstTypeにそれぞれ小画像ID、IGを入力して、
 										//関数の戻り値にTRUE を入力して処理を終了する。
 										dstId = small_cImageID;
-										dstType = ObjectType.AssetInteractiveGraphic;
+										dstType = ObjectType.IG;
 										blResult = true;
 									}
 								}
@@ -161,9 +161,9 @@ namespace QuareTor.Client.ProjectManager
 				break;
 
 				//オブジェクト種別が[インタラクティブグラフィックス文書]、[ページ]、[エフェクトシーケンス]、[フレーム]、[見栄え定義]、[ボタンエフェクト]、[オブジェクト]の場合
-				case ObjectType.AssetInteractiveGraphicDocument:
-				case ObjectType.AssetInteractiveGraphicPage:
-				case ObjectType.AssetInteractiveGraphicEffect:
+				case ObjectType.IGEpoch:
+				case ObjectType.IGPage:
+				case ObjectType.IGEffect:
 				case ObjectType.AssetInteractiveGraphicFrame:
 				case ObjectType.AssetInteractiveGraphicAppearance:
 				case ObjectType.AssetInteractiveGraphicButtonEffect:
@@ -171,26 +171,26 @@ namespace QuareTor.Client.ProjectManager
 				{
 					//定義ファイルの上流素材IDの探索を行い、見つかった素材IDを外部変数dstIdに格納し、外部変数dstTypeにIGを格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_igImageID;
-					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.AssetInteractiveGraphic, out small_igImageID))
+					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.IG, out small_igImageID))
 					{
 						dstId = small_igImageID;
-						dstType = ObjectType.AssetInteractiveGraphic;
+						dstType = ObjectType.IG;
 						blResult = true;
 					}
 				}
 				break;
 
 				//オブジェクト種別が[プレゼンテーショングラフィックス文書]、[ディスプレイセット]、[コンポジション]の場合
-				case ObjectType.AssetGraphicDocument:
-				case ObjectType.AssetGraphicDisplaySet:
-				case ObjectType.AssetGraphicComposition:
+				case ObjectType.PGEpoch:
+				case ObjectType.PGDisplaySet:
+				case ObjectType.PGPage:
 				{
 					//定義ファイルの上流素材IDの探索を行い、見つかった素材IDを外部変数dstIdに格納し、外部変数dstTypeにPGを格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_pgImageID;
-					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.AssetGraphic, out small_pgImageID))
+					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.PG, out small_pgImageID))
 					{
 						dstId = small_pgImageID;
-						dstType = ObjectType.AssetGraphic;
+						dstType = ObjectType.PG;
 						blResult = true;
 					}
 				}
@@ -198,44 +198,44 @@ namespace QuareTor.Client.ProjectManager
 
 				//オブジェクト種別がテキスト字幕素材の配下の定義の場合
 				case ObjectType.AssetTextSubtitleDocument:
-				case ObjectType.AssetTextSubtitleDialogStyle:
-				case ObjectType.AssetTextSubtitleRegionStyle:
-				case ObjectType.AssetTextSubtitleUserStyle:
-				case ObjectType.AssetTextSubtitleDialogPresentation:
-				case ObjectType.AssetTextSubtitleRegion:
-				case ObjectType.AssetTextSubtitleText:
+				case ObjectType.TextSTDialogStyle:
+				case ObjectType.TextSTRegionStyle:
+				case ObjectType.TextSTUserControlStyle:
+				case ObjectType.TextSTDialogPresentation:
+				case ObjectType.TextSTDialogRegion:
+				case ObjectType.TextSTRegionSubtitle:
 				{
 					//定義ファイルの上流素材IDの探索を行い、見つかった素材IDを外部変数dstIdに格納し、外部変数dstTypeにテキスト字幕素材を格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_krImageID;
-					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.AssetTextSubtitle, out small_krImageID))
+					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.TextST, out small_krImageID))
 					{
 						dstId = small_krImageID;
-						dstType = ObjectType.AssetTextSubtitle;
+						dstType = ObjectType.TextST;
 						blResult = true;
 					}
 				}
 				break;
 
 				//オブジェクト種別がIGとPGで共用される定義の場合
-				case ObjectType.AssetPalette:
-				case ObjectType.AssetObjectImage:
-				case ObjectType.AssetWindow:
+				case ObjectType.IGPGPalette:
+				case ObjectType.IGPGObject:
+				case ObjectType.IGPGWindow:
 				{
 					//定義ファイルの上流素材IDの探索をIG、PGの順に行い、見つかった素材IDを外部変数dstIdに格納し、見つかった素材の種別を外部変数dstTypeに格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_sharedImageID;
 					// Palette, object image and window definitions are shared by IG and PG, so the
 					// IG search runs first and PG is tried only when it finds nothing. A
 					// definition reachable from both therefore always resolves to the IG asset.
-					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.AssetInteractiveGraphic, out small_sharedImageID))
+					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.IG, out small_sharedImageID))
 					{
 						dstId = small_sharedImageID;
-						dstType = ObjectType.AssetInteractiveGraphic;
+						dstType = ObjectType.IG;
 						blResult = true;
 					}
-					else if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.AssetGraphic, out small_sharedImageID))
+					else if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.PG, out small_sharedImageID))
 					{
 						dstId = small_sharedImageID;
-						dstType = ObjectType.AssetGraphic;
+						dstType = ObjectType.PG;
 						blResult = true;
 					}
 				}
@@ -359,7 +359,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetAudio:
+					case Commonlib.ObjectType.Audio:
 						AssetObject.AudioAsset newAudio = (AssetObject.AudioAsset)newObj;
 						AssetObject.AudioAsset oldAudio = (AssetObject.AudioAsset)oldObj;
 						if(( newAudio.Name != oldAudio.Name ) ||
@@ -370,7 +370,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetGraphic:
+					case Commonlib.ObjectType.PG:
 						AssetObject.PGAsset newPG = (AssetObject.PGAsset)newObj;
 						AssetObject.PGAsset oldPG = (AssetObject.PGAsset)oldObj;
 						if(( newPG.Name != oldPG.Name ) ||
@@ -383,7 +383,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphic:
+					case Commonlib.ObjectType.IG:
 						AssetObject.IGAsset newIG = (AssetObject.IGAsset)newObj;
 						AssetObject.IGAsset oldIG = (AssetObject.IGAsset)oldObj;
 						if(( newIG.Name != oldIG.Name ) ||
@@ -396,7 +396,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetTextSubtitle:
+					case Commonlib.ObjectType.TextST:
 						AssetObject.TextSTAsset newST = (AssetObject.TextSTAsset)newObj;
 						AssetObject.TextSTAsset oldST = (AssetObject.TextSTAsset)oldObj;
 						if(( newST.Name != oldST.Name ) ||
@@ -417,10 +417,10 @@ namespace QuareTor.Client.ProjectManager
 					case Commonlib.ObjectType.PlayItemSettings:
 					case Commonlib.ObjectType.PlayItemMaskSettings:
 					case Commonlib.ObjectType.Title:
-					case Commonlib.ObjectType.Movie:
+					case Commonlib.ObjectType.MovieObject:
 					case Commonlib.ObjectType.PlayListBackground:
-					case Commonlib.ObjectType.NaviCommandList:
-					case Commonlib.ObjectType.UoMaskTable:
+					case Commonlib.ObjectType.NaviCmdList:
+					case Commonlib.ObjectType.UOMaskTable:
 						if( ( newAssetObject.Name != oldAssetObject.Name ) ||
 							( newAssetObject.ParentObjectID != oldAssetObject.ParentObjectID ) )
 						{
@@ -441,7 +441,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicPage:
+					case Commonlib.ObjectType.IGPage:
 						AssetObject.IGPage newPage = (AssetObject.IGPage)newObj;
 						AssetObject.IGPage oldPage = (AssetObject.IGPage)oldObj;
 						if(( newPage.Name != oldPage.Name ) ||
@@ -452,7 +452,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicEffect:
+					case Commonlib.ObjectType.IGEffect:
 						AssetObject.Effect newEffect = (AssetObject.Effect)newObj;
 						AssetObject.Effect oldEffect = (AssetObject.Effect)oldObj;
 						if(( newEffect.Name != oldEffect.Name ) ||
@@ -463,7 +463,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetGraphicDisplaySet:
+					case Commonlib.ObjectType.PGDisplaySet:
 						AssetObject.PGDisplaySet newSet = (AssetObject.PGDisplaySet)newObj;
 						AssetObject.PGDisplaySet oldSet = (AssetObject.PGDisplaySet)oldObj;
 						if(( newSet.Name != oldSet.Name ) ||
@@ -474,7 +474,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetTextSubtitleDialogPresentation:
+					case Commonlib.ObjectType.TextSTDialogPresentation:
 						AssetObject.TextSTDialogPresentation newPre = (AssetObject.TextSTDialogPresentation)newObj;
 						AssetObject.TextSTDialogPresentation oldPre = (AssetObject.TextSTDialogPresentation)oldObj;
 						if(( newPre.Name != oldPre.Name ) ||
@@ -485,22 +485,22 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicDocument:
+					case Commonlib.ObjectType.IGEpoch:
 					case Commonlib.ObjectType.AssetInteractiveGraphicFrame:
 					case Commonlib.ObjectType.AssetInteractiveGraphicAppearance:
 					case Commonlib.ObjectType.AssetInteractiveGraphicButtonEffect:
 					case Commonlib.ObjectType.AssetInteractiveGraphicObject:
-					case Commonlib.ObjectType.AssetGraphicDocument:
-					case Commonlib.ObjectType.AssetGraphicComposition:
+					case Commonlib.ObjectType.PGEpoch:
+					case Commonlib.ObjectType.PGPage:
 					case Commonlib.ObjectType.AssetTextSubtitleDocument:
-					case Commonlib.ObjectType.AssetTextSubtitleDialogStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleRegionStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleUserStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleRegion:
-					case Commonlib.ObjectType.AssetTextSubtitleText:
-					case Commonlib.ObjectType.AssetPalette:
-					case Commonlib.ObjectType.AssetObjectImage:
-					case Commonlib.ObjectType.AssetWindow:
+					case Commonlib.ObjectType.TextSTDialogStyle:
+					case Commonlib.ObjectType.TextSTRegionStyle:
+					case Commonlib.ObjectType.TextSTUserControlStyle:
+					case Commonlib.ObjectType.TextSTDialogRegion:
+					case Commonlib.ObjectType.TextSTRegionSubtitle:
+					case Commonlib.ObjectType.IGPGPalette:
+					case Commonlib.ObjectType.IGPGObject:
+					case Commonlib.ObjectType.IGPGWindow:
 					case Commonlib.ObjectType.AddonResource:
 					case Commonlib.ObjectType.FilePathInfo:
 					case Commonlib.ObjectType.FileEntity:
@@ -567,7 +567,7 @@ namespace QuareTor.Client.ProjectManager
 				switch(newAssetObject.ObjectType)
 				{
 					case Commonlib.ObjectType.Folder:
-					case Commonlib.ObjectType.AssetAudio:
+					case Commonlib.ObjectType.Audio:
 					case Commonlib.ObjectType.PlayList:
 						if( ( newAssetObject.Name != oldAssetObject.Name ) ||
 							( newAssetObject.ParentFolderID != oldAssetObject.ParentFolderID ) )
@@ -576,7 +576,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetGraphic:
+					case Commonlib.ObjectType.PG:
 						AssetObject.PGAsset newPG = (AssetObject.PGAsset)newObj;
 						AssetObject.PGAsset oldPG = (AssetObject.PGAsset)oldObj;
 						if(( newPG.Name != oldPG.Name ) ||
@@ -589,7 +589,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphic:
+					case Commonlib.ObjectType.IG:
 						AssetObject.IGAsset newIG = (AssetObject.IGAsset)newObj;
 						AssetObject.IGAsset oldIG = (AssetObject.IGAsset)oldObj;
 						if(( newIG.Name != oldIG.Name ) ||
@@ -602,7 +602,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetTextSubtitle:
+					case Commonlib.ObjectType.TextST:
 						AssetObject.TextSTAsset newST = (AssetObject.TextSTAsset)newObj;
 						AssetObject.TextSTAsset oldST = (AssetObject.TextSTAsset)oldObj;
 						if(( newST.Name != oldST.Name ) ||
@@ -615,7 +615,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicPage:
+					case Commonlib.ObjectType.IGPage:
 						AssetObject.IGPage newPage = (AssetObject.IGPage)newObj;
 						AssetObject.IGPage oldPage = (AssetObject.IGPage)oldObj;
 						if(( newPage.Name != oldPage.Name ) ||
@@ -626,7 +626,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicEffect:
+					case Commonlib.ObjectType.IGEffect:
 						AssetObject.Effect newEffect = (AssetObject.Effect)newObj;
 						AssetObject.Effect oldEffect = (AssetObject.Effect)oldObj;
 						if(( newEffect.Name != oldEffect.Name ) ||
@@ -637,7 +637,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetGraphicDisplaySet:
+					case Commonlib.ObjectType.PGDisplaySet:
 						AssetObject.PGDisplaySet newSet = (AssetObject.PGDisplaySet)newObj;
 						AssetObject.PGDisplaySet oldSet = (AssetObject.PGDisplaySet)oldObj;
 						if(( newSet.Name != oldSet.Name ) ||
@@ -648,7 +648,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetTextSubtitleDialogPresentation:
+					case Commonlib.ObjectType.TextSTDialogPresentation:
 						AssetObject.TextSTDialogPresentation newPre = (AssetObject.TextSTDialogPresentation)newObj;
 						AssetObject.TextSTDialogPresentation oldPre = (AssetObject.TextSTDialogPresentation)oldObj;
 						if(( newPre.Name != oldPre.Name ) ||
@@ -675,22 +675,22 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 
-					case Commonlib.ObjectType.AssetInteractiveGraphicDocument:
+					case Commonlib.ObjectType.IGEpoch:
 					case Commonlib.ObjectType.AssetInteractiveGraphicFrame:
 					case Commonlib.ObjectType.AssetInteractiveGraphicAppearance:
 					case Commonlib.ObjectType.AssetInteractiveGraphicButtonEffect:
 					case Commonlib.ObjectType.AssetInteractiveGraphicObject:
-					case Commonlib.ObjectType.AssetGraphicDocument:
-					case Commonlib.ObjectType.AssetGraphicComposition:
+					case Commonlib.ObjectType.PGEpoch:
+					case Commonlib.ObjectType.PGPage:
 					case Commonlib.ObjectType.AssetTextSubtitleDocument:
-					case Commonlib.ObjectType.AssetTextSubtitleDialogStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleRegionStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleUserStyle:
-					case Commonlib.ObjectType.AssetTextSubtitleRegion:
-					case Commonlib.ObjectType.AssetTextSubtitleText:
-					case Commonlib.ObjectType.AssetPalette:
-					case Commonlib.ObjectType.AssetObjectImage:
-					case Commonlib.ObjectType.AssetWindow:
+					case Commonlib.ObjectType.TextSTDialogStyle:
+					case Commonlib.ObjectType.TextSTRegionStyle:
+					case Commonlib.ObjectType.TextSTUserControlStyle:
+					case Commonlib.ObjectType.TextSTDialogRegion:
+					case Commonlib.ObjectType.TextSTRegionSubtitle:
+					case Commonlib.ObjectType.IGPGPalette:
+					case Commonlib.ObjectType.IGPGObject:
+					case Commonlib.ObjectType.IGPGWindow:
 					case Commonlib.ObjectType.AddonResource:
 					case Commonlib.ObjectType.FilePathInfo:
 					case Commonlib.ObjectType.FileEntity:
@@ -768,10 +768,10 @@ namespace QuareTor.Client.ProjectManager
 			{
 				switch(newAssetObject.ObjectType)
 				{
-					case Commonlib.ObjectType.AssetAudio:
-					case Commonlib.ObjectType.AssetGraphic:
-					case Commonlib.ObjectType.AssetInteractiveGraphic:
-					case Commonlib.ObjectType.AssetTextSubtitle:
+					case Commonlib.ObjectType.Audio:
+					case Commonlib.ObjectType.PG:
+					case Commonlib.ObjectType.IG:
+					case Commonlib.ObjectType.TextST:
 						// Only audio, PG, IG and text subtitle assets propagate their changes to
 						// the play items that reference them. Every other type succeeds without
 						// touching the database.

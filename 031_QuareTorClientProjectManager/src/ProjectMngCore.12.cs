@@ -33,7 +33,7 @@ namespace QuareTor.Client.ProjectManager
 			try{
 				switch (newIaobj.ObjectType)
 				{
-					case Common.ObjectType.AUDIO_ASSET:		// AudioAsset
+					case Common.ObjectType.Audio:		// AudioAsset
 					{
 						AudioAsset	newAudioA = (AudioAsset)newObj;
 						AudioAsset	oldAudioA = (AudioAsset)oldObj;
@@ -43,7 +43,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.PG_ASSET:		// PgAsset
+					case Common.ObjectType.PG:		// PgAsset
 					{
 						PGAsset		newPgA = (PGAsset)newObj;
 						PGAsset		oldPgA = (PGAsset)oldObj;
@@ -53,7 +53,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.IG_ASSET:		// IgAsset
+					case Common.ObjectType.IG:		// IgAsset
 					{
 						IGAsset		newIgA = (IGAsset)newObj;
 						IGAsset		oldIgA = (IGAsset)oldObj;
@@ -63,7 +63,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.TEXTST_ASSET:	// TextSTAsset
+					case Common.ObjectType.TextST:	// TextSTAsset
 					{
 						TextSTAsset		newTextAsset = (TextSTAsset)newObj;
 						TextSTAsset		oldTextAsset = (TextSTAsset)oldObj;
@@ -182,7 +182,7 @@ namespace QuareTor.Client.ProjectManager
 				switch( objectType )
 				{
 					// PictureAsset
-					case Common.ObjectType.STILLIMAGE_ASSET: // StillImageAsset
+					case Common.ObjectType.StillImage: // StillImageAsset
 					{
 						access.GetButtonIDsByRefStillImageId( objectId, idTable );
 						access.GetCompositionObjectIDsByRefStillImageId( objectId, idTable );
@@ -191,89 +191,89 @@ namespace QuareTor.Client.ProjectManager
 						break;
 					}
 					// VideoAsset
-					case Common.ObjectType.VIDEO_ASSET:		// VideoAsset
+					case Common.ObjectType.Video:		// VideoAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						access.GetBackColorRefIDsByRefVideoId( objectId, idTable );
 						break;
 					}
 					// AudioAsset
-					case Common.ObjectType.AUDIO_ASSET:		// AudioAsset
+					case Common.ObjectType.Audio:		// AudioAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// SoundAsset
-					case Common.ObjectType.SOUND_ASSET:		// SoundAsset
+					case Common.ObjectType.Sound:		// SoundAsset
 					{
 						access.GetButtonIDsByRefSoundId( objectId, idTable );
 						break;
 					}
 					// FontAsset
-					case Common.ObjectType.FONT_ASSET:		// FontAsset
+					case Common.ObjectType.Font:		// FontAsset
 					{
 						access.GetRegionStyleIDsByRefFontId( objectId, idTable );
 						access.GetRegionSubTitleIDsByRefFontId( objectId, idTable );
 						break;
 					}
 					// PGAsset
-					case Common.ObjectType.PG_ASSET:		// PgAsset
+					case Common.ObjectType.PG:		// PgAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// IGAsset
-					case Common.ObjectType.IG_ASSET:		// IgAsset
+					case Common.ObjectType.IG:		// IgAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// TextSTAsset
-					case Common.ObjectType.TEXTST_ASSET:	// TextSTAsset
+					case Common.ObjectType.TextST:	// TextSTAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 
 					// BOG
-					case ObjectType.BUTTON_OVERLAP_GROUP:	// BOG
+					case ObjectType.IGButtonOverlapGroup:	// BOG
 					{
 						access.GetIDsByRefBogId( objectId, idTable );
 						break;
 					}
 					// Button
-					case ObjectType.BUTTON:	// Button
+					case ObjectType.IGButton:	// Button
 					{
 						access.GetIDsByRefButtonId( objectId, idTable );
 						break;
 					}
 					// ClipInfo
-					case Common.ObjectType.CLIP_INFO:	// BD.ClipInfo
+					case Common.ObjectType.ClipInfo:	// BD.ClipInfo
 					{
 						access.GetPlayItemIDsByRefClipId( objectId, idTable );
 						access.GetSubPlayItemIDsByRefClipId( objectId, idTable );
 						break;
 					}
 					// PagePalette
-					case ObjectType.PAGEPALETTE:	// PagePalette
+					case ObjectType.IGPGPalette:	// PagePalette
 					{
 						access.GetIDsByRefPaletteId( objectId, idTable );
 						break;
 					}
 					// DialogPresentation
-					case ObjectType.DIALOGPRESENTATION:	// DialogPresentation
+					case ObjectType.TextSTDialogPresentation:	// DialogPresentation
 					{
 						access.GetDialogPresentationIDsByRefPaletteId( objectId, idTable );
 						break;
 					}
 					// DialogStyle
-					case ObjectType.DIALOGSTYLE:	// DialogStyle
+					case ObjectType.TextSTDialogStyle:	// DialogStyle
 					{
 						access.GetDialogRegionIDsByRefRegionStyleId( objectId, idTable );
 						break;
 					}
 					// TimelineWindow
-					case ObjectType.TIMELINEWINDOW:	// TimelineWindow
+					case ObjectType.IGPGWindow:	// TimelineWindow
 					{
 						access.GetCompositionObjectIDsByRefWindowId( objectId, idTable );
 						break;
@@ -300,13 +300,13 @@ namespace QuareTor.Client.ProjectManager
 				switch( objectType )
 				{
 					// VideoAsset
-					case Common.ObjectType.VIDEO_ASSET:		// VideoAsset
+					case Common.ObjectType.Video:		// VideoAsset
 					{
 						access.GetBackColorRefIDsByRefVideoId( objectId, idTable );
 						break;
 					}
 					// StillImageAsset
-					case Common.ObjectType.STILLIMAGE_ASSET: // StillImageAsset
+					case Common.ObjectType.StillImage: // StillImageAsset
 					{
 						access.GetBackColorRefIDsByRefStillImageId( objectId, idTable );
 						break;
@@ -330,7 +330,7 @@ namespace QuareTor.Client.ProjectManager
 
 			try
 			{
-				DbIgPage page = (DbIgPage)access.SearchUpstreamAssetObject(bogId, Common.ObjectType.BUTTON_OVERLAP_GROUP, Common.ObjectType.INTERACTIVE_GRAPHICS_PAGE);
+				DbIgPage page = (DbIgPage)access.SearchUpstreamAssetObject(bogId, Common.ObjectType.IGButtonOverlapGroup, Common.ObjectType.IGPage);
 				if(page!=null)
 				{
 					NumberingMng idMng = new NumberingMng();
@@ -749,7 +749,7 @@ namespace QuareTor.Client.ProjectManager
 					if (idboAsset != null)
 					{
 						ObjectType assetType = access.ConvertToObjectType( (DbDataObjectType) idboAsset.GetDataObjectType() );
-						if( ( upstreamType == ObjectType.NULL ) ||
+						if( ( upstreamType == ObjectType.Unknown ) ||
 							( assetType == upstreamType ) )
 						{
 							retObj = ((AssetFunc)assetFunc[assetType]).GetFunc(assetObj);
@@ -1039,7 +1039,7 @@ namespace QuareTor.Client.ProjectManager
 
 			foreach (long odsId in odsIdList) 
 			{
-				QuareTor.Objects.Asset.OdsAsset odsAsset = GetAsset(odsId, Common.ObjectType.STILLIMAGE_ASSET) as QuareTor.Objects.Asset.OdsAsset;
+				QuareTor.Objects.Asset.OdsAsset odsAsset = GetAsset(odsId, Common.ObjectType.StillImage) as QuareTor.Objects.Asset.OdsAsset;
 
 				if (odsAsset != null) {
 					bool isAdd = false;

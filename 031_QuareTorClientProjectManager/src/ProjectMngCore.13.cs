@@ -158,7 +158,7 @@ namespace QuareTor.Client.ProjectManager
 					{
 						access.RemoveFileEntry(id);
 					}
-					access.SetUpdateFlag(-1, ObjectType.FILE_ENTRY, true);
+					access.SetUpdateFlag(-1, ObjectType.LayoutFileEntryList, true);
 
 					// 除外したUnInterleaveを仮想パッケージファイルから削除する
 					VirtualPackageDirStruct vpds = new VirtualPackageDirStruct();
@@ -188,7 +188,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					access.SetVirtualPackageList(vpds);
-					access.SetUpdateFlag(-1, ObjectType.PROJECT_INFO, true);
+					access.SetUpdateFlag(-1, ObjectType.ProjectInfo, true);
 
 					// _MCPLInterleaveGroup.xmlを更新する
 					ArrayList alignal = access.GetInterleaveUnit();
@@ -213,7 +213,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 
 					access.SetInterleaveGroup(igs);
-					access.SetUpdateFlag(-1, ObjectType.LAYOUT, true);
+					access.SetUpdateFlag(-1, ObjectType.InterleaveGrouping, true);
 
 					// EncodeLayerBreakOverrun.XMLを更新
 					LayerInfo layout = access.GetLayoutLayer();
@@ -239,7 +239,7 @@ namespace QuareTor.Client.ProjectManager
 							}
 						}
 						access.SetLayoutLayer(layout);
-						access.SetUpdateFlag(-1, ObjectType.LAYOUT, true);
+						access.SetUpdateFlag(-1, ObjectType.LayoutLayer, true);
 
 					}
 				}
@@ -343,20 +343,20 @@ namespace QuareTor.Client.ProjectManager
 
 			// The second-layer certificate and hash table are added only for discs with more than
 			// one layer; GetNumberOfLayers is read again here for that check.
-			AddBDFile(BDROM_FILETYPE.CPS, "Content000.cer", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "Content000.cer", null);
 			if (number > 1)
-				AddBDFile(BDROM_FILETYPE.CPS, "Content001.cer", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "Content001.cer", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "ContentRevocation.lst", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "ContentRevocation.lst", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "ContentHash000.tbl", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "ContentHash000.tbl", null);
 			if (number > 1)
-				AddBDFile(BDROM_FILETYPE.CPS, "ContentHash001.tbl", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "ContentHash001.tbl", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "MKB_RO.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "MKB_RW.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "Unit_Key_RO.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "CPSUnit00001.cci", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "MKB_RO.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "MKB_RW.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "Unit_Key_RO.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "CPSUnit00001.cci", null);
 
 			byte skbNumber = this.access.GetSkbNumber();
 			// Segment_Key.inf exists only while at least one SKB file does. UpdateCPS keeps the
@@ -367,14 +367,14 @@ namespace QuareTor.Client.ProjectManager
 				{
 					// SKB files are numbered from 1, e.g. a count of 3 adds SKB1.inf, SKB2.inf and
 					// SKB3.inf.
-					AddBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", i + 1), null);
+					AddBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", i + 1), null);
 				}
 
-				AddBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf", null);
 			}
 
 			// MKB、CPSのメタファイルをうちこむ
-			AddBDFile(BDROM_FILETYPE.CPS, "mcmf.xml", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "mcmf.xml", null);
 
 			ret.Code = AuthAppResultCode.Success;
 			return ret;
@@ -396,11 +396,11 @@ namespace QuareTor.Client.ProjectManager
 			// remove the matching number of .cci files.
 			int preCnt = aacs.GetCPSUnitNum();
 
-			if (objType == ObjectType.TITLE_INFO)
+			if (objType == ObjectType.Title)
 			{
 				aacs.TitleAddToCpsUnit(1, bdid);
 			}
-			else if (objType == ObjectType.CLIP_INFO)
+			else if (objType == ObjectType.ClipInfo)
 			{
 				aacs.ClipAddToCpsUnit(1, bdid);
 			}
@@ -431,11 +431,11 @@ namespace QuareTor.Client.ProjectManager
 			// units.
 			int preCnt = aacs.GetCPSUnitNum();
 
-			if (objType == ObjectType.TITLE_INFO)
+			if (objType == ObjectType.Title)
 			{
 				aacs.TitleRemove(bdid);
 			}
-			else if (objType == ObjectType.CLIP_INFO)
+			else if (objType == ObjectType.ClipInfo)
 			{
 				aacs.ClipRemove(bdid);
 			}
@@ -467,7 +467,7 @@ namespace QuareTor.Client.ProjectManager
 				for (int i = 0; i < newCPSUnitCnt - oldCPSUnitCnt; ++i)
 				{
 					int tmpSnt = oldCPSUnitCnt + i + 1;
-					ret = AddBDFile(BDROM_FILETYPE.CPS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")), null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")), null);
 					// Stops at the first failure; files already added are left in place.
 					if (!ret.IsResultSuccess)
 					{
@@ -482,7 +482,7 @@ namespace QuareTor.Client.ProjectManager
 				for (int i = 0; i < oldCPSUnitCnt - newCPSUnitCnt; ++i)
 				{
 					int tmpSnt = oldCPSUnitCnt - i;
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")));
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")));
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -509,7 +509,7 @@ namespace QuareTor.Client.ProjectManager
 					// Byte counts are widened to int, so old 2, new 5 adds SKB3.inf through
 					// SKB5.inf.
 					int tmpSnt = oldSkbCnt + i + 1;
-					ret = AddBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", tmpSnt), null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", tmpSnt), null);
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -518,14 +518,14 @@ namespace QuareTor.Client.ProjectManager
 
 				// Segment_Key.inf is added only on the change from zero SKB files to some.
 				if (oldSkbCnt == 0)
-					ret = AddBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf", null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf", null);
 			}
 			else if (newSkbCnt < oldSkbCnt)
 			{
 				for (int i = 0; i < oldSkbCnt - newSkbCnt; ++i)
 				{
 					int tmpSnt = oldSkbCnt - i;
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", tmpSnt));
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", tmpSnt));
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -534,7 +534,7 @@ namespace QuareTor.Client.ProjectManager
 
 				// Segment_Key.inf is removed only when the last SKB file goes.
 				if (newSkbCnt == 0)
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf");
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf");
 			}
 			return ret;
 		}
@@ -560,16 +560,16 @@ namespace QuareTor.Client.ProjectManager
 				try
 				{
 					// オーディオアセットを対象に更新を行う
-					ObjectType[] objTypes = {ObjectType.AUDIO};
+					ObjectType[] objTypes = {ObjectType.Audio};
 					ArrayList idList = this.GetAssetIdListByObjectTypes(objTypes);
 					if (idList != null)
 					{
 						foreach (long id in idList)
 						{
-							AudioAsset asset = this.GetAsset(id, ObjectType.AUDIO) as AudioAsset;
+							AudioAsset asset = this.GetAsset(id, ObjectType.Audio) as AudioAsset;
 							// コーディングタイプがLPCM
 							if (asset != null
-								&& asset.CodingType == CodingType.MPEG2_LPCM)
+								&& asset.CodingType == CodingType.Audio_Wave)
 							{
 								// 保持している元のファイルサイズを保存する
 								long size = asset.FileSize;
@@ -754,7 +754,7 @@ namespace QuareTor.Client.ProjectManager
 				object parentAsset = access.GetAsset(id, objectType);
 				if (parentAsset is DbInteractiveGraphics)
 				{
-					if (childObjectType == ObjectType.EPOCH)
+					if (childObjectType == ObjectType.IGEpoch)
 					{
 						childIDList = ((DbInteractiveGraphics)parentAsset).GetEpochIdList();
 						isSuccess=true;
@@ -762,7 +762,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgEpoch)
 				{
-					if (childObjectType == ObjectType.DISPLAY_SET)
+					if (childObjectType == ObjectType.IGDisplaySet)
 					{
 						childIDList = ((DbIgEpoch)parentAsset).GetDisplaySetIdList();
 						isSuccess=true;
@@ -770,13 +770,13 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgDisplaySet)
 				{
-					if (childObjectType == ObjectType.PAGE)
+					if (childObjectType == ObjectType.IGPage)
 					{
 						childIDList = ((DbIgDisplaySet)parentAsset).GetPageIdList();
 						isSuccess=true;
 					}
 					// 現行はIGパレットは使用していないが、構造体の定義上、子アセットが存在するため処理作成
-					else if (childObjectType == ObjectType.IG_PALETTE)
+					else if (childObjectType == ObjectType.IGPGPalette)
 					{
 						childIDList = ((DbIgDisplaySet)parentAsset).GetPaletteIdList();
 						isSuccess = true;
@@ -784,7 +784,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgPage)
 				{
-					if (childObjectType == ObjectType.BOG)
+					if (childObjectType == ObjectType.IGButtonOverlapGroup)
 					{
 						childIDList = ((DbIgPage)parentAsset).GetBOGIdList();
 						isSuccess=true;
@@ -792,7 +792,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbBog)
 				{
-					if (childObjectType == ObjectType.BUTTON)
+					if (childObjectType == ObjectType.IGButton)
 					{
 						childIDList = ((DbBog)parentAsset).GetButtonIdList();
 						isSuccess=true;
@@ -801,12 +801,12 @@ namespace QuareTor.Client.ProjectManager
 
 				else if (parentAsset is DbEffectSequence)
 				{
-					if (childObjectType == ObjectType.GRAPHICS_EFFECT)
+					if (childObjectType == ObjectType.IGEffect)
 					{
 						childIDList = ((DbEffectSequence)parentAsset).GetEffectIdList();
 						isSuccess=true;
 					}
-					else if (childObjectType == ObjectType.WINDOW_DEFINITION)
+					else if (childObjectType == ObjectType.IGPGWindow)
 					{
 						childIDList = ((DbEffectSequence)parentAsset).GetWindowIdList();
 						isSuccess = true;
@@ -814,7 +814,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbEffect)
 				{
-					if (childObjectType == ObjectType.COMPOSITION_OBJECT)
+					if (childObjectType == ObjectType.IGPGCompositionObject)
 					{
 						childIDList = ((DbEffect)parentAsset).GetCompositionObjectIdList();
 						isSuccess=true;
@@ -822,7 +822,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPresentationGraphics)
 				{
-					if (childObjectType == ObjectType.PG_EPOCH)
+					if (childObjectType == ObjectType.PGEpoch)
 					{
 						childIDList = ((DbPresentationGraphics)parentAsset).GetEpochIdList();
 						isSuccess=true;
@@ -830,12 +830,12 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPgEpoch)
 				{
-					if (childObjectType == ObjectType.PG_DISPLAY_SET)
+					if (childObjectType == ObjectType.PGDisplaySet)
 					{
 						childIDList = ((DbPgEpoch)parentAsset).GetDisplaySetIdList();
 						isSuccess=true;
 					}
-					else if (childObjectType == ObjectType.WINDOW_DEFINITION)
+					else if (childObjectType == ObjectType.IGPGWindow)
 					{
 						childIDList = ((DbPgEpoch)parentAsset).GetWindowIdList();
 						isSuccess = true;
@@ -843,7 +843,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPgDisplaySet)
 				{
-					if (childObjectType == ObjectType.COMPOSITION_OBJECT)
+					if (childObjectType == ObjectType.IGPGCompositionObject)
 					{
 						childIDList = ((DbPgDisplaySet)parentAsset).GetCompositionObjectIdList();
 						isSuccess=true;
@@ -851,7 +851,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbTextSubtitle)
 				{
-					if (childObjectType == ObjectType.TEXTST_DIALOG_PRESENTATION)
+					if (childObjectType == ObjectType.TextSTDialogPresentation)
 					{
 						childIDList = ((DbTextSubtitle)parentAsset).GetDialogPresentationIdList();
 						isSuccess=true;
@@ -859,7 +859,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbDialogPresentation)
 				{
-					if (childObjectType == ObjectType.TEXTST_DIALOG_REGION)
+					if (childObjectType == ObjectType.TextSTDialogRegion)
 					{
 						childIDList = ((DbDialogPresentation)parentAsset).GetDialogRegionIdList();
 						isSuccess=true;
@@ -867,7 +867,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbRegionStyle)
 				{
-					if (childObjectType == ObjectType.TEXTST_USER_CTRL_STYLE)
+					if (childObjectType == ObjectType.TextSTUserControlStyle)
 					{
 						childIDList = ((DbRegionStyle)parentAsset).GetUserControlStyleIdList();
 						isSuccess=true;

@@ -71,7 +71,7 @@ namespace QuareTor.Client.ProjectManager
 			// agree or the cast throws InvalidCastException.
 			switch (objType)
 			{
-				case ObjectType.GraphBaseAsset:
+				case ObjectType.IG:
 					pgAsset			= (GraphBaseAsset)assetObject;
 					foreach ( IGPGEpoch epoch in pgAsset.Epochs )
 					{
@@ -84,7 +84,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.PGAsset:
+				case ObjectType.PG:
 					pgAss			= (PGAsset)assetObject;
 					//Epoch欠落の場合Epochの情報を取得する
 					if ( true != pgAss.HasValidEpochs )
@@ -93,7 +93,7 @@ namespace QuareTor.Client.ProjectManager
 						// its children before walking; the level argument 1 is passed as it
 						// stands, and from here on the reloaded instance is walked, not the
 						// caller's object.
-						pgAss		= (PGAsset)this.GetAssetWithInstance( pgAss.ID, ObjectType.PGAsset, 1 );
+						pgAss		= (PGAsset)this.GetAssetWithInstance( pgAss.ID, ObjectType.PG, 1 );
 					}
 					foreach ( IGPGEpoch epoch in pgAss.Epochs )
 					{
@@ -239,7 +239,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.EffectSequence:
+				case ObjectType.IGEffectSequence:
 					effectSeq		= (EffectSequence)assetObject;
 					// For an effect sequence, windows come first and only the effects are
 					// descended into.
@@ -260,7 +260,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.Effect:
+				case ObjectType.IGEffect:
 					effect			= (Effect)assetObject;
 					foreach ( CompositionObject compo in effect.CompositionObjects )
 					{
@@ -269,7 +269,7 @@ namespace QuareTor.Client.ProjectManager
 						getAssetList.Add( objInfo17 );
 					}
 					break;
-				case ObjectType.ButtonOverlapGroup:
+				case ObjectType.IGButtonOverlapGroup:
 					btnOlGrp		= (ButtonOverlapGroup)assetObject;
 					foreach ( Button button in btnOlGrp.Buttons )
 					{
@@ -282,7 +282,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.Button:
+				case ObjectType.IGButton:
 					btn				= (Button)assetObject;
 					if ( null != btn.NaviCmdList )
 					{
@@ -291,7 +291,7 @@ namespace QuareTor.Client.ProjectManager
 						getAssetList.Add( objInfo19 );
 					}
 					break;
-				case ObjectType.TextSTAsset:
+				case ObjectType.TextST:
 					txtStAsset		= (TextSTAsset)assetObject;
 					//Region Style情報追加
 					if ( null != txtStAsset.DialogStyle )
@@ -379,11 +379,11 @@ namespace QuareTor.Client.ProjectManager
 					break;
 
 				//以下、何もせずにreturn
-				case ObjectType.VideoAsset:
+				case ObjectType.Video:
 					break;
-				case ObjectType.AudioAsset:
+				case ObjectType.Audio:
 					break;
-				case ObjectType.OdsAsset:
+				case ObjectType.StillImage:
 					break;
 				case ObjectType.TMHD:
 					break;
@@ -454,24 +454,24 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.Ac3:
+				case CodingType.Audio_AC3:
 					resultObj	= new AudioAC3( id, "Audio#?", codingType, isVirtual, filePath );
 					break;
-				case CodingType.Ralmedex:
-					resultObj	= new AudioRalmedex( id, "Audio#?", isVirtual, filePath, CodingType.Ralmedex );
+				case CodingType.Audio_RALMEDEX:
+					resultObj	= new AudioRalmedex( id, "Audio#?", isVirtual, filePath, CodingType.Audio_RALMEDEX );
 					break;
-				case CodingType.Wave:
+				case CodingType.Audio_Wave:
 					resultObj	= new AudioWave( id, "Audio#?", isVirtual, filePath );
 					break;
-				case CodingType.Ac3plus:	// AC3 Plus
-				case CodingType.Ddplus:		// DD+
+				case CodingType.Audio_DolbyDigitalPlus_Primary:	// AC3 Plus
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:		// DD+
 					resultObj	= new AudioDDP(id, "Audio#?", codingType, isVirtual, filePath);
 					break;
-				case CodingType.RalmedexHD:		// RALMEDEX-HD
-				case CodingType.DTSHDXLL:	// RALMEDEX-HDXLL
+				case CodingType.Audio_DTSHD:		// RALMEDEX-HD
+				case CodingType.Audio_DTSHDLBR_Secondary:	// RALMEDEX-HDXLL
 					resultObj	= new AudioRalmedexHD( id, "Audio#?", isVirtual, filePath, codingType );
 					break;
-				case CodingType.DDLossless:
+				case CodingType.Audio_DolbyLossless:
 					resultObj	= new AudioDDLossless(id, "Audio#?", codingType, isVirtual, filePath);
 					break;
 				default:
@@ -500,13 +500,13 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.Mpeg2:
+				case CodingType.Video_MPEG2:
 					resultObj	= new VideoMPEG2( id, "Video#?", isVirtual, filePath );
 					break;
-				case CodingType.Avc:
+				case CodingType.Video_MPEG4AVC:
 					resultObj	= new VideoMPEG4AVC( id, "Video#?", isVirtual, filePath );
 					break;
-				case CodingType.Vc1:
+				case CodingType.Video_VC1:
 					resultObj	= new VideoVC1( id, "Video#?", isVirtual, filePath );
 					break;
 				default:
@@ -524,7 +524,7 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		/// <summary>
-		/// Builds an IG asset only for CodingType.IG and sets its language code to the project's
+		/// Builds an IG asset only for CodingType.InteractiveGraphics and sets its language code to the project's
 		/// through the shared graphics base class.
 		/// </summary>
 		protected	object	NewIg( CodingType codingType, bool isVirtual, string filePath, long id )
@@ -535,7 +535,7 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.IG:
+				case CodingType.InteractiveGraphics:
 					resultObj	= new IGAsset( id, "IG#?", isVirtual, filePath );
 					break;
 				default:
@@ -551,7 +551,7 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		/// <summary>
-		/// Builds a PG asset only for CodingType.PG and sets its language code to the project's
+		/// Builds a PG asset only for CodingType.PresentionGraphics and sets its language code to the project's
 		/// through the shared graphics base class.
 		/// </summary>
 		protected	object	NewPg( CodingType codingType, bool isVirtual, string filePath, long id )
@@ -562,7 +562,7 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.PG:
+				case CodingType.PresentionGraphics:
 					resultObj	= new PGAsset( id, "PG#?", isVirtual, filePath );
 					break;
 				default:
@@ -587,7 +587,7 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.Wav:
+				case CodingType.Sound_Wave:
 					resultObj	= new SoundWave( id, "Sound#?", isVirtual, filePath );
 					break;
 				default:
@@ -607,7 +607,7 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.Font:
+				case CodingType.Font_OpenType:
 					resultObj	= new FontAsset( id, "Font#?", codingType, isVirtual, filePath );
 					break;
 				default:
@@ -627,13 +627,13 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.ODS:
+				case CodingType.Still_OSDImage:
 					resultObj	= new OdsAsset( id, "StillImage#?", isVirtual, filePath );
 					break;
-				case CodingType.PNG:
+				case CodingType.Still_PNG:
 					resultObj	= new PngAsset( id, "StillImage#?", isVirtual, filePath );
 					break;
-				case CodingType.TIFF:
+				case CodingType.Still_TIFF:
 					resultObj	= new TiffAsset( id, "StillImage#?", isVirtual, filePath );
 					break;
 				default:
@@ -657,7 +657,7 @@ namespace QuareTor.Client.ProjectManager
 
 			switch ( codingType )
 			{
-				case CodingType.TEXT_ST:
+				case CodingType.TextSubtitle:
 					resultObj	= new TextSTAsset( id, "TextST#?", isVirtual, filePath );
 					break;
 				default:

@@ -33,68 +33,68 @@ namespace QuareTor.Client.ProjectManager
 				if (true == dbAudio.IsIdFlg() && true == dbAudio.IsIsVirtualFlg())
 				{
 					DbEncodeType eDbEncodeType = dbAudio.GetDbEncodeType();
-					if (DbEncodeType.ENC_AC3 == eDbEncodeType)
+					if (DbEncodeType.Audio_AC3 == eDbEncodeType)
 					{
 						audio = new AudioAC3(dbAudio.GetId()
 							, dbAudio.GetName()
-							, CodingType.AC3
+							, CodingType.Audio_AC3
 							, dbAudio.GetIsVirtual()
 							, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_WAVE == eDbEncodeType)
+					else if (DbEncodeType.Audio_Wave == eDbEncodeType)
 					{
 						audio = new AudioWave(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_RALMEDEX == eDbEncodeType)
+					else if (DbEncodeType.Audio_RALMEDEX == eDbEncodeType)
 					{
 						audio = new AudioRalmedex(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
-								, CodingType.RALMEDEX);
+								, CodingType.Audio_RALMEDEX);
 					}
-					else if (DbEncodeType.ENC_DD_PLUS == eDbEncodeType)
+					else if (DbEncodeType.Audio_DolbyDigitalPlus_Primary == eDbEncodeType)
 					{
 						audio = new AudioDDP(dbAudio.GetId()
 								, dbAudio.GetName()
-								, CodingType.DD_PLUS
+								, CodingType.Audio_DolbyDigitalPlus_Primary
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_DD_PLUS_SUB == eDbEncodeType)
+					else if (DbEncodeType.Audio_DolbyDigitalPlus_Secondary == eDbEncodeType)
 					{
 						audio = new AudioDDP(dbAudio.GetId()
 								, dbAudio.GetName()
-								, CodingType.DD_PLUS_SUB
+								, CodingType.Audio_DolbyDigitalPlus_Secondary
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_DD_LOSSLESS == eDbEncodeType)
+					else if (DbEncodeType.Audio_DolbyLossless == eDbEncodeType)
 					{
 						audio = new AudioDDLossless(dbAudio.GetId()
 								, dbAudio.GetName()
-								, CodingType.DD_LOSSLESS
+								, CodingType.Audio_DolbyLossless
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_DTSHD == eDbEncodeType)
+					else if (DbEncodeType.Audio_DTSHD == eDbEncodeType)
 					{
 						audio = new AudioRalmedexHD(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
-								, CodingType.RALMEDEX_HD);
+								, CodingType.Audio_DTSHD);
 					}
-					else if (DbEncodeType.ENC_DTSHD_SUB == eDbEncodeType)
+					else if (DbEncodeType.Audio_DTSHDLBR_Secondary == eDbEncodeType)
 					{
 						audio = new AudioRalmedexHD(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
-								, CodingType.RALMEDEX_HD_SUB);
+								, CodingType.Audio_DTSHDLBR_Secondary);
 					}
 				}
 
@@ -111,29 +111,29 @@ namespace QuareTor.Client.ProjectManager
 					// passed at construction tells them apart.
 					switch (eDbEncodeType)
 					{
-					case DbEncodeType.ENC_AC3:
+					case DbEncodeType.Audio_AC3:
 						ConvertToAssetAudioAc3((AudioAC3)audio, (DbAudioAc3)dbAudio);
 						break;
 
-					case DbEncodeType.ENC_WAVE:
+					case DbEncodeType.Audio_Wave:
 						ConvertToAssetAudioWave((AudioWave)audio, (DbAudioWave)dbAudio);
 						break;
 
-					case DbEncodeType.ENC_RALMEDEX:
+					case DbEncodeType.Audio_RALMEDEX:
 						ConvertToAssetAudioRalmedex((AudioRalmedex)audio, (DbAudioRalmedex)dbAudio);
 						break;
 
-					case DbEncodeType.ENC_DTSHD:
-					case DbEncodeType.ENC_DTSHD_SUB:
+					case DbEncodeType.Audio_DTSHD:
+					case DbEncodeType.Audio_DTSHDLBR_Secondary:
 						ConvertToAssetAudioRalmedexHD((AudioRalmedexHD)audio, (DbAudioRalmedexHD)dbAudio);
 						break;
 
-					case DbEncodeType.ENC_DD_PLUS:
-					case DbEncodeType.ENC_DD_PLUS_SUB:
+					case DbEncodeType.Audio_DolbyDigitalPlus_Primary:
+					case DbEncodeType.Audio_DolbyDigitalPlus_Secondary:
 						ConvertToAssetAudioDDPlus((AudioDDP)audio, (DbAudioDDPlus)dbAudio);
 						break;
 
-					case DbEncodeType.ENC_DD_LOSSLESS:
+					case DbEncodeType.Audio_DolbyLossless:
 						ConvertToAssetAudioDDLossless((AudioDDLossless)audio, (DbAudioDDLossless)dbAudio);
 						break;
 					}
@@ -501,21 +501,21 @@ namespace QuareTor.Client.ProjectManager
 				if (true == dbVideo.IsIdFlg() && true == dbVideo.IsIsVirtualFlg())
 				{
 					DbEncodeType eDbEncodeType = dbVideo.GetDbEncodeType();
-					if (DbEncodeType.ENC_MPEG2 == eDbEncodeType)
+					if (DbEncodeType.Video_MPEG2 == eDbEncodeType)
 					{
 						video = new VideoMPEG2(dbVideo.GetId()
 							, dbVideo.GetName()
 							, dbVideo.GetIsVirtual()
 							, dbVideo.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_H264 == eDbEncodeType)
+					else if (DbEncodeType.Video_MPEG4AVC == eDbEncodeType)
 					{
 						video = new VideoMPEG4AVC(dbVideo.GetId()
 							, dbVideo.GetName()
 							, dbVideo.GetIsVirtual()
 							, dbVideo.GetFilePath());
 					}
-					else if (DbEncodeType.ENC_VC1 == eDbEncodeType)
+					else if (DbEncodeType.Video_VC1 == eDbEncodeType)
 					{
 						video = new VideoVC1(dbVideo.GetId()
 							, dbVideo.GetName()
@@ -533,15 +533,15 @@ namespace QuareTor.Client.ProjectManager
 					DbEncodeType eDbEncodeType = dbVideo.GetDbEncodeType();
 					switch (eDbEncodeType)
 					{
-					case DbEncodeType.ENC_MPEG2:
+					case DbEncodeType.Video_MPEG2:
 						ConvertToAssetMpeg2Info(video, (DbMpeg2)dbVideo);
 						break;
 
-					case DbEncodeType.ENC_H264:
+					case DbEncodeType.Video_MPEG4AVC:
 						ConvertToAssetMpeg4AvcInfo(video, (DbMpeg4Avc)dbVideo);
 						break;
 
-					case DbEncodeType.ENC_VC1:
+					case DbEncodeType.Video_VC1:
 						ConvertToAssetVC1Info(video, (DbVC1)dbVideo);
 						break;
 					}
@@ -802,7 +802,7 @@ namespace QuareTor.Client.ProjectManager
 			// asset type is left unchanged.
 			if (video is VideoMPEG2)
 			{
-				video.CodingType = CodingType.MPEG2_VIDEO;
+				video.CodingType = CodingType.Video_MPEG2;
 
 				if (true == dbMpeg2.IsBProgressiveSequenceFlg())
 				{

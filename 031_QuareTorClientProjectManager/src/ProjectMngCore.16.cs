@@ -26,7 +26,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // CodingType is set whenever the type matches, even if every field in the record
                 // is absent.
-                video.CodingType = CodingType.MPEG4_AVC;
+                video.CodingType = CodingType.Video_MPEG4AVC;
                 //  NULL 以外の値セット  
                 if (dbMpeg4Avc.IsProfileIdcFlg())
                     ((VideoMPEG4AVC)video).Profile = (MPEG4Profile)dbMpeg4Avc.GetProfileIdc();
@@ -119,7 +119,7 @@ namespace QuareTor.Client.ProjectManager
             // Only VideoVC1 instances are filled. Any other VideoAsset is left unchanged.
             if (video is VideoVC1)
             {
-                video.CodingType = CodingType.VCO_1;
+                video.CodingType = CodingType.Video_VC1;
                 //  NULL 以外の値セット  
                 if (dbVC1.IsProfileFlg())
                     ((VideoVC1)video).PROFILE = (Profile)dbVC1.GetProfile();
@@ -352,7 +352,7 @@ namespace QuareTor.Client.ProjectManager
                 IGEpoch epoch;
                 foreach (long epochId in epochIdsList)
                 {
-                    epoch = (IGEpoch)GetAsset(epochId, ObjectType.IG_EPOCH);
+                    epoch = (IGEpoch)GetAsset(epochId, ObjectType.IGEpoch);
                     igAsset.AddEpoch(epoch);
                 }
 
@@ -451,7 +451,7 @@ namespace QuareTor.Client.ProjectManager
                 if (dbTextSt.IsDialogStyleIdRefFlg())
                 {
                     dialogStyleId = dbTextSt.GetDialogStyleIdRef();
-                    dialogSt = (TextSTDialogStyle)GetAsset(dialogStyleId, ObjectType.TEXT_ST_DIALOG_STYLE);
+                    dialogSt = (TextSTDialogStyle)GetAsset(dialogStyleId, ObjectType.TextSTDialogStyle);
                     textStAsset.DialogStyle = dialogSt;
                 }
 
@@ -462,7 +462,7 @@ namespace QuareTor.Client.ProjectManager
                 // be non-null. Each lookup is cast to TextSTDialogPresentation.
                 foreach (long dialogPresentationId in dialogPresentationsList)
                 {
-                    dialog = (TextSTDialogPresentation)GetAsset(dialogPresentationId, ObjectType.TEXT_ST_DIALOG_PRESENTATION);
+                    dialog = (TextSTDialogPresentation)GetAsset(dialogPresentationId, ObjectType.TextSTDialogPresentation);
                     textStAsset.AddDialogPresentation(dialog);
                 }
 

@@ -22,7 +22,7 @@ namespace QuareTor.Client.ProjectManager
 					dbStillImage.IsIsVirtualFlg() == true ){
 					DbEncodeType type = dbStillImage.GetDbEncodeType();
 					// An encode type other than Tiff, Png or Ods also leaves the result null.
-					if(type == DbEncodeType.Tiff){
+					if(type == DbEncodeType.Still_TIFF){
 						stillImage	= new TiffAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -30,7 +30,7 @@ namespace QuareTor.Client.ProjectManager
 													dbStillImage.GetFilePath()
 													);
 					}
-					else if(type == DbEncodeType.Png){
+					else if(type == DbEncodeType.Still_PNG){
 						stillImage	= new PngAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -38,7 +38,7 @@ namespace QuareTor.Client.ProjectManager
 													dbStillImage.GetFilePath()
 													);
 					}
-					else if(type == DbEncodeType.Ods){
+					else if(type == DbEncodeType.Still_ODSImage){
 						stillImage	= new OdsAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -60,7 +60,7 @@ namespace QuareTor.Client.ProjectManager
 								// The original image is looked up by id as an ODS still asset. If
 								// the lookup returns null, OrigImage keeps whatever value it
 								// already had.
-								StillImage origImage = (StillImage)GetAsset(ods.GetOrigImageId(), ObjectType.StillAsset_Ods);
+								StillImage origImage = (StillImage)GetAsset(ods.GetOrigImageId(), ObjectType.StillImage);
 								if(origImage != null){
 									((OdsAsset)stillImage).OrigImage = origImage;
 								}
@@ -157,7 +157,7 @@ namespace QuareTor.Client.ProjectManager
 					dbFont.IsIsVirtualFlg() == true ){
 						fontinfo = new FontAsset(	dbFont.GetId(),
 													dbFont.GetName(),
-													CodingType.Font,
+													CodingType.Font_OpenType,
 													dbFont.GetIsVirtual(),
 													dbFont.GetFilePath()
 													);
@@ -262,11 +262,11 @@ namespace QuareTor.Client.ProjectManager
 					bool isRandomAccess = dbAppInfoPlayList.GetPlayListRandomAccessFlag();
 					if(isRandomAccess)
 					{
-						playList.PlayList_random_access_flag = Objects.BD.Mask.ON;
+						playList.PlayList_random_access_flag = Objects.BD.Mask.Prohibited;
 					}
 					else
 					{
-						playList.PlayList_random_access_flag = Objects.BD.Mask.OFF;
+						playList.PlayList_random_access_flag = Objects.BD.Mask.Permitted;
 					}
 				}
 
@@ -286,11 +286,11 @@ namespace QuareTor.Client.ProjectManager
 						bool isAudioMixApp = dbAppInfoPlayList.GetPlayListAudioMixAppFlag();
 						if(isAudioMixApp)
 						{
-							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.ON;
+							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.Prohibited;
 						}
 						else
 						{
-							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.OFF;
+							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.Permitted;
 						}
 					}
 
@@ -299,11 +299,11 @@ namespace QuareTor.Client.ProjectManager
 						bool isLLMayBypassMixer = dbAppInfoPlayList.GetPlayListLosslessMayBypassMixerFlag();
 						if(isLLMayBypassMixer)
 						{
-							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.ON;
+							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.Prohibited;
 						}
 						else
 						{
-							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.OFF;
+							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.Permitted;
 						}
 					}
 				}
@@ -339,11 +339,11 @@ namespace QuareTor.Client.ProjectManager
 
 			// The AU map flag is written only for the still image types and the Wave and FLAC
 			// audio types.
-			if(	obj.ObjectType == ObjectType.StillAsset_Tiff ||
-				obj.ObjectType == ObjectType.StillAsset_Png ||
-				obj.ObjectType == ObjectType.StillAsset_Ods ||
-				obj.ObjectType == ObjectType.AudioAsset_Wave ||
-				obj.ObjectType == ObjectType.AudioAsset_FLAC )
+			if(	obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.Audio ||
+				obj.ObjectType == ObjectType.Audio )
 			{
 				dbAsset.SetIsCreateAUMap( abstractAsset.IsCreatedAUMap );
 			}
@@ -357,7 +357,7 @@ namespace QuareTor.Client.ProjectManager
 		/// The four ISRC fields are set in order and the chain stops at the first setter that
 		/// fails, returning DevelopmentNG.
 		/// </summary>
-		protected AuthAppResult SetAssetIsrc( ISRC isrc, DbIsrc dbIsrc )
+		protected AuthAppResult SetAssetIsrc( QuareTor.Objects.ISRC isrc, DbIsrc dbIsrc )
 		{
 			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
@@ -396,42 +396,42 @@ namespace QuareTor.Client.ProjectManager
 				CodingType type = audioAsset.CodingType;
 				switch( type )
 				{
-				case CodingType.Ac3:
+				case CodingType.Audio_AC3:
 					info = new DbAudioAc3();
 					result = SetAudioAc3( (AudioAC3)obj, (DbAudioAc3)info );
 					break;
-				case CodingType.Wave:
+				case CodingType.Audio_Wave:
 					info = new DbAudioWave();
 					result = SetAudioWave( (AudioWave)obj, (DbAudioWave)info );
 					break;
-				case CodingType.Ralmedex:
+				case CodingType.Audio_RALMEDEX:
 					info = new DbAudioRalmedex();
 					result = SetAudioRalmedex( (AudioRalmedex)obj, (DbAudioRalmedex)info );
 					break;
 				// Mpeg and FLAC build no record; the result stays DevelopmentNG, so nothing is
 				// saved for them.
-				case CodingType.Mpeg:
+				case CodingType.MPEGAUDIO:
 					break;
-				case CodingType.DTSHD_Lossless:
-					info = new DbAudioRalmedexHD(DbEncodeType.RalmedexHd);
+				case CodingType.Audio_DTSHD:
+					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHD);
 					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
 					break;
 				case CodingType.FLAC:
 					break;
-				case CodingType.DolbyDigital:
+				case CodingType.Audio_DolbyLossless:
 					info = new DbAudioDDLossless();
 					result = SetAudioDDLossless( (AudioDDLossless)obj, (DbAudioDDLossless)info );
 					break;
-				case CodingType.DolbyDigitalPlus:
-					info = new DbAudioDDPlus(DbEncodeType.DigitalPlus);
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					info = new DbAudioDDPlus(DbEncodeType.Audio_DolbyDigitalPlus_Primary);
 					result = SetAudioDDPlus( (AudioDDP)obj, (DbAudioDDPlus)info );
 					break;
-				case CodingType.RALMEDEXExpress:
-					info = new DbAudioRalmedexHD(DbEncodeType.RalmedexExpress);
+				case CodingType.Audio_DTSHDLBR_Secondary:
+					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHDLBR_Secondary);
 					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
 					break;
-				case CodingType.TrueHD:
-					info = new DbAudioDDPlus(DbEncodeType.TrueHD);
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
+					info = new DbAudioDDPlus(DbEncodeType.Audio_DolbyDigitalPlus_Secondary);
 					result = SetAudioDDPlus( (AudioDDP)obj, (DbAudioDDPlus)info );
 					break;
 				}

@@ -331,7 +331,7 @@ namespace QuareTor.Client.ProjectManager
                     ArrayList epochIdList;
                     // If no child list is found, the epoch ID list is left unset and the save
                     // continues.
-                    if (GetChildIDList(pg.ID, ObjCommon.ObjectType.IGPGEpoch, ObjCommon.ObjectType.IGPGPageExtended2, out epochIdList))
+                    if (GetChildIDList(pg.ID, ObjCommon.ObjectType.PG, ObjCommon.ObjectType.PGEpoch, out epochIdList))
                     {
                         dbPg.SetEpochIdList(epochIdList);
                     }
@@ -702,7 +702,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // The update flag is raised only after the database write succeeds. A failed write
                 // leaves the object marked as it was before.
-                SetUpdateFlag(btn.ID, ObjCommon.ObjectType.Button, true);
+                SetUpdateFlag(btn.ID, ObjCommon.ObjectType.IGButton, true);
             }
 
             return result;

@@ -91,7 +91,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					if (tempActivatedStateInfo.IsSoundIdRefFlg())
 					{
-						tempActivatedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempActivatedStateInfo.GetSoundIdRef(), ObjectType.SoundAsset);
+						tempActivatedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempActivatedStateInfo.GetSoundIdRef(), ObjectType.Sound);
 					}
 				}
 				button.ActivatedStateInfoDB = tempActivatedStateInfo2;
@@ -127,7 +127,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					if (tempSelectedStateInfo.IsSoundIdRefFlg())
 					{
-						tempSelectedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempSelectedStateInfo.GetSoundIdRef(), ObjectType.SoundAsset);
+						tempSelectedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempSelectedStateInfo.GetSoundIdRef(), ObjectType.Sound);
 					}
 				}
 				button.SelectedStateInfoDB = tempSelectedStateInfo2;
@@ -240,7 +240,7 @@ namespace QuareTor.Client.ProjectManager
 			if (result.IsResultSuccess)
 			{
 				// The asset is marked updated only after the database accepted the record.
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)buttonOverlapGroup).ID, ObjectType.ButtonOverlapGroup, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)buttonOverlapGroup).ID, ObjectType.IGButtonOverlapGroup, true);
 			}
 			return result;
 		}
@@ -261,14 +261,14 @@ namespace QuareTor.Client.ProjectManager
 					{
 						// Each member button is fetched by id. The cast assumes the lookup returns
 						// a Button or null for that id.
-						result.AddButton((QuareTor.Objects.Asset.Button)GetAsset(current, ObjectType.Button));
+						result.AddButton((QuareTor.Objects.Asset.Button)GetAsset(current, ObjectType.IGButton));
 					}
 
 					GetAssetSubordinate(result, dbBog);
 
 					if (dbBog.IsDefaultValidButtonIdRefFlg())
 					{
-						result.DefaultValidButtonRef = (QuareTor.Objects.Asset.Button)GetAsset(dbBog.GetDefaultValidButtonIdRef(), ObjectType.Button);
+						result.DefaultValidButtonRef = (QuareTor.Objects.Asset.Button)GetAsset(dbBog.GetDefaultValidButtonIdRef(), ObjectType.IGButton);
 					}
 				}
 			}
@@ -337,7 +337,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetWindow(dbWindow);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)window).ID, ObjectType.Window, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)window).ID, ObjectType.IGPGWindow, true);
 			}
 			return result;
 		}
@@ -446,7 +446,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetComposition(dbComposition);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)compositionObject).ID, ObjectType.Composition, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)compositionObject).ID, ObjectType.IGPGCompositionObject, true);
 			}
 			return result;
 		}
@@ -464,7 +464,7 @@ namespace QuareTor.Client.ProjectManager
 					QuareTor.Objects.Asset.Window windowRef = null;
 					if (dbComposition.IsWindowIdRefFlg())
 					{
-						windowRef = (QuareTor.Objects.Asset.Window)GetAsset(dbComposition.GetWindowIdRef(), ObjectType.Window);
+						windowRef = (QuareTor.Objects.Asset.Window)GetAsset(dbComposition.GetWindowIdRef(), ObjectType.IGPGWindow);
 						result.WindowRef = windowRef;
 					}
 					if (dbComposition.IsCroppingFlagFlg())
@@ -588,7 +588,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetEffect(dbEffect);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effect).ID, ObjectType.Effect, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effect).ID, ObjectType.IGEffect, true);
 			}
 			return result;
 		}
@@ -610,7 +610,7 @@ namespace QuareTor.Client.ProjectManager
                             // With a palette ref the effect is built with its palette, and the
                             // same ref is assigned again below, so both paths end with PaletteRef
                             // set from the stored id.
-                            result = new QuareTor.Objects.Asset.Effect(dbEffect.GetId(), dbEffect.GetName(), (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IgPgPalette));
+                            result = new QuareTor.Objects.Asset.Effect(dbEffect.GetId(), dbEffect.GetName(), (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IGPGPalette));
 						}
 						else
 						{
@@ -621,7 +621,7 @@ namespace QuareTor.Client.ProjectManager
 
 						foreach (long current in dbEffect.GetCompositionObjectIdList())
 						{
-							result.AddCompositionObject((QuareTor.Objects.Asset.CompositionObject)GetAsset(current, ObjectType.Composition));
+							result.AddCompositionObject((QuareTor.Objects.Asset.CompositionObject)GetAsset(current, ObjectType.IGPGCompositionObject));
 						}
 						if (dbEffect.IsEffectDurationFlg())
 						{
@@ -630,7 +630,7 @@ namespace QuareTor.Client.ProjectManager
 
 						if (dbEffect.IsPalletIdRefFlg())
 						{
-                            result.PaletteRef = (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IgPgPalette);
+                            result.PaletteRef = (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IGPGPalette);
 						}
 						QuareTor.Database.DbBackColorInfo backColorInfo = dbEffect.GetBackColorInfo();
 						if (backColorInfo != null)
@@ -708,7 +708,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetEffectSequence(dbEffectSequence);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effectSequence).ID, ObjectType.EffectSequence, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effectSequence).ID, ObjectType.IGEffectSequence, true);
 			}
 			return result;
 		}
@@ -730,11 +730,11 @@ namespace QuareTor.Client.ProjectManager
 						GetAssetSubordinate(result, dbEffectSequence);
 						foreach (long current in dbEffectSequence.GetEffectIdList())
 						{
-							result.AddEffect((QuareTor.Objects.Asset.Effect)GetAsset(current, ObjectType.Effect));
+							result.AddEffect((QuareTor.Objects.Asset.Effect)GetAsset(current, ObjectType.IGEffect));
 						}
 						foreach (long current2 in dbEffectSequence.GetWindowIdList())
 						{
-							result.AddWindow((QuareTor.Objects.Asset.Window)GetAsset(current2, ObjectType.Window));
+							result.AddWindow((QuareTor.Objects.Asset.Window)GetAsset(current2, ObjectType.IGPGWindow));
 						}
 					}
 				}
@@ -829,7 +829,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetIgPgPalette(dbIgPgPalette);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)paletteAufObj).ID, ObjectType.IgPgPalette, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)paletteAufObj).ID, ObjectType.IGPGPalette, true);
 			}
 			return result;
 		}

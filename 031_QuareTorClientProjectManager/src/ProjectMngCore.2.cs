@@ -78,12 +78,12 @@ namespace QuareTor.Client.ProjectManager
                 {
                     case ObjectType.Video:
                     case ObjectType.Audio:
-                    case ObjectType.GraphicsPng:
+                    case ObjectType.PG:
                     case ObjectType.GraphicsJpeg:
-                    case ObjectType.TextSt:
+                    case ObjectType.TextST:
                     case ObjectType.Font:
                     case ObjectType.Sound:
-                    case ObjectType.InteractiveGraphics:
+                    case ObjectType.IG:
                     case ObjectType.Jar:
                         {
                             DeleteSpaceFromName(assetClass);
@@ -95,8 +95,8 @@ namespace QuareTor.Client.ProjectManager
                                 );
                             break;
                         }
-                    case ObjectType.BDJApplicationNameInfo:
-                    case ObjectType.BDJApplicationProfileInfo:
+                    case ObjectType.BDJApplicationName:
+                    case ObjectType.BDJProfile:
                     case ObjectType.BDJObject:
                     default:
                         {
@@ -179,12 +179,12 @@ namespace QuareTor.Client.ProjectManager
                         langCode = ((AudioAsset)assetClass).LanguageCode;
                         break;
 
-                    case ObjectType.GraphicsPng:
+                    case ObjectType.PG:
                     case ObjectType.GraphicsJpeg:
                         langCode = ((GraphBaseAsset)assetClass).LanguageCode;
                         break;
 
-                    case ObjectType.TextSt:
+                    case ObjectType.TextST:
                         langCode = ((TextSTAsset)assetClass).LanguageCode;
                         break;
 
@@ -192,7 +192,7 @@ namespace QuareTor.Client.ProjectManager
                         langCode = ((Jar)assetClass).LanguageCode;
                         break;
 
-                    case ObjectType.BDJApplicationNameInfo:
+                    case ObjectType.BDJApplicationName:
                         langCode = ((BDJApplicationNameInfo)assetClass).ApplicationLanguageCode;
                         break;
 
@@ -328,10 +328,10 @@ namespace QuareTor.Client.ProjectManager
                     case ObjectType.BDJApplication:
                         ((BDJApplication)assetClass).Name = ((BDJApplication)assetClass).Name.Trim();
                         break;
-                    case ObjectType.BDJApplicationNameInfo:
+                    case ObjectType.BDJApplicationName:
                         ((BDJApplicationNameInfo)assetClass).Name = ((BDJApplicationNameInfo)assetClass).Name.Trim();
                         break;
-                    case ObjectType.BDJApplicationProfileInfo:
+                    case ObjectType.BDJProfile:
                         ((BDJApplicationProfileInfo)assetClass).Name = ((BDJApplicationProfileInfo)assetClass).Name.Trim();
                         break;
                     case ObjectType.Title:
@@ -379,7 +379,7 @@ namespace QuareTor.Client.ProjectManager
 
                     // Uniqueness is checked in the destination before the parent ID changes, with
                     // the asset's own ID excluded, so moving into the current folder is allowed.
-                    if (dstParentType == ObjectType.AssetFolder)
+                    if (dstParentType == ObjectType.Folder)
                     {
                         bool resultCheck = access.ContainsSameNameAssetInFolder(
                             dstParentId,

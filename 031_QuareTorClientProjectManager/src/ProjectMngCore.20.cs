@@ -368,19 +368,19 @@ namespace QuareTor.Client.ProjectManager {
                     }
 
                     if (dip.IsDefaultActivatedButtonIdRefFlg()) {
-                        igp.ActivatedButtonRef = (Button)this.GetAsset( dip.GetDefaultActivatedButtonIdRef(), ObjectType.Button);
+                        igp.ActivatedButtonRef = (Button)this.GetAsset( dip.GetDefaultActivatedButtonIdRef(), ObjectType.IGButton);
                     }
 
                     if (dip.IsDefaultSelectedButtonIdRefFlg()) {
-                        igp.SelectedButtonRef = (Button)this.GetAsset( dip.GetDefaultSelectedButtonIdRef(), ObjectType.Button);
+                        igp.SelectedButtonRef = (Button)this.GetAsset( dip.GetDefaultSelectedButtonIdRef(), ObjectType.IGButton);
                     }
 
                     if (dip.IsInEffectIdRefFlg()) {
-                        igp.InEffect = (EffectSequence)this.GetAsset( dip.GetInEffectIdRef(), ObjectType.EffectSequence);
+                        igp.InEffect = (EffectSequence)this.GetAsset( dip.GetInEffectIdRef(), ObjectType.IGEffectSequence);
                     }
 
                     if (dip.IsOutEffectIdRefFlg()) {
-                        igp.OutEffect = (EffectSequence)this.GetAsset( dip.GetOutEffectIdRef(), ObjectType.EffectSequence);
+                        igp.OutEffect = (EffectSequence)this.GetAsset( dip.GetOutEffectIdRef(), ObjectType.IGEffectSequence);
                     }
 
                     if (dip.IsPageVersionNumberFlg()) {
@@ -398,7 +398,7 @@ namespace QuareTor.Client.ProjectManager {
                     foreach (long bogId in dip.GetBOGIdList()) {
                         // A group that GetAsset cannot load is still added, as a null, in place of
                         // the missing group.
-                        igp.AddBOG((ButtonOverlapGroup)this.GetAsset( bogId, ObjectType.ButtonOverlapGroup));
+                        igp.AddBOG((ButtonOverlapGroup)this.GetAsset( bogId, ObjectType.IGButtonOverlapGroup));
                     }
 
                     DbBackColorInfo dbi = dip.GetBackColorInfo();
@@ -583,7 +583,7 @@ namespace QuareTor.Client.ProjectManager {
                 if ( this.GetChildIDList(
                         pgds.ID, 
                         ObjectType.PGDisplaySet, 
-                        ObjectType.PGCompositionObject,
+                        ObjectType.IGPGCompositionObject,
                         out idList)) {
                     // If the lookup fails, the composition list is left unset.
                     dbpds.SetCompositionObjectIdList(idList);

@@ -28,7 +28,7 @@ namespace QuareTor.Client.ProjectManager
 			if(dbIgDisplaySet != null) {
 				ArrayList list = new ArrayList();
 				foreach(long id in dbIgDisplaySet.GetPageIdList()) {
-					list.Add(this.GetAsset(id, ObjectType.Ig_Page));
+					list.Add(this.GetAsset(id, ObjectType.IGPage));
 				}
 				displaySet.Pages = list;
 				return true;
@@ -74,7 +74,7 @@ namespace QuareTor.Client.ProjectManager
 			if(result.IsResultSuccess == true) {
 				// The update flag is raised only after a successful write, so a failed save leaves
 				// the asset's flag as it was.
-				SetUpdateFlag(epoch.ID, ObjectType.Ig_Epoch, true);
+				SetUpdateFlag(epoch.ID, ObjectType.IGEpoch, true);
 			}
 			return result;
 		}
@@ -116,7 +116,7 @@ namespace QuareTor.Client.ProjectManager
 							// IGDisplaySet, then to IGPGDisplaySet for AddDisplaySet. Any cast
 							// failure is caught below, so the whole epoch loads as null rather
 							// than partly filled.
-							epoch.AddDisplaySet((IGPGDisplaySet)(IGDisplaySet)GetAsset(displaySetId, ObjectType.Ig_DisplaySet));
+							epoch.AddDisplaySet((IGPGDisplaySet)(IGDisplaySet)GetAsset(displaySetId, ObjectType.IGDisplaySet));
 						}
 					}
 				}
@@ -187,7 +187,7 @@ namespace QuareTor.Client.ProjectManager
 				// written back, so a save made before the children are loaded does not wipe the
 				// epoch's display set list. When no child list is found, the list stays as the new
 				// DbPgEpoch leaves it.
-				if(this.GetChildIDList(epoch.ID, ObjectType.Pg_Epoch, ObjectType.Pg_DisplaySet, out childIDList) == true) {
+				if(this.GetChildIDList(epoch.ID, ObjectType.PGEpoch, ObjectType.PGDisplaySet, out childIDList) == true) {
 					dbEpoch.SetDisplaySetIdList(childIDList);
 				}
 			}
@@ -201,13 +201,13 @@ namespace QuareTor.Client.ProjectManager
 				// Same fallback for windows: the stored child window IDs are used when the
 				// in-memory window list is not valid. Display sets and windows are decided on
 				// their own, so one can come from memory and the other from stored links.
-				if(this.GetChildIDList(epoch.ID, ObjectType.Pg_Epoch, ObjectType.Pg_Window, out childIDList) == true) {
+				if(this.GetChildIDList(epoch.ID, ObjectType.PGEpoch, ObjectType.IGPGWindow, out childIDList) == true) {
 					dbEpoch.SetWindowIdList(childIDList);
 				}
 			}
 			result = access.SetPgEpoch(dbEpoch);
 			if(result.IsResultSuccess == true) {
-				SetUpdateFlag(epoch.ID, ObjectType.Pg_Epoch, true);
+				SetUpdateFlag(epoch.ID, ObjectType.PGEpoch, true);
 			}
 			return result;
 		}
@@ -292,7 +292,7 @@ namespace QuareTor.Client.ProjectManager
 
 			result = access.SetRegionSubtitle(dbRegionSubtitle);
 			if(result.IsResultSuccess == true) {
-				SetUpdateFlag(regionSubtitle.ID, ObjectType.Text_Rgs, true);
+				SetUpdateFlag(regionSubtitle.ID, ObjectType.TextSTRegionSubtitle, true);
 			}
 			return result;
 		}
@@ -358,7 +358,7 @@ namespace QuareTor.Client.ProjectManager
 					// Each dialog region is created together with its own region subtitle. If that
 					// subtitle cannot be created, the region itself is dropped (null is returned),
 					// so a region handed out by this method always has a RegionSubtitle.
-					AuthAppResult result = this.NewAsset(ObjectType.Text_Rgs, CodingType.Text, true, null, null, ref obj);
+					AuthAppResult result = this.NewAsset(ObjectType.TextSTRegionSubtitle, CodingType.TextSubtitle, true, null, null, ref obj);
 					if(result.IsResultSuccess == true) {
 						ret.RegionSubtitle = (TextSTRegionSubtitle)obj;
 						// Links the subtitle back to the region by the region's ID, which is known
@@ -405,7 +405,7 @@ namespace QuareTor.Client.ProjectManager
 			dbDialogRegion.SetForcedOnFlag(dialogRegion.ForcedOnFlag);
 			result = access.SetDialogRegion(dbDialogRegion);
 			if(result.IsResultSuccess == true) {
-				SetUpdateFlag(dialogRegion.ID, ObjectType.Text_Drg, true);
+				SetUpdateFlag(dialogRegion.ID, ObjectType.TextSTDialogRegion, true);
 			}
 			return result;
 		}
@@ -430,12 +430,12 @@ namespace QuareTor.Client.ProjectManager
 					// Set Associations
 					//----------------------------
 					if(dbDialogRegion.IsRegionStyleIdRefFlg())
-						dialogRegion.RegionStyleRef = (TextSTRegionStyle)GetAsset(dbDialogRegion.GetRegionStyleIdRef(), ObjectType.Text_Rs);
+						dialogRegion.RegionStyleRef = (TextSTRegionStyle)GetAsset(dbDialogRegion.GetRegionStyleIdRef(), ObjectType.TextSTRegionStyle);
 					// The subtitle reference is loaded only when its flag is stored. Without it,
 					// the region keeps whatever RegionSubtitle its constructor sets, which may be
 					// none.
 					if(dbDialogRegion.IsRegionSubtitleIdRefFlg())
-						dialogRegion.RegionSubtitle = (TextSTRegionSubtitle)GetAsset(dbDialogRegion.GetRegionSubtitleIdRef(), ObjectType.Text_Rgs);
+						dialogRegion.RegionSubtitle = (TextSTRegionSubtitle)GetAsset(dbDialogRegion.GetRegionSubtitleIdRef(), ObjectType.TextSTRegionSubtitle);
 					//----------------------------
 					// Set ForcedOnFlag
 					//----------------------------
@@ -536,7 +536,7 @@ namespace QuareTor.Client.ProjectManager
 			}
 			result = access.SetDialogPresentation(dbPres);
 			if(result.IsResultSuccess == true) {
-				SetUpdateFlag(dialogPres.ID, ObjectType.Text_Dcp, true);
+				SetUpdateFlag(dialogPres.ID, ObjectType.TextSTDialogPresentation, true);
 			}
 			return result;
 		}
@@ -570,9 +570,9 @@ namespace QuareTor.Client.ProjectManager
 					// Set Associations
 					//----------------------------
 					if(dbPres.IsPaletteIdRefFlg())
-						dialogPres.Palette = (TextSTPalette)GetAsset(dbPres.GetPaletteIdRef(), ObjectType.Text_Plt);
+						dialogPres.Palette = (TextSTPalette)GetAsset(dbPres.GetPaletteIdRef(), ObjectType.TextSTPalette);
 					foreach(long dialogRegionId in dbPres.GetDialogRegionIdList()) {
-						dialogPres.AddDialogRegion((TextSTDialogRegion)GetAsset(dialogRegionId, ObjectType.Text_Drg));
+						dialogPres.AddDialogRegion((TextSTDialogRegion)GetAsset(dialogRegionId, ObjectType.TextSTDialogRegion));
 					}
 					//----------------------------
 					// Set BackColorInfo
@@ -684,7 +684,7 @@ namespace QuareTor.Client.ProjectManager
 			dbStyle.SetUserStyleId(controlStyle.UserStyleID);
 			result = access.SetUserControlStyle(dbStyle);
 			if(result.IsResultSuccess == true) {
-				SetUpdateFlag(controlStyle.ID, ObjectType.Text_Ucs, true);
+				SetUpdateFlag(controlStyle.ID, ObjectType.TextSTUserControlStyle, true);
 			}
 			return result;
 		}

@@ -38,9 +38,9 @@ namespace QuareTor.Client.ProjectManager
                     if (dbPlayItem.IsPlayItemRandomAccessFlagFlg())
                     {
                         // Trueの時、playItem_random_access_flagはBitAllocationType=Indivisibleの１ビット分に相当するので1がUseにマッピングされる。
-                        if (dbPlayItem.GetPlayItemRandomAccessFlag()) { playItem.PlayItem_random_access_flag = QuareTor.Objects.BD.Mask.Use; }
+                        if (dbPlayItem.GetPlayItemRandomAccessFlag()) { playItem.PlayItem_random_access_flag = QuareTor.Objects.BD.Mask.Prohibited; }
                         // Falseの時
-                        else { playItem.PlayItem_random_access_flag = QuareTor.Objects.BD.Mask.No_Use; }
+                        else { playItem.PlayItem_random_access_flag = QuareTor.Objects.BD.Mask.Permitted; }
                     }
                     if (dbPlayItem.IsRefToStcIdFlg()) { playItem.Ref_to_STC_id = (ushort)dbPlayItem.GetRefToStcId(); }
                     if (dbPlayItem.IsStillTimeFlg()) { playItem.Still_time = dbPlayItem.GetStillTime(); }
@@ -77,44 +77,44 @@ namespace QuareTor.Client.ProjectManager
                         // LoopVideoStream
                         foreach (QuareTor.Database.DbPlayItemStreamInfo loopVideoStream in stnTable.GetLoopVideoStream())
                         {
-                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.VIDEO_STREAM, loopVideoStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.Video, loopVideoStream);
 
                             if (playItemStreamInf != null)
                             {
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.VIDEO_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.Video, playItemStreamInf);
                             }
                         }
 
                         // LoopPrimaryAudioStream
                         foreach (QuareTor.Database.DbPlayItemStreamInfo loopPrimaryAudioStream in stnTable.GetLoopPrimaryAudioStream())
                         {
-                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.PRIMARY_AUDIO_STREAM, loopPrimaryAudioStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.PrimaryAudio, loopPrimaryAudioStream);
 
                             if (playItemStreamInf != null)
                             {
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.PRIMARY_AUDIO_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.PrimaryAudio, playItemStreamInf);
                             }
                         }
 
                         // LoopPgTextStStream 
                         foreach (QuareTor.Database.DbPlayItemStreamInfo loopPgTextStStream in stnTable.GetLoopPgTextStStream())
                         {
-                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.PG_TEXTST_STREAM, loopPgTextStStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.PG_TextST, loopPgTextStStream);
 
                             if (playItemStreamInf != null)
                             {
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.PG_TEXTST_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.PG_TextST, playItemStreamInf);
                             }
                         }
 
                         // LoopIgStream
                         foreach (QuareTor.Database.DbPlayItemStreamInfo loopIgStream in stnTable.GetLoopIgStream())
                         {
-                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.IG_STREAM, loopIgStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.IG, loopIgStream);
 
                             if (playItemStreamInf != null)
                             {
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.IG_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.IG, playItemStreamInf);
                             }
                         }
 
@@ -124,7 +124,7 @@ namespace QuareTor.Client.ProjectManager
                             // The cast depends on SetPlayItemStreamInf creating the _SecAudio
                             // subtype for SECONDARY_AUDIO_STREAM. A null result skips the stream
                             // together with its primary-audio references.
-                            QuareTor.Objects.BD.PlayItemStreamInf_SecAudio playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf_SecAudio)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.SECONDARY_AUDIO_STREAM, loopSecondaryAudioStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf_SecAudio playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf_SecAudio)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.SecondaryAudio, loopSecondaryAudioStream);
 
                             if (playItemStreamInf != null)
                             {
@@ -137,7 +137,7 @@ namespace QuareTor.Client.ProjectManager
                                     playItemStreamInf.AddPriAudioIdRefToCombInfoPriAudio(priAudioStreamIdRef);
                                 }
 
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.SECONDARY_AUDIO_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.SecondaryAudio, playItemStreamInf);
                             }
                         }
 
@@ -147,7 +147,7 @@ namespace QuareTor.Client.ProjectManager
                             // The cast depends on SetPlayItemStreamInf creating the _SecVideo
                             // subtype for SECONDARY_VIDEO_STREAM. A null result skips the stream
                             // together with its PiP audio and PG/textST references.
-                            QuareTor.Objects.BD.PlayItemStreamInf_SecVideo playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf_SecVideo)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.SECONDARY_VIDEO_STREAM, loopSecondaryVideoStream);
+                            QuareTor.Objects.BD.PlayItemStreamInf_SecVideo playItemStreamInf = (QuareTor.Objects.BD.PlayItemStreamInf_SecVideo)SetPlayItemStreamInf(QuareTor.Objects.BD.StreamType.SecondaryVideo, loopSecondaryVideoStream);
 
                             if (playItemStreamInf != null)
                             {
@@ -165,7 +165,7 @@ namespace QuareTor.Client.ProjectManager
 
                                 // Both PiP lists are filled first, so the stream goes into the STN
                                 // table already complete.
-                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.SECONDARY_VIDEO_STREAM, playItemStreamInf);
+                                playItem.AddStreamToSTN_table(QuareTor.Objects.BD.StreamType.SecondaryVideo, playItemStreamInf);
                             }
                         }
                     }
@@ -270,11 +270,11 @@ namespace QuareTor.Client.ProjectManager
                     // The concrete class must match streamType, because the caller casts the
                     // result to the _SecAudio or _SecVideo subtype to attach its combination
                     // lists. Any other stream type gets the plain PlayItemStreamInf.
-                    if (streamType == QuareTor.Objects.BD.StreamType.SECONDARY_AUDIO_STREAM)
+                    if (streamType == QuareTor.Objects.BD.StreamType.SecondaryAudio)
                     {
                         streamInf = new QuareTor.Objects.BD.PlayItemStreamInf_SecAudio(parentObjectId, streamParentClipId, streamObjectType, streamObjectId, streamEntry);
                     }
-                    else if (streamType == QuareTor.Objects.BD.StreamType.SECONDARY_VIDEO_STREAM)
+                    else if (streamType == QuareTor.Objects.BD.StreamType.SecondaryVideo)
                     {
                         streamInf = new QuareTor.Objects.BD.PlayItemStreamInf_SecVideo(parentObjectId, streamParentClipId, streamObjectType, streamObjectId, streamEntry);
                     }
@@ -350,7 +350,7 @@ namespace QuareTor.Client.ProjectManager
                 appInfoPlayList.SetPlaybackCount(playList.Playback_count);
                 appInfoPlayList.SetPlayListPlaybackType((byte)playList.PlayList_playback_type);
                 // PlaybackRandomFlagがUseの時　Bitの値に1をセット
-                if (playList.PlayList_random_access_flag == QuareTor.Objects.BD.Mask.Use) { appInfoPlayList.SetPlayListRandomAccessFlag(true); }
+                if (playList.PlayList_random_access_flag == QuareTor.Objects.BD.Mask.Prohibited) { appInfoPlayList.SetPlayListRandomAccessFlag(true); }
                 // 0：不許可 or 2：Reserved
                 else { appInfoPlayList.SetPlayListRandomAccessFlag(false); }
                 QuareTor.Objects.BD.UOMaskTable uoMaskTable = playList.UO_mask_table;
@@ -360,11 +360,11 @@ namespace QuareTor.Client.ProjectManager
                 authAppResult = SetUoMaskTable(uoMaskTable);
                 if (!authAppResult.IsResultSuccess) { return authAppResult; }
                 // PlayList_audio_mix_app_flagがUseの時　Bitの値に1をセット
-                if (playList.PlayList_audio_mix_app_flag == QuareTor.Objects.BD.Mask.Use) { appInfoPlayList.SetPlayListAudioMixAppFlag(true); }
+                if (playList.PlayList_audio_mix_app_flag == QuareTor.Objects.BD.Mask.Prohibited) { appInfoPlayList.SetPlayListAudioMixAppFlag(true); }
                 // 0：不許可 or 2：Reserved
                 else { appInfoPlayList.SetPlayListAudioMixAppFlag(false); }
                 // PlayList_lossless_may_bypass_mixer_flagがUseの時　Bitの値に1をセット
-                if (playList.PlayList_lossless_may_bypass_mixer_flag == QuareTor.Objects.BD.Mask.Use) { appInfoPlayList.SetPlayListLosslessMayBypassMixerFlag(true); }
+                if (playList.PlayList_lossless_may_bypass_mixer_flag == QuareTor.Objects.BD.Mask.Prohibited) { appInfoPlayList.SetPlayListLosslessMayBypassMixerFlag(true); }
                 // 0：不許可 or 2：Reserved
                 else { appInfoPlayList.SetPlayListLosslessMayBypassMixerFlag(false); }
 
@@ -542,7 +542,7 @@ namespace QuareTor.Client.ProjectManager
                 dbPlayItem.SetParentObjectId(playItem.ParentObjectID);
                 dbPlayItem.SetIsUpdate(playItem.UpdateFlag);
                 // PlayItemRandomAccessFlagがUseの時　Bitの値に1をセット
-                if (playItem.PlayItem_random_access_flag == QuareTor.Objects.BD.Mask.Use) { dbPlayItem.SetPlayItemRandomAccessFlag(true); }
+                if (playItem.PlayItem_random_access_flag == QuareTor.Objects.BD.Mask.Prohibited) { dbPlayItem.SetPlayItemRandomAccessFlag(true); }
                 // 0：不許可 or 2：Reserved
                 else { dbPlayItem.SetPlayItemRandomAccessFlag(false); }
                 dbPlayItem.SetStillMode((byte)playItem.Still_mode);

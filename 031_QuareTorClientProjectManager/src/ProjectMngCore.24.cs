@@ -35,7 +35,7 @@ namespace QuareTor.Client.ProjectManager
 			bool result = true;
 			switch (objType)
 			{
-				case ObjectType.IGAsset:		// Only available function
+				case ObjectType.IG:		// Only available function
 					{
 						GraphBaseAsset iGAsset = (GraphBaseAsset)assetObject;
 						foreach (IGPGEpoch epoch in iGAsset.Epochs)
@@ -51,7 +51,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.PGAsset:		// Only available function
+				case ObjectType.PG:		// Only available function
 					{
 						PGAsset pGAsset = (PGAsset)assetObject;
 						if (pGAsset.HasValidEpochs == false)
@@ -59,7 +59,7 @@ namespace QuareTor.Client.ProjectManager
 							// A PG asset whose epochs are not loaded is re-read from the DB with
 							// instance level 1 before its children are walked. The same pattern is
 							// used for PG epochs and PG display sets.
-							pGAsset = (PGAsset)this.GetAssetWithInstance(pGAsset.ID, ObjectType.PGAsset, 1);
+							pGAsset = (PGAsset)this.GetAssetWithInstance(pGAsset.ID, ObjectType.PG, 1);
 						}
 						foreach (IGPGEpoch epoch in pGAsset.Epochs)
 						{
@@ -227,7 +227,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.TextSTAsset:	// Only available function
+				case ObjectType.TextST:	// Only available function
 					{
 						TextSTAsset textSTAsset = (TextSTAsset)assetObject;
 						if (textSTAsset.DialogStyle != null)
@@ -516,9 +516,9 @@ namespace QuareTor.Client.ProjectManager
 			// At least one group must already exist. Files are always appended to the last group,
 			// or to a new Normal group when the last group is Alternative.
 			LayoutGroupEntry layoutGroup = (LayoutGroupEntry)layoutGroupList[layoutGroupList.Count - 1];
-			if (layoutGroup.GroupType == InterGroupType.Alternative)
+			if (layoutGroup.GroupType == InterGroupType.Interleave)
 			{
-				layoutGroup = interleaveGrouping.AddGroup(InterGroupType.Normal);
+				layoutGroup = interleaveGrouping.AddGroup(InterGroupType.Sequence);
 			}
 			foreach (int fileId in list)
 			{
@@ -598,7 +598,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>Search result</returns>
 		public bool GetStartAndEndTimeOfPG(long id, ref ulong startTime, ref ulong endTime)
 		{
-			PGAsset asset = (PGAsset)this.GetAsset(id, ObjectType.PGAsset);
+			PGAsset asset = (PGAsset)this.GetAsset(id, ObjectType.PG);
 			if (asset != null)
 			{
 				// The times are copied from the loaded asset. When the asset is not found, both
@@ -1176,7 +1176,7 @@ namespace QuareTor.Client.ProjectManager
 			objIdList = this.access.GetClipInfoIdList();
 			foreach (long id in objIdList)
 			{
-				this.access.SetUpdateFlag(id, ObjectType.Clip, true);
+				this.access.SetUpdateFlag(id, ObjectType.ClipInfo, true);
 			}
 			// Movie Object
 			objIdList = this.access.GetMovieObjectIdList();

@@ -20,7 +20,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		public AuthAppResult RewriteFilePath( long id, string filePath ) {
 			// リザルト
-			AuthAppResult res = new AuthAppResult( AuthAppResult.AUTH_APP_RESULT_UNDETERMINED );
+			AuthAppResult res = new AuthAppResult( AuthAppResultCode.Error );
 
 			// 変更対象のアセットを取得する
 			object assetObj = null;
@@ -32,10 +32,10 @@ namespace QuareTor.Client.ProjectManager {
 			// still image they reference is repointed at the new file and saved before the asset's
 			// own file details are set below.
 			switch ( objType ) {
-				case ObjectType.IG_ASSET:	// IGアセットの場合
+				case ObjectType.IG:	// IGアセットの場合
 
 					// IGアセットを取得する
-					assetObj = this.access.GetAsset( id, ObjectType.IG_ASSET );
+					assetObj = this.access.GetAsset( id, ObjectType.IG );
 
 					// 変更対象のアセットを列挙する
 					ArrayList objDataIdList = new ArrayList();	// 列挙したIDを保持する配列
@@ -89,7 +89,7 @@ namespace QuareTor.Client.ProjectManager {
 					// 変更対象のアセットの参照情報を変更する
 					foreach ( long refId in objDataIdList ) {
 						// 参照情報のアセットを取得する
-						StillImage stillImage = ( StillImage ) this.GetAsset( refId, ObjectType.STILL_IMAGE );
+						StillImage stillImage = ( StillImage ) this.GetAsset( refId, ObjectType.StillImage );
 
 						// ODSアセットならば
 						if ( stillImage is OdsAsset ) {
@@ -107,10 +107,10 @@ namespace QuareTor.Client.ProjectManager {
 					// overwritten below if the new file exists.
 					break;
 
-				case ObjectType.PG_ASSET:	// PGアセットの場合
+				case ObjectType.PG:	// PGアセットの場合
 
 					// PGアセットを取得する
-					assetObj = this.access.GetAsset( id, ObjectType.PG_ASSET );
+					assetObj = this.access.GetAsset( id, ObjectType.PG );
 
 					// 変更対象のアセットを列挙する
 					objDataIdList = new ArrayList();
@@ -129,7 +129,7 @@ namespace QuareTor.Client.ProjectManager {
 					// 変更対象のアセットの参照情報を変更する
 					foreach ( long refId in objDataIdList ) {
 						// 参照情報のアセットを取得する
-						StillImage stillImage = ( StillImage ) this.GetAsset( refId, ObjectType.STILL_IMAGE );
+						StillImage stillImage = ( StillImage ) this.GetAsset( refId, ObjectType.StillImage );
 
 						// ODSアセットならば
 						if ( stillImage is OdsAsset ) {
@@ -147,13 +147,13 @@ namespace QuareTor.Client.ProjectManager {
 
 				// A TextST asset is only loaded here. Its path changes only in the file-details
 				// step below.
-				case ObjectType.TEXT_ST_ASSET:	// TextSTアセットのとき
+				case ObjectType.TextST:	// TextSTアセットのとき
 
 					// 変更対象のアセットを取得する
 					assetObj = this.access.GetAsset( id, objType );
 					break;
 
-				case ObjectType.JAR:	// JARのとき
+				case ObjectType.Jar:	// JARのとき
 
 					assetObj = this.access.GetJar( id );
 					break;
@@ -240,7 +240,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns>Result of the process. If one or more objects were updated, this method returns success.</returns>
 		public AuthAppResult UpdateAssetRelatedInfo(ArrayList refObjects, ArrayList relatedObjects, ref ArrayList updatedObjects) {
 			// リザルト
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_UNDETERMINED);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			// リストの型を見て処理を変える。
 			ArrayList updatedIDs = new ArrayList();
@@ -267,7 +267,7 @@ namespace QuareTor.Client.ProjectManager {
 			updatedIDs.Clear();
 
 			// 結果を返却する
-			res.Code = AuthAppResult.AUTH_APP_RESULT_SUCCESS;
+			res.Code = AuthAppResultCode.Success;
 			// Success is reported even when refObjects is empty, in which case nothing is added to
 			// updatedObjects.
 			return res;
@@ -283,62 +283,61 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns>Result of the process. If one or more objects were updated, this method returns success.</returns>
 		private AuthAppResult UpdateAssetRelatedInfoProc(IAssetObject refObject, ArrayList relatedObjects, ref ArrayList updatedIDs) {
 			// リザルト
-			AuthAppResult res = new AuthAppResult( AuthAppResult.AUTH_APP_RESULT_UNDETERMINED );
+			AuthAppResult res = new AuthAppResult( AuthAppResultCode.Error );
 
 			// リストの型を見て処理を変える。
 			foreach (IAssetObject asset in relatedObjects) {
 				// Types not listed here fall through without a handler call, so res keeps the
 				// value from the previous iteration.
 				switch (asset.ObjectType) {
-					case ObjectType.IG_ASSET:
+					case ObjectType.IG:
 						res = UpdateAssetRelatedInfoIG((IGAsset) asset, refObject);
 						break;
-					case ObjectType.IG_PAGE_ASSET:
+					case ObjectType.IGPage:
 						res = UpdateAssetRelatedInfoIGPage((IGPage) asset, refObject);
 						break;
-					case ObjectType.IG_EFFECT_ASSET:
+					case ObjectType.IGEffect:
 						res = UpdateAssetRelatedInfoIGEffect((Effect) asset, refObject);
 						break;
-					case ObjectType.PG_ASSET:
+					case ObjectType.PG:
 						res = UpdateAssetRelatedInfoPG((PGAsset) asset, refObject);
 						break;
-					case ObjectType.PG_DISPLAYSET_ASSET:
+					case ObjectType.PGDisplaySet:
 						res = UpdateAssetRelatedInfoPGDisplaySet((PGDisplaySet) asset, refObject);
 						break;
-					case ObjectType.TEXT_ST_ASSET:
+					case ObjectType.TextST:
 						res = UpdateAssetRelatedInfoTextST((TextSTAsset) asset, refObject);
 						break;
-					case ObjectType.TEXT_ST_DIALOG_PRESENTATION:
+					case ObjectType.TextSTDialogPresentation:
 						res = UpdateAssetRelatedInfoDialogPresentation((TextSTDialogPresentation) asset, refObject);
 						break;
-					case ObjectType.BUTTON:
+					case ObjectType.IGButton:
 						res = UpdateAssetRelatedInfoIGButton((Button) asset, refObject);
 						break;
-					case ObjectType.BOG:
+					case ObjectType.IGButtonOverlapGroup:
 						res = UpdateAssetRelatedInfoIGBOG((ButtonOverlapGroup) asset, refObject);
 						break;
-					case ObjectType.COMPOSITION_OBJECT:
+					case ObjectType.IGPGCompositionObject:
 						res = UpdateAssetRelatedInfoCompositionObject((CompositionObject) asset, refObject);
 						break;
-					case ObjectType.TEXT_ST_REGION_STYLE:
+					case ObjectType.TextSTRegionStyle:
 						res = UpdateAssetRelatedInfoRegionStyle((TextSTRegionStyle) asset, refObject);
 						break;
-					case ObjectType.TEXT_ST_REGION_SUBTITLE:
+					case ObjectType.TextSTRegionSubtitle:
 						res = UpdateAssetRelatedInfoRegionSubtitle((TextSTRegionSubtitle) asset, refObject);
 						break;
-					case ObjectType.TEXT_ST_DIALOG_REGION:
+					case ObjectType.TextSTDialogRegion:
 						res = UpdateAssetRelatedInfoDialogRegion((TextSTDialogRegion) asset, refObject);
 						break;
 					// These types hold no references that are cleared here.
-					case ObjectType.IG_COLOR_PALLET_ASSET:
-					case ObjectType.WINDOW:
-					case ObjectType.VIDEO_ASSET:
-					case ObjectType.STILL_IMAGE:
+					case ObjectType.IGPGPalette:
+					case ObjectType.IGPGWindow:
+					case ObjectType.Video:
+					case ObjectType.StillImage:
 					case ObjectType.SPU:
 					case ObjectType.PG_RENDERING:
-					case ObjectType.PG_WINDOW:
-					case ObjectType.TEXT_ST_FONT:
-					case ObjectType.TEXT_ST_DIALOG_STYLE:
+					case ObjectType.Font:
+					case ObjectType.TextSTDialogStyle:
 						// Don't do anything.
 						break;
 				}
@@ -358,7 +357,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// 結果を返却する
-			res.Code = AuthAppResult.AUTH_APP_RESULT_SUCCESS;
+			res.Code = AuthAppResultCode.Success;
 			// With an empty relatedObjects list this still returns success.
 			return res;
 		}
@@ -371,7 +370,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoIG(IGAsset asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			UpdateAssetRelatedInfoBackColorInfo(asset.BackColorInfo, refObject);
 
@@ -386,28 +385,28 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns>処理の結果</returns>
 		private AuthAppResult UpdateAssetRelatedInfoIGPage(IGPage asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			// ボタンの場合
-			if (refObject.ObjectType == ObjectType.BUTTON) {
+			if (refObject.ObjectType == ObjectType.IGButton) {
 				// The activated button is cleared through SetDefaultActivatedButton, which also
 				// marks its state Invalid, rather than by assigning the reference directly.
 				if (asset.ActivatedButtonRef != null && asset.ActivatedButtonRef.ID == refObject.ID) {
-					asset.SetDefaultActivatedButton(DefaultActivatedButtonState.Invalid, (Button)null);
+					asset.SetDefaultActivatedButton(DefaultActivatedButtonState.NoButton, (Button)null);
 				}
 				if (asset.SelectedButtonRef != null && asset.SelectedButtonRef.ID == refObject.ID) {
 					asset.SelectedButtonRef = (Button)null;
 				}
 			}
 			// ボタンオーバーラップグループの場合
-			if (refObject.ObjectType == ObjectType.BOG) {
+			if (refObject.ObjectType == ObjectType.IGButtonOverlapGroup) {
 				// For a deleted button overlap group, both default buttons are cleared whatever
 				// their IDs, since the page's buttons may have belonged to that group.
-				asset.SetDefaultActivatedButton(DefaultActivatedButtonState.Invalid, (Button)null);
+				asset.SetDefaultActivatedButton(DefaultActivatedButtonState.NoButton, (Button)null);
 				asset.SelectedButtonRef = (Button)null;
 			}
 			// IGPGパレットの場合
-			if (refObject.ObjectType == ObjectType.IG_COLOR_PALLET_ASSET) {
+			if (refObject.ObjectType == ObjectType.IGPGPalette) {
 				if (asset.PaletteRef != null && asset.PaletteRef.ID == refObject.ID) {
 					asset.PaletteRef = null;
 				}
@@ -427,10 +426,10 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoIGEffect(Effect asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			// IGPGパレットを削除した時
-			if (refObject.ObjectType == ObjectType.IG_COLOR_PALLET_ASSET) {
+			if (refObject.ObjectType == ObjectType.IGPGPalette) {
 				// The match is checked on PaletteRef, but the clearing is written through
 				// PaletteRefDB.
 				if (asset.PaletteRef != null && asset.PaletteRef.ID == refObject.ID) {
@@ -450,7 +449,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoPG(PGAsset asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			UpdateAssetRelatedInfoBackColorInfo(asset.BackColorInfo, refObject);
 
@@ -465,7 +464,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoPGDisplaySet(PGDisplaySet asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			UpdateAssetRelatedInfoBackColorInfo(asset.BackColorInfo, refObject);
 			return res;
@@ -479,7 +478,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoTextST(TextSTAsset asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 			UpdateAssetRelatedInfoBackColorInfo(asset.BackColorInfo, refObject);
 
 			return res;
@@ -493,7 +492,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoDialogPresentation(TextSTDialogPresentation asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			UpdateAssetRelatedInfoBackColorInfo(asset.BackColorInfo, refObject);
 			return res;
@@ -507,10 +506,10 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoRegionSubtitle(TextSTRegionSubtitle asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 			// Font removal rewrites the subtitle's text data as a whole rather than clearing a
 			// single reference.
-			if (refObject.ObjectType == ObjectType.TEXT_ST_FONT) {
+			if (refObject.ObjectType == ObjectType.Font) {
 				//リストリージョンのデータいじる
 				string text = TextSTCheck.RemoveFontInfo(asset, refObject.ID);
 				asset.TextData = text;
@@ -527,8 +526,8 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoDialogRegion(TextSTDialogRegion asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
-			if (refObject.ObjectType == ObjectType.TEXT_ST_REGION_STYLE) {
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
+			if (refObject.ObjectType == ObjectType.TextSTRegionStyle) {
 				//リストリージョンのデータいじる
 				if ((asset.RegionStyleRef != null) && (asset.RegionStyleRef.ID == refObject.ID)) {
 					asset.RegionStyleRef = null;
@@ -547,8 +546,8 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoRegionStyle(TextSTRegionStyle asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
-			if (refObject.ObjectType == ObjectType.TEXT_ST_FONT) {
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
+			if (refObject.ObjectType == ObjectType.Font) {
 				// The font data is read out, edited and always written back through FontDB, even
 				// when FontRef did not match.
 				FontStruct fontData = asset.Font;
@@ -569,10 +568,10 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoIGButton(Button asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 近接情報
-			if (refObject.ObjectType == ObjectType.BUTTON) {
+			if (refObject.ObjectType == ObjectType.IGButton) {
 				// A neighbour that pointed at the deleted button is redirected to this button
 				// itself instead of being cleared. The edited info is written back through
 				// NeigborInfoDB.
@@ -593,7 +592,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// 通常状態
-			if (refObject.ObjectType == ObjectType.STILL_IMAGE) {
+			if (refObject.ObjectType == ObjectType.StillImage) {
 				NormalStateInfoStruct normalInfo = asset.GetNormalStateInfo();
 				if (normalInfo != null) {
 					ArrayList newArray = new ArrayList();
@@ -603,7 +602,7 @@ namespace QuareTor.Client.ProjectManager {
 					foreach (object o in normalInfo.ObjectRef) {
 						if (o is StillImage) {
 							StillImage stillImage = (StillImage) o;
-							if (stillImage.CodingType == CodingType.ODSASSET) {
+							if (stillImage.CodingType == CodingType.Still_OSDImage) {
 								// ODSの場合
 								res = UpdateRelatedInfoODS(stillImage, refObject);
 								// An ODS save failure returns at once, leaving this state and any
@@ -629,7 +628,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// 選択状態
-			if (refObject.ObjectType == ObjectType.STILL_IMAGE) {
+			if (refObject.ObjectType == ObjectType.StillImage) {
 				SelectedStateInfoStruct selectedInfo = asset.GetSelectedStateInfo();
 				if (selectedInfo != null) {
 					ArrayList newArray = new ArrayList();
@@ -637,7 +636,7 @@ namespace QuareTor.Client.ProjectManager {
 					foreach (object o in selectedInfo.ObjectRef) {
 						if (o is StillImage) {
 							StillImage stillImage = (StillImage) o;
-							if (stillImage.CodingType == CodingType.ODSASSET) {
+							if (stillImage.CodingType == CodingType.Still_OSDImage) {
 								// ODSの場合
 								res = UpdateRelatedInfoODS(stillImage, refObject);
 								if (!res.IsResultSuccess) {
@@ -659,7 +658,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// 実行状態
-			if (refObject.ObjectType == ObjectType.STILL_IMAGE) {
+			if (refObject.ObjectType == ObjectType.StillImage) {
 				ActivatedStateInfoStruct activatedInfo = asset.GetActivatedStateInfo();
 				if (activatedInfo != null) {
 					ArrayList newArray = new ArrayList();
@@ -667,7 +666,7 @@ namespace QuareTor.Client.ProjectManager {
 					foreach (object o in activatedInfo.ObjectRef) {
 						if (o is StillImage) {
 							StillImage stillImage = (StillImage) o;
-							if (stillImage.CodingType == CodingType.ODSASSET) {
+							if (stillImage.CodingType == CodingType.Still_OSDImage) {
 								// ODSの場合
 								res = UpdateRelatedInfoODS(stillImage, refObject);
 								if (!res.IsResultSuccess) {
@@ -689,7 +688,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// 選択SE
-			if (refObject.ObjectType == ObjectType.AUDIO_ASSET) {
+			if (refObject.ObjectType == ObjectType.Audio) {
 				// Selected and activated sounds are cleared separately. Each is null-checked,
 				// because either state or sound may be missing.
 				SelectedStateInfoStruct selectedInfo = asset.GetSelectedStateInfo();
@@ -716,9 +715,9 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoIGBOG(ButtonOverlapGroup asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
-			if (refObject.ObjectType == ObjectType.BUTTON) {
+			if (refObject.ObjectType == ObjectType.IGButton) {
 				// Only a default valid button whose ID matches is cleared. Other buttons in the
 				// group are untouched.
 				if (asset.DefaultValidButtonRef != null && asset.DefaultValidButtonRef.ID == refObject.ID) {
@@ -737,17 +736,17 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		private AuthAppResult UpdateAssetRelatedInfoCompositionObject(CompositionObject asset, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 画像アセットを参照していた場合は参照切りをする
-			if (refObject.ObjectType == ObjectType.STILL_IMAGE) {
+			if (refObject.ObjectType == ObjectType.StillImage) {
 				if (asset.ObjectRef != null) {
 					// ODSの場合
 					StillImage stillImage = asset.ObjectRef;
 					// An ODS image stays attached and only its original-image link is cleared.
 					// Other image types are detached when the ID matches, and cropping is turned
 					// off along with them.
-					if (stillImage.CodingType == CodingType.ODSASSET) {
+					if (stillImage.CodingType == CodingType.Still_OSDImage) {
 						res = UpdateRelatedInfoODS(stillImage, refObject);
 						if (!res.IsResultSuccess) {
 							return res;
@@ -760,7 +759,7 @@ namespace QuareTor.Client.ProjectManager {
 			}
 
 			// ウィンドウを参照していた場合は参照切りをする
-			if (refObject.ObjectType == ObjectType.WINDOW) {
+			if (refObject.ObjectType == ObjectType.IGPGWindow) {
 				// A window reference is cleared only when it points at the deleted window.
 				if (asset.WindowRef != null && asset.WindowRef.ID == refObject.ID) {
 					asset.WindowRef = null;
@@ -779,19 +778,19 @@ namespace QuareTor.Client.ProjectManager {
 			// type are reset together so no stale name remains.
 			if (backColorInfo != null) {
 				// 動画アセット
-				if (refObject.ObjectType == ObjectType.VIDEO_ASSET) {
+				if (refObject.ObjectType == ObjectType.Video) {
 					if ((backColorInfo.VideoRef != null) && (backColorInfo.VideoRef.ID == refObject.ID)) {
 						backColorInfo.VideoRef = null;
 						backColorInfo.ImageName = null;
-						backColorInfo.ImageType = BackColorImageType.Default;
+						backColorInfo.ImageType = BackColorImageType.None;
 					}
 				}
 				// ODSアセット
-				if (refObject.ObjectType == ObjectType.STILL_IMAGE) {
+				if (refObject.ObjectType == ObjectType.StillImage) {
 					if ((backColorInfo.StillImageRef != null) && (backColorInfo.StillImageRef.ID == refObject.ID)) {
 						backColorInfo.StillImageRef = null;
 						backColorInfo.ImageName = null;
-						backColorInfo.ImageType = BackColorImageType.Default;
+						backColorInfo.ImageType = BackColorImageType.None;
 					}
 				}
 			}
@@ -805,7 +804,7 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns>Result of the process</returns>
 		private AuthAppResult UpdateRelatedInfoODS(StillImage image, IAssetObject refObject) {
 			// 結果格納用変数を初期化する
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_SUCCESS);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 			// ODSの場合
 			if (image is OdsAsset) {
 				OdsAsset odsImage = (OdsAsset) image;
@@ -846,7 +845,7 @@ namespace QuareTor.Client.ProjectManager {
 
 					// 上流のアセットを取得し、IDが重複しなければ関連するグラフィクスとして格納する
 					if (this.access.SearchUpstreamAssetObjectID(
-						objDataID, ObjectType.UNDEF, out graphicsID)) {
+						objDataID, ObjectType.Unknown, out graphicsID)) {
 						// IDs already in the caller's list are not added again, so calls can
 						// accumulate into one list without duplicates.
 						if (!relatedGraphicIDs.Contains(graphicsID)) {
@@ -854,7 +853,7 @@ namespace QuareTor.Client.ProjectManager {
 						}
 					}
 				}
-				res.Code = AuthAppResult.AUTH_APP_RESULT_SUCCESS;
+				res.Code = AuthAppResultCode.Success;
 			}
 
 			graphicIDs.Clear();
@@ -870,14 +869,14 @@ namespace QuareTor.Client.ProjectManager {
 		/// <returns></returns>
 		public AuthAppResult GetRelatedGraphics(long stillImageID, out ArrayList relatedGraphics) {
 			// リザルト
-			AuthAppResult res = new AuthAppResult(AuthAppResult.AUTH_APP_RESULT_UNDETERMINED);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 			// relatedGraphics is always a new, non-null list, even when the ID is not a still
 			// image or has no reference table. In those cases the result stays undetermined.
 			relatedGraphics = new ArrayList();
 	
 			// 指定したIDは画像アセットのIDと仮定して、該当するオブジェクトのリストを取得する
-			if (this.access.GetObjectTypeFromID(stillImageID) == ObjectType.STILL_IMAGE) {
-				Hashtable refTable = this.GetRefInfoByRefObjectId(stillImageID, ObjectType.STILL_IMAGE);
+			if (this.access.GetObjectTypeFromID(stillImageID) == ObjectType.StillImage) {
+				Hashtable refTable = this.GetRefInfoByRefObjectId(stillImageID, ObjectType.StillImage);
 				
 				if (refTable != null) {
 					ArrayList graphicsIDs = new ArrayList();
@@ -890,7 +889,7 @@ namespace QuareTor.Client.ProjectManager {
 
 						// 上流のアセットを取得し、IDが重複しなければ関連するグラフィクスとして格納する
 						if (this.access.SearchUpstreamAssetObjectID(
-							objDataID, ObjectType.UNDEF, out graphicsID)) {
+							objDataID, ObjectType.Unknown, out graphicsID)) {
 							if (!graphicsIDs.Contains(graphicsID)) {
 								graphicsIDs.Add(graphicsID);
 							}
@@ -900,7 +899,7 @@ namespace QuareTor.Client.ProjectManager {
 					object graphics;
 
 					foreach (long graphID in graphicsIDs) {
-						graphics = this.GetAsset(graphID, ObjectType.UNDEF);
+						graphics = this.GetAsset(graphID, ObjectType.Unknown);
 						// Graphics IDs whose asset cannot be loaded are skipped rather than
 						// failing the call.
 						if (graphics != null) {
@@ -909,7 +908,7 @@ namespace QuareTor.Client.ProjectManager {
 					}
 					refTable.Clear();
 					graphicsIDs.Clear();
-					res.Code = AuthAppResult.AUTH_APP_RESULT_SUCCESS;
+					res.Code = AuthAppResultCode.Success;
 				}
 			}
 

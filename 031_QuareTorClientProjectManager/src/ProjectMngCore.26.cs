@@ -44,12 +44,12 @@ namespace QuareTor.Client.ProjectManager {
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.IG_PAGE: {
+					case ObjectType.IGPage: {
 						result = UpdateRelatedInfoIGPage(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.IG_EFFECT: {
+					case ObjectType.IGEffect: {
 						result = UpdateRelatedInfoIGEffect(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
@@ -59,32 +59,32 @@ namespace QuareTor.Client.ProjectManager {
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.PG_DISPLAYSET: {
+					case ObjectType.PGDisplaySet: {
 						result = UpdateRelatedInfoPGDisplaySet(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.TEXTST: {
+					case ObjectType.TextST: {
 						result = UpdateRelatedInfoTextST(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.DIALOGCOLOR: {
+					case ObjectType.TextSTDialogPresentation: {
 						result = UpdateRelatedInfoDialogPresentation(id,
 								referencedID, referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.BUTTON: {
+					case ObjectType.IGButton: {
 						result = UpdateRelatedInfoIGButton(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.BOG: {
+					case ObjectType.IGButtonOverlapGroup: {
 						result = UpdateRelatedInfoIGBOG(id, referencedID,
 								referencedType, relatedObjectIDs);
 						break;
 					}
-					case ObjectType.COMPOSITION: {
+					case ObjectType.IGPGCompositionObject: {
 						result = UpdateRelatedInfoCompositionObject(id,
 								referencedID, referencedType, relatedObjectIDs);
 						break;
@@ -126,11 +126,11 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoIGPage(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.IG_PAGE);
+			object dbObj = access.GetAsset(id, ObjectType.IGPage);
 			if (dbObj is DbIgPage) {
 				bool chgFlg = false;
 				DbIgPage dbIgPage = (DbIgPage)dbObj;
-				if (objectType == ObjectType.BUTTON) {
+				if (objectType == ObjectType.IGButton) {
 					if (dbIgPage.IsDefaultActivatedButtonIdRefFlg()
 							&& (dbIgPage.GetDefaultActivatedButtonIdRef() == referencedID)) {
 						// The default activated button is cleared together with the state set
@@ -150,13 +150,13 @@ namespace QuareTor.Client.ProjectManager {
 
 				// Deleting a button group clears both page defaults whatever they pointed at,
 				// since the button they named may have belonged to that group.
-				if (objectType == ObjectType.BOG) {
+				if (objectType == ObjectType.IGButtonOverlapGroup) {
 					dbIgPage.ClearDefaultActivatedButtonIdRef();
 					dbIgPage.ClearDefaultSelectedButtonIdRef();
 					chgFlg = true;
 				}
 
-				if (objectType == ObjectType.PIP) {
+				if (objectType == ObjectType.IGPGPalette) {
 					if (dbIgPage.IsPalletIdRefFlg()
 							&& (dbIgPage.GetPalletIdRef() == referencedID)) {
 						dbIgPage.ClearPalletIdRef();
@@ -169,7 +169,7 @@ namespace QuareTor.Client.ProjectManager {
 				// The update flag is set only when a page field was actually cleared. Back colour
 				// changes are saved but never flagged.
 				if (chgFlg) {
-					result = UpdateDBProc(id, ObjectType.IG_PAGE, dbIgPage,
+					result = UpdateDBProc(id, ObjectType.IGPage, dbIgPage,
 							true, relatedObjectIDs);
 				} else {
 					result = UpdateDBProc(id, dbIgPage, relatedObjectIDs);
@@ -181,11 +181,11 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoIGEffect(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.IG_EFFECT);
+			object dbObj = access.GetAsset(id, ObjectType.IGEffect);
 			if (dbObj is DbEffect) {
 				bool chgFlg = false;
 				DbEffect dbEffect = (DbEffect)dbObj;
-				if (objectType == ObjectType.PIP) {
+				if (objectType == ObjectType.IGPGPalette) {
 					if (dbEffect.IsPalletIdRefFlg()
 							&& (dbEffect.GetPalletIdRef() == referencedID)) {
 						dbEffect.ClearPalletIdRef();
@@ -196,7 +196,7 @@ namespace QuareTor.Client.ProjectManager {
 				UpdateRelatedInfoBackColorInfo(dbEffect.GetBackColorInfo(),
 						referencedID, objectType);
 				if (chgFlg) {
-					result = UpdateDBProc(id, ObjectType.IG_PAGE, dbEffect, true,
+					result = UpdateDBProc(id, ObjectType.IGPage, dbEffect, true,
 							relatedObjectIDs);
 				} else {
 					result = UpdateDBProc(id, dbEffect, relatedObjectIDs);
@@ -221,7 +221,7 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoPGDisplaySet(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.PG_DISPLAYSET);
+			object dbObj = access.GetAsset(id, ObjectType.PGDisplaySet);
 			if (dbObj is DbPgDisplaySet) {
 				DbPgDisplaySet dbPsds = (DbPgDisplaySet)dbObj;
 				UpdateRelatedInfoBackColorInfo(dbPsds.GetBackColorInfo(),
@@ -234,7 +234,7 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoTextST(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.TEXTST);
+			object dbObj = access.GetAsset(id, ObjectType.TextST);
 			if (dbObj is DbTextSubtitle) {
 				DbTextSubtitle dbTst = (DbTextSubtitle)dbObj;
 				UpdateRelatedInfoBackColorInfo(dbTst.GetBackColorInfo(),
@@ -247,7 +247,7 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoDialogPresentation(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.DIALOGCOLOR);
+			object dbObj = access.GetAsset(id, ObjectType.TextSTDialogPresentation);
 			if (dbObj is DbDialogPresentation) {
 				DbDialogPresentation dbDpcs = (DbDialogPresentation)dbObj;
 				UpdateRelatedInfoBackColorInfo(dbDpcs.GetBackColorInfo(),
@@ -260,11 +260,11 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoIGButton(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.BUTTON);
+			object dbObj = access.GetAsset(id, ObjectType.IGButton);
 			if (dbObj is DbButton) {
 				bool chgFlg = false;
 				DbButton dbBtn = (DbButton)dbObj;
-				if (objectType == ObjectType.BUTTON) {
+				if (objectType == ObjectType.IGButton) {
 					if (dbBtn.IsUpperButtonIdRefFlg()
 							&& (dbBtn.GetUpperButtonIdRef() == referencedID)) {
 						// When the deleted button was this button's upper, lower, left or right
@@ -292,7 +292,7 @@ namespace QuareTor.Client.ProjectManager {
 
 				// Removing an image removes its id from all three state lists, and the button is
 				// always flagged, even when no list held the id.
-				if (objectType == ObjectType.IG_OBJECT_DATA) {
+				if (objectType == ObjectType.IGPGObject) {
 					DbButton.NormalStateInfo normalSInfo = dbBtn
 							.GetNormalStateInfo();
 					if (normalSInfo != null) {
@@ -313,7 +313,7 @@ namespace QuareTor.Client.ProjectManager {
 
 				// Sound is cleared only from the selected and activated states, since the normal
 				// state is not checked for a sound here.
-				if (objectType == ObjectType.SOUND) {
+				if (objectType == ObjectType.Sound) {
 					DbButton.SelectedStateInfo selectedSInfo = dbBtn
 							.GetSelectedStateInfo();
 					if ((selectedSInfo != null)
@@ -333,7 +333,7 @@ namespace QuareTor.Client.ProjectManager {
 				}
 
 				if (chgFlg) {
-					result = UpdateDBProc(id, ObjectType.BUTTON, dbBtn, true,
+					result = UpdateDBProc(id, ObjectType.IGButton, dbBtn, true,
 							relatedObjectIDs);
 				} else {
 					result = UpdateDBProc(id, dbBtn, relatedObjectIDs);
@@ -348,11 +348,11 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoIGBOG(long id, long referencedID,
 				ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.BOG);
+			object dbObj = access.GetAsset(id, ObjectType.IGButtonOverlapGroup);
 			if (dbObj is DbBog) {
 				bool chgFlg = false;
 				DbBog dbBog = (DbBog)dbObj;
-				if (objectType == ObjectType.BUTTON
+				if (objectType == ObjectType.IGButton
 						&& dbBog.IsDefaultValidButtonIdRefFlg()
 						&& (dbBog.GetDefaultValidButtonIdRef() == referencedID)) {
 					dbBog.ClearDefaultValidButtonIdRef();
@@ -360,7 +360,7 @@ namespace QuareTor.Client.ProjectManager {
 
 				}
 				if (chgFlg) {
-					result = UpdateDBProc(id, ObjectType.BOG, dbBog, true,
+					result = UpdateDBProc(id, ObjectType.IGButtonOverlapGroup, dbBog, true,
 							relatedObjectIDs);
 				} else {
 					result = UpdateDBProc(id, dbBog, relatedObjectIDs);
@@ -372,11 +372,11 @@ namespace QuareTor.Client.ProjectManager {
 		private AuthAppResult UpdateRelatedInfoCompositionObject(long id,
 				long referencedID, ObjectType objectType, ArrayList relatedObjectIDs) {
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-			object dbObj = access.GetAsset(id, ObjectType.COMPOSITION);
+			object dbObj = access.GetAsset(id, ObjectType.IGPGCompositionObject);
 			if (dbObj is DbComposition) {
 				bool chgFlg = false;
 				DbComposition dcst = (DbComposition)dbObj;
-				if (objectType == ObjectType.IG_OBJECT_DATA
+				if (objectType == ObjectType.IGPGObject
 						&& dcst.IsObjectIdRefFlg()
 						&& (dcst.GetObjectIdRef() == referencedID)) {
 					// Cropping only makes sense with an object to crop, so the cropping flag is
@@ -388,7 +388,7 @@ namespace QuareTor.Client.ProjectManager {
 				}
 				// Deleting a composition window clears the window reference only when it names
 				// that window.
-				if (objectType == ObjectType.COMPOSITION_WINDOW
+				if (objectType == ObjectType.IGPGWindow
 						&& dcst.IsWindowIdRefFlg()
 						&& (dcst.GetWindowIdRef() == referencedID)) {
 					dcst.ClearWindowIdRef();
@@ -397,7 +397,7 @@ namespace QuareTor.Client.ProjectManager {
 				}
 
 				if (chgFlg) {
-					result = UpdateDBProc(id, ObjectType.COMPOSITION, dcst, true,
+					result = UpdateDBProc(id, ObjectType.IGPGCompositionObject, dcst, true,
 							relatedObjectIDs);
 				} else {
 					result = UpdateDBProc(id, dcst, relatedObjectIDs);
@@ -415,7 +415,7 @@ namespace QuareTor.Client.ProjectManager {
 				ObjectType objectType) {
 			bool chgFlg = false;
 			if (dbBackColorInfo != null) {
-				if ((objectType == ObjectType.VIDEO)
+				if ((objectType == ObjectType.Video)
 						&& (dbBackColorInfo.IsVideoRefFlg())
 						&& (dbBackColorInfo.GetVideoRef() == referencedID)) {
 					dbBackColorInfo.ClearVideoRef();
@@ -423,7 +423,7 @@ namespace QuareTor.Client.ProjectManager {
 				}
 				// Only the video and image references are matched here. Deleting any other kind of
 				// asset leaves the back colour info unchanged.
-				if ((objectType == ObjectType.IG_OBJECT_DATA)
+				if ((objectType == ObjectType.IGPGObject)
 						&& (dbBackColorInfo.GetImageRef() == referencedID)
 						&& (dbBackColorInfo.IsImageRefFlg())) {
 					dbBackColorInfo.ClearImageRef();
@@ -464,7 +464,7 @@ namespace QuareTor.Client.ProjectManager {
 				// These stay at -1 and UNKNOWN when GetDstUpdateObject finds nothing, and then no
 				// update flag is written.
 				long updateId = -1L;
-				ObjectType updateObjectType = ObjectType.UNKNOWN;
+				ObjectType updateObjectType = ObjectType.Unknown;
 				// GetDstUpdateObject may name an object other than id, such as an ancestor. Both
 				// the saved object and the flagged one go into the list, so callers can refresh
 				// every object that changed.
@@ -650,49 +650,49 @@ namespace QuareTor.Client.ProjectManager {
 				long prentId) {
 			Object result = null;
 			switch (type) {
-			case ObjectType.IG_EPOCH:
+			case ObjectType.IGEpoch:
 				result = this.GetAsset(prentId, ObjectType.IG);
 				break;
-			case ObjectType.IG_DISPLAYSET:
-				result = this.GetAsset(prentId, ObjectType.IG_EPOCH);
+			case ObjectType.IGDisplaySet:
+				result = this.GetAsset(prentId, ObjectType.IGEpoch);
 				break;
-			case ObjectType.IG_PAGE:
-				result = this.GetAsset(prentId, ObjectType.IG_DISPLAYSET);
+			case ObjectType.IGPage:
+				result = this.GetAsset(prentId, ObjectType.IGDisplaySet);
 				break;
-			case ObjectType.IG_EFFECT_SET:
-				result = this.GetAsset(prentId, ObjectType.IG_PAGE);
+			case ObjectType.IGEffectSequence:
+				result = this.GetAsset(prentId, ObjectType.IGPage);
 				break;
-			case ObjectType.IG_EFFECT:
-				result = this.GetAsset(prentId, ObjectType.IG_EFFECT_SET);
+			case ObjectType.IGEffect:
+				result = this.GetAsset(prentId, ObjectType.IGEffectSequence);
 				break;
-			case ObjectType.BOG:
-				result = this.GetAsset(prentId, ObjectType.IG_PAGE);
+			case ObjectType.IGButtonOverlapGroup:
+				result = this.GetAsset(prentId, ObjectType.IGPage);
 				break;
-			case ObjectType.BUTTON:
-				result = this.GetAsset(prentId, ObjectType.BOG);
+			case ObjectType.IGButton:
+				result = this.GetAsset(prentId, ObjectType.IGButtonOverlapGroup);
 				break;
 
 			// Compositions, windows and PIP do not have a single parent type, so the parent is
 			// looked up with UNKNOWN.
-			case ObjectType.COMPOSITION:
-				result = this.GetAsset(prentId, ObjectType.UNKNOWN);
+			case ObjectType.IGPGCompositionObject:
+				result = this.GetAsset(prentId, ObjectType.Unknown);
 				break;
-			case ObjectType.COMPOSITION_WINDOW:
-				result = this.GetAsset(prentId, ObjectType.UNKNOWN);
-				break;
-
-			case ObjectType.PIP:
-				result = this.GetAsset(prentId, ObjectType.UNKNOWN);
+			case ObjectType.IGPGWindow:
+				result = this.GetAsset(prentId, ObjectType.Unknown);
 				break;
 
-			case ObjectType.PG_EPOCH:
+			case ObjectType.IGPGPalette:
+				result = this.GetAsset(prentId, ObjectType.Unknown);
+				break;
+
+			case ObjectType.PGEpoch:
 				result = this.GetAsset(prentId, ObjectType.PG);
 				break;
-			case ObjectType.PG_DISPLAYSET:
-				result = this.GetAsset(prentId, ObjectType.PG_EPOCH);
+			case ObjectType.PGDisplaySet:
+				result = this.GetAsset(prentId, ObjectType.PGEpoch);
 				break;
-			case ObjectType.PG_COMPOSITION:
-				result = this.GetAsset(prentId, ObjectType.PG_DISPLAYSET);
+			case ObjectType.PGPage:
+				result = this.GetAsset(prentId, ObjectType.PGDisplaySet);
 				break;
 			}
 
@@ -758,10 +758,10 @@ namespace QuareTor.Client.ProjectManager {
 		 */
 		public static CodingType ConvertToCondingType(DbEncodeType dbEncodeType) {
 			// Any encode type not listed here, NONE included, maps to UNKNOWN.
-			CodingType result = CodingType.UNKNOWN;
+			CodingType result = CodingType.Unknown;
 			switch (dbEncodeType) {
-			case DbEncodeType.LINEAR_PCM_LE:
-				result = CodingType.LINEAR_PCM_LE;
+			case DbEncodeType.Audio_Wave:
+				result = CodingType.Audio_Wave;
 				break;
 			case DbEncodeType.LINEAR_PCM_BE:
 				result = CodingType.LINEAR_PCM_BE;
@@ -820,7 +820,7 @@ namespace QuareTor.Client.ProjectManager {
 			case DbEncodeType.GSM610:
 				result = CodingType.GSM610;
 				break;
-			case DbEncodeType.NONE:
+			case DbEncodeType.Unknown:
 				break;
 			}
 			return result;

@@ -164,7 +164,7 @@ namespace QuareTor.Client.ProjectManager
 
                 DbClipStreamInfo dbcsInfo;
                 // video stream information 
-                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.VIDEO))
+                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video))
                 {
                     dbcsInfo = new DbClipStreamInfo();
 
@@ -174,7 +174,7 @@ namespace QuareTor.Client.ProjectManager
                 }
 
                 // audio stream information					 
-                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PRIMARY_AUDIO))
+                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio))
                 {
                     dbcsInfo = new DbClipStreamInfo();
 
@@ -204,7 +204,7 @@ namespace QuareTor.Client.ProjectManager
                 }
 
                 // Text subtitle stream information
-                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.TEXTST))
+                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.TextST))
                 {
                     dbcsInfo = new DbClipStreamInfo();
 
@@ -214,7 +214,7 @@ namespace QuareTor.Client.ProjectManager
                 }
 
                 // Secondary audio stream information
-                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SECONDARY_AUDIO))
+                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio))
                 {
                     dbcsInfo = new DbClipStreamInfo();
 
@@ -223,7 +223,7 @@ namespace QuareTor.Client.ProjectManager
                     pdc.AddLoopSecondaryAudioStream(dbcsInfo);
                 }
 
-                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SECONDARY_VIDEO))
+                foreach (ClipStreamInfo csInfo in setClip.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo))
                 {
                     dbcsInfo = new DbClipStreamInfo();
 
@@ -242,7 +242,7 @@ namespace QuareTor.Client.ProjectManager
                 pdc.SetIsUpdate(true);
 
                 // When DB update, reference list to check.
-                ArrayList orgList = GetUpdateList(clipInfoClass, ObjectType.CLIPINFO);
+                ArrayList orgList = GetUpdateList(clipInfoClass, ObjectType.ClipInfo);
 
                 // The reference list is taken before this write, so SetUpdateFlagSequence can
                 // compare it with the state after the write.
@@ -788,11 +788,11 @@ namespace QuareTor.Client.ProjectManager
                         {
                             // Disc file names come from the clip name plus a fixed extension. For
                             // example, clip "Clip#1" gives "Clip#1.clpi" and "Clip#1.m2ts".
-                            ret = AddBDFile(BDROM_FILETYPE.CLIPINFO, orgClip.Name + ".clpi", null);
+                            ret = AddBDFile(BDROM_FILETYPE.CLIPINF, orgClip.Name + ".clpi", null);
                         }
                         if (ret.IsResultSuccess)
                         {
-                            ret = AddBDFile(BDROM_FILETYPE.STREAM, orgClip.Name + ".m2ts", null);
+                            ret = AddBDFile(BDROM_FILETYPE.M2TS, orgClip.Name + ".m2ts", null);
                         }
                     }
 
@@ -925,11 +925,11 @@ namespace QuareTor.Client.ProjectManager
                     // Delete CPI & M2TS
                     if (ret.IsResultSuccess)
                     {
-                        ret = RemoveBDFile(BDROM_FILETYPE.CLIPINFO, clipInfo.Name + ".clpi");
+                        ret = RemoveBDFile(BDROM_FILETYPE.CLIPINF, clipInfo.Name + ".clpi");
                     }
                     if (ret.IsResultSuccess)
                     {
-                        ret = RemoveBDFile(BDROM_FILETYPE.STREAM, clipInfo.Name + ".m2ts");
+                        ret = RemoveBDFile(BDROM_FILETYPE.M2TS, clipInfo.Name + ".m2ts");
                     }
                 }
                 else

@@ -805,9 +805,9 @@ namespace QuareTor.Client.ProjectManager
                             // Only the first byte of the stored access type is used, and unknown
                             // values leave the default in place.
                             switch (typeArray[0]) {
-                                case (byte)obj.TitleAccessType.Permission:
-                                case (byte)obj.TitleAccessType.Avoid:
-                                case (byte)obj.TitleAccessType.Nonsense:
+                                case (byte)obj.TitleAccessType.Permitted:
+                                case (byte)obj.TitleAccessType.Prohibited_Display:
+                                case (byte)obj.TitleAccessType.Prohibited_NotDisplay:
                                     result.Title_access_type = (obj.TitleAccessType)typeArray[0];
                                     break;
                                 default:
@@ -997,28 +997,28 @@ namespace QuareTor.Client.ProjectManager
 
                         if (dbMo.IsMenuCallMaskFlg()) {
                             if (dbMo.GetMenuCallMask()) {
-                                result.Menu_call_mask = obj.Mask.Masked;
+                                result.Menu_call_mask = obj.Mask.Prohibited;
                             }
                             else {
-                                result.Menu_call_mask = obj.Mask.NonMasked;
+                                result.Menu_call_mask = obj.Mask.Permitted;
                             }
                         }
 
                         if (dbMo.IsResumeIntentionFlagFlg()) {
                             if (dbMo.GetResumeIntentionFlag()) {
-                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Stored;
+                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Suspended;
                             }
                             else {
-                                result.Resume_intention_flag = obj.ResumeIntentionFlag.NonStored;
+                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Discarded;
                             }
                         }
 
                         if (dbMo.IsTtleSearchMaskFlg()) {
                             if (dbMo.GetTitleSearchMask()) {
-                                result.Title_search_mask = obj.Mask.Masked;
+                                result.Title_search_mask = obj.Mask.Prohibited;
                             }
                             else {
-                                result.Title_search_mask = obj.Mask.NonMasked;
+                                result.Title_search_mask = obj.Mask.Permitted;
                             }
                         }
 
@@ -1121,9 +1121,9 @@ namespace QuareTor.Client.ProjectManager
                 // Only the three known access types are stored. For any other value the field is
                 // left unset, and reading it back keeps the Title default.
                 switch (title.Title_access_type) {
-                    case obj.TitleAccessType.Permission:
-                    case obj.TitleAccessType.Avoid:
-                    case obj.TitleAccessType.Nonsense:
+                    case obj.TitleAccessType.Permitted:
+                    case obj.TitleAccessType.Prohibited_Display:
+                    case obj.TitleAccessType.Prohibited_NotDisplay:
                         dbTitle.SetTitleAccessType((byte)title.Title_access_type);
                         break;
                     default:
@@ -1205,21 +1205,21 @@ namespace QuareTor.Client.ProjectManager
                 // into a converted error code.
                 dbMo.SetCmdListId(mo.NaviCmdList.ID);
 
-                if (mo.Menu_call_mask == obj.Mask.Masked) {
+                if (mo.Menu_call_mask == obj.Mask.Prohibited) {
                     dbMo.SetMenuCallMask(true);
                 }
                 else {
                     dbMo.SetMenuCallMask(false);
                 }
 
-                if (mo.Resume_intention_flag == obj.ResumeIntentionFlag.Stored) {
+                if (mo.Resume_intention_flag == obj.ResumeIntentionFlag.Suspended) {
                     dbMo.SetResumeIntentionFlag(true);
                 }
                 else {
                     dbMo.SetResumeIntentionFlag(false);
                 }
 
-                if (mo.Title_search_mask == obj.Mask.Masked) {
+                if (mo.Title_search_mask == obj.Mask.Prohibited) {
                     dbMo.SetTitleSearchMask(true);
                 }
                 else {

@@ -152,7 +152,7 @@ namespace QuareTor.Client.ProjectManager
                     // returns null, and so do GetJar and GetJarByBDID.
                     if(dbJar.IsBDIDFlg())
                     {
-                        jar = new Jar( dbJar.GetId() , dbJar.GetBDID() , dbJar.GetName() , CodingType.Undefined , dbJar.GetIsVirtual() , dbJar.GetFilePath() );
+                        jar = new Jar( dbJar.GetId() , dbJar.GetBDID() , dbJar.GetName() , CodingType.Unknown , dbJar.GetIsVirtual() , dbJar.GetFilePath() );
                     }
                     if( jar != null )
                     {
@@ -450,26 +450,26 @@ namespace QuareTor.Client.ProjectManager
                     default:
                         break;
                     case BDROM_FILETYPE.BD_INFO:
-                        parentDirID = (int)CommonVirtualPackageDirID.AUXDATA;
+                        parentDirID = (int)DefaultDiscEntryID.AUXDATA;
                         break;
                     case BDROM_FILETYPE.AUDIO_CLIP_INFO:
-                        parentDirID = (int)CommonVirtualPackageDirID.AUDIO;
+                        parentDirID = (int)DefaultDiscEntryID.AUDIO;
                         break;
                     case BDROM_FILETYPE.AUDIO_CLIP_STREAM:
-                        parentDirID = (int)CommonVirtualPackageDirID.AUDIO_STREAM;
+                        parentDirID = (int)DefaultDiscEntryID.AUDIO_STREAM;
                         break;
-                    case BDROM_FILETYPE.BDAV_CLIP_INFO:
-                    case BDROM_FILETYPE.BDAV_CLIP_STREAM:
-                        parentDirID = (int)CommonVirtualPackageDirID.STREAM;
+                    case BDROM_FILETYPE.CLIPINF:
+                    case BDROM_FILETYPE.M2TS:
+                        parentDirID = (int)DefaultDiscEntryID.STREAM;
                         break;
                     case BDROM_FILETYPE.PLAYLIST:
-                        parentDirID = (int)CommonVirtualPackageDirID.PLAYLIST;
+                        parentDirID = (int)DefaultDiscEntryID.PLAYLIST;
                         break;
                     case BDROM_FILETYPE.JAR:
-                        parentDirID = (int)CommonVirtualPackageDirID.JAR;
+                        parentDirID = (int)DefaultDiscEntryID.JAR;
                         break;
                     case BDROM_FILETYPE.FONT:
-                        parentDirID = (int)CommonVirtualPackageDirID.FONT;
+                        parentDirID = (int)DefaultDiscEntryID.AUXDATA;
                         break;
                 }
 
@@ -498,16 +498,16 @@ namespace QuareTor.Client.ProjectManager
                     default:
                         break;
                     case BDROM_FILETYPE.BD_INFO:
-                        parentDirID = (int)CommonVirtualPackageDirID.AUXDATA_BACKUP;
+                        parentDirID = (int)DefaultDiscEntryID.AUXDATA_BACKUP;
                         break;
                     case BDROM_FILETYPE.AUDIO_CLIP_INFO:
-                        parentDirID = (int)CommonVirtualPackageDirID.CLIP;
+                        parentDirID = (int)DefaultDiscEntryID.CLIPINF;
                         break;
                     case BDROM_FILETYPE.PLAYLIST:
-                        parentDirID = (int)CommonVirtualPackageDirID.PLAYLIST_BACKUP;
+                        parentDirID = (int)DefaultDiscEntryID.BACKUP_PLAYLIST;
                         break;
                     case BDROM_FILETYPE.FONT:
-                        parentDirID = (int)CommonVirtualPackageDirID.FONT_BACKUP;
+                        parentDirID = (int)DefaultDiscEntryID.FONT_BACKUP;
                         break;
                 }
                 
@@ -867,7 +867,7 @@ namespace QuareTor.Client.ProjectManager
                     // The volume's UpdateFlag is read with ID -1, just like the whole-asset
                     // getters.
                     Int64 id = -1;
-                    layoutVolumeAsset.UpdateFlag = this.access.GetUpdateFlag(id, ObjectType.LayoutVolume);
+                    layoutVolumeAsset.UpdateFlag = this.access.GetUpdateFlag(id, ObjectType.LayoutVolue);
 
                     ret = layoutVolumeAsset;
                 }
@@ -1167,7 +1167,7 @@ namespace QuareTor.Client.ProjectManager
                         {
                             LayoutGroupEntry groupEntry = new LayoutGroupEntry(
                                 (int)unit.GetGroupId(),
-                                InterGroupType.AVFileGroup,
+                                InterGroupType.Sequence,
                                 fileIdList );
                             ret.InterleaveGroupList.Add(groupEntry);
                         }
@@ -1175,7 +1175,7 @@ namespace QuareTor.Client.ProjectManager
                         {
                             LayoutGroupEntry groupEntry = new LayoutGroupEntry(
                                 (int)unit.GetGroupId(),
-                                InterGroupType.IGGroup,
+                                InterGroupType.Interleave,
                                 fileIdList );
                             ret.InterleaveGroupList.Add(groupEntry);
                         }
@@ -1184,7 +1184,7 @@ namespace QuareTor.Client.ProjectManager
 				    // single object ID. The same applies to layout volume, file entry list and
 				    // virtual package.
 				    Int64 id = -1;
-                    ret.UpdateFlag = this.access.GetUpdateFlag(id, ObjectType.InterleaveGroupingAsset);
+                    ret.UpdateFlag = this.access.GetUpdateFlag(id, ObjectType.InterleaveGrouping);
 
                     if (isUseCache)
                     {

@@ -73,7 +73,7 @@ namespace QuareTor.Client.ProjectManager
                     // Layer info is a single object per project, so its update flag is keyed by
                     // the fixed id -1 rather than a real object id.
                     long ObjID = -1;
-                    layoutLayerAsset.UpdateFlag = this.access.GetUpdateFlag(ObjID, ObjectType.MCObjLayoutLayerInfoAsset);
+                    layoutLayerAsset.UpdateFlag = this.access.GetUpdateFlag(ObjID, ObjectType.LayoutLayer);
                     obj = layoutLayerAsset;
                 }
             }
@@ -111,7 +111,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         // The update flag and the project state change only after the database
                         // write succeeds, so a failed write leaves the project marked unchanged.
-                        this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutInfoAsset, layoutVolumeAsset.UpdateFlag);
+                        this.SetUpdateFlag(-1L, ObjectType.LayoutVolue, layoutVolumeAsset.UpdateFlag);
                         this.SetProjectState(ProjectState.Updated);
                     }
                 }
@@ -161,7 +161,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutLayerInfoAsset, layoutLayerAsset.UpdateFlag);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutLayer, layoutLayerAsset.UpdateFlag);
                     // The encryption info is resynchronized only when the layer count actually
                     // changes. A stored count of 0 is treated as "not yet set", so the first
                     // assignment skips this step.
@@ -252,7 +252,7 @@ namespace QuareTor.Client.ProjectManager
                     }
                     // The cast is safe at this point because isSuccess can only become true inside
                     // the type check above.
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, ((LayoutFileEntryListAsset)layoutFileEntryListClass).UpdateFlag);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, ((LayoutFileEntryListAsset)layoutFileEntryListClass).UpdateFlag);
                     result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
@@ -300,7 +300,7 @@ namespace QuareTor.Client.ProjectManager
                 result = this.access.AddFileEntry(fe);
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, true);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, true);
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -328,7 +328,7 @@ namespace QuareTor.Client.ProjectManager
                 result = this.access.RemoveFileEntry(fileId);
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, true);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, true);
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -383,7 +383,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_virtualPackageAsset = null;
                     }
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, ((VirtualPackageAsset)virtualPackageAsset).UpdateFlag);
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, ((VirtualPackageAsset)virtualPackageAsset).UpdateFlag);
                     result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
@@ -452,7 +452,7 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (isSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, true);
                     result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
@@ -548,7 +548,7 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, true);
                     result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
@@ -698,7 +698,7 @@ namespace QuareTor.Client.ProjectManager
                     InterleaveGroupingStruct interleaveStruct = new InterleaveGroupingStruct();
                     foreach (LayoutGroupEntry tmpInterleaveGroupEntry in tmpIndexInterleaveGroup)
                     {
-                        if (tmpInterleaveGroupEntry.GroupType == InterGroupType.SequenceGroup)
+                        if (tmpInterleaveGroupEntry.GroupType == InterGroupType.Sequence)
                         {
                             SequenceUnit sequenceUnit = new SequenceUnit();
                             sequenceUnit.SetGroupId((uint)tmpInterleaveGroupEntry.GroupID);
@@ -708,7 +708,7 @@ namespace QuareTor.Client.ProjectManager
                             }
                             interleaveStruct.SetGroupUnit(sequenceUnit);
                         }
-                        else if (tmpInterleaveGroupEntry.GroupType == InterGroupType.InterleaveGroup)
+                        else if (tmpInterleaveGroupEntry.GroupType == InterGroupType.Interleave)
                         {
                             InterleaveUnit interleaveUnit = new InterleaveUnit();
                             interleaveUnit.SetGroupId((uint)tmpInterleaveGroupEntry.GroupID);
@@ -740,7 +740,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_interleaveGroupingAsset = null;
                     }
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutInterleaveGroup, ((InterleaveGroupingAsset)interleaveGroupingAsset).UpdateFlag);
+                    this.SetUpdateFlag(-1L, ObjectType.InterleaveGrouping, ((InterleaveGroupingAsset)interleaveGroupingAsset).UpdateFlag);
                     result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
@@ -776,7 +776,7 @@ namespace QuareTor.Client.ProjectManager
                 bool isSuccess = false;
                 if (titleInfoAsset is TitleInfoAsset)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                    this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
                     TitleInfoAsset tmpTitleInfoAsset = (TitleInfoAsset)titleInfoAsset;
                     ArrayList tmpTitleRelationsList = tmpTitleInfoAsset.TitleRelationsList;
                     IndexTitleContents tmpIndexTitleContents = new IndexTitleContents();
@@ -838,7 +838,7 @@ namespace QuareTor.Client.ProjectManager
                 // returned.
                 if (titleRel != null)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                    this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
 
                     TitleContents tmpTitleContents = new TitleContents();
                     tmpTitleContents.SetTitleId(titleRel.TitleBDID);
@@ -883,7 +883,7 @@ namespace QuareTor.Client.ProjectManager
                 bool isSuccess = false;
                 if (progressiveEntryListAsset is ProgressiveEntryListAsset)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutProgressivePlayList, true);
+                    this.SetUpdateFlag(-1L, ObjectType.ProgressiveEntryList, true);
                     ProgressiveEntryListAsset tmpProgressiveEntryListAsset = (ProgressiveEntryListAsset)progressiveEntryListAsset;
                     ProgressivePlayList tmpProgressivePlayList = new ProgressivePlayList();
                     foreach (int filieID in tmpProgressiveEntryListAsset.ProgressiveFileIDList)
@@ -936,7 +936,7 @@ namespace QuareTor.Client.ProjectManager
 
                 // The update flag is set before the removal, so it stays set even when the removal
                 // fails.
-                this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutProgressivePlayList, true);
+                this.SetUpdateFlag(-1L, ObjectType.ProgressiveEntryList, true);
                 result = access.RemoveProgressivePlayList((uint)fileId);
 
                 if (result.IsResultSuccess)
@@ -971,7 +971,7 @@ namespace QuareTor.Client.ProjectManager
 
                 bool isSuccess = false;
                 // The flag is set before the write and is not reverted if the write fails.
-                this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
                 IndexTitleContents tmpIndexTitleContents = new IndexTitleContents();
                 isSuccess = this.access.SetTitleContents(tmpIndexTitleContents).IsResultSuccess;
                 if (isSuccess)

@@ -102,7 +102,7 @@ namespace QuareTor.Client.ProjectManager
                 {
                     if (isStateUpdate)
                     {
-                        SetProjectState(ProjectMngCore.ProjectState.Open);
+                        SetProjectState(ProjectState.Open);
                         this.RevisonAtOpenState = this.Revision;
 
                         this.m_isDoneRedoUndoExclusionEvent = false;
@@ -325,7 +325,7 @@ namespace QuareTor.Client.ProjectManager
                 this.m_isProjectStateUpdatable = true;
 
                 // Initialize status
-                SetProjectState(ProjectMngCore.ProjectState.None);
+                SetProjectState(ProjectState.None);
 
                 this.RevisonAtOpenState = 0;
 

@@ -437,7 +437,7 @@ namespace QuareTor.Client.ProjectManager
             switch (type)
             {
                 // レイアウトファイル
-                case ObjectType.LayoutFile:
+                case ObjectType.LayoutFileEntryList:
                     if (m_layoutFileEntryListAsset != null)
                     {
                         m_layoutFileEntryListAsset.UpdateFlag = updateFlag;
@@ -453,14 +453,14 @@ namespace QuareTor.Client.ProjectManager
                     break;
 
                 // グルーピング系
-                case ObjectType.InterleavedGrouping:
+                case ObjectType.InterleaveGrouping:
                     if (m_interleaveGroupingAsset != null)
                     {
                         m_interleaveGroupingAsset.UpdateFlag = updateFlag;
                     }
                     break;
 
-                case ObjectType.TitleInformation:
+                case ObjectType.TitleInfo:
                 case ObjectType.BindingUnitData:
                     break;
             }
@@ -960,11 +960,11 @@ namespace QuareTor.Client.ProjectManager
                     case ObjectType.MenuThumbnail:
                     case ObjectType.PG:
                     case ObjectType.IG:
-                    case ObjectType.TextSubtitle:
+                    case ObjectType.TextST:
                     case ObjectType.UserFile:
                     case ObjectType.Font:
                     case ObjectType.Sound:
-                    case ObjectType.XML:
+                    case ObjectType.XmlData:
                          bNeedParentId = true;
                         parentId = iAsset.ParentFolderID;
                         break;
@@ -980,7 +980,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         case ObjectType.PG:
                         case ObjectType.IG:
-                        case ObjectType.TextSubtitle:
+                        case ObjectType.TextST:
                             // For PG, IG and text subtitles the name is made unique only when it
                             // differs from the stored name, so re-saving an unchanged asset keeps
                             // its name.
@@ -1267,11 +1267,11 @@ namespace QuareTor.Client.ProjectManager
             {
                 // With Undefined, the type is read from the ID; if that also comes back Undefined,
                 // null is returned without a fetch.
-                if (objectType == ObjectType.Undefined)
+                if (objectType == ObjectType.Unknown)
                 {
                     objectType = access.GetObjectTypeFromID(assetId);
                 }
-                if (objectType != ObjectType.Undefined)
+                if (objectType != ObjectType.Unknown)
                 {
                     object dbObject = access.GetAsset(assetId, objectType);
                     object _cla = assetFunc[objectType];
@@ -1338,7 +1338,7 @@ namespace QuareTor.Client.ProjectManager
                                 // Windows and composition objects are leaves loaded through
                                 // GetAsset, which returns null on failure instead of throwing, so
                                 // a null may be added to the list.
-                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.Window));
+                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.IGPGWindow));
                             }
                         }
                         return epoch;
@@ -1353,19 +1353,19 @@ namespace QuareTor.Client.ProjectManager
                             displaySet.ClearCompositionObjects();
                             foreach (long compositionId in dbDisplaySet.GetCompositionObjectIdList())
                             {
-                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.CompositionObject));
+                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.IGPGCompositionObject));
                             }
                         }
                         return displaySet;
                     }
 
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         DbWindow dbWindow = dbObject as DbWindow;
                         return (Window)GetWindow(dbWindow);
                     }
 
-                case ObjectType.CompositionObject:
+                case ObjectType.IGPGCompositionObject:
                     {
                         DbComposition dbComposition = dbObject as DbComposition;
                         return (CompositionObject)GetCompositionObject(dbComposition);
@@ -1441,7 +1441,7 @@ namespace QuareTor.Client.ProjectManager
                             }
                             foreach (long windowId in dbEpoch.GetWindowIdList())
                             {
-                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.Window));
+                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.IGPGWindow));
                             }
                         }
                         break;
@@ -1453,7 +1453,7 @@ namespace QuareTor.Client.ProjectManager
                             displaySet.ClearCompositionObjects();
                             foreach (long compositionId in dbDisplaySet.GetCompositionObjectIdList())
                             {
-                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.CompositionObject));
+                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.IGPGCompositionObject));
                             }
                         }
                         break;

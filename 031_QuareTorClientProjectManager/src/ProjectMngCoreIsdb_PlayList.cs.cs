@@ -5,7 +5,7 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Database;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.PlayList;
+using static QuareTor.Objects.BD.PlayList;
 
 namespace QuareTor.Client.ProjectManager
 {
@@ -957,7 +957,7 @@ namespace QuareTor.Client.ProjectManager
 
                 DbStreamTimeInfo timeInfo = csInfo.GetStreamTimeInfo();
 
-                if (cs.ClipStreamType == ClipStreamType.BDPGStream)
+                if (cs.ClipStreamType == ClipStreamType.PG)
                 {
                     ulong startTime = 0;
                     ulong endTime = 0;
@@ -983,7 +983,7 @@ namespace QuareTor.Client.ProjectManager
                             timeInfo.GetOffsetFromVideo());
                     }
                 }
-                else if (cs.ClipStreamType == ClipStreamType.BDIGStream)
+                else if (cs.ClipStreamType == ClipStreamType.IG)
                 {
                     ulong startTime = 0;
                     ulong endTime = 0;
@@ -1006,7 +1006,7 @@ namespace QuareTor.Client.ProjectManager
                             timeInfo.GetOffsetFromVideo());
                     }
                 }
-                else if (cs.ClipStreamType == ClipStreamType.BDTextSTStream)
+                else if (cs.ClipStreamType == ClipStreamType.TextST)
                 {
                     ulong startTime = 0;
                     ulong endTime = 0;

@@ -122,7 +122,7 @@ namespace QuareTor.Client.ProjectManager
                 // Index is stored only for file, mark point and marked object types. For every
                 // other type, info.Index is not saved.
                 if (info.ObjectType == ObjectType.INFORMATION_FILE ||
-                    info.ObjectType == ObjectType.MARK_POINT ||
+                    info.ObjectType == ObjectType.PlayListMarkData ||
                     info.ObjectType == ObjectType.MARKED_VOB ||
                     info.ObjectType == ObjectType.MARKED_CELL ||
                     info.ObjectType == ObjectType.MARKED_EVOBU ||

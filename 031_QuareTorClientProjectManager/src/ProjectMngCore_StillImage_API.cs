@@ -73,7 +73,7 @@ namespace QuareTor.Client.ProjectManager
 					if( bcInfo.StillImageRef != null )
 					{
 						bcInfo.ImageName = bcInfo.StillImageRef.Name;
-						bcInfo.ImageType = BackColorImageType.StillImage;
+						bcInfo.ImageType = BackColorImageType.StillImageAsset;
 					}
 				}
 				// The video is checked after the still image, so when both resolve, ImageName and
@@ -86,7 +86,7 @@ namespace QuareTor.Client.ProjectManager
 					if( bcInfo.VideoRef != null )
 					{
 						bcInfo.ImageName = bcInfo.VideoRef.Name;
-						bcInfo.ImageType = BackColorImageType.Video;
+						bcInfo.ImageType = BackColorImageType.VideoAsset;
 					}
 				}
 				if( dbBcInfo.IsSetPtsFlg() ) 

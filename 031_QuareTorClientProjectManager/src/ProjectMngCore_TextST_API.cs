@@ -296,7 +296,7 @@ namespace QuareTor.Client.ProjectManager
 					object obj = null;
 					// Every new dialog style gets its own UTF-16 palette created as virtual data;
 					// codingType, isVirtual and filePath play no part in it.
-					this.NewAsset( ObjectType.TextSTPalette, CodingType.UTF16, true, null, null, ref obj );
+					this.NewAsset( ObjectType.TextSTPalette, CodingType.TextSubtitle, true, null, null, ref obj );
 					localObj.Palette = (TextSTPalette)obj;
 					// The palette is linked back to the dialog style through the same id the style
 					// was created with.

@@ -145,5 +145,44 @@ namespace QuareTor.Common
       , Group
       , GroupMember
       , Permission
+      // Kinds that ProjectMngCore (031) names in its switches and that no kind above means.
+      , XmlData
+      , Section
+      , AssetPlayControl
+      , AssetCueControl
+      , PlayItemSettings
+      , PlayItemMaskSettings
+      , PlayListBackground
+      , FolderWithColor
+      , FolderWithoutColor
+      , FolderReferenceAsset
+      , FolderReferencePlayList
+      , FolderUnderSection
+      , FolderMgmtData
+      , AssetInteractiveGraphicFrame
+      , AssetInteractiveGraphicAppearance
+      , AssetInteractiveGraphicButtonEffect
+      , AssetInteractiveGraphicObject
+      , AssetTextSubtitleDocument
+      , AddonResource
+      , FilePathInfo
+      , FileEntity
+      , GraphicsJpeg
+      , MenuThumbnail
+      , UserFile
+      , TMHD
+      , SPU
+      , PG_RENDERING
+      , IGEPGEntry
+      , PGEPGEntry
+      , PGMapTableEntry
+      , TextSTRegionStyleEntry
+      , INFORMATION_FILE
+      , INFORMATION_GROUP
+      , PLAYLIST_FOLDER
+      , MARKED_VOB
+      , MARKED_CELL
+      , MARKED_EVOBU
+      , MARKED_PGC
     }
 }

@@ -18,6 +18,10 @@ namespace QuareTor.Objects.Layout
 		USER,
 		JAR,
 		CERTIFICATES,
-		AACS
+		AACS,
+		// File kinds that ProjectMngCore.AddBDFile (031) names; no kind above means the same.
+		BD_INFO,
+		AUDIO_CLIP_INFO,
+		AUDIO_CLIP_STREAM
 	}
 }
