@@ -142,6 +142,14 @@ namespace QuareTor.Database
 			m_paletteIdRef = paletteId;
 			m_paletteIdRefFlg = true;
 		}
+		/// <summary>
+		/// パレット参照IDをクリアします (ProjectMngCore.SetTextSTDialogPresentation がパレットなしのときに使う)
+		/// </summary>
+		public void ResetPaletteIdRef()
+		{
+			m_paletteIdRef = 0;
+			m_paletteIdRefFlg = false;
+		}
 
 		/// <summary>
 		/// テキスト表示領域リストにテキスト表示Dialog Regionを追加します

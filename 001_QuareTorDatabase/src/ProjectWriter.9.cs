@@ -113,6 +113,11 @@ namespace QuareTor.Database
 		Group = 0x5b,
 		GroupMember = 0x5c,
 		Permission = 0x5d,
+		// Kinds that ProjectMngCore.GetChildObjects (031, Constants.DB_*) names; no kind above means the same.
+		LAYOUT_FILE = 0x5e,
+		MENU_THUMBNAIL = 0x5f,
+		USER_FILE = 0x60,
+		XML = 0x61,
 	}
 	public enum InterleaveGroupType : byte
 	{

@@ -667,7 +667,7 @@ namespace QuareTor.Client.ProjectManager
 					 number_of_navicmd ++ )
 				{
 					Cmd dbCmd = new Cmd();
-					if ( ! dbCmd.SetOperationCode( (long)cmdListClass.GetNaviCmd_MuxPara( number_of_navicmd ) ) )
+					if ( ! dbCmd.SetOperationCode( cmdListClass.GetNaviCmd_MuxPara( number_of_navicmd ) ) )
 					{
 						break;
 					}

@@ -348,7 +348,7 @@ namespace QuareTor.Client.ProjectManager
                 // so epoch order follows the record. The loop assumes the list is non-null. A
                 // lookup result that is not an IGEpoch makes the cast throw, while a null result
                 // is passed straight to AddEpoch.
-                List<long> epochIdsList = dbIg.GetEpochIdList();
+                System.Collections.ArrayList epochIdsList = dbIg.GetEpochIdList();
                 IGEpoch epoch;
                 foreach (long epochId in epochIdsList)
                 {
@@ -457,7 +457,7 @@ namespace QuareTor.Client.ProjectManager
 
                 TextSTDialogPresentation dialog;
                 //  TEXTST-Dialog-Presentation()    
-                List<long> dialogPresentationsList = dbTextSt.GetDialogPresentationIdList();
+                System.Collections.ArrayList dialogPresentationsList = dbTextSt.GetDialogPresentationIdList();
                 // Dialog presentations are appended in the order of the stored id list, which must
                 // be non-null. Each lookup is cast to TextSTDialogPresentation.
                 foreach (long dialogPresentationId in dialogPresentationsList)

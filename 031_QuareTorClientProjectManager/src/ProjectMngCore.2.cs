@@ -1102,7 +1102,7 @@ namespace QuareTor.Client.ProjectManager
                     dbPLMark.SetId(plMarkData.ID);
                     dbPLMark.SetParentObjectId((long)plMarkData.ParentObjectID);
                     dbPLMark.SetDuration((ulong)plMarkData.Duration);
-                    dbPLMark.SetEntryEsPid((int)plMarkData.Entry_ES_PID);
+                    dbPLMark.SetEntryEsPid((ushort)plMarkData.Entry_ES_PID);
                     dbPLMark.SetMarkTimeStamp((ulong)plMarkData.Mark_time_stamp);
                     dbPLMark.SetMarkType((byte)plMarkData.Mark_Type);
                     dbPLMark.SetName(plMarkData.Name);

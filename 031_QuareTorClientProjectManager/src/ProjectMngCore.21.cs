@@ -532,7 +532,7 @@ namespace QuareTor.Client.ProjectManager
 				if(backColorInfo != null)
 					dbPres.SetBackColorInfo(backColorInfo);
 				else
-					dbPres.ResetBackColorInfo();
+					dbPres.SetBackColorInfo(null);
 			}
 			result = access.SetDialogPresentation(dbPres);
 			if(result.IsResultSuccess == true) {

@@ -758,10 +758,10 @@ namespace QuareTor.Client.ProjectManager
         protected void SendProjectStateChangedEvent(ProjectStateInfo info)
         {
             // With no handlers registered, the event is skipped.
-            if (a != null)
+            if (m_projectStateChangedHandler != null)
             {
                 ProjectStateChangedEventArgs e = new ProjectStateChangedEventArgs(info);
-                a(e);
+                m_projectStateChangedHandler(e);
             }
         }
 
@@ -774,13 +774,13 @@ namespace QuareTor.Client.ProjectManager
         // プロジェクトの状態が更新した場合に呼ばれるハンドラを登録する。
         public void RegisterProjectStateChangedHandler(ProjectStateChangedHandler handler)
         {
-            a += handler;
+            m_projectStateChangedEvent += handler;
         }
 
         // プロジェクトの状態が更新した場合に呼ばれるハンドラを削除する。
         public void UnRegisterProjectStateChangedHandler(ProjectStateChangedHandler handler)
         {
-            a -= handler;
+            m_projectStateChangedEvent -= handler;
         }
 
         // プロジェクトの状態を更新する。

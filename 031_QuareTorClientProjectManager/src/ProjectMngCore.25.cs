@@ -5,6 +5,7 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Database;
+using static QuareTor.Database.DbButton;
 using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
@@ -511,7 +512,7 @@ namespace QuareTor.Client.ProjectManager {
 			// single reference.
 			if (refObject.ObjectType == ObjectType.Font) {
 				//リストリージョンのデータいじる
-				string text = TextSTCheck.RemoveFontInfo(asset, refObject.ID);
+				byte[] text = TextSTCheck.RemoveFontInfo(asset, refObject.ID);
 				asset.TextData = text;
 
 			}

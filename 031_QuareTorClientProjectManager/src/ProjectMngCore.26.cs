@@ -486,7 +486,7 @@ namespace QuareTor.Client.ProjectManager {
 			AuthAppResult result = access.GetObjectByName(name, objectType,
 					foundDbObjects);
 			foreach (IDbDataObject dbObject in foundDbObjects) {
-				ObjectType type = access.ConvertToObjectType(dbObject
+				ObjectType type = access.ConvertToObjectType((DbDataObjectType) dbObject
 						.GetDataObjectType());
 				// The assetFunc table must hold an entry for every type the database can return.
 				// Objects that convert to null are dropped, and the database result is returned as
@@ -505,7 +505,7 @@ namespace QuareTor.Client.ProjectManager {
 			AuthAppResult result = access.GetObjectByName(name, parenteID,
 					foundDbObjects);
 			foreach (IDbDataObject dbObject in foundDbObjects) {
-				ObjectType type = access.ConvertToObjectType(dbObject
+				ObjectType type = access.ConvertToObjectType((DbDataObjectType) dbObject
 						.GetDataObjectType());
 				// Objects that convert to null are left out, so foundObjects can be shorter than
 				// the raw database result.

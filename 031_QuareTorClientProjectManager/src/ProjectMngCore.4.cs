@@ -207,7 +207,7 @@ namespace QuareTor.Client.ProjectManager
                 ncid = GetNewId(NumberingType.ApplicationId);
                 bdid = (int)GetNewId(NumberingType.MovieObjectBDID);
                 string name = "MO#?";
-                obj.NaviCmdList naviCmdList = new obj.NaviCmdList(ncid);
+                obj.NaviCmdList naviCmdList = new obj.NaviCmdList(ncid, "NavigationCommand");
                 obj.MovieObject mo = new obj.MovieObject(id, bdid, name);
                 mo.NaviCmdList = naviCmdList;
                 // The command list records its owning movie object so the two can be linked again

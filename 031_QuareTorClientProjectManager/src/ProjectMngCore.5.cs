@@ -189,7 +189,7 @@ namespace QuareTor.Client.ProjectManager
                         // KeyInterestTable‚Ì“o˜^
                         if (dbBdjo.IsKeyInterestTableFlg() == true)
                         {
-                            bdjObject.KeyInterestTable.KeyInterestTableValue = (long)dbBdjo.GetKeyInterestTable();
+                            bdjObject.KeyInterestTable.KeyInterestTableValue = (uint)dbBdjo.GetKeyInterestTable();
                         }
 
                         // FileAccessInfo‚Ì“o˜^
@@ -208,7 +208,7 @@ namespace QuareTor.Client.ProjectManager
                             }
                             if (dbTerminalInfo.IsInitialHAViConfigurationIDFlg() == true)
                             {
-                                bdjObject.TerminalInfo.InitialHAViConfigurationID = (ushort)dbTerminalInfo.GetInitialHAViConfigurationID();
+                                bdjObject.TerminalInfo.InitialHAViConfigurationID = (byte)dbTerminalInfo.GetInitialHAViConfigurationID();
                             }
                             if (dbTerminalInfo.IsMenuCallMaskFlg() == true)
                             {
@@ -547,7 +547,7 @@ namespace QuareTor.Client.ProjectManager
 						// resulting exception makes the whole method return null.
 						if (dbApplicationDescriptor.IsDescriptorTagFlg() == true)
 						{
-							bdjApp.ApplicationDescriptor.DescriptorTag = (ushort)dbApplicationDescriptor.GetDescriptorTag();
+							bdjApp.ApplicationDescriptor.DescriptorTag = (byte)dbApplicationDescriptor.GetDescriptorTag();
 						}
 						foreach (long applicationProfileId in dbApplicationDescriptor.GetApplicationProfileIdList())
 						{
@@ -570,7 +570,7 @@ namespace QuareTor.Client.ProjectManager
 						if (dbApplicationDescriptor.IsVisibilityFlg() == true)
 						{
 							bdjApp.ApplicationDescriptor.Visibility =
-								(bool)dbApplicationDescriptor.GetVisibility();
+								(byte)dbApplicationDescriptor.GetVisibility();
 						}
 						foreach (long applicationNameId in dbApplicationDescriptor.GetApplicationNameIdList())
 						{
@@ -692,7 +692,7 @@ namespace QuareTor.Client.ProjectManager
 				dbBdjApp.SetApplicationType((byte)bdjApp.ApplicationType);
 
 				DbApplicationDescriptor dbApplicationDescriptor = new DbApplicationDescriptor();
-				dbApplicationDescriptor.SetDescriptorTag((ushort)bdjApp.ApplicationDescriptor.DescriptorTag);
+				dbApplicationDescriptor.SetDescriptorTag((byte)bdjApp.ApplicationDescriptor.DescriptorTag);
 				foreach (BDJApplicationProfileInfo applicationProfileInfo in bdjApp.ApplicationDescriptor.ApplicationProfileInfos)
 				{
 					// Only the profile ids are linked here. Each profile must already be saved
@@ -701,7 +701,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				dbApplicationDescriptor.SetApplicationPriority((byte)bdjApp.ApplicationDescriptor.ApplicationPriority);
 				dbApplicationDescriptor.SetApplicationBinding((byte)bdjApp.ApplicationDescriptor.ApplicationBinding);
-				dbApplicationDescriptor.SetVisibility((bool)bdjApp.ApplicationDescriptor.Visibility);
+				dbApplicationDescriptor.SetVisibility((byte)bdjApp.ApplicationDescriptor.Visibility);
 				foreach (BDJApplicationNameInfo applicationNameInfo in bdjApp.ApplicationDescriptor.ApplicationNameInfos)
 				{
 					// Only the name ids are linked. Each name is saved through

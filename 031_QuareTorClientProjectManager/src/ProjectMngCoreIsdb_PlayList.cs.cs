@@ -25,7 +25,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // Starts as UnknownError so any path that leaves without setting a code reports a
             // failure, not success.
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -157,7 +157,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         public AuthAppResult SetSubPlayItem(object subPlayItemClass)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -171,7 +171,7 @@ namespace QuareTor.Client.ProjectManager
                 // the object untouched.
                 if (this.IsNameTooLong(((IAssetObject)subPlayItemClass).Name))
                 {
-                    result.Code = (AuthAppResultCode)CommonResultCode.NameTooLong;
+                    result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -219,7 +219,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         protected AuthAppResult SetSubPlayItemProc(object subPlayItemClass, bool isNecessaryNameCheck)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -244,7 +244,7 @@ namespace QuareTor.Client.ProjectManager
                             subPlayItem.Name = uniqueName;
                             if (this.IsNameTooLong(subPlayItem.Name))
                             {
-                                result.Code = (AuthAppResultCode)CommonResultCode.NameTooLong;
+                                result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorTooLong;
                                 return result;
                             }
                         }
@@ -261,7 +261,7 @@ namespace QuareTor.Client.ProjectManager
                         {
                             if (access.ContainsSameNameAssetInObject(subPlayItem.ParentObjectID, subPlayItem.Name, subPlayItem.ID))
                             {
-                                result.Code = (AuthAppResultCode)CommonResultCode.ExistSameNameAsset;
+                                result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorSameName;
                                 return result;
                             }
                         }
@@ -403,7 +403,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         public AuthAppResult RemoveSubPlayItem(object subPlayItemClass)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -496,7 +496,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         public AuthAppResult SetSubPath(object subPathClass)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -508,7 +508,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (this.IsNameTooLong(((IAssetObject)subPathClass).Name))
                 {
-                    result.Code = (AuthAppResultCode)CommonResultCode.NameTooLong;
+                    result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -550,7 +550,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         protected AuthAppResult SetSubPathProc(object subPathClass, bool isNecessaryNameCheck)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -571,7 +571,7 @@ namespace QuareTor.Client.ProjectManager
                             subPath.Name = uniqueName;
                             if (this.IsNameTooLong(subPath.Name))
                             {
-                                result.Code = (AuthAppResultCode)CommonResultCode.NameTooLong;
+                                result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorTooLong;
                                 return result;
                             }
                         }
@@ -584,7 +584,7 @@ namespace QuareTor.Client.ProjectManager
                         {
                             if (access.ContainsSameNameAssetInObject(subPath.ParentObjectID, subPath.Name, subPath.ID))
                             {
-                                result.Code = (AuthAppResultCode)CommonResultCode.ExistSameNameAsset;
+                                result.Code = (AuthAppResultCode)AuthAppResultCode.NameErrorSameName;
                                 return result;
                             }
                         }
@@ -683,7 +683,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>結果コード リザルト</returns>
         public AuthAppResult RemoveSubPath(object subPathClass)
         {
-            AuthAppResult result = new AuthAppResult((AuthAppResultCode)CommonResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult((AuthAppResultCode)AuthAppResultCode.Error);
 
             try
             {
@@ -858,7 +858,7 @@ namespace QuareTor.Client.ProjectManager
 
                     if (dbClipInfo.IsParentFolderIdFlg()) infClipInfoClass.ParentFolderID = (long)dbClipInfo.GetParentFolderId();
                     if (dbClipInfo.IsApplicationTypeFlg()) infClipInfoClass.ApplicationType = (ClipInfo.ApplicationTypes)dbClipInfo.GetApplicationType();
-                    if (dbClipInfo.IsTsRecordingRateFlg()) infClipInfoClass.TSRecordingRate = (ulong)dbClipInfo.GetTsRecordingRate();
+                    if (dbClipInfo.IsTsRecordingRateFlg()) infClipInfoClass.TSRecordingRate = (long)dbClipInfo.GetTsRecordingRate();
                     if (dbClipInfo.IsIsUpdateFlg()) infClipInfoClass.UpdateFlag = dbClipInfo.GetIsUpdate();
                     if (dbClipInfo.IsTsUpdateFlagFlg()) infClipInfoClass.TSUpdateFlag = dbClipInfo.GetTsUpdateFlag();
 

@@ -1,0 +1,29 @@
+using QuareTor.Database;
+
+namespace QuareTor.Client.ProjectManager
+{
+	/// <summary>
+	/// ProjectMngCore で使う定数
+	/// </summary>
+	public sealed class Constants
+	{
+		/// <summary> 未定義のID </summary>
+		public const long UNDEF_ID = -1;
+
+		/// <summary> DBオブジェクト種別 (IDbDataObject.GetDataObjectType の値) </summary>
+		public const byte DB_FOLDER = (byte)DbDataObjectType.FOLDER;
+		public const byte DB_SOUND = (byte)DbDataObjectType.SOUND;
+		public const byte DB_VIDEO = (byte)DbDataObjectType.VIDEO;
+		public const byte DB_FONT = (byte)DbDataObjectType.FONT;
+		public const byte DB_UOMASK = (byte)DbDataObjectType.UO_MASK_TABLE;
+		public const byte DB_LAYOUTFILE = (byte)DbDataObjectType.LAYOUT_FILE;
+		public const byte DB_MENU_THUMBNAIL = (byte)DbDataObjectType.MENU_THUMBNAIL;
+		public const byte DB_SUBTITLE = (byte)DbDataObjectType.TEXT_SUBTITLE;
+		public const byte DB_USERFILE = (byte)DbDataObjectType.USER_FILE;
+		public const byte DB_XML = (byte)DbDataObjectType.XML;
+		public const byte DB_PLAYLIST = (byte)DbDataObjectType.PLAYLIST;
+		public const byte DB_TITLE = (byte)DbDataObjectType.TITLE;
+		public const byte DB_CLIP_INFO = (byte)DbDataObjectType.CLIP_INFO;
+		public const byte DB_BDJ = (byte)DbDataObjectType.BDJO;
+	}
+}
