@@ -1338,8 +1338,8 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ファイル追跡状態</returns>
 		public FileState GetDependentFileStateByID(long id)
 		{
-			// Exist is the fallback. If FileTracker throws, the exception is swallowed and the
-			// file is reported as existing rather than as an error.
+			// NoChange is the fallback. If FileTracker throws, the exception is swallowed and the
+			// file is reported as existing and unchanged rather than as an error.
 			FileState result = FileState.NoChange;
 			try
 			{
