@@ -77,6 +77,54 @@ namespace QuareTor.Client.ProjectManager
         }
 
         /// <summary>
+        /// ScenarioInfo Get Function (one object, found by the ID, type, parent and index of searchInfo)
+        /// </summary>
+        /// <param name="searchInfo">ScenarioInfo to look for</param>
+        /// <param name="info">ScenarioInfo found (default when none)</param>
+        /// <returns>Processing Result</returns>
+        public AuthAppResult GetScenarioUnitObjectInfo(ScenarioUnitObjectInfo searchInfo, out ScenarioUnitObjectInfo info)
+        {
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
+            info = default(ScenarioUnitObjectInfo);
+
+            try
+            {
+                DbScenarioObjectInfo obj = this.access.GetScenarioInfo(searchInfo.ID, this.access.ConvertToDbDataObjectType(searchInfo.ObjectType), searchInfo.ParentID, this.access.ConvertToDbDataObjectType(searchInfo.ParentType), searchInfo.Index);
+
+                if (obj != null && obj.IsXFlg() && obj.IsYFlg() && obj.IsExtendFlg() && obj.IsIdFlg() && obj.IsUserInfoTypeFlg() && obj.IsParentIdFlg() && obj.IsParentUserInfoTypeFlg())
+                {
+                    info = new ScenarioUnitObjectInfo(this.access.ConvertToObjectType(obj.GetUserInfoType()), obj.GetID(), this.access.ConvertToObjectType(obj.GetParentUserInfoType()), obj.GetParentId(), obj.GetX(), obj.GetY(), obj.GetExtend());
+
+                    if (obj.IsIndexFlg())
+                    {
+                        info.Index = obj.GetIndex();
+                    }
+
+                    if (obj.IsIsDispPlmarkFlg())
+                    {
+                        info.IsDispPlmark = obj.GetIsDispPlmark();
+                    }
+
+                    if (obj.GetSelectedIGIDList() != null && obj.GetSelectedIGIDList().Count > 0)
+                    {
+                        foreach (long idx in obj.GetSelectedIGIDList())
+                        {
+                            info.AddSelectedIGIdx(idx);
+                        }
+                    }
+
+                    p_ret.Code = AuthAppResultCode.Success;
+                }
+            }
+            catch (Exception e)
+            {
+                p_ret.Code = ConvertExceptionToPmngCode(e);
+            }
+
+            return p_ret;
+        }
+
+        /// <summary>
         /// ScenarioInfo Set Function
         /// </summary>
         /// <param name="info">ScenarioInfo</param>
