@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using QuareTor.Client.Interface;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Exceptions;
@@ -28,7 +27,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifySetSubPlayItemInOutTime(PlayList playList, SubPlayItem subPlayItem)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// check subPlayItem's In/Out time and SyncStartPTS
 			ArrayList resultList =
@@ -151,8 +150,8 @@ namespace QuareTor.Library.BD
 			if (0 < subPlayItem.Sync_start_PTS_of_PlayItem)
 			{
 				// check is a sync type
-				if (subPath.SubPathType != SubPathType.SynchronousTextST &&
-						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP &&
+				if (subPath.SubPathType != SubPathType.TextST &&
+						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES &&
 						subPath.SubPathType != SubPathType.IGSynchronousPictureInPicture)
 				{
 					result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_SYNC_TYPE;
@@ -235,7 +234,7 @@ namespace QuareTor.Library.BD
 				}
 			}
 
-			result.Code = AuthAppResultCode.TS_OK;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -250,7 +249,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyClipInPlayItem(PlayItem playItem, ref UInt32 browsableCnt, ref UInt32 otherTypeCnt)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// check Clip in playItem
 			if (!playItem.HasClip)
@@ -264,7 +263,7 @@ namespace QuareTor.Library.BD
 				{
 					// In Collect mode a play item without a clip is passed over and nothing is
 					// recorded for it.
-					return new AuthAppResult(AuthAppResultCode.TS_OK);
+					return new AuthAppResult(AuthAppResultCode.Success);
 				}
 			}
 
@@ -297,7 +296,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetErrorCode(ObjectType.Clip,
+						SetErrorCode(ObjectType.ClipInfo,
 							clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 					}
 					break;
@@ -312,19 +311,19 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyLPCMStreamInClip(ClipInfo clipInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (clipInfo.PrimaryAudioStreamNum == 0)
 			{
 				return result;
 			}
 
-			ArrayList primaryAudioStreamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+			ArrayList primaryAudioStreamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 			for (int i = 0; i < primaryAudioStreamInfoArray.Count; i++)
 			{
 				ClipStreamInfo clipStreamInfo = (ClipStreamInfo)primaryAudioStreamInfoArray[i];
 				AudioAsset audioAsset = (AudioAsset)clipStreamInfo.StreamAsset;
-				if (audioAsset.CodingType == CodingType.LPCM && audioAsset.SamplingFrequency == 192000)
+				if (audioAsset.CodingType == CodingType.Audio_Wave && audioAsset.SamplingFrequency == 192000)
 				{
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
 					{
@@ -352,7 +351,7 @@ namespace QuareTor.Library.BD
 					}
 					else
 					{
-						SetErrorCode(ObjectType.Clip,
+						SetErrorCode(ObjectType.ClipInfo,
 							clipInfo.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDE_CLIP_IS_NOT_EXIST_96KHZ_AUDIO);
 					}
 				}
@@ -367,20 +366,20 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifySubPath(PlayList playList, SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool verifyResult;
 			switch (subPath.SubPathType)
 			{
 				case SubPathType.InMuxPg_txtst:
 					verifyResult = VerifySubPathTypeForPrimaryAudioForBrowsableSlideShow(playList, subPath);
 					break;
-				case SubPathType.SynchronousIGMenu:
+				case SubPathType.IGMenu:
 					verifyResult = VerifySubPathTypeForIGMenu(playList, subPath);
 					break;
-				case SubPathType.SynchronousTextST:
+				case SubPathType.TextST:
 					verifyResult = VerifySubPathTypeForTextST(playList, subPath);
 					break;
-				case SubPathType.OutOfMux_Sync_PiP:
+				case SubPathType.OutOfMux_Sync_PiP_MoreES:
 					verifyResult = VerifySubPathTypeForOutOfMux_Sync_PiP_MoreES(playList, subPath);
 					break;
 				case SubPathType.OutOfMux_ASync_PiP:
@@ -417,7 +416,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyClipInSubPath(SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			PlayList playList = (PlayList)m_prjMng.GetPlayList(subPath.ParentObjectID);
 
 			for (int j = 0; j < subPath.Number_of_SubPlayItems; j++)
@@ -432,7 +431,7 @@ namespace QuareTor.Library.BD
 				result = CheckESAssetAttribute(clip, playItemClip);
 				// A stream attribute mismatch returns immediately in both modes and is not
 				// recorded as a per-object error.
-				if (result.Code != AuthAppResultCode.TS_OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
 					return result;
 				}
@@ -465,7 +464,7 @@ namespace QuareTor.Library.BD
 						}
 						else
 						{
-							SetErrorCode(ObjectType.Clip,
+							SetErrorCode(ObjectType.ClipInfo,
 								clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 						}
 						break;
@@ -481,7 +480,7 @@ namespace QuareTor.Library.BD
 						ClipInfo multiClip = GetClipInfo(subPlayItem.GetMultiClipEntriesByIdx(multiClipIdx).ClipInfoID);
 						// check ES Attribute in SubPlayItemClip and playItem Clip
 						result = CheckESAssetAttribute(multiClip, playItemClip);
-						if (result.Code != AuthAppResultCode.TS_OK)
+						if (result.Code != AuthAppResultCode.Success)
 						{
 							return result;
 						}
@@ -506,7 +505,7 @@ namespace QuareTor.Library.BD
 							{
 								// The finding is recorded under the sub play item's own clip ID,
 								// not the extra entry's ID.
-								SetErrorCode(ObjectType.Clip,
+								SetErrorCode(ObjectType.ClipInfo,
 									clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
 							}
 						}
@@ -524,7 +523,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult VerifyLPCMStreamInSubPath(PlayList playList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for (int i = 0; i < playList.Number_of_SubPaths; i++)
 			{
@@ -545,12 +544,12 @@ namespace QuareTor.Library.BD
 				ClipInfo clip = GetClipInfo(subPlayItem.ClipInfoID);
 				if (clip.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentationPath)
 				{
-					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
 					{
 						ClipStreamInfo clipStreamInfo = (ClipStreamInfo)primaryAudioStreamInfoArray[j];
 						AudioAsset audioAsset = (AudioAsset)clipStreamInfo.StreamAsset;
-						if (audioAsset.CodingType == CodingType.LPCM && audioAsset.SamplingFrequency == 192000)
+						if (audioAsset.CodingType == CodingType.Audio_Wave && audioAsset.SamplingFrequency == 192000)
 						{
 							for (int j2 = 0; j2 < playList.Number_of_SubPaths; j2++)
 							{
@@ -569,7 +568,7 @@ namespace QuareTor.Library.BD
 									continue;
 								}
 
-								ArrayList clipStreamInfoArray3 = clip2.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudioStream);
+								ArrayList clipStreamInfoArray3 = clip2.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 								for (int j3 = 0; j3 < clipStreamInfoArray3.Count; j3++)
 								{
 									ClipStreamInfo clipStreamInfo3 = (ClipStreamInfo)clipStreamInfoArray3[j3];

@@ -33,7 +33,7 @@ namespace QuareTor.Client.ProjectManager
 			try{
 				switch (newIaobj.ObjectType)
 				{
-					case Common.ObjectType.AUDIO_ASSET:		// AudioAsset
+					case Common.ObjectType.Audio:		// AudioAsset
 					{
 						AudioAsset	newAudioA = (AudioAsset)newObj;
 						AudioAsset	oldAudioA = (AudioAsset)oldObj;
@@ -43,7 +43,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.PG_ASSET:		// PgAsset
+					case Common.ObjectType.PG:		// PgAsset
 					{
 						PGAsset		newPgA = (PGAsset)newObj;
 						PGAsset		oldPgA = (PGAsset)oldObj;
@@ -53,7 +53,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.IG_ASSET:		// IgAsset
+					case Common.ObjectType.IG:		// IgAsset
 					{
 						IGAsset		newIgA = (IGAsset)newObj;
 						IGAsset		oldIgA = (IGAsset)oldObj;
@@ -63,7 +63,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 						break;
 					}
-					case Common.ObjectType.TEXTST_ASSET:	// TextSTAsset
+					case Common.ObjectType.TextST:	// TextSTAsset
 					{
 						TextSTAsset		newTextAsset = (TextSTAsset)newObj;
 						TextSTAsset		oldTextAsset = (TextSTAsset)oldObj;
@@ -182,7 +182,7 @@ namespace QuareTor.Client.ProjectManager
 				switch( objectType )
 				{
 					// PictureAsset
-					case Common.ObjectType.STILLIMAGE_ASSET: // StillImageAsset
+					case Common.ObjectType.StillImage: // StillImageAsset
 					{
 						access.GetButtonIDsByRefStillImageId( objectId, idTable );
 						access.GetCompositionObjectIDsByRefStillImageId( objectId, idTable );
@@ -191,89 +191,89 @@ namespace QuareTor.Client.ProjectManager
 						break;
 					}
 					// VideoAsset
-					case Common.ObjectType.VIDEO_ASSET:		// VideoAsset
+					case Common.ObjectType.Video:		// VideoAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						access.GetBackColorRefIDsByRefVideoId( objectId, idTable );
 						break;
 					}
 					// AudioAsset
-					case Common.ObjectType.AUDIO_ASSET:		// AudioAsset
+					case Common.ObjectType.Audio:		// AudioAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// SoundAsset
-					case Common.ObjectType.SOUND_ASSET:		// SoundAsset
+					case Common.ObjectType.Sound:		// SoundAsset
 					{
 						access.GetButtonIDsByRefSoundId( objectId, idTable );
 						break;
 					}
 					// FontAsset
-					case Common.ObjectType.FONT_ASSET:		// FontAsset
+					case Common.ObjectType.Font:		// FontAsset
 					{
 						access.GetRegionStyleIDsByRefFontId( objectId, idTable );
 						access.GetRegionSubTitleIDsByRefFontId( objectId, idTable );
 						break;
 					}
 					// PGAsset
-					case Common.ObjectType.PG_ASSET:		// PgAsset
+					case Common.ObjectType.PG:		// PgAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// IGAsset
-					case Common.ObjectType.IG_ASSET:		// IgAsset
+					case Common.ObjectType.IG:		// IgAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 					// TextSTAsset
-					case Common.ObjectType.TEXTST_ASSET:	// TextSTAsset
+					case Common.ObjectType.TextST:	// TextSTAsset
 					{
 						access.GetClipInfoIDsByRefAssetId( objectId, idTable );
 						break;
 					}
 
 					// BOG
-					case ObjectType.BUTTON_OVERLAP_GROUP:	// BOG
+					case ObjectType.IGButtonOverlapGroup:	// BOG
 					{
 						access.GetIDsByRefBogId( objectId, idTable );
 						break;
 					}
 					// Button
-					case ObjectType.BUTTON:	// Button
+					case ObjectType.IGButton:	// Button
 					{
 						access.GetIDsByRefButtonId( objectId, idTable );
 						break;
 					}
 					// ClipInfo
-					case Common.ObjectType.CLIP_INFO:	// BD.ClipInfo
+					case Common.ObjectType.ClipInfo:	// BD.ClipInfo
 					{
 						access.GetPlayItemIDsByRefClipId( objectId, idTable );
 						access.GetSubPlayItemIDsByRefClipId( objectId, idTable );
 						break;
 					}
 					// PagePalette
-					case ObjectType.PAGEPALETTE:	// PagePalette
+					case ObjectType.IGPGPalette:	// PagePalette
 					{
 						access.GetIDsByRefPaletteId( objectId, idTable );
 						break;
 					}
 					// DialogPresentation
-					case ObjectType.DIALOGPRESENTATION:	// DialogPresentation
+					case ObjectType.TextSTDialogPresentation:	// DialogPresentation
 					{
 						access.GetDialogPresentationIDsByRefPaletteId( objectId, idTable );
 						break;
 					}
 					// DialogStyle
-					case ObjectType.DIALOGSTYLE:	// DialogStyle
+					case ObjectType.TextSTDialogStyle:	// DialogStyle
 					{
 						access.GetDialogRegionIDsByRefRegionStyleId( objectId, idTable );
 						break;
 					}
 					// TimelineWindow
-					case ObjectType.TIMELINEWINDOW:	// TimelineWindow
+					case ObjectType.IGPGWindow:	// TimelineWindow
 					{
 						access.GetCompositionObjectIDsByRefWindowId( objectId, idTable );
 						break;
@@ -300,13 +300,13 @@ namespace QuareTor.Client.ProjectManager
 				switch( objectType )
 				{
 					// VideoAsset
-					case Common.ObjectType.VIDEO_ASSET:		// VideoAsset
+					case Common.ObjectType.Video:		// VideoAsset
 					{
 						access.GetBackColorRefIDsByRefVideoId( objectId, idTable );
 						break;
 					}
 					// StillImageAsset
-					case Common.ObjectType.STILLIMAGE_ASSET: // StillImageAsset
+					case Common.ObjectType.StillImage: // StillImageAsset
 					{
 						access.GetBackColorRefIDsByRefStillImageId( objectId, idTable );
 						break;
@@ -326,11 +326,11 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult GetButtonId( long bogId, ref ushort buttonId ) 
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
-				DbIgPage page = (DbIgPage)access.SearchUpstreamAssetObject(bogId, Common.ObjectType.BUTTON_OVERLAP_GROUP, Common.ObjectType.INTERACTIVE_GRAPHICS_PAGE);
+				DbIgPage page = (DbIgPage)access.SearchUpstreamAssetObject(bogId, Common.ObjectType.IGButtonOverlapGroup, Common.ObjectType.IGPage);
 				if(page!=null)
 				{
 					NumberingMng idMng = new NumberingMng();
@@ -368,7 +368,7 @@ namespace QuareTor.Client.ProjectManager
 		}
 		public AuthAppResult GetButtonIdList( long pageId, int cnt, ref ArrayList buttonIdList )
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -451,7 +451,7 @@ namespace QuareTor.Client.ProjectManager
 
 		public AuthAppResult GetEmptyPageIDList(long parentDisplaysetID, ref ArrayList pageIDList)
 		{
-			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult res = new AuthAppResult(AuthAppResultCode.Error);
 
 			try
 			{
@@ -629,7 +629,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getIGObjectRefList</returns>
 		public AuthAppResult GetIGObjectRefList( long id, ref ArrayList compositionList, ref ArrayList buttonList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCompList = new ArrayList();
 			ArrayList	dbButtonList = new ArrayList();
 
@@ -656,7 +656,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getPGObjectRefList</returns>
 		public AuthAppResult GetPGObjectRefList( long id, ref ArrayList compositionList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCompList = new ArrayList();
 
 			ret = access.GetPGObjectRefList(id,ref dbCompList);
@@ -677,7 +677,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of getAllNaviCmdListByIGID</returns>
 		public AuthAppResult GetAllNaviCmdListByIGID( long id, ref ArrayList naviCmdList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbCmdList = new ArrayList();
 
 			ret = access.GetAllNaviCmdListByIGID(id,ref dbCmdList);
@@ -711,7 +711,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>The processing result of GetRegionStyleListByTextSTId</returns>
 		public AuthAppResult GetRegionStyleListByTextSTId( long id, ref ArrayList regionStyleList )
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Failed);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 			ArrayList	dbRegionStyleList = new ArrayList();
 
 			ret = access.GetRegionStyleListByTextSTId(id,ref dbRegionStyleList);
@@ -749,7 +749,7 @@ namespace QuareTor.Client.ProjectManager
 					if (idboAsset != null)
 					{
 						ObjectType assetType = access.ConvertToObjectType( (DbDataObjectType) idboAsset.GetDataObjectType() );
-						if( ( upstreamType == ObjectType.NULL ) ||
+						if( ( upstreamType == ObjectType.Unknown ) ||
 							( assetType == upstreamType ) )
 						{
 							retObj = ((AssetFunc)assetFunc[assetType]).GetFunc(assetObj);
@@ -825,41 +825,41 @@ namespace QuareTor.Client.ProjectManager
 		public long ConvertUniqueIDToID( long uniqueId, NumberingType type )
 		{
 			bool		flag = true;
-			UniqueIDType	conv = UniqueIDType.PLAYLIST_ID;
+			UniqueIDType	conv = UniqueIDType.PlayListBDID;
 
 			switch( type )
 			{
 				// BD_PLAYLIST
 				case NumberingType.PlayListBDID:		// getPlayListBDIDList
-					conv = UniqueIDType.PLAYLIST_ID;
+					conv = UniqueIDType.PlayListBDID;
 					break;
 				// BD_MOVIEOBJECT
 				case NumberingType.MovieObjectBDID:		// getMovieObjectBDIDList
-					conv = UniqueIDType.MOVIEOBJECT_ID;
+					conv = UniqueIDType.MovieObjectBDID;
 					break;
 				// BD_TITLE
 				case NumberingType.TitleBDID:		// getTitleBDIDList
-					conv = UniqueIDType.TITLE_ID;
+					conv = UniqueIDType.TitleBDID;
 					break;
 				// BD_CLIP_INFO
 				case NumberingType.ClipInfoBDID:		// getClipInfoBDIDList
-					conv = UniqueIDType.CLIPINFO_ID;
+					conv = UniqueIDType.ClipInfoBDID;
 					break;
 				// BD_SOUND
 				case NumberingType.SoundID:		// getSoundIDIdList
-					conv = UniqueIDType.SOUND_ID;
+					conv = UniqueIDType.SoundID;
 					break;
 				// BD_FONT
 				case NumberingType.FontFileNameID:		// getFontFileNameIdList
-					conv = UniqueIDType.FONT_ID;
+					conv = UniqueIDType.FontFileNameID;
 					break;
 				// BD_BDJOBJECT
 				case NumberingType.BDJObjectBDID:		// getBDJObjectBDIDList
-					conv = UniqueIDType.BDJOBJECT_ID;
+					conv = UniqueIDType.BDJObjectBDID;
 					break;
 				// BD_JAR
 				case NumberingType.JarBDID:		// getJarBDIDList
-					conv = UniqueIDType.JAR_ID;
+					conv = UniqueIDType.JarBDID;
 					break;
 				default:
 					flag = false;
@@ -881,7 +881,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>PlayList Database ID</returns>
 		public long ConvertPlayListBDIDToID( int playListBDID )
 		{
-			return ( access.ConvertUniqueIDToID( playListBDID, UniqueIDType.PLAYLIST_ID ) );
+			return ( access.ConvertUniqueIDToID( playListBDID, UniqueIDType.PlayListBDID ) );
 		}
 
 		/// <summary>
@@ -891,7 +891,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ClipInfo Database ID</returns>
 		public long ConvertClipInfoBDIDToID( int clipInfoBDID )
 		{
-			return ( access.ConvertUniqueIDToID( clipInfoBDID, UniqueIDType.CLIPINFO_ID ) );
+			return ( access.ConvertUniqueIDToID( clipInfoBDID, UniqueIDType.ClipInfoBDID ) );
 		}
 
 		/// <summary>
@@ -914,7 +914,7 @@ namespace QuareTor.Client.ProjectManager
 			}
 			else
 			{
-				id = access.ConvertUniqueIDToID( titleBDID, UniqueIDType.TITLE_ID );
+				id = access.ConvertUniqueIDToID( titleBDID, UniqueIDType.TitleBDID );
 			}
 
 			return ( id );
@@ -927,7 +927,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>MovieObject Database ID</returns>
 		public long ConvertMovieObjectBDIDToID( int movieObjectBDID)
 		{
-			return ( access.ConvertUniqueIDToID( movieObjectBDID, UniqueIDType.MOVIEOBJECT_ID ) );
+			return ( access.ConvertUniqueIDToID( movieObjectBDID, UniqueIDType.MovieObjectBDID ) );
 		}
 
 		/// <summary>
@@ -1039,7 +1039,7 @@ namespace QuareTor.Client.ProjectManager
 
 			foreach (long odsId in odsIdList) 
 			{
-				QuareTor.Objects.Asset.OdsAsset odsAsset = GetAsset(odsId, Common.ObjectType.STILLIMAGE_ASSET) as QuareTor.Objects.Asset.OdsAsset;
+				QuareTor.Objects.Asset.OdsAsset odsAsset = GetAsset(odsId, Common.ObjectType.StillImage) as QuareTor.Objects.Asset.OdsAsset;
 
 				if (odsAsset != null) {
 					bool isAdd = false;

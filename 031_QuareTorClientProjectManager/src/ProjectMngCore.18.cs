@@ -4,31 +4,19 @@ using System.Data.Common;
 using QuareTor.Library;
 using QuareTor.Library.Mui;
 using ObjCommon = QuareTor.Common;
-using ErrorInfoSpace = QuareTor.Common.ErrorInfo;
 
 using QuareTor.Environment;
 using AuthAppResult = QuareTor.Common.Error.AuthAppResult;
 using AuthAppResultCode = QuareTor.Common.Error.AuthAppResultCode;
-using ErrResult = QuareTor.Common.Error.ErrResult;
-using ErrCode = QuareTor.Common.Error.ErrCode;
 using IAssetObject = QuareTor.Common.Interface.IAssetObject;
 using QuareTor.Resource;
 
 using QuareTor.Library.FileTracking;
-using QuareTor.Library.FileTracking.Figure2d;
-using QuareTor.Library.FileTracking.GSEIG;
-using QuareTor.Library.FileTracking.SPumux;
-using QuareTor.Library.FileTracking.IGAuthor;
-using QuareTor.Library.FileTracking.TextST;
-using QuareTor.Library.Project;
 
 using QuareTor.Database;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Asset.GraphAsset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Bdmv;
-using QuareTor.Objects.Ts;
-using QuareTor.Objects.Ts.Exhibit;
 
 using QuareTor.Common.Error;
 using QuareTor.Objects;
@@ -145,7 +133,7 @@ namespace QuareTor.Client.ProjectManager
                 dbVideo.SetEsFilePathList(video.EsFilePathList);
                 dbVideo.SetMultiEsFlag(video.MultiEsFlag);
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -171,7 +159,7 @@ namespace QuareTor.Client.ProjectManager
                 dbMpeg2.SetVbvBufferSize(video.VBVBufferSize);
                 dbMpeg2.SetLocalHeader(video.LocalHeader);
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -231,7 +219,7 @@ namespace QuareTor.Client.ProjectManager
                 dbMpeg4Avc.SetAvcTimingAndHrdDescriptor(dbATAHD);
 
 
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
 
             return result;
@@ -262,7 +250,7 @@ namespace QuareTor.Client.ProjectManager
                 dbVC1.SetFrameRateDR(video.FRAMERATEDR);
                 dbVC1.SetInterlace(video.INTERLACE);
                 dbVC1.SetBufferSize(video.BufferSize);
-                result.Code = AuthAppResultCode.OK;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -343,7 +331,7 @@ namespace QuareTor.Client.ProjectManager
                     ArrayList epochIdList;
                     // If no child list is found, the epoch ID list is left unset and the save
                     // continues.
-                    if (GetChildIDList(pg.ID, ObjCommon.ObjectType.IGPGEpoch, ObjCommon.ObjectType.IGPGPageExtended2, out epochIdList))
+                    if (GetChildIDList(pg.ID, ObjCommon.ObjectType.PG, ObjCommon.ObjectType.PGEpoch, out epochIdList))
                     {
                         dbPg.SetEpochIdList(epochIdList);
                     }
@@ -535,7 +523,7 @@ namespace QuareTor.Client.ProjectManager
             dbAsset.SetId(obj.ID);
             dbAsset.SetParentObjectId(obj.ParentObjectID);
             dbAsset.SetIsVirtual(obj.IsVirtual);
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         // 取得
@@ -569,7 +557,7 @@ namespace QuareTor.Client.ProjectManager
             dbPL.SetName(a.Name);
             dbPL.SetId(a.ID);
             dbPL.SetParentObjectId(a.ParentObjectID);
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -714,7 +702,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // The update flag is raised only after the database write succeeds. A failed write
                 // leaves the object marked as it was before.
-                SetUpdateFlag(btn.ID, ObjCommon.ObjectType.Button, true);
+                SetUpdateFlag(btn.ID, ObjCommon.ObjectType.IGButton, true);
             }
 
             return result;

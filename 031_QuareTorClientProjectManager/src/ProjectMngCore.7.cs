@@ -1,16 +1,13 @@
 using System;
 using System.Collections;
 using QuareTor.Database;
-using QuareTor.Security;
 using QuareTor.Objects;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.MovieObject;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Environment;
 using QuareTor.Library.FileTracking;
-using QuareTor.XmlData;
 using QuareTor.Common.Interface;
 using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Library;
@@ -76,7 +73,7 @@ namespace QuareTor.Client.ProjectManager
                     // Layer info is a single object per project, so its update flag is keyed by
                     // the fixed id -1 rather than a real object id.
                     long ObjID = -1;
-                    layoutLayerAsset.UpdateFlag = this.access.GetUpdateFlag(ObjID, ObjectType.MCObjLayoutLayerInfoAsset);
+                    layoutLayerAsset.UpdateFlag = this.access.GetUpdateFlag(ObjID, ObjectType.LayoutLayer);
                     obj = layoutLayerAsset;
                 }
             }
@@ -91,7 +88,7 @@ namespace QuareTor.Client.ProjectManager
         {
             // The result starts as an error code; it is replaced only by the database call's
             // result or an explicit success code, so an early exit reports failure.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 // Every setter in this class refuses the change while the project database cannot
@@ -114,7 +111,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         // The update flag and the project state change only after the database
                         // write succeeds, so a failed write leaves the project marked unchanged.
-                        this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutInfoAsset, layoutVolumeAsset.UpdateFlag);
+                        this.SetUpdateFlag(-1L, ObjectType.LayoutVolue, layoutVolumeAsset.UpdateFlag);
                         this.SetProjectState(ProjectState.Updated);
                     }
                 }
@@ -129,7 +126,7 @@ namespace QuareTor.Client.ProjectManager
 
         public AuthAppResult SetLayoutLayer(object LayoutLayerClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -164,7 +161,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutLayerInfoAsset, layoutLayerAsset.UpdateFlag);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutLayer, layoutLayerAsset.UpdateFlag);
                     // The encryption info is resynchronized only when the layer count actually
                     // changes. A stored count of 0 is treated as "not yet set", so the first
                     // assignment skips this step.
@@ -182,7 +179,7 @@ namespace QuareTor.Client.ProjectManager
                         }
                         else
                         {
-                            result.Code = AuthAppResultCode.CIPHER_LIB_ERROR;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     }
@@ -206,7 +203,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetLayoutFileEntryListAssetCore(object layoutFileEntryListClass, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -255,8 +252,8 @@ namespace QuareTor.Client.ProjectManager
                     }
                     // The cast is safe at this point because isSuccess can only become true inside
                     // the type check above.
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, ((LayoutFileEntryListAsset)layoutFileEntryListClass).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, ((LayoutFileEntryListAsset)layoutFileEntryListClass).UpdateFlag);
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -282,7 +279,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult AddLayoutFileEntry(LayoutFileEntry fileEntry)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -303,7 +300,7 @@ namespace QuareTor.Client.ProjectManager
                 result = this.access.AddFileEntry(fe);
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, true);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, true);
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -320,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult RemoveLayoutFileEntry(uint fileId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -331,7 +328,7 @@ namespace QuareTor.Client.ProjectManager
                 result = this.access.RemoveFileEntry(fileId);
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutFileEntryListAsset, true);
+                    this.SetUpdateFlag(-1L, ObjectType.LayoutFileEntryList, true);
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -347,7 +344,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetVirtualPackageAssetCore(object virtualPackageAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -386,8 +383,8 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_virtualPackageAsset = null;
                     }
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, ((VirtualPackageAsset)virtualPackageAsset).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, ((VirtualPackageAsset)virtualPackageAsset).UpdateFlag);
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -428,7 +425,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult AddVirtualPackageDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -455,8 +452,8 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (isSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, true);
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -528,7 +525,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult RemoveVirtualPackageDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -551,8 +548,8 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (result.IsResultSuccess)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutVirtualPackage, true);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    this.SetUpdateFlag(-1L, ObjectType.VirtualPackage, true);
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -569,7 +566,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetBindingUnitAssetCore(object bindingUnitAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -607,7 +604,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_bindingUnitDataAsset = null;
                     }
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -648,7 +645,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         protected AuthAppResult RemoveBindingUnitDirEntry(LayoutDirEntry parentDirEntry, int dirEntryId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -669,7 +666,7 @@ namespace QuareTor.Client.ProjectManager
                 // Finish procedure.
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -682,7 +679,7 @@ namespace QuareTor.Client.ProjectManager
 
         private AuthAppResult SetInterleaveGroupingAssetCore(object interleaveGroupingAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -701,7 +698,7 @@ namespace QuareTor.Client.ProjectManager
                     InterleaveGroupingStruct interleaveStruct = new InterleaveGroupingStruct();
                     foreach (LayoutGroupEntry tmpInterleaveGroupEntry in tmpIndexInterleaveGroup)
                     {
-                        if (tmpInterleaveGroupEntry.GroupType == InterGroupType.SequenceGroup)
+                        if (tmpInterleaveGroupEntry.GroupType == InterGroupType.Sequence)
                         {
                             SequenceUnit sequenceUnit = new SequenceUnit();
                             sequenceUnit.SetGroupId((uint)tmpInterleaveGroupEntry.GroupID);
@@ -711,7 +708,7 @@ namespace QuareTor.Client.ProjectManager
                             }
                             interleaveStruct.SetGroupUnit(sequenceUnit);
                         }
-                        else if (tmpInterleaveGroupEntry.GroupType == InterGroupType.InterleaveGroup)
+                        else if (tmpInterleaveGroupEntry.GroupType == InterGroupType.Interleave)
                         {
                             InterleaveUnit interleaveUnit = new InterleaveUnit();
                             interleaveUnit.SetGroupId((uint)tmpInterleaveGroupEntry.GroupID);
@@ -743,8 +740,8 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_interleaveGroupingAsset = null;
                     }
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutInterleaveGroup, ((InterleaveGroupingAsset)interleaveGroupingAsset).UpdateFlag);
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    this.SetUpdateFlag(-1L, ObjectType.InterleaveGrouping, ((InterleaveGroupingAsset)interleaveGroupingAsset).UpdateFlag);
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -767,7 +764,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetTitleInfoAssetCore(object titleInfoAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -779,7 +776,7 @@ namespace QuareTor.Client.ProjectManager
                 bool isSuccess = false;
                 if (titleInfoAsset is TitleInfoAsset)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                    this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
                     TitleInfoAsset tmpTitleInfoAsset = (TitleInfoAsset)titleInfoAsset;
                     ArrayList tmpTitleRelationsList = tmpTitleInfoAsset.TitleRelationsList;
                     IndexTitleContents tmpIndexTitleContents = new IndexTitleContents();
@@ -808,7 +805,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         this.m_titleInfoAsset = null;
                     }
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -827,7 +824,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult UpdateTitleContents(TitleRelation titleRel)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -841,7 +838,7 @@ namespace QuareTor.Client.ProjectManager
                 // returned.
                 if (titleRel != null)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                    this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
 
                     TitleContents tmpTitleContents = new TitleContents();
                     tmpTitleContents.SetTitleId(titleRel.TitleBDID);
@@ -856,7 +853,7 @@ namespace QuareTor.Client.ProjectManager
                 // update succeeds.
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -874,7 +871,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         private AuthAppResult SetProgressiveEntryListAssetCore(object progressiveEntryListAsset, bool isUseCache)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -886,7 +883,7 @@ namespace QuareTor.Client.ProjectManager
                 bool isSuccess = false;
                 if (progressiveEntryListAsset is ProgressiveEntryListAsset)
                 {
-                    this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutProgressivePlayList, true);
+                    this.SetUpdateFlag(-1L, ObjectType.ProgressiveEntryList, true);
                     ProgressiveEntryListAsset tmpProgressiveEntryListAsset = (ProgressiveEntryListAsset)progressiveEntryListAsset;
                     ProgressivePlayList tmpProgressivePlayList = new ProgressivePlayList();
                     foreach (int filieID in tmpProgressiveEntryListAsset.ProgressiveFileIDList)
@@ -908,7 +905,7 @@ namespace QuareTor.Client.ProjectManager
                         this.m_progressiveEntryListAsset = null;
                     }
 
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -927,7 +924,7 @@ namespace QuareTor.Client.ProjectManager
 
         protected AuthAppResult RemoveProgressivePlayList(int fileId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -939,12 +936,12 @@ namespace QuareTor.Client.ProjectManager
 
                 // The update flag is set before the removal, so it stays set even when the removal
                 // fails.
-                this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutProgressivePlayList, true);
+                this.SetUpdateFlag(-1L, ObjectType.ProgressiveEntryList, true);
                 result = access.RemoveProgressivePlayList((uint)fileId);
 
                 if (result.IsResultSuccess)
                 {
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }
@@ -963,7 +960,7 @@ namespace QuareTor.Client.ProjectManager
         /// </summary>
         public AuthAppResult ClearTitleInfoAsset()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.CIPHER_LIB_ERROR);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!EnableUpdateDB)
@@ -974,13 +971,13 @@ namespace QuareTor.Client.ProjectManager
 
                 bool isSuccess = false;
                 // The flag is set before the write and is not reverted if the write fails.
-                this.SetUpdateFlag(-1L, ObjectType.MCObjLayoutIndexTitle, true);
+                this.SetUpdateFlag(-1L, ObjectType.TitleInfo, true);
                 IndexTitleContents tmpIndexTitleContents = new IndexTitleContents();
                 isSuccess = this.access.SetTitleContents(tmpIndexTitleContents).IsResultSuccess;
                 if (isSuccess)
                 {
                     this.m_titleInfoAsset = null;
-                    result.Code = AuthAppResultCode.SUCCEEDED;
+                    result.Code = AuthAppResultCode.Success;
                     this.SetProjectState(ProjectState.Updated);
                 }
             }

@@ -1,7 +1,6 @@
 using System;
 using QuareTor.Common.Error;
 using QuareTor.Common;
-using QuareTor.Common.ListItem;
 using QuareTor.Database;
 using Oid = System.Int64;
 using QuareTor.Objects.Asset;
@@ -74,7 +73,7 @@ namespace QuareTor.Client.ProjectManager
 					if( bcInfo.StillImageRef != null )
 					{
 						bcInfo.ImageName = bcInfo.StillImageRef.Name;
-						bcInfo.ImageType = BackColorImageType.StillImage;
+						bcInfo.ImageType = BackColorImageType.StillImageAsset;
 					}
 				}
 				// The video is checked after the still image, so when both resolve, ImageName and
@@ -87,7 +86,7 @@ namespace QuareTor.Client.ProjectManager
 					if( bcInfo.VideoRef != null )
 					{
 						bcInfo.ImageName = bcInfo.VideoRef.Name;
-						bcInfo.ImageType = BackColorImageType.Video;
+						bcInfo.ImageType = BackColorImageType.VideoAsset;
 					}
 				}
 				if( dbBcInfo.IsSetPtsFlg() ) 
@@ -135,7 +134,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSound( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			SoundAsset sound = (SoundAsset)obj;
 			// The cast before this check throws for a wrong type; only a null argument reaches the
@@ -168,7 +167,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSoundBase( SoundAsset sound, DbSound dbSound )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( sound != null )
 			{
@@ -192,7 +191,7 @@ namespace QuareTor.Client.ProjectManager
 				dbSound.SetIsUpdate( true );
 
                 // Success is reported only after every field has been copied.
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -206,7 +205,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetSoundWave( SoundWave wave, DbWave dbWave )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( wave != null )
 			{
@@ -215,7 +214,7 @@ namespace QuareTor.Client.ProjectManager
 					return result;
                 }
 
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -228,7 +227,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetStillImage( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			StillImage tiff = (StillImage)obj;
 			if( tiff != null )
@@ -296,7 +295,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>処理結果</returns>
 		protected AuthAppResult SetFont( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Default );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			FontAsset font = (FontAsset)obj;
 			if( font != null )
