@@ -7,7 +7,6 @@ using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Setting;
 using db = QuareTor.Database;
 using obj = QuareTor.Objects.BD;
 
@@ -40,7 +39,7 @@ namespace QuareTor.Client.ProjectManager
         /// </remarks>
         public AuthAppResult NewProject(string filePath, ProjectInfoAsset projectInfo)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             try {
 
                 //Create the DB environment.
@@ -208,7 +207,7 @@ namespace QuareTor.Client.ProjectManager
                 ncid = GetNewId(NumberingType.ApplicationId);
                 bdid = (int)GetNewId(NumberingType.MovieObjectBDID);
                 string name = "MO#?";
-                obj.NaviCmdList naviCmdList = new obj.NaviCmdList(ncid);
+                obj.NaviCmdList naviCmdList = new obj.NaviCmdList(ncid, "NavigationCommand");
                 obj.MovieObject mo = new obj.MovieObject(id, bdid, name);
                 mo.NaviCmdList = naviCmdList;
                 // The command list records its owning movie object so the two can be linked again
@@ -585,7 +584,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetFirstPlayback(object obj)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -600,7 +599,7 @@ namespace QuareTor.Client.ProjectManager
                 // DescExceedCharCnt and the DB is left unchanged.
                 if (IsNameTooLong(firstPlayback.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -647,7 +646,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetTopMenu(object obj)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -660,7 +659,7 @@ namespace QuareTor.Client.ProjectManager
                 QuareTor.Objects.BD.TopMenu topMenu = (QuareTor.Objects.BD.TopMenu)obj;
                 if (IsNameTooLong(topMenu.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -806,9 +805,9 @@ namespace QuareTor.Client.ProjectManager
                             // Only the first byte of the stored access type is used, and unknown
                             // values leave the default in place.
                             switch (typeArray[0]) {
-                                case (byte)obj.TitleAccessType.Permission:
-                                case (byte)obj.TitleAccessType.Avoid:
-                                case (byte)obj.TitleAccessType.Nonsense:
+                                case (byte)obj.TitleAccessType.Permitted:
+                                case (byte)obj.TitleAccessType.Prohibited_Display:
+                                case (byte)obj.TitleAccessType.Prohibited_NotDisplay:
                                     result.Title_access_type = (obj.TitleAccessType)typeArray[0];
                                     break;
                                 default:
@@ -998,28 +997,28 @@ namespace QuareTor.Client.ProjectManager
 
                         if (dbMo.IsMenuCallMaskFlg()) {
                             if (dbMo.GetMenuCallMask()) {
-                                result.Menu_call_mask = obj.Mask.Masked;
+                                result.Menu_call_mask = obj.Mask.Prohibited;
                             }
                             else {
-                                result.Menu_call_mask = obj.Mask.NonMasked;
+                                result.Menu_call_mask = obj.Mask.Permitted;
                             }
                         }
 
                         if (dbMo.IsResumeIntentionFlagFlg()) {
                             if (dbMo.GetResumeIntentionFlag()) {
-                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Stored;
+                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Suspended;
                             }
                             else {
-                                result.Resume_intention_flag = obj.ResumeIntentionFlag.NonStored;
+                                result.Resume_intention_flag = obj.ResumeIntentionFlag.Discarded;
                             }
                         }
 
                         if (dbMo.IsTtleSearchMaskFlg()) {
                             if (dbMo.GetTitleSearchMask()) {
-                                result.Title_search_mask = obj.Mask.Masked;
+                                result.Title_search_mask = obj.Mask.Prohibited;
                             }
                             else {
-                                result.Title_search_mask = obj.Mask.NonMasked;
+                                result.Title_search_mask = obj.Mask.Permitted;
                             }
                         }
 
@@ -1045,7 +1044,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetTitle(object titleClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -1058,7 +1057,7 @@ namespace QuareTor.Client.ProjectManager
                 obj.Title title = (obj.Title)titleClass;
                 if (IsNameTooLong(title.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1078,7 +1077,7 @@ namespace QuareTor.Client.ProjectManager
                     if (SetUniqueAssetName(title.ID, layerFolderId, true, ref unique)) {
                         title.Name = unique;
                         if (IsNameTooLong(title.Name)) {
-                            result.Code = AuthAppResultCode.DescExceedCharCnt;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
@@ -1090,7 +1089,7 @@ namespace QuareTor.Client.ProjectManager
                     // Names are trimmed before the comparison, so a name differing from the stored
                     // one only by spaces compares as unchanged.
                     if (!title.Name.Equals(access.GetObjectName(title.ID)) && access.ContainsSameNameAssetInFolder(layerFolderId, title.Name, title.ID)) {
-                        result.Code = AuthAppResultCode.NameDuplicated;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -1122,9 +1121,9 @@ namespace QuareTor.Client.ProjectManager
                 // Only the three known access types are stored. For any other value the field is
                 // left unset, and reading it back keeps the Title default.
                 switch (title.Title_access_type) {
-                    case obj.TitleAccessType.Permission:
-                    case obj.TitleAccessType.Avoid:
-                    case obj.TitleAccessType.Nonsense:
+                    case obj.TitleAccessType.Permitted:
+                    case obj.TitleAccessType.Prohibited_Display:
+                    case obj.TitleAccessType.Prohibited_NotDisplay:
                         dbTitle.SetTitleAccessType((byte)title.Title_access_type);
                         break;
                     default:
@@ -1157,7 +1156,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult SetMovieObject(object movieObjectClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 
@@ -1170,7 +1169,7 @@ namespace QuareTor.Client.ProjectManager
                 obj.MovieObject mo = (obj.MovieObject)movieObjectClass;
                 if (IsNameTooLong(mo.Name)) {
                     // When exceeding the max no. of characters, returns a dedicated message for no. of memo characters exceeded.
-                    result.Code = AuthAppResultCode.DescExceedCharCnt;
+                    result.Code = AuthAppResultCode.NameErrorTooLong;
                     return result;
                 }
 
@@ -1182,14 +1181,14 @@ namespace QuareTor.Client.ProjectManager
                     if (SetUniqueAssetName(mo.ID, mo.ParentObjectID, false, ref unique)) {
                         mo.Name = unique;
                         if (IsNameTooLong(mo.Name)) {
-                            result.Code = AuthAppResultCode.DescExceedCharCnt;
+                            result.Code = AuthAppResultCode.NameErrorTooLong;
                             return result;
                         }
                     }
                 } else {
                     DeleteSpaceFromName(mo);
                     if (!mo.Name.Equals(access.GetObjectName(mo.ID)) && access.ContainsSameNameAssetInObject(mo.ParentObjectID, mo.Name, mo.ID)) {
-                        result.Code = AuthAppResultCode.NameDuplicated;
+                        result.Code = AuthAppResultCode.NameErrorSameName;
                         return result;
                     }
                 }
@@ -1206,21 +1205,21 @@ namespace QuareTor.Client.ProjectManager
                 // into a converted error code.
                 dbMo.SetCmdListId(mo.NaviCmdList.ID);
 
-                if (mo.Menu_call_mask == obj.Mask.Masked) {
+                if (mo.Menu_call_mask == obj.Mask.Prohibited) {
                     dbMo.SetMenuCallMask(true);
                 }
                 else {
                     dbMo.SetMenuCallMask(false);
                 }
 
-                if (mo.Resume_intention_flag == obj.ResumeIntentionFlag.Stored) {
+                if (mo.Resume_intention_flag == obj.ResumeIntentionFlag.Suspended) {
                     dbMo.SetResumeIntentionFlag(true);
                 }
                 else {
                     dbMo.SetResumeIntentionFlag(false);
                 }
 
-                if (mo.Title_search_mask == obj.Mask.Masked) {
+                if (mo.Title_search_mask == obj.Mask.Prohibited) {
                     dbMo.SetTitleSearchMask(true);
                 }
                 else {
@@ -1260,7 +1259,7 @@ namespace QuareTor.Client.ProjectManager
         /// </returns>
         public AuthAppResult RemoveTitle(object titleClass)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.LogicalError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             try {
 

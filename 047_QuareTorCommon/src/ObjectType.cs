@@ -98,5 +98,91 @@ namespace QuareTor.Common
       , BDCMF
       , BUMFAssetInfo
       , SKInfo
+      // Kinds that only ProjectMngUtil.ConvertToDbDataObjectType / ConvertToObjectType (031) name;
+      // no BD object kind above means the same.
+      , Feature
+      , System
+      , Experiment
+      , Run
+      , PrjRevision
+      , File
+      , FileActivation
+      , Module
+      , ModuleActivation
+      , Profile
+      , Role
+      , Test
+      , Mode
+      , MonitoredProject
+      , MonitoredProcess
+      , MonitoredSubProcess
+      , Snapshot
+      , MetaID
+      , QcLock
+      , Variable
+      , Alias
+      , Execution
+      , ExecutionEntry
+      , Notification
+      , SimParamLink
+      , Echo
+      , EchoLink
+      , FolderLink
+      , ExecutionLink
+      , ExecutionEntryLink
+      , NotificationLink
+      , Report
+      , ReportEntry
+      , Schedule
+      , ScheduleEntry
+      , Template
+      , TemplateEntry
+      , SimParam
+      , Tag
+      , TagLink
+      , Attachment
+      , Comment
+      , Group
+      , GroupMember
+      , Permission
+      // Kinds that ProjectMngCore (031) names in its switches and that no kind above means.
+      , XmlData
+      , Section
+      , AssetPlayControl
+      , AssetCueControl
+      , PlayItemSettings
+      , PlayItemMaskSettings
+      , PlayListBackground
+      , FolderWithColor
+      , FolderWithoutColor
+      , FolderReferenceAsset
+      , FolderReferencePlayList
+      , FolderUnderSection
+      , FolderMgmtData
+      , AssetInteractiveGraphicFrame
+      , AssetInteractiveGraphicAppearance
+      , AssetInteractiveGraphicButtonEffect
+      , AssetInteractiveGraphicObject
+      , AssetTextSubtitleDocument
+      , AddonResource
+      , FilePathInfo
+      , FileEntity
+      , GraphicsJpeg
+      , MenuThumbnail
+      , UserFile
+      , TMHD
+      , SPU
+      , PG_RENDERING
+      , IGEPGEntry
+      , PGEPGEntry
+      , PGMapTableEntry
+      , TextSTRegionStyleEntry
+      , INFORMATION_FILE
+      , INFORMATION_GROUP
+      , PLAYLIST_FOLDER
+      , MARKED_VOB
+      , MARKED_CELL
+      , MARKED_EVOBU
+      , MARKED_PGC
     }
 }
