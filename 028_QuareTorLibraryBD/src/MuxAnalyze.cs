@@ -134,7 +134,7 @@ namespace QuareTor.Library.BD
 				// The play item's own clip fails once more than one play item refers to it.
 				if(clip.AllPlayItemRefs.Count > 1)
 				{
-					result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+					result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 					result.Message = string.Format("Clip: {0}", clip.Name);
 					return result;
 				}
@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD
 					// play item. A single foreign reference fails the check.
 					if((refPI.PlayListID != playItem.ParentObjectID) || (refPI.PlayItemID != playItem.ID))
 					{
-						result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+						result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 						result.Message = string.Format("Clip: {0}", angleClip.Name);
 						return result;
 					}
@@ -176,7 +176,7 @@ namespace QuareTor.Library.BD
 				// count.
 				if(refSPIs.Count != 0)
 				{
-					result.Code = AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems;
+					result.Code = AuthAppResultCode.ClipIsShareInMultiAngle;
 					result.Message = string.Format("Clip: {0}", angleClip.Name);
 					return result;
 				}
@@ -587,7 +587,7 @@ namespace QuareTor.Library.BD
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			string errorMsg;
 
-			if((ClipInfo.ApplicationTypes.ElementaryStreamSubTS == previousClip.ApplicationType) && (0 == previousClip.GetStreamNum(ClipStreamType.SecondaryVideo)))
+			if((ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == previousClip.ApplicationType) && (0 == previousClip.GetStreamNum(ClipStreamType.SecondaryVideo)))
 			{
 				result.Code = AuthAppResultCode.VideoESNotRegistedWithClip;
 				errorMsg = "PlayList: {0}, SubPath : {1}, SubPlayItem: {2}, Clip: {3}";
@@ -710,18 +710,18 @@ namespace QuareTor.Library.BD
 		{
 			ulong offsetFromMainVideo = 0;
 
-			if((ClipInfo.ApplicationTypes.MovieMainTS == clip.ApplicationType) || (ClipInfo.ApplicationTypes.TimeBasedSlideshowMainTS == clip.ApplicationType))
+			if((ClipInfo.ApplicationTypes.MovieApplication == clip.ApplicationType) || (ClipInfo.ApplicationTypes.TimebaseSlideshow == clip.ApplicationType))
 			{
 				offsetFromMainVideo = streamInfo.TimeInf.OffsetFromVideo;
 			}
-			else if(ClipInfo.ApplicationTypes.TextSubtitleSubTS == clip.ApplicationType)
+			else if(ClipInfo.ApplicationTypes.TextSubtitle == clip.ApplicationType)
 			{
 				// The subtraction is unsigned, so it assumes the sync start is not before the main
 				// clip's start.
 				offsetFromMainVideo = subPI.Sync_start_PTS_of_PlayItem - mainPathClip.PresentationStartTime;
 				offsetFromMainVideo *= 2;
 			}
-			else if(ClipInfo.ApplicationTypes.ElementaryStreamSubTS == clip.ApplicationType)
+			else if(ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == clip.ApplicationType)
 			{
 				offsetFromMainVideo = subPI.Sync_start_PTS_of_PlayItem - mainPathClip.PresentationStartTime;
 				offsetFromMainVideo *= 2;
@@ -769,7 +769,7 @@ namespace QuareTor.Library.BD
 
 			switch(result.Code)
 			{
-				case AuthAppResultCode.CanNotShareMultiAngleClipInMultiplePlayItems:		// -1110
+				case AuthAppResultCode.ClipIsShareInMultiAngle:		// -1110
 				{
 					message = MessageResourceAccessor.GetMessage("CanNotShareMultiAngleClipInMultiplePlayItems");			
 					errorMessage = string.Format(message, result.Message);
