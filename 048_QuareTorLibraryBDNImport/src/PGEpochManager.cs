@@ -546,6 +546,36 @@ namespace QuareTor.Library.BDNImport
 			m_videoInitializeDuration = (UInt64) Math.Ceiling (720000d * m_bdn.Description.Format.VideoWidth * m_bdn.Description.Format.VideoHeight / (256 * Math.Pow (10, 6)));
 		}
 
+		/// <summary>
+		/// Steps to the next event (the first call gives event 0) and returns the epoch it belongs
+		/// to, by the epoch structure CreateEpochConstruct built, with the composition state of the
+		/// event. A new epoch asset is made through the asset factory when the event starts an epoch
+		/// other than the current one; events of the same epoch get the same asset.
+		/// </summary>
+		public AuthAppResult GetNextEventEpoch (out PGEpoch epoch, out EpochFlag compositionState)
+		{
+			AuthAppResult	result = new AuthAppResult (0);
+
+			m_currentEventIdx++;
+			int epochIdx = GetEventEpochIdx (m_currentEventIdx);
+			if (epochIdx != m_currentEpochIdx)
+			{
+				PGEpoch newEpoch = null;
+				if (!(result = m_assetFactory.NewPGEpoch (ref newEpoch)).IsResultSuccess)
+				{
+					epoch = null;
+					compositionState = EpochFlag.NormalCase;
+					return result;
+				}
+				m_currentEpoch = newEpoch;
+				m_currentEpochIdx = epochIdx;
+			}
+
+			epoch = m_currentEpoch;
+			compositionState = m_bdn.Events[m_currentEventIdx].CompositionState;
+			return result;
+		}
+
 		public AuthAppResult CreateEpochConstruct ()
 		{
 			AuthAppResult	result = new AuthAppResult (0);
