@@ -24,145 +24,153 @@ namespace QuareTor.Client.ProjectManager
 		{
 			DbDataObjectType retVal;
 
-			// Most kinds share a name on both sides, but a few are renamed: System becomes
-			// Session, Role becomes RoleRule, and the three Monitored kinds lose the prefix. Any
-			// change here must be mirrored in ConvertToObjectType, or a kind will not survive a
-			// round trip.
+			// Each kind has its own name on each side (IGButton is stored as BO). Any change here must
+			// be mirrored in ConvertToObjectType, or a kind will not survive a round trip.
 			switch (objectType)
 			{
-				case ObjectType.Feature:
-					retVal = DbDataObjectType.Feature;
-					break;
-				// System is stored as Session. ConvertToObjectType maps Session back to System.
-				case ObjectType.System:
-					retVal = DbDataObjectType.Session;
-					break;
-				case ObjectType.Experiment:
-					retVal = DbDataObjectType.Experiment;
-					break;
-				case ObjectType.Run:
-					retVal = DbDataObjectType.Run;
-					break;
-				case ObjectType.PrjRevision:
-					retVal = DbDataObjectType.PrjRevision;
-					break;
-				case ObjectType.File:
-					retVal = DbDataObjectType.File;
-					break;
-				case ObjectType.FileActivation:
-					retVal = DbDataObjectType.FileActivation;
-					break;
-				case ObjectType.Module:
-					retVal = DbDataObjectType.Module;
-					break;
-				case ObjectType.ModuleActivation:
-					retVal = DbDataObjectType.ModuleActivation;
-					break;
-				case ObjectType.Profile:
-					retVal = DbDataObjectType.Profile;
-					break;
-				// Role is stored as RoleRule, and RoleRule maps back to Role.
-				case ObjectType.Role:
-					retVal = DbDataObjectType.RoleRule;
-					break;
-				case ObjectType.Test:
-					retVal = DbDataObjectType.Test;
-					break;
-				case ObjectType.Mode:
-					retVal = DbDataObjectType.Mode;
-					break;
-				// The Monitored prefix is dropped in the database model: MonitoredProject becomes
-				// Project, MonitoredProcess becomes Process, and MonitoredSubProcess becomes
-				// SubProcess.
-				case ObjectType.MonitoredProject:
-					retVal = DbDataObjectType.Project;
-					break;
-				case ObjectType.MonitoredProcess:
-					retVal = DbDataObjectType.Process;
-					break;
-				case ObjectType.MonitoredSubProcess:
-					retVal = DbDataObjectType.SubProcess;
-					break;
-				case ObjectType.Snapshot:
-					retVal = DbDataObjectType.Snapshot;
-					break;
-				case ObjectType.MetaID:
-					retVal = DbDataObjectType.MetaID;
-					break;
-				case ObjectType.QcLock:
-					retVal = DbDataObjectType.QcLock;
-					break;
-				case ObjectType.Variable:
-					retVal = DbDataObjectType.Variable;
-					break;
-				case ObjectType.Alias:
-					retVal = DbDataObjectType.Alias;
-					break;
 				case ObjectType.Folder:
 					retVal = DbDataObjectType.FOLDER;
 					break;
-				case ObjectType.Execution:
-					retVal = DbDataObjectType.Execution;
+				case ObjectType.IG:
+					retVal = DbDataObjectType.IG;
 					break;
-				case ObjectType.ExecutionEntry:
-					retVal = DbDataObjectType.ExecutionEntry;
+				case ObjectType.PG:
+					retVal = DbDataObjectType.PG;
 					break;
-				case ObjectType.Notification:
-					retVal = DbDataObjectType.Notification;
+				case ObjectType.Audio:
+					retVal = DbDataObjectType.AUDIO;
 					break;
-				case ObjectType.SimParamLink:
-					retVal = DbDataObjectType.SimParamLink;
+				case ObjectType.Video:
+					retVal = DbDataObjectType.VIDEO;
 					break;
-				case ObjectType.Echo:
-					retVal = DbDataObjectType.Echo;
+				case ObjectType.PlayList:
+					retVal = DbDataObjectType.PLAYLIST;
 					break;
-				case ObjectType.EchoLink:
-					retVal = DbDataObjectType.EchoLink;
+				case ObjectType.PlayItem:
+					retVal = DbDataObjectType.PLAYITEM;
 					break;
-				case ObjectType.FolderLink:
-					retVal = DbDataObjectType.FolderLink;
+				case ObjectType.StillImage:
+					retVal = DbDataObjectType.STILL_IMAGE;
 					break;
-				case ObjectType.ExecutionLink:
-					retVal = DbDataObjectType.ExecutionLink;
+				case ObjectType.Sound:
+					retVal = DbDataObjectType.SOUND;
 					break;
-				case ObjectType.ExecutionEntryLink:
-					retVal = DbDataObjectType.ExecutionEntryLink;
+				case ObjectType.Font:
+					retVal = DbDataObjectType.FONT;
 					break;
-				case ObjectType.NotificationLink:
-					retVal = DbDataObjectType.NotificationLink;
+				case ObjectType.Title:
+					retVal = DbDataObjectType.TITLE;
 					break;
-				case ObjectType.Report:
-					retVal = DbDataObjectType.Report;
+				case ObjectType.MovieObject:
+					retVal = DbDataObjectType.MOVIE_OBJECT;
 					break;
-				case ObjectType.ReportEntry:
-					retVal = DbDataObjectType.ReportEntry;
+				case ObjectType.NaviCmdList:
+					retVal = DbDataObjectType.CMD_LIST;
 					break;
-				case ObjectType.Schedule:
-					retVal = DbDataObjectType.Schedule;
+				case ObjectType.UOMaskTable:
+					retVal = DbDataObjectType.UO_MASK_TABLE;
 					break;
-				case ObjectType.ScheduleEntry:
-					retVal = DbDataObjectType.ScheduleEntry;
+				case ObjectType.PlayListMarkData:
+					retVal = DbDataObjectType.PLMARK;
 					break;
-				case ObjectType.Template:
-					retVal = DbDataObjectType.Template;
+				case ObjectType.SubPath:
+					retVal = DbDataObjectType.SUB_PATH;
 					break;
-				case ObjectType.TemplateEntry:
-					retVal = DbDataObjectType.TemplateEntry;
+				case ObjectType.SubPlayItem:
+					retVal = DbDataObjectType.SUB_PLAYITEM;
 					break;
-				case ObjectType.SimParam:
-					retVal = DbDataObjectType.SimParam;
+				case ObjectType.IGEpoch:
+					retVal = DbDataObjectType.IG_EPOCH;
 					break;
-				case ObjectType.Tag:
-					retVal = DbDataObjectType.Tag;
+				case ObjectType.PGEpoch:
+					retVal = DbDataObjectType.PG_EPOCH;
 					break;
-				case ObjectType.TagLink:
-					retVal = DbDataObjectType.TagLink;
+				case ObjectType.IGDisplaySet:
+					retVal = DbDataObjectType.IG_DISPLAY_SET;
 					break;
-				case ObjectType.Attachment:
-					retVal = DbDataObjectType.Attachment;
+				case ObjectType.PGDisplaySet:
+					retVal = DbDataObjectType.PG_DISPLAY_SET;
 					break;
-				case ObjectType.Comment:
-					retVal = DbDataObjectType.Comment;
+				case ObjectType.IGPage:
+					retVal = DbDataObjectType.IG_PAGE;
+					break;
+				case ObjectType.PGPage:
+					retVal = DbDataObjectType.PG_PAGE;
+					break;
+				case ObjectType.IGButtonOverlapGroup:
+					retVal = DbDataObjectType.BOG;
+					break;
+				case ObjectType.IGButton:
+					retVal = DbDataObjectType.BO;
+					break;
+				case ObjectType.IGPGPalette:
+					retVal = DbDataObjectType.IGPG_PALETTE;
+					break;
+				case ObjectType.TextSTPalette:
+					retVal = DbDataObjectType.TEXTST_PALETTE;
+					break;
+				case ObjectType.IGEffectSequence:
+					retVal = DbDataObjectType.EFFECT_SEQUENCE;
+					break;
+				case ObjectType.IGEffect:
+					retVal = DbDataObjectType.EFFECT;
+					break;
+				case ObjectType.IGPGWindow:
+					retVal = DbDataObjectType.WINDOW;
+					break;
+				case ObjectType.IGPGCompositionObject:
+					retVal = DbDataObjectType.COMPOSITION_OBJECT;
+					break;
+				case ObjectType.TextST:
+					retVal = DbDataObjectType.TEXT_SUBTITLE;
+					break;
+				case ObjectType.TextSTDialogStyle:
+					retVal = DbDataObjectType.DIALOG_STYLE;
+					break;
+				case ObjectType.TextSTRegionStyle:
+					retVal = DbDataObjectType.REGION_STYLE;
+					break;
+				case ObjectType.TextSTUserControlStyle:
+					retVal = DbDataObjectType.USER_CONTROL_STYLE;
+					break;
+				case ObjectType.TextSTDialogPresentation:
+					retVal = DbDataObjectType.DIALOG_PRESENTATION;
+					break;
+				case ObjectType.TextSTDialogRegion:
+					retVal = DbDataObjectType.DIALOG_REGION;
+					break;
+				case ObjectType.TextSTRegionSubtitle:
+					retVal = DbDataObjectType.REGION_SUBTITLE;
+					break;
+				case ObjectType.ClipInfo:
+					retVal = DbDataObjectType.CLIP_INFO;
+					break;
+				case ObjectType.FirstPlayback:
+					retVal = DbDataObjectType.FIRST_PLAYBACK;
+					break;
+				case ObjectType.TopMenu:
+					retVal = DbDataObjectType.TOP_MENU;
+					break;
+				case ObjectType.BDJObject:
+					retVal = DbDataObjectType.BDJO;
+					break;
+				case ObjectType.Jar:
+					retVal = DbDataObjectType.JAR;
+					break;
+				case ObjectType.PipMetadata:
+					retVal = DbDataObjectType.PIP_METADATA;
+					break;
+				case ObjectType.DownMixCoefficient:
+					retVal = DbDataObjectType.DOWN_MIX_COEFFICIENT;
+					break;
+				case ObjectType.BDJApplication:
+					retVal = DbDataObjectType.BDJ_APPLICATION;
+					break;
+				case ObjectType.BDJApplicationName:
+					retVal = DbDataObjectType.BDJ_APPLICATION_NAME;
+					break;
+				case ObjectType.BDJProfile:
+					retVal = DbDataObjectType.BDJ_PROFILE;
 					break;
 				// Unknown, any kind not listed above, and any integer cast to ObjectType that
 				// names no member all map to DbDataObjectType.UNKNOWN. No exception is thrown, so
@@ -185,151 +193,152 @@ namespace QuareTor.Client.ProjectManager
 			ObjectType retVal;
 
 			// Each case inverts a case in ConvertToDbDataObjectType, so the two switches must be
-			// kept in step. For example, Session becomes System, which converts forward to Session
-			// again.
+			// kept in step.
 			switch (dbObjType)
 			{
-				case DbDataObjectType.Session:
-					retVal = ObjectType.System;
-					break;
-				case DbDataObjectType.Feature:
-					retVal = ObjectType.Feature;
-					break;
-				case DbDataObjectType.Experiment:
-					retVal = ObjectType.Experiment;
-					break;
-				case DbDataObjectType.Run:
-					retVal = ObjectType.Run;
-					break;
-				case DbDataObjectType.PrjRevision:
-					retVal = ObjectType.PrjRevision;
-					break;
-				case DbDataObjectType.File:
-					retVal = ObjectType.File;
-					break;
-				case DbDataObjectType.FileActivation:
-					retVal = ObjectType.FileActivation;
-					break;
-				case DbDataObjectType.Module:
-					retVal = ObjectType.Module;
-					break;
-				case DbDataObjectType.ModuleActivation:
-					retVal = ObjectType.ModuleActivation;
-					break;
-				case DbDataObjectType.Profile:
-					retVal = ObjectType.Profile;
-					break;
-				case DbDataObjectType.RoleRule:
-					retVal = ObjectType.Role;
-					break;
-				case DbDataObjectType.Test:
-					retVal = ObjectType.Test;
-					break;
-				case DbDataObjectType.Mode:
-					retVal = ObjectType.Mode;
-					break;
-				case DbDataObjectType.Project:
-					retVal = ObjectType.MonitoredProject;
-					break;
-				case DbDataObjectType.Process:
-					retVal = ObjectType.MonitoredProcess;
-					break;
-				case DbDataObjectType.SubProcess:
-					retVal = ObjectType.MonitoredSubProcess;
-					break;
-				case DbDataObjectType.Snapshot:
-					retVal = ObjectType.Snapshot;
-					break;
-				case DbDataObjectType.MetaID:
-					retVal = ObjectType.MetaID;
-					break;
-				case DbDataObjectType.QcLock:
-					retVal = ObjectType.QcLock;
-					break;
-				case DbDataObjectType.Variable:
-					retVal = ObjectType.Variable;
-					break;
-				case DbDataObjectType.Alias:
-					retVal = ObjectType.Alias;
-					break;
 				case DbDataObjectType.FOLDER:
 					retVal = ObjectType.Folder;
 					break;
-				case DbDataObjectType.Execution:
-					retVal = ObjectType.Execution;
+				case DbDataObjectType.IG:
+					retVal = ObjectType.IG;
 					break;
-				case DbDataObjectType.ExecutionEntry:
-					retVal = ObjectType.ExecutionEntry;
+				case DbDataObjectType.PG:
+					retVal = ObjectType.PG;
 					break;
-				case DbDataObjectType.Notification:
-					retVal = ObjectType.Notification;
+				case DbDataObjectType.AUDIO:
+					retVal = ObjectType.Audio;
 					break;
-				case DbDataObjectType.SimParamLink:
-					retVal = ObjectType.SimParamLink;
+				case DbDataObjectType.VIDEO:
+					retVal = ObjectType.Video;
 					break;
-				case DbDataObjectType.Echo:
-					retVal = ObjectType.Echo;
+				case DbDataObjectType.PLAYLIST:
+					retVal = ObjectType.PlayList;
 					break;
-				case DbDataObjectType.EchoLink:
-					retVal = ObjectType.EchoLink;
+				case DbDataObjectType.PLAYITEM:
+					retVal = ObjectType.PlayItem;
 					break;
-				case DbDataObjectType.FolderLink:
-					retVal = ObjectType.FolderLink;
+				case DbDataObjectType.STILL_IMAGE:
+					retVal = ObjectType.StillImage;
 					break;
-				case DbDataObjectType.ExecutionLink:
-					retVal = ObjectType.ExecutionLink;
+				case DbDataObjectType.SOUND:
+					retVal = ObjectType.Sound;
 					break;
-				case DbDataObjectType.ExecutionEntryLink:
-					retVal = ObjectType.ExecutionEntryLink;
+				case DbDataObjectType.FONT:
+					retVal = ObjectType.Font;
 					break;
-				case DbDataObjectType.NotificationLink:
-					retVal = ObjectType.NotificationLink;
+				case DbDataObjectType.TITLE:
+					retVal = ObjectType.Title;
 					break;
-				case DbDataObjectType.Report:
-					retVal = ObjectType.Report;
+				case DbDataObjectType.MOVIE_OBJECT:
+					retVal = ObjectType.MovieObject;
 					break;
-				case DbDataObjectType.ReportEntry:
-					retVal = ObjectType.ReportEntry;
+				case DbDataObjectType.CMD_LIST:
+					retVal = ObjectType.NaviCmdList;
 					break;
-				case DbDataObjectType.Schedule:
-					retVal = ObjectType.Schedule;
+				case DbDataObjectType.UO_MASK_TABLE:
+					retVal = ObjectType.UOMaskTable;
 					break;
-				case DbDataObjectType.ScheduleEntry:
-					retVal = ObjectType.ScheduleEntry;
+				case DbDataObjectType.PLMARK:
+					retVal = ObjectType.PlayListMarkData;
 					break;
-				case DbDataObjectType.Template:
-					retVal = ObjectType.Template;
+				case DbDataObjectType.SUB_PATH:
+					retVal = ObjectType.SubPath;
 					break;
-				case DbDataObjectType.TemplateEntry:
-					retVal = ObjectType.TemplateEntry;
+				case DbDataObjectType.SUB_PLAYITEM:
+					retVal = ObjectType.SubPlayItem;
 					break;
-				case DbDataObjectType.SimParam:
-					retVal = ObjectType.SimParam;
+				case DbDataObjectType.IG_EPOCH:
+					retVal = ObjectType.IGEpoch;
 					break;
-				case DbDataObjectType.Tag:
-					retVal = ObjectType.Tag;
+				case DbDataObjectType.PG_EPOCH:
+					retVal = ObjectType.PGEpoch;
 					break;
-				case DbDataObjectType.TagLink:
-					retVal = ObjectType.TagLink;
+				case DbDataObjectType.IG_DISPLAY_SET:
+					retVal = ObjectType.IGDisplaySet;
 					break;
-				case DbDataObjectType.Attachment:
-					retVal = ObjectType.Attachment;
+				case DbDataObjectType.PG_DISPLAY_SET:
+					retVal = ObjectType.PGDisplaySet;
 					break;
-				// Group, GroupMember and Permission have a case only in this direction.
-				// ConvertToDbDataObjectType has no case for them, so converting ObjectType.Group
-				// forward yields DbDataObjectType.UNKNOWN, and the round trip does not hold for
-				// these three kinds.
-				case DbDataObjectType.Group:
-					retVal = ObjectType.Group;
+				case DbDataObjectType.IG_PAGE:
+					retVal = ObjectType.IGPage;
 					break;
-				case DbDataObjectType.GroupMember:
-					retVal = ObjectType.GroupMember;
+				case DbDataObjectType.PG_PAGE:
+					retVal = ObjectType.PGPage;
 					break;
-				case DbDataObjectType.Permission:
-					retVal = ObjectType.Permission;
+				case DbDataObjectType.BOG:
+					retVal = ObjectType.IGButtonOverlapGroup;
 					break;
-				case DbDataObjectType.Comment:
-					retVal = ObjectType.Comment;
+				case DbDataObjectType.BO:
+					retVal = ObjectType.IGButton;
+					break;
+				case DbDataObjectType.IGPG_PALETTE:
+					retVal = ObjectType.IGPGPalette;
+					break;
+				case DbDataObjectType.TEXTST_PALETTE:
+					retVal = ObjectType.TextSTPalette;
+					break;
+				case DbDataObjectType.EFFECT_SEQUENCE:
+					retVal = ObjectType.IGEffectSequence;
+					break;
+				case DbDataObjectType.EFFECT:
+					retVal = ObjectType.IGEffect;
+					break;
+				case DbDataObjectType.WINDOW:
+					retVal = ObjectType.IGPGWindow;
+					break;
+				case DbDataObjectType.COMPOSITION_OBJECT:
+					retVal = ObjectType.IGPGCompositionObject;
+					break;
+				case DbDataObjectType.TEXT_SUBTITLE:
+					retVal = ObjectType.TextST;
+					break;
+				case DbDataObjectType.DIALOG_STYLE:
+					retVal = ObjectType.TextSTDialogStyle;
+					break;
+				case DbDataObjectType.REGION_STYLE:
+					retVal = ObjectType.TextSTRegionStyle;
+					break;
+				case DbDataObjectType.USER_CONTROL_STYLE:
+					retVal = ObjectType.TextSTUserControlStyle;
+					break;
+				case DbDataObjectType.DIALOG_PRESENTATION:
+					retVal = ObjectType.TextSTDialogPresentation;
+					break;
+				case DbDataObjectType.DIALOG_REGION:
+					retVal = ObjectType.TextSTDialogRegion;
+					break;
+				case DbDataObjectType.REGION_SUBTITLE:
+					retVal = ObjectType.TextSTRegionSubtitle;
+					break;
+				case DbDataObjectType.CLIP_INFO:
+					retVal = ObjectType.ClipInfo;
+					break;
+				case DbDataObjectType.FIRST_PLAYBACK:
+					retVal = ObjectType.FirstPlayback;
+					break;
+				case DbDataObjectType.TOP_MENU:
+					retVal = ObjectType.TopMenu;
+					break;
+				case DbDataObjectType.BDJO:
+					retVal = ObjectType.BDJObject;
+					break;
+				case DbDataObjectType.JAR:
+					retVal = ObjectType.Jar;
+					break;
+				case DbDataObjectType.PIP_METADATA:
+					retVal = ObjectType.PipMetadata;
+					break;
+				case DbDataObjectType.DOWN_MIX_COEFFICIENT:
+					retVal = ObjectType.DownMixCoefficient;
+					break;
+				case DbDataObjectType.BDJ_APPLICATION:
+					retVal = ObjectType.BDJApplication;
+					break;
+				case DbDataObjectType.BDJ_APPLICATION_NAME:
+					retVal = ObjectType.BDJApplicationName;
+					break;
+				case DbDataObjectType.BDJ_PROFILE:
+					retVal = ObjectType.BDJProfile;
 					break;
 				// This catches DbDataObjectType.UNKNOWN, any member not listed above, and any
 				// undefined numeric value, and maps all of them to ObjectType.Unknown without

@@ -18,10 +18,6 @@ namespace QuareTor.Objects.Layout
 		USER,
 		JAR,
 		CERTIFICATES,
-		AACS,
-		// File kinds that ProjectMngCore.AddBDFile (031) names; no kind above means the same.
-		BD_INFO,
-		AUDIO_CLIP_INFO,
-		AUDIO_CLIP_STREAM
+		AACS
 	}
 }

@@ -35,12 +35,6 @@ namespace QuareTor.Objects.Layout
 		DUPLICATE=27,
 
 		//暗号運用領域
-		AACS=26,
-
-		// Directories that ProjectMngCore.AddBDFile (031) names; no directory above means the same.
-		AUDIO=28,
-		AUDIO_STREAM=29,
-		AUXDATA_BACKUP=30,
-		FONT_BACKUP=31
+		AACS=26
 	}
 }
