@@ -7,7 +7,6 @@ using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.AssetObjectParser;
 using QuareTor.Database;
 using System.Xml.Schema;
 using System.Xml;
@@ -178,15 +177,15 @@ namespace QuareTor.Client.ProjectManager
 		{
 			AuthAppResultCode code;
 			if( e is System.Xml.XmlException )
-				code = AuthAppResultCode.XMLInvalid;
+				code = AuthAppResultCode.XmlError;
 			else if( e is DirectoryNotFoundException )
 				code = AuthAppResultCode.DirectoryNotFound;
 			else if( e is FileNotFoundException )
 				code = AuthAppResultCode.FileNotFound;
 			else if( e is PathTooLongException )
-			    code = AuthAppResultCode.FilePathTooLong;
+			    code = AuthAppResultCode.PathTooLong;
 			else
-				code = AuthAppResultCode.Unknown;
+				code = AuthAppResultCode.Error;
 
 			return code;
 
@@ -202,7 +201,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// No path sets Succeeded, so callers get Unknown on success and CannotRollBack on
 			// failure.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
@@ -217,7 +216,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -228,14 +227,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="objType">編集対象のオブジェクトタイプ</param>
 		public AuthAppResult StorePostSnapshot( QuareTor.Common.ObjectType objType )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				access.CreateSnapshot();
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -251,11 +250,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackSequence( )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoRB ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -263,7 +262,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 
 			// The layout instance is reset after every rollback attempt, even when restoring the
@@ -280,7 +279,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public void SetProjectStateBeginEvent()
 		{
-            // This holds the same reference as m_projectStateInfo, not a snapshot.
+            // ProjectStateInfo is a struct: this takes a copy of m_projectStateInfo.
             // RollBackProjectStateCancelEvent copies it back into m_projectStateInfo.
             m_projectStateInfoBeginEvent = m_projectStateInfo;
 		}
@@ -291,12 +290,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackProjectStateCancelEvent()
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoBeginEvent ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -304,7 +303,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -320,15 +319,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult StartBackupNumbering( )
 		{
 			// This always returns Succeeded; the catch cannot be reached.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
-				rc.Code = AuthAppResultCode.Succeeded;
+				rc.Code = AuthAppResultCode.Success;
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -345,15 +344,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult RollBackSequenceNumbering( )
 		{
 			// This always returns RollBackDataNotFound.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 }					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -491,7 +490,7 @@ namespace QuareTor.Client.ProjectManager
 			// Errors are mapped into appResult but never returned, so callers see only a null
 			// result.
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -508,14 +507,14 @@ namespace QuareTor.Client.ProjectManager
 		public object GetNaviCmdListByParentInfo( long parentObjectId, QuareTor.Common.ObjectType parentObjectType )
 		{
 			NaviCmdList naviCmdListClass = null;
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
 			try{
 				CmdList dbObj = null;
 			
 				// Parent types other than button and movie object leave dbObj null.
 				// GetNaviCmdListProc then throws on the null and the result is null.
-				if( parentObjectType == QuareTor.Common.ObjectType.DbButtonObject ){
+				if( parentObjectType == QuareTor.Common.ObjectType.IGButton ){
 					DbButton dbButton = access.GetButton( parentObjectId );
 					if( dbButton == null )
 						return null;
@@ -553,7 +552,7 @@ namespace QuareTor.Client.ProjectManager
 		protected object GetNaviCmdListProc( object dbObj )
 		{
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -611,7 +610,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviCmdList( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -625,7 +624,7 @@ namespace QuareTor.Client.ProjectManager
 
 				if ( IsNameTooLong(((IAssetObject)naviCmdListClass).Name) )
 				{
-					rc.Code = AuthAppResultCode.TooLongName;
+					rc.Code = AuthAppResultCode.NameErrorTooLong;
 					return rc;
 				}
 
@@ -636,7 +635,7 @@ namespace QuareTor.Client.ProjectManager
 					NaviCmdList newClass = (NaviCmdList)naviCmdListClass;
 					// The update flag result is not checked; the save is still reported as
 					// succeeded.
-					this.SetUpdateFlag( newClass.ID,QuareTor.Common.ObjectType.NaviCmdListObject, true );
+					this.SetUpdateFlag( newClass.ID,QuareTor.Common.ObjectType.NaviCmdList, true );
 					this.SetProjectState( ProjectState.Updated );
 				}
 
@@ -656,7 +655,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		protected AuthAppResult SetNaviCmdListProc( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -668,7 +667,7 @@ namespace QuareTor.Client.ProjectManager
 					 number_of_navicmd ++ )
 				{
 					Cmd dbCmd = new Cmd();
-					if ( ! dbCmd.SetOperationCode( (long)cmdListClass.GetNaviCmd_MuxPara( number_of_navicmd ) ) )
+					if ( ! dbCmd.SetOperationCode( cmdListClass.GetNaviCmd_MuxPara( number_of_navicmd ) ) )
 					{
 						break;
 					}
@@ -721,7 +720,7 @@ namespace QuareTor.Client.ProjectManager
 
 			try 
 			{
-				naviRegisterList = new NaviRegisterList( RegisterType.SystemRegister );
+				naviRegisterList = new NaviRegisterList( RegisterType.PSR );
 				ArrayList IdList = access.GetNaviRegisterIdList();
 				foreach( long id in IdList )
 				{					
@@ -787,7 +786,7 @@ namespace QuareTor.Client.ProjectManager
 				if ( dbNaviRegister.IsIdFlg() )
 				{
 					// The id is narrowed to int; values past the int range are not checked.
-					naviRegisterItemClass = new NaviRegisterItem( (int)dbNaviRegister.GetId(), dbNaviRegister.GetName(), dbNaviRegister.GetExplanation(), RegisterAttri.Readable );
+					naviRegisterItemClass = new NaviRegisterItem( (int)dbNaviRegister.GetId(), dbNaviRegister.GetName(), dbNaviRegister.GetExplanation(), RegisterAttri.SystemOnly );
 				}
 			}
 			catch
@@ -804,7 +803,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviRegister( NaviRegisterItem naviRegisterItemClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -843,7 +842,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>削除処理の結果情報</returns>
 		public AuthAppResult RemoveNaviRegister( long id )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -885,7 +884,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long id in list )
 					{
-						FontAsset font = (FontAsset)GetAsset(id, QuareTor.Common.ObjectType.FontAssetObject);
+						FontAsset font = (FontAsset)GetAsset(id, QuareTor.Common.ObjectType.Font);
 						if ( font != null ) fontAll.Add(font);
 					}
 				}
@@ -934,7 +933,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long id in list )
 					{
-						object obj = GetAsset( id, QuareTor.Common.ObjectType.SoundAssetObject );
+						object obj = GetAsset( id, QuareTor.Common.ObjectType.Sound );
 						if ( obj != null )
 							soundObjAll.Add( obj );
 					}
@@ -1000,7 +999,7 @@ namespace QuareTor.Client.ProjectManager
 				{
 					foreach( long jarId in list )
 					{
-						Jar jarObj = (Jar)GetAsset( jarId, ObjectType.JarAssetObject );
+						Jar jarObj = (Jar)GetAsset( jarId, ObjectType.Jar );
 						if (jarObj != null)
 							jarAll.Add(jarObj);
 					}
@@ -1022,7 +1021,7 @@ namespace QuareTor.Client.ProjectManager
 		#region UpdateFlag
 		public AuthAppResult SetUpdateFlag( long objectId, QuareTor.Common.ObjectType objectType, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -1069,7 +1068,7 @@ namespace QuareTor.Client.ProjectManager
 			{
 				switch( objectType )
 				{
-					case QuareTor.Common.ObjectType.PlayListItem:
+					case QuareTor.Common.ObjectType.PlayItem:
 						if ( ((PlayItem)newObject).UpdateFlag )
 						{
 							PlayItem oldObject = (PlayItem)this.GetPlayItem( ((PlayItem)newObject).ID );
@@ -1081,7 +1080,7 @@ namespace QuareTor.Client.ProjectManager
 							updateList = MuxLib.GetUpdateObjectList( oldObject, newObject, objectType, clopInf );
 						}
 						break;
-					case QuareTor.Common.ObjectType.SubPlayListItem:
+					case QuareTor.Common.ObjectType.SubPlayItem:
 						if ( ((SubPlayItem)newObject).UpdateFlag )
 						{
 							SubPlayItem oldObject = (SubPlayItem)this.GetSubPlayItem( ((SubPlayItem)newObject).ID );
@@ -1091,7 +1090,7 @@ namespace QuareTor.Client.ProjectManager
 							updateList = MuxLib.GetUpdateObjectList( oldObject, newObject, objectType, clopInf );
 						}
 						break;
-					case QuareTor.Common.ObjectType.ClipInf:
+					case QuareTor.Common.ObjectType.ClipInfo:
 						if ( ((ClipInfo)newObject).UpdateFlag )
 						{
 							ClipInfo oldObject = (ClipInfo)this.GetClipInfo( ((ClipInfo)newObject).ID );
@@ -1115,9 +1114,9 @@ namespace QuareTor.Client.ProjectManager
 		{
 			foreach( MuxLib.UpdateObject updObj in updateList )
 			{
-				if ( updObj.objectType == ObjectType.ClipInf )
+				if ( updObj.objectType == ObjectType.ClipInfo )
 				{
-					this.SetUpdateFlag( updObj.AssetID, ObjectType.ClipInf, true );
+					this.SetUpdateFlag( updObj.AssetID, ObjectType.ClipInfo, true );
 					if ( updObj.TSUpdateFlag )
 						this.SetTSUpdateFlag( updObj.AssetID, true );
 				}
@@ -1131,7 +1130,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="flag">変更フラグの値。</param>
 		public AuthAppResult SetTSUpdateFlag( long clipId, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using QuareTor.Common;
-using QuareTor.Common.ErrorCode;
 using QuareTor.Database;
 using QuareTor.Environment;
 using QuareTor.Common.Interface;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Trigger;
 
 namespace QuareTor.Client.ProjectManager
 {
@@ -28,7 +26,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // CodingType is set whenever the type matches, even if every field in the record
                 // is absent.
-                video.CodingType = CodingType.MPEG4_AVC;
+                video.CodingType = CodingType.Video_MPEG4AVC;
                 //  NULL 以外の値セット  
                 if (dbMpeg4Avc.IsProfileIdcFlg())
                     ((VideoMPEG4AVC)video).Profile = (MPEG4Profile)dbMpeg4Avc.GetProfileIdc();
@@ -121,7 +119,7 @@ namespace QuareTor.Client.ProjectManager
             // Only VideoVC1 instances are filled. Any other VideoAsset is left unchanged.
             if (video is VideoVC1)
             {
-                video.CodingType = CodingType.VCO_1;
+                video.CodingType = CodingType.Video_VC1;
                 //  NULL 以外の値セット  
                 if (dbVC1.IsProfileFlg())
                     ((VideoVC1)video).PROFILE = (Profile)dbVC1.GetProfile();
@@ -350,11 +348,11 @@ namespace QuareTor.Client.ProjectManager
                 // so epoch order follows the record. The loop assumes the list is non-null. A
                 // lookup result that is not an IGEpoch makes the cast throw, while a null result
                 // is passed straight to AddEpoch.
-                List<long> epochIdsList = dbIg.GetEpochIdList();
+                System.Collections.ArrayList epochIdsList = dbIg.GetEpochIdList();
                 IGEpoch epoch;
                 foreach (long epochId in epochIdsList)
                 {
-                    epoch = (IGEpoch)GetAsset(epochId, ObjectType.IG_EPOCH);
+                    epoch = (IGEpoch)GetAsset(epochId, ObjectType.IGEpoch);
                     igAsset.AddEpoch(epoch);
                 }
 
@@ -453,18 +451,18 @@ namespace QuareTor.Client.ProjectManager
                 if (dbTextSt.IsDialogStyleIdRefFlg())
                 {
                     dialogStyleId = dbTextSt.GetDialogStyleIdRef();
-                    dialogSt = (TextSTDialogStyle)GetAsset(dialogStyleId, ObjectType.TEXT_ST_DIALOG_STYLE);
+                    dialogSt = (TextSTDialogStyle)GetAsset(dialogStyleId, ObjectType.TextSTDialogStyle);
                     textStAsset.DialogStyle = dialogSt;
                 }
 
                 TextSTDialogPresentation dialog;
                 //  TEXTST-Dialog-Presentation()    
-                List<long> dialogPresentationsList = dbTextSt.GetDialogPresentationIdList();
+                System.Collections.ArrayList dialogPresentationsList = dbTextSt.GetDialogPresentationIdList();
                 // Dialog presentations are appended in the order of the stored id list, which must
                 // be non-null. Each lookup is cast to TextSTDialogPresentation.
                 foreach (long dialogPresentationId in dialogPresentationsList)
                 {
-                    dialog = (TextSTDialogPresentation)GetAsset(dialogPresentationId, ObjectType.TEXT_ST_DIALOG_PRESENTATION);
+                    dialog = (TextSTDialogPresentation)GetAsset(dialogPresentationId, ObjectType.TextSTDialogPresentation);
                     textStAsset.AddDialogPresentation(dialog);
                 }
 

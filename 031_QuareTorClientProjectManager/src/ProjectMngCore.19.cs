@@ -91,7 +91,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					if (tempActivatedStateInfo.IsSoundIdRefFlg())
 					{
-						tempActivatedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempActivatedStateInfo.GetSoundIdRef(), ObjectType.SoundAsset);
+						tempActivatedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempActivatedStateInfo.GetSoundIdRef(), ObjectType.Sound);
 					}
 				}
 				button.ActivatedStateInfoDB = tempActivatedStateInfo2;
@@ -127,7 +127,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					if (tempSelectedStateInfo.IsSoundIdRefFlg())
 					{
-						tempSelectedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempSelectedStateInfo.GetSoundIdRef(), ObjectType.SoundAsset);
+						tempSelectedStateInfo2.SoundRef = (SoundAsset)GetAsset(tempSelectedStateInfo.GetSoundIdRef(), ObjectType.Sound);
 					}
 				}
 				button.SelectedStateInfoDB = tempSelectedStateInfo2;
@@ -172,7 +172,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveButton(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             
 			try
 			{
@@ -216,7 +216,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetBog(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.ButtonOverlapGroup buttonOverlapGroup = (QuareTor.Objects.Asset.ButtonOverlapGroup)obj;
             DbBog bog = new DbBog();
 			// Shared asset fields are written first, and a failure there stops the save before
@@ -240,7 +240,7 @@ namespace QuareTor.Client.ProjectManager
 			if (result.IsResultSuccess)
 			{
 				// The asset is marked updated only after the database accepted the record.
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)buttonOverlapGroup).ID, ObjectType.ButtonOverlapGroup, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)buttonOverlapGroup).ID, ObjectType.IGButtonOverlapGroup, true);
 			}
 			return result;
 		}
@@ -261,14 +261,14 @@ namespace QuareTor.Client.ProjectManager
 					{
 						// Each member button is fetched by id. The cast assumes the lookup returns
 						// a Button or null for that id.
-						result.AddButton((QuareTor.Objects.Asset.Button)GetAsset(current, ObjectType.Button));
+						result.AddButton((QuareTor.Objects.Asset.Button)GetAsset(current, ObjectType.IGButton));
 					}
 
 					GetAssetSubordinate(result, dbBog);
 
 					if (dbBog.IsDefaultValidButtonIdRefFlg())
 					{
-						result.DefaultValidButtonRef = (QuareTor.Objects.Asset.Button)GetAsset(dbBog.GetDefaultValidButtonIdRef(), ObjectType.Button);
+						result.DefaultValidButtonRef = (QuareTor.Objects.Asset.Button)GetAsset(dbBog.GetDefaultValidButtonIdRef(), ObjectType.IGButton);
 					}
 				}
 			}
@@ -284,7 +284,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult RemoveBog(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.ButtonOverlapGroup buttonOverlapGroup = (QuareTor.Objects.Asset.ButtonOverlapGroup)obj;
@@ -316,7 +316,7 @@ namespace QuareTor.Client.ProjectManager
         
 		protected AuthAppResult SetWindow(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.Window window = (QuareTor.Objects.Asset.Window)obj;
             DbWindow dbWindow = new DbWindow();
 			result = SetAssetSubordinate(obj, dbWindow);
@@ -337,7 +337,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetWindow(dbWindow);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)window).ID, ObjectType.Window, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)window).ID, ObjectType.IGPGWindow, true);
 			}
 			return result;
 		}
@@ -383,7 +383,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveWindow(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.Window window = (QuareTor.Objects.Asset.Window)obj;
@@ -419,7 +419,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetCompositionObject(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.CompositionObject compositionObject = (QuareTor.Objects.Asset.CompositionObject)obj;
 			DbComposition dbComposition = new DbComposition();
 			result = SetAssetSubordinate(obj, dbComposition);
@@ -446,7 +446,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetComposition(dbComposition);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)compositionObject).ID, ObjectType.Composition, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)compositionObject).ID, ObjectType.IGPGCompositionObject, true);
 			}
 			return result;
 		}
@@ -464,7 +464,7 @@ namespace QuareTor.Client.ProjectManager
 					QuareTor.Objects.Asset.Window windowRef = null;
 					if (dbComposition.IsWindowIdRefFlg())
 					{
-						windowRef = (QuareTor.Objects.Asset.Window)GetAsset(dbComposition.GetWindowIdRef(), ObjectType.Window);
+						windowRef = (QuareTor.Objects.Asset.Window)GetAsset(dbComposition.GetWindowIdRef(), ObjectType.IGPGWindow);
 						result.WindowRef = windowRef;
 					}
 					if (dbComposition.IsCroppingFlagFlg())
@@ -524,7 +524,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveCompositionObject(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.CompositionObject compositionObject = (QuareTor.Objects.Asset.CompositionObject)obj;
@@ -560,7 +560,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetEffect(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)obj;
 			DbEffect dbEffect = new DbEffect();
 			result = this.SetAssetSubordinate(obj, dbEffect);
@@ -588,7 +588,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetEffect(dbEffect);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effect).ID, ObjectType.Effect, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effect).ID, ObjectType.IGEffect, true);
 			}
 			return result;
 		}
@@ -610,7 +610,7 @@ namespace QuareTor.Client.ProjectManager
                             // With a palette ref the effect is built with its palette, and the
                             // same ref is assigned again below, so both paths end with PaletteRef
                             // set from the stored id.
-                            result = new QuareTor.Objects.Asset.Effect(dbEffect.GetId(), dbEffect.GetName(), (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IgPgPalette));
+                            result = new QuareTor.Objects.Asset.Effect(dbEffect.GetId(), dbEffect.GetName(), (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IGPGPalette));
 						}
 						else
 						{
@@ -621,7 +621,7 @@ namespace QuareTor.Client.ProjectManager
 
 						foreach (long current in dbEffect.GetCompositionObjectIdList())
 						{
-							result.AddCompositionObject((QuareTor.Objects.Asset.CompositionObject)GetAsset(current, ObjectType.Composition));
+							result.AddCompositionObject((QuareTor.Objects.Asset.CompositionObject)GetAsset(current, ObjectType.IGPGCompositionObject));
 						}
 						if (dbEffect.IsEffectDurationFlg())
 						{
@@ -630,7 +630,7 @@ namespace QuareTor.Client.ProjectManager
 
 						if (dbEffect.IsPalletIdRefFlg())
 						{
-                            result.PaletteRef = (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IgPgPalette);
+                            result.PaletteRef = (QuareTor.Objects.Asset.IGPGPalette)GetAsset(dbEffect.GetPalletIdRef(), ObjectType.IGPGPalette);
 						}
 						QuareTor.Database.DbBackColorInfo backColorInfo = dbEffect.GetBackColorInfo();
 						if (backColorInfo != null)
@@ -653,7 +653,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult RemoveEffect(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)obj;
@@ -689,7 +689,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetEffectSequence(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.EffectSequence effectSequence = (QuareTor.Objects.Asset.EffectSequence)obj;
 			DbEffectSequence dbEffectSequence = new DbEffectSequence();
 			result = this.SetAssetSubordinate(obj, dbEffectSequence);
@@ -708,7 +708,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetEffectSequence(dbEffectSequence);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effectSequence).ID, ObjectType.EffectSequence, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)effectSequence).ID, ObjectType.IGEffectSequence, true);
 			}
 			return result;
 		}
@@ -730,11 +730,11 @@ namespace QuareTor.Client.ProjectManager
 						GetAssetSubordinate(result, dbEffectSequence);
 						foreach (long current in dbEffectSequence.GetEffectIdList())
 						{
-							result.AddEffect((QuareTor.Objects.Asset.Effect)GetAsset(current, ObjectType.Effect));
+							result.AddEffect((QuareTor.Objects.Asset.Effect)GetAsset(current, ObjectType.IGEffect));
 						}
 						foreach (long current2 in dbEffectSequence.GetWindowIdList())
 						{
-							result.AddWindow((QuareTor.Objects.Asset.Window)GetAsset(current2, ObjectType.Window));
+							result.AddWindow((QuareTor.Objects.Asset.Window)GetAsset(current2, ObjectType.IGPGWindow));
 						}
 					}
 				}
@@ -750,7 +750,7 @@ namespace QuareTor.Client.ProjectManager
         
 		protected AuthAppResult RemoveEffectSequence(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 			try
 			{
                 QuareTor.Objects.Asset.EffectSequence effectSequence = (QuareTor.Objects.Asset.EffectSequence)obj;
@@ -801,7 +801,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetIgPgPalette(object obj)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             QuareTor.Objects.Asset.IGPGPalette paletteAufObj = (QuareTor.Objects.Asset.IGPGPalette)obj;
 			DbIgPgPalette dbIgPgPalette = new DbIgPgPalette();
 			result = this.SetAssetSubordinate(obj, dbIgPgPalette);
@@ -829,7 +829,7 @@ namespace QuareTor.Client.ProjectManager
 			result = this.access.SetIgPgPalette(dbIgPgPalette);
 			if (result.IsResultSuccess)
 			{
-				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)paletteAufObj).ID, ObjectType.IgPgPalette, true);
+				this.SetUpdateFlag(((QuareTor.Objects.Asset.AbstractAsset)paletteAufObj).ID, ObjectType.IGPGPalette, true);
 			}
 			return result;
 		}

@@ -10,8 +10,6 @@ using QuareTor.Database;
 using QuareTor.Objects.Asset;
 
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MultiScreen;
-using QuareTor.Objects.Platform;
 using QuareTor.Objects.Project;
 using QuareTor.Xml.SysInfoMaker;
 using QuareTor.Resource;
@@ -256,13 +254,13 @@ namespace QuareTor.Client.ProjectManager
         ProgressiveEntryListAsset m_progressiveEntryListAsset = null;
 
         // ProjectStateInfo
-        protected ProjectStateInfo m_projectStateInfo = null;
+        protected ProjectStateInfo m_projectStateInfo;
 
         // Previous Project State
-        protected ProjectStateInfo m_projectStateInfoRB = null;
+        protected ProjectStateInfo m_projectStateInfoRB;
 
         // Previous Project State（更新前の状態をＤＢに記録していないUndo／Redo操作に対するイベント用）
-        protected ProjectStateInfo m_projectStateInfoBeginEvent = null;
+        protected ProjectStateInfo m_projectStateInfoBeginEvent;
 
         // 編集対象ファイルを開いたか？
         protected bool m_isProjectStateUpdatable;
@@ -369,7 +367,7 @@ namespace QuareTor.Client.ProjectManager
             }
             else
             {
-                result = new AuthAppResult(AuthAppResultCode.ResultOK);
+                result = new AuthAppResult(AuthAppResultCode.Success);
             }
             return result;
         }
@@ -439,7 +437,7 @@ namespace QuareTor.Client.ProjectManager
             switch (type)
             {
                 // レイアウトファイル
-                case ObjectType.LayoutFile:
+                case ObjectType.LayoutFileEntryList:
                     if (m_layoutFileEntryListAsset != null)
                     {
                         m_layoutFileEntryListAsset.UpdateFlag = updateFlag;
@@ -455,14 +453,14 @@ namespace QuareTor.Client.ProjectManager
                     break;
 
                 // グルーピング系
-                case ObjectType.InterleavedGrouping:
+                case ObjectType.InterleaveGrouping:
                     if (m_interleaveGroupingAsset != null)
                     {
                         m_interleaveGroupingAsset.UpdateFlag = updateFlag;
                     }
                     break;
 
-                case ObjectType.TitleInformation:
+                case ObjectType.TitleInfo:
                 case ObjectType.BindingUnitData:
                     break;
             }
@@ -489,7 +487,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果。作成したフォルダのIDは第３引数へ出力されます。</returns>
         public AuthAppResult AddFolder(long parentFolderId, string folderName, ref long id)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             // id is cleared first so the caller never sees a stale value on an early return.
             id = Constants.UNDEF_ID;
 
@@ -501,7 +499,7 @@ namespace QuareTor.Client.ProjectManager
 
             if (IsNameTooLong(folderName))
             {
-                appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                appResult.Code = AuthAppResultCode.NameErrorTooLong;
                 return appResult;
             }
 
@@ -546,7 +544,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult SetFolder(object folderAsset)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -560,7 +558,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (IsNameTooLong(folder.Name))
                 {
-                    appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                    appResult.Code = AuthAppResultCode.NameErrorTooLong;
                     return appResult;
                 }
 
@@ -582,7 +580,7 @@ namespace QuareTor.Client.ProjectManager
             }
             catch (Exception)
             {
-                appResult.Code = AuthAppResultCode.ResultNG;
+                appResult.Code = AuthAppResultCode.Error;
             }
             return appResult;
         }
@@ -594,7 +592,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveFolder(long folderId)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -676,7 +674,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RenameFolder(long folderId, string folderName)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -688,7 +686,7 @@ namespace QuareTor.Client.ProjectManager
 
                 if (IsNameTooLong(folderName))
                 {
-                    appResult.Code = AuthAppResultCode.FolderNameTooLong;
+                    appResult.Code = AuthAppResultCode.NameErrorTooLong;
                     return appResult;
                 }
 
@@ -708,7 +706,7 @@ namespace QuareTor.Client.ProjectManager
                     else
                     {
                         // 同名のフォルダが存在しています。
-                        appResult.Code = AuthAppResultCode.FolderSameNameExists;
+                        appResult.Code = AuthAppResultCode.NameErrorSameName;
                     }
                 }
             }
@@ -728,7 +726,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult MoveFolder(long srcFolderId, long dstParentFolderId)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -760,7 +758,7 @@ namespace QuareTor.Client.ProjectManager
                     else
                     {
                         // 同名のフォルダが存在しています。
-                        appResult.Code = AuthAppResultCode.FolderMoveSameNameExists;
+                        appResult.Code = AuthAppResultCode.MoveErrorSameNameObject;
                     }
                 }
             }
@@ -907,7 +905,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns></returns>
         public AuthAppResult AddAsset(object assetClass, bool isSetUniqueAssetName, bool isNeedPathCheck, ref long id)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             long soundID = Constants.UNDEF_ID;
             long fontFileNameID = Constants.UNDEF_ID;
 
@@ -922,7 +920,7 @@ namespace QuareTor.Client.ProjectManager
                 // 名前の長さチェック
                 if (IsNameTooLong(((IAssetObject)assetClass).Name))
                 {
-                    ret.Code = AuthAppResultCode.AssetNameTooLong;
+                    ret.Code = AuthAppResultCode.NameErrorTooLong;
                     return ret;
                 }
 
@@ -962,11 +960,11 @@ namespace QuareTor.Client.ProjectManager
                     case ObjectType.MenuThumbnail:
                     case ObjectType.PG:
                     case ObjectType.IG:
-                    case ObjectType.TextSubtitle:
+                    case ObjectType.TextST:
                     case ObjectType.UserFile:
                     case ObjectType.Font:
                     case ObjectType.Sound:
-                    case ObjectType.XML:
+                    case ObjectType.XmlData:
                          bNeedParentId = true;
                         parentId = iAsset.ParentFolderID;
                         break;
@@ -982,7 +980,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         case ObjectType.PG:
                         case ObjectType.IG:
-                        case ObjectType.TextSubtitle:
+                        case ObjectType.TextST:
                             // For PG, IG and text subtitles the name is made unique only when it
                             // differs from the stored name, so re-saving an unchanged asset keeps
                             // its name.
@@ -1015,7 +1013,7 @@ namespace QuareTor.Client.ProjectManager
                     // アセットを直す毎に、UniqueAssetName以降の判定を掛けなおす必要あり
                     if (bResult && IsNameTooLong(((IAssetObject)assetClass).Name))
                     {
-                        ret.Code = AuthAppResultCode.AssetNameTooLong;
+                        ret.Code = AuthAppResultCode.NameErrorTooLong;
                         return ret;
                     }
                 }
@@ -1060,7 +1058,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>映像アセットのクラス</returns>
         public AuthAppResult NewAsset(ObjectType objectType, CodingType codingType, bool isVirtual, string filePath, object param, ref object assetClass)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             long id = Constants.UNDEF_ID;
             try
             {
@@ -1095,7 +1093,7 @@ namespace QuareTor.Client.ProjectManager
                     }
                     else
                     {
-                        ret.Code = AuthAppResultCode.ResultOK;
+                        ret.Code = AuthAppResultCode.Success;
                     }
                 }
                 else
@@ -1121,7 +1119,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveAsset(long assetId, ObjectType objectType)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -1178,7 +1176,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveSoundAsset(long assetId, long soundId)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -1222,7 +1220,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>処理結果</returns>
         public AuthAppResult RemoveFontAsset(long assetId, long fontFileNameId)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ResultNG);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             try
             {
                 if (!this.EnableUpdateDB)
@@ -1269,11 +1267,11 @@ namespace QuareTor.Client.ProjectManager
             {
                 // With Undefined, the type is read from the ID; if that also comes back Undefined,
                 // null is returned without a fetch.
-                if (objectType == ObjectType.Undefined)
+                if (objectType == ObjectType.Unknown)
                 {
                     objectType = access.GetObjectTypeFromID(assetId);
                 }
-                if (objectType != ObjectType.Undefined)
+                if (objectType != ObjectType.Unknown)
                 {
                     object dbObject = access.GetAsset(assetId, objectType);
                     object _cla = assetFunc[objectType];
@@ -1340,7 +1338,7 @@ namespace QuareTor.Client.ProjectManager
                                 // Windows and composition objects are leaves loaded through
                                 // GetAsset, which returns null on failure instead of throwing, so
                                 // a null may be added to the list.
-                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.Window));
+                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.IGPGWindow));
                             }
                         }
                         return epoch;
@@ -1355,19 +1353,19 @@ namespace QuareTor.Client.ProjectManager
                             displaySet.ClearCompositionObjects();
                             foreach (long compositionId in dbDisplaySet.GetCompositionObjectIdList())
                             {
-                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.CompositionObject));
+                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.IGPGCompositionObject));
                             }
                         }
                         return displaySet;
                     }
 
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         DbWindow dbWindow = dbObject as DbWindow;
                         return (Window)GetWindow(dbWindow);
                     }
 
-                case ObjectType.CompositionObject:
+                case ObjectType.IGPGCompositionObject:
                     {
                         DbComposition dbComposition = dbObject as DbComposition;
                         return (CompositionObject)GetCompositionObject(dbComposition);
@@ -1443,7 +1441,7 @@ namespace QuareTor.Client.ProjectManager
                             }
                             foreach (long windowId in dbEpoch.GetWindowIdList())
                             {
-                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.Window));
+                                epoch.AddWindow((Window)GetAsset(windowId, ObjectType.IGPGWindow));
                             }
                         }
                         break;
@@ -1455,7 +1453,7 @@ namespace QuareTor.Client.ProjectManager
                             displaySet.ClearCompositionObjects();
                             foreach (long compositionId in dbDisplaySet.GetCompositionObjectIdList())
                             {
-                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.CompositionObject));
+                                displaySet.AddCompositionObject((CompositionObject)GetAsset(compositionId, ObjectType.IGPGCompositionObject));
                             }
                         }
                         break;

@@ -22,7 +22,7 @@ namespace QuareTor.Client.ProjectManager
             // This starts as an error and becomes NoError only when every stored object converts.
             // The list is created before the try, so the out parameter is never null, even on
             // exception.
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
             infoList = new ArrayList();
 
             try
@@ -65,7 +65,55 @@ namespace QuareTor.Client.ProjectManager
                 // SetInfoError while still returning the rows that did convert.
                 if (dbObjectList.Count == infoList.Count)
                 {
-                    p_ret.Code = AuthAppResultCode.NoError;
+                    p_ret.Code = AuthAppResultCode.Success;
+                }
+            }
+            catch (Exception e)
+            {
+                p_ret.Code = ConvertExceptionToPmngCode(e);
+            }
+
+            return p_ret;
+        }
+
+        /// <summary>
+        /// ScenarioInfo Get Function (one object, found by the ID, type, parent and index of searchInfo)
+        /// </summary>
+        /// <param name="searchInfo">ScenarioInfo to look for</param>
+        /// <param name="info">ScenarioInfo found (default when none)</param>
+        /// <returns>Processing Result</returns>
+        public AuthAppResult GetScenarioUnitObjectInfo(ScenarioUnitObjectInfo searchInfo, out ScenarioUnitObjectInfo info)
+        {
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
+            info = default(ScenarioUnitObjectInfo);
+
+            try
+            {
+                DbScenarioObjectInfo obj = this.access.GetScenarioInfo(searchInfo.ID, this.access.ConvertToDbDataObjectType(searchInfo.ObjectType), searchInfo.ParentID, this.access.ConvertToDbDataObjectType(searchInfo.ParentType), searchInfo.Index);
+
+                if (obj != null && obj.IsXFlg() && obj.IsYFlg() && obj.IsExtendFlg() && obj.IsIdFlg() && obj.IsUserInfoTypeFlg() && obj.IsParentIdFlg() && obj.IsParentUserInfoTypeFlg())
+                {
+                    info = new ScenarioUnitObjectInfo(this.access.ConvertToObjectType(obj.GetUserInfoType()), obj.GetID(), this.access.ConvertToObjectType(obj.GetParentUserInfoType()), obj.GetParentId(), obj.GetX(), obj.GetY(), obj.GetExtend());
+
+                    if (obj.IsIndexFlg())
+                    {
+                        info.Index = obj.GetIndex();
+                    }
+
+                    if (obj.IsIsDispPlmarkFlg())
+                    {
+                        info.IsDispPlmark = obj.GetIsDispPlmark();
+                    }
+
+                    if (obj.GetSelectedIGIDList() != null && obj.GetSelectedIGIDList().Count > 0)
+                    {
+                        foreach (long idx in obj.GetSelectedIGIDList())
+                        {
+                            info.AddSelectedIGIdx(idx);
+                        }
+                    }
+
+                    p_ret.Code = AuthAppResultCode.Success;
                 }
             }
             catch (Exception e)
@@ -83,7 +131,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult SetScenarioUnitObjectInfo(ScenarioUnitObjectInfo info, bool isUserOperation)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -122,7 +170,7 @@ namespace QuareTor.Client.ProjectManager
                 // Index is stored only for file, mark point and marked object types. For every
                 // other type, info.Index is not saved.
                 if (info.ObjectType == ObjectType.INFORMATION_FILE ||
-                    info.ObjectType == ObjectType.MARK_POINT ||
+                    info.ObjectType == ObjectType.PlayListMarkData ||
                     info.ObjectType == ObjectType.MARKED_VOB ||
                     info.ObjectType == ObjectType.MARKED_CELL ||
                     info.ObjectType == ObjectType.MARKED_EVOBU ||
@@ -159,7 +207,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult RemoveScenarioUnitObjectInfo(ScenarioUnitObjectInfo searchInfo)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -188,7 +236,7 @@ namespace QuareTor.Client.ProjectManager
         /// <returns>Processing Result</returns>
         public AuthAppResult RemoveChildScenarioUnitObjectInfo(long parentId)
         {
-            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.SetInfoError);
+            AuthAppResult p_ret = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
