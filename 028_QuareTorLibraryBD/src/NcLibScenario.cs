@@ -351,7 +351,7 @@ namespace QuareTor.Library.BD
                 return result;
 
             // The loop walks backwards so that removing a command, or a command and its preceding
-            // compare, never shifts an index still to be visited. result stays NoError whether or
+            // compare, never shifts an index still to be visited. result stays Success whether or
             // not anything is removed.
             for(int i=m_naviCmdList.Number_of_NaviCmd-1; i>=0; i--)
             {

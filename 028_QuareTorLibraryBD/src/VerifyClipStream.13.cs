@@ -27,7 +27,7 @@ namespace QuareTor.Library.BD
 		#region private method
 
 		/// <summary>
-		/// Checks one primary/secondary video pair for picture-in-picture. In ErrorListUp mode
+		/// Checks one primary/secondary video pair for picture-in-picture. In LogoutAndContinue mode
 		/// every failure is recorded and checking goes on, so the returned code is the last failure
 		/// found. In any other mode the first failure is returned at once.
 		/// </summary>

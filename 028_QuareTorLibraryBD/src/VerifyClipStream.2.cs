@@ -143,7 +143,7 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		private AuthAppResult CheckSubPlayItemSyncStartPTS(PlayList playList, SubPath subPath, SubPlayItem subPlayItem)
 		{
-			// Starts as TS_ERR so that an early return at a missing play item reports failure.
+			// Starts as Error so that an early return at a missing play item reports failure.
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// A value of zero means no sync point was set, so none of the checks apply.
@@ -154,7 +154,7 @@ namespace QuareTor.Library.BD
 						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES &&
 						subPath.SubPathType != SubPathType.IGSynchronousPictureInPicture)
 				{
-					result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_SYNC_TYPE;
+					result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_SubPlayItemIsNotSynchronized;
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return result;
@@ -166,7 +166,7 @@ namespace QuareTor.Library.BD
 					}
 				}
 
-				// If the sync play item index does not resolve, the check returns TS_ERR in either
+				// If the sync play item index does not resolve, the check returns Error in either
 				// mode, skipping the remaining checks.
 				PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 				if (playItem == null)
@@ -254,7 +254,7 @@ namespace QuareTor.Library.BD
 			// check Clip in playItem
 			if (!playItem.HasClip)
 			{
-				result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERROR_ClipDoesNotExistInPlayItem;
+				result.Code = AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip;
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
 					return result;
@@ -291,13 +291,13 @@ namespace QuareTor.Library.BD
 				default:
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM;
+						result.Code = AuthAppResultCode.VRFY_InvalidApplicationType;
 						return result;
 					}
 					else
 					{
 						SetErrorCode(ObjectType.ClipInfo,
-							clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
+							clip.ID, AuthAppResultCode.VRFY_InvalidApplicationType);
 					}
 					break;
 			}
@@ -459,13 +459,13 @@ namespace QuareTor.Library.BD
 					default:
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM;
+							result.Code = AuthAppResultCode.VRFY_InvalidApplicationType;
 							return result;
 						}
 						else
 						{
 							SetErrorCode(ObjectType.ClipInfo,
-								clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
+								clip.ID, AuthAppResultCode.VRFY_InvalidApplicationType);
 						}
 						break;
 				}
@@ -498,7 +498,7 @@ namespace QuareTor.Library.BD
 						{
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM;
+								result.Code = AuthAppResultCode.VRFY_InvalidApplicationType;
 								return result;
 							}
 							else
@@ -506,7 +506,7 @@ namespace QuareTor.Library.BD
 								// The finding is recorded under the sub play item's own clip ID,
 								// not the extra entry's ID.
 								SetErrorCode(ObjectType.ClipInfo,
-									clip.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_IS_NOT_CLIP_STREAM);
+									clip.ID, AuthAppResultCode.VRFY_InvalidApplicationType);
 							}
 						}
 					}

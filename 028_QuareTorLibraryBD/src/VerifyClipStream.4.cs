@@ -82,7 +82,7 @@ namespace QuareTor.Library.BD
 				}
 				else if (fileInfo.Length > StreamLimitInfo.MinimumFPBBufferSize)
 				{
-					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.FontFileSizeOverFPB_BufferSize);
+					SetErrorCode(ObjectType.Font, ((AbstractAsset)fontAsset).ID, AuthAppResultCode.VRFY_WARNING_FPBBufferMayBeOverFlow);
 				}
 			}
 			foreach (ClipStreamInfo item2 in arrayList)
@@ -747,10 +747,10 @@ namespace QuareTor.Library.BD
 					// path ID to record.
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
-						authAppResult.Code = AuthAppResultCode.SubPlayItemCountErr;
+						authAppResult.Code = AuthAppResultCode.VRFY_InvalidSubPath;
 						return authAppResult;
 					}
-					SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.SubPlayItemCountErr);
+					SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidSubPath);
 					continue;
 				}
 				// Extra slide show audio sub paths are allowed. An IG menu sub path is allowed
@@ -766,20 +766,20 @@ namespace QuareTor.Library.BD
 					{
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
-							authAppResult.Code = AuthAppResultCode.BrowsableSlideShowIsOnlyIOPatternForSubPath;
+							authAppResult.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpBssAudio_NotAllowedOtherSpExceptSpIGMenu;
 							return authAppResult;
 						}
-						SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BrowsableSlideShowIsOnlyIOPatternForSubPath);
+						SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpBssAudio_NotAllowedOtherSpExceptSpIGMenu);
 					}
 				}
 				else
 				{
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
-						authAppResult.Code = AuthAppResultCode.IGMenuIsOnlyIOPatternWithBrowsableSlideShowForSubPath;
+						authAppResult.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpBssAudioAndPlayItemIG_NotAllowedOtherSp;
 						return authAppResult;
 					}
-					SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.IGMenuIsOnlyIOPatternWithBrowsableSlideShowForSubPath);
+					SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpBssAudioAndPlayItemIG_NotAllowedOtherSp);
 				}
 			}
 			return authAppResult;

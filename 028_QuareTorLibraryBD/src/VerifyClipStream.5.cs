@@ -309,7 +309,7 @@ namespace QuareTor.Library.BD
         /// <summary>
         /// Each clip overwrites ret, so the caller receives only the result of the last clip
         /// verified. Codes from earlier clips are visible only through SetErrorCode. An empty or
-        /// null clip list yields NoError.
+        /// null clip list yields Success.
         /// </summary>
         public AuthAppResult VerifyAllClip()
         {
@@ -330,7 +330,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult VerifyClip(ClipInfo clipInfo)
         {
             var result = new AuthAppResult(AuthAppResultCode.Success);
-            // Clips that IsNeedVerifyCheck rejects return NoError without any check.
+            // Clips that IsNeedVerifyCheck rejects return Success without any check.
             if (!IsNeedVerifyCheck(clipInfo.IsUsedContent))
             {
                 return result;
@@ -374,7 +374,7 @@ namespace QuareTor.Library.BD
                 }
                 SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_BDSystemUseDescriptorIsUsed);
             }
-            // In record mode the outcome is always NoError. Faults are reported only through
+            // In record mode the outcome is always Success. Faults are reported only through
             // SetErrorCode.
             result.Code = AuthAppResultCode.Success;
             return result;
@@ -402,7 +402,7 @@ namespace QuareTor.Library.BD
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
-                // In record mode the missing play item is recorded, and NoError is returned so
+                // In record mode the missing play item is recorded, and Success is returned so
                 // that the caller keeps verifying other items.
                 return new AuthAppResult(AuthAppResultCode.Success);
             }
@@ -449,7 +449,7 @@ namespace QuareTor.Library.BD
         /// <summary>
         /// All six stream comparisons run before anything is reported, each appending its codes to
         /// allReturnCode. Every code is converted for SeamlessAngle before it is recorded. With
-        /// Interrupt, only the first converted code is returned. An empty list yields NoError.
+        /// Interrupt, only the first converted code is returned. An empty list yields Success.
         /// </summary>
         private AuthAppResult PlayItemIsSeamlessAngleChange(PlayItem playItem, ClipInfo mainClip, ClipInfo angleClip)
         {

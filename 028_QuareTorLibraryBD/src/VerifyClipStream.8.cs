@@ -168,7 +168,7 @@ namespace QuareTor.Library.BD {
 		}
 
 		/// <summary>
-		/// Every path returns the success code; the INVALID_ANGLE start value is always
+		/// Every path returns the success code; the Error start value is always
 		/// overwritten. Mismatches appear only in array_err. previous is not read.
 		/// </summary>
 		private AuthAppResult IsSamePGStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList, ArrayList preIdxList, ArrayList array_err) {

@@ -168,7 +168,7 @@ namespace QuareTor.Library.BD
                 ret = check.CheckCPSUnitofFirstPlayback(m_projectMng, firstPlayback, ref emptyCPSClipInfo);
                 if (!ret.IsResultSuccess)
                 {
-                    // InvalidCPSUnitNoError is the only code for which the out parameter's clip
+                    // VRFY_InvalidCPSUnitNo is the only code for which the out parameter's clip
                     // list is read; each offending clip is logged paired with its owning object
                     // and with BDIDs shown. Any other failure logs only the owning object.
                     if (AuthAppResultCode.VRFY_InvalidCPSUnitNo == ret.Code)
