@@ -467,7 +467,7 @@ namespace QuareTor.Library.BD
 
 				// SubPath is SynchronousSubPlayItem Structure
 			if ( ( subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ) ||
-				 ( subPath.SubPathType == SubPathType.SyncPIDNESubPlayItemClip ) )
+				 ( subPath.SubPathType == SubPathType.InMux_Sync_PiP ) )
 			{
 				// A positive index means an earlier SubPlayItem shares this sync PlayItem. Streams
 				// are then looked up through the first such sibling, which owns the STN entries.
@@ -1263,7 +1263,7 @@ namespace QuareTor.Library.BD
 
 			// Only SyncPIDNE sub paths shift the IN time by the sync start. Other sync types keep
 			// the raw presentation start.
-			if ( subPath.SubPathType == SubPathType.SyncPIDNESubPlayItemClip )
+			if ( subPath.SubPathType == SubPathType.InMux_Sync_PiP )
 			{
 				result += subPlayItem.Sync_start_PTS_of_PlayItem;
 			}
@@ -2638,7 +2638,7 @@ namespace QuareTor.Library.BD
 							case SubPathType.PrimaryAudioForBrowsableSlideShow :
 							case SubPathType.OutOfMux_Sync_PiP_MoreES :
 							case SubPathType.OutOfMux_ASync_PiP :
-							case SubPathType.SyncPIDNESubPlayItemClip :
+							case SubPathType.InMux_Sync_PiP :
 								isValid = true;
 								break;
 						}
@@ -2655,7 +2655,7 @@ namespace QuareTor.Library.BD
 					{
 						if ( subPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
 							|| subPathType == SubPathType.OutOfMux_ASync_PiP
-							|| subPathType == SubPathType.SyncPIDNESubPlayItemClip )
+							|| subPathType == SubPathType.InMux_Sync_PiP )
 						{
 							isValid = true;
 						}
@@ -2675,7 +2675,7 @@ namespace QuareTor.Library.BD
 							case SubPathType.IGMenu :
 							case SubPathType.OutOfMux_Sync_PiP_MoreES :
 							case SubPathType.OutOfMux_ASync_PiP :
-							case SubPathType.SyncPIDNESubPlayItemClip :
+							case SubPathType.InMux_Sync_PiP :
 								isValid = true;
 								break;
 						}
@@ -2699,7 +2699,7 @@ namespace QuareTor.Library.BD
 					{
 						if ( subPathType == SubPathType.OutOfMux_Sync_PiP_MoreES
 							|| subPathType == SubPathType.OutOfMux_ASync_PiP
-							|| subPathType == SubPathType.SyncPIDNESubPlayItemClip )
+							|| subPathType == SubPathType.InMux_Sync_PiP )
 						{
 							isValid = true;
 						}
@@ -3252,7 +3252,7 @@ namespace QuareTor.Library.BD
 
 				if ( subPathObject.SubPathType == SubPathType.TextST ||
 					subPathObject.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
-					subPathObject.SubPathType == SubPathType.SyncPIDNESubPlayItemClip )
+					subPathObject.SubPathType == SubPathType.InMux_Sync_PiP )
 				{
 					// Used to match each SubPlayItem's Sync_PlayItem_id, which holds a PlayItem
 					// index, not a PlayItem ID.
@@ -3314,7 +3314,7 @@ namespace QuareTor.Library.BD
 									retList.Add( result );
 								}
 							}
-							else if ( SubPathType.SyncPIDNESubPlayItemClip == subPathObject.SubPathType )
+							else if ( SubPathType.InMux_Sync_PiP == subPathObject.SubPathType )
 							{
 								// For SyncPIDNE the sync offset follows the change of IN. Moving
 								// IN earlier by d adds d, and moving it later subtracts d.
@@ -3595,7 +3595,7 @@ namespace QuareTor.Library.BD
 					retList.Add( result );
 				}
 			}
-			else if ( SubPathType.SyncPIDNESubPlayItemClip == subPath.SubPathType )
+			else if ( SubPathType.InMux_Sync_PiP == subPath.SubPathType )
 			{
 				uint	sync = syncStartPTS;
 				if ( subPlayItem.SubPlayItem_IN_time != inTime )

@@ -386,12 +386,12 @@ namespace QuareTor.Library.BD
             // Which stream entry variant holds the PID depends on the sub path type. OverClean
             // takes it from the main clip, while Closed and OnMainClip take it from the sub clip.
             // Any other sub path type leaves the result at -1.
-            if (SubPathType.PIPPresentationOverClean == subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP == subPath.SubPathType)
             {
                 clipIdx = clip.GetStreamIdx(streamInfo.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
             }
-            else if (SubPathType.PIPPresentationClosed == subPath.SubPathType ||
-                     SubPathType.PIPPresentationOnMainClip == subPath.SubPathType)
+            else if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType ||
+                     SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType)
             {
                 clipIdx = clip.GetStreamIdx(streamInfo.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
             }
@@ -421,8 +421,8 @@ namespace QuareTor.Library.BD
             SubPlayItem checkSubPlayItem = subPlayItem;
 
             // Get using subPlayItem as async.
-            if (SubPathType.PIPPresentationOverClean == subPath.SubPathType ||
-                SubPathType.PIPPresentationOnMainClip == subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP == subPath.SubPathType ||
+                SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType)
             {
                 // For these sub path types, the secondary stream is registered only against the
                 // first sub play item that shares a Sync_PlayItem_id. A later one is mapped back

@@ -445,8 +445,8 @@ namespace QuareTor.Library.BD
 
 			// Only synchronous sub-paths, including the in-depth variant, need matching codecs
 			// across sub play items. Other types succeed without a check.
-			if (subPath.SubPathType == SubPathType.Synchronous ||
-				subPath.SubPathType == SubPathType.SynchronousAndDisplayInDepth)
+			if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+				subPath.SubPathType == SubPathType.InMux_Sync_PiP)
 			{
 			}
 			else

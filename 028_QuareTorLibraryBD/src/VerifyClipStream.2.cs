@@ -117,7 +117,7 @@ namespace QuareTor.Library.BD
 			// sub play item whose Out minus In is also 4000. This result is returned in either
 			// mode and is not recorded.
 			SubPath subPath = playList.GetSubPathByID(subPlayItem.ParentObjectID);
-			if (subPath != null && subPath.SubPathType == SubPathType.IGSynchronousPictureInPicture)
+			if (subPath != null && subPath.SubPathType == SubPathType.InMux_Sync_PiP)
 			{
 				PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 				if (playItem != null)
@@ -152,7 +152,7 @@ namespace QuareTor.Library.BD
 				// check is a sync type
 				if (subPath.SubPathType != SubPathType.TextST &&
 						subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES &&
-						subPath.SubPathType != SubPathType.IGSynchronousPictureInPicture)
+						subPath.SubPathType != SubPathType.InMux_Sync_PiP)
 				{
 					result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_SubPlayItemIsNotSynchronized;
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
@@ -370,7 +370,7 @@ namespace QuareTor.Library.BD
 			bool verifyResult;
 			switch (subPath.SubPathType)
 			{
-				case SubPathType.InMuxPg_txtst:
+				case SubPathType.PrimaryAudioForBrowsableSlideShow:
 					verifyResult = VerifySubPathTypeForPrimaryAudioForBrowsableSlideShow(playList, subPath);
 					break;
 				case SubPathType.IGMenu:
@@ -385,7 +385,7 @@ namespace QuareTor.Library.BD
 				case SubPathType.OutOfMux_ASync_PiP:
 					verifyResult = VerifySubPathTypeForOutOfMux_ASync_PiP(playList, subPath);
 					break;
-				case SubPathType.IGSynchronousPictureInPicture:
+				case SubPathType.InMux_Sync_PiP:
 					verifyResult = VerifySubPathTypeForInMux_Sync_PiP(playList, subPath);
 					break;
 				default:

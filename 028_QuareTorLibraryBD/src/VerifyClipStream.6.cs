@@ -165,7 +165,7 @@ namespace QuareTor.Library.BD
                     break;
                 // No consecutive-item comparison is done for In_Mux or unlisted sub-path types.
                 // The method returns whatever code ret holds at this point, which is never Valid.
-                case SubPathType.In_Mux_with_PrimaryPath://                = 6,  //In Mux with Primary stream
+                case SubPathType.OutOfMux_ASync_PiP://                = 6,  //In Mux with Primary stream
                 default: // リストにはなし
                     return ret;
             }

@@ -428,7 +428,7 @@ namespace QuareTor.Library.BD
 			for ( int i = 0; i < playList.Number_of_SubPaths; i++ )
 			{
 				SubPath subPath = playList.GetSubPathByIdx(i);
-				if ( subPath.SubPathType == SubPathType.SimpleSynchronousAux )
+				if ( subPath.SubPathType == SubPathType.PrimaryAudioForBrowsableSlideShow )
 				{
 					SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(0);
 					if ( subPlayItem != null )
