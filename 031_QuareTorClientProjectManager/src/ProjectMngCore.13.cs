@@ -8,14 +8,9 @@ using QuareTor.Common.Interface;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.Error;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MCPL;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Scenario;
-using QuareTor.Objects.Simulation;
 
-using QuareTor.Client.ProjectManager.Command;
 
 using QuareTor.Database;
 using QuareTor.Library;
@@ -39,22 +34,12 @@ namespace QuareTor.Client.ProjectManager
 		private const uint DIR_ID_PLAYITEM_LIST_STILL = 27;
 
 		/// <summary>
-		/// プロジェクトアセットのインスタンス。
-		/// </summary>
-		protected IProjectMngDBIF access;
-
-		/// <summary>
-		/// プロジェクト変換の有無。true：プロジェクト変換有り、false：プロジェクト変換無し。
-		/// </summary>
-		private bool m_isConverted = false;
-
-		/// <summary>
 		/// 旧バージョン(0.9.4.x〜0.9.6.x)で保存されたプロジェクトのテキスト字幕・汎用グラフィクスに対し変換を行います。
 		/// </summary>
 		/// <returns>成否</returns>
 		public AuthAppResult ConvertOldTextST()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -129,7 +114,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult ConvertCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -173,7 +158,7 @@ namespace QuareTor.Client.ProjectManager
 					{
 						access.RemoveFileEntry(id);
 					}
-					access.SetUpdateFlag(-1, ObjectType.FILE_ENTRY, true);
+					access.SetUpdateFlag(-1, ObjectType.LayoutFileEntryList, true);
 
 					// 除外したUnInterleaveを仮想パッケージファイルから削除する
 					VirtualPackageDirStruct vpds = new VirtualPackageDirStruct();
@@ -203,7 +188,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					access.SetVirtualPackageList(vpds);
-					access.SetUpdateFlag(-1, ObjectType.PROJECT_INFO, true);
+					access.SetUpdateFlag(-1, ObjectType.ProjectInfo, true);
 
 					// _MCPLInterleaveGroup.xmlを更新する
 					ArrayList alignal = access.GetInterleaveUnit();
@@ -228,7 +213,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 
 					access.SetInterleaveGroup(igs);
-					access.SetUpdateFlag(-1, ObjectType.LAYOUT, true);
+					access.SetUpdateFlag(-1, ObjectType.InterleaveGrouping, true);
 
 					// EncodeLayerBreakOverrun.XMLを更新
 					LayerInfo layout = access.GetLayoutLayer();
@@ -254,7 +239,7 @@ namespace QuareTor.Client.ProjectManager
 							}
 						}
 						access.SetLayoutLayer(layout);
-						access.SetUpdateFlag(-1, ObjectType.LAYOUT, true);
+						access.SetUpdateFlag(-1, ObjectType.LayoutLayer, true);
 
 					}
 				}
@@ -322,7 +307,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult InitCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// AACSInfoの作成
 			AACSInfoAsset aacs = new AACSInfoAsset();
@@ -358,20 +343,20 @@ namespace QuareTor.Client.ProjectManager
 
 			// The second-layer certificate and hash table are added only for discs with more than
 			// one layer; GetNumberOfLayers is read again here for that check.
-			AddBDFile(BDROM_FILETYPE.CPS, "Content000.cer", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "Content000.cer", null);
 			if (number > 1)
-				AddBDFile(BDROM_FILETYPE.CPS, "Content001.cer", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "Content001.cer", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "ContentRevocation.lst", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "ContentRevocation.lst", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "ContentHash000.tbl", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "ContentHash000.tbl", null);
 			if (number > 1)
-				AddBDFile(BDROM_FILETYPE.CPS, "ContentHash001.tbl", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "ContentHash001.tbl", null);
 
-			AddBDFile(BDROM_FILETYPE.CPS, "MKB_RO.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "MKB_RW.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "Unit_Key_RO.inf", null);
-			AddBDFile(BDROM_FILETYPE.CPS, "CPSUnit00001.cci", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "MKB_RO.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "MKB_RW.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "Unit_Key_RO.inf", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "CPSUnit00001.cci", null);
 
 			byte skbNumber = this.access.GetSkbNumber();
 			// Segment_Key.inf exists only while at least one SKB file does. UpdateCPS keeps the
@@ -382,14 +367,14 @@ namespace QuareTor.Client.ProjectManager
 				{
 					// SKB files are numbered from 1, e.g. a count of 3 adds SKB1.inf, SKB2.inf and
 					// SKB3.inf.
-					AddBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", i + 1), null);
+					AddBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", i + 1), null);
 				}
 
-				AddBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf", null);
+				AddBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf", null);
 			}
 
 			// MKB、CPSのメタファイルをうちこむ
-			AddBDFile(BDROM_FILETYPE.CPS, "mcmf.xml", null);
+			AddBDFile(BDROM_FILETYPE.AACS, "mcmf.xml", null);
 
 			ret.Code = AuthAppResultCode.Success;
 			return ret;
@@ -403,7 +388,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult AddCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -411,11 +396,11 @@ namespace QuareTor.Client.ProjectManager
 			// remove the matching number of .cci files.
 			int preCnt = aacs.GetCPSUnitNum();
 
-			if (objType == ObjectType.TITLE_INFO)
+			if (objType == ObjectType.Title)
 			{
 				aacs.TitleAddToCpsUnit(1, bdid);
 			}
-			else if (objType == ObjectType.CLIP_INFO)
+			else if (objType == ObjectType.ClipInfo)
 			{
 				aacs.ClipAddToCpsUnit(1, bdid);
 			}
@@ -438,7 +423,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult RemoveCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -446,11 +431,11 @@ namespace QuareTor.Client.ProjectManager
 			// units.
 			int preCnt = aacs.GetCPSUnitNum();
 
-			if (objType == ObjectType.TITLE_INFO)
+			if (objType == ObjectType.Title)
 			{
 				aacs.TitleRemove(bdid);
 			}
-			else if (objType == ObjectType.CLIP_INFO)
+			else if (objType == ObjectType.ClipInfo)
 			{
 				aacs.ClipRemove(bdid);
 			}
@@ -482,7 +467,7 @@ namespace QuareTor.Client.ProjectManager
 				for (int i = 0; i < newCPSUnitCnt - oldCPSUnitCnt; ++i)
 				{
 					int tmpSnt = oldCPSUnitCnt + i + 1;
-					ret = AddBDFile(BDROM_FILETYPE.CPS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")), null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")), null);
 					// Stops at the first failure; files already added are left in place.
 					if (!ret.IsResultSuccess)
 					{
@@ -497,7 +482,7 @@ namespace QuareTor.Client.ProjectManager
 				for (int i = 0; i < oldCPSUnitCnt - newCPSUnitCnt; ++i)
 				{
 					int tmpSnt = oldCPSUnitCnt - i;
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")));
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, string.Format("CPSUnit{0}.cci", tmpSnt.ToString("00000")));
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -524,7 +509,7 @@ namespace QuareTor.Client.ProjectManager
 					// Byte counts are widened to int, so old 2, new 5 adds SKB3.inf through
 					// SKB5.inf.
 					int tmpSnt = oldSkbCnt + i + 1;
-					ret = AddBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", tmpSnt), null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", tmpSnt), null);
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -533,14 +518,14 @@ namespace QuareTor.Client.ProjectManager
 
 				// Segment_Key.inf is added only on the change from zero SKB files to some.
 				if (oldSkbCnt == 0)
-					ret = AddBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf", null);
+					ret = AddBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf", null);
 			}
 			else if (newSkbCnt < oldSkbCnt)
 			{
 				for (int i = 0; i < oldSkbCnt - newSkbCnt; ++i)
 				{
 					int tmpSnt = oldSkbCnt - i;
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, string.Format("SKB{0}.inf", tmpSnt));
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, string.Format("SKB{0}.inf", tmpSnt));
 					if (!ret.IsResultSuccess)
 					{
 						return ret;
@@ -549,7 +534,7 @@ namespace QuareTor.Client.ProjectManager
 
 				// Segment_Key.inf is removed only when the last SKB file goes.
 				if (newSkbCnt == 0)
-					ret = RemoveBDFile(BDROM_FILETYPE.CPS, "Segment_Key.inf");
+					ret = RemoveBDFile(BDROM_FILETYPE.AACS, "Segment_Key.inf");
 			}
 			return ret;
 		}
@@ -559,7 +544,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult ConvertMultiLPCM()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -575,16 +560,16 @@ namespace QuareTor.Client.ProjectManager
 				try
 				{
 					// オーディオアセットを対象に更新を行う
-					ObjectType[] objTypes = {ObjectType.AUDIO};
+					ObjectType[] objTypes = {ObjectType.Audio};
 					ArrayList idList = this.GetAssetIdListByObjectTypes(objTypes);
 					if (idList != null)
 					{
 						foreach (long id in idList)
 						{
-							AudioAsset asset = this.GetAsset(id, ObjectType.AUDIO) as AudioAsset;
+							AudioAsset asset = this.GetAsset(id, ObjectType.Audio) as AudioAsset;
 							// コーディングタイプがLPCM
 							if (asset != null
-								&& asset.CodingType == CodingType.MPEG2_LPCM)
+								&& asset.CodingType == CodingType.Audio_Wave)
 							{
 								// 保持している元のファイルサイズを保存する
 								long size = asset.FileSize;
@@ -769,7 +754,7 @@ namespace QuareTor.Client.ProjectManager
 				object parentAsset = access.GetAsset(id, objectType);
 				if (parentAsset is DbInteractiveGraphics)
 				{
-					if (childObjectType == ObjectType.EPOCH)
+					if (childObjectType == ObjectType.IGEpoch)
 					{
 						childIDList = ((DbInteractiveGraphics)parentAsset).GetEpochIdList();
 						isSuccess=true;
@@ -777,7 +762,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgEpoch)
 				{
-					if (childObjectType == ObjectType.DISPLAY_SET)
+					if (childObjectType == ObjectType.IGDisplaySet)
 					{
 						childIDList = ((DbIgEpoch)parentAsset).GetDisplaySetIdList();
 						isSuccess=true;
@@ -785,13 +770,13 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgDisplaySet)
 				{
-					if (childObjectType == ObjectType.PAGE)
+					if (childObjectType == ObjectType.IGPage)
 					{
 						childIDList = ((DbIgDisplaySet)parentAsset).GetPageIdList();
 						isSuccess=true;
 					}
 					// 現行はIGパレットは使用していないが、構造体の定義上、子アセットが存在するため処理作成
-					else if (childObjectType == ObjectType.IG_PALETTE)
+					else if (childObjectType == ObjectType.IGPGPalette)
 					{
 						childIDList = ((DbIgDisplaySet)parentAsset).GetPaletteIdList();
 						isSuccess = true;
@@ -799,7 +784,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbIgPage)
 				{
-					if (childObjectType == ObjectType.BOG)
+					if (childObjectType == ObjectType.IGButtonOverlapGroup)
 					{
 						childIDList = ((DbIgPage)parentAsset).GetBOGIdList();
 						isSuccess=true;
@@ -807,7 +792,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbBog)
 				{
-					if (childObjectType == ObjectType.BUTTON)
+					if (childObjectType == ObjectType.IGButton)
 					{
 						childIDList = ((DbBog)parentAsset).GetButtonIdList();
 						isSuccess=true;
@@ -816,12 +801,12 @@ namespace QuareTor.Client.ProjectManager
 
 				else if (parentAsset is DbEffectSequence)
 				{
-					if (childObjectType == ObjectType.GRAPHICS_EFFECT)
+					if (childObjectType == ObjectType.IGEffect)
 					{
 						childIDList = ((DbEffectSequence)parentAsset).GetEffectIdList();
 						isSuccess=true;
 					}
-					else if (childObjectType == ObjectType.WINDOW_DEFINITION)
+					else if (childObjectType == ObjectType.IGPGWindow)
 					{
 						childIDList = ((DbEffectSequence)parentAsset).GetWindowIdList();
 						isSuccess = true;
@@ -829,7 +814,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbEffect)
 				{
-					if (childObjectType == ObjectType.COMPOSITION_OBJECT)
+					if (childObjectType == ObjectType.IGPGCompositionObject)
 					{
 						childIDList = ((DbEffect)parentAsset).GetCompositionObjectIdList();
 						isSuccess=true;
@@ -837,7 +822,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPresentationGraphics)
 				{
-					if (childObjectType == ObjectType.PG_EPOCH)
+					if (childObjectType == ObjectType.PGEpoch)
 					{
 						childIDList = ((DbPresentationGraphics)parentAsset).GetEpochIdList();
 						isSuccess=true;
@@ -845,12 +830,12 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPgEpoch)
 				{
-					if (childObjectType == ObjectType.PG_DISPLAY_SET)
+					if (childObjectType == ObjectType.PGDisplaySet)
 					{
 						childIDList = ((DbPgEpoch)parentAsset).GetDisplaySetIdList();
 						isSuccess=true;
 					}
-					else if (childObjectType == ObjectType.WINDOW_DEFINITION)
+					else if (childObjectType == ObjectType.IGPGWindow)
 					{
 						childIDList = ((DbPgEpoch)parentAsset).GetWindowIdList();
 						isSuccess = true;
@@ -858,7 +843,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbPgDisplaySet)
 				{
-					if (childObjectType == ObjectType.COMPOSITION_OBJECT)
+					if (childObjectType == ObjectType.IGPGCompositionObject)
 					{
 						childIDList = ((DbPgDisplaySet)parentAsset).GetCompositionObjectIdList();
 						isSuccess=true;
@@ -866,7 +851,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbTextSubtitle)
 				{
-					if (childObjectType == ObjectType.TEXTST_DIALOG_PRESENTATION)
+					if (childObjectType == ObjectType.TextSTDialogPresentation)
 					{
 						childIDList = ((DbTextSubtitle)parentAsset).GetDialogPresentationIdList();
 						isSuccess=true;
@@ -874,7 +859,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbDialogPresentation)
 				{
-					if (childObjectType == ObjectType.TEXTST_DIALOG_REGION)
+					if (childObjectType == ObjectType.TextSTDialogRegion)
 					{
 						childIDList = ((DbDialogPresentation)parentAsset).GetDialogRegionIdList();
 						isSuccess=true;
@@ -882,7 +867,7 @@ namespace QuareTor.Client.ProjectManager
 				}
 				else if (parentAsset is DbRegionStyle)
 				{
-					if (childObjectType == ObjectType.TEXTST_USER_CTRL_STYLE)
+					if (childObjectType == ObjectType.TextSTUserControlStyle)
 					{
 						childIDList = ((DbRegionStyle)parentAsset).GetUserControlStyleIdList();
 						isSuccess=true;
@@ -903,7 +888,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>BD-J ObjectID</returns>
 		public long ConvertBDJObjectBDIDToID(int bdjObjectBDID)
 		{
-			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJ_OBJECT);
+			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJObjectBDID);
 		}
 
 		/// <summary>
@@ -913,7 +898,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>JarファイルID</returns>
 		public long ConvertJarBDIDToID(int jarBDID)
 		{
-			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JAR);
+			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JarBDID);
 		}
 
 		/// <summary>

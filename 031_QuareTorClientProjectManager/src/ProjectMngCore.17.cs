@@ -6,7 +6,6 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.Asset;
 
-using IfEs = QuareTor.Common.Error.ComConst;
 
 namespace QuareTor.Client.ProjectManager
 {
@@ -23,7 +22,7 @@ namespace QuareTor.Client.ProjectManager
 					dbStillImage.IsIsVirtualFlg() == true ){
 					DbEncodeType type = dbStillImage.GetDbEncodeType();
 					// An encode type other than Tiff, Png or Ods also leaves the result null.
-					if(type == DbEncodeType.Tiff){
+					if(type == DbEncodeType.Still_TIFF){
 						stillImage	= new TiffAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -31,7 +30,7 @@ namespace QuareTor.Client.ProjectManager
 													dbStillImage.GetFilePath()
 													);
 					}
-					else if(type == DbEncodeType.Png){
+					else if(type == DbEncodeType.Still_PNG){
 						stillImage	= new PngAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -39,7 +38,7 @@ namespace QuareTor.Client.ProjectManager
 													dbStillImage.GetFilePath()
 													);
 					}
-					else if(type == DbEncodeType.Ods){
+					else if(type == DbEncodeType.Still_ODSImage){
 						stillImage	= new OdsAsset(
 													dbStillImage.GetId(),
 													dbStillImage.GetName(),
@@ -61,7 +60,7 @@ namespace QuareTor.Client.ProjectManager
 								// The original image is looked up by id as an ODS still asset. If
 								// the lookup returns null, OrigImage keeps whatever value it
 								// already had.
-								StillImage origImage = (StillImage)GetAsset(ods.GetOrigImageId(), ObjectType.StillAsset_Ods);
+								StillImage origImage = (StillImage)GetAsset(ods.GetOrigImageId(), ObjectType.StillImage);
 								if(origImage != null){
 									((OdsAsset)stillImage).OrigImage = origImage;
 								}
@@ -158,7 +157,7 @@ namespace QuareTor.Client.ProjectManager
 					dbFont.IsIsVirtualFlg() == true ){
 						fontinfo = new FontAsset(	dbFont.GetId(),
 													dbFont.GetName(),
-													CodingType.Font,
+													CodingType.Font_OpenType,
 													dbFont.GetIsVirtual(),
 													dbFont.GetFilePath()
 													);
@@ -263,11 +262,11 @@ namespace QuareTor.Client.ProjectManager
 					bool isRandomAccess = dbAppInfoPlayList.GetPlayListRandomAccessFlag();
 					if(isRandomAccess)
 					{
-						playList.PlayList_random_access_flag = Objects.BD.Mask.ON;
+						playList.PlayList_random_access_flag = Objects.BD.Mask.Prohibited;
 					}
 					else
 					{
-						playList.PlayList_random_access_flag = Objects.BD.Mask.OFF;
+						playList.PlayList_random_access_flag = Objects.BD.Mask.Permitted;
 					}
 				}
 
@@ -287,11 +286,11 @@ namespace QuareTor.Client.ProjectManager
 						bool isAudioMixApp = dbAppInfoPlayList.GetPlayListAudioMixAppFlag();
 						if(isAudioMixApp)
 						{
-							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.ON;
+							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.Prohibited;
 						}
 						else
 						{
-							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.OFF;
+							playList.PlayList_audio_mix_app_flag = Objects.BD.Mask.Permitted;
 						}
 					}
 
@@ -300,11 +299,11 @@ namespace QuareTor.Client.ProjectManager
 						bool isLLMayBypassMixer = dbAppInfoPlayList.GetPlayListLosslessMayBypassMixerFlag();
 						if(isLLMayBypassMixer)
 						{
-							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.ON;
+							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.Prohibited;
 						}
 						else
 						{
-							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.OFF;
+							playList.PlayList_lossless_may_bypass_mixer_flag = Objects.BD.Mask.Permitted;
 						}
 					}
 				}
@@ -318,7 +317,7 @@ namespace QuareTor.Client.ProjectManager
 		protected AuthAppResult SetAssetBase( object asset, DbAssetBase dbAsset )
 		{
 			// 初期化
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 			IAssetObject obj = (IAssetObject)asset;
 			AbstractAsset abstractAsset = (AbstractAsset)asset;
@@ -340,16 +339,16 @@ namespace QuareTor.Client.ProjectManager
 
 			// The AU map flag is written only for the still image types and the Wave and FLAC
 			// audio types.
-			if(	obj.ObjectType == ObjectType.StillAsset_Tiff ||
-				obj.ObjectType == ObjectType.StillAsset_Png ||
-				obj.ObjectType == ObjectType.StillAsset_Ods ||
-				obj.ObjectType == ObjectType.AudioAsset_Wave ||
-				obj.ObjectType == ObjectType.AudioAsset_FLAC )
+			if(	obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.StillImage ||
+				obj.ObjectType == ObjectType.Audio ||
+				obj.ObjectType == ObjectType.Audio )
 			{
 				dbAsset.SetIsCreateAUMap( abstractAsset.IsCreatedAUMap );
 			}
 
-			result.Code = AuthAppResultCode.Ok;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -358,9 +357,9 @@ namespace QuareTor.Client.ProjectManager
 		/// The four ISRC fields are set in order and the chain stops at the first setter that
 		/// fails, returning DevelopmentNG.
 		/// </summary>
-		protected AuthAppResult SetAssetIsrc( ISRC isrc, DbIsrc dbIsrc )
+		protected AuthAppResult SetAssetIsrc( QuareTor.Objects.ISRC isrc, DbIsrc dbIsrc )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 
 			isSet = dbIsrc.SetCopyrightHolder( isrc.CopyrightHolder );
@@ -377,7 +376,7 @@ namespace QuareTor.Client.ProjectManager
 				return result;
 			}
 
-			result.Code = AuthAppResultCode.Ok;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -388,7 +387,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetAudio( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( obj != null ){
 				AudioAsset audioAsset = (AudioAsset)obj;
@@ -397,42 +396,42 @@ namespace QuareTor.Client.ProjectManager
 				CodingType type = audioAsset.CodingType;
 				switch( type )
 				{
-				case CodingType.Ac3:
+				case CodingType.Audio_AC3:
 					info = new DbAudioAc3();
 					result = SetAudioAc3( (AudioAC3)obj, (DbAudioAc3)info );
 					break;
-				case CodingType.Wave:
+				case CodingType.Audio_Wave:
 					info = new DbAudioWave();
 					result = SetAudioWave( (AudioWave)obj, (DbAudioWave)info );
 					break;
-				case CodingType.Ralmedex:
+				case CodingType.Audio_RALMEDEX:
 					info = new DbAudioRalmedex();
 					result = SetAudioRalmedex( (AudioRalmedex)obj, (DbAudioRalmedex)info );
 					break;
 				// Mpeg and FLAC build no record; the result stays DevelopmentNG, so nothing is
 				// saved for them.
-				case CodingType.Mpeg:
+				case CodingType.MPEGAUDIO:
 					break;
-				case CodingType.DTSHD_Lossless:
-					info = new DbAudioRalmedexHD(DbEncodeType.RalmedexHd);
+				case CodingType.Audio_DTSHD:
+					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHD);
 					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
 					break;
 				case CodingType.FLAC:
 					break;
-				case CodingType.DolbyDigital:
+				case CodingType.Audio_DolbyLossless:
 					info = new DbAudioDDLossless();
 					result = SetAudioDDLossless( (AudioDDLossless)obj, (DbAudioDDLossless)info );
 					break;
-				case CodingType.DolbyDigitalPlus:
-					info = new DbAudioDDPlus(DbEncodeType.DigitalPlus);
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					info = new DbAudioDDPlus(DbEncodeType.Audio_DolbyDigitalPlus_Primary);
 					result = SetAudioDDPlus( (AudioDDP)obj, (DbAudioDDPlus)info );
 					break;
-				case CodingType.RALMEDEXExpress:
-					info = new DbAudioRalmedexHD(DbEncodeType.RalmedexExpress);
+				case CodingType.Audio_DTSHDLBR_Secondary:
+					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHDLBR_Secondary);
 					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
 					break;
-				case CodingType.TrueHD:
-					info = new DbAudioDDPlus(DbEncodeType.TrueHD);
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
+					info = new DbAudioDDPlus(DbEncodeType.Audio_DolbyDigitalPlus_Secondary);
 					result = SetAudioDDPlus( (AudioDDP)obj, (DbAudioDDPlus)info );
 					break;
 				}
@@ -455,7 +454,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetAudioBase( AudioAsset audio, DbAudio dbAudio )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			bool isSet = false;
 
 			if( audio != null ){
@@ -488,7 +487,7 @@ namespace QuareTor.Client.ProjectManager
 						break;
 					}
 				}
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -496,7 +495,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult SetAudioAc3( AudioAC3 ac3, DbAudioAc3 dbAc3Info )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ac3 != null ){
 				if(SetAudioBase( ac3, dbAc3Info ).IsResultSuccess == false){
@@ -522,7 +521,7 @@ namespace QuareTor.Client.ProjectManager
 				dbAc3Info.SetLfeon(				info.LfeOn);
 				dbAc3Info.SetNumchannels(		info.NumChannels);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -530,7 +529,7 @@ namespace QuareTor.Client.ProjectManager
 
 		protected AuthAppResult SetAudioWave( AudioWave wave, DbAudioWave dbWaveInfo )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( wave != null ){
 				if(SetAudioBase( wave, dbWaveInfo ).IsResultSuccess == false){
@@ -540,14 +539,14 @@ namespace QuareTor.Client.ProjectManager
 				dbWaveInfo.SetBitsPerSample( wave.BitsPerSample);
 				dbWaveInfo.SetChannelAssignment( wave.ChannelAssignment );
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioRalmedex( AudioRalmedex ralmedex, DbAudioRalmedex dbRalmedex )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ralmedex != null ){
 				if(SetAudioBase( ralmedex, dbRalmedex ).IsResultSuccess == false){
@@ -562,14 +561,14 @@ namespace QuareTor.Client.ProjectManager
 				dbRalmedex.SetCoreEXTChannelArrangement(ralmedex.CoreEXTChannelArrangement);
 				dbRalmedex.SetCoreEXTSamplingFrequency(ralmedex.CoreEXTSamplingFrequency);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioRalmedexHD( AudioRalmedexHD ralmedexHD, DbAudioRalmedexHD dbRalmedexHD )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ralmedexHD != null ){
 				// RALMEDEX-HD extends RALMEDEX, so the RALMEDEX and common fields are filled first and the
@@ -587,14 +586,14 @@ namespace QuareTor.Client.ProjectManager
 				dbRalmedexHD.SetExtensionAssignment1( ralmedexHD.ExtensionAssignment[0] );
 				dbRalmedexHD.SetExtensionAssignment2( ralmedexHD.ExtensionAssignment[1] );
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioDDPlus( AudioDDP ddPlus, DbAudioDDPlus dbDDPlus )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( ddPlus != null ){
 				// Dolby Digital Plus and TrueHD records extend the AC-3 record, so the AC-3 and
@@ -608,14 +607,14 @@ namespace QuareTor.Client.ProjectManager
 				dbDDPlus.SetSubAcmod( ddPlus.SubAcmod);
 				dbDDPlus.SetSubChannelMap( ddPlus.SubChannelMap);
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
 		protected AuthAppResult SetAudioDDLossless( AudioDDLossless DDLossless, DbAudioDDLossless dbDDLossless )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( DDLossless != null ){
 				// The lossless record also builds on the AC-3 fields before its own substream
@@ -636,7 +635,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 				}
 
-				result.Code = AuthAppResultCode.Ok;
+				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
@@ -647,7 +646,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		protected AuthAppResult SetVideo( object obj )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.DevelopmentNG );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if(obj != null){
 				DbVideo info = null;

@@ -17,16 +17,6 @@ namespace QuareTor.Client.ProjectManager
 	/// </summary>
 	public partial class ProjectMngCore
 	{
-		// The maximum length of file name.
-		private const int OBJECT_NAME_MAX_LENTH = 256;
-
-		// The IF for the ProjectMng DB. The functions in ProjectMngCore are the upper layer functions
-		// for this IF.
-		protected IProjectMngDBIF access;
-
-		// Project DB status
-		private ProjectDBState m_projectDBState;
-
 
 		#region GetChildIAssetInfo
 
@@ -45,7 +35,7 @@ namespace QuareTor.Client.ProjectManager
 			bool result = true;
 			switch (objType)
 			{
-				case ObjectType.IGAsset:		// Only available function
+				case ObjectType.IG:		// Only available function
 					{
 						GraphBaseAsset iGAsset = (GraphBaseAsset)assetObject;
 						foreach (IGPGEpoch epoch in iGAsset.Epochs)
@@ -61,7 +51,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.PGAsset:		// Only available function
+				case ObjectType.PG:		// Only available function
 					{
 						PGAsset pGAsset = (PGAsset)assetObject;
 						if (pGAsset.HasValidEpochs == false)
@@ -69,7 +59,7 @@ namespace QuareTor.Client.ProjectManager
 							// A PG asset whose epochs are not loaded is re-read from the DB with
 							// instance level 1 before its children are walked. The same pattern is
 							// used for PG epochs and PG display sets.
-							pGAsset = (PGAsset)this.GetAssetWithInstance(pGAsset.ID, ObjectType.PGAsset, 1);
+							pGAsset = (PGAsset)this.GetAssetWithInstance(pGAsset.ID, ObjectType.PG, 1);
 						}
 						foreach (IGPGEpoch epoch in pGAsset.Epochs)
 						{
@@ -237,7 +227,7 @@ namespace QuareTor.Client.ProjectManager
 						}
 					}
 					break;
-				case ObjectType.TextSTAsset:	// Only available function
+				case ObjectType.TextST:	// Only available function
 					{
 						TextSTAsset textSTAsset = (TextSTAsset)assetObject;
 						if (textSTAsset.DialogStyle != null)
@@ -424,14 +414,14 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// When updates are permitted, or the state is not one of the two prohibitions, this
 			// returns ExeE_Other.
-			AuthAppResultCode resultCode = AuthAppResultCode.ExeE_Other;
+			AuthAppResultCode resultCode = AuthAppResultCode.Error;
 			switch (m_projectDBState)
 			{
 				case ProjectDBState.Prohibit_DuringMUX:
-					resultCode = AuthAppResultCode.Err_PrjctStsDBUpdt_Mux;
+					resultCode = AuthAppResultCode.ProhibitUpdateDBDuringMUX;
 					break;
 				case ProjectDBState.Prohibit_DuringDL:
-					resultCode = AuthAppResultCode.Err_PrjctStsDBUpdt_DLd;
+					resultCode = AuthAppResultCode.ProhibitUpdateDBDuringDL;
 					break;
 			}
 			return resultCode;
@@ -526,9 +516,9 @@ namespace QuareTor.Client.ProjectManager
 			// At least one group must already exist. Files are always appended to the last group,
 			// or to a new Normal group when the last group is Alternative.
 			LayoutGroupEntry layoutGroup = (LayoutGroupEntry)layoutGroupList[layoutGroupList.Count - 1];
-			if (layoutGroup.GroupType == InterGroupType.Alternative)
+			if (layoutGroup.GroupType == InterGroupType.Interleave)
 			{
-				layoutGroup = interleaveGrouping.AddGroup(InterGroupType.Normal);
+				layoutGroup = interleaveGrouping.AddGroup(InterGroupType.Sequence);
 			}
 			foreach (int fileId in list)
 			{
@@ -550,7 +540,7 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult SetIsUsedContentFlag(Hashtable table)
 		{
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ExeS_OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			try{
 				// Processing stops at the first failure and returns that result. Entries handled
 				// before it keep their changes.
@@ -576,7 +566,7 @@ namespace QuareTor.Client.ProjectManager
 			}catch{
 				// On an exception, the code is set on the last result obtained rather than on a
 				// new result object.
-				result.Code = AuthAppResultCode.ExeE_Other;
+				result.Code = AuthAppResultCode.Error;
 			}
 			return result;
 		}
@@ -608,7 +598,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>Search result</returns>
 		public bool GetStartAndEndTimeOfPG(long id, ref ulong startTime, ref ulong endTime)
 		{
-			PGAsset asset = (PGAsset)this.GetAsset(id, ObjectType.PGAsset);
+			PGAsset asset = (PGAsset)this.GetAsset(id, ObjectType.PG);
 			if (asset != null)
 			{
 				// The times are copied from the loaded asset. When the asset is not found, both
@@ -1186,7 +1176,7 @@ namespace QuareTor.Client.ProjectManager
 			objIdList = this.access.GetClipInfoIdList();
 			foreach (long id in objIdList)
 			{
-				this.access.SetUpdateFlag(id, ObjectType.Clip, true);
+				this.access.SetUpdateFlag(id, ObjectType.ClipInfo, true);
 			}
 			// Movie Object
 			objIdList = this.access.GetMovieObjectIdList();
