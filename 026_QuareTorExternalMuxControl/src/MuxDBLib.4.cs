@@ -805,5 +805,30 @@ namespace QuareTor.External.MuxControl
 
 			return tmpClipInfoList;
 		}
+
+		/// <summary>
+		/// The ATC delta entries (MuxDBATCDeltaEntry) collected by the last GetMUXIF_ClipInfo
+		/// call, one for each seamless connection out of a clip; null before the first call.
+		/// </summary>
+		public ArrayList GetMUXIF_ATCDeltaEntry()
+		{
+			return m_listATCDelta;
+		}
+
+		/// <summary>
+		/// ATC delta entry of a clip followed seamlessly by another clip: it names the following
+		/// clip's Clip Information file (five-digit BDID) with the "M2TS" codec identifier. The
+		/// presentation end time is left unset.
+		/// </summary>
+		private MuxDBATCDeltaEntry GetMuxDBAtcDeltaEntry(ClipInfo prevClip, ClipInfo followingClip)
+		{
+			AtcDeltaEntries atcDeltaEntries = new AtcDeltaEntries();
+			atcDeltaEntries.SetFollowingClipInformationFileName(followingClip.BDID.ToString("00000"));
+			atcDeltaEntries.SetClipCodecIdentifier(MUXIF_TYPE_M2TS);
+
+			MuxDBATCDeltaEntry muxDbAtcDeltaEntry = new MuxDBATCDeltaEntry(prevClip.BDID);
+			muxDbAtcDeltaEntry.AtcDeltaEntries = atcDeltaEntries;
+			return muxDbAtcDeltaEntry;
+		}
 	}
 }

@@ -217,7 +217,7 @@ namespace QuareTor.External.MuxControl
 
             // Both conditions must hold. A CC=6 clip whose audio covers the whole play item keeps
             // the VES-derived files.
-            if (IsClipUsedInPlayItemCC6(clipInfo) && IsStreamPartialSpecification(streamInfo.TimeInf))
+            if (IsClipUsedInPlayItemCC6(clipInfo) && SimulationAsset.IsPartial(streamInfo.TimeInf))
             {
                 // Clip is refered by CC=6
                 // and Stream is partially specified in PlayItem
