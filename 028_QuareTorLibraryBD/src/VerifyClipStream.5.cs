@@ -258,20 +258,20 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotNotStill;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotNotStill);
                 }
                 // Index 0 is exempt because the first play item has no predecessor to connect to.
                 if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotSeamless;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotSeamless);
                 }
             }
             return result;
@@ -431,11 +431,11 @@ namespace QuareTor.Library.BD
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
             // Whatever code CheckConnectCondition returns is collapsed into
-            // BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION. Its detailed codes are recorded
+            // VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem. Its detailed codes are recorded
             // inside that method.
             if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.Success)
             {
-                result.Code = AuthAppResultCode.BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION;
+                result.Code = AuthAppResultCode.VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -505,7 +505,7 @@ namespace QuareTor.Library.BD
                     // reported, whatever its sub-play items sync to.
                     if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                     {
-                        result.Code = AuthAppResultCode.BDERR_PAGE_SWITCH_CLIP_CANNOT_PIP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_PlayListHasSubPathType6;
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
@@ -530,7 +530,7 @@ namespace QuareTor.Library.BD
                             // since the angle-switch item must not be referenced by a sub-path.
                             if (subPlayItem.Sync_PlayItem_id == playItemIdx)
                             {
-                                result.Code = AuthAppResultCode.BDERR_ANGLE_SWITCH_CLIP_REF_SP;
+                                result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_PlayItemHasInvalidSubPath;
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
@@ -564,7 +564,7 @@ namespace QuareTor.Library.BD
             // change invalid.
             if (mainClip.SecondaryVideoStreamNum != 0 || angleClip.SecondaryVideoStreamNum != 0)
             {
-                result.Code = AuthAppResultCode.BDERR_SECONDARY_VIDEO_NOT_SUPPROT_NONSEAMLESS_ANGLE_CHANGE;
+                result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_between_SecVideoStreams;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -592,7 +592,7 @@ namespace QuareTor.Library.BD
                 if (previousPlayItem.Still_mode == StillMode.StillInFinitDuration
                     || previousPlayItem.Still_mode == StillMode.StillFinitDuration)
                 {
-                    result.Code = AuthAppResultCode.BDERR_STILL_NOT_USE_SEAMLESS_CONNECTION;
+                    result.Code = AuthAppResultCode.VRFY_InvalidConectCond_PrevPlayItem_StillMode_Is_Finit_Or_Infinit_Duration;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return result;
@@ -615,7 +615,7 @@ namespace QuareTor.Library.BD
             // Both clips must exist and carry video before their streams can be compared.
             if (curClip == null || !curClip.HasVideoStream || previousClip == null || !previousClip.HasVideoStream)
             {
-                result.Code = AuthAppResultCode.BDERR_SELECT_SEVERAL_ES_CONNECTION;
+                result.Code = AuthAppResultCode.VRFY_Cur_or_Pre_HasNot_Video;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;

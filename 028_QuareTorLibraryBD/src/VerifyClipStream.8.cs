@@ -57,11 +57,11 @@ namespace QuareTor.Library.BD {
 				// Sampling frequency and channel count do not return early, so one pair can add
 				// both codes.
 				if (mainPA.SamplingFrequency != anglePA.SamplingFrequency) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_SAMPLING_FREQUENCY_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_Different_CurPriAudio_PrePriAudio_SamplingFrequency;
 					array_err.Add(err);
 				}
 				if (mainPA.NumberOfChannels != anglePA.NumberOfChannels) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_CHANNEL_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_Different_CurPriAudio_PrePriAudio_NumberOfChannels;
 					array_err.Add(err);
 				}
 
@@ -155,7 +155,7 @@ namespace QuareTor.Library.BD {
 					return result;
 				}
 				if (mainSA.NumberOfChannels != angleSA.NumberOfChannels) {
-					AuthAppResultCode err = AuthAppResultCode.DIFFERENT_PRIMARY_AUDIO_CHANNEL_NUMBER_FOR_NONSEAMLESS_ANGLE_BLOCK;
+					AuthAppResultCode err = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_Different_CurPriAudio_PrePriAudio_NumberOfChannels;
 					array_err.Add(err);
 				}
 
