@@ -875,7 +875,7 @@ namespace QuareTor.Library.BD
 							// Only asynchronous sub paths of this same play list are moved.
 							// References to other play lists are not found here and are left
 							// alone.
-							if( (refSubPath != null) && (SubPathType.OutOfMux_ASync_PiP == refSubPath.SubPathType) )
+							if( (refSubPath != null) && (SubPathType.IGMenu == refSubPath.SubPathType) )
 							{
 								SubPlayItem		refSubPlayItem = refSubPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
 								if(refSubPlayItem != null)

@@ -47,11 +47,11 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                            result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                             return result;
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID,
-                            AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                            AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                     }
                     for (var subPlItemIdx = 0; subPlItemIdx < subPath.Number_of_SubPlayItems; subPlItemIdx++)
                     {
@@ -124,7 +124,7 @@ namespace QuareTor.Library.BD
                         }
                     }
                 }
-                else if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                else if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     // When the play item side already carries IG, an Asynchronous sub-path is an
                     // error at once. Otherwise it only arms unSyncPI for the PIP sub-paths that
@@ -133,11 +133,11 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP;
+                            result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                             return result;
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID,
-                            AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP);
+                            AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                     }
                     else
                     {
@@ -167,15 +167,15 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
@@ -198,15 +198,15 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
@@ -231,15 +231,15 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             for (var playItemIdx = 0; playItemIdx < playList.Number_of_PlayItems; playItemIdx++)
@@ -292,15 +292,15 @@ namespace QuareTor.Library.BD
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
