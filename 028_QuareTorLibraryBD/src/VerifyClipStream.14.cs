@@ -237,7 +237,7 @@ namespace QuareTor.Library.BD
                         ClipStreamInfo csi = (ClipStreamInfo)csiArray[0];
                         AudioAsset aa = (AudioAsset)csi.StreamAsset;
 
-                        if (LayoutDiscType.BD == m_layoutDiscType)
+                        if (LayoutDiscType.BD25_50 == m_layoutDiscType)
                         {
                             // Only a BD disc with 192000 Hz LPCM audio uses the single fixed main
                             // and sub limit pair. Any other audio uses the tiered table.

@@ -99,7 +99,7 @@ namespace QuareTor.Library.BD
 
 		#region VerifyMovieClipStream用
 		private SortedList			m_clipList	= null;
-		private LayoutDiscType		m_layoutDiscType	= LayoutDiscType.BDAV;
+		private LayoutDiscType		m_layoutDiscType	= LayoutDiscType.BD_9;
 		/// <summary>
 		/// Per the note, this table serves PlayItemIsNonSeamlessAngleChange and is kept across
 		/// calls on this instance.
