@@ -603,8 +603,8 @@ namespace QuareTor.Library.BD
 				switch( (SubPathType)i )
 				{
 					// These types allow no sub play items, so the only permitted type is None.
-					case SubPathType.SubPathType_Out_Of_MuxStream:
-					case SubPathType.SubPathType_InMuxInteractive:
+					case SubPathType.reserved1:
+					case SubPathType.reserved2:
 						refStr.MinNumOfSubPlayItem					= 0;
 						refStr.MaxNumOfSubPlayItem					= 0;
 						refStr.PermitedOfSubPathRepeat				= false;
@@ -613,25 +613,25 @@ namespace QuareTor.Library.BD
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
 						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.Unknown );
 						break;
-					case SubPathType.SubPathType_Sync_IGMenu:
+					case SubPathType.PrimaryAudioForBrowsableSlideShow:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 1;
 						refStr.PermitedOfSubPathRepeat				= true;
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_ASYNC );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
 						break;
-					case SubPathType.SubPathType_BrowsableAsync:
+					case SubPathType.IGMenu:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 1;
 						refStr.PermitedOfSubPathRepeat				= false;
 						refStr.PermitedOfMultiClip					= true;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.BrowsableSlideshow );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.PopupMenu );
 						break;
-					case SubPathType.SubPathType_BrowsableSync:
+					case SubPathType.TextST:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 1;
 						refStr.PermitedOfSubPathRepeat				= false;
@@ -640,33 +640,33 @@ namespace QuareTor.Library.BD
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
 						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.TextSubtitle );
 						break;
-					case SubPathType.SubPathType_SoundEffect:
+					case SubPathType.OutOfMux_Sync_PiP_MoreES:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 255;
 						refStr.PermitedOfSubPathRepeat				= false;
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= true;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 						break;
-					case SubPathType.SubPathType_DM_2body:
+					case SubPathType.OutOfMux_ASync_PiP:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 1;
 						refStr.PermitedOfSubPathRepeat				= false;
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= false;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath );
 						break;
-					case SubPathType.SubPathType_DM_1body:
+					case SubPathType.InMux_Sync_PiP:
 						refStr.MinNumOfSubPlayItem					= 1;
 						refStr.MaxNumOfSubPlayItem					= 255;
 						refStr.PermitedOfSubPathRepeat				= false;
 						refStr.PermitedOfMultiClip					= false;
 						refStr.PermitedOfSyncToPlayItem				= true;
 						refStr.ApplicationtypeOfSubPlayItem			= new ArrayList();
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_FI_M2TS );
-						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.ApplicationType_M2TS );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.MovieApplication );
+						refStr.ApplicationtypeOfSubPlayItem.Add( ClipInfo.ApplicationTypes.TimebaseSlideshow );
 						break;
 				}
 				// An index that no case covers still gets a default struct: zero limits, all flags
