@@ -413,25 +413,25 @@ namespace QuareTor.Library.BD
                         // The first command must set 4092 to 1. AddChapterJump writes that value,
                         // while the init commands write 0, so they are never mistaken for a jump.
                         if (cmd.NaviCmdType != NaviCmdType.Move ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4092 || cmd.GetOperand(1).Val != 0x1)
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.GPR || cmd.GetOperand(0).Val != 4092 || cmd.GetOperand(1).Val != 0x1)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapMoCmd:
                         if (cmd.NaviCmdType != NaviCmdType.Move ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4093)
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.GPR || cmd.GetOperand(0).Val != 4093)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapPLCmd:
                         if (cmd.NaviCmdType != NaviCmdType.Move ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4094)
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.GPR || cmd.GetOperand(0).Val != 4094)
                             isComp = false;
                         break;
 
                     case ChapterJumpOffsetIdx.ChapPLMarkCmd:
                         if (cmd.NaviCmdType != NaviCmdType.Move ||
-                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.ImmediateValue || cmd.GetOperand(0).Val != 4095)
+                            cmd.GetOperand(0).OperandType != NaviCmdOperandType.GPR || cmd.GetOperand(0).Val != 4095)
                             isComp = false;
                         break;
 
@@ -466,16 +466,16 @@ namespace QuareTor.Library.BD
             // title-jump type, gives its offset back to the start of the group, for example a 4094
             // command at index 7 means a start of 5.
             if (cmd.NaviCmdType == NaviCmdType.Move &&
-                cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4092)
+                cmd.GetOperand(0).OperandType == NaviCmdOperandType.GPR && cmd.GetOperand(0).Val == 4092)
                 startIndex = idx;
             else if (cmd.NaviCmdType == NaviCmdType.Move &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4093)
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.GPR && cmd.GetOperand(0).Val == 4093)
                 startIndex = idx - 1;
             else if (cmd.NaviCmdType == NaviCmdType.Move &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4094)
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.GPR && cmd.GetOperand(0).Val == 4094)
                 startIndex = idx - 2;
             else if (cmd.NaviCmdType == NaviCmdType.Move &&
-                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue && cmd.GetOperand(0).Val == 4095)
+                     cmd.GetOperand(0).OperandType == NaviCmdOperandType.GPR && cmd.GetOperand(0).Val == 4095)
                 startIndex = idx - 3;
             else if (cmd.NaviCmdType == NaviCmdType.JumpTitle)
                 startIndex = idx - 4;
@@ -833,7 +833,7 @@ namespace QuareTor.Library.BD
 
                 //チャプター情報初期化登録部は削除
                 if (cmd.NaviCmdType == NaviCmdType.Move &&
-                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.ImmediateValue &&
+                    cmd.GetOperand(0).OperandType == NaviCmdOperandType.GPR &&
                     (cmd.GetOperand(0).Val == 4092 ||
                     cmd.GetOperand(0).Val == 4093 ||
                     cmd.GetOperand(0).Val == 4094 ||
@@ -1079,7 +1079,7 @@ namespace QuareTor.Library.BD
             //該当プレイリストマーク再生命令登録
 
             operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)PlId);
-            operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 4095);
+            operand2 = new NaviCmdOperand(NaviCmdOperandType.GPR, 4095);
             // The playback block is inserted at the current EndBlock start, so each new block sits
             // just before EndBlock and pushes EndBlock down.
             m_naviCmdList.InsertNaviCmd(ChapPlayPos, NaviCmdType.PlayPLatMK, operand1, operand2);
@@ -1124,7 +1124,7 @@ namespace QuareTor.Library.BD
         /// <returns>処理結果クラス</returns>
         private AuthAppResult AddMoveCmd(int GprId, int Val, int insertPos)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)GprId);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, (uint)GprId);
             NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)Val);
 
             return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.Move, operand1, operand2);
@@ -1139,7 +1139,7 @@ namespace QuareTor.Library.BD
         /// <returns>処理結果クラス</returns>
         private AuthAppResult AddCompEqualCmd(int GprId, int Val, int insertPos)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)GprId);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, (uint)GprId);
             NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)Val);
 
             return m_naviCmdList.InsertNaviCmd(insertPos, NaviCmdType.EQ, operand1, operand2);
