@@ -345,7 +345,7 @@ namespace QuareTor.Library.BD
 				return false;
 			}
 			// TextST sub paths are rejected for fixed and shuffle playlists.
-			if (playList.PlayList_playback_type == PlayListPlaybackType.Fixed || playList.PlayList_playback_type == PlayListPlaybackType.Shuffle)
+			if (playList.PlayList_playback_type == PlayListPlaybackType.Random || playList.PlayList_playback_type == PlayListPlaybackType.Shuffle)
 			{
 				return false;
 			}

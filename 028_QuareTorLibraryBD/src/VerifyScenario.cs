@@ -638,8 +638,8 @@ namespace QuareTor.Library.BD
         {
             // Playlists that present on a highlight must not be reached from button link commands,
             // whatever kind of title references them.
-            if (PlayListPlaybackType.Motion_View_PlayList_for_presentation_on_highlight == playList.PlayList_playback_type
-                || PlayListPlaybackType.Still_View_PlayList_for_presentation_on_highlight == playList.PlayList_playback_type)
+            if (PlayListPlaybackType.Random == playList.PlayList_playback_type
+                || PlayListPlaybackType.Shuffle == playList.PlayList_playback_type)
             {
                 if (HasLinkCmdInPlayList(playList))
                 {
@@ -704,7 +704,7 @@ namespace QuareTor.Library.BD
         private void VerifyPlayListInMovieTitle(PlayList playList)
         {
             //1.the PlayList_playback_type of playlists defining a Movie Title other than 1 (NORMAL).
-            if (PlayListPlaybackType.Normal_PlayList != playList.PlayList_playback_type)
+            if (PlayListPlaybackType.Sequential != playList.PlayList_playback_type)
             {
                 SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_PlayList_InvalidPlaybackType,
                                         new ErrorObjectInfo(playList.ID, playList.ObjectType, playList.Name),
