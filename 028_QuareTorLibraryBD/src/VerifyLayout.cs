@@ -226,7 +226,7 @@ namespace QuareTor.Library.BD
 			for( int i = 0; i < DirEntry.DirList.Count; i++)
 			{
 				LayoutFileEntry lp = layoutFileEntryList[((LayoutDirEntry)DirEntry.DirList[i]).DirID];
-				if( lp.FileType == BDROM_FILETYPE.BROH )
+				if( lp.FileType == BDROM_FILETYPE.JAR )
 				{
 					backUPjarTotalSize += (long)m_layoutLib.GetFileSizeByFileEntry(lp);
 				}
@@ -259,7 +259,7 @@ namespace QuareTor.Library.BD
 			{
 				LayoutFileEntry lp = layoutFileEntryList[((LayoutDirEntry)DirEntry.DirList[i]).DirID];
 				// JARファイルの場合
-				if( lp.FileType == BDROM_FILETYPE.BROH )
+				if( lp.FileType == BDROM_FILETYPE.JAR )
 				{
 					// ファイルサイズを取得
 					if( m_layoutLib.GetFileSizeByFileEntry(lp) >  MaxJarFileSize)
@@ -537,7 +537,7 @@ namespace QuareTor.Library.BD
 				}
 
 				LayoutFileEntry fileEntry = m_layoutLib.GetLayoutFileEntry( layoutFileEntryList, fileEntryID );
-				if( fileEntry.FileType != BDROM_FILETYPE.BDMV )
+				if( fileEntry.FileType != BDROM_FILETYPE.M2TS )
 				{
 					continue;
 				}
