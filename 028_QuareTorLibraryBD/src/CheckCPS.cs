@@ -258,9 +258,9 @@ namespace QuareTor.Library.BD
 				//PlayPLの場合
 				switch( naviCmdInfo.type )
 				{
-					case NaviCmdType.NaviCmdType_ChgPL_TCT:			//TitleCountのplay title
-					case NaviCmdType.NaviCmdType_ChgPL_TNT:			//TitleNumberのplay title
-					case NaviCmdType.NaviCmdType_StillTimeControl:	//StillTimeControlによるplay title
+					case NaviCmdType.PlayPL:			//TitleCountのplay title
+					case NaviCmdType.PlayPLatPI:			//TitleNumberのplay title
+					case NaviCmdType.PlayPLatMK:	//StillTimeControlによるplay title
 					{
 						//PLを取得する
 						PlayList refPL = GetPlayListByNaviCmd( prjMng, naviCmdInfo );

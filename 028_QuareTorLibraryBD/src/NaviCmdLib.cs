@@ -479,8 +479,8 @@ namespace QuareTor.Library.BD
 				for (int i = 0; i < totalNaviCmdNum; i++)
 				{
 					NaviCmd cmd = cmdList[num];
-					if ( cmd.NaviCmdType == NaviCmdType.DISC_TITLE_BRANCH   ||
-						cmd.NaviCmdType == NaviCmdType.DISC_LU_TITLE_BRANCH )
+					if ( cmd.NaviCmdType == NaviCmdType.JumpTitle   ||
+						cmd.NaviCmdType == NaviCmdType.CallTitle )
 					{
 						NaviCmdOperand operand = cmd.GetOperand(0);
 						if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
@@ -557,8 +557,8 @@ namespace QuareTor.Library.BD
 				for (int i = 0; i < totalNaviCmdNum; i++)
 				{
 					NaviCmd cmd = cmdList[num];
-					if ( cmd.NaviCmdType == NaviCmdType.DISC_TITLE_BRANCH   ||
-						cmd.NaviCmdType == NaviCmdType.DISC_LU_TITLE_BRANCH )
+					if ( cmd.NaviCmdType == NaviCmdType.JumpTitle   ||
+						cmd.NaviCmdType == NaviCmdType.CallTitle )
 					{
 						NaviCmdOperand operand = cmd.GetOperand(0);
 						if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )
@@ -607,8 +607,8 @@ namespace QuareTor.Library.BD
                 for (int i = 0; i < totalNaviCmdNum; i++)
                 {
                     NaviCmd cmd = cmdList[num];
-                    if (cmd.NaviCmdType == NaviCmdType.PLAY_MOVIE_OBJECT_BR   ||
-                        cmd.NaviCmdType == NaviCmdType.DISC_LU_PLAY_MOVIE_OBJECT_BR)
+                    if (cmd.NaviCmdType == NaviCmdType.JumpObject   ||
+                        cmd.NaviCmdType == NaviCmdType.CallObject)
                     {
                         NaviCmdOperand operand = cmd.GetOperand(0);
                         if (operand.OperandType == NaviCmdOperandType.ImmediateValue)
@@ -681,8 +681,8 @@ namespace QuareTor.Library.BD
                 for (int i = 0; i < totalNaviCmdNum; i++)
                 {
                     NaviCmd cmd = cmdList[num];
-                    if (cmd.NaviCmdType == NaviCmdType.PLAY_MOVIE_OBJECT_BR   ||
-                        cmd.NaviCmdType == NaviCmdType.DISC_LU_PLAY_MOVIE_OBJECT_BR)
+                    if (cmd.NaviCmdType == NaviCmdType.JumpObject   ||
+                        cmd.NaviCmdType == NaviCmdType.CallObject)
                     {
                         NaviCmdOperand operand = cmd.GetOperand(0);
                         if (operand.OperandType == NaviCmdOperandType.ImmediateValue)
