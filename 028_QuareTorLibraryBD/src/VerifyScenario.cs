@@ -1005,8 +1005,8 @@ namespace QuareTor.Library.BD
             switch (naviCmdInfo.type)
             {
                 //Set Navi Command
-                case NaviCmdType.StoragePSR:
-                case NaviCmdType.SetPSR:
+                case NaviCmdType.SetStatusBD:
+                case NaviCmdType.SetMessageBD:
                     SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BDPlusNaviCommandIsUsed,
                         new ErrorObjectInfo(targetObject.ID, 0, targetObject.ObjectType, targetObject.Name),
                         null,
