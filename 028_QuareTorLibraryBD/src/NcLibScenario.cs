@@ -171,7 +171,7 @@ namespace QuareTor.Library.BD
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
-            // This switch sets which command types may be added here. Cmd_PlayPLItem is listed as
+            // This switch sets which command types may be added here. PlayPLatPI is listed as
             // a scenario jump but is rejected here.
             switch(naviCmdType)
             {
