@@ -441,10 +441,10 @@ namespace QuareTor.Library.BD
 				// mode the same error is therefore recorded once per angle.
 				if(clip.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication && clip.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow){
 					if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-						appResult.Code = AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles;
+						appResult.Code = AuthAppResultCode.VRFY_AngleClip_InvalidAppType;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.VRFY_AngleClip_InvalidAppType);
 				}
 
 				appResult = CheckESAssetAttribute(angleClip, null);
@@ -465,10 +465,10 @@ namespace QuareTor.Library.BD
 					}
 				}else{
 					if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-						appResult.Code = AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles;
+						appResult.Code = AuthAppResultCode.VRFY_AngleClip_InvalidAppType;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Enc_Prohibit_PlayItemAtributeMixedTypeWithAngles);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.VRFY_AngleClip_InvalidAppType);
 				}
 
 				// 結合PlayItemのチェック
