@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace QuareTor.Library.VideoDec
 {
-    public unsafe class VideoDecoder : IDisposable
+    public unsafe partial class VideoDecoder : IDisposable
     {
         private IGraphBuilder* m_IGraphBuilder;
 
