@@ -16,11 +16,7 @@ namespace QuareTor.Client.ProjectManager
 		public const byte DB_VIDEO = (byte)DbDataObjectType.VIDEO;
 		public const byte DB_FONT = (byte)DbDataObjectType.FONT;
 		public const byte DB_UOMASK = (byte)DbDataObjectType.UO_MASK_TABLE;
-		public const byte DB_LAYOUTFILE = (byte)DbDataObjectType.LAYOUT_FILE;
-		public const byte DB_MENU_THUMBNAIL = (byte)DbDataObjectType.MENU_THUMBNAIL;
 		public const byte DB_SUBTITLE = (byte)DbDataObjectType.TEXT_SUBTITLE;
-		public const byte DB_USERFILE = (byte)DbDataObjectType.USER_FILE;
-		public const byte DB_XML = (byte)DbDataObjectType.XML;
 		public const byte DB_PLAYLIST = (byte)DbDataObjectType.PLAYLIST;
 		public const byte DB_TITLE = (byte)DbDataObjectType.TITLE;
 		public const byte DB_CLIP_INFO = (byte)DbDataObjectType.CLIP_INFO;

@@ -37,23 +37,10 @@ namespace QuareTor.Client.ProjectManager
 				case ObjectType.PG:
 				case ObjectType.IG:
 				case ObjectType.TextST:
-				case ObjectType.XmlData:
-				case ObjectType.Section:
-				case ObjectType.AssetPlayControl:
-				case ObjectType.AssetCueControl:
 				case ObjectType.PlayItem:
-				case ObjectType.PlayItemSettings:
-				case ObjectType.PlayItemMaskSettings:
 				case ObjectType.PlayList:
 				case ObjectType.MovieObject:
-				case ObjectType.PlayListBackground:
 				case ObjectType.ClipInfo:
-				case ObjectType.FolderWithColor:
-				case ObjectType.FolderWithoutColor:
-				case ObjectType.FolderReferenceAsset:
-				case ObjectType.FolderReferencePlayList:
-				case ObjectType.FolderUnderSection:
-				case ObjectType.FolderMgmtData:
 				case ObjectType.BDJObject:
 				case ObjectType.Jar:
 					dstId = objectId;
@@ -164,10 +151,6 @@ namespace QuareTor.Client.ProjectManager
 				case ObjectType.IGEpoch:
 				case ObjectType.IGPage:
 				case ObjectType.IGEffect:
-				case ObjectType.AssetInteractiveGraphicFrame:
-				case ObjectType.AssetInteractiveGraphicAppearance:
-				case ObjectType.AssetInteractiveGraphicButtonEffect:
-				case ObjectType.AssetInteractiveGraphicObject:
 				{
 					//定義ファイルの上流素材IDの探索を行い、見つかった素材IDを外部変数dstIdに格納し、外部変数dstTypeにIGを格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_igImageID;
@@ -197,7 +180,6 @@ namespace QuareTor.Client.ProjectManager
 				break;
 
 				//オブジェクト種別がテキスト字幕素材の配下の定義の場合
-				case ObjectType.AssetTextSubtitleDocument:
 				case ObjectType.TextSTDialogStyle:
 				case ObjectType.TextSTRegionStyle:
 				case ObjectType.TextSTUserControlStyle:
@@ -242,13 +224,13 @@ namespace QuareTor.Client.ProjectManager
 				break;
 
 				//オブジェクト種別が[アドオンリソース]、[ファイルパス情報]、[ファイル実体情報]の場合
-				case ObjectType.AddonResource:
-				case ObjectType.FilePathInfo:
-				case ObjectType.FileEntity:
+				case ObjectType.BDJApplication:
+				case ObjectType.BDJApplicationName:
+				case ObjectType.BDJProfile:
 				{
 					//定義ファイルの上流素材IDの探索を行い、見つかったIDを外部変数dstIdに格納し、外部変数dstTypeにBD-Jを格納し、戻り値にTRUEを格納して、処理を終了する。
 					long small_bdjObjectID;
-					// Add-on resources and file path and file entity records resolve to the BD-J
+					// BD-J application, application name and profile records resolve to the BD-J
 					// object that contains them, not to an asset.
 					if(access.SearchUpstreamAssetObjectID(objectId, ObjectType.BDJObject, out small_bdjObjectID))
 					{
@@ -347,8 +329,6 @@ namespace QuareTor.Client.ProjectManager
 				switch(newAssetObject.ObjectType)
 				{
 					case Commonlib.ObjectType.Folder:
-					case Commonlib.ObjectType.XmlData:
-					case Commonlib.ObjectType.Section:
 					case Commonlib.ObjectType.PlayList:
 						if( ( newAssetObject.Name != oldAssetObject.Name ) ||
 							( newAssetObject.ParentFolderID != oldAssetObject.ParentFolderID ) )
@@ -411,14 +391,9 @@ namespace QuareTor.Client.ProjectManager
 
 					// Title is listed here but not in GetDstUpdateObject, so a title edit is
 					// compared but has no refresh target there.
-					case Commonlib.ObjectType.AssetPlayControl:
-					case Commonlib.ObjectType.AssetCueControl:
 					case Commonlib.ObjectType.PlayItem:
-					case Commonlib.ObjectType.PlayItemSettings:
-					case Commonlib.ObjectType.PlayItemMaskSettings:
 					case Commonlib.ObjectType.Title:
 					case Commonlib.ObjectType.MovieObject:
-					case Commonlib.ObjectType.PlayListBackground:
 					case Commonlib.ObjectType.NaviCmdList:
 					case Commonlib.ObjectType.UOMaskTable:
 						if( ( newAssetObject.Name != oldAssetObject.Name ) ||
@@ -486,13 +461,8 @@ namespace QuareTor.Client.ProjectManager
 						break;
 
 					case Commonlib.ObjectType.IGEpoch:
-					case Commonlib.ObjectType.AssetInteractiveGraphicFrame:
-					case Commonlib.ObjectType.AssetInteractiveGraphicAppearance:
-					case Commonlib.ObjectType.AssetInteractiveGraphicButtonEffect:
-					case Commonlib.ObjectType.AssetInteractiveGraphicObject:
 					case Commonlib.ObjectType.PGEpoch:
 					case Commonlib.ObjectType.PGPage:
-					case Commonlib.ObjectType.AssetTextSubtitleDocument:
 					case Commonlib.ObjectType.TextSTDialogStyle:
 					case Commonlib.ObjectType.TextSTRegionStyle:
 					case Commonlib.ObjectType.TextSTUserControlStyle:
@@ -501,9 +471,9 @@ namespace QuareTor.Client.ProjectManager
 					case Commonlib.ObjectType.IGPGPalette:
 					case Commonlib.ObjectType.IGPGObject:
 					case Commonlib.ObjectType.IGPGWindow:
-					case Commonlib.ObjectType.AddonResource:
-					case Commonlib.ObjectType.FilePathInfo:
-					case Commonlib.ObjectType.FileEntity:
+					case Commonlib.ObjectType.BDJApplication:
+					case Commonlib.ObjectType.BDJApplicationName:
+					case Commonlib.ObjectType.BDJProfile:
 						// Definitions under IG, PG, text subtitle and BD-J objects are compared by
 						// name only.
 						if( newAssetObject.Name != oldAssetObject.Name )
@@ -676,13 +646,8 @@ namespace QuareTor.Client.ProjectManager
 						break;
 
 					case Commonlib.ObjectType.IGEpoch:
-					case Commonlib.ObjectType.AssetInteractiveGraphicFrame:
-					case Commonlib.ObjectType.AssetInteractiveGraphicAppearance:
-					case Commonlib.ObjectType.AssetInteractiveGraphicButtonEffect:
-					case Commonlib.ObjectType.AssetInteractiveGraphicObject:
 					case Commonlib.ObjectType.PGEpoch:
 					case Commonlib.ObjectType.PGPage:
-					case Commonlib.ObjectType.AssetTextSubtitleDocument:
 					case Commonlib.ObjectType.TextSTDialogStyle:
 					case Commonlib.ObjectType.TextSTRegionStyle:
 					case Commonlib.ObjectType.TextSTUserControlStyle:
@@ -691,9 +656,9 @@ namespace QuareTor.Client.ProjectManager
 					case Commonlib.ObjectType.IGPGPalette:
 					case Commonlib.ObjectType.IGPGObject:
 					case Commonlib.ObjectType.IGPGWindow:
-					case Commonlib.ObjectType.AddonResource:
-					case Commonlib.ObjectType.FilePathInfo:
-					case Commonlib.ObjectType.FileEntity:
+					case Commonlib.ObjectType.BDJApplication:
+					case Commonlib.ObjectType.BDJApplicationName:
+					case Commonlib.ObjectType.BDJProfile:
 						if( newAssetObject.Name != oldAssetObject.Name )
 						{
 							update = false;

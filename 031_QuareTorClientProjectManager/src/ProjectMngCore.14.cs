@@ -385,8 +385,6 @@ namespace QuareTor.Client.ProjectManager
 					break;
 				case ObjectType.StillImage:
 					break;
-				case ObjectType.TMHD:
-					break;
 
 				default:
 					//期待しない値

@@ -408,15 +408,9 @@ namespace QuareTor.Client.ProjectManager
 					info = new DbAudioRalmedex();
 					result = SetAudioRalmedex( (AudioRalmedex)obj, (DbAudioRalmedex)info );
 					break;
-				// Mpeg and FLAC build no record; the result stays DevelopmentNG, so nothing is
-				// saved for them.
-				case CodingType.MPEGAUDIO:
-					break;
 				case CodingType.Audio_DTSHD:
 					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHD);
 					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
-					break;
-				case CodingType.FLAC:
 					break;
 				case CodingType.Audio_DolbyLossless:
 					info = new DbAudioDDLossless();

@@ -79,7 +79,6 @@ namespace QuareTor.Client.ProjectManager
                     case ObjectType.Video:
                     case ObjectType.Audio:
                     case ObjectType.PG:
-                    case ObjectType.GraphicsJpeg:
                     case ObjectType.TextST:
                     case ObjectType.Font:
                     case ObjectType.Sound:
@@ -180,7 +179,6 @@ namespace QuareTor.Client.ProjectManager
                         break;
 
                     case ObjectType.PG:
-                    case ObjectType.GraphicsJpeg:
                         langCode = ((GraphBaseAsset)assetClass).LanguageCode;
                         break;
 

@@ -303,14 +303,6 @@ namespace QuareTor.Client.ProjectManager
 					}
 					break;
 				#region Unused
-				case ObjectType.IGEPGEntry:			// Unused
-					break;
-				case ObjectType.PGEPGEntry:			// Unused
-					break;
-				case ObjectType.PGMapTableEntry:	// Unused
-					break;
-				case ObjectType.TextSTRegionStyleEntry:	// Unused
-					break;
 				#endregion
 				default:
 					break;

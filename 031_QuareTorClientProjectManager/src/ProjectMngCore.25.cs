@@ -335,8 +335,6 @@ namespace QuareTor.Client.ProjectManager {
 					case ObjectType.IGPGWindow:
 					case ObjectType.Video:
 					case ObjectType.StillImage:
-					case ObjectType.SPU:
-					case ObjectType.PG_RENDERING:
 					case ObjectType.Font:
 					case ObjectType.TextSTDialogStyle:
 						// Don't do anything.

@@ -757,68 +757,69 @@ namespace QuareTor.Client.ProjectManager {
 		 * </summary>
 		 */
 		public static CodingType ConvertToCondingType(DbEncodeType dbEncodeType) {
-			// Any encode type not listed here, NONE included, maps to UNKNOWN.
+			// Each encode type maps to the coding type of the same kind; Unknown, and any value not
+			// listed here, maps to Unknown.
 			CodingType result = CodingType.Unknown;
 			switch (dbEncodeType) {
+			case DbEncodeType.Video_MPEG2:
+				result = CodingType.Video_MPEG2;
+				break;
+			case DbEncodeType.Video_MPEG4AVC:
+				result = CodingType.Video_MPEG4AVC;
+				break;
+			case DbEncodeType.Video_VC1:
+				result = CodingType.Video_VC1;
+				break;
 			case DbEncodeType.Audio_Wave:
 				result = CodingType.Audio_Wave;
 				break;
-			case DbEncodeType.LINEAR_PCM_BE:
-				result = CodingType.LINEAR_PCM_BE;
+			case DbEncodeType.Audio_AC3:
+				result = CodingType.Audio_AC3;
 				break;
-			case DbEncodeType.LINEAR_ULAW:
-				result = CodingType.LINEAR_ULAW;
+			case DbEncodeType.Audio_RALMEDEX:
+				result = CodingType.Audio_RALMEDEX;
 				break;
-			case DbEncodeType.LINEAR_ALAW:
-				result = CodingType.LINEAR_ALAW;
+			case DbEncodeType.Audio_DTSHD:
+				result = CodingType.Audio_DTSHD;
 				break;
-			case DbEncodeType.LINEAR_PCM_BE_4BIT:
-				result = CodingType.LINEAR_PCM_BE_4BIT;
+			case DbEncodeType.Audio_DolbyLossless:
+				result = CodingType.Audio_DolbyLossless;
 				break;
-			case DbEncodeType.INTEL_IMAADPCM:
-				result = CodingType.INTEL_IMAADPCM;
+			case DbEncodeType.Audio_DolbyDigitalPlus_Primary:
+				result = CodingType.Audio_DolbyDigitalPlus_Primary;
 				break;
-			case DbEncodeType.MS_IMAADPCM:
-				result = CodingType.MS_IMAADPCM;
+			case DbEncodeType.Audio_DolbyDigitalPlus_Secondary:
+				result = CodingType.Audio_DolbyDigitalPlus_Secondary;
 				break;
-			case DbEncodeType.ACM_IMAADPCM:
-				result = CodingType.ACM_IMAADPCM;
+			case DbEncodeType.Audio_DTSHDLBR_Secondary:
+				result = CodingType.Audio_DTSHDLBR_Secondary;
 				break;
-			case DbEncodeType.CD2VSD_ADPCM:
-				result = CodingType.CD2VSD_ADPCM;
+			case DbEncodeType.PresentionGraphics:
+				result = CodingType.PresentionGraphics;
 				break;
-			case DbEncodeType.CD2VSD_VARITABLE_ADPCM:
-				result = CodingType.CD2VSD_VARITABLE_ADPCM;
+			case DbEncodeType.InteractiveGraphics:
+				result = CodingType.InteractiveGraphics;
 				break;
-			case DbEncodeType.DVI4:
-				result = CodingType.DVI4;
+			case DbEncodeType.TextSubtitle:
+				result = CodingType.TextSubtitle;
 				break;
-			case DbEncodeType.VOX:
-				result = CodingType.VOX;
+			case DbEncodeType.Still_TIFF:
+				result = CodingType.Still_TIFF;
 				break;
-			case DbEncodeType.DVI_IMAADPCM:
-				result = CodingType.DVI_IMAADPCM;
+			case DbEncodeType.Still_PNG:
+				result = CodingType.Still_PNG;
 				break;
-			case DbEncodeType.OKI_ADPCM:
-				result = CodingType.OKI_ADPCM;
+			case DbEncodeType.Still_ODSImage:
+				result = CodingType.Still_OSDImage;
 				break;
-			case DbEncodeType.OKI_ADPCM_NIBBLE:
-				result = CodingType.OKI_ADPCM_NIBBLE;
+			case DbEncodeType.Font_OpenType:
+				result = CodingType.Font_OpenType;
 				break;
-			case DbEncodeType.MS_ADPCM:
-				result = CodingType.MS_ADPCM;
+			case DbEncodeType.Sound_Wave:
+				result = CodingType.Sound_Wave;
 				break;
-			case DbEncodeType.MPEGAUDIO:
-				result = CodingType.MPEGAUDIO;
-				break;
-			case DbEncodeType.OKI_ADCPM4B:
-				result = CodingType.OKI_ADCPM4B;
-				break;
-			case DbEncodeType.YAMAHA_ADPCM:
-				result = CodingType.YAMAHA_ADPCM;
-				break;
-			case DbEncodeType.GSM610:
-				result = CodingType.GSM610;
+			case DbEncodeType.Jar:
+				result = CodingType.Jar;
 				break;
 			case DbEncodeType.Unknown:
 				break;

@@ -449,15 +449,6 @@ namespace QuareTor.Client.ProjectManager
                     // GetDirEntry as is.
                     default:
                         break;
-                    case BDROM_FILETYPE.BD_INFO:
-                        parentDirID = (int)DefaultDiscEntryID.AUXDATA;
-                        break;
-                    case BDROM_FILETYPE.AUDIO_CLIP_INFO:
-                        parentDirID = (int)DefaultDiscEntryID.AUDIO;
-                        break;
-                    case BDROM_FILETYPE.AUDIO_CLIP_STREAM:
-                        parentDirID = (int)DefaultDiscEntryID.AUDIO_STREAM;
-                        break;
                     case BDROM_FILETYPE.CLIPINF:
                     case BDROM_FILETYPE.M2TS:
                         parentDirID = (int)DefaultDiscEntryID.STREAM;
@@ -497,17 +488,8 @@ namespace QuareTor.Client.ProjectManager
                 {
                     default:
                         break;
-                    case BDROM_FILETYPE.BD_INFO:
-                        parentDirID = (int)DefaultDiscEntryID.AUXDATA_BACKUP;
-                        break;
-                    case BDROM_FILETYPE.AUDIO_CLIP_INFO:
-                        parentDirID = (int)DefaultDiscEntryID.CLIPINF;
-                        break;
                     case BDROM_FILETYPE.PLAYLIST:
                         parentDirID = (int)DefaultDiscEntryID.BACKUP_PLAYLIST;
-                        break;
-                    case BDROM_FILETYPE.FONT:
-                        parentDirID = (int)DefaultDiscEntryID.FONT_BACKUP;
                         break;
                 }
                 

@@ -806,13 +806,9 @@ namespace QuareTor.Client.ProjectManager
                             case Constants.DB_VIDEO:
                             case Constants.DB_FONT:
                             case Constants.DB_UOMASK:
-                            case Constants.DB_LAYOUTFILE:
-                            case Constants.DB_MENU_THUMBNAIL:
                             case Constants.DB_SUBTITLE:
-                            case Constants.DB_USERFILE:
-                            case Constants.DB_XML:
-                                // Media, font, mask, layout, thumbnail, subtitle, user-file and
-                                // XML records all become generic asset blocks.
+                                // Media, font, mask and subtitle records all become generic
+                                // asset blocks.
                                 retAsset = ConvertToAssetBlock(dbObjects[i]);
                                 break;
 
@@ -957,14 +953,11 @@ namespace QuareTor.Client.ProjectManager
                 switch (objecttype)
                 {
                     case ObjectType.Video:
-                    case ObjectType.MenuThumbnail:
                     case ObjectType.PG:
                     case ObjectType.IG:
                     case ObjectType.TextST:
-                    case ObjectType.UserFile:
                     case ObjectType.Font:
                     case ObjectType.Sound:
-                    case ObjectType.XmlData:
                          bNeedParentId = true;
                         parentId = iAsset.ParentFolderID;
                         break;

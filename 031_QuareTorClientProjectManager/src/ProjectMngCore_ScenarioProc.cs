@@ -152,11 +152,11 @@ namespace QuareTor.Client.ProjectManager
                 dbScenarioInfo.SetParentUserInfoType(this.access.ConvertToDbDataObjectType(info.ParentType));
                 dbScenarioInfo.SetParentId(info.ParentID);
 
-                // Only information groups store IsDispPlmark. Both information groups and playlist
-                // folders store their selected IG indexes. Other types drop these values.
-                if (info.ObjectType == ObjectType.INFORMATION_GROUP || info.ObjectType == ObjectType.PLAYLIST_FOLDER)
+                // Only play items store IsDispPlmark. Both play items and sub play items store
+                // their selected IG indexes. Other types drop these values.
+                if (info.ObjectType == ObjectType.PlayItem || info.ObjectType == ObjectType.SubPlayItem)
                 {
-                    if (info.ObjectType == ObjectType.INFORMATION_GROUP)
+                    if (info.ObjectType == ObjectType.PlayItem)
                     {
                         dbScenarioInfo.SetIsDispPlmark(info.IsDispPlmark);
                     }
@@ -167,14 +167,15 @@ namespace QuareTor.Client.ProjectManager
                     }
                 }
 
-                // Index is stored only for file, mark point and marked object types. For every
-                // other type, info.Index is not saved.
-                if (info.ObjectType == ObjectType.INFORMATION_FILE ||
-                    info.ObjectType == ObjectType.PlayListMarkData ||
-                    info.ObjectType == ObjectType.MARKED_VOB ||
-                    info.ObjectType == ObjectType.MARKED_CELL ||
-                    info.ObjectType == ObjectType.MARKED_EVOBU ||
-                    info.ObjectType == ObjectType.MARKED_PGC
+                // Index is stored only for mark points and the IG kinds whose scenario info
+                // carries an index. For every other type, info.Index is not saved.
+                if (info.ObjectType == ObjectType.PlayListMarkData ||
+                    info.ObjectType == ObjectType.IG ||
+                    info.ObjectType == ObjectType.IGEpoch ||
+                    info.ObjectType == ObjectType.IGDisplaySet ||
+                    info.ObjectType == ObjectType.IGPage ||
+                    info.ObjectType == ObjectType.IGButtonOverlapGroup ||
+                    info.ObjectType == ObjectType.IGButton
                     )
                 {
                     dbScenarioInfo.SetIndex(info.Index);

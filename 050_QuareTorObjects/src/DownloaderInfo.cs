@@ -163,6 +163,8 @@ namespace QuareTor.Objects
         public enum BD9DiscType { TypeA = 1, TypeC = 3 };
         //BD9のBCツールパス
         public enum BD9TrackPath { PTP = 1, OTP = 2 };
+        //ディスク情報ユニットの番号 (DiscInformationUnit0, DiscInformationUnit1 と個数)
+        public enum DiscInformationUnitNumber { First = 0, Second = 1, CountNumber = 2 };
 
         #endregion
 
