@@ -167,13 +167,15 @@ namespace QuareTor.Client.ProjectManager
                     }
                 }
 
-                // Index is stored only for mark points and the IG kinds whose scenario info
+                // Index is stored only for mark points and the IG/PG kinds whose scenario info
                 // carries an index. For every other type, info.Index is not saved.
                 if (info.ObjectType == ObjectType.PlayListMarkData ||
                     info.ObjectType == ObjectType.IG ||
                     info.ObjectType == ObjectType.IGEpoch ||
+                    info.ObjectType == ObjectType.PGEpoch ||
                     info.ObjectType == ObjectType.IGDisplaySet ||
                     info.ObjectType == ObjectType.IGPage ||
+                    info.ObjectType == ObjectType.PGPage ||
                     info.ObjectType == ObjectType.IGButtonOverlapGroup ||
                     info.ObjectType == ObjectType.IGButton
                     )
