@@ -89,7 +89,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private ulong				m_muiFirstPTS		= 0;
 /***** Added for ComboDisc Output [End] *****/
 
-		private ObjectType			m_objectType		= ObjectType.Unknown_Asset;
+		private ObjectType			m_objectType		= ObjectType.Unknown;
 		private int					m_count				= 0;
 
 		private int					m_numberOfUnits		= 0;
@@ -121,7 +121,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <summary>
 		/// ビデオフレームレート
 		/// </summary>
-		private VideoFrameRate		m_frameRate			= VideoFrameRate.NONE;
+		private VideoFrameRate		m_frameRate			= VideoFrameRate.Rate_Unknown;
 
 		/// <summary>
 		/// AuMapGeneratorの初期化
@@ -174,7 +174,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					m_MuiVesInfo = new MUIVESInfo( asset.FilePath );
 					if ( m_MuiVesInfo.UnitCount == 0 )
 					{
-						LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+						LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 						return -1;
 					}
 					m_numberOfUnits = m_MuiVesInfo.UnitCount;
@@ -211,7 +211,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 				return -1;
 			}
 			return m_numberOfUnits;
@@ -352,7 +352,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
 			if ( m_unitNo < 0 )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "InternalError_CannotGetNextUnit", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
 				throw new QuareTor.Common.Exceptions.InvalidDataException( "" );
 			}
 
@@ -419,7 +419,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
 			if ( m_unitNo < 0 )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "InternalError_CannotGetNextUnit", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
 				throw new QuareTor.Common.Exceptions.InvalidDataException( "" );
 			}
 
@@ -569,7 +569,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					m_MuiVesInfo = new MUIVESInfo( m_esInfo.GetEsFilePath() );
 					if ( m_MuiVesInfo.UnitCount == 0 )
 					{
-						LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+						LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 						return -1;
 					}
 					
@@ -606,8 +606,8 @@ namespace QuareTor.External.SimulatorDataEngine
 								ulong				offsetAdjustTime	= EncDecCommon.PTSToPTSClock( videoClip.itemOffset, m_frameRate );
 								TCFrameMode			tcMode			= ClipStreamLib.VideoFrameRateToTCFrameMode( m_frameRate );
 								TimeCode			tc				= TimeConverter.PTSToTimeCode( offsetAdjustTime, tcMode, false );
-								LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG,
-								                    LogType.WARN, 
+								LogCtrl.OutPutByKey(LogWindowType.Simulate,
+								                    LogType.Warning, 
 								                    "MayNotSyncVideoAndAudio",
 								                    clipInfo.Name,
 								                    m_asset.Name,
@@ -705,7 +705,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 				return -1;
 			}
 			return m_numberOfUnits;

@@ -129,6 +129,6 @@ namespace QuareTor.External.SimulatorDataEngine
 			set { m_objectType = value; }
 			get { return m_objectType; }
 		}
-		protected ObjectType		m_objectType		= ObjectType.Unknown_Asset;
+		protected ObjectType		m_objectType		= ObjectType.Unknown;
 	}
 }

@@ -41,7 +41,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CMpeg4AVCCodingInfo()
 	    {
 		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AVC );
-		ObjectType = ObjectType.OBJECT_TYPE_VIDEO;
+		ObjectType = ObjectType.Video;
 	    }
 
 	    public void SetVideoFormat( int iVideoFormat )    { m_iVideoFormat = iVideoFormat; }
@@ -67,7 +67,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CSMPTEVC1CodingInfo()
 	    {
 		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_VC1 );
-		ObjectType = ObjectType.OBJECT_TYPE_VIDEO;
+		ObjectType = ObjectType.Video;
 	    }
 
 	    public void SetVideoFormat( int iVideoFormat )    { m_iVideoFormat = iVideoFormat; }
@@ -97,7 +97,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CAC3CodingInfo()
 	    {
 		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AC3 );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetFscod( int iFscod )	    { m_iFscod = iFscod; }
@@ -123,7 +123,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDTSCodingInfo()
 	    {
 		SetStreamType( 130 );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetSfreq( int iSfreq )	    { m_iSfreq = iSfreq; }
@@ -147,7 +147,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDolbyLosslessPrimaryCodingInfo()
 	    {
 		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_DD_LOSSLESS_PRI );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -169,7 +169,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDolbyPlusCodingInfo( int streamCodingType )
 	    {
 		SetStreamType( streamCodingType );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -190,7 +190,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDTSHDCodingInfo( int streamCodingType )
 	    {
 		SetStreamType( streamCodingType );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -210,7 +210,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CLPCMCodingInfo()
 	    {
 		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_LPCM );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetChannelAssign( int iChannelAssign )	    { m_iChannelAssign = iChannelAssign; }

@@ -61,7 +61,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private CEsGroup m_esGroup = null;
 
 		//Main PathのMainClipのvideoFrameRateを保持
-		private VideoFrameRate m_videoFrameRate = VideoFrameRate.Unknown;
+		private VideoFrameRate m_videoFrameRate = VideoFrameRate.Rate_Unknown;
 
 
 		/// <summary>
@@ -139,9 +139,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					AbstractAsset streamAsset = (AbstractAsset)m_pmng.GetAsset( asset.ID, ((IAssetObject)asset).ObjectType );
 					
 					// インタラクティブストリームとプレゼンテーショングラフィックスとテキストSTは、ES、AUMAPチェックはスキップする
-					if ( asset.CodingType == CodingType.IG ||
-						asset.CodingType == CodingType.PG ||
-						asset.CodingType == CodingType.TextST ) { 
+					if ( asset.CodingType == CodingType.InteractiveGraphics ||
+						asset.CodingType == CodingType.PresentionGraphics ||
+						asset.CodingType == CodingType.TextSubtitle ) { 
 				
 						// Graphics and subtitle streams skip the ES file check. They are added
 						// even when virtual.
@@ -151,9 +151,9 @@ namespace QuareTor.External.SimulatorDataEngine
 
 					// ビデオ、オーディオストリームは、バーチャルでないものはES、AUMAPチェックを行う
 					if ( streamAsset.IsVirtual == false ) {
-						if ( streamAsset.CodingType == CodingType.VIDEO_MPEG2 ||
-							streamAsset.CodingType == CodingType.VIDEO_AVC    ||
-							streamAsset.CodingType == CodingType.VIDEO_VC1 ) {
+						if ( streamAsset.CodingType == CodingType.Video_MPEG2 ||
+							streamAsset.CodingType == CodingType.Video_MPEG4AVC    ||
+							streamAsset.CodingType == CodingType.Video_VC1 ) {
 							VideoAsset videoAsset = (VideoAsset)streamAsset;
 							for( int j = 0; j < videoAsset.EsFilePathList.Count; j++ ) {
 								// ESとMUIの存在チェック
@@ -217,7 +217,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			// EPOCH連続条件チェック
 			AuthAppResult result = verifyClipStream.CheckEpochContinueCondition( playList );
 			if( !result.IsResultSuccess ) {
-				LogCtrl.OutPut( LogWindowType.VERIFY, LogType.ERROR, result.Message );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, result.Message );
 				// A failed check is only logged. Callers must handle the null return.
 				return null;
 			}
@@ -226,7 +226,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			// アセット
 			result = verifyClipStream.GetEncodeObjectInfList( playList, ref m_encodeAssetList );
 			if ( !result.IsResultSuccess ) {
-				LogCtrl.OutPut( LogWindowType.VERIFY, LogType.ERROR, result.Message );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, result.Message );
 				return null;
 			}
 
@@ -443,7 +443,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			// A non-video coding type falls through without setting coding info or ClipTimeInf.
 			switch( asset.CodingType ) {
 
-				case CodingType.VIDEO_MPEG2: {
+				case CodingType.Video_MPEG2: {
 					VideoMPEG2 videoAssetMPEG2 = (VideoMPEG2)asset;
 
 					CMpeg2CodingInfo video = new CMpeg2CodingInfo();
@@ -487,7 +487,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					break;
 				}
 				
-				case CodingType.VIDEO_AVC: {
+				case CodingType.Video_MPEG4AVC: {
 					VideoMPEG4AVC videoAssetAVC = (VideoMPEG4AVC)asset;
 
 					CMpeg4AVCCodingInfo video = new CMpeg4AVCCodingInfo();
@@ -526,7 +526,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					break;
 				}
 				
-				case CodingType.VIDEO_VC1: {
+				case CodingType.Video_VC1: {
 					VideoVC1 videoAssetVC1 = (VideoVC1)asset;
 
 					CSMPTEVC1CodingInfo video = new CSMPTEVC1CodingInfo();
@@ -605,7 +605,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				switch( asset.CodingType ) {
 					// AC3
-					case CodingType.AUDIO_AC3: {
+					case CodingType.Audio_AC3: {
 						AudioAC3 audioAssetAC3 = (AudioAC3)asset;
 
 						CAC3CodingInfo ac3 = new CAC3CodingInfo();
@@ -628,7 +628,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 
 					// LPCM
-					case CodingType.AUDIO_WAVE: {
+					case CodingType.Audio_Wave: {
 
 						AudioWave audioAssetWAVE = (AudioWave)asset;
 
@@ -648,7 +648,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 
 					// RALMEDEX
-					case CodingType.AUDIO_RALMEDEX: {
+					case CodingType.Audio_RALMEDEX: {
 
 						AudioRalmedex audioAssetRalmedex = (AudioRalmedex)asset;
 
@@ -671,7 +671,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						break;
 					}
 
-					case CodingType.AUDIO_DDLossless: {
+					case CodingType.Audio_DolbyLossless: {
 
 						AudioDDLossless audioAssetDDLossless = (AudioDDLossless)asset;
 
@@ -690,9 +690,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 
 					// Dolby Plus
-					case CodingType.AUDIO_DDP: {
+					case CodingType.Audio_DolbyDigitalPlus_Primary: {
 
-						CDolbyPlusCodingInfo dolby = new CDolbyPlusCodingInfo( (int)StreamCodingType.DolbyPlus );
+						CDolbyPlusCodingInfo dolby = new CDolbyPlusCodingInfo( (int)StreamCodingType.DolbyDigitalPlusAudio );
 						dolby.SetLocalHeader( 0 );
 						dolby.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
 						dolby.SetPresentationType( GetAudioPresentationType( asset ) );
@@ -705,14 +705,14 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 
 					// RALMEDEX-HD Audio
-					case CodingType.AUDIO_RALMEDEX_HD: {
+					case CodingType.Audio_DTSHD: {
 						ObjectType streamObjType = ObjectType.Unknown;
 
 						StreamCodingType eStreamCodingType = GetStreamCodingType( asset, ref streamObjType );
 
 						// A RALMEDEX-HD asset that is core-only is described to the monitor as plain
 						// RALMEDEX.
-						if ( eStreamCodingType == StreamCodingType.RALMEDEX ) {
+						if ( eStreamCodingType == StreamCodingType.RALMEDEXAudio ) {
 
 							CDTSCodingInfo ralmedex = new CDTSCodingInfo();
 
@@ -937,7 +937,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						File.Copy( fontAsset.FilePath, m_simulationAsset.AUXDataPath + "\\" + fontFileName, true /*上書き*/ );
 					}
 					else {
-						LogCtrl.OutPutByKey( LogWindowType.PROGRESS, LogType.WARNING, "TextSTUsesVirtualFont",
+						LogCtrl.OutPutByKey( LogWindowType.Simulate, LogType.Warning, "TextSTUsesVirtualFont",
 							text.Name, fontAsset.Name );
 					}
 					// Virtual fonts add null, so the font list stays index-aligned with
@@ -996,9 +996,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				// ESコーディングインフォ
 				switch( asset.CodingType ) {
 					// Dolby Plus
-					case CodingType.AUDIO_DDP_SECONDARY: {
+					case CodingType.Audio_DolbyDigitalPlus_Secondary: {
 
-						CDolbyPlusCodingInfo dolby = new CDolbyPlusCodingInfo( (int)StreamCodingType.SecondaryDolbyPlus );
+						CDolbyPlusCodingInfo dolby = new CDolbyPlusCodingInfo( (int)StreamCodingType.DolbyDigitalPlusAudioForSecondary );
 						dolby.SetLocalHeader( 0 );
 						dolby.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
 						dolby.SetPresentationType( GetAudioPresentationType( asset ) );
@@ -1010,9 +1010,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 					
 					// RALMEDEX-HD Extention Audio
-					case CodingType.AUDIO_RALMEDEX_HD_SECONDARY: {
+					case CodingType.Audio_DTSHDLBR_Secondary: {
 
-						CDTSHDCodingInfo ralmedexHD = new CDTSHDCodingInfo( (int)StreamCodingType.SecondaryDTSHD );
+						CDTSHDCodingInfo ralmedexHD = new CDTSHDCodingInfo( (int)StreamCodingType.DTSHDAudioForSecondary );
 						ralmedexHD.SetLocalHeader( 0 );
 						ralmedexHD.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
 						ralmedexHD.SetPresentationType( GetAudioPresentationType( asset ) );
@@ -1141,79 +1141,79 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// </summary>
 		public static StreamCodingType GetStreamCodingType( AbstractAsset asset, ref ObjectType objectType )
 		{
-			StreamCodingType streamCodingType = StreamCodingType.NotExist;
+			StreamCodingType streamCodingType = StreamCodingType.Undefined;
 
 			objectType = ObjectType.Unknown;
 			switch( asset.CodingType ) {
-				case CodingType.VIDEO_MPEG2:
-					streamCodingType = StreamCodingType.MPEG2_VIDEO;
+				case CodingType.Video_MPEG2:
+					streamCodingType = StreamCodingType.MPEG2Video;
 					objectType = ObjectType.Video;
 					break;
-				case CodingType.VIDEO_AVC:
-					streamCodingType = StreamCodingType.AVC_VIDEO;
+				case CodingType.Video_MPEG4AVC:
+					streamCodingType = StreamCodingType.MPEG4AVCVideo;
 					objectType = ObjectType.Video;
 					break;
-				case CodingType.VIDEO_VC1:
-					streamCodingType = StreamCodingType.VC1_VIDEO;
+				case CodingType.Video_VC1:
+					streamCodingType = StreamCodingType.VC1Video;
 					objectType = ObjectType.Video;
 					break;
-				case CodingType.AUDIO_WAVE:
-					streamCodingType = StreamCodingType.LpcmAudio;
+				case CodingType.Audio_Wave:
+					streamCodingType = StreamCodingType.LPCMAudio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_AC3:
-					streamCodingType = StreamCodingType.DolbyAC3;
+				case CodingType.Audio_AC3:
+					streamCodingType = StreamCodingType.DolbyAC3Audio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_DDP:
-					streamCodingType = StreamCodingType.DolbyPlus;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					streamCodingType = StreamCodingType.DolbyDigitalPlusAudio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_DDLossless:
-					streamCodingType = StreamCodingType.DolbyLossless;
+				case CodingType.Audio_DolbyLossless:
+					streamCodingType = StreamCodingType.DolbyLosslessAudio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_RALMEDEX:
-					streamCodingType = StreamCodingType.RALMEDEX;
+				case CodingType.Audio_RALMEDEX:
+					streamCodingType = StreamCodingType.RALMEDEXAudio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_RALMEDEX_HD: {
+				case CodingType.Audio_DTSHD: {
 					AudioRalmedexHD ralmedexHD = ( (AudioRalmedexHD) asset );
 					// An ExtensionAssignment of 0 means the stream has only a RALMEDEX core. In that
 					// case objectType stays Unknown, unlike every other audio case.
 					// ExtensionAssignment must have at least one element.
 					if ( 0 == ralmedexHD.ExtensionAssignment[0] ) {
-						streamCodingType = StreamCodingType.RALMEDEX;
+						streamCodingType = StreamCodingType.RALMEDEXAudio;
 					}
 					else {
 						if ( 0x05 == ralmedexHD.ExtensionAssignment[0] ) {
-							streamCodingType = StreamCodingType.DTSHD_XLL;
+							streamCodingType = StreamCodingType.DTSHDAudioXLL;
 						}
 						else {
-							streamCodingType = StreamCodingType.DTSHD;
+							streamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 						}
 						objectType = ObjectType.Audio;
 					}
 					break;
 				}
-				case CodingType.AUDIO_DDP_SECONDARY:
-					streamCodingType = StreamCodingType.SecondaryDolbyPlus;
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
+					streamCodingType = StreamCodingType.DolbyDigitalPlusAudioForSecondary;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.AUDIO_RALMEDEX_HD_SECONDARY:
-					streamCodingType = StreamCodingType.SecondaryDTSHD;
+				case CodingType.Audio_DTSHDLBR_Secondary:
+					streamCodingType = StreamCodingType.DTSHDAudioForSecondary;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.PG:
-					streamCodingType = StreamCodingType.PG;
+				case CodingType.PresentionGraphics:
+					streamCodingType = StreamCodingType.PresentionGraphics;
 					objectType = ObjectType.PG;
 					break;
-				case CodingType.IG:
-					streamCodingType = StreamCodingType.IG;
+				case CodingType.InteractiveGraphics:
+					streamCodingType = StreamCodingType.InteractiveGraphics;
 					objectType = ObjectType.IG;
 					break;
-				case CodingType.TextST:
-					streamCodingType = StreamCodingType.TextST;
+				case CodingType.TextSubtitle:
+					streamCodingType = StreamCodingType.TextSubtitle;
 					objectType = ObjectType.TextST;
 					break;
 			}
@@ -1233,11 +1233,11 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			switch ( audioAsset.CodingType ) {
 				// LPCMオーディオ
-				case CodingType.AUDIO_WAVE:
+				case CodingType.Audio_Wave:
 				// Dolby AC3
-				case CodingType.AUDIO_AC3:
+				case CodingType.Audio_AC3:
 				// セカンダリ Dolby Plus
-				case CodingType.AUDIO_DDP_SECONDARY:
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
 					// Rates other than 48, 96 or 192 kHz stay Freq_Unknown (0).
 					if ( audioAsset.SamplingFrequency == 48000 ) {
 						result = (byte)SamplingFrequencyCode.Freq_48kHz;
@@ -1251,7 +1251,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					break;
 
 				// Dolby Plus
-				case CodingType.AUDIO_DDP: {
+				case CodingType.Audio_DolbyDigitalPlus_Primary: {
 					AudioDDP dolbyPlusAsset = (AudioDDP)audioAsset;
 					if ( dolbyPlusAsset.SamplingFrequency == 48000 ) {
 						result = (byte)SamplingFrequencyCode.Freq_48kHz;
@@ -1267,7 +1267,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// Dolby Lossless
 				// ※上位機能モニタが確認している周波数エラーを回避する。
-				case CodingType.AUDIO_DDLossless: {
+				case CodingType.Audio_DolbyLossless: {
 					AudioDDLossless ddLosslessAsset = (AudioDDLossless)audioAsset;
 
 					// Substream の周波数を取得
@@ -1296,8 +1296,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// RALMEDEX
 				// ※上位機能モニタが確認している周波数エラーを回避する。
-				case CodingType.AUDIO_RALMEDEX:
-				case CodingType.AUDIO_RALMEDEX_HD: {
+				case CodingType.Audio_RALMEDEX:
+				case CodingType.Audio_DTSHD: {
 					long prmSamplingFreq;
 					long ems_ext_sampling_frequency;
 					GetRALMEDEXSamplingFrequency( audioAsset, out prmSamplingFreq, out ems_ext_sampling_frequency );
@@ -1335,7 +1335,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				}
 
 				// RALMEDEX-Hd拡張サブストリーム
-				case CodingType.AUDIO_RALMEDEX_HD_SECONDARY: {
+				case CodingType.Audio_DTSHDLBR_Secondary: {
 					AudioRalmedexHD secondaryDTSHDAsset = (AudioRalmedexHD)audioAsset;
 					// Secondary RALMEDEX-HD uses only the extension substream rate.
 					if ( secondaryDTSHDAsset.ExSamplingFrequency == 192000 ) {
@@ -1374,7 +1374,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			if ( ( audioRalmedex.IsUsedCoreEXTAudio ) && ( 2 == audioRalmedex.CoreEXTAudioType ) ) {
 				prmSamplingFreq = 96000;
 			}
-			if( ( audioAsset.CodingType == CodingType.AUDIO_RALMEDEX_HD ) ) {
+			if( ( audioAsset.CodingType == CodingType.Audio_DTSHD ) ) {
 				ems_ext_sampling_frequency = (long)( (AudioRalmedexHD)audioAsset ).ExSamplingFrequency;
 			}
 		}
@@ -1390,7 +1390,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			if ( audioAsset != null ) {
 
-				StreamCodingType streamCodingType = StreamCodingType.NotExist;
+				StreamCodingType streamCodingType = StreamCodingType.Undefined;
 				ObjectType objType = ObjectType.Audio;
 
 				streamCodingType = GetStreamCodingType( audioAsset, ref objType );
@@ -1399,7 +1399,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//LPCMオーディオ
 					//---------------------
-					case StreamCodingType.LpcmAudio: {
+					case StreamCodingType.LPCMAudio: {
 						// ChannelAssignment 1 means mono and 3 means stereo. Every other value,
 						// including unknown ones, counts as multichannel.
 						if ( ( (AudioWave)audioAsset ).ChannelAssignment == 1 ) {
@@ -1414,8 +1414,8 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//Dolby AC3
 					//---------------------
-					case StreamCodingType.DolbyAC3:
-					case StreamCodingType.SecondaryDolbyPlus: {
+					case StreamCodingType.DolbyAC3Audio:
+					case StreamCodingType.DolbyDigitalPlusAudioForSecondary: {
 						// SecondaryDolbyPlus also lands here and is cast to AudioAC3. This relies
 						// on the secondary Dolby Plus asset type deriving from AudioAC3.
 						if ( ( (AudioAC3)audioAsset ).AC3Info.Acmod == 1 ) {
@@ -1430,7 +1430,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//ＤＴＳ
 					//---------------------
-					case StreamCodingType.RALMEDEX: {
+					case StreamCodingType.RALMEDEXAudio: {
 						if ( ( (AudioRalmedex)audioAsset ).NumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
 						} else if ( ( ( ( (AudioRalmedex)audioAsset ).NumberOfChannels == 2 ) && ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 ) ) ) {
@@ -1444,8 +1444,8 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//RALMEDEX-HD
 					//---------------------
-					case StreamCodingType.DTSHD:
-					case StreamCodingType.DTSHD_XLL: {
+					case StreamCodingType.DTSHDAudioExceptXLL:
+					case StreamCodingType.DTSHDAudioXLL: {
 						AudioRalmedexHD audioAssetDTSHD = (AudioRalmedexHD)audioAsset;
 						if ( ( audioAssetDTSHD ).NumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
@@ -1467,7 +1467,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//DOLBY PLUS
 					//---------------------
-					case StreamCodingType.DolbyPlus: {
+					case StreamCodingType.DolbyDigitalPlusAudio: {
 						AudioDDP audioAssetDDP = (AudioDDP)audioAsset;
 						// Single and stereo also need the dependent substream's mode to match,
 						// while multichannel needs only acmod of at least 2.
@@ -1483,7 +1483,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//DOLBY Lossless
 					//---------------------
-					case StreamCodingType.DolbyLossless: {
+					case StreamCodingType.DolbyLosslessAudio: {
 						AudioDDLossless audioAssetDDL = (AudioDDLossless)audioAsset;
 						byte chSpec_Cs = 0;
 						byte chSpec_Ls = 0;
@@ -1514,7 +1514,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//セカンダリDTS-HD
 					//---------------------
-					case StreamCodingType.SecondaryDTSHD: {
+					case StreamCodingType.DTSHDAudioForSecondary: {
 						AudioRalmedexHD audioAssetDTSHD = (AudioRalmedexHD)audioAsset;
 						if ( audioAssetDTSHD.ExNumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
@@ -1552,9 +1552,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 
 			string aumapFilePath = null;
-			if ( asset.CodingType == CodingType.IG  ||
-				asset.CodingType == CodingType.PG  ||
-				asset.CodingType == CodingType.TextST ) {
+			if ( asset.CodingType == CodingType.InteractiveGraphics  ||
+				asset.CodingType == CodingType.PresentionGraphics  ||
+				asset.CodingType == CodingType.TextSubtitle ) {
 				// IG, PG and TextST keep their full file name, so the map file sits next to
 				// "IG#5.ies" as "IG#5.ies.aumap".
 				aumapFilePath = asset.FilePath + ".aumap";
@@ -1621,15 +1621,15 @@ namespace QuareTor.External.SimulatorDataEngine
 			byte result;
 
 			switch ( video.CodingType ) {
-				case CodingType.VIDEO_MPEG2: {
+				case CodingType.Video_MPEG2: {
 					result = GetMpeg2VideoFormat( (VideoMPEG2)video );
 					break;
 				}
-				case CodingType.VIDEO_AVC: {
+				case CodingType.Video_MPEG4AVC: {
 					result = GetAVCVideoFormat( (VideoMPEG4AVC)video );
 					break;
 				}
-				case CodingType.VIDEO_VC1: {
+				case CodingType.Video_VC1: {
 					result = GetVC1VideoFormat( (VideoVC1)video );
 					break;
 				}
@@ -1911,7 +1911,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// </summary>
 		private VideoFrameRate GetMainPathVideoFrameRate( ClipInfo clipInfo )
 		{
-			VideoFrameRate rate = VideoFrameRate.Unknown;
+			VideoFrameRate rate = VideoFrameRate.Rate_Unknown;
 			
 			PlayList playList = null;
 			SubPlayItem subPlayItem = GetSubPlayItemFromClipInfo( clipInfo, ref playList );
@@ -1955,7 +1955,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			ClipStreamInfo.StreamTimeInf info = esInfo.ClipTimeInf;
 			
 			// IGの場合
-			if( asset.CodingType == CodingType.IG ) {
+			if( asset.CodingType == CodingType.InteractiveGraphics ) {
 				if ( asset.IsVirtual == false ) {
 					IGAsset ig = (IGAsset)asset;
 
@@ -1969,7 +1969,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				}
 			}
 			// PGの場合
-			else if ( asset.CodingType == CodingType.PG ) {
+			else if ( asset.CodingType == CodingType.PresentionGraphics ) {
 				if ( asset.IsVirtual == false ) {
 					PGAsset pg = (PGAsset)asset;
 
@@ -1981,15 +1981,15 @@ namespace QuareTor.External.SimulatorDataEngine
 				}
 			}
 			// TextSTの場合
-			else if ( asset.CodingType == CodingType.TextST ) {
+			else if ( asset.CodingType == CodingType.TextSubtitle ) {
 				if ( asset.IsVirtual == false ) {
 					// Offset+中間ファイル開始PTS
 					esInfo.SetEsTopPTS( ES_TOP_PTS_OFFSET );
 				}
 			}
 			// Videoの場合
-			else if ( asset.CodingType == CodingType.VIDEO_MPEG2 ||
-				asset.CodingType == CodingType.VIDEO_AVC || asset.CodingType == CodingType.VIDEO_VC1 )
+			else if ( asset.CodingType == CodingType.Video_MPEG2 ||
+				asset.CodingType == CodingType.Video_MPEG4AVC || asset.CodingType == CodingType.Video_VC1 )
 			{
 				VideoAsset video = (VideoAsset)asset;
 				
@@ -2024,15 +2024,15 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private void SetESFilePath( AbstractAsset asset ) {
 
-			if ( asset.CodingType == CodingType.IG ) {
+			if ( asset.CodingType == CodingType.InteractiveGraphics ) {
 				// Generated names combine type, asset ID and extension. For example, ID 7 becomes
 				// "IG#7.ies" under EncodePath.
 				asset.FilePath = m_simulationAsset.EncodePath + @"\" + string.Format( "IG#{0}.ies", asset.ID );
 			}
-			else if ( asset.CodingType == CodingType.PG ) {
+			else if ( asset.CodingType == CodingType.PresentionGraphics ) {
 				asset.FilePath = m_simulationAsset.EncodePath + @"\" + string.Format( "PG#{0}.pes", asset.ID );
 			}
-			else if ( asset.CodingType == CodingType.TextST ) {
+			else if ( asset.CodingType == CodingType.TextSubtitle ) {
 				asset.FilePath = m_simulationAsset.EncodePath + @"\" + string.Format( "TextST#{0}.tes", asset.ID );
 			}
 		}

@@ -181,7 +181,7 @@ namespace QuareTor.External.SimulatorDataEngine
                  // Exceptions from SetClipPresentationTime, GetClipInfo and the casts end up here
                  // as ProcessingFailed with the exception's message.
                  m_result.Message = e.Message;
-                 m_result.Code = AuthAppResultCode.ProcessingFailed;
+                 m_result.Code = AuthAppResultCode.Error;
              }
 
              if (!m_result.IsResultSuccess)
@@ -216,7 +216,7 @@ namespace QuareTor.External.SimulatorDataEngine
              m_result = ret;
              if (!ret.IsResultSuccess)
              {
-                 if (ret.Code == AuthAppResultCode.AdjustingPTSOfGraphicESWasCanceled)
+                 if (ret.Code == AuthAppResultCode.Cancel)
                  {
                      m_result.Message = MessageResourceAccessor.GetMessage("AdjustingPTSOfGraphicESWasCanceled");
                  }
@@ -297,7 +297,7 @@ namespace QuareTor.External.SimulatorDataEngine
                      m_encodePath = asset.EncodePath + "\\" + "AdjustedES";
                      if (!Directory.Exists(asset.EncodePath))
                      {
-                         m_result.Code = AuthAppResultCode.ErrEncDirectoryNotExist;
+                         m_result.Code = AuthAppResultCode.DirectoryNotFound;
                          m_result.Message = String.Format( MessageResourceAccessor.GetMessage( "DirectoryDoesNotExist" ), asset.EncodePath );
                          return;
                      }
@@ -679,8 +679,8 @@ namespace QuareTor.External.SimulatorDataEngine
              // video. All other cases fall through as false.
              if (m_moduleType == ModuleType.control)              // 再生SWの場合のみチェックを行う
              {
-                 if ((((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.FPS24 ||
-                     ((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.FPS24_1001))
+                 if ((((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.Rate_24_00 ||
+                     ((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.Rate_23_97))
                  {
                      if (singleAssetFlag)
                      {
@@ -749,7 +749,7 @@ namespace QuareTor.External.SimulatorDataEngine
              VideoAsset videoAsset = (VideoAsset)streamInfo_video.StreamAsset;
 
              // Video at any rate other than 24 or 24/1.001 Hz leaves the PG stream untouched.
-             if (videoAsset.FrameRateCode != VideoFrameRate.FPS24 && videoAsset.FrameRateCode != VideoFrameRate.FPS24_1001)
+             if (videoAsset.FrameRateCode != VideoFrameRate.Rate_24_00 && videoAsset.FrameRateCode != VideoFrameRate.Rate_23_97)
              {
                  return false;
              }
@@ -791,7 +791,7 @@ namespace QuareTor.External.SimulatorDataEngine
              TCFrameMode tcFrameMode = EncDecCommon.GetTCFrameMode(frameRate);
              ConvertTime ct = new ConvertTime(tcFrameMode);
              int fps_div;
-             if (frameRate == VideoFrameRate.FPS24)
+             if (frameRate == VideoFrameRate.Rate_24_00)
              {
                  fps_div = 4;
              }

@@ -68,7 +68,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private QuareTor.UI.ProgressBar.ProgressBar	m_progress			=	null;
 
 		private ArrayList					m_encodeAssetList	=	null;
-		private VideoFrameRate				m_frameRate			= VideoFrameRate.unknown;
+		private VideoFrameRate				m_frameRate			= VideoFrameRate.Rate_Unknown;
 		private string						m_encodePath		=	null;
 		private string						m_encodingStatusMsg	=	null;
 
@@ -150,7 +150,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch( Exception ex )
 			{
-				LogCtrl.OutPut( LogWindowType.KP, LogType.ERR, ex.Message );
+				LogCtrl.OutPut( LogWindowType.Simulate, LogType.Error, ex.Message );
 				m_result.Code			=	AuthAppResultCode.Error;
 			}
 	
@@ -363,7 +363,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			GetNonActualOffsetPTS( extension, out itemOffset, out itemDuration );
 
 			//é¿ïWÇ™ïsìÆÇ©ÅHÅâPGÇÃèÍçáÇÕEpochÇÃStart,End,EpochÇÃÉåÉìÉWÇçlÇ¡Ç±Ç≠ðóŒÀŒÀ
-			if( asset.CodingType == CodingType.PG )
+			if( asset.CodingType == CodingType.PresentionGraphics )
 			{
 				if( !isNeedPartialEncode_PG( itemOffset, itemDuration, streamInfo_graphicES, offsetFromVideo, out esOffset, out esDuration ) )
 				{
@@ -371,7 +371,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				}
 			}
 				//IGÇÃèÍçáÇÕ
-			else if( asset.CodingType == CodingType.IG )
+			else if( asset.CodingType == CodingType.InteractiveGraphics )
 			{
 				if( !isNeedPartialEncode_IG( itemOffset, itemDuration, streamInfo_graphicES, offsetFromVideo, out esOffset, out esDuration ) )
 				{
@@ -749,9 +749,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				// scratch folder.
 				if( m_result.IsResultSuccess == false )
 				{
-					if( m_result.Code == AuthAppResultCode.UserCancel )
+					if( m_result.Code == AuthAppResultCode.Cancel )
 					{
-						LogCtrl.OutPutByKey( LogWindowType.KP, LogType.INF, "PartialEncodeOfGraphicESWasCanceled" );
+						LogCtrl.OutPutByKey( LogWindowType.Simulate, LogType.Info, "PartialEncodeOfGraphicESWasCanceled" );
 					}
 					break;
 				}
@@ -796,7 +796,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			VideoFrameRate		frameRate;
 
-			if( asset.CodingType == CodingType.TextST )
+			if( asset.CodingType == CodingType.TextSubtitle )
 			{
 				frameRate			=	( (TextSTAsset)asset ).FrameRate;
 			}

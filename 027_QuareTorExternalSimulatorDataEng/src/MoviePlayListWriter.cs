@@ -252,7 +252,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// 16 bits for the count and reserved byte, plus 8 bits per reference. An odd count
 				// takes one padding byte so the block stays 16-bit aligned; for example, 3
 				// references give 16 + 24 + 8 = 48 bits.
-				size += 16 + secAudio.CombInfoPriAudio.Number_of_primary_audio_ref_entries * 8;
+				size += (uint)(16 + secAudio.CombInfoPriAudio.Number_of_primary_audio_ref_entries * 8);
 
 				if (secAudio.CombInfoPriAudio.Number_of_primary_audio_ref_entries % 2 != 0)
 				{
@@ -269,14 +269,14 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// Each secondary video carries two reference lists, each padded to an even byte
 				// count the same way Write_SecondaryVideoStream pads them.
-				size += 16 + secVideo.CombInfoCombInfoPiPAudio.Number_of_secondary_audio_ref_entries * 8;
+				size += (uint)(16 + secVideo.CombInfoCombInfoPiPAudio.Number_of_secondary_audio_ref_entries * 8);
 				
 				if (secVideo.CombInfoCombInfoPiPAudio.Number_of_secondary_audio_ref_entries % 2 != 0)
 				{
 					size += 8;		// パディング
 				}
 				
-				size += 16 + secVideo.CombInfoPiPTextST.Number_of_PG_textST_ref_entries_for_PiP * 8;
+				size += (uint)(16 + secVideo.CombInfoPiPTextST.Number_of_PG_textST_ref_entries_for_PiP * 8);
 
 				if (secVideo.CombInfoPiPTextST.Number_of_PG_textST_ref_entries_for_PiP % 2 != 0)
 				{
@@ -321,7 +321,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// オルタネートアングルはありえないので考えなくてよし
 				size += MIN_SIZEOF_MPL_MULTICLIP_ENTRIES;
 					//現在はサポートしていない 
-				size += ( subPlayItem.Number_of_Clip_entries - 1 ) * SIZEOF_MPL_CLIP;
+				size += (uint)(( subPlayItem.Number_of_Clip_entries - 1 ) * SIZEOF_MPL_CLIP);
 			}
 
 			return( size );
@@ -370,7 +370,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			SetInteger( (uint)14 );
 			SetInteger( (byte)0 );
 			SetInteger( (byte)m_playList.PlayList_playback_type );
-			if (m_playList.PlayList_playback_type == QuareTor.Objects.BD.PlayListPlaybackType.RANDOM || m_playList.PlayList_playback_type == QuareTor.Objects.BD.PlayListPlaybackType.SHUFFLE)
+			if (m_playList.PlayList_playback_type == QuareTor.Objects.BD.PlayListPlaybackType.Random || m_playList.PlayList_playback_type == QuareTor.Objects.BD.PlayListPlaybackType.Shuffle)
 			{
 				SetInteger(m_playList.Playback_count);
 			}
@@ -455,7 +455,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			SetInteger( playItem.IN_time );
 			SetInteger( playItem.OUT_time );
 			SetInteger( (ulong)( playItem.UO_mask_table_value & 0x3DBFFDFF40000000UL ) );
-			if( playItem.PlayItem_random_access_flag == QuareTor.Objects.BD.Mask.ON )
+			if( playItem.PlayItem_random_access_flag == QuareTor.Objects.BD.Mask.Prohibited )
 			{
 				SetInteger( (byte)0x80 );		// '10000000'b，Seamless Video Angle Change In Connection Conditionの機能は未サポート
 			}
@@ -464,7 +464,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				SetInteger( (byte)0x00 );		// '00000000'b
 			}
 			SetInteger( (byte)(int)playItem.Still_mode );
-			if( playItem.Still_mode == QuareTor.Objects.BD.StillMode.DURATION )
+			if( playItem.Still_mode == QuareTor.Objects.BD.StillMode.StillFinitDuration )
 			{
 				SetInteger( playItem.Still_time );
 			}
@@ -647,8 +647,8 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <param name="streamInf">PlayItemStreamInf クラスのインスタンス</param>
 		private void Write_VideoStream( QuareTor.Objects.BD.PlayItem playItem, QuareTor.Objects.BD.PlayItemStreamInf streamInf )
 		{
-			QuareTor.Objects.BD.StreamCodingType codingType = QuareTor.Objects.BD.StreamCodingType.VIDEO_1;
-			VideoFrameRate frameRate = ( VideoFrameRate.UNDEF );
+			QuareTor.Objects.BD.StreamCodingType codingType = QuareTor.Objects.BD.StreamCodingType.Undefined;
+			VideoFrameRate frameRate = ( VideoFrameRate.Rate_Unknown );
 			VideoFormatCode format = ( VideoFormatCode )0;
 
 			Write_Stream_entry(streamInf);
@@ -663,7 +663,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				throw new DataNotFoundException(exMessage);
 			}
 
-			QuareTor.Common.ObjectType objectType = QuareTor.Common.ObjectType.UNDEF;
+			QuareTor.Common.ObjectType objectType = QuareTor.Common.ObjectType.Unknown;
 			codingType = ESGroupInfo.GetStreamCodingType( asset, ref objectType );
 			frameRate = asset.FrameRateCode;
 			format = ( VideoFormatCode )ESGroupInfo.GetVideoFormat( asset );
@@ -728,7 +728,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <param name="streamInf">PlayItemStreamInf クラスのインスタンス</param>
 		private void Write_AudioStream( QuareTor.Objects.BD.PlayItem playItem, QuareTor.Objects.BD.PlayItemStreamInf streamInf )
 		{
-			QuareTor.Objects.BD.StreamCodingType codingType = QuareTor.Objects.BD.StreamCodingType.AC3;
+			QuareTor.Objects.BD.StreamCodingType codingType = QuareTor.Objects.BD.StreamCodingType.DolbyAC3Audio;
 			byte presentationType = 0;
 			byte samplingFrequency = 0;
 			
@@ -745,7 +745,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				throw new DataNotFoundException(exMessage);
 			}
 
-			QuareTor.Common.ObjectType objectType = QuareTor.Common.ObjectType.UNDEF;
+			QuareTor.Common.ObjectType objectType = QuareTor.Common.ObjectType.Unknown;
 			codingType = ESGroupInfo.GetStreamCodingType(asset, ref objectType);
 			presentationType = ESGroupInfo.GetAudioPresentationType(asset);
 			samplingFrequency = ESGroupInfo.ConvertSamplingFrequency(asset);
@@ -788,7 +788,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// Any asset that is not PG is cast as TextST; an asset of another type makes the
 				// cast throw.
-				if (asset.CodingType == CodingType.PG)
+				if (asset.CodingType == CodingType.PresentionGraphics)
 				{
 					Write_PGStream((PGAsset)asset);
 				}
@@ -886,13 +886,13 @@ namespace QuareTor.External.SimulatorDataEngine
 			SetInteger( (byte)9 );
 			SetInteger((byte)(int)stream.StreamEntry.EntryType);
 			
-			if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.SAME_SUB_PATH)
+			if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.UsedByPlayItem)
 			{
 				SetInteger(stream.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				// Type 1 uses 3 of the 9 bytes; three zero words fill the remaining 6.
 				SetPaddingWord(3);
 			}
-			else if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.DIFFERENT_SUB_PATH)
+			else if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.UsedBySubPath)
 			{
 				SetInteger((byte)stream.StreamEntry.Type2Inf.ref_to_SubPath_id);
 				SetInteger((byte)stream.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
@@ -900,7 +900,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// Type 2 uses 5 bytes; two zero words fill the remaining 4.
 				SetPaddingWord(2);
 			}
-			else if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.MAIN_CLIP_ONLY)
+			else if (stream.StreamEntry.EntryType == QuareTor.Objects.BD.StreamEntryType.UsedBySubPathInMux)
 			{
 				SetInteger((byte)stream.StreamEntry.Type3Inf.ref_to_SubPath_id);
 				SetInteger(stream.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
@@ -1185,7 +1185,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				QuareTor.Objects.BD.PipMetadata.PipBlockHeader.PipBlockData pipComposition = header.GetPiPCompositionByIdx( i );
 				SetInteger( (uint)pipComposition.PiPTimeStamp );
 
-				if (pipComposition.PiPScaleType == QuareTor.Objects.BD.PipScaleType.STATIC_IMAGE)
+				if (pipComposition.PiPScaleType == QuareTor.Objects.BD.PipScaleType.FullScreenScaling)
 				{
 					// For STATIC_IMAGE the positions are reset to 0 on the caller's object itself,
 					// not only in the output.

@@ -60,8 +60,8 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 			}
 
-			public VideoFormatCode videoFormat = VideoFormatCode.NONE;
-			public VideoFrameRate frameRate = VideoFrameRate.UNKNOWED;
+			public VideoFormatCode videoFormat = VideoFormatCode.Format_Unknown;
+			public VideoFrameRate frameRate = VideoFrameRate.Rate_Unknown;
 		}
 
 		private class AudioParam
@@ -88,7 +88,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			public TimeStamp creationTime;
 			public TimeStamp lastWriteTime;
 			public ulong esFileSize = 0;
-			public CodingType codingType = CodingType.UNKNOWN;
+			public CodingType codingType = CodingType.Unknown;
 			public ClipStreamInfo.StreamTimeInf timeInf;
 			public string esFilePath = null;
 			public string muiFilePath = null;
@@ -226,9 +226,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			while (enum1.MoveNext())
 			{
 				PartialMUIInf inf = (PartialMUIInf)enum1.Value;
-				if ((inf.codingType == CodingType.MPEG2_VIDEO)
-					|| (inf.codingType == CodingType.MPEG4_VIDEO)
-					|| (inf.codingType == CodingType.VC1_VIDEO))
+				if ((inf.codingType == CodingType.Video_MPEG2)
+					|| (inf.codingType == CodingType.Video_MPEG4AVC)
+					|| (inf.codingType == CodingType.Video_VC1))
 				{
 					continue;
 				}
@@ -423,7 +423,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				{
 					if (CompareMUIFile_Common(inf, streamInfo) == true)
 					{
-						if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+						if (streamInfo.StreamObjectType == ObjectType.Video)
 						{
 							if (CompareMUIFile_Video(inf, (VideoAsset)asset) == true)
 							{
@@ -591,7 +591,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			inf.muiFilePath = Path.GetFileNameWithoutExtension(asset.FilePath) + ".mui";
 			inf.used = true;
 
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				CreateVideoParam_fromAsset(inf, (VideoAsset)asset);
 			}
@@ -659,27 +659,27 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			// To bundle mpls file of which the clips have different play-intervals,
 			// this method might be called with unnecessary arguments.
-			if (streamInfo.StreamObjectType != ObjectType.VIDEO_ELEMENTARY_AV
-				&& streamInfo.StreamObjectType != ObjectType.AUDIO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType != ObjectType.Video
+				&& streamInfo.StreamObjectType != ObjectType.Audio)
 			{
 				return;
 			}
 			// The second condition implies the first, so this returns whenever the stream's own
 			// object type is audio.
-			if (streamInfo.ObjectType != ObjectType.VIDEO_ELEMENTARY_AV && streamInfo.ObjectType == ObjectType.AUDIO_ELEMENTARY_AV)
+			if (streamInfo.ObjectType != ObjectType.Video && streamInfo.ObjectType == ObjectType.Audio)
 			{
 				return;
 			}
 			// Whole-range video is not cut and keeps its original path. Whole-range audio is still
 			// cut.
-			if (IsPartial(streamInfo.TimeInf) == false && streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (IsPartial(streamInfo.TimeInf) == false && streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				return;
 			}
 
 			string xuiFilePath = ((AbstractAsset)streamInfo.StreamAsset).FilePath;
 			string esFilePath = null;
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				esFilePath = (string)((VideoAsset)streamInfo.StreamAsset).EsFilePathList[0];
 			}
@@ -709,7 +709,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			MUIVESInfo audioVes = new MUIVESInfo(streamInfo.StreamAsset.FilePath);
 			int startUnit, endUnit;
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				VideoAsset vAsset = (VideoAsset)streamInfo.StreamAsset;
 				MuiXuiVesInfo videoMui = new MuiXuiVesInfo(streamInfo.StreamAsset.FilePath);
@@ -933,7 +933,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(muiFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", muiFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", muiFilePath);
 				}
 			}
 			if (CheckESFileExist(vesHeaderFilePath))
@@ -941,7 +941,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(vesHeaderFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", vesHeaderFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", vesHeaderFilePath);
 				}
 			}
 			if (CheckESFileExist(vesFilePath))
@@ -949,7 +949,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(vesFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", vesFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", vesFilePath);
 				}
 			}
 
@@ -960,7 +960,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(aupamFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", aupamFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", aupamFilePath);
 				}
 			}
 		}
@@ -1037,34 +1037,34 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			switch (asset.CodingType)
 			{
-				case CodingType.MPEG2_VIDEO:
+				case CodingType.Video_MPEG2:
 					esType = MUIESType.MPEG2_VIDEO;
 					break;
-				case CodingType.MPEG4_VIDEO:
+				case CodingType.Video_MPEG4AVC:
 					esType = MUIESType.MPEG4_VIDEO;
 					break;
-				case CodingType.VC1_VIDEO:
+				case CodingType.Video_VC1:
 					esType = MUIESType.VC1_VIDEO;
 					break;
-				case CodingType.LPCM_AUDIO:
+				case CodingType.Audio_Wave:
 					esType = MUIESType.LPCM_AUDIO;
 					break;
-				case CodingType.DOLBY_DIGITAL_PLUS_AUDIO:
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
 					esType = MUIESType.AC3PLUS_AUDIO;
 					break;
-				case CodingType.DOLBY_LOSSLESS_AUDIO:
+				case CodingType.Audio_DolbyLossless:
 					esType = MUIESType.DOLBY_LOSS_LESS_AUDIO;
 					break;
-				case CodingType.DOLBY_DIGITAL_AUDIO:
+				case CodingType.Audio_AC3:
 					esType = MUIESType.AC3_AUDIO;
 					break;
 				case CodingType.DOLBY_TRUHD_AUDIO:
 					esType = MUIESType.TRUEHD_AUDIO;
 					break;
-				case CodingType.RALMEDEX_AUDIO:
+				case CodingType.Audio_RALMEDEX:
 					esType = MUIESType.RALMEDEX_AUDIO;
 					break;
-				case CodingType.HDMT_HIGH_BIT_RATE_AUDIO:
+				case CodingType.Audio_DTSHD:
 					esType = MUIESType.DTSHD_AUDIO;
 					break;
 				case CodingType.HDMT_MASTER_AUDIO:
@@ -1134,7 +1134,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private TCFrameMode ConvertToTCFrameMode(VideoFrameRate frameRate, bool bActual)
 		{
 			TCFrameMode retVal;
-			if (VideoFrameRate.FPS23_97 == frameRate)
+			if (VideoFrameRate.Rate_23_97 == frameRate)
 			{
 				if (bActual)
 				{
@@ -1145,15 +1145,15 @@ namespace QuareTor.External.SimulatorDataEngine
 					retVal = TCFrameMode.NTSC_NON_DROP_DISCRETE;
 				}
 			}
-			else if (VideoFrameRate.FPS24 == frameRate)
+			else if (VideoFrameRate.Rate_24_00 == frameRate)
 			{
 				retVal = TCFrameMode.TCFM_24;
 			}
-			else if (VideoFrameRate.FPS25 == frameRate)
+			else if (VideoFrameRate.Rate_25_00 == frameRate)
 			{
 				retVal = TCFrameMode.TCFM_25;
 			}
-			else if (VideoFrameRate.FPS29_97 == frameRate)
+			else if (VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if (bActual)
 				{
@@ -1164,11 +1164,11 @@ namespace QuareTor.External.SimulatorDataEngine
 					retVal = TCFrameMode.NTSC_DROP_DISCRETE;
 				}
 			}
-			else if (VideoFrameRate.FPS50 == frameRate)
+			else if (VideoFrameRate.Rate_50_00 == frameRate)
 			{
 				retVal = TCFrameMode.TCFM_50;
 			}
-			else if (VideoFrameRate.FPS59_94 == frameRate)
+			else if (VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if (bActual)
 				{
@@ -1201,7 +1201,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private string GetESFilePath(AbstractAsset asset)
 		{
 			string esFilePath = null;
-			if (asset.CodingType == CodingType.MPEG2_VIDEO || asset.CodingType == CodingType.MPEG4_VIDEO || asset.CodingType == CodingType.VC1_VIDEO)
+			if (asset.CodingType == CodingType.Video_MPEG2 || asset.CodingType == CodingType.Video_MPEG4AVC || asset.CodingType == CodingType.Video_VC1)
 			{
 				esFilePath = (string)((VideoAsset)asset).EsFilePathList[0];
 			}
@@ -1329,7 +1329,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 				m_muiRangeCtrl.Cancel();
 				m_result.Message = MessageResourceAccessor.GetMessage("MakingOfPartialMuiFileWasCanceled");
-				m_result.Code = AuthAppResultCode.IsCanceled;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 		}
 
@@ -1451,9 +1451,9 @@ namespace QuareTor.External.SimulatorDataEngine
 
 
 
-					if (inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO)
+					if (inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1)
 					{
 						ReadVideoParam(inf, ba);
 					}
@@ -1604,9 +1604,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					// times 40. For example, a 30-byte ES path, a 10-byte MUI name and video give
 					// 65+2+1+30+10+1 = 109.
 					int recordLength = COMMON_RECORD_LENGTH_WITHOUT_FILEPATH + LENGTH_ES_FILEPATH_LENGTH + LENGTH_MUI_FILEPATH_LENGTH + esFilePath.Length + muiFilePath.Length;
-					if ((inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO))
+					if ((inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1))
 					{
 						recordLength += (int)LENGTH_VIDEO_PARAM;
 					}
@@ -1634,9 +1634,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					SetInteger((byte)muiFilePath.Length);
 					SetByteArray(muiFilePath);
 
-					if ((inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO))
+					if ((inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1))
 					{
 						WriteVideoParam((VideoParam)inf.param);
 					}

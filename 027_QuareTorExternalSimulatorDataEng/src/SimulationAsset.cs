@@ -121,7 +121,7 @@ namespace QuareTor.External.SimulatorDataEngine{
         /// <summary>
         /// 起動Objectの情報
         /// </summary>
-        private ObjectType m_objectType = ObjectType.None;
+        private ObjectType m_objectType = ObjectType.Unknown;
 
         /// <summary>
         /// おきどころ的に情報を確保しておきたかったりしたため残しておく情報たち
@@ -238,7 +238,7 @@ namespace QuareTor.External.SimulatorDataEngine{
 
             // Dir作成
             if (MakeBDMVFolder() != 0) {
-                return new AuthAppResult(AuthAppResultCode.Failure);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
 			// 以降では、BD構造を示すための様々な情報を収集し、必要に応じてAssetのコピー,aumap作成をを行う
@@ -259,23 +259,23 @@ namespace QuareTor.External.SimulatorDataEngine{
                     if (m_objectType == ObjectType.PlayList) {
                         targetPlayList = (PlayList)m_projectMgr.GetPlayList(m_objectId);
                         if (targetPlayList == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayListNotFound", m_objectId);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayListNotFound", m_objectId);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         if (targetPlayList.Number_of_PlayItems == 0) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoPlayItemsInAPlayList");
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoPlayItemsInAPlayList");
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                     } else {
                         PlayItem targetPlayItem = (PlayItem)m_projectMgr.GetPlayItem(m_objectId);
                         if (targetPlayItem == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayItemNotFound", m_objectId);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayItemNotFound", m_objectId);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         targetPlayList = (PlayList)m_projectMgr.GetPlayList(targetPlayItem.ParentObjectID);
                         if (targetPlayList == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ParentPlayListNotFound", targetPlayItem.ParentObjectID);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ParentPlayListNotFound", targetPlayItem.ParentObjectID);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         // The play item index is kept for the movie object command that starts
                         // playback at this item.
@@ -286,39 +286,39 @@ namespace QuareTor.External.SimulatorDataEngine{
                     RegistPlayList(targetPlayList);
                     // Stream Editor起動の場合のおわり
                 } else if (m_editorType == BDSM_INIT_MODE.BDSM_MODE_DATA) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "UnsupportedSimulationObject");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "UnsupportedSimulationObject");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 } else {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "UnsupportedSimulationObject");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "UnsupportedSimulationObject");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // An empty playlist or clip list is an error only when simulating; Save mode goes
                 // on without them.
                 if (m_playListList.Count == 0 && m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoValidPlayListsToSimulate");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoValidPlayListsToSimulate");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // clip infoの情報を取得
                 GetClipInfoList();
                 if (m_clipList.Count == 0 && m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoValidClipsToSimulate");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoValidClipsToSimulate");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // 既存の処理で使うVerifyClipStreamをnew
                 m_streamVerifier = new VerifyClipStream( m_projectMgr, BDSpecVerifier.VerifyErrorOption.None );
-                m_streamVerifier.OutputLogWindowType = LogWindowType.SIMULATOR;
+                m_streamVerifier.OutputLogWindowType = LogWindowType.Simulate;
                 m_streamVerifier.ClipList = m_clipList;
             }
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                     ret.Code = AuthAppResultCode.Success;
                 }
             }
@@ -338,8 +338,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 PlayList playList = (PlayList)m_playListList.GetByIndex(i);
                 playList = (PlayList)m_projectMgr.GetPlayList(playList.ID);
                 if (playList == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "InternalError_GetPlayList");
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_GetPlayList");
+                    ret.Code = AuthAppResultCode.Error;
                     return ret;
                 }
                 // MUIを生成しているのでIsUsed設定が必要
@@ -352,8 +352,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ClipInfo clipInfo = (ClipInfo)m_clipList.GetByIndex(i);
                 clipInfo = (ClipInfo)m_projectMgr.GetClipInfo(clipInfo.ID);
                 if (clipInfo == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "InternalError_GetClipInfo");
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_GetClipInfo");
+                    ret.Code = AuthAppResultCode.Error;
                     return ret;
                 }
                 // A new extension is set because the refreshed clip object does not hold the one
@@ -376,7 +376,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Storboard起動の時は、BD-ROMの仕様制限チェックする
                 if (m_editorType == BDSM_INIT_MODE.BDSM_MODE_SCENARIO && m_mode == CreateSimulatorFileMode.Simulate) {
                     VerifyScenario verifier = new VerifyScenario( m_projectMgr );
-                    verifier.OutputLogWindowType = LogWindowType.SIMULATOR;
+                    verifier.OutputLogWindowType = LogWindowType.Simulate;
                     verifier.ClipList = m_clipList;
                     ret = verifier.VerifyBDSpecScenario();
                     if (!ret.IsResultSuccess) {
@@ -404,17 +404,17 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // mux.exe analyze処理を実施する
                 if (!(ret = MuxAnalyze.MuxMoviePlayListCheck(m_playListList, m_clipList, m_projectMgr)).IsResultSuccess) {
                     string errorMessage = MuxAnalyze.SetMuxAnalyzeErrorMessage(ret);
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, errorMessage);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, errorMessage);
                     return ret;
                 }
             }
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                     ret.Code = AuthAppResultCode.Success;
                 }
             }
@@ -454,15 +454,15 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // A failure returns -2 when simulating and 0 in Save mode, with the message logged
                 // either way.
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
+                    tmpLogType = LogType.Error;
                     ret = -2;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                     ret = 0;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CannotCreateMultiPathFile");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CannotCreateMultiPathFile");
             }
 
             return ret;
@@ -483,13 +483,13 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
+                    tmpLogType = LogType.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CannotCreateESGroupInformation");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CannotCreateESGroupInformation");
             }
 
 			return ret;
@@ -511,14 +511,14 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
-                    ret.Code = AuthAppResultCode.Failure;
+                    tmpLogType = LogType.Error;
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CanNotCreatePartialClips");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CanNotCreatePartialClips");
             }
             
             return ret;
@@ -541,14 +541,14 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
-                    ret.Code = AuthAppResultCode.Failure;
+                    tmpLogType = LogType.Error;
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CanNotCreatePartialClips");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CanNotCreatePartialClips");
             }
             
             return ret;
@@ -566,8 +566,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ret = m_esGroupInfo.GetStreamAssetList();
             }
             catch (Exception e) {
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CannotCreateESAssetList");
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateESAssetList");
             }
 
             return ret;
@@ -585,8 +585,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ret = m_esGroupInfo.GetEncodeAssetList();
             }
             catch (Exception e) {
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CannotCreateESAssetList");
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateESAssetList");
             }
             return ret;
         }
@@ -705,7 +705,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 }
             }
             catch {
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CanNotCreateSimulatorWorkFolder", m_bdmvPath);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CanNotCreateSimulatorWorkFolder", m_bdmvPath);
                 return -1;
             }
             return 0;
@@ -751,7 +751,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("Movie Object of FirstPlayback is unregistered.");
                         }
                         indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "MovieObjectOfFirstPlaybackIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "MovieObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
                 else {
@@ -770,7 +770,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("BD-J Object of FirstPlayback is unregistered.");
                         }
                         indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectOfFirstPlaybackIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
 
@@ -791,7 +791,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("Movie Object of TopMenu is unregistered.");
                         }
                         indexFile.SetTopMenu_HDMV(0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "MovieObjectOfTopMenuIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "MovieObjectOfTopMenuIsUnregistered");
                     }
                 }
                 else {
@@ -809,7 +809,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("BD-J Object of TopMenu is unregistered.");
                         }
                         indexFile.SetTopMenu_HDMV(0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectOfTopMenuIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectOfTopMenuIsUnregistered");
                     }
                 }
 
@@ -849,7 +849,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                         }
                         else {
                             indexFile.SetTitle_HDMV(title.Title_access_type, title.Title_playback_type, 0xFFFF);
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "ThereIsNoTitleMovieObject", title.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "ThereIsNoTitleMovieObject", title.Name);
                         }
                     }
                     else {
@@ -860,12 +860,12 @@ namespace QuareTor.External.SimulatorDataEngine{
                                 CopyBDJFile( bdjo );
                             }
                             else {
-                                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "VirtualBDJObjectIsUsed", bdjo.Name);
+                                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "VirtualBDJObjectIsUsed", bdjo.Name);
                             }
                         }
                         else {
                             indexFile.SetTitle_BDJ(title.Title_access_type, title.Title_playback_type, null);
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "ThereIsNoTitleBDJObject", title.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "ThereIsNoTitleBDJObject", title.Name);
                         }
                     }
                     idx++;
@@ -1061,7 +1061,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             for (int count = 0; count < m_playListList.Count; count++) {
                 // A cancel stops writing and returns -1; files already written stay.
                 if (m_progress.IsCancel()) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR,LogType.INFO, "MakingOfPlaylistsWasCanceled" );
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate,LogType.Info, "MakingOfPlaylistsWasCanceled" );
                     ret=-1;
                     break;
                 }
@@ -1274,7 +1274,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             }
             else
             {
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectFileNotFound", bdjo.FilePath);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectFileNotFound", bdjo.FilePath);
             }
         }
 
@@ -1427,11 +1427,11 @@ namespace QuareTor.External.SimulatorDataEngine{
                         }
 
                         if (!isOccurOtherError) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayListVerifyError", targetPlayList.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayListVerifyError", targetPlayList.Name);
 
                             // シミュレータの場合は、エラーならば停止させる
                             if (m_mode == CreateSimulatorFileMode.Simulate) {
-                                ret.Code = AuthAppResultCode.Failure;
+                                ret.Code = AuthAppResultCode.Error;
                                 break;
                             }
                         }
@@ -1469,12 +1469,12 @@ namespace QuareTor.External.SimulatorDataEngine{
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
                     // In Save mode the failure is only a warning, but ret keeps the failure code
                     // returned by the library.
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                 }
             }
 
@@ -1511,22 +1511,22 @@ namespace QuareTor.External.SimulatorDataEngine{
                 || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_SimulationSceClip) {
                 // A missing stream only causes a warning; the clip is still registered.
                 if (clipInfo.VideoStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidVideoAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidVideoAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
             else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_PiPClip) {
                 if (clipInfo.PrimaryAudioStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidPrimaryAudioAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidPrimaryAudioAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
             else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_IGClip) {
                 if (clipInfo.IGStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidIGAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidIGAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
             else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_TextSTClip) {
                 if (clipInfo.TextSTStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidTextSTAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidTextSTAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
 
@@ -1548,16 +1548,16 @@ namespace QuareTor.External.SimulatorDataEngine{
             ClipStreamInfo clipStreamInfo = null;
             // Type 1 entries are resolved through the partial clip of the play item; types 2 and 3
             // go through the shared library with the partial list.
-            if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_1) {
+            if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem) {
                 //type1ならば、playitemから取る
                 clipInfo = this.GetPartialClipInfo(playItem);
                 clipStreamInfo = clipInfo.GetClipStreamInfo(streamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
             }
-            else if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_2) {
+            else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath) {
                 SortedList list = PartialClipList;
                 clipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(playList, playItem, streamInf.StreamEntry, m_projectMgr, ref list);
             }
-            else if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_3) {
+            else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux) {
                 SortedList list = PartialClipList;
                 clipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(playList, playItem, streamInf.StreamEntry, m_projectMgr, ref list);
             }
@@ -1605,7 +1605,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             // A missing clip is both logged and thrown, so callers do not get null back.
             if (clipinfo == null) {
                 string msg = string.Format(MessageResourceAccessor.GetMessage("DoesNotHaveClip"),((IAssetObject)asset).Name);
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, msg);
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, msg);
                 throw new DataNotFoundException(msg);
             }
             return clipinfo;
@@ -1640,7 +1640,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             }
             else {
                 string msg = string.Format(MessageResourceAccessor.GetMessage("InternalError_ItemClipNotFound"),((IAssetObject)asset).Name);
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, msg);
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, msg);
                 throw new DataNotFoundException(msg);
             }
             return clipinfo;
@@ -1656,9 +1656,9 @@ namespace QuareTor.External.SimulatorDataEngine{
             string muiFilePath = null;
             
             // getmuifilepath the graphics stream
-            if (asset.CodingType == CodingType.IG
-                || asset.CodingType == CodingType.PG
-                    || asset.CodingType == CodingType.TEXTST
+            if (asset.CodingType == CodingType.InteractiveGraphics
+                || asset.CodingType == CodingType.PresentionGraphics
+                    || asset.CodingType == CodingType.TextSubtitle
                 )
             {
                 // Graphics streams keep their full file name and just get ".mui" appended.
@@ -1790,11 +1790,11 @@ namespace QuareTor.External.SimulatorDataEngine{
                                 // An unsupported stream is logged as information and any other
                                 // failure as an error; both stop this stream list.
                                 if (ret.Code == AuthAppResultCode.Simurator_NotSupportedError) {
-                                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.INFO, ret.Message);
+                                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Info, ret.Message);
                                     break;
                                 }
                                 else {
-                                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, ret.Message);
+                                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, ret.Message);
                                     break;
                                 }
                             }
@@ -1952,10 +1952,10 @@ namespace QuareTor.External.SimulatorDataEngine{
             // a failure to Verify.
             if (!(ret = m_esPTSAdjustCtrl.Adjust()).IsResultSuccess) {
                 if (ret.Code == AuthAppResultCode.Simurator_NotSupportedError) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.INFO, ret.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Info, ret.Message);
                 }
                 else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, ret.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, ret.Message);
                 }   
             }
 
@@ -2483,13 +2483,13 @@ namespace QuareTor.External.SimulatorDataEngine{
             public static GraphicAssetExtension Alloc(AbstractAsset asset) {
                 // Only PG, IG and TextST assets get an extension; for other types null is
                 // returned.
-                if (asset.CodingType == CodingType.PG || asset.CodingType == CodingType.IG)
+                if (asset.CodingType == CodingType.PresentionGraphics || asset.CodingType == CodingType.InteractiveGraphics)
                 {
                     GraphBaseAsset graph = (GraphBaseAsset)asset;
                     graph.Extension = new GraphicAssetExtension();
                     return (GraphicAssetExtension)graph.Extension;
                 }
-                else if (asset.CodingType == CodingType.TEXTST) {
+                else if (asset.CodingType == CodingType.TextSubtitle) {
                     TextSTAsset textst = (TextSTAsset)asset;
                     textst.Extension = new GraphicAssetExtension();
                     return (GraphicAssetExtension)textst.Extension;
@@ -2509,11 +2509,11 @@ namespace QuareTor.External.SimulatorDataEngine{
             /// <returns></returns>
             private static GraphicAssetExtension GetExtension(AbstractAsset asset) {
                 GraphicAssetExtension extension = null;
-                if (asset.CodingType == CodingType.PG || asset.CodingType == CodingType.IG)
+                if (asset.CodingType == CodingType.PresentionGraphics || asset.CodingType == CodingType.InteractiveGraphics)
                 {
                     extension = (GraphicAssetExtension)((GraphBaseAsset)asset).Extension;
                 }
-                else if (asset.CodingType == CodingType.TEXTST) {
+                else if (asset.CodingType == CodingType.TextSubtitle) {
                     extension = (GraphicAssetExtension)((TextSTAsset)asset).Extension;
                 }
 

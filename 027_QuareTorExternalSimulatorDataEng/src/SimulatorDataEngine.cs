@@ -116,8 +116,8 @@ namespace QuareTor.External.SimulatorDataEngine
                 if (m_progressBar.IsCancel())
                 {
                     // 全てキャンセルした場合
-                    LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfAumapFilesWasCanceled");
-                    return new AuthAppResult(AuthAppResultCode.Canceled);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfAumapFilesWasCanceled");
+                    return new AuthAppResult(AuthAppResultCode.Cancel);
                 }
 
                 SimulationAsset.StreamAssetInfStruct streamAssetInf = (SimulationAsset.StreamAssetInfStruct)streamAssetList.GetByIndex(i);
@@ -138,7 +138,7 @@ namespace QuareTor.External.SimulatorDataEngine
                             // only ever sees a value of zero or more.
                             if (x < 0)
                             {
-                                LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "CannotCreateAumapFile", SimulationAsset.GetMUIFilePath(streamAssetInf.asset));
+                                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", SimulationAsset.GetMUIFilePath(streamAssetInf.asset));
                                 return new AuthAppResult(AuthAppResultCode.FILE_CANNOT_BE_OPEN);
                             }
                             else
@@ -152,8 +152,8 @@ namespace QuareTor.External.SimulatorDataEngine
                                     if (m_progressBar.IsCancel())
                                     {
                                         // 全てキャンセルした場合
-                                        LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfAumapFilesWasCanceled");
-                                        return new AuthAppResult(AuthAppResultCode.Canceled);
+                                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfAumapFilesWasCanceled");
+                                        return new AuthAppResult(AuthAppResultCode.Cancel);
                                     }
                                     progressBar.UpdateProgressWappar();
                                 }
@@ -167,7 +167,7 @@ namespace QuareTor.External.SimulatorDataEngine
                         }
                         catch
                         {
-                            LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "AumapFileCreateFailed", streamAssetInf.asset.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "AumapFileCreateFailed", streamAssetInf.asset.Name);
                             return new AuthAppResult(AuthAppResultCode.FILE_CANNOT_BE_OPEN);
                         }
 
@@ -181,7 +181,7 @@ namespace QuareTor.External.SimulatorDataEngine
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.PASSED);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /****************************************************************************/
@@ -209,7 +209,7 @@ namespace QuareTor.External.SimulatorDataEngine
                 // type makes the cast throw, and nothing here catches it.
                 assetForPartialMap = (AbstractAsset)clip.StreamAsset;
 
-                if (clip.StreamObjectType == ObjectType.VIDEO)
+                if (clip.StreamObjectType == ObjectType.Video)
                 {
                     // 映像assetの場合、clip.Offsetを実際のPTSに変換してセットし直す
                     VideoAsset vid_ast = (VideoAsset)assetForPartialMap;
@@ -250,8 +250,8 @@ namespace QuareTor.External.SimulatorDataEngine
                 if (m_progressBar.IsCancel())
                 {
                     // 全てキャンセルした場合
-                    LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfPartialAumapFilesWasCanceled");
-                    return new AuthAppResult(AuthAppResultCode.Canceled);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfPartialAumapFilesWasCanceled");
+                    return new AuthAppResult(AuthAppResultCode.Cancel);
                 }
 
                 ClipStreamInfo clipInfo = (ClipStreamInfo)partialAssetList[i];
@@ -267,7 +267,7 @@ namespace QuareTor.External.SimulatorDataEngine
                     int x = gen.ExecuteStart(asset, clipInfo.TimeInf.Offset);
                     if (x < 0)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "CannotCreateAumapFile", SimulationAsset.GetMUIFilePath(asset));
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", SimulationAsset.GetMUIFilePath(asset));
                         return new AuthAppResult(AuthAppResultCode.FILE_CANNOT_BE_OPEN);
                     }
                     else
@@ -280,8 +280,8 @@ namespace QuareTor.External.SimulatorDataEngine
                             if (m_progressBar.IsCancel())
                             {
                                 // 全てキャンセルした場合
-                                LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfPartialAumapFilesWasCanceled");
-                                return new AuthAppResult(AuthAppResultCode.Canceled);
+                                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfPartialAumapFilesWasCanceled");
+                                return new AuthAppResult(AuthAppResultCode.Cancel);
                             }
                             progressBar.UpdateProgressWappar();
                         }
@@ -293,7 +293,7 @@ namespace QuareTor.External.SimulatorDataEngine
                 }
                 catch
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "PartialAumapFileCreateFailed", asset.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PartialAumapFileCreateFailed", asset.Name);
                     return new AuthAppResult(AuthAppResultCode.FILE_CANNOT_BE_OPEN);
                 }
 
@@ -305,7 +305,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
             #endregion
 
-            return new AuthAppResult(AuthAppResultCode.PASSED);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /****************************************************************************/
@@ -318,7 +318,7 @@ namespace QuareTor.External.SimulatorDataEngine
         /****************************************************************************/
         public AuthAppResult CreateOffsettedAUMap(CEsGroup esGroup)
         {
-            AuthAppResult rsl = new AuthAppResult(AuthAppResultCode.PASSED);
+            AuthAppResult rsl = new AuthAppResult(AuthAppResultCode.Success);
 
             // The three lists share one key, the save path, and SortedList orders them the same
             // way. So GetByIndex(i) in the loop below returns matching entries from each. Every
@@ -346,7 +346,7 @@ namespace QuareTor.External.SimulatorDataEngine
                         // Graphics streams are rebuilt when they were adjusted, have an offset
                         // from video, or sit on a main video that does not start at time 0 or
                         // starts at a different time.
-                        if (mainAsset.CodingType == CodingType.Sampling_IG || mainAsset.CodingType == CodingType.Sampling_PG)
+                        if (mainAsset.CodingType == CodingType.InteractiveGraphics || mainAsset.CodingType == CodingType.PresentionGraphics)
                         {
                             #region オフセット記録有無判定：グラフィックスストリーム(IG/PG)
 
@@ -356,7 +356,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
                             #endregion
                         }
-                        else if (mainAsset.CodingType == CodingType.LPCM || mainAsset.CodingType == CodingType.Dolby_MLP || mainAsset.CodingType == CodingType.RALMEDEX)
+                        else if (mainAsset.CodingType == CodingType.Audio_Wave || mainAsset.CodingType == CodingType.Audio_DolbyLossless || mainAsset.CodingType == CodingType.Audio_RALMEDEX)
                         {
                             #region オフセット記録有無判定：オーディオストリーム(LPCM/MLP/RALMEDEX)
 
@@ -377,7 +377,7 @@ namespace QuareTor.External.SimulatorDataEngine
                             else if (info.MainVideoOffset != 0 || info.MainVideoStartTime > tf.StartTime) { hasOffsetToBeProcessed = true; }
 
                             // 調整済みの場合も再作成対象とする
-                            if (mainAsset.CodingType == CodingType.Sampling_VC1 && hasOffsetToBeProcessed == false && SimulationAsset.GraphicAssetExtension.IsAdjusted(mainAsset))
+                            if (mainAsset.CodingType == CodingType.Video_VC1 && hasOffsetToBeProcessed == false && SimulationAsset.GraphicAssetExtension.IsAdjusted(mainAsset))
                             {
                                 hasOffsetToBeProcessed = true;
                             }
@@ -441,8 +441,8 @@ namespace QuareTor.External.SimulatorDataEngine
                 if (m_progressBar.IsCancel())
                 {
                     // 全てキャンセルした場合
-                    LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfPartialAumapFilesWasCanceled");
-                    rsl.Code = AuthAppResultCode.Canceled;
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfPartialAumapFilesWasCanceled");
+                    rsl.Code = AuthAppResultCode.Cancel;
                     break;
                 }
 
@@ -465,7 +465,7 @@ namespace QuareTor.External.SimulatorDataEngine
                     int x = gen.ExecuteStart_forOffset(cInf, info, GetMUIFilePath(info), pst);
                     if (x < 0)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "CannotCreateAumapFile", GetMUIFilePath(info));
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", GetMUIFilePath(info));
                         rsl.Code = AuthAppResultCode.FILE_CANNOT_BE_OPEN;
                         break;
                     }
@@ -479,8 +479,8 @@ namespace QuareTor.External.SimulatorDataEngine
                             if (m_progressBar.IsCancel())
                             {
                                 // 全てキャンセルした場合
-                                LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Information, "MakingOfPartialAumapFilesWasCanceled");
-                                rsl.Code = AuthAppResultCode.Canceled;
+                                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "MakingOfPartialAumapFilesWasCanceled");
+                                rsl.Code = AuthAppResultCode.Cancel;
                                 break;
                             }
                             m_progressBar.UpdateProgressWappar();
@@ -495,7 +495,7 @@ namespace QuareTor.External.SimulatorDataEngine
                 }
                 catch
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.UserInterface, LogType.Error, "PartialAumapFileCreateFailed", info.Asset.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PartialAumapFileCreateFailed", info.Asset.Name);
                     return new AuthAppResult(AuthAppResultCode.FILE_CANNOT_BE_OPEN);
                 }
             }
@@ -514,7 +514,7 @@ namespace QuareTor.External.SimulatorDataEngine
             StreamCodingType codec = (StreamCodingType)esInfo.GetEsCodingInfo().GetStreamType();
             // For LPCM, MLP and RALMEDEX, ".mui" is added after the full path, so "a.wav" becomes
             // "a.wav.mui".
-            if ((codec == StreamCodingType.StreamCodingType_Audio_MLP) || (codec == StreamCodingType.StreamCodingType_Audio_RALMEDEX) || (codec == StreamCodingType.StreamCodingType_Audio_LPCM))
+            if ((codec == StreamCodingType.DolbyLosslessAudio) || (codec == StreamCodingType.RALMEDEXAudio) || (codec == StreamCodingType.LPCMAudio))
             {
                 muiPath = path + ".mui";
             }
