@@ -1109,6 +1109,12 @@ namespace QuareTor.Common.Error
         /// <summary>Partial mux: the update data is not found, the pass for that output type is skipped (MuxController).</summary>
         Budata_CreateFile_Not_Found = -1503,
         /// <summary>ES PTS adjustment ended with a warning; the mux checks stop and hand it to the caller (MuxDBLib.VerifyPresentationTime).</summary>
-        Warning = -1504
+        Warning = -1504,
+        /// <summary>Simulator: an AU map file cannot be opened or created (SimulatorDataEngine).</summary>
+        FILE_CANNOT_BE_OPEN = -1601,
+        /// <summary>Simulator: the stream is not supported; logged as information only (SimulationAsset).</summary>
+        Simurator_NotSupportedError = -1602,
+        /// <summary>Verify: number-of-cluster error; the simulator does not report a play list error for it alone (SimulationAsset).</summary>
+        Verify_ClusterError_NbOfClusterError = -1603
     }
 }

@@ -349,7 +349,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			// m_unitNo starts at -1, or at the unit before the clip range, so the first call
 			// returns the first unit to map.
-			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
+			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.FR_UNKNOWN );
 			if ( m_unitNo < 0 )
 			{
 				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
@@ -416,7 +416,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				return true;
 			}
 
-			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
+			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.FR_UNKNOWN );
 			if ( m_unitNo < 0 )
 			{
 				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
@@ -586,7 +586,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							// クリップのオフセット位置
 							ulong				offsetVideo			= streamTimeInf.Offset;
 
-							int					n					= m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)offsetVideo), MUIFrameType.ALL, 90000L );
+							int					n					= m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)offsetVideo), MUIFrameType.FR_UNKNOWN, 90000L );
 							// OFFSET で指定されている値を含むGOPのiフレームを探す
 							if ( muiXuiVesInfo.GetHeadMuiUnitInGopFromActualPts( offsetVideo, ref unitInfo ).IsResultSuccess == false )
 							{
@@ -595,7 +595,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							}
 
 							// 開始UNIT番号を取得
-							m_startUnitNo		= (int) m_MuiVesInfo.FindUnit( unitInfo.PTS, MUIFrameType.ALL, 90000L );
+							m_startUnitNo		= (int) m_MuiVesInfo.FindUnit( unitInfo.PTS, MUIFrameType.FR_UNKNOWN, 90000L );
 							// If the GOP head differs from the unit nearest the offset, video
 							// starts earlier than asked, and a sync warning is logged with the
 							// clip's item offset as a time code.
@@ -620,7 +620,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							// 終了UNIT番号を取得
 							
 							ulong				endTime				= streamTimeInf.Offset + streamTimeInf.Duration;
-							m_endUnitNo = (int)m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)endTime), MUIFrameType.ALL, 90000L );
+							m_endUnitNo = (int)m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)endTime), MUIFrameType.FR_UNKNOWN, 90000L );
 							// If the end lands on a unit not of type 0xff, the end also moves to
 							// the head of the GOP containing the end time.
 							if( (int)(m_MuiVesInfo.GetUnitInfo( m_endUnitNo ).Type) != 0xff )
@@ -634,7 +634,7 @@ namespace QuareTor.External.SimulatorDataEngine
 									return -1;
 								}
 
-								m_endUnitNo	= (int)m_MuiVesInfo.FindUnit(unitInfoEnd.PTS, MUIFrameType.ALL, 90000L );
+								m_endUnitNo	= (int)m_MuiVesInfo.FindUnit(unitInfoEnd.PTS, MUIFrameType.FR_UNKNOWN, 90000L );
 							}
 						}
 						else
@@ -644,11 +644,11 @@ namespace QuareTor.External.SimulatorDataEngine
 								 m_MuiVesInfo.Type == ElementaryType.EP_ES_AVC_V_MASTER  ||
 								 m_MuiVesInfo.Type == ElementaryType.STI_ES_AVC_V_MASTER )
 							{
-								framType = MUIFrameType.IFrame;
+								framType = MUIFrameType.FR_I;
 							}
 							else
 							{
-								framType = MUIFrameType.ALL;
+								framType = MUIFrameType.FR_UNKNOWN;
 							}
 							// 開始UNIT番号を取得
 							ulong		startTime	= streamTimeInf.Offset;

@@ -575,7 +575,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.PrimaryAudioStreamNum; i++ ) {
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Audio_Primary, i );
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio, i );
 				AudioAsset asset = (AudioAsset)clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ
@@ -769,7 +769,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.PGStreamNum; i++ ) {
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PresentationGraphics, i );
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.PG, i );
 				PGAsset asset = (PGAsset)clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ
@@ -820,7 +820,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.IGStreamNum; i++ ) {
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.InteractiveGraphics, i );
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.IG, i );
 				IGAsset asset = (IGAsset)clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ
@@ -967,7 +967,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.SecondaryAudioStreamNum; i++ ) {
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Audio_Secondary, i );
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryAudio, i );
 				AudioAsset asset = (AudioAsset)clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ
@@ -1044,7 +1044,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.SecondaryVideoStreamNum; i++ ) {
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.Video_Secondary, i );
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, i );
 				AbstractAsset asset = clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ

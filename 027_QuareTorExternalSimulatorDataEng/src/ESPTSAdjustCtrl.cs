@@ -359,7 +359,7 @@ namespace QuareTor.External.SimulatorDataEngine
              {
                  m_currentPlayList = (PlayList)e.Value;
 
-                 if (m_moduleType != ModuleType.control && !m_currentPlayList.IsUsed)
+                 if (m_moduleType != ModuleType.simulate && !m_currentPlayList.IsUsed)
                  {
                      continue;
                  }
@@ -412,8 +412,8 @@ namespace QuareTor.External.SimulatorDataEngine
                  SubPath subpath = m_currentPlayList.GetSubPathByIdx(i);
                 
                  // These subpath types are never scanned for graphic or text streams.
-                 if (subpath.SubPathType == SubPathType.InMuxSynchronous
-                     || subpath.SubPathType == SubPathType.BrowsableSlideShowAudio)
+                 if (subpath.SubPathType == SubPathType.InMux_Sync_PiP
+                     || subpath.SubPathType == SubPathType.PrimaryAudioForBrowsableSlideShow)
                  {
                      continue;
                  }
@@ -431,7 +431,7 @@ namespace QuareTor.External.SimulatorDataEngine
                      // A PiP PG subpath is timed against the secondary video inside the same
                      // sub-clip. It gets no offset and no main-path clip, and is skipped when that
                      // clip carries no secondary video.
-                     if (subpath.SubPathType == SubPathType.Pip_PG_AsyncStream)
+                     if (subpath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                      {
                          if (clipInfo.SecondaryVideoStreamNum == 0)
                          {
@@ -488,18 +488,18 @@ namespace QuareTor.External.SimulatorDataEngine
              // IG
              for (int i = 0; i < clipInfo.IGStreamNum; i++)
              {
-                 ClipStreamInfo streamInfo_ig = clipInfo.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, i);
+                 ClipStreamInfo streamInfo_ig = clipInfo.GetClipStreamInfo(ClipStreamType.IG, i);
                  GraphBaseAsset asset = (GraphBaseAsset)streamInfo_ig.StreamAsset;
                  EpochFlag startCS = asset.GetFirstDisplaySet().EpochFlag;
                  // エンコードの対象となるか判定
-                 AbstractAsset prevESAsset = GetPrevESAsset_PlayItem(asset, ClipStreamType.InteractiveGraphics, startCS, idx_pi, idx_multi, i);
-                 AbstractAsset nextESAsset = GetNextESAsset_PlayItem(asset, ClipStreamType.InteractiveGraphics, startCS, idx_pi, idx_multi, i);
+                 AbstractAsset prevESAsset = GetPrevESAsset_PlayItem(asset, ClipStreamType.IG, startCS, idx_pi, idx_multi, i);
+                 AbstractAsset nextESAsset = GetNextESAsset_PlayItem(asset, ClipStreamType.IG, startCS, idx_pi, idx_multi, i);
                  bool needCheckOpenGOP = false;
                  // For main clips the offset comes from the stream's own OffsetFromVideo, and the
                  // sync start is 0.
                  if (IsNeedAdjustPTS_IG(streamInfo_video, streamInfo_ig, prevESAsset, nextESAsset, out needCheckOpenGOP))
                  {
-                     RegistEncodeAssetList(streamInfo_video, streamInfo_ig, ClipStreamType.InteractiveGraphics,
+                     RegistEncodeAssetList(streamInfo_video, streamInfo_ig, ClipStreamType.IG,
                         clipInfo.PresentationStartTime, clipInfo.PresentationEndTime,
                         streamInfo_ig.TimeInf.OffsetFromVideo, 0, prevESAsset, nextESAsset, needCheckOpenGOP);
                  }
@@ -546,16 +546,16 @@ namespace QuareTor.External.SimulatorDataEngine
              // IG
              for (int i = 0; i < clipInfo.IGStreamNum; i++)
              {
-                 ClipStreamInfo streamInfo_ig = clipInfo.GetClipStreamInfo(ClipStreamType.InteractiveGraphics, i);
+                 ClipStreamInfo streamInfo_ig = clipInfo.GetClipStreamInfo(ClipStreamType.IG, i);
                  GraphBaseAsset asset = (GraphBaseAsset)streamInfo_ig.StreamAsset;
                  EpochFlag startCS = asset.GetFirstDisplaySet().EpochFlag;
                  // エンコードの対象となるか判定
-                 AbstractAsset prevESAsset = GetPrevESAsset_SubPlayItem(asset, ClipStreamType.InteractiveGraphics, startCS, idx_sp, idx_spi, idx_multi, i);
-                 AbstractAsset nextESAsset = GetNextESAsset_SubPlayItem(asset, ClipStreamType.InteractiveGraphics, startCS, idx_sp, idx_spi, idx_multi, i);
+                 AbstractAsset prevESAsset = GetPrevESAsset_SubPlayItem(asset, ClipStreamType.IG, startCS, idx_sp, idx_spi, idx_multi, i);
+                 AbstractAsset nextESAsset = GetNextESAsset_SubPlayItem(asset, ClipStreamType.IG, startCS, idx_sp, idx_spi, idx_multi, i);
                  bool needCheckOpenGOP = false;
                  if (IsNeedAdjustPTS_IG(streamInfo_video, streamInfo_ig, prevESAsset, nextESAsset, out needCheckOpenGOP))
                  {
-                     RegistEncodeAssetList(streamInfo_video, streamInfo_ig, ClipStreamType.InteractiveGraphics,
+                     RegistEncodeAssetList(streamInfo_video, streamInfo_ig, ClipStreamType.IG,
                         clipInfo.PresentationStartTime, clipInfo.PresentationEndTime, videoOffset, syncStartPTSOfPlayItem, prevESAsset, nextESAsset, needCheckOpenGOP);
                  }
              }
@@ -606,8 +606,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
              rtnVes = new MUI.MUIVESInfo(videoAsset.FilePath);
              MUI.MUIUnitInfo info = rtnVes.GetUnitInfo(0);
-             if( info.Type == MUI.MUIFrameType.I ||
-                 info.Type == MUI.MUIFrameType.Idr )
+             if( info.Type == MUI.MUIFrameType.FR_I ||
+                 info.Type == MUI.MUIFrameType.FR_I )
              {
                  if (!info.ClosedGOP)
                  {
@@ -640,7 +640,7 @@ namespace QuareTor.External.SimulatorDataEngine
              IGEpoch e = (IGEpoch)asset.Epochs[0];
              IGDisplaySet ds = (IGDisplaySet)e.DisplaySets[0];
 
-             if (ds.StreamModel == IGDisplaySet.StreamModelType.Multiplexed)
+             if (ds.StreamModel == StreamModelType.Multiplexed)
              {
                  // MUXの場合、インタラクティブ構成セグメントの表示時間を短くする為、全ES部分を変更しない。
                  //   設定項目「AdjustedBitrate」が「0」設定されていなくとも初回、「0」に設定し、変更したときのみtrueを返す
@@ -677,7 +677,7 @@ namespace QuareTor.External.SimulatorDataEngine
              bool ret = false;
              // The frame-phase check applies only in control mode and only to 24 or 24/1.001 Hz
              // video. All other cases fall through as false.
-             if (m_moduleType == ModuleType.control)              // 再生SWの場合のみチェックを行う
+             if (m_moduleType == ModuleType.simulate)              // 再生SWの場合のみチェックを行う
              {
                  if ((((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.Rate_24_00 ||
                      ((VideoAsset)streamInfo_video.StreamAsset).FrameRateCode == VideoFrameRate.Rate_23_97))
@@ -855,7 +855,7 @@ namespace QuareTor.External.SimulatorDataEngine
                                             EpochFlag startingCS, int idx_pi, int idx_multi, int idx_stream)
          {
              AbstractAsset rtn = null;
-             if (startingCS == EpochFlag.withPredecessor)
+             if (startingCS == EpochFlag.EpochContinue)
              {
                  PlayItem pi = m_currentPlayList.GetPlayItemByIdx(idx_pi - 1);
                  ClipInfo clipInfo = null;
@@ -890,7 +890,7 @@ namespace QuareTor.External.SimulatorDataEngine
              }
 
              PlayItem pi = m_currentPlayList.GetPlayItemByIdx(idx_pi + 1);
-             if (pi.Connection_condition == ConnectionCondition.Cut)
+             if (pi.Connection_condition == ConnectionCondition.NotSeamless)
              {
                  return null;
              }
@@ -911,7 +911,7 @@ namespace QuareTor.External.SimulatorDataEngine
                  ClipStreamInfo streamInfo_graphic = clipInfo.GetClipStreamInfo(streamType, idx_stream);
                  if (streamInfo_graphic != null)
                  {
-                     EpochFlag nextCS = EpochFlag.normal;
+                     EpochFlag nextCS = EpochFlag.NormalCase;
                      if (streamType == ClipStreamType.PG)
                      {
                          nextCS = ((PGAsset)streamInfo_graphic.StreamAsset).FirstEpochCompositionState;
@@ -922,7 +922,7 @@ namespace QuareTor.External.SimulatorDataEngine
                      }
 
                      // A successor counts only if its own first epoch continues from this one.
-                     if (nextCS == EpochFlag.withPredecessor)
+                     if (nextCS == EpochFlag.EpochContinue)
                      {
                          rtn = (AbstractAsset)streamInfo_graphic.StreamAsset;
                      }
@@ -940,7 +940,7 @@ namespace QuareTor.External.SimulatorDataEngine
                                             EpochFlag startingCS, int idx_sp,  int idx_spi, int idx_multi, int idx_stream)
          {
              AbstractAsset rtn = null;
-             if (startingCS == EpochFlag.withPredecessor)
+             if (startingCS == EpochFlag.EpochContinue)
              {
                  SubPath sp = m_currentPlayList.GetSubPathByIdx(idx_sp);
                  SubPlayItem spi = sp.GetSubPlayItemByIdx(idx_spi - 1);
@@ -976,7 +976,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
              SubPlayItem spi = sp.GetSubPlayItemByIdx(idx_spi + 1);
              // A non-seamless splice breaks continuity, just like Cut does for play items.
-             if (spi.Sp_Connection_Condition == SpConnectionCondition.NoSeamlessSplice)
+             if (spi.Sp_Connection_Condition == SpConnectionCondition.NotSeamless)
              {
                  return null;
              }
@@ -996,7 +996,7 @@ namespace QuareTor.External.SimulatorDataEngine
                  ClipStreamInfo streamInfo_graphic = clipInfo.GetClipStreamInfo(streamType, idx_stream);
                  if (streamInfo_graphic != null)
                  {
-                     EpochFlag nextCS = EpochFlag.normal;
+                     EpochFlag nextCS = EpochFlag.NormalCase;
                      if (streamType == ClipStreamType.PG)
                      {
                          nextCS = ((PGAsset)streamInfo_graphic.StreamAsset).FirstEpochCompositionState;
@@ -1006,7 +1006,7 @@ namespace QuareTor.External.SimulatorDataEngine
                          nextCS = ((GraphBaseAsset)streamInfo_graphic.StreamAsset).GetFirstDisplaySet().EpochFlag;
                      }
 
-                     if (nextCS == EpochFlag.withPredecessor)
+                     if (nextCS == EpochFlag.EpochContinue)
                      {
                          rtn = (AbstractAsset)streamInfo_graphic.StreamAsset;
                      }

@@ -235,12 +235,12 @@ namespace QuareTor.External.SimulatorDataEngine
 				SubPath		subPath	=	playList.GetSubPathByIdx( i );
 
 				//Çæâﬁëÿïsâ¬
-				if( subPath.SubPathType == SubPathType.InMux )
+				if( subPath.SubPathType == SubPathType.InMux_Sync_PiP )
 				{
 					continue;
 				}
 				//Sync PIP PG
-				if( subPath.SubPathType == SubPathType.SynchronousPIP )
+				if( subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES )
 				{
 					continue;
 				}

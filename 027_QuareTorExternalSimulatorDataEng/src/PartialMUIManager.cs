@@ -737,10 +737,10 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// The start is moved back to the head of the GOP that contains the offset, so the
 				// cut begins on a decodable unit.
-				startUnit = audioVes.FindUnit(info.PTS, MUIFrameType.NONE, 90000);
+				startUnit = audioVes.FindUnit(info.PTS, MUIFrameType.FR_UNKNOWN, 90000);
 
 				ulong endTimeOffsetActualStc = ConvertToActualSTC(streamInfo.TimeInf.Offset + streamInfo.TimeInf.Duration, vAsset.FrameRateCode);
-				endUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)endTimeOffsetActualStc, MUIFrameType.NONE, 90000);
+				endUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)endTimeOffsetActualStc, MUIFrameType.FR_UNKNOWN, 90000);
 
 				// A type of 0xFF marks the final unit. Any other end unit is moved to the head of
 				// its GOP, in the same way as the start.
@@ -761,7 +761,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						}
 						throw new InvalidDataException(message);
 					}
-					endUnit = audioVes.FindUnit(eInfo.PTS, MUIFrameType.NONE, 90000);
+					endUnit = audioVes.FindUnit(eInfo.PTS, MUIFrameType.FR_UNKNOWN, 90000);
 				}
 				if (videoMui != null)
 				{
@@ -772,13 +772,13 @@ namespace QuareTor.External.SimulatorDataEngine
 			else
 			{
 				MUIFrameType findType;
-				if (audioVes.Type == MUIESType.AC3_AUDIO || audioVes.Type == MUIESType.TRUEHD_AUDIO || audioVes.Type == MUIESType.RALMEDEX_AUDIO)
+				if (audioVes.Type == MUIESType.AC3 || audioVes.Type == MUIESType.DLL || audioVes.Type == MUIESType.RALMEDEX)
 				{
 					findType = 0;
 				}
 				else
 				{
-					findType = MUIFrameType.NONE;
+					findType = MUIFrameType.FR_UNKNOWN;
 				}
 
 				ulong offset = streamInfo.TimeInf.Offset;
@@ -788,9 +788,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				startUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)offset, findType, effectiveRange);
 
 				// Change unit search way to get closer one to End Point of Clean Break
-				if (audioVes.Type == MUIESType.AC3_AUDIO)
+				if (audioVes.Type == MUIESType.AC3)
 				{
-					findType = MUIFrameType.NONE;
+					findType = MUIFrameType.FR_UNKNOWN;
 				}
 
 				if (cleanBreak == true)
@@ -864,7 +864,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						//If next unit doesn't find, return AudioUnitInfo unit(0xFF) for create partial ves
 						if (-1 == endUnit)
 						{
-							endUnit = ves.FindUnit(readOutStartPtsVideo, MUIFrameType.AUDIO_UNIT, effectiveRange);
+							endUnit = ves.FindUnit(readOutStartPtsVideo, MUIFrameType.FR_CORE, effectiveRange);
 						}
 					}
 					if (null == ves.GetUnitInfo(endUnit))
@@ -1013,7 +1013,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int retUnit = -1;
 
-			int endUnit = audioVes.FindUnit(audioVes.StartPTS + audioVes.Duration, MUIFrameType.AUDIO_UNIT, effectiveRange);
+			int endUnit = audioVes.FindUnit(audioVes.StartPTS + audioVes.Duration, MUIFrameType.FR_CORE, effectiveRange);
 			MUIUnitInfo endInfo = audioVes.GetUnitInfo(endUnit);
 			if (endInfo.PTS <= pts)
 			{
@@ -1038,37 +1038,31 @@ namespace QuareTor.External.SimulatorDataEngine
 			switch (asset.CodingType)
 			{
 				case CodingType.Video_MPEG2:
-					esType = MUIESType.MPEG2_VIDEO;
+					esType = MUIESType.MPEG2;
 					break;
 				case CodingType.Video_MPEG4AVC:
-					esType = MUIESType.MPEG4_VIDEO;
+					esType = MUIESType.AVC;
 					break;
 				case CodingType.Video_VC1:
-					esType = MUIESType.VC1_VIDEO;
+					esType = MUIESType.VC1;
 					break;
 				case CodingType.Audio_Wave:
-					esType = MUIESType.LPCM_AUDIO;
+					esType = MUIESType.LPCM;
 					break;
 				case CodingType.Audio_DolbyDigitalPlus_Primary:
-					esType = MUIESType.AC3PLUS_AUDIO;
+					esType = MUIESType.DDP;
 					break;
 				case CodingType.Audio_DolbyLossless:
-					esType = MUIESType.DOLBY_LOSS_LESS_AUDIO;
+					esType = MUIESType.DLL;
 					break;
 				case CodingType.Audio_AC3:
-					esType = MUIESType.AC3_AUDIO;
-					break;
-				case CodingType.DOLBY_TRUHD_AUDIO:
-					esType = MUIESType.TRUEHD_AUDIO;
+					esType = MUIESType.AC3;
 					break;
 				case CodingType.Audio_RALMEDEX:
-					esType = MUIESType.RALMEDEX_AUDIO;
+					esType = MUIESType.RALMEDEX;
 					break;
 				case CodingType.Audio_DTSHD:
-					esType = MUIESType.DTSHD_AUDIO;
-					break;
-				case CodingType.HDMT_MASTER_AUDIO:
-					esType = MUIESType.DTSHD_MAT_AUDIO;
+					esType = MUIESType.RALMEDEX_HD;
 					break;
 				default:
 				throw new InvalidDataException("Invalid ES Type");
@@ -1296,8 +1290,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			private int MyCallBack(MUIStatusMsg StsMsg)
 			{
-				if (StsMsg.MsgType == MUIMessageType.MMSG_PROCESS &&
-					StsMsg.StatusNum == MUIStatusCode.MSTS_NORMAL_END)
+				if (StsMsg.MsgType == MUIMessageType.STATUS &&
+					StsMsg.StatusNum == MUIStatusCode.S_DONE)
 				{
 					if (m_prgBar != null)
 					{
@@ -1305,14 +1299,14 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 					m_done = true;
 				}
-				else if (StsMsg.MsgType == MUIMessageType.MMSG_ERROR)
+				else if (StsMsg.MsgType == MUIMessageType.ERROR)
 				{
 					// A stop requested by the callback is not treated as an error here, because
 					// CancelHandler has already set the canceled result.
-					if (StsMsg.StatusNum != MUIStatusCode.MERR_STOP_BY_CALLBACK)
+					if (StsMsg.StatusNum != MUIStatusCode.E_ABORTED)
 					{
 						m_result.Message = StsMsg.pMsgStr;
-						m_result.Code = AuthAppResultCode.ES_AND_VES_RECORD_CONDITION_MISMATCH;
+						m_result.Code = AuthAppResultCode.MUIFileCreateError;
 					}
 				}
 				else

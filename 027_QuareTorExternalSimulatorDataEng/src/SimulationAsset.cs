@@ -750,7 +750,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                         if (m_objectType == ObjectType.FirstPlayback) {
                             throw new DataNotFoundException("Movie Object of FirstPlayback is unregistered.");
                         }
-                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
+                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0xFFFF);
                         LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "MovieObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
@@ -769,7 +769,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                         if (m_objectType == ObjectType.FirstPlayback) {
                             throw new DataNotFoundException("BD-J Object of FirstPlayback is unregistered.");
                         }
-                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
+                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0xFFFF);
                         LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
@@ -836,7 +836,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                     //store empty title number 
                     if (num < title.BDID) {
                         while(num<title.BDID) {
-                            indexFile.SetTitle_HDMV(TitleAccessType.CLOSE, TitlePlaybackType.Movie, 0xFFFF);
+                            indexFile.SetTitle_HDMV(TitleAccessType.Prohibited_NotDisplay, TitlePlaybackType.MovieTitle, 0xFFFF);
                             num++;
                         }
                     }
@@ -876,11 +876,11 @@ namespace QuareTor.External.SimulatorDataEngine{
             else {
                 // 動かないBD-ROMを作っておいて、PlayList Viewで起動->再生を実施するのがいいだろう
                 // Firstplayback
-                indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0x0000);
+                indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0x0000);
                 // top menu
                 indexFile.SetTopMenu_HDMV(0x0001);
                 // Title
-                indexFile.SetTitle_HDMV(TitleAccessType.CLOSE,TitlePlaybackType.Movie, 0x0002);
+                indexFile.SetTitle_HDMV(TitleAccessType.Prohibited_NotDisplay,TitlePlaybackType.MovieTitle, 0x0002);
             }
 
 
@@ -1321,7 +1321,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             // Layout entries of JAR type are resolved through the project's JAR
                             // list by BDID, while other files in a JAR subfolder are copied from
                             // their own source path.
-                            if (sFileE.FileType == BDROM_FILETYPE.BDROMFILETYPE_JAR) {
+                            if (sFileE.FileType == BDROM_FILETYPE.JAR) {
                                 sourceJarFilePath = GetJarFilePath(jarFiles, sFileE);
                             }
                             else {
@@ -1918,7 +1918,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                     // A main video is taken only from a synchronous subpath whose next sub play
                     // item connects seamlessly; otherwise null is returned and no clean break is
                     // checked.
-                    if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.Synchronous) {
+                    if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES) {
                         PlayItem syncPlayItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
                         if (syncPlayItem != null && syncPlayItem.HasClip) {
                             ClipInfo mainClip = this.GetClipInfo(syncPlayItem);
@@ -2136,7 +2136,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 for (int subPlayNum = 0; subPlayNum < playList.Number_of_SubPaths; subPlayNum++) {
                     SubPath subPath = playList.GetSubPathByIdx(subPlayNum);
                     // PIP subpaths are not trimmed here.
-                    if (subPath.SubPathType != SubPathType.PIP) {
+                    if (subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES) {
                         for (int subPlayItemNum = 0; subPlayItemNum < subPath.Number_of_SubPlayItems; subPlayItemNum++) {
                             SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(subPlayItemNum);
                             ClipInfo subClip = m_parent.GetClipInfo(subPlayItem);
@@ -2206,8 +2206,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                         
                         //Video・Audio・Text subtitle・IGならば
                         if (stream_org.ClipStreamType == ClipStreamType.Video ||
-                            stream_org.ClipStreamType == ClipStreamType.Audio ||
-                            stream_org.ClipStreamType == ClipStreamType.TextSubtitle ||
+                            stream_org.ClipStreamType == ClipStreamType.PrimaryAudio ||
+                            stream_org.ClipStreamType == ClipStreamType.TextST ||
                             stream_org.ClipStreamType == ClipStreamType.IG
                             ) {
                             AbstractAsset asset_org = (AbstractAsset)stream_org.StreamAsset;
