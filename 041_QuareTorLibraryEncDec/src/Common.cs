@@ -7,7 +7,6 @@ using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
 using QuareTor.Common;
 using QuareTor.Common.Interface;
-using QuareTor.UI.ProgressBar;
 using QuareTor.Library.ODS;
 using QuareTor.Resource;
 using QuareTor.Client.ProjectManager;

@@ -8,7 +8,6 @@ using QuareTor.Objects.Project;
 using MUI;
 
 
-using QuareTor.UI.ProgressBar;
 using QuareTor.Library;
 using QuareTor.Client.ProjectManager;
 

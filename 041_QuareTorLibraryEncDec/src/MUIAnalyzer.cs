@@ -2,7 +2,6 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
-using QuareTor.UI.ProgressBar;
 using QuareTor.Objects.Asset;
 
 namespace QuareTor.Library.EncDec

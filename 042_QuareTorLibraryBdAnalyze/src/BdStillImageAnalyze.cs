@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using QuareTor.Common.Error;
 using QuareTor.Common;
 using QuareTor.Objects.Asset;
-using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;
 using QuareTor.UI.Log;
 
