@@ -11,7 +11,7 @@ using QuareTor.External.SimulatorProgressBar;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BD.BDMVCreator;
 using QuareTor.UI.Common;
 using QuareTor.Resource;

@@ -40,7 +40,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private const ulong ES_TOP_PTS_OFFSET = 54000000;
 
 		// プログレスバーコントロール用オブジェクト
-		private SimulatorProgressBar m_progress = null;
+		private SimulatorProgressBar.SimulatorProgressBar m_progress = null;
 		
 		// プロジェクトマネージャ
 		private ProjectMng m_pmng = null;
@@ -86,7 +86,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <param name="pmng">プロジェクトマネージャオブジェクトを指定して下さい。</param>
 		/// <param name="progress">進捗バーオブジェクトを指定して下さい。</param>
 		/// <param name="simulationAsset">SimulationAsset オブジェクトを指定して下さい。</param>
-		public ESGroupInfo( ProjectMng pmng, SimulatorProgressBar progress, SimulationAsset simulationAsset )
+		public ESGroupInfo( ProjectMng pmng, SimulatorProgressBar.SimulatorProgressBar progress, SimulationAsset simulationAsset )
 		{
 			m_progress = progress;
 			m_pmng = pmng;

@@ -15,7 +15,7 @@ using QuareTor.Objects.Project;
 using QuareTor.Client.ProjectManager;
 
 using QuareTor.Library;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.Mui;
 using QuareTor.Resource;
@@ -24,6 +24,7 @@ using QuareTor.UI.Log;
 using QuareTor.UI.ProgressBar;
 
 using MUI;
+using BD = QuareTor.Objects.BD;
 
 namespace QuareTor.External.SimulatorDataEngine
 {

@@ -6,14 +6,10 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Common.Interface;
-using QuareTor.External.SimulatorEncoder.Common;
 using QuareTor.External.SimulatorProgressBar;
-using QuareTor.External.SimulatorProgressBar.Resource;
 using QuareTor.Library.BD;
-using QuareTor.Library.BD.Common.StreamEncoder;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Common;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
 using QuareTor.Resource;
@@ -1288,7 +1284,7 @@ namespace QuareTor.External.SimulatorDataEngine{
         private void CreateJARFiles( VirtualPackageAsset vp, LayoutLib layoutLib, LayoutDirEntry rootDirEntry, LayoutFileEntryListAsset fileList )
         {
             //Search JAR File
-            LayoutDirEntry jFile = vp.GetDirEntry(FileGroup.JARFiles);
+            LayoutDirEntry jFile = vp.GetDirEntry((int)DefaultDiscEntryID.JAR);
             if (jFile == null) {
                 return;    //Not found JAR directory
             }

@@ -43,9 +43,9 @@ namespace QuareTor.External.SimulatorDataEngine
     {
         protected ProjectMng m_pMngr = null;
         protected SimulationAsset m_simAsset = null;
-        protected SimulatorProgressBar m_progressBar = null;
+        protected SimulatorProgressBar.SimulatorProgressBar m_progressBar = null;
 
-        public SimulatorDataEngine(ProjectMng projectManager, SimulationAsset simAsset, SimulatorProgressBar progressBar)
+        public SimulatorDataEngine(ProjectMng projectManager, SimulationAsset simAsset, SimulatorProgressBar.SimulatorProgressBar progressBar)
         {
             m_pMngr = projectManager;
             m_simAsset = simAsset;
@@ -82,7 +82,7 @@ namespace QuareTor.External.SimulatorDataEngine
         /****************************************************************************/
         /// AUMapファイル生成
         /// sltファイルに記載されている順番にAUMapファイルを生成する
-        public AuthAppResult CreateAUMap(ProjectMng prjMngr, SimulationAsset simAsset, SimulatorProgressBar progressBar, out bool isDBUpdated)
+        public AuthAppResult CreateAUMap(ProjectMng prjMngr, SimulationAsset simAsset, SimulatorProgressBar.SimulatorProgressBar progressBar, out bool isDBUpdated)
         {
             // Assets come from the sorted list in key order, so the maps are built in that order.
             SortedList streamAssetList = simAsset.GetStreamAssetList();
@@ -193,7 +193,7 @@ namespace QuareTor.External.SimulatorDataEngine
         /// <param name="progressBar"></param>
         /// <returns></returns>
         /****************************************************************************/
-        public AuthAppResult CreateAUMap_partialVideoAndAudio(SimulationAsset simAsset, SimulatorProgressBar progressBar)
+        public AuthAppResult CreateAUMap_partialVideoAndAudio(SimulationAsset simAsset, SimulatorProgressBar.SimulatorProgressBar progressBar)
         {
             ArrayList partial_list = simAsset.PartialAssetList;
             ArrayList partialAssetList = new ArrayList();
