@@ -477,7 +477,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// asset without them makes this throw.
 				IGPGEpoch	igEpoch		= (IGPGEpoch)igAsset.Epochs[0];
 				IGDisplaySet igDisplaySet = (IGDisplaySet)igEpoch.DisplaySets[ 0 ];
-				if ( igDisplaySet.StreamModel == StreamModelType.Animation )
+				if ( igDisplaySet.StreamModel == StreamModelType.Multiplexed )
 				{
 					// IGAnimationStream
 					pts			= unitInfo.ulPTS + offsetTime;
@@ -640,9 +640,9 @@ namespace QuareTor.External.SimulatorDataEngine
 						else
 						{
 							MUIFrameType	framType;
-							if ( m_MuiVesInfo.Type == ElementaryType.TS_ES_AVC_V_MASTER  ||
-								 m_MuiVesInfo.Type == ElementaryType.EP_ES_AVC_V_MASTER  ||
-								 m_MuiVesInfo.Type == ElementaryType.STI_ES_AVC_V_MASTER )
+							if ( m_MuiVesInfo.Type == MUIESType.AVC  ||
+								 m_MuiVesInfo.Type == MUIESType.AVC  ||
+								 m_MuiVesInfo.Type == MUIESType.AVC )
 							{
 								framType = MUIFrameType.FR_I;
 							}

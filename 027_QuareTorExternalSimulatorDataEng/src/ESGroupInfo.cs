@@ -338,7 +338,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					if ( clipInfo.PrimaryAudioStreamNum != 0 ) {
 						// Must precede GetESGroup_PrimaryAudio, which copies m_mainVideoStartTime
 						// into each audio ES.
-						if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.Other ) {
+						if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath ) {
 							//オーディオMainパスのPresentationStartTimeを使用する
 							m_mainVideoStartTime             = ((SimulationAsset.ClipExtension)clipInfo.SimulatorExtension).mainPathPresentationStartTime;
 						}
@@ -1045,7 +1045,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			int esNoIndex = 0;
 			for ( int i = 0; i < clipInfo.SecondaryVideoStreamNum; i++ ) {
 				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo( ClipStreamType.SecondaryVideo, i );
-				AbstractAsset asset = clipStreamInfo.StreamAsset;
+				AbstractAsset asset = (AbstractAsset)clipStreamInfo.StreamAsset;
 
 				// RecordCounterが0のアセットはスキップ
 				if( !m_simulationAsset.IsValidAsset( asset ) ) {
@@ -1897,7 +1897,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			// BonusView 2D and 3D left-view clips also count as main clips, because they carry
 			// their own video.
-			if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.Main        ||
+			if ( clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication        ||
 				clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BonusView_2D  ||
 				clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BonusView_3D_LeftViewOnly ) {
 

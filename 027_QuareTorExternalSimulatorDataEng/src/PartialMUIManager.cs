@@ -383,7 +383,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private bool CheckFileStateChanged(ClipStreamInfo streamInfo, bool cleanBreak, ClipStreamInfo mainVideo)
 		{
-			FileState streamState = m_prjMng.GetDependentFileStateByID(streamInfo.StreamAsset.ID);
+			FileState streamState = m_prjMng.GetDependentFileStateByID(((AbstractAsset)streamInfo.StreamAsset).ID);
 			// Any bit in 0xF0 marks the dependent file as changed.
 			if (((int)streamState & 0xF0) != 0)
 			{
@@ -392,7 +392,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			if (cleanBreak && mainVideo != null)
 			{
-				streamState = m_prjMng.GetDependentFileStateByID(mainVideo.StreamAsset.ID);
+				streamState = m_prjMng.GetDependentFileStateByID(((AbstractAsset)mainVideo.StreamAsset).ID);
 				if (((int)streamState & 0xF0) != 0)
 				{
 					m_result.Message = string.Format(MessageResourceAccessor.GetMessage("ESFileChanged"), ((IAssetObject)mainVideo.StreamAsset).Name);
@@ -412,7 +412,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			bool result = false;
 
 			IDictionaryEnumerator enum1 = m_partialMUIInfTbl.GetEnumerator();
-			AbstractAsset asset = streamInfo.StreamAsset;
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
 			while (enum1.MoveNext())
 			{
 				result = false;
@@ -504,8 +504,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private bool CompareMUIFile_Common(PartialMUIInf inf, ClipStreamInfo streamInfo)
 		{
-			AbstractAsset asset = streamInfo.StreamAsset;
-			if (string.Compare(inf.esFilePath, GetESFilePath(streamInfo.StreamAsset)) != 0)
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
+			if (string.Compare(inf.esFilePath, GetESFilePath((AbstractAsset)streamInfo.StreamAsset)) != 0)
 			{
 				return false;
 			}
@@ -568,14 +568,14 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private PartialMUIInf CreateNewRecord(ClipStreamInfo streamInfo, bool cleanBreak, ClipStreamInfo mainVideo)
 		{
-			AbstractAsset asset = streamInfo.StreamAsset;
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
 
 			PartialMUIInf inf = new PartialMUIInf();
 			// The ID is taken first and incremented afterwards, so the first new record after
 			// loading N records gets ID N.
 			inf.recordID = m_nextRecordID++;
 			inf.asset = asset;
-			inf.esFilePath = GetESFilePath(streamInfo.StreamAsset);
+			inf.esFilePath = GetESFilePath((AbstractAsset)streamInfo.StreamAsset);
 
 			FileInfo fi2 = new FileInfo(GetVesFilePath(inf.esFilePath));
 			SetTimeStamp(ref inf.creationTime, fi2.CreationTime);
@@ -695,22 +695,22 @@ namespace QuareTor.External.SimulatorDataEngine
 			IsFilesExist(xuiFilePath, esFilePath, muiFilePath);
 
 			MUIESType esType = 0;
-			GetESType(streamInfo.StreamAsset, out esType);
+			GetESType((AbstractAsset)streamInfo.StreamAsset, out esType);
 
-			string newFilePath = CreateNewFilePath(streamInfo.StreamAsset.FilePath, streamInfo.TimeInf);
+			string newFilePath = CreateNewFilePath(((AbstractAsset)streamInfo.StreamAsset).FilePath, streamInfo.TimeInf);
 
-			string contentPath = streamInfo.StreamAsset.FilePath;
+			string contentPath = ((AbstractAsset)streamInfo.StreamAsset).FilePath;
 			if (m_prgBar != null)
 			{
 				m_prgBar.UpdateProgressAndStatus(string.Format("During prepare for creating partial mui file.... \n{0}", contentPath), 0);
 			}
 
-			MUIVESInfo audioVes = new MUIVESInfo(streamInfo.StreamAsset.FilePath);
+			MUIVESInfo audioVes = new MUIVESInfo(((AbstractAsset)streamInfo.StreamAsset).FilePath);
 			int startUnit, endUnit;
 			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				VideoAsset vAsset = (VideoAsset)streamInfo.StreamAsset;
-				MuiXuiVesInfo videoMui = new MuiXuiVesInfo(streamInfo.StreamAsset.FilePath);
+				MuiXuiVesInfo videoMui = new MuiXuiVesInfo(((AbstractAsset)streamInfo.StreamAsset).FilePath);
 				UnitInfo info = new UnitInfo();
 				ulong videoOffsetActualStc = 0;
 
@@ -796,7 +796,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					endUnit = GetCleanBreakUnit(mainVideo, audioVes, findType, (Int64)offsetVideo, audioVes.GetUnitInfo(startUnit).PTS, effectiveRange);
 					if (0 > endUnit)
 					{
-						AbstractAsset aAsset = streamInfo.StreamAsset;
+						AbstractAsset aAsset = (AbstractAsset)streamInfo.StreamAsset;
 						string message = string.Format("Failed to crean break unit(Seamless Connection), Audio ES or range specified of time(offset or duration) is invalid. {0}", aAsset.Name);
 						if (audioVes != null)
 						{
@@ -822,7 +822,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			// A negative unit means the range could not be found, so no output is produced.
 			if (0 > startUnit || 0 > endUnit)
 			{
-				AbstractAsset aAsset = streamInfo.StreamAsset;
+				AbstractAsset aAsset = (AbstractAsset)streamInfo.StreamAsset;
 				string message = string.Format("Failed to create partial MUI File(offset or duraion is invalid). {0}", aAsset.Name);
 				throw new InvalidDataException(message);
 			}
@@ -835,7 +835,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private int GetCleanBreakUnit(ClipStreamInfo mainVideo, MUIVESInfo ves, MUIFrameType findType, Int64 offsetVideo, Int64 offset, long effectiveRange)
 		{
 
-			MUIVESInfo audioVes = new MUIVESInfo(mainVideo.StreamAsset.FilePath);
+			MUIVESInfo audioVes = new MUIVESInfo(((AbstractAsset)mainVideo.StreamAsset).FilePath);
 			// This is the audio PTS that lines up with the end of the main video. For example, a
 			// video Duration of 900000, an audio start PTS of 1000 and an offsetVideo of 500 give
 			// 900500.
@@ -1130,50 +1130,50 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.NTSC_NON_DROP_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_23_976_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.NTSC_NON_DROP_DISCRETE;
+					retVal = TCFrameMode.TC_Rate_23_976;
 				}
 			}
 			else if (VideoFrameRate.Rate_24_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_24;
+				retVal = TCFrameMode.TC_Rate_24;
 			}
 			else if (VideoFrameRate.Rate_25_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_25;
+				retVal = TCFrameMode.TC_Rate_25;
 			}
 			else if (VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.NTSC_DROP_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_29_97_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.NTSC_DROP_DISCRETE;
+					retVal = TCFrameMode.TC_Rate_29_97DF;
 				}
 			}
 			else if (VideoFrameRate.Rate_50_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_50;
+				retVal = TCFrameMode.TC_Rate_50;
 			}
 			else if (VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.TCFM_60_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_59_94_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.TCFM_60;
+					retVal = TCFrameMode.TC_Rate_59_94;
 				}
 			}
 			else
 			{
-				retVal = TCFrameMode.NONE;
+				retVal = TCFrameMode.TC_Rate_Unknown;
 			}
 			return retVal;
 		}

@@ -1502,25 +1502,25 @@ namespace QuareTor.External.SimulatorDataEngine{
             //--------
             // 仕様上あるべきStreamが無い場合があるので、記載しておく
             // MUX向けにDefactolでStreamが生成されるので、それ向けの処理は必要ない。
-            if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_JMVClip
-                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_MainClip
-                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_SimulationSceClip) {
+            if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication
+                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication
+                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication) {
                 // A missing stream only causes a warning; the clip is still registered.
                 if (clipInfo.VideoStreamNum == 0) {
                     LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidVideoAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_PiPClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) {
                 if (clipInfo.PrimaryAudioStreamNum == 0) {
                     LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidPrimaryAudioAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_IGClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.PopupMenu) {
                 if (clipInfo.IGStreamNum == 0) {
                     LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidIGAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_TextSTClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.TextSubtitle) {
                 if (clipInfo.TextSTStreamNum == 0) {
                     LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidTextSTAssetIsRegisteredInClip", clipInfo.Name);
                 }
@@ -1558,7 +1558,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 clipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(playList, playItem, streamInf.StreamEntry, m_projectMgr, ref list);
             }
             else {
-                throw new InvalidDataException(string.Format("ESPID={0}. Detected entry that entry type is other what expected", streamInf.StreamPID));
+                throw new InvalidDataException(string.Format("ESPID={0}. Detected entry that entry type is other what expected", streamInf.StreamEntryType_PID));
             }
             return (AbstractAsset)clipStreamInfo.StreamAsset;
         }
@@ -1900,10 +1900,10 @@ namespace QuareTor.External.SimulatorDataEngine{
         private ClipStreamInfo GetAssociatedMainVideo(ClipInfo clip)
         {
             ClipStreamInfo mainVideoStream = null;
-            if (clip.ApplicationType == ClipInfo.ApplicationTypes.BD_MainClip || clip.ApplicationType == ClipInfo.ApplicationTypes.BD_SimulationSceClip) {
+            if (clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication || clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication) {
                 mainVideoStream = clip.VideoStream;
             }
-            else if (clip.ApplicationType == ClipInfo.ApplicationTypes.BD_AmbientAudioClip) {
+            else if (clip.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) {
                 // In any case, assigned mainVideo will be single.
                 if (clip.AllSubPlayItemRefs.Count != 0) {
                     // Only the first subpath reference is used, so an ambient audio clip is tied

@@ -98,5 +98,8 @@ namespace QuareTor.Common
       , BDCMF
       , BUMFAssetInfo
       , SKInfo
+      , WavPcmMono
+      , WavPcmStereo
+      , MpegAudio
     }
 }

@@ -39,6 +39,9 @@ namespace QuareTor.Objects.BD
             PopupMenu = 0x05,
             TextSubtitle = 0x06,
             OneOrMoreElementaryStreamsPath = 0x07,
+            /// <summary>BonusView clips the simulator counts as main path clips (ESGroupInfo.IsMainPathClip).</summary>
+            BonusView_2D = 0x08,
+            BonusView_3D_LeftViewOnly = 0x09,
         }
 
         /// <summary>
