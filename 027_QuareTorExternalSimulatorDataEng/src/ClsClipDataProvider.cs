@@ -3,27 +3,15 @@ using System.Collections;
 using System.Windows.Forms;
 
 using QuareTor.Library;
-using QuareTor.Library.Mui.Encoder;
-using QuareTor.Library.Mui.MuxiEncoder;
-using QuareTor.Library.Mui.TsEncoder;
-using QuareTor.External.SimulatorEncoder;
-using QuareTor.External.SimulatorProgressBar;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Library.BD;
-using QuareTor.Library.BD.BDMVCreator;
 using QuareTor.UI.Common;
 using QuareTor.Resource;
-using QuareTor.UI.ProgressBar;
 using MUI;
 using QuareTor.Objects.BD;
-using QuareTor.Library.BD.XMLCreator;
-using QuareTor.Library.BD.Validation;
-using QuareTor.Library.Font;
 
-using ClientMediaFormat = QuareTor.Common.MediaFormat;
-using StreamUsage = QuareTor.Objects.BD.CreatorInfo.StreamUsage;
 
 namespace QuareTor.External.SimulatorDataEngine
 {
@@ -40,7 +28,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CMpeg4AVCCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AVC );
+		SetStreamType( (int)StreamCodingType.MPEG4AVCVideo );
 		ObjectType = ObjectType.Video;
 	    }
 
@@ -66,7 +54,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CSMPTEVC1CodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_VC1 );
+		SetStreamType( (int)StreamCodingType.VC1Video );
 		ObjectType = ObjectType.Video;
 	    }
 
@@ -96,7 +84,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CAC3CodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AC3 );
+		SetStreamType( (int)StreamCodingType.DolbyAC3Audio );
 		ObjectType = ObjectType.Audio;
 	    }
 
@@ -146,7 +134,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CDolbyLosslessPrimaryCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_DD_LOSSLESS_PRI );
+		SetStreamType( (int)StreamCodingType.DolbyLosslessAudio );
 		ObjectType = ObjectType.Audio;
 	    }
 
@@ -209,7 +197,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CLPCMCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_LPCM );
+		SetStreamType( (int)StreamCodingType.LPCMAudio );
 		ObjectType = ObjectType.Audio;
 	    }
 
@@ -230,8 +218,8 @@ namespace QuareTor.External.SimulatorDataEngine
 	{
 	    public CPGCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_PRESENTATION_GRAPHICS );
-		ObjectType = ObjectType.OBJECT_TYPE_MENU_IMAGE;
+		SetStreamType( (int)StreamCodingType.PresentionGraphics );
+		ObjectType = ObjectType.PG;
 	    }
 	}
 	
@@ -239,8 +227,8 @@ namespace QuareTor.External.SimulatorDataEngine
 	{
 	    public CIGCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_INTERACTIVE_GRAPHICS );
-		ObjectType = ObjectType.OBJECT_TYPE_BUTTON_IMAGE;
+		SetStreamType( (int)StreamCodingType.InteractiveGraphics );
+		ObjectType = ObjectType.IG;
 	    }
 	}
 	
@@ -252,8 +240,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CTextSTCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_TEXT_SUBTITLE );
-		ObjectType = ObjectType.OBJECT_TYPE_CAPTION;
+		SetStreamType( (int)StreamCodingType.TextSubtitle );
+		ObjectType = ObjectType.TextST;
 	    }
 
 	    public void SetCharacterCode( int iCharacterCode )  { m_iCharacterCode = iCharacterCode; }
@@ -283,7 +271,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    private UInt64  m_esEffectEnd = 0;
 	    private UInt64  m_offsetFromVideo = 0;
 
-	    private ClipStreamInfo.StreamTimeInf m_clipTimeInf = null;
+	    private ClipStreamInfo.StreamTimeInf m_clipTimeInf;
 	    protected QuareTor.Objects.Asset.AbstractAsset m_asset = null;
 
 	    private UInt64 m_mainVideoOffset = 0;
@@ -666,7 +654,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		    for( int i = 0; i < 8; i++ )
 		    {
 			DownMixCoefficient.CoefficientEntry.CoefficientInfo info = (DownMixCoefficient.CoefficientEntry.CoefficientInfo)m_entry.EntryInfo[i];
-			phaseLeft |= (byte)( info.mixPhaseLeft << ( 7 - i ) );
+			phaseLeft |= (byte)( (byte)info.mixPhaseLeft << ( 7 - i ) );
 		    }
 		    return phaseLeft;
 		}
@@ -682,7 +670,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		    for( int i = 0; i < 8; i++ )
 		    {
 			DownMixCoefficient.CoefficientEntry.CoefficientInfo info = (DownMixCoefficient.CoefficientEntry.CoefficientInfo)m_entry.EntryInfo[i];
-			phaseRight |= (byte)( info.mixPhaseRight << ( 7 - i ) );
+			phaseRight |= (byte)( (byte)info.mixPhaseRight << ( 7 - i ) );
 		    }
 		    return phaseRight;
 		}
