@@ -739,7 +739,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				
 				ulong		retPts			=	0;
-				enc.Encode( info.esOffset, info.esDuration, info.itemOffset, ref isPatatoSame, ref retPts );
+				enc.Encode( info.esOffset, info.esDuration, info.itemOffset, out isPatatoSame, out retPts );
 
 				enc								=	null;
 

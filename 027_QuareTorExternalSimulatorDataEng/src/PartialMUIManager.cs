@@ -160,7 +160,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private void Init()
 		{
-			ProjectInfoAsset projInfo = m_prjMng.GetProjectInfo();
+			ProjectInfoAsset projInfo = (ProjectInfoAsset)m_prjMng.GetProjectInfo();
 			string dir = m_projectFilePath;
 
 			try
@@ -181,7 +181,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			IndexFileReader re = new IndexFileReader();
 
-			m_result = re.Read(m_indexFilePath, ref m_partialMUIInfTbl, m_prjMng.GetProjectInfo());
+			m_result = re.Read(m_indexFilePath, ref m_partialMUIInfTbl, (ProjectInfoAsset)m_prjMng.GetProjectInfo());
 			if (m_result.IsResultSuccess == false)
 			{
 				m_result.Code = AuthAppResultCode.Success;
@@ -293,7 +293,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 
 			IndexFileWriter wr = new IndexFileWriter();
-			result = wr.Write(m_indexFilePath, m_partialMUIInfTbl, m_prjMng.GetProjectInfo());
+			result = wr.Write(m_indexFilePath, m_partialMUIInfTbl, (ProjectInfoAsset)m_prjMng.GetProjectInfo());
 			m_muiRangeController.Clear();
 			return result;
 		}

@@ -304,7 +304,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 }
 
                 // 既存の処理で使うVerifyClipStreamをnew
-                m_streamVerifier = new VerifyClipStream( m_projectMgr, BDSpecVerifier.VerifyErrorOption.None );
+                m_streamVerifier = new VerifyClipStream( m_projectMgr, BDSpecVerifier.VerifyErrorOption.Interrupt );
                 m_streamVerifier.OutputLogWindowType = LogWindowType.Simulate;
                 m_streamVerifier.ClipList = m_clipList;
             }
