@@ -18,6 +18,8 @@ using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 
 using InvalidDataException = QuareTor.Common.Exceptions.InvalidDataException;
+using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
 
 namespace QuareTor.External.MuxControl
 {
@@ -101,7 +103,7 @@ namespace QuareTor.External.MuxControl
                 throw new InvalidDataException(strMsg);
             }
 
-            ushort glPID = clipInfo.GetStreamPID(ClipStreamType.VIDEO, 0);
+            ushort glPID = clipInfo.GetStreamPID(ClipStreamType.Video, 0);
             esCtrlData.SetStreamPid(glPID);
 
             ClipStreamInfo clipStream = clipInfo.VideoStream;
@@ -163,7 +165,7 @@ namespace QuareTor.External.MuxControl
                     (ArrayList)(videoAsset.EsFilePathList),
                     strVESFile,
                     strMUIFile,
-                    ObjectType.VIDEOSTREAM
+                    ObjectType.Video
                     );
             esCtrlData.SetVesInputFilename(strVESFile);
             esCtrlData.SetMuiInputFilename(strMUIFile);
@@ -215,7 +217,7 @@ namespace QuareTor.External.MuxControl
 
             // Both conditions must hold. A CC=6 clip whose audio covers the whole play item keeps
             // the VES-derived files.
-            if (IsClipUsedInPlayItemCC6(clipInfo) && IsStreamPartialSpecification(streamInfo.TimeInf))
+            if (IsClipUsedInPlayItemCC6(clipInfo) && SimulationAsset.IsPartial(streamInfo.TimeInf))
             {
                 // Clip is refered by CC=6
                 // and Stream is partially specified in PlayItem
@@ -244,7 +246,7 @@ namespace QuareTor.External.MuxControl
                     strVESFile,
                     strESFile,
                     strMUIFile,
-                    ObjectType.AUDIOSTREAM
+                    ObjectType.Audio
                     );
 
             esCtrlData.SetVesInputFilename(strVESFile);
@@ -485,7 +487,7 @@ namespace QuareTor.External.MuxControl
                         = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                     if (playItem != null)
                     {
-                        if (playItem.Connection_condition == ConnectionCondition.ConnectAV)
+                        if (playItem.Connection_condition == ConnectionCondition.SeamlessConcatenated)
                         {
                             return true;
                         }
@@ -502,7 +504,7 @@ namespace QuareTor.External.MuxControl
                                 throw new InvalidDataException(strMsg);
                             }
 
-                            if (playItemNext.Connection_condition == ConnectionCondition.ConnectAV)
+                            if (playItemNext.Connection_condition == ConnectionCondition.SeamlessConcatenated)
                             {
                                 return true;
                             }
@@ -580,7 +582,7 @@ namespace QuareTor.External.MuxControl
                     (ArrayList)(videoAsset.EsFilePathList),
                     strVESFile,
                     strMUIFile,
-                    ObjectType.VIDEOSTREAM
+                    ObjectType.Video
                     );
             esCtrlData.SetVesInputFilename(strVESFile);
             esCtrlData.SetMuiInputFilename(strMUIFile);
@@ -612,7 +614,7 @@ namespace QuareTor.External.MuxControl
             }
 
             // Check VES
-            if (objectType == ObjectType.VIDEOSTREAM || objectType == ObjectType.AUDIOSTREAM)
+            if (objectType == ObjectType.Video || objectType == ObjectType.Audio)
             {
                 // In case VES is not necessary,
                 //   (Pg, Ig, TextSt)
@@ -649,7 +651,7 @@ namespace QuareTor.External.MuxControl
             }
 
             // Check VES
-            if (objectType == ObjectType.VIDEOSTREAM || objectType == ObjectType.AUDIOSTREAM)
+            if (objectType == ObjectType.Video || objectType == ObjectType.Audio)
             {
                 // In case VES is not necessary,
                 //   (Pg, Ig, TextSt)

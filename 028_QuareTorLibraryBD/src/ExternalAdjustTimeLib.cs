@@ -875,7 +875,7 @@ namespace QuareTor.Library.BD
 							// Only asynchronous sub paths of this same play list are moved.
 							// References to other play lists are not found here and are left
 							// alone.
-							if( (refSubPath != null) && (SubPathType.OutOfMux_ASync_PiP == refSubPath.SubPathType) )
+							if( (refSubPath != null) && (SubPathType.IGMenu == refSubPath.SubPathType) )
 							{
 								SubPlayItem		refSubPlayItem = refSubPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
 								if(refSubPlayItem != null)
@@ -948,7 +948,7 @@ namespace QuareTor.Library.BD
 					// The offset is removed using the pre-conversion play item IN_time read from
 					// the project. The result is re-based on the converted IN_time of this play
 					// list's play item.
-					case PipTimelineType.args:
+					case PipTimelineType.SyncPip_RefToTimeline_PlayItem:
 						subPlayItem			= ClipStreamLib.GetSubPlayItemByStreamIdx(secPlayItem, StreamType.SecondaryVideo, pipBlockHeader.RefToSecVideoStreamId, prjMng);
 						// Read before subPlayItem is replaced by this play list's own instance.
 						UInt64	subPlayItemTimeOffset = subPlayItem.Sync_start_PTS_of_PlayItem;
@@ -961,7 +961,7 @@ namespace QuareTor.Library.BD
 						pipTStampOffset			= secPlayItem.IN_time;
 						break;
 
-					case PipTimelineType.position:
+					case PipTimelineType.AsyncPip_RefToTimeline_SubPath:
 						subPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(secPlayItem, StreamType.SecondaryVideo, pipBlockHeader.RefToSecVideoStreamId, prjMng);
 						// The base is the sub play item IN time before the lookup below, and it is
 						// replaced by the IN time of this play list's sub play item.
@@ -975,7 +975,7 @@ namespace QuareTor.Library.BD
 
 					// Stamps are measured from the primary video's StartTime/2 and returned to the
 					// same base.
-					case PipTimelineType.parentVideo:
+					case PipTimelineType.AsyncPip_RefToTimeline_PlayItem:
 						objClip					= (ClipInfo)listClip[secPlayItem.ClipInfoID];
 						ClipStreamInfo.StreamTimeInf	timeInf	= objClip.VideoStream.TimeInf;
 						standardVideoAsset	= PiPMetadataLib.GetPrimaryVideo(prjMng, secPlayItem);
@@ -987,7 +987,7 @@ namespace QuareTor.Library.BD
 				#region change pipmeta value
 
 				// Unknown timeline types keep their stamps unchanged.
-				if(pipBlockHeader.PipTimelineType!=PipTimelineType.unknown)
+				if(pipBlockHeader.PipTimelineType!=PipTimelineType.Reserved)
 				{
 					UInt32 originalTStamp;
 					for(int j=0; j<pipBlockHeader.NumOfPiPBlockDataEntries; j++)
@@ -1849,50 +1849,50 @@ namespace QuareTor.Library.BD
 		/// </summary>
 		public static TCFrameMode	ConvertToTCFrameMode(VideoFrameRate frameRate, bool bActual)
 		{
-			TCFrameMode			retTCFrameMode		= TCFrameMode.VPeriod_Unknown;
-			if(VideoFrameRate.Rate_1080_2997_P == frameRate)
+			TCFrameMode			retTCFrameMode		= TCFrameMode.TC_Rate_Unknown;
+			if(VideoFrameRate.Rate_23_97 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_P_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_23_976_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_P;
+					retTCFrameMode	= TCFrameMode.TC_Rate_23_976;
 				}
 			}
-			else if(VideoFrameRate.Rate_1080_2398_P == frameRate)
+			else if(VideoFrameRate.Rate_24_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_1080_2398_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_24;
 			}
-			else if(VideoFrameRate.Rate_1080_24_P == frameRate)
+			else if(VideoFrameRate.Rate_25_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_1080_24_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_25;
 			}
-			else if(VideoFrameRate.Rate_1080_2997_I == frameRate)
+			else if(VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_I_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_29_97_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_1080_2997_I;
+					retTCFrameMode	= TCFrameMode.TC_Rate_29_97;
 				}
 			}
-			else if(VideoFrameRate.Rate_720_50_P == frameRate)
+			else if(VideoFrameRate.Rate_50_00 == frameRate)
 			{
-				retTCFrameMode	= TCFrameMode.VPeriod_720_50_P;
+				retTCFrameMode	= TCFrameMode.TC_Rate_50;
 			}
-			else if(VideoFrameRate.Rate_480_23_96_P == frameRate)
+			else if(VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if(bActual)
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_480_2997_P_ActualSTC;
+					retTCFrameMode	= TCFrameMode.TC_Rate_59_94_Actual;
 				}
 				else
 				{
-					retTCFrameMode	= TCFrameMode.VPeriod_480_2997_P;
+					retTCFrameMode	= TCFrameMode.TC_Rate_59_94;
 				}
 			}
 
@@ -1961,34 +1961,34 @@ namespace QuareTor.Library.BD
             UInt32			retValue			= 1;
             switch(igAsset.FrameRate)
             {
-                case VideoFrameRate.Rate_1080_2997_P:
+                case VideoFrameRate.Rate_23_97:
                     retValue = 1876;
                     break;
 
-                case VideoFrameRate.Rate_1080_2398_P:
+                case VideoFrameRate.Rate_24_00:
                     retValue = 1875;
                     break;
 
-                case VideoFrameRate.Rate_1080_24_P:
+                case VideoFrameRate.Rate_25_00:
                     retValue = 1800;
                     break;
 
-                case VideoFrameRate.Rate_1080_2997_I:
+                case VideoFrameRate.Rate_29_97:
                     retValue = 1501;
                     break;
 
-                case VideoFrameRate.Rate_720_59_94_P:
+                case VideoFrameRate.Rate_30_00:
                     retValue = 1500;
                     break;
 
-                case VideoFrameRate.Rate_720_50_P:
+                case VideoFrameRate.Rate_50_00:
                     retValue = 900;
                     break;
 
-                case VideoFrameRate.Rate_480_23_96_P:
+                case VideoFrameRate.Rate_59_94:
                     retValue = 750;
                     break;
-                case VideoFrameRate.Rate_480_29_97_I:
+                case VideoFrameRate.Rate_60_00:
                     retValue = 750;
                     break;
                 default:
