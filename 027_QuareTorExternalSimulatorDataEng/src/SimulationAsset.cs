@@ -6,14 +6,10 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Common.Interface;
-using QuareTor.External.SimulatorEncoder.Common;
 using QuareTor.External.SimulatorProgressBar;
-using QuareTor.External.SimulatorProgressBar.Resource;
 using QuareTor.Library.BD;
-using QuareTor.Library.BD.Common.StreamEncoder;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Common;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
 using QuareTor.Resource;
@@ -121,7 +117,7 @@ namespace QuareTor.External.SimulatorDataEngine{
         /// <summary>
         /// 起動Objectの情報
         /// </summary>
-        private ObjectType m_objectType = ObjectType.None;
+        private ObjectType m_objectType = ObjectType.Unknown;
 
         /// <summary>
         /// おきどころ的に情報を確保しておきたかったりしたため残しておく情報たち
@@ -238,7 +234,7 @@ namespace QuareTor.External.SimulatorDataEngine{
 
             // Dir作成
             if (MakeBDMVFolder() != 0) {
-                return new AuthAppResult(AuthAppResultCode.Failure);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
 			// 以降では、BD構造を示すための様々な情報を収集し、必要に応じてAssetのコピー,aumap作成をを行う
@@ -259,23 +255,23 @@ namespace QuareTor.External.SimulatorDataEngine{
                     if (m_objectType == ObjectType.PlayList) {
                         targetPlayList = (PlayList)m_projectMgr.GetPlayList(m_objectId);
                         if (targetPlayList == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayListNotFound", m_objectId);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayListNotFound", m_objectId);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         if (targetPlayList.Number_of_PlayItems == 0) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoPlayItemsInAPlayList");
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoPlayItemsInAPlayList");
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                     } else {
                         PlayItem targetPlayItem = (PlayItem)m_projectMgr.GetPlayItem(m_objectId);
                         if (targetPlayItem == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayItemNotFound", m_objectId);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayItemNotFound", m_objectId);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         targetPlayList = (PlayList)m_projectMgr.GetPlayList(targetPlayItem.ParentObjectID);
                         if (targetPlayList == null) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ParentPlayListNotFound", targetPlayItem.ParentObjectID);
-                            return new AuthAppResult(AuthAppResultCode.Failure);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ParentPlayListNotFound", targetPlayItem.ParentObjectID);
+                            return new AuthAppResult(AuthAppResultCode.Error);
                         }
                         // The play item index is kept for the movie object command that starts
                         // playback at this item.
@@ -286,39 +282,39 @@ namespace QuareTor.External.SimulatorDataEngine{
                     RegistPlayList(targetPlayList);
                     // Stream Editor起動の場合のおわり
                 } else if (m_editorType == BDSM_INIT_MODE.BDSM_MODE_DATA) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "UnsupportedSimulationObject");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "UnsupportedSimulationObject");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 } else {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "UnsupportedSimulationObject");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "UnsupportedSimulationObject");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // An empty playlist or clip list is an error only when simulating; Save mode goes
                 // on without them.
                 if (m_playListList.Count == 0 && m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoValidPlayListsToSimulate");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoValidPlayListsToSimulate");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // clip infoの情報を取得
                 GetClipInfoList();
                 if (m_clipList.Count == 0 && m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "ThereIsNoValidClipsToSimulate");
-                    return new AuthAppResult(AuthAppResultCode.Failure);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "ThereIsNoValidClipsToSimulate");
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // 既存の処理で使うVerifyClipStreamをnew
-                m_streamVerifier = new VerifyClipStream( m_projectMgr, BDSpecVerifier.VerifyErrorOption.None );
-                m_streamVerifier.OutputLogWindowType = LogWindowType.SIMULATOR;
+                m_streamVerifier = new VerifyClipStream( m_projectMgr, BDSpecVerifier.VerifyErrorOption.Interrupt );
+                m_streamVerifier.OutputLogWindowType = LogWindowType.Simulate;
                 m_streamVerifier.ClipList = m_clipList;
             }
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                     ret.Code = AuthAppResultCode.Success;
                 }
             }
@@ -338,8 +334,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 PlayList playList = (PlayList)m_playListList.GetByIndex(i);
                 playList = (PlayList)m_projectMgr.GetPlayList(playList.ID);
                 if (playList == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "InternalError_GetPlayList");
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_GetPlayList");
+                    ret.Code = AuthAppResultCode.Error;
                     return ret;
                 }
                 // MUIを生成しているのでIsUsed設定が必要
@@ -352,8 +348,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ClipInfo clipInfo = (ClipInfo)m_clipList.GetByIndex(i);
                 clipInfo = (ClipInfo)m_projectMgr.GetClipInfo(clipInfo.ID);
                 if (clipInfo == null) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "InternalError_GetClipInfo");
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_GetClipInfo");
+                    ret.Code = AuthAppResultCode.Error;
                     return ret;
                 }
                 // A new extension is set because the refreshed clip object does not hold the one
@@ -376,7 +372,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Storboard起動の時は、BD-ROMの仕様制限チェックする
                 if (m_editorType == BDSM_INIT_MODE.BDSM_MODE_SCENARIO && m_mode == CreateSimulatorFileMode.Simulate) {
                     VerifyScenario verifier = new VerifyScenario( m_projectMgr );
-                    verifier.OutputLogWindowType = LogWindowType.SIMULATOR;
+                    verifier.OutputLogWindowType = LogWindowType.Simulate;
                     verifier.ClipList = m_clipList;
                     ret = verifier.VerifyBDSpecScenario();
                     if (!ret.IsResultSuccess) {
@@ -404,17 +400,17 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // mux.exe analyze処理を実施する
                 if (!(ret = MuxAnalyze.MuxMoviePlayListCheck(m_playListList, m_clipList, m_projectMgr)).IsResultSuccess) {
                     string errorMessage = MuxAnalyze.SetMuxAnalyzeErrorMessage(ret);
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, errorMessage);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, errorMessage);
                     return ret;
                 }
             }
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                     ret.Code = AuthAppResultCode.Success;
                 }
             }
@@ -454,15 +450,15 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // A failure returns -2 when simulating and 0 in Save mode, with the message logged
                 // either way.
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
+                    tmpLogType = LogType.Error;
                     ret = -2;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                     ret = 0;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CannotCreateMultiPathFile");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CannotCreateMultiPathFile");
             }
 
             return ret;
@@ -483,13 +479,13 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
+                    tmpLogType = LogType.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CannotCreateESGroupInformation");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CannotCreateESGroupInformation");
             }
 
 			return ret;
@@ -511,14 +507,14 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
-                    ret.Code = AuthAppResultCode.Failure;
+                    tmpLogType = LogType.Error;
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CanNotCreatePartialClips");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CanNotCreatePartialClips");
             }
             
             return ret;
@@ -541,14 +537,14 @@ namespace QuareTor.External.SimulatorDataEngine{
                 // Performance Checkのために、Buildエラーは継続する設定(2007/12/11)
                 LogType tmpLogType;
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    tmpLogType = LogType.ERROR;
-                    ret.Code = AuthAppResultCode.Failure;
+                    tmpLogType = LogType.Error;
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
-                    tmpLogType = LogType.WARN;
+                    tmpLogType = LogType.Warning;
                 }
 
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, tmpLogType, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, tmpLogType, "CanNotCreatePartialClips");
+                LogCtrl.OutPut(LogWindowType.Simulate, tmpLogType, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, tmpLogType, "CanNotCreatePartialClips");
             }
             
             return ret;
@@ -566,8 +562,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ret = m_esGroupInfo.GetStreamAssetList();
             }
             catch (Exception e) {
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CannotCreateESAssetList");
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateESAssetList");
             }
 
             return ret;
@@ -585,8 +581,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                 ret = m_esGroupInfo.GetEncodeAssetList();
             }
             catch (Exception e) {
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CannotCreateESAssetList");
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateESAssetList");
             }
             return ret;
         }
@@ -705,7 +701,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 }
             }
             catch {
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "CanNotCreateSimulatorWorkFolder", m_bdmvPath);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CanNotCreateSimulatorWorkFolder", m_bdmvPath);
                 return -1;
             }
             return 0;
@@ -750,8 +746,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                         if (m_objectType == ObjectType.FirstPlayback) {
                             throw new DataNotFoundException("Movie Object of FirstPlayback is unregistered.");
                         }
-                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "MovieObjectOfFirstPlaybackIsUnregistered");
+                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0xFFFF);
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "MovieObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
                 else {
@@ -769,8 +765,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                         if (m_objectType == ObjectType.FirstPlayback) {
                             throw new DataNotFoundException("BD-J Object of FirstPlayback is unregistered.");
                         }
-                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectOfFirstPlaybackIsUnregistered");
+                        indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0xFFFF);
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectOfFirstPlaybackIsUnregistered");
                     }
                 }
 
@@ -791,7 +787,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("Movie Object of TopMenu is unregistered.");
                         }
                         indexFile.SetTopMenu_HDMV(0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "MovieObjectOfTopMenuIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "MovieObjectOfTopMenuIsUnregistered");
                     }
                 }
                 else {
@@ -809,7 +805,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             throw new DataNotFoundException("BD-J Object of TopMenu is unregistered.");
                         }
                         indexFile.SetTopMenu_HDMV(0xFFFF);
-                        LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectOfTopMenuIsUnregistered");
+                        LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectOfTopMenuIsUnregistered");
                     }
                 }
 
@@ -836,7 +832,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                     //store empty title number 
                     if (num < title.BDID) {
                         while(num<title.BDID) {
-                            indexFile.SetTitle_HDMV(TitleAccessType.CLOSE, TitlePlaybackType.Movie, 0xFFFF);
+                            indexFile.SetTitle_HDMV(TitleAccessType.Prohibited_NotDisplay, TitlePlaybackType.MovieTitle, 0xFFFF);
                             num++;
                         }
                     }
@@ -849,7 +845,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                         }
                         else {
                             indexFile.SetTitle_HDMV(title.Title_access_type, title.Title_playback_type, 0xFFFF);
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "ThereIsNoTitleMovieObject", title.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "ThereIsNoTitleMovieObject", title.Name);
                         }
                     }
                     else {
@@ -860,12 +856,12 @@ namespace QuareTor.External.SimulatorDataEngine{
                                 CopyBDJFile( bdjo );
                             }
                             else {
-                                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "VirtualBDJObjectIsUsed", bdjo.Name);
+                                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "VirtualBDJObjectIsUsed", bdjo.Name);
                             }
                         }
                         else {
                             indexFile.SetTitle_BDJ(title.Title_access_type, title.Title_playback_type, null);
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "ThereIsNoTitleBDJObject", title.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "ThereIsNoTitleBDJObject", title.Name);
                         }
                     }
                     idx++;
@@ -876,11 +872,11 @@ namespace QuareTor.External.SimulatorDataEngine{
             else {
                 // 動かないBD-ROMを作っておいて、PlayList Viewで起動->再生を実施するのがいいだろう
                 // Firstplayback
-                indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.Movie, 0x0000);
+                indexFile.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0x0000);
                 // top menu
                 indexFile.SetTopMenu_HDMV(0x0001);
                 // Title
-                indexFile.SetTitle_HDMV(TitleAccessType.CLOSE,TitlePlaybackType.Movie, 0x0002);
+                indexFile.SetTitle_HDMV(TitleAccessType.Prohibited_NotDisplay,TitlePlaybackType.MovieTitle, 0x0002);
             }
 
 
@@ -1061,7 +1057,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             for (int count = 0; count < m_playListList.Count; count++) {
                 // A cancel stops writing and returns -1; files already written stay.
                 if (m_progress.IsCancel()) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR,LogType.INFO, "MakingOfPlaylistsWasCanceled" );
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate,LogType.Info, "MakingOfPlaylistsWasCanceled" );
                     ret=-1;
                     break;
                 }
@@ -1274,7 +1270,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             }
             else
             {
-                LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "BDJObjectFileNotFound", bdjo.FilePath);
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "BDJObjectFileNotFound", bdjo.FilePath);
             }
         }
 
@@ -1288,7 +1284,7 @@ namespace QuareTor.External.SimulatorDataEngine{
         private void CreateJARFiles( VirtualPackageAsset vp, LayoutLib layoutLib, LayoutDirEntry rootDirEntry, LayoutFileEntryListAsset fileList )
         {
             //Search JAR File
-            LayoutDirEntry jFile = vp.GetDirEntry(FileGroup.JARFiles);
+            LayoutDirEntry jFile = vp.GetDirEntry((int)DefaultDiscEntryID.JAR);
             if (jFile == null) {
                 return;    //Not found JAR directory
             }
@@ -1321,7 +1317,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                             // Layout entries of JAR type are resolved through the project's JAR
                             // list by BDID, while other files in a JAR subfolder are copied from
                             // their own source path.
-                            if (sFileE.FileType == BDROM_FILETYPE.BDROMFILETYPE_JAR) {
+                            if (sFileE.FileType == BDROM_FILETYPE.JAR) {
                                 sourceJarFilePath = GetJarFilePath(jarFiles, sFileE);
                             }
                             else {
@@ -1427,11 +1423,11 @@ namespace QuareTor.External.SimulatorDataEngine{
                         }
 
                         if (!isOccurOtherError) {
-                            LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.ERROR, "PlayListVerifyError", targetPlayList.Name);
+                            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "PlayListVerifyError", targetPlayList.Name);
 
                             // シミュレータの場合は、エラーならば停止させる
                             if (m_mode == CreateSimulatorFileMode.Simulate) {
-                                ret.Code = AuthAppResultCode.Failure;
+                                ret.Code = AuthAppResultCode.Error;
                                 break;
                             }
                         }
@@ -1469,12 +1465,12 @@ namespace QuareTor.External.SimulatorDataEngine{
             catch (Exception e) {
                 // Save as の場合は、IASの出力は必ずしも必要ないので、警告発信だけにする
                 if (m_mode == CreateSimulatorFileMode.Simulate) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, e.Message);
-                    ret.Code = AuthAppResultCode.Failure;
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
+                    ret.Code = AuthAppResultCode.Error;
                 } else {
                     // In Save mode the failure is only a warning, but ret keeps the failure code
                     // returned by the library.
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.WARN, e.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
                 }
             }
 
@@ -1506,27 +1502,27 @@ namespace QuareTor.External.SimulatorDataEngine{
             //--------
             // 仕様上あるべきStreamが無い場合があるので、記載しておく
             // MUX向けにDefactolでStreamが生成されるので、それ向けの処理は必要ない。
-            if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_JMVClip
-                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_MainClip
-                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_SimulationSceClip) {
+            if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication
+                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication
+                || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication) {
                 // A missing stream only causes a warning; the clip is still registered.
                 if (clipInfo.VideoStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidVideoAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidVideoAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_PiPClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) {
                 if (clipInfo.PrimaryAudioStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidPrimaryAudioAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidPrimaryAudioAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_IGClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.PopupMenu) {
                 if (clipInfo.IGStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidIGAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidIGAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
-            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BD_TextSTClip) {
+            else if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.TextSubtitle) {
                 if (clipInfo.TextSTStreamNum == 0) {
-                    LogCtrl.OutPutByKey(LogWindowType.SIMULATOR, LogType.WARN, "NoValidTextSTAssetIsRegisteredInClip", clipInfo.Name);
+                    LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Warning, "NoValidTextSTAssetIsRegisteredInClip", clipInfo.Name);
                 }
             }
 
@@ -1548,21 +1544,21 @@ namespace QuareTor.External.SimulatorDataEngine{
             ClipStreamInfo clipStreamInfo = null;
             // Type 1 entries are resolved through the partial clip of the play item; types 2 and 3
             // go through the shared library with the partial list.
-            if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_1) {
+            if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem) {
                 //type1ならば、playitemから取る
                 clipInfo = this.GetPartialClipInfo(playItem);
                 clipStreamInfo = clipInfo.GetClipStreamInfo(streamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
             }
-            else if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_2) {
+            else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath) {
                 SortedList list = PartialClipList;
                 clipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(playList, playItem, streamInf.StreamEntry, m_projectMgr, ref list);
             }
-            else if (streamInf.StreamEntry.EntryType == StreamEntryType.Entry_Type_3) {
+            else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux) {
                 SortedList list = PartialClipList;
                 clipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(playList, playItem, streamInf.StreamEntry, m_projectMgr, ref list);
             }
             else {
-                throw new InvalidDataException(string.Format("ESPID={0}. Detected entry that entry type is other what expected", streamInf.StreamPID));
+                throw new InvalidDataException(string.Format("ESPID={0}. Detected entry that entry type is other what expected", streamInf.StreamEntryType_PID));
             }
             return (AbstractAsset)clipStreamInfo.StreamAsset;
         }
@@ -1605,7 +1601,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             // A missing clip is both logged and thrown, so callers do not get null back.
             if (clipinfo == null) {
                 string msg = string.Format(MessageResourceAccessor.GetMessage("DoesNotHaveClip"),((IAssetObject)asset).Name);
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, msg);
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, msg);
                 throw new DataNotFoundException(msg);
             }
             return clipinfo;
@@ -1640,7 +1636,7 @@ namespace QuareTor.External.SimulatorDataEngine{
             }
             else {
                 string msg = string.Format(MessageResourceAccessor.GetMessage("InternalError_ItemClipNotFound"),((IAssetObject)asset).Name);
-                LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, msg);
+                LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, msg);
                 throw new DataNotFoundException(msg);
             }
             return clipinfo;
@@ -1656,9 +1652,9 @@ namespace QuareTor.External.SimulatorDataEngine{
             string muiFilePath = null;
             
             // getmuifilepath the graphics stream
-            if (asset.CodingType == CodingType.IG
-                || asset.CodingType == CodingType.PG
-                    || asset.CodingType == CodingType.TEXTST
+            if (asset.CodingType == CodingType.InteractiveGraphics
+                || asset.CodingType == CodingType.PresentionGraphics
+                    || asset.CodingType == CodingType.TextSubtitle
                 )
             {
                 // Graphics streams keep their full file name and just get ".mui" appended.
@@ -1790,11 +1786,11 @@ namespace QuareTor.External.SimulatorDataEngine{
                                 // An unsupported stream is logged as information and any other
                                 // failure as an error; both stop this stream list.
                                 if (ret.Code == AuthAppResultCode.Simurator_NotSupportedError) {
-                                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.INFO, ret.Message);
+                                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Info, ret.Message);
                                     break;
                                 }
                                 else {
-                                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, ret.Message);
+                                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, ret.Message);
                                     break;
                                 }
                             }
@@ -1904,10 +1900,10 @@ namespace QuareTor.External.SimulatorDataEngine{
         private ClipStreamInfo GetAssociatedMainVideo(ClipInfo clip)
         {
             ClipStreamInfo mainVideoStream = null;
-            if (clip.ApplicationType == ClipInfo.ApplicationTypes.BD_MainClip || clip.ApplicationType == ClipInfo.ApplicationTypes.BD_SimulationSceClip) {
+            if (clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication || clip.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication) {
                 mainVideoStream = clip.VideoStream;
             }
-            else if (clip.ApplicationType == ClipInfo.ApplicationTypes.BD_AmbientAudioClip) {
+            else if (clip.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) {
                 // In any case, assigned mainVideo will be single.
                 if (clip.AllSubPlayItemRefs.Count != 0) {
                     // Only the first subpath reference is used, so an ambient audio clip is tied
@@ -1918,7 +1914,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                     // A main video is taken only from a synchronous subpath whose next sub play
                     // item connects seamlessly; otherwise null is returned and no clean break is
                     // checked.
-                    if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.Synchronous) {
+                    if (playList != null && subPath != null && subPlayItem != null && subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES) {
                         PlayItem syncPlayItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
                         if (syncPlayItem != null && syncPlayItem.HasClip) {
                             ClipInfo mainClip = this.GetClipInfo(syncPlayItem);
@@ -1952,10 +1948,10 @@ namespace QuareTor.External.SimulatorDataEngine{
             // a failure to Verify.
             if (!(ret = m_esPTSAdjustCtrl.Adjust()).IsResultSuccess) {
                 if (ret.Code == AuthAppResultCode.Simurator_NotSupportedError) {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.INFO, ret.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Info, ret.Message);
                 }
                 else {
-                    LogCtrl.OutPut(LogWindowType.SIMULATOR, LogType.ERROR, ret.Message);
+                    LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, ret.Message);
                 }   
             }
 
@@ -2136,7 +2132,7 @@ namespace QuareTor.External.SimulatorDataEngine{
                 for (int subPlayNum = 0; subPlayNum < playList.Number_of_SubPaths; subPlayNum++) {
                     SubPath subPath = playList.GetSubPathByIdx(subPlayNum);
                     // PIP subpaths are not trimmed here.
-                    if (subPath.SubPathType != SubPathType.PIP) {
+                    if (subPath.SubPathType != SubPathType.OutOfMux_Sync_PiP_MoreES) {
                         for (int subPlayItemNum = 0; subPlayItemNum < subPath.Number_of_SubPlayItems; subPlayItemNum++) {
                             SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(subPlayItemNum);
                             ClipInfo subClip = m_parent.GetClipInfo(subPlayItem);
@@ -2206,8 +2202,8 @@ namespace QuareTor.External.SimulatorDataEngine{
                         
                         //Video・Audio・Text subtitle・IGならば
                         if (stream_org.ClipStreamType == ClipStreamType.Video ||
-                            stream_org.ClipStreamType == ClipStreamType.Audio ||
-                            stream_org.ClipStreamType == ClipStreamType.TextSubtitle ||
+                            stream_org.ClipStreamType == ClipStreamType.PrimaryAudio ||
+                            stream_org.ClipStreamType == ClipStreamType.TextST ||
                             stream_org.ClipStreamType == ClipStreamType.IG
                             ) {
                             AbstractAsset asset_org = (AbstractAsset)stream_org.StreamAsset;
@@ -2483,13 +2479,13 @@ namespace QuareTor.External.SimulatorDataEngine{
             public static GraphicAssetExtension Alloc(AbstractAsset asset) {
                 // Only PG, IG and TextST assets get an extension; for other types null is
                 // returned.
-                if (asset.CodingType == CodingType.PG || asset.CodingType == CodingType.IG)
+                if (asset.CodingType == CodingType.PresentionGraphics || asset.CodingType == CodingType.InteractiveGraphics)
                 {
                     GraphBaseAsset graph = (GraphBaseAsset)asset;
                     graph.Extension = new GraphicAssetExtension();
                     return (GraphicAssetExtension)graph.Extension;
                 }
-                else if (asset.CodingType == CodingType.TEXTST) {
+                else if (asset.CodingType == CodingType.TextSubtitle) {
                     TextSTAsset textst = (TextSTAsset)asset;
                     textst.Extension = new GraphicAssetExtension();
                     return (GraphicAssetExtension)textst.Extension;
@@ -2509,11 +2505,11 @@ namespace QuareTor.External.SimulatorDataEngine{
             /// <returns></returns>
             private static GraphicAssetExtension GetExtension(AbstractAsset asset) {
                 GraphicAssetExtension extension = null;
-                if (asset.CodingType == CodingType.PG || asset.CodingType == CodingType.IG)
+                if (asset.CodingType == CodingType.PresentionGraphics || asset.CodingType == CodingType.InteractiveGraphics)
                 {
                     extension = (GraphicAssetExtension)((GraphBaseAsset)asset).Extension;
                 }
-                else if (asset.CodingType == CodingType.TEXTST) {
+                else if (asset.CodingType == CodingType.TextSubtitle) {
                     extension = (GraphicAssetExtension)((TextSTAsset)asset).Extension;
                 }
 
