@@ -196,8 +196,8 @@ namespace QuareTor.Library.BD
 
         private bool IsBDPlusNaviCmd( NaviCmdUIInf naviCmdInfo )
         {
-            // Only the two debug command types count as BD+ commands here.
-            if( naviCmdInfo.type == NaviCmdType.DEBUG2 || naviCmdInfo.type == NaviCmdType.DEBUG1 )
+            // Only the two BD+ command types, SetStatusBD and SetMessageBD, count here.
+            if( naviCmdInfo.type == NaviCmdType.SetStatusBD || naviCmdInfo.type == NaviCmdType.SetMessageBD )
             {
                 return true;
             }

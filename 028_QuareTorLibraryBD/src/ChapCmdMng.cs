@@ -94,7 +94,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult AddChapterJump(int titleID, int moID, int playListID, int plMarkIndex)
         {
             // MovieCommandが設定されている場合はチャプタージャンプコマンドは追加しない
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.PlayListMark) return new AuthAppResult(AuthAppResultCode.Error);
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.ButtonObject) return new AuthAppResult(AuthAppResultCode.Error);
 
             // プレイリスト情報を記録しておく
             AddMoveCmd(4092, 1, -1);
@@ -280,14 +280,12 @@ namespace QuareTor.Library.BD
                     break;
                 case NaviCmdType.JumpTitle:
                     break;
-                case NaviCmdType.PlayPL:
+                case NaviCmdType.LinkPI:
                     break;
-                case NaviCmdType.Play_PlayItem_From:
-                    break;
-                case NaviCmdType.Play_PlayItem_PlayMark:
+                case NaviCmdType.LinkMK:
                     break;
                 case NaviCmdType.PlayPLatPI:
-                case NaviCmdType.Play_PlayList_From:
+                case NaviCmdType.PlayPL:
                 case NaviCmdType.PlayPLatMK:
 
                     //命令に紐付いている再生機器名の取得
@@ -344,7 +342,7 @@ namespace QuareTor.Library.BD
         public bool IsAlreadyLinkedToChapter(int playListID, int plMarkIdx)
         {
             //MovieListである場合はチャプター設定無効
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.PlayListMark) return false;
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.ButtonObject) return false;
 
             for (int i = 0; i < m_naviCmdList.Number_of_NaviCmd; i++)
             {
@@ -385,7 +383,7 @@ namespace QuareTor.Library.BD
         /// <returns>チャプタージャンプ命令群であればtrue</returns>
         public bool IsChapterJumpCmd(int index, ref int satrtPos)
         {
-            if (m_naviCmdList.MovieOrButton != MovieOrButton.PlayListMark)
+            if (m_naviCmdList.MovieOrButton != MovieOrButton.ButtonObject)
             {
                 return false;
             }
@@ -1290,7 +1288,7 @@ namespace QuareTor.Library.BD
                 cmd = m_naviCmdList[i];
 
                 if (cmd.NaviCmdType == NaviCmdType.PlayPLatPI ||
-                    cmd.NaviCmdType == NaviCmdType.Play_PlayList_From || cmd.NaviCmdType == NaviCmdType.PlayPLatMK)
+                    cmd.NaviCmdType == NaviCmdType.PlayPL || cmd.NaviCmdType == NaviCmdType.PlayPLatMK)
                 {
                     // Only direct-value PlayList IDs are collected. IDs that already have a
                     // ChapPlayBlock label are skipped, and duplicates are added only once.

@@ -860,7 +860,7 @@ namespace QuareTor.Library.BD
 				return null;
 			}
 				// Bitmap
-			return ThumbnailCoordinator.ThumbnailCoordinator.GetThumbnail( video, videoTime.PTSClock, false );
+			return video.GetThumbnail( videoTime.PTSClock, false );
 		}
 
 		/// <summary>
@@ -2187,7 +2187,7 @@ namespace QuareTor.Library.BD
 
 				// IG sounds and TextST fonts are checked as well, so a virtual one also marks the
 				// clip.
-				if ( CodingType.I_PictureGraphics == asset.CodingType )
+				if ( CodingType.InteractiveGraphics == asset.CodingType )
 				{
 						// 音ESのチェック
 					SortedList		soundList = GetSoundAssetsUsedByIGAsset( (IGAsset)asset );
@@ -2465,7 +2465,7 @@ namespace QuareTor.Library.BD
 			for ( int esAssetIdx = 0; esAssetIdx < esAssetList.Count; esAssetIdx ++ )
 			{
 				AbstractAsset		asset = (AbstractAsset)esAssetList[esAssetIdx];
-				if ( asset.CodingType == CodingType.I_PictureGraphics )
+				if ( asset.CodingType == CodingType.InteractiveGraphics )
 				{
 					SortedList	soundList = GetSoundAssetsUsedByIGAsset( (IGAsset)asset );
 					for ( int sIdx = 0; sIdx < soundList.Count; ++sIdx )
@@ -2502,8 +2502,8 @@ namespace QuareTor.Library.BD
 			// A clip without primary video, or one of a non-video application type, throws here.
 			if ( videoAsset == null ) throw new Exception();
 
-			return ThumbnailCoordinator.ThumbnailCoordinator.GetThumbnail( 
-															videoAsset, timecode, false );
+			return videoAsset.GetThumbnail( 
+															timecode, false );
 		}
 
 		/// <summary>
@@ -3974,7 +3974,7 @@ namespace QuareTor.Library.BD
 			// PTS, which is how the MUI unit tables are indexed.
 			ulong				inTime = time.PTS+(ulong)vesInfo.StartPTS;
 
-			int				unitNo = muiInfo.GetMUIUnitNoFromPts( inTime, MuiXuiVesInfo.Frametype.ALL_FRAME );
+			int				unitNo = muiInfo.GetMUIUnitNoFromPts( inTime, MuiXuiVesInfo.Frametype.UNKNOWN );
 			if ( unitNo < 0 )
 			{
 				if ( null != vesInfo )
@@ -4062,7 +4062,7 @@ namespace QuareTor.Library.BD
 			time.PTSClock = playItem.OUT_time*2;
 			ulong				outTime = time.PTS+(ulong)vesInfo.StartPTS;
 
-			int				unitNo = muiInfo.GetMUIUnitNoFromPts( outTime, MuiXuiVesInfo.Frametype.ALL_FRAME );
+			int				unitNo = muiInfo.GetMUIUnitNoFromPts( outTime, MuiXuiVesInfo.Frametype.UNKNOWN );
 			if ( unitNo < 0 )
 			{
 				if ( null != vesInfo )
@@ -4132,7 +4132,7 @@ namespace QuareTor.Library.BD
 			bool			result = false;
 			TCFrameMode		tcMode = VideoFrameRateToTCFrameMode( video.FrameRateCode );
 			ConvertTime		convertTime = new ConvertTime( time, tcMode );
-			ConvertTime		findTime = video.FindPicture( PictureSearchMode.Short, PictureType.PictureType_I,
+			ConvertTime		findTime = video.FindPicture( PictureSearchMode.Mode_PTS, PictureType.PictureType_I,
 																								convertTime.PTSClock );
 			if ( null != findTime && convertTime.PTSClock == findTime.PTSClock )
 			{
@@ -4553,7 +4553,7 @@ namespace QuareTor.Library.BD
 					{
 						if ( playItem.OUT_time-playItem.IN_time < maxTime )
 						{
-							appResult.Code = AuthAppResultCode.PD_PlayerError_MuxPlayItemOutInTimeUnderLimitOfSeamlessPlayItemsInMux;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_TimeOfBetweenPlayItemIsBelow3second;
 						}
 					}
 				}
@@ -4597,7 +4597,7 @@ namespace QuareTor.Library.BD
 					{
 						if ( subPlayItem.SubPlayItem_OUT_time-subPlayItem.SubPlayItem_IN_time < maxTime )
 						{
-							appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemOutInTimeUnderLimitOfSeamlessSubPlayItemsInMux;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemPlayingIntervalLessThan3Sec;
 						}
 					}
 				}
@@ -4644,7 +4644,7 @@ namespace QuareTor.Library.BD
 					|| ( ( prevEnd != subPlayItem.Sync_start_PTS_of_PlayItem )
 					&& ( subPlayItem.Sp_Connection_Condition == SpConnectionCondition.SeamlessConcatenated ) ) )
 				{
-					appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemHasNoTimeGapIsNotNonSeamless;
+					appResult.Code = AuthAppResultCode.VRFY_MultiSubPlayItemNoInterval_Is_SeamlessConcatenated;
 				}
 			}
 
@@ -4665,7 +4665,7 @@ namespace QuareTor.Library.BD
 					// 前のプレイアイテムか自身がマルチアングルかのチェック。
 				if ( prevPlayItem.Is_multi_angle || playItem.Is_multi_angle )
 				{
-					appResult.Code = AuthAppResultCode.PD_PlayerError_ConnectionPlayItemIsNotMaltiAngle;
+					appResult.Code = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_PrePIOrConnectionPIIsNotMaltiAngle;
 				}
 			}
 			return appResult;
@@ -4704,21 +4704,21 @@ namespace QuareTor.Library.BD
 				case ConnectionCondition.NotSeamless :
 					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.NotSeamless)
 					{
-						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPINotSeamlessInTimeIsNotClipStartTime;
+						appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless;
 						return appResult;
 					}
 					break;
 				case ConnectionCondition.Seamless :
 					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.Seamless)
 					{
-						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPISeamlessConnectionInTimeIsNotClipStartTime;
+						appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless;
 						return appResult;
 					}
 					break;
 				case ConnectionCondition.SeamlessConcatenated :
 					if (subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SeamlessConcatenated)
 					{
-						appResult.Code = AuthAppResultCode.PD_PlayerError_InMuxSubPlayItemSpPISeamlessConnectionMultiAngleInTimeIsNotAllVideoStartTime;
+						appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated;
 						return appResult;
 					}
 					break;
@@ -4797,13 +4797,13 @@ namespace QuareTor.Library.BD
 					// same result.
 					if (prevInfo.IsLumaKey != nowInfo.IsLumaKey)
 					{
-						appResult.Code = AuthAppResultCode.PD_PlayerError_MuxPlayItemHasDifferentUpperAppliedToPIP;
+						appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_LumaKeying_OfPiP;
 						break;
 					}
 
 					if (prevInfo.UpperLimitLumaKey != nowInfo.UpperLimitLumaKey)
 					{
-						appResult.Code = AuthAppResultCode.PD_PlayerError_MuxPlayItemHasDifferentUpperAppliedToPIP;
+						appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_LumaKeying_OfPiP;
 						break;
 					}
 				}

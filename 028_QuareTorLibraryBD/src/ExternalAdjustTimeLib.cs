@@ -748,8 +748,8 @@ namespace QuareTor.Library.BD
 								subPlayItem.SubPlayItem_OUT_time = outTime;
 						}
 
-						if( SubPathType.SyncPip				== subPath.SubPathType ||
-							SubPathType.SyncImage			== subPath.SubPathType ||
+						if( SubPathType.OutOfMux_Sync_PiP_MoreES				== subPath.SubPathType ||
+							SubPathType.InMux_Sync_PiP			== subPath.SubPathType ||
 							SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 						{
 							PlayItem	pipPlayItem		= playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
@@ -761,7 +761,7 @@ namespace QuareTor.Library.BD
 							subPlayItem.Sync_start_PTS_of_PlayItem = syncStartPTS+pipPlayItem.IN_time;
 
 							//issueno #940, #941
-							if((subPlayItem.Sp_Connection_Condition == SpConnectionCondition.Synchronous) && (0<j))
+							if((subPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless) && (0<j))
 							{
 								SubPlayItem	preSubPlayItem	= subPath.GetSubPlayItemByIdx(j-1);
 								if(preSubPlayItem.Sync_PlayItem_id != subPlayItem.Sync_PlayItem_id )
@@ -786,7 +786,7 @@ namespace QuareTor.Library.BD
 							}
 							
 							if(SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
-								SubPathType.SyncImage == subPath.SubPathType)
+								SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 							{
 								// Signed shift that moves IN onto the sync point. The shift may be
 								// negative. OUT moves by the same amount but is capped at the play
@@ -853,7 +853,7 @@ namespace QuareTor.Library.BD
 			{
 				SubPath				subPath				= playList.GetSubPathByIdx(i);
 
-				if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType || SubPathType.SyncImage ==  subPath.SubPathType)
+				if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType || SubPathType.InMux_Sync_PiP ==  subPath.SubPathType)
 				{
 					for(int j=0; j<subPath.Number_of_SubPlayItems; j++)
 					{
@@ -1228,8 +1228,8 @@ namespace QuareTor.Library.BD
 					subPlayItem.SubPlayItem_IN_time += DEFAULT_STC_START_OFFSET;
 					subPlayItem.SubPlayItem_OUT_time += DEFAULT_STC_START_OFFSET;
 
-					if( SubPathType.SyncPip				== subPath.SubPathType ||
-						SubPathType.SyncImage			== subPath.SubPathType ||
+					if( SubPathType.OutOfMux_Sync_PiP_MoreES				== subPath.SubPathType ||
+						SubPathType.InMux_Sync_PiP			== subPath.SubPathType ||
 						SubPathType.PrimaryAudioForBrowsableSlideShow	== subPath.SubPathType )
 					{
 						subPlayItem.Sync_start_PTS_of_PlayItem += DEFAULT_STC_START_OFFSET;
@@ -2345,7 +2345,7 @@ namespace QuareTor.Library.BD
 				foreach(ClipInfo.RefSubPlayItemInfo subPlayItemInfo in subPlayItemRefs)
 				{
 					SubPath		subPath			= (SubPath)prjMng.GetSubPath(subPlayItemInfo.SubPathID);
-					if(SubPathType.SyncPip == subPath.SubPathType)
+					if(SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType)
 					{
 						PlayList		playList		= (PlayList)prjMng.GetPlayList(subPlayItemInfo.PlayListID);
 						SubPlayItem		subPlayItem		= (SubPlayItem)prjMng.GetSubPlayItem(subPlayItemInfo.SubPlayItemID);
@@ -2463,7 +2463,7 @@ namespace QuareTor.Library.BD
 				return null;
 
 			if( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType ||
-				SubPathType.SyncImage == subPath.SubPathType )
+				SubPathType.InMux_Sync_PiP == subPath.SubPathType )
 			{
 				#region Synchronous
 				// Sub play items after the first on the same sync play item are resolved through

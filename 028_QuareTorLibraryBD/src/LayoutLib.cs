@@ -182,7 +182,7 @@ namespace QuareTor.Library.BD
             // of the path is the VP root and is left out of the string, so paths start at the disc
             // folder. Example: [root, disc, BDMV, index] gives "<disc>/BDMV/index.bdmv".
             LayoutDirEntry rootDirEntry = (LayoutDirEntry)discDirEntry.DirList[0];
-            if ( rootDirEntry.DirID != BasicDirEntry.DiscDir )  return null;
+            if ( rootDirEntry.DirID != (int)DefaultDiscEntryID.BDMV )  return null;
 
             if ( ! GetSeekDirEntry( fileID, discDirEntry , dirNodeList ) )  return null;
 
@@ -212,7 +212,7 @@ namespace QuareTor.Library.BD
             string pathName = "";
 
             LayoutDirEntry netDirEntry = (LayoutDirEntry)bindingDirEntry.DirList[0];
-            if ( netDirEntry.DirID != BasicDirEntry.BindingDir )  return null;
+            if ( netDirEntry.DirID != (int)DefaultLocalEntryID.ORG_ID )  return null;
 
             if ( ! GetSeekDirEntry( fileID, bindingDirEntry , dirNodeList ) )  return null;
 
@@ -567,7 +567,7 @@ namespace QuareTor.Library.BD
                 {
                     case BDROM_FILETYPE.INDEX:
                     case BDROM_FILETYPE.MOVIEOBJECT:
-                        rootFileEntry = vpAsset.GetDirEntry( BasicDirEntry.DiscDir );
+                        rootFileEntry = vpAsset.GetDirEntry( (int)DefaultDiscEntryID.BDMV );
                         break;
                     case BDROM_FILETYPE.PLAYLIST:
                         rootFileEntry = vpAsset.GetDirEntry( 4 );
@@ -964,7 +964,7 @@ namespace QuareTor.Library.BD
 
                 // Only the AACS directory is re-tagged here. The AACS metadata copies keep the
                 // DiscEntryID they already had, or none.
-                SetParentDefaultDiscEntryID( DefaultDiscEntryID.AACS , virtualPackageAsset.GetDirEntry( BasicDirEntry.AacsDir ) , ref physicalFileEntryTable );
+                SetParentDefaultDiscEntryID( DefaultDiscEntryID.AACS , virtualPackageAsset.GetDirEntry( (int)DefaultDiscEntryID.AACS ) , ref physicalFileEntryTable );
 
                 // AACS Layer 1への配置
                 ArrayList contentCertList = new ArrayList();
@@ -1195,17 +1195,17 @@ namespace QuareTor.Library.BD
             {
                 if ( 1 == NumOfLayers ) 
                 {
-                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsDir , "Content001.cer" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
-                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsDir , "ContentHash001.tbl" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
-                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsMetadataDir, "Content001.cer" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
-                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsMetadataDir, "ContentHash001.tbl" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
+                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.AACS , "Content001.cer" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
+                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.AACS , "ContentHash001.tbl" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
+                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.DUPLICATE, "Content001.cer" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
+                    RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.DUPLICATE, "ContentHash001.tbl" , layerAsset , fileEntryListAsset , vpAsset , interGroupAsset );
                 }
                 else if ( 2 == NumOfLayers )
                 {
-                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsMetadataDir, "Content001.cer" , fileEntryListAsset , vpAsset , interGroupAsset );
-                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsMetadataDir, "ContentHash001.tbl" , fileEntryListAsset , vpAsset , interGroupAsset );
-                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsDir , "Content001.cer" , fileEntryListAsset , vpAsset , interGroupAsset );
-                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( BasicDirEntry.AacsDir , "ContentHash001.tbl" , fileEntryListAsset , vpAsset , interGroupAsset );
+                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.DUPLICATE, "Content001.cer" , fileEntryListAsset , vpAsset , interGroupAsset );
+                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.DUPLICATE, "ContentHash001.tbl" , fileEntryListAsset , vpAsset , interGroupAsset );
+                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.AACS , "Content001.cer" , fileEntryListAsset , vpAsset , interGroupAsset );
+                    AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile( (int)DefaultDiscEntryID.AACS , "ContentHash001.tbl" , fileEntryListAsset , vpAsset , interGroupAsset );
                 }
             }
             layerAsset.NumberOfLayer = NumOfLayers;
@@ -2019,8 +2019,7 @@ namespace QuareTor.Library.BD
                             // size.
                             throw new InvalidOperationException( FileEntry.FileName );
                         }
-                    case BDROM_FILETYPE.ADV_BDID_DATA:
-                    case BDROM_FILETYPE.ADV_BDID_INFO:
+                    case BDROM_FILETYPE.CERTIFICATES:
                     	try
                     	{
                             // FileID 12 and 14 count at the fixed 1024 bytes. Other ID files are
@@ -2586,7 +2585,7 @@ namespace QuareTor.Library.BD
             ArrayList ary = new ArrayList();
 
             // ルートと基本ディレクトリは常に対象
-            if (    vpDirEntry.DirID == 0  || BasicDirEntry.DiscDir == vpDirEntry.DirID     ||
+            if (    vpDirEntry.DirID == 0  || (int)DefaultDiscEntryID.BDMV == vpDirEntry.DirID     ||
                     4 == vpDirEntry.DirID || 5 == vpDirEntry.DirID     || 6 == vpDirEntry.DirID       ||
                     7 == vpDirEntry.DirID || 9 == vpDirEntry.DirID   ||
                     10 == vpDirEntry.DirID || isDisc == fileEntry.IsDisc )

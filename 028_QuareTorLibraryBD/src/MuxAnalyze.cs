@@ -543,7 +543,7 @@ namespace QuareTor.Library.BD
 				}
 
 				case CodingType.Video_MPEG4AVC:
-				case CodingType.MPEG4MVCVIDEO:
+				case CodingType.Video_MPEG4MVC:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
 					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.FR_P != unit.Type))

@@ -292,7 +292,7 @@ namespace QuareTor.Library.BD
                                 bool isIncomplete = true;
                                 // Only literal constant operands can be checked here.
                                 // Register-based or expanded operands are skipped.
-                                if(operand2.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.LITERAL
+                                if(operand2.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Set
                                     && operand2.OperandType == NaviCmdOperandType.ImmediateValue)
                                 {
                                     if (!pageBtnsDic.Contains((byte)operand2.Val))
@@ -305,7 +305,7 @@ namespace QuareTor.Library.BD
                                 if (isIncomplete)
                                 {
                                     NaviCmdOperand operand = cmd.GetOperand(0);
-                                    if (operand.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.LITERAL
+                                    if (operand.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Set
                                     && operand.OperandType == NaviCmdOperandType.ImmediateValue)
                                     {
                                         // btnIDs is null when the page operand is not a literal
@@ -377,8 +377,8 @@ namespace QuareTor.Library.BD
 					{
 						NaviCmd cmd = btn.NaviCmdList[num];
 						if ( cmd.NaviCmdType == NaviCmdType.SetButtonPage		||
-							 cmd.NaviCmdType == NaviCmdType.POP_UP_MENU_SHOW	||
-							 cmd.NaviCmdType == NaviCmdType.PopupMenuOff )
+							 cmd.NaviCmdType == NaviCmdType.EnableButton	||
+							 cmd.NaviCmdType == NaviCmdType.DisableButton )
 						{
 							NaviCmdOperand operand = cmd.GetOperand(0);
 							if ( operand.OperandType == NaviCmdOperandType.ImmediateValue )

@@ -176,13 +176,13 @@ namespace QuareTor.Library.BD
             switch(naviCmdType)
             {
                 case NaviCmdType.PlayPL:
-                case NaviCmdType.Cmd_EnablePlChap:
-                case NaviCmdType.Cmd_DisablePlChap:
+                case NaviCmdType.LinkPI:
+                case NaviCmdType.LinkMK:
                 case NaviCmdType.PlayPLatMK:
-                case NaviCmdType.Cmd_JumpCounter:
+                case NaviCmdType.CallObject:
                 case NaviCmdType.JumpTitle:
-                case NaviCmdType.Cmd_PlayTitleAt:
-                case NaviCmdType.Cmd_JumpTitleWithWaitingFirstPlayFinish:
+                case NaviCmdType.JumpChapter:
+                case NaviCmdType.CallTitle:
                 case NaviCmdType.JumpObject:
                 case NaviCmdType.SetButtonPage:
                     break;
@@ -479,14 +479,14 @@ namespace QuareTor.Library.BD
             switch(cmd.NaviCmdType)
             {
                 case NaviCmdType.PlayPL:
-                case NaviCmdType.Cmd_EnablePlChap:
-                case NaviCmdType.Cmd_DisablePlChap:
+                case NaviCmdType.LinkPI:
+                case NaviCmdType.LinkMK:
                 case NaviCmdType.PlayPLatMK:
-                case NaviCmdType.Cmd_JumpCounter:
+                case NaviCmdType.CallObject:
                 case NaviCmdType.JumpTitle:
-                case NaviCmdType.Cmd_PlayTitleAt:
+                case NaviCmdType.JumpChapter:
                 case NaviCmdType.PlayPLatPI:
-                case NaviCmdType.Cmd_JumpTitleWithWaitingFirstPlayFinish:
+                case NaviCmdType.CallTitle:
                 case NaviCmdType.JumpObject:
                     return true;
                 //グループ付け情報が更新されるもののみコマンドの情報とする

@@ -100,7 +100,7 @@ namespace QuareTor.Library.BD
                     priIdx = 2;
                     break;
                 case VideoFormatCode.Foramt_720p:
-                case VideoFormatCode.HD_720p_Double_frame_rate:
+                case VideoFormatCode.Format_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
                 default:
@@ -174,7 +174,7 @@ namespace QuareTor.Library.BD
                     priIdx = 2;
                     break;
                 case VideoFormatCode.Foramt_720p:
-                case VideoFormatCode.HD_720p_Double_frame_rate:
+                case VideoFormatCode.Format_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
                 default:
@@ -470,7 +470,7 @@ namespace QuareTor.Library.BD
             // The first header is read without checking for zero headers. The playlist must hold
             // at least one PiP block header.
             PipMetadata.PipBlockHeader firstPiPHeader = pipMeta.GetPiPInfoByIdx(0);
-            if (PipTimelineType.PickupFromPIPData == firstPiPHeader.PipTimelineType)
+            if (PipTimelineType.Reserved == firstPiPHeader.PipTimelineType)
             {
                 PlayItem pi = playList.GetPlayItemByIdx(firstPiPHeader.RefToPlayItemId);
                 SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, firstPiPHeader.RefToSecVideoStreamId, pmg);
@@ -479,7 +479,7 @@ namespace QuareTor.Library.BD
                 // playlist passed in rather than from the project copy.
                 spi = playList.GetSubPathByID(spi.ParentObjectID).GetSubPlayItemByID(spi.ID);
 
-                firstPiPHeader.PipTimelineType = PipTimelineType.InitializePiPData;
+                firstPiPHeader.PipTimelineType = PipTimelineType.AsyncPip_RefToTimeline_SubPath;
                 firstPiPHeader.AddPiPTimeStamp(spi.SubPlayItem_IN_time);
                     
             }
@@ -491,7 +491,7 @@ namespace QuareTor.Library.BD
             {
                 PipMetadata.PipBlockHeader pipHeader = pipMeta.GetPiPInfoByIdx(pipHeaderIdx);
 
-                if (PipTimelineType.PickupFromPIPData == pipHeader.PipTimelineType)
+                if (PipTimelineType.Reserved == pipHeader.PipTimelineType)
                 {
                     PlayItem pi = playList.GetPlayItemByIdx(pipHeader.RefToPlayItemId);
                     SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, pmg);
@@ -507,7 +507,7 @@ namespace QuareTor.Library.BD
                     PipMetadata.PipBlockHeader baseHeader = GetPreviousAsyncPiPHeader(pmg, playList, pipHeaderIdx);
                     if (null == baseHeader)
                     {
-                        pipHeader.PipTimelineType = PipTimelineType.InitializePiPData;
+                        pipHeader.PipTimelineType = PipTimelineType.AsyncPip_RefToTimeline_SubPath;
                         pipHeader.AddPiPTimeStamp(spi.SubPlayItem_IN_time);
                         
                         continue;
@@ -516,7 +516,7 @@ namespace QuareTor.Library.BD
                     // An InitializePiPData base is copied in full. Each of its block data entries
                     // keeps its timestamp, and its positions are clamped to the new primary video
                     // frame.
-                    if (PipTimelineType.InitializePiPData == baseHeader.PipTimelineType)
+                    if (PipTimelineType.AsyncPip_RefToTimeline_SubPath == baseHeader.PipTimelineType)
                     {
                         pipHeader.IsLumaKey = baseHeader.IsLumaKey;
                         pipHeader.TrickPlayingFlag = baseHeader.TrickPlayingFlag;
@@ -580,7 +580,7 @@ namespace QuareTor.Library.BD
                             pipHeader.AddPiPTimeStamp(newBlockData);
                         }
                     }
-                    else if (PipTimelineType.AggregatePiPData == baseHeader.PipTimelineType)
+                    else if (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == baseHeader.PipTimelineType)
                     {
                         pipHeader.IsLumaKey = baseHeader.IsLumaKey;
                         pipHeader.TrickPlayingFlag = baseHeader.TrickPlayingFlag;
@@ -699,7 +699,7 @@ namespace QuareTor.Library.BD
 
                 switch (pipHeader.PipTimelineType)
                 {
-                    case PipTimelineType.MultiplePiP_Timeline:
+                    case PipTimelineType.SyncPip_RefToTimeline_PlayItem:
                         {
                             SubPath subPath = pmg.GetSubPath(spi.ParentObjectID) as SubPath;
                             if (null == subPath)
@@ -778,7 +778,7 @@ namespace QuareTor.Library.BD
                             break;
                         }
 
-                    case PipTimelineType.InitializePiPData:
+                    case PipTimelineType.AsyncPip_RefToTimeline_SubPath:
                         {
                             int clipIdx = GetClipIdxBySecondaryVideoID(pmg, pi, pipHeader.RefToSecVideoStreamId);
                             if (-1 == clipIdx)
@@ -818,7 +818,7 @@ namespace QuareTor.Library.BD
                             break;
                         }
 
-                    case PipTimelineType.AggregatePiPData:
+                    case PipTimelineType.AsyncPip_RefToTimeline_PlayItem:
                         {
                             // An AggregatePiPData header follows the play item, so only timestamps
                             // within its IN..OUT range are kept.
@@ -879,8 +879,8 @@ namespace QuareTor.Library.BD
             {
                 PipMetadata.PipBlockHeader baseHeader = pipMeta.GetPiPInfoByIdx(baseHeaderIdx);
                 
-                if (PipTimelineType.AggregatePiPData == baseHeader.PipTimelineType ||
-                    PipTimelineType.InitializePiPData == baseHeader.PipTimelineType)
+                if (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == baseHeader.PipTimelineType ||
+                    PipTimelineType.AsyncPip_RefToTimeline_SubPath == baseHeader.PipTimelineType)
                 {
                     PlayItem basePlayItem = pl.GetPlayItemByIdx(baseHeader.RefToPlayItemId);
                     SubPlayItem baseSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(basePlayItem, StreamType.SecondaryVideo, baseHeader.RefToSecVideoStreamId, pmg);

@@ -5,449 +5,424 @@ namespace QuareTor.Library.BD
 {
     /// <summary>
     /// Conformance check for the clip information and stream files of a clip. It narrows generic
-    /// clip error codes to file-specific ones and writes the collected errors through the base
+    /// stream comparison codes to check-specific ones and writes the collected errors through the base
     /// class logger.
     /// </summary>
     public partial class VerifyClipStream : VerifyBase
     {
         /// <summary>
-        /// Tells ConvESCheckReturnCode which file the check was run against. CLPI selects the clip
-        /// information file codes; M2TS selects the stream file codes.
-        /// </summary>
-        private enum ESCheckType
-        {
-            CLPI,
-            M2TS
-        }
-        /// <summary>
-        /// Maps a generic clip error code to the variant for the file being checked: the CLPI code
-        /// when checkType is CLPI, otherwise the M2TS code. Codes with no file-specific pair fall
-        /// through to the default branch and come back unchanged, so the result is always assigned.
+        /// Maps a generic stream comparison code to the variant for the check being run: the
+        /// connection-condition code when checkType is PlayItemConnection, otherwise the seamless
+        /// angle change code. Codes with no such pair fall through to the default branch and come
+        /// back unchanged, so the result is always assigned.
         /// dstResultCode is passed by ref, but its incoming value is never read, only overwritten.
         /// </summary>
         private void ConvESCheckReturnCode(ESCheckType checkType, AuthAppResultCode srcResultCode, ref AuthAppResultCode dstResultCode)
         {
             // Every case has the same shape: one generic code in, and a choice between two codes
-            // that share its suffix. The suffix names must line up across all three families. When
-            // adding a pair, keep the CLPI variant in the true branch of the conditional and the
-            // M2TS variant in the false branch, as the existing cases do.
+            // that share its suffix. When adding a pair, keep the connection-condition variant in
+            // the true branch of the conditional and the seamless angle change variant in the
+            // false branch, as the existing cases do.
             switch(srcResultCode) {
-                case AuthAppResultCode.ERROR_CLIP_ES_STREAM_TYPE_VALUE_ILLEGAL:	/*!< Clip-Elementary Stream:Stream_Type値不正 */
-                    // Any checkType other than CLPI selects the M2TS variant. A new ESCheckType
-                    // member would therefore fall into the M2TS branch of every case unless each
-                    // conditional is widened.
-                    dstResultCode = (checkType == ESCheckType.CLPI) ?
-                    AuthAppResultCode.ERROR_CLIP_CLPI_ES_STREAM_TYPE_VALUE_ILLEGAL:	/*!< Clip-CLPI ＞ Elementary Stream:Stream_Type値不正 */
-                    AuthAppResultCode.ERROR_CLIP_M2TS_ES_STREAM_TYPE_VALUE_ILLEGAL;	/*!< Clip-M2TS ＞ Elementary Stream:Stream_Type値不正 */
-                    break;
-                // Same pattern as the stream type case. The TS packet list type error is reported
-                // against whichever file was being checked.
-                case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_TYPE:
-                    dstResultCode = (checkType == ESCheckType.CLPI) ?
-                    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_TYPE:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_TYPE;
-                    break;
-            
-            // The DST packet list type error keeps its own pair, separate from the plain TS packet
-            // list type above, so the two stay distinguishable in the log.
-            case AuthAppResultCode.ERROR_CLIP_DST_TS_PACKET_LIST_TYPE:
-                    dstResultCode = (checkType == ESCheckType.CLPI) ?
-                    AuthAppResultCode.ERROR_CLIP_CLPI_DST_TS_PACKET_LIST_TYPE:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_DST_TS_PACKET_LIST_TYPE;
-                    break;
-
-                // EP map errors from here down each map one to one by name. The numbered
-                // INCONSISTENT codes keep their number across all three families, so the Nth
-                // generic code always becomes the Nth CLPI or M2TS code.
-                case AuthAppResultCode.ERROR_CLIP_EP_MAP_EP_START_SPN_ILLEGAL:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_EP_START_SPN_ILLEGAL:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_EP_START_SPN_ILLEGAL;
+			    case AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_VideoType:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVideo_PreVideo_VideoType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_CurVideo_PreVideo_VideoType;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_EP_END_SPN_ILLEGAL:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_EP_END_SPN_ILLEGAL:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_EP_END_SPN_ILLEGAL;
+			    case AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAudio_PreAudio_CodingType:
+				    AuthAppResultCode.VRFY_InvalidAngle_Different_CurAudio_PreAudio_CodingType;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCLUDING_EP_END:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCLUDING_EP_END:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCLUDING_EP_END;
-				    break;
-			    
-                case AuthAppResultCode.ERROR_CLIP_EP_MAP_UNAUTHORIZED_COPY:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_UNAUTHORIZED_COPY:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_UNAUTHORIZED_COPY;
+			    case AuthAppResultCode.VRFY_Different_Cur_Pre_Video_Num:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_Video_Num:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_Cur_Pre_Video_Num;
 				    break;
 
-			    // INCONSISTENT1 through INCONSISTENT35 must stay paired by number. Mixing numbers
-			    // would report a different rule than the one that failed.
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT1:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT1:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT1;
+			    case AuthAppResultCode.VRFY_Different_Cur_Pre_Audio_Num:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_Audio_Num:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_Cur_Pre_Audio_Num;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT2:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT2:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT2;
+			    case AuthAppResultCode.VRFY_Different_Cur_Pre_PG_Num:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_PG_Num:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_Cur_Pre_PG_Num;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT3:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT3:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT3;
+			    case AuthAppResultCode.VRFY_Different_Cur_Pre_IG_Num:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_IG_Num:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_Cur_Pre_IG_Num;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT4:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT4:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT4;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_HorizontalSize:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_HorizontalSize:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_HorizontalSize;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT5:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT5:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT5;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_VerticalSize:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_VerticalSize:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_VerticalSize;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT6:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT6:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT6;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_AspectRatioCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_AspectRatioCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_AspectRatioCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT7:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT7:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT7;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_FrameRateCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_FrameRateCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_FrameRateCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT8:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT8:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT8;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_ProgressiveSequence:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_ProgressiveSequence:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_ProgressiveSequence;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT9:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT9:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT9;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_BitRate:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_BitRate;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT10:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT10:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT10;
+			    case AuthAppResultCode.VRFY_Different_CurMpg2_PreMpg2_VBVBufferSize:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurMpg2_PreMpg2_VBVBufferSize:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurMpg2_PreMpg2_VBVBufferSize;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT11:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT11:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT11;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_width_in_mbs_minus1:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Pic_width_in_mbs_minus1:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Pic_width_in_mbs_minus1;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT12:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT12:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT12;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Pic_height_in_map_units_minus1:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Pic_height_in_map_units_minus1:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Pic_height_in_map_units_minus1;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT13:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT13:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT13;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Aspect_ratio_idc:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Aspect_ratio_idc:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Aspect_ratio_idc;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT14:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT14:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT14;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameRateCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_FrameRateCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_FrameRateCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT15:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT15:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT15;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_FrameMbsOnlyFlag:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_FrameMbsOnlyFlag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_FrameMbsOnlyFlag;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT16:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT16:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT16;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Bit_rate:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Bit_rate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Bit_rate;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT17:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT17:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT17;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Cpb_size:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Cpb_size:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Cpb_size;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT18:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT18:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT18;
+			    case AuthAppResultCode.VRFY_Different_CurAvc_PreAvc_Entropy_coding_mode_flag:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAvc_PreAvc_Entropy_coding_mode_flag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAvc_PreAvc_Entropy_coding_mode_flag;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT19:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT19:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT19;
+			    case AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_SamplingFrequency:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurLpcm_PreLpcm_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurLpcm_PreLpcm_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT20:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT20:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT20;
+			    case AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_BitsPerSample:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurLpcm_PreLpcm_BitsPerSample:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurLpcm_PreLpcm_BitsPerSample;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT21:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT21:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT21;
+			    case AuthAppResultCode.VRFY_Different_CurLpcm_PreLpcm_ChannelAssignment:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurLpcm_PreLpcm_ChannelAssignment:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurLpcm_PreLpcm_ChannelAssignment;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT22:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT22:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT22;
+			    case AuthAppResultCode.VRFY_Different_CurAc3_PreAc3_FrameSizeCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAc3_PreAc3_FrameSizeCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAc3_PreAc3_FrameSizeCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT23:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT23:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT23;
+			    case AuthAppResultCode.VRFY_Different_CurAc3_PreAc3_Acmod:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurAc3_PreAc3_Acmod:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurAc3_PreAc3_Acmod;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT24:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT24:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT24;
+			    case AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_FrameSizeCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdp_PreDdp_FrameSizeCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSizeCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT25:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT25:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT25;
+			    case AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_Acmod:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdp_PreDdp_Acmod:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_Acmod;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT26:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT26:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT26;
+			    case AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_chanmap:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdp_PreDdp_chanmap:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT27:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT27:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT27;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT28:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT28:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT28;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_BitRate:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT29:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT29:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT29;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT30:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT30:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT30;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT31:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT31:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT31;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT32:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT32:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT32;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT33:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT33:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT33;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT34:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT34:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT34;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_EP_MAP_INCONSISTENT35:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_EP_MAP_INCONSISTENT35:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_EP_MAP_INCONSISTENT35;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
 				    break;
 
-			    // Stream coding info codes 1 through 19 follow the same numbered one-to-one
-			    // mapping as the EP map codes.
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT1:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT1:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT1;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT2:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT2:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT2;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT3:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT3:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT3;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_MaxCodedWidth:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_MaxCodedWidth:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedWidth;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT4:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT4:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT4;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_MaxCodedHeight:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_MaxCodedHeight:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedHeight;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT5:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT5:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT5;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_AspectRatio:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_AspectRatio:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_AspectRatio;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT6:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT6:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT6;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_FrameRateNr:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_FrameRateNr:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_FrameRateNr;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT7:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT7:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT7;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_FrameRateDr:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_FrameRateDr:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_FrameRateDr;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT8:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT8:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT8;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_Interlace:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_Interlace:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_Interlace;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT9:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT9:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT9;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_BitRate:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_BitRate;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT10:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT10:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT10;
+			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_BufferSize:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVc1_PreVc1_BufferSize:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_BufferSize;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT11:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT11:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT11;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_SamplingFrequency:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT12:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT12:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT12;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_NumberOfMlpSubstreams:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_NumberOfMlpSubstreams:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_NumberOfMlpSubstreams;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT13:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT13:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT13;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_NumberOfChannels:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_NumberOfChannels:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_NumberOfChannels;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT14:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT14:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT14;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_AudioChannelAssignment:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_AudioChannelAssignment:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_AudioChannelAssignment;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT15:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT15:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT15;
+			    case AuthAppResultCode.VRFY_Different_CurDdp_PreDdp_FrameSize:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdp_PreDdp_FrameSize:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSize;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT16:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT16:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT16;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_FrameSizeCode:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_FrameSizeCode:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_FrameSizeCode;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT17:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT17:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT17;
+			    case AuthAppResultCode.VRFY_Different_CurDdl_PreDdl_Acmod:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_Acmod:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT18:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT18:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT18;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_STREAM_CODING_INFO_INCONSISTENT19:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_STREAM_CODING_INFO_INCONSISTENT19:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_STREAM_CODING_INFO_INCONSISTENT19;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag;
 				    break;
 
-			    // TS packet list codes 1 through 5 are the last mapped family. Anything after
-			    // these in the enum relies on the default branch.
-			    case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_INCONSISTENT1:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_INCONSISTENT1:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_INCONSISTENT1;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_INCONSISTENT2:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_INCONSISTENT2:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_INCONSISTENT2;
+			    case AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_INCONSISTENT3:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_INCONSISTENT3:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_INCONSISTENT3;
+			    case AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurVideo_PreVideo_CodingType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurVideo_PreVideo_CodingType;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_INCONSISTENT4:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_INCONSISTENT4:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_INCONSISTENT4;
+			    case AuthAppResultCode.VRFY_Different_CurPriVideo_PrePriVideo_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurPriVideo_PrePriVideo_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurPriVideo_PrePriVideo_PID;
 				    break;
 
-			    case AuthAppResultCode.ERROR_CLIP_TS_PACKET_LIST_INCONSISTENT5:
-				    dstResultCode = (checkType == ESCheckType.CLPI) ?
-				    AuthAppResultCode.ERROR_CLIP_CLPI_TS_PACKET_LIST_INCONSISTENT5:
-				    AuthAppResultCode.ERROR_CLIP_M2TS_TS_PACKET_LIST_INCONSISTENT5;
+			    case AuthAppResultCode.VRFY_Different_CurSecVideo_PreSecVideo_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurSecVideo_PreSecVideo_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurSecVideo_PreSecVideo_PID;
 				    break;
 
-			    // Any code without a CLPI/M2TS pair, including success codes and codes that are
-			    // already file-specific, passes through untouched. So calling this twice on the
-			    // same code gives the same result as calling it once. Any new generic clip code
-			    // that needs a per-file variant must get its own case above, or it will be
-			    // reported in its generic form.
+			    case AuthAppResultCode.VRFY_Different_CurPriAudio_PrePriAudio_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurPriAudio_PrePriAudio_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurPriAudio_PrePriAudio_PID;
+				    break;
+
+			    case AuthAppResultCode.VRFY_Different_CurSecAudio_PreSecAudio_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurSecAudio_PreSecAudio_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurSecAudio_PreSecAudio_PID;
+				    break;
+
+			    case AuthAppResultCode.VRFY_Different_CurPG_PrePG_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurPG_PrePG_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurPG_PrePG_PID;
+				    break;
+
+			    case AuthAppResultCode.VRFY_Different_CurIG_PreIG_PID:
+				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurIG_PreIG_PID:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurIG_PreIG_PID;
+				    break;
+
+			    // Any code without a connection-condition/seamless angle pair, including success codes
+			    // and codes that are already check-specific, passes through untouched. So calling this
+			    // twice on the same code gives the same result as calling it once.
 			    default:
 				    dstResultCode = srcResultCode;
 				    break;

@@ -113,7 +113,7 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRange:
                     strLog = MessageResourceAccessor.GetMessage("InvalidPlayItemTimeIsOutOfARangeOfClipTime");
                     break;
-                case AuthAppResultCode.RC_INVALID_PLAYITEM_OUT_TIME_OUT_OF_RANGE_OF_CLIP_TIME:
+                case AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_MoreThanTime:
                     strLog = MessageResourceAccessor.GetMessage("InvalidPlayItemTimeIsOutOfARangeOfClipTime");
                     break;
                 case AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeSyncSubPI:
@@ -123,9 +123,9 @@ namespace QuareTor.Library.BD
                     strLog = MessageResourceAccessor.GetMessage("InvalidPlayItemInTimeIsOutOfRangeOfVideoTime");
                     break;
                 // This key is also used for
-                // RC_INVALID_SUBPLAYITEM_TIME_OUT_OF_RANGE_OF_SYNC_PLAYITEM_TIME further down.
+                // VRFY_SubPlayItem_InvalidINOUTtime_OverOutTimeSyncSPI further down.
                 // Both codes produce the same text.
-                case AuthAppResultCode.RC_INVALID_SUBPLAYITEM_SYNC_TIME_OUT_OF_RANGE_OF_PLAYITEM_TIME:
+                case AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OverOutTimeSyncSPI:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime");
                     break;
                 case AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_IsNotIpicture:
@@ -163,7 +163,7 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OutOfRange:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSubPlayItemTimeIsOutOfARangeOfClipTime");
                     break;
-                case AuthAppResultCode.RC_INVALID_SUBPLAYITEM_OUT_TIME_OUT_OF_RANGE_OF_CLIP_TIME:
+                case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_MoreThanTime:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSubPlayItemTimeIsOutOfARangeOfClipTime");
                     break;
                 case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OutOfRangeSPIMultiAngle:
@@ -178,10 +178,10 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_ConnectionSPIInTimeIsClipStartTime:
                     strLog = MessageResourceAccessor.GetMessage("InvalidConnectionSubPlayItemTimeInTimeIsClipStartTime");
                     break;
-                case AuthAppResultCode.RC_INVALID_CONNECTION_SUBPLAYITEM_TIME_OUT_OF_RANGE_OF_CLIP_TIME:
+                case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPISyncStartPtsOfPlayItemIsPIInTime:
                     strLog = MessageResourceAccessor.GetMessage("InvalidConnectionSubPlayItemTimeIsOutOfARangeOfClipTime");
                     break;
-                case AuthAppResultCode.RC_INVALID_SUBPLAYITEM_OF_IN_MUX_TIME_OUT_OF_RANGE_OF_CLIP_TIME:
+                case AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPIByInMuxIsMultiAnglePI:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSubPlayItemOfInMuxTimeIsOutOfARangeOfClipTime");
                     break;
                 case AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_SubPlayItemIsNotSynchronized:

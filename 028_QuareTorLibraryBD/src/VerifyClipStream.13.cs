@@ -73,7 +73,7 @@ namespace QuareTor.Library.BD
 			{
 				if (MinBitRate < secVideo.BitRate)
 				{
-					result.Code = AuthAppResultCode.ContentValidator_BitRate_Invalid;
+					result.Code = (MaxBitRate == 40000000) ? AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_SDMV_BitRate_Over : AuthAppResultCode.VRFY_PiP_SecondaryVideoStream_HDMV_BitRate_Over;
 					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.SubPlayItem, spiID, result.Code,
@@ -207,7 +207,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 				default:
-					result.Code = AuthAppResultCode.ContentValidator_Primary_VideoFormat_Invalid;
+					result.Code = AuthAppResultCode.VRFY_PiP_PrimaryVideoFormat_SDMV_Progressive_Irrelevance;
 					if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 					{
 						SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -257,7 +257,7 @@ namespace QuareTor.Library.BD
 					if ((priVideo.AspectRatioCode != secVideo.AspectRatioCode)
 						&& (VideoFormatCode.Format_480i == priVideo.VideoFormat || VideoFormatCode.Format_576i == priVideo.VideoFormat))
 					{
-						result.Code = AuthAppResultCode.ContentValidator_ScalableSourceSizeEqualSecondary_Invalid;
+						result.Code = AuthAppResultCode.VRFY_PiP_SDMV_InvalidAspectRaito_Conbination;
 						if (BDSpecVerifier.VerifyErrorOption.LogoutAndContinue == m_option)
 						{
 							SetErrorCode(ObjectType.PlayItem, piID, result.Code,
@@ -390,7 +390,7 @@ namespace QuareTor.Library.BD
 				// When any mismatch was recorded, one summary code is added after the individual
 				// codes.
 				SetErrorCode(ObjectType.PlayList, playList.ID
-							, AuthAppResultCode.ContentValidator_StreamCombination_Invalid);
+							, AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem);
 			}
 
 			// Succeeded is returned even when errors were recorded in list mode; callers read the
@@ -524,7 +524,7 @@ namespace QuareTor.Library.BD
 
 										if (pPrimaryAudioAsset.CodingType != cPrimaryAudioAsset.CodingType)
 										{
-											AuthAppResultCode audioErr = AuthAppResultCode.ContentValidator_SubPath_PrimaryAudioStream_Codec_NotMatch_Invalid;
+											AuthAppResultCode audioErr = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
 											errList.Add(audioErr);
 											break;
 										}
@@ -552,7 +552,7 @@ namespace QuareTor.Library.BD
 
 										if (pSecondaryAudioAsset.CodingType != cSecondaryAudioAsset.CodingType)
 										{
-											AuthAppResultCode audioErr = AuthAppResultCode.ContentValidator_SubPath_PrimaryAudioStream_Codec_NotMatch_Invalid;
+											AuthAppResultCode audioErr = AuthAppResultCode.VRFY_Different_CurAudio_PreAudio_CodingType;
 											errList.Add(audioErr);
 											break;
 										}
@@ -580,7 +580,7 @@ namespace QuareTor.Library.BD
 
 										if (pSecondaryVideoAsset.CodingType != cSecondaryVideoAsset.CodingType)
 										{
-											AuthAppResultCode secondaryVideoErr = AuthAppResultCode.ContentValidator_SubPath_Secondary_VideoFormat_Codec_First_and_Last_NotMatch_Invalid;
+											AuthAppResultCode secondaryVideoErr = AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType;
 											errList.Add(secondaryVideoErr);
 											break;
 										}
@@ -601,7 +601,7 @@ namespace QuareTor.Library.BD
 										}
 										if (!result.IsResultSuccess)
 										{
-											AuthAppResultCode secondaryVideoErr = AuthAppResultCode.ContentValidator_StreamCombination_Invalid;
+											AuthAppResultCode secondaryVideoErr = AuthAppResultCode.VRFY_VideoParamIsDifferentInPlayItem;
 											errList.Add(secondaryVideoErr);
 											break;
 										}

@@ -452,7 +452,7 @@ namespace QuareTor.Library.BD
             {
                 // The playlist flag must match exactly: the mixing value when mixing is used, and
                 // the no-mixing value otherwise.
-                if (Mask.AUDIO_MIX_MENU != playList.PlayList_audio_mix_app_flag)
+                if (Mask.Prohibited != playList.PlayList_audio_mix_app_flag)
                 {
                     //Message : 使用されており＿＿＿が定義されていなければならない
                     //Playlist(1) =   Playlistで使用している音声多重化ストリームにClickデータがある または 音声ミキシング対象
@@ -467,7 +467,7 @@ namespace QuareTor.Library.BD
             }
             else
             {
-                if (Mask.AUDIO_NOT_MIX_MENU != playList.PlayList_audio_mix_app_flag)
+                if (Mask.Permitted != playList.PlayList_audio_mix_app_flag)
                 {
                     //Message : 使用していないにもかかわらず音声ミキシング情報が定義されている（定義されてはいけない）
                     //Playlist(2) =   Playlistで使用している音声多重化ストリームにClickデータはなく かつ 音声ミキシング対象のFPがないにもかかわらずplsiにミキシングフラグが設定されている

@@ -124,11 +124,11 @@ namespace QuareTor.Library.BD
 				{
 					if (!playItem.Is_multi_angle)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SPI_PI_IS_NON_MULTIANGLE;
+						result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPIByInMuxIsMultiAnglePI;
 					}
 					else if (playItem.OUT_time - playItem.IN_time != subPlayItem.SubPlayItem_OUT_time - subPlayItem.SubPlayItem_IN_time)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SPI_PI_IS_NON_MULTIANGLE;
+						result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPIByInMuxIsMultiAnglePI;
 					}
 				}
 			}
@@ -346,13 +346,13 @@ namespace QuareTor.Library.BD
 
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDE_CLIP_IS_NOT_EXIST_96KHZ_AUDIO;
+						result.Code = AuthAppResultCode.VRFY_InvalidAudioInClip;
 						return result;
 					}
 					else
 					{
 						SetErrorCode(ObjectType.ClipInfo,
-							clipInfo.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDE_CLIP_IS_NOT_EXIST_96KHZ_AUDIO);
+							clipInfo.ID, AuthAppResultCode.VRFY_InvalidAudioInClip);
 					}
 				}
 			}
@@ -584,13 +584,13 @@ namespace QuareTor.Library.BD
 
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDE_PLAYLIST_IS_NOT_EXIST_96KHZ_AUDIO_BROWSABLE_SLIDE;
+								result.Code = AuthAppResultCode.VRFY_InvalidAudioInSubPath;
 								return result;
 							}
 							else
 							{
 								SetErrorCode(ObjectType.PlayList,
-									playList.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDE_PLAYLIST_IS_NOT_EXIST_96KHZ_AUDIO_BROWSABLE_SLIDE);
+									playList.ID, AuthAppResultCode.VRFY_InvalidAudioInSubPath);
 							}
 						}
 					}

@@ -637,7 +637,7 @@ namespace QuareTor.Library.BD
 				// accepted, but 2 followed by 1 is rejected.
 				if (subPlayItem.Sync_PlayItem_id < subPlayItem2.Sync_PlayItem_id)
 				{
-					authAppResult.Code = AuthAppResultCode.SubPlayItemMasterIndexIsReverseOrder;
+					authAppResult.Code = AuthAppResultCode.VRFY_PrevSubPlayItem_IN_timeIsOverSubPlayItem_IN_time;
 					if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 					{
 						return authAppResult;

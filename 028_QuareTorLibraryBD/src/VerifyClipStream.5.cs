@@ -115,11 +115,11 @@ namespace QuareTor.Library.BD
                             {
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
-                                    result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_REF_MUTI_CLIP_PI_AND_SP;
+                                    result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                                     return result;
                                 }
                                 SetErrorCode(ObjectType.PlayList, playList.ID,
-                                    AuthAppResultCode.BDERR_IG_PAGE_CANNOT_REF_MUTI_CLIP_PI_AND_SP);
+                                    AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                             }
                         }
                     }
@@ -673,7 +673,7 @@ namespace QuareTor.Library.BD
             result = ClipStreamLib.CheckPipMetadataBetweenPlayItemsConnectedSeamless(playList, previousPlayItem, playItem);
             // Only the PIP metadata mismatch code counts as a fault here. Any other code from this
             // call is ignored.
-            if (result.Code == AuthAppResultCode.BDERR_PIP_METADATA_NOT_MATCH_SEAMLESS_PLAYITEM)
+            if (result.Code == AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_LumaKeying_OfPiP)
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {

@@ -113,11 +113,11 @@ namespace QuareTor.Library.BD
                         ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
-                    // ENTIRE.NONE is passed to both lookups so that the two lists are built the
+                    // Clip index 0 is passed to both lookups so that the two lists are built the
                     // same way and can be compared position by position.
-                    ArrayList firstSubPlayItemENSTList = ClipStreamLib.GetUsedStreamList(                                                       m_prjMng,                                                       firstSubPlayItem ,                                                       QuareTor.Objects.Common.ENTIRE.NONE );
+                    ArrayList firstSubPlayItemENSTList = ClipStreamLib.GetUsedStreamList(                                                       m_prjMng,                                                       firstSubPlayItem ,                                                       0 );
 
-                    ArrayList secondSubPlayItemENSTList = ClipStreamLib.GetUsedStreamList(                                                          m_prjMng,                                                          secondSubPlayItem,                                                          QuareTor.Objects.Common.ENTIRE.NONE );
+                    ArrayList secondSubPlayItemENSTList = ClipStreamLib.GetUsedStreamList(                                                          m_prjMng,                                                          secondSubPlayItem,                                                          0 );
 
                     ArrayList firstTypeStreamList = null;
                     ArrayList secondTypeStreamList = null;

@@ -156,12 +156,12 @@ namespace QuareTor.Library.BD
 				array_err.Add(err_code);
 			}
 
-			// The extension channel arrangement is compared only when both segments use an XLL
+			// The extension channel arrangement is compared only when both segments use an XXCH
 			// extension. Any other extension type, or a segment without one, skips this check.
 			if (((AudioRalmedex)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedex)current).CoreEXTAudioType == AudioRalmedex.EXT_ID.EXT_XLL
+				&& ((AudioRalmedex)current).CoreEXTAudioType == (ushort)AudioRalmedex.EnumEXTAudioType.EnumXXCH
 				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
-				&& ((AudioRalmedex)previous).CoreEXTAudioType == AudioRalmedex.EXT_ID.EXT_XLL
+				&& ((AudioRalmedex)previous).CoreEXTAudioType == (ushort)AudioRalmedex.EnumEXTAudioType.EnumXXCH
 
 				&& (int)((AudioRalmedex)current).CoreEXTChannelArrangement != (int)((AudioRalmedex)previous).CoreEXTChannelArrangement)
 			{
@@ -222,11 +222,11 @@ namespace QuareTor.Library.BD
 			}
 
 			// As in the RALMEDEX check, the extension channel layout is compared only when both
-			// segments carry an XLL extension.
+			// segments carry an XXCH extension.
 			if (((AudioRalmedexHD)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedexHD)current).CoreEXTAudioType == AudioRalmedexHD.EXT_ID.EXT_XLL
+				&& ((AudioRalmedexHD)current).CoreEXTAudioType == (ushort)AudioRalmedexHD.EnumEXTAudioType.EnumXXCH
 				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
-				&& ((AudioRalmedexHD)previous).CoreEXTAudioType == AudioRalmedexHD.EXT_ID.EXT_XLL
+				&& ((AudioRalmedexHD)previous).CoreEXTAudioType == (ushort)AudioRalmedexHD.EnumEXTAudioType.EnumXXCH
 				&& (int)((AudioRalmedexHD)current).CoreEXTChannelArrangement != (int)((AudioRalmedexHD)previous).CoreEXTChannelArrangement)
 			{
 				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;

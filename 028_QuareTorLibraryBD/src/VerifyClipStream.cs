@@ -239,10 +239,10 @@ namespace QuareTor.Library.BD
 				// playlist. Once both are nonzero, every following play item also gets this error.
 				if(priVideoCodec > 0 && priAudioCodec > 0){
 					if(m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-						appResult.Code = AuthAppResultCode.Error_NotCoExistVideoAudio;
+						appResult.Code = AuthAppResultCode.VRFY_PlayItemClip_InvalidAppType;
 						return appResult;
 					}else
-						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.Error_NotCoExistVideoAudio);
+						SetErrorCode(ObjectType.PlayItem, playItem.ID, AuthAppResultCode.VRFY_PlayItemClip_InvalidAppType);
 				}
 			}
 	
@@ -576,7 +576,7 @@ namespace QuareTor.Library.BD
 					if (clip.SecondaryAudioStreamNum > 0 || clip.SecondaryVideoStreamNum > 0)
 					{
 						// The sub play item list is looked up once per play item and reused for
-						// every later angle. It comes from the first SynchronousPiP sub path whose
+						// every later angle. It comes from the first InMux_Sync_PiP sub path whose
 						// sub play item syncs to this play item's index and is the first of those
 						// synced to it.
 						if (subClipList == null)
@@ -589,7 +589,7 @@ namespace QuareTor.Library.BD
 									appResult.Code = AuthAppResultCode.Error;
 									return appResult;
 								}
-								if(subPathInfo.SubPathType != QuareTor.Objects.BD.SubPathType.SynchronousPiP)
+								if(subPathInfo.SubPathType != QuareTor.Objects.BD.SubPathType.InMux_Sync_PiP)
 									continue;
 
 								for(int j=0; j<subPathInfo.Number_of_SubPlayItems; j++){
@@ -681,14 +681,14 @@ namespace QuareTor.Library.BD
 					if(playItem.Is_seamless_angle_change){
 						appResult = PlayItemIsSeamlessAngleChange(playItem,clip,angleClip);
 						if(appResult.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-							appResult.Code = AuthAppResultCode.Warning_Attribute_ConnectionCondition;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem;
 							return appResult;
 						}
 					}
 					else{
 						appResult = PlayItemIsNonSeamlessAngleChange(playList,playItem,clip,angleClip);
 						if(appResult.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt){
-							appResult.Code = AuthAppResultCode.Warning_Attribute_ConnectionCondition;
+							appResult.Code = AuthAppResultCode.VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem;
 							return appResult;
 						}
 					}

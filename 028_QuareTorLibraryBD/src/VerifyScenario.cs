@@ -578,7 +578,8 @@ namespace QuareTor.Library.BD
                     //In a Movie Title, the source movie must not use Jump Object, Call Object or BD_PLUS commands.
                     case NaviCmdType.JumpObject:
                     case NaviCmdType.CallObject:
-                    case NaviCmdType.BD_PLUS:
+                    case NaviCmdType.SetStatusBD:
+                    case NaviCmdType.SetMessageBD:
                         // These commands are reported only when the Movie Object defines a Movie
                         // Title; any other Movie Object may use them.
                         if (isMovieTitle)
@@ -752,7 +753,8 @@ namespace QuareTor.Library.BD
                             {
                                 //ボタンでの使用に適さないコマンドは、BO中でコールしない。
                                 case NaviCmdType.JumpObject:
-                                case NaviCmdType.BD_PLUS:
+                                case NaviCmdType.SetStatusBD:
+                                case NaviCmdType.SetMessageBD:
                                     SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_BO_InvalidNaviCmd,
                                         new ErrorObjectInfo(boAsset.ID, boAsset.ObjectType, boAsset.Name),
                                         null,
@@ -796,7 +798,8 @@ namespace QuareTor.Library.BD
                 //5.A MO called from a BO must not use Jump Object, Call Object or BD_PLUS commands.
                 if (NaviCmdType.JumpObject == tempNaviCmdInfo.type
                  || NaviCmdType.CallObject == tempNaviCmdInfo.type
-                 || NaviCmdType.BD_PLUS == tempNaviCmdInfo.type)
+                 || NaviCmdType.SetStatusBD == tempNaviCmdInfo.type
+                 || NaviCmdType.SetMessageBD == tempNaviCmdInfo.type)
                 {
                     SetErrInfoAndOutPutLog(AuthAppResultCode.VRFY_MO_CalledByCallObject_InvalidNaviCmd,
                                             new ErrorObjectInfo(MO.ID, MO.ObjectType, MO.Name),

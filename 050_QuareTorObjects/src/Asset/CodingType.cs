@@ -26,6 +26,7 @@ namespace QuareTor.Objects.Asset
         Still_OSDImage = 0x11,
         Font_OpenType = 0x12,
         Sound_Wave = 0x13,
-        Jar = 0x14
+        Jar = 0x14,
+        Video_MPEG4MVC = 0x15
     }
 }

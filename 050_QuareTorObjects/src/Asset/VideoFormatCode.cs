@@ -15,6 +15,7 @@ namespace QuareTor.Objects.Asset
         Format_1080i = 0x04,
         Foramt_720p = 0x05,
         Format_1080p = 0x06,
-		Format_576p = 0x07
+		Format_576p = 0x07,
+		Format_720p_Double_frame_rate = 0x08
     };
 }

@@ -67,6 +67,12 @@ namespace QuareTor.Objects.BD
         SK_PlayPL =  49,
         SK_PlayPLatPI = 50,
         SK_PlayPLatMK = 51,
-		Else = 52
+		Else = 52,
+
+        /// <summary>
+        /// Not a command: 0, the type of an empty NaviCmdUIInf (a label line, or no compare
+        /// command). Else stays the highest value.
+        /// </summary>
+        Label = 0
 	}
 }
