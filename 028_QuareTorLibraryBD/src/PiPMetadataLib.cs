@@ -60,7 +60,7 @@ namespace QuareTor.Library.BD
             }
 
             // Headers are rebuilt before timestamps are trimmed, because the trim step switches on
-            // each header's timeline type. A header still at PickupFromPIPData would fall into the
+            // each header's timeline type. A header still at Reserved would fall into the
             // default branch and fail.
             res = RestructurePiPMetadata_Header(pmg, playList, ref pipMeta);
             if (false == res.IsResultSuccess)
@@ -485,7 +485,7 @@ namespace QuareTor.Library.BD
             }
 
             // Index 0 is handled above because it has no earlier header to inherit from. Every
-            // later header that is still PickupFromPIPData is resolved from the nearest matching
+            // later header that is still Reserved is resolved from the nearest matching
             // earlier header.
             for (int pipHeaderIdx = 1; pipHeaderIdx < pipMeta.NumOfPiPBlockHeaderEntries; pipHeaderIdx++)
             {
@@ -500,8 +500,8 @@ namespace QuareTor.Library.BD
                     // and the lookups below use the instance being restructured.
                     spi = playList.GetSubPathByID(spi.ParentObjectID).GetSubPlayItemByID(spi.ID);
 
-                    // Only an earlier header whose timeline is InitializePiPData or
-                    // AggregatePiPData can serve as the base. It must also point at the same sub
+                    // Only an earlier header whose timeline is AsyncPip_RefToTimeline_SubPath or
+                    // AsyncPip_RefToTimeline_PlayItem can serve as the base. It must also point at the same sub
                     // play item and the same secondary clip stream. If none qualifies, this header
                     // starts its own timeline at the sub play item's IN time.
                     PipMetadata.PipBlockHeader baseHeader = GetPreviousAsyncPiPHeader(pmg, playList, pipHeaderIdx);
@@ -513,7 +513,7 @@ namespace QuareTor.Library.BD
                         continue;
                     }                    
 
-                    // An InitializePiPData base is copied in full. Each of its block data entries
+                    // An AsyncPip_RefToTimeline_SubPath base is copied in full. Each of its block data entries
                     // keeps its timestamp, and its positions are clamped to the new primary video
                     // frame.
                     if (PipTimelineType.AsyncPip_RefToTimeline_SubPath == baseHeader.PipTimelineType)
@@ -587,7 +587,7 @@ namespace QuareTor.Library.BD
                         pipHeader.UpperLimitLumaKey = baseHeader.UpperLimitLumaKey;
                         pipHeader.PipTimelineType = baseHeader.PipTimelineType;
 
-                        // An AggregatePiPData base with no block data gives -1 here. The header
+                        // An AsyncPip_RefToTimeline_PlayItem base with no block data gives -1 here. The header
                         // fails instead of reading a block that does not exist.
                         int lastBlockDataIdx = baseHeader.NumOfPiPBlockDataEntries - 1;
                         if (-1 == lastBlockDataIdx)
@@ -800,7 +800,7 @@ namespace QuareTor.Library.BD
                             TimeCode tc = TimeConverter.PTSToTimeCode(clipStreamInfo.TimeInf.Duration, frameMode, secVideo.IsDropFrame);
                             uint stc = TimeConverter.TimeCodeToSTC(tc, frameMode, secVideo.IsDropFrame);
 
-                            // An InitializePiPData header is valid from its sub play item's IN
+                            // An AsyncPip_RefToTimeline_SubPath header is valid from its sub play item's IN
                             // time for the length of the secondary clip.
                             pipInTimeStamp = spi.SubPlayItem_IN_time;
                             pipOutTimeStamp = spi.SubPlayItem_IN_time + stc;
@@ -820,7 +820,7 @@ namespace QuareTor.Library.BD
 
                     case PipTimelineType.AsyncPip_RefToTimeline_PlayItem:
                         {
-                            // An AggregatePiPData header follows the play item, so only timestamps
+                            // An AsyncPip_RefToTimeline_PlayItem header follows the play item, so only timestamps
                             // within its IN..OUT range are kept.
                             pipInTimeStamp = pi.IN_time;
                             pipOutTimeStamp = pi.OUT_time;
