@@ -731,6 +731,52 @@ namespace QuareTor.Library.BDNImport
 		}
 
 		/// <summary>
+		/// Applies the effect steps of one graphic that cover this display set to its composition
+		/// object and palette, in list order. A Fade or Color step gives the palette. A Position step
+		/// gives the position, with the cropping it carries at the video edge, and the position is
+		/// kept in prevComPos for the next display set. A Crop step gives the cropping rectangle.
+		/// paletteUpdateType is left as the caller set it: the PG encoder decides palette updates
+		/// itself when it encodes (PGEncoder.CheckPaletteUpdateInDisplaySet).
+		/// </summary>
+		/// <param name="effectList">BdnEffectStepInfo of the graphic for this display set</param>
+		/// <param name="compositionObject">composition object of the graphic</param>
+		/// <param name="palette">palette of the last Fade or Color step; unchanged without one</param>
+		/// <param name="prevComPos">position carried to the next display set</param>
+		/// <param name="prevCroping">cropping carried from the previous display set (not changed here)</param>
+		/// <param name="singleEvent">whether the event stands alone (not used by the steps)</param>
+		/// <param name="paletteUpdateType">palette update flag of the display set (left as it is)</param>
+		/// <returns></returns>
+		private AuthAppResult GetEffectInfo(ArrayList effectList, CompositionObject compositionObject, ref IGPGPalette palette, ref CompositionPosition prevComPos, ACroppingRect prevCroping, bool singleEvent, ref PaletteUpdateFlagType paletteUpdateType)
+		{
+			AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Success);
+
+			foreach (BdnEffectStepInfo stepInfo in effectList)
+			{
+				if (stepInfo.EffectType == EffectType.Fade || stepInfo.EffectType == EffectType.Color)
+				{
+					palette = stepInfo.Palette;
+				}
+				else if (stepInfo.EffectType == EffectType.Position)
+				{
+					compositionObject.CompositionPositionDB = stepInfo.CompositionObject.CompositionPositionDB;
+					if (stepInfo.CompositionObject.ObjectCroppingFlag)
+					{
+						compositionObject.ObjectCroppingFlag = true;
+						compositionObject.CroppingRectDB = stepInfo.CompositionObject.CroppingRectDB;
+					}
+					prevComPos = stepInfo.CompositionObject.CompositionPositionDB;
+				}
+				else if (stepInfo.EffectType == EffectType.Crop)
+				{
+					compositionObject.ObjectCroppingFlag = true;
+					compositionObject.CroppingRectDB = stepInfo.CompositionObject.CroppingRectDB;
+				}
+			}
+
+			return authAppResult;
+		}
+
+		/// <summary>
 		/// パレットの設定値を調整する
 		/// </summary>
 		/// <param name="palette1">GraphicPalette[0]</param>
