@@ -140,7 +140,7 @@ namespace QuareTor.Objects.Asset
         {
             string filePath = null;
 
-            GetVesInfo(vesFilePath, out filePath);
+            GetVesInfo(vesFilePath, ref filePath);
             if (null == filePath)
             {
                 return new AuthAppResult(AuthAppResultCode.Error);
@@ -166,11 +166,11 @@ namespace QuareTor.Objects.Asset
                     uint syncWord = 0;
                     int offset = 0;
                     //DTSHDHDR
-                    int iRet = SearchSYNCWord(br, 0, out offset, out syncWord);
+                    int iRet = SearchSYNCWord(br, 0, ref offset, ref syncWord);
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     else
                     {
@@ -182,9 +182,9 @@ namespace QuareTor.Objects.Asset
                         }
                     }
 
-                    if (SYNCWordList[(int)EnumSYNCWord.CoreSubStreamHeader] != syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_CORE] != syncWord)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     //Core Substream
@@ -193,42 +193,42 @@ namespace QuareTor.Objects.Asset
                     iRet = ReadCoreFrameHeader(br, offset + 4, ref corePara);
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     // The frame size field is stored minus one, so the next frame starts
                     // FRAME_SIZE + 1 bytes after the sync word.
-                    uint corePrevFrameSize = (uint)(corePara[(int)EnumCoreParam.FRAME_SIZE] + 1);
+                    uint corePrevFrameSize = (uint)(corePara[(int)EnumRalmedexTags.EnumFSIZE] + 1);
                     ushort[] coreExPara = new ushort[2];
 
-                    if (0 != corePara[(int)EnumCoreParam.EMBED_STEREO_FLAG])
+                    if (0 != corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO])
                     {
                         //Core Extension
-                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumCoreParam.CORE_EXSID],
+                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO_ID],
                             ref coreExPara);
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
                     int frameSize = 0;
 
-                    iRet = SearchSYNCWord(br, offset + (int)corePrevFrameSize, out frameSize, out syncWord);
+                    iRet = SearchSYNCWord(br, offset + (int)corePrevFrameSize, ref frameSize, ref syncWord);
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
                     
                     // If the next sync word after the core frame is another core sync, the stream
                     // carries no extension substream, so the extension fields are cleared.
-                    if (SYNCWordList[(int)EnumSYNCWord.CoreSubStreamHeader] == syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_CORE] == syncWord)
                     {
                         iRet = UpdateCoreData(corePara, coreExPara, filePath);
 
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         if (0 != dtshdHeaderParam.coreBitRate)
@@ -239,7 +239,7 @@ namespace QuareTor.Objects.Asset
                         m_EXTSubStreamType = null;
                         m_EXTSubStreamCount = 0;
 
-                        return new AuthAppResult(AuthAppResultCode.Normal);
+                        return new AuthAppResult(AuthAppResultCode.Success);
                     }
 
                     // Extension substreams start on 4-byte boundaries; for example, an end offset
@@ -265,7 +265,7 @@ namespace QuareTor.Objects.Asset
                         iRet = ReadSYNCWord(br, (int)offsetTmp, ref syncWordTmp);
                         if (0 != iRet)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         bool isfind = false;
@@ -281,18 +281,18 @@ namespace QuareTor.Objects.Asset
                         }
                         if (!isfind)
                         {
-                            return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                            return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
 
                         switch (i)
                         {
-                            case (int)EnumSYNCWord.ExtSubStreamHeader:
+                            case (int)EnumSYNCWord.EnumSyncword_SUBSTREAM:
 
                                 int frame = 0;
 
                                 if (0 != ReadSubStreamHeader(br, (int)offsetTmp, ref frame))
                                 {
-                                    return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                                    return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                                 }
 
                                 offsetTmp += (ulong)frame;
@@ -303,12 +303,12 @@ namespace QuareTor.Objects.Asset
                                 }
 
                                 break;
-                            case (int)EnumSYNCWord.CoreSubStreamHeader:
+                            case (int)EnumSYNCWord.EnumSyncword_CORE:
                                 isEnd = true;
                                 break;
 
                             default:
-                                return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                                return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                         }
                     }
 
@@ -325,7 +325,7 @@ namespace QuareTor.Objects.Asset
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     if (0 != dtshdHeaderParam.coreBitRate)
@@ -342,7 +342,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return new AuthAppResult(AuthAppResultCode.FileOpenError);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             finally
             {
@@ -352,7 +352,7 @@ namespace QuareTor.Objects.Asset
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.Normal);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -372,11 +372,11 @@ namespace QuareTor.Objects.Asset
                     int offset = 0;
 
                     //DTSHDHeader
-                    int iRet = SearchSYNCWord(br, 0, out offset, out syncWord);
+                    int iRet = SearchSYNCWord(br, 0, ref offset, ref syncWord);
 
                     if (0 != iRet)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     DtshdParam dtshdHeaderParam = new DtshdParam();
@@ -386,15 +386,15 @@ namespace QuareTor.Objects.Asset
                     }
 
                     // Here the first sync word must be an extension substream, not a core frame.
-                    if (SYNCWordList[(int)EnumSYNCWord.ExtSubStreamHeader] != syncWord)
+                    if (SYNCWordList[(int)EnumSYNCWord.EnumSyncword_SUBSTREAM] != syncWord)
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     int frameSize = 0;
                     if (0 != ReadSubStreamHeader(br, offset, ref frameSize))
                     {
-                        return new AuthAppResult(AuthAppResultCode.DtshdFlieFormatError);
+                        return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                     }
 
                     iRet = UpdateLBRData(dtshdHeaderParam);
@@ -407,7 +407,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return new AuthAppResult(AuthAppResultCode.FileOpenError);
+                return new AuthAppResult(AuthAppResultCode.ESFileReadError);
             }
             finally
             {
@@ -417,7 +417,7 @@ namespace QuareTor.Objects.Asset
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.Normal);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         /// <summary>
@@ -1196,7 +1196,7 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_READ_HEADER;
+                return (int)EnumError.EnumFileReadError;
             }
 
             return 0;
@@ -1231,7 +1231,7 @@ namespace QuareTor.Objects.Asset
 
             if ("" == speakerLayoutTmp)
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_GET_SPEAKER_LAYOUT;
+                return (int)EnumError.EnumFileFormatError;
             }
 
             speakerLayout = speakerLayoutTmp;
@@ -1308,10 +1308,10 @@ namespace QuareTor.Objects.Asset
             }
             catch
             {
-                return (int)EnumDtshdError.DTSHD_ERROR_READ_HEADER;
+                return (int)EnumError.EnumFileReadError;
             }
             
-            return (int)EnumDtshdError.DTSHD_OK;
+            return (int)EnumError.EnumErrorNone;
         }
         #endregion
 
