@@ -42,7 +42,7 @@ namespace QuareTor.Library.BD
 					PlayItem currentPI = playList.GetPlayItemByIdx(piIdx);
 					if(currentPI == null)
 					{
-						result.Code = AuthAppResultCode.Fail;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -59,7 +59,7 @@ namespace QuareTor.Library.BD
 
 					// A seamless clean-break connection ties the end of the previous item's clip
 					// to the start of this one. Both sides are checked, the previous item first.
-					if(currentPI.Connection_condition == ConnectionCondition.SeamlessCleanBreak)
+					if(currentPI.Connection_condition == ConnectionCondition.Seamless)
 					{
 						if((playList.PlayList_playback_type == PlayListPlaybackType.Random) || (piIdx != 0))
 						{
@@ -89,7 +89,7 @@ namespace QuareTor.Library.BD
 						SubPlayItem currentSPI = subPath.GetSubPlayItemByIdx(i);
 						// Index 0 is skipped because the first sub play item has no predecessor to
 						// join.
-						if(i != 0 && currentSPI.Sp_Connection_Condition == SpConnectionCondition.SeamlessCleanBreak)
+						if(i != 0 && currentSPI.Sp_Connection_Condition == SpConnectionCondition.Seamless)
 						{
 							SubPlayItem previousSPI = subPath.GetSubPlayItemByIdx(i - 1);
 							ClipInfo previousClip = (ClipInfo)clipList[previousSPI.ClipInfoID];
@@ -147,14 +147,14 @@ namespace QuareTor.Library.BD
 				PlayItem.Angle angle = playItem.GetAngle(angleIdx);
 				if(angle == null)
 				{
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				ClipInfo angleClip = (ClipInfo)prjMng.GetClipInfo(angle.ClipInfoID);
 				if(angleClip == null)
 				{
-					result.Code = AuthAppResultCode.Fail;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -506,10 +506,10 @@ namespace QuareTor.Library.BD
 			MUIVESInfo tsVideoInfo = new MUIVESInfo(video.FilePath);	
 			switch(video.CodingType)
 			{
-				case CodingType.MPEG2VIDEO:
+				case CodingType.Video_MPEG2:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
-					if((unit == null) || (!unit.ClosedGOP) || (MUIFrameType.I_FRAME != unit.Type))
+					if((unit == null) || (!unit.ClosedGOP) || (MUIFrameType.FR_I != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)
@@ -529,7 +529,7 @@ namespace QuareTor.Library.BD
 					}
 					
 					unit = tsVideoInfo.GetUnitInfo(1);
-					if((unit == null) || (MUIFrameType.P_FRAME != unit.Type))
+					if((unit == null) || (MUIFrameType.FR_P != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)
@@ -542,11 +542,11 @@ namespace QuareTor.Library.BD
 					break;
 				}
 
-				case CodingType.MPEG4AVCVIDEO:
+				case CodingType.Video_MPEG4AVC:
 				case CodingType.MPEG4MVCVIDEO:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
-					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.P_FRAME != unit.Type))
+					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.FR_P != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)
