@@ -14,7 +14,6 @@ using QuareTor.Objects.CPS;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Resource;
 using QuareTor.Environment;
 
 namespace QuareTor.Client.ProjectManager
@@ -1703,7 +1702,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>LayoutLogicalDir設定結果</returns>
 		public AuthAppResult SetLayoutDir(object LayoutLogicalDirClass)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.IncorrectCode);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			return result;
 		} // SetLayoutDir

@@ -7,7 +7,6 @@ using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.AssetObjectParser;
 using QuareTor.Database;
 using System.Xml.Schema;
 using System.Xml;
@@ -178,15 +177,15 @@ namespace QuareTor.Client.ProjectManager
 		{
 			AuthAppResultCode code;
 			if( e is System.Xml.XmlException )
-				code = AuthAppResultCode.XMLInvalid;
+				code = AuthAppResultCode.XmlError;
 			else if( e is DirectoryNotFoundException )
 				code = AuthAppResultCode.DirectoryNotFound;
 			else if( e is FileNotFoundException )
 				code = AuthAppResultCode.FileNotFound;
 			else if( e is PathTooLongException )
-			    code = AuthAppResultCode.FilePathTooLong;
+			    code = AuthAppResultCode.PathTooLong;
 			else
-				code = AuthAppResultCode.Unknown;
+				code = AuthAppResultCode.Error;
 
 			return code;
 
@@ -202,7 +201,7 @@ namespace QuareTor.Client.ProjectManager
 		{
 			// No path sets Succeeded, so callers get Unknown on success and CannotRollBack on
 			// failure.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
@@ -217,7 +216,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -228,14 +227,14 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="objType">編集対象のオブジェクトタイプ</param>
 		public AuthAppResult StorePostSnapshot( QuareTor.Common.ObjectType objType )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				access.CreateSnapshot();
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -251,11 +250,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackSequence( )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoRB ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -263,7 +262,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 
 			// The layout instance is reset after every rollback attempt, even when restoring the
@@ -280,7 +279,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public void SetProjectStateBeginEvent()
 		{
-            // This holds the same reference as m_projectStateInfo, not a snapshot.
+            // ProjectStateInfo is a struct: this takes a copy of m_projectStateInfo.
             // RollBackProjectStateCancelEvent copies it back into m_projectStateInfo.
             m_projectStateInfoBeginEvent = m_projectStateInfo;
 		}
@@ -291,12 +290,12 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>ロールバック処理の結果情報</returns>
 		public AuthAppResult RollBackProjectStateCancelEvent()
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 				if ( m_projectStateInfo.SetProjectStateInfo( m_projectStateInfoBeginEvent ) )
 				{
 					SendProjectStateChangedEvent( m_projectStateInfo );
@@ -304,7 +303,7 @@ namespace QuareTor.Client.ProjectManager
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -320,15 +319,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult StartBackupNumbering( )
 		{
 			// This always returns Succeeded; the catch cannot be reached.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
-				rc.Code = AuthAppResultCode.Succeeded;
+				rc.Code = AuthAppResultCode.Success;
 			}					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			
 			return rc;
@@ -345,15 +344,15 @@ namespace QuareTor.Client.ProjectManager
 		public AuthAppResult RollBackSequenceNumbering( )
 		{
 			// This always returns RollBackDataNotFound.
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try{
 				// ロールバック情報の取得
-				rc.Code = AuthAppResultCode.RollBackDataNotFound;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 }					
 			catch
 			{
-				rc.Code = AuthAppResultCode.CannotRollBack;
+				rc.Code = AuthAppResultCode.DBRollBackFailed;
 			}
 			return rc;
 		}
@@ -491,7 +490,7 @@ namespace QuareTor.Client.ProjectManager
 			// Errors are mapped into appResult but never returned, so callers see only a null
 			// result.
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -508,7 +507,7 @@ namespace QuareTor.Client.ProjectManager
 		public object GetNaviCmdListByParentInfo( long parentObjectId, QuareTor.Common.ObjectType parentObjectType )
 		{
 			NaviCmdList naviCmdListClass = null;
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Unknown);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
 			try{
 				CmdList dbObj = null;
@@ -553,7 +552,7 @@ namespace QuareTor.Client.ProjectManager
 		protected object GetNaviCmdListProc( object dbObj )
 		{
 			NaviCmdList naviCmdListClass = null;
-			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult appResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -611,7 +610,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviCmdList( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -625,7 +624,7 @@ namespace QuareTor.Client.ProjectManager
 
 				if ( IsNameTooLong(((IAssetObject)naviCmdListClass).Name) )
 				{
-					rc.Code = AuthAppResultCode.TooLongName;
+					rc.Code = AuthAppResultCode.NameErrorTooLong;
 					return rc;
 				}
 
@@ -656,7 +655,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		protected AuthAppResult SetNaviCmdListProc( object naviCmdListClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 		
 			try
 			{
@@ -804,7 +803,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>設定処理の結果情報</returns>
 		public AuthAppResult SetNaviRegister( NaviRegisterItem naviRegisterItemClass )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -843,7 +842,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>削除処理の結果情報</returns>
 		public AuthAppResult RemoveNaviRegister( long id )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -1022,7 +1021,7 @@ namespace QuareTor.Client.ProjectManager
 		#region UpdateFlag
 		public AuthAppResult SetUpdateFlag( long objectId, QuareTor.Common.ObjectType objectType, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{
@@ -1131,7 +1130,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <param name="flag">変更フラグの値。</param>
 		public AuthAppResult SetTSUpdateFlag( long clipId, bool flag )
 		{
-			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult rc = new AuthAppResult( AuthAppResultCode.Error );
 
 			try
 			{

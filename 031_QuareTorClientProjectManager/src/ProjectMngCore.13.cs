@@ -8,14 +8,9 @@ using QuareTor.Common.Interface;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.Error;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.MCPL;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Scenario;
-using QuareTor.Objects.Simulation;
 
-using QuareTor.Client.ProjectManager.Command;
 
 using QuareTor.Database;
 using QuareTor.Library;
@@ -39,22 +34,12 @@ namespace QuareTor.Client.ProjectManager
 		private const uint DIR_ID_PLAYITEM_LIST_STILL = 27;
 
 		/// <summary>
-		/// プロジェクトアセットのインスタンス。
-		/// </summary>
-		protected IProjectMngDBIF access;
-
-		/// <summary>
-		/// プロジェクト変換の有無。true：プロジェクト変換有り、false：プロジェクト変換無し。
-		/// </summary>
-		private bool m_isConverted = false;
-
-		/// <summary>
 		/// 旧バージョン(0.9.4.x〜0.9.6.x)で保存されたプロジェクトのテキスト字幕・汎用グラフィクスに対し変換を行います。
 		/// </summary>
 		/// <returns>成否</returns>
 		public AuthAppResult ConvertOldTextST()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -129,7 +114,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult ConvertCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -322,7 +307,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		public AuthAppResult InitCPS()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// AACSInfoの作成
 			AACSInfoAsset aacs = new AACSInfoAsset();
@@ -403,7 +388,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult AddCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -438,7 +423,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns></returns>
 		private AuthAppResult RemoveCPSUnitInfo(ObjectType objType, int bdid)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			AACSInfoAsset aacs = GetAACSInfo();
 
@@ -559,7 +544,7 @@ namespace QuareTor.Client.ProjectManager
 		/// </summary>
 		public AuthAppResult ConvertMultiLPCM()
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.UnknownFailure);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プロジェクト新属性の存在確認
 			ProjectInfoAsset prj = (ProjectInfoAsset)this.GetProjectInfo();
@@ -903,7 +888,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>BD-J ObjectID</returns>
 		public long ConvertBDJObjectBDIDToID(int bdjObjectBDID)
 		{
-			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJ_OBJECT);
+			return access.ConvertUniqueIDToID(bdjObjectBDID, QuareTor.Database.UniqueIDType.BDJObjectBDID);
 		}
 
 		/// <summary>
@@ -913,7 +898,7 @@ namespace QuareTor.Client.ProjectManager
 		/// <returns>JarファイルID</returns>
 		public long ConvertJarBDIDToID(int jarBDID)
 		{
-			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JAR);
+			return access.ConvertUniqueIDToID(jarBDID, QuareTor.Database.UniqueIDType.JarBDID);
 		}
 
 		/// <summary>
