@@ -1101,6 +1101,8 @@ namespace QuareTor.Common.Error
         /// </summary>
         VRFY_WARNING_FPBBufferMayBeOverFlow = -11020,
         /// <summary>BDN attribute value is invalid (BdnError message key RequiredAttributeIsMissing); -1312 follows the last BDN error, -1311.</summary>
-        BdnAttributeValueInvalid = -1312
+        BdnAttributeValueInvalid = -1312,
+        /// <summary>An image would place a button outside the video area of its menu (MenuEditorEngine, message key ImageOutsideVideoArea); -1071 follows MaxNumberOfValidPCSError, -1070.</summary>
+        ImageSizeOutsideVideoArea = -1071
     }
 }

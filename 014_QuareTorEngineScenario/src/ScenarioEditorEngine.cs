@@ -46,7 +46,7 @@ namespace QuareTor.Engine.Scenario
 			QuareTor.Common.Error.AuthAppResult apprt = null;
 			QuareTor.Objects.BD.FirstPlayback fp = (QuareTor.Objects.BD.FirstPlayback)m_pmng.NewFirstPlayback();
 			if (fp == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			apprt = m_pmng.SetFirstPlayback(fp);
 			if (apprt.IsResultSuccess == false) {
@@ -54,7 +54,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			QuareTor.Objects.BD.TopMenu tm = (QuareTor.Objects.BD.TopMenu)m_pmng.NewTopMenu();
 			if (tm == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			apprt = m_pmng.SetTopMenu(tm);
 			if (apprt.IsResultSuccess == false) {
@@ -79,24 +79,24 @@ namespace QuareTor.Engine.Scenario
 			//新規タイトル追加可能チェック(1000超える場合)
 			//--------------------------------
 			if (m_pmng.GetNumberOfTitles() == 999) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//新規ムービーオブジェクト追加可能チェック(1000超える場合)
 			//--------------------------------
 			if (isHDMV == true && m_pmng.GetNumberOfMovieObjects() == 1001) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			QuareTor.Objects.BD.Title title = (QuareTor.Objects.BD.Title)m_pmng.NewTitle();
 			if (title == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			if (isHDMV == true) {
 				QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.NewMovieObject();
 				if (mo == null) {
-					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 				}
 				// The movie object takes the title's ID as its parent before it is stored.
 				// RemoveMovieObject then treats it as title-owned and refuses to delete it on its
@@ -114,7 +114,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			else {
 				//---BD-J
-				title.SetIndexObjectType(IndexObjectType.BDJ);
+				title.SetIndexObjectType(IndexObjectType.BDJObject);
 				title.ParentFolderID = -3L;
 				title.Name = "BD-J" + title.Name;
 			}
@@ -135,7 +135,7 @@ namespace QuareTor.Engine.Scenario
 			//
 			QuareTor.Objects.BD.Title title = (QuareTor.Objects.BD.Title)m_pmng.GetTitle(titleID);
 			if (title == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			ArrayList chainRemoveds = new ArrayList();
 			// 下位オブジェクトを削除する
@@ -150,13 +150,13 @@ namespace QuareTor.Engine.Scenario
 		}
 		private QuareTor.Common.Error.AuthAppResult RemoveChildObjectInTitle(QuareTor.Objects.BD.Title title, ref ArrayList chainRemoveds)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			//
 			if (title == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//
-			if (title.IndexObjectType == IndexObjectType.HDMV) {
+			if (title.IndexObjectType == IndexObjectType.MovieObject) {
 				if (title.MO != null) {
 					apprt = m_pmng.RemoveMovieObject(title.MO);
 					if (apprt.IsResultSuccess == false) {
@@ -169,7 +169,7 @@ namespace QuareTor.Engine.Scenario
 					apprt.Code = AuthAppResultCode.Success;
 				}
 			}
-			else if (title.IndexObjectType == IndexObjectType.BDJ) {
+			else if (title.IndexObjectType == IndexObjectType.BDJObject) {
 				if (title.BDJO != null) {
 					// If the BDJO cannot be removed, or its removal fails, the result stays Fail
 					// and the BDJO is not added to chainRemoveds.
@@ -194,7 +194,7 @@ namespace QuareTor.Engine.Scenario
 			QuareTor.Common.Error.AuthAppResult apprt = null;
 			//
 			if (title == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//タイトル
 			apprt = m_pmng.RemoveTitle(title);
@@ -220,12 +220,12 @@ namespace QuareTor.Engine.Scenario
 			//新規ムービーオブジェクト追加可能チェック(1000超える場合)
 			//--------------------------------
 			if (m_pmng.GetNumberOfMovieObjects() == 1001) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.NewMovieObject();
 			if (mo == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			apprt = m_pmng.SetMovieObject(mo);
 			if (apprt.IsResultSuccess == false) {
@@ -241,14 +241,14 @@ namespace QuareTor.Engine.Scenario
 		--*/
 		public QuareTor.Common.Error.AuthAppResult AddMovieObject(long parentID, ref long moID)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			moID = -1;
 			//--------------------------------
 			//新規ムービーオブジェクト追加可能チェック(1000超える場合)
 			//--------------------------------
 			if (m_pmng.GetNumberOfMovieObjects() == 1001) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//親オブジェクトが存在するかチェック
 			object parent = null;
@@ -266,7 +266,7 @@ namespace QuareTor.Engine.Scenario
 			if (parent != null) {
 				QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.NewMovieObject();
 				if (mo == null) {
-					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 				}
 				mo.ParentObjectID = ((IAssetObject)parent).ID;
 				apprt = m_pmng.SetMovieObject(mo);
@@ -294,7 +294,7 @@ namespace QuareTor.Engine.Scenario
 		//ムービーオブジェクトの登録（前バージョンからの移行）
 		public QuareTor.Common.Error.AuthAppResult RegisterChildMovieObject(ObjectType objType, long ID, long moID)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			object parent = null;
 			if (objType == ObjectType.FirstPlayback) {
 				parent = m_pmng.GetFirstPlayback();
@@ -330,7 +330,7 @@ namespace QuareTor.Engine.Scenario
 		--*/
 		public QuareTor.Common.Error.AuthAppResult RemoveMovieObject(long moID)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			//
 			QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.GetMovieObject(moID);
 			apprt = this.RemoveMovieObject(mo);
@@ -339,10 +339,10 @@ namespace QuareTor.Engine.Scenario
 		}
 		public QuareTor.Common.Error.AuthAppResult RemoveMovieObject(QuareTor.Objects.BD.MovieObject mo)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			//
 			if (mo == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//---
 			bool isRemovable = false;
@@ -372,8 +372,8 @@ namespace QuareTor.Engine.Scenario
 				// menu, such as a title. Those movie objects are refused here and must be removed
 				// with their title.
 				if (isRemovable == false) {
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "MovieObjectOfTitleCannotBeDeleted");
-					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "MovieObjectOfTitleCannotBeDeleted");
+					return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 				}
 			}
 			else {
@@ -401,7 +401,7 @@ namespace QuareTor.Engine.Scenario
 			QuareTor.Common.Error.AuthAppResult apprt = null;
 			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(moID, ObjectType.MovieObject);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
@@ -427,7 +427,7 @@ namespace QuareTor.Engine.Scenario
 			// NaviCmdListを取り出す
 			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(moID, ObjectType.MovieObject);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			// リンク作成
 			switch (dstObject.ObjectType) {
@@ -443,7 +443,7 @@ namespace QuareTor.Engine.Scenario
 				apprt = this.AddLink_PlayPLatPI(naviCmdList, dstObject.ID, dstIndex);
 				break;
 			}
-			case ObjectType.PlayListMark:
+			case ObjectType.PlayListMarkData:
 			{
 				// NaviCmd作成
 				apprt = this.AddLink_PlayPLatMK(naviCmdList, dstObject.ID, dstIndex);
@@ -487,7 +487,7 @@ namespace QuareTor.Engine.Scenario
 					}
 					break;
 				}
-			case ObjectType.SKFolder:
+			case ObjectType.Folder:
 				{
 					// Any branch type other than SK_Play leaves apprt null.
 					if (BranchType.SK_Play == branchType) {
@@ -497,7 +497,7 @@ namespace QuareTor.Engine.Scenario
 				}
 			default:
 				{
-					apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+					apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 					break;
 				}
 			}
@@ -512,7 +512,7 @@ namespace QuareTor.Engine.Scenario
 			// NaviCmdListを取り出す
 			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(moID, ObjectType.MovieObject);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			// リンク切断
 			if (dstObject.ObjectType == ObjectType.PlayList) {
@@ -523,7 +523,7 @@ namespace QuareTor.Engine.Scenario
 				// NaviCmd削除
 				apprt = this.RemoveLink_PlayPLatPI(naviCmdList, dstObject.ID, dstIndex);
 			}
-			else if (dstObject.ObjectType == ObjectType.PlayListMark) {
+			else if (dstObject.ObjectType == ObjectType.PlayListMarkData) {
 				// NaviCmd削除
 				apprt = this.RemoveLink_PlayPLatMK(naviCmdList, dstObject.ID, dstIndex);
 			}
@@ -554,9 +554,9 @@ namespace QuareTor.Engine.Scenario
 		{
 			QuareTor.Common.Error.AuthAppResult apprt = null;
 			// NaviCmdListを取り出す
-			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(buttonID, ObjectType.Button);
+			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(buttonID, ObjectType.IGButton);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			// リンク作成
 			if (dstObject.ObjectType == ObjectType.FirstPlayback) {
@@ -610,7 +610,7 @@ namespace QuareTor.Engine.Scenario
 				// NaviCmd作成
 				apprt = this.AddLink_LinkPI(naviCmdList, dstIndex);
 			}
-			else if (dstObject.ObjectType == ObjectType.PlayListMark) {
+			else if (dstObject.ObjectType == ObjectType.PlayListMarkData) {
 				// NaviCmd作成
 				apprt = this.AddLink_LinkMK(naviCmdList, dstIndex);
 			}
@@ -625,7 +625,7 @@ namespace QuareTor.Engine.Scenario
 		}
 		public QuareTor.Common.Error.AuthAppResult RemoveLinkFromButtonObject(long buttonId, QuareTor.Common.Interface.IAssetObject dstObject, int dstIndex)
 		{
-			return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 		}
 		#endregion
 
@@ -638,7 +638,7 @@ namespace QuareTor.Engine.Scenario
 			//---
 			m_playList = (QuareTor.Objects.BD.PlayList)m_pmng.GetPlayList((long)playListID);
 			if (m_playList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			for (int i=0; i<removeLinkList.Count; i++) {
@@ -650,7 +650,7 @@ namespace QuareTor.Engine.Scenario
 				if (dstObject.ObjectType == ObjectType.MovieObject) {
 					QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.GetMovieObject(dstObject.ID);
 					if (mo == null) {
-						return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+						return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 					}
 					//---
 					QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
@@ -672,7 +672,7 @@ namespace QuareTor.Engine.Scenario
 							// Chap Play 以外のジャンプコマンドが存在するかを調査する
 							foreach (NaviCmdUIInf inf in jumpInf) {
 								if (inf.type == NaviCmdType.PlayPL || inf.type == NaviCmdType.PlayPLatPI || inf.type == NaviCmdType.PlayPLatMK) {
-									if (inf.operand1.OperandType == NaviCmdOperandType.Operand) {
+									if (inf.operand1.OperandType == NaviCmdOperandType.ImmediateValue) {
 										if (inf.operand1.Val == m_playList.BDID) {
 											//ChapPlayListの設定の場合
 											continue;
@@ -682,7 +682,7 @@ namespace QuareTor.Engine.Scenario
 											break;
 										}
 									}
-									else if (inf.operand1.OperandType == NaviCmdOperandType.Register || inf.operand1.OperandType == NaviCmdOperandType.Variable) {
+									else if (inf.operand1.OperandType == NaviCmdOperandType.PSR || inf.operand1.OperandType == NaviCmdOperandType.GPR) {
 										isOtherJumpCmd = true;
 										break;
 									}
@@ -725,7 +725,7 @@ namespace QuareTor.Engine.Scenario
 			//
 			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(moID, ObjectType.MovieObject);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			if (naviCmdList.Number_of_NaviCmd != 0) {
@@ -738,9 +738,9 @@ namespace QuareTor.Engine.Scenario
 		{
 			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Success);
 			//
-			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(buttonID, ObjectType.Button);
+			QuareTor.Objects.BD.NaviCmdList naviCmdList = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(buttonID, ObjectType.IGButton);
 			if (naviCmdList == null) {
-				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				return new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			if (naviCmdList.Number_of_NaviCmd != 0) {
@@ -764,7 +764,7 @@ namespace QuareTor.Engine.Scenario
 				QuareTor.Common.Interface.IAssetObject assetObject
 					 = (QuareTor.Common.Interface.IAssetObject)chapterJumpInfoList[i];
 
-				if(ObjectType.Button == assetObject.ObjectType){
+				if(ObjectType.IGButton == assetObject.ObjectType){
 					button = (QuareTor.Common.Interface.IAssetObject)chapterJumpInfoList[i];
 				}else if(ObjectType.MovieObject == assetObject.ObjectType){
 					moParam  = (QuareTor.Common.Interface.IAssetObject)chapterJumpInfoList[i];
@@ -774,20 +774,20 @@ namespace QuareTor.Engine.Scenario
 			// Both a button and a movie object must be in the list. If several of one type are
 			// given, the last one wins.
 			if(null == button || null == moParam){
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 
 			// NaviCmdListを取り出す
-			QuareTor.Objects.BD.NaviCmdList naviCmdList_button = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(button.ID, ObjectType.Button);
+			QuareTor.Objects.BD.NaviCmdList naviCmdList_button = (QuareTor.Objects.BD.NaviCmdList)m_pmng.GetNaviCmdListByParentInfo(button.ID, ObjectType.IGButton);
 
 			if (naviCmdList_button == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 
 			QuareTor.Objects.BD.MovieObject mo = (QuareTor.Objects.BD.MovieObject)m_pmng.GetMovieObject(moParam.ID);
 
 			if (mo == null) {
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
@@ -830,7 +830,7 @@ namespace QuareTor.Engine.Scenario
 		--*/
 		public QuareTor.Common.Error.AuthAppResult RenameObject(QuareTor.Common.Interface.IAssetObject objectInfo, string name)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			//
 			switch (objectInfo.ObjectType) {
 			case ObjectType.Title:
@@ -869,15 +869,15 @@ namespace QuareTor.Engine.Scenario
 				// Both same-name codes lead to one message. All other failures are logged as a
 				// generic application error.
 				switch (apprt.Code) {
-				case AuthAppResultCode.ErrorSameNameExist:
-				case AuthAppResultCode.ErrorBDSameNameExist:
-					LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectOfTheSameNameExists");
+				case AuthAppResultCode.NameErrorSameName:
+				case AuthAppResultCode.RenameErrorSameNameObject:
+					LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectOfTheSameNameExists");
 					break;
-				case AuthAppResultCode.ErrorBDNameTooLong:
-					LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectNameIsTooLong");
+				case AuthAppResultCode.NameErrorTooLong:
+					LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectNameIsTooLong");
 					break;
 				default:
-					LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "ApplicationError");
+					LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "ApplicationError");
 					break;
 				}
 			}
@@ -942,11 +942,11 @@ namespace QuareTor.Engine.Scenario
 			case ObjectType.MovieObject:
 				apprt = this.IsLinkableUnit_MO(srcObject.ID, dstObject, dstIndex, branchType, ref isLinkable);
 				break;
-			case ObjectType.Button:
+			case ObjectType.IGButton:
 				apprt = this.IsLinkableUnit_Button(srcObject.ID, srcParentID, dstObject, dstParentID, dstIndex, branchType, ref isLinkable);
 				break;
 			default:
-				apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+				apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 				break;
 			}
 			return apprt;
@@ -1035,10 +1035,10 @@ namespace QuareTor.Engine.Scenario
 
 		private AuthAppResult RemoveBDJObjectProc(BDJObject bdjo)
 		{
-			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Error);
 			//
 			if (bdjo == null) {
-				return (new AuthAppResult(AuthAppResultCode.Fail));
+				return (new AuthAppResult(AuthAppResultCode.Error));
 			}
 			apprt = m_pmng.RemoveBDJObject(bdjo);
 			if (apprt.IsResultSuccess == false) {
@@ -1098,7 +1098,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			//---
 			if (apprt.IsResultSuccess == false) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,LogType.Error, "FailedToImportFile", filePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "FailedToImportFile", filePath);
 			}
 			return apprt;
 		}
@@ -1125,11 +1125,11 @@ namespace QuareTor.Engine.Scenario
 					apprt = this.AddBDJOSequence(bdjoOrg.ID, bdjoOrg.BDID, postName, bdjoOrg.ParentObjectID, filePath, false, bdjo, false, ref addedList);
 				}
 				else {
-					apprt.Code = AuthAppResultCode.Fail;
+					apprt.Code = AuthAppResultCode.Error;
 				}
 			}
 			if (apprt.IsResultSuccess == false) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,LogType.Error, "FailedToReplaceFile", filePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "FailedToReplaceFile", filePath);
 			}
 			return apprt;
 		}
@@ -1146,7 +1146,7 @@ namespace QuareTor.Engine.Scenario
 
 		public AuthAppResult UpdateRefObjectByBDJObject(BDJObject bdjo, out CreateReqInfo info)
 		{
-			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Error);
 			//
 			apprt = this.MakeCreateReqInfo(bdjo, out info);
 			if (apprt.IsResultSuccess == true) {
@@ -1161,7 +1161,7 @@ namespace QuareTor.Engine.Scenario
 
 		private AuthAppResult ReadBDJOFile(string filePath, out BDJObject bdjo, out CreateReqInfo info)
 		{
-			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Error);
 			info = new CreateReqInfo();
 			info.Initialize();
 			//---
@@ -1184,11 +1184,11 @@ namespace QuareTor.Engine.Scenario
 			//---
 			if (bdjo.AppCacheInfo != null && bdjo.AppCacheInfo.Entries != null) {
 				foreach (BDJEntry entry in bdjo.AppCacheInfo.Entries) {
-					if (entry.EntryType == BDJEntryType.Jar) {
+					if (entry.EntryType == BDJEntryType.JARFile) {
 						// Only IDs not yet used in the project are recorded, so the caller creates
 						// just the missing jar, play list and font files. AddJarBDID and
 						// AddPlayListBDID ignore duplicates.
-						if (m_pmng.IsUsedId(entry.RefToNameValue, NumberingType.Jar) == false) {
+						if (m_pmng.IsUsedId(entry.RefToNameValue, NumberingType.JarBDID) == false) {
 							info.AddJarBDID(entry.RefToNameValue);	//Jarファイルを新規作成する
 						}
 					}
@@ -1196,7 +1196,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			if (bdjo.TableOfAccessiblePlayLists != null && bdjo.TableOfAccessiblePlayLists.AccessiblePlayLists != null) {
 				foreach (BDJAccessiblePlayList playList in bdjo.TableOfAccessiblePlayLists.AccessiblePlayLists) {
-					if (m_pmng.IsUsedId(playList.PlayListFileNameValue, NumberingType.PlayList) == false) {
+					if (m_pmng.IsUsedId(playList.PlayListFileNameValue, NumberingType.PlayListBDID) == false) {
 						info.AddPlayListBDID((int)playList.PlayListFileNameValue);//プレイリストを新規作成する
 					}
 				}
@@ -1205,7 +1205,7 @@ namespace QuareTor.Engine.Scenario
 				// A negative default font value means no font is set.
 				if (0 <= bdjo.TerminalInfo.DefaultFontFileNameValue) {
 					//----
-					if (m_pmng.IsUsedId(bdjo.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFile) == false) {
+					if (m_pmng.IsUsedId(bdjo.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFileNameID) == false) {
 						//作成が必要なフォントファイル番号かどうか
 						info.CreateFontFileNameID = (uint)bdjo.TerminalInfo.DefaultFontFileNameValue;
 					}
@@ -1224,18 +1224,18 @@ namespace QuareTor.Engine.Scenario
 				//----
 				if (m_pmng.GetNumberOfBDJObjects() > 1001) {
 					//1000超える場合
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
-					apprt.Code = AuthAppResultCode.Fail;
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
+					apprt.Code = AuthAppResultCode.Error;
 					return apprt;
 				}
 			}
 			//---
 			if (id == -1) {
-				id = m_pmng.GetNewId(NumberingType.DataBase);
+				id = m_pmng.GetNewId(NumberingType.ApplicationId);
 			}
 			bdjo.ID = id;
 			if (bdid == -1) {
-				bdid = m_pmng.GetNewId(NumberingType.BDJO);
+				bdid = m_pmng.GetNewId(NumberingType.BDJObjectBDID);
 			}
 			bdjo.BDID = bdid;
 			if (name == null || name.Equals(string.Empty) == true) {
@@ -1264,14 +1264,14 @@ namespace QuareTor.Engine.Scenario
 				if (bdjo.ApplicationManagementTable.Applications != null) {
 					int appIdx = 1;
 					foreach (BDJApplication app in bdjo.ApplicationManagementTable.Applications) {
-						app.ID = m_pmng.GetNewId(NumberingType.DataBase);
+						app.ID = m_pmng.GetNewId(NumberingType.ApplicationId);
 						app.ParentObjectID = bdjo.ID;
 						app.Name = string.Format("BDJApplication#{0}", appIdx);
 						appIdx++;
 						if (app.ApplicationDescriptor != null) {
 							int appNameIdx = 1;
 							foreach (BDJApplicationNameInfo appName in app.ApplicationDescriptor.ApplicationNameInfos) {
-								appName.ID = m_pmng.GetNewId(NumberingType.DataBase);
+								appName.ID = m_pmng.GetNewId(NumberingType.ApplicationId);
 								appName.ParentObjectID = app.ID;
 								appName.Name = string.Format("BDJApplicationName#{0}", appNameIdx);
 								appNameIdx++;
@@ -1282,7 +1282,7 @@ namespace QuareTor.Engine.Scenario
 							}
 							int profileIdx = 1;
 							foreach (BDJApplicationProfileInfo profile in app.ApplicationDescriptor.ApplicationProfileInfos) {
-								profile.ID = m_pmng.GetNewId(NumberingType.DataBase);
+								profile.ID = m_pmng.GetNewId(NumberingType.ApplicationId);
 								profile.ParentObjectID = app.ID;
 								profile.Name = string.Format("BDJApplicationProfile#{0}", profileIdx);
 								profileIdx++;
@@ -1300,7 +1300,7 @@ namespace QuareTor.Engine.Scenario
 				}
 			}
 			catch {
-				apprt.Code = AuthAppResultCode.Fail;
+				apprt.Code = AuthAppResultCode.Error;
 			}
 			if (apprt.IsResultSuccess == true) {
 				apprt = m_pmng.SetBDJObject(bdjo);
@@ -1312,7 +1312,7 @@ namespace QuareTor.Engine.Scenario
 					// The result is reset to Fail so that a parent which is not a title, first
 					// playback or top menu, or which cannot be found, makes the import fail. This
 					// happens even though the object itself was already stored.
-					apprt.Code = AuthAppResultCode.Fail;
+					apprt.Code = AuthAppResultCode.Error;
 					ObjectType parentObjectType = m_pmng.GetObjectType(parentId);
 					if (parentObjectType == ObjectType.Title) {
 						Title title = (Title)m_pmng.GetTitle(parentId);
@@ -1383,7 +1383,7 @@ namespace QuareTor.Engine.Scenario
 				}
 			}
 			catch {
-				apprt.Code = AuthAppResultCode.Fail;
+				apprt.Code = AuthAppResultCode.Error;
 			}
 			return apprt;
 		}
@@ -1391,7 +1391,7 @@ namespace QuareTor.Engine.Scenario
 		//BDJオブジェクトを指定したBDJOファイルにエンコードする
 		public AuthAppResult EncodeBDJO(IAssetObject iAsset, string filePath)
 		{
-			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Error);
 			object obj = m_pmng.GetBDJObject(iAsset.ID);
 			if (obj is BDJObject) {
 				BDJObject bdjo = (BDJObject)obj;
@@ -1415,7 +1415,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			//---
 			if (apprt.IsResultSuccess == false) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "FailedToExportFile", filePath);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedToExportFile", filePath);
 			}
 			return apprt;
 		}
@@ -1431,7 +1431,7 @@ namespace QuareTor.Engine.Scenario
 			isLinkable = false;
 			MovieObject mo = (MovieObject)m_pmng.GetMovieObject(moID);
 			if (mo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			object dst = null;
 			switch (dstObject.ObjectType) {
@@ -1469,16 +1469,16 @@ namespace QuareTor.Engine.Scenario
 				if (branchType == BranchType.Play) {
 					PlayItem playItem = (PlayItem)m_pmng.GetPlayItem(dstObject.ID);
 					if (playItem == null) {
-						return new AuthAppResult(AuthAppResultCode.Fail);
+						return new AuthAppResult(AuthAppResultCode.Error);
 					}
 					isLinkable = true;
 				}
 				break;
-			case ObjectType.PlayListMark:
+			case ObjectType.PlayListMarkData:
 				if (branchType == BranchType.Play) {
 					QuareTor.Objects.BD.PlayList.PlayListMarkData mark = (QuareTor.Objects.BD.PlayList.PlayListMarkData)m_pmng.GetPLMark(dstObject.ID);
 					if (mark == null) {
-						return new AuthAppResult(AuthAppResultCode.Fail);
+						return new AuthAppResult(AuthAppResultCode.Error);
 					}
 					//エントリーマークのみ接続可能
 					if (mark.Mark_Type == MarkType.EntryMark) {
@@ -1486,7 +1486,7 @@ namespace QuareTor.Engine.Scenario
 					}
 				}
 				break;
-			case ObjectType.SKFolder:
+			case ObjectType.Folder:
 				if (branchType == BranchType.SK_Play) {
 					int skID = m_pmng.GetSKBIDbyFolderID(dstObject.ID);
 					// Only SK IDs 1 through 6 are accepted here; AddLink_SKPlayPL applies the same
@@ -1505,11 +1505,11 @@ namespace QuareTor.Engine.Scenario
 		private AuthAppResult IsLinkableUnit_Button(long buttonID, long buttonPlayListID, IAssetObject dstObject, long dstPlayListID, int dstIndex, BranchType branchType, ref bool isLinkable)
 		{
 			isLinkable = false;
-			Button button = (Button)m_pmng.GetAsset(buttonID, ObjectType.Button);
+			Button button = (Button)m_pmng.GetAsset(buttonID, ObjectType.IGButton);
 			if (button == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
-			if (dstObject.ObjectType == ObjectType.PlayListMark) {
+			if (dstObject.ObjectType == ObjectType.PlayListMarkData) {
 				this.IsLinkableUnit_Button_PLMark(button, buttonPlayListID, dstObject.ID, dstPlayListID, dstIndex, branchType, ref isLinkable);
 			}
 			else if (dstObject.ObjectType == ObjectType.IGPage) {
@@ -1553,7 +1553,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			QuareTor.Objects.BD.PlayList.PlayListMarkData mark = (QuareTor.Objects.BD.PlayList.PlayListMarkData)m_pmng.GetPLMark(plMarkID);
 			if (mark == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			// Within the same play list, a button may link to any mark but may chapter-jump only
 			// to an entry mark. Across play lists, only chapter jumps to entry marks are allowed.
@@ -1587,15 +1587,15 @@ namespace QuareTor.Engine.Scenario
 			}
 			IGPage dstPage = (IGPage)m_pmng.GetAsset(pageID, ObjectType.IGPage);
 			if (dstPage == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
-			ButtonOverlapGroup bog = (ButtonOverlapGroup)m_pmng.GetAsset(button.ParentObjectID, ObjectType.ButtonOverlapGroup);
+			ButtonOverlapGroup bog = (ButtonOverlapGroup)m_pmng.GetAsset(button.ParentObjectID, ObjectType.IGButtonOverlapGroup);
 			if (bog == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			IGPage srcPage = (IGPage)m_pmng.GetAsset(bog.ParentObjectID, ObjectType.IGPage);
 			if (srcPage == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			long srcDisplaySetID = -1;
 			long dstDisplaySetID = -1;
@@ -1618,7 +1618,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			IGDisplaySet displaySet = (IGDisplaySet)m_pmng.GetAsset(page.ParentObjectID, ObjectType.IGDisplaySet);
 			if (displaySet == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			displaySetID = displaySet.ID;
 			return new AuthAppResult(AuthAppResultCode.Success);
@@ -1630,7 +1630,7 @@ namespace QuareTor.Engine.Scenario
 		private AuthAppResult AddLink_PlayPL(NaviCmdList naviCmdList, long playListID)
 		{
 			// An unknown play list gives -1, which the uint cast turns into 4294967295.
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)this.GetNaviCmdPlayListID(playListID));
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)this.GetNaviCmdPlayListID(playListID));
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1646,8 +1646,8 @@ namespace QuareTor.Engine.Scenario
 		private AuthAppResult AddLink_PlayPLatPI(NaviCmdList naviCmdList, long playItemID, int playItemIdx)
 		{
 			int playListBDID = this.GetNaviCmdPlayListIDFromPlayItem(playItemID);
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playListBDID);
-			NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playItemIdx);
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playListBDID);
+			NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playItemIdx);
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1663,8 +1663,8 @@ namespace QuareTor.Engine.Scenario
 		private AuthAppResult AddLink_PlayPLatMK(NaviCmdList naviCmdList, long playListMarkID, int playListMarkIdx)
 		{
 			int playListBDID = this.GetNaviCmdPlayListIDFromPlayListMark(playListMarkID);
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playListBDID);
-			NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playListMarkIdx);
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playListBDID);
+			NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playListMarkIdx);
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1675,11 +1675,11 @@ namespace QuareTor.Engine.Scenario
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
-			return libNcs.RemoveLink(ObjectType.PlayListMark, playListMarkIdx, this.GetNaviCmdPlayListIDFromPlayListMark(playListMarkID));
+			return libNcs.RemoveLink(ObjectType.PlayListMarkData, playListMarkIdx, this.GetNaviCmdPlayListIDFromPlayListMark(playListMarkID));
 		}
 		private AuthAppResult AddLink_LinkPI(NaviCmdList naviCmdList, int playItemIdx)
 		{
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playItemIdx);
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playItemIdx);
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1687,7 +1687,7 @@ namespace QuareTor.Engine.Scenario
 		}
 		private AuthAppResult AddLink_LinkMK(NaviCmdList naviCmdList, int playListMarkIdx)
 		{
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)playListMarkIdx);
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playListMarkIdx);
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1698,7 +1698,7 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt = null;
 			IGPage page = (IGPage)m_pmng.GetAsset(pageID, ObjectType.IGPage);
 			if (page == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			apprt = this.AddSetButtonPage(naviCmdList, false, 0, true, page.PageID);
 			return apprt;
@@ -1716,19 +1716,19 @@ namespace QuareTor.Engine.Scenario
 				libNcs.SetNaviCmdList(naviCmdList);
 				return libNcs.AddNaviCmd(NaviCmdType.SetButtonPage, operand1, operand2);
 			}
-			return new AuthAppResult(AuthAppResultCode.Fail);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 		private NaviCmdOperand GetSetButtonPageOperand(bool UpdateFlag, uint ID)
 		{
 			SetBtnPageExpandInf expandInf = new SetBtnPageExpandInf();
 			if (UpdateFlag == true) {
-				expandInf.SetFlg = SetBtnPageExpandInf.SetFlag.Update;
+				expandInf.SetFlg = SetBtnPageExpandInf.SetFlag.Set;
 			}
 			else {
-				expandInf.SetFlg = SetBtnPageExpandInf.SetFlag.NoUpdate;
+				expandInf.SetFlg = SetBtnPageExpandInf.SetFlag.NotSet;
 			}
 			NaviCmdOperand operand = new NaviCmdOperand();
-			operand.OperandType = NaviCmdOperandType.Operand;
+			operand.OperandType = NaviCmdOperandType.ImmediateValue;
 			operand.Val = ID;
 			operand.SetBtnPageExpandInfo = expandInf;
 			return operand;
@@ -1751,17 +1751,17 @@ namespace QuareTor.Engine.Scenario
 			// including the -1 returned for an unknown title, fails without adding a command.
 			// AddLink_CallTitle checks the same set of values.
 			if ((1 <= titleBDID && titleBDID <= 100) || titleBDID == 0 || titleBDID == 65535) {
-				NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)titleBDID);
+				NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)titleBDID);
 				QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 				QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 				libNcs.SetNaviCmdList(naviCmdList);
 				return libNcs.AddNaviCmd(NaviCmdType.JumpTitle, operand1, null);
 			}
-			return new AuthAppResult(AuthAppResultCode.Fail);
+			return new AuthAppResult(AuthAppResultCode.Error);
 		}
 		private AuthAppResult AddLink_JumpObject(NaviCmdList naviCmdList, long moID)
 		{
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)this.GetNaviCmdMovieObjectID(moID));
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)this.GetNaviCmdMovieObjectID(moID));
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1796,21 +1796,21 @@ namespace QuareTor.Engine.Scenario
 				titleBDID = this.GetNaviCmdTitleID(titleID);
 			}
 			if ((1 <= titleBDID && titleBDID <= 100) || titleBDID == 0 || titleBDID == 65535) {
-				NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)titleBDID);
+				NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)titleBDID);
 				QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 				QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 				libNcs.SetNaviCmdList(naviCmdList);
 				apprt = libNcs.AddNaviCmd(NaviCmdType.CallTitle, operand1, null);
 			}
 			else {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			return apprt;
 		}
 		private AuthAppResult AddLink_CallObject(NaviCmdList naviCmdList, long moID)
 		{
 			AuthAppResult apprt = null;
-			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.Operand, (uint)this.GetNaviCmdMovieObjectID(moID));
+			NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)this.GetNaviCmdMovieObjectID(moID));
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1819,7 +1819,7 @@ namespace QuareTor.Engine.Scenario
 		}
 		private AuthAppResult AddLink_SKPlayPL(NaviCmdList naviCmdList, long folderID)
 		{
-			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Fail);
+			AuthAppResult apprt = new AuthAppResult(AuthAppResultCode.Error);
 			QuareTor.Library.BD.NaviCmdLib libNc = new QuareTor.Library.BD.NaviCmdLib(m_pmng);
 			QuareTor.Library.BD.NcLibScenario libNcs = libNc.CreateLib_Scenario();
 			libNcs.SetNaviCmdList(naviCmdList);
@@ -1847,7 +1847,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			Title title = (Title)m_pmng.GetTitle(objectInfo.ID);
 			if (title == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			title.Name = titleName;
 			return m_pmng.SetTitle(title);
@@ -1856,7 +1856,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			MovieObject mo = (MovieObject)m_pmng.GetMovieObject(objectInfo.ID);
 			if (mo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			mo.Name = moName;
 			return m_pmng.SetMovieObject(mo);
@@ -1865,7 +1865,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJObject bdjo = (BDJObject)m_pmng.GetBDJObject(objectInfo.ID);
 			if (bdjo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjo.Name = bdjoName;
 			return m_pmng.SetBDJObject(bdjo);
@@ -1874,7 +1874,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(objectInfo.ID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.Name = newName;
 			return m_pmng.SetBDJApplication(bdjApplication);
@@ -1883,7 +1883,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJApplicationProfileInfo profile = m_pmng.GetBDJApplicationProfileInfo(objectInfo.ID);
 			if (profile == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			profile.Name = newName;
 			return m_pmng.SetBDJApplicationProfileInfo(profile);
@@ -1892,7 +1892,7 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJApplicationNameInfo appName = m_pmng.GetBDJApplicationNameInfo(objectInfo.ID);
 			if (appName == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			appName.Name = newName;
 			return m_pmng.SetBDJApplicationNameInfo(appName);
@@ -1980,7 +1980,7 @@ namespace QuareTor.Engine.Scenario
 		--*/
 		public QuareTor.Common.Error.AuthAppResult RemoveScenarioObjects (ArrayList objectInfoList, ref ArrayList removedObjectInfoLists, ref ArrayList updateBDJOIDList, ref ArrayList updateObjectInfoList)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail);
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
 			//
 			Hashtable removeTitles = new Hashtable();
 			Hashtable removeBDJOs = new Hashtable();
@@ -1989,10 +1989,10 @@ namespace QuareTor.Engine.Scenario
 				long relationalBDJOID = -1;
 				switch (objectInfo.ObjectType) {
 				case ObjectType.FirstPlayback:
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Info, "TheFirstPlaybackCannotBeDeleted");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "TheFirstPlaybackCannotBeDeleted");
 					break;
 				case ObjectType.TopMenu:
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Info, "TheTopMenuCannotBeDeleted");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "TheTopMenuCannotBeDeleted");
 					break;
 				case ObjectType.Title:
 					if (removeTitles.ContainsKey(objectInfo.ID) == false) {
@@ -2047,7 +2047,7 @@ namespace QuareTor.Engine.Scenario
 			if (removedObjectInfoLists.Count == 0 && removeTitles.Count == 0 && removeBDJOs.Count == 0) {
 				// The whole call fails only if nothing at all was selected for removal. Skipped
 				// first playback and top menu entries add nothing to any list.
-				return (new AuthAppResult(AuthAppResultCode.Fail));
+				return (new AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			foreach (Title title in removeTitles.Values) {
@@ -2068,7 +2068,7 @@ namespace QuareTor.Engine.Scenario
 				if (this.RemoveTitleProc(title).IsResultSuccess == true) {
 					ObjectInfo objInfoTitle = new ObjectInfo(title.ObjectType, title.ID);
 					if (title.BDJO != null) {
-						BCEventParams objInfoTitleParam = new BCEventParams(BCEventReason.AssetParamChanged, "UpdateRelatedBDJO");		//該当のみ更新
+						BCEventParams objInfoTitleParam = new BCEventParams(BCEventReason.Changed, "UpdateRelatedBDJO");		//該当のみ更新
 						objInfoTitleParam.Param = title.BDJO.ID;
 						objInfoTitle.Param = objInfoTitleParam;
 					}
@@ -2077,7 +2077,7 @@ namespace QuareTor.Engine.Scenario
 				else {
 					//--------------------------------
 					//タイトル削除失敗
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "ApplicationError");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ApplicationError");
 					// A failure here returns the Fail result created at the start. Titles already
 					// removed in earlier iterations stay removed, and UpdateBDID is not run for
 					// them.
@@ -2092,7 +2092,7 @@ namespace QuareTor.Engine.Scenario
 				else {
 					//--------------------------------
 					//BDJOオブジェクト削除失敗
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "ApplicationError");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ApplicationError");
 					return apprt;
 				}
 			}
@@ -2113,7 +2113,7 @@ namespace QuareTor.Engine.Scenario
 			QuareTor.Objects.SystemInfo systemInfo = m_pmng.GetSystemInfo();
 			// Renumbering and adjusting navigation commands happen only under continual numbering.
 			// Under any other numbering type, gaps left by a delete are kept as they are.
-			if (systemInfo.NumberingType != QuareTor.Objects.SystemInfo.NumberingIDType.Continual) {
+			if (systemInfo.NumberingType != QuareTor.Objects.SystemInfo.NumberingIDType.FillEmptyID) {
 				return true;
 			}
 			//---
@@ -2168,15 +2168,15 @@ namespace QuareTor.Engine.Scenario
 				ObjectType objType = ObjectType.MovieObject;
 				// Each changed command list is reported by the ID of its owner. The owner is a
 				// button when the list is a button segment; otherwise it is a movie object.
-				if (naviCmdList.MovieOrButton == MovieOrButton.SegmentForButton) {
-					objType = ObjectType.Button;
+				if (naviCmdList.MovieOrButton == MovieOrButton.ButtonObject) {
+					objType = ObjectType.IGButton;
 				}
 				ObjectInfo objInfo = new ObjectInfo(objType, naviCmdList.ParentObjectID);
 				updateObjectInfoList.Add(objInfo);
 			}
 			// 調整メッセージの出力
 			if (isAdjusted1 == true || isAdjusted2 == true) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Info, "NaviCmdIsAdjusted");
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "NaviCmdIsAdjusted");
 			}
 			//---
 			titleBDIDConvertTable.Clear();
@@ -2224,20 +2224,20 @@ namespace QuareTor.Engine.Scenario
 					m_pmng.UpdateTitleBDID(title.BDID, title.ID);
 					//--------------------------------
 					//Titleの付け直し情報をシートに出力
-					LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Debug, "ChangeTitleBDIDInfo", title.Name, key.ToString("00000"), title.BDID.ToString("00000"));
+					LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Info, "ChangeTitleBDIDInfo", title.Name, key.ToString("00000"), title.BDID.ToString("00000"));
 				}
 			}
 			//---
 			// 開放できるBDIDを開放する
 			foreach (int bdid in emptyBDIDs) {
-				m_pmng.ReturnUsedBdId(NumberingType.TitleObj, bdid);
+				m_pmng.ReturnUsedBdId(NumberingType.TitleBDID, bdid);
 			}
 			//---
 			foreach (int bdid in titleBDIDConvertTable.Keys) {
 				Title title = bdidSortedList[bdid] as Title;
 				if (title != null) {
 					ObjectInfo xInfo = new ObjectInfo(ObjectType.Title, title.ID);
-					BCEventParams evpr = new BCEventParams(BCEventReason.AssetParamChanged, "UpdateBDID");
+					BCEventParams evpr = new BCEventParams(BCEventReason.Changed, "UpdateBDID");
 					xInfo.Param = evpr;
 					updateObjectInfoList.Add(xInfo);
 				}
@@ -2297,20 +2297,20 @@ namespace QuareTor.Engine.Scenario
 					m_pmng.UpdateMovieObjectBDID(mo.BDID, mo.ID);
 					//--------------------------------
 					//moの付け直し情報をシートに出力
-					LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Debug, "ChangeMovieObjectBDIDInfo", mo.Name, key.ToString("00000"), mo.BDID.ToString("00000"));
+					LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Info, "ChangeMovieObjectBDIDInfo", mo.Name, key.ToString("00000"), mo.BDID.ToString("00000"));
 				}
 			}
 			//---
 			// 開放できるBDIDを開放する
 			foreach (int bdid in emptyBDIDs) {
-				m_pmng.ReturnUsedBdId(NumberingType.MovieObjectObj, bdid);
+				m_pmng.ReturnUsedBdId(NumberingType.MovieObjectBDID, bdid);
 			}
 			//---
 			foreach (int bdid in moBDIDConvertTable.Keys) {
 				MovieObject mo = bdidSortedList[bdid] as MovieObject;
 				if (mo != null) {
 					ObjectInfo xInfo = new ObjectInfo(ObjectType.MovieObject, mo.ID);
-					BCEventParams evpr = new BCEventParams(BCEventReason.AssetParamChanged, "UpdateBDID");
+					BCEventParams evpr = new BCEventParams(BCEventReason.Changed, "UpdateBDID");
 					xInfo.Param = evpr;
 					updateObjectInfoList.Add(xInfo);
 				}
@@ -2372,33 +2372,33 @@ namespace QuareTor.Engine.Scenario
 			//①親がタイトルフォルダ以外で貼りつけ
 			//--------------------------------
 			if (parentInfo.ID != -3L) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//②貼り付けて使えないオブジェクトを貼り付けた場合
 			//--------------------------------
 			if (parentInfo.ID == -3L && title.MO == null && title.BDJO == null) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//③貼り付け可能オブジェクト数が足りない場合
 			//--------------------------------
 			if (m_pmng.GetNumberOfTitles() == 999) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			if (m_pmng.GetNumberOfMovieObjects() == 1001) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//BD-ROMディスクに保存される番号を新規に採番し直す
 			//--------------------------------
-			title.BDID = (int)m_pmng.GetNewId(NumberingType.TitleObj);	//Title番号
+			title.BDID = (int)m_pmng.GetNewId(NumberingType.TitleBDID);	//Title番号
 			if (title.MO != null) {
-				title.MO.BDID = (int)m_pmng.GetNewId(NumberingType.MovieObjectObj);		//MO番号
+				title.MO.BDID = (int)m_pmng.GetNewId(NumberingType.MovieObjectBDID);		//MO番号
 			}
 			//--------------------------------
 			if (title.MO != null) {
@@ -2421,20 +2421,20 @@ namespace QuareTor.Engine.Scenario
 			//①親がタイトルフォルダ以外で貼りつけ
 			//--------------------------------
 			if (parentInfo.ID != -3L) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//②貼り付け可能オブジェクト数が足りない場合
 			//--------------------------------
 			if (m_pmng.GetNumberOfMovieObjects() == 1001) {
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
-				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfMovieObjectsReachedTheMaximum");
+				return (new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//BD-ROMディスクに保存される番号を新規に採番し直す
 			//--------------------------------
-			mo.BDID = (int)m_pmng.GetNewId(NumberingType.MovieObjectObj);
+			mo.BDID = (int)m_pmng.GetNewId(NumberingType.MovieObjectBDID);
 			//--------------------------------
 			apprt = m_pmng.SetMovieObject(mo);
 			if (apprt.IsResultSuccess == false) {
@@ -2455,13 +2455,13 @@ namespace QuareTor.Engine.Scenario
 			//---
 			if (m_pmng.GetNumberOfBDJObjects() > 1001) {
 				//1000超える場合
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			AuthAppResult apprt;
 			BDJObject bdjo = (BDJObject)m_pmng.NewBDJObject();
 			if (bdjo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjo.ParentObjectID = parentObjectID;
 			bdjo.UpdateFlag = true;	//変更フラグ
@@ -2474,7 +2474,7 @@ namespace QuareTor.Engine.Scenario
 			if (parentType == ObjectType.Title) {
 				Title title = (Title)m_pmng.GetTitle(parentObjectID);
 				if (title == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				title.BDJO = bdjo;
 				apprt = m_pmng.SetTitle(title);
@@ -2485,7 +2485,7 @@ namespace QuareTor.Engine.Scenario
 			else if (parentType == ObjectType.FirstPlayback) {
 				FirstPlayback firstPlayback = (FirstPlayback)m_pmng.GetFirstPlayback();
 				if (firstPlayback == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				firstPlayback.BDJO = bdjo;
 				apprt = m_pmng.SetFirstPlayback(firstPlayback);
@@ -2496,7 +2496,7 @@ namespace QuareTor.Engine.Scenario
 			else if (parentType == ObjectType.TopMenu) {
 				TopMenu topMenu = (TopMenu)m_pmng.GetTopMenu();
 				if (topMenu == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				topMenu.BDJO = bdjo;
 				apprt = m_pmng.SetTopMenu(topMenu);
@@ -2505,7 +2505,7 @@ namespace QuareTor.Engine.Scenario
 				}
 			}
 			else {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			apprt = m_pmng.AddBDFile(BDROM_FILETYPE.BDJO, bdjo.GetBDJOFileName() + ".bdjo");
@@ -2520,7 +2520,7 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplication bdjApplication = (BDJApplication)m_pmng.NewBDJApplication();
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ParentObjectID = parentBDJOID;
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -2529,7 +2529,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			BDJObject bdjObject = (BDJObject)m_pmng.GetBDJObject(parentBDJOID);
 			if (bdjObject == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjObject.ApplicationManagementTable.AddBDJApplication(bdjApplication);
 			//---
@@ -2550,7 +2550,7 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplicationProfileInfo applicationProfileInfo = (BDJApplicationProfileInfo)m_pmng.NewBDJApplicationProfileInfo();
 			if (applicationProfileInfo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			applicationProfileInfo.ParentObjectID = parentBDJApplicationID;
 			apprt = m_pmng.SetBDJApplicationProfileInfo(applicationProfileInfo);
@@ -2559,7 +2559,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			BDJApplication bdjApplication = (BDJApplication)m_pmng.GetBDJApplication(parentBDJApplicationID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.AddApplicationProfileInfo(applicationProfileInfo);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -2585,7 +2585,7 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplicationNameInfo applicationNameInfo = (BDJApplicationNameInfo)m_pmng.NewBDJApplicationNameInfo();
 			if (applicationNameInfo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			applicationNameInfo.ParentObjectID = parentBDJApplicationID;
 			apprt = m_pmng.SetBDJApplicationNameInfo(applicationNameInfo);
@@ -2594,7 +2594,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			BDJApplication bdjApplication = (BDJApplication)m_pmng.GetBDJApplication(parentBDJApplicationID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.AddApplicationNameInfo(applicationNameInfo);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -2621,44 +2621,44 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJObject bdjo = (BDJObject)m_pmng.GetBDJObject(bdjoID);
 			if (bdjo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			ObjectType parentType = m_pmng.GetObjectType(bdjo.ParentObjectID);
 			if (parentType == ObjectType.Title) {
 				Title title = (Title)m_pmng.GetTitle(bdjo.ParentObjectID);
 				if (title == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				title.BDJO = null;
 				apprt = m_pmng.SetTitle(title);
 				if (apprt.IsResultSuccess == false) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else if (parentType == ObjectType.FirstPlayback) {
 				FirstPlayback firstPlayback = (FirstPlayback)m_pmng.GetFirstPlayback();
 				if (firstPlayback == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				firstPlayback.BDJO = null;
 				apprt = m_pmng.SetFirstPlayback(firstPlayback);
 				if (apprt.IsResultSuccess == false) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else if (parentType == ObjectType.TopMenu) {
 				TopMenu topMenu = (TopMenu)m_pmng.GetTopMenu();
 				if (topMenu == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				topMenu.BDJO = null;
 				apprt = m_pmng.SetTopMenu(topMenu);
 				if (apprt.IsResultSuccess == false) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			else {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			return this.RemoveBDJObject(bdjo);
@@ -2682,11 +2682,11 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(bdjApplicationID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			BDJObject bdjObject = (BDJObject)m_pmng.GetBDJObject(bdjApplication.ParentObjectID);
 			if (bdjObject == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjObject.ApplicationManagementTable.RemoveBDJApplication(bdjApplicationID);
 			//---
@@ -2723,11 +2723,11 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplicationProfileInfo bdjApplicationProfileInfo = m_pmng.GetBDJApplicationProfileInfo(bdjApplicationProfileInfoID);
 			if (bdjApplicationProfileInfo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(bdjApplicationProfileInfo.ParentObjectID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.RemoveApplicationProfileInfo(bdjApplicationProfileInfoID);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -2752,11 +2752,11 @@ namespace QuareTor.Engine.Scenario
 			AuthAppResult apprt;
 			BDJApplicationNameInfo bdjApplicationNameInfo = m_pmng.GetBDJApplicationNameInfo(bdjApplicationNameInfoID);
 			if (bdjApplicationNameInfo == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(bdjApplicationNameInfo.ParentObjectID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.RemoveApplicationNameInfo(bdjApplicationNameInfoID);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -2780,14 +2780,14 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJObject parent = (BDJObject)m_pmng.GetBDJObject(bdjoID);
 			if (parent == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			Jar jar = (Jar)m_pmng.GetAsset(jarID, ObjectType.Jar);	
 			if (jar == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			BDJEntry entry = new BDJEntry();
-			entry.EntryType = BDJEntryType.Jar;
+			entry.EntryType = BDJEntryType.JARFile;
 			entry.RefToNameValue = jar.BDID;
 			entry.LanguageCode = jar.LanguageCode;
 			//---
@@ -2801,17 +2801,17 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJObject parent = (BDJObject)m_pmng.GetBDJObject(parentBDJOID);
 			if (parent == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			PlayList playList = (PlayList)m_pmng.GetPlayList(playListID);
 			if (playList == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			long[] playListBDIDs = parent.TableOfAccessiblePlayLists.GetRefPlayListBDIDs();
 			foreach (long id in playListBDIDs) {
 				if (playList.BDID == (int)id) {
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "SamePlayListCannotBeRegisteredInBDJO");
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SamePlayListCannotBeRegisteredInBDJO");
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 			}
 			BDJAccessiblePlayList playListAccess = new BDJAccessiblePlayList();
@@ -2827,13 +2827,13 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJObject parent = (BDJObject)m_pmng.GetBDJObject(parentBDJOID);
 			if (parent == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			Jar jar = (Jar)m_pmng.GetAsset(jarID, ObjectType.Jar);	
 			if (jar == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
-			parent.AppCacheInfo.RemoveEntry(jar.BDID, BDJEntryType.Jar);
+			parent.AppCacheInfo.RemoveEntry(jar.BDID, BDJEntryType.JARFile);
 			//---
 			parent.IsVirtual = true;
 			parent.UpdateFlag = true;
@@ -2844,11 +2844,11 @@ namespace QuareTor.Engine.Scenario
 		{
 			BDJObject parent = (BDJObject)m_pmng.GetBDJObject(parentBDJOID);
 			if (parent == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			PlayList playList = (PlayList)m_pmng.GetPlayList(playListID);
 			if (playList == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			parent.TableOfAccessiblePlayLists.RemoveAccessiblePlayList(playList.BDID);
 			//---
@@ -2867,22 +2867,22 @@ namespace QuareTor.Engine.Scenario
 			playListBDIDs = new long[0];
 			//---
 			if (parentFolderInfo.ID != -3L) {
-				LogCtrl.OutPutByKey(LogWindowType.Status,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
-				return (new AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result,  LogType.Error, "TheObjectCannotDoAPasteAtThisPosition");
+				return (new AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			//貼り付け可能オブジェクト数が足りない場合
 			//--------------------------------
 			if (m_pmng.GetNumberOfTitles() == 999) {				//タイトル数（1000超える場合）
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
-				return (new AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfTitlesReachedTheMaximum");
+				return (new AuthAppResult(AuthAppResultCode.Error));
 			}
 			//--------------------------------
 			AuthAppResult apprt;
 			if (bdjTitle.BDJO != null) {
 				if (m_pmng.GetNumberOfBDJObjects() == 1001) {		//BDJオブジェクト数（1000超える場合）
-					LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
-					return (new AuthAppResult(AuthAppResultCode.Fail));
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
+					return (new AuthAppResult(AuthAppResultCode.Error));
 				}
 				foreach (BDJApplication bdjApplication in bdjTitle.BDJO.ApplicationManagementTable.Applications) {
 					foreach (BDJApplicationProfileInfo bdjApplicationProfile in bdjApplication.ApplicationDescriptor.ApplicationProfileInfos) {
@@ -2907,7 +2907,7 @@ namespace QuareTor.Engine.Scenario
 				}
 				//BDJ Object
 				//BD-ROMディスクに保存される番号を新規に採番し直す
-				bdjTitle.BDJO.BDID = m_pmng.GetNewId(NumberingType.BDJO);
+				bdjTitle.BDJO.BDID = m_pmng.GetNewId(NumberingType.BDJObjectBDID);
 				bdjTitle.BDJO.UpdateFlag = true;	//変更フラグ
 				apprt = m_pmng.SetBDJObject(bdjTitle.BDJO);
 				if (apprt.IsResultSuccess == false) {
@@ -2917,7 +2917,7 @@ namespace QuareTor.Engine.Scenario
 
 			//タイトル
 			//BD-ROMディスクに保存される番号を新規に採番し直す
-			bdjTitle.BDID = (int)m_pmng.GetNewId(NumberingType.TitleObj);	//Title番号
+			bdjTitle.BDID = (int)m_pmng.GetNewId(NumberingType.TitleBDID);	//Title番号
 			apprt = m_pmng.SetTitle(bdjTitle);
 			if (apprt.IsResultSuccess == false) {
 				return apprt;
@@ -2927,14 +2927,14 @@ namespace QuareTor.Engine.Scenario
 				// -1 means no font is set. Only a font number not yet used is returned for the
 				// caller to create.
 				if (bdjTitle.BDJO.TerminalInfo.DefaultFontFileNameValue != -1) {
-					if (m_pmng.IsUsedId(bdjTitle.BDJO.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFile) == false) {
+					if (m_pmng.IsUsedId(bdjTitle.BDJO.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFileNameID) == false) {
 						//フォントファイル
 						fontBDID = (uint)bdjTitle.BDJO.TerminalInfo.DefaultFontFileNameValue;
 					}
 				}
 				ArrayList jarBDIDList = new ArrayList();
 				foreach (long jarBDID in bdjTitle.BDJO.AppCacheInfo.GetRefJarBDIDs()) {
-					if (m_pmng.IsUsedId(jarBDID, NumberingType.Jar) == false) {
+					if (m_pmng.IsUsedId(jarBDID, NumberingType.JarBDID) == false) {
 						if (jarBDIDList.Contains(jarBDID) == false) {
 							jarBDIDList.Add(jarBDID);		//Jarファイル
 						}
@@ -2943,7 +2943,7 @@ namespace QuareTor.Engine.Scenario
 				jarBDIDs = (long[])jarBDIDList.ToArray(typeof(long));
 				ArrayList playListBDIDList = new ArrayList();
 				foreach (long plBDID in bdjTitle.BDJO.TableOfAccessiblePlayLists.GetRefPlayListBDIDs()) {
-					if (m_pmng.IsUsedId(plBDID, NumberingType.PlayList) == false) {
+					if (m_pmng.IsUsedId(plBDID, NumberingType.PlayListBDID) == false) {
 						playListBDIDList.Add(plBDID);	//PlayListファイル
 					}
 				}
@@ -2965,8 +2965,8 @@ namespace QuareTor.Engine.Scenario
 			//---
 			AuthAppResult apprt;
 			if (m_pmng.GetNumberOfBDJObjects() == 1001) {		//BDJオブジェクト数（1000超える場合）
-				LogCtrl.OutPutByKey(LogWindowType.Status, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
-				return (new AuthAppResult(AuthAppResultCode.Fail));
+				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfBDJObjectsReachedTheMaximum");
+				return (new AuthAppResult(AuthAppResultCode.Error));
 			}
 			foreach (BDJApplication bdjApplication in bdjObject.ApplicationManagementTable.Applications) {
 				foreach (BDJApplicationProfileInfo bdjApplicationProfile in bdjApplication.ApplicationDescriptor.ApplicationProfileInfos) {
@@ -2991,7 +2991,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			//BDJ Object
 			//BD-ROMディスクに保存される番号を新規に採番し直す
-			bdjObject.BDID = m_pmng.GetNewId(NumberingType.BDJO);
+			bdjObject.BDID = m_pmng.GetNewId(NumberingType.BDJObjectBDID);
 			bdjObject.UpdateFlag = true;	//変更フラグ
 			apprt = m_pmng.SetBDJObject(bdjObject);
 			if (apprt.IsResultSuccess == false) {
@@ -2999,14 +2999,14 @@ namespace QuareTor.Engine.Scenario
 			}
 			//---
 			if (bdjObject.TerminalInfo.DefaultFontFileNameValue != -1) {
-				if (m_pmng.IsUsedId(bdjObject.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFile) == false) {
+				if (m_pmng.IsUsedId(bdjObject.TerminalInfo.DefaultFontFileNameValue, NumberingType.FontFileNameID) == false) {
 					//フォントファイル
 					fontBDID = (uint)bdjObject.TerminalInfo.DefaultFontFileNameValue;
 				}
 			}
 			ArrayList jarBDIDList = new ArrayList();
 			foreach (long jarBDID in bdjObject.AppCacheInfo.GetRefJarBDIDs()) {
-				if (m_pmng.IsUsedId(jarBDID, NumberingType.Jar) == false) {
+				if (m_pmng.IsUsedId(jarBDID, NumberingType.JarBDID) == false) {
 					if (jarBDIDList.Contains(jarBDID) == false) {
 						jarBDIDList.Add(jarBDID);		//Jarファイル
 					}
@@ -3015,7 +3015,7 @@ namespace QuareTor.Engine.Scenario
 			jarBDIDs = (long[])jarBDIDList.ToArray(typeof(long));
 			ArrayList playListBDIDList = new ArrayList();
 			foreach (long plBDID in bdjObject.TableOfAccessiblePlayLists.GetRefPlayListBDIDs()) {
-				if (m_pmng.IsUsedId(plBDID, NumberingType.PlayList) == false) {
+				if (m_pmng.IsUsedId(plBDID, NumberingType.PlayListBDID) == false) {
 					playListBDIDList.Add(plBDID);	//PlayListファイル
 				}
 			}
@@ -3025,7 +3025,7 @@ namespace QuareTor.Engine.Scenario
 			if (parentType == ObjectType.Title) {
 				Title title = (Title)m_pmng.GetTitle(parentTitleInfo.ID);
 				if (title == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				title.BDJO = bdjObject;
 				apprt = m_pmng.SetTitle(title);
@@ -3036,7 +3036,7 @@ namespace QuareTor.Engine.Scenario
 			else if (parentType == ObjectType.FirstPlayback) {
 				FirstPlayback firstPlayback = (FirstPlayback)m_pmng.GetFirstPlayback();
 				if (firstPlayback == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				firstPlayback.BDJO = bdjObject;
 				apprt = m_pmng.SetFirstPlayback(firstPlayback);
@@ -3047,7 +3047,7 @@ namespace QuareTor.Engine.Scenario
 			else if (parentType == ObjectType.TopMenu) {
 				TopMenu topMenu = (TopMenu)m_pmng.GetTopMenu();
 				if (topMenu == null) {
-					return new AuthAppResult(AuthAppResultCode.Fail);
+					return new AuthAppResult(AuthAppResultCode.Error);
 				}
 				topMenu.BDJO = bdjObject;
 				apprt = m_pmng.SetTopMenu(topMenu);
@@ -3056,7 +3056,7 @@ namespace QuareTor.Engine.Scenario
 				}
 			}
 			else {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			//---
 			apprt = m_pmng.AddBDFile(BDROM_FILETYPE.BDJO, bdjObject.GetBDJOFileName() + ".bdjo");
@@ -3090,7 +3090,7 @@ namespace QuareTor.Engine.Scenario
 			//---
 			BDJObject atBDJO = (BDJObject)m_pmng.GetBDJObject(parentBDJObjectInfo.ID);
 			if (atBDJO == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			atBDJO.ApplicationManagementTable.AddBDJApplication(bdjApplication);
 			atBDJO.IsVirtual = true;
@@ -3109,7 +3109,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(parentBDJApplicationInfo.ID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.AddApplicationNameInfo(bdjApplicationName);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);
@@ -3135,7 +3135,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			BDJApplication bdjApplication = m_pmng.GetBDJApplication(parentBDJApplicationInfo.ID);
 			if (bdjApplication == null) {
-				return new AuthAppResult(AuthAppResultCode.Fail);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 			bdjApplication.ApplicationDescriptor.AddApplicationProfileInfo(bdjApplicationProfile);
 			apprt = m_pmng.SetBDJApplication(bdjApplication);

@@ -41,7 +41,7 @@ namespace QuareTor.Engine.SubTitle
         {
             // Starts as success, so an object that needs no flag change, or whose type matches no
             // branch below, returns success without writing anything.
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Successful);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             PGAsset pgAsset = null;
             PGDisplaySet displaySet = null;
             PGEpoch epoch = null;
@@ -51,20 +51,20 @@ namespace QuareTor.Engine.SubTitle
             {
                 displaySet = (PGDisplaySet) obj;
                 epoch = (PGEpoch) m_pmng.GetAsset(displaySet.ParentObjectID, ObjectType.PGEpoch);
-                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PGAsset);
+                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PG);
             }
             else if (obj is CompositionObject)
             {
                 CompositionObject compObj = (CompositionObject)obj;
-                displaySet = (PGDisplaySet) m_pmng.GetAsset(compObj.ID, ObjectType.PGComposition);
+                displaySet = (PGDisplaySet) m_pmng.GetAsset(compObj.ID, ObjectType.PGDisplaySet);
                 epoch = (PGEpoch) m_pmng.GetAsset(displaySet.ParentObjectID, ObjectType.PGEpoch);
-                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PGAsset);
+                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PG);
             }
             else if (obj is Window)
             {
                 Window win = (Window)obj;
                 epoch = (PGEpoch) m_pmng.GetAsset(win.ParentObjectID, ObjectType.PGEpoch);
-                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PGAsset);
+                pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PG);
             }
 
             // Only the first change writes the asset back; once UpdateFlag is set, later edits
@@ -92,8 +92,8 @@ namespace QuareTor.Engine.SubTitle
         {
             // Starts as an engine error, so when the display set is full or obj is not a
             // CompositionObject, nothing is added and the palette is not rebuilt.
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.MCEngineError);
-            PGDisplaySet displaySet = (PGDisplaySet) m_pmng.GetAsset(parentId, ObjectType.PGComposition);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
+            PGDisplaySet displaySet = (PGDisplaySet) m_pmng.GetAsset(parentId, ObjectType.PGDisplaySet);
             m_pmng.FetchAssetWithInstance(displaySet, true);
 
             if ((displaySet.CheckFullCompositionObject() == true) && (obj is CompositionObject))
@@ -140,7 +140,7 @@ namespace QuareTor.Engine.SubTitle
         /// <returns>AuthAppResult</returns>
         public AuthAppResult UpdatePGCompositionObject(PGDisplaySet displaySet, object obj, ushort videoHeight)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.MCEngineError);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // The object is saved first; if that fails, the palette is left untouched and the save
             // error is returned.
@@ -164,7 +164,7 @@ namespace QuareTor.Engine.SubTitle
         /// <returns>AuthAppResult</returns>
         private AuthAppResult UpdatePalette(PGDisplaySet displaySet, CompositionObject compObj, ushort videoHeight)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Successful);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             bool paletteUpdate = false;
 
 
@@ -226,15 +226,15 @@ namespace QuareTor.Engine.SubTitle
             yuvPalette = new YUVPalette();
             // Any nonzero return is reported as a database error and the image data is kept;
             // FreeData runs only on success.
-            if (stillImage.GetPaletteData(ref yuvPalette) != 0)
+            if (stillImage.GetPaletteData(out yuvPalette) != 0)
             {
-                return new AuthAppResult(AuthAppResultCode.MCAssetManagerDBError);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
 
             // delete the data.
             stillImage.FreeData();
 
-            return new AuthAppResult(AuthAppResultCode.Successful);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
 
         #endregion
@@ -249,7 +249,7 @@ namespace QuareTor.Engine.SubTitle
         /// <returns>AuthAppResult</returns>
         public AuthAppResult IsObjectUpdatable(object oldObj, object newObj, ArrayList updateObjectList, ArrayList updateMsgList)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Successful);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             ObjectType objManId = ((IAssetObject)oldObj).ObjectType;
 
             switch(objManId)
@@ -274,7 +274,7 @@ namespace QuareTor.Engine.SubTitle
         /// <returns>AuthAppResult</returns>
         public AuthAppResult IsObjectUpdatable(object oldObj, object newObj)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Successful);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
 
             return appResult;
         }
@@ -303,7 +303,7 @@ namespace QuareTor.Engine.SubTitle
                     // The new image is attached before the checks so that the overlap and area
                     // calculations use the new size.
                     compObj.ObjectRef = newObj;
-                    PGDisplaySet ds = (PGDisplaySet)m_pmng.GetAsset(compObj.ParentObjectID, ObjectType.PGComposition);
+                    PGDisplaySet ds = (PGDisplaySet)m_pmng.GetAsset(compObj.ParentObjectID, ObjectType.PGDisplaySet);
                     m_pmng.FetchAssetWithInstance(ds, true);
 
                     // The overlap check only applies when the display set holds exactly two
@@ -323,8 +323,8 @@ namespace QuareTor.Engine.SubTitle
                                 AWindow win = destCompObj.WindowRef.GetWindowRect();
                                 if (!IGPGCheck.CulcAdditionCompositionArea(compObj, ds.CompositionObject, win))
                                 {
-                                    LogCtrl.OutPutByKey(LogWindowType.THERMO, LogType.ERROR, "CompositinoObjectOverlaps");
-                                    return new AuthAppResult(AuthAppResultCode.MCEngineError);
+                                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "CompositinoObjectOverlaps");
+                                    return new AuthAppResult(AuthAppResultCode.Error);
                                 }
                                 updateFlg = true;
                             }
@@ -356,7 +356,7 @@ namespace QuareTor.Engine.SubTitle
                 }
             }
 
-            return new AuthAppResult(AuthAppResultCode.Successful);
+            return new AuthAppResult(AuthAppResultCode.Success);
         }
     }
 }

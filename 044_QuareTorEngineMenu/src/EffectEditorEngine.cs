@@ -45,7 +45,7 @@ namespace QuareTor.Engine.Menu
 		public AuthAppResult IsObjectUpdatable( Object oldObj, Object newObj, ArrayList updateObjectList, ArrayList updateMsgList )
 		{
 			// 戻り値定義
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Application_Success );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 
 			// アセットオブジェクトタイプごとの処理
 			ObjectType type = ((IAssetObject)oldObj).ObjectType;
@@ -54,7 +54,7 @@ namespace QuareTor.Engine.Menu
 			switch( type )
 			{
 				// 静止画
-				case ObjectType.STILLIMAGE_ASSET:
+				case ObjectType.StillImage:
 					// The type is read from oldObj only, so newObj must also be a StillImage or
 					// this cast throws InvalidCastException.
 					ret = IsReplaceStillImageResize( (StillImage)oldObj, (StillImage)newObj, updateObjectList, updateMsgList );
@@ -74,7 +74,7 @@ namespace QuareTor.Engine.Menu
         public AuthAppResult IsObjectUpdatable(Object oldObj, Object newObj)
         {
             // 戻り値定義
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Application_Success);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             // This overload reports success without looking at either object.
             return ret;
@@ -92,10 +92,10 @@ namespace QuareTor.Engine.Menu
 		public AuthAppResult IsReplaceStillImageResize( StillImage oldObj, StillImage newObj, ArrayList updateObjectList, ArrayList updateMsgList )
 		{
 			// 戻り値定義
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Application_Error );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Error );
 
 			// 戻り値定義
-			ret = new AuthAppResult( AuthAppResultCode.Application_Success );
+			ret = new AuthAppResult( AuthAppResultCode.Success );
 
 			// The result is always success, and the two lists are never changed, so callers get no
 			// corrected buttons from this engine.

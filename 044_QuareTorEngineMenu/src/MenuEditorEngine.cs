@@ -46,7 +46,7 @@ namespace QuareTor.Engine.Menu
 		public AuthAppResult IsObjectUpdatable( Object oldObj, Object newObj, ArrayList updateObjectList, ArrayList updateMsgList )
 		{
             // 戻り値定義
-            AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Application_Success );
+            AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 
             // アセットオブジェクトタイプごとの処理
 			ObjectType type = ((IAssetObject)oldObj).ObjectType;
@@ -55,11 +55,11 @@ namespace QuareTor.Engine.Menu
 			switch( type )
 			{
 				// 静止画
-				case ObjectType.STILLIMAGE_ASSET:
+				case ObjectType.StillImage:
 					ret = IsStillImageUpdatable( oldObj, newObj, updateObjectList, updateMsgList );
 					break;
 				// ボタン
-				case ObjectType.BUTTON_ASSET:
+				case ObjectType.IGButton:
 					ret = IsButtonUpdatable( oldObj, newObj, updateObjectList, updateMsgList );
 					break;
 			}
@@ -76,7 +76,7 @@ namespace QuareTor.Engine.Menu
         /// <returns>エラー情報</returns>
         public AuthAppResult IsObjectUpdatable(Object oldObj, Object newObj)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Application_Success);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             return ret;
         }
 
@@ -99,15 +99,15 @@ namespace QuareTor.Engine.Menu
 			{
 				foreach( Button btn in buttonList )
 				{
-					IGAsset assetObj = (IGAsset)m_pmng.GetUpstreamAssetObject( btn.ID, ObjectType.BUTTON_ASSET, ObjectType.SUBMENU_ASSET );
+					IGAsset assetObj = (IGAsset)m_pmng.GetUpstreamAssetObject( btn.ID, ObjectType.IGButton, ObjectType.IG );
 					// ビデオエリア外に行く場合エラー
 					if( !IGCheck.IsStillImageInVideoArea( btn, new System.Drawing.Size( (int)((StillImage)newObj).Width, (int)((StillImage)newObj).Height ), assetObj.VideoWidth, assetObj.VideoHeight ) )
 					{
 						// Checking stops at the first button that would leave the video area, and
 						// that button's ID is logged. Buttons corrected earlier in the loop stay
 						// in updateObjectList even though the result is an error.
-						LogCtrl.OutPutByKey( LogWindowType.LIST_WINDOW, LogType.ERROR, "ImageOutsideVideoArea", new object[] { btn.ID.ToString() } );
-						return new AuthAppResult( AuthAppResultCode.Application_Error_ImageSizeOutsideVideoArea );
+						LogCtrl.OutPutByKey( LogWindowType.Result, LogType.Error, "ImageOutsideVideoArea", new object[] { btn.ID.ToString() } );
+						return new AuthAppResult( AuthAppResultCode.ImageSizeOutsideVideoArea );
 					}
 
 					// メニューを考慮した範囲外の場合、自動調整を行い、リストに追加（自動調整を行うとImageRectも損壊するため、
@@ -123,7 +123,7 @@ namespace QuareTor.Engine.Menu
 			}
 			
 			// 問題がないため、成功を返す
-			return new AuthAppResult( AuthAppResultCode.Application_Success );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		/// <summary>
@@ -137,10 +137,10 @@ namespace QuareTor.Engine.Menu
 		public AuthAppResult IsButtonUpdatable( Object oldObj, Object newObj, ArrayList updateObjectList, ArrayList updateMsgList )
 		{
 			// 戻り値定義
-			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Application_Success );
+			AuthAppResult ret = new AuthAppResult( AuthAppResultCode.Success );
 
 			// 変更対象のオブジェクトを参照するサブメニュー
-			IGAsset assetObj = (IGAsset)m_pmng.GetUpstreamAssetObject( ((Button)newObj).ID, ObjectType.BUTTON_ASSET, ObjectType.SUBMENU_ASSET );
+			IGAsset assetObj = (IGAsset)m_pmng.GetUpstreamAssetObject( ((Button)newObj).ID, ObjectType.IGButton, ObjectType.IG );
 
 			// ビデオエリア外に行く場合、自動調整を行い、リストに追加（自動調整を行うとImageRectも損壊するため、
 			// ビデオエリア内であるかどうかのチェックを行った後、自動調整を行う。
@@ -172,25 +172,25 @@ namespace QuareTor.Engine.Menu
 		{			
 			// ボタン
 			Button btn = null;
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Application_Success );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			// Only a Button is accepted as the parent. Null or any other type returns
-			// Application_Error before anything is inserted or added to bcInfoList.
+			// Error before anything is inserted or added to bcInfoList.
 			if( parentObjInfo != null && parentObjInfo is Button )
 			{
 				btn = (Button)parentObjInfo;
 			}
 			else
 			{
-				result.Code = AuthAppResultCode.Application_Error;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			// 上位アセット(サブMenuのXGAPを参照するため)
-			IGAsset PAss = (IGAsset)m_pmng.GetUpstreamAssetObject( btn.ID, parentObjInfo.ObjectType, ObjectType.SUBMENU_ASSET );
+			IGAsset PAss = (IGAsset)m_pmng.GetUpstreamAssetObject( btn.ID, parentObjInfo.ObjectType, ObjectType.IG );
 			// Without a submenu above the button, this returns an error before any image is
 			// inserted, so the button is left as it was.
 			if( PAss == null )
 			{
-				result.Code = AuthAppResultCode.Application_Error;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			// ボタンの情報を設定
@@ -205,7 +205,7 @@ namespace QuareTor.Engine.Menu
 				{
 					StillImage target = (StillImage)objtmp.AssetObject;
 					// N1
-					if( listSelected == Button.ButtonState.NORMAL )
+					if( listSelected == Button.ButtonState.Normal )
 					{
 						// A negative selectedIndex means append to the end of the state's list
 						// instead of inserting.
@@ -219,7 +219,7 @@ namespace QuareTor.Engine.Menu
 						}
 					}
 					// S1
-					else if( listSelected == Button.ButtonState.SELECTED )
+					else if( listSelected == Button.ButtonState.Selected )
 					{
 						if( selectedIndex < 0 )
 						{
@@ -231,7 +231,7 @@ namespace QuareTor.Engine.Menu
 						}
 					}
 					// A1
-					else if( listSelected == Button.ButtonState.ACTIVATED )
+					else if( listSelected == Button.ButtonState.Activated )
 					{
 						if( selectedIndex < 0 )
 						{
@@ -254,18 +254,18 @@ namespace QuareTor.Engine.Menu
 			// 親情報の作成
 			PasteObjInfo bcInfo = new PasteObjInfo();
 			//	ｉｎ	bcInfo.BcCode		更新時のBC種別	Update
-			bcInfo.BcCode = BC_CODE.UPDATE_BC;
+			bcInfo.BcCode = BC_CODE.OBJECT_UPDATED;
 			// Two UPDATE entries are appended to the caller's list, first the button and then its
 			// submenu. Existing entries in bcInfoList are kept.
-			ObjectInfo temp1 = new ObjectInfo( ObjectType.BUTTON_ASSET, btn.ID );
+			ObjectInfo temp1 = new ObjectInfo( ObjectType.IGButton, btn.ID );
 			// 情報
 			bcInfo.AssetObject = temp1;
 			bcInfoList.Add( bcInfo );
 			{
 			PasteObjInfo bcInfo1 = new PasteObjInfo();
 			//	ｉｎ	bcInfo.BcCode		更新時のBC種別	Update
-			bcInfo1.BcCode = BC_CODE.UPDATE_BC;
-			ObjectInfo temp2 = new ObjectInfo( ObjectType.SUBMENU_ASSET, PAss.ID );
+			bcInfo1.BcCode = BC_CODE.OBJECT_UPDATED;
+			ObjectInfo temp2 = new ObjectInfo( ObjectType.IG, PAss.ID );
 			// 情報
 			bcInfo1.AssetObject = temp2;
 			// These entries are added before SetAsset runs, so they remain in bcInfoList even when
