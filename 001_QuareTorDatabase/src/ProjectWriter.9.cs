@@ -113,6 +113,11 @@ namespace QuareTor.Database
 		Group = 0x5b,
 		GroupMember = 0x5c,
 		Permission = 0x5d,
+		// Kinds that ProjectMngCore.GetChildObjects (031, Constants.DB_*) names; no kind above means the same.
+		LAYOUT_FILE = 0x5e,
+		MENU_THUMBNAIL = 0x5f,
+		USER_FILE = 0x60,
+		XML = 0x61,
 	}
 	public enum InterleaveGroupType : byte
 	{
@@ -147,6 +152,27 @@ namespace QuareTor.Database
 		Audio_DolbyDigitalPlus_Secondary,
 		Audio_DTSHDLBR_Secondary,
 		Jar,
+		// Wave format kinds that ProjectMngCore.ConvertToCondingType (031) names; no encode type
+		// above means the same.
+		LINEAR_PCM_BE,
+		LINEAR_ULAW,
+		LINEAR_ALAW,
+		LINEAR_PCM_BE_4BIT,
+		INTEL_IMAADPCM,
+		MS_IMAADPCM,
+		ACM_IMAADPCM,
+		CD2VSD_ADPCM,
+		CD2VSD_VARITABLE_ADPCM,
+		DVI4,
+		VOX,
+		DVI_IMAADPCM,
+		OKI_ADPCM,
+		OKI_ADPCM_NIBBLE,
+		MS_ADPCM,
+		MPEGAUDIO,
+		OKI_ADCPM4B,
+		YAMAHA_ADPCM,
+		GSM610,
 	}
 	/// <summary>
 	/// The member name itself is written as the DBFileType attribute, so renaming a member changes
