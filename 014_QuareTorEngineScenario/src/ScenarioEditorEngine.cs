@@ -171,7 +171,7 @@ namespace QuareTor.Engine.Scenario
 			}
 			else if (title.IndexObjectType == IndexObjectType.BDJObject) {
 				if (title.BDJO != null) {
-					// If the BDJO cannot be removed, or its removal fails, the result stays Fail
+					// If the BDJO cannot be removed, or its removal fails, the result stays Error
 					// and the BDJO is not added to chainRemoveds.
 					if (IsRemovableBDJO(title.BDJO.ID) == true) {
 						apprt = this.RemoveBDJObject(title.BDJO.ID);
@@ -1309,7 +1309,7 @@ namespace QuareTor.Engine.Scenario
 			// 新規作成の場合（ツリー追加処理）
 			if (isNewCreate == true) {
 				if (apprt.IsResultSuccess == true) {
-					// The result is reset to Fail so that a parent which is not a title, first
+					// The result is reset to Error so that a parent which is not a title, first
 					// playback or top menu, or which cannot be found, makes the import fail. This
 					// happens even though the object itself was already stored.
 					apprt.Code = AuthAppResultCode.Error;
@@ -2078,7 +2078,7 @@ namespace QuareTor.Engine.Scenario
 					//--------------------------------
 					//タイトル削除失敗
 					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ApplicationError");
-					// A failure here returns the Fail result created at the start. Titles already
+					// A failure here returns the Error result created at the start. Titles already
 					// removed in earlier iterations stay removed, and UpdateBDID is not run for
 					// them.
 					return apprt;

@@ -224,7 +224,7 @@ namespace QuareTor.Engine.SubTitle
             stillImage.ColorMode = ColorCoefficient.GetColorModeByScanLine(videoHeight);
 
             yuvPalette = new YUVPalette();
-            // Any nonzero return is reported as a database error and the image data is kept;
+            // Any nonzero return is reported as an error and the image data is kept;
             // FreeData runs only on success.
             if (stillImage.GetPaletteData(out yuvPalette) != 0)
             {
