@@ -13,8 +13,10 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Xml;
 using QuareTor.Library.BD;
 using QuareTor.Xml.MuxMaker;
+using QuareTor.External.SimulatorDataEngine;
 
 using ClipInfo = QuareTor.Objects.BD.ClipInfo;
+using PlayItem = QuareTor.Objects.BD.PlayItem;
 using SubPath = QuareTor.Objects.BD.SubPath;
 using SubPlayItem = QuareTor.Objects.BD.SubPlayItem;
 using ClipInfoXml = QuareTor.Xml.MuxMaker.ClipInfo;
@@ -24,41 +26,27 @@ using SubClipEntryXml = QuareTor.Xml.MuxMaker.SubClipEntry;
 
 namespace QuareTor.External.MuxControl
 {
-	public class MuxDBLib
+	public partial class MuxDBLib
 	{
-		private const string MUXIF_TYPE_CLIP = "HDMV";
-		private const string MUXIF_TYPE_M2TS = "M2TS";
-		private const string MUXIF_XMLVER	 = "0099";
-		private const string MUXIF_CLIPXSD = "CLIPDescriptor.xsd";
-		private const string DEFAULT_LANGCODE = "jpn";
-
-		private SystemInfo m_systemInfo;
-		private ProjectInfoAsset m_prjInfo;
-		private ProjectMng m_prjMgr;
-		private SortedList m_listPlayList;
-		private SortedList m_listClip;
-		private ArrayList m_listATCDelta;
-		private ArrayList m_seamlessUnitList;
-
 		private SecondaryVideoStream SetSecondaryVideoStream(PlayItemStreamInf objStreamInf, PlayList objPlayList, PlayItem objPlayItem, ref StreamCodingType codingType)
 		{
 			SecondaryVideoStream objSecondaryVideoStream = new SecondaryVideoStream();
 			objSecondaryVideoStream.SetStreamEntryType((byte)objStreamInf.StreamEntry.EntryType);
 			ClipStreamInfo objClipStreamInfo;
-			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InClipStream)
+			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 			{
 				ClipInfo objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				objClipStreamInfo = objClipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				objSecondaryVideoStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InSubClip)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryVideoStream.SetRefToSubPathId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id);
 				objSecondaryVideoStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				objSecondaryVideoStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InUsedClipStream)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryVideoStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
@@ -132,20 +120,20 @@ namespace QuareTor.External.MuxControl
 			SecondaryAudioStream objSecondaryAudioStream = new SecondaryAudioStream();
 			objSecondaryAudioStream.SetStreamEntryType((byte)objStreamInf.StreamEntry.EntryType);
 			ClipStreamInfo objClipStreamInfo;
-			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InClipStream)
+			if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedByPlayItem)
 			{
 				ClipInfo objClipInfo = (ClipInfo)m_prjMgr.GetClipInfo(objPlayItem.ClipInfoID);
 				objClipStreamInfo = objClipInfo.GetClipStreamInfo(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 				objSecondaryAudioStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type1Inf.ref_to_stream_PID_of_mainClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InSubClip)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryAudioStream.SetRefToSubPathId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubPath_id);
 				objSecondaryAudioStream.SetRefToSubClipEntryId((byte)objStreamInf.StreamEntry.Type2Inf.ref_to_SubClip_entry_id);
 				objSecondaryAudioStream.SetRefToStreamPidOfSubClip(objStreamInf.StreamEntry.Type2Inf.ref_to_stream_PID_of_subClip);
 			}
-			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.InUsedClipStream)
+			else if (objStreamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 			{
 				objClipStreamInfo = ClipStreamLib.GetClipStreamInfoFromStreamEntry(objPlayList, objPlayItem, objStreamInf.StreamEntry, m_prjMgr, ref m_listClip);
 				objSecondaryAudioStream.SetRfToStreamPidOfMainClip(objStreamInf.StreamEntry.Type3Inf.ref_to_stream_PID_of_mainClip);
@@ -176,20 +164,20 @@ namespace QuareTor.External.MuxControl
 			}
 			objSecondaryAudioStream.SetStreamCodingType((byte)codingType);
 
-			byte bPresentationType = GetAudioPresentationType(audioAsset);
+			byte bPresentationType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 			objSecondaryAudioStream.SetAudioLanguageCode(strLang);
 			
 			// Both branches do the same work, so RALMEDEX and other codings are written identically.
-			if (codingType != StreamCodingType.RalmedexAudio)
+			if (codingType != StreamCodingType.RALMEDEXAudio)
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
-				byte bSamplingFreq = this.ConvertSamplingFrequency(audioAsset);
+				byte bSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				objSecondaryAudioStream.SetSamplingFrequency(bSamplingFreq);
 			}
 			else
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
-				byte bSamplingFreq = this.ConvertSamplingFrequency(audioAsset);
+				byte bSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 				objSecondaryAudioStream.SetSamplingFrequency(bSamplingFreq);
 			}
 			
@@ -220,61 +208,61 @@ namespace QuareTor.External.MuxControl
 
 			switch (codingType)
 			{
-				case CodingType.MPEG2VIDEO:
-					resultObj = StreamCodingType.VideoMPEG2;
+				case CodingType.Video_MPEG2:
+					resultObj = StreamCodingType.MPEG2Video;
 					break;
-				case CodingType.MPEG4AVC:
-					resultObj = StreamCodingType.VideoAVC;
+				case CodingType.Video_MPEG4AVC:
+					resultObj = StreamCodingType.MPEG4AVCVideo;
 					break;
-				case CodingType.VC1:
-					resultObj = StreamCodingType.VideoVC1;
+				case CodingType.Video_VC1:
+					resultObj = StreamCodingType.VC1Video;
 					break;
-				case CodingType.LPCM:
-					resultObj = StreamCodingType.LpcmAudio;
+				case CodingType.Audio_Wave:
+					resultObj = StreamCodingType.LPCMAudio;
 					break;
-				case CodingType.DOLBYDIGITAL:
-					resultObj = StreamCodingType.Ac3;
+				case CodingType.Audio_AC3:
+					resultObj = StreamCodingType.DolbyAC3Audio;
 					break;
-				case CodingType.DOLBYDIGITALPLUS:
-					resultObj = StreamCodingType.Ac3Plus;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					resultObj = StreamCodingType.DolbyDigitalPlusAudio;
 					break;
-				case CodingType.DOLBYDIGITALLOSSLESS:
-					resultObj = StreamCodingType.Ac3TrueHD;
+				case CodingType.Audio_DolbyLossless:
+					resultObj = StreamCodingType.DolbyLosslessAudio;
 					break;
-				case CodingType.RALMEDEX:
-					resultObj = StreamCodingType.RalmedexAudio;
+				case CodingType.Audio_RALMEDEX:
+					resultObj = StreamCodingType.RALMEDEXAudio;
 					break;
-				case CodingType.DTSHD:
+				case CodingType.Audio_DTSHD:
 					AudioRalmedexHD ralmedexHd = (AudioRalmedexHD)asset;
 					// ExtensionAssignment[0] picks the RALMEDEX-HD variant: 0 maps to plain RALMEDEX, 5 to
 					// RalmedexHdMaster, any other value to RalmedexHd.
 					if (ralmedexHd.ExtensionAssignment[0] == 0)	//NormalRALMEDEX
 					{
-						resultObj =StreamCodingType.RalmedexAudio;
+						resultObj =StreamCodingType.RALMEDEXAudio;
 					}
 					else if (ralmedexHd.ExtensionAssignment[0] == 5)	// (0x0101)
 					{						
-						resultObj =StreamCodingType.RalmedexHdMaster;
+						resultObj =StreamCodingType.DTSHDAudioXLL;
 					}
 					else
 					{
-						resultObj =StreamCodingType.RalmedexHd;
+						resultObj =StreamCodingType.DTSHDAudioExceptXLL;
 					}
 					break;
-				case CodingType.DOLBYDIGITALPLUS_EXTENSION:
-					resultObj =StreamCodingType.SecAc3Plus;
+				case CodingType.Audio_DolbyDigitalPlus_Secondary:
+					resultObj =StreamCodingType.DolbyDigitalPlusAudioForSecondary;
 					break;
-				case CodingType.DTSHD_EXTENSION:
-					resultObj =StreamCodingType.SecDst;
+				case CodingType.Audio_DTSHDLBR_Secondary:
+					resultObj =StreamCodingType.DTSHDAudioForSecondary;
 					break;
-				case CodingType.PRESENTATIONGRAPHICS:
-					resultObj =StreamCodingType.Pg;
+				case CodingType.PresentionGraphics:
+					resultObj =StreamCodingType.PresentionGraphics;
 					break;
-				case CodingType.INTERACTIVEGRAPHICS:
-					resultObj =StreamCodingType.IG;
+				case CodingType.InteractiveGraphics:
+					resultObj =StreamCodingType.InteractiveGraphics;
 					break;
-				case CodingType.SUBTITLE:
-					resultObj =StreamCodingType.PqText;
+				case CodingType.TextSubtitle:
+					resultObj =StreamCodingType.TextSubtitle;
 					break;
 			}
 			return resultObj;
@@ -285,13 +273,13 @@ namespace QuareTor.External.MuxControl
 			byte retFormat;
 			switch (video.CodingType)
 			{
-				case CodingType.MPEG2VIDEO:
+				case CodingType.Video_MPEG2:
 					retFormat = GetMpeg2VideoFormat((VideoMPEG2)video);
 					break;
-				case CodingType.MPEG4AVC:
+				case CodingType.Video_MPEG4AVC:
 					retFormat = GetAVCVideoFormat((VideoMPEG4AVC)video);
 					break;
-				case CodingType.VC1:
+				case CodingType.Video_VC1:
 					retFormat = GetVC1VideoFormat((VideoVC1)video);
 					break;
 				default:
@@ -720,7 +708,7 @@ namespace QuareTor.External.MuxControl
 						if (iPlayItemIdx < tmpPlayList.Number_of_PlayItems - 1)
 						{
 							PlayItem tmpPlayItem = tmpPlayList.GetPlayItemByIdx(iPlayItemIdx + 1);
-							if (tmpPlayItem.Connection_condition == ConnectionCondition.Seemless)
+							if (tmpPlayItem.Connection_condition == ConnectionCondition.Seamless)
 							{
 								// One seamless unit per seamless transition: this clip is the
 								// previous clip and the next item's clip, plus every angle clip
@@ -783,7 +771,7 @@ namespace QuareTor.External.MuxControl
 							if (objCli.VideoStreamNum != 0 || objCli.SecondaryVideoStreamNum != 0)
 							{
 								SubPlayItem tmpSubPlayItem = subPath.GetSubPlayItemByIdx(iSubPlayItemIdx + 1);
-								if (tmpSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seemless)
+								if (tmpSubPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless)
 								{
 									ClipInfo clip = (ClipInfo) m_listClip[tmpSubPlayItem.ClipInfoID];
 									MuxDBATCDeltaEntry muxDbAtcDeltaEntry = GetMuxDBAtcDeltaEntry(objCli, clip);
@@ -816,6 +804,31 @@ namespace QuareTor.External.MuxControl
 			}
 
 			return tmpClipInfoList;
+		}
+
+		/// <summary>
+		/// The ATC delta entries (MuxDBATCDeltaEntry) collected by the last GetMUXIF_ClipInfo
+		/// call, one for each seamless connection out of a clip; null before the first call.
+		/// </summary>
+		public ArrayList GetMUXIF_ATCDeltaEntry()
+		{
+			return m_listATCDelta;
+		}
+
+		/// <summary>
+		/// ATC delta entry of a clip followed seamlessly by another clip: it names the following
+		/// clip's Clip Information file (five-digit BDID) with the "M2TS" codec identifier. The
+		/// presentation end time is left unset.
+		/// </summary>
+		private MuxDBATCDeltaEntry GetMuxDBAtcDeltaEntry(ClipInfo prevClip, ClipInfo followingClip)
+		{
+			AtcDeltaEntries atcDeltaEntries = new AtcDeltaEntries();
+			atcDeltaEntries.SetFollowingClipInformationFileName(followingClip.BDID.ToString("00000"));
+			atcDeltaEntries.SetClipCodecIdentifier(MUXIF_TYPE_M2TS);
+
+			MuxDBATCDeltaEntry muxDbAtcDeltaEntry = new MuxDBATCDeltaEntry(prevClip.BDID);
+			muxDbAtcDeltaEntry.AtcDeltaEntries = atcDeltaEntries;
+			return muxDbAtcDeltaEntry;
 		}
 	}
 }

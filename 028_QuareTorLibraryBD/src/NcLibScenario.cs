@@ -171,7 +171,7 @@ namespace QuareTor.Library.BD
 
             ChapCmdMng chapCmdMng = new ChapCmdMng(m_naviCmdList);
 
-            // This switch sets which command types may be added here. Cmd_PlayPLItem is listed as
+            // This switch sets which command types may be added here. PlayPLatPI is listed as
             // a scenario jump but is rejected here.
             switch(naviCmdType)
             {
@@ -351,7 +351,7 @@ namespace QuareTor.Library.BD
                 return result;
 
             // The loop walks backwards so that removing a command, or a command and its preceding
-            // compare, never shifts an index still to be visited. result stays NoError whether or
+            // compare, never shifts an index still to be visited. result stays Success whether or
             // not anything is removed.
             for(int i=m_naviCmdList.Number_of_NaviCmd-1; i>=0; i--)
             {

@@ -8,7 +8,7 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.MUXInfo;
+using static QuareTor.Objects.MUXInfo;
 using QuareTor.Resource;
 using MUI;
 
@@ -35,10 +35,10 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
                     || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
@@ -47,11 +47,11 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                            result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                             return result;
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID,
-                            AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                            AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                     }
                     for (var subPlItemIdx = 0; subPlItemIdx < subPath.Number_of_SubPlayItems; subPlItemIdx++)
                     {
@@ -60,21 +60,21 @@ namespace QuareTor.Library.BD
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM);
+                            SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.Error);
                         }
                         var clipInfo = GetClipInfo(subPlayItem.ClipInfoID);
                         if (clipInfo == null)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO;
+                                result.Code = AuthAppResultCode.Error;
                                 return result;
                             }
                             SetErrorCode(ObjectType.SubPlayItem, subPlayItem.ID,
-                                AuthAppResultCode.BDERR_FAIL_TO_GET_CLIPINFO);
+                                AuthAppResultCode.Error);
                         }
                         // Only clips with at least one IG stream go on to the reference-item
                         // check. When IGStreamNum is 0 the sub-play item is not examined further.
@@ -101,10 +101,10 @@ namespace QuareTor.Library.BD
                             {
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
-                                    result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                    result.Code = AuthAppResultCode.Error;
                                     return result;
                                 }
-                                SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM);
+                                SetErrorCode(ObjectType.SubPath, subPath.ID, AuthAppResultCode.Error);
                             }
 
                             // The used-stream table is indexed by ClipStreamType, and each slot holds
@@ -124,7 +124,7 @@ namespace QuareTor.Library.BD
                         }
                     }
                 }
-                else if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                else if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     // When the play item side already carries IG, an Asynchronous sub-path is an
                     // error at once. Otherwise it only arms unSyncPI for the PIP sub-paths that
@@ -133,11 +133,11 @@ namespace QuareTor.Library.BD
                     {
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
-                            result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP;
+                            result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                             return result;
                         }
                         SetErrorCode(ObjectType.PlayList, playList.ID,
-                            AuthAppResultCode.BDERR_IG_PAGE_CANNOT_UNSYNC_PI_AND_SP);
+                            AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                     }
                     else
                     {
@@ -162,20 +162,20 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
@@ -193,20 +193,20 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
@@ -226,20 +226,20 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             for (var playItemIdx = 0; playItemIdx < playList.Number_of_PlayItems; playItemIdx++)
@@ -249,29 +249,29 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
                 if (playItem.Still_mode != StillMode.NotStill)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotNotStill;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_STILL_NOT_SUPPORT_MUTI_CLIP);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotNotStill);
                 }
                 // Index 0 is exempt because the first play item has no predecessor to connect to.
                 if (playItemIdx > 0 && playItem.Connection_condition == ConnectionCondition.NotSeamless)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotSeamless;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_PI_CONNECTION_CONDITION_ERR);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpAsyncPiP_PlayItemIsNotSeamless);
                 }
             }
             return result;
@@ -287,20 +287,20 @@ namespace QuareTor.Library.BD
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
-                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH);
+                    SetErrorCode(ObjectType.PlayList, playList.ID, AuthAppResultCode.Error);
                 }
-                if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
-                        result.Code = AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG;
                         return result;
                     }
                     SetErrorCode(ObjectType.PlayList, playList.ID,
-                        AuthAppResultCode.BDERR_IG_PAGE_CANNOT_MUTI_UNSYNC_PI_AND_SP);
+                        AuthAppResultCode.VRFY_InvalidPlayList_ThereIsSpIGMenu_NotAllowedOtherSpToHaveIG);
                 }
             }
             return result;
@@ -309,7 +309,7 @@ namespace QuareTor.Library.BD
         /// <summary>
         /// Each clip overwrites ret, so the caller receives only the result of the last clip
         /// verified. Codes from earlier clips are visible only through SetErrorCode. An empty or
-        /// null clip list yields NoError.
+        /// null clip list yields Success.
         /// </summary>
         public AuthAppResult VerifyAllClip()
         {
@@ -330,7 +330,7 @@ namespace QuareTor.Library.BD
         public AuthAppResult VerifyClip(ClipInfo clipInfo)
         {
             var result = new AuthAppResult(AuthAppResultCode.Success);
-            // Clips that IsNeedVerifyCheck rejects return NoError without any check.
+            // Clips that IsNeedVerifyCheck rejects return Success without any check.
             if (!IsNeedVerifyCheck(clipInfo.IsUsedContent))
             {
                 return result;
@@ -357,10 +357,10 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.BDERR_CLIP_NOT_USED;
+                    result.Code = AuthAppResultCode.VRFY_ClipIsNotReferredToByAnyItem;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.BDERR_CLIP_NOT_USED);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_ClipIsNotReferredToByAnyItem);
             }
             // A system-use descriptor is rejected only on BDROM discs. Both a null array and a
             // zero-length array pass.
@@ -369,12 +369,12 @@ namespace QuareTor.Library.BD
             {
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
-                    result.Code = AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS;
+                    result.Code = AuthAppResultCode.VRFY_BDSystemUseDescriptorIsUsed;
                     return result;
                 }
-                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.BDMV_ERR_BD_SYSTEM_USE_DESCRIPTOR_EXISTS);
+                SetErrorCode(ObjectType.ClipInfo, clipInfo.ID, AuthAppResultCode.VRFY_BDSystemUseDescriptorIsUsed);
             }
-            // In record mode the outcome is always NoError. Faults are reported only through
+            // In record mode the outcome is always Success. Faults are reported only through
             // SetErrorCode.
             result.Code = AuthAppResultCode.Success;
             return result;
@@ -396,13 +396,13 @@ namespace QuareTor.Library.BD
             var playItem = playList.GetPlayItemByIdx(playItemIdx);
             if (playItem == null)
             {
-                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PLAYITEM;
+                result.Code = AuthAppResultCode.Error;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
                 }
                 SetErrorCode(ObjectType.PlayList, playList.ID, result.Code);
-                // In record mode the missing play item is recorded, and NoError is returned so
+                // In record mode the missing play item is recorded, and Success is returned so
                 // that the caller keeps verifying other items.
                 return new AuthAppResult(AuthAppResultCode.Success);
             }
@@ -412,7 +412,7 @@ namespace QuareTor.Library.BD
                 {
                     return new AuthAppResult(AuthAppResultCode.Success);
                 }
-                result.Code = AuthAppResultCode.BDERR_CONNECTION_CONDITION_FIRST_PLAYITEM_ERR;
+                result.Code = AuthAppResultCode.VRFY_InvalidConectCond_FirstPlayItem_Is_Seamless;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -423,7 +423,7 @@ namespace QuareTor.Library.BD
             var previousPlayItem = playList.GetPlayItemByIdx(playItemIdx - 1);
             if (previousPlayItem == null)
             {
-                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_PREVIOUS_PLAYITEM;
+                result.Code = AuthAppResultCode.Error;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -431,11 +431,11 @@ namespace QuareTor.Library.BD
                 SetErrorCode(ObjectType.PlayItem, playItem.ID, result.Code);
             }
             // Whatever code CheckConnectCondition returns is collapsed into
-            // BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION. Its detailed codes are recorded
+            // VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem. Its detailed codes are recorded
             // inside that method.
             if (CheckConnectCondition(playList, playItem, previousPlayItem, playItemIdx, pmg).Code != AuthAppResultCode.Success)
             {
-                result.Code = AuthAppResultCode.BDERR_PLAYITEM_NOT_MATCH_CONNECTION_CONDITION;
+                result.Code = AuthAppResultCode.VRFY_InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -449,7 +449,7 @@ namespace QuareTor.Library.BD
         /// <summary>
         /// All six stream comparisons run before anything is reported, each appending its codes to
         /// allReturnCode. Every code is converted for SeamlessAngle before it is recorded. With
-        /// Interrupt, only the first converted code is returned. An empty list yields NoError.
+        /// Interrupt, only the first converted code is returned. An empty list yields Success.
         /// </summary>
         private AuthAppResult PlayItemIsSeamlessAngleChange(PlayItem playItem, ClipInfo mainClip, ClipInfo angleClip)
         {
@@ -494,7 +494,7 @@ namespace QuareTor.Library.BD
                     SubPath subPath = playList.GetSubPathByIdx(subPathIndex);
                     if (subPath == null)
                     {
-                        result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUB_PATH;
+                        result.Code = AuthAppResultCode.Error;
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
@@ -505,7 +505,7 @@ namespace QuareTor.Library.BD
                     // reported, whatever its sub-play items sync to.
                     if (subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
                     {
-                        result.Code = AuthAppResultCode.BDERR_PAGE_SWITCH_CLIP_CANNOT_PIP;
+                        result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_PlayListHasSubPathType6;
                         if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                         {
                             return result;
@@ -519,7 +519,7 @@ namespace QuareTor.Library.BD
                             SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                             if (subPlayItem == null)
                             {
-                                result.Code = AuthAppResultCode.BDERR_FAIL_TO_GET_SUBPLAYITEM;
+                                result.Code = AuthAppResultCode.Error;
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
@@ -530,7 +530,7 @@ namespace QuareTor.Library.BD
                             // since the angle-switch item must not be referenced by a sub-path.
                             if (subPlayItem.Sync_PlayItem_id == playItemIdx)
                             {
-                                result.Code = AuthAppResultCode.BDERR_ANGLE_SWITCH_CLIP_REF_SP;
+                                result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_PlayItemHasInvalidSubPath;
                                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                                 {
                                     return result;
@@ -564,7 +564,7 @@ namespace QuareTor.Library.BD
             // change invalid.
             if (mainClip.SecondaryVideoStreamNum != 0 || angleClip.SecondaryVideoStreamNum != 0)
             {
-                result.Code = AuthAppResultCode.BDERR_SECONDARY_VIDEO_NOT_SUPPROT_NONSEAMLESS_ANGLE_CHANGE;
+                result.Code = AuthAppResultCode.VRFY_InvalidNonSeamlessAngleChange_between_SecVideoStreams;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -592,7 +592,7 @@ namespace QuareTor.Library.BD
                 if (previousPlayItem.Still_mode == StillMode.StillInFinitDuration
                     || previousPlayItem.Still_mode == StillMode.StillFinitDuration)
                 {
-                    result.Code = AuthAppResultCode.BDERR_STILL_NOT_USE_SEAMLESS_CONNECTION;
+                    result.Code = AuthAppResultCode.VRFY_InvalidConectCond_PrevPlayItem_StillMode_Is_Finit_Or_Infinit_Duration;
                     if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                     {
                         return result;
@@ -602,7 +602,7 @@ namespace QuareTor.Library.BD
             }
             if (!playItem.HasClip || !previousPlayItem.HasClip) //mux stream有的时候要有对应的clip
             {
-                result.Code = AuthAppResultCode.BDERR_PLAYITEM_NO_CLIP;
+                result.Code = AuthAppResultCode.VRFY_ConectCond_PlayItemHasNotClip;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;
@@ -615,7 +615,7 @@ namespace QuareTor.Library.BD
             // Both clips must exist and carry video before their streams can be compared.
             if (curClip == null || !curClip.HasVideoStream || previousClip == null || !previousClip.HasVideoStream)
             {
-                result.Code = AuthAppResultCode.BDERR_SELECT_SEVERAL_ES_CONNECTION;
+                result.Code = AuthAppResultCode.VRFY_Cur_or_Pre_HasNot_Video;
                 if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                 {
                     return result;

@@ -105,7 +105,7 @@ namespace QuareTor.Library.EncDec
 				return ret;
 			}
 
-			encoder.StartProgress( StringResource.Message(StringID.EncodePreparing), (uint)m_list.Count);
+			encoder.StartProgress( MessageResourceAccessor.GetMessage("EncodePreparing"), (uint)m_list.Count);
 
 			StillImage.PixelData pixel_data = new StillImage.PixelData();
 			// One scratch buffer is allocated once and reused for every image, so its size is not
@@ -124,7 +124,7 @@ namespace QuareTor.Library.EncDec
 
 				// A read failure stops the whole run. The remaining images are left without new
 				// hashes.
-				if( still_image.GetImageData( ref pixel_data) != 0)
+				if( still_image.GetImageData( out pixel_data) != 0)
 				{
 					LogCtrl.OutPutByKey( 
 						LogWindowType.Result, 

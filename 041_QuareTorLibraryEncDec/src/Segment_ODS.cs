@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using MUIManager;
+using static QuareTor.Library.EncDec.MUIManager;
 using QuareTor.Objects.Asset;
 using QuareTor.Common.Interface;
 using QuareTor.Library.EncDec;
@@ -44,7 +44,7 @@ namespace QuareTor.Library.EncDec
 
             // Decode rate used by GetDecodeDuration: 128e6 for PG, 64e6 for every other coding
             // type.
-            if (this.m_codingType == CodingType.PG)
+            if (this.m_codingType == CodingType.PresentionGraphics)
             {
                 this.m_rd = 128 * Math.Pow(10.0, 6.0);
             }
@@ -172,7 +172,7 @@ namespace QuareTor.Library.EncDec
             bool isProcessingNecessary = false;
             int enc_imageWidth = 0;
 
-            if (((AbstractAsset)m_asset).CodingType == CodingType.ODS)
+            if (((AbstractAsset)m_asset).CodingType == CodingType.Still_OSDImage)
             {
                 OdsAsset odsAsset = (OdsAsset)m_asset;
                 // With isRebuildEnc and a linked image that exists, the picture is always
@@ -230,7 +230,7 @@ namespace QuareTor.Library.EncDec
 
             // IG lines are packed to the menu video width; every other type uses a fixed line
             // width of 4096.
-            if (codingType == CodingType.IG)
+            if (codingType == CodingType.InteractiveGraphics)
             {
                 IGAsset igAsset = (IGAsset)parentAsset;
                 enc_imageWidth = igAsset.VideoWidth;
@@ -250,7 +250,7 @@ namespace QuareTor.Library.EncDec
                 }
                 else
                 {
-                    if (localImageAsset.GetImageData(ref stLocalPixelData) != 0)
+                    if (localImageAsset.GetImageData(out stLocalPixelData) != 0)
                     {
                         LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "AnErrorOccurredWhenReadingTheImageFile",
                             new string[] { localImageAsset.FilePath });
@@ -439,11 +439,11 @@ namespace QuareTor.Library.EncDec
 
                     // object_data_length: length of ODS information
                     // object_data_length = read_size + 4(width + height)
-                    dataBuff[offset++] = (byte)((this.SegmentDataSize + 4) >> 16);
+                    dataBuff[offset++] = (byte)((this.m_segmentDataSize + 4) >> 16);
                     // The 24-bit length covers the whole object, so it counts every fragment plus
                     // the 4 bytes of width and height.
-                    dataBuff[offset++] = (byte)((this.SegmentDataSize + 4) >> 8);
-                    dataBuff[offset++] = (byte)(this.SegmentDataSize + 4);
+                    dataBuff[offset++] = (byte)((this.m_segmentDataSize + 4) >> 8);
+                    dataBuff[offset++] = (byte)(this.m_segmentDataSize + 4);
                     dataBuff[offset++] = (byte)(odsAsset.Width >> 8);
                     dataBuff[offset++] = (byte)odsAsset.Width;
                     dataBuff[offset++] = (byte)(odsAsset.Height >> 8);
@@ -519,7 +519,7 @@ namespace QuareTor.Library.EncDec
             byte first_in_sequence_flag;
             byte last_in_sequence_flag;
             OdsAsset odsAsset = (OdsAsset)m_asset;
-            CBitAccess bitAccess = new CBitAccess();
+            ODS.CBitAccess bitAccess = new ODS.CBitAccess();
             bitAccess.Init(dataBuff, (Int32)offset);
 
             first_in_sequence_flag = (byte)bitAccess.GetValue(1);
