@@ -2340,7 +2340,7 @@ namespace QuareTor.Engine.Scenario
 			 || iAsset.ObjectType == ObjectType.BDJProfile
 			 || iAsset.ObjectType == ObjectType.BDJApplicationName) {
 				if (iAsset.ObjectType != ObjectType.BDJObject) {
-					if (m_pmng.GetParentObjectIDReflexive(iAsset.ID, ObjectType.BDJObject, ref bdjoID) == false) {
+					if (m_pmng.GetParentObjectIDReflexive(iAsset.ID, ObjectType.BDJObject, out bdjoID) == false) {
 						return true;
 					}
 				}
