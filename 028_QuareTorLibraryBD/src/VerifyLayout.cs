@@ -322,11 +322,11 @@ namespace QuareTor.Library.BD
 				// 最初のPlayItemの種別からビデオ制約かオーディオ制約か判断する
 				PlayItem pi = pl.GetPlayItemByIdx( 0 );
 				ClipInfo ci = (ClipInfo)m_projectMgr.GetClipInfo( pi.ClipInfoID );
-				if ( ci.ApplicationType == ClipInfo.ApplicationTypes.PresentationGraphics )
+				if ( ci.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath )
 				{
 					//１つのプレイリストに含まれるオーディオプレゼンテーションクリップ群の配置制約チェック
 					clipList = GetBrowsableClipListInSamePlayList( pl );
-					applicationType = ClipInfo.ApplicationTypes.PresentationGraphics;
+					applicationType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
 				else
 				{
@@ -366,7 +366,7 @@ namespace QuareTor.Library.BD
 			if ( inValidPlaylist == true )
 			{
 				// 制約項目
-				if(applicationType == ClipInfo.ApplicationTypes.PresentationGraphics) //PGの場合
+				if(applicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath) //PGの場合
 				{
 					appResult.Code = AuthAppResultCode.VRFY_BrowsableClipsAreNotInSameLayer;
 				}
@@ -418,7 +418,7 @@ namespace QuareTor.Library.BD
 			{
 				PlayItem   playItem = playList.GetPlayItemByIdx(i);
 				ClipInfo clp = (ClipInfo)m_projectMgr.GetClipInfo( playItem.ClipInfoID );
-				if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.PresentationGraphics )
+				if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath )
 				{
 					clipList.Add( clp );
 				}
@@ -434,7 +434,7 @@ namespace QuareTor.Library.BD
 					if ( subPlayItem != null )
 					{
 						ClipInfo clp = (ClipInfo)m_projectMgr.GetClipInfo( subPlayItem.ClipInfoID );
-						if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentation )
+						if ( clp != null && clp.ApplicationType == ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow )
 						{
 							clipList.Add(clp);
 						}
@@ -708,11 +708,11 @@ namespace QuareTor.Library.BD
 				{
 					// The error is recorded before the mode is checked, so the list holds it in
 					// both modes.
-					this.SetErrorCode(ObjectType.PlayList, pl.ID, AuthAppResultCode.ReferenceContentIsNotContainUsedContent, pl.Name);
+					this.SetErrorCode(ObjectType.PlayList, pl.ID, AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent, pl.Name);
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 					{
-						appResult.Code = AuthAppResultCode.ReferenceContentIsNotContainUsedContent;
+						appResult.Code = AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent;
 						break;
 					}
 				}
@@ -750,11 +750,11 @@ namespace QuareTor.Library.BD
 				if( !this.m_projectMgr.GetIsUsedContentFlag(assetId, ObjectType.ClipInfo) )
 				{
 					this.SetErrorCode(ObjectType.ClipInfo, assetId,
-							AuthAppResultCode.ReferenceContentIsNotContainUsedContent, this.m_projectMgr.GetObjectName(assetId));
+							AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent, this.m_projectMgr.GetObjectName(assetId));
 					// 途中で中断設定なら
 					if( m_option == BDSpecVerifier.VerifyErrorOption.Interrupt )
 					{
-						appResult.Code = AuthAppResultCode.ReferenceContentIsNotContainUsedContent;
+						appResult.Code = AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent;
 						break;
 					}
 				}
@@ -971,7 +971,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.ReferenceContentIsNotContainUsedContent:
+				case AuthAppResultCode.VRFY_RefContentIsNotContainUsedContent:
 					if( bInfo )
 					{
 						// This message takes the object type, asset ID and name as arguments. It
@@ -1006,7 +1006,7 @@ namespace QuareTor.Library.BD
 					}
 					break;
 
-				case AuthAppResultCode.UndefinendError:
+				case AuthAppResultCode.Error:
 					if( bInfo )
 					{
 						strMessage = String.Format(MessageResourceAccessor.GetMessage("UndefinedError_WithInfo"), strInfo);

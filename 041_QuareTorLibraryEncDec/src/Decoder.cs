@@ -6,7 +6,7 @@ using QuareTor.Common.Exceptions;
 
 using QuareTor.Objects.Asset;
 
-using MUIManager;
+using static QuareTor.Library.EncDec.MUIManager;
 
 using QuareTor.Library;
 using QuareTor.Library.ODS;
@@ -43,7 +43,7 @@ namespace QuareTor.Library.EncDec
         {
             m_dataBuff = new byte[dataBuffSize];
 
-            if (codingType != CodingType.HBES)
+            if (codingType != CodingType.TextSubtitle)
             {
                 this.m_apDisplaySetManager = new APDisplaySetManager();
             }
@@ -140,7 +140,7 @@ namespace QuareTor.Library.EncDec
 
             if (muiItem.segment_type == ESSegmentType.PCS || muiItem.segment_type == ESSegmentType.ICS)
             {
-                CBitAccess bitAccess = new CBitAccess();
+                ODS.CBitAccess bitAccess = new ODS.CBitAccess();
                 bitAccess.Init(m_dataBuff, 8);
 
                 ushort compositionNumber = 0;
@@ -205,7 +205,7 @@ namespace QuareTor.Library.EncDec
         }
         public static AuthAppResult DecodeSegmentDescriptor(ESSegmentType segmentType, uint length,
             ref ESSegmentType segmentType_decoded, ref uint length_decoded,
-            CBitAccess bitAccess)
+            ODS.CBitAccess bitAccess)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 

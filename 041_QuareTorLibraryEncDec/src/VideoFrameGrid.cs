@@ -135,14 +135,14 @@ namespace QuareTor.Library.EncDec
 				}
 				else
 				{
-					if(m_graphicAsset.CodingType == CodingType.TextST)
+					if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 					{
 						videoOffset = AdjustVideoOffset(videoOffset);			//< 最も近いフレームグリッドのPTSを得る
 					}
 					ulong videoPTS_offset = (ulong)unitInfo_firstVideo.PTS + videoOffset;
 
 					//< PTSからvirtualUintNo取得
-					int virtualNo_offset = m_vesInfo_video.FindUnit((long)videoPTS_offset, MUIFrameType.All, 90000);
+					int virtualNo_offset = m_vesInfo_video.FindUnit((long)videoPTS_offset, MUIFrameType.FR_UNKNOWN, 90000);
 
 					//< virtualNoからMUIUnitInfoを取得
 					unitInfo_offsetVideo = m_vesInfo_video.GetVirtualUnitInfo(virtualNo_offset);
@@ -161,7 +161,7 @@ namespace QuareTor.Library.EncDec
 					CreateVideoFrameTable(virtualNo_offset, unitInfo_firstVideo, unitInfo_offsetVideo);
 				}
 
-				if(m_graphicAsset.CodingType != CodingType.TextST)
+				if(m_graphicAsset.CodingType != CodingType.TextSubtitle)
 				{
 					((GraphBaseAsset)m_graphicAsset).StreamPresentationStartTime = (ulong)m_videoFrameTable.GetKey(0);
 
@@ -193,7 +193,7 @@ namespace QuareTor.Library.EncDec
 			for(;;)
 			{
 				/**< 次Videoの仮想フレーム番号獲得*/
-				videoVirtualNo = m_vesInfo_video.GetNextUnit(videoVirtualNo, MUIFrameType.All);
+				videoVirtualNo = m_vesInfo_video.GetNextUnit(videoVirtualNo, MUIFrameType.FR_UNKNOWN);
 
 				/**< 次Videoがない。エンコード失敗*/
 				if(-1 == videoVirtualNo )
@@ -206,7 +206,7 @@ namespace QuareTor.Library.EncDec
 					videoUnitInfoTmp = m_vesInfo_video.GetVirtualUnitInfo(videoVirtualNo);
 
 					// ピクチャが現れるまでループするようにする
-					if (videoUnitInfoTmp.Type == MUIFrameType.I || videoUnitInfoTmp.Type == MUIFrameType.P)
+					if (videoUnitInfoTmp.Type == MUIFrameType.FR_I || videoUnitInfoTmp.Type == MUIFrameType.FR_P)
 					{
 						// FrameDataData または、 FrameStartFrameEndの場合
 
@@ -229,7 +229,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else
 					{
-						if (videoUnitInfoTmp.Type == MUIFrameType.PB)
+						if (videoUnitInfoTmp.Type == MUIFrameType.FR_B)
 						{
 							// ４：２：２の場合、Fieldの構成が入れ替わる可能性があるので、
 							// その時点の最初のピクチャを求める
@@ -262,7 +262,7 @@ namespace QuareTor.Library.EncDec
 			MUIUnitInfo videoUnitInfo = null;
 			while(true)
 			{
-				startVideoUnitNo = m_vesInfo_video.GetNextUnit(startVideoUnitNo, MUIFrameType.All);
+				startVideoUnitNo = m_vesInfo_video.GetNextUnit(startVideoUnitNo, MUIFrameType.FR_UNKNOWN);
 
 				if(startVideoUnitNo == -1)
 				{
@@ -270,7 +270,7 @@ namespace QuareTor.Library.EncDec
 				}
 
 				videoUnitInfo = m_vesInfo_video.GetVirtualUnitInfo(startVideoUnitNo);
-				if((videoUnitInfo.Type == MUIFrameType.P) || (videoUnitInfo.Type == MUIFrameType.IB) || (videoUnitInfo.Type == MUIFrameType.PB))
+				if((videoUnitInfo.Type == MUIFrameType.FR_P) || (videoUnitInfo.Type == MUIFrameType.FR_I) || (videoUnitInfo.Type == MUIFrameType.FR_B))
 				{
 					if(videoUnitInfo.PTS >= unitInfo_offsetVideo.PTS)			// オフセット後のビデオからCRREATE
 					{
@@ -298,7 +298,7 @@ namespace QuareTor.Library.EncDec
 				return m_workTC.PTS;
 			}
 
-			if(m_videoAsset.VideoType == VideoType.PreRender)
+			if(m_videoAsset.VideoType == VideoType.VideoType_PreRender)
 			{
 				vpts = GetPTSByDuration(ptsClock);
 			}
@@ -318,7 +318,7 @@ namespace QuareTor.Library.EncDec
 					{
 						MUIUnitInfo unit = (MUIUnitInfo)m_videoFrameTable.GetByIndex(elapsedFrames);
 						ulong ptsOffset = (ulong)unit.PTS - m_firstOffsetVideoPTS;
-						if(m_graphicAsset.CodingType == CodingType.TextST)
+						if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 						{
 							vpts = m_presentationStartTime + m_videoOffset_pts + ptsOffset;
 						}
@@ -329,7 +329,7 @@ namespace QuareTor.Library.EncDec
 					}
 					else
 					{
-						if(m_graphicAsset.CodingType == CodingType.TextST)
+						if(m_graphicAsset.CodingType == CodingType.TextSubtitle)
 						{
 							vpts = GetPTSByDuration(ptsClock) + m_presentationStartTime + m_videoOffset_pts;
 						}
@@ -406,7 +406,7 @@ namespace QuareTor.Library.EncDec
 
 			// Frame length in units of PTS times 300: 1126125 for 50 Hz and 450450 otherwise.
 			// 450450 equals 1501.5 PTS, one frame at 60000/1001.
-			if(m_frameRate == VideoFrameRate.Hz50)
+			if(m_frameRate == VideoFrameRate.Rate_50_00)
 			{
 				frameDur = 1126125;
 			}
@@ -494,27 +494,27 @@ namespace QuareTor.Library.EncDec
 
 			switch(frameMode)
 			{
-				case TCFrameMode.DF_23:
-				case TCFrameMode.NDF_23:
+				case TCFrameMode.TC_Rate_23_976:
+				case TCFrameMode.TC_Rate_24:
 					ret = 24;
 					break;
-				case TCFrameMode.NDF_24:
+				case TCFrameMode.TC_Rate_25:
 					ret = 25;
 					break;
-				case TCFrameMode.NDF_29:
+				case TCFrameMode.TC_Rate_29_97:
 					ret = 30;
 					break;
-				case TCFrameMode.DF_59:
+				case TCFrameMode.TC_Rate_59_94DF:
 					ret = 60;
 					break;
-				case TCFrameMode.NDF_49:
+				case TCFrameMode.TC_Rate_50:
 					ret = 50;
 					break;
 
 				// 以下のＴＣフレームレートは、このプログラムでは使用不可能
-				case TCFrameMode.DF_29:
-				case TCFrameMode.DF_239:
-				case TCFrameMode.NDF_239:
+				case TCFrameMode.TC_Rate_29_97DF:
+				case TCFrameMode.TC_Rate_239_76DF:
+				case TCFrameMode.TC_Rate_240:
 				default:
 					break;
 			}
