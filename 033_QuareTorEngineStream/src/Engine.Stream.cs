@@ -23,7 +23,7 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult SetSubPlayItemInOutTimeByInTimeChange(ref PlayList playList, ref SubPath subPath, ref SubPlayItem subPlayItem,
 																  uint inTime, uint outTime)
 		{
-			AuthAppResult	ret = new AuthAppResult((AuthAppResultCode)AuthAppResultCode_Type.SUCCESS);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Success);
 
 			PlayListUpdateInfo  playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
@@ -42,7 +42,7 @@ namespace QuareTor.Engine.Stream
 					else
 						subPlayItem.Sync_start_PTS_of_PlayItem += inTime - subPlayItem.SubPlayItem_IN_time;
 					
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.INFO, ErrMsg.ErrStr_ChangeSubPlayItemSyncStartPTS, subPlayItem.ID, subPlayItem.Name);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ChangeSubPlayItemSyncStartPTS, subPlayItem.ID, subPlayItem.Name);
 				}
 			}
 
@@ -58,8 +58,8 @@ namespace QuareTor.Engine.Stream
 				PlayItem		syncPlayItem = playList.GetPlayItemByIdx((int) subPlayItem.Sync_PlayItem_id);
 				if(syncPlayItem == null)
 				{
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-					ret.Code = (AuthAppResultCode)AuthAppResultCode_Type.ENGINE_ERROR_ANY;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					ret.Code = AuthAppResultCode.Error;
 					return ret;
 				}
 
@@ -67,13 +67,13 @@ namespace QuareTor.Engine.Stream
 				{
 
 					ret = UpdateAsyncPiPRefToSubPath(ref playList, syncPlayItem, subPath, subPlayItem); 
-					if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+					if(ret.Code != AuthAppResultCode.Success)
 						return ret;
 				}
 				else if(subPath.SubPathType ==  SubPathType.SYNCHRONOUS_VIDEO_PSEUDO_PATH)
 				{
 					ret = UpdateSyncPiPRefToPlayItem(ref playList, syncPlayItem, subPath, subPlayItem);
-					if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+					if(ret.Code != AuthAppResultCode.Success)
 						return ret;
 				}
 			}
@@ -95,14 +95,14 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public AuthAppResult SetSyncStartPTS(IAssetObject subPlayItemInfo, uint syncStartPTS)
 		{
-			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult	ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			//clear playlist update info
 			ClearPlayListUpdateInfo();
 		
 			if(subPlayItemInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -111,7 +111,7 @@ namespace QuareTor.Engine.Stream
 
 			if(subPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -123,7 +123,7 @@ namespace QuareTor.Engine.Stream
 			PlayList		UpdatedPlayList = GetPlayListProc(subPath.ParentObjectID);
 			if(UpdatedPlayList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 	
@@ -132,7 +132,7 @@ namespace QuareTor.Engine.Stream
 			subPath = UpdatedPlayList.GetSubPathByID(subPath.ID);
 			if(subPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 	
@@ -140,7 +140,7 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem  subPlayItem = subPath.GetSubPlayItemByID(subPlayItemInfo.ID);
 			if(subPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -151,7 +151,7 @@ namespace QuareTor.Engine.Stream
 			// After this call ret holds SUCCESS, so a failed in/out check in the next step also
 			// returns SUCCESS without saving the playlist.
 			ret = AssetProc_SetSyncStartPTS(UpdatedPlayList, subPath, subPlayItem, syncStartPTS);
-			if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+			if(ret.Code != AuthAppResultCode.Success)
 				return ret;
 
 			//사용자가 설정한 SyncStartPTS가 오류를 발생시킬 때...
@@ -160,9 +160,9 @@ namespace QuareTor.Engine.Stream
 				
 			// The playlist is written only after both checks pass.
 			ret = DBUpdate_PlayList(UpdatedPlayList, false);
-			if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 
 			}
 			return ret;
@@ -172,12 +172,12 @@ namespace QuareTor.Engine.Stream
 		/// After a play item's IN/OUT times change, shifts the sync start point of every sub play
 		/// item synced to it so each stays at the same absolute time. Sub play items whose sync
 		/// point falls outside the new range go into subPlayItemList and the result becomes
-		/// PI_UPDATE_ERROR_CAUSE_SYNC_START_PTS_OF_PLAYITEM_UPDATED.
+		/// VRFY_PlayItem_InvalidINOUTtime_OutOfRangeSyncSubPI.
 		/// </summary>
 		private AuthAppResult CorrectSyncStartPTSofPlayItemCausedByPlayItemUpdate(PlayList playList, PlayItem playItem, uint oldPiInTime, 
 																			uint oldPiOutTime, ref ArrayList subPlayItemList)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.SUCCESS);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
@@ -192,8 +192,8 @@ namespace QuareTor.Engine.Stream
 
 				if(subPath == null)
 				{
-					ret.Code = AuthAppResultCode_Type.ENGINE_ERROR_ANY;
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					ret.Code = AuthAppResultCode.Error;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 
@@ -221,8 +221,8 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(subPlayItemIdx);
 						if(subPlayItem == null)
 						{
-							ret.Code = AuthAppResultCode_Type.ENGINE_ERROR_ANY;
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							ret.Code = AuthAppResultCode.Error;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 
@@ -237,7 +237,7 @@ namespace QuareTor.Engine.Stream
 							if(oldPiInTime + subPlayItem.Sync_start_PTS_of_PlayItem < playItem.IN_time)
 							{
 								subPlayItemList.Add(subPlayItem);
-								ret.Code = AuthAppResultCode_Type.PI_UPDATE_ERROR_CAUSE_SYNC_START_PTS_OF_PLAYITEM_UPDATED;
+								ret.Code = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeSyncSubPI;
 								continue;
 							}
 						}
@@ -250,7 +250,7 @@ namespace QuareTor.Engine.Stream
 								if(oldPiInTime + subPlayItem.Sync_start_PTS_of_PlayItem >= playItem.OUT_time)
 								{
 									subPlayItemList.Add(subPlayItem);
-									ret.Code = AuthAppResultCode_Type.PI_UPDATE_ERROR_CAUSE_SYNC_START_PTS_OF_PLAYITEM_UPDATED;
+									ret.Code = AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime_OutOfRangeSyncSubPI;
 									continue;
 								}
 							}
@@ -270,7 +270,7 @@ namespace QuareTor.Engine.Stream
 
 						// Once any item has failed, later shifts are still applied and recorded
 						// but left out of the success log.
-						if(ret.Code == AuthAppResultCode_Type.SUCCESS)
+						if(ret.Code == AuthAppResultCode.Success)
 						{
 							updatedSubPlayItemArrays.Add(subPlayItem);
 						}
@@ -281,11 +281,11 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// The change log is written only when every sub play item could be shifted.
-			if(ret.Code == AuthAppResultCode_Type.SUCCESS)
+			if(ret.Code == AuthAppResultCode.Success)
 			{
 				foreach(SubPlayItem subPlayItem in updatedSubPlayItemArrays)
 				{
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.INFO, 
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, 
 								   ErrMsg.ErrStr_ChangeSubPlayItemSyncStartPTS, 
 								   subPlayItem.ID, subPlayItem.Name);
 				}
@@ -301,14 +301,14 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdatePLMark(uint oldInTime, uint oldOutTime, ref PlayList playList, ref PlayItem playItem, ClipInfo clipInfo, ArrayList removedPLMarkArray)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			int playItemIdx = playList.GetPlayItemIndex(playItem.ID); 
 
 			if(playItem.Number_of_video_stream_entries == 0)		//audio only
 			{
 				ret = AssetProc_RemoveAllPLMark(ref playList, playItemIdx, removedPLMarkArray);
-				if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+				if(ret.Code != AuthAppResultCode.Success)
 					return ret;
 			}
 			else
@@ -317,7 +317,7 @@ namespace QuareTor.Engine.Stream
 			
 				if(clipStreamInfo == null)
 				{
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 				
@@ -326,7 +326,7 @@ namespace QuareTor.Engine.Stream
 				{
 					//case 1-1: clip has only one playitem.
 					ret = SetFirstPlayListMarkTime(ref playList, playItem);
-					if(ret.Code != (AuthAppResultCode) AuthAppResultCode_Type.SUCCESS)
+					if(ret.Code != AuthAppResultCode.Success)
 						return ret;	
 
 					// Only the first-mark time is set for a movie; other video types get new
@@ -341,8 +341,8 @@ namespace QuareTor.Engine.Stream
 					}
 					else if(VideoType.MOVIE != ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
-						LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode_Type.ENGINE_ERROR_ANY;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 				}
@@ -366,7 +366,7 @@ namespace QuareTor.Engine.Stream
 					}
 					else
 					{
-						LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 				}
@@ -382,7 +382,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_UpdatePLMarkForMovie(ref PlayList playList, int playItemIdx, ArrayList removedPLMarkArray)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			PlayListUpdateInfo  playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
 			PlayItem				playItem = playList.GetPlayItemByIdx(playItemIdx);
@@ -402,15 +402,15 @@ namespace QuareTor.Engine.Stream
 							// Removed from the playlist first and then from the project manager; a
 							// failure between these two steps returns with only the first removal
 							// done.
-							if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode_Type.SUCCESS)
+							if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode.Success)
 							{
-								LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return ret;
 							}							
 
-							if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode_Type.SUCCESS)
+							if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode.Success)
 							{
-								LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return ret;
 							}
 							removedPLMarkArray.Add(playListMark);
@@ -428,12 +428,12 @@ namespace QuareTor.Engine.Stream
 					break;
 				}
 			}
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 		private AuthAppResult AssetProc_UpdatePLMarkForTimebasedSlideshow(ref PlayList playList, int playItemIdx, ClipInfo clipInfo, VideoAsset videoAsset)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			PlayListUpdateInfo  playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
 			PlayItem		playItem = playList.GetPlayItemByIdx(playItemIdx);
@@ -447,15 +447,15 @@ namespace QuareTor.Engine.Stream
 				{
 					if(PLMarkIdx != 0)
 					{
-						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode_Type.SUCCESS)
+						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}							
 
-						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode_Type.SUCCESS)
+						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 					}
@@ -472,7 +472,7 @@ namespace QuareTor.Engine.Stream
 		}
 		private AuthAppResult AssetProc_UpdatePLMarkForBrowsableSlideshow(ref PlayList playList, int playItemIdx, ClipInfo clipInfo, VideoAsset videoAsset)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			PlayListUpdateInfo  playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
 			PlayItem		playItem = playList.GetPlayItemByIdx(playItemIdx);
@@ -485,15 +485,15 @@ namespace QuareTor.Engine.Stream
 				{
 					if(PLMarkIdx != 0)
 					{
-						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode_Type.SUCCESS)
+						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}							
 
-						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode_Type.SUCCESS)
+						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 					}
@@ -516,7 +516,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemoveAllPLMark(ref PlayList playList, int playItemIdx, ArrayList removedPLMarkArray)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			PlayListUpdateInfo  playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
 			PlayItem				playItem = playList.GetPlayItemByIdx(playItemIdx);
@@ -530,15 +530,15 @@ namespace QuareTor.Engine.Stream
 					if(PLMarkIdx != 0)
 					{
 						//remove playlistmark
-						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode_Type.SUCCESS)
+						if(playList.RemovePlayListMarkByIdx(PLMarkIdx).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}							
 
-						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode_Type.SUCCESS)
+						if(m_pmng.RemovePLMark(playListMark).Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 						removedPLMarkArray.Add(playListMark);
@@ -555,7 +555,7 @@ namespace QuareTor.Engine.Stream
 					break;
 				}
 			}
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 
@@ -565,7 +565,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult SetFirstPlayListMarkTime(ref PlayList playList, PlayItem playItem)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			if(playList.GetPlayItemIndex(playItem.ID) == 0)
 			{
@@ -577,22 +577,22 @@ namespace QuareTor.Engine.Stream
 				playListUpdateInfo.AddPlayListMarkIdx(0); 
 			}
 
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 
 		private AuthAppResult SetIsDifferentAudios(PlayItem playItem)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			bool isDifferentAudios;
 			ret = StreamCheckRoutine.ChkPlayItemIsDifferentAudios(playItem, m_pmng, out isDifferentAudios);
-			if(ret.Code != AuthAppResultCode_Type.SUCCESS)
+			if(ret.Code != AuthAppResultCode.Success)
 				return ret;
 
 			playItem.Is_different_audios = isDifferentAudios;
 
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 		/// <summary>
@@ -601,17 +601,17 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult SetIsDifferentAudios(PlayItem playItem, ClipInfo clipInfo)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			bool isDifferentAudios;
 			ret = StreamCheckRoutine.ChkPlayItemIsDifferentAudios(playItem, clipInfo, m_pmng, out isDifferentAudios);
 			
-			if(ret.Code != AuthAppResultCode_Type.SUCCESS)
+			if(ret.Code != AuthAppResultCode.Success)
 				return ret;
 
 			playItem.Is_different_audios = isDifferentAudios;
 
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 		/// <summary>
@@ -621,7 +621,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult RemoveClipInfoFromPlayItem(PlayItem playItem, int idx)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode_Type.ENGINE_ERROR_ANY);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			if(idx == 0)
 			{
@@ -635,7 +635,7 @@ namespace QuareTor.Engine.Stream
 					ret = m_pmng.RemovePlayItemRefOfClipInfo(clipInfo.ID, playItem.ParentObjectID, playItem.ID, 0);
 					if(ret.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 				}
@@ -652,7 +652,7 @@ namespace QuareTor.Engine.Stream
 						ret = m_pmng.RemovePlayItemRefOfClipInfo(clipInfo.ID, playItem.ParentObjectID, playItem.ID, i);
 						if(ret.IsResultSuccess == false)
 						{
-							LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 
@@ -670,21 +670,21 @@ namespace QuareTor.Engine.Stream
 
 					if(ret.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 	
 				}
 				
-				if(playItem.RemoveAngle().Code != AuthAppResultCode_Type.SUCCESS)
+				if(playItem.RemoveAngle().Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.SIMPLE_INFO, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-					ret.Code = AuthAppResultCode_Type.ENGINE_ERROR_ANY;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					ret.Code = AuthAppResultCode.Error;
 					return ret;
 				}
 	
 			}
-			ret.Code = AuthAppResultCode_Type.SUCCESS;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 

@@ -10,7 +10,6 @@ using QuareTor.Resource;
 using QuareTor.Engine.Stream;
 using QuareTor.Library;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 
@@ -31,7 +30,7 @@ namespace QuareTor.Engine.Stream {
 			if (playList == null || subPath == null || subPlayItem == null || clipInfo == null || selIdxListList == null || addSelIdxListList == null
 				|| orgSelIdxListList == null || pmng == null) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -58,7 +57,7 @@ namespace QuareTor.Engine.Stream {
 			PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			if (playItem == null) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -80,7 +79,7 @@ namespace QuareTor.Engine.Stream {
 				if (orgSelIdxList != null && IsReachedMaxLimitOfStreamInSTN_table(playItem, (ClipStreamType)i,
 					(ushort)addSelIdxList.Count, (ushort)orgSelIdxList.Count)) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 						ErrMsg.ErrStr_CannotUpdateEsSelectionInSubPlayItem_MaxStreamInStnTable, playItem.ID, playItem.Name);
 					return false;
 				}
@@ -97,7 +96,7 @@ namespace QuareTor.Engine.Stream {
 
 			if (playItem == null || priAudioCombInfo == null || priAudioStreamIdxList == null) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -109,7 +108,7 @@ namespace QuareTor.Engine.Stream {
 				// out-of-range index rejects the whole list.
 				if (playItem.Number_of_primary_audio_stream_entries <= priAudioStreamIdx) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 			}
@@ -118,7 +117,7 @@ namespace QuareTor.Engine.Stream {
 			// combinations.
 			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_AUDIO, (ushort)priAudioStreamIdxList.Count)) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotMixSecAudio_MaxStream, playItem.ID, playItem.Name);
 				return false;
 			}
@@ -134,7 +133,7 @@ namespace QuareTor.Engine.Stream {
 
 			if (playItem == null || secVideoInfo == null || secAudioStreamIdxList == null) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -147,27 +146,27 @@ namespace QuareTor.Engine.Stream {
 				// GetSecondaryAudioStreamFromSTN_table only receives valid indexes.
 				if (playItem.Number_of_secondary_audio_stream_entries <= secAudioStreamIdx) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				secAudioInfo = playItem.GetSecondaryAudioStreamFromSTN_table(secAudioStreamIdx);
 				if (secAudioInfo == null) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				//If assets are not from same clip, warning dialog is displayed
 				if (secVideoInfo.StreamParentClipID != secAudioInfo.StreamParentClipID) {
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 						ErrMsg.ErrStr_CannotCombSecVideo_SecAudioIsNotInSameClip, secAudioInfo.StreamID, secVideoInfo.StreamID);
 				}
 			}
 
 			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_SECONDARY_AUDIO, (ushort)secAudioStreamIdxList.Count)) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotCombSecVideo_MaxSecAudioStream, playItem.ID, playItem.Name);
 				return false;
 			}
@@ -183,7 +182,7 @@ namespace QuareTor.Engine.Stream {
 
 			if (playItem == null || pgTextSTCombInfo == null || pgTextSTStreamIdxList == null) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -194,14 +193,14 @@ namespace QuareTor.Engine.Stream {
 				// Each index must be below the PG/textST entry count.
 				if (playItem.Number_of_PG_textST_stream_entries <= pgTextSTStreamIdx) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 			}
 
 			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_COMBINATION_PG, (ushort)pgTextSTStreamIdxList.Count)) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotCombSecVideo_MaxPgTextSTStream, playItem.ID, playItem.Name);
 				return false;
 			}
@@ -222,7 +221,7 @@ namespace QuareTor.Engine.Stream {
 			// rejected before any timing is worked out.
 			if (clipDurationBySelectESList == 0) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_DurationIsZero);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_DurationIsZero);
 				return false;
 			}
 
@@ -275,7 +274,7 @@ namespace QuareTor.Engine.Stream {
 			// A sub play item must start strictly before the sync play item's OUT_time. Starting
 			// exactly at OUT_time is rejected.
 			if ((syncPlayItem.IN_time + spiSyncInf.OffsetFromSyncfPlayItem) >= syncPlayItem.OUT_time) {
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SpiInMoreThanPiOut);
 				return false;
 			}
@@ -283,7 +282,7 @@ namespace QuareTor.Engine.Stream {
 			//Display warning if synced subPlayItem time is outside of PlayItem
 			if ((syncPlayItem.IN_time + spiSyncInf.OffsetFromSyncfPlayItem + clipDurationBySelectESListMax) > syncPlayItem.OUT_time
 				&& subPath.SubPathType != SubPathType.ASYNCHRONOUS_SUBPATH) {
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 					ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SpiOutMoreThanPiOut);
 			}
 
@@ -292,19 +291,19 @@ namespace QuareTor.Engine.Stream {
 			AuthAppResult result = ClipStreamLib.CheckSpConnectionWithSyncPlayItem(subPlayItem, subPath, syncPlayItem, playList);
 			if (!result.IsResultSuccess) {
 
-				if (result.Code == CheckErrorCode.Err_InvalidParameter_SubPlayItemSyncNonSeamlessPlayItemIsSeamless) {
+				if (result.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 						ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
 
-				} else if (result.Code == CheckErrorCode.Err_InvalidParameter_SubPlayItemSyncSeamlessPlayItemIsNotSeamless) {
+				} else if (result.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 						ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
 
-				} else if (result.Code == CheckErrorCode.Err_InvalidParameter_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated) {
+				} else if (result.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 						ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
 				}
 			}
@@ -318,7 +317,7 @@ namespace QuareTor.Engine.Stream {
 				spiToCheck = subPath.GetSubPlayItemByIdx(i);
 				if (spiToCheck == null) {
 
-					LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -345,12 +344,12 @@ namespace QuareTor.Engine.Stream {
 						// gap gives the overlap warning. An exact match gives neither.
 						if (prevSpiEndTime < currentSpiStartTime && (currentSpiStartTime - prevSpiEndTime) < 135000) {
 
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 								ErrMsg.ErrStr_CannotAddClipToSubPlayItem_Gap3Sec, spiToCheck.ID, spiToCheck.Name, subPlayItem.ID, subPlayItem.Name);
 
 						} else if (prevSpiEndTime > currentSpiStartTime) {
 
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 								ErrMsg.ErrStr_CannotAddClipToSubPlayItem_OverlapSubPlayItem,
 								subPlayItem.ID, subPlayItem.Name, spiToCheck.ID, spiToCheck.Name);
 						}
@@ -362,7 +361,7 @@ namespace QuareTor.Engine.Stream {
 					// required order, so the add is refused.
 					if (spiToCheck.Sync_PlayItem_id > spiSyncInf.SyncPlayItemIdx) {
 
-						LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 							ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SyncPiIdLessThanPrevious, spiToCheck.ID, spiToCheck.Name);
 						return false;
 
@@ -372,7 +371,7 @@ namespace QuareTor.Engine.Stream {
 						// new offset. An equal start is refused too.
 						if (spiToCheck.Sync_start_PTS_of_PlayItem >= spiSyncInf.OffsetFromSyncfPlayItem) {
 
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 								ErrMsg.ErrStr_CannotAddClipToSubPlayItem_InTimeLessThanPrevious, spiToCheck.ID, spiToCheck.Name);
 							return false;
 						}
@@ -385,7 +384,7 @@ namespace QuareTor.Engine.Stream {
 						//If IN_time or OUT_time of adding subPlayItem is in time range of other subPlayItem, warning dialog is displayed
 						if ((curSpiStartTime >= tempSpiStartTime && curSpiStartTime < tempSpiEndTime)
 							|| (curSpiEndTime > tempSpiStartTime && curSpiEndTime <= tempSpiEndTime)) {
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 								ErrMsg.ErrStr_CannotAddClipToSubPlayItem_OverlapSubPlayItem,
 								subPlayItem.ID, subPlayItem.Name, spiToCheck.ID, spiToCheck.Name);
 
@@ -393,7 +392,7 @@ namespace QuareTor.Engine.Stream {
 
 							if (tempSpiEndTime < curSpiStartTime && (curSpiStartTime - tempSpiEndTime) < 135000) {
 
-								LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 									ErrMsg.ErrStr_CannotAddClipToSubPlayItem_Gap3Sec, spiToCheck.ID, spiToCheck.Name, subPlayItem.ID, subPlayItem.Name);
 							}
 
@@ -401,7 +400,7 @@ namespace QuareTor.Engine.Stream {
 							if ((tempSpiEndTime == curSpiStartTime && subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SEAMLESS_CONCATENATED)
 								|| (tempSpiEndTime != curSpiStartTime && subPlayItem.Sp_Connection_Condition == SpConnectionCondition.SEAMLESS_CONCATENATED)) {
 
-								LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.WARNING,
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 									ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
 							}
 						}
@@ -425,7 +424,7 @@ namespace QuareTor.Engine.Stream {
 
 			if (is_repeat_SubPath && subPath.SubPathType != SubPathType.BrowsableSlideShow_SubPath) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotSetRepeatSubPath);
 				return false;
 			}
@@ -484,7 +483,7 @@ namespace QuareTor.Engine.Stream {
 
 							// An edit type not listed above leaves logStr null, but the edit is
 							// still refused.
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 								logStr, refPlayItem.ID, refPlayItem.Name, refPlayList.ID, refPlayList.Name, spItem.ID, spItem.Name);
 							return false;
 						}
@@ -510,7 +509,7 @@ namespace QuareTor.Engine.Stream {
 								logStr = ErrMsg.ErrStr_CannotChangePLMarkDuration_RefBySubPlayItem;
 							}
 
-							LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 								logStr, refPlayItem.ID, refPlayItem.Name, refPlayList.ID, refPlayList.Name, spItem.ID, spItem.Name);
 							return false;
 						}
@@ -529,7 +528,7 @@ namespace QuareTor.Engine.Stream {
 			//Check stream codingType/streamType is correct or not
 			if (clipStreamType < ClipStreamType.VIDEO || clipStreamType > ClipStreamType.PG_TEXTST) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotAddEsToClip_AssetCodingTypeIsInvalid);
 				return false;
 			}
@@ -606,7 +605,7 @@ namespace QuareTor.Engine.Stream {
 
 			} else {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -614,14 +613,14 @@ namespace QuareTor.Engine.Stream {
 			// range log different messages.
 			if (scrStart > scrEnd) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotAddEsToClip_StartTimeIsMoreThanEndTime);
 				return false;
 			}
 
 			if (scrStart == scrEnd) {
 
-				LogCtrl.OutPut(LogWindowType.MESSAGE_AREA_IN_ROOT_VIEW, LogType.ERR,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotAddEsToClip_DurationIsZero);
 				return false;
 			}

@@ -23,15 +23,15 @@ namespace QuareTor.Engine.Stream
         {
             if (videoAsset.VideoFormat == VideoFormatCode.VIDEO_FORMAT_UNDEFINED)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_VideoFormatIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_VideoFormatIsInvalid);
                 return false;
             }
 
             if (videoAsset.FrameRateCode == FrameRateCode.FRAME_RATE_UNDEFINED)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
                 return false;
             }
 
@@ -41,8 +41,8 @@ namespace QuareTor.Engine.Stream
                             = StreamCommon.ConvFrameRate(videoAsset.FrameRateCode);
             if (frameRete == TCFrameMode.TC_FRAME_INVALID)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
                 return false;
             }
 
@@ -50,8 +50,8 @@ namespace QuareTor.Engine.Stream
             // it is adding secondary video. Secondary video passes this check either way.
             if (!isSecVideo && IsVideoForSecondaryVideo(videoAsset))
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddVideoEsToClip_VideoIsOnlyForSecondary);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddVideoEsToClip_VideoIsOnlyForSecondary);
                 return false;
             }
 
@@ -132,8 +132,8 @@ namespace QuareTor.Engine.Stream
                                                         videoAsset, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenPlayItems);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenPlayItems);
                     return false;
                 }
             }
@@ -176,10 +176,10 @@ namespace QuareTor.Engine.Stream
                         // 一致しているかチェックする
                         AuthAppResult throwExp
                                             = IsSameVideoStream(videoAsset, origVideoAsset);
-                        if (throwExp.Code != AuthAppResultCode.Succeeded)
+                        if (throwExp.Code != AuthAppResultCode.Success)
                         {
-                            LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                            LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                             return false;
                         }
 
@@ -194,8 +194,8 @@ namespace QuareTor.Engine.Stream
                                                     origVideoAsset, pmg);
                             if (!returnVal)
                             {
-                                LogCtrl.OutPut(LogWindowType.Object
-                                    , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                                LogCtrl.OutPut(LogWindowType.Result
+                                    , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                                 return returnVal;
                             }
                         }
@@ -208,16 +208,16 @@ namespace QuareTor.Engine.Stream
                 if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MOVIE &&
                     clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TIME_BASED_SLIDESHOW)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
                     return returnVal;
                 }
 
                 // PlayItemのアングル1のクリップインフォを取得
                 if (refPlayItem.HasClip != true)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_NoClipInPlayItem);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
                     return false;
                 }
                 // Angle 1 of a PlayItem is its own clip, referenced by ClipInfoID.
@@ -225,8 +225,8 @@ namespace QuareTor.Engine.Stream
                             = (ClipInfo)pmg.GetClipInfo(refPlayItem.ClipInfoID);
                 if (relativeClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // If angle 1 has no video stream, no comparison is made and the new angle is
@@ -241,10 +241,10 @@ namespace QuareTor.Engine.Stream
                         // フォーマットなどが一致しているかチェックする
                         AuthAppResult throwExp
                                             = IsSameVideoStream(videoAsset, origVideoAsset);
-                        if (throwExp.Code != AuthAppResultCode.Succeeded)
+                        if (throwExp.Code != AuthAppResultCode.Success)
                         {
-                            LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                            LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                             return false;
                         }
 
@@ -258,8 +258,8 @@ namespace QuareTor.Engine.Stream
                                                         videoAsset, pmg);
                             if (!returnVal)
                             {
-                                LogCtrl.OutPut(LogWindowType.Object
-                                    , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                                LogCtrl.OutPut(LogWindowType.Result
+                                    , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                                 return returnVal;
                             }
                         }
@@ -301,8 +301,8 @@ namespace QuareTor.Engine.Stream
                 SubPath subPath = refPlayList.GetSubPathByIdx(i);
                 if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
                         refPlayList.ID,
                         refPlayList.Name);
                     return false;
@@ -337,8 +337,8 @@ namespace QuareTor.Engine.Stream
                 {
                     if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
+                        LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
                             refPlayList.ID,
                             refPlayList.Name);
                         return false;
@@ -370,8 +370,8 @@ namespace QuareTor.Engine.Stream
                                         audioAsset, ClipStreamType.Primary_Audio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_PrimaryAudioMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_PrimaryAudioMismatch);
                     return returnVal;
                 }
             }
@@ -399,8 +399,8 @@ namespace QuareTor.Engine.Stream
                             audioAsset, ClipStreamType.Secondary_Audio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_SecondaryAudioMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_SecondaryAudioMismatch);
                     return returnVal;
                 }
             }
@@ -428,8 +428,8 @@ namespace QuareTor.Engine.Stream
                                         videoAsset, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_SecondaryVideoMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_SecondaryVideoMismatch);
                     return returnVal;
                 }
             }
@@ -467,8 +467,8 @@ namespace QuareTor.Engine.Stream
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (playItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -481,8 +481,8 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(playItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 if (refClipInfo.HasVideoStream != true)
@@ -515,14 +515,14 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcVideoAsset.CodingType != desVideoAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_VideoCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return false;
             }
             // Coding types not listed in the switch leave the result as Unknown, so the method
             // returns false without logging.
             AuthAppResult throwExp
-                            = new AuthAppResult(AuthAppResultCode.Unknown);
+                            = new AuthAppResult(AuthAppResultCode.Error);
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
@@ -539,7 +539,7 @@ namespace QuareTor.Engine.Stream
                     break;
             }
             // The per-codec comparers do their own logging here. This method only returns false.
-            if (throwExp.Code != AuthAppResultCode.Succeeded)
+            if (throwExp.Code != AuthAppResultCode.Success)
             {
                 return false;
             }
@@ -576,8 +576,8 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                 if (subPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -590,8 +590,8 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // A clip without a secondary video stream at clipStreamIdx cannot supply a
@@ -615,8 +615,8 @@ namespace QuareTor.Engine.Stream
                     subPlayItem = subPath.GetSubPlayItemByID(syncPI_ID);
                     if (subPlayItem == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
                 }
@@ -626,8 +626,8 @@ namespace QuareTor.Engine.Stream
                     = ClipStreamLib.GetUsedStreamList(pmg, subPlayItem, 0);
                 if (usedStreamList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 ArrayList usedStreamArray
@@ -669,14 +669,14 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcVideoAsset.CodingType != desVideoAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_VideoCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return false;
             }
             // As for PlayItems, coding types not listed in the switch give Unknown and return
             // false.
             AuthAppResult throwExp
-                            = new AuthAppResult(AuthAppResultCode.Unknown);
+                            = new AuthAppResult(AuthAppResultCode.Error);
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
@@ -692,7 +692,7 @@ namespace QuareTor.Engine.Stream
                     throwExp = IsSameVideoStreamOfVc1(srcVideoAsset, desVideoAsset, false);
                     break;
             }
-            if (throwExp.Code != AuthAppResultCode.Succeeded)
+            if (throwExp.Code != AuthAppResultCode.Success)
             {
                 return false;
             }
@@ -726,8 +726,8 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                 if (subPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -740,8 +740,8 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // The stream type is given by the caller, so primary and secondary audio are
@@ -763,8 +763,8 @@ namespace QuareTor.Engine.Stream
                     subPlayItem = subPath.GetSubPlayItemByID(syncPI_ID);
                     if (subPlayItem == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
                 }
@@ -772,8 +772,8 @@ namespace QuareTor.Engine.Stream
                     = ClipStreamLib.GetUsedStreamList(pmg, subPlayItem, 0);
                 if (usedStreamList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 ArrayList usedStreamArray
@@ -812,8 +812,8 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcAudioAsset.CodingType != desAudioAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_AudioCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_AudioCodingTypeMismatch);
                 return false;
             }
 

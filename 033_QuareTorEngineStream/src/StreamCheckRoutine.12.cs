@@ -330,8 +330,8 @@ namespace QuareTor.Engine.Stream
 			if (playList == null)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.LogWindowType_Error,
-					LogType.Log_Error,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError);
 				return PlayListType.Unknown;
 			}
@@ -352,8 +352,8 @@ namespace QuareTor.Engine.Stream
 				if (playItem == null)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.LogWindowType_Error,
-						LogType.Log_Error,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError);
 					return PlayListType.Unknown;
 				}
@@ -383,8 +383,8 @@ namespace QuareTor.Engine.Stream
 			if (playItem == null)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.LogWindowType_Error,
-					LogType.Log_Error,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -406,8 +406,8 @@ namespace QuareTor.Engine.Stream
 			if (clipInfo == null)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.LogWindowType_Error,
-					LogType.Log_Error,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -608,8 +608,8 @@ namespace QuareTor.Engine.Stream
 				if (clipStreamInfoArray == null)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.LogWindowType_Error,
-						LogType.Log_Error,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
@@ -781,8 +781,8 @@ namespace QuareTor.Engine.Stream
 				if (isAllowed)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.LogWindowType_Error,
-						LogType.Log_Error,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_CannotAddEsToClip_MaxStreamInStnTable,
 						refPlayItem.ID,
 						refPlayItem.Name);
@@ -826,8 +826,8 @@ namespace QuareTor.Engine.Stream
 					break;
 				case ClipStreamType.TextST:
 					LogCtrl.OutPut(
-						LogWindowType.LogWindowType_Error,
-						LogType.Log_Error,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError);
 					break;
 				case ClipStreamType.SecAudio:
@@ -854,8 +854,8 @@ namespace QuareTor.Engine.Stream
 			if (refPlayList == null)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.LogWindowType_Error,
-					LogType.Log_Error,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -864,8 +864,8 @@ namespace QuareTor.Engine.Stream
 			if (refPlayItem == null)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.LogWindowType_Error,
-					LogType.Log_Error,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -976,15 +976,15 @@ namespace QuareTor.Engine.Stream
 						if (editType == EditType.RemoveESFromClip)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.LogWindowType_Error,
-								LogType.Log_Error,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_CannotRemovePriAudioFromClip_RefBySecAudio);
 						}
 						else if (editType == EditType.RemoveSelectionFromPlayItem)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.LogWindowType_Error,
-								LogType.Log_Error,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_CannotRemovePriAudioFromPlayItem_RefBySecAudio,
 								audioAsset.Name);
 						}
@@ -1030,14 +1030,14 @@ namespace QuareTor.Engine.Stream
 					if (editType == EditType.RemoveESFromClip)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.LogWindowType_Error,
-							LogType.Log_Error,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_CannotRemovePgFromClip_RefBySecVideo);
 					} else if (editType == EditType.RemoveSelectionFromPlayItem)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.LogWindowType_Error,
-							LogType.Log_Error,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_CannotRemovePgFromPlayItem_RefBySecVideo,
 							pgAsset.Name);
 					}

@@ -46,7 +46,7 @@ namespace QuareTor.Engine.Stream
                 PlayItem item = playList.GetPlayItemByIdx(syncPlayItemIdx);
                 if (null == item)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_ApplicationError, new object[0]);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError, new object[0]);
                     return false;
                 }
                 // A true result means the STN_table already holds the maximum for this stream
@@ -54,7 +54,7 @@ namespace QuareTor.Engine.Stream
                 flag = IsReachedMaxLimitOfStreamInSTN_table(item, clipStreamType);
                 if (flag)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotAddEsToClip_MaxStreamInStnTable, new object[] { item.ID, item.Name });
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_MaxStreamInStnTable, new object[] { item.ID, item.Name });
                     return false;
                 }
             }
@@ -72,13 +72,13 @@ namespace QuareTor.Engine.Stream
                     PlayItem item2 = playList.GetPlayItemByIdx(i);
                     if (null == item2)
                     {
-                        LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_ApplicationError, new object[0]);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError, new object[0]);
                         return false;
                     }
                     flag = IsReachedMaxLimitOfStreamInSTN_table(item2, clipStreamType);
                     if (flag)
                     {
-                        LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotAddEsToClip_MaxStreamInStnTable, new object[] { item2.ID, item2.Name });
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_MaxStreamInStnTable, new object[] { item2.ID, item2.Name });
                         return false;
                     }
                 }
@@ -130,30 +130,30 @@ namespace QuareTor.Engine.Stream
             ClipInfo info = (ClipInfo)pmg.GetClipInfo(clipInfo.ID);
             // ClipInfoからStreamを削除
             AuthAppResult result = info.RemoveStream(abstractAsset.ID);
-            if (result.Code != AuthAppResultCode.AUTH_APP_OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_ApplicationError, new object[0]);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError, new object[0]);
                 return flag;
             }
 
             // Check about Asset's usage of ClipInfo
             if (!info.HasAnyStream)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveEsFromClip_NoEsInClipOfSubPlayItem, new object[] { info.ID, info.Name });
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveEsFromClip_NoEsInClipOfSubPlayItem, new object[] { info.ID, info.Name });
                 return flag;
             }
 
             // Check about StreamLimit of Clip timing
             if (0L == ClipStreamLib.GetClipTime(clipInfo, ref tCFrame))
             {
-                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveEsFromClip_DurationIsZero, new object[0]);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveEsFromClip_DurationIsZero, new object[0]);
                 return flag;
             }
 
             SubPlayItem subPlayItem = (SubPlayItem)pmg.GetSubPlayItem(refSubPlayItemInfo.SubPlayItemID);
             if (null == subPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_ApplicationError, new object[0]);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError, new object[0]);
                 return flag;
             }
 
@@ -176,14 +176,14 @@ namespace QuareTor.Engine.Stream
                 int selectedStreamNum = GetSelectedStreamNum(usedStreamList, clipInfo);
                 if (1 == selectedStreamNum)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveEsFromClip_NoSelectionEsInClipOfSubPlayItem, new object[0]);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveEsFromClip_NoSelectionEsInClipOfSubPlayItem, new object[0]);
                     return flag;
                 }
 
                 SubPath subPath = (SubPath)pmg.GetSubPath(subPlayItem.ParentObjectID);
                 if (null == subPath)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_ApplicationError, new object[0]);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError, new object[0]);
                     return flag;
                 }
 
@@ -281,7 +281,7 @@ namespace QuareTor.Engine.Stream
                             // play item.
                             if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPathPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
                             }
                             else
                             {
@@ -292,7 +292,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
                             }
                             else
                             {
@@ -305,7 +305,7 @@ namespace QuareTor.Engine.Stream
                             // from this clip's ID.
                             if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name });
                             }
                             else
                             {
@@ -318,7 +318,7 @@ namespace QuareTor.Engine.Stream
                             // STN_table position is tested, on the PlayItem itself.
                             if (playItemByIdx.IsReferencedPriAudioBySecAudio(streamIdxInSTN_table))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemovePriAudioFromClip_RefBySecAudio, new object[0]);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePriAudioFromClip_RefBySecAudio, new object[0]);
                             }
                             else
                             {
@@ -329,7 +329,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (playItemByIdx.IsReferencedPriAudioBySecAudio(streamIdxInSTN_table))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemovePriAudioFromSubPlayItem_RefBySecAudio, new object[] { audioAsset.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePriAudioFromSubPlayItem_RefBySecAudio, new object[] { audioAsset.Name });
                             }
                             else
                             {
@@ -355,7 +355,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPathSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
                             }
                             else
                             {
@@ -366,7 +366,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
                             }
                             else
                             {
@@ -377,7 +377,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name });
                             }
                             else
                             {
@@ -388,7 +388,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (item2.IsReferencedSecAudioBySecVideo(num2))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSecAudioFromClip_RefBySecVideo, new object[0]);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSecAudioFromClip_RefBySecVideo, new object[0]);
                             }
                             else
                             {
@@ -399,7 +399,7 @@ namespace QuareTor.Engine.Stream
                         {
                             if (item2.IsReferencedSecAudioBySecVideo(num2))
                             {
-                                LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSecAudioFromSubPlayItem_RefBySecVideo, new object[] { audioAsset.Name });
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSecAudioFromSubPlayItem_RefBySecVideo, new object[] { audioAsset.Name });
                             }
                             else
                             {
@@ -454,7 +454,7 @@ namespace QuareTor.Engine.Stream
                     {
                         if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
                         {
-                            LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPathPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
                         }
                         else
                         {
@@ -465,7 +465,7 @@ namespace QuareTor.Engine.Stream
                     {
                         if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
                         {
-                            LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
                         }
                         else
                         {
@@ -476,7 +476,7 @@ namespace QuareTor.Engine.Stream
                     {
                         if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
                         {
-                            LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name });
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name });
                         }
                         else
                         {
@@ -487,7 +487,7 @@ namespace QuareTor.Engine.Stream
                     {
                         if (playItemByIdx.IsReferencedPgTextStBySecVideo(streamIdxInSTN_table))
                         {
-                            LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemovePgFromClip_RefBySecVideo, new object[0]);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePgFromClip_RefBySecVideo, new object[0]);
                         }
                         else
                         {
@@ -498,7 +498,7 @@ namespace QuareTor.Engine.Stream
                     {
                         if (playItemByIdx.IsReferencedPgTextStBySecVideo(streamIdxInSTN_table))
                         {
-                            LogCtrl.OutPut(LogWindowType.LOG_WND_UI_REASON, LogType.LOG_TYPE_ERROR, ErrMsg.ErrStr_CannotRemovePgFromSubPlayItem_RefBySecAudio, new object[] { pgAsset.Name });
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePgFromSubPlayItem_RefBySecAudio, new object[] { pgAsset.Name });
                         }
                         else
                         {

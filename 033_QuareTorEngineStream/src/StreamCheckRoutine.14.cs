@@ -40,7 +40,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç "Other" Ç® ÇÊÇ— "PiP" Ç» 2ndVideo Sub Path Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.SubPath, refSubPlayItem.ParentObjectID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveSubPathTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathTextSt_RefBySecVideo,
 								textStAsset.Name, clipInfo.Name);
 						}
 						else
@@ -53,7 +53,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.SubPlayItem, refSubPlayItem.ID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveSubPlayItemTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemTextSt_RefBySecVideo,
 								textStAsset.Name, clipInfo.Name);
 						}
 						else
@@ -66,7 +66,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (refPlayItem.IsReferencedPgTextStBySecVideo(textStStreamIdxInSTNTable))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemTextSt_RefBySecVideo,
 								textStAsset.Name);
 						}
 						else
@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.ClipInfo, clipInfo.ID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveTextStFromClip_RefBySecVideo);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveTextStFromClip_RefBySecVideo);
 						}
 						else
 						{
@@ -91,7 +91,7 @@ namespace QuareTor.Engine.Stream
 						// 3)Main Path Ç® ÇÊÇ— "Other" Ç® ÇÊÇ— "PiP" Ç» 2ndAudio SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (refPlayItem.IsReferencedPgTextStBySecVideo(textStStreamIdxInSTNTable))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveTextStFromSubPlayItem_RefBySecAudio,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveTextStFromSubPlayItem_RefBySecAudio,
 								textStAsset.Name);
 						}
 						else
@@ -133,13 +133,13 @@ namespace QuareTor.Engine.Stream
 			PlayList refPlayList = (PlayList)pmg.GetPlayList(refPlayItemInfo.PlayListID);
 			if (null == refPlayList)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			PlayItem refPlayItem = refPlayList.GetPlayItemByID(refPlayItemInfo.PlayItemID);
 			if (null == refPlayItem)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -381,7 +381,7 @@ namespace QuareTor.Engine.Stream
 					{
 						if (ClipInfo.ApplicationTypes.MainAsfTsPsVideo != usedClipInfo.ApplicationType)
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -392,7 +392,7 @@ namespace QuareTor.Engine.Stream
 							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType)
 							&& (ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -405,13 +405,13 @@ namespace QuareTor.Engine.Stream
 							ArrayList usedClipLists = ClipStreamLib.GetUsedStreamList(pmg, playItem);
 							if (null == usedClipLists)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							ArrayList igAssetList = (ArrayList)usedClipLists[3];
 							if (igAssetList.Count >= 1)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MainBrowsableClipHasIgStream);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MainBrowsableClipHasIgStream);
 								return false;
 							}
 						}
@@ -420,13 +420,13 @@ namespace QuareTor.Engine.Stream
 							ArrayList igUsedClipLists = ClipStreamLib.GetUsedStreamList(pmg, playItem);
 							if (null == igUsedClipLists)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							ArrayList gigAssetList = (ArrayList)igUsedClipLists[3];
 							if (gigAssetList.Count >= 1)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MainClipHasIgStream);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MainClipHasIgStream);
 								return false;
 							}
 						}
@@ -438,7 +438,7 @@ namespace QuareTor.Engine.Stream
 						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
 							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -448,7 +448,7 @@ namespace QuareTor.Engine.Stream
 						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
 							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream
 						// clip as the main path uses there.
 						if ((null != clipInfo) && (s == syncPlayItemIdx) && (clipInfo.ID != usedClipInfo.ID))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SubClipIsNotSameMainClip);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SubClipIsNotSameMainClip);
 							return false;
 						}
 					}
@@ -476,7 +476,7 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(s);
 				if (null == subPath)
 				{
-					LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 				if (SubPathType.IGOneParamSynchronous == addSubPathType)
@@ -489,7 +489,7 @@ namespace QuareTor.Engine.Stream
 							SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(x);
 							if (null == subPlayItem)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							if (subPlayItem.HasClip)
@@ -499,7 +499,7 @@ namespace QuareTor.Engine.Stream
 								ClipInfo subPathClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
 								if (subPathClipInfo.IGStreamNum >= 1)
 								{
-									LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_OtherSubPathHasIgStream, subPath.ID, subPath.Name);
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_OtherSubPathHasIgStream, subPath.ID, subPath.Name);
 									return false;
 								}
 							}
@@ -569,8 +569,8 @@ namespace QuareTor.Engine.Stream
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_InvalidPlayBackType);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidPlayBackType);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 		}
@@ -579,12 +579,12 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result starts as InternalError and becomes Success only once the mask passes the
 			// bit test.
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.InternalError);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// MUIÅ~Title ID Ç›í∑(RFUïîï™Ç©Çç≈â∫à íu)
 			if ((uoMask & 0xC2400200BFFFFFFFUL) != 0)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_InvalidUOMaskTable,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidUOMaskTable,
 					uoMask);
 				return ret;
 			}
@@ -605,8 +605,8 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItemTarget = playList.GetPlayItemByIdx(playItemIdx);
 			if (null == playItemTarget)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -614,8 +614,8 @@ namespace QuareTor.Engine.Stream
 			// rejected before the previous item is looked up.
 			if ((0 == playItemIdx) && (ConnectionCondition.Seamless != connectCondition))
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ConnectionCondition_FirstPlayItem);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ConnectionCondition_FirstPlayItem);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -624,8 +624,8 @@ namespace QuareTor.Engine.Stream
 			PlayItem beforePlayItemTarget = playList.GetPlayItemByIdx(playItemIdx - 1);
 			if (null == beforePlayItemTarget)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -638,7 +638,7 @@ namespace QuareTor.Engine.Stream
 
 			if (CheckConnectCondition(playList, playItemTarget, beforePlayItemTarget, playItemIdx, pmg).Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.WRN, ErrMsg.ErrStr_PlayItemConnectionRelationship);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
 				// The original condition is put back on this path too, so a failed check leaves
 				// the play item as it was.
 				playItemTarget.Connection_condition = connectCondition_bkup;

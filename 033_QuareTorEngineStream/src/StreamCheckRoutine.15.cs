@@ -26,28 +26,28 @@ namespace QuareTor.Engine.Stream
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = ClipStreamLib.GetClipInfo( playItem , 0 , pmg );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			//--- Main Angle
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
 			STN_table_Video mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( mainAngleVideo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
@@ -128,7 +128,7 @@ namespace QuareTor.Engine.Stream
 
 			if( playItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
 				return retResult;
 			}
@@ -150,7 +150,7 @@ namespace QuareTor.Engine.Stream
 
 			if( playItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
 				return retResult;
 			}
@@ -173,7 +173,7 @@ namespace QuareTor.Engine.Stream
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -181,14 +181,14 @@ namespace QuareTor.Engine.Stream
 			ArrayList audioStreamIdxList = (ArrayList)usedStreamList[1];
 			if( audioStreamIdxList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -198,7 +198,7 @@ namespace QuareTor.Engine.Stream
 				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -227,14 +227,14 @@ namespace QuareTor.Engine.Stream
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			ArrayList audioStreamIdxList = (ArrayList)usedStreamList[1];
 			if( audioStreamIdxList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Stream
 				mainAngleClipInfo = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
 				if( mainAngleClipInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 			}
@@ -262,7 +262,7 @@ namespace QuareTor.Engine.Stream
 				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -296,14 +296,14 @@ namespace QuareTor.Engine.Stream
 				PlayItem.Angle angle = playItem.GetAngle( angleID );
 				if( angle == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
 				ClipInfo angleClipInfo = (ClipInfo)pmng.GetClipInfo( angle.ClipInfoID );
 				if( angleClipInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -342,7 +342,7 @@ namespace QuareTor.Engine.Stream
 				PlayItem.Angle angle = playItem.GetAngle( angleID );
 				if( angle == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -353,7 +353,7 @@ namespace QuareTor.Engine.Stream
 					angleClipInfo = (ClipInfo)pmng.GetClipInfo( angle.ClipInfoID );
 					if( angleClipInfo == null )
 					{
-						LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return retResult;
 					}
 				}
@@ -439,7 +439,7 @@ namespace QuareTor.Engine.Stream
 			if( IsTargetAudioStreamCodingTypeForIsDifferentAudios( mainAudioStreamAsset , mainStreamCodingType ) 
 				|| IsTargetAudioStreamCodingTypeForIsDifferentAudios( angleAudioStreamAsset , angleStreamCodingType ) )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Warning , ErrMsg.ErrStr_IsDifferentAudios_NotSameAudio );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Warning , ErrMsg.ErrStr_IsDifferentAudios_NotSameAudio );
 				isDifferentAudios = false;
 			}
 			else
@@ -485,47 +485,47 @@ namespace QuareTor.Engine.Stream
 
 			if( playItem.OUT_time < inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime );
 				return retResult;
 			}
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = ClipStreamLib.GetClipInfo( playItem , 0 , pmg );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
 			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
 			VideoAsset videoAsset = (VideoAsset)mainAngleClipInfo.VideoStream.StreamAsset;
 			if( videoAsset == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
 			if( FrameRate == TCFrameMode.UNKNOWN )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
 			}
 
@@ -537,7 +537,7 @@ namespace QuareTor.Engine.Stream
 			// range is [start, end).
 			if( videoStartSTC > inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsLessThanVideoStartTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsLessThanVideoStartTime );
 				return retResult;
 			}
 
@@ -546,7 +546,7 @@ namespace QuareTor.Engine.Stream
 			uint videoEndSTC = videoStartSTC + (uint)(mainAngleClipInfo.VideoStream.TimeInf.Duration / 2);
 			if( videoEndSTC <= inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanVideoEndTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanVideoEndTime );
 				return retResult;
 			}
 
@@ -563,13 +563,13 @@ namespace QuareTor.Engine.Stream
 			// apply.
 			if( playItem.IN_time > outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanInTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanInTime );
 				return retResult;
 			}
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
@@ -578,34 +578,34 @@ namespace QuareTor.Engine.Stream
 			ClipInfo mainAngleClipInfo = (ClipInfo)pmg.GetClipInfo( playItem.ClipInfoID );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
 			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
 			VideoAsset videoAsset = (VideoAsset)mainAngleClipInfo.VideoStream.StreamAsset;
 			if( videoAsset == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
 			if( FrameRate == TCFrameMode.UNKNOWN )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
 			}
 
@@ -615,14 +615,14 @@ namespace QuareTor.Engine.Stream
 			// end both fail.
 			if( videoStartSTC >= outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanVideoStartTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanVideoStartTime );
 				return retResult;
 			}
 
 			uint videoEndSTC = videoStartSTC + (uint)(mainAngleClipInfo.VideoStream.TimeInf.Duration / 2);
 			if( videoEndSTC <= outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsMoreThanVideoEndTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsMoreThanVideoEndTime );
 				return retResult;
 			}
 
@@ -644,7 +644,7 @@ namespace QuareTor.Engine.Stream
 				&& stillMode != StillMode.InfiniteStill
 				&& stillMode != StillMode.TimeStill )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
 				return retResult;
 			}
 
@@ -663,7 +663,7 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx );
 			if( subPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -671,7 +671,7 @@ namespace QuareTor.Engine.Stream
 			// connect to.
 			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.Condition1 )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
 				return retResult;
 			}
 
@@ -680,7 +680,7 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx - 1 );
 			if( prevSubPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -693,7 +693,7 @@ namespace QuareTor.Engine.Stream
 			//--- Check Sp Connect Condition
 			if( CheckSpConnectCondition( subPath , subPlayItem , prevSubPlayItem , subPlayItemIdx , pmg ).Code != AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Warning , ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Warning , ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
 			}
 
 			//--- Restore

@@ -25,19 +25,19 @@ namespace QuareTor.Engine.Stream
         {
             // The result starts as OtherError; every early return reports failure without setting
             // a code, and only the final step switches it to NoError.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OtherError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Only Entry_Point_type, Link_Point_type and Mark_type pass; any other value is logged
             // in hex and rejected.
             if (markType != MarkType.Entry_Point_type && markType != MarkType.Link_Point_type && markType != MarkType.Mark_type)
             {
                 // Invalid Mark Type が指定されています。(Mark Type:0x{0:X2})
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_InvalidMarkType, markType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidMarkType, markType);
                 // エラーを返す
                 return result;
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -50,13 +50,13 @@ namespace QuareTor.Engine.Stream
         /// <returns>成否、エラーメッセージ</returns>
         public static AuthAppResult ChkPlMarkMarkTimeStamp(PlayList playList, PlayList.PlayListMarkData plMark, ProjectMng pmg)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OtherError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             // The mark's Ref_to_PlayItem_id is used as an index into the play items, not as an ID.
             PlayItem playItem = playList.GetPlayItemByIdx(plMark.Ref_to_PlayItem_id);
             if (playItem == null)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return result;
             }
@@ -67,7 +67,7 @@ namespace QuareTor.Engine.Stream
             if (existPlMark == null)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return result;
             }
@@ -78,7 +78,7 @@ namespace QuareTor.Engine.Stream
             if (existPlMark.Ref_to_PlayItem_id == 0 && existPlMark.Mark_time_stamp == playItem.IN_time)
             {
                 // PlayListファイル内の先頭EntryIndexに対応するMarkの時刻は更新できません。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_FirstPlmkIsNotMovable);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FirstPlmkIsNotMovable);
                 // エラーを返す
                 return result;
             }
@@ -86,7 +86,7 @@ namespace QuareTor.Engine.Stream
             if (!playItem.HasClip)
             {
                 // PlayItemにclip情報が存在しません。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
                 // エラーを返す
                 return result;
             }
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Stream
             if (clipInfo == null)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return result;
             }
@@ -105,7 +105,7 @@ namespace QuareTor.Engine.Stream
             if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.Movie)
             {
                 // リンク元のStreamのApplicationTypeがMovie以外の場合、Mark_time_stampを変更することはできません。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
                 // エラーを返す
                 return result;
             }
@@ -113,7 +113,7 @@ namespace QuareTor.Engine.Stream
             if (!clipInfo.HasVideoStream)
             {
                 // PlayItemからリンクしているClipにVideoStreamが存在しません。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
                 // エラーを返す
                 return result;
             }
@@ -124,7 +124,7 @@ namespace QuareTor.Engine.Stream
             if (videoAsset == null)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return result;
             }
@@ -132,7 +132,7 @@ namespace QuareTor.Engine.Stream
             if (videoAsset.VideoType == VideoType.SlideShow_30Hz || videoAsset.VideoType == VideoType.SlideShow_60Hz)
             {
                 // VideoTypeがSlide Showの場合、Mark Time Timestampを変更することはできません。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
                 // エラーを返す
                 return result;
             }
@@ -150,7 +150,7 @@ namespace QuareTor.Engine.Stream
                 TimeCode markTCDropFrame = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, true);
                 TimeCode inTCNonDrop = TimeConverter.STCToTimeCode(playItem.IN_time, tcFrameMode, false);
                 TimeCode inTCDropFrame = TimeConverter.STCToTimeCode(playItem.IN_time, tcFrameMode, true);
-                LogCtrl.OutPut(LogWindowType.Normal, 
+                LogCtrl.OutPut(LogWindowType.Result, 
                     LogType.Error, 
                     ErrMsg.ErrStr_MarkTimeIsLessThanPiInTime,
                     markTCNonDrop.Hours,
@@ -182,7 +182,7 @@ namespace QuareTor.Engine.Stream
                 TimeCode markTCDropFrame = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, true);
                 TimeCode outTCNonDrop = TimeConverter.STCToTimeCode(playItem.OUT_time, tcFrameMode, false);
                 TimeCode outTCDropFrame = TimeConverter.STCToTimeCode(playItem.OUT_time, tcFrameMode, true);
-                LogCtrl.OutPut(LogWindowType.Normal,
+                LogCtrl.OutPut(LogWindowType.Result,
                     LogType.Error,
                     ErrMsg.ErrStr_MarkTimeIsMoreThanPiOutTime,
                     markTCNonDrop.Hours,
@@ -210,7 +210,7 @@ namespace QuareTor.Engine.Stream
             if (existPlMarkIdx == 0xFFFF)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return result;
             }
@@ -223,7 +223,7 @@ namespace QuareTor.Engine.Stream
                 if (existPlMark == null)
                 {
                     // アプリケーションエラーが発生しました。
-                    LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     // エラーを返す
                     return result;
                 }
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
                     TCFrameMode tcFrameMode = ClipStreamLib.ConvFrameRate(videoAsset.FrameRateCode);
                     TimeCode markTCNonDrop = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, false);
                     TimeCode markTCDropFrame = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, true);
-                    LogCtrl.OutPut(LogWindowType.Normal,
+                    LogCtrl.OutPut(LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_MarkTimeIsSetBeforePreviousPlmk,
                         markTCNonDrop.Hours,
@@ -258,7 +258,7 @@ namespace QuareTor.Engine.Stream
                 if (existPlMark == null)
                 {
                     // アプリケーションエラーが発生しました。
-                    LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     // エラーを返す
                     return result;
                 }
@@ -270,7 +270,7 @@ namespace QuareTor.Engine.Stream
                     TCFrameMode tcFrameMode = ClipStreamLib.ConvFrameRate(videoAsset.FrameRateCode);
                     TimeCode markTCNonDrop = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, false);
                     TimeCode markTCDropFrame = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, true);
-                    LogCtrl.OutPut(LogWindowType.Normal,
+                    LogCtrl.OutPut(LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_MarkTimeIsSetAfterNextPlmk,
                         markTCNonDrop.Hours,
@@ -303,7 +303,7 @@ namespace QuareTor.Engine.Stream
                     TCFrameMode tcFrameMode = ClipStreamLib.ConvFrameRate(videoAsset.FrameRateCode);
                     TimeCode markTCNonDrop = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, false);
                     TimeCode markTCDropFrame = TimeConverter.STCToTimeCode(plMark.Mark_time_stamp, tcFrameMode, true);
-                    LogCtrl.OutPut(LogWindowType.Normal,
+                    LogCtrl.OutPut(LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_PlayListMarkAlreadyExists,
                         markTCNonDrop.Hours,
@@ -319,7 +319,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
             // The new time is accepted only when every check above has passed.
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -336,7 +336,7 @@ namespace QuareTor.Engine.Stream
         {
             // This routine starts as NoError, unlike the checks above, so a play item that is not
             // Seamless needs no work.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (playItem.Connection_condition == ConnectionCondition.Seamless)
             {
@@ -351,8 +351,8 @@ namespace QuareTor.Engine.Stream
                     if (beforPlayItem == null)
                     {
                         // アプリケーションエラーが発生しました。
-                        LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-                        result.Code = AuthAppResultCode.OtherError;
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        result.Code = AuthAppResultCode.Error;
                         // エラーを返す
                         return result;
                     }
@@ -361,10 +361,10 @@ namespace QuareTor.Engine.Stream
                     // error code is returned to the caller; only a warning about the No_connect
                     // reset is logged here.
                     result = CheckConnectCondition(playList, playItem, beforPlayItem, playItemIdx, pmg);
-                    if (result.Code != AuthAppResultCode.NoError)
+                    if (result.Code != AuthAppResultCode.Success)
                     {
                         // PlayItemの接続関係が正しくありません。ConnectionConditionをNo_connect(指定なし)にします。
-                        LogCtrl.OutPut(LogWindowType.Normal, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
                     }
                 }
             }
@@ -381,13 +381,13 @@ namespace QuareTor.Engine.Stream
         /// <returns>成否、エラーメッセージ</returns>
         public static AuthAppResult CheckSeamlessConnectionForDelete(PlayList playList, PlayItem playItem, int playItemIdx, ProjectMng pmg)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OtherError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             // The item now after the deleted or moved one is the one whose connection can become
             // wrong. If there is none, there is nothing to recheck.
             PlayItem afterPlayItem = playList.GetPlayItemByIdx(playItemIdx + 1);
             if (afterPlayItem == null)
             {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
             // When the change is at index 0 the following item becomes the first, and the first
@@ -395,7 +395,7 @@ namespace QuareTor.Engine.Stream
             if (playItemIdx == 0)
             {
                 afterPlayItem.Connection_condition = ConnectionCondition.No_connect;
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
 
@@ -407,7 +407,7 @@ namespace QuareTor.Engine.Stream
                 if (beforPlayItem == null)
                 {
                     // アプリケーションエラーが発生しました。
-                    LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     // Only this branch returns OtherError, because the result still holds its
                     // initial code.
                     return result;
@@ -416,18 +416,18 @@ namespace QuareTor.Engine.Stream
                 // The following item is checked against the item before the change point, since
                 // after the change those two sit next to each other.
                 result = CheckConnectCondition(playList, afterPlayItem, beforPlayItem, playItemIdx + 1, pmg);
-                if (result.Code != AuthAppResultCode.NoError)
+                if (result.Code != AuthAppResultCode.Success)
                 {
                     // PlayItemの接続関係が正しくありません。ConnectionConditionをNo_connect(指定なし)にします。
-                    LogCtrl.OutPut(LogWindowType.Normal, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
                     // Unlike the insert case, a failed recheck is downgraded to a warning and the
                     // operation still succeeds.
-                    result.Code = AuthAppResultCode.NoError;
+                    result.Code = AuthAppResultCode.Success;
                 }
             }
             else
             {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
             }
             return result;
         }
@@ -474,7 +474,7 @@ namespace QuareTor.Engine.Stream
             if (playList == null)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return null;
             }
@@ -483,7 +483,7 @@ namespace QuareTor.Engine.Stream
             if (playItem == null || playItem.HasClip == false)
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return null;
             }
@@ -494,7 +494,7 @@ namespace QuareTor.Engine.Stream
             if ((clipInfo == null) || (clipInfo.HasVideoStream == false))
             {
                 // アプリケーションエラーが発生しました。
-                LogCtrl.OutPut(LogWindowType.Normal, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 // エラーを返す
                 return null;
             }
@@ -520,7 +520,7 @@ namespace QuareTor.Engine.Stream
                     // ストリーム内にI-Pictureが見つかりませんでした。リンク元に指定したStream(Mark Time:{0:D2}:{1:D2}:{2:D2}.{3:D2}, 変更後PTS={4:D2}:{5:D2}:{6:D2}.{7:D2})
                     TimeCode markTCNonDrop = TimeConverter.PTSToTimeCode(retConvertTIme.PTSClock, frameRate, false);
                     TimeCode markTCDropFrame = TimeConverter.PTSToTimeCode(retConvertTIme.PTSClock, frameRate, true);
-                    LogCtrl.OutPut(LogWindowType.Normal, 
+                    LogCtrl.OutPut(LogWindowType.Result, 
                         LogType.Warning,
                         ErrMsg.ErrStr_FailedSearchIPicture,
                         markTCNonDrop.Hours, markTCNonDrop.Minutes, markTCNonDrop.Seconds, markTCNonDrop.Frames,
@@ -534,7 +534,7 @@ namespace QuareTor.Engine.Stream
                     TimeCode markTCDropFrame = TimeConverter.PTSToTimeCode(retConvertTIme.PTSClock, frameRate, true);
                     TimeCode markFixTCNonDrop = TimeConverter.PTSToTimeCode(convertTime.PTSClock, frameRate, false);
                     TimeCode markFixTCDropFrame = TimeConverter.PTSToTimeCode(convertTime.PTSClock, frameRate, true);
-                    LogCtrl.OutPut(LogWindowType.Normal,
+                    LogCtrl.OutPut(LogWindowType.Result,
                         LogType.Warning,
                         ErrMsg.ErrStr_MarkTimeIsNotIPicture,
                         markTCNonDrop.Hours, markTCNonDrop.Minutes, markTCNonDrop.Seconds, markTCNonDrop.Frames,

@@ -4,11 +4,8 @@ using System.Collections;
 
 using QuareTor.Common.Error;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Objects.FileFormat;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.SystemParameter;
-using QuareTor.Objects.BD.Metadata;
 using QuareTor.Library.BD;
 
 namespace QuareTor.Engine.Stream
@@ -26,13 +23,13 @@ namespace QuareTor.Engine.Stream
         {
             // ret starts as Fail so that every early return reports failure without setting the
             // code again. Only the final line turns it to Ok.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // Every later check reads clip data from both items, so a missing clip on either side
             // stops the check here.
             if (!playItem.HasClip || !previousPlayItem.HasClip)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_NoClipInPlayItem);
                 return ret;
             }
@@ -48,7 +45,7 @@ namespace QuareTor.Engine.Stream
                 if (curClipInfo == null || curClipInfo.HasVideoStream == false ||
                     preClipInfo == null || preClipInfo.HasVideoStream == false)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_NoVideoInClipInPlayItem);
                     return ret;
                 }
@@ -57,7 +54,7 @@ namespace QuareTor.Engine.Stream
                 // there is no primary video to match across the join.
                 if (playItem.GetVideoStreamFromSTN_table(0) == null || previousPlayItem.GetVideoStreamFromSTN_table(0) == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
                     return ret;
                 }
@@ -71,7 +68,7 @@ namespace QuareTor.Engine.Stream
                 ArrayList preIdxList = null;
                 if (arrayListCurrent == null || arrayListPrevious == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -81,9 +78,9 @@ namespace QuareTor.Engine.Stream
                 preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryVideo];
                 // The streams are compared in the order primary video, primary audio, PG, IG. Only
                 // the first mismatch is reported, because each failure returns at once.
-                if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryVideoMismatch);
                     return ret;
                 }
@@ -91,9 +88,9 @@ namespace QuareTor.Engine.Stream
                 curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
                 preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
 
-                if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryAudioMismatch);
                     return ret;
                 }
@@ -101,9 +98,9 @@ namespace QuareTor.Engine.Stream
                 curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
                 preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
 
-                if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PgMismatch);
                     return ret;
                 }
@@ -111,9 +108,9 @@ namespace QuareTor.Engine.Stream
                 curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
                 preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
 
-                if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_IgMismatch);
                     return ret;
                 }
@@ -122,7 +119,7 @@ namespace QuareTor.Engine.Stream
             // This check runs for every connection condition, including Seamless.
             if (!ClipStreamLib.CheckConnectionMultiAngleStructure(playItem, previousPlayItem, playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                      ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle);
                 return ret;
             }
@@ -133,7 +130,7 @@ namespace QuareTor.Engine.Stream
             if (playItemIdx < playList.Number_of_PlayItems - 1 && !ClipStreamLib.CheckConnectionPresentationTime(playItem,
                 playList.GetPlayItemByIdx(playItemIdx + 1), playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec, playItem.ID, playItem.Name);
                 return ret;
             }
@@ -143,7 +140,7 @@ namespace QuareTor.Engine.Stream
             // is too short.
             if (!ClipStreamLib.CheckConnectionPresentationTime(previousPlayItem, playItem, playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec, previousPlayItem.ID, previousPlayItem.Name);
                 return ret;
             }
@@ -153,7 +150,7 @@ namespace QuareTor.Engine.Stream
             if (!ClipStreamLib.CheckPipMetadataBetweenPlayItemsConnectedSeamless(playList, previousPlayItem, playItem).
                 IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LumaKeyingMismatch, playItem.ID, playItem.Name);
             }
 
@@ -186,19 +183,19 @@ namespace QuareTor.Engine.Stream
                                 {
                                     if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                                     }
                                     else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                                     }
                                     else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
                                     }
@@ -214,7 +211,7 @@ namespace QuareTor.Engine.Stream
             }
 
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
 
@@ -225,11 +222,11 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult CheckSpConnectCondition(SubPath subPath, SubPlayItem subPlayItem,
             SubPlayItem previousSubPlayItem, Int32 subPlayItemIdx, ProjectMng pmg)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!subPlayItem.HasClip || !previousSubPlayItem.HasClip)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_NoClipInSubPlayItem);
                 return ret;
             }
@@ -242,7 +239,7 @@ namespace QuareTor.Engine.Stream
                 ClipInfo preClipInfo = (ClipInfo)pmg.GetClipInfo(previousSubPlayItem.ClipInfoID);
                 if (curClipInfo == null || preClipInfo == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -279,7 +276,7 @@ namespace QuareTor.Engine.Stream
 
                 if (curSubPlayItem == null || preSubPlayItem == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -292,7 +289,7 @@ namespace QuareTor.Engine.Stream
                 ArrayList preIdxList = null;
                 if (arrayListCurrent == null || arrayListPrevious == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -308,9 +305,9 @@ namespace QuareTor.Engine.Stream
                         curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
                         preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
 
-                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PrimaryAudioMismatch);
                             return ret;
                         }
@@ -318,9 +315,9 @@ namespace QuareTor.Engine.Stream
                         curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
                         preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
 
-                        if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                        if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PgMismatch);
                             return ret;
                         }
@@ -328,9 +325,9 @@ namespace QuareTor.Engine.Stream
                         curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
                         preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
 
-                        if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                        if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_IgMismatch);
                             return ret;
                         }
@@ -341,9 +338,9 @@ namespace QuareTor.Engine.Stream
 
                         // The value true switches the comparison to secondary audio stream types
                         // and secondary audio messages.
-                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Ok)
+                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryAudioMismatch);
                             return ret;
                         }
@@ -352,9 +349,9 @@ namespace QuareTor.Engine.Stream
                         curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryVideo];
                         preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryVideo];
 
-                        if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Ok)
+                        if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryVideoMismatch);
                             return ret;
                         }
@@ -375,7 +372,7 @@ namespace QuareTor.Engine.Stream
                 !ClipStreamLib.CheckSpConnectionPresentationTime(
                 subPlayItem, subPath.GetSubPlayItemByIdx(subPlayItemIdx + 1), subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec, subPlayItem.ID, subPlayItem.Name);
                 return ret;
 
@@ -384,7 +381,7 @@ namespace QuareTor.Engine.Stream
             if (!ClipStreamLib.CheckSpConnectionPresentationTime(
                 previousSubPlayItem, subPlayItem, subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec, previousSubPlayItem.ID, previousSubPlayItem.Name);
                 return ret;
 
@@ -393,7 +390,7 @@ namespace QuareTor.Engine.Stream
             // This check applies even when the items are joined seamlessly.
             if (!ClipStreamLib.CheckSpConnectionNoGapTime(subPlayItem, previousSubPlayItem, subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
                 return ret;
             }
@@ -403,7 +400,7 @@ namespace QuareTor.Engine.Stream
             PlayList refPlayList = (PlayList)pmg.GetPlayList(subPath.ParentObjectID);
             if (refPlayList == null)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
@@ -418,22 +415,22 @@ namespace QuareTor.Engine.Stream
             {
                 if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                 }
                 else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                 }
                 else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
         #endregion Check Connectiono Condition
@@ -446,18 +443,18 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public static AuthAppResult IsSameVideoStream(VideoAsset videoAsset, VideoAsset previousVideoAsset)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             if (videoAsset.VideoType != previousVideoAsset.VideoType)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_VideoVideoTypeMismatch);
                 return ret;
             }
 
             if (videoAsset.CodingType != previousVideoAsset.CodingType)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return ret;
             }
@@ -490,19 +487,19 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult IsSameVideoStreamEX(ClipInfo current, ClipInfo previous, ArrayList curIdxList,
                                                 ArrayList preIdxList, bool isSecVideo)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             ArrayList curStreamInfoList = null;
             ArrayList preStreamInfoList = null;
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {
-                ret.Code = AuthAppResultCode.Ok;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             if (isSecVideo == true)
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                          ErrMsg.ErrStr_SecondaryVideoStreamNumMismatch);
                     return ret;
                 }
@@ -513,7 +510,7 @@ namespace QuareTor.Engine.Stream
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryVideoStreamNumMismatch);
                     return ret;
                 }
@@ -534,15 +531,15 @@ namespace QuareTor.Engine.Stream
                     {
                         if (isSecVideo == true)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryVideoPidMismatch);
                         }
                         else
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PrimaryVideoPidMismatch);
                         }
-                       ret.Code = AuthAppResultCode.Fail;
+                       ret.Code = AuthAppResultCode.Error;
                        return ret;
                     }
                     VideoAsset curAsset = (VideoAsset)((ClipStreamInfo)curStreamInfoList[j]).StreamAsset;
@@ -552,9 +549,9 @@ namespace QuareTor.Engine.Stream
 
                     if (preAsset.CodingType != curAsset.CodingType)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_VideoCodingTypeMismatch);
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // Passing true to the codec checks here marks a stream-level comparison, as
@@ -583,7 +580,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
 
         }
@@ -595,19 +592,19 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult IsSameAudioStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList,
                                 ArrayList preIdxList, Boolean isSecAudio)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             ArrayList curStreamInfoList = null;
             ArrayList preStreamInfoList = null;
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {
-                ret.Code = AuthAppResultCode.Ok;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             if (isSecAudio == true)
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                          ErrMsg.ErrStr_SecondaryAudioStreamNumMismatch);
                     return ret;
                 }
@@ -618,7 +615,7 @@ namespace QuareTor.Engine.Stream
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryAudioStreamNumMismatch);
                     return ret;
                 }
@@ -638,15 +635,15 @@ namespace QuareTor.Engine.Stream
                     {
                         if (isSecAudio == true)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                              ErrMsg.ErrStr_SecondaryAudioPidMismatch);
                        }
                         else
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_PrimaryAudioPidMismatch);
                         }
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     AudioAsset curAsset = (AudioAsset)((ClipStreamInfo)curStreamInfoList[j]).StreamAsset;
@@ -654,9 +651,9 @@ namespace QuareTor.Engine.Stream
 
                     if (curAsset.CodingType != preAsset.CodingType)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_AudioCodingTypeMismatch);
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // Each coding type has its own attribute check. Eac3Secondary and RalmedexExpress
@@ -702,7 +699,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
 
         }

@@ -6,9 +6,7 @@ using QuareTor.UI.Log;
 using QuareTor.Library;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.DVD;
 using QuareTor.Objects.Asset;
-using QuareTor.Library.ChapterImport;
 
 namespace QuareTor.Engine.Stream
 {
@@ -29,7 +27,7 @@ namespace QuareTor.Engine.Stream
 			{
 				// When neither clip has PG streams, there is nothing that could break continuity,
 				// so this counts as a match.
-				errResult.Code = AuthAppResultCode.Ok;
+				errResult.Code = AuthAppResultCode.Success;
 				return errResult;
 			}
 			
@@ -38,7 +36,7 @@ namespace QuareTor.Engine.Stream
 			{
 				// A differing count is rejected before any per-stream comparison, so the loop
 				// below only runs on lists of equal length.
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_PgStreamNumMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_PgStreamNumMismatch);
 				return errResult;
 			}
 
@@ -57,7 +55,7 @@ namespace QuareTor.Engine.Stream
 					//ストリームの番号が異なる場合はエラー
 					if(preIdxList.IndexOf(i) != curIdxList.IndexOf(i))
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_PgPidMismatch);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_PgPidMismatch);
 						errResult.Code = AuthAppResultCode.Error;
 						return errResult;
 					}
@@ -65,7 +63,7 @@ namespace QuareTor.Engine.Stream
 				//ストリームの番号が存在しない場合は次のギャップインクリメント処理へ
 			}
 
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 
@@ -78,7 +76,7 @@ namespace QuareTor.Engine.Stream
 			//リストの配列数が共に0なら、ストリーム無しで正常とする
 			if((0 == curIdxList.Count)&&(0 == preIdxList.Count))
 			{
-				errResult.Code = AuthAppResultCode.Ok;
+				errResult.Code = AuthAppResultCode.Success;
 				return errResult;
 			}
 
@@ -86,7 +84,7 @@ namespace QuareTor.Engine.Stream
 			if(curIdxList.Count != preIdxList.Count)
 			{
 				// A differing IG stream count is rejected before the position comparison.
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_IgStreamNumMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_IgStreamNumMismatch);
 				return errResult;
 			}
 
@@ -103,7 +101,7 @@ namespace QuareTor.Engine.Stream
 					//ストリームの番号が異なる場合はエラー
 					if(preIdxList.IndexOf(i) != curIdxList.IndexOf(i))
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_IgPidMismatch);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_IgPidMismatch);
 						errResult.Code = AuthAppResultCode.Error;
 						return errResult;
 					}
@@ -111,7 +109,7 @@ namespace QuareTor.Engine.Stream
 				//ストリームの番号が存在しない場合は次のギャップインクリメント処理へ
 			}
 
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -134,35 +132,35 @@ namespace QuareTor.Engine.Stream
 			{
 				// Geometry, aspect, frame rate and progressive mismatches are logged only as
 				// warnings, but they still return Error, so the check fails all the same.
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_Mpeg2HorizontalSizeValueMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_Mpeg2HorizontalSizeValueMismatch);
 				return errResult;
 			}
 			
 			//垂直方向画素数の確認
 			if(current.VerticalSize != previous.VerticalSize)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_Mpeg2VerticalSizeValueMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_Mpeg2VerticalSizeValueMismatch);
 				return errResult;
 			}
 			
 			//アスペクト比確認
 			if(current.AspectRatioCode != previous.AspectRatioCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_Mpeg2AspectRatioCodeMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_Mpeg2AspectRatioCodeMismatch);
 				return errResult;
 			}
 			
 			//フレームレートの確認
 			if(current.FrameRateCode != previous.FrameRateCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_VideoFrameRateMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_VideoFrameRateMismatch);
 				return errResult;
 			}
 			
 			//プログレッシブシーケンスの確認
 			if(((VideoMPEG2)current).ProgressiveSequence != ((VideoMPEG2)previous).ProgressiveSequence)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_Mpeg2ProgressiveSequenceMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_Mpeg2ProgressiveSequenceMismatch);
 				return errResult;
 			}
 			
@@ -172,20 +170,20 @@ namespace QuareTor.Engine.Stream
 				//ビットレートの確認
 				if(((VideoMPEG2)current).BitRate != ((VideoMPEG2)previous).BitRate)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
 					return errResult;
 				}
 
 				//VBV Buffer sizeの確認
 				if(((VideoMPEG2)current).VBVBufferSize != ((VideoMPEG2)previous).VBVBufferSize)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Mpeg2VBVBufferSizeValueMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Mpeg2VBVBufferSizeValueMismatch);
 					return errResult;
 				}
 			}
 			
 			// Ok is reached only after every applicable field has matched.
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -204,35 +202,35 @@ namespace QuareTor.Engine.Stream
 			// 幅黙示確認
 			if(((VideoMPEG4AVC)current).Pic_width_in_mbs_minus1 != ((VideoMPEG4AVC)previous).Pic_width_in_mbs_minus1)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_AvcPicWidthInMbsMinus1Mismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_AvcPicWidthInMbsMinus1Mismatch);
 				return errResult;
 			}
 			
 			// 高さ黙示確認
 			if(((VideoMPEG4AVC)current).Pic_height_in_map_units_minus1 != ((VideoMPEG4AVC)previous).Pic_height_in_map_units_minus1)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_AvcPicHeigheInMapUnitsMinus1Mismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_AvcPicHeigheInMapUnitsMinus1Mismatch);
 				return errResult;
 			}
 			
 			//アスペクト比確認
 			if(((VideoMPEG4AVC)current).Aspect_ratio_idc != ((VideoMPEG4AVC)previous).Aspect_ratio_idc)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_AvcAspectRationIdcMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_AvcAspectRationIdcMismatch);
 				return errResult;
 			}
 			
 			//フレームレートの確認
 			if(current.FrameRateCode != previous.FrameRateCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_VideoFrameRateMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_VideoFrameRateMismatch);
 				return errResult;
 			}
 			
 			//フレームフィールドフラグの確認
 			if(((VideoMPEG4AVC)current).FrameMbsOnlyFlag != ((VideoMPEG4AVC)previous).FrameMbsOnlyFlag)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_AvcFrameMbsOnlyFlagMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_AvcFrameMbsOnlyFlagMismatch);
 				return errResult;
 			}
 			
@@ -242,26 +240,26 @@ namespace QuareTor.Engine.Stream
 				//ビットレートの確認
 				if(((VideoMPEG4AVC)current).BitRate != ((VideoMPEG4AVC)previous).BitRate)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
 					return errResult;
 				}
 				
 				//CPBサイズの確認
 				if(((VideoMPEG4AVC)current).Cpb_size != ((VideoMPEG4AVC)previous).Cpb_size)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_AvcCpbSizeMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_AvcCpbSizeMismatch);
 					return errResult;
 				}
 				
 				//エントロピー符号化モードの確認
 				if(((VideoMPEG4AVC)current).Entropy_coding_mode_flag != ((VideoMPEG4AVC)previous).Entropy_coding_mode_flag)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_AvcEntropyCodingModelFlagMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_AvcEntropyCodingModelFlagMismatch);
 					return errResult;
 				}
 			}
 			
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -281,42 +279,42 @@ namespace QuareTor.Engine.Stream
 			//MAX_CODED_WIDTHの確認
 			if(((VideoVC1)current).MAX_CODED_WIDTH != ((VideoVC1)previous).MAX_CODED_WIDTH)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1MaxCodedWidthMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1MaxCodedWidthMismatch);
 				return errResult;
 			}
 			
 			//MAX_CODED_HEIGHTの確認
 			if(((VideoVC1)current).MAX_CODED_HEIGHT != ((VideoVC1)previous).MAX_CODED_HEIGHT)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1MaxCodedHeightMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1MaxCodedHeightMismatch);
 				return errResult;
 			}
 			
 			//アスペクト比の確認
 			if(((VideoVC1)current).ASPECT_RATIO != ((VideoVC1)previous).ASPECT_RATIO)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1AspectRatioMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1AspectRatioMismatch);
 				return errResult;
 			}
 			
 			//FRAME RATE NRの確認
 			if(((VideoVC1)current).FRAMERATENR != ((VideoVC1)previous).FRAMERATENR)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1FrameRateNrMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1FrameRateNrMismatch);
 				return errResult;
 			}
 			
 			//FRAME RATE DRの確認
 			if(((VideoVC1)current).FRAMERATEDR != ((VideoVC1)previous).FRAMERATEDR)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1FrameRateDrMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1FrameRateDrMismatch);
 				return errResult;
 			}
 			
 			//INTERLACEの確認
 			if(((VideoVC1)current).INTERLACE != ((VideoVC1)previous).INTERLACE)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1InterlaceMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1InterlaceMismatch);
 				return errResult;
 			}
 
@@ -326,19 +324,19 @@ namespace QuareTor.Engine.Stream
 				//ビットレートの確認
 				if(((VideoVC1)current).BitRate != ((VideoVC1)previous).BitRate)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_VideoBitRateMismatch);
 					return errResult;
 				}
 				
 				//BUFFER SIZEの確認
 				if(((VideoVC1)current).BufferSize != ((VideoVC1)previous).BufferSize)
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Vc1BufferSizeMismatch);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Vc1BufferSizeMismatch);
 					return errResult;
 				}
 			}
 			
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -357,23 +355,23 @@ namespace QuareTor.Engine.Stream
 			//サンプリング周波数
 			if(((AudioWave)current).SamplingFrequency != ((AudioWave)previous).SamplingFrequency)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_LpcmSamplingFrequencyMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_LpcmSamplingFrequencyMismatch);
 				return errResult;
 			}
 			//量子化bit数
 			if(((AudioWave)current).BitsPerSample != ((AudioWave)previous).BitsPerSample)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_LpcmBitsPerSampleMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_LpcmBitsPerSampleMismatch);
 				return errResult;
 			}
 			//ステレオ・モノラル
 			if(((AudioWave)current).ChannelAssignment != ((AudioWave)previous).ChannelAssignment)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_LpcmChannelAssignmentMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_LpcmChannelAssignmentMismatch);
 				return errResult;
 			}
 			
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -390,16 +388,16 @@ namespace QuareTor.Engine.Stream
 			// match.
 			if(((AudioAC3)current).AC3Info.FrameSizeCode != ((AudioAC3)previous).AC3Info.FrameSizeCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Ac3FrmsizecodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Ac3FrmsizecodMismatch);
 				return errResult;
 			}
 			if(((AudioAC3)current).AC3Info.Acmod != ((AudioAC3)previous).AC3Info.Acmod)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_Ac3AcmodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_Ac3AcmodMismatch);
 				return errResult;
 			}
 			
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -416,34 +414,34 @@ namespace QuareTor.Engine.Stream
 			// sub-fields below are then compared.
 			if(((AudioDDP)current).AC3Info.FrameSizeCode != ((AudioDDP)previous).AC3Info.FrameSizeCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpFrmSizecodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpFrmSizecodMismatch);
 				return errResult;
 			}
 			//新フォーマットに対応
 			if(((AudioDDP)current).AC3Info.Acmod != ((AudioDDP)previous).AC3Info.Acmod)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
 				return errResult;
 			}
 			// The secondary substream's frame size, channel mode and channel map must match as
 			// well.
 			if(((AudioDDP)current).SubFrameSize != ((AudioDDP)previous).SubFrameSize)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpFrmSizeMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpFrmSizeMismatch);
 				return errResult;
 			}
 			if(((AudioDDP)current).SubAcmod != ((AudioDDP)previous).SubAcmod)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
 				return errResult;
 			}
 			if(((AudioDDP)current).SubChannelMap != ((AudioDDP)previous).SubChannelMap)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpChanmapMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpChanmapMismatch);
 				return errResult;
 			}
 
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 		
@@ -460,11 +458,11 @@ namespace QuareTor.Engine.Stream
 			AuthAppResult errResult = new AuthAppResult(AuthAppResultCode.Error);
 			if(((AudioDDP)current).SubAcmod != ((AudioDDP)previous).SubAcmod)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdpAcmodMismatch);
 				return errResult;
 			}
 
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 
@@ -481,37 +479,37 @@ namespace QuareTor.Engine.Stream
 			AuthAppResult errResult = new AuthAppResult(AuthAppResultCode.Error);
 			if(((AudioDDLossless)current).AC3Info.FrameSizeCode != ((AudioDDLossless)previous).AC3Info.FrameSizeCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlFrmSizecodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlFrmSizecodMismatch);
 				return errResult;
 			}
 			if(((AudioDDLossless)current).AC3Info.Acmod != ((AudioDDLossless)previous).AC3Info.Acmod)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlAcmodMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlAcmodMismatch);
 				return errResult;
 			}
 			if(((AudioDDLossless)current).SubSamplingFrequencyCode != ((AudioDDLossless)previous).SubSamplingFrequencyCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlSamplingFrequencyMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlSamplingFrequencyMismatch);
 				return errResult;
 			}
 			// The substream count must match even when the channel count agrees.
 			if(((AudioDDLossless)current).SubNumberOfSubstreams != ((AudioDDLossless)previous).SubNumberOfSubstreams)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlNumberOfMlpSubstreamsMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlNumberOfMlpSubstreamsMismatch);
 				return errResult;
 			}
 			if(((AudioDDLossless)current).NumberOfChannels != ((AudioDDLossless)previous).NumberOfChannels)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlNumberOfChannelsMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlNumberOfChannelsMismatch);
 				return errResult;
 			}
 			if(((AudioDDLossless)current).SubChannelAssignmentCode != ((AudioDDLossless)previous).SubChannelAssignmentCode)
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Error, ErrMsg.ErrStr_DdlAudioChannelAssignmentMismatch);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DdlAudioChannelAssignmentMismatch);
 				return errResult;
 			}
 
-			errResult.Code = AuthAppResultCode.Ok;
+			errResult.Code = AuthAppResultCode.Success;
 			return errResult;
 		}
 

@@ -5,13 +5,10 @@ using System.IO;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Engine.Property.UHD;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Plugin;
 using QuareTor.Resource;
-using QuareTor.Project;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Stream
@@ -32,14 +29,14 @@ namespace QuareTor.Engine.Stream
             // Stays UNKNOWN on every early return, so callers must test for OK rather than for a
             // failure code. Each check below logs exactly one error and stops, so only the first
             // mismatch in this order is reported.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Number of PCM Sample Blocks
             if (((AudioRalmedex)current).NumberOfPCMSampleBlocks != ((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
             {
                 // The mismatch in the number of PCM sample blocks is reported as a frame length
                 // mismatch.
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
                 return result;
             }
 
@@ -48,21 +45,21 @@ namespace QuareTor.Engine.Stream
             // Bit Rate
             if (((AudioAsset)(AudioRalmedex)current).BitRate != ((AudioAsset)(AudioRalmedex)previous).BitRate)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
                 return result;
             }
 
             // Sampling Frequency
             if (((AudioAsset)(AudioRalmedex)current).SamplingFrequency != ((AudioAsset)(AudioRalmedex)previous).SamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type
             if (((AudioRalmedex)current).ChannelArrangement != ((AudioRalmedex)previous).ChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                 return result;
             }
 
@@ -73,7 +70,7 @@ namespace QuareTor.Engine.Stream
                 {
                     if (((AudioRalmedex)current).CoreEXTChannelArrangement != ((AudioRalmedex)previous).CoreEXTChannelArrangement)
                     {
-                        LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                         return result;
                     }
                 }
@@ -82,7 +79,7 @@ namespace QuareTor.Engine.Stream
             // LFE(Low Frequency Effects) Flag
             if (((AudioRalmedex)current).LowFrequencyEffectsFlag != ((AudioRalmedex)previous).LowFrequencyEffectsFlag)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
                 return result;
             }
 
@@ -91,13 +88,13 @@ namespace QuareTor.Engine.Stream
             {
                 if (((AudioRalmedex)current).CoreEXTAudioType != ((AudioRalmedex)previous).CoreEXTAudioType)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
                     return result;
                 }
             }
 
             // OK is reached only when every applicable parameter matched.
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -109,12 +106,12 @@ namespace QuareTor.Engine.Stream
         /// <returns></returns>
         private static AuthAppResult IsSameAudioStreamOfRalmedexHd(AudioAsset current, AudioAsset previous)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Number of PCM Sample Blocks
             if (((AudioRalmedex)(AudioRalmedexHD)current).NumberOfPCMSampleBlocks != ((AudioRalmedex)(AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
                 return result;
             }
 
@@ -123,21 +120,21 @@ namespace QuareTor.Engine.Stream
             // Bit Rate
             if (((AudioAsset)(AudioRalmedexHD)current).BitRate != ((AudioAsset)(AudioRalmedexHD)previous).BitRate)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
                 return result;
             }
 
             // Sampling Frequency
             if (((AudioAsset)(AudioRalmedexHD)current).SamplingFrequency != ((AudioAsset)(AudioRalmedexHD)previous).SamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type
             if (((AudioRalmedex)(AudioRalmedexHD)current).ChannelArrangement != ((AudioRalmedex)(AudioRalmedexHD)previous).ChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                 return result;
             }
 
@@ -148,7 +145,7 @@ namespace QuareTor.Engine.Stream
                 {
                     if (((AudioRalmedex)(AudioRalmedexHD)current).CoreEXTChannelArrangement != ((AudioRalmedex)(AudioRalmedexHD)previous).CoreEXTChannelArrangement)
                     {
-                        LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                         return result;
                     }
                 }
@@ -157,7 +154,7 @@ namespace QuareTor.Engine.Stream
             // LFE(Low Frequency Effects) Flag
             if (((AudioRalmedex)(AudioRalmedexHD)current).LowFrequencyEffectsFlag != ((AudioRalmedex)(AudioRalmedexHD)previous).LowFrequencyEffectsFlag)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
                 return result;
             }
 
@@ -166,7 +163,7 @@ namespace QuareTor.Engine.Stream
             { 
                 if (((AudioRalmedex)(AudioRalmedexHD)current).CoreEXTAudioType != ((AudioRalmedex)(AudioRalmedexHD)previous).CoreEXTAudioType)
                 {
-                    LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
                     return result;
                 }
             }
@@ -174,14 +171,14 @@ namespace QuareTor.Engine.Stream
             // Ex Sampling Frequency
             if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
                 return result;
             }
 
             // Ex Audio Presentation (Channel) Type
             if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                 return result;
             }
 
@@ -189,11 +186,11 @@ namespace QuareTor.Engine.Stream
             if (((AudioRalmedexHD)current).ExtensionAssignment[0] != ((AudioRalmedexHD)previous).ExtensionAssignment[0]
                 || ((AudioRalmedexHD)current).ExtensionAssignment[1] != ((AudioRalmedexHD)previous).ExtensionAssignment[1])
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexExtentionAssignmentMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexExtentionAssignmentMismatch);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -208,23 +205,23 @@ namespace QuareTor.Engine.Stream
             // Only the extended sampling frequency and the extended channel arrangement are
             // compared for the secondary low-bitrate stream. Core fields such as bit rate and LFE
             // are not checked here.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UNKNOWN);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // [not defined in RALMEDEX-HD BD spec] : Ex Sampling Frequency
             if (((AudioRalmedexHD)(AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)(AudioRalmedexHD)previous).ExSamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
                 return result;
             }
 
             // Ex Audio Presentation (Channel) Type
             if (((AudioRalmedexHD)(AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)(AudioRalmedexHD)previous).ExChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.LOG_M2TS_CHECK, LogType.ERROR, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
     }

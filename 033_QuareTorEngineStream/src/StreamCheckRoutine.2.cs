@@ -20,7 +20,7 @@ namespace QuareTor.Engine.Stream
 			if (null == streamAsset || null == clipInfo || ClipStreamType.None == clipStreamType ||
 				null == pmng)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -33,7 +33,7 @@ namespace QuareTor.Engine.Stream
 				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(clipStreamType, streamAsset.ID);
 				if (null == clipStreamInfo)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -95,35 +95,35 @@ namespace QuareTor.Engine.Stream
 				PlayList playList = (PlayList)pmng.GetPlayList(refSubPlayItemInfo.PlayListID);
 				if (null == playList)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				SubPath subPath = playList.GetSubPathByID(refSubPlayItemInfo.SubPathID);
 				if (null == subPath)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				SubPlayItem subPlayItem = subPath.GetSubPlayItemByID(refSubPlayItemInfo.SubPlayItemID);
 				if (null == subPlayItem)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				PlayItem refPlayItem = playList.GetPlayItemByIdx(subPlayItem.Sync_PlayItem_id);
 				if (null == refPlayItem)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				StreamType streamType = ClipStreamLib.GetStreamType(clipStreamInfo.ClipStreamType);
 				if (StreamType.None == streamType)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -143,7 +143,7 @@ namespace QuareTor.Engine.Stream
 							refList = refPlayItem.GetMixingSecAudioWithPriAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
-								LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							// clipStreamTableList is indexed by ClipStreamType. The table picked
@@ -156,7 +156,7 @@ namespace QuareTor.Engine.Stream
 							refList = refPlayItem.GetLinkingSecVideoToSecAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
-								LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
@@ -167,7 +167,7 @@ namespace QuareTor.Engine.Stream
 							refList = refPlayItem.GetLinkingSecVideoToPG_TextST(streamIdxInSTN_table);
 							if (null == refList)
 							{
-								LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
@@ -211,21 +211,21 @@ namespace QuareTor.Engine.Stream
 				PlayList playList = (PlayList)pmng.GetPlayList(refPlayItemInfo.PlayListID);
 				if (null == playList)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				PlayItem targetPI = playList.GetPlayItemByID(refPlayItemInfo.PlayItemID);
 				if (null == targetPI)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				StreamType streamType = ClipStreamLib.GetStreamType(clipStreamInfo.ClipStreamType);
 				if (StreamType.None == streamType)
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -250,7 +250,7 @@ namespace QuareTor.Engine.Stream
 							refList = targetPI.GetMixingSecAudioWithPriAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
-								LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecAudio];
@@ -262,7 +262,7 @@ namespace QuareTor.Engine.Stream
 							refList = targetPI.GetLinkingSecVideoToPG_TextST(streamIdxInSTN_table);
 							if (null == refList)
 							{
-								LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
@@ -330,7 +330,7 @@ namespace QuareTor.Engine.Stream
 				// streamInf is still the dependent that broke the loop. That can only happen when
 				// the list was not empty, so it is never null here.
 				string refESName = pmng.GetObjectName(streamInf.StreamID);
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, errStr,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, errStr,
 					clipStreamInfo.StreamAssetID, clipStreamInfo.StreamAsset.Name, streamInf.StreamID, refESName);
 			}
 
@@ -349,7 +349,7 @@ namespace QuareTor.Engine.Stream
 			// クリップ中のストリーム数が0の場合には、メッセージを出して処理を抜ける
 			if (false == clipInfo.HasAnyStream)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotRemoveEsFromClip_NoEsInClipOfSubPlayItem,
 					clipInfo.ID, clipInfo.Name);
 				result = false;
@@ -559,7 +559,7 @@ namespace QuareTor.Engine.Stream
 			}
 			if (0 == selESNum)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotRemoveEsFromClip_NoSelectionEsInClipOfSubPlayItem_Info,
 					clipInfo.ID, clipInfo.Name, subPlayItem.ID, subPlayItem.Name);
 				return false;
@@ -575,7 +575,7 @@ namespace QuareTor.Engine.Stream
 		{
 			if (null == removeObjectData || null == unremovableObjTable || null == pmng)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -583,7 +583,7 @@ namespace QuareTor.Engine.Stream
 			// from removeObjectData.Param, keyed by the parent's ID.
 			if (0 == removeObjectData.RemoveObjList.Count || 1 < removeObjectData.RemoveObjList.Count)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -592,20 +592,20 @@ namespace QuareTor.Engine.Stream
 			if (ObjectType.AssetPG != parentObject.ObjectType && ObjectType.AssetIG != parentObject.ObjectType &&
 				ObjectType.AssetTextSt != parentObject.ObjectType)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			AbstractAsset parentAsset = (AbstractAsset)pmng.GetAsset(parentObject.ObjectID, parentObject.ObjectType);
 			if (null == parentAsset)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			ArrayList childrenList = (ArrayList)((Hashtable)removeObjectData.Param)[parentObject.ObjectID];
 			if (null == childrenList || 0 == childrenList.Count)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -627,7 +627,7 @@ namespace QuareTor.Engine.Stream
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -643,13 +643,13 @@ namespace QuareTor.Engine.Stream
 			ArrayList streamClipInfoList = pmng.GetClipInfoByReferenceId(newParentStream.ID);
 			if (null == streamClipInfoList)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			ClipStreamType clipStreamType = ClipInfo.GetStreamType(newParentStream.ObjectType, false);
 			if (ClipStreamType.None == clipStreamType)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -690,7 +690,7 @@ namespace QuareTor.Engine.Stream
 				parentObject.ObjectID, parentObject.ObjectType, 2);
 			if (null == pgStream)
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -749,7 +749,7 @@ namespace QuareTor.Engine.Stream
 				pgStream.IsVirtual = true;
 				if (false == pgStream.UpdateStartEndTime())
 				{
-					LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -757,7 +757,7 @@ namespace QuareTor.Engine.Stream
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.Log, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return isEffective;

@@ -28,7 +28,7 @@ namespace QuareTor.Engine.Stream
 			// info graphic
 			IGAsset asset = (IGAsset)pmng.GetAsset( parentObject.ObjectID, parentObject.ObjectType );
 			if ( null == asset ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 			bool ret = false;
@@ -72,7 +72,7 @@ namespace QuareTor.Engine.Stream
 				parentStream = asset;
 				parentStream.IsVirtual = true;	// temp virtual
 			} else {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 			}
 			return ret;
 		}
@@ -88,7 +88,7 @@ namespace QuareTor.Engine.Stream
 		private static bool UpdateTextSTStream( ObjectInfo parentObject, ArrayList childGraphicStreamList, ref AbstractAsset parentStream, ProjectMng pmng ) {
 			TextSTAsset asset = (TextSTAsset)pmng.GetAsset( parentObject.ObjectID, parentObject.ObjectType );
 			if ( null == asset ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 			bool ret = false;
@@ -110,7 +110,7 @@ namespace QuareTor.Engine.Stream
 				parentStream = asset;
 				parentStream.IsVirtual = true;	// temp virtual
 			} else {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 			}
 			return ret;
 		}
@@ -129,7 +129,7 @@ namespace QuareTor.Engine.Stream
 				( null == unremovableObjTable ) ||
 				( null == playListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -140,7 +140,7 @@ namespace QuareTor.Engine.Stream
 				// get play list
 				PlayList playList = (PlayList)pmng.GetPlayList( objInfo.ObjectID );
 				if ( null == playList ) {
-					LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
 				}
 
@@ -174,7 +174,7 @@ namespace QuareTor.Engine.Stream
 				( null == playListList ) ||
 				( null == playItemIdxListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Stream
 					for ( int j = 0; j < playList.Number_of_SubPaths; j++ ) {
 						SubPath subPath = playList.GetSubPathByIdx( j );
 						if ( null == subPath ) {
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 
@@ -203,7 +203,7 @@ namespace QuareTor.Engine.Stream
 						for ( int k = 0; k < subPath.Number_of_SubPlayItems; k++ ) {
 							SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx( k );
 							if ( null == subPlayItem ) {
-								LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
 							}
 							// not to remove play items which are referenced by sub play item
@@ -216,10 +216,10 @@ namespace QuareTor.Engine.Stream
 								if ( playerIdx <= subPlayItem.Sync_PlayItem_id ) {
 									PlayItem playItem = (PlayItem)playList.GetPlayItemByIdx( playerIdx );	// ref playeritem
 									if ( null == playItem ) {
-										LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+										LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 										return false;
 									}
-									LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemovePlayItem_RefSubPlayItem, playItem.ID, playItem.Name );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlayItem_RefSubPlayItem, playItem.ID, playItem.Name );
 									// Hashtable.Add throws on a duplicate key, so the same play
 									// item must not be marked unremovable twice, whether by
 									// another sub play item here or by the play item 0 rule below.
@@ -234,11 +234,11 @@ namespace QuareTor.Engine.Stream
 					if ( ( playList.Number_of_PlayItems - playItemIdxList.Count ) == 0 ) {
 						PlayItem firstPlayItem = (PlayItem)playList.GetPlayItemByIdx( 0 );
 						if ( null == firstPlayItem ) {
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 						// not to remove play item 0
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemovePlayItem_SubPathExists, firstPlayItem.ID, firstPlayItem.Name );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlayItem_SubPathExists, firstPlayItem.ID, firstPlayItem.Name );
 						unremovableObjTable.Add( firstPlayItem.ID, firstPlayItem.ObjectType );
 						int firstPlayerIdx = playItemIdxList.IndexOf( 0 );
 						playItemIdxList.RemoveAt( firstPlayerIdx );
@@ -263,7 +263,7 @@ namespace QuareTor.Engine.Stream
 				( null == playListList )||
 				( null == playItemIdxListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -284,7 +284,7 @@ namespace QuareTor.Engine.Stream
 						// get the play item index
 						int idx = playList.GetPlayItemIndex( playItem.ID );
 						if ( Constants.USHORT_NULL == idx ) {
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 						ArrayList plmkIdxList = (ArrayList)playItemIdxListList[j];
@@ -302,26 +302,26 @@ namespace QuareTor.Engine.Stream
 					// get the parent object ID
 					long parentObjID = -1;
 					if ( false == pmng.GetParentID( objInfo.ObjectID, ref parentObjID ) ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					// get the play list
 					playList = (PlayList)pmng.GetPlayList( parentObjID );
 					if ( null == playList ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					// get the play item
 					playItem = playList.GetPlayItemByID( objInfo.ObjectID );
 					if ( null == playItem ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					playListList.Add( (PlayList)playList );
 					// get the play item index
 					int idx = playList.GetPlayItemIndex( playItem.ID );
 					if ( Constants.USHORT_NULL == idx ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					ArrayList childPlmkIdxList = new ArrayList();
@@ -351,7 +351,7 @@ namespace QuareTor.Engine.Stream
 			if ( ( null == playList ) ||
 				( null == playItemIdList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -360,7 +360,7 @@ namespace QuareTor.Engine.Stream
 				long playItemID = (long)playItemIdList[i];
 				PlayItem targetPlayItem = playList.GetPlayItemByID( playItemID );
 				if ( null == targetPlayItem ) {
-					LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
 				}
 				int targetPlayItemIdx = playList.GetPlayItemIndex( targetPlayItem.ID );
@@ -369,12 +369,12 @@ namespace QuareTor.Engine.Stream
 				if ( ( 0 < targetPlayItemIdx ) && ( ConnectionCondition.Seamless != targetPlayItem.Connection_condition ) ) {
 					PlayItem prePlayItem = playList.GetPlayItemByIdx( targetPlayItemIdx - 1 );
 					if ( null == prePlayItem ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					AuthAppResult result = CheckConnectCondition( playList, targetPlayItem, prePlayItem, targetPlayItemIdx, pmng );
-					if ( AuthAppResultCode.OK != result.Code ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ALERT, ErrMsg.ErrStr_PlayItemConnectionRelationship );
+					if ( AuthAppResultCode.Success != result.Code ) {
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship );
 					}
 				}
 			}
@@ -401,7 +401,7 @@ namespace QuareTor.Engine.Stream
 				( null == playListList ) ||
 				( null == plMarkIdxListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -419,13 +419,13 @@ namespace QuareTor.Engine.Stream
 					int plMarkIdx = (int)plMarkIdxList[j];
 					PlayList.PlayListMarkData plMarkData = playList.GetPlayListMarkDataByIdx( plMarkIdx );
 					if ( null == plMarkData ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					// The mark's Ref_to_PlayItem_id is used as a play item index.
 					PlayItem playItem = (PlayItem)playList.GetPlayItemByIdx( plMarkData.Ref_to_PlayItem_id );
 					if ( null == playItem ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
@@ -457,7 +457,7 @@ namespace QuareTor.Engine.Stream
 				( null == playListList ) ||
 				( null == plMarkIdxListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -476,7 +476,7 @@ namespace QuareTor.Engine.Stream
 						// get the play list mark index
 						int idx = playList.GetPlayListMarkDataIndex( plMarkData.ID );
 						if ( Constants.USHORT_NULL == idx ) {
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 						ArrayList plmkIdxList = (ArrayList)plMarkIdxListList[j];
@@ -491,26 +491,26 @@ namespace QuareTor.Engine.Stream
 					// get the parent object ID
 					long parentObjID = -1;
 					if ( false == pmng.GetParentID( objInfo.ObjectID, ref parentObjID ) ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					// get the play list
 					playList = (PlayList)pmng.GetPlayList( parentObjID );
 					if ( null == playList ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					// get the play list mark
 					plMarkData = playList.GetPlayListMarkDataByID( objInfo.ObjectID );
 					if ( null == plMarkData ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					playListList.Add( (PlayList)playList );
 					// get the play list mark index
 					int idx = playList.GetPlayListMarkDataIndex( plMarkData.ID );
 					if ( Constants.USHORT_NULL == idx ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					ArrayList childPlmkIdxList = new ArrayList();
@@ -540,31 +540,31 @@ namespace QuareTor.Engine.Stream
 			// removed only when its play item holds a clip of application type Movie whose video
 			// stream is of video type Movie.
 			if ( playListMarkIdx == 0 ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_FirstPlmkIsNotRemovable );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FirstPlmkIsNotRemovable );
 				return false;
 			}
 			if ( false == playItem.HasClip ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem );
 				return false;
 			}
 			ClipInfo clip = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
 			if ( null == clip ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
 			if ( ClipInfo.ApplicationTypes.Movie != clip.ApplicationType ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemovePlmk_AppTypeIsNotMovie );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlmk_AppTypeIsNotMovie );
 				return false;
 			}
 			if ( !clip.HasVideoStream ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return false;
 			}
 			// The cast assumes the clip's video stream asset is a VideoAsset; HasVideoStream above
 			// ensures only that VideoStream is present.
 			if ( VideoType.Movie != ( (VideoAsset)clip.VideoStream.StreamAsset ).VideoType ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemovePlmk_VideoTypeIsSlideShow );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlmk_VideoTypeIsSlideShow );
 				return false;
 			}
 			return true;
@@ -589,7 +589,7 @@ namespace QuareTor.Engine.Stream
 				( null == playListList ) ||
 				( null == subPathIdxListList ) ||
 				( null == pmng ) ) {
-				LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -609,7 +609,7 @@ namespace QuareTor.Engine.Stream
 					int subPlayIdx = (int)subPathIdxList[j];
 					SubPath subPath = playList.GetSubPathByIdx( subPlayIdx );
 					if ( null == subPath ) {
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
@@ -618,7 +618,7 @@ namespace QuareTor.Engine.Stream
 					// A failed reference lookup ends the whole check with false; it is not logged
 					// here.
 					AuthAppResult result = GetRefSubPathIdxList( playList, subPath, ref refSubPathIdxList, pmng );
-					if ( AuthAppResultCode.OK != result.Code ) {
+					if ( AuthAppResultCode.Success != result.Code ) {
 						return false;
 					}
 
@@ -631,12 +631,12 @@ namespace QuareTor.Engine.Stream
 							removableSubPathIdxList.Add( (int)subPlayIdx );
 							refSubPathIdxListTable.Add( (int)subPlayIdx, (ArrayList)refSubPathIdxList );
 						} else {
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath, subPath.ID, subPath.Name );
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.NONE, ErrMsg.ErrStr_Common_FollowingMessage );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath, subPath.ID, subPath.Name );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_Common_FollowingMessage );
 							for ( int counter = 0; counter < refSubPathIdxList.Count; counter++ ) {
 								int idx = (int)refSubPathIdxList[counter];
 								SubPath target = playList.GetSubPathByIdx( idx );
-								LogCtrl.OutPut( LogWindowType.WARN, LogType.NONE, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath_SubPathInfo, target.ID, target.Name );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath_SubPathInfo, target.ID, target.Name );
 							}
 							unremovableObjTable.Add( subPath.ID, subPath.ObjectType );
 							// Stepping j back keeps the next index, shifted into this slot, from
@@ -652,12 +652,12 @@ namespace QuareTor.Engine.Stream
 					ArrayList refSubPathIdxList = (ArrayList)refSubPathIdxListTable[subPlayIdx];
 					if ( false == IsAllowedToRemoveSubPath( subPathIdxList, ref refSubPathIdxList ) ) {
 						SubPath subPath = playList.GetSubPathByIdx( subPlayIdx );
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.ERROR, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath, subPath.ID, subPath.Name );
-						LogCtrl.OutPut( LogWindowType.WARN, LogType.NONE, ErrMsg.ErrStr_Common_FollowingMessage);
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath, subPath.ID, subPath.Name );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_Common_FollowingMessage);
 						for ( int counter = 0; counter < refSubPathIdxList.Count; counter++ ) {
 							int idx = (int)refSubPathIdxList[counter];
 							SubPath target = playList.GetSubPathByIdx( idx );
-							LogCtrl.OutPut( LogWindowType.WARN, LogType.NONE, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath_SubPathInfo, target.ID, target.Name);
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_CannotRemoveSubPathRefByOtherSubPath_SubPathInfo, target.ID, target.Name);
 						}
 						unremovableObjTable.Add( subPath.ID, subPath.ObjectType );
 						// The index is searched by value because earlier removals have shifted

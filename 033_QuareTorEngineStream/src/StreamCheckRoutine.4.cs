@@ -28,7 +28,7 @@ namespace QuareTor.Engine.Stream
 			// been touched.
 			if ( removeObjectList == null || playListList == null || subPathIdxListList == null || pmng == null)
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -54,7 +54,7 @@ namespace QuareTor.Engine.Stream
 						int index = playList.GetSubPathIndex ( subPath.ID );
 						if ( -1 == index )
 						{// 取得Error
-							LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 						ArrayList subPathIDx = ( ArrayList )subPathIdxListList[j];
@@ -75,21 +75,21 @@ namespace QuareTor.Engine.Stream
 					long parentID = -1;
 					if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
 					playList = ( PlayList )pmng.GetPlayList ( parentID );
 					if ( playList == null )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					
 					subPath = playList.GetSubPathByID ( objInfo.ObjectID );
 					if ( subPath == null )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
@@ -101,7 +101,7 @@ namespace QuareTor.Engine.Stream
 					int index = playList.GetSubPathIndex ( subPath.ID );
 					if ( -1 == index )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
@@ -138,11 +138,11 @@ namespace QuareTor.Engine.Stream
 		{
 			// Starts as Ok, so an early return for a PiP SubPath reports success and leaves
 			// refSubPathIdxList unchanged.
-			AuthAppResult result = new AuthAppResult ( AuthAppResultCode.Ok );
+			AuthAppResult result = new AuthAppResult ( AuthAppResultCode.Success );
 
 			if ( playList == null || subPath == null || refSubPathIdxList == null || pmng == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
@@ -165,7 +165,7 @@ namespace QuareTor.Engine.Stream
 				SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx ( i );
 				if ( subPlayItem == null )
 				{// 取得Error
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
@@ -175,7 +175,7 @@ namespace QuareTor.Engine.Stream
 				PlayItem playItem = playList.GetPlayItemByIdx ( ( int )subPlayItem.Sync_PlayItem_id );
 				if ( playItem == null )
 				{// 取得Error
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
@@ -184,7 +184,7 @@ namespace QuareTor.Engine.Stream
 				ClipInfo clipInfo = ( ClipInfo )pmng.GetClipInfo( subPlayItem.ClipInfoID );
 				if ( clipInfo == null )
 				{// 取得エラー
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
@@ -192,7 +192,7 @@ namespace QuareTor.Engine.Stream
 				// Results collect in tmpRefSubPathIdxList across all SubPlayItems and clip
 				// entries, so the same SubPath ID can appear more than once.
 				result = GetTargetObjectReferToSubPlayItem ( EditType.RemoveSubPathFromPlayList, playItem, subPlayItem, clipInfo, ref tmpRefSubPathIdxList, pmng );
-				if ( result.Code != AuthAppResultCode.Ok )
+				if ( result.Code != AuthAppResultCode.Success )
 				{
 					return result;
 				}
@@ -207,7 +207,7 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem.MultiClipEntries multiClipEntries = subPlayItem.GetMultiClipEntriesByIdx ( j );
 						if ( multiClipEntries == null )
 						{// 取得エラー
-							LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
@@ -216,7 +216,7 @@ namespace QuareTor.Engine.Stream
 						clipInfo = ( ClipInfo )pmng.GetClipInfo( multiClipEntries.ClipInfoID );
 						if ( clipInfo == null )
 						{// 取得エラー
-							LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
@@ -224,7 +224,7 @@ namespace QuareTor.Engine.Stream
 						// Every extra clip entry is checked against the same sync PlayItem as the
 						// primary clip.
 						result = GetTargetObjectReferToSubPlayItem ( EditType.RemoveSubPathFromPlayList, playItem, subPlayItem, clipInfo, ref tmpRefSubPathIdxList, pmng );
-						if ( result.Code != AuthAppResultCode.Ok )
+						if ( result.Code != AuthAppResultCode.Success )
 						{
 							return result;
 						}
@@ -257,7 +257,7 @@ namespace QuareTor.Engine.Stream
 					// rather than being skipped.
 					if ( -1 == idx )
 					{
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
@@ -333,7 +333,7 @@ namespace QuareTor.Engine.Stream
 			if ( removeObjectData == null || unremovableObjTable == null ||
 				playListList == null || subPlayItemIDListList == null || pmng == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -355,7 +355,7 @@ namespace QuareTor.Engine.Stream
 			// Removal happens in two passes per PlayList. The first pass drops items whose
 			// referrers are not all candidates. The second pass re-checks the items accepted so
 			// far, because the first pass may have dropped one of their referrers.
-			AuthAppResult result = new AuthAppResult (AuthAppResultCode.Ok );
+			AuthAppResult result = new AuthAppResult (AuthAppResultCode.Success );
 
 			// PlayList数分ループ
 			for ( int i = 0; i < playListList.Count; i++ )
@@ -382,7 +382,7 @@ namespace QuareTor.Engine.Stream
 
 						if ( subPath == null )
 						{
-							LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 
@@ -399,13 +399,13 @@ namespace QuareTor.Engine.Stream
 					// skipping the item.
 					if ( subPlayItem == null )
 					{
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
 					ArrayList refSubPlayItemIDList = new ArrayList ();
 					result = GetRefSubPlayItemIDList ( playList, subPath, subPlayItem, ref refSubPlayItemIDList, pmng );
-					if ( result.Code != AuthAppResultCode.Ok )
+					if ( result.Code != AuthAppResultCode.Success )
 					{
 						return false;
 					}
@@ -423,8 +423,8 @@ namespace QuareTor.Engine.Stream
 						}
 						else
 						{   // SubPlayItemの参照しているSubPlayItemが除去候補に含まれていないので、削除不可能とする
-							LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
-							LogCtrl.OutPut ( LogWindowType.Engine, LogType.Information, ErrMsg.ErrStr_Common_FollowingMessage );
+							LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
+							LogCtrl.OutPut ( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_Common_FollowingMessage );
 							for ( int k = 0; k < refSubPlayItemIDList.Count; k++ )
 							{
 								long refSubPlayItemID = ( long )refSubPlayItemIDList[k];
@@ -433,24 +433,24 @@ namespace QuareTor.Engine.Stream
 								// link, and must be in this same PlayList.
 								if ( ! pmng.GetParentID( refSubPlayItemID, ref refSubPathID ) )
 								{
-									LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return false;
 								}
 
 								SubPath refSubPath = playList.GetSubPathByID ( refSubPathID );
 								if ( refSubPath == null )
 								{
-									LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return false;
 								}
 								SubPlayItem refSubPlayItem = refSubPath.GetSubPlayItemByID ( refSubPlayItemID );
 								if ( refSubPlayItem == null )
 								{
-									LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return false;
 								}
 								// 一覧で出そうかと思ったが、多くなる可能性があるので一つづつ出す
-								LogCtrl.OutPut ( LogWindowType.Engine, LogType.Information, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem_SubPlayItemInfo, refSubPlayItem.ID, refSubPlayItem.Name, refSubPath.ID, refSubPath.Name );
+								LogCtrl.OutPut ( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem_SubPlayItemInfo, refSubPlayItem.ID, refSubPlayItem.Name, refSubPath.ID, refSubPath.Name );
 							}
 
 							// 処理中の削除可能Hashから除去
@@ -483,7 +483,7 @@ namespace QuareTor.Engine.Stream
 
 							if ( subPath == null )
 							{
-								LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
 							}
 
@@ -496,13 +496,13 @@ namespace QuareTor.Engine.Stream
 
 						if ( subPlayItem == null )
 						{
-							LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return false;
 						}
 
 						// 削除不可能になったので、ログ出力
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Information, ErrMsg.ErrStr_Common_FollowingMessage );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_Common_FollowingMessage );
 
 						// 参照しているSubPlayItemを出力
 						for ( int k = 0; k < refSubPlayItemIDList.Count; k++ )
@@ -511,23 +511,23 @@ namespace QuareTor.Engine.Stream
 							long refSubPathID = -1;
 							if ( ! pmng.GetParentID ( refSubPlayItemID, ref refSubPathID ) )
 							{
-								LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
 							}
 							SubPath refSubPath = playList.GetSubPathByID ( refSubPathID );
 							if ( refSubPath == null )
 							{
-								LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
 							}
 							SubPlayItem refSubPlayItem = refSubPath.GetSubPlayItemByID ( refSubPlayItemID );
 							if ( refSubPlayItem == null )
 							{
-								LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
 							}
 							// 一覧で出そうかと思ったが、多くなる可能性があるので一つづつ出す
-							LogCtrl.OutPut ( LogWindowType.Engine, LogType.Information, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem_SubPlayItemInfo, refSubPlayItem.ID, refSubPlayItem.Name, refSubPath.ID, refSubPath.Name );
+							LogCtrl.OutPut ( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_CannotRemoveSubPlayItemRefByOtherSubPlayItem_SubPlayItemInfo, refSubPlayItem.ID, refSubPlayItem.Name, refSubPath.ID, refSubPath.Name );
 						}
 
 						// 除去可能なSubPlayItemのリストから除去
@@ -564,7 +564,7 @@ namespace QuareTor.Engine.Stream
 			if ( removeObjectList == null || playListList == null ||
 			subPathIDListList == null || subPlayItemIDListList == null || pmng == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -583,7 +583,7 @@ namespace QuareTor.Engine.Stream
 				// used below as the PlayList.
 				if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
 				{// 取得Error
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
 				}
 
@@ -616,14 +616,14 @@ namespace QuareTor.Engine.Stream
 					// not a PlayList.
 					if ( ! pmng.GetParentID ( parentID, ref grandParentID ) )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
 					playList = ( PlayList )pmng.GetPlayList ( grandParentID );
 					if ( playList == null )
 					{// 取得Error
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
@@ -656,7 +656,7 @@ namespace QuareTor.Engine.Stream
 		{
 			if ( subPath == null || subPlayItemIdList == null || pmng == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return false;
 			}
 
@@ -667,7 +667,7 @@ namespace QuareTor.Engine.Stream
 				SubPlayItem subPlayItem = subPath.GetSubPlayItemByID( subPlayItemID );
 				if ( subPlayItem == null )
 				{// 取得Error
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
 				}
 				// This position is what decides whether a predecessor exists.
@@ -680,18 +680,18 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx ( subPlItemIndex - 1 );
 					if ( prevSubPlayItem == null )
 					{// 取得Error
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 
 					// The given subPlItemIndex is the position of the current item, not of the
 					// previous one.
 					AuthAppResult result = CheckSpConnectCondition ( subPath, subPlayItem, prevSubPlayItem, subPlItemIndex, pmng );
-					if ( AuthAppResultCode.Ok != result.Code )
+					if ( AuthAppResultCode.Success != result.Code )
 					{
 						// A broken connection is only logged as a warning. The method still
 						// returns true, so it never blocks the removal.
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Warning, ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
 					}
 				}
 			}
@@ -710,11 +710,11 @@ namespace QuareTor.Engine.Stream
 		/// <returns></returns>
 		private static AuthAppResult GetRefSubPlayItemIDList ( PlayList playList, SubPath subPath, SubPlayItem subPlayItem, ref ArrayList refSubPlayItemIDList, ProjectMng pmng )
 		{
-			AuthAppResult result = new AuthAppResult ( AuthAppResultCode.Ok );
+			AuthAppResult result = new AuthAppResult ( AuthAppResultCode.Success );
 
 			if ( playList == null || subPath == null || subPlayItem == null || refSubPlayItemIDList == null || pmng == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
@@ -724,7 +724,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByIdx ( ( int )subPlayItem.Sync_PlayItem_id );
 			if ( playItem == null )
 			{// 取得Error
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
@@ -733,14 +733,14 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = ( ClipInfo )pmng.GetClipInfo( subPlayItem.ClipInfoID );
 			if ( clipInfo == null )
 			{// 取得エラー
-				LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
 			// Results are appended to the caller's list, which is expected to be empty on entry.
 			result = GetTargetObjectReferToSubPlayItem ( EditType.RemoveSubPlayItemFromSubPath, playItem, subPlayItem, clipInfo, ref refSubPlayItemIDList, pmng );
-			if ( result.Code != AuthAppResultCode.Ok )
+			if ( result.Code != AuthAppResultCode.Success )
 			{
 				return result;
 			}
@@ -755,7 +755,7 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem.MultiClipEntries multiClipEntries = subPlayItem.GetMultiClipEntriesByIdx ( i );
 					if ( multiClipEntries == null )
 					{// 取得エラー
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
@@ -764,13 +764,13 @@ namespace QuareTor.Engine.Stream
 					clipInfo = ( ClipInfo )pmng.GetClipInfo(multiClipEntries.ClipInfoID);
 					if (clipInfo == null)
 					{// 取得エラー
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
 					result = GetTargetObjectReferToSubPlayItem ( EditType.RemoveSubPlayItemFromSubPath, playItem, subPlayItem, clipInfo, ref refSubPlayItemIDList, pmng );
-					if ( result.Code != AuthAppResultCode.Ok )
+					if ( result.Code != AuthAppResultCode.Success )
 					{
 						return result;
 					}
@@ -813,7 +813,7 @@ namespace QuareTor.Engine.Stream
 					subPath = playList.GetSubPathByID ( subPathID );
 					if ( subPath == null )
 					{
-						LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
 					subPlayItem = subPath.GetSubPlayItemByID ( subPlayItemID );
@@ -825,7 +825,7 @@ namespace QuareTor.Engine.Stream
 
 				if ( subPlayItem == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
 				}
 
@@ -839,7 +839,7 @@ namespace QuareTor.Engine.Stream
 					// false or errで、削除削除可能と認められないので除去する
 					if ( ! IsAllowedToRemoveMultiSubPlayItem ( subPath, subPlayItem, subPlayItemIDList, ref subPlayItemIDsForChk ) )
 					{
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
 						// Hashtable.Add throws if an earlier pass already marked this ID.
 						unremovableObjTable.Add ( subPlayItem.ID, subPlayItem.ObjectType );
 						subPlayItemIDList.RemoveAt ( i );
@@ -854,7 +854,7 @@ namespace QuareTor.Engine.Stream
 					// false or errで、削除削除可能と認められないので除去する
 					if ( ! IsAllowedToRemoveMultiSubPlayItem ( subPath, subPlayItem, subPlayItemIDList, ref subPlayItemIDsForChk ) )
 					{
-						LogCtrl.OutPut ( LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
+						LogCtrl.OutPut ( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem, subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name );
 						unremovableObjTable.Add ( subPlayItem.ID, subPlayItem.ObjectType );
 						subPlayItemIDList.RemoveAt ( i );
 						i--;

@@ -190,12 +190,12 @@ namespace QuareTor.Engine.Stream
 				{
 					ClipInfo clipInfo = (ClipInfo)clipInfoList[ (int)fastTable[ clipInfoID ] ];
 					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip, clipInfo.ID, clipInfo.Name );
-					LogCtrl.OutPut( LogWindowType.Result, LogType.None, ErrMsg.ErrStr_Common_FollowingMessage );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_Common_FollowingMessage );
 					for( int k=0; k<refClipInfoIDList.Count; k++ )
 					{
 						long refClipInfoID = (long)refClipInfoIDList[k];
 						string name = pmng.GetObjectName( refClipInfoID );
-						LogCtrl.OutPut( LogWindowType.Result, LogType.None,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
 					}
 
 					int curIdx = clipInfoIDList.IndexOf( clipInfo.ID );
@@ -247,12 +247,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList errList = (ArrayList)related0ClipInfoTable[ clipInfoID ];
 						string name = pmng.GetObjectName( clipInfoID );
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem, clipInfoID, name );
-						LogCtrl.OutPut( LogWindowType.Result, LogType.None, ErrMsg.ErrStr_Common_FollowingMessage );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_Common_FollowingMessage );
 						for( int j=0; j<errList.Count; j++ )
 						{
 							long cid = (long)errList[j];
 							name = pmng.GetObjectName( cid );
-							LogCtrl.OutPut( LogWindowType.Result, LogType.None, ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem_SubPlayItemInfo, cid, name );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem_SubPlayItemInfo, cid, name );
 						}
 						
 						int idx = clipInfoIDList.IndexOf( clipInfoID );
@@ -355,12 +355,12 @@ namespace QuareTor.Engine.Stream
 						if( IsAllowedToRemoveClipFromPlayItem( plyItem, clipInfoIDList, ref refClipInfoIDList ) == false )
 						{
 							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_AngleExists, clipInfo.ID, clipInfo.Name, plyItem.ID, plyItem.Name );
-							LogCtrl.OutPut( LogWindowType.Result, LogType.None,  ErrMsg.ErrStr_Common_FollowingMessage );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Normal,  ErrMsg.ErrStr_Common_FollowingMessage );
 							for( int k=0; k<refClipInfoIDList.Count; k++ )
 							{
 								long refClipInfoID = (long)refClipInfoIDList[k];
 								string name = pmng.GetObjectName( refClipInfoID );
-								LogCtrl.OutPut( LogWindowType.Result, LogType.None,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Normal,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
 							}
 							canRemove = false;
 						}
@@ -528,7 +528,7 @@ namespace QuareTor.Engine.Stream
 				int curNumOfRemovableClipInfoList = refClipInfoIDList.Count;
 
 				AuthAppResult result = GetTargetObjectReferToSubPlayItem( EditType.RemoveClipFromSubPlayItem, plyItem, refSubPlayItem, clipInfo, ref refClipInfoIDList, pmng );
-				if( result.Code != AuthAppResultCode.Succeeded )
+				if( result.Code != AuthAppResultCode.Success )
 					return false;
 
 				// The check only applies when the lookup added referring clips. The clip itself is
@@ -545,12 +545,12 @@ namespace QuareTor.Engine.Stream
 					if( IsContainedRemoveObjectID( clipInfoIDList, ref refClipInfoIDList ) == false )
 					{
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip, clipInfo.ID, clipInfo.Name );
-						LogCtrl.OutPut( LogWindowType.Result, LogType.None,  ErrMsg.ErrStr_Common_FollowingMessage );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal,  ErrMsg.ErrStr_Common_FollowingMessage );
 						for( int k=0; k<refClipInfoIDList.Count; k++ )
 						{
 							long refClipInfoID = (long)refClipInfoIDList[k];
 							string name = pmng.GetObjectName( refClipInfoID );
-							LogCtrl.OutPut( LogWindowType.Result, LogType.None,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Normal,  ErrMsg.ErrStr_CannotRemoveClipRefByOtherClip_ClipInfo, refClipInfoID, name );
 						}
 						canRemove = false;
 						break;

@@ -6,7 +6,6 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Library.Mui;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
@@ -43,8 +42,8 @@ namespace QuareTor.Engine.Stream
                 // already added to the output lists stay there, so the caller should not use them
                 // after a failure.
                 if (!clipInfoTable.ContainsKey(tmpClipInfoId)) {
-                    LogCtrl.OutPut(LogWindowType.PROJECT,
-                         LogType.ERROR,
+                    LogCtrl.OutPut(LogWindowType.Result,
+                         LogType.Error,
                          ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
@@ -66,13 +65,13 @@ namespace QuareTor.Engine.Stream
 
                         SubPath subpath = playList.GetSubPathByID(tmpRefItem.SubPathID);
                         if (null == subpath) {
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
                         SubPlayItem subPlayItem = subpath.GetSubPlayItemByID(tmpRefItem.SubPlayItemID);
                         if (null == subPlayItem) {
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -122,16 +121,16 @@ namespace QuareTor.Engine.Stream
                     // log names only the items that block the removal.
                     if (!IsContainedRemoveObjectID(subPlayItemIDList, ref refIdList)) {
                         string playItemName = pmng.GetObjectName(id);
-                        LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem, id, playItemName);
 
-                        LogCtrl.OutPut(LogWindowType.PROJECT, LogType.INFORMATION,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Info,
                             ErrMsg.ErrStr_Common_FollowingMessage);
 
                         for (int j = 0; j < refIdList.Count; j++) {
                             long tmpId = (long)refIdList[j];
                             string tmpName = pmng.GetObjectName(tmpId);
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.INFORMATION,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Info,
                                 ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem_SubPlayItemInfo,
                                 tmpId, tmpName);
                         }
@@ -201,7 +200,7 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem, ClipInfo clipInfo,
         ref ArrayList refParentIdList, ProjectMng pmng)
         {
-            AuthAppResult authRes = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult authRes = new AuthAppResult(AuthAppResultCode.Success);
             // The loop runs over the stream types from VIDEO through IGSTREAM in their enum order,
             // so any type placed outside that range is never examined.
             for (int i = (int)ClipStreamType.VIDEO; i <= (int)ClipStreamType.IGSTREAM; i++) {
@@ -209,10 +208,10 @@ namespace QuareTor.Engine.Stream
                 // A null array is treated as broken data and ends the search with AuthoringNng. An
                 // empty array only means that type has no streams.
                 if (null == streamInfoArray) {
-                    LogCtrl.OutPut(LogWindowType.PROJECT,
-                         LogType.ERROR,
+                    LogCtrl.OutPut(LogWindowType.Result,
+                         LogType.Error,
                          ErrMsg.ErrStr_ApplicationError);
-                    authRes.Code = AuthAppResultCode.AuthoringNng;
+                    authRes.Code = AuthAppResultCode.Error;
                     return authRes;
                 }
 
@@ -236,8 +235,8 @@ namespace QuareTor.Engine.Stream
                                 ref refParentIdList, pmng);
                             // The first failure ends the search. Ids gathered before it remain in
                             // refParentIdList.
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
@@ -250,8 +249,8 @@ namespace QuareTor.Engine.Stream
                             authRes = GetSecVideoParentReferToPGTextST(
                                 editType, playItem, subPlayItem, tmpClipStreamInfo,
                                 ref refParentIdList, pmng);
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
@@ -263,8 +262,8 @@ namespace QuareTor.Engine.Stream
                             authRes = GetSecVideoParentReferToSecAudio(
                                 editType, playItem, subPlayItem, tmpClipStreamInfo,
                                 ref refParentIdList, pmng);
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
@@ -290,7 +289,7 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // The index of this clip stream in the play item's stream table is cast to ushort for
             // the match below. A negative result, such as when no entry is found, wraps to a large
             // value when cast.
@@ -308,7 +307,7 @@ namespace QuareTor.Engine.Stream
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         // If the parent lookup fails, the whole search fails, not just this entry.
                         if (!pmng.GetParentID(secAudio.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -316,7 +315,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secAudio.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -345,7 +344,7 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // PG and text subtitle streams share one index space in the stream table. Only
             // secondary video entries that refer to that index are collected.
             int pgTextSTIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PG_TEXTST_STREAM,
@@ -357,7 +356,7 @@ namespace QuareTor.Engine.Stream
                     long tmpParentId = -1;
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         if (!pmng.GetParentID(secVideo.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -365,7 +364,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secVideo.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -392,7 +391,7 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // The secondary audio index is matched against secondary video entries. The owners of
             // the video entries that use this audio are what get reported.
             int secondaryAudioIdRef = playItem.GetStreamIdxInSTN_table(
@@ -404,7 +403,7 @@ namespace QuareTor.Engine.Stream
                     long tmpParentId = -1;
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         if (!pmng.GetParentID(secVideo.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -412,7 +411,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secVideo.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -442,7 +441,7 @@ namespace QuareTor.Engine.Stream
             if (null == clipInfo ||
                 !(asset is AbstractAsset) ||
                 null == pmg || null == asset) {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -452,7 +451,7 @@ namespace QuareTor.Engine.Stream
             // The given stream must exist in the clip; otherwise the request is refused as an
             // application error.
             if (false == clipInfo.HasStream(clipStreamType, streamIndex)) {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -487,82 +486,82 @@ namespace QuareTor.Engine.Stream
                 if (ClipStreamLib.SetInOutResult.NONE != tmpEvent) {
                     switch (tmpEvent) {
                         case ClipStreamLib.SetInOutResult.INVALID_INTIME:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime);
                             ret = false;
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_CLIP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfClipTime);
                             ret = false;
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_SUBPI:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfSubPlayItemTime);
                             ret = false;
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_VIDEO:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTime);
                             ret = false;
                             break;
                         // From here down to the 3-second check the results are warnings. ret stays
                         // true, so the time can still be set.
                         case ClipStreamLib.SetInOutResult.INVALID_SPI_INOUT_RANGE_SPI:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_NOT_IPICTURE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsNotIpicture);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_ALL_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfAllAngleTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_CLIP_IN:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsClipStartTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_IVGOP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsGOP);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemOfMaltiAngleIsAllAngleTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_CLIP_END:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsClipEndTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_IVGOP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsGOP);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOfMaltiAngleIsAllAngleTime);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PRE_OR_CTN_NOT_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_IN_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTimeForAngle);
                             break;
                         case ClipStreamLib.SetInOutResult.INVALID_PI_LESSTHAN_3SEC:
                             // This is the only message that names the play item, passing its ID
                             // and Name as format arguments.
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec,
                                     playItem.ID, playItem.Name);
                             break;
                         // A result value this switch does not know is logged as an application
                         // error. It does not change ret, so it does not block the change.
                         default:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             break;
                     }

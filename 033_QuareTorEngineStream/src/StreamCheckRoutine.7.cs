@@ -4,21 +4,13 @@ using QuareTor.Common;
 using System.IO;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.MenuInfo;
 using QuareTor.Objects;
 using QuareTor.Objects.Project;
 using QuareTor.Resource;
-using QuareTor.Engine.Project;
-using QuareTor.Engine.Property;
-using QuareTor.Engine.Asset;
 using QuareTor.Library;
 using QuareTor.Library.BD;
-using QuareTor.Library.Bd.Muxer;
-using QuareTor.Library.Bd.Io.Session;
 using QuareTor.Library.Mui;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Library.ChapterImport;
-using QuareTor.Objects.Chapter;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Stream {
@@ -51,7 +43,7 @@ namespace QuareTor.Engine.Stream {
                     if (CmpAudioPTSByTimeCode(totalTime, info.TimeInf.EndTime, frameMode)) {
                         duration = duration - (totalTime - info.TimeInf.EndTime);
                     } else {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
                         return false;
                     }
                 }
@@ -61,7 +53,7 @@ namespace QuareTor.Engine.Stream {
             using (MUI.MUIVESInfo muiInfo = new MUI.MUIVESInfo(audioAsset.FilePath))
             using (MuiXuiVesInfo xuiInfo = new MuiXuiVesInfo(audioAsset.FilePath)) {
                 if (null == muiInfo || null == xuiInfo) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
                     return false;
                 }
 
@@ -80,14 +72,14 @@ namespace QuareTor.Engine.Stream {
                     // below zero or a unit cannot be read.
                     while (true) {
                         if (newUnitNo < 0) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
                         unitInfo = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo);
 
                         if (null == unitInfo) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
@@ -134,8 +126,8 @@ namespace QuareTor.Engine.Stream {
                                     } else {
                                         correctTimeMsg = ErrMsg.ErrStr_CannotSetEsTimeInClipForAudio_CorrectTime_Offset;
                                     }
-                                    LogCtrl.OutPut(LogWindowType.NORMAL,
-                                                   LogType.WARNING,
+                                    LogCtrl.OutPut(LogWindowType.Result,
+                                                   LogType.Warning,
                                                    correctTimeMsg,
                                                    tcAOffset.Hours,
                                                    tcAOffset.Minutes,
@@ -169,7 +161,7 @@ namespace QuareTor.Engine.Stream {
                     if (CmpAudioPTSByTimeCode(totalTime, info.TimeInf.EndTime, frameMode)) {
                         duration = duration - (totalTime - info.TimeInf.EndTime);
                     } else {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
                         return false;
                     }
                 }
@@ -185,14 +177,14 @@ namespace QuareTor.Engine.Stream {
 
                     while (true) {
                         if (newUnitNo < 0) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
                         unitInfo = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo);
 
                         if (null == unitInfo) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
@@ -206,8 +198,8 @@ namespace QuareTor.Engine.Stream {
                                     TimeCode frameOrgDuration = TimeConverter.PTSToTimeCode_Audio(orgOffset + orgDuration, frameMode, true);
                                     TimeCode tcADuration = TimeConverter.PTSToTimeCode_Audio(offset + duration, frameMode, false);
                                     TimeCode frameDuration = TimeConverter.PTSToTimeCode_Audio(offset + duration, frameMode, true);
-                                    LogCtrl.OutPut(LogWindowType.NORMAL,
-                                                   LogType.WARNING,
+                                    LogCtrl.OutPut(LogWindowType.Result,
+                                                   LogType.Warning,
                                                    ErrMsg.ErrStr_CannotSetEsTimeInClipForAudioDDP_CorrectTime_End,
                                                    tcADuration.Hours,
                                                    tcADuration.Minutes,
@@ -263,7 +255,7 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanSetEsOffsetTimeFromVideo(ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offsetFromVideo, ProjectMng pmg) {
             if (null == clipInfo || null == pmg) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -273,14 +265,14 @@ namespace QuareTor.Engine.Stream {
                 // there is no video to be offset from.
                 ClipStreamInfo refStream = clipInfo.GetClipStreamInfo(ClipStreamType.MUX_STREAM, 0);
                 if (null == refStream) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoIsNotRegistered);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoIsNotRegistered);
                     return false;
                 }
 
                 // The offset must be strictly less than the video duration. An offset equal to the
                 // duration is rejected.
                 if (offsetFromVideo >= (uint)refStream.TimeInf.Duration) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                     return false;
                 }
             }
@@ -294,7 +286,7 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanUpdateObjTimeWithUpdatingAsset(ClipInfo clipInfo, ClipStreamType clipStreamType, AbstractAsset streamAssetObj, AbstractAsset oldStreamAssetObj, ProjectMng pmg) {
             if (null == clipInfo || null == streamAssetObj) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -310,7 +302,7 @@ namespace QuareTor.Engine.Stream {
                     ArrayList streamInfos = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                     foreach (ClipStreamInfo info in streamInfos) {
                         if (info.TimeInf.OffsetFromVideo >= videoDuration) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                             return false;
                         }
                     }
@@ -320,7 +312,7 @@ namespace QuareTor.Engine.Stream {
             // ObjにESが登録されているかチェック
             ClipStreamInfo streamObj = clipInfo.GetClipStreamInfo(clipStreamType, streamAssetObj.ID);
             if (null == streamObj) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -328,7 +320,7 @@ namespace QuareTor.Engine.Stream {
             // asset with unchanged timing is accepted here.
             if (IsClipStreamTimeInfChanged(clipStreamType, streamAssetObj, oldStreamAssetObj, streamObj)) {
                 if (!IsAllowedToChangeClipStreamTimeInf(clipStreamType, streamAssetObj)) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotUpdateEs_DurationIsZero, streamAssetObj.Name);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotUpdateEs_DurationIsZero, streamAssetObj.Name);
                     return false;
                 }
                 // Only a MUX stream change in a clip that play items use can affect main-path
@@ -339,13 +331,13 @@ namespace QuareTor.Engine.Stream {
                         // A reference to a missing play list or play item is treated as an
                         // application error, not as a user error.
                         if (null == playList) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
                         PlayItem playItem = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                         if (null == playItem) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -368,7 +360,7 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanUpdateObjTimeWithUpdatingPLMarkDuration(ClipInfo clipInfo, ClipStreamType clipStreamType, VideoAsset videoAsset, ulong videoDuration, ProjectMng pmg) {
             if (null == clipInfo || null == videoAsset) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -379,7 +371,7 @@ namespace QuareTor.Engine.Stream {
                     foreach (ClipStreamInfo info in streamInfos) {
                         // An offset equal to the new video duration is also rejected.
                         if (info.TimeInf.OffsetFromVideo >= videoDuration) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                             return false;
                         }
                     }
@@ -390,13 +382,13 @@ namespace QuareTor.Engine.Stream {
                 foreach (ClipInfo.RefPlayItemInfo refPlayItem in clipInfo.AllPlayItemRefs) {
                     PlayList playList = (PlayList)pmg.GetPlayList(refPlayItem.PlayListID);
                     if (null == playList) {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
                     PlayItem playItem = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                     if (null == playItem) {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
@@ -417,14 +409,14 @@ namespace QuareTor.Engine.Stream {
         /// <param name="mainStreamIdxListList">indexがClipStreamType順で、中に対象ストリームのindexが格納されているArrayList</param>
         public static bool CanAddClipToPlayItem(PlayList playList, PlayItem playItem, int angleIndex, ClipInfo clipInfo, ArrayList mainStreamIdxListList, ProjectMng pmg) {
             if (null == playItem || null == clipInfo || null == mainStreamIdxListList || null == pmg) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // A clip whose application type was never set is reported with its own message before
             // the general type check.
             if (ClipInfo.ApplicationTypes.NULL == clipInfo.ApplicationType) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_UnknownAppType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_UnknownAppType);
                 return false;
             }
 
@@ -433,7 +425,7 @@ namespace QuareTor.Engine.Stream {
                 ClipInfo.ApplicationTypes.SLIDESHOW != clipInfo.ApplicationType &&
                 ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE != clipInfo.ApplicationType) {
 
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_InvalidAppType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_InvalidAppType);
                 return false;
             }
 
@@ -454,8 +446,8 @@ namespace QuareTor.Engine.Stream {
             // is added.
             result = CheckSubPathAboutApptypeOfMainPath(playList, clipInfo.ApplicationType);
             if (!result) {
-                LogCtrl.OutPut(LogWindowType.NORMAL,
-                               LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result,
+                               LogType.Error,
                                ErrMsg.ErrStr_CannotAddClipToPlayItem_MismatchBetweenMainTypeAndSubType, 
                                playItem.ID,
                                playItem.Name,
@@ -490,8 +482,8 @@ namespace QuareTor.Engine.Stream {
                         // the number of selected streams of this type.
                         if (0 == angleIndex) {
                             if (IsReachedMaxLimitOfStreamInSTN_table(playItem, (ClipStreamType)i, (ushort)streamIdxList.Count)) {
-                                LogCtrl.OutPut(LogWindowType.NORMAL,
-                                               LogType.ERROR,
+                                LogCtrl.OutPut(LogWindowType.Result,
+                                               LogType.Error,
                                                ErrMsg.ErrStr_CannotAddClipToPlayItem_MaxStreamInStnTable,
                                                playItem.ID,
                                                playItem.Name);
@@ -511,13 +503,13 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanAddMainAngleToPlayItem(PlayList playList, PlayItem playItem, ClipInfo clipInfo, ProjectMng pmg) {
             if (null == playList || null == playItem || null == clipInfo) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // hasclipチェック
             if (playItem.HasClip) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_HasMainClip);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_HasMainClip);
                 return false;
             }
 
@@ -527,12 +519,12 @@ namespace QuareTor.Engine.Stream {
             // restricted here.
             if (plType == PlayListType.BrowsableSlidshow) {
                 if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsOnlyForBrowsable);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsOnlyForBrowsable);
                     return false;
                 }
             } else if (plType == PlayListType.NotBrowsableSlidshow) {
                 if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsNotForBrowsable);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsNotForBrowsable);
                     return false;
                 }
             }

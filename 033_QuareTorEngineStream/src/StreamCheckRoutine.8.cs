@@ -4,7 +4,6 @@ using QuareTor.Common;
 using QuareTor.Objects.BD;
 using SmallAsset = QuareTor.Objects.Asset;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Client.ProjectManager;
 
 namespace QuareTor.Engine.Stream
@@ -40,24 +39,24 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg)
 		{
 			if(playList==null || playItem==null || clipInfo==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			// Refuses once the play item already holds the maximum number of angles, before the
 			// index or slot is looked at.
 			if(playItem.Number_of_angles>=StreamLimitInfo.MaxNumOfAngle){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_MaxAngle);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_MaxAngle);
 				return false;
 			}
 			// angleIndex is 1-based for added angles (Angle1 to Angle8), while GetAngle takes a
 			// 0-based slot, hence angleIndex-1 below.
 			if(angleIndex<(int)PlayItem.AngleIdx.Angle1 || angleIndex>(int)PlayItem.AngleIdx.Angle8){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			if(playItem.GetAngle(angleIndex-1)!=null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_HasAngleClip);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_HasAngleClip);
 				return false;
 			}
 
@@ -65,18 +64,18 @@ namespace QuareTor.Engine.Stream
 			bool ret;
 			PlayListType plistType=GetPlayListType(playList,pmg);
 			if(plistType==PlayListType.BrowsableSlidshow){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_PlayListIsOnlyForBrowsable);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_PlayListIsOnlyForBrowsable);
 				return false;
 			}
 
 			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideShow){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
 				return false;
 			}
 
 			// Check mismatch of clip component between angles and notify but don't stop
 			if(!IsAllowedToSelectStream(mainStreamIdxListList,clipInfo,pmg)){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,angleIndex);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,angleIndex);
 			}
 
 			// check existence of same clipInfo ID
@@ -85,7 +84,7 @@ namespace QuareTor.Engine.Stream
 			// The same clip cannot appear twice in one play item, whether as the main clip or as
 			// an angle.
 			if(StreamCommon.HasClipInfoInPlayItem(playItem,clipInfo.ID)){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_SameClipAlreadyExists);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_SameClipAlreadyExists);
 				return false;
 			}
 
@@ -98,7 +97,7 @@ namespace QuareTor.Engine.Stream
 					(SmallAsset.VideoAsset)playItemClipInfo.VideoStream.StreamAsset,
 					(SmallAsset.VideoAsset)clipInfo.VideoStream.StreamAsset,pmg);
 				if(!ret){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_VideoMismatchBetweenAngles);
 					return ret;
 				}
 			}
@@ -113,14 +112,14 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg)
 		{
 			if(playItem==null || clipInfo==null || pmg==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			// Index 0 means the main clip and 1 to MaxNumOfAngle mean angle slots, so the allowed
 			// range is one wider than in CanAddAngleToPlayItem.
 			if(angleIndex<(int)PlayItem.AngleIdx.Angle0 || angleIndex>StreamLimitInfo.MaxNumOfAngle){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -131,13 +130,13 @@ namespace QuareTor.Engine.Stream
 			PlayItem.Angle pa;
 			if (angleIndex == 0) {
 				if (playItem.HasClip == false) {
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				// If angle exists, we can't remove the main clip.
 				if (playItem.Number_of_angles > 0) {
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_AngleExists, clipInfo.ID, clipInfo.Name,playItem.ID,playItem.Name);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_AngleExists, clipInfo.ID, clipInfo.Name,playItem.ID,playItem.Name);
 					return false;
 				}
 
@@ -157,7 +156,7 @@ namespace QuareTor.Engine.Stream
 				// If angle doesn't exist, return.
 				pa = playItem.GetAngle(angleArrayIndex);
 				if((pa==null) || (pa.HasClip==false)){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 			}
@@ -176,7 +175,7 @@ namespace QuareTor.Engine.Stream
 		{
 			if(playList==null || playItem==null || clipInfo==null || selIdxListList==null ||
 				addSelIdxListList==null || orgSelIdxListList==null || pmng==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -209,7 +208,7 @@ namespace QuareTor.Engine.Stream
 				}
 				// Counts are narrowed to ushort for the limit check.
 				if(IsReachedMaxLimitOfStreamInSTN_table(playItem,(ClipStreamType)i,(ushort)addSelIdxList.Count,(ushort)orgSelIdxList.Count)){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotUpdateEsSelectionInPlayItem_MaxStreamInStnTable,playItem.ID,playItem.Name);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotUpdateEsSelectionInPlayItem_MaxStreamInStnTable,playItem.ID,playItem.Name);
 					return false;
 				}
 			}
@@ -225,7 +224,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 			ArrayList selIdxListList=ClipStreamLib.GetUsedStreamList(pmng,playItem);
 			if(selIdxListList==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -241,7 +240,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 
 			if(playItem==null || selIdxListList==null || pmng==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -252,12 +251,12 @@ namespace QuareTor.Engine.Stream
 					ClipInfo clipInfoAngle=(ClipInfo)pmng.GetClipInfo(
 						ply.ClipInfoID);
 					if(clipInfoAngle==null){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
 					}
 					// Check mismatch of clip component between angles and notify but don't stop
 					if(!IsAllowedToSelectStream(selIdxListList,clipInfoAngle,pmng)){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,i);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,i);
 					}
 				}
 			}
@@ -272,19 +271,19 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 
 			if(mainStreamIdxListList==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			for(int i=0;i<=LastClipStreamTypeIndex;i++){
 				ArrayList clipStreamInfoList=clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
 				if(clipStreamInfoList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 				ArrayList mainIdxList=(ArrayList)mainStreamIdxListList[i];
 				if(mainIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 				// Nothing is selected for this type on the main path, so the clip needs no streams
@@ -321,7 +320,7 @@ namespace QuareTor.Engine.Stream
 			// Only the main path (Angle0) is supported. Any other angle index is treated as an
 			// application error.
 			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -366,7 +365,7 @@ namespace QuareTor.Engine.Stream
 
 			// Only the main path (Angle0) is accepted, as in IsAllowedToSelectStreamInPlayItem.
 			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -379,7 +378,7 @@ namespace QuareTor.Engine.Stream
 				// Unlike the select check, a null per-type list counts as an error here, because
 				// every type slot must be present.
 				if(selIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -402,7 +401,7 @@ namespace QuareTor.Engine.Stream
 					// clip.
 					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeVideo,0);
 					if(cavs==null){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
 					}
 					if(!IsAllowedToRemoveVideoESForRefPlayItem(playList,playItem,
@@ -415,7 +414,7 @@ namespace QuareTor.Engine.Stream
 					foreach(int avsi in selIdxList){
 						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
 						if(caavaal==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveAudioESForRefPlayItem(clipInfo,playItem,
@@ -430,7 +429,7 @@ namespace QuareTor.Engine.Stream
 						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
 							pgsi);
 						if(cpgsp==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemovePGESForRefPlayItem(clipInfo,playItem,
@@ -458,7 +457,7 @@ namespace QuareTor.Engine.Stream
 			for(int i=0;i<=LastClipStreamTypeIndex;i++){
 				ArrayList selIdxList=(ArrayList)selIdxListList[i];
 				if(selIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -477,7 +476,7 @@ namespace QuareTor.Engine.Stream
 					foreach(int avsi in selIdxList){
 						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
 						if(caavaal==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveAudioESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -493,7 +492,7 @@ namespace QuareTor.Engine.Stream
 						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
 							pgsi);
 						if(cpgsp==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemovePGESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -509,7 +508,7 @@ namespace QuareTor.Engine.Stream
 						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeTextST,
 							igsi);
 						if(cistiest==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveTextSTESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -525,7 +524,7 @@ namespace QuareTor.Engine.Stream
 						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeSecondaryAudio,
 							savsi);
 						if(csacavs==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						// Secondary audio uses the same reference check as primary audio.

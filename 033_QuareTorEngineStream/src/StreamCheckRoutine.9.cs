@@ -62,7 +62,7 @@ namespace QuareTor.Engine.Stream
                 || selIdxListList == null
                 || pmg            == null)
             {
-                LogCtrl.OutPut(LogWindowType.BD_CLIP,
+                LogCtrl.OutPut(LogWindowType.Result,
                                LogType.Error,
                                ErrMsg.ErrStr_ApplicationError);
                 return false;
@@ -73,7 +73,7 @@ namespace QuareTor.Engine.Stream
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_UnknownAppType);
                 return false;
@@ -84,7 +84,7 @@ namespace QuareTor.Engine.Stream
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
-                    LogWindowType.BD_CLIP,
+                    LogWindowType.Result,
                     LogType.Error,
                     ErrMsg.ErrStr_CannotAddClipToSubPlayItem_InvalidAppType);
                 return false;
@@ -119,7 +119,7 @@ namespace QuareTor.Engine.Stream
                 // サブパスタイプ -> サブプレイアイテムにアプリケーション
                 //                   タイプのクリップの追加は不可能です。
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_InvalidAppType);
                 return false;
@@ -183,7 +183,7 @@ namespace QuareTor.Engine.Stream
                             // ASYNC_PRESENTATION_GRAPHICSタイプのサブパスに
                             // IG有ESが存在する場合は追加不可
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_OtherSubPathHasIg);
                             
@@ -215,7 +215,7 @@ namespace QuareTor.Engine.Stream
                             // 追加不可
                             
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_PlayListHasSubPathIGMenu);
                             return false;
@@ -290,7 +290,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // チェック対象のPlayItemが見つからない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -302,7 +302,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // PlayItemにクリップ情報がない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoClipInPlayItemRefSubPlayItem);
                         return false;
@@ -315,7 +315,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップインフォが読み込み不可
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -326,7 +326,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // ビデオストリームが設定されていない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_NoVideoInClipRefSubPlayItem);
                         return false;
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // 再生区間定義STN_tableにビデオストリームが存在しない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoSelectionOfVideoInPlayItemRefSubPlayItem);
                         return false;
@@ -389,7 +389,7 @@ namespace QuareTor.Engine.Stream
                     // -> Main/SubPlayItem間の同期情報が
                     //    存在しないのは不正
                     LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return false;
@@ -412,7 +412,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // チェック対象のPlayItemが見つからない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -423,7 +423,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // PlayItemにクリップ情報がない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoClipInPlayItemRefSubPlayItem);
                         return false;
@@ -436,7 +436,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップインフォが読み込み不可
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -447,7 +447,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // ビデオストリームが設定されていない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_NoVideoInClipRefSubPlayItem);
                         return false;
@@ -460,7 +460,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // 再生区間定義STN_tableにビデオストリームが存在しない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoSelectionOfVideoInPlayItemRefSubPlayItem);
                         return false;
@@ -479,7 +479,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップの再生時間が0フレーム
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_CannotAddClipToSubPlayItem_DurationIsZero);
                         return false;
@@ -502,7 +502,7 @@ namespace QuareTor.Engine.Stream
                     if (flag2 == false)
                     {
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                         
@@ -518,7 +518,7 @@ namespace QuareTor.Engine.Stream
                     
                     // 設定されていない -> 不正
                     LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return false;
@@ -611,7 +611,7 @@ namespace QuareTor.Engine.Stream
                                 
                                 // STN_tableの定義数の最大値に達している
                                 LogCtrl.OutPut(
-                                      LogWindowType.BD_CLIP,
+                                      LogWindowType.Result,
                                       LogType.Error,
                                       ErrMsg.ErrStr_CannotAddClipToSubPlayItem_MaxStreamInStnTable,
                                       syncPlayItem.ID,
@@ -757,7 +757,7 @@ namespace QuareTor.Engine.Stream
             {
                 // アプリケーションエラー
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                 return false;
@@ -796,7 +796,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // アプリケーションエラー
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             return false;
@@ -808,7 +808,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // クリップ情報の取得に失敗
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             return false;
@@ -825,7 +825,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // サブプレイアイテム間の Composition が不整合！
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Warning,
                                 ErrMsg.ErrStr_CompositionMismatchBetweenSubPlayItems,
                                 wkSubPI.ID,
@@ -851,11 +851,11 @@ namespace QuareTor.Engine.Stream
                     {
                         // サブプレイアイテム間の Composition が不整合！
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotRemoveEsFromClip_NoSelectionEsInClipOfSubPlayItem);
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Info,
                                 ErrMsg.ErrStr_Common_FollowingMessage);
                         
@@ -863,7 +863,7 @@ namespace QuareTor.Engine.Stream
                         {
                             wkSubPI = (SubPlayItem)errSubPIList[i];
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Info,
                                     ErrMsg.ErrStr_CannnotRemoveClipToSubPlayItem_SubPlayItemInfo,
                                     wkSubPI.ID,
@@ -920,7 +920,7 @@ namespace QuareTor.Engine.Stream
             {
                 // アプリケーションエラー
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                 return false;
@@ -943,7 +943,7 @@ namespace QuareTor.Engine.Stream
             {
                 // クリップ内にストリームがない
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                 return false;
@@ -968,7 +968,7 @@ namespace QuareTor.Engine.Stream
                                             (int)subPlayItem.Sync_PlayItem_id, 0);
                     
                     LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Warning,
                             ErrMsg.ErrStr_CompositionMismatchBetweenSubPlayItems,
                             subPlayItem.ID,
@@ -979,7 +979,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップ内にストリームがない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                         return false;
@@ -1144,7 +1144,7 @@ namespace QuareTor.Engine.Stream
                 // SubPlayItemのMainClipへのクリップ設定可能な
                 // アプリケーションタイプではない
                 LogCtrl.OutPut(
-                      LogWindowType.BD_CLIP,
+                      LogWindowType.Result,
                       LogType.Error,
                       ErrMsg.ErrStr_CannotAddClipToSubPlayItem_AppTypeIsBrowsable);
                 return false;
@@ -1183,7 +1183,7 @@ namespace QuareTor.Engine.Stream
             {
                 // 設定可能な最大数に達している
                 LogCtrl.OutPut(
-                          LogWindowType.BD_CLIP,
+                          LogWindowType.Result,
                           LogType.Error,
                           ErrMsg.ErrStr_MaxMultiClipEntries);
                 return false;
@@ -1202,7 +1202,7 @@ namespace QuareTor.Engine.Stream
                 // MultiClipEntrysへのクリップ設定可能な
                 // アプリケーションタイプではない
                 LogCtrl.OutPut(
-                  LogWindowType.BD_CLIP,
+                  LogWindowType.Result,
                   LogType.Error,
                   ErrMsg.ErrStr_CannotAddClipToSubPlayItem_MultiClipInvalidAppType);
                 return false;
@@ -1215,7 +1215,7 @@ namespace QuareTor.Engine.Stream
                 // サブプレイアイテム内に同一クリップインフォが
                 // 既に定義されている
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SameClipAlreadyExists);
                 return false;
@@ -1253,7 +1253,7 @@ namespace QuareTor.Engine.Stream
                 || clipInfo       == null
                 || pmg            == null)
             {
-                LogCtrl.OutPut(LogWindowType.BD_CLIP, LogType.Error,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                            ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -1264,7 +1264,7 @@ namespace QuareTor.Engine.Stream
                         != true)
             {
                 // 指定したクリップインフォがSubPlayItemに設定されていない
-                LogCtrl.OutPut(LogWindowType.BD_CLIP, LogType.Error,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                            ErrMsg.ErrStr_NoClipInSubPlayItem);
                 return false;
             }

@@ -29,7 +29,7 @@ namespace QuareTor.Engine.Stream
         {
             if (pmg == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false; 
             }
 
@@ -37,7 +37,7 @@ namespace QuareTor.Engine.Stream
             // MaxNumOfPlayList play lists exist.
             if (pmg.GetNumberOfPlayLists() >= QuareTor.Library.BD.StreamLimitInfo.MaxNumOfPlayList)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_MaxPlayList);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayList);
                 return (false);
             }
 
@@ -52,20 +52,20 @@ namespace QuareTor.Engine.Stream
         {
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             // playItemIdx may equal the current count (append at the end) but not exceed it.
             if (playList.Number_of_PlayItems < playItemIdx)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             // The limit check uses the count before insertion, so at most MaxNumOfPlayItem items
             // can exist.
             if (playList.Number_of_PlayItems >= QuareTor.Library.BD.StreamLimitInfo.MaxNumOfPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_MaxPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayItem);
                 return (false);
             }
             return true;
@@ -79,25 +79,25 @@ namespace QuareTor.Engine.Stream
         {
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             // The count limit is tested before the index, so a full play list reports the limit
             // message even for a bad index.
             if (playList.Number_of_SubPaths >= QuareTor.Library.BD.StreamLimitInfo.MaxNumOfSubPath)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_MaxSubPath);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxSubPath);
                 return (false);
             }
             if (playList.Number_of_SubPaths < subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             // A sub path needs at least one play item in the main path.
             if (playList.Number_of_PlayItems == 0)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_NoPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_NoPlayItem);
                 return (false);
             }
 
@@ -125,7 +125,7 @@ namespace QuareTor.Engine.Stream
         {
             if (playList == null || subPath == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -136,12 +136,12 @@ namespace QuareTor.Engine.Stream
 
             if (subPath.Number_of_SubPlayItems < subPlayIdx)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             if (subPath.Number_of_SubPlayItems >= limits.MaxNumOfSubPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_MaxSubPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxSubPlayItem);
                 return (false);
             }
 
@@ -156,14 +156,14 @@ namespace QuareTor.Engine.Stream
         {
             if (pmg == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // The clip count is taken before adding, so at most MaxNumOfClip clips can exist.
             if (pmg.GetNumberOfClipInfos() >= QuareTor.Library.BD.StreamLimitInfo.MaxNumOfClip)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_MaxClipInfo);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxClipInfo);
                 return (false);
             }
 
@@ -174,7 +174,7 @@ namespace QuareTor.Engine.Stream
         {
             if (clipInfo == null || pmg == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -184,11 +184,11 @@ namespace QuareTor.Engine.Stream
             {
                 if (clipInfo.IsUsedByPlayItem == true)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_CannotRemoveClip_ClipIsReferencedByPlayItem);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClip_ClipIsReferencedByPlayItem);
                 }
                 else if (clipInfo.IsUsedBySubPlayItem == true)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_CannotRemoveClip_ClipIsReferencedBySubPlayItem);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClip_ClipIsReferencedBySubPlayItem);
                 }
 
                 return false;
@@ -212,7 +212,7 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                 if (subPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
 
@@ -250,7 +250,7 @@ namespace QuareTor.Engine.Stream
                 // item, so a lone first item may still be removed.
                 if (0 == ret && subPath.GetSubPlayItemIDByIdxSameSyncPI((int)subPlayItem.Sync_PlayItem_id, 1) != -1)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItem_IsFirstSyncSubPlayItem,
                                    subPlayItem.ID, subPlayItem.Name, subPath.ID, subPath.Name);
                     return false;
                 }
@@ -260,7 +260,7 @@ namespace QuareTor.Engine.Stream
             ClipInfo clipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
             if (clipInfo == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -279,13 +279,13 @@ namespace QuareTor.Engine.Stream
                     SubPlayItem.MultiClipEntries multiClipEntries = subPlayItem.GetMultiClipEntriesByIdx(i);
                     if (multiClipEntries == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
                     clipInfo = (ClipInfo)pmg.GetClipInfo(multiClipEntries.ClipInfoID);
                     if (clipInfo == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
@@ -307,21 +307,21 @@ namespace QuareTor.Engine.Stream
         {
             if (clipInfo == null || pmg == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // check whether same Name ClipInfo in destination folder
             AuthAppResult ret = pmg.ContainsSameNameObjectInFolder(clipInfo, dstParentFolderID);
-            if (ret.Code != AuthAppResultCode.AUTH_APP_OK)
+            if (ret.Code != AuthAppResultCode.Success)
             {
-                if (AuthAppResultCode.ASSET_DUPLICATED_NAME == ret.Code)
+                if (AuthAppResultCode.NameErrorSameName == ret.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_NameAlreadyExists);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
                 }
                 else
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 return false;
@@ -336,7 +336,7 @@ namespace QuareTor.Engine.Stream
         {
             if (clipInfo == null || pmg == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -345,7 +345,7 @@ namespace QuareTor.Engine.Stream
             // clip.
             if (clipInfo.IsUsed == true)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_CannotChangeAppType_ClipIsReferenced);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeAppType_ClipIsReferenced);
                 return false;
             }
 
@@ -360,7 +360,7 @@ namespace QuareTor.Engine.Stream
         {
             if (asset == null || !(asset is AbstractAsset) || clipInfo == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -383,7 +383,7 @@ namespace QuareTor.Engine.Stream
                 // application error.
                 if (appTypeList.Count == 0)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
 
@@ -406,7 +406,7 @@ namespace QuareTor.Engine.Stream
             ErrMsg err = CanAddESToClipByAppType(abstractAsset, clipStreamType, clipInfo, pmg);
             if (!err.IsSuccess)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, err.ErrStr);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, err.ErrStr);
                 return false;
             }
 
@@ -521,7 +521,7 @@ namespace QuareTor.Engine.Stream
         {
             if (removeObjectData == null || unremovableObjTable == null || clipInfoList == null || pmng == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -559,7 +559,7 @@ namespace QuareTor.Engine.Stream
                         int clipInfoIdx = (int)clipInfoIdxList[clipInfoIdxListIdx];
                         if (clipInfoIdx < 0 || clipInfoIdx >= clipInfoList.Count)
                         {
-                            LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -568,7 +568,7 @@ namespace QuareTor.Engine.Stream
                         int clipStreamIdx = clipInfo.GetStreamIdx(streamType, tmpAsset.ID);
                         if (clipStreamIdx == -1)
                         {
-                            LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -578,9 +578,9 @@ namespace QuareTor.Engine.Stream
                         bool ret = IsAllowedToRemoveESFromClip(unremovableObjTable, clipStreamTableList, tmpAsset, clipInfo, streamType, pmng);
                         if (true == ret)
                         {
-                            if (AuthAppResultCode.AUTH_APP_OK != clipInfo.RemoveStream(streamType, clipStreamIdx).Code)
+                            if (AuthAppResultCode.Success != clipInfo.RemoveStream(streamType, clipStreamIdx).Code)
                             {
-                                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                                 return false;
                             }
                         }
@@ -609,7 +609,7 @@ namespace QuareTor.Engine.Stream
                     if (false == IsAllowedToRemoveESFromClipInSubPlayItem(clipInfo, clipInfoIdx, clipStreamListList, clipStreamTableList,
                                                                           unremovableObjTable, pmng))
                     {
-                        LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
@@ -646,7 +646,7 @@ namespace QuareTor.Engine.Stream
         {
             if (removeObjectList == null || clipInfoList == null || clipStreamListList == null || clipStreamTableList == null || clipStreamTypeList == null)
             {
-                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -668,14 +668,14 @@ namespace QuareTor.Engine.Stream
                 AbstractAsset tmpAsset = (AbstractAsset)pmng.GetAsset(remObj.ObjectID, remObj.ObjectType);
                 if (tmpAsset == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
 
                 ArrayList referClipInfoList = pmng.GetClipInfoByReferenceId(tmpAsset.ID);
                 if (referClipInfoList == null || referClipInfoList.Count == 0)
                 {
-                    LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
 
@@ -707,7 +707,7 @@ namespace QuareTor.Engine.Stream
                     ArrayList clipStreamTypeListOfReferedItem = clipInfo.GetClipStreamType(tmpAsset.ObjectType, tmpAsset.ID, tmpAsset.CodingType);
                     if (clipStreamTypeList == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
@@ -718,7 +718,7 @@ namespace QuareTor.Engine.Stream
                         // else would index past clipStreamListList.
                         if (ClipStreamType.VIDEO > clipStreamTypeFromInAsset || ClipStreamType.SUB_PATH < clipStreamTypeFromInAsset)
                         {
-                            LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -744,7 +744,7 @@ namespace QuareTor.Engine.Stream
                             ArrayList clipInfoIdxList = (ArrayList)streamTable[tmpAsset.ID];
                             if (clipInfoIdxList == null)
                             {
-                                LogCtrl.OutPut(LogWindowType.CHAPTER, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                                 return false;
                             }
 

@@ -36,75 +36,75 @@ namespace QuareTor.Engine.Stream
                 switch (ret)
                 {
                     case ClipStreamLib.SetInOutResult.InTimeIsMoreThanOutTime:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_InvalidSubPlayItemInTime_InTimeIsMoreThanOutTime);
                         result = false;
                         break;
                     case ClipStreamLib.SetInOutResult.InTimeIsOutOfARangeOfClipTime:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfClipTime);
                         result = false;
                         break;
                     case ClipStreamLib.SetInOutResult.NewOverlapAnOtherSubPlayItem:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidSubPlayItemOfMaltiClipIsOutOfARangeOfAllClipTime);
                         break;
                     case ClipStreamLib.SetInOutResult.NewOverlapAnOtherSubPlayItemSync:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime);
                         break;
                     case ClipStreamLib.SetInOutResult.NewInTimeIsOverlapedByPreSubPlayItem:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidPreSubPlayItemOutTimeIsClipEndTime);
                         break;
                     case ClipStreamLib.SetInOutResult.NewOutTimeIsOverlapedByNextSubPlayItem:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidConnectionSubPlayItemTimeInTimeIsClipStartTime);
                         break;
                     case ClipStreamLib.SetInOutResult.NewInTimeIsOverlapedByNextSubPlayItem:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidConnectionSubPlayItemTimeIsOutOfARangeOfClipTime);
                         break;
                     case ClipStreamLib.SetInOutResult.SpConnected_SpConnectionConditionIsLessThan3Sec:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                 ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec,
                                     subPlayItem.ID, subPlayItem.Name);
                         break;
                     case ClipStreamLib.SetInOutResult.SpCheckResult_HasTimeGapIsLessThan3Sec:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasTimeGapIsLessThan3Sec);
                         break;
                     case ClipStreamLib.SetInOutResult.SpCheckResult_HasTimeOverlap:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasTimeOverlap);
                         break;
                     case ClipStreamLib.SetInOutResult.SpCheckResult_HasNoTimeGapIsNonSeamless:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsNonSeamless);
                         break;
                     case ClipStreamLib.SetInOutResult.SpCheckResult_HasNoTimeGapIsSeamlessConcatenated:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
                         break;
 
                     case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_OutTime:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsOverTheOUT_timeOfPlayItem);
                         result = false;
                         break;
                     case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_InTime:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsUnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem);
                         result = false;
                         break;
                     case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_NextSubPlayItemInTime:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsOverTheSyncStartPTSofPlayItemOfNextSubPlayItem);
                         result = false;
                         break;
 
                     default:
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                         break;
                 }
@@ -130,7 +130,7 @@ namespace QuareTor.Engine.Stream
             if (null == playList || null == subPath || null == subPlayItem ||
                 null == pmg)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -139,7 +139,7 @@ namespace QuareTor.Engine.Stream
                 && SubPathType.DependentClip_AVSynchronous_multipath != subPath.SubPathType
                 && SubPathType.Text_subtitle_presentation != subPath.SubPathType)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                         ErrMsg.ErrStr_InvalidSyncStartPTS_SubPlayItemIsNotSynchronized, subPlayItem.ID, subPlayItem.Name);
                 return false;
             }
@@ -147,7 +147,7 @@ namespace QuareTor.Engine.Stream
             PlayItem refPI = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if (null == refPI)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -160,7 +160,7 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem prevSubPI = subPath.GetSubPlayItemByIdx(idx - 1);
                 if (null == prevSubPI)
                 {
-                    LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
@@ -169,7 +169,7 @@ namespace QuareTor.Engine.Stream
                 // the previous one is rejected too.
                 if (syncStartPTS <= prevSubPI.Sync_start_PTS_of_PlayItem)
                 {
-                    LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_InvalidSyncStartPTS_UnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem,
                                 subPlayItem.ID, subPlayItem.Name, prevSubPI.ID, prevSubPI.Name);
                     return false;
@@ -189,7 +189,7 @@ namespace QuareTor.Engine.Stream
                     // strict.
                     if (syncStartPTS >= nextSubPI.Sync_start_PTS_of_PlayItem)
                     {
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSyncStartPTS_OverTheSyncStartPTSofPlayItemOfNextSubPlayItem,
                                 subPlayItem.ID, subPlayItem.Name, nextSubPI.ID, nextSubPI.Name);
                         return false;
@@ -202,7 +202,7 @@ namespace QuareTor.Engine.Stream
                     // rejected.
                     if (syncStartPTS >= refPI.OUT_time - refPI.IN_time)
                     {
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                            ErrMsg.ErrStr_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem,
                            subPlayItem.ID, subPlayItem.Name, refPI.ID, refPI.Name);
                         return false;
@@ -214,7 +214,7 @@ namespace QuareTor.Engine.Stream
                 // With no following item, the play item's length is the only upper bound.
                 if (syncStartPTS >= refPI.OUT_time - refPI.IN_time)
                 {
-                    LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                        ErrMsg.ErrStr_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem,
                        subPlayItem.ID, subPlayItem.Name, refPI.ID, refPI.Name);
                     return false;
@@ -231,28 +231,28 @@ namespace QuareTor.Engine.Stream
             //check
             if (null == clipInfo || null == pmg)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             if (ClipStreamType.PrimaryVideo != streamType && ClipStreamType.SecondaryVideo != streamType
                 && ClipStreamType.PrimaryAudio != streamType && ClipStreamType.SecondaryAudio != streamType)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_EsTimeSetOnlyVideoAudio);
                 return false;
             }
             ClipStreamInfo csi = clipInfo.GetClipStreamInfo(streamType, streamIdx);
             if (true == csi.StreamAsset.IsVirtual)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_EsIsVirtualAsset);
                 return false;
             }
             // A zero duration is rejected before any stream data is opened.
             if (0 == duration)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_DurationIsZero);
                 return false;
             }
@@ -282,7 +282,7 @@ namespace QuareTor.Engine.Stream
                             // fall outside the video, so it is rejected.
                             if (ast.TimeInf.OffsetFromVideo >= correctDuration)
                             {
-                                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                         ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                                 return false;
                             }
@@ -336,7 +336,7 @@ namespace QuareTor.Engine.Stream
             MuiXuiVesInfo mxInfo = new MuiXuiVesInfo(videoAsset.FilePath);
             if (null == muiInfo || null == mxInfo)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
                 return false;
             }
@@ -358,7 +358,7 @@ namespace QuareTor.Engine.Stream
                 {
                     if (selectedIdx < 0)
                     {
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundGop);
                         muiInfo.Dispose();
                         mxInfo.Dispose();
@@ -367,7 +367,7 @@ namespace QuareTor.Engine.Stream
                     selectedUnitInfo = mxInfo.GetMUIUnitInfoFromUnitNo(selectedIdx);
                     if (null == selectedUnitInfo)
                     {
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundGop);
                         muiInfo.Dispose();
                         mxInfo.Dispose();
@@ -399,7 +399,7 @@ namespace QuareTor.Engine.Stream
                                 mxInfo.GetFirstPtsMuiUnitInGOP(tcOffset, tcFrameMode, videoAsset.IsDropFrame, ref firstIUnitInGOP);
                             if (false == firstIUnitInGOPinfo.IsResultSuccess)
                             {
-                                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
                                 muiInfo.Dispose();
                                 mxInfo.Dispose();
@@ -441,7 +441,7 @@ namespace QuareTor.Engine.Stream
                                 TimeConverter.PTSToTimeCode(offset, tcFrameMode, false);
                             TimeCode baseOffsetDrop =
                                 TimeConverter.PTSToTimeCode(offset, tcFrameMode, true);
-                            LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_CannotSetEsTimeInClip_CorrectTime_Offset,
                                                     baseOffsetNonDrop.Hours, baseOffsetNonDrop.Minutes,
                                                     baseOffsetNonDrop.Seconds, baseOffsetNonDrop.Frames,
@@ -461,7 +461,7 @@ namespace QuareTor.Engine.Stream
             //check for CPI, duration comprising the epoch
             if (info.TimeInf.StartTime + offset + duration > info.TimeInf.EndTime)
             {
-                LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
                 muiInfo.Dispose();
                 mxInfo.Dispose();
@@ -495,7 +495,7 @@ namespace QuareTor.Engine.Stream
             {
                 if (selectedIdx < 0)
                 {
-                    LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundGop);
                     muiInfo.Dispose();
                     mxInfo.Dispose();
@@ -504,7 +504,7 @@ namespace QuareTor.Engine.Stream
                 selectedUnitInfo = mxInfo.GetMUIUnitInfoFromUnitNo(selectedIdx);
                 if (null == selectedUnitInfo)
                 {
-                    LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundGop);
                     muiInfo.Dispose();
                     mxInfo.Dispose();
@@ -531,7 +531,7 @@ namespace QuareTor.Engine.Stream
                             mxInfo.GetFirstPtsMuiUnitInGOP(tcDderOut, tcFrameMode, videoAsset.IsDropFrame, ref firstIUnitInGOP);
                         if (false == firstIUnitInGOPinfo.IsResultSuccess)
                         {
-                            LogCtrl.OutPut(LogWindowType.BEXE, LogType.MSG_E,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                             ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
                             muiInfo.Dispose();
                             mxInfo.Dispose();
@@ -570,7 +570,7 @@ namespace QuareTor.Engine.Stream
                             TimeConverter.PTSToTimeCode(duration + offset, tcFrameMode, false);
                         TimeCode originalDurationDrop =
                             TimeConverter.PTSToTimeCode(duration + offset, tcFrameMode, true);
-                        LogCtrl.OutPut(LogWindowType.BEXE, LogType.WARN,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_CorrectTime_Duration,
                                                 originalDurationNonDrop.Hours, originalDurationNonDrop.Minutes,
                                                 originalDurationNonDrop.Seconds, originalDurationNonDrop.Frames,
