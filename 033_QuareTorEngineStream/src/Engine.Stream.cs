@@ -31,7 +31,7 @@ namespace QuareTor.Engine.Stream
 			// whether the IN time moved.
 			uint oldSubPlayItemInTime  = subPlayItem.SubPlayItem_IN_time;
 
-			if(subPath.SubPathType == SubPathType.SYNCHRONOUS_VIDEO_PSEUDO_PATH)
+			if(subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 			{
 				if(subPlayItem.SubPlayItem_IN_time != inTime)
 				{
@@ -63,14 +63,14 @@ namespace QuareTor.Engine.Stream
 					return ret;
 				}
 
-				if(subPath.SubPathType == SubPathType.ASYNCHRONOUS_PICTURE_IN_PICTURE_PRESENTATION_PATH)
+				if(subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP)
 				{
 
 					ret = UpdateAsyncPiPRefToSubPath(ref playList, syncPlayItem, subPath, subPlayItem); 
 					if(ret.Code != AuthAppResultCode.Success)
 						return ret;
 				}
-				else if(subPath.SubPathType ==  SubPathType.SYNCHRONOUS_VIDEO_PSEUDO_PATH)
+				else if(subPath.SubPathType ==  SubPathType.OutOfMux_Sync_PiP_MoreES)
 				{
 					ret = UpdateSyncPiPRefToPlayItem(ref playList, syncPlayItem, subPath, subPlayItem);
 					if(ret.Code != AuthAppResultCode.Success)
@@ -200,9 +200,9 @@ namespace QuareTor.Engine.Stream
 
 				// Only these three sub path types carry sync start points tied to a play item; the
 				// other types are skipped.
-				if(subPath.SubPathType == SubPathType.TEXT_SUBTITLE_PRESENTATION_PATH ||
-					subPath.SubPathType == SubPathType.SYNCHRONOUS_PICTURE_IN_PICTURE_PRESENTATION_PATH ||
-					subPath.SubPathType == SubPathType.SYNCHRONOUS_VIDEO_PSEUDO_PATH)
+				if(subPath.SubPathType == SubPathType.TextST ||
+					subPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+					subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 				{
 					//search subplayitem
 					long subPlayItemId = subPath.GetSubPlayItemIDByIdxSameSyncPI(altenativePlayItemIdx, 0);
@@ -313,7 +313,7 @@ namespace QuareTor.Engine.Stream
 			}
 			else
 			{
-				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.VSSTREAM, 0);
+				ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
 			
 				if(clipStreamInfo == null)
 				{
@@ -331,15 +331,15 @@ namespace QuareTor.Engine.Stream
 
 					// Only the first-mark time is set for a movie; other video types get new
 					// marks, and anything else is an error.
-					if(VideoType.TIME_BASED_SLIDE_SHOW == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					if(VideoType.VideoType_TimebaseSlideShow == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						ret = AssetProc_AddPLMarkForTimebaseSiledShow(ref playList, playItemIdx, clipInfo, (VideoAsset)clipStreamInfo.StreamAsset); 
 					}
-					else if(VideoType.BROWSABLE_SLIDE_SHOW == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					else if(VideoType.VideoType_BrowsableSlideShow == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						ret = AssetProc_AddPLMarkForBrowsableSlideShow(ref playList, playItemIdx, clipInfo, (VideoAsset)clipStreamInfo.StreamAsset);
 					}
-					else if(VideoType.MOVIE != ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					else if(VideoType.VideoType_Movie != ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						ret.Code = AuthAppResultCode.Error;
@@ -349,18 +349,18 @@ namespace QuareTor.Engine.Stream
 				else // case 1-2: clip has one or more playitem
 				{
 					//case 1-2-1: movie
-					if(VideoType.MOVIE == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					if(VideoType.VideoType_Movie == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						// 변경전 playitem time 범위 이내의 현재 mark 들을 모두 제거.
 						ret = AssetProc_UpdatePLMarkForMovie(ref playList, playItemIdx, removedPLMarkArray);
 					}
 					//case 1-2-2: time based slide show
-					else if(VideoType.TIME_BASED_SLIDE_SHOW == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					else if(VideoType.VideoType_TimebaseSlideShow == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						ret = AssetProc_UpdatePLMarkForTimebasedSlideshow(ref playList, playItemIdx, clipInfo, (VideoAsset)clipStreamInfo.StreamAsset);
 					}
 					//case 1-2-3: browsable slide show
-					else if(VideoType.BROWSABLE_SLIDE_SHOW == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
+					else if(VideoType.VideoType_BrowsableSlideShow == ((VideoAsset)clipStreamInfo.StreamAsset).VideoType)
 					{
 						ret = AssetProc_UpdatePLMarkForBrowsableSlideshow(ref playList, playItemIdx, clipInfo, (VideoAsset)clipStreamInfo.StreamAsset);
 					}

@@ -115,7 +115,7 @@ namespace QuareTor.Engine.Stream {
 
 			// The limit is tested against the number of requested indexes, not the existing
 			// combinations.
-			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_AUDIO, (ushort)priAudioStreamIdxList.Count)) {
+			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.PrimaryAudio, (ushort)priAudioStreamIdxList.Count)) {
 
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotMixSecAudio_MaxStream, playItem.ID, playItem.Name);
@@ -164,7 +164,7 @@ namespace QuareTor.Engine.Stream {
 				}
 			}
 
-			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_SECONDARY_AUDIO, (ushort)secAudioStreamIdxList.Count)) {
+			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.SecondaryAudio, (ushort)secAudioStreamIdxList.Count)) {
 
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotCombSecVideo_MaxSecAudioStream, playItem.ID, playItem.Name);
@@ -198,7 +198,7 @@ namespace QuareTor.Engine.Stream {
 				}
 			}
 
-			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.STN_TABLE_COMBINATION_PG, (ushort)pgTextSTStreamIdxList.Count)) {
+			if (IsReachedMaxLimitOfCombStreamInSTN_table(StreamType.PG_TextST, (ushort)pgTextSTStreamIdxList.Count)) {
 
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotCombSecVideo_MaxPgTextSTStream, playItem.ID, playItem.Name);
@@ -232,7 +232,7 @@ namespace QuareTor.Engine.Stream {
 			}
 
 			ClipStreamInfo refClipStreamInfo;
-			if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MainMovie || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.TimeBasedSlideShow ||
+			if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow ||
 				clipInfo.ApplicationType == ClipInfo.ApplicationTypes.ChapterMovie || clipInfo.ApplicationType == ClipInfo.ApplicationTypes.Karaoke) {
 
 				// For clips with these application types, a VIDEO or IG reference stream turns the
@@ -241,7 +241,7 @@ namespace QuareTor.Engine.Stream {
 				ConvertTime streamDuration = ClipStreamLib.GetClipTimeBySelectES(clipInfo, selIdxListList, true, out refClipStreamInfo);
 				if (refClipStreamInfo != null) {
 
-					if (refClipStreamInfo.ClipStreamType == ClipStreamType.VIDEO || refClipStreamInfo.ClipStreamType == ClipStreamType.IG) {
+					if (refClipStreamInfo.ClipStreamType == ClipStreamType.Video || refClipStreamInfo.ClipStreamType == ClipStreamType.IG) {
 
 						if (syncClipInfo != null && syncClipInfo.HasVideoStream) {
 							streamDuration = new ConvertTime(ClipStreamLib.VideoFrameRateToTCFrameMode(((VideoAsset)syncClipInfo.VideoStream.StreamAsset).FrameRateCode));
@@ -261,7 +261,7 @@ namespace QuareTor.Engine.Stream {
 
 			//Get time of clip accompany with syncPlayItem
 			ArrayList playItemUsedStreamInfoList;
-			if (subPath.SubPathType == SubPathType.ADDITION_AUDIO_PRESENTATION_FOR_PRIMARY) {
+			if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES) {
 
 				playItemUsedStreamInfoList = ClipStreamLib.GetUsedStreamList(pmg, syncPlayItem);
 				// For additional primary audio sub paths, the usable length is reduced by the sync
@@ -281,7 +281,7 @@ namespace QuareTor.Engine.Stream {
 
 			//Display warning if synced subPlayItem time is outside of PlayItem
 			if ((syncPlayItem.IN_time + spiSyncInf.OffsetFromSyncfPlayItem + clipDurationBySelectESListMax) > syncPlayItem.OUT_time
-				&& subPath.SubPathType != SubPathType.ASYNCHRONOUS_SUBPATH) {
+				&& subPath.SubPathType != SubPathType.OutOfMux_ASync_PiP) {
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 					ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SpiOutMoreThanPiOut);
 			}
@@ -397,8 +397,8 @@ namespace QuareTor.Engine.Stream {
 							}
 
 							//If correct setting of SP_connection_condition is not done, log warning
-							if ((tempSpiEndTime == curSpiStartTime && subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SEAMLESS_CONCATENATED)
-								|| (tempSpiEndTime != curSpiStartTime && subPlayItem.Sp_Connection_Condition == SpConnectionCondition.SEAMLESS_CONCATENATED)) {
+							if ((tempSpiEndTime == curSpiStartTime && subPlayItem.Sp_Connection_Condition != SpConnectionCondition.SeamlessConcatenated)
+								|| (tempSpiEndTime != curSpiStartTime && subPlayItem.Sp_Connection_Condition == SpConnectionCondition.SeamlessConcatenated)) {
 
 								LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
 									ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
@@ -422,7 +422,7 @@ namespace QuareTor.Engine.Stream {
 				return true;
 			}
 
-			if (is_repeat_SubPath && subPath.SubPathType != SubPathType.BrowsableSlideShow_SubPath) {
+			if (is_repeat_SubPath && subPath.SubPathType != SubPathType.PrimaryAudioForBrowsableSlideShow) {
 
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotSetRepeatSubPath);
@@ -526,7 +526,7 @@ namespace QuareTor.Engine.Stream {
 		public static bool IsAllowedESToAddToClip(AbstractAsset abstractAsset, ClipStreamType clipStreamType) {
 
 			//Check stream codingType/streamType is correct or not
-			if (clipStreamType < ClipStreamType.VIDEO || clipStreamType > ClipStreamType.PG_TEXTST) {
+			if (clipStreamType < ClipStreamType.Video || clipStreamType > ClipStreamType.EndStreamType) {
 
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
 					ErrMsg.ErrStr_CannotAddEsToClip_AssetCodingTypeIsInvalid);
@@ -541,7 +541,7 @@ namespace QuareTor.Engine.Stream {
 				VideoAsset videoAsset = abstractAsset as VideoAsset;
 
 				//Check frame rate preset and selected asset
-				bool isSecondVideo = (clipStreamType == ClipStreamType.SECONDARY_VIDEO ? true : false);
+				bool isSecondVideo = (clipStreamType == ClipStreamType.SecondaryVideo ? true : false);
 				if (!IsAllowedVideoESToAddToClip(videoAsset, isSecondVideo)) {
 					return false;
 				}

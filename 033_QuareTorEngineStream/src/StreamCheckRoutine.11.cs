@@ -21,7 +21,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private static bool IsAllowedVideoESToAddToClip(VideoAsset videoAsset, bool isSecVideo)
         {
-            if (videoAsset.VideoFormat == VideoFormatCode.VIDEO_FORMAT_UNDEFINED)
+            if (videoAsset.VideoFormat == VideoFormatCode.Format_Unknown)
             {
                 LogCtrl.OutPut(LogWindowType.Result
                     , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_VideoFormatIsInvalid);
@@ -39,7 +39,7 @@ namespace QuareTor.Engine.Stream
             // rejected with the same frame-rate message.
             TCFrameMode frameRete
                             = StreamCommon.ConvFrameRate(videoAsset.FrameRateCode);
-            if (frameRete == TCFrameMode.TC_FRAME_INVALID)
+            if (frameRete == TCFrameMode.TC_Rate_Unknown)
             {
                 LogCtrl.OutPut(LogWindowType.Result
                     , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
@@ -64,7 +64,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public static bool IsAllowedCordingTypeToAddToClip(CodingType coding_type, bool isSecVideo)
         {
-            if (ClipInfo.GetStreamType(coding_type, isSecVideo) == ClipStreamType.NONE)
+            if (ClipInfo.GetStreamType(coding_type, isSecVideo) == ClipStreamType.Unknown)
             {
                 return false;
             }
@@ -205,8 +205,8 @@ namespace QuareTor.Engine.Stream
             else
             {
                 // PlayItemのクリップがムービーであるかチェックする
-                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MOVIE &&
-                    clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TIME_BASED_SLIDESHOW)
+                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication &&
+                    clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
                 {
                     LogCtrl.OutPut(LogWindowType.Result
                         , LogType.Error, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
@@ -299,7 +299,7 @@ namespace QuareTor.Engine.Stream
             for (int i = 0; i < refPlayList.Number_of_SubPaths; i++)
             {
                 SubPath subPath = refPlayList.GetSubPathByIdx(i);
-                if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
                     LogCtrl.OutPut(LogWindowType.Result
                         , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
@@ -331,11 +331,11 @@ namespace QuareTor.Engine.Stream
                 // 追加するのがIGメニューなら
                 // Presentation GraphicsかText subtitle を切っているかを
                 // チェックする必要がある
-                if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                    refSubPath.SubPathType == SubPathType.AsynchronousPictureInPicture ||
-                    refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+                if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                    refSubPath.SubPathType == SubPathType.OutOfMux_ASync_PiP ||
+                    refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
                 {
-                    if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
+                    if (subPath.SubPathType == SubPathType.IGMenu)
                     {
                         LogCtrl.OutPut(LogWindowType.Result
                             , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
@@ -361,13 +361,13 @@ namespace QuareTor.Engine.Stream
 
             // Cross-SubPlayItem matching applies only to synchronous video and audio SubPaths.
             // Other SubPath types always pass.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
             {
                 // The index is used by the comparison to skip the SubPlayItem being edited.
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameAudioStreamInOtherSubPlayItem(refSubPath, index,
-                                        audioAsset, ClipStreamType.Primary_Audio, clipStreamIdx, pmg);
+                                        audioAsset, ClipStreamType.PrimaryAudio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
                     LogCtrl.OutPut(LogWindowType.Result
@@ -391,12 +391,12 @@ namespace QuareTor.Engine.Stream
 
             // Same SubPath-type rule as for primary audio. The only difference is the stream type
             // passed on.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
             {
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameAudioStreamInOtherSubPlayItem(refSubPath, index,
-                            audioAsset, ClipStreamType.Secondary_Audio, clipStreamIdx, pmg);
+                            audioAsset, ClipStreamType.SecondaryAudio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
                     LogCtrl.OutPut(LogWindowType.Result
@@ -420,8 +420,8 @@ namespace QuareTor.Engine.Stream
 
             // Asynchronous picture-in-picture SubPaths skip this check, so secondary video there
             // is not matched across SubPlayItems.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio )
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES )
             {
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameVideoStreamInOtherSubPlayItem(refSubPath, index,
@@ -526,15 +526,15 @@ namespace QuareTor.Engine.Stream
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
-                case CodingType.MPEG2_Video:
+                case CodingType.Video_MPEG2:
                     throwExp = IsSameVideoStreamOfMpeg2(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.AVC_Video:
+                case CodingType.Video_MPEG4AVC:
                     throwExp = IsSameVideoStreamOfAvc(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.VC1_Video:
+                case CodingType.Video_VC1:
                     throwExp = IsSameVideoStreamOfVc1(srcVideoAsset, desVideoAsset, false);
                     break;
             }
@@ -597,7 +597,7 @@ namespace QuareTor.Engine.Stream
                 // A clip without a secondary video stream at clipStreamIdx cannot supply a
                 // reference and is skipped.
                 ClipStreamInfo refClipStreamInfo
-                    = refClipInfo.GetClipStreamInfo(ClipStreamType.Secondary_Video, clipStreamIdx);
+                    = refClipInfo.GetClipStreamInfo(ClipStreamType.SecondaryVideo, clipStreamIdx);
                 if (refClipStreamInfo == null)
                 {
                     continue;
@@ -631,7 +631,7 @@ namespace QuareTor.Engine.Stream
                     return false;
                 }
                 ArrayList usedStreamArray
-                    = (ArrayList)usedStreamList[(int)ClipStreamType.Secondary_Video];
+                    = (ArrayList)usedStreamList[(int)ClipStreamType.SecondaryVideo];
                 int subPlayItemIdxOfSubPath = subPath.GetSubPlayItemIdxByID(subPlayItem.ID);
                 // If the group's first item is the one being edited, the selection being made is
                 // not in its list yet. Adding it makes the group count as using the stream, so the
@@ -680,15 +680,15 @@ namespace QuareTor.Engine.Stream
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
-                case CodingType.MPEG2_Video:
+                case CodingType.Video_MPEG2:
                     throwExp = IsSameVideoStreamOfMpeg2(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.AVC_Video:
+                case CodingType.Video_MPEG4AVC:
                     throwExp = IsSameVideoStreamOfAvc(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.VC1_Video:
+                case CodingType.Video_VC1:
                     throwExp = IsSameVideoStreamOfVc1(srcVideoAsset, desVideoAsset, false);
                     break;
             }
@@ -841,11 +841,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfVideoInSTNTable;
                     break;
-                case ClipStreamType.Primary_Audio:
+                case ClipStreamType.PrimaryAudio:
                     curStmNum = playItem.Number_of_primary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPrimaryAudioInSTNTable;
                     break;
-                case ClipStreamType.PG_TextST:
+                case ClipStreamType.PG:
                 case ClipStreamType.TextST:
                     curStmNum = playItem.Number_of_PG_textST_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPGTextSTInSTNTable;
@@ -854,11 +854,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_IG_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfIGInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Audio:
+                case ClipStreamType.SecondaryAudio:
                     curStmNum = playItem.Number_of_secondary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryAudioInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Video:
+                case ClipStreamType.SecondaryVideo:
                     curStmNum = playItem.Numbre_of_secondary_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryVideoInSTNTable;
                     break;
@@ -894,11 +894,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfVideoInSTNTable;
                     break;
-                case ClipStreamType.Primary_Audio:
+                case ClipStreamType.PrimaryAudio:
                     curStmNum = playItem.Number_of_primary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPrimaryAudioInSTNTable;
                     break;
-                case ClipStreamType.PG_TextST:
+                case ClipStreamType.PG:
                 case ClipStreamType.TextST:
                     curStmNum = playItem.Number_of_PG_textST_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPGTextSTInSTNTable;
@@ -907,11 +907,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_IG_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfIGInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Audio:
+                case ClipStreamType.SecondaryAudio:
                     curStmNum = playItem.Number_of_secondary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryAudioInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Video:
+                case ClipStreamType.SecondaryVideo:
                     curStmNum = playItem.Numbre_of_secondary_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryVideoInSTNTable;
                     break;

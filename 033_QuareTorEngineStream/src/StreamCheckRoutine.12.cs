@@ -45,7 +45,7 @@ namespace QuareTor.Engine.Stream
 					nNumOfStnTable = playItem.Number_of_video_stream_entries;
 					nMaxStreamsInStnTableConst = StreamLimitInfo.MaxNumOfVideoInSTNTable;
 					break;
-				case ClipStreamType.PriAudio:
+				case ClipStreamType.PrimaryAudio:
 					nNumOfStnTable = playItem.Number_of_primary_audio_stream_entries;
 					nMaxStreamsInStnTableConst = StreamLimitInfo.MaxNumOfPrimaryAudioInSTNTable;
 					break;
@@ -60,11 +60,11 @@ namespace QuareTor.Engine.Stream
 					nNumOfStnTable = playItem.Number_of_IG_stream_entries;
 					nMaxStreamsInStnTableConst = StreamLimitInfo.MaxNumOfIGInSTNTable;
 					break;
-				case ClipStreamType.SecAudio:
+				case ClipStreamType.SecondaryAudio:
 					nNumOfStnTable = playItem.Number_of_secondary_audio_stream_entries;
 					nMaxStreamsInStnTableConst = StreamLimitInfo.MaxNumOfSecondaryAudioInSTNTable;
 					break;
-				case ClipStreamType.SecVideo:
+				case ClipStreamType.SecondaryVideo:
 					nNumOfStnTable = playItem.Numbre_of_secondary_video_stream_entries;
 					nMaxStreamsInStnTableConst = StreamLimitInfo.MaxNumOfSecondaryVideoInSTNTable;
 					break;
@@ -159,24 +159,24 @@ namespace QuareTor.Engine.Stream
 			bool isMatch = false;
 			switch (appType)
 			{
-				case ClipInfo.ApplicationTypes.MainMoviePath:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					if (clipStreamType == ClipStreamType.Video ||
-						clipStreamType == ClipStreamType.PriAudio ||
+						clipStreamType == ClipStreamType.PrimaryAudio ||
 						clipStreamType == ClipStreamType.PG ||
 						clipStreamType == ClipStreamType.IG ||
-						clipStreamType == ClipStreamType.SecAudio ||
-						clipStreamType == ClipStreamType.SecVideo)
+						clipStreamType == ClipStreamType.SecondaryAudio ||
+						clipStreamType == ClipStreamType.SecondaryVideo)
 					{
 						isMatch = true;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.SubMoviePath:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 					if (clipStreamType == ClipStreamType.Video ||
-						clipStreamType == ClipStreamType.PriAudio ||
+						clipStreamType == ClipStreamType.PrimaryAudio ||
 						clipStreamType == ClipStreamType.PG ||
 						clipStreamType == ClipStreamType.IG ||
-						clipStreamType == ClipStreamType.SecAudio ||
-						clipStreamType == ClipStreamType.SecVideo)
+						clipStreamType == ClipStreamType.SecondaryAudio ||
+						clipStreamType == ClipStreamType.SecondaryVideo)
 					{
 						isMatch = true;
 					}
@@ -189,28 +189,28 @@ namespace QuareTor.Engine.Stream
 						isMatch = true;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.MenuDisplayAndInteractive:
-					if (clipStreamType == ClipStreamType.PriAudio)
+				case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
+					if (clipStreamType == ClipStreamType.PrimaryAudio)
 					{
 						isMatch = true;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.MultipathGameTitle:
+				case ClipInfo.ApplicationTypes.PopupMenu:
 					if (clipStreamType == ClipStreamType.IG)
 					{
 						isMatch = true;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.MultipathSubtitleTitle:
+				case ClipInfo.ApplicationTypes.TextSubtitle:
 					if (clipStreamType == ClipStreamType.TextST)
 					{
 						isMatch = true;
 					}
 					break;
-				case ClipInfo.ApplicationTypes.InteractiveGraphicsMenuTitle:
-					if (clipStreamType == ClipStreamType.PriAudio ||
-						clipStreamType == ClipStreamType.SecAudio ||
-						clipStreamType == ClipStreamType.SecVideo ||
+				case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
+					if (clipStreamType == ClipStreamType.PrimaryAudio ||
+						clipStreamType == ClipStreamType.SecondaryAudio ||
+						clipStreamType == ClipStreamType.SecondaryVideo ||
 						clipStreamType == ClipStreamType.PG ||
 						clipStreamType == ClipStreamType.IG)
 					{
@@ -239,38 +239,38 @@ namespace QuareTor.Engine.Stream
 			bool isMatch = false;
 			switch (subPathType)
 			{
-				case SubPathType.PrimaryAudioSubPath:
-					if (clipStreamType == ClipStreamType.PriAudio)
+				case SubPathType.PrimaryAudioForBrowsableSlideShow:
+					if (clipStreamType == ClipStreamType.PrimaryAudio)
 					{
 						isMatch = true;
 					}
 					break;
-				case SubPathType.InMuxIGSubPath_For_Gralhics_Presentation:
+				case SubPathType.IGMenu:
 					if (clipStreamType == ClipStreamType.IG)
 					{
 						isMatch = true;
 					}
 					break;
-				case SubPathType.PIP_PG_TEXTST:
+				case SubPathType.TextST:
 					if (clipStreamType == ClipStreamType.TextST)
 					{
 						isMatch = true;
 					}
 					break;
-				case SubPathType.AsynchronousInMuxAudioSubpath:
-				case SubPathType.PiPSubpath:
-				case SubPathType.OutMuxSecondaryStreamSubPath:
-					if (clipStreamType == ClipStreamType.PriAudio ||
+				case SubPathType.OutOfMux_ASync_PiP:
+				case SubPathType.InMux_Sync_PiP:
+				case SubPathType.OutOfMux_Sync_PiP_MoreES:
+					if (clipStreamType == ClipStreamType.PrimaryAudio ||
 						clipStreamType == ClipStreamType.PG ||
 						clipStreamType == ClipStreamType.IG ||
-						clipStreamType == ClipStreamType.SecAudio ||
-						clipStreamType == ClipStreamType.SecVideo)
+						clipStreamType == ClipStreamType.SecondaryAudio ||
+						clipStreamType == ClipStreamType.SecondaryVideo)
 					{
 						isMatch = true;
 					}
 					break;
-				case SubPathType.MainMovieCommonGraphicsSubPath:
-				case SubPathType.SubdisplaySubPath:
+				case SubPathType.reserved1:
+				case SubPathType.reserved2:
 					break;
 			}
 
@@ -285,7 +285,7 @@ namespace QuareTor.Engine.Stream
 		{
 			int selNum = 0;
 			// Relies on the ClipStreamType values running from 0 to SecVideo with no gaps.
-			for (int listIdx = 0; listIdx <= (int)ClipStreamType.SecVideo; listIdx++)
+			for (int listIdx = 0; listIdx <= (int)ClipStreamType.SecondaryVideo; listIdx++)
 			{
 				ArrayList selIdxList = (ArrayList)selIdxListList[listIdx];
 				if (selIdxList == null)
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Stream
 			for (int i = 0; i < playList.Number_of_SubPaths; i++)
 			{
 				SubPath subPath = playList.GetSubPathByIdx(i);
-				if (subPath.SubPathType == SubPathType.PrimaryAudioSubPath)
+				if (subPath.SubPathType == SubPathType.PrimaryAudioForBrowsableSlideShow)
 				{
 					return PlayListType.BrowsableSlidshow;
 				}
@@ -436,7 +436,7 @@ namespace QuareTor.Engine.Stream
 				return false;
 			}
 
-			for (int streamTypeIdx = 0; streamTypeIdx <= (int)ClipStreamType.SecVideo; streamTypeIdx++)
+			for (int streamTypeIdx = 0; streamTypeIdx <= (int)ClipStreamType.SecondaryVideo; streamTypeIdx++)
 			{
 				ArrayList clipStreamInfos1 =
 					clipInfo1.GetClipStreamInfoArrayByStreamType((ClipStreamType)streamTypeIdx);
@@ -490,8 +490,8 @@ namespace QuareTor.Engine.Stream
 
 			// Secondary audio and secondary video are not checked against referencing play items.
 			if (clipInfo.IsUsedByPlayItem &&
-				clipStreamType != ClipStreamType.SecAudio &&
-				clipStreamType != ClipStreamType.SecVideo)
+				clipStreamType != ClipStreamType.SecondaryAudio &&
+				clipStreamType != ClipStreamType.SecondaryVideo)
 			{
 				PlayList refPlayList = null;
 				foreach (ClipInfo.RefPlayItemInfo refPlayItemInfo
@@ -599,7 +599,7 @@ namespace QuareTor.Engine.Stream
 		{
 			bool isAllowed = true;
 			for (int streamTypeIdx = 0;
-				 streamTypeIdx <= (int)ClipStreamType.SecVideo;
+				 streamTypeIdx <= (int)ClipStreamType.SecondaryVideo;
 				 streamTypeIdx++)
 			{
 				ArrayList clipStreamInfoArray =
@@ -623,10 +623,10 @@ namespace QuareTor.Engine.Stream
 					// Video and secondary video streams never block removal here, nor does IG,
 					// which has no case.
 					case ClipStreamType.Video:
-					case ClipStreamType.SecVideo:
+					case ClipStreamType.SecondaryVideo:
 						// Nothing to do.
 						break;
-					case ClipStreamType.PriAudio:
+					case ClipStreamType.PrimaryAudio:
 						foreach (ClipStreamInfo clipStreamInfo
 							in clipStreamInfoArray)
 						{
@@ -676,7 +676,7 @@ namespace QuareTor.Engine.Stream
 							}
 						}
 						break;
-					case ClipStreamType.SecAudio:
+					case ClipStreamType.SecondaryAudio:
 						foreach (ClipStreamInfo clipStreamInfo
 							in clipStreamInfoArray)
 						{
@@ -715,7 +715,7 @@ namespace QuareTor.Engine.Stream
 				// The flag lets the stream type be recovered from the asset, since the asset alone
 				// does not tell video from secondary video.
 				bool isSecVideo = false;
-				if (clipStreamType == ClipStreamType.SecVideo)
+				if (clipStreamType == ClipStreamType.SecondaryVideo)
 				{
 					isSecVideo = true;
 				}
@@ -801,7 +801,7 @@ namespace QuareTor.Engine.Stream
 						(VideoAsset)abstractAsset,
 						pmg);
 					break;
-				case ClipStreamType.PriAudio:
+				case ClipStreamType.PrimaryAudio:
 					isAllowed = IsAllowedToAddAudioESForRefPlayItem(
 						clipInfo,
 						refPlayList,
@@ -830,8 +830,8 @@ namespace QuareTor.Engine.Stream
 						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError);
 					break;
-				case ClipStreamType.SecAudio:
-				case ClipStreamType.SecVideo:
+				case ClipStreamType.SecondaryAudio:
+				case ClipStreamType.SecondaryVideo:
 					isAllowed = true;
 					break;
 			}
@@ -885,7 +885,7 @@ namespace QuareTor.Engine.Stream
 						refAngleIdx,
 						EditType.RemoveESFromClip);
 					break;
-				case ClipStreamType.PriAudio:
+				case ClipStreamType.PrimaryAudio:
 					isAllowed = IsAllowedToRemoveAudioESForRefPlayItem(
 						clipInfo,
 						refPlayItem,
@@ -901,8 +901,8 @@ namespace QuareTor.Engine.Stream
 					break;
 				case ClipStreamType.IG:
 				case ClipStreamType.TextST:
-				case ClipStreamType.SecAudio:
-				case ClipStreamType.SecVideo:
+				case ClipStreamType.SecondaryAudio:
+				case ClipStreamType.SecondaryVideo:
 					isAllowed = true;
 					break;
 			}
@@ -955,17 +955,17 @@ namespace QuareTor.Engine.Stream
 			ClipStreamType clipStreamType =
 				StreamCommon.GetStreamType(audioAsset, false);
 
-			if (clipStreamType == ClipStreamType.PriAudio)
+			if (clipStreamType == ClipStreamType.PrimaryAudio)
 			{
 				ClipStreamInfo clipStreamInfo =
 					clipInfo.GetClipStreamInfo(
-						ClipStreamType.PriAudio,
+						ClipStreamType.PrimaryAudio,
 						audioAsset.ID);
 				if (clipStreamInfo != null)
 				{
 					int streamIdx = refPlayItem.GetStreamIdxInSTN_table(
 						StreamType.PrimaryAudio,
-						ObjectType.Segment,
+						ObjectType.PlayItem,
 						refPlayItem.ID,
 						clipStreamInfo);
 					if (refPlayItem.IsReferencedPriAudioBySecAudio(streamIdx))
@@ -1022,7 +1022,7 @@ namespace QuareTor.Engine.Stream
 			{
 				int streamIdx = refPlayItem.GetStreamIdxInSTN_table(
 					StreamType.PG_TextST,
-					ObjectType.Segment,
+					ObjectType.PlayItem,
 					refPlayItem.ID,
 					clipStreamInfo);
 				if (refPlayItem.IsReferencedPgTextStBySecVideo(streamIdx))

@@ -65,7 +65,7 @@ namespace QuareTor.Engine.Stream
                     // For any sub path type other than ASYNCHRO or SYNCHRO_AUDIO, this break stops
                     // the loop after index 0, so only the first PlayItem's STN_table is checked.
                     // The two listed types have every PlayItem in the PlayList checked.
-                    if ((0 != i) && (SubPathType.ASYNCHRO != subPath.SubPathType) && (SubPathType.SYNCHRO_AUDIO != subPath.SubPathType))
+                    if ((0 != i) && (SubPathType.OutOfMux_ASync_PiP != subPath.SubPathType) && (SubPathType.OutOfMux_Sync_PiP_MoreES != subPath.SubPathType))
                     {
                         break;
                     }
@@ -90,26 +90,26 @@ namespace QuareTor.Engine.Stream
             switch (clipStreamType)
             {
                 // Video, PG and TextST need only the STN_table limit check above.
-                case ClipStreamType.STREAM_TYPE_VIDEO:
-                case ClipStreamType.STREAM_TYPE_PG:
-                case ClipStreamType.STREAM_TYPE_TEXTST:
+                case ClipStreamType.Video:
+                case ClipStreamType.PG:
+                case ClipStreamType.TextST:
                     return true;
 
-                case ClipStreamType.STREAM_TYPE_PRI_AUDIO:
+                case ClipStreamType.PrimaryAudio:
                     // Each cast assumes abstractAsset matches clipStreamType. A mismatched asset
                     // throws InvalidCastException instead of returning false.
                     flag = IsAllowedToAddPrimaryAudioESForRefSubPlayItem(subPath, subPlayItem, (AudioAsset)abstractAsset, clipStreamIdx, pmg);
                     break;
 
-                case ClipStreamType.STREAM_TYPE_SEC_VIDEO:
+                case ClipStreamType.SecondaryVideo:
                     flag = IsAllowedToAddSecondaryVideoESForRefSubPlayItem(subPath, subPlayItem, (VideoAsset)abstractAsset, clipStreamIdx, pmg);
                     break;
 
-                case ClipStreamType.STREAM_TYPE_SEC_AUDIO:
+                case ClipStreamType.SecondaryAudio:
                     flag = IsAllowedToAddSecondaryAudioESForRefSubPlayItem(subPath, subPlayItem, (AudioAsset)abstractAsset, clipStreamIdx, pmg);
                     break;
 
-                case ClipStreamType.STREAM_TYPE_IG:
+                case ClipStreamType.IG:
                     // IG is checked against the PlayList and sub path only. The asset and stream
                     // index are not used.
                     flag = IsAllowedToAddIGESForRefSubPlayItem(playList, subPath);
@@ -204,22 +204,22 @@ namespace QuareTor.Engine.Stream
             // allowed once the checks above pass. Any other type returns false.
             switch (clipStreamType)
             {
-                case ClipStreamType.STREAM_TYPE_PRI_AUDIO:
-                case ClipStreamType.STREAM_TYPE_SEC_AUDIO:
+                case ClipStreamType.PrimaryAudio:
+                case ClipStreamType.SecondaryAudio:
                     flag = IsAllowedToRemoveAudioESForRefSubPlayItem(clipInfo, refSubPlayItemInfo, (AudioAsset)abstractAsset, pmg, EditType.RemoveESFromClip);
                     return flag;
 
-                case ClipStreamType.STREAM_TYPE_PG:
+                case ClipStreamType.PG:
                     flag = IsAllowedToRemovePGESForRefSubPlayItem(clipInfo, refSubPlayItemInfo, (PGAsset)abstractAsset, pmg, EditType.RemoveESFromClip);
                     return flag;
 
-                case ClipStreamType.STREAM_TYPE_TEXTST:
+                case ClipStreamType.TextST:
                     flag = IsAllowedToRemoveTextSTESForRefSubPlayItem(clipInfo, refSubPlayItemInfo, (TextSTAsset)abstractAsset, pmg, EditType.RemoveESFromClip);
                     return flag;
 
-                case ClipStreamType.STREAM_TYPE_VIDEO:
-                case ClipStreamType.STREAM_TYPE_IG:
-                case ClipStreamType.STREAM_TYPE_SEC_VIDEO:
+                case ClipStreamType.Video:
+                case ClipStreamType.IG:
+                case ClipStreamType.SecondaryVideo:
                     return true;
             }
 
@@ -261,9 +261,9 @@ namespace QuareTor.Engine.Stream
             // The type comes from the asset itself, not from the caller, so the same method serves
             // both the primary and the secondary audio paths.
             ClipStreamType type4 = StreamCommon.GetStreamType(audioAsset, false);
-            if (type4 == ClipStreamType.STREAM_TYPE_PRI_AUDIO)
+            if (type4 == ClipStreamType.PrimaryAudio)
             {
-                ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.STREAM_TYPE_PRI_AUDIO, audioAsset.ID);
+                ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio, audioAsset.ID);
                 if (null != clipStreamInfo)
                 {
                     // Sync_PlayItem_id is used as a PlayItem index, so the reference is looked up
@@ -273,13 +273,13 @@ namespace QuareTor.Engine.Stream
                     {
                         // This is the stream's position in the STN_table as an entry of this sub
                         // play item. The reference checks below are keyed by this position.
-                        int streamIdxInSTN_table = playItemByIdx.GetStreamIdxInSTN_table(StreamType.STREAM_TYPE_PRI_AUDIO, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, clipStreamInfo);
+                        int streamIdxInSTN_table = playItemByIdx.GetStreamIdxInSTN_table(StreamType.PrimaryAudio, ObjectType.SubPlayItem, refSubPlayItem.ID, clipStreamInfo);
                         if (EditType.RemoveSubPathFromPlayList == editType)
                         {
                             // For removing a whole sub path, references are searched across the
                             // entire parent sub path (ParentObjectID), not only across this sub
                             // play item.
-                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
+                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SubPath, refSubPlayItem.ParentObjectID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
                             }
@@ -290,7 +290,7 @@ namespace QuareTor.Engine.Stream
                         }
                         else if (EditType.RemoveSubPlayItemFromSubPath == editType)
                         {
-                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
+                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.SubPlayItem, refSubPlayItem.ID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name, clipInfo.Name });
                             }
@@ -303,7 +303,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // For removing a clip, the search is limited to references that come
                             // from this clip's ID.
-                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
+                            if (ClipStreamLib.IsReferencedPriAudioBySecAudio(playItemByIdx, streamIdxInSTN_table, ObjectType.ClipInfo, clipInfo.ID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPriAudio_RefBySecAudio, new object[] { audioAsset.Name });
                             }
@@ -340,9 +340,9 @@ namespace QuareTor.Engine.Stream
                 }
                 return flag;
             }
-            if (type4 == ClipStreamType.STREAM_TYPE_SEC_AUDIO)
+            if (type4 == ClipStreamType.SecondaryAudio)
             {
-                ClipStreamInfo info2 = clipInfo.GetClipStreamInfo(ClipStreamType.STREAM_TYPE_SEC_AUDIO, audioAsset.ID);
+                ClipStreamInfo info2 = clipInfo.GetClipStreamInfo(ClipStreamType.SecondaryAudio, audioAsset.ID);
                 if (null != info2)
                 {
                     PlayItem item2 = refPlayList.GetPlayItemByIdx((int)refSubPlayItem.Sync_PlayItem_id);
@@ -350,10 +350,10 @@ namespace QuareTor.Engine.Stream
                     {
                         // This mirrors the primary-audio branch, but the referrer being checked is
                         // a secondary video stream.
-                        int num2 = item2.GetStreamIdxInSTN_table(StreamType.STREAM_TYPE_SEC_AUDIO, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, info2);
+                        int num2 = item2.GetStreamIdxInSTN_table(StreamType.SecondaryAudio, ObjectType.SubPlayItem, refSubPlayItem.ID, info2);
                         if (EditType.RemoveSubPathFromPlayList == editType)
                         {
-                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
+                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SubPath, refSubPlayItem.ParentObjectID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
                             }
@@ -364,7 +364,7 @@ namespace QuareTor.Engine.Stream
                         }
                         else if (EditType.RemoveSubPlayItemFromSubPath == editType)
                         {
-                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
+                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.SubPlayItem, refSubPlayItem.ID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name, clipInfo.Name });
                             }
@@ -375,7 +375,7 @@ namespace QuareTor.Engine.Stream
                         }
                         else if (EditType.RemoveClipFromSubPlayItem == editType)
                         {
-                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
+                            if (ClipStreamLib.IsReferencedSecAudioBySecVideo(item2, num2, ObjectType.ClipInfo, clipInfo.ID, pmg))
                             {
                                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemSecAudio_RefBySecVideo, new object[] { audioAsset.Name });
                             }
@@ -443,16 +443,16 @@ namespace QuareTor.Engine.Stream
         private static bool IsAllowedToRemovePGESForRefSubPlayItem(PlayList refPlayList, SubPlayItem refSubPlayItem, ClipInfo clipInfo, PGAsset pgAsset, ProjectMng pmg, EditType editType)
         {
             bool flag = false;
-            ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.STREAM_TYPE_PG, pgAsset.ID);
+            ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.PG, pgAsset.ID);
             if (null != clipStreamInfo)
             {
                 PlayItem playItemByIdx = refPlayList.GetPlayItemByIdx((int)refSubPlayItem.Sync_PlayItem_id);
                 if (null != playItemByIdx)
                 {
-                    int streamIdxInSTN_table = playItemByIdx.GetStreamIdxInSTN_table(StreamType.STREAM_TYPE_PG, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, clipStreamInfo);
+                    int streamIdxInSTN_table = playItemByIdx.GetStreamIdxInSTN_table(StreamType.PG_TextST, ObjectType.SubPlayItem, refSubPlayItem.ID, clipStreamInfo);
                     if (EditType.RemoveSubPathFromPlayList == editType)
                     {
-                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PATH, refSubPlayItem.ParentObjectID, pmg))
+                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SubPath, refSubPlayItem.ParentObjectID, pmg))
                         {
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
                         }
@@ -463,7 +463,7 @@ namespace QuareTor.Engine.Stream
                     }
                     else if (EditType.RemoveSubPlayItemFromSubPath == editType)
                     {
-                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SUB_PLAY_ITEM, refSubPlayItem.ID, pmg))
+                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.SubPlayItem, refSubPlayItem.ID, pmg))
                         {
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name, clipInfo.Name });
                         }
@@ -474,7 +474,7 @@ namespace QuareTor.Engine.Stream
                     }
                     else if (EditType.RemoveClipFromSubPlayItem == editType)
                     {
-                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.CLIP_INFO, clipInfo.ID, pmg))
+                        if (ClipStreamLib.IsReferencedPgTextStBySecVideo(playItemByIdx, streamIdxInSTN_table, ObjectType.ClipInfo, clipInfo.ID, pmg))
                         {
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemPg_RefBySecVideo, new object[] { pgAsset.Name });
                         }

@@ -23,7 +23,7 @@ namespace QuareTor.Engine.Stream
 		{
 			bool blnResult = false;
 
-			ClipStreamInfo textStStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.TextSTUsedByPlayItem, textStAsset.ID);
+			ClipStreamInfo textStStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.TextST, textStAsset.ID);
 			if (null != textStStreamInfo)
 			{
 				// Sync_PlayItem_id is used as the play item's index in the play list, not as its
@@ -33,7 +33,7 @@ namespace QuareTor.Engine.Stream
 				{
 					// The stream index in the STN table is what the secondary-video reference
 					// tests look up.
-					int textStStreamIdxInSTNTable = refPlayItem.GetStreamIdxInSTN_table(StreamType.TS_TextST, ObjectType.SubPlayItem, refSubPlayItem.ID, textStStreamInfo);
+					int textStStreamIdxInSTNTable = refPlayItem.GetStreamIdxInSTN_table(StreamType.PG_TextST, ObjectType.SubPlayItem, refSubPlayItem.ID, textStStreamInfo);
 
 					if (EditType.RemoveSubPathFromPlayList == editType)
 					{
@@ -110,7 +110,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private static bool IsAllowedToSetESTimeForRefParentItem(ClipInfo clipInfo, ClipStreamType clipStreamType, AbstractAsset abstractAsset, ProjectMng pmg)
 		{
-			if (true == clipInfo.IsUsedByPlayItem && ClipStreamType.Audio2UsedByPlayItem != clipStreamType && ClipStreamType.PiPUsedByPlayItem != clipStreamType)
+			if (true == clipInfo.IsUsedByPlayItem && ClipStreamType.SecondaryAudio != clipStreamType && ClipStreamType.SecondaryVideo != clipStreamType)
 			{
 				ClipInfo.RefPlayItemInfo[] allPlayItemRefs = clipInfo.AllPlayItemRefs;
 				foreach (ClipInfo.RefPlayItemInfo refPlayItemInfo in allPlayItemRefs)
@@ -180,8 +180,8 @@ namespace QuareTor.Engine.Stream
 
 			switch (clipStreamType)
 			{
-				case ClipStreamType.VideoUsedByPlayItem:
-				case ClipStreamType.PiPUsedByPlayItem:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					{
 						VideoAsset oldVideo = (VideoAsset)oldStreamAssetObj;
 						VideoAsset nowVideo = (VideoAsset)streamAssetObj;
@@ -211,8 +211,8 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.Audio1UsedByPlayItem:
-				case ClipStreamType.Audio2UsedByPlayItem:
+				case ClipStreamType.PrimaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					{
 						AudioAsset oldAudio = (AudioAsset)oldStreamAssetObj;
 						AudioAsset nowAudio = (AudioAsset)streamAssetObj;
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.IgUsedByPlayItem:
+				case ClipStreamType.IG:
 					{
 						IGAsset oldIg = (IGAsset)oldStreamAssetObj;
 						IGAsset nowIg = (IGAsset)streamAssetObj;
@@ -253,7 +253,7 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.PgUsedByPlayItem:
+				case ClipStreamType.PG:
 					{
 						PGAsset pgAsset = (PGAsset)oldStreamAssetObj;
 						PGAsset newPgAsset = (PGAsset)streamAssetObj;
@@ -265,7 +265,7 @@ namespace QuareTor.Engine.Stream
 						break;
 					}
 
-				case ClipStreamType.TextSTUsedByPlayItem:
+				case ClipStreamType.TextST:
 					{
 						// Duration
 						TextSTAsset textSTAsset = (TextSTAsset)oldStreamAssetObj;
@@ -296,8 +296,8 @@ namespace QuareTor.Engine.Stream
 
 			switch (clipStreamType)
 			{
-				case ClipStreamType.VideoUsedByPlayItem:
-				case ClipStreamType.PiPUsedByPlayItem:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					VideoAsset videoAssetObj = streamAssetObj as VideoAsset;
 					if (null != videoAssetObj)
 					{
@@ -313,8 +313,8 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.Audio1UsedByPlayItem:
-				case ClipStreamType.Audio2UsedByPlayItem:
+				case ClipStreamType.PrimaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					AudioAsset audioAssetObj = streamAssetObj as AudioAsset;
 					if (null != audioAssetObj)
 					{
@@ -327,7 +327,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.IgUsedByPlayItem:
+				case ClipStreamType.IG:
 					IGAsset igAssetObj = streamAssetObj as IGAsset;
 					if (null != igAssetObj)
 					{
@@ -341,7 +341,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.PgUsedByPlayItem:
+				case ClipStreamType.PG:
 					// PG and TextST use a direct cast, so an asset of another class throws instead
 					// of passing.
 					PGAsset pgAssetObj = (PGAsset)streamAssetObj;
@@ -351,7 +351,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.TextSTUsedByPlayItem:
+				case ClipStreamType.TextST:
 					TextSTAsset textSTAssetObj = (TextSTAsset)streamAssetObj;
 					ClipStreamLib.GetTextSTStartEndTime(textSTAssetObj, ref streamStartTime, ref streamEndTime);
 					if (0 == (streamEndTime - streamStartTime))
@@ -377,20 +377,20 @@ namespace QuareTor.Engine.Stream
 				ClipInfo usedClipInfo = ClipStreamLib.GetClipInfo(playItem, 0, pmg);
 				if (null != usedClipInfo)
 				{
-					if (SubPathType.PiP == subPathType)
+					if (SubPathType.InMux_Sync_PiP == subPathType)
 					{
-						if (ClipInfo.ApplicationTypes.MainAsfTsPsVideo != usedClipInfo.ApplicationType)
+						if (ClipInfo.ApplicationTypes.MovieApplication != usedClipInfo.ApplicationType)
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
 					}
-					else if (SubPathType.IGOneParamSynchronous == subPathType)
+					else if (SubPathType.IGMenu == subPathType)
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsVideo != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MovieApplication != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType))
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
@@ -400,7 +400,7 @@ namespace QuareTor.Engine.Stream
 						// GetUsedStreamList is taken here to hold the IG assets at index 3. A main
 						// clip that already uses an IG stream cannot take a synchronous IG sub
 						// path.
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsVideo == usedClipInfo.ApplicationType) && (usedClipInfo.IGStreamNum >= 1))
+						if ((ClipInfo.ApplicationTypes.MovieApplication == usedClipInfo.ApplicationType) && (usedClipInfo.IGStreamNum >= 1))
 						{
 							ArrayList usedClipLists = ClipStreamLib.GetUsedStreamList(pmg, playItem);
 							if (null == usedClipLists)
@@ -431,22 +431,22 @@ namespace QuareTor.Engine.Stream
 							}
 						}
 					}
-					else if ((SubPathType.SyncElementStreamPathDefaultAngle == subPathType)
-						|| (SubPathType.SyncElementStreamPathDifferentAngle == subPathType)
-						|| (SubPathType.SyncElementStreamPathDifferentAngleMultiClip == subPathType))
+					else if ((SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType)
+						|| (SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType)
+						|| (SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType))
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType))
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
 					}
-					else if (SubPathType.SecondaryAudioPresentation == subPathType)
+					else if (SubPathType.SecondaryAudioForLocalStrage == subPathType)
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType))
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
@@ -479,10 +479,10 @@ namespace QuareTor.Engine.Stream
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
-				if (SubPathType.IGOneParamSynchronous == addSubPathType)
+				if (SubPathType.IGMenu == addSubPathType)
 				{
-					if ((SubPathType.SyncElementStreamPathDifferentAngle == subPath.SubPathType) || (SubPathType.SyncElementStreamPathDifferentAngleMultiClip == subPath.SubPathType)
-						|| (SubPathType.SecondaryAudioPresentation == subPath.SubPathType))
+					if ((SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType) || (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType)
+						|| (SubPathType.SecondaryAudioForLocalStrage == subPath.SubPathType))
 					{
 						for (int x = 0; x < subPath.Number_of_SubPlayItems; x++)
 						{
@@ -522,19 +522,19 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(s);
 				if (null != subPath)
 				{
-					if (ClipInfo.ApplicationTypes.MainAsfTsPsVideo == appType)
+					if (ClipInfo.ApplicationTypes.MovieApplication == appType)
 					{
 						// With a main video path, only PiP and synchronous IG sub paths may
 						// remain.
-						if ((SubPathType.PiP != subPath.SubPathType) && (SubPathType.IGOneParamSynchronous != subPath.SubPathType))
+						if ((SubPathType.InMux_Sync_PiP != subPath.SubPathType) && (SubPathType.IGMenu != subPath.SubPathType))
 						{
 							return false;
 						}
 					}
-					else if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio == appType) || (ClipInfo.ApplicationTypes.BrowsableVideo == appType))
+					else if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow == appType) || (ClipInfo.ApplicationTypes.BrowsableSlideshow == appType))
 					{
 						// With main audio or browsable video, no PiP sub path may remain.
-						if (SubPathType.PiP == subPath.SubPathType)
+						if (SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 						{
 							return false;
 						}
@@ -559,11 +559,11 @@ namespace QuareTor.Engine.Stream
 			{
 				return ret;
 			}
-			else if (PlayListPlaybackType.PlaylistsEqualProbability == playBackType)
+			else if (PlayListPlaybackType.Shuffle == playBackType)
 			{
 				return ret;
 			}
-			else if (PlayListPlaybackType.GlobalEqualProbability == playBackType)
+			else if (PlayListPlaybackType.Random == playBackType)
 			{
 				return ret;
 			}

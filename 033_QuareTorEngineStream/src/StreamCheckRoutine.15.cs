@@ -91,21 +91,21 @@ namespace QuareTor.Engine.Stream
 			// returns false.
 			switch( videoOfMainAngle.CodingType )
 			{
-				case CodingType.MPEG2Video :
+				case CodingType.Video_MPEG2 :
 					if( IsSameVideoStreamOfMpeg2( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.MPEG4AVCVideo :
+				case CodingType.Video_MPEG4AVC :
 					if( IsSameVideoStreamOfAvc( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.VC1Video :
+				case CodingType.Video_VC1 :
 					if( IsSameVideoStreamOfVc1( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Stream
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
 					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
@@ -259,7 +259,7 @@ namespace QuareTor.Engine.Stream
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
 					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
@@ -307,7 +307,7 @@ namespace QuareTor.Engine.Stream
 					return retResult;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -362,7 +362,7 @@ namespace QuareTor.Engine.Stream
 					angleClipInfo = clipInfo;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -392,7 +392,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			//---
-			StreamCodingType mainStreamCodingType = StreamCodingType.None;
+			StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
 
 			if( mainAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
@@ -401,26 +401,26 @@ namespace QuareTor.Engine.Stream
 				// any other value is taken as High Resolution.
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
-			StreamCodingType angleStreamCodingType = StreamCodingType.None;
+			StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
 
 			if( angleAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
 				AudioRalmedexHD ralmedexHDAudioAsset = (AudioRalmedexHD)angleAudioStreamInfo.StreamAsset;
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
@@ -456,14 +456,13 @@ namespace QuareTor.Engine.Stream
 		{
 			switch( audioStream.CodingType )
 			{
-				case CodingType.RalmedexHD :
-				case CodingType.RalmedexMaster :
+				case CodingType.Audio_DTSHD :
 					return true;
 
 				// LPCM counts only when the other side's RALMEDEX-HD stream was classed as Master Audio
 				// by the caller.
-				case CodingType.LPCMAudio :
-					if( streamCodingType == StreamCodingType.RalmedexHD_MasterAudio )
+				case CodingType.Audio_Wave :
+					if( streamCodingType == StreamCodingType.DTSHDAudioXLL )
 					{
 						return true;
 					}
@@ -523,7 +522,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
@@ -603,7 +602,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
@@ -640,9 +639,9 @@ namespace QuareTor.Engine.Stream
 
 			// Only NoStill, InfiniteStill and TimeStill are accepted; any other enum value,
 			// including a cast integer, fails.
-			if( stillMode != StillMode.NoStill 
-				&& stillMode != StillMode.InfiniteStill
-				&& stillMode != StillMode.TimeStill )
+			if( stillMode != StillMode.NotStill 
+				&& stillMode != StillMode.StillInFinitDuration
+				&& stillMode != StillMode.StillFinitDuration )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
 				return retResult;
@@ -669,7 +668,7 @@ namespace QuareTor.Engine.Stream
 
 			// The first sub play item may only use Condition1, since it has nothing before it to
 			// connect to.
-			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.Condition1 )
+			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.NotSeamless )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
 				return retResult;

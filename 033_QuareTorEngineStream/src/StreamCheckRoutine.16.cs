@@ -29,7 +29,7 @@ namespace QuareTor.Engine.Stream
 
             // Only Entry_Point_type, Link_Point_type and Mark_type pass; any other value is logged
             // in hex and rejected.
-            if (markType != MarkType.Entry_Point_type && markType != MarkType.Link_Point_type && markType != MarkType.Mark_type)
+            if (markType != MarkType.EntryMark && markType != MarkType.LinkPoint && markType != MarkType.Mark_type)
             {
                 // Invalid Mark Type が指定されています。(Mark Type:0x{0:X2})
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidMarkType, markType);
@@ -102,7 +102,7 @@ namespace QuareTor.Engine.Stream
                 return result;
             }
 
-            if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.Movie)
+            if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication)
             {
                 // リンク元のStreamのApplicationTypeがMovie以外の場合、Mark_time_stampを変更することはできません。
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
@@ -129,7 +129,7 @@ namespace QuareTor.Engine.Stream
                 return result;
             }
 
-            if (videoAsset.VideoType == VideoType.SlideShow_30Hz || videoAsset.VideoType == VideoType.SlideShow_60Hz)
+            if (videoAsset.VideoType == VideoType.VideoType_TimebaseSlideShow || videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow)
             {
                 // VideoTypeがSlide Showの場合、Mark Time Timestampを変更することはできません。
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
@@ -343,7 +343,7 @@ namespace QuareTor.Engine.Stream
                 // ConnectionConditionがSeamlessのため、接続関係を再度検索する
                 if (playItemIdx == 0)
                 {
-                    playItem.Connection_condition = ConnectionCondition.No_connect;
+                    playItem.Connection_condition = ConnectionCondition.NotSeamless;
                 }
                 else
                 {
@@ -394,7 +394,7 @@ namespace QuareTor.Engine.Stream
             // item cannot connect back, so it is forced to No_connect.
             if (playItemIdx == 0)
             {
-                afterPlayItem.Connection_condition = ConnectionCondition.No_connect;
+                afterPlayItem.Connection_condition = ConnectionCondition.NotSeamless;
                 result.Code = AuthAppResultCode.Success;
                 return result;
             }
@@ -511,7 +511,7 @@ namespace QuareTor.Engine.Stream
             {
                 // The search runs forward from the mark, so the reported corrected position is the
                 // next I-picture at or after it.
-                ConvertTime convertTime = videoAsset.FindPicture(PictureSearchMode.Forward, PictureType.I_Picture, retConvertTIme.PTSClock);
+                ConvertTime convertTime = videoAsset.FindPicture(PictureSearchMode.Mode_Next, PictureType.PictureType_I, retConvertTIme.PTSClock);
 
                 // If no I-picture is found, a warning is logged but the time is still returned;
                 // null is returned only on lookup failures.
@@ -559,18 +559,18 @@ namespace QuareTor.Engine.Stream
 
             // Scan type is read from a codec-specific flag: MPEG-2 ProgressiveSequence, VC-1
             // INTERLACE inverted, and AVC FrameMbsOnlyFlag. Any other codec fails.
-            if (videoAsset.CodingType == CodingType.MPEG2)
+            if (videoAsset.CodingType == CodingType.Video_MPEG2)
             {
                 // MPEG-2 Video Progressieveをチェックする
                 VideoMPEG2 video = (VideoMPEG2)videoAsset;
                 ret = video.ProgressiveSequence;
             }
-            else if (videoAsset.CodingType == CodingType.VC1)
+            else if (videoAsset.CodingType == CodingType.Video_VC1)
             {
                 // VC-1 Interlaced FieldをCheckする
                 ret = (!((VideoVC1)videoAsset).INTERLACE);
             }
-            else if (videoAsset.CodingType == CodingType.MPEG4_AVC)
+            else if (videoAsset.CodingType == CodingType.Video_MPEG4AVC)
             {
                 // MPEG-4 AVC Video Progressiveをチェックする
                 ret = (((VideoMPEG4AVC)videoAsset).FrameMbsOnlyFlag);
@@ -583,15 +583,15 @@ namespace QuareTor.Engine.Stream
             {
                 if (videoAsset.VerticalSize == 480)
                 {
-                    if (videoAsset.FrameRateCode == VideoFrameRate.Frame_Rate_23DOT976
-                        || videoAsset.FrameRateCode == VideoFrameRate.Frame_Rate_24
-                        || videoAsset.FrameRateCode == VideoFrameRate.Frame_Rate_29DOT97)
+                    if (videoAsset.FrameRateCode == VideoFrameRate.Rate_23_97
+                        || videoAsset.FrameRateCode == VideoFrameRate.Rate_24_00
+                        || videoAsset.FrameRateCode == VideoFrameRate.Rate_29_97)
                     {
                         return true;
                     }
                 }
                 else if (videoAsset.VerticalSize == 576
-                    && videoAsset.FrameRateCode == VideoFrameRate.Frame_Rate_25)
+                    && videoAsset.FrameRateCode == VideoFrameRate.Rate_25_00)
                 {
                     return true;
                 }

@@ -162,8 +162,8 @@ namespace QuareTor.Engine.Stream
                 if (subPath != null)
                 {
                     //Synced PlayItem_ID check for InMux and SecondaryVideo
-                    if (subPath.SubPathType == SubPathType.InMux ||
-                        subPath.SubPathType == SubPathType.SecondaryVideo)
+                    if (subPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+                        subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
                     {
                         // Looks up the first sub play item, at position 0, whose sync play item is
                         // this one. A value of -1 means no sub play item is synced to it in this
@@ -299,8 +299,8 @@ namespace QuareTor.Engine.Stream
                 // video.
                 switch(subPath.SubPathType)
                 {
-                    case SubPathType.InMux:
-                    case SubPathType.SecondaryVideo:
+                    case SubPathType.InMux_Sync_PiP:
+                    case SubPathType.OutOfMux_Sync_PiP_MoreES:
                         //Primary Audio stream
                         curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
                         preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
@@ -357,8 +357,8 @@ namespace QuareTor.Engine.Stream
                         }
                         break;
 
-                    case SubPathType.Asynchronous:
-                    case SubPathType.SecondaryAudio:
+                    case SubPathType.OutOfMux_ASync_PiP:
+                    case SubPathType.SecondaryAudioForLocalStrage:
                     default:
                         // This return leaves the method with Fail before the presentation time and
                         // sync checks below run.
@@ -463,15 +463,15 @@ namespace QuareTor.Engine.Stream
             // logged.
             switch (videoAsset.CodingType)
             {
-                case CodingType.Mpeg2:
+                case CodingType.Video_MPEG2:
                     ret = IsSameVideoStreamOfMpeg2(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Avc:
+                case CodingType.Video_MPEG4AVC:
                     ret = IsSameVideoStreamOfAvc(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Vc1:
+                case CodingType.Video_VC1:
                     ret = IsSameVideoStreamOfVc1(videoAsset, previousVideoAsset, false);
                     break;
             }
@@ -503,8 +503,8 @@ namespace QuareTor.Engine.Stream
                          ErrMsg.ErrStr_SecondaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
             }
             else
             {
@@ -514,8 +514,8 @@ namespace QuareTor.Engine.Stream
                         ErrMsg.ErrStr_PrimaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
             }
         
             // Every clip stream position j used by the current item must sit at the same place in
@@ -560,15 +560,15 @@ namespace QuareTor.Engine.Stream
                     // loop then stops.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Mpeg2:
+                        case CodingType.Video_MPEG2:
                             ret = IsSameVideoStreamOfMpeg2(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Avc:
+                        case CodingType.Video_MPEG4AVC:
                             ret = IsSameVideoStreamOfAvc(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Vc1:
+                        case CodingType.Video_VC1:
                             ret = IsSameVideoStreamOfVc1(curAsset, preAsset, true);
                             break;
                     }
@@ -608,8 +608,8 @@ namespace QuareTor.Engine.Stream
                          ErrMsg.ErrStr_SecondaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
             }
             else
             {
@@ -619,8 +619,8 @@ namespace QuareTor.Engine.Stream
                         ErrMsg.ErrStr_PrimaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
             }
 
             
@@ -660,35 +660,35 @@ namespace QuareTor.Engine.Stream
                     // use the secondary audio variants.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Lpcm:
+                        case CodingType.Audio_Wave:
                             ret = IsSameAudioStreamOfLpcm(curAsset, preAsset);
                             break;
 
-                        case CodingType.AC3:
+                        case CodingType.Audio_AC3:
                             ret = IsSameAudioStreamOfAc3(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3:
+                        case CodingType.Audio_DolbyDigitalPlus_Primary:
                             ret = IsSameAudioStreamOfDdp(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3Secondary:
+                        case CodingType.Audio_DolbyDigitalPlus_Secondary:
                             ret = IsSameAudioStreamOfDdpForSecondary(curAsset, preAsset);
                             break;
 
-                        case CodingType.Truehd:
+                        case CodingType.Audio_DolbyLossless:
                             ret = IsSameAudioStreamOfDdl(curAsset, preAsset);
                             break;
 
-                        case CodingType.Ralmedex:
+                        case CodingType.Audio_RALMEDEX:
                             ret = IsSameAudioStreamOfRalmedex(curAsset, preAsset);
                             break;
 
-                        case CodingType.HdHra:
+                        case CodingType.Audio_DTSHD:
                             ret = IsSameAudioStreamOfRalmedexHd(curAsset, preAsset);
                             break;
 
-                        case CodingType.RalmedexExpress:
+                        case CodingType.Audio_DTSHDLBR_Secondary:
                             ret = IsSameAudioStreamOfRalmedexHdLbrForSecondary(curAsset, preAsset);
                             break;
                     }

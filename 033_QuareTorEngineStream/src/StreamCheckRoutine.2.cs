@@ -17,7 +17,7 @@ namespace QuareTor.Engine.Stream
 		private static bool IsAllowedToRemoveESFromClip(Hashtable unremovableObjTable, ArrayList clipStreamTableList,
 			AbstractAsset streamAsset, ClipInfo clipInfo, ClipStreamType clipStreamType, ProjectMng pmng)
 		{
-			if (null == streamAsset || null == clipInfo || ClipStreamType.None == clipStreamType ||
+			if (null == streamAsset || null == clipInfo || ClipStreamType.Unknown == clipStreamType ||
 				null == pmng)
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -45,10 +45,10 @@ namespace QuareTor.Engine.Stream
 					// passes this stage unchecked.
 					switch (clipStreamType)
 					{
-						case ClipStreamType.PriAudio:
+						case ClipStreamType.PrimaryAudio:
 						case ClipStreamType.PG:
-						case ClipStreamType.Text:
-						case ClipStreamType.SecAudio:
+						case ClipStreamType.TextST:
+						case ClipStreamType.SecondaryAudio:
 							result = IsAllowedToRemoveESForRefSubPlayItem(unremovableObjTable,
 								clipStreamTableList, clipInfo, clipStreamInfo, pmng);
 							break;
@@ -68,8 +68,8 @@ namespace QuareTor.Engine.Stream
 					// streams result keeps the sub play item outcome.
 					switch (clipStreamType)
 					{
-						case ClipStreamType.PriVideo:
-						case ClipStreamType.PriAudio:
+						case ClipStreamType.Video:
+						case ClipStreamType.PrimaryAudio:
 						case ClipStreamType.PG:
 							result = IsAllowedToRemoveESForRefPlayItem(unremovableObjTable,
 								clipStreamTableList, clipInfo, clipStreamInfo, pmng);
@@ -121,7 +121,7 @@ namespace QuareTor.Engine.Stream
 				}
 
 				StreamType streamType = ClipStreamLib.GetStreamType(clipStreamInfo.ClipStreamType);
-				if (StreamType.None == streamType)
+				if (StreamType.Unknown == streamType)
 				{
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
@@ -139,7 +139,7 @@ namespace QuareTor.Engine.Stream
 					string errStr = null;
 					switch (clipStreamInfo.ClipStreamType)
 					{
-						case ClipStreamType.PriAudio:
+						case ClipStreamType.PrimaryAudio:
 							refList = refPlayItem.GetMixingSecAudioWithPriAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
@@ -149,28 +149,28 @@ namespace QuareTor.Engine.Stream
 							// clipStreamTableList is indexed by ClipStreamType. The table picked
 							// here holds the streams of the dependent type that are being removed
 							// in the same operation.
-							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecAudio];
+							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecondaryAudio];
 							errStr = ErrMsg.ErrStr_CannotRemovePriAudioFromClip_RefBySecAudio_Info;
 							break;
-						case ClipStreamType.SecAudio:
+						case ClipStreamType.SecondaryAudio:
 							refList = refPlayItem.GetLinkingSecVideoToSecAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
 								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
-							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
+							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecondaryVideo];
 							errStr = ErrMsg.ErrStr_CannotRemoveSecAudioFromClip_RefBySecVideo_Info;
 							break;
 						case ClipStreamType.PG:
-						case ClipStreamType.Text:
+						case ClipStreamType.TextST:
 							refList = refPlayItem.GetLinkingSecVideoToPG_TextST(streamIdxInSTN_table);
 							if (null == refList)
 							{
 								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
-							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
+							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecondaryVideo];
 							if (ClipStreamType.PG == clipStreamInfo.ClipStreamType)
 							{
 								errStr = ErrMsg.ErrStr_CannotRemovePgFromClip_RefBySecVideo_Info;
@@ -223,7 +223,7 @@ namespace QuareTor.Engine.Stream
 				}
 
 				StreamType streamType = ClipStreamLib.GetStreamType(clipStreamInfo.ClipStreamType);
-				if (StreamType.None == streamType)
+				if (StreamType.Unknown == streamType)
 				{
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
@@ -240,20 +240,20 @@ namespace QuareTor.Engine.Stream
 					string errStr = null;
 					switch (clipStreamInfo.ClipStreamType)
 					{
-						case ClipStreamType.PriVideo:
+						case ClipStreamType.Video:
 							// Primary video is checked against angle and play item structure
 							// rather than against dependent streams.
 							result = IsAllowedToRemoveVideoESForRefPlayItem(playList, targetPI,
 								refPlayItemInfo.AngleID, EditType.RemoveESFromClip);
 							break;
-						case ClipStreamType.PriAudio:
+						case ClipStreamType.PrimaryAudio:
 							refList = targetPI.GetMixingSecAudioWithPriAudio(streamIdxInSTN_table);
 							if (null == refList)
 							{
 								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
-							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecAudio];
+							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecondaryAudio];
 							errStr = ErrMsg.ErrStr_CannotRemovePriAudioFromClip_RefBySecAudio_Info;
 							result = IsAllowedToRemoveReferencedES(unremovableObjTable, refTable,
 								refList, clipStreamInfo, errStr, pmng);
@@ -265,7 +265,7 @@ namespace QuareTor.Engine.Stream
 								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
-							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecVideo];
+							refTable = (Hashtable)clipStreamTableList[(int)ClipStreamType.SecondaryVideo];
 							errStr = ErrMsg.ErrStr_CannotRemovePgFromClip_RefBySecVideo_Info;
 							result = IsAllowedToRemoveReferencedES(unremovableObjTable, refTable,
 								refList, clipStreamInfo, errStr, pmng);
@@ -364,7 +364,7 @@ namespace QuareTor.Engine.Stream
 
 				// The loop runs over every ClipStreamType value from PriVideo through SecVideo,
 				// and it relies on those enum values being contiguous.
-				for (int i = (int)ClipStreamType.PriVideo; i <= (int)ClipStreamType.SecVideo; i++)
+				for (int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.SecondaryVideo; i++)
 				{
 					ArrayList clipStreamInfoList = currentClipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
 					if (null == clipStreamInfoList)
@@ -459,7 +459,7 @@ namespace QuareTor.Engine.Stream
 
 				ArrayList sameStreamAssetList = new ArrayList();
 
-				for (int j = (int)ClipStreamType.PriVideo; j <= (int)ClipStreamType.SecVideo; j++)
+				for (int j = (int)ClipStreamType.Video; j <= (int)ClipStreamType.SecondaryVideo; j++)
 				{
 					ArrayList streamList = (ArrayList)clipStreamListList[j];
 					Hashtable streamTable = (Hashtable)clipStreamTableList[j];
@@ -552,7 +552,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo, SubPlayItem subPlayItem, ArrayList selIdxListList)
 		{
 			int selESNum = 0;
-			for (int i = (int)ClipStreamType.PriVideo; i <= (int)ClipStreamType.SecVideo; i++)
+			for (int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.SecondaryVideo; i++)
 			{
 				ArrayList selIdxList = (ArrayList)selIdxListList[i];
 				selESNum += selIdxList.Count;
@@ -589,8 +589,8 @@ namespace QuareTor.Engine.Stream
 
 			// 親となるストリームの特定
 			ObjectInfo parentObject = (ObjectInfo)removeObjectData.RemoveObjList[0];
-			if (ObjectType.AssetPG != parentObject.ObjectType && ObjectType.AssetIG != parentObject.ObjectType &&
-				ObjectType.AssetTextSt != parentObject.ObjectType)
+			if (ObjectType.PG != parentObject.ObjectType && ObjectType.IG != parentObject.ObjectType &&
+				ObjectType.TextST != parentObject.ObjectType)
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
@@ -613,15 +613,15 @@ namespace QuareTor.Engine.Stream
 			AbstractAsset newParentStream = null;
 			bool isEffective = false;
 
-			if (ObjectType.AssetPG == parentObject.ObjectType)
+			if (ObjectType.PG == parentObject.ObjectType)
 			{
 				isEffective = UpdatePGStream(parentObject, childrenList, ref newParentStream, pmng);
 			}
-			else if (ObjectType.AssetIG == parentObject.ObjectType)
+			else if (ObjectType.IG == parentObject.ObjectType)
 			{
 				isEffective = UpdateIGStream(parentObject, childrenList, ref newParentStream, pmng);
 			}
-			else if (ObjectType.AssetTextSt == parentObject.ObjectType)
+			else if (ObjectType.TextST == parentObject.ObjectType)
 			{
 				isEffective = UpdateTextSTStream(parentObject, childrenList, ref newParentStream, pmng);
 			}
@@ -647,7 +647,7 @@ namespace QuareTor.Engine.Stream
 				return false;
 			}
 			ClipStreamType clipStreamType = ClipInfo.GetStreamType(newParentStream.ObjectType, false);
-			if (ClipStreamType.None == clipStreamType)
+			if (ClipStreamType.Unknown == clipStreamType)
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
@@ -698,7 +698,7 @@ namespace QuareTor.Engine.Stream
 			for (int i = 0; i < childGraphicStreamList.Count; i++)
 			{
 				ObjectInfo childObject = (ObjectInfo)childGraphicStreamList[i];
-				if (ObjectType.AssetPGEpoch == childObject.ObjectType)
+				if (ObjectType.PGEpoch == childObject.ObjectType)
 				{
 					// isEffective reflects only the last child processed. A later failed removal
 					// overrides an earlier success.
@@ -711,7 +711,7 @@ namespace QuareTor.Engine.Stream
 						isEffective = false;
 					}
 				}
-				else if (ObjectType.AssetPGDisplaySet == childObject.ObjectType)
+				else if (ObjectType.PGDisplaySet == childObject.ObjectType)
 				{
 					// 削除対象の取得
 					PGDisplaySet displaySet = (PGDisplaySet)pmng.GetAsset(childObject.ObjectID, childObject.ObjectType);

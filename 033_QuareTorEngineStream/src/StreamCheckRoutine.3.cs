@@ -36,14 +36,14 @@ namespace QuareTor.Engine.Stream
 				ObjectInfo objInfo = (ObjectInfo)childGraphicStreamList[i];
 				// Epochs are removed directly from the asset. A failed epoch removal stops the
 				// loop and the update fails.
-				if ( ObjectType.ASSET_IG_EPOCH == objInfo.ObjectType ) {
+				if ( ObjectType.IGEpoch == objInfo.ObjectType ) {
 					if ( asset.RemoveEpochByAssetID( objInfo.ObjectID ) ) {
 						ret = true;
 					} else {
 						ret = false;
 						break;
 					}
-				} else if ( ObjectType.ASSET_IG_DISPLAY_SET == objInfo.ObjectType ) {
+				} else if ( ObjectType.IGDisplaySet == objInfo.ObjectType ) {
 					IGDisplaySet displaySetAsset = (IGDisplaySet)pmng.GetAsset( objInfo.ObjectID, objInfo.ObjectType );
 					if ( null == displaySetAsset ) {
 						break;
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Stream
 			// list holding none of them leaves ret false and logs an error.
 			for ( int i = 0; i < childGraphicStreamList.Count; i++ ) {
 				ObjectInfo objInfo = (ObjectInfo)childGraphicStreamList[i];
-				if ( ObjectType.ASSET_DIALOG_PRESENTATION == objInfo.ObjectType ) {
+				if ( ObjectType.TextSTDialogPresentation == objInfo.ObjectType ) {
 					if ( asset.RemoveDialogPresentationByAssetID( objInfo.ObjectID ) ) {
 						ret = true;
 					} else {
@@ -553,7 +553,7 @@ namespace QuareTor.Engine.Stream
 				return false;
 			}
 
-			if ( ClipInfo.ApplicationTypes.Movie != clip.ApplicationType ) {
+			if ( ClipInfo.ApplicationTypes.MovieApplication != clip.ApplicationType ) {
 				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlmk_AppTypeIsNotMovie );
 				return false;
 			}
@@ -563,7 +563,7 @@ namespace QuareTor.Engine.Stream
 			}
 			// The cast assumes the clip's video stream asset is a VideoAsset; HasVideoStream above
 			// ensures only that VideoStream is present.
-			if ( VideoType.Movie != ( (VideoAsset)clip.VideoStream.StreamAsset ).VideoType ) {
+			if ( VideoType.VideoType_Movie != ( (VideoAsset)clip.VideoStream.StreamAsset ).VideoType ) {
 				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemovePlmk_VideoTypeIsSlideShow );
 				return false;
 			}

@@ -149,7 +149,7 @@ namespace QuareTor.Engine.Stream
 
 			// SubPath の中に含まれているSyncSubPlayItemで参照されているPlayItemが、
 			// 参照しているSubPathを列挙する
-			if ( SubPathType.SubPathType_PiP_Pes == subPath.SubPathType )
+			if ( SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType )
 			{
 				// PiPの場合、親は"有り得ない"
 				return result;
@@ -675,7 +675,7 @@ namespace QuareTor.Engine.Stream
 
 				// SubPath先頭以外で、SubPlayItem独立扱いではない場合
 				if ( 0 < subPlItemIndex &&
-					SpConnectionCondition.DisContinuous != subPlayItem.Sp_Connection_Condition )
+					SpConnectionCondition.NotSeamless != subPlayItem.Sp_Connection_Condition )
 				{
 					SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx ( subPlItemIndex - 1 );
 					if ( prevSubPlayItem == null )
@@ -831,7 +831,7 @@ namespace QuareTor.Engine.Stream
 
 				// Only Multi_Clip_Main and Multi_Clip_Sub SubPaths are checked here. Items of any
 				// other SubPath type always stay removable.
-				if ( SubPathType.Multi_Clip_Main == subPath.SubPathType )
+				if ( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 				{
 					// 削除可能かチェック
 					// chkの必要があるSubPlayItemを集める
@@ -846,7 +846,7 @@ namespace QuareTor.Engine.Stream
 						i--;
 					}
 				}
-				else if ( SubPathType.Multi_Clip_Sub == subPath.SubPathType )
+				else if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType )
 				{
 					// 削除可能かチェック
 					// chkの必要があるSubPlayItemを集める

@@ -259,7 +259,7 @@ namespace QuareTor.Engine.Stream
 						clipInfoIDList.RemoveAt( idx );
 						// ObjectType.CLIPInfo is recorded directly because only the ID is at hand
 						// here. Elsewhere the clip's own ObjectType is used.
-						unremovableObjTable.Add( clipInfoID, ObjectType.CLIPInfo );
+						unremovableObjTable.Add( clipInfoID, ObjectType.ClipInfo );
 						
 						relatedClipInfoIDList.RemoveAt( i );
 						related0ClipInfoTable.Remove( clipInfoID );
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Stream
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipInSubPlayItem_IsFirstSyncSubPlayItem, subplayItem.ClipInfoID, str, subplayItem.ID, subplayItem.Name );
 						int idx = clipInfoIDList.IndexOf( subplayItem.ClipInfoID );
 						clipInfoIDList.RemoveAt( idx );
-						unremovableObjTable.Add(  subplayItem.ClipInfoID, ObjectType.CLIPInfo );
+						unremovableObjTable.Add(  subplayItem.ClipInfoID, ObjectType.ClipInfo );
 
 						// pm 退避用
 						if( reserveSyncSpiIDTable.ContainsKey( subplayItem.ClipInfoID ) )

@@ -142,7 +142,7 @@ namespace QuareTor.Engine.Stream
                         clipInfoIDList.RemoveAt(index);
                         // Hashtable.Add throws on a duplicate key, so a play item id must not
                         // already be recorded as unremovable before this point.
-                        unremovableObjTable.Add(id, ObjectType.PLAYITEM);
+                        unremovableObjTable.Add(id, ObjectType.PlayItem);
 
                         reserveIDList.RemoveAt(i);
                         reserveSyncSpiIDTable.Remove(id);
@@ -203,7 +203,7 @@ namespace QuareTor.Engine.Stream
             AuthAppResult authRes = new AuthAppResult(AuthAppResultCode.Success);
             // The loop runs over the stream types from VIDEO through IGSTREAM in their enum order,
             // so any type placed outside that range is never examined.
-            for (int i = (int)ClipStreamType.VIDEO; i <= (int)ClipStreamType.IGSTREAM; i++) {
+            for (int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.IG; i++) {
                 ArrayList streamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                 // A null array is treated as broken data and ends the search with AuthoringNng. An
                 // empty array only means that type has no streams.
@@ -221,10 +221,10 @@ namespace QuareTor.Engine.Stream
                 switch ((ClipStreamType)i) {
                     // Video and interactive graphics streams are skipped, because no secondary
                     // stream entry is looked up for them here.
-                    case ClipStreamType.VIDEO:
-                    case ClipStreamType.IGSTREAM:
+                    case ClipStreamType.Video:
+                    case ClipStreamType.IG:
                         continue;
-                    case ClipStreamType.AUDIO:
+                    case ClipStreamType.PrimaryAudio:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             // Each audio stream of the clip is looked up as a primary audio entry.
@@ -242,8 +242,8 @@ namespace QuareTor.Engine.Stream
                             }
                         }
                         break;
-                    case ClipStreamType.PGSTREAM:
-                    case ClipStreamType.TEXTST:
+                    case ClipStreamType.PG:
+                    case ClipStreamType.TextST:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             authRes = GetSecVideoParentReferToPGTextST(
@@ -256,7 +256,7 @@ namespace QuareTor.Engine.Stream
                             }
                         }
                         break;
-                    case ClipStreamType.SECONDARY_AUDIO:
+                    case ClipStreamType.SecondaryAudio:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             authRes = GetSecVideoParentReferToSecAudio(
@@ -293,7 +293,7 @@ namespace QuareTor.Engine.Stream
             // The index of this clip stream in the play item's stream table is cast to ushort for
             // the match below. A negative result, such as when no entry is found, wraps to a large
             // value when cast.
-            int secAudioIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PRIMARY_AUDIO_STREAM,
+            int secAudioIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PrimaryAudio,
                 subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Number_of_secondary_audio_stream_entries; i++) {
@@ -347,7 +347,7 @@ namespace QuareTor.Engine.Stream
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // PG and text subtitle streams share one index space in the stream table. Only
             // secondary video entries that refer to that index are collected.
-            int pgTextSTIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PG_TEXTST_STREAM,
+            int pgTextSTIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PG_TextST,
                 subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Numbre_of_secondary_video_stream_entries; i++) {
@@ -395,7 +395,7 @@ namespace QuareTor.Engine.Stream
             // The secondary audio index is matched against secondary video entries. The owners of
             // the video entries that use this audio are what get reported.
             int secondaryAudioIdRef = playItem.GetStreamIdxInSTN_table(
-                StreamType.SECONDARY_AUDIO_STREAM, subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
+                StreamType.SecondaryAudio, subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Numbre_of_secondary_video_stream_entries; i++) {
                 PlayItemStreamInf_SecVideo secVideo = playItem.GetSecondaryVideoStreamFromSTN_table(i);

@@ -33,7 +33,7 @@ namespace QuareTor.Engine.Stream {
             // Streams other than Dolby Digital Plus audio are never snapped to audio units. Only
             // their end is checked against the clip end, and this branch returns before either VES
             // info file is opened.
-            if (info.ClipStreamType != ClipStreamType.AUDIO_STREAM || audioAsset.CodingType != CodingType.DOLBY_DIGITAL_PLUS) {
+            if (info.ClipStreamType != ClipStreamType.PrimaryAudio || audioAsset.CodingType != CodingType.Audio_DolbyDigitalPlus_Primary) {
                 totalTime = info.TimeInf.StartTime + offset + duration;
                 if (totalTime > info.TimeInf.EndTime) {
                     // An end that runs past the clip end is accepted only when both times fall in
@@ -57,14 +57,14 @@ namespace QuareTor.Engine.Stream {
                     return false;
                 }
 
-                if (orgOffset != 0 && info.ClipStreamType == ClipStreamType.AUDIO_STREAM) {
+                if (orgOffset != 0 && info.ClipStreamType == ClipStreamType.PrimaryAudio) {
                     // The unit lookup works in stream PTS, so the clip-relative offset is shifted
                     // by the stream's first PTS. A zero offset skips the search and stays at the
                     // stream start.
                     totalTime = orgOffset + (ulong)muiInfo.StartPTS;
                     // This gives the starting unit for a backward walk. A negative number means no
                     // full unit was found at or before that PTS.
-                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.AAU_FULL);
+                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.FR_CORE);
                     UnitInfo unitInfo = null;
 
                     // Walks unit numbers downward until a usable full frame is found. It exits
@@ -83,13 +83,13 @@ namespace QuareTor.Engine.Stream {
                             return false;
                         }
 
-                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.AAU_FULL) {
-                            if (audioAsset.CodingType == CodingType.DOLBY_DIGITAL_PLUS) {
+                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_CORE) {
+                            if (audioAsset.CodingType == CodingType.Audio_DolbyDigitalPlus_Primary) {
                                 // For Dolby Digital Plus, a full unit counts as a core start only
                                 // when the next unit is a sub unit with the same PTS. Otherwise
                                 // the walk steps back one unit and tries again.
                                 UnitInfo core7Unit = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo + 1);
-                                if (null == core7Unit || MuiXuiVesInfo.Frametype.AAU_SUB != core7Unit.FrameType || unitInfo.PTS != core7Unit.PTS) {
+                                if (null == core7Unit || MuiXuiVesInfo.Frametype.FR_EXTENSION != core7Unit.FrameType || unitInfo.PTS != core7Unit.PTS) {
                                     newUnitNo -= 1;
                                     continue;
                                 }
@@ -121,7 +121,7 @@ namespace QuareTor.Engine.Stream {
                                     TimeCode tcAOffset = TimeConverter.PTSToTimeCode_Audio(offset, frameMode, false);
                                     TimeCode frameOffset = TimeConverter.PTSToTimeCode_Audio(offset, frameMode, true);
                                     string correctTimeMsg;
-                                    if (audioAsset.CodingType == CodingType.DOLBY_DIGITAL_PLUS) {
+                                    if (audioAsset.CodingType == CodingType.Audio_DolbyDigitalPlus_Primary) {
                                         correctTimeMsg = ErrMsg.ErrStr_CannotSetEsTimeInClipForAudioDLL_CorrectTime_Offset;
                                     } else {
                                         correctTimeMsg = ErrMsg.ErrStr_CannotSetEsTimeInClipForAudio_CorrectTime_Offset;
@@ -166,13 +166,13 @@ namespace QuareTor.Engine.Stream {
                     }
                 }
 
-                if (audioAsset.CodingType == CodingType.PCM || audioAsset.CodingType == CodingType.PCM_MASTER_AUDIO) {
+                if (audioAsset.CodingType == CodingType.Audio_Wave || audioAsset.CodingType == CodingType.Audio_Wave) {
                     if (info.TimeInf.EndTime == (offset + duration)) {
                         return true;
                     }
 
                     totalTime = offset + duration + (ulong)muiInfo.StartPTS;
-                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.AAU_FULL);
+                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.FR_CORE);
                     UnitInfo unitInfo = null;
 
                     while (true) {
@@ -188,7 +188,7 @@ namespace QuareTor.Engine.Stream {
                             return false;
                         }
 
-                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.AAU_FULL) {
+                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_CORE) {
                             if ((ulong)((long)info.TimeInf.EndTime + muiInfo.StartPTS) > (ulong)unitInfo.PTS) {
                                 duration = (ulong)unitInfo.PTS - (offset + (ulong)muiInfo.StartPTS);
                                 if (CmpAudioPTSByTimeCode(orgOffset, offset, frameMode)) {
@@ -259,11 +259,11 @@ namespace QuareTor.Engine.Stream {
                 return false;
             }
 
-            if (ClipStreamType.MUX_STREAM != streamType) {
+            if (ClipStreamType.Video != streamType) {
                 clipInfo.GetClipStreamInfo(streamType, streamIdx);
                 // The offset is measured against the clip's first MUX stream. Without that stream
                 // there is no video to be offset from.
-                ClipStreamInfo refStream = clipInfo.GetClipStreamInfo(ClipStreamType.MUX_STREAM, 0);
+                ClipStreamInfo refStream = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
                 if (null == refStream) {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoIsNotRegistered);
                     return false;
@@ -291,14 +291,14 @@ namespace QuareTor.Engine.Stream {
             }
 
             // offsetFromVideoチェック
-            if (ObjectType.VIDEO == streamAssetObj.ObjectType && ClipStreamType.MUX_STREAM == clipStreamType) {
+            if (ObjectType.Video == streamAssetObj.ObjectType && ClipStreamType.Video == clipStreamType) {
                 // When a new video asset replaces the MUX stream, every existing elementary-stream
                 // offset is checked against the new video's duration, not the old one.
                 ulong videoDuration = ((VideoAsset)streamAssetObj).Duration;
                 // This depends on the ClipStreamType values from AUDIO_STREAM to MENU_STREAM being
                 // a contiguous integer range. Reordering the enum would change which stream types
                 // are checked.
-                for (int i = ((int)(ClipStreamType.AUDIO_STREAM)); i <= ((int)(ClipStreamType.MENU_STREAM)); i++) {
+                for (int i = ((int)(ClipStreamType.PrimaryAudio)); i <= ((int)(ClipStreamType.IG)); i++) {
                     ArrayList streamInfos = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                     foreach (ClipStreamInfo info in streamInfos) {
                         if (info.TimeInf.OffsetFromVideo >= videoDuration) {
@@ -325,7 +325,7 @@ namespace QuareTor.Engine.Stream {
                 }
                 // Only a MUX stream change in a clip that play items use can affect main-path
                 // video. Each referencing play item is checked along with its angle.
-                if (clipInfo.IsUsedByPlayItem && ClipStreamType.MUX_STREAM == clipStreamType) {
+                if (clipInfo.IsUsedByPlayItem && ClipStreamType.Video == clipStreamType) {
                     foreach (ClipInfo.RefPlayItemInfo refPlayItem in clipInfo.AllPlayItemRefs) {
                         PlayList playList = (PlayList)pmg.GetPlayList(refPlayItem.PlayListID);
                         // A reference to a missing play list or play item is treated as an
@@ -365,8 +365,8 @@ namespace QuareTor.Engine.Stream {
             }
 
             // offsetFromVideoチェック
-            if (ClipStreamType.MUX_STREAM == clipStreamType) {
-                for (int i = ((int)(ClipStreamType.AUDIO_STREAM)); i <= ((int)(ClipStreamType.MENU_STREAM)); i++) {
+            if (ClipStreamType.Video == clipStreamType) {
+                for (int i = ((int)(ClipStreamType.PrimaryAudio)); i <= ((int)(ClipStreamType.IG)); i++) {
                     ArrayList streamInfos = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                     foreach (ClipStreamInfo info in streamInfos) {
                         // An offset equal to the new video duration is also rejected.
@@ -378,7 +378,7 @@ namespace QuareTor.Engine.Stream {
                 }
             }
 
-            if (clipInfo.IsUsedByPlayItem && ClipStreamType.MUX_STREAM == clipStreamType) {
+            if (clipInfo.IsUsedByPlayItem && ClipStreamType.Video == clipStreamType) {
                 foreach (ClipInfo.RefPlayItemInfo refPlayItem in clipInfo.AllPlayItemRefs) {
                     PlayList playList = (PlayList)pmg.GetPlayList(refPlayItem.PlayListID);
                     if (null == playList) {
@@ -415,15 +415,15 @@ namespace QuareTor.Engine.Stream {
 
             // A clip whose application type was never set is reported with its own message before
             // the general type check.
-            if (ClipInfo.ApplicationTypes.NULL == clipInfo.ApplicationType) {
+            if (ClipInfo.ApplicationTypes.Unknown == clipInfo.ApplicationType) {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_UnknownAppType);
                 return false;
             }
 
             // Only video and the two slideshow application types may be placed in a play item.
-            if (ClipInfo.ApplicationTypes.VIDEO != clipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.SLIDESHOW != clipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE != clipInfo.ApplicationType) {
+            if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType &&
+                ClipInfo.ApplicationTypes.TimebaseSlideshow != clipInfo.ApplicationType &&
+                ClipInfo.ApplicationTypes.BrowsableSlideshow != clipInfo.ApplicationType) {
 
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_InvalidAppType);
                 return false;
@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream {
             }
 
             // ESチェック
-            for (int i = (int)(ClipStreamType.MUX_STREAM); i <= (int)(ClipStreamType.OTHER_STREAM); i++) {
+            for (int i = (int)(ClipStreamType.Video); i <= (int)(ClipStreamType.EndStreamType); i++) {
                 ArrayList streamIdxList = (ArrayList)mainStreamIdxListList[i];
                 // A null or empty index list means no streams of that type are added, so that type
                 // is skipped.
@@ -518,12 +518,12 @@ namespace QuareTor.Engine.Stream {
             // slideshow play lists accept anything except those. Other play list types are not
             // restricted here.
             if (plType == PlayListType.BrowsableSlidshow) {
-                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
+                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow) {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsOnlyForBrowsable);
                     return false;
                 }
             } else if (plType == PlayListType.NotBrowsableSlidshow) {
-                if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
+                if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow) {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsNotForBrowsable);
                     return false;
                 }

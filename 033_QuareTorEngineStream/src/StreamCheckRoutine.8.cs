@@ -68,7 +68,7 @@ namespace QuareTor.Engine.Stream
 				return false;
 			}
 
-			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideShow){
+			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideshow){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
 				return false;
 			}
@@ -389,17 +389,17 @@ namespace QuareTor.Engine.Stream
 
 				switch((ClipStreamType)i){
 				// Removing these stream types from the play item needs no reference check here.
-				case ClipStreamType.StreamTypeIg:
-				case ClipStreamType.StreamTypeTextST:
-				case ClipStreamType.StreamTypeSecondaryAudio:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.IG:
+				case ClipStreamType.TextST:
+				case ClipStreamType.SecondaryAudio:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeVideo:
+				case ClipStreamType.Video:
 					// The video check is about the main path video as a whole, so it runs once
 					// however many video indices are selected. Stream 0 must still exist in the
 					// clip.
-					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeVideo,0);
+					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.Video,0);
 					if(cavs==null){
 						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
@@ -410,9 +410,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
@@ -424,9 +424,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -468,13 +468,13 @@ namespace QuareTor.Engine.Stream
 				switch((ClipStreamType)i){
 				// Video and secondary video selections in a sub play item are not
 				// reference-checked on removal.
-				case ClipStreamType.StreamTypeVideo:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
@@ -487,9 +487,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -503,9 +503,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeTextST:
+				case ClipStreamType.TextST:
 					foreach(int igsi in selIdxList){
-						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeTextST,
+						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.TextST,
 							igsi);
 						if(cistiest==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -519,9 +519,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeSecondaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					foreach(int savsi in selIdxList){
-						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeSecondaryAudio,
+						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.SecondaryAudio,
 							savsi);
 						if(csacavs==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);

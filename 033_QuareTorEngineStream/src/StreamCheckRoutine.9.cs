@@ -69,7 +69,7 @@ namespace QuareTor.Engine.Stream
             }
             
             // [チェック] クリップのアプリケーションタイプ（不明）
-            if (ClipInfo.ApplicationTypes.UNKNOWN
+            if (ClipInfo.ApplicationTypes.Unknown
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
@@ -80,7 +80,7 @@ namespace QuareTor.Engine.Stream
             }
             
             // [チェック] クリップのアプリケーションタイプ -> 不正
-            if (ClipInfo.ApplicationTypes.RESERVED
+            if (ClipInfo.ApplicationTypes.Unknown
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
@@ -154,26 +154,26 @@ namespace QuareTor.Engine.Stream
             // refused when an async sub path already has a selected IG stream. Adding an async
             // type is refused when the clip has IG, an IG stream is selected (slot 3), and an
             // AVMUX sub path already exists.
-            if (subPath.SubPathType == SubPathType.AVMUX
-             || subPath.SubPathType == SubPathType.ASYNC_PIP_PG
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY
-             || subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS)
+            if (subPath.SubPathType == SubPathType.InMux_Sync_PiP
+             || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
+             || subPath.SubPathType == SubPathType.IGMenu
+             || subPath.SubPathType == SubPathType.TextST)
             {
                 for (int i=0; i<playList.Number_of_SubPaths; i++)
                 {
                     SubPath subPathT = playList.GetSubPathByIdx(i);
                     
                     // サブパスを比較
-                    if (subPath.SubPathType == SubPathType.AVMUX)
+                    if (subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                     {
                         // 予定 -> AVMUX
                         
                         if ((   subPathT.SubPathType
-                                    == SubPathType.ASYNC_PIP_PG
+                                    == SubPathType.OutOfMux_ASync_PiP
                              || subPathT.SubPathType
-                                    == SubPathType.ASYNC_IMAGE_OVERLAY
+                                    == SubPathType.IGMenu
                              || subPathT.SubPathType
-                                    == SubPathType.ASYNC_PRESENTATION_GRAPHICS
+                                    == SubPathType.TextST
                             )
                          && HasSelectedIGStreamInSubPath(subPathT, pmg)
                            )
@@ -191,11 +191,11 @@ namespace QuareTor.Engine.Stream
                         }
                     }
                     else if (subPath.SubPathType
-                                == SubPathType.ASYNC_PIP_PG
+                                == SubPathType.OutOfMux_ASync_PiP
                              || subPath.SubPathType
-                                == SubPathType.ASYNC_IMAGE_OVERLAY
+                                == SubPathType.IGMenu
                              || subPath.SubPathType
-                                == SubPathType.ASYNC_PRESENTATION_GRAPHICS
+                                == SubPathType.TextST
                             )
                     {
                         // 予定 -> ASYNC_PIP_PG or ASYNC_IMAGE_OVERLAY or
@@ -204,7 +204,7 @@ namespace QuareTor.Engine.Stream
                         if (0 < clipInfo.IGStreamNum
                           && (   (ArrayList)selIdxListList[3] != null
                                && 1 <= ((ArrayList)selIdxListList[3]).Count)
-                         && subPathT.SubPathType == SubPathType.AVMUX
+                         && subPathT.SubPathType == SubPathType.InMux_Sync_PiP
                            )
                         {
                             // ASYNC_PIP_PG or ASYNC_IMAGE_OVERLAY or
@@ -531,8 +531,8 @@ namespace QuareTor.Engine.Stream
             // Only the asynchronous PG and image overlay sub path types group several sub play
             // items under the same sync play item. For every other type refSubPIIdx stays 0, so
             // the stream-limit check below always applies to them.
-            if (subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY)
+            if (subPath.SubPathType == SubPathType.TextST
+             || subPath.SubPathType == SubPathType.IGMenu)
             {
                 refSubPIIdx = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
             }
@@ -765,8 +765,8 @@ namespace QuareTor.Engine.Stream
 
             SubPlayItem wkSubPI = null;
             
-            if (subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY)
+            if (subPath.SubPathType == SubPathType.TextST
+             || subPath.SubPathType == SubPathType.IGMenu)
             {
                 int index = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
                 if (index == 0)
@@ -950,8 +950,8 @@ namespace QuareTor.Engine.Stream
             }
             #endregion
             
-            if ( subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-                || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY )
+            if ( subPath.SubPathType == SubPathType.TextST
+                || subPath.SubPathType == SubPathType.IGMenu )
             {
                 int index =
                     subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
@@ -1138,7 +1138,7 @@ namespace QuareTor.Engine.Stream
         {
             // Only RESERVED is refused here. UNKNOWN and RESERVED were already rejected earlier in
             // the add path, so through CanAddClipToSubPlayItem this check always passes.
-            if (ClipInfo.ApplicationTypes.RESERVED
+            if (ClipInfo.ApplicationTypes.Unknown
                 == clipInfo.ApplicationType)
             {
                 // SubPlayItemのMainClipへのクリップ設定可能な
@@ -1194,9 +1194,9 @@ namespace QuareTor.Engine.Stream
                                (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
             // Extra clip entries are allowed only when the existing main clip is a browsable
             // slideshow or an HDMV presentation clip.
-            if (ClipInfo.ApplicationTypes.BROWSABLE_SLIDESHOW !=
+            if (ClipInfo.ApplicationTypes.BrowsableSlideshow !=
                       subPlayItemClipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.HDMV_PRESENTATION !=
+                ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow !=
                       subPlayItemClipInfo.ApplicationType )
             {
                 // MultiClipEntrysへのクリップ設定可能な

@@ -242,8 +242,8 @@ namespace QuareTor.Engine.Stream
             // removed on its own while another item is synced to the same play item. This applies
             // only to single-item removal, not to whole-path removal.
             if ((EditType.RemoveSubPlayItemFromSubPath == editType)
-                && (SubPathType.SYNC == subPath.SubPathType
-                    || SubPathType.SYNCHRONIZED == subPath.SubPathType))
+                && (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType
+                    || SubPathType.InMux_Sync_PiP == subPath.SubPathType))
             {
                 int ret = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
                 // The lookup at position 1 returns -1 when no second item is synced to that play
@@ -376,7 +376,7 @@ namespace QuareTor.Engine.Stream
             // With no application type set yet, each type allowed by the clip's existing streams
             // is tried in turn by writing it into the clip temporarily. The clip is always put
             // back to NONE before returning, and no reason is logged if every type fails.
-            if (ClipInfo.ApplicationTypes.NONE == clipInfo.ApplicationType)
+            if (ClipInfo.ApplicationTypes.Unknown == clipInfo.ApplicationType)
             {
                 ArrayList appTypeList = ClipStreamLib.GetAppTypeByClipES(clipInfo);
                 // An empty candidate list means no type can be tried, so the edit is refused as an
@@ -394,12 +394,12 @@ namespace QuareTor.Engine.Stream
                     ErrMsg ret = CanAddESToClipByAppType(abstractAsset, clipStreamType, clipInfo, pmg);
                     if (ret.IsSuccess == true)
                     {
-                        clipInfo.ApplicationType = ClipInfo.ApplicationTypes.NONE;
+                        clipInfo.ApplicationType = ClipInfo.ApplicationTypes.Unknown;
                         return true;
                     }
                 }
 
-                clipInfo.ApplicationType = ClipInfo.ApplicationTypes.NONE;
+                clipInfo.ApplicationType = ClipInfo.ApplicationTypes.Unknown;
                 return false;
             }
 
@@ -446,12 +446,12 @@ namespace QuareTor.Engine.Stream
             }
             // For VIDEO and SUB_PATH the asset is cast to VideoAsset, so only video assets can be
             // passed with those stream types. Each application type accepts exactly one VideoType.
-            if (ClipStreamType.VIDEO == clipStreamType || ClipStreamType.SUB_PATH == clipStreamType)
+            if (ClipStreamType.Video == clipStreamType || ClipStreamType.SecondaryVideo == clipStreamType)
             {
                 // check is match application type and video type
-                if (ClipInfo.ApplicationTypes.AV == clipInfo.ApplicationType) // 1
+                if (ClipInfo.ApplicationTypes.MovieApplication == clipInfo.ApplicationType) // 1
                 {
-                    if (VideoType.AVC_HD != ((VideoAsset)abstractAsset).VideoType)
+                    if (VideoType.VideoType_Movie != ((VideoAsset)abstractAsset).VideoType)
                     {
                         err.ErrStr = string.Format(ErrMsg.ErrStr_CannotAddEsToClip_VideoTypeMismatchAppType,
                                                    ((VideoAsset)abstractAsset).VideoType.ToString(),
@@ -459,9 +459,9 @@ namespace QuareTor.Engine.Stream
                         return err;
                     }
                 }
-                else if (ClipInfo.ApplicationTypes.PG == clipInfo.ApplicationType) // 3
+                else if (ClipInfo.ApplicationTypes.BrowsableSlideshow == clipInfo.ApplicationType) // 3
                 {
-                    if (VideoType.AVC_SSIF != ((VideoAsset)abstractAsset).VideoType)
+                    if (VideoType.VideoType_BrowsableSlideShow != ((VideoAsset)abstractAsset).VideoType)
                     {
                         err.ErrStr = string.Format(ErrMsg.ErrStr_CannotAddEsToClip_VideoTypeMismatchAppType,
                                                    ((VideoAsset)abstractAsset).VideoType.ToString(),
@@ -469,9 +469,9 @@ namespace QuareTor.Engine.Stream
                         return err;
                     }
                 }
-                else if (ClipInfo.ApplicationTypes.IG == clipInfo.ApplicationType) // 2
+                else if (ClipInfo.ApplicationTypes.TimebaseSlideshow == clipInfo.ApplicationType) // 2
                 {
-                    if (VideoType.AVC_IG != ((VideoAsset)abstractAsset).VideoType)
+                    if (VideoType.VideoType_TimebaseSlideShow != ((VideoAsset)abstractAsset).VideoType)
                     {
                         err.ErrStr = string.Format(ErrMsg.ErrStr_CannotAddEsToClip_VideoTypeMismatchAppType,
                                                    ((VideoAsset)abstractAsset).VideoType.ToString(),
@@ -479,9 +479,9 @@ namespace QuareTor.Engine.Stream
                         return err;
                     }
                 }
-                else if (ClipInfo.ApplicationTypes.BD == clipInfo.ApplicationType)
+                else if (ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == clipInfo.ApplicationType)
                 {
-                    if (VideoType.AVC_HD != ((VideoAsset)abstractAsset).VideoType)
+                    if (VideoType.VideoType_Movie != ((VideoAsset)abstractAsset).VideoType)
                     {
                         err.ErrStr = string.Format(ErrMsg.ErrStr_CannotAddEsToClip_VideoTypeMismatchAppType,
                                                    ((VideoAsset)abstractAsset).VideoType.ToString(),
@@ -716,7 +716,7 @@ namespace QuareTor.Engine.Stream
                         ClipStreamType clipStreamTypeFromInAsset = (ClipStreamType)clipStreamTypeListOfReferedItem[clipStreamTypeListOfReferedItemIdx];
                         // Only stream types inside the seven prepared slots are accepted; anything
                         // else would index past clipStreamListList.
-                        if (ClipStreamType.VIDEO > clipStreamTypeFromInAsset || ClipStreamType.SUB_PATH < clipStreamTypeFromInAsset)
+                        if (ClipStreamType.Video > clipStreamTypeFromInAsset || ClipStreamType.SecondaryVideo < clipStreamTypeFromInAsset)
                         {
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
@@ -755,13 +755,13 @@ namespace QuareTor.Engine.Stream
             }
 
             // idx order
-            clipStreamTypeList.Add(ClipStreamType.SUB_PATH);
+            clipStreamTypeList.Add(ClipStreamType.SecondaryVideo);
             clipStreamTypeList.Add(ClipStreamType.IG);
-            clipStreamTypeList.Add(ClipStreamType.GEM);
-            clipStreamTypeList.Add(ClipStreamType.TG);
+            clipStreamTypeList.Add(ClipStreamType.SecondaryAudio);
+            clipStreamTypeList.Add(ClipStreamType.TextST);
             clipStreamTypeList.Add(ClipStreamType.PG);
-            clipStreamTypeList.Add(ClipStreamType.AUDIO);
-            clipStreamTypeList.Add(ClipStreamType.VIDEO);
+            clipStreamTypeList.Add(ClipStreamType.PrimaryAudio);
+            clipStreamTypeList.Add(ClipStreamType.Video);
 
             return true;
         }

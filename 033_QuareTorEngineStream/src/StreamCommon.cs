@@ -51,7 +51,7 @@ namespace QuareTor.Engine.Stream
         public static ClipStreamType GetStreamType(AbstractAsset asset, bool isSecVideo)
         {
             // A null asset maps to RESERVED instead of throwing.
-            if (asset == null) return ClipStreamType.RESERVED;
+            if (asset == null) return ClipStreamType.Unknown;
             return ClipInfo.GetStreamType(asset.CodingType, isSecVideo);
         }
 

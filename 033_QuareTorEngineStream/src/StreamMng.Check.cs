@@ -135,9 +135,9 @@ namespace QuareTor.Engine.Stream
                 return false;
             }
 
-            if (SubPathType.DependentClip_AVSynchronous != subPath.SubPathType
-                && SubPathType.DependentClip_AVSynchronous_multipath != subPath.SubPathType
-                && SubPathType.Text_subtitle_presentation != subPath.SubPathType)
+            if (SubPathType.OutOfMux_Sync_PiP_MoreES != subPath.SubPathType
+                && SubPathType.InMux_Sync_PiP != subPath.SubPathType
+                && SubPathType.TextST != subPath.SubPathType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                         ErrMsg.ErrStr_InvalidSyncStartPTS_SubPlayItemIsNotSynchronized, subPlayItem.ID, subPlayItem.Name);
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
                                 ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
-            if (ClipStreamType.PrimaryVideo != streamType && ClipStreamType.SecondaryVideo != streamType
+            if (ClipStreamType.Video != streamType && ClipStreamType.SecondaryVideo != streamType
                 && ClipStreamType.PrimaryAudio != streamType && ClipStreamType.SecondaryAudio != streamType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
@@ -260,7 +260,7 @@ namespace QuareTor.Engine.Stream
             UInt64 correctOffset = offset;
             UInt64 correctDuration = duration;
             //check for video timecode
-            if (ClipStreamType.PrimaryVideo == streamType || ClipStreamType.SecondaryVideo == streamType)
+            if (ClipStreamType.Video == streamType || ClipStreamType.SecondaryVideo == streamType)
             {
                 // May move the offset earlier and change the duration to land on GOP boundaries.
                 if (false == CheckEsTimeForVideo(csi, ref correctOffset, ref correctDuration))
@@ -268,11 +268,11 @@ namespace QuareTor.Engine.Stream
                     return false;
                 }
                 //check if correct offset is valid or not
-                if (ClipStreamType.PrimaryVideo == streamType)
+                if (ClipStreamType.Video == streamType)
                 {
                     // Iterates the enum values from PrimaryAudio to Graphics, so it depends on
                     // those stream types lying between them in declaration order.
-                    for (int type = (int)ClipStreamType.PrimaryAudio; type <= (int)ClipStreamType.Graphics; type++)
+                    for (int type = (int)ClipStreamType.PrimaryAudio; type <= (int)ClipStreamType.EndStreamType; type++)
                     {
                         ArrayList arAst = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)type);
                         foreach (ClipStreamInfo ast in arAst)
@@ -352,7 +352,7 @@ namespace QuareTor.Engine.Stream
                 // Converts the clip-relative offset to a stream PTS by adding the stream's first
                 // PTS, so it can be matched against the unit table.
                 refClock = curClock.PTS + (UInt64)muiInfo.StartPTS;
-                selectedIdx = mxInfo.GetMUIUnitNoFromPts(refClock, MuiXuiVesInfo.Frametype.FT_Iunit);
+                selectedIdx = mxInfo.GetMUIUnitNoFromPts(refClock, MuiXuiVesInfo.Frametype.FR_I);
 
                 while (true)
                 {
@@ -375,7 +375,7 @@ namespace QuareTor.Engine.Stream
                     }
                     //if I-Unit or first IUnit in GOP=must
                     if (true == selectedUnitInfo.BeginningOfGOP
-                        || MuiXuiVesInfo.Frametype.FT_Iunit == selectedUnitInfo.FrameType)
+                        || MuiXuiVesInfo.Frametype.FR_I == selectedUnitInfo.FrameType)
                     {
                         //duration is valid?
                         if (refClock + curDuration.PTS > (UInt64)selectedUnitInfo.PTS)
@@ -486,7 +486,7 @@ namespace QuareTor.Engine.Stream
             // Stream PTS of the requested out point, measured from the possibly corrected offset.
             refClock = curClock2.PTS + (UInt64)muiInfo.StartPTS;
             // The end search uses FT_PreIunit, not FT_Iunit as in the start search.
-            selectedIdx = mxInfo.GetMUIUnitNoFromPts(refClock, MuiXuiVesInfo.Frametype.FT_PreIunit);
+            selectedIdx = mxInfo.GetMUIUnitNoFromPts(refClock, MuiXuiVesInfo.Frametype.FR_START);
             selectedUnitInfo = null;
 
             // Walks backwards again, this time to a GOP start that lies before the data end. The
@@ -512,7 +512,7 @@ namespace QuareTor.Engine.Stream
                 }
                 //if I-Unit or first IUnit in GOP=must
                 if (true == selectedUnitInfo.BeginningOfGOP
-                    || MuiXuiVesInfo.Frametype.FT_Iunit == selectedUnitInfo.FrameType)
+                    || MuiXuiVesInfo.Frametype.FR_I == selectedUnitInfo.FrameType)
                 {
                     //duration is valid?
                     if (((UInt64)((long)dataEndTime.PTS + muiInfo.StartPTS)) > (UInt64)selectedUnitInfo.PTS)
