@@ -27,7 +27,7 @@ namespace QuareTor.Library.BD
 		#region private method
 
 		/// <summary>
-		/// Checks one primary/secondary video pair for picture-in-picture. In ErrorListUp mode
+		/// Checks one primary/secondary video pair for picture-in-picture. In LogoutAndContinue mode
 		/// every failure is recorded and checking goes on, so the returned code is the last failure
 		/// found. In any other mode the first failure is returned at once.
 		/// </summary>
@@ -445,8 +445,8 @@ namespace QuareTor.Library.BD
 
 			// Only synchronous sub-paths, including the in-depth variant, need matching codecs
 			// across sub play items. Other types succeed without a check.
-			if (subPath.SubPathType == SubPathType.Synchronous ||
-				subPath.SubPathType == SubPathType.SynchronousAndDisplayInDepth)
+			if (subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+				subPath.SubPathType == SubPathType.InMux_Sync_PiP)
 			{
 			}
 			else

@@ -189,7 +189,7 @@ namespace QuareTor.Library.BD
                 }
 
                 ClipInfo ci = GetClipInfo(playItem.ClipInfoID);
-                if ((null != ci) && (ci.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideBeginAt))
+                if ((null != ci) && (ci.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow))
                 {
                     //Playlist(1)
                     if (0 == playList.Number_of_SubPaths)
@@ -227,7 +227,7 @@ namespace QuareTor.Library.BD
                         // with exactly one primary audio stream. That also guarantees the audio
                         // list read below has an element at index 0.
                         if((null == subClip)
-                            ||(ClipInfo.ApplicationTypes.PictureOnDemand != subClip.ApplicationType)
+                            ||(ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != subClip.ApplicationType)
                             || (1 != subClip.PrimaryAudioStreamNum))
                         {
                             continue;
@@ -237,7 +237,7 @@ namespace QuareTor.Library.BD
                         ClipStreamInfo csi = (ClipStreamInfo)csiArray[0];
                         AudioAsset aa = (AudioAsset)csi.StreamAsset;
 
-                        if (LayoutDiscType.BD == m_layoutDiscType)
+                        if (LayoutDiscType.BD25_50 == m_layoutDiscType)
                         {
                             // Only a BD disc with 192000 Hz LPCM audio uses the single fixed main
                             // and sub limit pair. Any other audio uses the tiered table.
