@@ -38,7 +38,7 @@ namespace QuareTor.Library.EncDec{
 		/// <param name="ig">IG エンコード元</param>
 		/// <param name="esFileName">出力ストリームファイル名称</param>
 		/// <param name="muiFileName">出力多重情報ファイル名称</param>
-		public IGEncoder( ProjectMng pmng , IGAsset ig , string esFileName , string muiFileName ) : base( pmng , CodingType.IGES , esFileName , muiFileName ){
+		public IGEncoder( ProjectMng pmng , IGAsset ig , string esFileName , string muiFileName ) : base( pmng , CodingType.InteractiveGraphics , esFileName , muiFileName ){
 			
 			this.m_odsManager = new ODSManager_IG(EncDecMode.Enc, this.m_assetFactory, esFileName);
 			
@@ -51,7 +51,7 @@ namespace QuareTor.Library.EncDec{
 			// consistent across alternating display sets.
 			for( int i = 0 ; i < 2 ; i++ ){
 				this.m_segmentManager[i] = new IGSegmentManager( ig.FrameRate, this.m_assetFactory, null, m_esFileName );
-				this.m_segmentList[i] = this.m_segmentManager[i];
+				this.m_segMng[i] = this.m_segmentManager[i];
 
 				this.m_segmentManager[i].StreamAsset = ig;
 				this.m_segmentManager[i].ODSManager = this.m_odsManager;
@@ -66,8 +66,8 @@ namespace QuareTor.Library.EncDec{
 
 			// ここでODSとPDSを作成している
 			// Assetは関連を考えないといけないのでずれないように一端此処で作成
-			this.m_odsListManager = this.m_odsManager;
-			this.m_pdsListManager = this.m_pdsManager;
+			base.m_odsManager = this.m_odsManager;
+			base.m_pdsManager = this.m_pdsManager;
 			this.m_asset = ig;
 
 			// The AP display set manager is created only when an AP interval is set and the first
@@ -77,9 +77,9 @@ namespace QuareTor.Library.EncDec{
 				IGEpoch epoch = (IGEpoch)ig[0];
 				if( epoch.NumberOfDisplaySets != 0 ){
 					IGDisplaySet displaySet = (IGDisplaySet)epoch.DisplaySets[0];
-					if( displaySet.StreamModel == StreamModelType.MOVIE_OBJECT ){
+					if( displaySet.StreamModel == StreamModelType.Multiplexed ){
 						this.m_apDisplaySetManager = new IGAPDisplaySetManager( this.m_pdsManager , this.m_odsManager , ig , esFileName );
-						this.m_apDisplaySetList = this.m_apDisplaySetManager;
+						this.aa = this.m_apDisplaySetManager;
 					}
 				}
 			}
@@ -363,10 +363,10 @@ namespace QuareTor.Library.EncDec{
 
 				// エポックフラグを調べてセグメント構造を切り替える
 				bool isHead = false;
-				if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+				if( ds.EpochFlag == EpochFlag.NormalCase ){
 					isHead = true;
 				}
-				else if( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue &&
+				else if( ds.EpochFlag == EpochFlag.EpochContinue &&
 						( this.m_prevESAsset == null ) ){
 					isHead = true;
 				}
@@ -510,7 +510,7 @@ namespace QuareTor.Library.EncDec{
 
 					// A PNG source is converted into an ODS asset, and the composition object
 					// itself is saved.
-					if( codingType != CodingType.ODS_ONLY ){
+					if( codingType != CodingType.Still_OSDImage ){
 						OdsAsset ods = null;
 						if( !( result = this.GetOdsAssetByPng( compositionObject.ObjectRef , newODSAsset , out ods ) ).IsResultSuccess ){
 							break;
@@ -579,7 +579,7 @@ namespace QuareTor.Library.EncDec{
 						break;
 					}
 
-					if( img.CodingType != CodingType.ODS_ONLY ){
+					if( img.CodingType != CodingType.Still_OSDImage ){
 						// PNG静止画参照の場合
 
 						isReplaced = true;
@@ -632,7 +632,7 @@ namespace QuareTor.Library.EncDec{
 						break;
 					}
 
-					if( img.CodingType != CodingType.ODS_ONLY ){
+					if( img.CodingType != CodingType.Still_OSDImage ){
 						// PNG静止画参照の場合
 
 						isReplaced = true;
@@ -893,7 +893,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// ActivatedButton
-						if( page.DefaultActivatedButtonState == DefaultActivatedButtonState.DEFAULT_BUTTON ){
+						if( page.DefaultActivatedButtonState == DefaultActivatedButtonState.ButtonID ){
 							this.ComputeHashOfButton( page.ActivatedButtonRef );
 						}
 
@@ -1024,8 +1024,8 @@ namespace QuareTor.Library.EncDec{
 						// もし、先頭がEpoch継続フラグだったらエラー
 						// ヘッドフラグが中途にあったらエラー
 						if( j == 0 ){
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ||
-								( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && i == 0 ) ){
+							if( ds.EpochFlag == EpochFlag.NormalCase ||
+								( ds.EpochFlag == EpochFlag.EpochContinue && i == 0 ) ){
 							}
 							else{
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
@@ -1034,8 +1034,8 @@ namespace QuareTor.Library.EncDec{
 							}
 						}
 						else{
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ||
-								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
+							if( ds.EpochFlag == EpochFlag.NormalCase ||
+								ds.EpochFlag == EpochFlag.EpochContinue ){
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
 								result.Code = AuthAppResultCode.InvalidValue_CompositionState;
 								break;
@@ -1043,8 +1043,8 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// StreamModelTypeとuserInterfaceModelの組み合わせのチェック
-						if( ds.StreamModel == StreamModelType.MOVIE_OBJECT &&
-							ds.UserInterfaceModel != UserInterfaceModelType.POPUP_ON ){
+						if( ds.StreamModel == StreamModelType.Multiplexed &&
+							ds.UserInterfaceModel != UserInterfaceModelType.PopUp ){
 							LogCtrl.OutPutByKey( LogWindowType.Result ,
 									   LogType.Error , "InvalidCombinationOfStreamModelAndUserInterfaceModel" );
 							result.Code = AuthAppResultCode.InvalidValue_UserInterfaceModel;
@@ -1052,10 +1052,10 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// StreamModel時はエポック数は１、またStreamModel時はDSも１似個でオーサリングする
-						if( ds.StreamModel == StreamModelType.PLAY_LIST_FORMAT ){
+						if( ds.StreamModel == StreamModelType.NonMultiplexed ){
 							if( this.m_ig.NumberOfEpochs > 1 ||
 								epoch.NumberOfDisplaySets > 1 ||
-								ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue ){
+								ds.EpochFlag == EpochFlag.EpochContinue ){
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error ,
 												 "TheInteractiveGraphicsMenuShallConsistOfOneAndOnlyOneDisplaySet" );
 								result.Code = AuthAppResultCode.DifferentValueDuringEpoch;
@@ -1065,7 +1065,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// 継続しているdisplaysetのチェック
-						if( j != 0 || ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && this.m_prevDisplaySet != null ){
+						if( j != 0 || ds.EpochFlag == EpochFlag.EpochContinue && this.m_prevDisplaySet != null ){
 							if( !( result = this.CheckContinuousDisplaySet( ds , (IGDisplaySet)this.m_prevDisplaySet ) ).IsResultSuccess ){
 								break;
 							}
@@ -1085,10 +1085,10 @@ namespace QuareTor.Library.EncDec{
 
 						// セグメント構造を設定
 						bool isHead = false;
-						if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+						if( ds.EpochFlag == EpochFlag.NormalCase ){
 							isHead = true;
 						}
-						else if( ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue &&
+						else if( ds.EpochFlag == EpochFlag.EpochContinue &&
 							( this.m_prevESAsset == null ) ){
 							isHead = true;
 						}
@@ -1107,12 +1107,12 @@ namespace QuareTor.Library.EncDec{
 
 						// The first CS timing of a continued epoch is stored for the later check
 						// against the multiplex info.
-						if( j == 0 && ds.EpochFlag == IGDisplaySetEpochFlagType.EpochContinue && this.m_prevESAsset != null ){
+						if( j == 0 && ds.EpochFlag == EpochFlag.EpochContinue && this.m_prevESAsset != null ){
 							this.m_topCSPTS = this.CurrentSegmentManager.GetCS().PTS;
 							this.m_topCSDTS = this.CurrentSegmentManager.GetCS().RALMEDEX;
 						}
 
-						if( ds.StreamModel == StreamModelType.MOVIE_OBJECT ){
+						if( ds.StreamModel == StreamModelType.Multiplexed ){
 							// TimeOutのチェック
 							if( ds.GetCompositionTimeoutPts() != 0 ){
 								// Composition timeout, when non-zero, must be after both this
@@ -1124,7 +1124,7 @@ namespace QuareTor.Library.EncDec{
 								}
 							}
 							// Timeoutのチェック
-							if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal && i != 0 ){
+							if( ds.EpochFlag == EpochFlag.NormalCase && i != 0 ){
 								ulong ralmedex = this.CurrentSegmentManager.GetCS().RALMEDEX;
 								// 先頭のデイスプレイセット
 								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
@@ -1351,7 +1351,7 @@ namespace QuareTor.Library.EncDec{
 			}
 
 			// ver 1.3.4 継続している場合エポックフラグの値をチェック
-			if( displaySet.EpochFlag != IGDisplaySetEpochFlagType.EpochContinue ){
+			if( displaySet.EpochFlag != EpochFlag.EpochContinue ){
 				if( displaySet.CompositionTimeoutPtsDB != displaySet_prev.CompositionTimeoutPtsDB ){
 					LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts" );
 					return new AuthAppResult( AuthAppResultCode.InvalidContinuousPresentation );
@@ -1472,7 +1472,7 @@ namespace QuareTor.Library.EncDec{
 				foreach( CompositionObject compositionObject in effect.CompositionObjects ){
 					CodingType codingType = compositionObject.ObjectRef.CodingType;
 
-					if( codingType != CodingType.ODS_ONLY ){
+					if( codingType != CodingType.Still_OSDImage ){
 						// A hash match from a different source file is not used, unless the ODS
 						// has no original image at all.
 						if( ( ods = this.GetODSAssetByHash( odsList , compositionObject.ObjectRef.HashValue , ((StillImage)compositionObject.ObjectRef).FilePath ) ) != null ){
@@ -1501,7 +1501,7 @@ namespace QuareTor.Library.EncDec{
 
 			for( int i = 0 ; i < imageList.Count ; i++ ){
 				StillImage still = (StillImage)imageList[i];
-				if( still.CodingType != CodingType.ODS_ONLY ){
+				if( still.CodingType != CodingType.Still_OSDImage ){
 					if( ( ods = this.GetODSAssetByHash( odsList , still.HashValue , ((StillImage)still).FilePath ) ) != null ){
 						if( ods.OrigImage == null || ods.OrigImage.FilePath == still.FilePath ){
 							imageList[i] = ods;
@@ -1555,7 +1555,7 @@ namespace QuareTor.Library.EncDec{
 				Effect effect = (Effect)effect_sequence.Effects[i];
 				for( int j = 0 ; j < effect.CompositionObjects.Count ; j++ ){
 					CompositionObject compositionObject = (CompositionObject)effect.CompositionObjects[j];
-					if( compositionObject.ObjectRef.CodingType == CodingType.ODS_ONLY &&
+					if( compositionObject.ObjectRef.CodingType == CodingType.Still_OSDImage &&
 						!odsList.Contains( compositionObject.ObjectRef.ID ) ){
 						odsList.Add( compositionObject.ObjectRef.ID , compositionObject.ObjectRef );
 					}
@@ -1573,7 +1573,7 @@ namespace QuareTor.Library.EncDec{
 			for( int i = 0 ; i < imageList.Count ; i++ ){
 				StillImage img = (StillImage)imageList[i];
 
-				if( img.CodingType == CodingType.ODS_ONLY &&
+				if( img.CodingType == CodingType.Still_OSDImage &&
 					!odsList.Contains( img.ID ) ){
 					odsList.Add( img.ID , img );
 				}
@@ -1856,7 +1856,7 @@ namespace QuareTor.Library.EncDec{
 						// セグメント構造を設定
 						bool isHead = false;
 						// Unlike the full check, EpochContinue is never treated as a head here.
-						if( ds.EpochFlag == IGDisplaySetEpochFlagType.Normal ){
+						if( ds.EpochFlag == EpochFlag.NormalCase ){
 							isHead = true;
 						}
 						if( !( result = this.CurrentSegmentManager.SetSegmentConstruction( true , isHead ,

@@ -107,7 +107,7 @@ namespace QuareTor.Library.EncDec
             newODS.ForwardIDODS = null;
             newODS.BackwardIDODS = null;
             // Only ODS coded images carry an original data offset. Other coding types record 0.
-            if (image.CodingType == CodingType.ODS)
+            if (image.CodingType == CodingType.Still_OSDImage)
             {
                 newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
             }
@@ -177,7 +177,7 @@ namespace QuareTor.Library.EncDec
             //最も長く連結できる方向とODSを決定する
             for (int tmpCnt = 0; tmpCnt < LoopNum; tmpCnt++)
             {
-                if (tmpPci[tmpCnt].direction_dst != Direction.Non)
+                if (tmpPci[tmpCnt].direction_dst != Direction.None)
                 {
                     // The strict comparison keeps the earlier candidate on a tie, so the forward
                     // source check wins over the reversed one when both contain the same number.
@@ -257,7 +257,7 @@ namespace QuareTor.Library.EncDec
             // Precondition: m_lastIDODS must already be set by a Regist call, or this dereference
             // throws. The new object is linked after the current tail in both directions.
             m_lastIDODS.ForwardIDODS = newODS;
-            if (image.CodingType == CodingType.ODS)
+            if (image.CodingType == CodingType.Still_OSDImage)
             {
                 newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
             }
@@ -350,7 +350,7 @@ namespace QuareTor.Library.EncDec
 
                     //比較して、ODSベース+探索方向が違うリストがあっても、最もHitした個数が多い場合はPartialContainInfに登録する
                     for( int tmpCnt=0; tmpCnt<2; tmpCnt++ ) 
-                     if (tmpPci[tmpCnt].direction_dst != Direction.Non &&
+                     if (tmpPci[tmpCnt].direction_dst != Direction.None &&
                            partialContainInf.numberOfContain < tmpPci[tmpCnt].numberOfContain)
                      {
                          partialContainInf.direction_dst = tmpPci[tmpCnt].direction_dst;
@@ -364,7 +364,7 @@ namespace QuareTor.Library.EncDec
             }
 
             //完全にはコンテインしておらず、部分的にはエンコードされている場合は条件をセットする
-            if (result != LocalResult.ContainAll && partialContainInf.direction_dst != Direction.Non)
+            if (result != LocalResult.ContainAll && partialContainInf.direction_dst != Direction.None)
             {
                 result = LocalResult.ContainPartial;
             }
@@ -501,7 +501,7 @@ namespace QuareTor.Library.EncDec
                 newODS.BackwardIDODS = backwardIDODS;
                 backwardIDODS = newODS;
 
-                if (image.CodingType == CodingType.ODS)
+                if (image.CodingType == CodingType.Still_OSDImage)
                 {
                     newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
                 }
@@ -556,7 +556,7 @@ namespace QuareTor.Library.EncDec
                 newODS.ForwardIDODS = forwardIDODS;
                 forwardIDODS = newODS;
 
-                if (image.CodingType == CodingType.ODS)
+                if (image.CodingType == CodingType.Still_OSDImage)
                 {
                     newODS.DataOffset_org = ((OdsAsset)(object)image).DataOffset;
                 }

@@ -41,7 +41,7 @@ namespace QuareTor.Library.EncDec
 
 		#region Constructor
 		public PGDecoder(ProjectMng pmng, PGAsset pg, string esFileName, string muiFileName)
-			: base(pmng, CodingType.PG, esFileName, muiFileName)
+			: base(pmng, CodingType.PresentionGraphics, esFileName, muiFileName)
 		{
 			// One ODS manager and one PDS manager are shared by both segment managers, so objects
 			// and palettes decoded in one display set stay reachable from the next.
@@ -55,7 +55,7 @@ namespace QuareTor.Library.EncDec
 				m_segmentManager[i] = new PGSegmentManager(pg.FrameRate, m_assetFactory, m_esFileName);
 				m_segmentManager[i].StreamAsset = pg;
 
-				SegmentManagers[i] = m_segmentManager[i];
+				m_segMng[i] = m_segmentManager[i];
 
 				m_segmentManager[i].ODSManager = m_odsManager;
 				m_segmentManager[i].PDSManager = m_pdsManager;
@@ -63,8 +63,8 @@ namespace QuareTor.Library.EncDec
 
 			m_pg = pg;
 
-			this.ODSManager = m_odsManager;
-			this.PDSManager = m_pdsManager;
+			base.m_odsManager = m_odsManager;
+			base.m_pdsManager = m_pdsManager;
 
 			// Decoded objects can carry the same generated or stored names, so the factory's
 			// duplicate-name check is turned off for this decoder.
@@ -224,7 +224,7 @@ namespace QuareTor.Library.EncDec
 								// A new epoch starts on an Obsolete state, or on a NormalCase when
 								// no epoch exists yet. Any other state appends to the current
 								// epoch.
-								if (flag == EpochFlag.Obsolete
+								if (flag == EpochFlag.EpochStart
 									|| (flag == EpochFlag.NormalCase && m_pg.Epochs == null))
 								{
 									if ((result = m_assetFactory.NewPGEpoch(ref epoch)).IsResultSuccess == false)
@@ -291,7 +291,7 @@ namespace QuareTor.Library.EncDec
 							}
 							else
 							{
-								result = CheckPTSDTS(EpochFlag.Normal);
+								result = CheckPTSDTS(EpochFlag.NormalCase);
 							}
 						}
 

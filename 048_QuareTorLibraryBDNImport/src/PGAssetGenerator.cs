@@ -153,10 +153,10 @@ namespace QuareTor.Library.BDNImport
 							{
 								// Update Color entry ID 
 								bdnGpTarget.StillImage	= allSettingImageRef;
-								if (allSettingImageRef.CodingType == CodingType.ODS)
+								if (allSettingImageRef.CodingType == CodingType.Still_OSDImage)
 								{
 									StillImage.PixelData pixelData = new StillImage.PixelData();
-									((OdsAsset) allSettingImageRef).GetSettingImageData(ref pixelData);
+									((OdsAsset) allSettingImageRef).GetSettingImageData(out pixelData);
 									bdnGpTarget.PixelData = pixelData;
 								}
 								
@@ -628,7 +628,7 @@ namespace QuareTor.Library.BDNImport
                 if (displaySetCount == 0)
                     epockFlag = compositionState;
                 else
-                    epockFlag = EpochFlag.Normal;
+                    epockFlag = EpochFlag.NormalCase;
 				
 				BdnDisplaySetInfo dispInfo	= (BdnDisplaySetInfo)(displaySetInfoList[displaySetCount]);
 				
@@ -652,7 +652,7 @@ namespace QuareTor.Library.BDNImport
 				
 				bool singleEvent = false;
 				
-				PaletteUpdateFlagType PaletteUpdateType = PaletteUpdateFlagType.NoUpdate;
+				PaletteUpdateFlagType PaletteUpdateType = PaletteUpdateFlagType.NonPaletteUpdate;
 				IGPGPalette palette1 = null;
 				IGPGPalette palette2 = null;
 				// エフェクト情報取得
@@ -1710,7 +1710,7 @@ namespace QuareTor.Library.BDNImport
             ArrayList stillImageList = m_pmng.GetAllStillImage();
             foreach (StillImage asset in stillImageList)
             {
-                if (asset.CodingType != CodingType.ODS && asset.FilePath != null)
+                if (asset.CodingType != CodingType.Still_OSDImage && asset.FilePath != null)
                     RegistDataAsset(asset.FilePath, asset);
             }
 

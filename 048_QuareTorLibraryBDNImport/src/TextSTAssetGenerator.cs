@@ -55,7 +55,7 @@ namespace QuareTor.Library.BDNImport
 		{
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-			if (!(result = m_assetFactory.NewTextST(out m_textST)).IsResultSuccess)
+			if (!(result = m_assetFactory.NewTextST(ref m_textST)).IsResultSuccess)
 			{
 				return result;
 			}
@@ -171,19 +171,19 @@ namespace QuareTor.Library.BDNImport
 			}
 			catch (InvalidDataException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
 			catch (OutOfRangeException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
 			catch (MaxOverException exception)
 			{
-				this.BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
+				BdnError.ErrorOutput(AuthAppResultCode.BdnExceptionError,
 							exception.Message);
 				result.Code = AuthAppResultCode.Error;
 			}
@@ -196,7 +196,7 @@ namespace QuareTor.Library.BDNImport
 					result.Code != AuthAppResultCode.Cancel &&
 					eventIdx != this.m_bdn.Events.NumOfEvents)
 				{
-					this.BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTProcessError,
+					BdnError.ErrorOutput(AuthAppResultCode.BdnTextSTProcessError,
 											(eventIdx+1));
 				}
 			}
@@ -214,7 +214,7 @@ namespace QuareTor.Library.BDNImport
 			for (int i=0; i<this.m_bdn.NumberOfFonts; i++)
 			{
 				byte fontIdRef			= 0;
-				string fontFilePath		= this.m_bdn.GetFontFileByIdx(i, out fontIdRef);
+				string fontFilePath		= this.m_bdn.GetFontFileByIdx(i, ref fontIdRef);
 
 				bool isExisted			= false;
 
@@ -243,7 +243,7 @@ namespace QuareTor.Library.BDNImport
 					}
 
 					FontAsset fontAsset = null;
-					if (!(result = m_assetFactory.NewFont(out fontAsset, fontFilePath)).IsResultSuccess)
+					if (!(result = m_assetFactory.NewFont(ref fontAsset, fontFilePath)).IsResultSuccess)
 					{
 						break;
 					}
@@ -288,14 +288,14 @@ namespace QuareTor.Library.BDNImport
 			// the palette is registered.
 			dialog_style.Palette.ParentObjectID = dialog_style.ID;
 			
-			dialog_style.PlayerStyleFlag = PlayerStyleFlagType.Enable;
+			dialog_style.PlayerStyleFlag = PlayerStyleFlagType.PermitPlayerOwnStyle;
 
 			for (int i=0; i < this.m_bdn.NumberOfTextRegions; i++)
 			{
 				TextSTRegionStyle region_style_src = this.m_bdn.GetTextRegionByIdx(i);
 				TextSTRegionStyle region_style_dst = null;
 
-				if (!(result = m_assetFactory.NewRegionStyle(out region_style_dst)).IsResultSuccess)
+				if (!(result = m_assetFactory.NewRegionStyle(ref region_style_dst)).IsResultSuccess)
 				{
 					break;
 				}
@@ -310,7 +310,7 @@ namespace QuareTor.Library.BDNImport
 					TextSTUserControlStyle user_control_style_src = (TextSTUserControlStyle)region_style_src.UserControls[j];
 					TextSTUserControlStyle user_control_style_dst = null;
 				
-					if (!(result = m_assetFactory.NewUserControlStyle(out user_control_style_dst)).IsResultSuccess)
+					if (!(result = m_assetFactory.NewUserControlStyle(ref user_control_style_dst)).IsResultSuccess)
 					{
 						break;
 					}
@@ -399,7 +399,7 @@ namespace QuareTor.Library.BDNImport
 
 			for (byte i=0; i<palette_src.NumberOfEntry; i++)
 			{
-				BdnPaletteEntry paletteEntry_src = palette_src.GetPaletteEntryByIdx(i, out entry_id);
+				BdnPaletteEntry paletteEntry_src = palette_src.GetPaletteEntryByIdx(i, ref entry_id);
 
 				YUVPaletteEntry paletteEntry_dst = new YUVPaletteEntry();
 				
@@ -413,10 +413,10 @@ namespace QuareTor.Library.BDNImport
 					// RGB => YUV 変換
 					if (!ColorCoefficient.RGBtoYUV(colorMode,
 													paletteEntry_src.R_Y, paletteEntry_src.G_Cb, paletteEntry_src.B_Cr,
-													out paletteEntry_dst.Y, out paletteEntry_dst.Cr, out paletteEntry_dst.Cb))
+													ref paletteEntry_dst.Y, ref paletteEntry_dst.Cr, ref paletteEntry_dst.Cb))
 					{
 						// error RGB to YUV
-						this.BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
+						BdnError.ErrorOutput(AuthAppResultCode.BdnPaletteConvertError, new Object[]{});
 						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
 					}
 				}
@@ -468,7 +468,7 @@ namespace QuareTor.Library.BDNImport
 
 			TextSTDialogPresentation dialog_presentation		= null;
 
-			if (!(result = m_assetFactory.NewDialogPresentation(out dialog_presentation)).IsResultSuccess)
+			if (!(result = m_assetFactory.NewDialogPresentation(ref dialog_presentation)).IsResultSuccess)
 			{
 				return result;
 			}
@@ -495,13 +495,13 @@ namespace QuareTor.Library.BDNImport
 			// send a palette update.
 			if (palette == null)
 			{
-				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.Disable;
+				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.NonPaletteUpdate;
 			}
 			else
 			{
 				palette.ParentObjectID				= dialog_presentation.ID;
 
-				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.Enable;
+				dialog_presentation.PaletteUpdateFlag	= PaletteUpdateFlagType.PaletteUpdate;
 				dialog_presentation.Palette				= palette;
 			}
 			
@@ -509,7 +509,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				TextSTDialogRegion dialog_region		= null;
 
-				if (!(result = m_assetFactory.NewDialogRegion(out dialog_region)).IsResultSuccess)
+				if (!(result = m_assetFactory.NewDialogRegion(ref dialog_region)).IsResultSuccess)
 				{
 					break;
 				}
@@ -743,7 +743,7 @@ namespace QuareTor.Library.BDNImport
 					// text points to a font that was never imported.
 					if (!m_fontAssetList.Contains(fileFontByte))
 					{
-						this.BdnError.ErrorOutput(
+						BdnError.ErrorOutput(
 							AuthAppResultCode.BdnNotFoundRefFont,
 							fileFontByte);
 						return new AuthAppResult(AuthAppResultCode.BdnInvalidValue);
@@ -855,7 +855,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					this.BdnError.ErrorOutput(
+					BdnError.ErrorOutput(
 						AuthAppResultCode.BdnUnknownDataType,
 						ctrlCode);
 
@@ -982,7 +982,7 @@ namespace QuareTor.Library.BDNImport
 						return result;
 					}
 
-					if (Eff.Anchor == BdnEffect.AnchorOption.Tc_in)
+					if (Eff.Anchor == AnchorType.Start)
 					{
 						m_DivideFadeEffectStartTime = Event.InTC;
 					}
@@ -1001,10 +1001,10 @@ namespace QuareTor.Library.BDNImport
 				{
 					this.m_regionSubtitleArray = null;
 
-					max_steps			= this.GetMaxSteps(startTime, startTime+Eff.Duration, setSteps, out perSteps);
+					max_steps			= this.GetMaxSteps(startTime, startTime+Eff.Duration, setSteps, ref perSteps);
 				
 					// ver 7.9 分割描画 Support
-					if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+					if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 					{
 						if (!(result = this.FadeInEffect(
 							eventIdx, startTime, startTime+Eff.Duration,
@@ -1050,7 +1050,7 @@ namespace QuareTor.Library.BDNImport
 
 						if (fadeOutEff.Duration > tmpEnd)
 						{
-							this.BdnError.ErrorOutput(
+							BdnError.ErrorOutput(
 								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(fadeOutEff.Duration, this.m_textST.FrameRate),
@@ -1066,7 +1066,7 @@ namespace QuareTor.Library.BDNImport
 				}
 				else
 				{
-					max_steps			= this.GetMaxSteps(endTime-Eff.Duration, endTime, setSteps, out perSteps);
+					max_steps			= this.GetMaxSteps(endTime-Eff.Duration, endTime, setSteps, ref perSteps);
 					
 					if (EffectDispList.Count == 1)
 					{
@@ -1099,7 +1099,7 @@ namespace QuareTor.Library.BDNImport
 
 						if (Eff.Duration > tmpEnd)
 						{
-							this.BdnError.ErrorOutput(
+							BdnError.ErrorOutput(
 								AuthAppResultCode.BdnFadeOutEffectAdjusted,
 								new Object[]{
 												EncDecCommon.GetStringTimeCode(Eff.Duration, this.m_textST.FrameRate),
@@ -1116,7 +1116,7 @@ namespace QuareTor.Library.BDNImport
 							break;
 						}
 
-						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 						{
 							result = this.FadeOutEffect(
 								eventIdx, dps_endTime, endTime,
@@ -1133,7 +1133,7 @@ namespace QuareTor.Library.BDNImport
 					else
 					{
 						// ver 7.9 分割描画 Support
-						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.Normal)
+						if (Eff.EffectStatus == BdnEffect.EffectStatusInfo.NoDivide)
 						{
 							result = this.FadeOutEffect(
 								eventIdx, endTime-Eff.Duration, endTime,
@@ -1503,7 +1503,7 @@ namespace QuareTor.Library.BDNImport
 			TextSTPalette orgPalette		= this.m_textST.DialogStyle.Palette;
 
 			TextSTPalette outputPalette		= null;
-			this.m_assetFactory.NewTextSTPalette(out outputPalette);
+			this.m_assetFactory.NewTextSTPalette(ref outputPalette);
 			
 			for (byte j=0; j<this.m_numberOfOrigPaletteEntries; j++)
 			{
@@ -1549,14 +1549,14 @@ namespace QuareTor.Library.BDNImport
 
 			// Get interval time
 			//  (start-time of next-DPS) - (start-time + decode-time) of this-DPS
-			ulong intervalTime = TextSTChecker.GetDecodeingTime(dps, out codedDataBitN, m_textST.CharactorCode);
+			ulong intervalTime = TextSTChecker.GetDecodeingTime(dps, ref codedDataBitN, m_textST.CharactorCode);
 
 			// The next presentation may not start until the previous one's start plus the decoding
 			// time computed for the new presentation.
 			if ((dps_prev.StartTime + intervalTime) > dps.StartTime)
 			{
 				// error 前後のDPS間隔のチェックエラー
-				this.BdnError.ErrorOutput(
+				BdnError.ErrorOutput(
 					AuthAppResultCode.BdnStartTimeIntervalMinimum,
 					new Object[]{EncDecCommon.GetStringTimeCode(intervalTime, m_textST.FrameRate)});
 				result.Code = AuthAppResultCode.BdnStartTimeIntervalMinimum;
