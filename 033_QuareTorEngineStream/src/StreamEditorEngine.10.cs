@@ -26,15 +26,15 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult MoveClip( IAssetObject clipAsset, long dstParentFolderID)
 		{
-			// The result starts as Unknown, so every early return below reports failure to the
+			// The result starts as Error, so every early return below reports failure to the
 			// caller unless a later step replaces it.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( clipAsset == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			// No null check is made on clipInfo here, unlike the other entry points; CanMoveClip
@@ -45,7 +45,7 @@ namespace QuareTor.Engine.Stream
 			bool	flgCanMove	= StreamCheckRoutine.CanMoveClip( clipInfo , dstParentFolderID,
 				this.m_pmng );
 
-			// When the check refuses, no message is shown here and the result stays Unknown.
+			// When the check refuses, no message is shown here and the result stays Error.
 			if( !flgCanMove )
 			{
 				return result;
@@ -57,25 +57,25 @@ namespace QuareTor.Engine.Stream
 			result	= AssetProc_MoveClip( ref clipInfo , dstParentFolderID );
 			if( result.Code != QuareTor.Common.Error.AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			result	= DBUpdate_ClipInfo( clipInfo , false );
 			if( result.Code != AuthAppResultCode.Success )
 			{
-				// A ParentFolderExist code from the save means the destination folder already
+				// A NameErrorSameName code from the save means the destination folder already
 				// holds an object of the same name, so the user gets the name-clash message
 				// instead of the generic error.
-				if( result.Code == AuthAppResultCode.ParentFolderExist )
+				if( result.Code == AuthAppResultCode.NameErrorSameName )
 				{ // 重名了
-					LogCtrl.OutPut( LogWindowType.Message_BOX , 
-						LogType.ERROR , ErrMsg.ErrStr_NameAlreadyExists );
+					LogCtrl.OutPut( LogWindowType.Result , 
+						LogType.Error , ErrMsg.ErrStr_NameAlreadyExists );
 				}
 				else
 				{
-					LogCtrl.OutPut( LogWindowType.Message_BOX , 
-						LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , 
+						LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				}
 				return result;
 
@@ -93,22 +93,22 @@ namespace QuareTor.Engine.Stream
 		public AuthAppResult SetApplicationType( long clipInfoID , 
 			ClipInfo.ApplicationTypes appType)
 		{
-			// The result stays Unknown on every early return; only the asset step and the database
+			// The result stays Error on every early return; only the asset step and the database
 			// save can set it to Success.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			ClipInfo	clipInfo	= (ClipInfo)this.m_pmng.GetClipInfo( clipInfoID );
 			if( clipInfo == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			// 设置Application类型的检查
 			bool	flgCanSet = StreamCheckRoutine.CanSetApplicationType( clipInfo , 
 				appType , this.m_pmng );
-			// A refused check returns Unknown without a message from this method.
+			// A refused check returns Error without a message from this method.
 			if( !flgCanSet )
 			{
 				return result;
@@ -118,8 +118,8 @@ namespace QuareTor.Engine.Stream
 			result = AssetProc_SetApplicationType( ref clipInfo , appType );
 			if( result.Code != AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -127,8 +127,8 @@ namespace QuareTor.Engine.Stream
 			result = DBUpdate_ClipInfo( clipInfo , false );
 			if( result.Code != AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			return result;
@@ -145,7 +145,7 @@ namespace QuareTor.Engine.Stream
 			int streamIndex , Objects.BD.ClipStreamType clipStreamType)
 		{
 
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			// 清空存储用的属性
 			ClearPlayListUpdateInfo();
@@ -154,8 +154,8 @@ namespace QuareTor.Engine.Stream
 			if( clipInfo == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -168,8 +168,8 @@ namespace QuareTor.Engine.Stream
 				|| !(streamAssetObj is AbstractAsset ) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			bool	flgCanAdd	= 
@@ -202,8 +202,8 @@ namespace QuareTor.Engine.Stream
 			result	= DBUpdate_ClipInfo( clipInfo , false );
 			if( result.Code != AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -220,8 +220,8 @@ namespace QuareTor.Engine.Stream
 
 					if( result.Code != AuthAppResultCode.Success )
 					{
-						LogCtrl.OutPut( LogWindowType.Message_BOX , 
-							LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , 
+							LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 				}
@@ -244,7 +244,7 @@ namespace QuareTor.Engine.Stream
 			int streamIndex ,
 			Objects.BD.ClipStreamType clipStreamType)
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			// 清空存储用的属性
 			ClearPlayListUpdateInfo();
@@ -253,8 +253,8 @@ namespace QuareTor.Engine.Stream
 			if( clipInfo == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -265,8 +265,8 @@ namespace QuareTor.Engine.Stream
 				|| !(streamAssetObj is AbstractAsset ) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -299,8 +299,8 @@ namespace QuareTor.Engine.Stream
 			if( result.Code != AuthAppResultCode.Success )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -314,8 +314,8 @@ namespace QuareTor.Engine.Stream
 
 					if( result.Code != AuthAppResultCode.Success )
 					{
-						LogCtrl.OutPut( LogWindowType.Message_BOX , 
-							LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , 
+							LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 				}
@@ -336,7 +336,7 @@ namespace QuareTor.Engine.Stream
 			IAssetObject removeStreamInfo , ArrayList updateBcInfoList )
 		{
 			// 返回值
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 
 			// A caller may pass a lightweight IAssetObject; when it is not an AbstractAsset, the
@@ -394,8 +394,8 @@ namespace QuareTor.Engine.Stream
 							ClipInfo.RefPlayItemInfo	playItemInfo
 								= (ClipInfo.RefPlayItemInfo)tmpClip.AllPlayItemRefs[j];
 
-							LogCtrl.OutPut( LogWindowType.Message_BOX , 
-								LogType.ERROR , 
+							LogCtrl.OutPut( LogWindowType.Result , 
+								LogType.Error , 
 								ErrMsg.ErrStr_CannnotRemoveES_IsReferencedByPlayItem ,
 								removeStreamInfo.ID , 
 								removeStreamInfo.Name  ,
@@ -413,8 +413,8 @@ namespace QuareTor.Engine.Stream
 							ClipInfo.RefSubPlayItemInfo	subPlayItemInfo
 								= (ClipInfo.RefSubPlayItemInfo)tmpClip.AllSubPlayItemRefs[j];
 
-							LogCtrl.OutPut( LogWindowType.Message_BOX , 
-								LogType.ERROR , 
+							LogCtrl.OutPut( LogWindowType.Result , 
+								LogType.Error , 
 								ErrMsg.ErrStr_CannnotRemoveES_IsReferencedBySubPlayItem ,
 								removeStreamInfo.ID , 
 								removeStreamInfo.Name  ,
@@ -451,9 +451,9 @@ namespace QuareTor.Engine.Stream
 					result = RemoveESFromClip( tmpClip.ID , removeAbsStreamInfo.ID , 
 						removeAbsStreamInfo.ObjectType , 
 						resultIndex , removeAssetClipStreamType );
-					// Any code other than Unknown counts as success here; only Unknown stops the
+					// Any code other than Error counts as success here; only Error stops the
 					// loop, and clips already processed stay changed.
-					if( result.Code != AuthAppResultCode.Unknown)
+					if( result.Code != AuthAppResultCode.Error)
 					{
 						SetRemoveEsFromClipBcList( tmpClip , removeStreamInfo ,
 							resultIndex , removeAssetClipStreamType , 
@@ -476,7 +476,7 @@ namespace QuareTor.Engine.Stream
 					result = RemoveESFromClip( tmpClip.ID , removeAbsStreamInfo.ID , 
 						removeAbsStreamInfo.ObjectType , 
 						resultIndex , ClipStreamType.UserData );
-					if( result.Code != AuthAppResultCode.Unknown)
+					if( result.Code != AuthAppResultCode.Error)
 					{
 						SetRemoveEsFromClipBcList( tmpClip , removeStreamInfo ,
 							resultIndex , ClipStreamType.UserData , 
@@ -517,7 +517,7 @@ namespace QuareTor.Engine.Stream
 			ulong duration)
 		{
 			AuthAppResult result = 
-				new AuthAppResult(AuthAppResultCode.Unknown);
+				new AuthAppResult(AuthAppResultCode.Error);
 
 			// 清空存储用的属性
 			ClearPlayListUpdateInfo();
@@ -526,8 +526,8 @@ namespace QuareTor.Engine.Stream
 			if( clipInfo == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			// 获取对象
@@ -537,8 +537,8 @@ namespace QuareTor.Engine.Stream
 				|| !(streamAssetObj is AbstractAsset ) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -549,8 +549,8 @@ namespace QuareTor.Engine.Stream
 			if( clipStreamType == ClipStreamType.VideoSec )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -597,8 +597,8 @@ namespace QuareTor.Engine.Stream
 			if( result.Code != AuthAppResultCode.Success )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -612,8 +612,8 @@ namespace QuareTor.Engine.Stream
 
 					if( result.Code != AuthAppResultCode.Success )
 					{
-						LogCtrl.OutPut( LogWindowType.Message_BOX , 
-							LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , 
+							LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 				}
@@ -637,7 +637,7 @@ namespace QuareTor.Engine.Stream
 			bool isSecVideo ,
 			ulong offsetFromVideo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// 清空存储用的属性
 			ClearPlayListUpdateInfo();
@@ -646,8 +646,8 @@ namespace QuareTor.Engine.Stream
 			if( clipInfo == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -661,8 +661,8 @@ namespace QuareTor.Engine.Stream
 				|| !(streamAssetObj is AbstractAsset ) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			clipStreamType			= StreamCommon.GetStreamType( 
@@ -671,8 +671,8 @@ namespace QuareTor.Engine.Stream
 			if( clipStreamType == ClipStreamType.VideoSec )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -702,8 +702,8 @@ namespace QuareTor.Engine.Stream
 			if( result.Code != AuthAppResultCode.Success )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -717,8 +717,8 @@ namespace QuareTor.Engine.Stream
 
 					if( result.Code != AuthAppResultCode.Success )
 					{
-						LogCtrl.OutPut( LogWindowType.Message_BOX , 
-							LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , 
+							LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 				}
@@ -738,14 +738,14 @@ namespace QuareTor.Engine.Stream
 			, Object oldStreamAssetObj 
 			, Boolean isChildObjRemoved)
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Unknown );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 #region 事前准备和检查
 			if( streamAssetObj == null )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			// The old asset may be null, but if present it must be an AbstractAsset because it is
@@ -754,8 +754,8 @@ namespace QuareTor.Engine.Stream
 				&& !(oldStreamAssetObj is AbstractAsset ) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			// Only stream-file, bridge-sequence and subtitle assets carry timing in clips; all
@@ -783,8 +783,8 @@ namespace QuareTor.Engine.Stream
 					|| !(streamAssetObj is AbstractAsset ) )
 				{
 					// 程序不对
-					LogCtrl.OutPut( LogWindowType.Message_BOX , 
-						LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , 
+						LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return result;
 				}
 			}
@@ -798,8 +798,8 @@ namespace QuareTor.Engine.Stream
 			if( clipInfoIDs == null || clipInfoIDs.Count == 0)
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -808,8 +808,8 @@ namespace QuareTor.Engine.Stream
 			if( clipStreamType == (ClipStreamType)(-1) )
 			{
 				// 程序不对
-				LogCtrl.OutPut( LogWindowType.Message_BOX , 
-					LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , 
+					LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 			ulong	updateStreamDuration	= 0;
@@ -836,9 +836,9 @@ namespace QuareTor.Engine.Stream
 						(AbstractAsset)oldStreamAssetObj , this.m_pmng );
 					if( !flgCanUpdateObjTime )
 					{
-						// A refused check returns Unknown; clips handled in earlier iterations
+						// A refused check returns Error; clips handled in earlier iterations
 						// have already been saved.
-						result.Code = AuthAppResultCode.Unknown;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					result	= AssetProc_UpdateObjTimeWithUpdatingAsset(
@@ -864,7 +864,7 @@ namespace QuareTor.Engine.Stream
 						(AbstractAsset)oldStreamAssetObj , this.m_pmng );
 					if( !flgCanUpdateObjTime )
 					{
-						result.Code = AuthAppResultCode.Unknown;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					result	= AssetProc_UpdateObjTimeWithUpdatingAsset(
@@ -881,8 +881,8 @@ namespace QuareTor.Engine.Stream
 				if( result.Code != AuthAppResultCode.Success )
 				{
 					// 程序不对
-					LogCtrl.OutPut( LogWindowType.Message_BOX , 
-						LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , 
+						LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return result;
 				}
 
@@ -896,8 +896,8 @@ namespace QuareTor.Engine.Stream
 
 						if( result.Code != AuthAppResultCode.Success )
 						{
-							LogCtrl.OutPut( LogWindowType.Message_BOX , 
-								LogType.ERROR , ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result , 
+								LogType.Error , ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 					}

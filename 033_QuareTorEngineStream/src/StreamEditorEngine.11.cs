@@ -3,21 +3,13 @@ using System.Collections;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.Util;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Environment;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
-using QuareTor.Library.File;
-using QuareTor.Library.Test;
 using QuareTor.Resource;
-using QuareTor.Library.Bd;
-using QuareTor.Library.ChapterZip;
-using QuareTor.Library.Mge;
-using QuareTor.Engine.Common;
 using QuareTor.UI.Log;
 using QuareTor.Library.Mui;
 
@@ -35,10 +27,10 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult UpdateObjTimeWithUpdatingAsset(AbstractAsset oldStreamAsset, AbstractAsset newStreamAsset, ArrayList updateObjectList)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             if (null == oldStreamAsset || null == newStreamAsset)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             // Only PG, IG, TextST and the two ILVD stream types carry clip timing that needs
@@ -50,7 +42,7 @@ namespace QuareTor.Engine.Stream
                  && newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_ILVD_DISCOVERY_STATE
                  )
             {
-                ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             // Clips are looked up by the new asset's ID, so the new asset must already be
@@ -59,13 +51,13 @@ namespace QuareTor.Engine.Stream
             ArrayList clipInfoList = m_pmng.GetClipInfoByReferenceId(newStreamAsset.ID);
             if (null == clipInfoList || clipInfoList.Count == 0)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             ClipStreamType clipStreamType = StreamCommon.GetStreamType(newStreamAsset, false);
             if (ClipStreamType.CLIPSTREAM_UNKNOWN == clipStreamType)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             // clear work info for updating play list
@@ -82,28 +74,28 @@ namespace QuareTor.Engine.Stream
                     // earlier in the loop have already been modified if a later one fails.
                     if (false == StreamCheckRoutine.CanUpdateObjTimeWithUpdatingAsset(clipInfo, clipStreamType, newStreamAsset, oldStreamAsset, m_pmng))
                     {
-                        ret.Code = AuthAppResultCode.APPERR_FAIL;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // The index is looked up by the old asset's ID, and the new stream is added at
                     // that same index so the clip's stream numbering stays the same.
                     int streamIdx = clipInfo.GetStreamIdx(clipStreamType, oldStreamAsset.ID);
                     ret = clipInfo.RemoveStream(clipStreamType, streamIdx);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return ret;
                     }
                     ret = clipInfo.AddStream(clipStreamType, streamIdx, newStreamAsset.ID, newStreamAsset);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return ret;
                     }
                     // The two zeros are passed as-is; this call also collects the play lists it
                     // changes into plModifiedList.
                     ret = AssetProc_UpdateObjTimeWithUpdatingAsset(clipInfo, clipStreamType, newStreamAsset.ID, 0, 0, ref plModifiedList);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
                         return ret;
                     }
@@ -114,24 +106,24 @@ namespace QuareTor.Engine.Stream
                 {
                     if (false == StreamCheckRoutine.CanUpdateObjTimeWithUpdatingAsset(clipInfo, ClipStreamType.CLIPSTREAM_GRAPHICS_IMAGES, newStreamAsset, oldStreamAsset, m_pmng))
                     {
-                        ret.Code = AuthAppResultCode.APPERR_FAIL;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     int streamIdx = clipInfo.GetStreamIdx(ClipStreamType.CLIPSTREAM_GRAPHICS_IMAGES, oldStreamAsset.ID);
                     ret = clipInfo.RemoveStream(ClipStreamType.CLIPSTREAM_GRAPHICS_IMAGES, streamIdx);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return ret;
                     }
                     ret = clipInfo.AddStream(ClipStreamType.CLIPSTREAM_GRAPHICS_IMAGES, streamIdx, newStreamAsset.ID, newStreamAsset);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return ret;
                     }
                     ret = AssetProc_UpdateObjTimeWithUpdatingAsset(clipInfo, ClipStreamType.CLIPSTREAM_GRAPHICS_IMAGES, newStreamAsset.ID, 0, 0, ref plModifiedList);
-                    if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                    if (AuthAppResultCode.Success != ret.Code)
                     {
                         return ret;
                     }
@@ -188,7 +180,7 @@ namespace QuareTor.Engine.Stream
                 updateObjectList.Add(pl);
             }
 
-            ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
 
@@ -199,15 +191,15 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult UpdateObjTimeWithImportingExternalFile(ArrayList modifiedObjList)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             if (null == modifiedObjList)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             else if (modifiedObjList.Count == 0)
             {
-                ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
 
@@ -268,7 +260,7 @@ namespace QuareTor.Engine.Stream
                 IAssetObject asset = (IAssetObject)streamList[i];
                 // Stops at the first failure; streams earlier in the list stay updated.
                 ret = UpdateObjTimeWithUpdatingAsset(asset, null, false);
-                if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                if (AuthAppResultCode.Success != ret.Code)
                 {
                     break;
                 }
@@ -277,7 +269,7 @@ namespace QuareTor.Engine.Stream
             // set here.
             if (0 == streamList.Count)
             {
-                ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                ret.Code = AuthAppResultCode.Success;
             }
             return ret;
         }
@@ -290,7 +282,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult UpdateGraphicStream(IAssetObject graphicAsset, AbstractAsset streamAsset, ref AbstractAsset newStreamAsset, bool isRemove)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             if (ObjectType.ASSET_STREAM_PG == streamAsset.ObjectType)			// PG StreamAsset
             {
                 PGAsset pgAsset;
@@ -307,7 +299,7 @@ namespace QuareTor.Engine.Stream
                     pgAsset = (PGAsset)newStreamAsset;
                 }
                 ret = UpdatePGStream(graphicAsset, pgAsset, isRemove);
-                if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                if (AuthAppResultCode.Success != ret.Code)
                 {
                     return ret;
                 }
@@ -330,7 +322,7 @@ namespace QuareTor.Engine.Stream
                     igAsset = (IGAsset)newStreamAsset;
                 }
                 ret = UpdateIGStream(graphicAsset, igAsset, isRemove);
-                if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                if (AuthAppResultCode.Success != ret.Code)
                 {
                     return ret;
                 }
@@ -353,7 +345,7 @@ namespace QuareTor.Engine.Stream
                     textSTAsset = (TextSTAsset)newStreamAsset;
                 }
                 ret = UpdateTextSTStream(graphicAsset, textSTAsset, isRemove);
-                if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+                if (AuthAppResultCode.Success != ret.Code)
                 {
                     return ret;
                 }
@@ -363,7 +355,7 @@ namespace QuareTor.Engine.Stream
                 || ObjectType.ASSET_STREAM_ILVD_DISCOVERY_STATE == graphicAsset.ObjectType)		// Discovery StreamAsset
             {
                 // do nothing
-                ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             // For an unknown stream type ret stays a failure, but a non-null newStreamAsset passed
@@ -383,7 +375,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult UpdatePGStream(IAssetObject graphicAsset, PGAsset pgAsset, bool isRemove)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             // update pgAsset
             if (isRemove)
             {
@@ -391,7 +383,7 @@ namespace QuareTor.Engine.Stream
                 {
                     if (pgAsset.RemoveEpochByAssetID(graphicAsset.ID))
                     {
-                        ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                        ret.Code = AuthAppResultCode.Success;
                     }
                 }
                 else if (ObjectType.ASSET_PG_ED == graphicAsset.ObjectType)
@@ -402,7 +394,7 @@ namespace QuareTor.Engine.Stream
                         if (((AbstractAsset)epoch).ID == graphicAsset.ParentObjectID
                             && ((IGPGEpoch)epoch).RemoveDisplaySetByAssetID(graphicAsset.ID))
                         {
-                            ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                            ret.Code = AuthAppResultCode.Success;
                             break;
                         }
                     }
@@ -424,12 +416,12 @@ namespace QuareTor.Engine.Stream
                             if (((AbstractAsset)ed).ID == graphicAsset.ParentObjectID)
                             {
                                 ed.Page = (PGPage)graphicAsset;
-                                ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                                ret.Code = AuthAppResultCode.Success;
                                 break;
                             }
                         }
                         // Stops the outer epoch loop once the inner loop has placed the page.
-                        if (ret.Code == AuthAppResultCode.APPERR_NO_ERROR)
+                        if (ret.Code == AuthAppResultCode.Success)
                         {
                             break;
                         }
@@ -439,7 +431,7 @@ namespace QuareTor.Engine.Stream
             ((GraphBaseAsset)pgAsset).IsVirtual = true;
             if (!pgAsset.UpdateStartEndTime())
             {
-                ret.Code = AuthAppResultCode.APPERR_FAIL;
+                ret.Code = AuthAppResultCode.Error;
             }
             return ret;
         }
@@ -451,7 +443,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult UpdateIGStream(IAssetObject graphicAsset, IGAsset igAsset, bool isRemove)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             // update igAsset
             if (isRemove)
             {
@@ -459,7 +451,7 @@ namespace QuareTor.Engine.Stream
                 {
                     if (igAsset.RemoveEpochByAssetID(graphicAsset.ID))
                     {
-                        ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                        ret.Code = AuthAppResultCode.Success;
                     }
                 }
                 else if (ObjectType.ASSET_IG_DS == graphicAsset.ObjectType)
@@ -470,7 +462,7 @@ namespace QuareTor.Engine.Stream
                         if (((AbstractAsset)epoch).ID == graphicAsset.ParentObjectID
                             && ((IGPGEpoch)epoch).RemoveDisplaySetByAssetID(graphicAsset.ID))
                         {
-                            ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                            ret.Code = AuthAppResultCode.Success;
                             break;
                         }
                     }
@@ -496,9 +488,9 @@ namespace QuareTor.Engine.Stream
                                     if (((IGPGEpoch)epoch).RemoveDisplaySet(i)
                                         && ((IGPGEpoch)epoch).InsertDisplaySet(i, (IGPGDisplaySet)(IGDisplaySet)graphicAsset))
                                     {
-                                        ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                                        ret.Code = AuthAppResultCode.Success;
                                     }
-                                    if (ret.Code == AuthAppResultCode.APPERR_NO_ERROR)
+                                    if (ret.Code == AuthAppResultCode.Success)
                                     {
                                         break;
                                     }
@@ -512,13 +504,13 @@ namespace QuareTor.Engine.Stream
                                     }
                                 }
                             }
-                            if (ret.Code == AuthAppResultCode.APPERR_NO_ERROR)
+                            if (ret.Code == AuthAppResultCode.Success)
                             {
                                 break;
                             }
                             else if ((Int32)ret.Code == -1000)
                             {
-                                ret.Code = AuthAppResultCode.APPERR_FAIL;
+                                ret.Code = AuthAppResultCode.Error;
                                 break;
                             }
                         }
@@ -534,14 +526,14 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult UpdateTextSTStream(IAssetObject graphicAsset, TextSTAsset textSTAsset, bool isRemove)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             // update textSTAsset
             if (isRemove)
             {
                 if (ObjectType.ASSET_TEXTST_DIALOG_PRESENTATION == graphicAsset.ObjectType
                     && textSTAsset.RemoveDialogPresentationByAssetID(graphicAsset.ID))
                 {
-                    ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                    ret.Code = AuthAppResultCode.Success;
                 }
             }
             else
@@ -562,7 +554,7 @@ namespace QuareTor.Engine.Stream
                             {
                                 break;
                             }
-                            ret.Code = AuthAppResultCode.APPERR_NO_ERROR;
+                            ret.Code = AuthAppResultCode.Success;
                             break;
                         }
                     }
@@ -580,13 +572,13 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult AddClipToPlayItem(IAssetObject playItemAsset, Int32 angleIndex, IAssetObject clipInfoAsset, ArrayList selIdxListList)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.APPERR_FAIL);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             // clear work info for updating play list
             ClearPlayListUpdateInfo();
 
             if (null == playItemAsset)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             // Update info is fetched by the play item's parent ID before the play item itself is
@@ -605,14 +597,14 @@ namespace QuareTor.Engine.Stream
             }
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             if (0 == angleIndex)
             {
                 if ( null == selIdxListList )
                 {
-                    LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
             }
@@ -622,14 +614,14 @@ namespace QuareTor.Engine.Stream
                 selIdxListList = ClipStreamLib.GetUsedStreamList(m_pmng, playItem);
                 if (null == selIdxListList)
                 {
-                    LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
             }
             PlayList playList = GetPlayListProc(playItem.ParentObjectID);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             ClipInfo clipInfo = null;
@@ -643,7 +635,7 @@ namespace QuareTor.Engine.Stream
             }
             if (null == clipInfo)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
             // The check only reports failure through its return value; nothing is logged here.
@@ -653,7 +645,7 @@ namespace QuareTor.Engine.Stream
             }
 
             ret = AssetProc_AddClipToPlayItem(playList, playItem.ID, angleIndex, clipInfo, selIdxListList);
-            if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
                 return ret;
             }
@@ -661,18 +653,18 @@ namespace QuareTor.Engine.Stream
             // The clip's back reference is added only after the play list has been changed; if
             // this fails the play list change is not reverted.
             ret = m_pmng.AddPlayItemRefOfClipInfo(clipInfo.ID, playList.ID, playItem.ID, angleIndex);
-            if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
 
             // update database
             ret = DBUpdate_PlayList(playList, false);
 
-            if (AuthAppResultCode.APPERR_NO_ERROR != ret.Code)
+            if (AuthAppResultCode.Success != ret.Code)
             {
-                LogCtrl.OutPut(LogWindowType.MESSAGE_LOG, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
             return ret;
         }

@@ -7,14 +7,12 @@ using System;
 using System.Collections;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.Define;
 using QuareTor.Environment;
 using QuareTor.Resource;
 using QuareTor.Objects.BD;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Engine;
 using QuareTor.Library.BD;
-using QuareTor.Library.Bd;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Stream
@@ -32,38 +30,38 @@ namespace QuareTor.Engine.Stream
 		/// <returns>正常時：AuthAppResult.Code=0</returns>
 		public AuthAppResult RemoveClipFromPlayItem(IAssetObject playItemAsset, int angleIndex, long clipInfoID)
 		{
-			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.SUNO);  
+			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.Error);  
 
 			ClearPlayListUpdateInfo();
 
 			if(playItemAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			GetPlayListUpdateInfo(playItemAsset.ParentObjectID);
 			PlayList playListInfo = this.GetPlayListProc(playItemAsset.ParentObjectID);
 			if(playListInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			PlayItem playItem = playListInfo.GetPlayItemByID(playItemAsset.ID);
 			if(playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoID);
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, playItem);
 			if(usedStreamList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -81,32 +79,32 @@ namespace QuareTor.Engine.Stream
 
 			// Edit PlayListObject
 			ret = AssetProc_RemoveClipFromPlayItem(playListInfo, playItem.ID, angleIndex, clipInfo, usedStreamList, ref refferedSubPlayItemList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
 
 			// Update Database:ClipInfo
 			ret = this.DBUpdate_ClipInfo(clipInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			// Update Database:ClipInfo of Removed SubPlayItem Ref
 			foreach(ClipInfo tmp_clipInfo in refferedSubPlayItemList)
 			{
 				ret = this.DBUpdate_ClipInfo(tmp_clipInfo, false);
-				if(ret.Code != AuthAppResultCode.OK)
+				if(ret.Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 			}
 			ret = this.DBUpdate_PlayList(playListInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return ret;
 		}
@@ -120,39 +118,39 @@ namespace QuareTor.Engine.Stream
         /// <returns></returns>
 		public AuthAppResult SelectESInPlayItem(IAssetObject playItemInfo, long clipInfoId, ArrayList selIdxListList)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error); 
 
 			ClearPlayListUpdateInfo();
 
 			if(playItemInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			GetPlayListUpdateInfo(playItemInfo.ParentObjectID);
 			if(selIdxListList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);;
 				return ret;
 			}
 
 			PlayList playListInfo = this.GetPlayListProc(playItemInfo.ParentObjectID);
 			if(playListInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			PlayItem playItem = playListInfo.GetPlayItemByID(playItemInfo.ID);
 			if(playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, playItem);
 			if(usedStreamList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -168,7 +166,7 @@ namespace QuareTor.Engine.Stream
 				ArrayList selIdxList_cloned = (ArrayList)selIdxList.Clone();
 				selIdxListList_filtered.Add(selIdxList_cloned);
 			}
-			if(this.GetUpdateSelectStreamIdxList(usedStreamList, selIdxListList_filtered).Code !=  AuthAppResultCode.OK)
+			if(this.GetUpdateSelectStreamIdxList(usedStreamList, selIdxListList_filtered).Code !=  AuthAppResultCode.Success)
 			{
 				return ret;
 			}
@@ -176,7 +174,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);	// ClipInfo取得
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			#region 全選択条件チェック
@@ -197,7 +195,7 @@ namespace QuareTor.Engine.Stream
 			// Removal runs after the add and uses usedStreamList, which the filter has reduced to
 			// the streams that were selected before but not now.
 			ret = this.AssetProc_RemoveSelectedStreamFromPlayItem(playListInfo, playItem.ID, 0, clipInfo, usedStreamList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
@@ -214,7 +212,7 @@ namespace QuareTor.Engine.Stream
 				// Playlist marks that fall out of range are collected in removedPMList so they can
 				// be logged below.
 				ret = this.SetPlayItemInOutTime(ref playListInfo, ref playItem, clipInfo, selIdxListList, removedPMList);
-				if(ret.Code != AuthAppResultCode.OK)
+				if(ret.Code != AuthAppResultCode.Success)
 				{
 					return ret;
 				}
@@ -223,18 +221,18 @@ namespace QuareTor.Engine.Stream
 			// 除去したプレイリストマークを表示
 			if(removedPMList.Count > 0)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Info, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoSelectionRemoved);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoSelectionRemoved);
 				foreach(PlayList.PlayListMarkData plMarkInfo in removedPMList)
 				{
-					LogCtrl.OutPut(LogWindowType.winEdit, LogType.Normal, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, plMarkInfo.ID, plMarkInfo.Name, plMarkInfo.ParentObjectID);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, plMarkInfo.ID, plMarkInfo.Name, plMarkInfo.ParentObjectID);
 				}
 			}
 
 			// Update Database
 			ret = this.DBUpdate_PlayList(playListInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return ret;
 		}
@@ -249,8 +247,8 @@ namespace QuareTor.Engine.Stream
 		{
 			if(orgSelIdxListList == null || selIdxListList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
-				return new AuthAppResult(AuthAppResultCode.NG);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				return new AuthAppResult(AuthAppResultCode.Error);
 			}
 
 			// Both lists must hold at least seven entries, one per stream type. A null entry in
@@ -277,7 +275,7 @@ namespace QuareTor.Engine.Stream
 					}
 				}
 			}
-			return (new AuthAppResult(AuthAppResultCode.OK));
+			return (new AuthAppResult(AuthAppResultCode.Success));
 		}
 
 		/// <summary>
@@ -291,11 +289,11 @@ namespace QuareTor.Engine.Stream
 		/// <returns>正常時：AuthAppResult.Code=0</returns>
 		public AuthAppResult AddClipToSubPlayItem(long playListID, int subPathIndex, IAssetObject subPlayItemAsset, long clipInfoID, ArrayList selIdxListList)
 		{
-			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.Error); 
 
 			if(subPlayItemAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -317,11 +315,11 @@ namespace QuareTor.Engine.Stream
 		/// <returns>正常時：AuthAppResult.Code=0</returns>
 		public AuthAppResult AddClipToSubPlayItem(long playListID, int subPathIndex, IAssetObject subPlayItemAsset, long clipInfoID, int syncPlayItemIdx, uint offsetFromRefPlayItem, ArrayList selIdxListList)
 		{
-			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.Error); 
 
 			if(subPlayItemAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -346,7 +344,7 @@ namespace QuareTor.Engine.Stream
 		/// <returns>正常時：AuthAppResult.Code=0</returns>
 		private AuthAppResult AddClipToSubPlayItem(long playListID, int subPathIndex, long subPlayItemID, long clipInfoID, StreamCommon.SubPlayItemSyncInf subPlayItemSyncInf, ArrayList selIdxListList)
 		{
-			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.Error); 
 
 			ClearPlayListUpdateInfo();
 			GetPlayListUpdateInfo(playListID);
@@ -354,19 +352,19 @@ namespace QuareTor.Engine.Stream
 			PlayList playListInfo = this.GetPlayListProc(playListID);
 			if(playListInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			SubPath subPath = (SubPath)playListInfo.GetSubPathByIdx(subPathIndex);
 			if(subPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			SubPlayItem subPlayItem = (SubPlayItem)subPath.GetSubPlayItemByID(subPlayItemID);
 			if(subPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -379,13 +377,13 @@ namespace QuareTor.Engine.Stream
 			PlayItem syncPlayItem = (PlayItem)playListInfo.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			if(syncPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoID);	// ClipInfo取得
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -399,25 +397,25 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem refSPI = subPath.GetSubPlayItemByID(spiId);
 					if(refSPI == null)
 					{
-						LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 					selIdxListList = ClipStreamLib.GetUsedStreamList(m_pmng, refSPI, 0);	// 先頭クリップの収録ストリーム選択状態を取得
 					if(selIdxListList == null)
 					{
-						LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 				}
 				else if(selIdxListList == null)
 				{
-					LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 			}
 			else if(selIdxListList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);;
 				return ret;
 			}
 
@@ -431,24 +429,24 @@ namespace QuareTor.Engine.Stream
 			
 			// Add Clip to SubPlayItem
 			ret = this.AssetProc_AddClipToSubPlayItem(playListInfo, subPath.ID, subPlayItem.ID, clipInfo, subPlayItemSyncInf, selIdxListList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
 
 			// Set Playlist ID/Subpath ID/SubPlayItem ID to ClipInfo：上位互換の場合では削除時にClipが既に破棄されている場合があるので、先に登録しておく
 			ret = m_pmng.AddSubPlayItemRefOfClipInfo(clipInfo.ID, playListInfo.ID, subPath.ID, subPlayItem.ID);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
 			// Update Database
 			ret = this.DBUpdate_PlayList(playListInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return ret;
 		}
@@ -461,13 +459,13 @@ namespace QuareTor.Engine.Stream
 		/// <returns>正常時：AuthAppResult.Code=0</returns>
 		public AuthAppResult RemoveClipFromSubPlayItem(IAssetObject subPlayItemAsset, long clipInfoID)
 		{
-			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret=new AuthAppResult(AuthAppResultCode.Error); 
 
 			ClearPlayListUpdateInfo();
 
 			if(subPlayItemAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			// Only the sub-play-item ID is trusted. The sub-path and playlist are found by walking
@@ -475,21 +473,21 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem subPlayItem = (SubPlayItem)m_pmng.GetSubPlayItem(subPlayItemAsset.ID);
 			if(subPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			long subPathID = subPlayItem.ParentObjectID;
 			SubPath subPath = (SubPath)m_pmng.GetSubPath(subPathID);
 			if(subPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			long playListID = subPath.ParentObjectID;
 			PlayList playListInfo = this.GetPlayListProc(playListID);
 			if(playListInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			// Update info is collected only once the playlist is known to exist, unlike the other
@@ -498,7 +496,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoID);
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			// The stream list is read for this clip's position within the sub-play-item, not for
@@ -507,7 +505,7 @@ namespace QuareTor.Engine.Stream
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, clipIdx);
 			if(usedStreamList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -520,20 +518,20 @@ namespace QuareTor.Engine.Stream
 			#endregion  除去条件チェック
 			
 			ret = this.AssetProc_RemoveClipFromSubPlayItem(playListInfo, subPath.ID, subPlayItem.ID, clipInfo, usedStreamList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
 			ret = this.DBUpdate_ClipInfo(clipInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			ret = this.DBUpdate_PlayList(playListInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return ret;
 		}
@@ -549,59 +547,59 @@ namespace QuareTor.Engine.Stream
 		/// <returns></returns>
 		public AuthAppResult SelectESInSubPlayItem(long playListID, int subPathIdx, IAssetObject subPlayItemInfo, long clipInfoID, ArrayList selIdxListList)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.SUNO); 
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error); 
 
 			ClearPlayListUpdateInfo();
 			GetPlayListUpdateInfo(playListID);
 
 			if(subPlayItemInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			if(selIdxListList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);;
 				return ret;
 			}
 
 			PlayList playListInfo = this.GetPlayListProc(playListID);
 			if(playListInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			SubPath subPath = (SubPath)playListInfo.GetSubPathByIdx(subPathIdx);
 			if(subPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			SubPlayItem subPlayItem = (SubPlayItem)subPath.GetSubPlayItemByID(subPlayItemInfo.ID);
 			if(subPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoID);
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			int clipIdx = subPlayItem.GetClipIndex(clipInfoID);
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, clipIdx);
 			if(usedStreamList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 			// At least one stream must be selected in either the main or the sub table. Otherwise
 			// the update is refused with its own message.
 			if(StreamCheckRoutine.IsSelectedStreamInSTN_table(selIdxListList) == false)	// Main/Subどちらかは選択されている
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_CannotUpdateEsSelectionInSubPlayItem_NoEsSelection);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotUpdateEsSelectionInSubPlayItem_NoEsSelection);
 				return ret;
 			}
 
@@ -613,7 +611,7 @@ namespace QuareTor.Engine.Stream
 				ArrayList selIdxList_cloned = (ArrayList)selIdxList.Clone();
 				selIdxListList_filtered.Add(selIdxList_cloned);
 			}
-			if(this.GetUpdateSelectStreamIdxList(usedStreamList, selIdxListList_filtered).Code !=  AuthAppResultCode.OK)
+			if(this.GetUpdateSelectStreamIdxList(usedStreamList, selIdxListList_filtered).Code !=  AuthAppResultCode.Success)
 			{
 				return ret;
 			}
@@ -628,12 +626,12 @@ namespace QuareTor.Engine.Stream
 
 			// Edit PlayListObject
 			ret = this.AssetProc_AddSelectedStreamToSubPlayItem(playListInfo, subPath, subPlayItem, clipInfo, selIdxListList_filtered);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
 			ret = this.AssetProc_RemoveSelectedStreamFromSubPlayItem(playListInfo, subPath.ID, subPlayItem.ID, clipInfo, usedStreamList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
@@ -643,11 +641,11 @@ namespace QuareTor.Engine.Stream
 			PlayItem syncPlayItem = (PlayItem)playListInfo.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			if(syncPlayItem == null)
 			{
-				ret.Code = AuthAppResultCode.NG;
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 			ret = this.SetSubPlayItemInOutTime(playListInfo, syncPlayItem, subPath, clipInfo, ref subPlayItem, selIdxListList);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
 				return ret;
 			}
@@ -663,8 +661,8 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem tmpSubPlayItem = (SubPlayItem)subPath.GetSubPlayItemByIdx(spi_idx);
 						if(tmpSubPlayItem == null)
 						{
-							LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
-							ret.Code = AuthAppResultCode.NG;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							ret.Code = AuthAppResultCode.Error;
 							return ret;
 						}
 						if(tmpSubPlayItem.Sync_PlayItem_id == subPlayItem.Sync_PlayItem_id)
@@ -672,8 +670,8 @@ namespace QuareTor.Engine.Stream
 							ClipInfo tmpClipInfo = (ClipInfo)m_pmng.GetClipInfo(tmpSubPlayItem.ClipInfoID);  // ClipInfo取得
 							if(tmpClipInfo == null)
 							{
-								LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
-								ret.Code = AuthAppResultCode.NG;
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								ret.Code = AuthAppResultCode.Error;
 								return ret;
 							}
 
@@ -695,9 +693,9 @@ namespace QuareTor.Engine.Stream
 
 			// Update Database
 			ret = this.DBUpdate_PlayList(playListInfo, false);
-			if(ret.Code != AuthAppResultCode.OK)
+			if(ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.winEdit, LogType.Err, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return ret;
 		}

@@ -6,8 +6,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Client.ProjectManager;
 using QuareTor.UI.Log;
 using QuareTor.Library.BD;
-using QuareTor.Library.MUI;
-using QuareTor.Objects.Chapter;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Library.Mui;
@@ -34,37 +32,37 @@ namespace QuareTor.Engine.Stream
                                                                  int secAudioStreamIdx,
                                                                  ArrayList priAudioStreamIdxList){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             if(subPlayItemInfo == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             if(priAudioStreamIdxList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             SubPlayItem subPlayItem = (SubPlayItem)m_pmng.GetSubPlayItem(subPlayItemInfo.ID);
             if(subPlayItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             SubPath subPath = (SubPath)m_pmng.GetSubPath(subPlayItem.ParentObjectID);
             if(subPath == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             PlayList playList = GetPlayListProc(subPath.ParentObjectID);
             if(playList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -73,14 +71,14 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if(playItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             PlayItemStreamInf_SecAudio secAudioStream = (PlayItemStreamInf_SecAudio)playItem.GetStreamFromSTN_table(StreamType.SecondaryAudioType, secAudioStreamIdx);
             if(secAudioStream == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -104,7 +102,7 @@ namespace QuareTor.Engine.Stream
             // failed write returns a failure code, but the in-memory change is not undone.
             authResult = this.DBUpdate_PlayItem(playItem);
             if(authResult.Code != AuthAppResultCode.Success){
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return authResult;
@@ -122,56 +120,56 @@ namespace QuareTor.Engine.Stream
                                                               ArrayList secAudioStreamIdxList,
                                                               ArrayList pgTextSTStreamIdxList){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             if(subPlayItemInfo == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             if(secAudioStreamIdxList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             if(pgTextSTStreamIdxList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             SubPlayItem subPlayItem = (SubPlayItem)m_pmng.GetSubPlayItem(subPlayItemInfo.ID);
             if(subPlayItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             SubPath subPath = (SubPath)m_pmng.GetSubPath(subPlayItem.ParentObjectID);
             if(subPath == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             PlayList playList = GetPlayListProc(subPath.ParentObjectID);
             if(playList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if(playItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
             PlayItemStreamInf_SecVideo secVideoStream = (PlayItemStreamInf_SecVideo)playItem.GetStreamFromSTN_table(StreamType.SecondaryVideoType, secVideoStreamIdx);
             if(secVideoStream == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -204,7 +202,7 @@ namespace QuareTor.Engine.Stream
 
             authResult = this.DBUpdate_PlayItem(playItem);
             if(authResult.Code != AuthAppResultCode.Success){
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return authResult;
@@ -212,7 +210,7 @@ namespace QuareTor.Engine.Stream
 
         private AuthAppResult AssetProc_AddPlayList(long parentFolderID, int bdid, out PlayList playList){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             playList = null;
             // The playlist is created with the given BD ID; the method fails only when creation
@@ -220,7 +218,7 @@ namespace QuareTor.Engine.Stream
             playList = (PlayList)this.m_pmng.NewPlayList(bdid, true);
             if(playList == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             playList.ParentFolderID = parentFolderID;
@@ -230,7 +228,7 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_AddPlayItem(ref PlayList playList, int playItemIdx, out PlayItem playItem){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
             // The update info collects every changed index of this playlist so only those parts
             // are written out later.
             PlayListUpdateInfo plUpdateInfo = this.GetPlayListUpdateInfo(playList.ID);
@@ -239,12 +237,12 @@ namespace QuareTor.Engine.Stream
             playItem = (PlayItem)this.m_pmng.NewPlayItem();
             if(playItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             if(playList.AddPlayItem(playItemIdx, playItem).Code != AuthAppResultCode.Success){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             plUpdateInfo.AddPlayItemIdx(playItemIdx);
@@ -273,7 +271,7 @@ namespace QuareTor.Engine.Stream
                     plMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
                     if(plMark == null){
                         //予期せぬエラー
-                        LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authResult;
                     }
                     plMark.Mark_Type = MarkType.EntryMark;
@@ -286,7 +284,7 @@ namespace QuareTor.Engine.Stream
                     plMark.ParentObjectID = playList.ID;
                     if(playList.AddPlayListMark(0, plMark).Code != AuthAppResultCode.Success){
                         //予期せぬエラー
-                        LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authResult;
                     }
                     plUpdateInfo.AddPlayListMarkIdx(0);
@@ -298,7 +296,7 @@ namespace QuareTor.Engine.Stream
                     plMark = playList.GetPlayListMarkDataByIdx(0);
                     if(plMark == null){
                         //予期せぬエラー
-                        LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authResult;
                     }
                     plMark.Mark_time_stamp = playItem.IN_time;
@@ -358,13 +356,13 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_AddClip(long parentFolderID, out ClipInfo clipInfo){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             clipInfo = null;
             clipInfo = (ClipInfo)this.m_pmng.NewClipInfo();
             if(clipInfo == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             clipInfo.ParentFolderID = parentFolderID;
@@ -374,7 +372,7 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_MoveClip(ref ClipInfo clipinfo, long dstParentFolderID){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             //移動後の親フォルダを設定
             clipinfo.ParentFolderID = dstParentFolderID;
@@ -384,7 +382,7 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_SetApplicationType(ref ClipInfo clipInfo, ClipInfo.ApplicationTypes appType){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             clipInfo.ApplicationType = appType;
 
@@ -393,7 +391,7 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_AddESToClip(ClipInfo clipInfo, IAssetObject asset, ClipStreamType clipStreamType, out ArrayList updatedPlayListArray){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
             // Stays null when the clip is unused or a step fails, so callers must handle a null
             // list.
             updatedPlayListArray = null;
@@ -412,7 +410,7 @@ namespace QuareTor.Engine.Stream
                 // every following stream index may shift.
                 authResult = this.RefreshDownMixingRefToStreamIndex(clipInfo, 0, false);
                 if(authResult.Code != AuthAppResultCode.Success){
-                    LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authResult;
                 }
             }else if(clipStreamType == ClipStreamType.SecondaryAudio){
@@ -421,7 +419,7 @@ namespace QuareTor.Engine.Stream
                 // example, with 1 video stream and secondary audio index 2 the key is 3.
                 authResult = this.RefreshDownMixingRefToStreamIndex(clipInfo, clipInfo.VideoStreamNum + streamIdx, false);
                 if(authResult.Code != AuthAppResultCode.Success){
-                    LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authResult;
                 }
             }
@@ -441,20 +439,20 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_RemoveESFromClip(ref ClipInfo clipInfo, IAssetObject asset, ClipStreamType clipStreamType, int streamIndex, ref ArrayList updatedPlayListArray){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             // The stream info is fetched before removal because it is still needed to remove the
             // matching entries from referencing playlists.
             ClipStreamInfo clipStreamInfo = clipInfo.GetClipStreamInfo(clipStreamType, streamIndex);
             if(clipStreamInfo == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             authResult = clipInfo.RemoveStream(clipStreamType, streamIndex);
             if(authResult.Code != AuthAppResultCode.Success){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -493,14 +491,14 @@ namespace QuareTor.Engine.Stream
                 //ダウンミックスの再設定
                 authResult = this.RefreshDownMixingRefToStreamIndex(clipInfo, 0, false);
                 if(authResult.Code != AuthAppResultCode.Success){
-                    LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authResult;
                 }
             }else if(clipStreamType == ClipStreamType.SecondaryAudio){
                 //ダウンミックスの再設定
                 authResult = this.RefreshDownMixingRefToStreamIndex(clipInfo, clipInfo.VideoStreamNum + streamIndex, false);
                 if(authResult.Code != AuthAppResultCode.Success){
-                    LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authResult;
                 }
             }
@@ -518,19 +516,19 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_SetEsTimeToStreamInClip(ref ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offset, ulong duration, out ArrayList updatedPlayListArray){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
             updatedPlayListArray = new ArrayList();
 
             // Offset is set before duration; if the duration fails the new offset stays in the
             // clip.
             authResult = clipInfo.SetOffset(streamType, streamIdx, offset);
             if(authResult.Code != AuthAppResultCode.Success){
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
             authResult = clipInfo.SetDuration(streamType, streamIdx, duration);
             if(authResult.Code != AuthAppResultCode.Success){
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -539,7 +537,7 @@ namespace QuareTor.Engine.Stream
                 authResult = this.ReflectESTimeToAllRefPlayList(clipInfo, streamType, ref updatedPlayListArray);
                 // Only FailureUnknown aborts; any other non-success code from propagating to
                 // playlists is overridden with Success below.
-                if(authResult.Code == AuthAppResultCode.FailureUnknown) { return authResult; }
+                if(authResult.Code == AuthAppResultCode.Error) { return authResult; }
             }
 
             authResult.Code = AuthAppResultCode.Success;
@@ -548,12 +546,12 @@ namespace QuareTor.Engine.Stream
 
         private AuthAppResult AssetProc_SetEsOffsetTimeFromVideo(ref ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offsetFromVideo, out ArrayList updatedPlayListArray){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
             updatedPlayListArray = new ArrayList();
 
             authResult = clipInfo.SetOffsetFromVideo(streamType, streamIdx, offsetFromVideo);
             if(authResult.Code != AuthAppResultCode.Success){
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 
@@ -562,7 +560,7 @@ namespace QuareTor.Engine.Stream
                 authResult = this.ReflectESTimeToAllRefPlayList(clipInfo, streamType, ref updatedPlayListArray);
                 // Same rule as for ES time: only FailureUnknown from propagation is reported as a
                 // failure.
-                if(authResult.Code == AuthAppResultCode.FailureUnknown) { return authResult; }
+                if(authResult.Code == AuthAppResultCode.Error) { return authResult; }
             }
 
             authResult.Code = AuthAppResultCode.Success;
@@ -570,14 +568,14 @@ namespace QuareTor.Engine.Stream
         }
         private AuthAppResult AssetProc_SetSyncStartPTS(PlayList playList, SubPath subPath, SubPlayItem subPlayItem, uint syncStartPTS){
             AuthAppResult authResult = new AuthAppResult();
-            authResult.Code = AuthAppResultCode.FailureUnknown;
+            authResult.Code = AuthAppResultCode.Error;
 
             PlayListUpdateInfo plUpdateInfo = this.GetPlayListUpdateInfo(playList.ID);
 
             PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if(playItem == null){
                 //予期せぬエラー
-                LogCtrl.OutPut(LogWindowType.Debug, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authResult;
             }
 

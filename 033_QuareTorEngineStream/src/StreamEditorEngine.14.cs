@@ -35,7 +35,7 @@ namespace QuareTor.Engine.Stream
 			UInt64 duration,
 			ref ArrayList updatedPlayListArray)
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Callers may pass null; a new list is created so the ref parameter always returns a
 			// usable collection.
@@ -59,7 +59,7 @@ namespace QuareTor.Engine.Stream
 				// In/out times are pushed to every referencing play list before the marks are
 				// checked, because the mark checks read the updated times.
 				rslt = this.ReflectESTimeToAllRefPlayList( clipInfo, clipStreamType, ref updatedPlayListArray );
-				if ( rslt.Code != AuthAppResultCode.Ok )
+				if ( rslt.Code != AuthAppResultCode.Success )
 				{
 					return rslt;
 				}
@@ -89,7 +89,7 @@ namespace QuareTor.Engine.Stream
 							playListRef = GetPlayListProc( playItemRef.PlayListID );
 							if ( playListRef == null )
 							{
-								LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 								return rslt;
 							}
 						}
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Stream
 						playItemRef_ = playListRef.GetPlayItemByID( playItemRef.PlayItemID );
 						if ( playItemRef_ == null )
 						{
-							LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 							continue;
 						}
 						int playItemIdx = playListRef.GetPlayItemIndex(playItemRef.PlayItemID);
@@ -134,7 +134,7 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			rslt.Code = AuthAppResultCode.Ok;
+			rslt.Code = AuthAppResultCode.Success;
 
 			return rslt;
 		}
@@ -155,7 +155,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo,
 			ArrayList selIdxListList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 			// プレイリスト更新情報取得
 			PlayListUpdateInfo playListUpdInf = this.GetPlayListUpdateInfo( playList.ID );
@@ -177,9 +177,9 @@ namespace QuareTor.Engine.Stream
 			else
 			{
 				// Angle Clip 追加時
-				if ( tgtPlayItem.AddAngle( 0, clipInfo.ID ).Code != AuthAppResultCode.Ok )
+				if ( tgtPlayItem.AddAngle( 0, clipInfo.ID ).Code != AuthAppResultCode.Success )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 					return rslt;
 				}
 				if ( tgtPlayItem.Is_multi_angle == false )
@@ -191,7 +191,7 @@ namespace QuareTor.Engine.Stream
 				// clip, so they are set before the clip is placed in its slot.
 				if ( tgtPlayItem.Is_seamless_angle_change )
 				{
-					if ( SetIsDifferentAudios( tgtPlayItem, clipInfo ).Code != AuthAppResultCode.Ok )
+					if ( SetIsDifferentAudios( tgtPlayItem, clipInfo ).Code != AuthAppResultCode.Success )
 					{
 						return rslt;
 					}
@@ -200,7 +200,7 @@ namespace QuareTor.Engine.Stream
 				int alePlayItemidx = (int)(angleIdx) - 1;
 				if ( tgtPlayItem.GetAngle( alePlayItemidx ) == null )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 					return rslt;
 				}
 				tgtPlayItem.GetAngle( alePlayItemidx ).AddClip( clipInfo.ID );
@@ -230,7 +230,7 @@ namespace QuareTor.Engine.Stream
 
 				if ( existError )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle );
 				}
 			}
 
@@ -279,7 +279,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo,
 			ArrayList selIdxListList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Ok );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Success );
 
 			// Indices 0 to 6 are cast to ClipStreamType, so selIdxListList must hold at least
 			// seven entries, with null or empty meaning no selection for that type.
@@ -313,7 +313,7 @@ namespace QuareTor.Engine.Stream
 					rslt = this.AddClipStreamInfoToRefPlayItem( csInf, clipInfo, ref playList, playItem.ID, angleIdx );
 					// Only ApplicationError stops the loop; any other non-Ok code is carried on
 					// and is returned if it came from the last stream.
-					if( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+					if( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 					{
 						return rslt;
 					}
@@ -341,7 +341,7 @@ namespace QuareTor.Engine.Stream
 			ArrayList selIdxListList,
 			ref ArrayList updateClipInfoList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 
 			// プレイリスト更新情報取得
@@ -352,14 +352,14 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByID( playItemID );
 			if ( playItem == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
 			// In/out times are cleared before the streams are removed, while the play item still
 			// holds the clip being removed.
 			rslt = this.ClearPlayItemInOutTime( angleIdx, ref playList, ref playItem );
-			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 			{
 				return rslt;
 			}
@@ -371,7 +371,7 @@ namespace QuareTor.Engine.Stream
 				angleIdx,
 				clipInfo,
 				selIdxListList );
-			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 			{
 				return rslt;
 			}
@@ -383,9 +383,9 @@ namespace QuareTor.Engine.Stream
 			// PlayItem 情報で保持している ParentJmpList 以外の情報を利用する
 			// 全参照情報反映
 			rslt = this.RefreshRefPlayItemInfoForAngleRemoved( playItem, angleIdx, ref updateClipInfoList );
-			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
@@ -418,16 +418,16 @@ namespace QuareTor.Engine.Stream
 							// フロー制御はも１つ外側でおこなう
 
 							rslt = playList.RemovePlayListMarkByIdx( i );
-							if (rslt.Code != AuthAppResultCode.Ok)
+							if (rslt.Code != AuthAppResultCode.Success)
 							{
-								LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 								return rslt;
 							}
 
 							rslt = m_pmng.RemovePLMark( markData );
-							if ( rslt.Code != AuthAppResultCode.Ok )
+							if ( rslt.Code != AuthAppResultCode.Success )
 							{
-								LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 								return rslt;
 							}
 
@@ -449,10 +449,10 @@ namespace QuareTor.Engine.Stream
 				// lists every mark dropped by this removal at once.
 				if ( removedPlmList.Count > 0 )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Warning, ErrMsg.ErrStr_RemovePlmkAuto_RefClipRemoved );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_RemovePlmkAuto_RefClipRemoved );
 					foreach ( PlayList.PlayListMarkData data in removedPlmList )
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.None, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, data.ID, data.Name, data.ParentObjectID );
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, data.ID, data.Name, data.ParentObjectID );
 					}
 				}
 
@@ -471,7 +471,7 @@ namespace QuareTor.Engine.Stream
 					{
 						playItem.Is_seamless_angle_change = false;
 						rslt = this.SetIsDifferentAudios( playItem );
-						if ( rslt.Code != AuthAppResultCode.Ok )
+						if ( rslt.Code != AuthAppResultCode.Success )
 						{
 							return rslt;
 						}
@@ -486,7 +486,7 @@ namespace QuareTor.Engine.Stream
 			// プレイリスト更新情報登録
 			playListUpdInf.AddPlayItemIdx( tgtPlayItemIdx );
 
-			rslt.Code = AuthAppResultCode.Ok;
+			rslt.Code = AuthAppResultCode.Success;
 			return rslt;
 		}
 
@@ -506,7 +506,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo,
 			ArrayList selIdxListList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 			for ( int i = 0; i <= 6; i++ )
 			{
@@ -537,7 +537,7 @@ namespace QuareTor.Engine.Stream
 					// SetSelectSegment() 内の選択範囲内に幅が無いストリーム
 					// 選択可能判定プロシージャで除外したストリームは NO Check
 					if ( this.RemoveClipStreamInfoToRefPlayItem( csInf, ref playList, playItemID, angleIdx ).Code
-						!= AuthAppResultCode.Ok )
+						!= AuthAppResultCode.Success )
 					{
 						return rslt;
 					}
@@ -546,7 +546,7 @@ namespace QuareTor.Engine.Stream
 
 			} // End of for i;
 
-			rslt.Code = AuthAppResultCode.Ok;
+			rslt.Code = AuthAppResultCode.Success;
 			return rslt;
 		}
 
@@ -568,7 +568,7 @@ namespace QuareTor.Engine.Stream
 			StreamCommon.SubPlayItemSyncInf subPlayItemSyncInf,
 			ArrayList selIdxListList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 			// プレイリスト更新情報取得
 			PlayListUpdateInfo playListUpdInf = this.GetPlayListUpdateInfo( playList.ID );
@@ -577,14 +577,14 @@ namespace QuareTor.Engine.Stream
 			SubPath tgtSubPath = playList.GetSubPathByID( subPathID );
 			if ( tgtSubPath == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
 			SubPlayItem tgtSubPlayItem = tgtSubPath.GetSubPlayItemByID( subPlayItemID );
 			if ( tgtSubPlayItem == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
@@ -603,7 +603,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem syncPlayItem = playList.GetPlayItemByIdx( syncPlayItemIdx );
 			if ( syncPlayItem == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
@@ -624,12 +624,12 @@ namespace QuareTor.Engine.Stream
 						if ( ( syncPIClipINf == null )
 							|| ( syncPIClipINf.HasVideoStream == false ) )
 						{
-							LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 							return rslt;
 						}
 						if ( syncPlayItem.GetVideoStreamFromSTN_table(0) == null )
 						{
-							LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 							return rslt;
 						}
 						tgtSubPlayItem.Sync_start_PTS_of_PlayItem = subPlayItemSyncInf.OffsetFromSyncfPlayItem;
@@ -641,9 +641,9 @@ namespace QuareTor.Engine.Stream
 				clipInfo.AddSubPlayItemRef( playList.ID, tgtSubPath.ID, tgtSubPlayItem.ID );
 				byte clipEntryIdx = 0; // 常に Main に追加
 				if ( tgtSubPlayItem.AddMultiClipEntry( clipEntryIdx, clipInfo.ID ).Code
-					!= AuthAppResultCode.Ok )
+					!= AuthAppResultCode.Success )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 					return rslt;
 				}
 
@@ -656,7 +656,7 @@ namespace QuareTor.Engine.Stream
 
 			// 現在選択しているストリームを SubPlayItem へ追加
 			if ( this.SetSubPlayItemInOutTime(playList, syncPlayItem, tgtSubPath, clipInfo, ref tgtSubPlayItem, selIdxListList ).Code
-				!= AuthAppResultCode.Ok )
+				!= AuthAppResultCode.Success )
 			{
 				return rslt;
 			}
@@ -666,7 +666,7 @@ namespace QuareTor.Engine.Stream
 				tgtSubPath,
 				tgtSubPlayItem,
 				clipInfo,
-				selIdxListList ).Code != AuthAppResultCode.Ok )
+				selIdxListList ).Code != AuthAppResultCode.Success )
 			{
 				return rslt;
 			}
@@ -675,7 +675,7 @@ namespace QuareTor.Engine.Stream
 			int subPlayItemIdx = tgtSubPath.GetSubPlayItemIdxByID( subPlayItemID );
 			playListUpdInf.AddSubPlayItemIdx( subPathIdx, subPlayItemIdx );
 
-			rslt.Code = AuthAppResultCode.Ok;
+			rslt.Code = AuthAppResultCode.Success;
 			return rslt;
 		}
 
@@ -697,7 +697,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// ここでの Check を行わない理由
 			// コールを行う元で処理しているため
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Ok );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Success );
 
 			for ( int i = 0; i <= 6; i++ )
 			{
@@ -726,7 +726,7 @@ namespace QuareTor.Engine.Stream
 					ClipStreamInfo csInf = (ClipStreamInfo)clipStreamList[tgtStreamIdx];
 
 					rslt = this.AddClipStreamInfoToRefSubPlayItem( csInf, clipInfo, ref playList, subPath.ID, subPlayItem.ID );
-					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 					{
 						return rslt;
 					}
@@ -752,7 +752,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo,
 			ArrayList selIdxListList )
 		{
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.ApplicationError );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Error );
 
 			// プレイリスト更新情報取得
 			PlayListUpdateInfo playListUpdInf = this.GetPlayListUpdateInfo( playList.ID );
@@ -761,14 +761,14 @@ namespace QuareTor.Engine.Stream
 			SubPath tgtSubPath = playList.GetSubPathByID( subPathID );
 			if ( tgtSubPath == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
 			SubPlayItem tgtSubPlayItem = tgtSubPath.GetSubPlayItemByID( subPlayItemID );
 			if ( tgtSubPlayItem == null )
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 				return rslt;
 			}
 
@@ -779,7 +779,7 @@ namespace QuareTor.Engine.Stream
 				subPlayItemID,
 				clipInfo,
 				selIdxListList );
-			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+			if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 			{
 				return rslt;
 			}
@@ -806,9 +806,9 @@ namespace QuareTor.Engine.Stream
 				// メインクリップの削除を伴う場合
 				rslt = tgtSubPlayItem.RemoveClip();
 
-				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 					return rslt;
 				}
 
@@ -822,9 +822,9 @@ namespace QuareTor.Engine.Stream
 
 					rslt = tgtSubPlayItem.RemoveMultiClipEntryByIdx( 0 );
 
-					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 						return rslt;
 					}
 
@@ -834,16 +834,16 @@ namespace QuareTor.Engine.Stream
 					ClipInfo tgtClipInf = (ClipInfo)m_pmng.GetClipInfo( tgtSubPlayItem.ClipInfoID );
 					if ( tgtClipInf == null )
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-						rslt.Code = AuthAppResultCode.ApplicationError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+						rslt.Code = AuthAppResultCode.Error;
 						return rslt;
 					}
 
 					PlayItem syncPlayItem = playList.GetPlayItemByIdx((int)( tgtSubPlayItem.Sync_PlayItem_id ) );
 					if ( syncPlayItem == null )
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-						rslt.Code = AuthAppResultCode.ApplicationError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+						rslt.Code = AuthAppResultCode.Error;
 						return rslt;
 					}
 
@@ -851,13 +851,13 @@ namespace QuareTor.Engine.Stream
 					selIdxListList = ClipStreamLib.GetUsedStreamList( tgtSubPath, tgtSubPlayItem, syncPlayItem, tgtClipInf );
 					if ( selIdxListList == null )
 					{
-						LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-						rslt.Code = AuthAppResultCode.ApplicationError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+						rslt.Code = AuthAppResultCode.Error;
 						return rslt;
 					}
 
 					rslt = this.SetSubPlayItemInOutTime(playList, syncPlayItem, tgtSubPath, tgtClipInf, ref tgtSubPlayItem, selIdxListList );
-					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 					{
 						return rslt;
 					}
@@ -868,9 +868,9 @@ namespace QuareTor.Engine.Stream
 			else if ( StreamCommon.HasClipInfoInSubPlayItemMultiClipEntries( tgtSubPlayItem, clipInfo.ID ) )
 			{
 				rslt = tgtSubPlayItem.RemoveMultiClipEntryByClipInfoID( clipInfo.ID );
-				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
 					return rslt;
 				}
 
@@ -880,16 +880,16 @@ namespace QuareTor.Engine.Stream
 				ClipInfo tgtClipInf = (ClipInfo)m_pmng.GetClipInfo( tgtSubPlayItem.ClipInfoID );
 				if ( tgtClipInf == null )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-					rslt.Code = AuthAppResultCode.ApplicationError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+					rslt.Code = AuthAppResultCode.Error;
 					return rslt;
 				}
 
 				PlayItem syncPlayItem = playList.GetPlayItemByIdx((int)( tgtSubPlayItem.Sync_PlayItem_id ) );
 				if ( syncPlayItem == null )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-					rslt.Code = AuthAppResultCode.ApplicationError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+					rslt.Code = AuthAppResultCode.Error;
 					return rslt;
 				}
 
@@ -897,21 +897,21 @@ namespace QuareTor.Engine.Stream
 				selIdxListList = ClipStreamLib.GetUsedStreamList( tgtSubPath, tgtSubPlayItem, syncPlayItem, tgtClipInf );
 				if ( selIdxListList == null )
 				{
-					LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-					rslt.Code = AuthAppResultCode.ApplicationError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+					rslt.Code = AuthAppResultCode.Error;
 					return rslt;
 				}
 
 				rslt = this.SetSubPlayItemInOutTime(playList, syncPlayItem, tgtSubPath, tgtClipInf, ref tgtSubPlayItem, selIdxListList );
-				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+				if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 				{
 					return rslt;
 				}
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.None, LogType.Debug, ErrMsg.ErrStr_ApplicationError );
-				rslt.Code = AuthAppResultCode.ApplicationError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ApplicationError );
+				rslt.Code = AuthAppResultCode.Error;
 				return rslt;
 			}
 
@@ -926,7 +926,7 @@ namespace QuareTor.Engine.Stream
 			int subPlayItemIdx = tgtSubPath.GetSubPlayItemIdxByID( subPlayItemID );
 			playListUpdInf.AddSubPlayItemIdx( subPathIdx, subPlayItemIdx );
 
-			rslt.Code = AuthAppResultCode.Ok;
+			rslt.Code = AuthAppResultCode.Success;
 			return rslt;
 		}
 
@@ -947,7 +947,7 @@ namespace QuareTor.Engine.Stream
 			ArrayList selIdxListList )
 		{
 			// ここでの Check を行わない理由 フロー上 Check 済みのため
-			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Ok );
+			AuthAppResult rslt = new AuthAppResult( AuthAppResultCode.Success );
 
 			for ( int i = 0; i <= 6; i++ )
 			{
@@ -976,7 +976,7 @@ namespace QuareTor.Engine.Stream
 					ClipStreamInfo csInf = (ClipStreamInfo)clipStreamList[tgtStreamIdx];
 
 					rslt = this.RemoveClipStreamInfoToRefSubPlayItem( clipInfo, csInf, ref playList, subPathID, subPlayItemID );
-					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.ApplicationError) )
+					if ( (int)(rslt.Code) == (int)(AuthAppResultCode.Error) )
 					{
 						return rslt;
 					}

@@ -3,11 +3,8 @@ using System.Collections;
 
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.UI.Resource;
 using QuareTor.UI.Log;
-using ErrMsg = QuareTor.UI.Resource.ST.ErrMsg;
 using QuareTor.Common.Error;
-using QuareTor.Common.Tool;
 using QuareTor.Library;
 using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
@@ -31,11 +28,11 @@ namespace QuareTor.Engine.Stream
 		/// <param name="clipInfo">PlayItemで使用されているClipInfo。</param>
 		/// <param name="videoAsset">参照元の動画像アセット。</param>
 		/// <returns>Visible Slide Show区間すべてにPlayListMarkを登録できれば
-		///     AuthAppResultCode.OK、そうでなければAuthAppResultCode.ERRORを返します。</returns>
+		///     AuthAppResultCode.Success、そうでなければAuthAppResultCode.ERRORを返します。</returns>
 		private AuthAppResult AssetProc_AddPLMarkForBrowsableSlideShow(ref PlayList playList, int playItemIdx, ClipInfo clipInfo, VideoAsset videoAsset)
 		{
 			// 将来的な拡張のため戻り値はstring型ではなくAuthAppResult型とした
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ERROR);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// PlayListに対する更新情報を取得
 			PlayListUpdateInfo plui = this.GetPlayListUpdateInfo(playList.ID);
@@ -48,7 +45,7 @@ namespace QuareTor.Engine.Stream
 			if (videoAsset.IsVirtual == true)
 			{
 				// Virtual assets get no marks and count as success.
-				ret.Code = AuthAppResultCode.OK;
+				ret.Code = AuthAppResultCode.Success;
 				return ret;
 			}
 
@@ -57,7 +54,7 @@ namespace QuareTor.Engine.Stream
 			// A null list is an error, but an empty list is not. It adds no marks and returns OK.
 			if (markList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_InvalidBrowsingUnitFormat);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidBrowsingUnitFormat);
 				return ret;
 			}
 
@@ -65,7 +62,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
 			if (playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -98,7 +95,7 @@ namespace QuareTor.Engine.Stream
 				PlayList.PlayListMarkData plMark = playList.GetPlayListMarkDataByIdx(0);
 				if (plMark == null)
 				{
-					LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 				ConvertTime ct = new ConvertTime(0, Library.BD.ClipStreamLib.VideoFrameRateToTCFrameMode(videoAsset.FrameRateCode));
@@ -115,7 +112,7 @@ namespace QuareTor.Engine.Stream
 			// プレイリストマーク個数制限に達していたら終了
 			if (playList.IsAddOK_PlMark(plMarkIdx, (markList.Count - startIdx)) == false)
 			{
-				LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_MaxPlayListMark);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
 				return ret;
 			}
 
@@ -128,7 +125,7 @@ namespace QuareTor.Engine.Stream
 				plMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
 				if (plMark == null)
 				{
-					LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 				plMark.Mark_Type = MarkType.ENTRY_MARK;
@@ -143,9 +140,9 @@ namespace QuareTor.Engine.Stream
 				plMark.ParentObjectID = playList.ID;
 				// Mark time is in SystemTimeClock units converted from the PTS, the same units as
 				// IN_time and OUT_time used in the filter above.
-				if (playList.AddPlayListMark(plMarkIdx, plMark).Code != AuthAppResultCode.OK)
+				if (playList.AddPlayListMark(plMarkIdx, plMark).Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
 
@@ -156,7 +153,7 @@ namespace QuareTor.Engine.Stream
 				plMarkIdx++;
 			}
 			
-			ret.Code = AuthAppResultCode.OK;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 
@@ -173,11 +170,11 @@ namespace QuareTor.Engine.Stream
 		/// <param name="clipInfo">PlayItemで使用されているClipInfo。</param>
 		/// <param name="videoAsset">参照元の動画像アセット。</param>
 		/// <returns>Timebase Slide Show区間すべてにPlayListMarkを登録できれば
-		///     AuthAppResultCode.OK、そうでなければAuthAppResultCode.ERRORを返します。</returns>
+		///     AuthAppResultCode.Success、そうでなければAuthAppResultCode.ERRORを返します。</returns>
 		private AuthAppResult AssetProc_AddPLMarkForTimebaseSiledShow(ref PlayList playList, int playItemIdx, ClipInfo clipInfo, VideoAsset videoAsset)
 		{
 			// 将来的な拡張のため戻り値はstring型ではなくAuthAppResult型とした
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ERROR);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// PlayListに対する更新情報を取得
 			PlayListUpdateInfo plui = this.GetPlayListUpdateInfo(playList.ID);
@@ -189,7 +186,7 @@ namespace QuareTor.Engine.Stream
 			// 仮想アセットであれば処理を終了
 			if (videoAsset.IsVirtual == true)
 			{
-				ret.Code = AuthAppResultCode.OK;
+				ret.Code = AuthAppResultCode.Success;
 				return ret;
 			}
 
@@ -197,7 +194,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
 			if (playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
@@ -217,7 +214,7 @@ namespace QuareTor.Engine.Stream
 					// プレイリストマーク個数制限に達していたら終了
 					if (playList.IsAddOK_PlMark(plMarkIdx) == false)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_MaxPlayListMark);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
 						return ret;
 					}
 
@@ -227,7 +224,7 @@ namespace QuareTor.Engine.Stream
 					plMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
 					if (plMark == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 					plMark.Mark_Type = MarkType.ENTRY_MARK;
@@ -236,9 +233,9 @@ namespace QuareTor.Engine.Stream
 					plMark.Entry_ES_PID = UInt16.MaxValue;
 					plMark.Duration = 0;
 					plMark.ParentObjectID = playList.ID;
-					if (playList.AddPlayListMark(plMarkIdx, plMark).Code != AuthAppResultCode.OK)
+					if (playList.AddPlayListMark(plMarkIdx, plMark).Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 
@@ -253,7 +250,7 @@ namespace QuareTor.Engine.Stream
 				ct = videoAsset.FindPicture(PictureSearchMode.Next, PictureType.I_PICTURE, ct.PTSClock);
 			} while (ct != null);
 
-			ret.Code = AuthAppResultCode.OK;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 
@@ -277,7 +274,7 @@ namespace QuareTor.Engine.Stream
 				ushort id = (ushort)((int)priAudioStreamIdxList[i]);
 				secAudioStreamInfo.AddPriAudioIdRefToCombInfoPriAudio(id);
 			}
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -298,7 +295,7 @@ namespace QuareTor.Engine.Stream
 				ushort id = (ushort)((int)secAudioStreamIdxList[i]);
 				secVideoStreamInfo.AddSecAudioIdRefToCombInfoPiPAudio(id);
 			}
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -319,7 +316,7 @@ namespace QuareTor.Engine.Stream
 				ushort id = (ushort)((int)pgTextSTStreamIdxList[i]);
 				secVideoStreamInfo.AddPGTextSTIdRefForPiP(id);
 			}
-			return new AuthAppResult(AuthAppResultCode.OK);
+			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
 		/// <summary>
@@ -331,20 +328,20 @@ namespace QuareTor.Engine.Stream
 			ClipStreamType clipStreamType
 			)
 		{
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ERROR);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// クリップにアセットを追加
 			ClipStreamInfo csInfo = new ClipStreamInfo(clipStreamType, clipInfo.ID, asset.ID, ClipInfo.GetObjectType(clipStreamType), asset);
 			// ret is replaced by the AddStream result, so on failure the caller gets that result
 			// as is.
 			ret = clipInfo.AddStream(csInfo);
-			if (ret.Code != AuthAppResultCode.OK)
+			if (ret.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return ret;
 			}
 
-			ret.Code = AuthAppResultCode.OK;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 
@@ -363,7 +360,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// The out list is always created, so callers get an empty list rather than null even
 			// on an early error.
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.ERROR);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 			updatedPlayListArray = new ArrayList();
 
 			#region Clip 参照 Playlist 更新ループ
@@ -388,7 +385,7 @@ namespace QuareTor.Engine.Stream
 						playList = GetPlayListProc(playItemRef.PlayListID);
 						if (playList == null)
 						{
-							LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 					}
@@ -397,7 +394,7 @@ namespace QuareTor.Engine.Stream
 					PlayItem playItem = playList.GetPlayItemByID(playItemRef.PlayItemID);
 					if (playItem == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
 
@@ -405,7 +402,7 @@ namespace QuareTor.Engine.Stream
 					ret = AddClipStreamInfoToRefPlayItem(streamInfo, clipInfo, ref playList, playItemRef.PlayItemID, playItemRef.AngleID);
 					// Only an explicit ERROR stops the loop; any other code from the add
 					// continues.
-					if (ret.Code == AuthAppResultCode.ERROR)
+					if (ret.Code == AuthAppResultCode.Error)
 					{
 						return ret;
 					}
@@ -414,8 +411,8 @@ namespace QuareTor.Engine.Stream
 					ArrayList usedList = Library.BD.ClipStreamLib.GetUsedStreamList(playItem, clipInfo);
 					if (usedList == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 					//差し替えられたストリームのリスト
@@ -426,7 +423,7 @@ namespace QuareTor.Engine.Stream
 					    (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TEXT_SUBTITLE))
 					{
 						ret = SetPlayItemInOutTime(ref playList, ref playItem, clipInfo, usedList, swapList);
-						if (ret.Code == AuthAppResultCode.ERROR)
+						if (ret.Code == AuthAppResultCode.Error)
 						{
 							return ret;
 						}
@@ -439,7 +436,7 @@ namespace QuareTor.Engine.Stream
 					if (playItem.Is_seamless_angle_change == true)
 					{
 						ret = SetIsDifferentAudios(playItem,clipInfo);
-						if (ret.Code != AuthAppResultCode.OK) 
+						if (ret.Code != AuthAppResultCode.Success) 
 						{
 							return ret;
 						}
@@ -475,8 +472,8 @@ namespace QuareTor.Engine.Stream
 						playList = GetPlayListProc(spiRef.PlayListID);
 						if (playList == null)
 						{
-							LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-							ret.Code = AuthAppResultCode.ERROR;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							ret.Code = AuthAppResultCode.Error;
 							return ret;
 						}
 					}
@@ -484,7 +481,7 @@ namespace QuareTor.Engine.Stream
 
 					// SubPlayItemにアセットを追加
 					ret = AddClipStreamInfoToRefSubPlayItem(streamInfo, clipInfo, ref playList, spiRef.SubPathID, spiRef.SubPlayItemID);
-					if (ret.Code == AuthAppResultCode.ERROR)
+					if (ret.Code == AuthAppResultCode.Error)
 					{
 						return ret;
 					}
@@ -493,8 +490,8 @@ namespace QuareTor.Engine.Stream
 					SubPath subPath = playList.GetSubPathByID(spiRef.SubPathID);
 					if (subPath == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -502,8 +499,8 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem subPlayItem = subPath.GetSubPlayItemByID(spiRef.SubPlayItemID);
 					if (subPlayItem == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -511,8 +508,8 @@ namespace QuareTor.Engine.Stream
 					PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 					if (playItem == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
@@ -542,13 +539,13 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem targetSubPlayItem = subPath.GetSubPlayItemByID(targetSPI_ID);
 						if (targetSubPlayItem == null)
 						{
-							LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 						ClipInfo targetClipInfo = (ClipInfo)this.m_pmng.GetClipInfo(targetSubPlayItem.ClipInfoID);
 						if (targetClipInfo == null)
 						{
-							LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return ret;
 						}
 						
@@ -558,15 +555,15 @@ namespace QuareTor.Engine.Stream
 					// リストが null なら エラー返す
 					if (usedList == null)
 					{
-						LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						ret.Code = AuthAppResultCode.ERROR;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						ret.Code = AuthAppResultCode.Error;
 						return ret;
 					}
 
 					// 獲得 リスト を使って
 					// 今回(アセット追加した) 編集の ClipInfo でセットしなおし
 					ret = SetSubPlayItemInOutTime(playList, playItem, subPath, clipInfo, ref subPlayItem, usedList);
-					if (ret.Code == AuthAppResultCode.ERROR)
+					if (ret.Code == AuthAppResultCode.Error)
 					{
 						return ret;
 					}
@@ -585,8 +582,8 @@ namespace QuareTor.Engine.Stream
 
 								if (checkSubPlayItem == null)
 								{
-									LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-									ret.Code = AuthAppResultCode.ERROR;
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+									ret.Code = AuthAppResultCode.Error;
 									return ret;
 								}
 
@@ -598,14 +595,14 @@ namespace QuareTor.Engine.Stream
 									
 									if (targetClipInfo == null)
 									{
-										LogCtrl.OutPut(LogWindowType.LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-										ret.Code = AuthAppResultCode.ERROR;
+										LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+										ret.Code = AuthAppResultCode.Error;
 										return ret;
 									}
 
 									// 新規の ClipInfo で パラメータ変更処理お願いする（ファイル時刻 追っかけ側の処置進めてね！
 									ret = SetSubPlayItemInOutTime(playList, playItem, subPath, targetClipInfo, ref checkSubPlayItem, usedList);
-									if (ret.Code == AuthAppResultCode.ERROR)
+									if (ret.Code == AuthAppResultCode.Error)
 									{
 										return ret;
 									}
@@ -626,7 +623,7 @@ namespace QuareTor.Engine.Stream
 
 			// This is also reached when neither loop runs, for example when the clip has no
 			// references or the stream type is excluded. updatedPlayListArray is then empty.
-			ret.Code = AuthAppResultCode.OK;
+			ret.Code = AuthAppResultCode.Success;
 			return ret;
 		}
 		#endregion

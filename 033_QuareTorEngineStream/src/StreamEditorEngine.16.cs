@@ -8,12 +8,9 @@ using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
-using QuareTor.Library.ChapterImport;
-using Def = QuareTor.Objects.Def;
 using QuareTor.UI.Log;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Resource;	// error message
-using QuareTor.Resource.BD;
 using QuareTor.Environment;
 using System.IO;
 
@@ -33,7 +30,7 @@ namespace QuareTor.Engine.Stream
 		//-------------------------------------------------
 		private AuthAppResult RemoveClipStreamInfoToAllRefPlayList( BD.ClipInfo clipInfo, BD.ClipStreamInfo clipStreamInfo, int streamIdx, ref ArrayList updatedPlayListArray )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ER_FAILURE );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			//----------------------
 			//	update PlayItem
@@ -56,7 +53,7 @@ namespace QuareTor.Engine.Stream
 						playList = GetPlayListProc( refInfo.PlayListID );
 						if ( playList == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 					}
@@ -64,7 +61,7 @@ namespace QuareTor.Engine.Stream
 					BD.PlayItem playItem = playList.GetPlayItemByID( refInfo.PlayItemID );
 					if ( playItem == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
@@ -85,9 +82,9 @@ namespace QuareTor.Engine.Stream
 							if ( streamArray.Contains( streamIdx ) == false )
 							{
 								//	delete no used clip stream only
-								if ( RefreshStreamPidByEsEditedRefPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.PlayItemID, false ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RefreshStreamPidByEsEditedRefPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.PlayItemID, false ).Code != AuthAppResultCode.Success )
 								{
-									LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return result;
 								}
 
@@ -101,16 +98,16 @@ namespace QuareTor.Engine.Stream
 								//----------------------------------------
 								//	delete clipStreamInfo from PlayItem
 								//----------------------------------------
-								if ( RemoveClipStreamInfoToRefPlayItem( clipStreamInfo, ref playList, refInfo.PlayItemID, refInfo.AngleID ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RemoveClipStreamInfoToRefPlayItem( clipStreamInfo, ref playList, refInfo.PlayItemID, refInfo.AngleID ).Code != AuthAppResultCode.Success )
 								{
 									return result;
 								}
 
 								// The PID refresh runs after the removal so it sees the stream
 								// table without the removed entry.
-								if ( RefreshStreamPidByEsEditedRefPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.PlayItemID, false ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RefreshStreamPidByEsEditedRefPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.PlayItemID, false ).Code != AuthAppResultCode.Success )
 								{
-									LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return result;
 								}
 
@@ -123,7 +120,7 @@ namespace QuareTor.Engine.Stream
 									streamList = ClipStreamLib.GetUsedStreamList( playItem, clipInfo );
 									if ( streamList == null )
 									{
-										LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+										LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 										return result;
 									}
 
@@ -136,7 +133,7 @@ namespace QuareTor.Engine.Stream
 										// Marks this call removes are collected in
 										// playItemMarkRemovedArray and logged once after all
 										// references are processed.
-										if ( SetPlayItemInOutTime( ref playList, ref playItem, clipInfo, streamList, playItemMarkRemovedArray ).Code != AuthAppResultCode.ER_SUCCESS )
+										if ( SetPlayItemInOutTime( ref playList, ref playItem, clipInfo, streamList, playItemMarkRemovedArray ).Code != AuthAppResultCode.Success )
 										{
 											return result;
 										}
@@ -152,7 +149,7 @@ namespace QuareTor.Engine.Stream
 								// computed again after the stream removal.
 								if ( playItem.Is_seamless_angle_change == true )
 								{
-									if ( SetIsDifferentAudios( playItem, clipInfo ).Code != AuthAppResultCode.ER_SUCCESS )
+									if ( SetIsDifferentAudios( playItem, clipInfo ).Code != AuthAppResultCode.Success )
 									{
 										return result;
 									}
@@ -170,10 +167,10 @@ namespace QuareTor.Engine.Stream
 				//	出力ログ メッセージ
 				if ( playItemMarkRemovedArray.Count > 0 )
 				{
-					LogCtrl.OutPut( LogWindowType.BD, LogType.INFORMATION, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoRemoved );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoRemoved );
 					foreach ( BD.PlayList.PlayListMarkData markData in playItemMarkRemovedArray )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.DEFAULT, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, markData.ID, markData.Name, markData.ParentObjectID );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, markData.ID, markData.Name, markData.ParentObjectID );
 					}
 				}
 			}
@@ -196,7 +193,7 @@ namespace QuareTor.Engine.Stream
 						playList = GetPlayListProc( refInfo.PlayListID );
 						if ( playList == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 					}
@@ -204,14 +201,14 @@ namespace QuareTor.Engine.Stream
 					BD.SubPath subPath = playList.GetSubPathByID( refInfo.SubPathID );
 					if ( subPath == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
 					BD.SubPlayItem subPlayItem = subPath.GetSubPlayItemByID( refInfo.SubPlayItemID );
 					if ( subPlayItem == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
@@ -230,7 +227,7 @@ namespace QuareTor.Engine.Stream
 							if ( streamArray.Contains( streamIdx ) == false )
 							{
 								//	delete no used clip stream only
-								if ( RefreshStreamPidByEsEditedRefSubPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.SubPathID, refInfo.SubPlayItemID, false ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RefreshStreamPidByEsEditedRefSubPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.SubPathID, refInfo.SubPlayItemID, false ).Code != AuthAppResultCode.Success )
 								{
 									return result;
 								}
@@ -243,13 +240,13 @@ namespace QuareTor.Engine.Stream
 							else
 							{
 								//	on delete clipStreamInfo
-								if ( RemoveClipStreamInfoToRefSubPlayItem( clipInfo, clipStreamInfo, ref playList, refInfo.SubPathID, refInfo.SubPlayItemID ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RemoveClipStreamInfoToRefSubPlayItem( clipInfo, clipStreamInfo, ref playList, refInfo.SubPathID, refInfo.SubPlayItemID ).Code != AuthAppResultCode.Success )
 								{
 									return result;
 								}
 
 								//	refresh table
-								if ( RefreshStreamPidByEsEditedRefSubPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.SubPathID, refInfo.SubPlayItemID, false ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( RefreshStreamPidByEsEditedRefSubPlayItem( ref playList, clipInfo, clipStreamInfo, streamIdx, refInfo.SubPathID, refInfo.SubPlayItemID, false ).Code != AuthAppResultCode.Success )
 								{
 									return result;
 								}
@@ -260,7 +257,7 @@ namespace QuareTor.Engine.Stream
 
 								if ( syncPlayItem == null )
 								{
-									LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return result;
 								}
 
@@ -280,7 +277,7 @@ namespace QuareTor.Engine.Stream
 
 									if ( positionSubPlayItem == null )
 									{
-										LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+										LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 										return result;
 									}
 
@@ -288,7 +285,7 @@ namespace QuareTor.Engine.Stream
 
 									if ( positionClipInfo == null )
 									{
-										LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+										LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 										return result;
 									}
 
@@ -297,11 +294,11 @@ namespace QuareTor.Engine.Stream
 
 								if ( streamList == null )
 								{
-									LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return result;
 								}
 
-								if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, clipInfo, ref subPlayItem, streamList ).Code != AuthAppResultCode.ER_SUCCESS )
+								if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, clipInfo, ref subPlayItem, streamList ).Code != AuthAppResultCode.Success )
 								{
 									return result;
 								}
@@ -321,7 +318,7 @@ namespace QuareTor.Engine.Stream
 											BD.SubPlayItem tmpSubPlayItem = subPath.GetSubPlayItemByIdx( i );
 											if ( tmpSubPlayItem == null )
 											{
-												LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+												LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 												return result;
 											}
 
@@ -331,11 +328,11 @@ namespace QuareTor.Engine.Stream
 
 												if ( tmpClipInfo == null )
 												{
-													LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+													LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 													return result;
 												}
 
-												if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, tmpClipInfo, ref tmpSubPlayItem, streamList ).Code != AuthAppResultCode.ER_SUCCESS )
+												if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, tmpClipInfo, ref tmpSubPlayItem, streamList ).Code != AuthAppResultCode.Success )
 												{
 													return result;
 												}
@@ -360,7 +357,7 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			result.Code = AuthAppResultCode.ER_SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -376,7 +373,7 @@ namespace QuareTor.Engine.Stream
 		//-------------------------------------------------
 		private AuthAppResult ReflectESTimeToAllRefPlayList( BD.ClipInfo clipInfo, BD.ClipStreamType clipStreamType, ref ArrayList updatedPlayListArray )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ER_FAILURE );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			if ( updatedPlayListArray == null )
 			{
@@ -406,7 +403,7 @@ namespace QuareTor.Engine.Stream
 							playList = GetPlayListProc( refInfo.PlayListID );
 							if ( playList == null )
 							{
-								LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return result;
 							}
 						}
@@ -414,14 +411,14 @@ namespace QuareTor.Engine.Stream
 						BD.PlayItem playItem = playList.GetPlayItemByID( refInfo.PlayItemID );
 						if ( playItem == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 
 						ArrayList streamList = ClipStreamLib.GetUsedStreamList( playItem, clipInfo );
 						if ( streamList == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 
@@ -433,7 +430,7 @@ namespace QuareTor.Engine.Stream
 						if ( ( clipStreamType == BD.ClipStreamType.VIDEO )
 						|| ( clipInfo.ApplicationType != BD.ClipInfo.ApplicationTypes.VAR_SPEED ) )
 						{
-							if ( SetPlayItemInOutTime( ref playList, ref playItem, clipInfo, streamList, playItemMarkRemovedArray ).Code != AuthAppResultCode.ER_SUCCESS )
+							if ( SetPlayItemInOutTime( ref playList, ref playItem, clipInfo, streamList, playItemMarkRemovedArray ).Code != AuthAppResultCode.Success )
 							{
 								return result;
 							}
@@ -446,7 +443,7 @@ namespace QuareTor.Engine.Stream
 							if ( ( Asset.VideoType.VARIABLESPEED == ((Asset.VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType )
 							|| ( Asset.VideoType.CONSTRAINT == ((Asset.VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType ) )
 							{
-								LogCtrl.OutPut( LogWindowType.BD, LogType.INFORMATION, ErrMsg.ErrStr_UpdatePlmkAuto_RefVideoTimeChanged, playItem.ID, playItem.Name, playList.ID, playList.Name );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_UpdatePlmkAuto_RefVideoTimeChanged, playItem.ID, playItem.Name, playList.ID, playList.Name );
 							}
 						}
 
@@ -460,10 +457,10 @@ namespace QuareTor.Engine.Stream
 				{
 					// This heading differs from the one used on stream removal, so the log shows
 					// why the marks went away.
-					LogCtrl.OutPut( LogWindowType.BD, LogType.INFORMATION, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoTimeChanged );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_RemovePlmkAuto_RefVideoTimeChanged );
 					foreach ( BD.PlayList.PlayListMarkData markData in playItemMarkRemovedArray )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.DEFAULT, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, markData.ID, markData.Name, markData.ParentObjectID );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Normal, ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo, markData.ID, markData.Name, markData.ParentObjectID );
 					}
 				}
 			}
@@ -482,7 +479,7 @@ namespace QuareTor.Engine.Stream
 						playList = GetPlayListProc( refInfo.PlayListID );
 						if ( playList == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 					}
@@ -490,21 +487,21 @@ namespace QuareTor.Engine.Stream
 					BD.SubPath subPath = playList.GetSubPathByID( refInfo.SubPathID );
 					if ( subPath == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
 					BD.SubPlayItem subPlayItem = subPath.GetSubPlayItemByID( refInfo.SubPlayItemID );
 					if ( subPlayItem == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
 					BD.PlayItem syncPlayItem = playList.GetPlayItemByIdx( (int)subPlayItem.Sync_PlayItem_id );
 					if ( syncPlayItem == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
@@ -524,7 +521,7 @@ namespace QuareTor.Engine.Stream
 
 						if ( positionSubPlayItem == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 
@@ -532,7 +529,7 @@ namespace QuareTor.Engine.Stream
 
 						if ( positionClipInfo == null )
 						{
-							LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 							return result;
 						}
 
@@ -541,11 +538,11 @@ namespace QuareTor.Engine.Stream
 
 					if ( streamList == null )
 					{
-						LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return result;
 					}
 
-					if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, clipInfo, ref subPlayItem, streamList ).Code != AuthAppResultCode.ER_SUCCESS )
+					if ( SetSubPlayItemInOutTime( playList, syncPlayItem, subPath, clipInfo, ref subPlayItem, streamList ).Code != AuthAppResultCode.Success )
 					{
 						return result;
 					}
@@ -554,7 +551,7 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			result.Code = AuthAppResultCode.ER_SUCCESS;
+			result.Code = AuthAppResultCode.Success;
 
 			return result;
 		}
@@ -613,12 +610,12 @@ namespace QuareTor.Engine.Stream
 		//-------------------------------------------------
 		private AuthAppResult AddClipStreamInfoToRefPlayItem( BD.ClipStreamInfo clipStreamInfo, BD.ClipInfo clipInfo, ref BD.PlayList playList, long playItemID, int angleIdx )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ER_FAILURE );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			BD.PlayItem playItem = playList.GetPlayItemByID( playItemID );
 			if ( playItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 			}
 
 			//	Add ClipStreamInfo
@@ -642,7 +639,7 @@ namespace QuareTor.Engine.Stream
 
 				case BD.ClipStreamType.SECONDARY_AUDIO :
 				case BD.ClipStreamType.SECONDARY_VIDEO :
-					result.Code = AuthAppResultCode.ER_SUCCESS;
+					result.Code = AuthAppResultCode.Success;
 					break;
 
 				default :
@@ -665,19 +662,19 @@ namespace QuareTor.Engine.Stream
 		//-------------------------------------------------
 		private AuthAppResult AddClipStreamInfoToRefSubPlayItem( BD.ClipStreamInfo clipStreamInfo, BD.ClipInfo clipInfo, ref BD.PlayList playList, long subPathID, long subPlayItemID )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ER_FAILURE );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			BD.SubPath subPath = playList.GetSubPathByID( subPathID );
 			if ( subPath == null )
 			{
-				LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
 			BD.SubPlayItem subPlayItem = subPath.GetSubPlayItemByID( subPlayItemID );
 			if ( subPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -687,7 +684,7 @@ namespace QuareTor.Engine.Stream
 
 			if ( syncPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.BD, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return result;
 			}
 
@@ -695,7 +692,7 @@ namespace QuareTor.Engine.Stream
 			switch ( clipStreamInfo.ClipStreamType )
 			{
 				case BD.ClipStreamType.VIDEO :
-					result.Code = AuthAppResultCode.ER_SUCCESS;
+					result.Code = AuthAppResultCode.Success;
 					break;
 
 				case BD.ClipStreamType.PRIMARY_AUDIO :

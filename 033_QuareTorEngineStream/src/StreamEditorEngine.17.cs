@@ -5,16 +5,11 @@ using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Asset.StillImage;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
 using QuareTor.Objects.BD;
 using QuareTor.Common;
-using QuareTor.Library.ChapterImport;
-using MUI = QuareTor.Library.Mui.MultiLanguage;
-using QuareTor.Engine.BD;
 using QuareTor.Library.BD;
-using QuareTor.Library.ImportInfoStoraged;
 using System.Windows.Forms;
 using QuareTor.Environment;
 
@@ -37,7 +32,7 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = playList.GetPlayItemByID(playItemID);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -61,7 +56,7 @@ namespace QuareTor.Engine.Stream
                 // A text subtitle reaching a play item is treated as an application error, and the
                 // result stays Error.
                 case ClipStreamType.TextST:
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     break;
 
                 // Secondary streams have no entry in a play item's own table here, so removal
@@ -89,14 +84,14 @@ namespace QuareTor.Engine.Stream
             SubPath subPath = playList.GetSubPathByID(subPathID);
             if (null == subPath)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
             SubPlayItem subPlayItem = subPath.GetSubPlayItemByID(subPlayItemID);
             if (null == subPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -105,7 +100,7 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -170,7 +165,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The item is marked for refresh even if the add failed and only logged, so the
@@ -199,7 +194,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -227,7 +222,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PGStream, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -255,7 +250,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.IGStream, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -283,7 +278,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The item is marked for refresh even when the removal failed and was only logged.
@@ -310,7 +305,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -336,7 +331,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PGStream, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -362,7 +357,7 @@ namespace QuareTor.Engine.Stream
                 authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.IGStream, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -395,7 +390,7 @@ namespace QuareTor.Engine.Stream
                 TCFrameMode frameMode = ClipStreamLib.GetFrameModeFromStreamInfo(clipStreamInfo);
                 if (TCFrameMode.Unknown == frameMode)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_UnknownFrameRate);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_UnknownFrameRate);
                     return authAppResult;
                 }
             }
@@ -416,7 +411,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -425,7 +420,7 @@ namespace QuareTor.Engine.Stream
             ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
             if (0xffff == clipIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -439,7 +434,7 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
                     if (null == playItem)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
@@ -448,7 +443,7 @@ namespace QuareTor.Engine.Stream
                     // next play item.
                     if (AuthAppResultCode.Error == authAppResult.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
@@ -470,7 +465,7 @@ namespace QuareTor.Engine.Stream
 
             if (AuthAppResultCode.Success != authAppResult.Code)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             // The synchronized play item is recorded even when the add failed, so a partially
@@ -504,7 +499,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -515,7 +510,7 @@ namespace QuareTor.Engine.Stream
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authAppResult;
                 }
 
@@ -528,7 +523,7 @@ namespace QuareTor.Engine.Stream
 
             if (AuthAppResultCode.Success != authAppResult.Code)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             // The index is recorded whether or not the add succeeded.
@@ -560,7 +555,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -582,14 +577,14 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
                     if (null == playItem)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
                     authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                     if (AuthAppResultCode.Error == authAppResult.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
@@ -614,7 +609,7 @@ namespace QuareTor.Engine.Stream
 
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The index is recorded whether or not the add succeeded.
@@ -640,7 +635,7 @@ namespace QuareTor.Engine.Stream
             // table change.
             if (0 == textSTAsset.DialogPresentations.Count)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_NoDialogPresentations);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoDialogPresentations);
                 return authAppResult;
             }
 
@@ -657,7 +652,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -669,14 +664,14 @@ namespace QuareTor.Engine.Stream
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authAppResult;
                 }
 
                 authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 playListUpdateInfo.AddPlayItemIdx(subPlayItem.Sync_PlayItem_id);

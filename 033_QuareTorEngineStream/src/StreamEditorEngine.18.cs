@@ -1,26 +1,15 @@
 using System;
 using System.Collections;
 using QuareTor.Common.Error;
-using QuareTor.UI.Engines.CryptoParam;
 using QuareTor.Common.Interface;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Client.VideoProperty;
-using QuareTor.Objects.Stream;
 using QuareTor.Environment;
 using QuareTor.Objects;
 using QuareTor.Library.BD;
 using QuareTor.Library;
 using QuareTor.UI.Log;
 using QuareTor.Objects.BD;
-using QuareTor.UI.VideoProperty;
-using QuareTor.Library.Mpeg;
 using QuareTor.Resource;
-using M2TS = QuareTor.Objects.BD.M2TSLib;
-using CL = QuareTor.Objects.BD.ClipStreamLib;
-using ProgHelp =QuareTor.Resource.ProgHelp;
-using QuareTor.Library.PG;
-using QuareTor.Library.ChapterImport;
-using QuareTor.UI.Time;
 using QuareTor.UI.Common;
 
 namespace QuareTor.Engine.Stream
@@ -34,14 +23,14 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult AddSecondaryAudioStreamToRefSubPlayItem(ref QuareTor.Objects.BD.PlayList playList,ref QuareTor.Objects.BD.SubPath subPath,ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( playList.ID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             // Sub-path types allowed to sync to a play item only update the STN table for the
             // first sub-item of that play item. Later sub-items return success with nothing
             // changed.
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -50,7 +39,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex( subPath.ID );
             if ( -1 == subPathIdx )
             {
-                LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                 return retResult;
             }
 
@@ -62,7 +51,7 @@ namespace QuareTor.Engine.Stream
                 // 65535 is ushort.MaxValue, which GetClipIndex returns when the clip is not in
                 // this sub-item.
                 if(clipIdx == 65535){
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
                 retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SS, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
@@ -70,8 +59,8 @@ namespace QuareTor.Engine.Stream
                 retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SS, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
-            if(retResult.Code != AuthAppResultCode.None){
-                LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+            if(retResult.Code != AuthAppResultCode.Success){
+                LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
             }
             // The sync play item is recorded as changed even if the add failed and was logged.
             updateInfo.AddPlayItemIdx(subPlayItem.Sync_PlayItem_id);
@@ -85,7 +74,7 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult AddSecondaryVideoStreamToRefSubPlayItem(ref QuareTor.Objects.BD.PlayList playList, ref QuareTor.Objects.BD.SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo , ClipInfo clipInfo)
 		{
             PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( playList.ID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             // When this is not the first sub-item in its sync play item, the stream table is left
             // alone and only the usage check below runs. The PiP reference is still added after
@@ -95,7 +84,7 @@ namespace QuareTor.Engine.Stream
                 int clipStreamIdx = clipInfo.GetStreamIdx( ClipStreamType.Secondary_VIDEO, clipStreamInfo.StreamAssetID );
                 if ( -1 == clipStreamIdx )
                 {
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
                 // The list returned here is indexed by ClipStreamType, so it needs at least six
@@ -104,7 +93,7 @@ namespace QuareTor.Engine.Stream
                 ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( m_pmng, subPlayItem, 0 );
                 if ( null == usedStreamList || 6 > usedStreamList.Count )
                 {
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
                 ArrayList secondaryVideoList = (ArrayList)usedStreamList[(int)ClipStreamType.Secondary_VIDEO];
@@ -112,7 +101,7 @@ namespace QuareTor.Engine.Stream
                 // than an error.
                 if ( -1 == secondaryVideoList.IndexOf( clipStreamIdx ) )
                 {
-                    retResult.Code = AuthAppResultCode.None;
+                    retResult.Code = AuthAppResultCode.Success;
                     return retResult;
                 }
             }
@@ -123,7 +112,7 @@ namespace QuareTor.Engine.Stream
                 int subPathIdx = playList.GetSubPathIndex( subPath.ID );
                 if ( -1 == subPathIdx )
                 {
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
 
@@ -131,35 +120,35 @@ namespace QuareTor.Engine.Stream
                 {
                     ushort clipIdx = subPlayItem.GetClipIndex( clipInfo.ID );
                     if(clipIdx == 65535){
-                        LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                        LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
                     if ( SubPathType.ASYNC == subPath.SubPathType)
                     {
                         // An ASYNC sub-path registers the stream in the table of every play item,
-                        // not just the sync one, and each one is recorded as changed. A Fatal
+                        // not just the sync one, and each one is recorded as changed. An Error
                         // result stops the loop with the earlier items already modified.
                         for(int i=0;i<playList.Number_of_PlayItems;i++)
                         {
                             PlayItem playItem = playList.GetPlayItemByIdx( i );
                             if ( null == playItem )
                             {
-                                LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                                LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                                 return retResult;
                             }
                             // Secondary video is registered in the table under the PIP_PG stream
                             // type.
                             retResult = playItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo );
-                            if ( AuthAppResultCode.Fatal == retResult.Code )
+                            if ( AuthAppResultCode.Error == retResult.Code )
                             {
-                                LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                                LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                                 return retResult;
                             }
                             updateInfo.AddPlayItemIdx( i );
                         }
-                        // Results other than Fatal from individual play items are not treated as
-                        // failures, so the loop result is forced to None here.
-                        retResult.Code = AuthAppResultCode.None;
+                        // Results other than Error from individual play items are not treated as
+                        // failures, so the loop result is forced to Success here.
+                        retResult.Code = AuthAppResultCode.Success;
                     }
                     else
                     {
@@ -173,9 +162,9 @@ namespace QuareTor.Engine.Stream
                     updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
                 }
 
-                if ( AuthAppResultCode.None != retResult.Code )
+                if ( AuthAppResultCode.Success != retResult.Code )
                 {
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
             }
@@ -199,11 +188,11 @@ namespace QuareTor.Engine.Stream
 			// The update info is looked up through the sub-path's parent id, which is the playlist
 			// that owns it.
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( subPath.ParentObjectID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -214,18 +203,18 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx( i );
                     if ( null == playItem )
                     {
-                        LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                        LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
                     retResult = playItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PrimaryAudio, subPlayItem.ID, clipStreamInfo );
 
-                    if ( AuthAppResultCode.Fatal == retResult.Code )
+                    if ( AuthAppResultCode.Error == retResult.Code )
                     {
                         return retResult;
                     }
                     updateInfo.AddPlayItemIdx( i );
                 }
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
             }
             else
             {
@@ -237,12 +226,12 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult RemovePGStreamToRefSubPlayItem(ref QuareTor.Objects.BD.SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( subPath.ParentObjectID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -259,11 +248,11 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult RemoveIGStreamToRefSubPlayItem(ref QuareTor.Objects.BD.PlayList playList, ref QuareTor.Objects.BD.SubPath subPath,ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( playList.ID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -274,18 +263,18 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx( i );
                     if ( null == playItem )
                     {
-                        LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                        LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
                     retResult = playItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.IG, subPlayItem.ID, clipStreamInfo );
                     
-                    if ( AuthAppResultCode.Fatal == retResult.Code )
+                    if ( AuthAppResultCode.Error == retResult.Code )
                     {
                         return retResult;
                     }
                     updateInfo.AddPlayItemIdx( i );
                 }
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
             }
             else
             {
@@ -297,12 +286,12 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult RemoveTextSTStreamToRefSubPlayItem(ref QuareTor.Objects.BD.SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( subPath.ParentObjectID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -316,11 +305,11 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult RemoveSecondaryAudioStreamToRefSubPlayItem(ref QuareTor.Objects.BD.SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( subPath.ParentObjectID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
             retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.SS, subPlayItem.ID, clipStreamInfo );
@@ -335,17 +324,17 @@ namespace QuareTor.Engine.Stream
 		private AuthAppResult RemoveSecondaryVideoStreamToRefSubPlayItem(QuareTor.Objects.BD.PlayList playList, ref QuareTor.Objects.BD.SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem, ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
 		{
 			PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( subPath.ParentObjectID );
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
             retResult = RemovePiPRefToSubPlayItem( ref playList, syncPlayItem, subPath, subPlayItem, clipStreamInfo, clipInfo  );
-            if ( AuthAppResultCode.None != retResult.Code )
+            if ( AuthAppResultCode.Success != retResult.Code )
             {
                 return retResult;
             }
 
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
 
@@ -358,18 +347,18 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx( i );
                     if ( null == playItem )
                     {
-                        LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                        LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
                     retResult = playItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, clipStreamInfo );
 
-                    if ( AuthAppResultCode.Fatal == retResult.Code )
+                    if ( AuthAppResultCode.Error == retResult.Code )
                     {
                         return retResult;
                     }
                     updateInfo.AddPlayItemIdx( i );
                 }
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
             }
             else
             {
@@ -396,7 +385,7 @@ namespace QuareTor.Engine.Stream
 				QuareTor.Objects.BD.PlayList.PlayListMarkData curData = playList.GetPlayListMarkDataByIdx( i );
 				if ( null == curData )
 				{
-					LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return -1;
 				}
 				if ( playItemIdx < curData.Ref_to_PlayItem_id )
@@ -415,7 +404,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult SetPlayItemInOutTime(ref QuareTor.Objects.BD.PlayList playList, ref PlayItem playItem, ClipInfo clipInfo, ArrayList selIdxListList, ArrayList removedPLMarkArray)
 		{
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			if ( playItem.ClipInfoID == clipInfo.ID )
 			{
@@ -431,13 +420,13 @@ namespace QuareTor.Engine.Stream
 				// Marks are adjusted using the old range, so the old times have to be captured
 				// before the new ones are assigned.
 				retResult = this.UpdatePLMark(oldINTime, oldOUTTime, ref playList, ref playItem, clipInfo, removedPLMarkArray);
-				if ( AuthAppResultCode.None != retResult.Code )
+				if ( AuthAppResultCode.Success != retResult.Code )
 				{
 					return retResult;
 				}
 
                 retResult = UpdateAsyncPiPRefToPlayItem( ref playList, playItem );
-                if ( AuthAppResultCode.None != retResult.Code )
+                if ( AuthAppResultCode.Success != retResult.Code )
 				{
 					return retResult;
 				}
@@ -447,13 +436,13 @@ namespace QuareTor.Engine.Stream
 				// this list. They are only reported when the correction fails.
 				retResult = CorrectSyncStartPTSofPlayItemCausedByPlayItemUpdate( playList, playItem, oldINTime, oldOUTTime, ref removedSubPlayItemList );
 
-                if ( AuthAppResultCode.None != retResult.Code )
+                if ( AuthAppResultCode.Success != retResult.Code )
                 {
                     if ( 0 < removedSubPlayItemList.Count )
                     {
                         foreach(SubPlayItem subPlayItem in removedSubPlayItemList )
                         {
-                            LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_InvalidPlayItemInOutTime_SubPlayItemStartIsOutOfRange, subPlayItem.ID, subPlayItem.Name );
+                            LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidPlayItemInOutTime_SubPlayItemStartIsOutOfRange, subPlayItem.ID, subPlayItem.Name );
                         }
                     }
                     return retResult;
@@ -466,14 +455,14 @@ namespace QuareTor.Engine.Stream
 				{
 					if ( oldINTime != playItem.IN_time || oldOUTTime != playItem.OUT_time )
 					{
-						LogCtrl.OutPut( LogWindowType.MAIN, LogType.WRN, ErrMsg.ErrStr_ChangePlayItemInOutBackToTheInitialSetting );
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_ChangePlayItemInOutBackToTheInitialSetting );
 					}
 				}
                 updateInfo.AddPlayItemIdx( playItemIdx );
             }
 			else
 			{
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
             }
             return retResult;
 		}
@@ -482,7 +471,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult ClearPlayItemInOutTime(int angleIdx, ref QuareTor.Objects.BD.PlayList playList, ref PlayItem playItem)
 		{
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
             if ( 0 == angleIdx )
 			{
                 PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( playList.ID );
@@ -494,25 +483,25 @@ namespace QuareTor.Engine.Stream
 
 			    retResult = SetFirstPlayListMarkTime( ref playList, playItem );
 
-                if ( AuthAppResultCode.None != retResult.Code )
+                if ( AuthAppResultCode.Success != retResult.Code )
                 {
                     // A failure to move the mark is logged, but the play item is still recorded as
                     // changed and the failure is returned.
-                    LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+                    LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex( playItem.ID );
                 updateInfo.AddPlayItemIdx( playItemIdx );
             }else{
-                retResult.Code = AuthAppResultCode.None;
+                retResult.Code = AuthAppResultCode.Success;
             }
 			return retResult;
 		}
 		private AuthAppResult SetSubPlayItemInOutTime(QuareTor.Objects.BD.PlayList playList, PlayItem syncPlayItem , SubPath subPath, ClipInfo clipInfo, ref SubPlayItem subPlayItem, ArrayList selIdxListList)
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 			// Only acts when the given clip is the sub-item's first clip (index 0). Every other
-			// case, including a clip that is not found, returns None without changes.
+			// case, including a clip that is not found, returns Success without changes.
 			if ( 0 == subPlayItem.GetClipIndex( clipInfo.ID ) )
 			{
                 PlayListUpdateInfo updateInfo = this.GetPlayListUpdateInfo( playList.ID );
@@ -532,7 +521,7 @@ namespace QuareTor.Engine.Stream
 				// An empty or reversed range is rejected, but the new times have already been
 				// written to the sub-item at this point.
 				if(subPlayItem.SubPlayItem_IN_time >= subPlayItem.SubPlayItem_OUT_time){
-					LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_InvalidSubPlayItemInOutTime_SubPlayItemIsInvalid, subPlayItem.ID, subPlayItem.Name );
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidSubPlayItemInOutTime_SubPlayItemIsInvalid, subPlayItem.ID, subPlayItem.Name );
 					return retResult;
 				}
 
@@ -543,7 +532,7 @@ namespace QuareTor.Engine.Stream
 		        	if(oldINTime != subPlayItem.SubPlayItem_IN_time)
 		        	{
 				        retResult = UpdateAsyncPiPRefToSubPath(ref playList, syncPlayItem, subPath, subPlayItem);
-				        if ( AuthAppResultCode.None != retResult.Code )
+				        if ( AuthAppResultCode.Success != retResult.Code )
 				        {
 					        return retResult;
 				        }
@@ -555,9 +544,9 @@ namespace QuareTor.Engine.Stream
 
                 updateInfo.AddSubPlayItemIdx( subPathIdx, subPlayItemIdx );
             }
-            // The result is always None once this point is reached, including when a failed
+            // The result is always Success once this point is reached, including when a failed
             // refresh above was not returned.
-            retResult.Code = AuthAppResultCode.None;
+            retResult.Code = AuthAppResultCode.Success;
             return retResult;
 		}
 
@@ -567,31 +556,31 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public AuthAppResult SetSubPlayItemInOutTimeByDialog(IAssetObject subPlayItemInfo, uint inTime, uint outTime)
 		{
-            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Fatal );            
+            AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );            
     
 			QuareTor.Objects.BD.SubPath subPath = (QuareTor.Objects.BD.SubPath)m_pmng.GetSubPath( subPlayItemInfo.ParentObjectID );
 			if ( null == subPath )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 			QuareTor.Objects.BD.PlayList playList = this.GetPlayListProc( subPath.ParentObjectID );
 			if ( null == playList )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			subPath = playList.GetSubPathByID( subPath.ID );
 			if ( null == subPath )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 			SubPlayItem _subPlayItem = subPath.GetSubPlayItemByID( subPlayItemInfo.ID );
 			if ( null == _subPlayItem )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -607,14 +596,14 @@ namespace QuareTor.Engine.Stream
 			// The update info has just been cleared, so only the changes made from here on are
 			// saved.
 			retResult = SetSubPlayItemInOutTimeByInTimeChange( ref playList, ref subPath, ref _subPlayItem, inTime, outTime );
-			if ( AuthAppResultCode.None != retResult.Code )
+			if ( AuthAppResultCode.Success != retResult.Code )
 			{
 				return retResult;
 			}
 			retResult = this.DBUpdate_PlayList( playList,false );
-			if ( AuthAppResultCode.None != retResult.Code )
+			if ( AuthAppResultCode.Success != retResult.Code )
 			{
-				LogCtrl.OutPut( LogWindowType.MAIN, LogType.ERR, ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 			}
 			return retResult;
 		}

@@ -18,14 +18,14 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult RemoveClipInfoFromSubPlayItem(PlayList playList, SubPlayItem subPlayItem, int idx)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// The synchronised play item is looked up only to check that it exists, and a missing
 			// one is treated as an error. Its value is not used after this point.
 			PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
 			if (playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -34,7 +34,7 @@ namespace QuareTor.Engine.Stream
 				ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(subPlayItem.ClipInfoID);
 				if (clipInfo == null)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
@@ -42,14 +42,14 @@ namespace QuareTor.Engine.Stream
 				result = clipInfo.RemoveSubPlayItemRef(playList.ID, subPlayItem.ParentObjectID, subPlayItem.ID);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
 				result = m_pmng.RemoveSubPlayItemRefOfClipInfo(clipInfo.ID, playList.ID, subPlayItem.ParentObjectID, subPlayItem.ID);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
@@ -61,27 +61,27 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem.MultiClipEntries ment = subPlayItem.GetMultiClipEntriesByIdx(i - 1);
 					if (ment == null)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Failure;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					clipInfo = (ClipInfo)m_pmng.GetClipInfo(ment.ClipInfoID);
 					if (clipInfo == null)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Failure;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					result = clipInfo.RemoveSubPlayItemRef(playList.ID, subPlayItem.ParentObjectID, subPlayItem.ID);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					result = m_pmng.RemoveSubPlayItemRefOfClipInfo(clipInfo.ID, playList.ID, subPlayItem.ParentObjectID, subPlayItem.ID);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 				}
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult CorrectRefToSubPathIdCausedBySubPathRemoved(PlayList playList, SubPath subPath)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
@@ -112,7 +112,7 @@ namespace QuareTor.Engine.Stream
 					PlayItem playItem = playList.GetPlayItemByIdx(i);
 					if (playItem == null)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -124,7 +124,7 @@ namespace QuareTor.Engine.Stream
 							PlayItemStreamInf streamInf = playItem.GetStreamFromSTN_table((StreamType)streamType, j);
 							if (streamInf == null)
 							{
-								LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return result;
 							}
 							ushort refToSubPath = streamInf.StreamEntryType_SubPathId;
@@ -171,19 +171,19 @@ namespace QuareTor.Engine.Stream
 
 		public AuthAppResult SetPlayItemInOutTimeByDialog(IAssetObject playItemInfo, uint inTime, uint outTime)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			PlayList playList = GetPlayListProc(playItemInfo.ParentObjectID);
 			if (playList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			PlayItem playItem = playList.GetPlayItemByID(playItemInfo.ID);
 			if (playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -208,7 +208,7 @@ namespace QuareTor.Engine.Stream
 			result = DBUpdate_PlayList(playList, false);
 			if (result.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return result;
@@ -233,7 +233,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
 			if (clipInfo == null)
 			{
-				result.Code = AuthAppResultCode.Failure;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -257,14 +257,14 @@ namespace QuareTor.Engine.Stream
 			if (0 < targetPLmarkForRemove.Count)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.Content,
+					LogWindowType.Result,
 					LogType.Warning,
 					ErrMsg.ErrStr_RemovePlmkAuto_RefPlayItemTimeChanged);
 
 				foreach (PlayList.PlayListMarkData plmk in targetPLmarkForRemove)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.Content,
+						LogWindowType.Result,
 						LogType.Info,
 						ErrMsg.ErrStr_RemovePlmkAuto_PlmkInfo,
 						plmk.ID, plmk.Name, plmk.ParentObjectID);
@@ -296,7 +296,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public AuthAppResult UpdatePipMetadata(PipMetadata pipMeta)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (pipMeta != null)
 			{
@@ -307,12 +307,12 @@ namespace QuareTor.Engine.Stream
 					result = DBUpdate_UpdateFlag(pipMeta.ParentObjectID, ObjectType.PlayList, true);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					}
 				}
 				else
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 
 				// This check runs even when the save failed. After that, the returned code comes
@@ -320,8 +320,8 @@ namespace QuareTor.Engine.Stream
 				PlayList playList = (PlayList)m_pmng.GetPlayList(pipMeta.ParentObjectID);
 				if (playList == null)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.Failure;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -332,16 +332,16 @@ namespace QuareTor.Engine.Stream
 						PlayItem playItem1 = playList.GetPlayItemByIdx(i - 1);
 						if (playItem1 == null)
 						{
-							LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Failure;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
 						PlayItem playItem2 = playList.GetPlayItemByIdx(i);
 						if (playItem2 == null)
 						{
-							LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Failure;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -351,10 +351,10 @@ namespace QuareTor.Engine.Stream
 							playItem2);
 
 						// A mismatch is only a warning, and the loop continues to the next pair.
-						if (result.Code == AuthAppResultCode.CondErr_ConnectionCondition_LumaKeyingMismatch)
+						if (result.Code == AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_LumaKeying_OfPiP)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.Content,
+								LogWindowType.Result,
 								LogType.Warning,
 								ErrMsg.ErrStr_ConnectionCondition_LumaKeyingMismatch,
 								playItem2.ID, playItem2.Name);
@@ -371,7 +371,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public AuthAppResult RemovePipMetadata(IAssetObject iAsset)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Get PipMetadata Information
 			if (iAsset != null)
@@ -399,12 +399,12 @@ namespace QuareTor.Engine.Stream
 						result = DBUpdate_UpdateFlag(pipMeta.ParentObjectID, ObjectType.PlayList, true);
 						if (result.IsResultSuccess == false)
 						{
-							LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						}
 					}
 					else
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					}
 				}
 			}
@@ -418,11 +418,11 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AddPiPRefToSubPlayItem(ref PlayList playList, PlayItem playItem, SubPath subPath, SubPlayItem subPlayItem, ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (playList == null || playItem == null || subPath == null || subPlayItem == null || clipStreamInfo == null || clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -444,7 +444,7 @@ namespace QuareTor.Engine.Stream
 				pipMeta = (PipMetadata)playList.ExtensionData;
 				if (pipMeta == null)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 			}
@@ -457,7 +457,7 @@ namespace QuareTor.Engine.Stream
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
@@ -482,7 +482,7 @@ namespace QuareTor.Engine.Stream
 				result = pipBlock.AddPiPTimeStamp(playItem.IN_time + subPlayItem.Sync_start_PTS_of_PlayItem);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 			}
@@ -498,7 +498,7 @@ namespace QuareTor.Engine.Stream
 					SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem2, subPath, subPlayItem, clipStreamInfo, clipInfo);
 					if (-1 == SecondaryVideoStreamIdx)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					if (SecondaryVideoStreamIdx <= pipBlock.RefToSecVideoStreamId)
@@ -514,7 +514,7 @@ namespace QuareTor.Engine.Stream
 					SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem2, subPath, subPlayItem, clipStreamInfo, clipInfo);
 					if (-1 == SecondaryVideoStreamIdx)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					PipMetadata.PipBlockHeader pipBlockheader = new PipMetadata.PipBlockHeader(i, SecondaryVideoStreamIdx);
@@ -522,14 +522,14 @@ namespace QuareTor.Engine.Stream
 					result = pipMeta.AddPiPRef(pipBlockheader);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 				}
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -537,7 +537,7 @@ namespace QuareTor.Engine.Stream
 
 			if (result.IsResultSuccess == false)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return result;
@@ -549,11 +549,11 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult RemovePiPRefToSubPlayItem(ref PlayList playList, PlayItem playItem, SubPath subPath, SubPlayItem subPlayItem, ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Failure);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (playList == null || playItem == null || subPath == null || subPlayItem == null || clipStreamInfo == null || clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -584,7 +584,7 @@ namespace QuareTor.Engine.Stream
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
@@ -595,7 +595,7 @@ namespace QuareTor.Engine.Stream
 					result = pipMeta.RemovePiPRef((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
 					if (result.IsResultSuccess == false)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					for (int i = 0; i < pipMeta.NumOfPiPBlockHeaderEntries; i++)
@@ -635,7 +635,7 @@ namespace QuareTor.Engine.Stream
 					SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem2, subPath, subPlayItem, clipStreamInfo, clipInfo);
 					if (-1 == SecondaryVideoStreamIdx)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -645,7 +645,7 @@ namespace QuareTor.Engine.Stream
 						result = pipMeta.RemovePiPRef(i, SecondaryVideoStreamIdx);
 						if (result.IsResultSuccess == false)
 						{
-							LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return result;
 						}
 					}
@@ -658,7 +658,7 @@ namespace QuareTor.Engine.Stream
 					SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem2, subPath, subPlayItem, clipStreamInfo, clipInfo);
 					if (-1 == SecondaryVideoStreamIdx)
 					{
-						LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					if (SecondaryVideoStreamIdx < pipBlock.RefToSecVideoStreamId)
@@ -669,7 +669,7 @@ namespace QuareTor.Engine.Stream
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -684,7 +684,7 @@ namespace QuareTor.Engine.Stream
 				}
 				else
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 			else
@@ -692,7 +692,7 @@ namespace QuareTor.Engine.Stream
 				result = DBUpdate_PipMetadata(pipMeta);
 				if (result.IsResultSuccess == false)
 				{
-					LogCtrl.OutPut(LogWindowType.Content, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 

@@ -4,32 +4,20 @@ using System.IO;
 
 using QuareTor.Common;
 using QuareTor.Common.Error;
-using QuareTor.Common.Language;
 using QuareTor.Common.Interface;
 
 using QuareTor.UI.Log;
 
 using QuareTor.Client.ProjectManager;
 
-using QuareTor.Environment.BD;
 
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.Menu;
-using QuareTor.Objects.BD.Bdjo;
-using QuareTor.Objects.BD.Bdmv;
-using QuareTor.Objects.BD.Common;
-using QuareTor.Objects.BD.NonBdObject;
-using QuareTor.Objects.BD.CopyTable;
 using QuareTor.Objects.Asset;
 
 using QuareTor.Library.BD;
 
-using QuareTor.Library.ChapterImport;
-using QuareTor.Common.Update;
 
-using QuareTor.Xml.BD;
 
-using MUI.StreamEditor.Replace;
 
 namespace QuareTor.Engine.Stream
 {
@@ -46,16 +34,16 @@ namespace QuareTor.Engine.Stream
 		AuthAppResult AssetProc_RemoveStreamFolder(ArrayList removeObjectInfoList, ref ArrayList removeAssetBcInfoList)
 		{
 			// 戻り値の初期化
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Success);
 
 			if(null == removeObjectInfoList)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
-				retc.Code = AuthAppResultCode.Failure_Other;	// その他
+				retc.Code = AuthAppResultCode.Error;	// その他
 				return retc;
 			}
 
@@ -72,11 +60,11 @@ namespace QuareTor.Engine.Stream
 					if(null == childList)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 						);
-						retc.Code = AuthAppResultCode.Failure_Other;	// その他
+						retc.Code = AuthAppResultCode.Error;	// その他
 						return retc;
 					}
 
@@ -86,8 +74,8 @@ namespace QuareTor.Engine.Stream
 						// Adding the same ID twice throws an exception from Hashtable.Add.
 						m_removeObjMng.UnremovableObjTbl.Add(removeObjInfo.ID, removeObjInfo.ObjectType);
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_CannotRemoveFolder_ContainObjects, removeObjInfo.ID, removeObjInfo.Name
 						);
 					}
@@ -96,14 +84,14 @@ namespace QuareTor.Engine.Stream
 						// An empty folder is removed first and recorded afterwards, so that only
 						// folders actually removed reach removeAssetBcInfoList.
 						retc = m_pmng.RemoveFolder(removeObjInfo.ID);
-						if(AuthAppResultCode.Normal != retc.Code)
+						if(AuthAppResultCode.Success != retc.Code)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 							);
-							retc.Code = AuthAppResultCode.Failure_Other;	// その他
+							retc.Code = AuthAppResultCode.Error;	// その他
 							return retc;
 						}
 
@@ -126,7 +114,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result starts as a failure, so every early return reports an error. Only a full
 			// pass sets Normal at the end.
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Failure_Other);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
 			// プレイリスト更新情報リストの事前クリア
 			ClearPlayListUpdateInfo();
@@ -145,8 +133,8 @@ namespace QuareTor.Engine.Stream
 				if(null == dbClipInfo)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.OutputWindow,
-						LogType.ERROR,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError
 					);
 					return retc;	// その他
@@ -162,8 +150,8 @@ namespace QuareTor.Engine.Stream
 					if(0 > infoStrNum || 0 > dbInfoStrNum)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 						);
 						return retc;	// その他
@@ -178,8 +166,8 @@ namespace QuareTor.Engine.Stream
 						if(null == dbStreamArray)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 							);
 							return retc;	// その他
@@ -199,7 +187,7 @@ namespace QuareTor.Engine.Stream
 								}
 
 								retc = AssetProc_RemoveESOptionalDataFromClip(info, clipStrInfo, strIdx);
-								if(retc.Code != AuthAppResultCode.Normal)
+								if(retc.Code != AuthAppResultCode.Success)
 								{
 									return retc;
 								}
@@ -207,7 +195,7 @@ namespace QuareTor.Engine.Stream
 								if(info.IsUsed)
 								{
 									retc = RemoveClipStreamInfoToAllRefPlayList(info, clipStrInfo, strIdx, ref updatePlayListList);
-									if(retc.Code != AuthAppResultCode.Normal)
+									if(retc.Code != AuthAppResultCode.Success)
 									{
 										return retc;
 									}
@@ -238,7 +226,7 @@ namespace QuareTor.Engine.Stream
 								}
 
 								retc = AssetProc_RemoveESOptionalDataFromClip(info, clipStrInfo, strIdx);
-								if(retc.Code != AuthAppResultCode.Normal)
+								if(retc.Code != AuthAppResultCode.Success)
 								{
 									return retc;
 								}
@@ -246,7 +234,7 @@ namespace QuareTor.Engine.Stream
 								if(info.IsUsed)
 								{
 									retc = RemoveClipStreamInfoToAllRefPlayList(info, clipStrInfo, strIdx, ref updatePlayListList);
-									if(retc.Code != AuthAppResultCode.Normal)
+									if(retc.Code != AuthAppResultCode.Success)
 									{
 										return retc;
 									}
@@ -268,11 +256,11 @@ namespace QuareTor.Engine.Stream
 				{
 					// DB反映
 					retc = DBUpdate_ClipInfo(info, false);	// Rollback無し
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 						);
 						return retc;
@@ -283,11 +271,11 @@ namespace QuareTor.Engine.Stream
 						foreach(PlayList pl in updatePlayListList)
 						{
 							retc = DBUpdate_PlayList(pl, false);	// Rollback無し
-							if(retc.Code != AuthAppResultCode.Normal)
+							if(retc.Code != AuthAppResultCode.Success)
 							{
 								LogCtrl.OutPut(
-									LogWindowType.OutputWindow,
-									LogType.ERROR,
+									LogWindowType.Result,
+									LogType.Error,
 									ErrMsg.ErrStr_ApplicationError
 								);
 								return retc;
@@ -301,7 +289,7 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			retc.Code = AuthAppResultCode.Normal;
+			retc.Code = AuthAppResultCode.Success;
 			return retc;
 		}
 
@@ -314,7 +302,7 @@ namespace QuareTor.Engine.Stream
 		/// <param name="clipStreamIdx">Clip内でのStreamインデックス</param>
 		AuthAppResult AssetProc_RemoveESOptionalDataFromClip(ClipInfo clipInfo, ClipStreamInfo clipStreamInfo, int clipStreamIdx)
 		{
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Failure_Other);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
 			// audio_stream_idの取得
 			if(((AbstractAsset)clipStreamInfo.StreamAsset).CodingType == CodingType.RALMEDEX_EX
@@ -332,7 +320,7 @@ namespace QuareTor.Engine.Stream
 				{
 					bool isClear = false;
 					retc = RemoveDownMixingSettingFromClip(ref clipInfo, ceTargetEntry, out isClear);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
@@ -360,11 +348,11 @@ namespace QuareTor.Engine.Stream
 
 				// DownMixing係数の要領調整
 				retc = RefreshDownMixingRefToStreamIndex(clipInfo, 0, false);
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.OutputWindow,
-						LogType.ERROR,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError
 					);
 					return retc;
@@ -374,18 +362,18 @@ namespace QuareTor.Engine.Stream
 			{
 				// DownMixing係数の要領調整
 				retc = RefreshDownMixingRefToStreamIndex(clipInfo, (clipInfo.VideoStreamNum + clipStreamIdx), false);
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.OutputWindow,
-						LogType.ERROR,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError
 					);
 					return retc;
 				}
 			}
 
-			retc.Code = AuthAppResultCode.Normal;
+			retc.Code = AuthAppResultCode.Success;
 			return retc;
 		}
 
@@ -397,7 +385,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		AuthAppResult AssetProc_UpdateObjTimeWithRemovingChildGraphicStream(AbstractAsset updatedStreamAsset, ref ArrayList updateBcInfoList)
 		{
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Failure_Other);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Only DISP_SET, SEAMLESS_MENU and JMOV assets are accepted here, and any other type
 			// is rejected as an error.
@@ -407,8 +395,8 @@ namespace QuareTor.Engine.Stream
 				)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
 				return retc;
@@ -419,8 +407,8 @@ namespace QuareTor.Engine.Stream
 			if(null == dbStreamAsset)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
 				return retc;
@@ -436,8 +424,8 @@ namespace QuareTor.Engine.Stream
 			if(null == clipInfoArray || 0 == clipInfoArray.Count)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
 				return retc;
@@ -447,8 +435,8 @@ namespace QuareTor.Engine.Stream
 			if(ClipStreamType.UNKNOWN == targetType)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
 				return retc;
@@ -469,12 +457,12 @@ namespace QuareTor.Engine.Stream
 					// operation stops. Clips already written earlier in this loop stay written.
 					if(!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingAsset(clipInfo, targetType, updatedStreamAsset, dbStreamAsset, m_pmng))
 					{
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						return retc;
 					}
 
 					retc = AssetProc_UpdateObjTimeWithUpdatingAsset(clipInfo, targetType, updatedStreamAsset.ID, 0, newStreamDuration, ref updatePlayListList);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
@@ -488,11 +476,11 @@ namespace QuareTor.Engine.Stream
 
 				// DB反映
 				retc = DBUpdate_ClipInfo(clipInfo, false);	// Rollback無し
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.OutputWindow,
-						LogType.ERROR,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError
 					);
 					return retc;
@@ -503,11 +491,11 @@ namespace QuareTor.Engine.Stream
 					foreach(PlayList pl in updatePlayListList)
 					{
 						retc = DBUpdate_PlayList(pl, false);	// Rollback無し
-						if(retc.Code != AuthAppResultCode.Normal)
+						if(retc.Code != AuthAppResultCode.Success)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 							);
 							return retc;
@@ -516,7 +504,7 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			retc.Code = AuthAppResultCode.Normal;
+			retc.Code = AuthAppResultCode.Success;
 			return retc;
 		}
 
@@ -535,7 +523,7 @@ namespace QuareTor.Engine.Stream
 		AuthAppResult AssetProc_RemovePlayList(ArrayList playListList, ref ArrayList removeAssetBcInfoList)
 		{
 			// 戻り値の初期化
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Success);
 
 
 			for(int plIdx = 0; plIdx < playListList.Count; plIdx++)
@@ -550,32 +538,32 @@ namespace QuareTor.Engine.Stream
 					if(null == playItem)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						return retc;
 					}
 
 					// Each play item removed with a whole playlist passes index 0.
 					retc = RemoveClipInfoFromPlayItem(playItem, 0);	// インデックスは固定値0
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
 					}
 
 					retc = m_pmng.RemovePlayItem(playItem);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -590,11 +578,11 @@ namespace QuareTor.Engine.Stream
 					if(null == subPath)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						return retc;
 					}
 
@@ -605,20 +593,20 @@ namespace QuareTor.Engine.Stream
 						if(null == subPlayItem)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 								);
-							retc.Code = AuthAppResultCode.Failure_Other;
+							retc.Code = AuthAppResultCode.Error;
 							return retc;
 						}
 
 						retc = RemoveClipInfoFromSubPlayItem(pl, subPlayItem, j);
-						if(retc.Code != AuthAppResultCode.Normal)
+						if(retc.Code != AuthAppResultCode.Success)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 								);
 							return retc;
@@ -626,11 +614,11 @@ namespace QuareTor.Engine.Stream
 					}
 
 					retc = m_pmng.RemoveSubPath(subPath);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -644,20 +632,20 @@ namespace QuareTor.Engine.Stream
 					if(null == plMarkData)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						return retc;
 					}
 
 					retc = m_pmng.RemovePLMark(plMarkData);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -669,11 +657,11 @@ namespace QuareTor.Engine.Stream
 				if(null != pipMetaData)
 				{
 					retc = m_pmng.RemovePipMetadata(pipMetaData);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -689,20 +677,20 @@ namespace QuareTor.Engine.Stream
 
 				// PlayList削除に伴う処理
 				retc = RemovePlayListProc(pl);
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.OutputWindow, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return retc;
 				}
 
 
 				// 実MPLSの削除
 				retc = BDFile_RemoveMPLSFile(pl);
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
 					LogCtrl.OutPut(
-						LogWindowType.OutputWindow,
-						LogType.ERROR,
+						LogWindowType.Result,
+						LogType.Error,
 						ErrMsg.ErrStr_FailedRemoveMPLSFile
 						);
 				}
@@ -721,18 +709,18 @@ namespace QuareTor.Engine.Stream
 		AuthAppResult AssetProc_RemovePlayItem(ArrayList playListList, ArrayList playItemIdxListList, ref ArrayList removeAssetBcInfoList)
 		{
 			// 戻り値の初期化
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Success);
 
 			// The two lists run in parallel: entry n of playItemIdxListList holds the indexes to
 			// remove from playlist n.
 			if(playListList.Count != playItemIdxListList.Count)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
-				retc.Code = AuthAppResultCode.Failure_Other;
+				retc.Code = AuthAppResultCode.Error;
 				return retc;
 			}
 
@@ -761,7 +749,7 @@ namespace QuareTor.Engine.Stream
 				// The IDs for the seamless check are gathered before anything is removed, while
 				// the indexes still refer to the original order.
 				retc = GetPlayItemIDListForSeamlessConnectionCheck(pl, removeIdxList, ref sciplayItemIDList);
-				if(retc.Code != AuthAppResultCode.Normal)
+				if(retc.Code != AuthAppResultCode.Success)
 				{
 					return retc;
 				}
@@ -780,7 +768,7 @@ namespace QuareTor.Engine.Stream
 					// プレイリスト系処理
 					// PiPRefの更新（単なるflagの書き換えは除く）
 					retc = RemovePiPRefToPlayItem(ref pl, playItem);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
@@ -788,29 +776,29 @@ namespace QuareTor.Engine.Stream
 
 					// SubPlayItemRefの更新
 					retc = UpdateSubPathSyncPlayItemID(pl, removePlayItemIndex, PlayList.UpDateType.REMOVE);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
 
 					// PlayItemの削除
 					retc = pl.RemovePlayItemByID(playItem.ID);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
 					}
 
 					retc = m_pmng.RemovePlayItem(playItem);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -819,7 +807,7 @@ namespace QuareTor.Engine.Stream
 
 					// PlayListMarkの削除
 					retc = RemovePlayListMarkFromPlayItem(pl, removePlayItemIndex);
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
@@ -831,11 +819,11 @@ namespace QuareTor.Engine.Stream
 						if(null == markData)
 						{
 							LogCtrl.OutPut(
-								LogWindowType.OutputWindow,
-								LogType.ERROR,
+								LogWindowType.Result,
+								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 								);
-							retc.Code = AuthAppResultCode.Failure_Other;
+							retc.Code = AuthAppResultCode.Error;
 							return retc;
 						}
 
@@ -849,7 +837,7 @@ namespace QuareTor.Engine.Stream
 
 					// StreamExplorerのClipInfoの整合をする
 					retc = RemoveClipInfoFromPlayItem(playItem, 0);		// インデックスは固定値0
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
 					}
@@ -863,11 +851,11 @@ namespace QuareTor.Engine.Stream
 			if(playListList.Count != seamlessCheckPlayItemIDListList.Count)
 			{
 				LogCtrl.OutPut(
-					LogWindowType.OutputWindow,
-					LogType.ERROR,
+					LogWindowType.Result,
+					LogType.Error,
 					ErrMsg.ErrStr_ApplicationError
 				);
-				retc.Code = AuthAppResultCode.Failure_Other;
+				retc.Code = AuthAppResultCode.Error;
 				return retc;
 			}
 
@@ -880,11 +868,11 @@ namespace QuareTor.Engine.Stream
 					PlayList pl = (PlayList)playListList[plIdx];
 
 					retc = DBUpdate_PlayList(pl, false);	// Rollback無し
-					if(retc.Code != AuthAppResultCode.Normal)
+					if(retc.Code != AuthAppResultCode.Success)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
 						return retc;
@@ -895,7 +883,7 @@ namespace QuareTor.Engine.Stream
 					// back what was already stored.
 					if(false == StreamCheckRoutine.CheckSeamlessConnectionForRemovePlayItem(pl, sciplayItemIDList, m_pmng))
 					{
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						return retc;
 					}
 				}
@@ -916,7 +904,7 @@ namespace QuareTor.Engine.Stream
 		AuthAppResult GetPlayItemIDListForSeamlessConnectionCheck(PlayList playList, ArrayList removePlayItemIdxList, ref ArrayList playItemIdList)
 		{
 			// 戻り値の初期化
-			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Success);
 
 			// For each removed index, the item that follows it, which is the item that will
 			// connect to the new predecessor, is added to the check list.
@@ -937,11 +925,11 @@ namespace QuareTor.Engine.Stream
 					if(null == pi)
 					{
 						LogCtrl.OutPut(
-							LogWindowType.OutputWindow,
-							LogType.ERROR,
+							LogWindowType.Result,
+							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 							);
-						retc.Code = AuthAppResultCode.Failure_Other;
+						retc.Code = AuthAppResultCode.Error;
 						// The loop stops at the first missing play item, and the IDs gathered up
 						// to that point remain in the list.
 						break;

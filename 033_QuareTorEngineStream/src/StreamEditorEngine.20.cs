@@ -3,16 +3,15 @@ using System.Collections;
 
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
+using QuareTor.Common.Interface;
 using QuareTor.Engine;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.UI.Log;
 using QuareTor.Common.Error;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Library.Mui;
 using QuareTor.Library;
-using QuareTor.Library.Bd;
 
 namespace QuareTor.Engine.Stream
 {
@@ -42,27 +41,27 @@ namespace QuareTor.Engine.Stream
 					useSubPlayItemID = subPath.GetSubPlayItemIDByIdxSameSyncPI((int)subPlayItem.Sync_PlayItem_id, 0);
 					if(-1 == useSubPlayItemID)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return DEFAULT_VIDEO_STREAM_IDX;
 					}
 					SubPlayItem orgSubPlayItem =  subPath.GetSubPlayItemByID(useSubPlayItemID);
 					if(null == orgSubPlayItem)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return DEFAULT_VIDEO_STREAM_IDX;
 					}
 
 					long orgClipInfoID = orgSubPlayItem.GetClipID(0);
 					if(-1 == orgClipInfoID)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return DEFAULT_VIDEO_STREAM_IDX;
 					}
 
 					ClipInfo orgClipInfo = (ClipInfo)m_pmng.GetClipInfo(orgClipInfoID);
 					if(null == orgClipInfo)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return DEFAULT_VIDEO_STREAM_IDX;
 					}
 
@@ -74,14 +73,14 @@ namespace QuareTor.Engine.Stream
 						ArrayList listUseItem = ClipStreamLib.GetUsedStreamList(m_pmng, orgSubPlayItem, 0);
 						if(null == listUseItem)
 						{
-							LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return DEFAULT_VIDEO_STREAM_IDX;
 						}
 						
 						ArrayList apSecondaryVideo = (ArrayList)listUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
 						if(0 == apSecondaryVideo.Count)
 						{
-							LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return DEFAULT_VIDEO_STREAM_IDX;
 						}
 						int clipStreamPIDIdx = (int)apSecondaryVideo[apSecondaryVideo.Count -1];
@@ -89,7 +88,7 @@ namespace QuareTor.Engine.Stream
 						clipStreamPID = orgClipInfo.GetStreamPID(Objects.BD.ClipStreamType.SecondaryVideo, clipStreamPIDIdx);
 						if(0 == clipStreamPID)
 						{
-							LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return DEFAULT_VIDEO_STREAM_IDX;
 						}
 					}
@@ -97,7 +96,7 @@ namespace QuareTor.Engine.Stream
 					useClipStreamInfo = orgClipInfo.GetClipStreamInfo(clipStreamPID);
 					if(null == useClipStreamInfo)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return DEFAULT_VIDEO_STREAM_IDX;
 					}
 
@@ -106,7 +105,7 @@ namespace QuareTor.Engine.Stream
 			outASecondaryVideoIdx = playItem.GetStreamIdxInSTN_table(StreamType.SecondaryVideo, ObjectType.SubPlayItem, useSubPlayItemID, useClipStreamInfo);
 			if(-1 == outASecondaryVideoIdx)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return DEFAULT_VIDEO_STREAM_IDX;
 			}
 
@@ -119,30 +118,30 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AddPiPRefToPlayItem(ref PlayList playList, PlayItem playItem)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.AppErr);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Error);
 			if((null == playList) || (null == playItem))
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
 			ExtensionData extensionData = playList.ExtensionData;
 			if(null == extensionData)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 			if(ObjectType.PipMetadata != extensionData.ObjectType)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 
 			PipMetadata pipMetadata = (PipMetadata)extensionData;
 			if(null == pipMetadata)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 
@@ -177,8 +176,8 @@ namespace QuareTor.Engine.Stream
 					rt = pipMetadata.AddPiPRef(newPipBlockHeader);
 					if(false == rt.IsResultSuccess)
 					{
-						LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-						rt.Code = AuthAppResultCode.AppErr;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						rt.Code = AuthAppResultCode.Error;
 						return rt;
 					}
 					newID ++;
@@ -188,7 +187,7 @@ namespace QuareTor.Engine.Stream
 			rt = DBUpdate_PipMetadata(pipMetadata);
 			if(false == rt.IsResultSuccess)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return rt;
@@ -201,29 +200,29 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult RemovePiPRefToPlayItem(ref PlayList playList, PlayItem playItem)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.AppErr);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Error);
 			if((null == playList) || (null == playItem))
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return rt;
 			}
 
 			ExtensionData extensionData = playList.ExtensionData;
 			if(null == extensionData)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 			if(ObjectType.PipMetadata != extensionData.ObjectType)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 
 			PipMetadata pipMetadata = (PipMetadata)extensionData;
 			if(null == pipMetadata)
 			{
-				rt.Code = AuthAppResultCode.OK;
+				rt.Code = AuthAppResultCode.Success;
 				return rt;
 			}
 
@@ -258,7 +257,7 @@ namespace QuareTor.Engine.Stream
 				rt = DBUpdate_PipMetadata(pipMetadata);
 				if(false == rt.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 
@@ -272,11 +271,11 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdateSyncPiPRefToPlayItem(ref PlayList playList, PlayItem playItem, SubPath subPath, SubPlayItem subPlayItem)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Success);
 			if((null == playList) || (null == playItem))
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -309,8 +308,8 @@ namespace QuareTor.Engine.Stream
 				refSubPlayItem =  subPath.GetSubPlayItemByID(orgSubPlayItemId);
 				if(null == refSubPlayItem)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 			}
@@ -318,8 +317,8 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(refSubPlayItem.ClipInfoID);
 			if(null == clipInfo)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -327,8 +326,8 @@ namespace QuareTor.Engine.Stream
 			ArrayList arrUseItem = ClipStreamLib.GetUsedStreamList(subPath, refSubPlayItem, playItem, clipInfo);
 			if(null == arrUseItem)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
@@ -345,8 +344,8 @@ namespace QuareTor.Engine.Stream
 				ClipStreamInfo secondaryVideoStream = clipInfo.GetClipStreamInfo(Objects.BD.ClipStreamType.SecondaryVideo, secondaryVideoStreamPID_Idx);
 				if(null == secondaryVideoStream)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 				int secondaryVideoStreamRefID = playItem.GetStreamIdxInSTN_table(StreamType.SecondaryVideo, ObjectType.SubPlayItem, refSubPlayItem.ID, secondaryVideoStream);
@@ -358,8 +357,8 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem orgSubPlayItem = (SubPlayItem)m_pmng.GetSubPlayItem(subPlayItem.ID);
 			if(null == orgSubPlayItem)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -373,8 +372,8 @@ namespace QuareTor.Engine.Stream
 				PipMetadata.PipBlockHeader pipBlockHeader = pipMetadata.GetPiPInfoByIdx(i);
 				if(null == pipBlockHeader)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 				// A header is touched only if it refers to this play item, refers to one of the
@@ -382,7 +381,7 @@ namespace QuareTor.Engine.Stream
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.Sync == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bIsUpdated);
-					if(AuthAppResultCode.OK != rt.Code)
+					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
 					}
@@ -403,11 +402,11 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdateAsyncPiPRefToSubPath(ref PlayList playList, PlayItem playItem, SubPath subPath, SubPlayItem subPlayItem)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Success);
 			if((null == playList) || (null == playItem))
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -430,16 +429,16 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(subPlayItem.ClipInfoID);
 			if(null == clipInfo)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 			//２次ビデオストリームの情報を取得
 			ArrayList arrUseItem = ClipStreamLib.GetUsedStreamList(subPath, subPlayItem, playItem, clipInfo);
 			if(null == arrUseItem)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
@@ -454,8 +453,8 @@ namespace QuareTor.Engine.Stream
 				ClipStreamInfo secondaryVideoStream = clipInfo.GetClipStreamInfo(Objects.BD.ClipStreamType.SecondaryVideo, secondaryVideoStreamPID_Idx);
 				if(null == secondaryVideoStream)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 				int secondaryVideoStreamRefID = playItem.GetStreamIdxInSTN_table(StreamType.SecondaryVideo, ObjectType.SubPlayItem, subPlayItem.ID, secondaryVideoStream);
@@ -465,8 +464,8 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem orgSubPlayItem = (SubPlayItem)m_pmng.GetSubPlayItem(subPlayItem.ID);
 			if(null == orgSubPlayItem)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -476,15 +475,15 @@ namespace QuareTor.Engine.Stream
 				PipMetadata.PipBlockHeader pipBlockHeader = pipMetadata.GetPiPInfoByIdx(i);
 				if(null == pipBlockHeader)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 				if(arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) 
 					&& (PipTimelineType.AsyncSubPath == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bIsUpdated);
-					if(AuthAppResultCode.OK != rt.Code)
+					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
 					}
@@ -503,11 +502,11 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdateAsyncPiPRefToPlayItem(ref PlayList playList, PlayItem playItem)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Success);
 			if((null == playList) || (null == playItem))
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -534,8 +533,8 @@ namespace QuareTor.Engine.Stream
 			PlayItem orgPlayItem = (PlayItem)m_pmng.GetPlayItem(playItem.ID);
 			if(null == orgPlayItem)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-				rt.Code = AuthAppResultCode.AppErr;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
 
@@ -545,14 +544,14 @@ namespace QuareTor.Engine.Stream
 				PipMetadata.PipBlockHeader pipBlockHeader = pipMetadata.GetPiPInfoByIdx(i);
 				if(null == pipBlockHeader)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPlayItem == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bIsUpdated);
-					if(AuthAppResultCode.OK != rt.Code)
+					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
 					}
@@ -574,7 +573,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdatePiPTimeStamp(PipMetadata.PipBlockHeader refPipHeader, uint timeStamp, uint newTimeStamp, long playListId, out bool isUpdate)
 		{
-			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Success);
 			isUpdate = false;
 			
 			// Without an entry at the old time there is nothing to move. Returning here also keeps
@@ -589,8 +588,8 @@ namespace QuareTor.Engine.Stream
 				PipMetadata.PipBlockHeader.PipBlockData PipComposition = refPipHeader.GetPiPCompositionByIdx(j);
 				if(null == PipComposition)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-					rt.Code = AuthAppResultCode.AppErr;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
 
@@ -599,9 +598,9 @@ namespace QuareTor.Engine.Stream
 					if(PipComposition.PiPTimeStamp < newTimeStamp)
 					{
 						rt = refPipHeader.RemovePiPTimeStamp(PipComposition.PiPTimeStamp);
-						if(AuthAppResultCode.OK != rt.Code)
+						if(AuthAppResultCode.Success != rt.Code)
 						{
-							LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return rt;
 						}
 						isUpdate = true;
@@ -621,8 +620,8 @@ namespace QuareTor.Engine.Stream
 							PipMetadata.PipBlockHeader.PipBlockData nxtPipComposition = refPipHeader.GetPiPCompositionByIdx(j+1);
 							if(null == nxtPipComposition)
 							{
-								LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-								rt.Code = AuthAppResultCode.AppErr;
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								rt.Code = AuthAppResultCode.Error;
 								return rt;
 							}
 							// The subtraction is unsigned. If the next entry ends up earlier than
@@ -631,20 +630,20 @@ namespace QuareTor.Engine.Stream
 							// kept.
 							if(45000u > (nxtPipComposition.PiPTimeStamp - PipComposition.PiPTimeStamp))
 							{
-								LogCtrl.OutPut(LogWindowType.Message, LogType.Warning, ErrMsg.ErrStr_InvalidPiPTimeStampInterval, new object[]{playListId});
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_InvalidPiPTimeStampInterval, new object[]{playListId});
 							}
 							else if(0 < j)
 							{
 								PipMetadata.PipBlockHeader.PipBlockData prePipComposition = refPipHeader.GetPiPCompositionByIdx(j-1);
 								if(null == prePipComposition)
 								{
-									LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
-									rt.Code = AuthAppResultCode.AppErr;
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+									rt.Code = AuthAppResultCode.Error;
 									return rt;
 								}
 								if(45000u > (PipComposition.PiPTimeStamp - prePipComposition.PiPTimeStamp))
 								{
-									LogCtrl.OutPut(LogWindowType.Message, LogType.Warning, ErrMsg.ErrStr_InvalidPiPTimeStampInterval, new object[]{playListId});
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_InvalidPiPTimeStampInterval, new object[]{playListId});
 								}
 							}
 						}
@@ -652,9 +651,9 @@ namespace QuareTor.Engine.Stream
 					else
 					{
 						rt = refPipHeader.RemovePiPTimeStamp(PipComposition.PiPTimeStamp);
-						if(AuthAppResultCode.OK != rt.Code)
+						if(AuthAppResultCode.Success != rt.Code)
 						{
-							LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return rt;
 						}
 					}
@@ -677,12 +676,12 @@ namespace QuareTor.Engine.Stream
 		/// <returns>処理結果</returns>
 		public AuthAppResult AddDownMixingSettingToClip(long clipInfoId, DownMixCoefficient.CoefficientEntry entry)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.AppErr);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoId);
 			if (null == clipInfo)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -692,7 +691,7 @@ namespace QuareTor.Engine.Stream
 			result = this.AddDownMixingSettingToClip(ref clipInfo, entry, ref isNeedDbUpdate);
 			if (false == result.IsResultSuccess)
 			{
-				LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_FailedAddDownMixCoefficientInfo);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedAddDownMixCoefficientInfo);
 				return result;
 			}
 
@@ -701,7 +700,7 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_ClipInfo(clipInfo, false);
 				if (false == result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.Message, LogType.ApErr, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 

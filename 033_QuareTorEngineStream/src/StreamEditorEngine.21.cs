@@ -2,14 +2,12 @@ using System;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.Log;
 using QuareTor.Library;
 using QuareTor.Library.BD;
 using QuareTor.UI.Log;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.ChapterInfo;
 using QuareTor.Objects.Layout;
 namespace QuareTor.Engine.Stream
 {
@@ -33,7 +31,7 @@ namespace QuareTor.Engine.Stream
 			var result = new AuthAppResult(AuthAppResultCode.Error);
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			// A clip's ExtensionData holds a DownMixCoefficient; when none exists yet, one is
@@ -79,7 +77,7 @@ namespace QuareTor.Engine.Stream
 				result = downMixInfo.AddCoefficientEntry(address, entry);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				// The coefficient object is saved before the clip's update flag is set, so the
@@ -87,7 +85,7 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_DownMixCoefficient(downMixInfo);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				// Marks the clip as changed; the clip record itself is not rewritten here, which
@@ -95,7 +93,7 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_UpdateFlag(clipInfo.ID, ObjectType.ClipInfo, true);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 			}
@@ -121,7 +119,7 @@ namespace QuareTor.Engine.Stream
 			var clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoId);
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -154,13 +152,13 @@ namespace QuareTor.Engine.Stream
 			var result = new AuthAppResult(AuthAppResultCode.Error);
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			var downMixInfo = (DownMixCoefficient)clipInfo.ExtensionData;
 			if (downMixInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			if (ObjectType.DownMixCoefficient == clipInfo.ExtensionData.ObjectType)
@@ -170,13 +168,13 @@ namespace QuareTor.Engine.Stream
 				result = downMixInfo.UpdateCoefficientEntry(entry);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				result = this.DBUpdate_DownMixCoefficient(downMixInfo);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				// A failing update-flag write is logged but still returned to the caller as the
@@ -184,7 +182,7 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_UpdateFlag(clipInfo.ID, ObjectType.ClipInfo, true);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 			return result;
@@ -208,7 +206,7 @@ namespace QuareTor.Engine.Stream
 			var clipInfo = (ClipInfo)m_pmng.GetClipInfo(clipInfoId);
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			bool isRemoved = false;
@@ -225,7 +223,7 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_ClipInfo(clipInfo, false);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 			return result;
@@ -251,7 +249,7 @@ namespace QuareTor.Engine.Stream
 			var downMixInfo = (DownMixCoefficient)clipInfo.ExtensionData;
 			if (downMixInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			if (ObjectType.DownMixCoefficient == clipInfo.ExtensionData.ObjectType)
@@ -272,7 +270,7 @@ namespace QuareTor.Engine.Stream
 				}
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
@@ -293,13 +291,13 @@ namespace QuareTor.Engine.Stream
 				// the save of the remaining entries.
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				result = this.DBUpdate_UpdateFlag(clipInfo.ID, ObjectType.ClipInfo, true);
 				if (!result.IsResultSuccess)
 				{
-					LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 			return result;
@@ -494,7 +492,7 @@ namespace QuareTor.Engine.Stream
 					PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
 					if (playItem != null)
 					{
-						if (m_pmng.SetPlayItem(playItem).Code != AuthAppResultCode.OK)
+						if (m_pmng.SetPlayItem(playItem).Code != AuthAppResultCode.Success)
 							return resultInfo;
 					}
 				}
@@ -505,7 +503,7 @@ namespace QuareTor.Engine.Stream
 					SubPath subPath = playList.GetSubPathByIdx(subPathIdx);
 					if (subPath != null)
 					{
-						if (m_pmng.SetSubPath(subPath).Code != AuthAppResultCode.OK)
+						if (m_pmng.SetSubPath(subPath).Code != AuthAppResultCode.Success)
 							return resultInfo;
 					}
 				}
@@ -519,7 +517,7 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(spiInfo.spiIdx);
 						if (subPlayItem != null)
 						{
-							if (m_pmng.SetSubPlayItem(subPlayItem).Code != AuthAppResultCode.OK)
+							if (m_pmng.SetSubPlayItem(subPlayItem).Code != AuthAppResultCode.Success)
 								return resultInfo;
 						}
 					}
@@ -531,7 +529,7 @@ namespace QuareTor.Engine.Stream
 					PlayList.PlayListMarkData playListMark = playList.GetPlayListMarkDataByIdx(playListMarkIdx);
 					if (playListMark != null)
 					{
-						if (m_pmng.SetPLMark(playListMark).Code != AuthAppResultCode.OK)
+						if (m_pmng.SetPLMark(playListMark).Code != AuthAppResultCode.Success)
 							return resultInfo;
 					}
 				}
@@ -706,7 +704,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -727,7 +725,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -748,7 +746,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (playList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -771,7 +769,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -792,7 +790,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -813,7 +811,7 @@ namespace QuareTor.Engine.Stream
 			// Parameterは上位層にて設定されているものとする
 			if (playList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.LogWindow_Engine, LogType.LOG_ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return resultInfo;
 			}
 
@@ -841,7 +839,7 @@ namespace QuareTor.Engine.Stream
 			long refPlayItemId,
 			bool isAdded)
 		{
-			AuthAppResult resultInfo = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult resultInfo = new AuthAppResult(AuthAppResultCode.Success);
 
 			//更新情報リストからプレイリストの情報を取得
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
@@ -913,7 +911,7 @@ namespace QuareTor.Engine.Stream
 			long refSubPlayItemId,
 			bool isAdded)
 		{
-			AuthAppResult resultInfo = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult resultInfo = new AuthAppResult(AuthAppResultCode.Success);
 
 			//更新情報リストからプレイリストの情報を取得
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);

@@ -21,7 +21,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult RefreshDownMixingRefToStreamIndex(ClipInfo clipInfo, int refIdx, Boolean isAdded)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // ExtensionData must be null or a DownMixCoefficient, because the cast throws on any
             // other type. When it is null, nothing is shifted or written and OK is returned.
@@ -49,19 +49,19 @@ namespace QuareTor.Engine.Stream
                 }
                 // DB update
                 result = this.DBUpdate_DownMixCoefficient(downMixCoefficient);
-		        if (result.Code != AuthAppResultCode.OK)
+		        if (result.Code != AuthAppResultCode.Success)
 		        {
 			        // *** EXCEPTIONAL PROCESS
-			        result.Code = AuthAppResultCode.ApplicationError;
+			        result.Code = AuthAppResultCode.Error;
 			        return result;
 		        }
 
                 // update flag
                 result = this.DBUpdate_UpdateFlag(clipInfo.ID, ObjectType.ClipInfo, true);
-                if (result.Code != AuthAppResultCode.OK)
+                if (result.Code != AuthAppResultCode.Success)
                 {
                     // *** EXCEPTIONAL PROCESS
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
             }
@@ -74,7 +74,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult RefreshRefPlayItemInfoForAngleRemoved(PlayItem playItem, int removedAngleIdx, ref ArrayList updateClipInfoList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // removedAngleIdx is compared as a 1-based count of angles. Removing the last angle
             // leaves no later angle to renumber, and an index past the count is an error.
             if (removedAngleIdx == playItem.Number_of_angles)
@@ -85,7 +85,7 @@ namespace QuareTor.Engine.Stream
             else if (removedAngleIdx > playItem.Number_of_angles)
             {
                 // *** EXCEPTIONAL PROCESS
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -98,7 +98,7 @@ namespace QuareTor.Engine.Stream
                 if (angle == null)
                 {
                     // *** EXCEPTIONAL PROCESS
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -106,7 +106,7 @@ namespace QuareTor.Engine.Stream
                 if (clipInfo == null)
                 {
                     // *** EXCEPTIONAL PROCESS
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -148,7 +148,7 @@ namespace QuareTor.Engine.Stream
         public AuthAppResult AddClipInfoToPlayItem(PlayItem playItem, int idx)
         {
             // This method does no work yet and always returns ApplicationError.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             return result;
 
         }
@@ -343,7 +343,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult AddObjectData(EditType editType, ObjectInfo removeObject)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             RemoveObjectData removeObjectData;
             int dataIdx = -1;
@@ -363,12 +363,12 @@ namespace QuareTor.Engine.Stream
 
         public AuthAppResult AddObjectData(EditType editType, ObjectInfo removeObject, object removeObjectParam)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // The object is queued before the parameter is checked. An invalid parameter still
             // leaves the object in the list.
             result = this.AddObjectData(editType, removeObject);
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -402,12 +402,12 @@ namespace QuareTor.Engine.Stream
                             }
                             else
                             {
-                                result.Code = AuthAppResultCode.ApplicationError;
+                                result.Code = AuthAppResultCode.Error;
                             }
                         }
                         else
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                         }
                         break;
                     default:
@@ -440,7 +440,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult AddParamForUpdateObjTimeWithUpdatingAsset(RemoveObjectData removeObjectData, ObjectInfo removeObject, ObjectInfo removeObjectParam)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             Hashtable objTbl;
             ArrayList objList;
 
@@ -452,7 +452,7 @@ namespace QuareTor.Engine.Stream
                     objList = (ArrayList)objTbl[removeObject.ObjectID];
                     if (objList == null)
                     {
-                        result.Code = AuthAppResultCode.ApplicationError;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
                     for (int i = 0; i < objList.Count; i++)
@@ -460,7 +460,7 @@ namespace QuareTor.Engine.Stream
                         ObjectInfo objInfo = (ObjectInfo)objList[i];
                         if (objInfo.ObjectID == removeObjectParam.ObjectID)
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     }

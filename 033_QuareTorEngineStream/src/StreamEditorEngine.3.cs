@@ -9,12 +9,10 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Library.ChapterImport.Scenario;
 using QuareTor.Resource;
 using LogCtrl = QuareTor.UI.Log.LogCtrl;
 using LogWindowType = QuareTor.UI.Log.LogWindowType;
 using LogType = QuareTor.UI.Log.LogType;
-using SkinResoluteion = QuareTor.Environment.SkinResoluteion;
 
 namespace QuareTor.Engine.Stream
 {
@@ -27,12 +25,12 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemovePlayListMark(ArrayList playListList, ArrayList plMarkIdxListList, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if(playListList.Count != plMarkIdxListList.Count)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -58,22 +56,22 @@ namespace QuareTor.Engine.Stream
 					PlayList.PlayListMarkData plMarkData = pl.GetPlayListMarkDataByIdx(index);
 					if(null == plMarkData)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Abnormally_End;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
 					result = pl.RemovePlayListMarkByID(plMarkData.ID);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
 					result = m_pmng.RemovePLMark(plMarkData);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -88,9 +86,9 @@ namespace QuareTor.Engine.Stream
 				{
 					PlayList pl = (PlayList)playListList[pIdx];
 					result = DBUpdate_PlayList(pl, false);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -108,12 +106,12 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemoveSubPath(ArrayList playListList, ArrayList subPathIdxListList, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if(playListList.Count != subPathIdxListList.Count)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -136,8 +134,8 @@ namespace QuareTor.Engine.Stream
 					SubPath subPath = pl.GetSubPathByIdx(index);
 					if(null == subPath)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Abnormally_End;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -148,13 +146,13 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(spiIdx);
 						if(null == subPlayItem)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Abnormally_End;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
 						result = RemoveClipInfoFromSubPlayItem(pl, subPlayItem, spiIdx);
-						if(AuthAppResultCode.Normally_End != result.Code)
+						if(AuthAppResultCode.Success != result.Code)
 						{
 							return result;
 						}
@@ -163,7 +161,7 @@ namespace QuareTor.Engine.Stream
 					for(int spiIdx = subPath.Number_of_SubPlayItems - 1; 0 <= spiIdx; spiIdx --)
 					{
 						result = RemoveSubPlayItemByIdx(pl, subPath, spiIdx);
-						if(AuthAppResultCode.Normally_End != result.Code)
+						if(AuthAppResultCode.Success != result.Code)
 						{
 							return result;
 						}
@@ -173,22 +171,22 @@ namespace QuareTor.Engine.Stream
 					// References to the sub path ID are corrected while the sub path is still in
 					// the playlist.
 					result = CorrectRefToSubPathIdCausedBySubPathRemoved(pl, subPath);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
 						return result;
 					}
 
 					result = pl.RemoveSubPathByID(subPath.ID);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
 					result = m_pmng.RemoveSubPath(subPath);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -202,9 +200,9 @@ namespace QuareTor.Engine.Stream
 				{
 					PlayList pl = (PlayList)playListList[pIdx];
 					result = DBUpdate_PlayList(pl, false);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 				}
@@ -221,12 +219,12 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemoveSubPlayItem(ArrayList playListList, ArrayList subPlayItemIDListList, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if(playListList.Count != subPlayItemIDListList.Count)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -264,8 +262,8 @@ namespace QuareTor.Engine.Stream
 							index = subPath.GetSubPlayItemIdxByID(subPlayItemID);
 							if(-1 == index)
 							{
-								LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-								result.Code = AuthAppResultCode.Abnormally_End;
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								result.Code = AuthAppResultCode.Error;
 								return result;
 							}
 
@@ -286,16 +284,16 @@ namespace QuareTor.Engine.Stream
 						long subPathID = 0;
 						if(m_pmng.GetParentID(subPlayItemID, ref subPathID) == false)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Abnormally_End;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
 						subPath = pl.GetSubPathByID(subPathID);
 						if(null == subPath)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Abnormally_End;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						subPathList.Add(subPath);
@@ -303,8 +301,8 @@ namespace QuareTor.Engine.Stream
 						index = subPath.GetSubPlayItemIdxByID(subPlayItemID);
 						if(-1 == index)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Abnormally_End;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						removeSubPlayItemIdxList = new ArrayList();
@@ -330,7 +328,7 @@ namespace QuareTor.Engine.Stream
 
 					ArrayList subPlayItemIdListForSeamlessConnectionCheck = new ArrayList();
 					result = GetSubPlayItemIDListForSeamlessConnectionCheck(subPath, removeSubPlayItemIdxList, ref subPlayItemIdListForSeamlessConnectionCheck);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
 						return result;
 					}
@@ -351,28 +349,28 @@ namespace QuareTor.Engine.Stream
 						SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(index);
 						if(null == subPlayItem)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.Abnormally_End;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
 						result = AssetProc_RemoveMultiClipInSubPlayItem(pl, subPath, subPlayItem);
-						if(AuthAppResultCode.Normally_End != result.Code)
+						if(AuthAppResultCode.Success != result.Code)
 						{
 							return result;
 						}
 
 						result = subPath.RemoveSubPlayItemByIdx(index);
-						if(AuthAppResultCode.Normally_End != result.Code)
+						if(AuthAppResultCode.Success != result.Code)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return result;
 						}
 
 						result = m_pmng.RemoveSubPlayItem(subPlayItem);
-						if(AuthAppResultCode.Normally_End != result.Code)
+						if(AuthAppResultCode.Success != result.Code)
 						{
-							LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return result;
 						}
 
@@ -386,9 +384,9 @@ namespace QuareTor.Engine.Stream
 				{
 
 					result = DBUpdate_PlayList(pl, false);
-					if(AuthAppResultCode.Normally_End != result.Code)
+					if(AuthAppResultCode.Success != result.Code)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -400,7 +398,7 @@ namespace QuareTor.Engine.Stream
 						// path ends the whole operation.
 						if(false == StreamCheckRoutine.CheckSeamlessConnectionForRemoveSubPlayItem(subPath, subPlayItemIdListForSeamlessConnectionCheck, m_pmng))
 						{
-							result.Code = AuthAppResultCode.Abnormally_End;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 					}
@@ -412,7 +410,7 @@ namespace QuareTor.Engine.Stream
 
 		private AuthAppResult GetSubPlayItemIDListForSeamlessConnectionCheck(SubPath subPath, ArrayList removeSubPlayItemIdxList, ref ArrayList subPlayItemIdList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for(int spiIdx = 0; spiIdx < removeSubPlayItemIdxList.Count; spiIdx ++)
 			{
@@ -434,8 +432,8 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem nextSubPlayItem = subPath.GetSubPlayItemByIdx(index + 1);
 					if(null == nextSubPlayItem)
 					{
-						LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Abnormally_End;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						break;
 					}
 
@@ -452,7 +450,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemoveMultiClipInSubPlayItem(PlayList playList, SubPath subPath, SubPlayItem subPlayItem)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ClipInfo ci = null;
 			ArrayList usedStreamList = null;
 
@@ -465,35 +463,35 @@ namespace QuareTor.Engine.Stream
 				SubPlayItem.MultiClipEntries mclp = subPlayItem.GetMultiClipEntriesByIdx(idx);
 				if(null == mclp)
 				{
-					LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.Abnormally_End;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				ci = (ClipInfo)m_pmng.GetClipInfo(mclp.ClipInfoID);
 				if(null == ci)
 				{
-					LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.Abnormally_End;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, idx);
 				if(null == usedStreamList)
 				{
-					LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.Abnormally_End;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				result = AssetProc_RemoveClipFromSubPlayItem(playList, subPath.ID, subPlayItem.ID, ci, usedStreamList);
-				if(AuthAppResultCode.Normally_End != result.Code)
+				if(AuthAppResultCode.Success != result.Code)
 				{
 					return result;
 				}
 
 				result = DBUpdate_ClipInfo(ci, false);
-				if(AuthAppResultCode.Normally_End != result.Code)
+				if(AuthAppResultCode.Success != result.Code)
 				{
 					return result;
 				}
@@ -504,16 +502,16 @@ namespace QuareTor.Engine.Stream
 			// the multi-clip table, so the item must still have a clip here.
 			if(false == subPlayItem.HasClip)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
 			ci = (ClipInfo)m_pmng.GetClipInfo(subPlayItem.ClipInfoID);
 			if(null == ci)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -521,21 +519,21 @@ namespace QuareTor.Engine.Stream
 			usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, 0);
 			if(null == usedStreamList)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Abnormally_End;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
 			result = AssetProc_RemoveClipFromSubPlayItem(playList, subPath.ID, subPlayItem.ID, ci, usedStreamList);
-			if(AuthAppResultCode.Normally_End != result.Code)
+			if(AuthAppResultCode.Success != result.Code)
 			{
 				return result;
 			}
 
 			result = DBUpdate_ClipInfo(ci, false);
-			if(AuthAppResultCode.Normally_End != result.Code)
+			if(AuthAppResultCode.Success != result.Code)
 			{
-				LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return result;
@@ -549,7 +547,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult AssetProc_RemoveSubPlayItemByRemovingClip(ArrayList playListList, ArrayList subPlayItemList, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normally_End);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ArrayList spiIDListList = new ArrayList();
 
 			// One ID list is made per playlist, including empty ones, so the lists stay parallel
@@ -579,8 +577,8 @@ namespace QuareTor.Engine.Stream
 
 				if(null == sp)
 				{
-					LogCtrl.OutPut(LogWindowType.Default, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.Abnormally_End;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 

@@ -8,7 +8,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Common.Error;
 using QuareTor.Client;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Resource.String;
 using QuareTor.UI.Log;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
@@ -23,7 +22,7 @@ namespace QuareTor.Engine.Stream
 
 		AuthAppResult AssetProc_RemoveClipFromItem(ArrayList playListList, ArrayList clipInfoList, ArrayList subPlayItemList, ref ArrayList updateBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ArrayList playItemIDList = new ArrayList();
 			ArrayList subPlayItemIDList = new ArrayList();
 			ArrayList piClipIdxListList = new ArrayList();
@@ -123,8 +122,8 @@ namespace QuareTor.Engine.Stream
 				// operation stops before anything is removed.
 				if (null == playItem)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.UnknownError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -177,8 +176,8 @@ namespace QuareTor.Engine.Stream
 					// holds for every play list in this loop.
 					if (!m_pmng.GetParentID(spiID, ref parentID))
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.UnknownError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					SubPath subPath = playList.GetSubPathByID(parentID);
@@ -194,8 +193,8 @@ namespace QuareTor.Engine.Stream
 
 				if (null == subPlayItem)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-					result.Code = AuthAppResultCode.UnknownError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -245,7 +244,7 @@ namespace QuareTor.Engine.Stream
 			if (0 < subPlayItemIDList.Count)
 			{
 				result = AssetProc_RemoveClipFromSubPlayItem(playListList, clipInfoList, subPlayItemIDList, spiClipIdxListList, ref updateBcInfoList);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
 					return result;
 				}
@@ -255,7 +254,7 @@ namespace QuareTor.Engine.Stream
 			{
 				ArrayList updateClipInfoList = new ArrayList();
 				result = AssetProc_RemoveClipFromPlayItem(playListList, clipInfoList, playItemIDList, piClipIdxListList, ref updateClipInfoList, ref updateBcInfoList);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
 					return result;
 				}
@@ -269,9 +268,9 @@ namespace QuareTor.Engine.Stream
 				{
 					PlayList playList = (PlayList)playListList[i];
 					result = DBUpdate_PlayList(playList, false);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						break;
 					}
 				}
@@ -282,7 +281,7 @@ namespace QuareTor.Engine.Stream
 
 		AuthAppResult AssetProc_RemoveClipFromSubPlayItem(ArrayList playListList, ArrayList clipInfoList, ArrayList subPlayItemIDList, ArrayList spiClipIdxListList, ref ArrayList updateBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for (int i = 0; i < subPlayItemIDList.Count; i++)
 			{
@@ -321,8 +320,8 @@ namespace QuareTor.Engine.Stream
 						// themselves are never negative here.
 						if ((-1 == playListID) || (-1 == subPathID))
 						{
-							LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.UnknownError;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -334,8 +333,8 @@ namespace QuareTor.Engine.Stream
 								subPath = playList.GetSubPathByID(subPathID);
 								if (null == subPath)
 								{
-									LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-									result.Code = AuthAppResultCode.UnknownError;
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+									result.Code = AuthAppResultCode.Error;
 									return result;
 								}
 								GetPlayListUpdateInfo(playList.ID);
@@ -346,8 +345,8 @@ namespace QuareTor.Engine.Stream
 						// stays null.
 						if (null == subPath)
 						{
-							LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.UnknownError;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 					}
@@ -355,8 +354,8 @@ namespace QuareTor.Engine.Stream
 					SubPlayItem subPlayItem = subPath.GetSubPlayItemByID(spiID);
 					if (null == subPlayItem)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.UnknownError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					// The clip index is taken again before each removal, because earlier removals
@@ -366,13 +365,13 @@ namespace QuareTor.Engine.Stream
 					ArrayList unuseStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, spiIndex);
 					if (null == unuseStreamList)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.UnknownError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
 					result = AssetProc_RemoveClipFromSubPlayItem(playList, subPath.ID, spiID, clipInfo, unuseStreamList);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
 						return result;
 					}
@@ -380,9 +379,9 @@ namespace QuareTor.Engine.Stream
 					// The clip's own record is saved after each removal, so its references stay in
 					// step with the item.
 					result = DBUpdate_ClipInfo(clipInfo, false);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 					SetRemoveClipFromItemBcList(subPlayItem, clipInfo, spiIndex, updateBcInfoList);
@@ -394,7 +393,7 @@ namespace QuareTor.Engine.Stream
 
 		AuthAppResult AssetProc_RemoveClipFromPlayItem(ArrayList playListList, ArrayList clipInfoList, ArrayList playItemIDList, ArrayList piClipIdxListList, ref ArrayList updateClipInfoList, ref ArrayList updateBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			for (int i = 0; i < playItemIDList.Count; i++)
 			{
@@ -427,8 +426,8 @@ namespace QuareTor.Engine.Stream
 
 						if (-1 == playListID)
 						{
-							LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.UnknownError;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -446,8 +445,8 @@ namespace QuareTor.Engine.Stream
 						// this ID.
 						if (l == playListList.Count)
 						{
-							LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-							result.Code = AuthAppResultCode.UnknownError;
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 					}
@@ -455,8 +454,8 @@ namespace QuareTor.Engine.Stream
 					PlayItem playItem = playList.GetPlayItemByID(playItemID);
 					if (null == playItem)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.UnknownError;
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					int pIndex = playItem.GetClipIndex(clipInfo.ID);
@@ -464,20 +463,20 @@ namespace QuareTor.Engine.Stream
 					ArrayList unuseStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, playItem);
 					if (null == unuseStreamList)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
 					result = AssetProc_RemoveClipFromPlayItem(playList, playItem.ID, pIndex, clipInfo, unuseStreamList, ref updateClipInfoList);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
 						return result;
 					}
 
 					result = DBUpdate_ClipInfo(clipInfo, false);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return result;
 					}
 
@@ -488,9 +487,9 @@ namespace QuareTor.Engine.Stream
 					{
 						ClipInfo updateClipInfo = (ClipInfo)updateClipInfoList[k];
 						result = DBUpdate_ClipInfo(updateClipInfo, false);
-						if (result.Code != AuthAppResultCode.OK)
+						if (result.Code != AuthAppResultCode.Success)
 						{
-							LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							return result;
 						}
 					}
@@ -504,7 +503,7 @@ namespace QuareTor.Engine.Stream
 
 		AuthAppResult AssetProc_RemoveClip(ArrayList clipInfoList, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// For each clip the database record is removed first, then the clip information file,
 			// then the stream file. A failure stops at that step and leaves later clips untouched.
@@ -514,25 +513,25 @@ namespace QuareTor.Engine.Stream
 
 				// Clip情報をDBから削除
 				result = DBRemove_ClipInfo(clipInfo);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 
 				// Clip情報ファイル削除
 				result = BDFile_RemoveClipInfomationFile(clipInfo);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_FailedRemoveClipFile);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedRemoveClipFile);
 					return result;
 				}
 
 				// 実体ファイル削除
 				result = BDFile_RemoveM2TSFile(clipInfo);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_FailedRemoveM2TSFile);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedRemoveM2TSFile);
 					return result;
 				}
 
@@ -545,7 +544,7 @@ namespace QuareTor.Engine.Stream
 
 		AuthAppResult AssetProc_RemoveClip(RemoveObjectData removeObjectData, ref ArrayList removeAssetBcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ArrayList clipInfoList = new ArrayList();
 
 			// Every object is resolved to a ClipInfo before anything is deleted. One unknown ID
@@ -556,8 +555,8 @@ namespace QuareTor.Engine.Stream
 				ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(obj.ObjectID);
 				if (null == clipInfo)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_FailedRemoveM2TSFile);
-					result.Code = AuthAppResultCode.UnknownError;
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedRemoveM2TSFile);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 				clipInfoList.Add(clipInfo);
@@ -640,7 +639,7 @@ namespace QuareTor.Engine.Stream
 		public AuthAppResult RenameObject(IAssetObject objectInfo, String name)
 		{
 			// Starts as UnknownError, so an object type with no rename handler returns a failure.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			switch (objectInfo.ObjectType)
 			{
@@ -669,7 +668,7 @@ namespace QuareTor.Engine.Stream
 					break;
 
 				default:
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					break;
 			}
 
@@ -677,13 +676,13 @@ namespace QuareTor.Engine.Stream
 			// are assumed to have been logged by the handler.
 			if (!result.IsResultSuccess)
 			{
-				if (result.Code == AuthAppResultCode.NameExists)
+				if (result.Code == AuthAppResultCode.NameErrorSameName)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
-				else if (result.Code == AuthAppResultCode.NameLengthOver)
+				else if (result.Code == AuthAppResultCode.NameErrorTooLong)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_NameTooLong);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
 				}
 			}
 
@@ -694,7 +693,7 @@ namespace QuareTor.Engine.Stream
 		#region プレイリストの追加
 		public AuthAppResult AddPlayList(long folderID, int bdid, ref long playListId, ref long playItemId)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Update info is cleared before the capacity check, so a refused add reports no
 			// changed play lists.
@@ -710,7 +709,7 @@ namespace QuareTor.Engine.Stream
 
 			// 追加
 			result = AssetProc_AddPlayList(folderID, bdid, out playList);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
 				return result;
 			}
@@ -720,9 +719,9 @@ namespace QuareTor.Engine.Stream
 
 			// リストに追加
 			result = DBUpdate_PlayList(playList, false);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -733,9 +732,9 @@ namespace QuareTor.Engine.Stream
 			result = BDFile_AddMPLSFile(playList);
 			// A failure to create the play list file is logged only. The play item is still added,
 			// and that result replaces this one.
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_FailedCreateMPLSFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateMPLSFile);
 			}
 
 			// プレイアイテムを追加
@@ -748,7 +747,7 @@ namespace QuareTor.Engine.Stream
 		#region プレイリストの移動
 		public AuthAppResult MovePlayList(long playListID, long dstParentFolderID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			ClearPlayListUpdateInfo();
 			GetPlayListUpdateInfo(playListID);
@@ -757,7 +756,7 @@ namespace QuareTor.Engine.Stream
 			PlayList playList = GetPlayListProc(playListID);
 			if (null == playList)
 			{
-				LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -768,15 +767,15 @@ namespace QuareTor.Engine.Stream
 
 			// 同名のIDが重ならないかチェック
 			result = m_pmng.ContainsSameNameObjectInFolder(playList, dstParentFolderID);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
-				if (result.Code == AuthAppResultCode.NameExists)
+				if (result.Code == AuthAppResultCode.NameErrorSameName)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
 				else
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 				return result;
 			}
@@ -787,13 +786,13 @@ namespace QuareTor.Engine.Stream
 
 			if (!result.IsResultSuccess)
 			{
-				if (result.Code == AuthAppResultCode.NameExists)
+				if (result.Code == AuthAppResultCode.NameErrorSameName)
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
 				else
 				{
-					LogCtrl.OutPut(LogWindowType.MSG_LOG, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				}
 			}
 			return result;

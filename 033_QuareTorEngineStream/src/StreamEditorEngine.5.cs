@@ -28,7 +28,7 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult RenamePlayList(IAssetObject objectInfo, string playListName)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // The update info is cleared and then set up for this playlist, so it holds only this
             // call's changes when the playlist is saved.
@@ -38,7 +38,7 @@ namespace QuareTor.Engine.Stream
             PlayList playList = GetPlayListProc(objectInfo.ID);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -47,13 +47,13 @@ namespace QuareTor.Engine.Stream
             // Lookup failures return ApplicationError as set at the top; after the save the
             // database result is returned as it is, and only the two name errors are logged here.
             result = DBUpdate_PlayList(playList, false);
-            if (AuthAppResultCode.NameTooLong == result.Code)
+            if (AuthAppResultCode.NameErrorTooLong == result.Code)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NameTooLong);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
             }
-            else if (AuthAppResultCode.NameAlreadyExists == result.Code)
+            else if (AuthAppResultCode.NameErrorSameName == result.Code)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
             }
 
             return result;
@@ -68,7 +68,7 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult AddPlayItem(long playListID, int playItemIdx, ref long playItemId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             ClearPlayListUpdateInfo();
             GetPlayListUpdateInfo(playListID);
@@ -76,7 +76,7 @@ namespace QuareTor.Engine.Stream
             PlayList playList = GetPlayListProc(playListID);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
             
@@ -89,7 +89,7 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = null;
             // On failure this returns without undoing the insert into the in-memory playlist;
             // nothing has been saved yet at that point.
-            if (AssetProc_AddPlayItem(ref playList, playItemIdx, out playItem).Code != AuthAppResultCode.NoError)
+            if (AssetProc_AddPlayItem(ref playList, playItemIdx, out playItem).Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -104,9 +104,9 @@ namespace QuareTor.Engine.Stream
             }
 
             result = DBUpdate_PlayList(playList, false);
-            if (AuthAppResultCode.NoError != result.Code)
+            if (AuthAppResultCode.Success != result.Code)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return result;
@@ -122,7 +122,7 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult MovePlayItem(long playListId, long playItemId, int dstPlayItemIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             ClearPlayListUpdateInfo();
             PlayListUpdateInfo info = GetPlayListUpdateInfo(playListId);
@@ -130,21 +130,21 @@ namespace QuareTor.Engine.Stream
             PlayList playList = GetPlayListProc(playListId);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // 現在値と移動先が同一ならば、なにもしない
             if (playList.GetPlayItemIndex(playItemId) == dstPlayItemIdx)
             {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
 
             PlayItem playItem = playList.GetPlayItemByID(playItemId);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -153,18 +153,18 @@ namespace QuareTor.Engine.Stream
             // the value written to Entry_ES_PID for new marks.
             if (srcPlayItemIdx == 65535)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // The insert check at the destination and the delete check at the source both run
             // before the list is touched, so a rejected move leaves the playlist unchanged.
-            if (StreamCheckRoutine.CheckSeamlessConnectionForInsert(playList, playItem, dstPlayItemIdx, m_pmng).Code != AuthAppResultCode.NoError)
+            if (StreamCheckRoutine.CheckSeamlessConnectionForInsert(playList, playItem, dstPlayItemIdx, m_pmng).Code != AuthAppResultCode.Success)
             {
                 return result;
             }
 
-            if (StreamCheckRoutine.CheckSeamlessConnectionForDelete(playList, playItem, srcPlayItemIdx, m_pmng).Code != AuthAppResultCode.NoError)
+            if (StreamCheckRoutine.CheckSeamlessConnectionForDelete(playList, playItem, srcPlayItemIdx, m_pmng).Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -173,35 +173,35 @@ namespace QuareTor.Engine.Stream
             // into the list with the source item already gone.
             if (srcPlayItemIdx > dstPlayItemIdx)
             {
-                if (playList.RemovePlayItemByIdx(srcPlayItemIdx) .Code != AuthAppResultCode.NoError)
+                if (playList.RemovePlayItemByIdx(srcPlayItemIdx) .Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
 
-                if (playList.AddPlayItem(dstPlayItemIdx, playItem) .Code != AuthAppResultCode.NoError)
+                if (playList.AddPlayItem(dstPlayItemIdx, playItem) .Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
             }
             else
             {
-                if (playList.RemovePlayItemByIdx(srcPlayItemIdx) .Code != AuthAppResultCode.NoError)
+                if (playList.RemovePlayItemByIdx(srcPlayItemIdx) .Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
             
-                if (playList.AddPlayItem(dstPlayItemIdx, playItem) .Code != AuthAppResultCode.NoError)
+                if (playList.AddPlayItem(dstPlayItemIdx, playItem) .Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
             }
 
             // 移動する場合の、プレイリストマークの対応
-            if (MovePlMark(playList, srcPlayItemIdx, dstPlayItemIdx).Code != AuthAppResultCode.NoError)
+            if (MovePlMark(playList, srcPlayItemIdx, dstPlayItemIdx).Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -212,14 +212,14 @@ namespace QuareTor.Engine.Stream
             PlayList.PlayListMarkData firstMarkData = playList.GetPlayListMarkDataByIdx(0);
             if (null == firstMarkData)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             playItem = playList.GetPlayItemByIdx(0);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -238,18 +238,18 @@ namespace QuareTor.Engine.Stream
                 (firstMarkData.Ref_to_PlayItem_id == markData2.Ref_to_PlayItem_id) &&
                 (firstMarkData.Mark_time_stamp == markData2.Mark_time_stamp))
             {
-                if (playList.RemovePlayListMarkByIdx(1).Code != AuthAppResultCode.NoError)
+                if (playList.RemovePlayListMarkByIdx(1).Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
 
                 // The mark is removed from the in-memory list and then from the project manager; a
                 // failure between the two returns the error with the list already changed and
                 // nothing written to the database.
-                if (m_pmng.RemovePLMark(markData2).Code != AuthAppResultCode.NoError)
+                if (m_pmng.RemovePLMark(markData2).Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
 
@@ -261,13 +261,13 @@ namespace QuareTor.Engine.Stream
             result = DBUpdate_PlayList(playList, false);
             if (false == result.IsResultSuccess)
             {
-                if (AuthAppResultCode.NameAlreadyExists == result.Code)
+                if (AuthAppResultCode.NameErrorSameName == result.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
                 }
                 else
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
             }
 
@@ -283,13 +283,13 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult RenamePlayItem(IAssetObject objectInfo, string playItemName)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             object item = m_pmng.GetPlayItem(objectInfo.ID);
 
             if (null == item)     
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
             
@@ -300,13 +300,13 @@ namespace QuareTor.Engine.Stream
                 PlayItem playItem = (PlayItem)item;
                 playItem.Name = playItemName;
                 result = DBUpdate_PlayItem(playItem);
-                if (AuthAppResultCode.NameTooLong == result.Code)
+                if (AuthAppResultCode.NameErrorTooLong == result.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NameTooLong);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
                 }
-                else if (AuthAppResultCode.NameAlreadyExists == result.Code)
+                else if (AuthAppResultCode.NameErrorSameName == result.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
                 }
             }
 
@@ -325,7 +325,7 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult AddPLMark(long playListID, long playItemID, int plmarkIdx, uint markTimeStamp, ref long plmarkId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             ClearPlayListUpdateInfo();
             PlayListUpdateInfo info = GetPlayListUpdateInfo(playListID);
@@ -333,48 +333,48 @@ namespace QuareTor.Engine.Stream
             PlayList playList = GetPlayListProc(playListID);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // 追加可能かチェック(登録済み上限)
             if (playList.IsAddOK_PlMark(plmarkIdx) == false)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
                 return result;
             }
 
             PlayItem playItem = playList.GetPlayItemByID(playItemID);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // クリップ無し
             if (playItem.HasClip == false)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
                 return result;
             }
 
             ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
             if (null == clipInfo)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // クリップのアプリが動画でないので追加できない
             if (ClipInfo.ApplicationTypes.Movie != clipInfo.ApplicationType)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_AppTypeIsNotMovie);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_AppTypeIsNotMovie);
             }
 
             // ビデオストリーム無しだったら追加できない
             if (false == clipInfo.HasVideoStream)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
                 return result;
             }
             
@@ -382,14 +382,14 @@ namespace QuareTor.Engine.Stream
             if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_AVC ||
                 ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_MPEG2)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
                 return result;
             }
             
             PlayList.PlayListMarkData plmarkData = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
             if (null == plmarkData)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -425,14 +425,14 @@ namespace QuareTor.Engine.Stream
                 TCFrameMode tcMode = ClipStreamLib.VideoFrameRateToTCFrameMode(((VideoAsset)clipInfo.VideoStream.StreamAsset).FrameRateCode);
                 TimeCode tc24Hour = TimeConverter.STCToTimeCode(plmarkData.Mark_time_stamp, tcMode, false);
                 TimeCode tc25Hour = TimeConverter.STCToTimeCode(plmarkData.Mark_time_stamp, tcMode, true);
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_PlayListMarkAlreadyExists, tc24Hour.Hours, tc24Hour.Minutes, tc24Hour.Seconds, tc24Hour.Frames, tc25Hour.Hours, tc25Hour.Minutes, tc25Hour.Seconds, tc25Hour.Frames);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_PlayListMarkAlreadyExists, tc24Hour.Hours, tc24Hour.Minutes, tc24Hour.Seconds, tc24Hour.Frames, tc25Hour.Hours, tc25Hour.Minutes, tc25Hour.Seconds, tc25Hour.Frames);
                 return result;
             }
 
             // メモリに登録
-            if (playList.AddPlayListMark(plmarkIdx, plmarkData) .Code != AuthAppResultCode.NoError)
+            if (playList.AddPlayListMark(plmarkIdx, plmarkData) .Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
             
@@ -442,9 +442,9 @@ namespace QuareTor.Engine.Stream
             // DBに反映する
             result = DBUpdate_PlayList(playList, false);
 
-            if (result.Code != AuthAppResultCode.NoError)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
             return result;
         }
@@ -458,7 +458,7 @@ namespace QuareTor.Engine.Stream
         /// <returns>AuthAppResult</returns>
         public AuthAppResult ChangePLMark(long playListID, int plmarkIdx, UInt32 mark_time_stamp)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             ClearPlayListUpdateInfo();
             PlayListUpdateInfo info = GetPlayListUpdateInfo(playListID);
@@ -466,55 +466,55 @@ namespace QuareTor.Engine.Stream
             PlayList playList = GetPlayListProc(playListID);
             if (null == playList)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // 先頭のプレイリストマークは変更しない
             if (0 == plmarkIdx)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_FirstPlmkIsNotMovable);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FirstPlmkIsNotMovable);
                 return result;
             }
 
             PlayList.PlayListMarkData plmarkData = playList.GetPlayListMarkDataByIdx(plmarkIdx);
             if (null == plmarkData)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             PlayItem playItem = playList.GetPlayItemByIdx(plmarkData.Ref_to_PlayItem_id);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // クリップ無し
             if (playItem.HasClip == false)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
                 return result;
             }
 
             ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
             if (null == clipInfo)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // クリップのアプリケーションが動画でないので、移動できない
             if (ClipInfo.ApplicationTypes.Movie != clipInfo.ApplicationType)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
             }
 
             // ビデオストリーム無しだったら移動できない
             if (false == clipInfo.HasVideoStream)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
                 return result;
             }
 
@@ -522,7 +522,7 @@ namespace QuareTor.Engine.Stream
             if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_AVC ||
                 ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_MPEG2)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
                 return result;
             }
             
@@ -538,14 +538,14 @@ namespace QuareTor.Engine.Stream
                 TCFrameMode tcMode = ClipStreamLib.VideoFrameRateToTCFrameMode(((VideoAsset)clipInfo.VideoStream.StreamAsset).FrameRateCode);
                 TimeCode tc24Hour = TimeConverter.STCToTimeCode(convTime.SystemTimeClock, tcMode, false);
                 TimeCode tc25Hour = TimeConverter.STCToTimeCode(convTime.SystemTimeClock, tcMode, true);
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_PlayListMarkAlreadyExists, tc24Hour.Hours, tc24Hour.Minutes, tc24Hour.Seconds, tc24Hour.Frames, tc25Hour.Hours, tc25Hour.Minutes, tc25Hour.Seconds, tc25Hour.Frames);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_PlayListMarkAlreadyExists, tc24Hour.Hours, tc24Hour.Minutes, tc24Hour.Seconds, tc24Hour.Frames, tc25Hour.Hours, tc25Hour.Minutes, tc25Hour.Seconds, tc25Hour.Frames);
                 return result;
             }
 
             // メモリ反映
-            if (playList.ReplacePlayListMark_TimeStamp(plmarkIdx, convTime.SystemTimeClock).Code != AuthAppResultCode.NoError)
+            if (playList.ReplacePlayListMark_TimeStamp(plmarkIdx, convTime.SystemTimeClock).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_FailedUpdatePlayListMark);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedUpdatePlayListMark);
                 return result;
             }
             int listIdx = playList.GetPlayListMarkDataIndex(plmarkData.ID);
@@ -554,9 +554,9 @@ namespace QuareTor.Engine.Stream
             // DB反映
             result = DBUpdate_PlayList(playList, false);
 
-            if (result.Code != AuthAppResultCode.NoError)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.DebugPrintWindow, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return result;

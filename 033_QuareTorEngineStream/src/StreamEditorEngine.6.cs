@@ -13,7 +13,6 @@ namespace QuareTor.Engine.Stream
 	using QuareTor.Library;
 	using QuareTor.Library.BD;
 	using QuareTor.Library.Mui;
-	using QuareTor.Library.ChapterImport;
 
 	using QuareTor.Objects.Asset;
 
@@ -38,7 +37,7 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult ChangePLMarkDuration(long playListID, int plmarkIdx, int plmarkIdxInPi, ulong duration, out long newPlmarkID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			ClearPlayListUpdateInfo();
 			GetPlayListUpdateInfo(playListID);
@@ -48,7 +47,7 @@ namespace QuareTor.Engine.Stream
 			// duration
 			if (duration == 0)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_InvalidDuration, 0);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_InvalidDuration, 0);
 				return result;
 			}
 
@@ -56,7 +55,7 @@ namespace QuareTor.Engine.Stream
 			PlayList playlist = this.GetPlayListProc(playListID);
 			if (playlist == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -64,7 +63,7 @@ namespace QuareTor.Engine.Stream
 			PlayList.PlayListMarkData plmDataCur = playlist.GetPlayListMarkDataByIdx(plmarkIdx);
 			if (plmDataCur == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -72,7 +71,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playlist.GetPlayItemByIdx(plmDataCur.Ref_to_PlayItem_id);
 			if (playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -80,7 +79,7 @@ namespace QuareTor.Engine.Stream
 			ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
 			if (clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
 				return result;
 			}
 
@@ -88,7 +87,7 @@ namespace QuareTor.Engine.Stream
 			ClipStreamInfo videoClipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.VideoStream, 0);
 			if (videoClipStreamInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NoVideoInClip);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClip);
 				return result;
 			}
 
@@ -97,7 +96,7 @@ namespace QuareTor.Engine.Stream
 
 			if (videoAsset.IsVirtual)
 			{	// 映像アセットが仮想アセットの場合
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_VideoIsVirtualAsset);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_VideoIsVirtualAsset);
 				return result;
 			}
 
@@ -142,7 +141,7 @@ namespace QuareTor.Engine.Stream
 
 			if (muiUnitInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{ muiFileInfo.Dispose(); }
@@ -153,7 +152,7 @@ namespace QuareTor.Engine.Stream
 			ulong basePts90 = GetNextIPicturePTS(videoAsset, plmDataCur.Mark_time_stamp * 2);
 			if (basePts90 == 0)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_LastPictureInVideo);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_LastPictureInVideo);
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{ muiFileInfo.Dispose(); }
@@ -188,7 +187,7 @@ namespace QuareTor.Engine.Stream
 			// 開始時刻から次のIピクチャのMUI単位をフレーム数でシフトする
 			if (!muiFileInfo.ShiftTime(muiUnitNo, shiftFrame))
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedShiftTime);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedShiftTime);
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{ muiFileInfo.Dispose(); }
@@ -205,7 +204,7 @@ namespace QuareTor.Engine.Stream
 			if (!muiFileInfo.WriteFile(muiFilePathWithoutExt + ".ves"))
 			{
 				RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{ muiFileInfo.Dispose(); }
@@ -224,10 +223,10 @@ namespace QuareTor.Engine.Stream
 
 			// 映像アセットのDB更新
 			result = m_pmng.SetAsset(videoAsset);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
 				RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{ muiFileInfo.Dispose(); }
@@ -242,8 +241,8 @@ namespace QuareTor.Engine.Stream
 			if (linkedClipInfosAll == null || linkedClipInfosAll.Count == 0)
 			{
 				RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.Unknown;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				// MUI/XUIファイルを閉じる
 				if (muiFileInfo != null)
 				{
@@ -275,7 +274,7 @@ namespace QuareTor.Engine.Stream
 					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.VideoStream, videoAsset, (ulong)(tempDurationPTS_STC0), m_pmng))
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-						result.Code = AuthAppResultCode.Unknown;
+						result.Code = AuthAppResultCode.Error;
 						// MUI/XUIファイルを閉じる
 						if (muiFileInfo != null)
 						{
@@ -285,7 +284,7 @@ namespace QuareTor.Engine.Stream
 					}
 
 					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.VideoStream, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC0, ref updatedPlaylists);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
 						// MUI/XUIファイルを閉じる
@@ -306,7 +305,7 @@ namespace QuareTor.Engine.Stream
 					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.VideoStream_InMux_Secondary, videoAsset, (ulong)(tempDurationPTS_STC6), m_pmng))
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-						result.Code = AuthAppResultCode.Unknown;
+						result.Code = AuthAppResultCode.Error;
 						// MUI/XUIファイルを閉じる
 						if (muiFileInfo != null)
 						{
@@ -316,7 +315,7 @@ namespace QuareTor.Engine.Stream
 					}
 
 					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.VideoStream_InMux_Secondary, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC6, ref updatedPlaylists);
-					if (result.Code != AuthAppResultCode.OK)
+					if (result.Code != AuthAppResultCode.Success)
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
 						// MUI/XUIファイルを閉じる
@@ -329,10 +328,10 @@ namespace QuareTor.Engine.Stream
 				// This is written after both stream kinds are updated, so the clip row reflects
 				// both changes together.
 				result = DBUpdate_ClipInfo(linkedClipInfo, false);
-				if (result.Code != AuthAppResultCode.OK)
+				if (result.Code != AuthAppResultCode.Success)
 				{
 					RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					// MUI/XUIファイルを閉じる
 					if (muiFileInfo != null)
 					{ muiFileInfo.Dispose(); }
@@ -346,10 +345,10 @@ namespace QuareTor.Engine.Stream
 					foreach (PlayList pl in updatedPlaylists)
 					{
 						result = DBUpdate_PlayList(pl, false);
-						if (result.Code != AuthAppResultCode.OK)
+						if (result.Code != AuthAppResultCode.Success)
 						{
 							RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
-							LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							// MUI/XUIファイルを閉じる
 							if (muiFileInfo != null)
 							{ muiFileInfo.Dispose(); }
@@ -365,7 +364,7 @@ namespace QuareTor.Engine.Stream
 			//プレイリストIDとインデックスより、PLMARKIDを取得
 			newPlmarkID = m_pmng.GetPlmarkIDFromIndex(playListID, plmarkIdx);
 
-			result.Code = AuthAppResultCode.OK;
+			result.Code = AuthAppResultCode.Success;
 			// MUI/XUIファイルを閉じる
 			if (muiFileInfo != null)
 			{ muiFileInfo.Dispose(); }
@@ -432,7 +431,7 @@ namespace QuareTor.Engine.Stream
 			}
 			catch
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
 			}
 		}
 		/// <summary>
@@ -454,7 +453,7 @@ namespace QuareTor.Engine.Stream
 			}
 			catch
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
 			}
 		}
 		/// <summary>
@@ -491,7 +490,7 @@ namespace QuareTor.Engine.Stream
 			}
 			catch
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeDuration_FailedUpdateMuiXuiVesFile);
 			}
 			finally
 			{
@@ -537,14 +536,14 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RenamePlMark(IAssetObject objectInfo, string plMarkName)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// IAssetObject から PLMARK の実体を取得する
 			object plMarkAsset = m_pmng.GetPLMark(objectInfo.ID);
 
 			if (plMarkAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -560,11 +559,11 @@ namespace QuareTor.Engine.Stream
 				// codes are returned without a log entry.
 				if ((int)result.Code == -201)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameTooLong);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
 				}
 				else if ((int)result.Code == -200)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
 			}
 			return result;
@@ -582,7 +581,7 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult AddSubPath(long playListID, int subPathIdx, ref long subPathId, SubPathType subPathType)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			this.ClearPlayListUpdateInfo();
 			// The update info is reset per operation, so AddSubPathIdx records only this
@@ -593,7 +592,7 @@ namespace QuareTor.Engine.Stream
 			PlayList pl = this.GetPlayListProc(playListID);
 			if (pl == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -608,7 +607,7 @@ namespace QuareTor.Engine.Stream
 			SubPath subPathInfo = (SubPath)m_pmng.NewSubPath();
 			if (subPathInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -621,9 +620,9 @@ namespace QuareTor.Engine.Stream
 			subPathInfo.ParentObjectID = pl.ID;
 			subPathInfo.SubPathType = subPathType;
 			// 親Listに、たった今新規に作ったサブパスを挿入
-			if (pl.AddSubPath(subPathIdx, subPathInfo).Code != AuthAppResultCode.OK)
+			if (pl.AddSubPath(subPathIdx, subPathInfo).Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			// This is recorded after the in-memory insert succeeds, so the update info never names
@@ -632,9 +631,9 @@ namespace QuareTor.Engine.Stream
 
 			// ＤＢ更新
 			result = this.DBUpdate_PlayList(pl, false);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 
 			return result;
@@ -648,14 +647,14 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RenameSubPath(IAssetObject objectInfo, string subPathName)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// IAssetObject からサブパスの実体を取得する
 			object subPathAsset = m_pmng.GetSubPath(objectInfo.ID);
 
 			if (subPathAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -669,11 +668,11 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_SubPath(subPath);
 				if ((int)result.Code == -201)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameTooLong);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
 				}
 				else if ((int)result.Code == -200)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
 			}
 			return result;
@@ -691,20 +690,20 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult AddSubPlayItem(long playListID, long subPathId, int subPlayItemIdx, ref long subPlayItemId)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// 親のプレイリストを取得
 			PlayList pl = this.GetPlayListProc(playListID);
 			if (pl == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			SubPath interestSubPath = pl.GetSubPathByID(subPathId);
 			if (interestSubPath == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -719,7 +718,7 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem subPlayItemInfo = (SubPlayItem)m_pmng.NewSubPlayItem();
 			if (subPlayItemInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -736,31 +735,31 @@ namespace QuareTor.Engine.Stream
 			PlayItem syncPlayItem = pl.GetPlayItemByIdx(syncPlayItemIdx);
 			if (syncPlayItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			// Only the first video STC is supported, so a clip with two or more video streams is
 			// pinned to the first one.
 			subPlayItemInfo.Ref_to_STC_id = 0;			// Sync_PlayItem_id参照のClipInfoが映像ストリームを２本以上持っている場合は、未サポートなので、最初に見つかったものに決め打ち
 
-			if (interestSubPath.AddSubPlayItem(subPlayItemIdx, subPlayItemInfo).Code != AuthAppResultCode.OK)
+			if (interestSubPath.AddSubPlayItem(subPlayItemIdx, subPlayItemInfo).Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			// The sub play item is saved before its sub-path, so the sub-path's direction data is
 			// computed with the new item present.
-			if (this.DBUpdate_SubPlayItem(subPlayItemInfo).Code != AuthAppResultCode.OK)
+			if (this.DBUpdate_SubPlayItem(subPlayItemInfo).Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 			// そのサブパスがサブプレイアイテムを１つも保持していない状態から保持する状態になり、strm_path_derection の情報が正確になるため DB更新
 			result = this.DBUpdate_SubPath(interestSubPath);
-			if (result.Code != AuthAppResultCode.OK)
+			if (result.Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 			}
 			return result;
 		}
@@ -773,14 +772,14 @@ namespace QuareTor.Engine.Stream
 		/// <returns>AuthAppResult</returns>
 		public AuthAppResult RenameSubPlayItem(IAssetObject objectInfo, string subPlayItemName)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Unknown);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// IAssetObject からサブプレイアイテムの実体を取得する
 			object subPlayItemAsset = m_pmng.GetSubPlayItem(objectInfo.ID);
 
 			if (subPlayItemAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -794,11 +793,11 @@ namespace QuareTor.Engine.Stream
 				result = this.DBUpdate_SubPlayItem(subpItem);
 				if ((int)result.Code == -201)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameTooLong);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);
 				}
 				else if ((int)result.Code == -200)
 				{
-					LogCtrl.OutPut(LogWindowType.System, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
 				}
 			}
 			return result;

@@ -6,14 +6,10 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Value;
-using QuareTor.Objects.CPI;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Option;
 
 using QuareTor.Library;
 
@@ -47,8 +43,8 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(idx0);
 				if ( null == subPath )
 				{
-					LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-					result.Code = AuthAppResultCode.Fault; 
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+					result.Code = AuthAppResultCode.Error; 
 					break;
 				}
 
@@ -71,14 +67,14 @@ namespace QuareTor.Engine.Stream
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
@@ -92,16 +88,16 @@ namespace QuareTor.Engine.Stream
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( clipInfoId );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						stream = clip_info.GetClipStreamInfo( ClipStreamType.PRIMARY_AUDIO_CLIP, 0 );
 						if ( null == stream )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
@@ -128,8 +124,8 @@ namespace QuareTor.Engine.Stream
 								SubPlayItem.MultiClipEntries multiClipEntries = subPlayItem.GetMultiClipEntriesByIdx(multiClipEntriesIdx);
 								if (null == multiClipEntries)
 								{
-									LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-									result.Code = AuthAppResultCode.Fault; 
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+									result.Code = AuthAppResultCode.Error; 
 									break;
 								}
 								// 次のクリップ情報IDを更新（このクリップ情報IDのクリップ情報を参照）
@@ -149,38 +145,38 @@ namespace QuareTor.Engine.Stream
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip ) 
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						// Secondary audio sub play items with multiple clip entries are rejected,
 						// since only the first clip is read.
 						if ( true == subPlayItem.IsMultiClipEntries )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( subPlayItem.ClipInfoID );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						stream = clip_info.GetClipStreamInfo( ClipStreamType.SECONDARY_AUDIO_CLIP, 0 );	// メイン・サブで
 
 						if ( null == stream )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
@@ -200,30 +196,30 @@ namespace QuareTor.Engine.Stream
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip ) 
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( subPlayItem.ClipInfoID );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						ArrayList streamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, multiClipEntriesIdx);
 						if ( null == streamList )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						// Position 6 of the list returned by GetUsedStreamList is taken as the
@@ -231,8 +227,8 @@ namespace QuareTor.Engine.Stream
 						ArrayList videoTranscodingList = (ArrayList)streamList[6];
 						if ( null == videoTranscodingList )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						
@@ -243,8 +239,8 @@ namespace QuareTor.Engine.Stream
 							
 							if ( null == stream )
 							{
-								LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-								result.Code = AuthAppResultCode.Fault; 
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+								result.Code = AuthAppResultCode.Error; 
 								break;
 							}
 							
@@ -279,9 +275,9 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdateSubPathSyncPlayItemID(PlayList playList, int playItemIdx, PlayList.UpDateType type)
 		{
-			// Starts as Fault, so a null sub path returns failure. Sub play items already
+			// Starts as Error, so a null sub path returns failure. Sub play items already
 			// renumbered in earlier sub paths keep their new ids.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fault );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			SubPlayItem subPlayItem = null;
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
@@ -290,7 +286,7 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(idx0);
 				if ( null == subPath )
 				{
-					LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 					return result;
 				}
 				if ( ( SubPathType.ASYNC_PIP 	   == subPath.SubPathType ) ||
@@ -344,7 +340,7 @@ namespace QuareTor.Engine.Stream
 			string				chapterFile
 		)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fault);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Clears update info first, so only marks added by this import are recorded.
 			ClearPlayListUpdateInfo();
@@ -356,14 +352,14 @@ namespace QuareTor.Engine.Stream
 			PlayList playList = null;
 			if(null == (playList = this.GetPlayListProc(playListID)))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			// An index of -1 adds nothing and returns Success after an info log.
 			if(playItemIdx == -1)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_ChapterImportToPlayList);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ChapterImportToPlayList);
 				result.Code = AuthAppResultCode.Success; 
 				return result;
 			}
@@ -371,7 +367,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
 			if(playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -380,14 +376,14 @@ namespace QuareTor.Engine.Stream
 
 			if(!playItem.HasClip)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoClipInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
 				return result;
 			}
 
 			ClipInfo clipInfo =(ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -396,20 +392,20 @@ namespace QuareTor.Engine.Stream
 
 			if(!clipInfo.HasVideoStream)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
 				return result;
 			}
 
 			if(playItem.GetVideoStreamFromSTN_table(0) == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
 				return result;
 			}
 
 			ClipStreamInfo streamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.PRIMARY_VIDEO_CLIP, 0);
 			if(streamInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -419,7 +415,7 @@ namespace QuareTor.Engine.Stream
 			VideoAsset videoAsset = (VideoAsset)streamInfo.StreamAsset;
 			if(videoAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -427,7 +423,7 @@ namespace QuareTor.Engine.Stream
 			if((videoAsset.VideoType == VideoType.SLIDE_SHOW_VIDEO) ||
 				(videoAsset.VideoType == VideoType.SLIDE_MENU_VIDEO))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
 				return result;
 			}
 
@@ -458,13 +454,13 @@ namespace QuareTor.Engine.Stream
 			ArrayList timeStampList = manager.GetChapter(pluginIdx, chapterFile, fileNameOfVesf, frameMode);
 			if(timeStampList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_InvalidChapterFile, chapterFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidChapterFile, chapterFile);
 				return result;
 			}
-			// An empty chapter file returns Fault after only an info log.
+			// An empty chapter file returns Error after only an info log.
 			if(timeStampList.Count == 0)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NoDataInChapterFile, chapterFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NoDataInChapterFile, chapterFile);
 				return result;
 			}
 
@@ -486,8 +482,8 @@ namespace QuareTor.Engine.Stream
 					
 					if(m_pmng.RemovePLMark( mark ).Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Fault; 
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error; 
 						return result;
 					}
 				}
@@ -542,7 +538,7 @@ namespace QuareTor.Engine.Stream
 					TimeCode tc1 = TimeConverter.STCToTimeCode((uint)timeStampList[0], frameMode2, false);
 					TimeCode tc2 = TimeConverter.STCToTimeCode((uint)timeStampList[0], frameMode2, true);
 
-					LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
 					result.Code = AuthAppResultCode.Success; 
 					return result;
 				}
@@ -559,7 +555,7 @@ namespace QuareTor.Engine.Stream
 
 			if(!playList.IsAddOK_PlMark(insertIdx, timeStampList.Count))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_MaxPlayListMark);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
 				return result;
 			}
 
@@ -573,7 +569,7 @@ namespace QuareTor.Engine.Stream
 				PlayList.PlayListMarkData newMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
 				if(newMark == null)
 				{
-					LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				
@@ -596,7 +592,7 @@ namespace QuareTor.Engine.Stream
 
 				ConvertTime convTime;
 
-				// A null result ends the import with Fault before the database update. Marks
+				// A null result ends the import with Error before the database update. Marks
 				// already added stay in the in-memory play list.
 				convTime = StreamCheckRoutine.CheckPLMarkIsIPicture(newMark, m_pmng);
 
@@ -618,7 +614,7 @@ namespace QuareTor.Engine.Stream
 							result = playList.AddPlayListMark(insertIdx, newMark);	// プレイリスト内部のハンドリングへ
 							// Only a code of -1 is treated as failure here.
 							if ( -1 == (int)result.Code ) { 
-								LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 								return result; 
 							}
 							playListUpdateInfo.AddPlayListMarkIdx(insertIdx);	// プレイリスト変更情報に登録
@@ -631,7 +627,7 @@ namespace QuareTor.Engine.Stream
 							TimeCode tc1 = TimeConverter.STCToTimeCode(newMark.Mark_time_stamp, frameMode2, false);
 							TimeCode tc2 = TimeConverter.STCToTimeCode(newMark.Mark_time_stamp, frameMode2, true);
 
-							LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
 						}
 					}
 					else
@@ -639,7 +635,7 @@ namespace QuareTor.Engine.Stream
 						// 範囲内のプレイリストマーク追加
 						result = playList.AddPlayListMark(insertIdx, newMark);	// プレイリスト内部のハンドリングへ
 						if ( -1 == (int)result.Code ) { 
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 							return result; 
 						}
 						playListUpdateInfo.AddPlayListMarkIdx(insertIdx);	// プレイリスト変更情報に登録
@@ -657,13 +653,13 @@ namespace QuareTor.Engine.Stream
 					{
 						TimeCode tc3 = TimeConverter.STCToTimeCode(playItem.IN_time, frameMode2, false);
 						TimeCode tc4 = TimeConverter.STCToTimeCode(playItem.IN_time, frameMode2, true);
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_MarkTimeIsLessThanPiInTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_MarkTimeIsLessThanPiInTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
 					}
 					else if(playItem.OUT_time < newMark.Mark_time_stamp)
 					{
 						TimeCode tc3 = TimeConverter.STCToTimeCode(playItem.OUT_time, frameMode2, false);
 						TimeCode tc4 = TimeConverter.STCToTimeCode(playItem.OUT_time, frameMode2, true);
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_MarkTimeIsMoreThanPiOutTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_MarkTimeIsMoreThanPiOutTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
 					}
 				}
 			}
@@ -671,7 +667,7 @@ namespace QuareTor.Engine.Stream
 			// Persists the play list once after all marks are added; its result becomes the return
 			// value.
 			if (AuthAppResultCode.Success != (result = DBUpdate_PlayList( playList, false )).Code ) { 
-				LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 			}
 
 			return result;

@@ -1,5 +1,6 @@
 using System.Collections;
 using QuareTor.Common;
+using QuareTor.Common.Interface;
 using QuareTor.Common.Error;
 using QuareTor.Library;
 using QuareTor.Library.BD;
@@ -15,12 +16,12 @@ namespace QuareTor.Engine.Stream {
         /// differences are not looked at.
         /// </summary>
         private AuthAppResult CheckDiffToPlayItem(PlayList parentPlayList, PlayItem DBPlayItem, PlayItem novelPlayItem) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Ok);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             int index = parentPlayList.GetPlayItemIndex(DBPlayItem.ID);
             // GetPlayItemIndex returns 65535 when the ID is not found in the parent playlist.
             if (index == 65535) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-                result.Code = AuthAppResultCode.Fail;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             // A change to the random-access flag is accepted without any check.
@@ -55,14 +56,14 @@ namespace QuareTor.Engine.Stream {
             if (DBPlayItem.Is_seamless_angle_change != novelPlayItem.Is_seamless_angle_change) {
                 if (novelPlayItem.Number_of_angles != 0) {
                     result = StreamCheckRoutine.ChkPlayItemIsSeamlessAngleChange(novelPlayItem, m_pmng);
-                    if (result.Code != AuthAppResultCode.Ok) {
+                    if (result.Code != AuthAppResultCode.Success) {
                         return result;
                     }
                 }
                 result = SetIsDifferentAudios(novelPlayItem);
             } else if (DBPlayItem.Ref_to_STC_id != novelPlayItem.Ref_to_STC_id) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToStcId);
-                result.Code = AuthAppResultCode.Fail;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToStcId);
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             return result;
@@ -72,18 +73,18 @@ namespace QuareTor.Engine.Stream {
         /// type is not compared in that case. A change to the sub-path type is always rejected.
         /// </summary>
         private AuthAppResult CheckDiffToSubPath(SubPath DBSubPath, SubPath novelSubPath) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             if (DBSubPath.IsRepeatSubPath != novelSubPath.IsRepeatSubPath) {
                 if (StreamCheckRoutine.CanSetRepeateSubPath(DBSubPath, novelSubPath.IsRepeatSubPath)) {
-                    return new AuthAppResult(AuthAppResultCode.Ok);
+                    return new AuthAppResult(AuthAppResultCode.Success);
                 }
-                return new AuthAppResult(AuthAppResultCode.Fail);
+                return new AuthAppResult(AuthAppResultCode.Error);
             }
             if (DBSubPath.SubPathType != novelSubPath.SubPathType) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeSubPathType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeSubPathType);
                 return result;
             }
-            result.Code = AuthAppResultCode.Ok;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         /// <summary>
@@ -92,28 +93,28 @@ namespace QuareTor.Engine.Stream {
         /// difference found decides the result.
         /// </summary>
         private AuthAppResult CheckDiffToSubPlayItem(SubPath parentSubPath, SubPlayItem DBSubPlayItem, SubPlayItem novelSubPlayItem) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             int subIndex = parentSubPath.GetSubPlayItemIdxByID(novelSubPlayItem.ID);
             if (DBSubPlayItem.Sp_Connection_Condition != novelSubPlayItem.Sp_Connection_Condition) {
                 return StreamCheckRoutine.ChkSubPlayItemConnectCondition(parentSubPath, subIndex, novelSubPlayItem.Sp_Connection_Condition, m_pmng);
             }
             else if (DBSubPlayItem.Sync_PlayItem_id != novelSubPlayItem.Sync_PlayItem_id) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeSyncPlayItemId);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeSyncPlayItemId);
                 return result;
             }
             else if (DBSubPlayItem.Sync_start_PTS_of_PlayItem != novelSubPlayItem.Sync_start_PTS_of_PlayItem) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeSyncStartPtsOfPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeSyncStartPtsOfPlayItem);
                 return result;
             }
             else if (DBSubPlayItem.IsMultiClipEntries != novelSubPlayItem.IsMultiClipEntries) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeIsMultiClipEntries);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeIsMultiClipEntries);
                 return result;
             }
             else if (DBSubPlayItem.Ref_to_STC_id != novelSubPlayItem.Ref_to_STC_id) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToStcId);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToStcId);
                 return result;
             }
-            result.Code = AuthAppResultCode.Ok;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -122,7 +123,7 @@ namespace QuareTor.Engine.Stream {
         /// item, the entry PID and the duration are rejected.
         /// </summary>
         private AuthAppResult CheckDiffToPlMark(PlayList parentPlayList, PlayList.PlayListMarkData DBPlMart, PlayList.PlayListMarkData novelPlMark) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             if (DBPlMart.Mark_Type != novelPlMark.Mark_Type) {
                 result = StreamCheckRoutine.ChkPlMarkMarkType(novelPlMark.Mark_Type);
                 return result;
@@ -131,18 +132,18 @@ namespace QuareTor.Engine.Stream {
                 return StreamCheckRoutine.ChkPlMarkMarkTimeStamp(parentPlayList, novelPlMark, m_pmng);
             }
             if (DBPlMart.Ref_to_PlayItem_id != novelPlMark.Ref_to_PlayItem_id) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToPlayItemId);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeRefToPlayItemId);
                 return result;
             }
             if (DBPlMart.Entry_ES_PID != novelPlMark.Entry_ES_PID) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeEntryEsPid);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeEntryEsPid);
                 return result;
             }
             if (DBPlMart.Duration != novelPlMark.Duration) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangePlmkDuration);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangePlmkDuration);
                 return result;
             }
-            result.Code = AuthAppResultCode.Ok;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         /// <summary>
@@ -152,14 +153,14 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         private AuthAppResult CheckDiffToAbstractAsset(AbstractAsset oldAsset, AbstractAsset newAsset, ref bool isTimeUpdated)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Ok);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             switch (oldAsset.ObjectType)
             {
                 case ObjectType.Video:
                     if (oldAsset is VideoAsset && newAsset is VideoAsset)
                     {
                         if (!IsVideoUpdatable((VideoAsset)oldAsset, (VideoAsset)newAsset, ref isTimeUpdated)) {
-                            result.Code = AuthAppResultCode.Fail;
+                            result.Code = AuthAppResultCode.Error;
                         }
                     }
                     break;
@@ -168,7 +169,7 @@ namespace QuareTor.Engine.Stream {
                     {
                         if (!IsAudioUpdatable((AudioAsset)oldAsset, (AudioAsset)newAsset, ref isTimeUpdated))
                         {
-                            result.Code = AuthAppResultCode.Fail;
+                            result.Code = AuthAppResultCode.Error;
                         }
                     }
                     break;
@@ -176,7 +177,7 @@ namespace QuareTor.Engine.Stream {
                     if (oldAsset is PGPage && newAsset is PGPage) {
                         if (!IsPGPageUpdatable((PGPage)oldAsset, (PGPage)newAsset, ref isTimeUpdated))
                         {
-                            result.Code = AuthAppResultCode.Fail;
+                            result.Code = AuthAppResultCode.Error;
                         }
                     }
                     break;
@@ -185,7 +186,7 @@ namespace QuareTor.Engine.Stream {
                     {
                         if (!IsIGDisplaySetUpdatable((IGDisplaySet)oldAsset, (IGDisplaySet)newAsset, ref isTimeUpdated))
                         {
-                            result.Code = AuthAppResultCode.Fail;
+                            result.Code = AuthAppResultCode.Error;
                         }
                     }
                     break;
@@ -194,7 +195,7 @@ namespace QuareTor.Engine.Stream {
                     {
                         if (!IsTextSTDialogPresentationUpdatable((TextSTDialogPresentation)oldAsset, (TextSTDialogPresentation)newAsset, ref isTimeUpdated))
                         {
-                            result.Code = AuthAppResultCode.Fail;
+                            result.Code = AuthAppResultCode.Error;
                         }
                     }
                     break;
@@ -209,11 +210,11 @@ namespace QuareTor.Engine.Stream {
         private bool IsVideoUpdatable(VideoAsset oldVideo, VideoAsset newVideo, ref bool isTimeUpdated)
         {
             if (oldVideo.FrameRateCode != newVideo.FrameRateCode) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeFrameRate);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeFrameRate);
                 return false;
             }
             if (oldVideo.VideoType != newVideo.VideoType) {
-                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_CannotChangeVideoType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotChangeVideoType);
                 return false;
             }
             if (oldVideo.DataStartTime.Hours != newVideo.DataStartTime.Hours ||
@@ -305,30 +306,30 @@ namespace QuareTor.Engine.Stream {
         /// success.
         /// </summary>
         private AuthAppResult RemoveSubPlayItemByIdx(PlayList playList, SubPath subPath, int idx) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(idx);
             if (subPlayItem != null && subPlayItem.HasClip) {
                 while (subPlayItem.Number_of_Clip_entries > 0) {
                     ClipInfo subClipInfo = (ClipInfo)m_pmng.GetClipInfo(subPlayItem.ClipInfoID);
                     if (subClipInfo == null) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-                        result.Code = AuthAppResultCode.Fail;
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
                     int clipIndex = subPlayItem.GetClipIndex(subClipInfo.ID);
                     ArrayList subStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, clipIndex);
                     if (subStreamList == null) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
-                        result.Code = AuthAppResultCode.Fail;
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
                     result = AssetProc_RemoveClipFromSubPlayItem(playList, subPath.ID, subPlayItem.ID, subClipInfo, subStreamList);
-                    if (result.Code != AuthAppResultCode.Ok) {
+                    if (result.Code != AuthAppResultCode.Success) {
                         return result;
                     }
                 }
             }
-            result.Code = AuthAppResultCode.Ok;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         /// <summary>
@@ -338,7 +339,7 @@ namespace QuareTor.Engine.Stream {
         /// is involved, an entry-point mark may be added for a left-view or right-view video clip.
         /// </summary>
         private AuthAppResult MovePlMark(PlayList playList, int playItemIdx, int dstPlayItemIdx) {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             PlayList.PlayListMarkData playMark = null;
 
             ArrayList movedMarks = new ArrayList();
@@ -350,14 +351,14 @@ namespace QuareTor.Engine.Stream {
             for (int idx = 1; idx < playList.Number_of_PlayList_marks; idx++) {
                 playMark = playList.GetPlayListMarkDataByIdx(idx);
                 if (playMark == null) {
-                    LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
                 if (playMark.Ref_to_PlayItem_id == playItemIdx) {
                     playMark.Ref_to_PlayItem_id = dstPlayItemIdx;
                     movedMarks.Add(playMark);
                     if (!playList.RemovePlayListMarkByIdx(idx).IsResultSuccess) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return result;
                     }
                     // The removal shifts the later marks down by one, so the same index is read
@@ -372,7 +373,7 @@ namespace QuareTor.Engine.Stream {
                 for (int idx = 1; idx < playList.Number_of_PlayList_marks; idx++) {
                     playMark = playList.GetPlayListMarkDataByIdx(idx);
                     if (playMark == null) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return result;
                     }
                     if (playMark.Ref_to_PlayItem_id > playItemIdx) {
@@ -382,7 +383,7 @@ namespace QuareTor.Engine.Stream {
                             for (int movedIdx = 0; movedIdx < movedMarks.Count; movedIdx++) {
                                 PlayList.PlayListMarkData moveData = (PlayList.PlayListMarkData)movedMarks[movedIdx];
                                 if (!playList.AddPlayListMark(idx + movedIdx, moveData).IsResultSuccess) {
-                                    LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                                     return result;
                                 }
                                 updateInfo.AddPlayListMarkIdx(idx + movedIdx);
@@ -405,7 +406,7 @@ namespace QuareTor.Engine.Stream {
                 for (int idx = 1; idx < playList.Number_of_PlayList_marks; idx++) {
                     playMark = playList.GetPlayListMarkDataByIdx(idx);
                     if (playMark == null) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return result;
                     }
                     if (playMark.Ref_to_PlayItem_id >= dstPlayItemIdx) {
@@ -439,7 +440,7 @@ namespace QuareTor.Engine.Stream {
                     for (; copyIdx < movedMarks.Count; copyIdx++) {
                         PlayList.PlayListMarkData moveData = (PlayList.PlayListMarkData)movedMarks[copyIdx];
                         if (!playList.AddPlayListMark(lastMoveIdx, moveData).IsResultSuccess) {
-                            LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return result;
                         }
                         // Uses the correcting insert because the inserted mark shifts the recorded
@@ -468,7 +469,7 @@ namespace QuareTor.Engine.Stream {
                 for (; copyIdx < movedMarks.Count; copyIdx++) {
                     PlayList.PlayListMarkData moveData = (PlayList.PlayListMarkData)movedMarks[copyIdx];
                     if (!playList.AddPlayListMark((int)playList.Number_of_PlayList_marks, moveData).IsResultSuccess) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return result;
                     }
                     updateInfo.AddPlayListMarkIdx(playList.Number_of_PlayList_marks - 1);
@@ -488,7 +489,7 @@ namespace QuareTor.Engine.Stream {
             if (-1 != baseIdx) {
                 PlayItem playItem = playList.GetPlayItemByIdx(baseIdx);
                 if (playItem == null) {
-                    LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
@@ -504,7 +505,7 @@ namespace QuareTor.Engine.Stream {
                         for (; markIdx < playList.Number_of_PlayList_marks; markIdx++) {
                             PlayList.PlayListMarkData playListMark = playList.GetPlayListMarkDataByIdx(markIdx);
                             if (playListMark == null) {
-                                LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             }
                             if (baseIdx <= playListMark.Ref_to_PlayItem_id) {
                                 break;
@@ -512,7 +513,7 @@ namespace QuareTor.Engine.Stream {
                         }
                         PlayList.PlayListMarkData newPlm = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
                         if (newPlm == null) {
-                            LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return result;
                         }
                         newPlm.Mark_Type = MarkType.Entrypoint;
@@ -524,8 +525,8 @@ namespace QuareTor.Engine.Stream {
                         newPlm.Duration = 0;
                         newPlm.ParentObjectID = playList.ID;
                         AuthAppResult newRes = playList.AddPlayListMark(markIdx, newPlm);
-                        if (newRes.Code != AuthAppResultCode.Ok) {
-                            LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        if (newRes.Code != AuthAppResultCode.Success) {
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return result;
                         }
                         updateInfo.InsertPlayListMarkIdxWithValueCorrection(markIdx);
@@ -539,19 +540,19 @@ namespace QuareTor.Engine.Stream {
                 for (int movedIdx = 0; movedIdx < movedMarks.Count; movedIdx++) {
                     PlayList.PlayListMarkData playListMark = (PlayList.PlayListMarkData)movedMarks[movedIdx];
                     if (playListMark == null) {
-                        LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return result;
                     }
                     if (playList.GetPlayListMarkDataByID(playListMark.ID) == null) {
                         result = m_pmng.RemovePLMark(playListMark);
-                        if (result.Code != AuthAppResultCode.Ok) {
-                            LogCtrl.OutPut(LogWindowType.Engine, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        if (result.Code != AuthAppResultCode.Success) {
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return result;
                         }
                     }
                 }
             }
-            result.Code = AuthAppResultCode.Ok;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         /// <summary>

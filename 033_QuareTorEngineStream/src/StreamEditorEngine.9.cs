@@ -3,9 +3,7 @@ using System.Collections;
 
 using QuareTor.Common;
 using QuareTor.Common.Error;
-using QuareTor.Common.Log;
 using QuareTor.Common.Interface;
-using QuareTor.Common.Util;
 
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
@@ -33,7 +31,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private AuthAppResult RemovePlayListMarkFromPlayItem(PlayList playList, int playItemIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Sized to the current mark count, since at most every mark can point at the removed
             // play item; removeNum counts how many slots are filled.
@@ -57,9 +55,9 @@ namespace QuareTor.Engine.Stream
                     // so the method stops before removing anything.
                     if (plMarkInfo == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 
-                        result.Code = AuthAppResultCode.NG_ApplicationError;
+                        result.Code = AuthAppResultCode.Error;
 
                         return result;
                     }
@@ -86,9 +84,9 @@ namespace QuareTor.Engine.Stream
 
                             if (plMarkInfo == null)
                             {
-                                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 
-                                result.Code = AuthAppResultCode.NG_ApplicationError;
+                                result.Code = AuthAppResultCode.Error;
 
                                 return result;
                             }
@@ -99,11 +97,11 @@ namespace QuareTor.Engine.Stream
                             // The mark is removed from the playlist first and from the database
                             // second; if the database call fails the playlist copy is already
                             // gone.
-                            if (m_pmng.RemovePLMark(plMarkInfo).Code != AuthAppResultCode.OK)
+                            if (m_pmng.RemovePLMark(plMarkInfo).Code != AuthAppResultCode.Success)
                             {
-                                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 
-                                result.Code = AuthAppResultCode.NG_ApplicationError;
+                                result.Code = AuthAppResultCode.Error;
 
                                 return result;
                             }
@@ -123,11 +121,11 @@ namespace QuareTor.Engine.Stream
                             {
                                 playList.RemovePlayListMarkByIdx(1);
 
-                                if (m_pmng.RemovePLMark(temp1).Code != AuthAppResultCode.OK)
+                                if (m_pmng.RemovePLMark(temp1).Code != AuthAppResultCode.Success)
                                 {
-                                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 
-                                    result.Code = AuthAppResultCode.NG_ApplicationError;
+                                    result.Code = AuthAppResultCode.Error;
 
                                     return result;
                                 }
@@ -145,7 +143,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
             catch (Exception)
-            { LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError); }
+            { LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError); }
 
             // Exceptions are only logged; result keeps whatever code it had, which is OK unless an
             // earlier step set an error.
@@ -168,9 +166,9 @@ namespace QuareTor.Engine.Stream
         {
             AuthAppResult result = this.DBUpdate_Folder(folder);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
             return result;
@@ -186,12 +184,12 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PastePlayList(PlayList playList, Boolean isSameApp)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Check the rest BD capacity...
             if (m_pmng.GetNumberOfPlayLists() >= StreamLimitInfo.MaxNumOfPlayList)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_MaxPlayList);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayList);
 
                 return result;
             }
@@ -202,9 +200,9 @@ namespace QuareTor.Engine.Stream
 
             playList.IsUsedContent = true;
 
-            if (DBUpdate_PlayList(playList, true).Code != AuthAppResultCode.OK)
+            if (DBUpdate_PlayList(playList, true).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 
                 return result;
             }
@@ -213,7 +211,7 @@ namespace QuareTor.Engine.Stream
 
             if (!result.IsResultSuccess)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_FailedCreateMPLSFile);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateMPLSFile);
                 return result;
             }
 
@@ -237,7 +235,7 @@ namespace QuareTor.Engine.Stream
 
             // Only reached when every step succeeded; result is the object returned by the last
             // successful step with its code forced to OK.
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
 
             return result;
         }
@@ -251,7 +249,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PastePlayItem(PlayItem playItem, Boolean isSameApp)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Update info is reset first so only changes made by this paste are written back.
             this.ClearPlayListUpdateInfo();
@@ -261,7 +259,7 @@ namespace QuareTor.Engine.Stream
 
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -277,9 +275,9 @@ namespace QuareTor.Engine.Stream
 
             // macOSよりplaylistのplayitemリストの最後に追加
             // plm_Toはmacは参照無し
-            if (playList.AddPlayItem((int)playList.Number_of_PlayItems, playItem).Code != AuthAppResultCode.OK)
+            if (playList.AddPlayItem((int)playList.Number_of_PlayItems, playItem).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -296,7 +294,7 @@ namespace QuareTor.Engine.Stream
 
                 if (plMarkInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     // 先頭の作成に失敗
                     return result;
                 }
@@ -311,9 +309,9 @@ namespace QuareTor.Engine.Stream
 
                 // playlistのmarkリストの先頭に追加
                 // PlayItemのin_timeで設定
-                if (playList.AddPlayListMark(0, plMarkInfo).Code != AuthAppResultCode.OK)
+                if (playList.AddPlayListMark(0, plMarkInfo).Code != AuthAppResultCode.Success)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
 
@@ -327,7 +325,7 @@ namespace QuareTor.Engine.Stream
 
                 if (plMarkInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
 
@@ -359,7 +357,7 @@ namespace QuareTor.Engine.Stream
             // update the stnTables.
             result = UpdateSTN_tableOfAddedPlayItem(playList, playItem);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -371,9 +369,9 @@ namespace QuareTor.Engine.Stream
 
             result = DBUpdate_PlayList(playList, false);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return result;
@@ -387,7 +385,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PasteSubPath(SubPath subPath)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // いつものStreamControl:paste::ClearPlayListUpdateInfo()
             ClearPlayListUpdateInfo();
@@ -397,7 +395,7 @@ namespace QuareTor.Engine.Stream
 
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -411,9 +409,9 @@ namespace QuareTor.Engine.Stream
                 return result;
             }
 
-            if (playList.AddSubPath(subPathIdx, subPath).Code != AuthAppResultCode.OK)
+            if (playList.AddSubPath(subPathIdx, subPath).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -421,16 +419,16 @@ namespace QuareTor.Engine.Stream
 
             // The playlist is written before the sub play items are pasted, because
             // PasteSubPlayItem looks the sub path up again through the project manager.
-            if (DBUpdate_PlayList(playList, false).Code != AuthAppResultCode.OK)
+            if (DBUpdate_PlayList(playList, false).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             for (int i = 0; i < subPath.Number_of_SubPlayItems; i++)
             {
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
-                if (this.PasteSubPlayItem(subPlayItem, i).Code != AuthAppResultCode.OK)
+                if (this.PasteSubPlayItem(subPlayItem, i).Code != AuthAppResultCode.Success)
                 {
                     // A failing sub play item leaves the sub path and earlier sub play items
                     // already stored.
@@ -438,7 +436,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
 
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         #endregion
@@ -449,13 +447,13 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PasteSubPlayItem(SubPlayItem subPlayItem, int subPlayItemIdx)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             SubPath subPath = (SubPath)m_pmng.GetSubPath(subPlayItem.ParentObjectID);
 
             if (subPath == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -463,7 +461,7 @@ namespace QuareTor.Engine.Stream
 
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -472,7 +470,7 @@ namespace QuareTor.Engine.Stream
             // SubPlayItem上限チェック
             if (subPath.Number_of_SubPlayItems > limitInfo.MaxNumOfSubPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_MaxSubPlayItem);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxSubPlayItem);
                 return result;
             }
 
@@ -481,28 +479,28 @@ namespace QuareTor.Engine.Stream
 
             if (playItem == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             // SubPlayItemデータの挿入
-            if (subPath.AddSubPlayItem(subPlayItemIdx, subPlayItem).Code != AuthAppResultCode.OK)
+            if (subPath.AddSubPlayItem(subPlayItemIdx, subPlayItem).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
-            if (DBUpdate_SubPlayItem(subPlayItem).Code != AuthAppResultCode.OK)
+            if (DBUpdate_SubPlayItem(subPlayItem).Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             result = DBUpdate_SubPath(subPath);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return result;
@@ -516,7 +514,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PasteUOMask(IAssetObject parentObjectInfo, UOMaskTable uoMask)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             switch (parentObjectInfo.ObjectType)
             {
@@ -528,9 +526,9 @@ namespace QuareTor.Engine.Stream
 
                     result = DBUpdate_PlayItem(dbPlayItem);
 
-                    if (result.Code != AuthAppResultCode.OK)
+                    if (result.Code != AuthAppResultCode.Success)
                     {
-                        LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     }
                     break;
                 case ObjectType.PlayList:
@@ -539,9 +537,9 @@ namespace QuareTor.Engine.Stream
 
                     result = DBUpdate_PlayList(dbPlayList, false);
 
-                    if (result.Code != AuthAppResultCode.OK)
+                    if (result.Code != AuthAppResultCode.Success)
                     {
-                        LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     }
                     break;
                 default:
@@ -560,7 +558,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult AddClipToPlayItemForPaste(IAssetObject playItemAsset, int angleIndex, IAssetObject clipInfoAsset, ArrayList selIdxListList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             this.ClearPlayListUpdateInfo();
 
@@ -568,7 +566,7 @@ namespace QuareTor.Engine.Stream
 
             if (playItemAsset == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -587,7 +585,7 @@ namespace QuareTor.Engine.Stream
 
             if (playItem == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -596,7 +594,7 @@ namespace QuareTor.Engine.Stream
                 // default stream angle
                 if (selIdxListList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
             }
@@ -607,7 +605,7 @@ namespace QuareTor.Engine.Stream
 
                 if (selIdxListList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
             }
@@ -616,7 +614,7 @@ namespace QuareTor.Engine.Stream
 
             if (playList == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -633,7 +631,7 @@ namespace QuareTor.Engine.Stream
 
             if (clip == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -649,7 +647,7 @@ namespace QuareTor.Engine.Stream
 
             if (dbPlayItem == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
             // StreamControlAddRoutine.AssetAddProc_AddClipToPlayItem
@@ -670,7 +668,7 @@ namespace QuareTor.Engine.Stream
 
             result = this.AssetProc_AddClipToPlayItem(playList, playItem.ID, angleIndex, clip, selIdxListList);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 return result;
             }
@@ -684,13 +682,13 @@ namespace QuareTor.Engine.Stream
                 dbPlayItem = playList.GetPlayItemByIdx(playItemIndex);
                 if (dbPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return result;
                 }
                 // Restores the IN/OUT times saved before the add.
                 result = this.SetPlayItemInOutTimeByInTimeChange(ref playList, ref dbPlayItem, dbInTime, dbOutTime);
 
-                if (result.Code != AuthAppResultCode.OK)
+                if (result.Code != AuthAppResultCode.Success)
                 {
                     return result;
                 }
@@ -699,17 +697,17 @@ namespace QuareTor.Engine.Stream
             // StreamControlAddRoutine.AssetAddProc_updateClipInfo
             result = this.m_pmng.AddPlayItemRefOfClipInfo(clip.ID, playList.ID, playItem.ID, angleIndex);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             result = DBUpdate_PlayList(playList, false);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             return result;
@@ -724,7 +722,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult PasteClip(ClipInfo clipInfo)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!StreamCheckRoutine.CanAddClip(m_pmng))
             {
@@ -736,29 +734,29 @@ namespace QuareTor.Engine.Stream
 
             result = DBUpdate_ClipInfo(clipInfo, false);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             result = this.BDFile_AddClipInfomationFile(clipInfo);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_FailedCreateClipFile);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateClipFile);
                 return result;
             }
 
             result = this.BDFile_AddM2TSFile(clipInfo);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_FailedCreateM2TSFile);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateM2TSFile);
                 return result;
             }
 
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
@@ -768,7 +766,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public AuthAppResult AddClip(long folderID, ref long clipId)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!StreamCheckRoutine.CanAddClip(this.m_pmng))
             {
@@ -778,38 +776,38 @@ namespace QuareTor.Engine.Stream
             ClipInfo clip = null;
             result = this.AssetProc_AddClip(folderID, out clip);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
                 return result;
             }
 
             result = DBUpdate_ClipInfo(clip, false);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
             result = this.BDFile_AddClipInfomationFile(clip);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_FailedCreateClipFile);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateClipFile);
                 return result;
             }
 
             result = this.BDFile_AddM2TSFile(clip);
 
-            if (result.Code != AuthAppResultCode.OK)
+            if (result.Code != AuthAppResultCode.Success)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_FailedCreateM2TSFile);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_FailedCreateM2TSFile);
                 return result;
             }
 
             clipId = clip.ID;
 
-            result.Code = AuthAppResultCode.OK;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
         #endregion
@@ -817,13 +815,13 @@ namespace QuareTor.Engine.Stream
         #region Rename Clip
         public AuthAppResult RenameClip(IAssetObject objectInfo, string clipName)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NG_ApplicationError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             ClipInfo clipInfo = (ClipInfo)m_pmng.GetClipInfo(objectInfo.ID);
 
             if (clipInfo == null)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return result;
             }
 
@@ -833,13 +831,13 @@ namespace QuareTor.Engine.Stream
 
             result = DBUpdate_ClipInfo(clipInfo, false);
 
-            if(result.Code == AuthAppResultCode.NG_NameLengthIsTooLong)
+            if(result.Code == AuthAppResultCode.NameErrorTooLong)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_NameTooLong);                
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameTooLong);                
             }
-            else if (result.Code == AuthAppResultCode.NG_AddToDiskImageIsFaild)
+            else if (result.Code == AuthAppResultCode.NameErrorSameName)
             {
-                LogCtrl.OutPut(LogWindowType.COMMON_ALERT, LogType.ERROR, ErrMsg.ErrStr_NameAlreadyExists);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NameAlreadyExists);
             }
             return result;
         }

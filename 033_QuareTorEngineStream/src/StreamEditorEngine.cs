@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Stream
 			ArrayList updateObjectList, 
 			ArrayList updateMsgList )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ApplicationErr );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			if( oldObj is PlayList )
 			{
 				result =  CheckDiffToPlayList( (PlayList)oldObj, (PlayList)newObj );
@@ -119,7 +119,7 @@ namespace QuareTor.Engine.Stream
 				if( oldUpstreamObj == null || newUpstreamObj == null )
 				{
 					// There is no parent object.
-					result.Code = AuthAppResultCode.OK;
+					result.Code = AuthAppResultCode.Success;
 					return result;
 				}
 
@@ -137,7 +137,7 @@ namespace QuareTor.Engine.Stream
 							// succeeds. Objects whose times change are added to updateObjectList.
 							result = this.UpdateGraphicStream( (IAssetObject)newObj, oldUpstreamObj, ref newUpstreamObj, false );
 
-							if( result.Code == AuthAppResultCode.OK )
+							if( result.Code == AuthAppResultCode.Success )
 							{
 								result = this.UpdateObjTimeWithUpdatingAsset( oldUpstreamObj, newUpstreamObj, updateObjectList );
 							}
@@ -147,13 +147,13 @@ namespace QuareTor.Engine.Stream
 				else
 				{
 					// Not used.
-					result.Code = AuthAppResultCode.OK;
+					result.Code = AuthAppResultCode.Success;
 				}
 
 			}
 			else
 			{
-				result.Code = AuthAppResultCode.OK;
+				result.Code = AuthAppResultCode.Success;
 			}
 
 			return result;
@@ -211,7 +211,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public QuareTor.Common.Error.AuthAppResult SetProperty(object oldObj, object newObj)
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.ApplicationErr );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
 			return result;
 		}
@@ -224,7 +224,7 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		public AuthAppResult RemoveObject( ArrayList removeObjectInfoList, Hashtable relatedInfo, ref ArrayList removeAssetBcInfoList, ref ArrayList removeFolderBcInfoList, ref ArrayList updateBcInfoList, AuthAppUIType uiType )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			this.m_removeObjMng = new RemoveObjectMng();
 
 			if( AuthAppUIType.DataTreeView == uiType || AuthAppUIType.DataFolderEdit == uiType ) 
@@ -249,7 +249,7 @@ namespace QuareTor.Engine.Stream
 			// Sort Through
 			AuthAppResult result = SortThroughDataObject( removeObjectInfoList );
 
-			if( result.Code != AuthAppResultCode.OK ) 
+			if( result.Code != AuthAppResultCode.Success ) 
 			{
 				return( result ); 
 			}
@@ -269,7 +269,7 @@ namespace QuareTor.Engine.Stream
 			// Sort Through
 			AuthAppResult result = SortThroughStreamObject( removeObjectInfoList );
 
-			if( result.Code != AuthAppResultCode.OK ) 
+			if( result.Code != AuthAppResultCode.Success ) 
 			{
 				return( result ); 
 			}
@@ -286,7 +286,7 @@ namespace QuareTor.Engine.Stream
 
 		private AuthAppResult SortThroughDataObject( ArrayList removeObjectInfoList )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			for( int i = 0; i < removeObjectInfoList.Count; i++ )
 			{
 				IAssetObject obj = (IAssetObject)removeObjectInfoList[i];
@@ -327,9 +327,9 @@ namespace QuareTor.Engine.Stream
 				}
 				// Stops at the first object that can't be queued and returns that error, so no
 				// checks or removals run for the batch.
-				if( result.Code != AuthAppResultCode.OK ) 
+				if( result.Code != AuthAppResultCode.Success ) 
 				{
-					LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					break;
 				}
 			}
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Stream
 
 		private AuthAppResult SortThroughStreamObject( ArrayList removeObjectInfoList )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			for( int i = 0; i < removeObjectInfoList.Count; i++ )
 			{
 				EditType editType = EditType.Unknown;
@@ -380,8 +380,8 @@ namespace QuareTor.Engine.Stream
 						// before anything has been removed.
 						if( clipInfo == null )
 						{
-							LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
-							result.Code = AuthAppResultCode.ApplicationErr;
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
+							result.Code = AuthAppResultCode.Error;
 							return( result );
 						}
 
@@ -406,9 +406,9 @@ namespace QuareTor.Engine.Stream
 				{
 					ObjectInfo removeObjInfo = new ObjectInfo( obj.ObjectType, obj.ID );
 					result = this.m_removeObjMng.AddObjectData( editType, removeObjInfo );
-					if( result.Code != AuthAppResultCode.OK ) 
+					if( result.Code != AuthAppResultCode.Success ) 
 					{
-						LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						break;
 					}
 				}
@@ -424,21 +424,21 @@ namespace QuareTor.Engine.Stream
 			ref ArrayList updateBcInfoList )
 		{
 			// Start Check
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			for( int i = 0; i < this.m_removeObjMng.RemoveObjDataList.Count; i++ )
 			{
 				RemoveObjectData removeObj = (RemoveObjectData)this.m_removeObjMng.RemoveObjDataList[i];
 				if( removeObj == null )
 				{
-					result.Code = AuthAppResultCode.ApplicationErr;
-					LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					result.Code = AuthAppResultCode.Error;
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					break;
 				}
 				// A queued edit with an empty object list is treated as an application error.
 				if( removeObj.RemoveObjList.Count == 0 )
 				{ 
-					result.Code = AuthAppResultCode.ApplicationErr;
-					LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					result.Code = AuthAppResultCode.Error;
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					break;
 				}
 
@@ -451,12 +451,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList thisObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemoveESFromClip( removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemoveESFromClip( thisObjList, ref updateBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -472,7 +472,7 @@ namespace QuareTor.Engine.Stream
 
 							if( StreamCheckRoutine.CanUpdateObjTimeWithRemovingChildGraphicStream( removeObj, this.m_removeObjMng.UnremovableObjTbl, ref parentObj, this.m_pmng ) == false ) 
 							{
-								result.Code = AuthAppResultCode.ApplicationErr;
+								result.Code = AuthAppResultCode.Error;
 							}
 							else
 							{
@@ -481,7 +481,7 @@ namespace QuareTor.Engine.Stream
 								if( parentObj != null )
 								{
 									result = AssetProc_UpdateObjTimeWithRemovingChildGraphicStream( parentObj, ref updateBcInfoList );
-									if( result.Code != AuthAppResultCode.OK ) 
+									if( result.Code != AuthAppResultCode.Success ) 
 									{
 										break;
 									}
@@ -490,13 +490,13 @@ namespace QuareTor.Engine.Stream
 						}
 						else
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						break;
 					}
 					
 				}
-				if( result.Code != AuthAppResultCode.OK ) 
+				if( result.Code != AuthAppResultCode.Success ) 
 				{
 					break;
 				}
@@ -506,7 +506,7 @@ namespace QuareTor.Engine.Stream
 			// replaces the loop's result. A failure inside the loop is therefore not returned from
 			// this method once the folder pass succeeds.
 			result = this.AssetProc_RemoveDataFolderFromList( removeObjectInfoList );
-			if( result.Code == AuthAppResultCode.OK )
+			if( result.Code == AuthAppResultCode.Success )
 			{
 				result = this.RemoveDataObjectFromList( removeObjectInfoList );
 			}
@@ -521,21 +521,21 @@ namespace QuareTor.Engine.Stream
 			ref ArrayList updateBcInfoList )
 		{
 			// Start Check
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			for( int i = 0; i < this.m_removeObjMng.RemoveObjDataList.Count; i++ )
 			{
 				RemoveObjectData removeObj = (RemoveObjectData)this.m_removeObjMng.RemoveObjDataList[i];
 				if( removeObj == null )
 				{
-					result.Code = AuthAppResultCode.ApplicationErr;
-					LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					result.Code = AuthAppResultCode.Error;
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					break;
 				}
 				
 				if( removeObj.RemoveObjList.Count == 0 )
 				{ 
-					result.Code = AuthAppResultCode.ApplicationErr;
-					LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError );
+					result.Code = AuthAppResultCode.Error;
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					break;
 				}
 
@@ -548,12 +548,12 @@ namespace QuareTor.Engine.Stream
 						thisObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemovePlayList( removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemovePlayList( thisObjList, ref removeAssetBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -566,12 +566,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList parentObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemovePlayItem( removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, ref parentObjList , this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemovePlayItem( thisObjList, parentObjList, ref removeAssetBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -584,12 +584,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList parentObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemovePlayListMark( removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, ref parentObjList, this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemovePlayListMark( thisObjList, parentObjList, ref removeAssetBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -602,12 +602,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList parentObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemoveSubPath(removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, ref parentObjList, this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemoveSubPath( thisObjList, parentObjList, ref removeAssetBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -620,12 +620,12 @@ namespace QuareTor.Engine.Stream
 						ArrayList parentObjList = new ArrayList();
 						if( StreamCheckRoutine.CanRemoveSubPlayItem(removeObj, this.m_removeObjMng.UnremovableObjTbl, ref thisObjList, ref parentObjList, this.m_pmng ) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
 							result = AssetProc_RemoveSubPlayItem( thisObjList, parentObjList, ref removeAssetBcInfoList );
-							if( result.Code != AuthAppResultCode.OK ) 
+							if( result.Code != AuthAppResultCode.Success ) 
 							{
 								break;
 							}
@@ -646,7 +646,7 @@ namespace QuareTor.Engine.Stream
 							this.m_pmng
 							) == false ) 
 						{
-							result.Code = AuthAppResultCode.ApplicationErr;
+							result.Code = AuthAppResultCode.Error;
 						}
 						else
 						{
@@ -655,16 +655,16 @@ namespace QuareTor.Engine.Stream
 							if( 0 < removeObjList.Count )
 							{
 								result = AssetProc_RemoveSubPlayItemByRemovingClip( thisObjList, removeObjList, ref removeAssetBcInfoList );
-								if( result.Code != AuthAppResultCode.OK ) 
+								if( result.Code != AuthAppResultCode.Success ) 
 								{
 									break;
 								}
 							}
 							result = AssetProc_RemoveClipFromItem( thisObjList, parentObjList, removeObjList, ref updateBcInfoList ); 
-							if( result.Code == AuthAppResultCode.OK )
+							if( result.Code == AuthAppResultCode.Success )
 							{
 								result = AssetProc_RemoveClip( parentObjList, ref removeAssetBcInfoList ); 
-								if( result.Code != AuthAppResultCode.OK ) 
+								if( result.Code != AuthAppResultCode.Success ) 
 								{
 									break;
 								}
@@ -675,14 +675,14 @@ namespace QuareTor.Engine.Stream
 					case EditType.RemoveClip:
 					{
 						result = AssetProc_RemoveClip( removeObj, ref removeAssetBcInfoList ); 
-						if( result.Code != AuthAppResultCode.OK ) 
+						if( result.Code != AuthAppResultCode.Success ) 
 						{
 							break;
 						}
 						break;
 					}
 				}
-				if( result.Code != AuthAppResultCode.OK ) 
+				if( result.Code != AuthAppResultCode.Success ) 
 				{
 					break;
 				}
@@ -692,7 +692,7 @@ namespace QuareTor.Engine.Stream
 			// cleared only when removing the folders succeeds, so on failure the caller still
 			// holds the requested objects.
 			result = this.AssetProc_RemoveStreamFolder( removeObjectInfoList, ref removeAssetBcInfoList );
-			if( result.Code == AuthAppResultCode.OK )
+			if( result.Code == AuthAppResultCode.Success )
 			{
 				removeObjectInfoList.Clear();
 			}
@@ -705,12 +705,12 @@ namespace QuareTor.Engine.Stream
 
 		private AuthAppResult RemoveDataObjectFromList( ArrayList removeObjectInfoList )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			if( removeObjectInfoList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.ApplicationErr;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return( result );
 			}
 
@@ -735,12 +735,12 @@ namespace QuareTor.Engine.Stream
 
 		private AuthAppResult AssetProc_RemoveDataFolderFromList( ArrayList removeObjectInfoList )
 		{
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.OK );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 
 			if( removeObjectInfoList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-				result.Code = AuthAppResultCode.ApplicationErr;
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				result.Code = AuthAppResultCode.Error;
 				return( result );
 			}
 
@@ -757,8 +757,8 @@ namespace QuareTor.Engine.Stream
 					ArrayList childObjList = this.m_pmng.GetChildObjects( EditorType.DataEditor, obj.ID );
 					if( childObjList == null )
 					{
-						LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.ApplicationErr;
+						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return( result );
 					}
 
@@ -769,15 +769,15 @@ namespace QuareTor.Engine.Stream
 							IAssetObject childObj = (IAssetObject)childObjList[j];
 							if( childObj == null )
 							{
-								LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
-								result.Code = AuthAppResultCode.ApplicationErr;
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+								result.Code = AuthAppResultCode.Error;
 								return( result );
 							}
 							else if( this.m_removeObjMng.UnremovableObjTbl.ContainsKey( childObj.ID) == true )
 							{
 								// Undeletable Object
 								this.m_removeObjMng.UnremovableObjTbl.Add( obj.ID, obj.ObjectType );
-								LogCtrl.OutPut( LogWindowType.MessageDialog, LogType.ERROR, ErrMsg.ErrStr_CannotRemoveFolder_ContainObjects, obj.ID, obj.Name );
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveFolder_ContainObjects, obj.ID, obj.Name );
 								// One unremovable child is enough to block the folder, so the
 								// remaining children are skipped.
 								break;
