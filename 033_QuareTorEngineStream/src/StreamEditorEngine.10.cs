@@ -546,7 +546,7 @@ namespace QuareTor.Engine.Stream
 				(AbstractAsset)streamAssetObj , isSecVideo );
 			// A VideoSec stream type is refused here, so secondary-video timing is not set through
 			// this method.
-			if( clipStreamType == ClipStreamType.VideoSec )
+			if( clipStreamType == ClipStreamType.SecondaryVideo )
 			{
 				// 程序不对
 				LogCtrl.OutPut( LogWindowType.Result , 
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Stream
 			clipStreamType			= StreamCommon.GetStreamType( 
 				(AbstractAsset)streamAssetObj , isSecVideo );
 			// As in SetEsTimeToStreamInClip, secondary-video streams are refused.
-			if( clipStreamType == ClipStreamType.VideoSec )
+			if( clipStreamType == ClipStreamType.SecondaryVideo )
 			{
 				// 程序不对
 				LogCtrl.OutPut( LogWindowType.Result , 
@@ -760,11 +760,11 @@ namespace QuareTor.Engine.Stream
 			}
 			// Only stream-file, bridge-sequence and subtitle assets carry timing in clips; all
 			// other types return Success without doing anything.
-			if( ObjectType.VideoStreamFile != streamAssetObj.ObjectType
-				&& ObjectType.AudioStreamFile != streamAssetObj.ObjectType
-				&& ObjectType.PresentationGraphicsFile != streamAssetObj.ObjectType
-				&& ObjectType.BridgeSequenceFile != streamAssetObj.ObjectType
-				&& ObjectType.Subtitle != streamAssetObj.ObjectType)
+			if( ObjectType.Video != streamAssetObj.ObjectType
+				&& ObjectType.Audio != streamAssetObj.ObjectType
+				&& ObjectType.PG != streamAssetObj.ObjectType
+				&& ObjectType.IG != streamAssetObj.ObjectType
+				&& ObjectType.TextST != streamAssetObj.ObjectType)
 			{
 				// 跳过
 				result.Code	= AuthAppResultCode.Success;

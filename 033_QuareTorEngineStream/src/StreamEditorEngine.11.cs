@@ -35,9 +35,9 @@ namespace QuareTor.Engine.Stream
             }
             // Only PG, IG, TextST and the two ILVD stream types carry clip timing that needs
             // rework; any other asset type is reported as success with nothing changed.
-            if (    newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_PG
-                 && newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_IG
-                 && newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_TEXTST
+            if (    newStreamAsset.ObjectType != ObjectType.PG
+                 && newStreamAsset.ObjectType != ObjectType.IG
+                 && newStreamAsset.ObjectType != ObjectType.TextST
                  && newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_ILVD
                  && newStreamAsset.ObjectType != ObjectType.ASSET_STREAM_ILVD_DISCOVERY_STATE
                  )
@@ -55,7 +55,7 @@ namespace QuareTor.Engine.Stream
                 return ret;
             }
             ClipStreamType clipStreamType = StreamCommon.GetStreamType(newStreamAsset, false);
-            if (ClipStreamType.CLIPSTREAM_UNKNOWN == clipStreamType)
+            if (ClipStreamType.Num == clipStreamType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return ret;
@@ -215,30 +215,30 @@ namespace QuareTor.Engine.Stream
                 ObjectInfo objIf = (ObjectInfo)modifiedObjList[i];
                 switch (objIf.ObjectType)
                 {
-                    case ObjectType.ASSET_STREAM_PG:    // PG StreamAsset
-                    case ObjectType.ASSET_STREAM_IG:    // IG StreamAsset
+                    case ObjectType.PG:    // PG StreamAsset
+                    case ObjectType.IG:    // IG StreamAsset
                         if (!modified.ContainsKey(objIf.ObjectID))
                         {
                             asset = (IAssetObject)m_pmng.GetAsset(objIf.ObjectID, objIf.ObjectType);
                         }
                         break;
-                    case ObjectType.ASSET_PG_PG:		// PG Page
-                    case ObjectType.ASSET_PG_ED:		// PG DisplaySet
-                    case ObjectType.ASSET_PG_WDS:		// PG WindowDefinitionSegment
+                    case ObjectType.PGEpoch:		// PG Page
+                    case ObjectType.PGDisplaySet:		// PG DisplaySet
+                    case ObjectType.PGPage:		// PG WindowDefinitionSegment
                         // Pages, display sets and window definition segments are resolved to their
                         // owning PG stream; if no such parent is found the object is ignored.
-                        if (m_pmng.GetParentObjectIDReflexive(objIf.ObjectID, ObjectType.ASSET_STREAM_PG, out parentId)
+                        if (m_pmng.GetParentObjectIDReflexive(objIf.ObjectID, ObjectType.PG, out parentId)
                             && !modified.ContainsKey(parentId))
                         {
-                            asset = (IAssetObject)m_pmng.GetAsset(parentId, ObjectType.ASSET_STREAM_PG);
+                            asset = (IAssetObject)m_pmng.GetAsset(parentId, ObjectType.PG);
                         }
                         break;
-                    case ObjectType.ASSET_IG_PAGE:		// IG Page
-                    case ObjectType.ASSET_IG_DS:		// IG DisplaySet
-                        if (m_pmng.GetParentObjectIDReflexive(objIf.ObjectID, ObjectType.ASSET_STREAM_IG, out parentId)
+                    case ObjectType.IGEpoch:		// IG Page
+                    case ObjectType.IGDisplaySet:		// IG DisplaySet
+                        if (m_pmng.GetParentObjectIDReflexive(objIf.ObjectID, ObjectType.IG, out parentId)
                             && !modified.ContainsKey(parentId))
                         {
-                            asset = (IAssetObject)m_pmng.GetAsset(parentId, ObjectType.ASSET_STREAM_IG);
+                            asset = (IAssetObject)m_pmng.GetAsset(parentId, ObjectType.IG);
                         }
                         break;
                 }
@@ -283,7 +283,7 @@ namespace QuareTor.Engine.Stream
         private AuthAppResult UpdateGraphicStream(IAssetObject graphicAsset, AbstractAsset streamAsset, ref AbstractAsset newStreamAsset, bool isRemove)
         {
             AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
-            if (ObjectType.ASSET_STREAM_PG == streamAsset.ObjectType)			// PG StreamAsset
+            if (ObjectType.PG == streamAsset.ObjectType)			// PG StreamAsset
             {
                 PGAsset pgAsset;
                 if (null == newStreamAsset)
@@ -306,7 +306,7 @@ namespace QuareTor.Engine.Stream
                 newStreamAsset = pgAsset;
 
             }
-            else if (ObjectType.ASSET_STREAM_IG == streamAsset.ObjectType)		// IG StreamAsset
+            else if (ObjectType.IG == streamAsset.ObjectType)		// IG StreamAsset
             {
                 IGAsset igAsset;
                 if (null == newStreamAsset)
@@ -329,7 +329,7 @@ namespace QuareTor.Engine.Stream
                 newStreamAsset = igAsset;
 
             }
-            else if (ObjectType.ASSET_STREAM_TEXTST == streamAsset.ObjectType)	// TextST StreamAsset
+            else if (ObjectType.TextST == streamAsset.ObjectType)	// TextST StreamAsset
             {
                 TextSTAsset textSTAsset;
                 if (null == newStreamAsset)
@@ -379,14 +379,14 @@ namespace QuareTor.Engine.Stream
             // update pgAsset
             if (isRemove)
             {
-                if (ObjectType.ASSET_PG_PG == graphicAsset.ObjectType)
+                if (ObjectType.PGEpoch == graphicAsset.ObjectType)
                 {
                     if (pgAsset.RemoveEpochByAssetID(graphicAsset.ID))
                     {
                         ret.Code = AuthAppResultCode.Success;
                     }
                 }
-                else if (ObjectType.ASSET_PG_ED == graphicAsset.ObjectType)
+                else if (ObjectType.PGDisplaySet == graphicAsset.ObjectType)
                 {
                     for (int i = 0; i < pgAsset.NumberOfEpochs; i++)
                     {
@@ -402,9 +402,9 @@ namespace QuareTor.Engine.Stream
             }
             else//For page update, don't need to remove and add  page to create new reference for ed
             {
-                // The type code must be the window definition segment while the object is a
+                // The type code must be PGPage and the object must be a
                 // PGPage; both must hold or nothing is updated and the result stays a failure.
-                if (ObjectType.ASSET_PG_WDS == graphicAsset.ObjectType
+                if (ObjectType.PGPage == graphicAsset.ObjectType
                     && graphicAsset is PGPage)
                 {
                     for (int j = 0; j < ((GraphBaseAsset)pgAsset).Epochs.Count; j++)
@@ -447,14 +447,14 @@ namespace QuareTor.Engine.Stream
             // update igAsset
             if (isRemove)
             {
-                if (ObjectType.ASSET_IG_PAGE == graphicAsset.ObjectType)
+                if (ObjectType.IGEpoch == graphicAsset.ObjectType)
                 {
                     if (igAsset.RemoveEpochByAssetID(graphicAsset.ID))
                     {
                         ret.Code = AuthAppResultCode.Success;
                     }
                 }
-                else if (ObjectType.ASSET_IG_DS == graphicAsset.ObjectType)
+                else if (ObjectType.IGDisplaySet == graphicAsset.ObjectType)
                 {
                     for (int i = 0; i < igAsset.NumberOfEpochs; i++)
                     {
@@ -470,7 +470,7 @@ namespace QuareTor.Engine.Stream
             }
             else
             {
-                if (ObjectType.ASSET_IG_DS == graphicAsset.ObjectType
+                if (ObjectType.IGDisplaySet == graphicAsset.ObjectType
                     && graphicAsset is IGDisplaySet)
                 {
                     for (int j = 0; j < ((GraphBaseAsset)igAsset).Epochs.Count; j++)
@@ -530,7 +530,7 @@ namespace QuareTor.Engine.Stream
             // update textSTAsset
             if (isRemove)
             {
-                if (ObjectType.ASSET_TEXTST_DIALOG_PRESENTATION == graphicAsset.ObjectType
+                if (ObjectType.TextSTDialogPresentation == graphicAsset.ObjectType
                     && textSTAsset.RemoveDialogPresentationByAssetID(graphicAsset.ID))
                 {
                     ret.Code = AuthAppResultCode.Success;
@@ -538,7 +538,7 @@ namespace QuareTor.Engine.Stream
             }
             else
             {
-                if (ObjectType.ASSET_TEXTST_DIALOG_PRESENTATION == graphicAsset.ObjectType
+                if (ObjectType.TextSTDialogPresentation == graphicAsset.ObjectType
                     && graphicAsset is TextSTDialogPresentation)
                 {
                     for (int i = 0; i < textSTAsset.DialogPresentations.Count; i++)

@@ -31,7 +31,7 @@ namespace QuareTor.Engine.Stream
         public AuthAppResult SetMixingPriAudioStreamWithSecAudio(IAssetObject subPlayItemInfo,
                                                                  int secAudioStreamIdx,
                                                                  ArrayList priAudioStreamIdxList){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             if(subPlayItemInfo == null){
@@ -119,7 +119,7 @@ namespace QuareTor.Engine.Stream
                                                               int secVideoStreamIdx,
                                                               ArrayList secAudioStreamIdxList,
                                                               ArrayList pgTextSTStreamIdxList){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             if(subPlayItemInfo == null){
@@ -209,7 +209,7 @@ namespace QuareTor.Engine.Stream
         }
 
         private AuthAppResult AssetProc_AddPlayList(long parentFolderID, int bdid, out PlayList playList){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             playList = null;
@@ -227,7 +227,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_AddPlayItem(ref PlayList playList, int playItemIdx, out PlayItem playItem){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
             // The update info collects every changed index of this playlist so only those parts
             // are written out later.
@@ -355,7 +355,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_AddClip(long parentFolderID, out ClipInfo clipInfo){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             clipInfo = null;
@@ -371,7 +371,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_MoveClip(ref ClipInfo clipinfo, long dstParentFolderID){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             //移動後の親フォルダを設定
@@ -381,7 +381,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_SetApplicationType(ref ClipInfo clipInfo, ClipInfo.ApplicationTypes appType){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             clipInfo.ApplicationType = appType;
@@ -390,7 +390,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_AddESToClip(ClipInfo clipInfo, IAssetObject asset, ClipStreamType clipStreamType, out ArrayList updatedPlayListArray){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
             // Stays null when the clip is unused or a step fails, so callers must handle a null
             // list.
@@ -438,7 +438,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_RemoveESFromClip(ref ClipInfo clipInfo, IAssetObject asset, ClipStreamType clipStreamType, int streamIndex, ref ArrayList updatedPlayListArray){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             // The stream info is fetched before removal because it is still needed to remove the
@@ -515,7 +515,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_SetEsTimeToStreamInClip(ref ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offset, ulong duration, out ArrayList updatedPlayListArray){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
             updatedPlayListArray = new ArrayList();
 
@@ -545,7 +545,7 @@ namespace QuareTor.Engine.Stream
         }
 
         private AuthAppResult AssetProc_SetEsOffsetTimeFromVideo(ref ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offsetFromVideo, out ArrayList updatedPlayListArray){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
             updatedPlayListArray = new ArrayList();
 
@@ -567,7 +567,7 @@ namespace QuareTor.Engine.Stream
             return authResult;
         }
         private AuthAppResult AssetProc_SetSyncStartPTS(PlayList playList, SubPath subPath, SubPlayItem subPlayItem, uint syncStartPTS){
-            AuthAppResult authResult = new AuthAppResult();
+            AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Error);
             authResult.Code = AuthAppResultCode.Error;
 
             PlayListUpdateInfo plUpdateInfo = this.GetPlayListUpdateInfo(playList.ID);

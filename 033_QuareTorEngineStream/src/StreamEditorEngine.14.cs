@@ -66,7 +66,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// PLmk情報群の時間処理
-			if ( clipInfo.IsUsed && clipStreamType == ClipStreamType.VideoStream )
+			if ( clipInfo.IsUsed && clipStreamType == ClipStreamType.Video )
 			{
 				foreach ( ClipInfo.RefPlayItemInfo playItemRef in clipInfo.AllPlayItemRefs )
 				{

@@ -367,8 +367,8 @@ namespace QuareTor.Engine.Stream
 
 			//この ClipInfo を参照する プレイリスト ループ
 			if ((clipInfo.IsUsedByPlayItem) &&
-				(clipStreamType != ClipStreamType.TEXT_SUBTITLE) && 
-				(clipStreamType != ClipStreamType.INTERACTIVE_GRAPHIX))
+				(clipStreamType != ClipStreamType.TextST) && 
+				(clipStreamType != ClipStreamType.IG))
 			{
 				foreach(ClipInfo.RefPlayItemInfo playItemRef in clipInfo.AllPlayItemRefs)
 				{
@@ -419,7 +419,7 @@ namespace QuareTor.Engine.Stream
 					ArrayList swapList = new ArrayList();
 
 					// IN/OUT_time の調整
-					if ((clipStreamType == ClipStreamType.VIDEO) ||
+					if ((clipStreamType == ClipStreamType.Video) ||
 					    (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TEXT_SUBTITLE))
 					{
 						ret = SetPlayItemInOutTime(ref playList, ref playItem, clipInfo, usedList, swapList);
@@ -455,7 +455,7 @@ namespace QuareTor.Engine.Stream
 
 			// この ClipInfo を参照する プレイリスト内 SubPlayItem ループ
 			if ((clipInfo.IsUsedBySubPlayItem) &&
-				(clipStreamType != ClipStreamType.VIDEO))
+				(clipStreamType != ClipStreamType.Video))
 			{
 				foreach (ClipInfo.RefSubPlayItemInfo spiRef in clipInfo.AllSubPlayItemRefs)
 				{

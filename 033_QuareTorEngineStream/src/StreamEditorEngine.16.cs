@@ -36,8 +36,8 @@ namespace QuareTor.Engine.Stream
 			//	update PlayItem
 			//----------------------
 			if ( ( clipInfo.IsUsedByPlayItem )
-			&& ( clipStreamInfo.ClipStreamType != BD.ClipStreamType.SECONDARY_AUDIO
-			&& clipStreamInfo.ClipStreamType != BD.ClipStreamType.SECONDARY_VIDEO ) )
+			&& ( clipStreamInfo.ClipStreamType != BD.ClipStreamType.SecondaryAudio
+			&& clipStreamInfo.ClipStreamType != BD.ClipStreamType.SecondaryVideo ) )
 			{
 				int index;
 
@@ -127,7 +127,7 @@ namespace QuareTor.Engine.Stream
 									// A variable-speed clip keeps its timing unless the video
 									// stream itself changed, so removing audio or graphics from it
 									// leaves in/out times untouched.
-									if ( ( clipStreamInfo.ClipStreamType == BD.ClipStreamType.VIDEO )
+									if ( ( clipStreamInfo.ClipStreamType == BD.ClipStreamType.Video )
 									|| ( clipInfo.ApplicationType != BD.ClipInfo.ApplicationTypes.VAR_SPEED ) )
 									{
 										// Marks this call removes are collected in
@@ -179,7 +179,7 @@ namespace QuareTor.Engine.Stream
 			//	update SubPlayItem
 			//----------------------
 			if ( ( clipInfo.IsUsedBySubPlayItem )
-			&& ( clipStreamInfo.ClipStreamType != BD.ClipStreamType.VIDEO ) )
+			&& ( clipStreamInfo.ClipStreamType != BD.ClipStreamType.Video ) )
 			{
 				int subPathIdx;
 
@@ -384,8 +384,8 @@ namespace QuareTor.Engine.Stream
 			//	update PlayItem
 			//----------------------
 			if ( ( clipInfo.IsUsedByPlayItem )
-			&& ( clipStreamType != BD.ClipStreamType.SECONDARY_AUDIO
-			&& clipStreamType != BD.ClipStreamType.SECONDARY_VIDEO ) )
+			&& ( clipStreamType != BD.ClipStreamType.SecondaryAudio
+			&& clipStreamType != BD.ClipStreamType.SecondaryVideo ) )
 			{
 				ArrayList playItemMarkRemovedArray = new ArrayList();
 
@@ -427,7 +427,7 @@ namespace QuareTor.Engine.Stream
 						uint oldInTime = playItem.IN_time;
 						uint oldOutTime = playItem.OUT_time;
 
-						if ( ( clipStreamType == BD.ClipStreamType.VIDEO )
+						if ( ( clipStreamType == BD.ClipStreamType.Video )
 						|| ( clipInfo.ApplicationType != BD.ClipInfo.ApplicationTypes.VAR_SPEED ) )
 						{
 							if ( SetPlayItemInOutTime( ref playList, ref playItem, clipInfo, streamList, playItemMarkRemovedArray ).Code != AuthAppResultCode.Success )
@@ -469,7 +469,7 @@ namespace QuareTor.Engine.Stream
 			//	update SubPlayItem
 			//----------------------
 			if ( ( clipInfo.IsUsedBySubPlayItem )
-			&& ( clipStreamType != BD.ClipStreamType.VIDEO ) )
+			&& ( clipStreamType != BD.ClipStreamType.Video ) )
 			{
 				foreach ( BD.ClipInfo.RefSubPlayItemInfo refInfo in clipInfo.AllSubPlayItemRefs )
 				{
@@ -621,11 +621,11 @@ namespace QuareTor.Engine.Stream
 			//	Add ClipStreamInfo
 			switch ( clipStreamInfo.ClipStreamType )
 			{
-				case BD.ClipStreamType.VIDEO :
+				case BD.ClipStreamType.Video :
 					result = AddVideoStreamToRefPlayItem( ref playList, ref playItem, clipStreamInfo, clipInfo, angleIdx );
 					break;
 
-				case BD.ClipStreamType.PRIMARY_AUDIO :
+				case BD.ClipStreamType.PrimaryAudio :
 					result = AddPrimaryAudioStreamToRefPlayItem( ref playList, ref playItem, clipStreamInfo, clipInfo, angleIdx );
 					break;
 
@@ -637,8 +637,8 @@ namespace QuareTor.Engine.Stream
 					result = AddIGStreamToRefPlayItem( ref playList, ref playItem, clipStreamInfo, clipInfo, angleIdx );
 					break;
 
-				case BD.ClipStreamType.SECONDARY_AUDIO :
-				case BD.ClipStreamType.SECONDARY_VIDEO :
+				case BD.ClipStreamType.SecondaryAudio :
+				case BD.ClipStreamType.SecondaryVideo :
 					result.Code = AuthAppResultCode.Success;
 					break;
 
@@ -691,11 +691,11 @@ namespace QuareTor.Engine.Stream
 			//	Add ClipStreamInfo
 			switch ( clipStreamInfo.ClipStreamType )
 			{
-				case BD.ClipStreamType.VIDEO :
+				case BD.ClipStreamType.Video :
 					result.Code = AuthAppResultCode.Success;
 					break;
 
-				case BD.ClipStreamType.PRIMARY_AUDIO :
+				case BD.ClipStreamType.PrimaryAudio :
 					result = AddPrimaryAudioStreamToRefSubPlayItem( ref playList, ref subPath, ref subPlayItem, ref syncPlayItem, clipStreamInfo, clipInfo );
 					break;
 
@@ -707,15 +707,15 @@ namespace QuareTor.Engine.Stream
 					result = AddIGStreamToRefSubPlayItem( ref playList, ref subPath, ref subPlayItem, ref syncPlayItem, clipStreamInfo, clipInfo );
 					break;
 
-				case BD.ClipStreamType.TEXTST :
+				case BD.ClipStreamType.TextST :
 					result = AddTextSTStreamToRefSubPlayItem( ref playList, ref subPath, ref subPlayItem, ref syncPlayItem, clipStreamInfo, clipInfo );
 					break;
 
-				case BD.ClipStreamType.SECONDARY_AUDIO :
+				case BD.ClipStreamType.SecondaryAudio :
 					result = AddSecondaryAudioStreamToRefSubPlayItem( ref playList, ref subPath, ref subPlayItem, ref syncPlayItem, clipStreamInfo, clipInfo );
 					break;
 
-				case BD.ClipStreamType.SECONDARY_VIDEO :
+				case BD.ClipStreamType.SecondaryVideo :
 					result = AddSecondaryVideoStreamToRefSubPlayItem( ref playList, ref subPath, ref subPlayItem, ref syncPlayItem, clipStreamInfo, clipInfo );
 					break;
 			}

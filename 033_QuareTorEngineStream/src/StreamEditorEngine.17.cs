@@ -41,7 +41,7 @@ namespace QuareTor.Engine.Stream
                 case ClipStreamType.Video:
                     authAppResult = RemoveVideoStreamToRefPlayItem(ref playList, ref playItem, angleIdx, clipStreamInfo);
                     break;
-                case ClipStreamType.Audio:
+                case ClipStreamType.PrimaryAudio:
                     authAppResult = RemovePrimaryAudioStreamToRefPlayItem(ref playList, ref playItem, angleIdx, clipStreamInfo);
                     break;
 
@@ -112,7 +112,7 @@ namespace QuareTor.Engine.Stream
                     authAppResult.Code = AuthAppResultCode.Success;
                     break;
 
-                case ClipStreamType.Audio:
+                case ClipStreamType.PrimaryAudio:
                     authAppResult = RemovePrimaryAudioStreamToRefSubPlayItem(ref playList, ref subPath, ref subPlayItem, ref playItem, clipStreamInfo);
                     break;
 

@@ -81,7 +81,7 @@ namespace QuareTor.Engine.Stream
             // the branch.
             if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( subPath.SubPathType ) && false == StreamCommon.IsFirstSubPlayItemInSyncPlayItem( subPath, subPlayItem ) )
             {
-                int clipStreamIdx = clipInfo.GetStreamIdx( ClipStreamType.Secondary_VIDEO, clipStreamInfo.StreamAssetID );
+                int clipStreamIdx = clipInfo.GetStreamIdx( ClipStreamType.SecondaryVideo, clipStreamInfo.StreamAssetID );
                 if ( -1 == clipStreamIdx )
                 {
                     LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
@@ -96,7 +96,7 @@ namespace QuareTor.Engine.Stream
                     LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
-                ArrayList secondaryVideoList = (ArrayList)usedStreamList[(int)ClipStreamType.Secondary_VIDEO];
+                ArrayList secondaryVideoList = (ArrayList)usedStreamList[(int)ClipStreamType.SecondaryVideo];
                 // A stream that this sub-item does not use counts as a successful no-op rather
                 // than an error.
                 if ( -1 == secondaryVideoList.IndexOf( clipStreamIdx ) )

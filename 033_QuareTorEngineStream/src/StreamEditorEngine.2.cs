@@ -54,7 +54,7 @@ namespace QuareTor.Engine.Stream
 				IAssetObject removeObjInfo = (IAssetObject)removeObjectInfoList[i];
 
 				// ストリームフォルダ削除コマンド処理
-				if(ObjectType.StreamFolder == removeObjInfo.ObjectType)
+				if(ObjectType.Folder == removeObjInfo.ObjectType)
 				{
 					ArrayList childList = m_pmng.GetChildObjects(EditorType.STREAM, removeObjInfo.ID);
 					if(null == childList)
@@ -141,7 +141,7 @@ namespace QuareTor.Engine.Stream
 				}
 
 				// 追加削除対象Clipの各埋め込みStreamのストリーム本数チェック
-				for(ClipStreamType strType = ClipStreamType.VIDEO; strType <= ClipStreamType.PG_TEXTST; strType++)
+				for(ClipStreamType strType = ClipStreamType.Video; strType <= ClipStreamType.PG; strType++)
 				{
 					// 埋め込みStreamの本数
 					int infoStrNum = info.GetStreamNum(strType);
@@ -319,7 +319,7 @@ namespace QuareTor.Engine.Stream
 				if(null != ceTargetEntry)
 				{
 					bool isClear = false;
-					retc = RemoveDownMixingSettingFromClip(ref clipInfo, ceTargetEntry, out isClear);
+					retc = RemoveDownMixingSettingFromClip(ref clipInfo, ceTargetEntry, ref isClear);
 					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
@@ -328,10 +328,10 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// Videoストリームの削除の時は、削除後の繰り上がりに対する処理を実施
-			if(ClipStreamType.VIDEO == clipStreamInfo.ClipStreamType)
+			if(ClipStreamType.Video == clipStreamInfo.ClipStreamType)
 			{
 				// 全ストリームのOffsetFromVideo を 0  に変更する
-				for(int sti = (int)ClipStreamType.AUDIO; sti <= (int)ClipStreamType.IG; sti++)
+				for(int sti = (int)ClipStreamType.PrimaryAudio; sti <= (int)ClipStreamType.IG; sti++)
 				{
 					ArrayList streamArray = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)sti);
 					if(null != streamArray)
@@ -358,7 +358,7 @@ namespace QuareTor.Engine.Stream
 					return retc;
 				}
 			}
-			else if(ClipStreamType.AUDIO == clipStreamInfo.ClipStreamType)
+			else if(ClipStreamType.PrimaryAudio == clipStreamInfo.ClipStreamType)
 			{
 				// DownMixing係数の要領調整
 				retc = RefreshDownMixingRefToStreamIndex(clipInfo, (clipInfo.VideoStreamNum + clipStreamIdx), false);
@@ -432,7 +432,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			ClipStreamType targetType = ClipInfo.GetStreamType(updatedStreamAsset.ObjectType, false);
-			if(ClipStreamType.UNKNOWN == targetType)
+			if(ClipStreamType.Num == targetType)
 			{
 				LogCtrl.OutPut(
 					LogWindowType.Result,

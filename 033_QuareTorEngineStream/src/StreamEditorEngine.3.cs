@@ -282,7 +282,7 @@ namespace QuareTor.Engine.Stream
 					if(null == subPlayItem)
 					{
 						long subPathID = 0;
-						if(m_pmng.GetParentID(subPlayItemID, ref subPathID) == false)
+						if(m_pmng.GetParentID(subPlayItemID, out subPathID) == false)
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 							result.Code = AuthAppResultCode.Error;

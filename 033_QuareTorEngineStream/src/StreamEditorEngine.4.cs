@@ -174,7 +174,7 @@ namespace QuareTor.Engine.Stream
 					long parentID = 0;
 					// The parent sub path ID depends only on spiID, so the same lookup result
 					// holds for every play list in this loop.
-					if (!m_pmng.GetParentID(spiID, ref parentID))
+					if (!m_pmng.GetParentID(spiID, out parentID))
 					{
 						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						result.Code = AuthAppResultCode.Error;
@@ -638,32 +638,32 @@ namespace QuareTor.Engine.Stream
 
 		public AuthAppResult RenameObject(IAssetObject objectInfo, String name)
 		{
-			// Starts as UnknownError, so an object type with no rename handler returns a failure.
+			// Starts as Error, so an object type with no rename handler returns a failure.
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			switch (objectInfo.ObjectType)
 			{
-				case ObjectType.PLAYLIST:
+				case ObjectType.PlayList:
 					result = RenamePlayList(objectInfo, name);
 					break;
 
-				case ObjectType.PLAYITEM:
+				case ObjectType.PlayItem:
 					result = RenamePlayItem(objectInfo, name);
 					break;
 
-				case ObjectType.PLAYLISTMARK:
+				case ObjectType.PlayListMarkData:
 					result = RenamePlMark(objectInfo, name);
 					break;
 
-				case ObjectType.SUBPATH:
+				case ObjectType.SubPath:
 					result = RenameSubPath(objectInfo, name);
 					break;
 
-				case ObjectType.SUBPLAYITEM:
+				case ObjectType.SubPlayItem:
 					result = RenameSubPlayItem(objectInfo, name);
 					break;
 
-				case ObjectType.CLIP:
+				case ObjectType.ClipInfo:
 					result = RenameClip(objectInfo, name);
 					break;
 

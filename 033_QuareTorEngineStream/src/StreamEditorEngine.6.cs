@@ -84,7 +84,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// Clip の 映像ストリーム情報を取得
-			ClipStreamInfo videoClipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.VideoStream, 0);
+			ClipStreamInfo videoClipStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
 			if (videoClipStreamInfo == null)
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClip);
@@ -262,7 +262,7 @@ namespace QuareTor.Engine.Stream
 				long tempDurationPTS_STC0, tempDurationPTS_STC6;
 
 				// PLMARK が参照するSTC = 0 または１ の ClipInfo の場合 String_to_primaryAudio の天秤にかけるのは２つの映像アセットのうち１つのみ
-				targetClipStreamInfo = linkedClipInfo.GetClipStreamInfo(ClipStreamType.VideoStream, videoAsset.ID);
+				targetClipStreamInfo = linkedClipInfo.GetClipStreamInfo(ClipStreamType.Video, videoAsset.ID);
 				if (targetClipStreamInfo != null)
 				{
 					// The check runs before any change, so a clip whose duration would become
@@ -271,7 +271,7 @@ namespace QuareTor.Engine.Stream
 
 					// ClipInfo の指定映像ストリームの Duration を更新できるかどうか
 					// ただし、ClipのVideoStreamは絞り込まれている場合でも変更を許可
-					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.VideoStream, videoAsset, (ulong)(tempDurationPTS_STC0), m_pmng))
+					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.Video, videoAsset, (ulong)(tempDurationPTS_STC0), m_pmng))
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
 						result.Code = AuthAppResultCode.Error;
@@ -283,7 +283,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 
-					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.VideoStream, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC0, ref updatedPlaylists);
+					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.Video, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC0, ref updatedPlaylists);
 					if (result.Code != AuthAppResultCode.Success)
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
@@ -295,14 +295,14 @@ namespace QuareTor.Engine.Stream
 				}
 
 				// PLMARK が参照するSTC = 6 の ClipInfo の場合 String_to_primaryView_Video の天秤にかけるのは３つの映像アセットのうち２つまでで、残りの１つは比較対象にならない。
-				targetClipStreamInfo = linkedClipInfo.GetClipStreamInfo(ClipStreamType.VideoStream_InMux_Secondary, videoAsset.ID);
+				targetClipStreamInfo = linkedClipInfo.GetClipStreamInfo(ClipStreamType.SecondaryVideo, videoAsset.ID);
 				if (targetClipStreamInfo != null)
 				{
 					tempDurationPTS_STC6 = (long)targetClipStreamInfo.TimeInf.Duration + delta;
 
 					// ClipInfo の指定映像ストリームの Duration を更新できるかどうか
 					// ただし、ClipのVideoStreamは絞り込まれている場合でも変更を許可
-					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.VideoStream_InMux_Secondary, videoAsset, (ulong)(tempDurationPTS_STC6), m_pmng))
+					if (!StreamCheckRoutine.CanUpdateObjTimeWithUpdatingPLMarkDuration(linkedClipInfo, ClipStreamType.SecondaryVideo, videoAsset, (ulong)(tempDurationPTS_STC6), m_pmng))
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);
 						result.Code = AuthAppResultCode.Error;
@@ -314,7 +314,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 
-					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.VideoStream_InMux_Secondary, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC6, ref updatedPlaylists);
+					result = AssetProc_UpdateObjTimeWithUpdatingAsset(linkedClipInfo, ClipStreamType.SecondaryVideo, videoAsset.ID, targetClipStreamInfo.TimeInf.Offset, (ulong)tempDurationPTS_STC6, ref updatedPlaylists);
 					if (result.Code != AuthAppResultCode.Success)
 					{
 						RestoreMuiXuiVesFile(muiFilePathWithoutExt, muiFileBackUpPath);

@@ -93,7 +93,7 @@ namespace QuareTor.Engine.Stream
 							break;
 						}
 
-						stream = clip_info.GetClipStreamInfo( ClipStreamType.PRIMARY_AUDIO_CLIP, 0 );
+						stream = clip_info.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 						if ( null == stream )
 						{
 							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
@@ -171,7 +171,7 @@ namespace QuareTor.Engine.Stream
 							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
-						stream = clip_info.GetClipStreamInfo( ClipStreamType.SECONDARY_AUDIO_CLIP, 0 );	// メイン・サブで
+						stream = clip_info.GetClipStreamInfo( ClipStreamType.SecondaryAudio, 0 );	// メイン・サブで
 
 						if ( null == stream )
 						{
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
 						for ( int idx = 0 ; idx < videoTranscodingList.Count ; idx++ )
 						{
 							int id = (int)videoTranscodingList[idx];
-							stream = clip_info.GetClipStreamInfo( ClipStreamType.VIDEO_TRANSCODING, id );
+							stream = clip_info.GetClipStreamInfo( ClipStreamType.SecondaryVideo, id );
 							
 							if ( null == stream )
 							{
@@ -303,11 +303,11 @@ namespace QuareTor.Engine.Stream
 						{
 							if ( type == PlayList.UpDateType.DELETE )
 							{
-								subPlayItem.Sync_PlayItem_id = subPlayItem.Sync_PlayItem_id - 1;
+								subPlayItem.Sync_PlayItem_id = (ushort)(subPlayItem.Sync_PlayItem_id - 1);
 							}
 							else
 							{
-								subPlayItem.Sync_PlayItem_id = subPlayItem.Sync_PlayItem_id + 1;
+								subPlayItem.Sync_PlayItem_id = (ushort)(subPlayItem.Sync_PlayItem_id + 1);
 							}
 
 							playListUpdateInfo.AddSubPlayItemIdx(idx0, idx);
@@ -402,7 +402,7 @@ namespace QuareTor.Engine.Stream
 				return result;
 			}
 
-			ClipStreamInfo streamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.PRIMARY_VIDEO_CLIP, 0);
+			ClipStreamInfo streamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
 			if(streamInfo == null)
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);

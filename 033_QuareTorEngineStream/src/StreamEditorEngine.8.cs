@@ -181,7 +181,7 @@ namespace QuareTor.Engine.Stream {
                         }
                     }
                     break;
-                case ObjectType.IgStream:
+                case ObjectType.IG:
                     if (oldAsset is IGDisplaySet && newAsset is IGDisplaySet)
                     {
                         if (!IsIGDisplaySetUpdatable((IGDisplaySet)oldAsset, (IGDisplaySet)newAsset, ref isTimeUpdated))
@@ -190,7 +190,7 @@ namespace QuareTor.Engine.Stream {
                         }
                     }
                     break;
-                case ObjectType.TextSt:
+                case ObjectType.TextST:
                     if (oldAsset is TextSTDialogPresentation && newAsset is TextSTDialogPresentation)
                     {
                         if (!IsTextSTDialogPresentationUpdatable((TextSTDialogPresentation)oldAsset, (TextSTDialogPresentation)newAsset, ref isTimeUpdated))

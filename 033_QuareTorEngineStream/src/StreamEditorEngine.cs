@@ -353,7 +353,7 @@ namespace QuareTor.Engine.Stream
 					case ObjectType.PlayItem:
 						editType = EditType.RemovePlayItemFromPlayList;
 						break;
-					case ObjectType.PlLink:
+					case ObjectType.PlayListMarkData:
 						editType = EditType.RemovePlayListMarkFromPlayList;
 						break;
 					case ObjectType.SubPath:
@@ -752,7 +752,7 @@ namespace QuareTor.Engine.Stream
 			for( int i = ( removeObjectInfoList.Count - 1 ); 0 <= i; i-- )
 			{
 				IAssetObject obj = (IAssetObject)removeObjectInfoList[i];
-				if( ObjectType.DataFolder == obj.ObjectType )
+				if( ObjectType.Folder == obj.ObjectType )
 				{
 					ArrayList childObjList = this.m_pmng.GetChildObjects( EditorType.DataEditor, obj.ID );
 					if( childObjList == null )
