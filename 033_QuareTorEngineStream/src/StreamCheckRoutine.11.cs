@@ -28,7 +28,7 @@ namespace QuareTor.Engine.Stream
                 return false;
             }
 
-            if (videoAsset.FrameRateCode == FrameRateCode.FRAME_RATE_UNDEFINED)
+            if (videoAsset.FrameRateCode == VideoFrameRate.Rate_Unknown)
             {
                 LogCtrl.OutPut(LogWindowType.Result
                     , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);

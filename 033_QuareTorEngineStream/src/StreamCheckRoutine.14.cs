@@ -112,7 +112,7 @@ namespace QuareTor.Engine.Stream
 		{
 			if (true == clipInfo.IsUsedByPlayItem && ClipStreamType.SecondaryAudio != clipStreamType && ClipStreamType.SecondaryVideo != clipStreamType)
 			{
-				ClipInfo.RefPlayItemInfo[] allPlayItemRefs = clipInfo.AllPlayItemRefs;
+				ArrayList allPlayItemRefs = clipInfo.AllPlayItemRefs;
 				foreach (ClipInfo.RefPlayItemInfo refPlayItemInfo in allPlayItemRefs)
 				{
 					if (false == StreamCheckRoutine.IsAllowedToSetESTimeForRefPlayItem(clipInfo, refPlayItemInfo, abstractAsset, pmg))
@@ -146,7 +146,7 @@ namespace QuareTor.Engine.Stream
 			int videoAngleIdx = refPlayItemInfo.AngleID;
 			// Only video on the main angle is checked against the sub play item relations. Every
 			// other stream type passes.
-			if (VideoAngleID.Main == ClipInfo.GetStreamType(asset.CodingType, false))
+			if (ClipStreamType.Video == ClipInfo.GetStreamType(asset.CodingType, false))
 			{
 
 				bool blnIsAllowed = StreamCheckRoutine.CanEditMainPathVideoAboutSpiRelation(refPlayList, refPlayItem, videoAngleIdx,

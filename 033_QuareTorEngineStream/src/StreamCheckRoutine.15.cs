@@ -22,7 +22,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result begins as a failure, and every early return passes it on; only a full
 			// pass sets Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsSeamlessAngleChangeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( !playItem.HasClip )
 			{
@@ -44,7 +44,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( mainAngleVideo == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -129,7 +129,7 @@ namespace QuareTor.Engine.Stream
 			if( playItem == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -151,7 +151,7 @@ namespace QuareTor.Engine.Stream
 			if( playItem == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -168,7 +168,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// Each early return gives the application-error code; only the end of the loop sets
 			// Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
@@ -222,7 +222,7 @@ namespace QuareTor.Engine.Stream
 
 		private static AuthAppResult ChkPlayItemAudioStreamIsDifferentAudios( PlayItem playItem , ClipInfo clipInfo , ProjectMng pmng , ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
@@ -288,7 +288,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Unlike the seamless-angle loop, angle IDs here run 0 to Number_of_angles-1.
 			for( int angleID=0 ; angleID<playItem.Number_of_angles ; angleID++ )
@@ -333,7 +333,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Same loop as the overload above, except an angle whose clip ID matches clipInfo uses
 			// that object instead of a project lookup.
@@ -480,7 +480,7 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemInTime( PlayItem playItem , uint inTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemInTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			if( playItem.OUT_time < inTime )
 			{
@@ -507,7 +507,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -556,7 +556,7 @@ namespace QuareTor.Engine.Stream
 
 		public static AuthAppResult ChkPlayItemOutTime( PlayItem playItem , uint outTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemOutTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			// in time equal to out time passes this check, but the video range checks below still
 			// apply.
@@ -587,7 +587,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -635,7 +635,7 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemStillMode( StillMode stillMode )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemStillModeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Only NoStill, InfiniteStill and TimeStill are accepted; any other enum value,
 			// including a cast integer, fails.
@@ -657,7 +657,7 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkSubPlayItemConnectCondition( SubPath subPath , int subPlayItemIdx , SpConnectionCondition connectCondition , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.SubPlayItemConnectConditionFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx );
 			if( subPlayItem == null )

@@ -59,7 +59,7 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
 
-                // Each result holds one index list per stream kind and is read by ListIndex. A
+                // Each result holds one index list per stream kind and is read by ClipStreamType. A
                 // null result means the lookup itself failed, which is logged as an application
                 // error instead of a mismatch.
                 ArrayList arrayListCurrent = ClipStreamLib.GetUsedStreamList(pmg, playItem);
@@ -74,8 +74,8 @@ namespace QuareTor.Engine.Stream
                 }
 
                 //----Primary Video stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryVideo];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryVideo];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.Video];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.Video];
                 // The streams are compared in the order primary video, primary audio, PG, IG. Only
                 // the first mismatch is reported, because each failure returns at once.
                 if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
@@ -85,8 +85,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----Primary Audio stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
                 if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
@@ -95,8 +95,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----PG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
                 if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
@@ -105,8 +105,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----IG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
                 if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
@@ -181,19 +181,19 @@ namespace QuareTor.Engine.Stream
                                     playItem, playList);
                                 if (!ret.IsResultSuccess)
                                 {
-                                    if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                                    if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
@@ -302,8 +302,8 @@ namespace QuareTor.Engine.Stream
                     case SubPathType.InMux_Sync_PiP:
                     case SubPathType.OutOfMux_Sync_PiP_MoreES:
                         //Primary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
                         if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                         {
@@ -312,8 +312,8 @@ namespace QuareTor.Engine.Stream
                             return ret;
                         }
                         //PG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
                         if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
@@ -322,8 +322,8 @@ namespace QuareTor.Engine.Stream
                             return ret;
                         }
                         //IG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
                         if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
@@ -333,8 +333,8 @@ namespace QuareTor.Engine.Stream
                         }
 
                         //Secondary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryAudio];
 
                         // The value true switches the comparison to secondary audio stream types
                         // and secondary audio messages.
@@ -346,8 +346,8 @@ namespace QuareTor.Engine.Stream
                         }
 
                         //Secondary Video stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryVideo];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryVideo];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryVideo];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryVideo];
 
                         if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
@@ -413,17 +413,17 @@ namespace QuareTor.Engine.Stream
                 co_playItem, refPlayList);
             if (!ret.IsResultSuccess)
             {
-                if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);

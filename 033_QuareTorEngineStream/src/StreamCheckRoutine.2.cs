@@ -331,7 +331,7 @@ namespace QuareTor.Engine.Stream
 				// the list was not empty, so it is never null here.
 				string refESName = pmng.GetObjectName(streamInf.StreamID);
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, errStr,
-					clipStreamInfo.StreamAssetID, clipStreamInfo.StreamAsset.Name, streamInf.StreamID, refESName);
+					clipStreamInfo.StreamAssetID, ((AbstractAsset)clipStreamInfo.StreamAsset).Name, streamInf.StreamID, refESName);
 			}
 
 			return result;

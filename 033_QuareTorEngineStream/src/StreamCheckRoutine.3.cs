@@ -301,7 +301,7 @@ namespace QuareTor.Engine.Stream
 				if ( null == playItem ) {
 					// get the parent object ID
 					long parentObjID = -1;
-					if ( false == pmng.GetParentID( objInfo.ObjectID, ref parentObjID ) ) {
+					if ( false == pmng.GetParentID( objInfo.ObjectID, out parentObjID ) ) {
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}
@@ -490,7 +490,7 @@ namespace QuareTor.Engine.Stream
 				if ( null == plMarkData ) {
 					// get the parent object ID
 					long parentObjID = -1;
-					if ( false == pmng.GetParentID( objInfo.ObjectID, ref parentObjID ) ) {
+					if ( false == pmng.GetParentID( objInfo.ObjectID, out parentObjID ) ) {
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
 					}

@@ -73,7 +73,7 @@ namespace QuareTor.Engine.Stream
 					// The parent is looked up through the project only when no listed PlayList
 					// holds the SubPath. The PlayList found that way becomes a new pair.
 					long parentID = -1;
-					if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
+					if ( ! pmng.GetParentID ( objInfo.ObjectID, out parentID ) )
 					{// 取得Error
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
@@ -431,7 +431,7 @@ namespace QuareTor.Engine.Stream
 								long refSubPathID = -1;
 								// The referring item's SubPath is taken from the project's parent
 								// link, and must be in this same PlayList.
-								if ( ! pmng.GetParentID( refSubPlayItemID, ref refSubPathID ) )
+								if ( ! pmng.GetParentID( refSubPlayItemID, out refSubPathID ) )
 								{
 									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return false;
@@ -509,7 +509,7 @@ namespace QuareTor.Engine.Stream
 						{
 							long refSubPlayItemID = ( long )refSubPlayItemIDList[k];
 							long refSubPathID = -1;
-							if ( ! pmng.GetParentID ( refSubPlayItemID, ref refSubPathID ) )
+							if ( ! pmng.GetParentID ( refSubPlayItemID, out refSubPathID ) )
 							{
 								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
@@ -581,7 +581,7 @@ namespace QuareTor.Engine.Stream
 
 				// The parent of a removed object is taken as its SubPath. That SubPath's parent is
 				// used below as the PlayList.
-				if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
+				if ( ! pmng.GetParentID ( objInfo.ObjectID, out parentID ) )
 				{// 取得Error
 					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
@@ -614,7 +614,7 @@ namespace QuareTor.Engine.Stream
 				{
 					// Here the grandparent is looked up, because objInfo's parent is a SubPath,
 					// not a PlayList.
-					if ( ! pmng.GetParentID ( parentID, ref grandParentID ) )
+					if ( ! pmng.GetParentID ( parentID, out grandParentID ) )
 					{// 取得Error
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;

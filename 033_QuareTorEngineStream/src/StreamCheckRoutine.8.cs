@@ -50,7 +50,7 @@ namespace QuareTor.Engine.Stream
 			}
 			// angleIndex is 1-based for added angles (Angle1 to Angle8), while GetAngle takes a
 			// 0-based slot, hence angleIndex-1 below.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle1 || angleIndex>(int)PlayItem.AngleIdx.Angle8){
+			if(angleIndex<(int)AngleIdx.Angle1 || angleIndex>(int)AngleIdx.Angle8){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// check existence of same clipInfo ID
-			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)PlayItem.AngleIdx.Angle0,pmg);
+			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)AngleIdx.MainAngle,pmg);
 
 			// The same clip cannot appear twice in one play item, whether as the main clip or as
 			// an angle.
@@ -118,7 +118,7 @@ namespace QuareTor.Engine.Stream
 
 			// Index 0 means the main clip and 1 to MaxNumOfAngle mean angle slots, so the allowed
 			// range is one wider than in CanAddAngleToPlayItem.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle0 || angleIndex>StreamLimitInfo.MaxNumOfAngle){
+			if(angleIndex<(int)AngleIdx.MainAngle || angleIndex>StreamLimitInfo.MaxNumOfAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -144,7 +144,7 @@ namespace QuareTor.Engine.Stream
 				// If it has video STREAM, check the existence of Sync Elem Sub-Path
 				// which has relation to main path video stream.
 				// If yes, we can't remove the clip from play-item.
-				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)PlayItem.AngleIdx.Angle0,EditType.RemoveClipFromPlayItem);
+				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)AngleIdx.MainAngle,EditType.RemoveClipFromPlayItem);
 				if(res==false){
 					return false;
 				}
@@ -319,7 +319,7 @@ namespace QuareTor.Engine.Stream
 
 			// Only the main path (Angle0) is supported. Any other angle index is treated as an
 			// application error.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
+			if(angleIdx!=(int)AngleIdx.MainAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -347,7 +347,7 @@ namespace QuareTor.Engine.Stream
 					}
 					ClipStreamInfo csi=(ClipStreamInfo)streamInfoList[idx];
 					if(!IsAllowedToAddESForRefPlayItem(playList,playItem,
-						clipInfo,angleIdx,csi.StreamAsset,(ClipStreamType)i,pmg)){
+						clipInfo,angleIdx,(SmallAsset.AbstractAsset)csi.StreamAsset,(ClipStreamType)i,pmg)){
 						return false;
 					}
 				}
@@ -364,7 +364,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg){
 
 			// Only the main path (Angle0) is accepted, as in IsAllowedToSelectStreamInPlayItem.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
+			if(angleIdx!=(int)AngleIdx.MainAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}

@@ -654,6 +654,8 @@ namespace QuareTor.Engine.Stream
 
     public enum AngleIdx
     {
-        MainAngle = 0
+        MainAngle = 0,
+        Angle1 = 1,
+        Angle8 = 8
     }
 }

@@ -243,7 +243,7 @@ namespace QuareTor.Engine.Stream
                 return false;
             }
             ClipStreamInfo csi = clipInfo.GetClipStreamInfo(streamType, streamIdx);
-            if (true == csi.StreamAsset.IsVirtual)
+            if (true == ((AbstractAsset)csi.StreamAsset).IsVirtual)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_CannotSetEsTimeInClip_EsIsVirtualAsset);
@@ -303,7 +303,7 @@ namespace QuareTor.Engine.Stream
             {
                 // A clip already in use must also pass the parent-item checks before its stream
                 // times change.
-                if (false == IsAllowedToSetESTimeForRefParentItem(clipInfo, streamType, csi.StreamAsset, pmg))
+                if (false == IsAllowedToSetESTimeForRefParentItem(clipInfo, streamType, (AbstractAsset)csi.StreamAsset, pmg))
                 {
                     return false;
                 }
