@@ -585,7 +585,7 @@ namespace QuareTor.Engine.Stream {
 					return false;
 				}
 
-				ClipStreamLib.GetIGStartEndTime(igAsset, out scrStart, out scrEnd);
+				ClipStreamLib.GetIGStartEndTime(igAsset, ref scrStart, ref scrEnd);
 
 				//If the start time and end time of IG is 0 and showing frame of asset is 1, end time is started time +2
 				if (scrStart >= scrEnd) {
@@ -601,7 +601,7 @@ namespace QuareTor.Engine.Stream {
 					return false;
 				}
 
-				ClipStreamLib.GetTextSTStartEndTime(textSTAsset, out scrStart, out scrEnd);
+				ClipStreamLib.GetTextSTStartEndTime(textSTAsset, ref scrStart, ref scrEnd);
 
 			} else {
 

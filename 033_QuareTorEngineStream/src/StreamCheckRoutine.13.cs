@@ -144,7 +144,7 @@ namespace QuareTor.Engine.Stream
             }
 
             // Check about StreamLimit of Clip timing
-            if (0L == ClipStreamLib.GetClipTime(clipInfo, ref tCFrame))
+            if (0L == ClipStreamLib.GetClipTime(clipInfo, out tCFrame))
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveEsFromClip_DurationIsZero, new object[0]);
                 return flag;

@@ -482,76 +482,76 @@ namespace QuareTor.Engine.Stream
             // The list is read in order, and reading stops after the first ERROR entry. Warnings
             // that come after it are never logged.
             foreach (ClipStreamLib.SetInOutResult tmpEvent in setResList) {
-                // NONE means this check passed, so nothing is logged for it.
-                if (ClipStreamLib.SetInOutResult.NONE != tmpEvent) {
+                // Success means this check passed, so nothing is logged for it.
+                if (ClipStreamLib.SetInOutResult.Success != tmpEvent) {
                     switch (tmpEvent) {
-                        case ClipStreamLib.SetInOutResult.INVALID_INTIME:
+                        case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_CLIP:
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRange:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfClipTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_SUBPI:
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRangeSyncSubPI:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfSubPlayItemTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_VIDEO:
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRangeVideoTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTime);
                             ret = false;
                             break;
                         // From here down to the 3-second check the results are warnings. ret stays
                         // true, so the time can still be set.
-                        case ClipStreamLib.SetInOutResult.INVALID_SPI_INOUT_RANGE_SPI:
+                        case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_NOT_IPICTURE:
+                        case ClipStreamLib.SetInOutResult.Warning_IsNotIpicture:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsNotIpicture);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_ALL_ANGLE:
+                        case ClipStreamLib.SetInOutResult.Warning_OutOfRangeAllVideo:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_CLIP_IN:
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsClipStartTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsClipStartTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_IVGOP:
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsGop:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsGOP);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_MULTI_ANGLE:
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIOfMaltiAngleInTimeIsAllVideoStartTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemOfMaltiAngleIsAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_CLIP_END:
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsClipEndTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsClipEndTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_IVGOP:
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsGop:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsGOP);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_MULTI_ANGLE:
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOfMaltiAngleInTimeIsAllVideoEnfTime:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOfMaltiAngleIsAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OR_CTN_NOT_MULTI_ANGLE:
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOrConnectionPIIsNotMaltiAngle:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_IN_MULTI_ANGLE:
+                        case ClipStreamLib.SetInOutResult.Warning_OutOfRangeVideoTimeForAngle:
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTimeForAngle);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_LESSTHAN_3SEC:
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIPlayingIntervalLessThan3Sec:
                             // This is the only message that names the play item, passing its ID
                             // and Name as format arguments.
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,

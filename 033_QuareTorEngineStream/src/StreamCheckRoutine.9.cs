@@ -474,7 +474,7 @@ namespace QuareTor.Engine.Stream
                     // refTCFrameMode is filled by the call and not used afterwards here. A clip
                     // whose selected ESs add up to 0 frames is refused.
                     ulong clipTimeNum = ClipStreamLib.GetClipTimeBySelectES(
-                          clipInfo, selIdxListList, true, ref refTCFrameMode);
+                          clipInfo, selIdxListList, true, out refTCFrameMode);
                     if (clipTimeNum == 0)
                     {
                         // クリップの再生時間が0フレーム

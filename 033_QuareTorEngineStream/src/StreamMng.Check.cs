@@ -35,69 +35,69 @@ namespace QuareTor.Engine.Stream
 
                 switch (ret)
                 {
-                    case ClipStreamLib.SetInOutResult.InTimeIsMoreThanOutTime:
+                    case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_InvalidSubPlayItemInTime_InTimeIsMoreThanOutTime);
                         result = false;
                         break;
-                    case ClipStreamLib.SetInOutResult.InTimeIsOutOfARangeOfClipTime:
+                    case ClipStreamLib.SetInOutResult.Error_OutOfRange:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfClipTime);
                         result = false;
                         break;
-                    case ClipStreamLib.SetInOutResult.NewOverlapAnOtherSubPlayItem:
+                    case ClipStreamLib.SetInOutResult.Warning_OutOfRangeSPIMultiAngle:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidSubPlayItemOfMaltiClipIsOutOfARangeOfAllClipTime);
                         break;
-                    case ClipStreamLib.SetInOutResult.NewOverlapAnOtherSubPlayItemSync:
+                    case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime);
                         break;
-                    case ClipStreamLib.SetInOutResult.NewInTimeIsOverlapedByPreSubPlayItem:
+                    case ClipStreamLib.SetInOutResult.Warning_PreSPIOutTimeIsClipEndTime:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidPreSubPlayItemOutTimeIsClipEndTime);
                         break;
-                    case ClipStreamLib.SetInOutResult.NewOutTimeIsOverlapedByNextSubPlayItem:
+                    case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIInTimeIsClipStartTime:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidConnectionSubPlayItemTimeInTimeIsClipStartTime);
                         break;
-                    case ClipStreamLib.SetInOutResult.NewInTimeIsOverlapedByNextSubPlayItem:
+                    case ClipStreamLib.SetInOutResult.Warning_SPISyncStartPtsOfPlayItemIsPIInTime:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                             ErrMsg.ErrStr_InvalidConnectionSubPlayItemTimeIsOutOfARangeOfClipTime);
                         break;
-                    case ClipStreamLib.SetInOutResult.SpConnected_SpConnectionConditionIsLessThan3Sec:
+                    case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIPlayingIntervalLessThan3Sec:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                 ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec,
                                     subPlayItem.ID, subPlayItem.Name);
                         break;
-                    case ClipStreamLib.SetInOutResult.SpCheckResult_HasTimeGapIsLessThan3Sec:
+                    case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeGapIsLessThan3Sec:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasTimeGapIsLessThan3Sec);
                         break;
-                    case ClipStreamLib.SetInOutResult.SpCheckResult_HasTimeOverlap:
+                    case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeOverlap:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasTimeOverlap);
                         break;
-                    case ClipStreamLib.SetInOutResult.SpCheckResult_HasNoTimeGapIsNonSeamless:
+                    case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasNoTimeGapIsNonSeamless:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsNonSeamless);
                         break;
-                    case ClipStreamLib.SetInOutResult.SpCheckResult_HasNoTimeGapIsSeamlessConcatenated:
+                    case ClipStreamLib.SetInOutResult.Warning_MultiSubPlayItemHasNoTimeGapIsSeamlessConcatenated:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                            ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
                         break;
 
-                    case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_OutTime:
+                    case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheOUT_timeOfPlayItem:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsOverTheOUT_timeOfPlayItem);
                         result = false;
                         break;
-                    case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_InTime:
+                    case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsUnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsUnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem);
                         result = false;
                         break;
-                    case ClipStreamLib.SetInOutResult.InTimeIsOutOfSyncStartPTS_NextSubPlayItemInTime:
+                    case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheSyncStartPTSofPlayItemOfNextSubPlayItem:
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                 ErrMsg.ErrStr_InvalidSubPlayItemTime_SyncStartPTSIsOverTheSyncStartPTSofPlayItemOfNextSubPlayItem);
                         result = false;

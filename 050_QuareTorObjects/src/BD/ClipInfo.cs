@@ -39,6 +39,9 @@ namespace QuareTor.Objects.BD
             PopupMenu = 0x05,
             TextSubtitle = 0x06,
             OneOrMoreElementaryStreamsPath = 0x07,
+            OneSubpath = 0x08,
+            ChapterMovie = 0x09,
+            Karaoke = 0x0A,
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ namespace QuareTor.Objects.BD
 		/// Reserved is 0, so a default value matches no real mark type.
 		/// </summary>
 		EntryMark = 0x01,
-		LinkPoint = 0x02
+		LinkPoint = 0x02,
+		Mark_type = 0x03
 	}
 }
