@@ -388,7 +388,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// PGは、同一のSync-PlayItemのSubPlayItemの場合、
-			if(subPath.SubPathType == SubPathType.SbSync || subPath.SubPathType == SubPathType.InMuxSync)
+			if(subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
 			{
 				int idxSameSPISPI = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItemID);
 				if(idxSameSPISPI > 0)
@@ -652,7 +652,7 @@ namespace QuareTor.Engine.Stream
 
 
 			// PGは、同一のSync-PlayItemのSubPlayItemの場合、入出力時間を修正する。
-			if(subPath.SubPathType == SubPathType.SbSync || subPath.SubPathType == SubPathType.InMuxSync)
+			if(subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES || subPath.SubPathType == SubPathType.InMux_Sync_PiP)
 			{
 				if(subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID) == 0)	// 先頭じゃないなら・・無視
 				{

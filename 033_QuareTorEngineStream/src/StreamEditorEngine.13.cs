@@ -75,7 +75,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            PlayItemStreamInf_SecAudio secAudioStream = (PlayItemStreamInf_SecAudio)playItem.GetStreamFromSTN_table(StreamType.SecondaryAudioType, secAudioStreamIdx);
+            PlayItemStreamInf_SecAudio secAudioStream = (PlayItemStreamInf_SecAudio)playItem.GetStreamFromSTN_table(StreamType.SecondaryAudio, secAudioStreamIdx);
             if(secAudioStream == null){
                 //予期せぬエラー
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -166,7 +166,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            PlayItemStreamInf_SecVideo secVideoStream = (PlayItemStreamInf_SecVideo)playItem.GetStreamFromSTN_table(StreamType.SecondaryVideoType, secVideoStreamIdx);
+            PlayItemStreamInf_SecVideo secVideoStream = (PlayItemStreamInf_SecVideo)playItem.GetStreamFromSTN_table(StreamType.SecondaryVideo, secVideoStreamIdx);
             if(secVideoStream == null){
                 //予期せぬエラー
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -580,9 +580,9 @@ namespace QuareTor.Engine.Stream
             }
 
             subPlayItem.Sync_start_PTS_of_PlayItem = syncStartPTS;
-            // Only for PIP_PG sub paths is the sub play item IN time derived from the sync point.
+            // Only for InMux_Sync_PiP sub paths is the sub play item IN time derived from the sync point.
             // For example, a play item IN time of 1000 and a sync PTS of 200 give 1200.
-            if(SubPathType.PIP_PG == subPath.SubPathType){
+            if(SubPathType.InMux_Sync_PiP == subPath.SubPathType){
                 subPlayItem.SubPlayItem_IN_time = playItem.IN_time + subPlayItem.Sync_start_PTS_of_PlayItem;
             }
             // The sync reference is updated after the PTS and IN time are set so it uses the new

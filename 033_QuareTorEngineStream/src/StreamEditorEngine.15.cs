@@ -570,8 +570,8 @@ namespace QuareTor.Engine.Stream
 
 					// (アセット追加した) ファイル時刻 追っかけがあって いたら そちらも パラメータ 変更する
 					// ( subPath が Asynchronous / Synchronous 連結のredundant な方のパラメータ 調整) （＝ファイル時刻 追っかけのある SubPlayItem）
-					if ((subPath.SubPathType == SubPathType.SYNCHRONOUS_OUT_MUX) ||
-					    (subPath.SubPathType == SubPathType.ASYNCHRONOUS_IN_OUT_TEXT_SUBTITLE))
+					if ((subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES) ||
+					    (subPath.SubPathType == SubPathType.TextST))
 					{
 						if (subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID) == 0)
 						{

@@ -306,8 +306,8 @@ namespace QuareTor.Engine.Stream
 								// For these two sub path types, changing the first sub play item
 								// of a sync group also changes the in/out times of the later ones
 								// in that group, so they are recomputed with the same stream list.
-								if ( ( subPath.SubPathType == BD.SubPathType.Ps2ReadOnlyPrimeAudio )
-								|| ( subPath.SubPathType == BD.SubPathType.Ps2ReadOnlyAudioPresentationPath ) )
+								if ( ( subPath.SubPathType == BD.SubPathType.OutOfMux_Sync_PiP_MoreES )
+								|| ( subPath.SubPathType == BD.SubPathType.TextST ) )
 								{
 									if ( subPath.GetSubPlayItemIdxSameSyncPI( subPlayItem.ID ) == 0 )
 									{

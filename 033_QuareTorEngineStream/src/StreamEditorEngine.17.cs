@@ -162,7 +162,7 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.Video, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -191,7 +191,7 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryAudio, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -219,7 +219,7 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PGStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PG_TextST, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.IGStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.IG, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -275,7 +275,7 @@ namespace QuareTor.Engine.Stream
                 // use the play list ID.
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.Video, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -302,7 +302,7 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryAudio, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -328,7 +328,7 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PGStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PG_TextST, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -354,7 +354,7 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.IGStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.IG, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -375,7 +375,7 @@ namespace QuareTor.Engine.Stream
         #region - StreamInfo, Clip, SubPath
         /// <summary>
         /// Adds a primary audio entry that points into a sub-path clip. The target is the
-        /// synchronized play item, or every play item for AsyncPIP.
+        /// synchronized play item, or every play item for OutOfMux_ASync_PiP.
         /// </summary>
         private AuthAppResult AddPrimaryAudioStreamToRefSubPlayItem(ref PlayList playList, ref SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem,
                                                                     ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
@@ -383,9 +383,9 @@ namespace QuareTor.Engine.Stream
             AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
             PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
-            // An AsyncPIP audio stream needs a known frame mode. With Unknown, an error is logged
+            // An OutOfMux_ASync_PiP audio stream needs a known frame mode. With Unknown, an error is logged
             // and Error is returned before any table is changed.
-            if (SubPathType.AsyncPIP == subPath.SubPathType)
+            if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 TCFrameMode frameMode = ClipStreamLib.GetFrameModeFromStreamInfo(clipStreamInfo);
                 if (TCFrameMode.Unknown == frameMode)
@@ -424,10 +424,10 @@ namespace QuareTor.Engine.Stream
                 return authAppResult;
             }
 
-            // For an AsyncPIP sub-path the audio entry goes into every play item of the list, not
+            // For an OutOfMux_ASync_PiP sub-path the audio entry goes into every play item of the list, not
             // just the synchronized one, and each touched index is recorded. Any null item or a
             // result of Error stops the loop at once, so items already updated stay updated.
-            if (SubPathType.AsyncPIP == subPath.SubPathType)
+            if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 for (int playItemIdx = 0; playItemIdx < playList.Number_of_PlayItems; playItemIdx++)
                 {
@@ -438,7 +438,7 @@ namespace QuareTor.Engine.Stream
                         return authAppResult;
                     }
 
-                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                     // Only Error aborts the loop; any other non-Success code carries on to the
                     // next play item.
                     if (AuthAppResultCode.Error == authAppResult.Code)
@@ -454,13 +454,13 @@ namespace QuareTor.Engine.Stream
                 // other non-Success code from an earlier item is not reported.
                 authAppResult.Code = AuthAppResultCode.Success;
             }
-            else if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            else if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
             }
             else
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
             if (AuthAppResultCode.Success != authAppResult.Code)
@@ -469,7 +469,7 @@ namespace QuareTor.Engine.Stream
             }
 
             // The synchronized play item is recorded even when the add failed, so a partially
-            // changed item is still refreshed. For AsyncPIP it is recorded a second time after the
+            // changed item is still refreshed. For OutOfMux_ASync_PiP it is recorded a second time after the
             // loop.
             playListUpdateInfo.AddPlayItemIdx(subPlayItem.Sync_PlayItem_id);
 
@@ -503,9 +503,9 @@ namespace QuareTor.Engine.Stream
                 return authAppResult;
             }
 
-            // A MainTSExtracted sub-path takes no clip index; the overload without one is used.
+            // An InMux_Sync_PiP sub-path takes no clip index; the overload without one is used.
             // Every other type must resolve the clip, and 0xffff means it is absent.
-            if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
@@ -514,11 +514,11 @@ namespace QuareTor.Engine.Stream
                     return authAppResult;
                 }
 
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
             }
             else
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
             if (AuthAppResultCode.Success != authAppResult.Code)
@@ -581,7 +581,7 @@ namespace QuareTor.Engine.Stream
                         return authAppResult;
                     }
 
-                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                     if (AuthAppResultCode.Error == authAppResult.Code)
                     {
                         LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -597,14 +597,14 @@ namespace QuareTor.Engine.Stream
             }
             else
             {
-                if (SubPathType.MainTSExtracted != subPath.SubPathType)
+                if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
                 {
-                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
 
                 }
                 else
                 {
-                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
                 }
 
                 if (AuthAppResultCode.Success != authAppResult.Code)
@@ -656,10 +656,10 @@ namespace QuareTor.Engine.Stream
                 return authAppResult;
             }
 
-            // Only non-MainTSExtracted sub-paths add an entry here. A MainTSExtracted sub-path
+            // Only non-InMux_Sync_PiP sub-paths add an entry here. An InMux_Sync_PiP sub-path
             // falls through and returns the initial Error result, and no play item index is
             // recorded.
-            if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Stream
                     return authAppResult;
                 }
 
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);

@@ -43,9 +43,9 @@ namespace QuareTor.Engine.Stream
                 return retResult;
             }
 
-            // Out_of_MUX sub-paths use the overload without a clip index, so the clip lookup is
+            // InMux_Sync_PiP sub-paths use the overload without a clip index, so the clip lookup is
             // skipped for them.
-            if ( SubPathType.Out_of_MUX != subPath.SubPathType)
+            if ( SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
                 ushort clipIdx = subPlayItem.GetClipIndex( clipInfo.ID );
                 // 65535 is ushort.MaxValue, which GetClipIndex returns when the clip is not in
@@ -54,9 +54,9 @@ namespace QuareTor.Engine.Stream
                     LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                     return retResult;
                 }
-                retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SS, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
             }else{
-                retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SS, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
             if(retResult.Code != AuthAppResultCode.Success){
@@ -116,16 +116,16 @@ namespace QuareTor.Engine.Stream
                     return retResult;
                 }
 
-                if ( SubPathType.Out_of_MUX != subPath.SubPathType)
+                if ( SubPathType.InMux_Sync_PiP != subPath.SubPathType)
                 {
                     ushort clipIdx = subPlayItem.GetClipIndex( clipInfo.ID );
                     if(clipIdx == 65535){
                         LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
-                    if ( SubPathType.ASYNC == subPath.SubPathType)
+                    if ( SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
                     {
-                        // An ASYNC sub-path registers the stream in the table of every play item,
+                        // An OutOfMux_ASync_PiP sub-path registers the stream in the table of every play item,
                         // not just the sync one, and each one is recorded as changed. An Error
                         // result stops the loop with the earlier items already modified.
                         for(int i=0;i<playList.Number_of_PlayItems;i++)
@@ -136,9 +136,9 @@ namespace QuareTor.Engine.Stream
                                 LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                                 return retResult;
                             }
-                            // Secondary video is registered in the table under the PIP_PG stream
+                            // Secondary video is registered in the table under the SecondaryVideo stream
                             // type.
-                            retResult = playItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo );
+                            retResult = playItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.SecondaryVideo, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo );
                             if ( AuthAppResultCode.Error == retResult.Code )
                             {
                                 LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
@@ -152,13 +152,13 @@ namespace QuareTor.Engine.Stream
                     }
                     else
                     {
-                        retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo );
+                        retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.SecondaryVideo, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo );
                         updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
                     }
                 }
                 else
                 {
-                    retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo );
+                    retResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem( StreamType.SecondaryVideo, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo );
                     updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
                 }
 
@@ -196,7 +196,7 @@ namespace QuareTor.Engine.Stream
                 return retResult;
             }
 
-            if ( SubPathType.BrowsableSlideShow == subPath.SubPathType)
+            if ( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType)
             {
                 for(int i=0;i<playList.Number_of_PlayItems;i++)
                 {
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
                 return retResult;
             }
 
-            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PG, subPlayItem.ID, clipStreamInfo );
+            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PG_TextST, subPlayItem.ID, clipStreamInfo );
             updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
 
 			return retResult;
@@ -256,7 +256,7 @@ namespace QuareTor.Engine.Stream
                 return retResult;
             }
 
-            if ( SubPathType.IG_Menu == subPath.SubPathType)
+            if ( SubPathType.IGMenu == subPath.SubPathType)
             {
                 for(int i=0;i<playList.Number_of_PlayItems;i++)
                 {
@@ -297,7 +297,7 @@ namespace QuareTor.Engine.Stream
 
             // Text subtitle entries are removed under the PG stream type, the same type that
             // RemovePGStreamToRefSubPlayItem uses.
-            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PG, subPlayItem.ID, clipStreamInfo );
+            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PG_TextST, subPlayItem.ID, clipStreamInfo );
             updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
 
 			return retResult;
@@ -312,7 +312,7 @@ namespace QuareTor.Engine.Stream
                 retResult.Code = AuthAppResultCode.Success;
                 return retResult;
             }
-            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.SS, subPlayItem.ID, clipStreamInfo );
+            retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.SecondaryAudio, subPlayItem.ID, clipStreamInfo );
             updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
 
 			return retResult;
@@ -338,9 +338,9 @@ namespace QuareTor.Engine.Stream
                 return retResult;
             }
 
-            // Mirrors the add path: ASYNC secondary video was registered in every play item, so it
+            // Mirrors the add path: OutOfMux_ASync_PiP secondary video was registered in every play item, so it
             // is removed from every one of them.
-            if ( SubPathType.ASYNC == subPath.SubPathType)
+            if ( SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 for(int i=0;i<playList.Number_of_PlayItems;i++)
                 {
@@ -350,7 +350,7 @@ namespace QuareTor.Engine.Stream
                         LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
                         return retResult;
                     }
-                    retResult = playItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, clipStreamInfo );
+                    retResult = playItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.SecondaryVideo, subPlayItem.ID, clipStreamInfo );
 
                     if ( AuthAppResultCode.Error == retResult.Code )
                     {
@@ -362,7 +362,7 @@ namespace QuareTor.Engine.Stream
             }
             else
             {
-                retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.PIP_PG, subPlayItem.ID, clipStreamInfo );
+                retResult = syncPlayItem.RemoveStreamInSTN_tableFromSubPlayItem( StreamType.SecondaryVideo, subPlayItem.ID, clipStreamInfo );
                 updateInfo.AddPlayItemIdx( subPlayItem.Sync_PlayItem_id );
             }
 			return retResult;
@@ -525,7 +525,7 @@ namespace QuareTor.Engine.Stream
 					return retResult;
 				}
 
-		        if (SubPathType.ASYNC == subPath.SubPathType)
+		        if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
 		        {
 		        	// ASYNC PiP references are refreshed only when IN actually changed. A change
 		        	// to OUT alone does not touch them.

@@ -116,7 +116,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 
-					for (int streamType = (int)StreamType.VideoStream; streamType <= (int)StreamType.Text_STStream; streamType++)
+					for (int streamType = (int)StreamType.Video; streamType <= (int)StreamType.PG_TextST; streamType++)
 					{
 						int n_StreamEntry = playItem.GetStreamNum((StreamType)streamType);
 						for (int j = 0; j < n_StreamEntry; j++)
@@ -452,7 +452,7 @@ namespace QuareTor.Engine.Stream
 			int SecondaryVideoStreamIdx;
 			// Synchronous sub paths tie the PiP to the single play item they sync to, and the
 			// timeline starts at IN_time + Sync_start_PTS.
-			if (SubPathType.SynchronousIN_OUT == subPath.SubPathType || SubPathType.SynchronousPG == subPath.SubPathType)
+			if (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType || SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 			{
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
@@ -486,7 +486,7 @@ namespace QuareTor.Engine.Stream
 					return result;
 				}
 			}
-			else if (SubPathType.SynchronousAsync_IN_OUT == subPath.SubPathType)
+			else if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
 			{
 				// An async sub path adds one stream to every play item, so every existing header
 				// is shifted first. This loop runs before the new headers are added, so they are
@@ -579,7 +579,7 @@ namespace QuareTor.Engine.Stream
 				return result;
 			}
 
-			if (SubPathType.SynchronousIN_OUT == subPath.SubPathType || SubPathType.SynchronousPG == subPath.SubPathType)
+			if (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType || SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 			{
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
@@ -624,7 +624,7 @@ namespace QuareTor.Engine.Stream
 					}
 				}
 			}
-			else if (SubPathType.SynchronousAsync_IN_OUT == subPath.SubPathType)
+			else if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
 			{
 				// For async sub paths, headers are removed per play item first, and then all
 				// remaining headers are renumbered. Running them the other way round would

@@ -34,7 +34,7 @@ namespace QuareTor.Engine.Stream
 			// For these two sub path types, a sub play item that is not the first one sharing its
 			// sync play item is resolved to that first one. Its clip and stream are then used for
 			// the STN lookup.
-			if((SubPathType.SyncOutPointPath == subPath.SubPathType) || (SubPathType.SyncInOutPointPath == subPath.SubPathType))
+			if((SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType) || (SubPathType.InMux_Sync_PiP == subPath.SubPathType))
 			{
 				if(0 != subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID))
 				{

@@ -935,8 +935,8 @@ namespace QuareTor.Engine.Stream
 			//２）sync＝end of main playItem かつ同期するPlayItemが１つ(PIP以外)
 			//の場合のみ使用できるため
 			//該当しない場合は、処理を行わない
-			if (refSubPath.SubPathType == SubPathType.SubPath_PIP ||
-				 refSubPath.SubPathType == SubPathType.SubPath_ExtendedPIP)
+			if (refSubPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 			{
 				if (refSubPath.GetSubPlayItemIdxSameSyncPI(refSubPlayItemId) != 0)
 				{
@@ -946,9 +946,9 @@ namespace QuareTor.Engine.Stream
 			}
 
 			//参照Streamの更新が必要なPlayItemを取得する
-			if (refSubPath.SubPathType == SubPathType.SubPath_AsynchronousOverlay ||
-				 refSubPath.SubPathType == SubPathType.SubPath_Asynchronous ||
-				 refSubPath.SubPathType == SubPathType.SubPath_OutOfMuxSync)
+			if (refSubPath.SubPathType == SubPathType.IGMenu ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_ASync_PiP ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 			{
 				//syncPlayItemIdxは参照していないので、すべてのPlayItemを取得して、
 				//参照Streamの更新が必要かを調べる

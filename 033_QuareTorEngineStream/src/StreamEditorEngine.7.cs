@@ -62,7 +62,7 @@ namespace QuareTor.Engine.Stream
 
 					#region MainPath
 
-					if ( SubPathType.MAIN_BITSTREAM == subPath.SubPathType )
+					if ( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
@@ -102,7 +102,7 @@ namespace QuareTor.Engine.Stream
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
 
-						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PRIMARY_AUDIO_STREAM, subPlayItem.ID, stream_pid, 
+						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, stream_pid, 
 							(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 						// This break leaves only the clip entry loop; the check after the loop
 						// carries the failure out of the sub path loop.
@@ -140,7 +140,7 @@ namespace QuareTor.Engine.Stream
 					#endregion
 
 					#region SubPath
-					else if ( SubPathType.SECONDARY_AUDIO == subPath.SubPathType )
+					else if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
@@ -181,7 +181,7 @@ namespace QuareTor.Engine.Stream
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
 
-						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SECONDARY_AUDIO_STREAM, subPlayItem.ID, stream_pid, 
+						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryAudio, subPlayItem.ID, stream_pid, 
 							(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 						if ( AuthAppResultCode.Success != result.Code )
 						{
@@ -191,7 +191,7 @@ namespace QuareTor.Engine.Stream
 					#endregion
 
 					#region SubPip
-					else if ( SubPathType.SUB_PICTURE == subPath.SubPathType )
+					else if ( SubPathType.InMux_Sync_PiP == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
@@ -246,7 +246,7 @@ namespace QuareTor.Engine.Stream
 							
 							stream_pid = clip_info.GetStreamPID( stream );
 
-							result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PIP, subPlayItem.ID, stream_pid, 
+							result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryVideo, subPlayItem.ID, stream_pid, 
 								(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 							if ( AuthAppResultCode.Success != result.Code )
 							{
@@ -289,10 +289,10 @@ namespace QuareTor.Engine.Stream
 					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 					return result;
 				}
-				if ( ( SubPathType.ASYNC_PIP 	   == subPath.SubPathType ) ||
-					 ( SubPathType.ASYNC_BITSTREAM == subPath.SubPathType ) ||
-					 ( SubPathType.SUB_PICTURE == subPath.SubPathType ) ||
-					 ( SubPathType.SYNC_BITSTREAM == subPath.SubPathType ) )
+				if ( ( SubPathType.OutOfMux_ASync_PiP 	   == subPath.SubPathType ) ||
+					 ( SubPathType.TextST == subPath.SubPathType ) ||
+					 ( SubPathType.InMux_Sync_PiP == subPath.SubPathType ) ||
+					 ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType ) )
 				{
 					int idx = 0;
 					// Walks sub play items until GetSubPlayItemByIdx returns null rather than
