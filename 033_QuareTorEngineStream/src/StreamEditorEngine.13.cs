@@ -289,7 +289,7 @@ namespace QuareTor.Engine.Stream
                     }
                     plUpdateInfo.AddPlayListMarkIdx(0);
                     //最初のPlayItemの場合、SetSeamlessBrlingにより、NoSeamlessConnectionが設定される
-                    playItem.Connection_condition = ConnectionCondition.NoSeamlessConnection;
+                    playItem.Connection_condition = ConnectionCondition.NotSeamless;
                 }else{
                     // The playlist already had items, so the existing mark 0 is moved to the new
                     // head's IN time instead of adding a second head mark.
@@ -313,8 +313,8 @@ namespace QuareTor.Engine.Stream
                             // Only when the former head is I-frame video does it get its own entry
                             // mark at index 1, so it keeps a mark after losing the head position;
                             // other video types get none.
-                            if((videoAsset.VideoType == VideoType.IFrameVideo) ||
-                               (videoAsset.VideoType == VideoType.BiIFrameVideo)){
+                            if((videoAsset.VideoType == VideoType.VideoType_TimebaseSlideShow) ||
+                               (videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow)){
 
                                 plMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
                                 // Failure to allocate this extra mark is not treated as an error;
@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            if((((AbstractAsset)asset).CodingType == CodingType.BL_DownMixingSetting) && (clipInfo.ExtensionData != null)){
+            if((((AbstractAsset)asset).CodingType == CodingType.Audio_RALMEDEX) && (clipInfo.ExtensionData != null)){
                 DownMixCoefficient dmCoeffT = (DownMixCoefficient)clipInfo.ExtensionData;
                 // The down-mix key is the video stream count plus the stream index, the same
                 // numbering used when adding.

@@ -103,7 +103,7 @@ namespace QuareTor.Engine.Stream
 						int playItemIdx = playListRef.GetPlayItemIndex(playItemRef.PlayItemID);
 
 						VideoAsset videoAsset = (VideoAsset)clipInfo.VideoStream.StreamAsset;
-						if ( videoAsset.VideoType == VideoType.CSchapter )
+						if ( videoAsset.VideoType == VideoType.VideoType_Movie )
 						{
 							// Walks marks from last to first, stopping before index 0, so the
 							// first mark is never checked. Marks are ordered by play item, so once

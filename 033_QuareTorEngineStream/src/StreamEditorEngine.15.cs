@@ -128,7 +128,7 @@ namespace QuareTor.Engine.Stream
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return ret;
 				}
-				plMark.Mark_Type = MarkType.ENTRY_MARK;
+				plMark.Mark_Type = MarkType.EntryMark;
 				plMark.Ref_to_PlayItem_id = playItemIdx;
 				
 				// マークの追加と取得
@@ -227,7 +227,7 @@ namespace QuareTor.Engine.Stream
 						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 						return ret;
 					}
-					plMark.Mark_Type = MarkType.ENTRY_MARK;
+					plMark.Mark_Type = MarkType.EntryMark;
 					plMark.Ref_to_PlayItem_id = playItemIdx;
 					plMark.Mark_time_stamp = ct.SystemTimeClock;
 					plMark.Entry_ES_PID = UInt16.MaxValue;
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Stream
 				}
 
 				// 次へ
-				ct = videoAsset.FindPicture(PictureSearchMode.Next, PictureType.I_PICTURE, ct.PTSClock);
+				ct = videoAsset.FindPicture(PictureSearchMode.Mode_Next, PictureType.PictureType_I, ct.PTSClock);
 			} while (ct != null);
 
 			ret.Code = AuthAppResultCode.Success;
@@ -420,7 +420,7 @@ namespace QuareTor.Engine.Stream
 
 					// IN/OUT_time の調整
 					if ((clipStreamType == ClipStreamType.Video) ||
-					    (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TEXT_SUBTITLE))
+					    (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TextSubtitle))
 					{
 						ret = SetPlayItemInOutTime(ref playList, ref playItem, clipInfo, usedList, swapList);
 						if (ret.Code == AuthAppResultCode.Error)

@@ -388,7 +388,7 @@ namespace QuareTor.Engine.Stream
             if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 TCFrameMode frameMode = ClipStreamLib.GetFrameModeFromStreamInfo(clipStreamInfo);
-                if (TCFrameMode.Unknown == frameMode)
+                if (TCFrameMode.TC_Rate_Unknown == frameMode)
                 {
                     LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_UnknownFrameRate);
                     return authAppResult;

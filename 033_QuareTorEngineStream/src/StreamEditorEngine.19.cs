@@ -136,7 +136,7 @@ namespace QuareTor.Engine.Stream
 								// and 2. A reference equal to idx is left unchanged.
 								if (refToSubPath > (ushort)idx)
 								{
-									if (streamInf.StreamEntry.EntryType == StreamEntryType.Type2)
+									if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 									{
 										// Type2Inf and Type3Inf are written back after the
 										// decrement, so a change made only to a local copy would
@@ -146,7 +146,7 @@ namespace QuareTor.Engine.Stream
 										streamInf.StreamEntry.Type2Inf = type2;
 										isUpdated = true;
 									}
-									else if (streamInf.StreamEntry.EntryType == StreamEntryType.Type3)
+									else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 									{
 										StreamEntry.Type3 type3 = streamInf.StreamEntry.Type3Inf;
 										type3.ref_to_SubPath_id--;
@@ -478,7 +478,7 @@ namespace QuareTor.Engine.Stream
 
 				pipMeta.AddPiPRef((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
 				PipMetadata.PipBlockHeader pipBlock = pipMeta.GetPiPInfo((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
-				pipBlock.PipTimelineType = PipTimelineType.Type_1;
+				pipBlock.PipTimelineType = PipTimelineType.SyncPip_RefToTimeline_PlayItem;
 				result = pipBlock.AddPiPTimeStamp(playItem.IN_time + subPlayItem.Sync_start_PTS_of_PlayItem);
 				if (result.IsResultSuccess == false)
 				{
@@ -518,7 +518,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 					PipMetadata.PipBlockHeader pipBlockheader = new PipMetadata.PipBlockHeader(i, SecondaryVideoStreamIdx);
-					pipBlockheader.PipTimelineType = PipTimelineType.Type_0;
+					pipBlockheader.PipTimelineType = PipTimelineType.Reserved;
 					result = pipMeta.AddPiPRef(pipBlockheader);
 					if (result.IsResultSuccess == false)
 					{

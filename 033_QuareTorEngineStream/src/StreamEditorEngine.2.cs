@@ -56,7 +56,7 @@ namespace QuareTor.Engine.Stream
 				// ストリームフォルダ削除コマンド処理
 				if(ObjectType.Folder == removeObjInfo.ObjectType)
 				{
-					ArrayList childList = m_pmng.GetChildObjects(EditorType.STREAM, removeObjInfo.ID);
+					ArrayList childList = m_pmng.GetChildObjects(EditorType.StreamEditor, removeObjInfo.ID);
 					if(null == childList)
 					{
 						LogCtrl.OutPut(
@@ -305,7 +305,7 @@ namespace QuareTor.Engine.Stream
 			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
 			// audio_stream_idの取得
-			if(((AbstractAsset)clipStreamInfo.StreamAsset).CodingType == CodingType.RALMEDEX_EX
+			if(((AbstractAsset)clipStreamInfo.StreamAsset).CodingType == CodingType.Audio_RALMEDEX
 			&& null != clipInfo.ExtensionData)
 			{
 				// DownMixing係数

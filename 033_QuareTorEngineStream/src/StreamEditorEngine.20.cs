@@ -169,10 +169,10 @@ namespace QuareTor.Engine.Stream
 				{
 					break;
 				}
-				if(PipTimelineType.Sync != pipBlockHeader.PipTimelineType)
+				if(PipTimelineType.SyncPip_RefToTimeline_PlayItem != pipBlockHeader.PipTimelineType)
 				{
 					PipMetadata.PipBlockHeader newPipBlockHeader = new PipMetadata.PipBlockHeader(playItemIdx, newID);
-					newPipBlockHeader.PipTimelineType = PipTimelineType.None;
+					newPipBlockHeader.PipTimelineType = PipTimelineType.Reserved;
 					rt = pipMetadata.AddPiPRef(newPipBlockHeader);
 					if(false == rt.IsResultSuccess)
 					{
@@ -378,7 +378,7 @@ namespace QuareTor.Engine.Stream
 				}
 				// A header is touched only if it refers to this play item, refers to one of the
 				// secondary video entries found above, and is of Sync type.
-				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.Sync == pipBlockHeader.PipTimelineType))
+				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.SyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
@@ -480,7 +480,7 @@ namespace QuareTor.Engine.Stream
 					return rt;
 				}
 				if(arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) 
-					&& (PipTimelineType.AsyncSubPath == pipBlockHeader.PipTimelineType))
+					&& (PipTimelineType.AsyncPip_RefToTimeline_SubPath == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
@@ -548,7 +548,7 @@ namespace QuareTor.Engine.Stream
 					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
-				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPlayItem == pipBlockHeader.PipTimelineType))
+				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)

@@ -708,7 +708,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.CLIPINFOMATIONFILE, clipInfo.ClipFileName);
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.CLIPINF, clipInfo.ClipFileName);
 
 			return resultInfo;
 		}
@@ -729,7 +729,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.STREAMFILE, clipInfo.M2TSFileName);
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.M2TS, clipInfo.M2TSFileName);
 
 			return resultInfo;
 		}
@@ -752,7 +752,7 @@ namespace QuareTor.Engine.Stream
 
 			// The playlist file name is built from BDID with the ".mpls" extension; removal builds
 			// the same name, so the two must stay in step.
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.BDPLAYLIST, MakeFileName(playList.BDID) + ".mpls");
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.PLAYLIST, MakeFileName(playList.BDID) + ".mpls");
 
 			return resultInfo;
 		}
@@ -773,7 +773,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.CLIPINFOMATIONFILE, clipInfo.ClipFileName);
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.CLIPINF, clipInfo.ClipFileName);
 
 			return resultInfo;
 		}
@@ -794,7 +794,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.STREAMFILE, clipInfo.M2TSFileName);
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.M2TS, clipInfo.M2TSFileName);
 
 			return resultInfo;
 		}
@@ -815,7 +815,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.BDPLAYLIST, MakeFileName(playList.BDID) + ".mpls");
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.PLAYLIST, MakeFileName(playList.BDID) + ".mpls");
 
 			return resultInfo;
 		}

@@ -581,7 +581,7 @@ namespace QuareTor.Engine.Stream
 		private void SetReplaceBcList(IAssetObject objectInfo, ArrayList updateBcInfoList)
 		{
 			// Param is fixed at 0 for replace notices.
-			BCEventParams bcEventParams = new BCEventParams(BCEventReason.REPLACE, "Replace");
+			BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "Replace");
 			bcEventParams.Param = 0;
 
 			ObjectInfo obj = new ObjectInfo(objectInfo.ObjectType, objectInfo.ID);
@@ -600,15 +600,15 @@ namespace QuareTor.Engine.Stream
 			BCEventParams bcEventParams;
 			if (ClipStreamType.SecondaryVideo == clipStreamType)
 			{
-				bcEventParams = new BCEventParams(BCEventReason.UPDATE_STREAM, "SecondaryVideo");
+				bcEventParams = new BCEventParams(BCEventReason.Changed, "SecondaryVideo");
 			}
 			else if (ClipStreamType.SecondaryAudio == clipStreamType)
 			{
-				bcEventParams = new BCEventParams(BCEventReason.UPDATE_STREAM, "SecondaryAudio");
+				bcEventParams = new BCEventParams(BCEventReason.Changed, "SecondaryAudio");
 			}
 			else
 			{
-				bcEventParams = new BCEventParams(BCEventReason.UPDATE_STREAM);
+				bcEventParams = new BCEventParams(BCEventReason.Changed);
 			}
 			bcEventParams.Param = streamObject;
 
@@ -625,7 +625,7 @@ namespace QuareTor.Engine.Stream
 			// The angle index travels in the clip object's Param. The notice is filed under the
 			// owning item, not under the clip.
 			updateClipInfo.Param = angleIdx;
-			BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE_STREAM);
+			BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed);
 			bcEventParams.Param = updateClipInfo;
 
 			ObjectInfo obj = new ObjectInfo(objectInfo.ObjectType, objectInfo.ID);

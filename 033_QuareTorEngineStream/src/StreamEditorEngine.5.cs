@@ -366,7 +366,7 @@ namespace QuareTor.Engine.Stream
             }
 
             // クリップのアプリが動画でないので追加できない
-            if (ClipInfo.ApplicationTypes.Movie != clipInfo.ApplicationType)
+            if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_AppTypeIsNotMovie);
             }
@@ -379,8 +379,8 @@ namespace QuareTor.Engine.Stream
             }
             
             // スライドショーだったら追加できない(変換時にI-Pictureが作られず、着点が判別できず、シームレスがおかしくなるため)
-            if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_AVC ||
-                ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_MPEG2)
+            if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.VideoType_TimebaseSlideShow ||
+                ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.VideoType_BrowsableSlideShow)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
                 return result;
@@ -393,7 +393,7 @@ namespace QuareTor.Engine.Stream
                 return result;
             }
 
-            plmarkData.Mark_Type = MarkType.PlayMark;
+            plmarkData.Mark_Type = MarkType.EntryMark;
             // Ref_to_PlayItem_id holds the item's position in the list, not its ID, which is why
             // MovePlayItem has to rewrite marks after a reorder.
             plmarkData.Ref_to_PlayItem_id = playList.GetPlayItemIndex(playItemID);
@@ -506,7 +506,7 @@ namespace QuareTor.Engine.Stream
             }
 
             // クリップのアプリケーションが動画でないので、移動できない
-            if (ClipInfo.ApplicationTypes.Movie != clipInfo.ApplicationType)
+            if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
             }
@@ -519,8 +519,8 @@ namespace QuareTor.Engine.Stream
             }
 
             // スライドショーだったら移動できない(変換時にI-Pictureが作られず、着点が判別できず、シームレスがおかしくなるため)
-            if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_AVC ||
-                ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.SLIDE_MPEG2)
+            if (((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.VideoType_TimebaseSlideShow ||
+                ((VideoAsset)clipInfo.VideoStream.StreamAsset).VideoType == VideoType.VideoType_BrowsableSlideShow)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_VideoTypeIsSlideShow);
                 return result;

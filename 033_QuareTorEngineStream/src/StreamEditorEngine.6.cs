@@ -174,7 +174,7 @@ namespace QuareTor.Engine.Stream
 			ulong muiPts45 = ctStart45.PTS + (ulong)muiUnitInfo.PTS;
 
 			// MUI/XUIファイルのptsから対象となるMUI単位番号を取得
-			int muiUnitNo = muiFileInfo.GetMUIUnitNoFromPts(muiPts45, MuiXuiVesInfo.Frametype.I);
+			int muiUnitNo = muiFileInfo.GetMUIUnitNoFromPts(muiPts45, MuiXuiVesInfo.Frametype.FR_I);
 
 			// Durationの変更量をフレーム数に変換するためにPTSクロックをセットする
 			ConvertTime ctDelta = new ConvertTime(tcFrameMode);
@@ -382,15 +382,15 @@ namespace QuareTor.Engine.Stream
 
 			// Each video type finds pictures its own way, and any other type returns 0, which the
 			// caller rejects.
-			if (videoAsset.VideoType == VideoType.DVHD)
+			if (videoAsset.VideoType == VideoType.VideoType_Movie)
 			{
-				ConvertTime tcNextIPic = videoAsset.FindPicture(PictureSearchMode.low_forward, PictureType.Iframe, pts);
+				ConvertTime tcNextIPic = videoAsset.FindPicture(PictureSearchMode.Mode_Next, PictureType.PictureType_I, pts);
 				if (tcNextIPic != null)
 				{
 					nextPts = tcNextIPic.PTSClock;
 				}
 			}
-			else if (videoAsset.VideoType == VideoType.XDCAM)
+			else if (videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow)
 			{
 				ArrayList al = videoAsset.GetBrowsingUnitInfo();
 				if (al != null)

@@ -420,8 +420,8 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// Slide show and slide menu video cannot take playlist marks.
-			if((videoAsset.VideoType == VideoType.SLIDE_SHOW_VIDEO) ||
-				(videoAsset.VideoType == VideoType.SLIDE_MENU_VIDEO))
+			if((videoAsset.VideoType == VideoType.VideoType_TimebaseSlideShow) ||
+				(videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow))
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
 				return result;
@@ -575,7 +575,7 @@ namespace QuareTor.Engine.Stream
 				
 				#region プレイリストマークの値設定
 					
-				newMark.Mark_Type = MarkType.PLAYLIST_TYPE;
+				newMark.Mark_Type = MarkType.EntryMark;
 				newMark.Ref_to_PlayItem_id = playItemIdx;
 				newMark.Mark_time_stamp = (uint)timeStampList[i];
 				// 0xFFFF is used as the entry ES PID for chapter marks.

@@ -277,8 +277,8 @@ namespace QuareTor.Engine.Stream {
             }
             // The composition timeout is compared only when both display sets use the multiplexed
             // stream model.
-            if (oldIgDisplaySet.StreamModel == StreamModelType.MultiplexedStream &&
-                newIgDisplaySet.StreamModel == StreamModelType.MultiplexedStream)
+            if (oldIgDisplaySet.StreamModel == StreamModelType.Multiplexed &&
+                newIgDisplaySet.StreamModel == StreamModelType.Multiplexed)
             {
                 ulong oldTimeout = oldIgDisplaySet.GetCompositionTimeoutPts();
                 ulong newTimeout = newIgDisplaySet.GetCompositionTimeoutPts();
@@ -516,7 +516,7 @@ namespace QuareTor.Engine.Stream {
                             LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return result;
                         }
-                        newPlm.Mark_Type = MarkType.Entrypoint;
+                        newPlm.Mark_Type = MarkType.EntryMark;
                         newPlm.Ref_to_PlayItem_id = baseIdx;
                         newPlm.Mark_time_stamp = playItem.IN_time;
                         // Entry_ES_PID is 65535, the same sentinel value the other checks in this

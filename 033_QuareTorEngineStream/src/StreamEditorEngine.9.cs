@@ -196,7 +196,7 @@ namespace QuareTor.Engine.Stream
 
             // The number is taken before the database write, so a failed write still uses up that
             // number.
-            playList.BDID = (int)m_pmng.GetNewId(NumberingType.PlayList);
+            playList.BDID = (int)m_pmng.GetNewId(NumberingType.PlayListBDID);
 
             playList.IsUsedContent = true;
 
@@ -299,7 +299,7 @@ namespace QuareTor.Engine.Stream
                     return result;
                 }
 
-                plMarkInfo.Mark_Type = MarkType.entry_mark;
+                plMarkInfo.Mark_Type = MarkType.EntryMark;
                 plMarkInfo.Ref_to_PlayItem_id = 0;
                 plMarkInfo.Mark_time_stamp = 0;
                 // 0xFFFF is the value stored in Entry_ES_PID for this leading entry mark.
@@ -316,7 +316,7 @@ namespace QuareTor.Engine.Stream
                 }
 
                 // The first play item of a playlist has nothing before it to connect to.
-                playItem.Connection_condition = ConnectionCondition.WithoutConnection;
+                playItem.Connection_condition = ConnectionCondition.NotSeamless;
             }
             else
             {
@@ -729,7 +729,7 @@ namespace QuareTor.Engine.Stream
                 return result;
             }
 
-            clipInfo.BDID = (int)m_pmng.GetNewId(NumberingType.Clip);
+            clipInfo.BDID = (int)m_pmng.GetNewId(NumberingType.ClipInfoBDID);
             clipInfo.IsUsedContent = true;
 
             result = DBUpdate_ClipInfo(clipInfo, false);

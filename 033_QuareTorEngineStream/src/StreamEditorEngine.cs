@@ -227,12 +227,12 @@ namespace QuareTor.Engine.Stream
 			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
 			this.m_removeObjMng = new RemoveObjectMng();
 
-			if( AuthAppUIType.DataTreeView == uiType || AuthAppUIType.DataFolderEdit == uiType ) 
+			if( AuthAppUIType.UI_TYPE_TREE_DATA == uiType || AuthAppUIType.UI_TYPE_DATA == uiType ) 
 			{
 				result = RemoveDataObject( removeObjectInfoList, ref updateBcInfoList );
 			}
 
-			if( AuthAppUIType.StreamTreeView == uiType || AuthAppUIType.StreamFolderEdit == uiType ) 
+			if( AuthAppUIType.UI_TYPE_TREE_STREAM == uiType || AuthAppUIType.UI_TYPE_STREAM == uiType ) 
 			{
 				result = RemoveStreamObject( removeObjectInfoList, ref removeAssetBcInfoList, ref removeFolderBcInfoList, ref updateBcInfoList );
 			}
