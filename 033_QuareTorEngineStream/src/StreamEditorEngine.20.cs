@@ -77,7 +77,7 @@ namespace QuareTor.Engine.Stream
 							return DEFAULT_VIDEO_STREAM_IDX;
 						}
 						
-						ArrayList apSecondaryVideo = (ArrayList)listUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+						ArrayList apSecondaryVideo = (ArrayList)listUseItem[(int)ClipStreamType.SecondaryVideo];
 						if(0 == apSecondaryVideo.Count)
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -330,7 +330,7 @@ namespace QuareTor.Engine.Stream
 				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
-			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)ClipStreamType.SecondaryVideo];
 			// If the sub play item uses no secondary video, no PiP block can refer to it, so this
 			// returns OK without changes.
 			if(0 == arrUseSecondaryVideoStreamPID.Count)
@@ -441,7 +441,7 @@ namespace QuareTor.Engine.Stream
 				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
-			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)ClipStreamType.SecondaryVideo];
 			if(0 == arrUseSecondaryVideoStreamPID.Count)
 			{
 				return rt;
