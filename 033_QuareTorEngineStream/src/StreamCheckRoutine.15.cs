@@ -22,7 +22,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result begins as a failure, and every early return passes it on; only a full
 			// pass sets Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsSeamlessAngleChangeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( !playItem.HasClip )
 			{
@@ -44,7 +44,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( mainAngleVideo == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -91,21 +91,21 @@ namespace QuareTor.Engine.Stream
 			// returns false.
 			switch( videoOfMainAngle.CodingType )
 			{
-				case CodingType.MPEG2Video :
+				case CodingType.Video_MPEG2 :
 					if( IsSameVideoStreamOfMpeg2( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.MPEG4AVCVideo :
+				case CodingType.Video_MPEG4AVC :
 					if( IsSameVideoStreamOfAvc( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.VC1Video :
+				case CodingType.Video_VC1 :
 					if( IsSameVideoStreamOfVc1( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
@@ -129,7 +129,7 @@ namespace QuareTor.Engine.Stream
 			if( playItem == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -151,7 +151,7 @@ namespace QuareTor.Engine.Stream
 			if( playItem == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -168,7 +168,7 @@ namespace QuareTor.Engine.Stream
 		{
 			// Each early return gives the application-error code; only the end of the loop sets
 			// Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Stream
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
 					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
@@ -222,7 +222,7 @@ namespace QuareTor.Engine.Stream
 
 		private static AuthAppResult ChkPlayItemAudioStreamIsDifferentAudios( PlayItem playItem , ClipInfo clipInfo , ProjectMng pmng , ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
@@ -259,7 +259,7 @@ namespace QuareTor.Engine.Stream
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
 					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
@@ -288,7 +288,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Unlike the seamless-angle loop, angle IDs here run 0 to Number_of_angles-1.
 			for( int angleID=0 ; angleID<playItem.Number_of_angles ; angleID++ )
@@ -307,7 +307,7 @@ namespace QuareTor.Engine.Stream
 					return retResult;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -333,7 +333,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Same loop as the overload above, except an angle whose clip ID matches clipInfo uses
 			// that object instead of a project lookup.
@@ -362,7 +362,7 @@ namespace QuareTor.Engine.Stream
 					angleClipInfo = clipInfo;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -392,7 +392,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			//---
-			StreamCodingType mainStreamCodingType = StreamCodingType.None;
+			StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
 
 			if( mainAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
@@ -401,26 +401,26 @@ namespace QuareTor.Engine.Stream
 				// any other value is taken as High Resolution.
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
-			StreamCodingType angleStreamCodingType = StreamCodingType.None;
+			StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
 
 			if( angleAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
 				AudioRalmedexHD ralmedexHDAudioAsset = (AudioRalmedexHD)angleAudioStreamInfo.StreamAsset;
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
@@ -456,14 +456,13 @@ namespace QuareTor.Engine.Stream
 		{
 			switch( audioStream.CodingType )
 			{
-				case CodingType.RalmedexHD :
-				case CodingType.RalmedexMaster :
+				case CodingType.Audio_DTSHD :
 					return true;
 
 				// LPCM counts only when the other side's RALMEDEX-HD stream was classed as Master Audio
 				// by the caller.
-				case CodingType.LPCMAudio :
-					if( streamCodingType == StreamCodingType.RalmedexHD_MasterAudio )
+				case CodingType.Audio_Wave :
+					if( streamCodingType == StreamCodingType.DTSHDAudioXLL )
 					{
 						return true;
 					}
@@ -481,7 +480,7 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemInTime( PlayItem playItem , uint inTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemInTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			if( playItem.OUT_time < inTime )
 			{
@@ -508,7 +507,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -523,7 +522,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
@@ -557,7 +556,7 @@ namespace QuareTor.Engine.Stream
 
 		public static AuthAppResult ChkPlayItemOutTime( PlayItem playItem , uint outTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemOutTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			// in time equal to out time passes this check, but the video range checks below still
 			// apply.
@@ -588,7 +587,7 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
@@ -603,7 +602,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
@@ -636,13 +635,13 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemStillMode( StillMode stillMode )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemStillModeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Only NoStill, InfiniteStill and TimeStill are accepted; any other enum value,
 			// including a cast integer, fails.
-			if( stillMode != StillMode.NoStill 
-				&& stillMode != StillMode.InfiniteStill
-				&& stillMode != StillMode.TimeStill )
+			if( stillMode != StillMode.NotStill 
+				&& stillMode != StillMode.StillInFinitDuration
+				&& stillMode != StillMode.StillFinitDuration )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
 				return retResult;
@@ -658,7 +657,7 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkSubPlayItemConnectCondition( SubPath subPath , int subPlayItemIdx , SpConnectionCondition connectCondition , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.SubPlayItemConnectConditionFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx );
 			if( subPlayItem == null )
@@ -669,7 +668,7 @@ namespace QuareTor.Engine.Stream
 
 			// The first sub play item may only use Condition1, since it has nothing before it to
 			// connect to.
-			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.Condition1 )
+			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.NotSeamless )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
 				return retResult;

@@ -59,7 +59,7 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
 
-                // Each result holds one index list per stream kind and is read by ListIndex. A
+                // Each result holds one index list per stream kind and is read by ClipStreamType. A
                 // null result means the lookup itself failed, which is logged as an application
                 // error instead of a mismatch.
                 ArrayList arrayListCurrent = ClipStreamLib.GetUsedStreamList(pmg, playItem);
@@ -74,8 +74,8 @@ namespace QuareTor.Engine.Stream
                 }
 
                 //----Primary Video stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryVideo];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryVideo];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.Video];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.Video];
                 // The streams are compared in the order primary video, primary audio, PG, IG. Only
                 // the first mismatch is reported, because each failure returns at once.
                 if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
@@ -85,8 +85,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----Primary Audio stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
                 if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
@@ -95,8 +95,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----PG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
                 if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
@@ -105,8 +105,8 @@ namespace QuareTor.Engine.Stream
                     return ret;
                 }
                 //----IG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
                 if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
@@ -162,8 +162,8 @@ namespace QuareTor.Engine.Stream
                 if (subPath != null)
                 {
                     //Synced PlayItem_ID check for InMux and SecondaryVideo
-                    if (subPath.SubPathType == SubPathType.InMux ||
-                        subPath.SubPathType == SubPathType.SecondaryVideo)
+                    if (subPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+                        subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
                     {
                         // Looks up the first sub play item, at position 0, whose sync play item is
                         // this one. A value of -1 means no sub play item is synced to it in this
@@ -181,19 +181,19 @@ namespace QuareTor.Engine.Stream
                                     playItem, playList);
                                 if (!ret.IsResultSuccess)
                                 {
-                                    if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                                    if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                                     {
                                         QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
@@ -299,11 +299,11 @@ namespace QuareTor.Engine.Stream
                 // video.
                 switch(subPath.SubPathType)
                 {
-                    case SubPathType.InMux:
-                    case SubPathType.SecondaryVideo:
+                    case SubPathType.InMux_Sync_PiP:
+                    case SubPathType.OutOfMux_Sync_PiP_MoreES:
                         //Primary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
                         if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                         {
@@ -312,8 +312,8 @@ namespace QuareTor.Engine.Stream
                             return ret;
                         }
                         //PG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
                         if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
@@ -322,8 +322,8 @@ namespace QuareTor.Engine.Stream
                             return ret;
                         }
                         //IG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
                         if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
@@ -333,8 +333,8 @@ namespace QuareTor.Engine.Stream
                         }
 
                         //Secondary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryAudio];
 
                         // The value true switches the comparison to secondary audio stream types
                         // and secondary audio messages.
@@ -346,8 +346,8 @@ namespace QuareTor.Engine.Stream
                         }
 
                         //Secondary Video stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryVideo];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryVideo];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryVideo];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryVideo];
 
                         if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
@@ -357,8 +357,8 @@ namespace QuareTor.Engine.Stream
                         }
                         break;
 
-                    case SubPathType.Asynchronous:
-                    case SubPathType.SecondaryAudio:
+                    case SubPathType.OutOfMux_ASync_PiP:
+                    case SubPathType.SecondaryAudioForLocalStrage:
                     default:
                         // This return leaves the method with Fail before the presentation time and
                         // sync checks below run.
@@ -413,17 +413,17 @@ namespace QuareTor.Engine.Stream
                 co_playItem, refPlayList);
             if (!ret.IsResultSuccess)
             {
-                if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                 {
                     QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
@@ -463,15 +463,15 @@ namespace QuareTor.Engine.Stream
             // logged.
             switch (videoAsset.CodingType)
             {
-                case CodingType.Mpeg2:
+                case CodingType.Video_MPEG2:
                     ret = IsSameVideoStreamOfMpeg2(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Avc:
+                case CodingType.Video_MPEG4AVC:
                     ret = IsSameVideoStreamOfAvc(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Vc1:
+                case CodingType.Video_VC1:
                     ret = IsSameVideoStreamOfVc1(videoAsset, previousVideoAsset, false);
                     break;
             }
@@ -503,8 +503,8 @@ namespace QuareTor.Engine.Stream
                          ErrMsg.ErrStr_SecondaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
             }
             else
             {
@@ -514,8 +514,8 @@ namespace QuareTor.Engine.Stream
                         ErrMsg.ErrStr_PrimaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
             }
         
             // Every clip stream position j used by the current item must sit at the same place in
@@ -560,15 +560,15 @@ namespace QuareTor.Engine.Stream
                     // loop then stops.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Mpeg2:
+                        case CodingType.Video_MPEG2:
                             ret = IsSameVideoStreamOfMpeg2(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Avc:
+                        case CodingType.Video_MPEG4AVC:
                             ret = IsSameVideoStreamOfAvc(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Vc1:
+                        case CodingType.Video_VC1:
                             ret = IsSameVideoStreamOfVc1(curAsset, preAsset, true);
                             break;
                     }
@@ -608,8 +608,8 @@ namespace QuareTor.Engine.Stream
                          ErrMsg.ErrStr_SecondaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
             }
             else
             {
@@ -619,8 +619,8 @@ namespace QuareTor.Engine.Stream
                         ErrMsg.ErrStr_PrimaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
             }
 
             
@@ -660,35 +660,35 @@ namespace QuareTor.Engine.Stream
                     // use the secondary audio variants.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Lpcm:
+                        case CodingType.Audio_Wave:
                             ret = IsSameAudioStreamOfLpcm(curAsset, preAsset);
                             break;
 
-                        case CodingType.AC3:
+                        case CodingType.Audio_AC3:
                             ret = IsSameAudioStreamOfAc3(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3:
+                        case CodingType.Audio_DolbyDigitalPlus_Primary:
                             ret = IsSameAudioStreamOfDdp(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3Secondary:
+                        case CodingType.Audio_DolbyDigitalPlus_Secondary:
                             ret = IsSameAudioStreamOfDdpForSecondary(curAsset, preAsset);
                             break;
 
-                        case CodingType.Truehd:
+                        case CodingType.Audio_DolbyLossless:
                             ret = IsSameAudioStreamOfDdl(curAsset, preAsset);
                             break;
 
-                        case CodingType.Ralmedex:
+                        case CodingType.Audio_RALMEDEX:
                             ret = IsSameAudioStreamOfRalmedex(curAsset, preAsset);
                             break;
 
-                        case CodingType.HdHra:
+                        case CodingType.Audio_DTSHD:
                             ret = IsSameAudioStreamOfRalmedexHd(curAsset, preAsset);
                             break;
 
-                        case CodingType.RalmedexExpress:
+                        case CodingType.Audio_DTSHDLBR_Secondary:
                             ret = IsSameAudioStreamOfRalmedexHdLbrForSecondary(curAsset, preAsset);
                             break;
                     }

@@ -73,7 +73,7 @@ namespace QuareTor.Engine.Stream
 					// The parent is looked up through the project only when no listed PlayList
 					// holds the SubPath. The PlayList found that way becomes a new pair.
 					long parentID = -1;
-					if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
+					if ( ! pmng.GetParentID ( objInfo.ObjectID, out parentID ) )
 					{// 取得Error
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
@@ -149,7 +149,7 @@ namespace QuareTor.Engine.Stream
 
 			// SubPath の中に含まれているSyncSubPlayItemで参照されているPlayItemが、
 			// 参照しているSubPathを列挙する
-			if ( SubPathType.SubPathType_PiP_Pes == subPath.SubPathType )
+			if ( SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType )
 			{
 				// PiPの場合、親は"有り得ない"
 				return result;
@@ -431,7 +431,7 @@ namespace QuareTor.Engine.Stream
 								long refSubPathID = -1;
 								// The referring item's SubPath is taken from the project's parent
 								// link, and must be in this same PlayList.
-								if ( ! pmng.GetParentID( refSubPlayItemID, ref refSubPathID ) )
+								if ( ! pmng.GetParentID( refSubPlayItemID, out refSubPathID ) )
 								{
 									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 									return false;
@@ -509,7 +509,7 @@ namespace QuareTor.Engine.Stream
 						{
 							long refSubPlayItemID = ( long )refSubPlayItemIDList[k];
 							long refSubPathID = -1;
-							if ( ! pmng.GetParentID ( refSubPlayItemID, ref refSubPathID ) )
+							if ( ! pmng.GetParentID ( refSubPlayItemID, out refSubPathID ) )
 							{
 								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 								return false;
@@ -581,7 +581,7 @@ namespace QuareTor.Engine.Stream
 
 				// The parent of a removed object is taken as its SubPath. That SubPath's parent is
 				// used below as the PlayList.
-				if ( ! pmng.GetParentID ( objInfo.ObjectID, ref parentID ) )
+				if ( ! pmng.GetParentID ( objInfo.ObjectID, out parentID ) )
 				{// 取得Error
 					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 					return false;
@@ -614,7 +614,7 @@ namespace QuareTor.Engine.Stream
 				{
 					// Here the grandparent is looked up, because objInfo's parent is a SubPath,
 					// not a PlayList.
-					if ( ! pmng.GetParentID ( parentID, ref grandParentID ) )
+					if ( ! pmng.GetParentID ( parentID, out grandParentID ) )
 					{// 取得Error
 						LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError );
 						return false;
@@ -675,7 +675,7 @@ namespace QuareTor.Engine.Stream
 
 				// SubPath先頭以外で、SubPlayItem独立扱いではない場合
 				if ( 0 < subPlItemIndex &&
-					SpConnectionCondition.DisContinuous != subPlayItem.Sp_Connection_Condition )
+					SpConnectionCondition.NotSeamless != subPlayItem.Sp_Connection_Condition )
 				{
 					SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx ( subPlItemIndex - 1 );
 					if ( prevSubPlayItem == null )
@@ -831,7 +831,7 @@ namespace QuareTor.Engine.Stream
 
 				// Only Multi_Clip_Main and Multi_Clip_Sub SubPaths are checked here. Items of any
 				// other SubPath type always stay removable.
-				if ( SubPathType.Multi_Clip_Main == subPath.SubPathType )
+				if ( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 				{
 					// 削除可能かチェック
 					// chkの必要があるSubPlayItemを集める
@@ -846,7 +846,7 @@ namespace QuareTor.Engine.Stream
 						i--;
 					}
 				}
-				else if ( SubPathType.Multi_Clip_Sub == subPath.SubPathType )
+				else if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType )
 				{
 					// 削除可能かチェック
 					// chkの必要があるSubPlayItemを集める

@@ -50,7 +50,7 @@ namespace QuareTor.Engine.Stream
 			}
 			// angleIndex is 1-based for added angles (Angle1 to Angle8), while GetAngle takes a
 			// 0-based slot, hence angleIndex-1 below.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle1 || angleIndex>(int)PlayItem.AngleIdx.Angle8){
+			if(angleIndex<(int)AngleIdx.Angle1 || angleIndex>(int)AngleIdx.Angle8){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -68,7 +68,7 @@ namespace QuareTor.Engine.Stream
 				return false;
 			}
 
-			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideShow){
+			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideshow){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
 				return false;
 			}
@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			// check existence of same clipInfo ID
-			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)PlayItem.AngleIdx.Angle0,pmg);
+			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)AngleIdx.MainAngle,pmg);
 
 			// The same clip cannot appear twice in one play item, whether as the main clip or as
 			// an angle.
@@ -118,7 +118,7 @@ namespace QuareTor.Engine.Stream
 
 			// Index 0 means the main clip and 1 to MaxNumOfAngle mean angle slots, so the allowed
 			// range is one wider than in CanAddAngleToPlayItem.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle0 || angleIndex>StreamLimitInfo.MaxNumOfAngle){
+			if(angleIndex<(int)AngleIdx.MainAngle || angleIndex>StreamLimitInfo.MaxNumOfAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -144,7 +144,7 @@ namespace QuareTor.Engine.Stream
 				// If it has video STREAM, check the existence of Sync Elem Sub-Path
 				// which has relation to main path video stream.
 				// If yes, we can't remove the clip from play-item.
-				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)PlayItem.AngleIdx.Angle0,EditType.RemoveClipFromPlayItem);
+				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)AngleIdx.MainAngle,EditType.RemoveClipFromPlayItem);
 				if(res==false){
 					return false;
 				}
@@ -319,7 +319,7 @@ namespace QuareTor.Engine.Stream
 
 			// Only the main path (Angle0) is supported. Any other angle index is treated as an
 			// application error.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
+			if(angleIdx!=(int)AngleIdx.MainAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -347,7 +347,7 @@ namespace QuareTor.Engine.Stream
 					}
 					ClipStreamInfo csi=(ClipStreamInfo)streamInfoList[idx];
 					if(!IsAllowedToAddESForRefPlayItem(playList,playItem,
-						clipInfo,angleIdx,csi.StreamAsset,(ClipStreamType)i,pmg)){
+						clipInfo,angleIdx,(SmallAsset.AbstractAsset)csi.StreamAsset,(ClipStreamType)i,pmg)){
 						return false;
 					}
 				}
@@ -364,7 +364,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg){
 
 			// Only the main path (Angle0) is accepted, as in IsAllowedToSelectStreamInPlayItem.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
+			if(angleIdx!=(int)AngleIdx.MainAngle){
 				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
@@ -389,17 +389,17 @@ namespace QuareTor.Engine.Stream
 
 				switch((ClipStreamType)i){
 				// Removing these stream types from the play item needs no reference check here.
-				case ClipStreamType.StreamTypeIg:
-				case ClipStreamType.StreamTypeTextST:
-				case ClipStreamType.StreamTypeSecondaryAudio:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.IG:
+				case ClipStreamType.TextST:
+				case ClipStreamType.SecondaryAudio:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeVideo:
+				case ClipStreamType.Video:
 					// The video check is about the main path video as a whole, so it runs once
 					// however many video indices are selected. Stream 0 must still exist in the
 					// clip.
-					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeVideo,0);
+					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.Video,0);
 					if(cavs==null){
 						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
@@ -410,9 +410,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
@@ -424,9 +424,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -468,13 +468,13 @@ namespace QuareTor.Engine.Stream
 				switch((ClipStreamType)i){
 				// Video and secondary video selections in a sub play item are not
 				// reference-checked on removal.
-				case ClipStreamType.StreamTypeVideo:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
@@ -487,9 +487,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -503,9 +503,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeTextST:
+				case ClipStreamType.TextST:
 					foreach(int igsi in selIdxList){
-						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeTextST,
+						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.TextST,
 							igsi);
 						if(cistiest==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
@@ -519,9 +519,9 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeSecondaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					foreach(int savsi in selIdxList){
-						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeSecondaryAudio,
+						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.SecondaryAudio,
 							savsi);
 						if(csacavs==null){
 							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
