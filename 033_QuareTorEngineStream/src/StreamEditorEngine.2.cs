@@ -775,7 +775,7 @@ namespace QuareTor.Engine.Stream
 
 
 					// SubPlayItemRefの更新
-					retc = UpdateSubPathSyncPlayItemID(pl, removePlayItemIndex, PlayList.UpDateType.REMOVE);
+					retc = UpdateSubPathSyncPlayItemID(pl, removePlayItemIndex, PlayList.UpDateType.DELETE);
 					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;
