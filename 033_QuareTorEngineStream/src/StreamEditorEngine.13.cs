@@ -75,7 +75,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            PlayItemStreamInf_SecAudio secAudioStream = (PlayItemStreamInf_SecAudio)playItem.GetStreamFromSTN_table(StreamType.SecondaryAudioType, secAudioStreamIdx);
+            PlayItemStreamInf_SecAudio secAudioStream = (PlayItemStreamInf_SecAudio)playItem.GetStreamFromSTN_table(StreamType.SecondaryAudio, secAudioStreamIdx);
             if(secAudioStream == null){
                 //予期せぬエラー
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -166,7 +166,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            PlayItemStreamInf_SecVideo secVideoStream = (PlayItemStreamInf_SecVideo)playItem.GetStreamFromSTN_table(StreamType.SecondaryVideoType, secVideoStreamIdx);
+            PlayItemStreamInf_SecVideo secVideoStream = (PlayItemStreamInf_SecVideo)playItem.GetStreamFromSTN_table(StreamType.SecondaryVideo, secVideoStreamIdx);
             if(secVideoStream == null){
                 //予期せぬエラー
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -289,7 +289,7 @@ namespace QuareTor.Engine.Stream
                     }
                     plUpdateInfo.AddPlayListMarkIdx(0);
                     //最初のPlayItemの場合、SetSeamlessBrlingにより、NoSeamlessConnectionが設定される
-                    playItem.Connection_condition = ConnectionCondition.NoSeamlessConnection;
+                    playItem.Connection_condition = ConnectionCondition.NotSeamless;
                 }else{
                     // The playlist already had items, so the existing mark 0 is moved to the new
                     // head's IN time instead of adding a second head mark.
@@ -313,8 +313,8 @@ namespace QuareTor.Engine.Stream
                             // Only when the former head is I-frame video does it get its own entry
                             // mark at index 1, so it keeps a mark after losing the head position;
                             // other video types get none.
-                            if((videoAsset.VideoType == VideoType.IFrameVideo) ||
-                               (videoAsset.VideoType == VideoType.BiIFrameVideo)){
+                            if((videoAsset.VideoType == VideoType.VideoType_TimebaseSlideShow) ||
+                               (videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow)){
 
                                 plMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
                                 // Failure to allocate this extra mark is not treated as an error;
@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            if((((AbstractAsset)asset).CodingType == CodingType.BL_DownMixingSetting) && (clipInfo.ExtensionData != null)){
+            if((((AbstractAsset)asset).CodingType == CodingType.Audio_RALMEDEX) && (clipInfo.ExtensionData != null)){
                 DownMixCoefficient dmCoeffT = (DownMixCoefficient)clipInfo.ExtensionData;
                 // The down-mix key is the video stream count plus the stream index, the same
                 // numbering used when adding.
@@ -580,9 +580,9 @@ namespace QuareTor.Engine.Stream
             }
 
             subPlayItem.Sync_start_PTS_of_PlayItem = syncStartPTS;
-            // Only for PIP_PG sub paths is the sub play item IN time derived from the sync point.
+            // Only for InMux_Sync_PiP sub paths is the sub play item IN time derived from the sync point.
             // For example, a play item IN time of 1000 and a sync PTS of 200 give 1200.
-            if(SubPathType.PIP_PG == subPath.SubPathType){
+            if(SubPathType.InMux_Sync_PiP == subPath.SubPathType){
                 subPlayItem.SubPlayItem_IN_time = playItem.IN_time + subPlayItem.Sync_start_PTS_of_PlayItem;
             }
             // The sync reference is updated after the PTS and IN time are set so it uses the new

@@ -116,7 +116,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 
-					for (int streamType = (int)StreamType.VideoStream; streamType <= (int)StreamType.Text_STStream; streamType++)
+					for (int streamType = (int)StreamType.Video; streamType <= (int)StreamType.PG_TextST; streamType++)
 					{
 						int n_StreamEntry = playItem.GetStreamNum((StreamType)streamType);
 						for (int j = 0; j < n_StreamEntry; j++)
@@ -136,7 +136,7 @@ namespace QuareTor.Engine.Stream
 								// and 2. A reference equal to idx is left unchanged.
 								if (refToSubPath > (ushort)idx)
 								{
-									if (streamInf.StreamEntry.EntryType == StreamEntryType.Type2)
+									if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPath)
 									{
 										// Type2Inf and Type3Inf are written back after the
 										// decrement, so a change made only to a local copy would
@@ -146,7 +146,7 @@ namespace QuareTor.Engine.Stream
 										streamInf.StreamEntry.Type2Inf = type2;
 										isUpdated = true;
 									}
-									else if (streamInf.StreamEntry.EntryType == StreamEntryType.Type3)
+									else if (streamInf.StreamEntry.EntryType == StreamEntryType.UsedBySubPathInMux)
 									{
 										StreamEntry.Type3 type3 = streamInf.StreamEntry.Type3Inf;
 										type3.ref_to_SubPath_id--;
@@ -452,7 +452,7 @@ namespace QuareTor.Engine.Stream
 			int SecondaryVideoStreamIdx;
 			// Synchronous sub paths tie the PiP to the single play item they sync to, and the
 			// timeline starts at IN_time + Sync_start_PTS.
-			if (SubPathType.SynchronousIN_OUT == subPath.SubPathType || SubPathType.SynchronousPG == subPath.SubPathType)
+			if (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType || SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 			{
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
@@ -478,7 +478,7 @@ namespace QuareTor.Engine.Stream
 
 				pipMeta.AddPiPRef((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
 				PipMetadata.PipBlockHeader pipBlock = pipMeta.GetPiPInfo((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
-				pipBlock.PipTimelineType = PipTimelineType.Type_1;
+				pipBlock.PipTimelineType = PipTimelineType.SyncPip_RefToTimeline_PlayItem;
 				result = pipBlock.AddPiPTimeStamp(playItem.IN_time + subPlayItem.Sync_start_PTS_of_PlayItem);
 				if (result.IsResultSuccess == false)
 				{
@@ -486,7 +486,7 @@ namespace QuareTor.Engine.Stream
 					return result;
 				}
 			}
-			else if (SubPathType.SynchronousAsync_IN_OUT == subPath.SubPathType)
+			else if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
 			{
 				// An async sub path adds one stream to every play item, so every existing header
 				// is shifted first. This loop runs before the new headers are added, so they are
@@ -518,7 +518,7 @@ namespace QuareTor.Engine.Stream
 						return result;
 					}
 					PipMetadata.PipBlockHeader pipBlockheader = new PipMetadata.PipBlockHeader(i, SecondaryVideoStreamIdx);
-					pipBlockheader.PipTimelineType = PipTimelineType.Type_0;
+					pipBlockheader.PipTimelineType = PipTimelineType.Reserved;
 					result = pipMeta.AddPiPRef(pipBlockheader);
 					if (result.IsResultSuccess == false)
 					{
@@ -579,7 +579,7 @@ namespace QuareTor.Engine.Stream
 				return result;
 			}
 
-			if (SubPathType.SynchronousIN_OUT == subPath.SubPathType || SubPathType.SynchronousPG == subPath.SubPathType)
+			if (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType || SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 			{
 				SecondaryVideoStreamIdx = GetPiPRefSecondaryVideoIdx(playItem, subPath, subPlayItem, clipStreamInfo, clipInfo);
 				if (-1 == SecondaryVideoStreamIdx)
@@ -624,7 +624,7 @@ namespace QuareTor.Engine.Stream
 					}
 				}
 			}
-			else if (SubPathType.SynchronousAsync_IN_OUT == subPath.SubPathType)
+			else if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
 			{
 				// For async sub paths, headers are removed per play item first, and then all
 				// remaining headers are renumbered. Running them the other way round would

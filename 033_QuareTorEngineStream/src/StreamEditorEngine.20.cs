@@ -34,7 +34,7 @@ namespace QuareTor.Engine.Stream
 			// For these two sub path types, a sub play item that is not the first one sharing its
 			// sync play item is resolved to that first one. Its clip and stream are then used for
 			// the STN lookup.
-			if((SubPathType.SyncOutPointPath == subPath.SubPathType) || (SubPathType.SyncInOutPointPath == subPath.SubPathType))
+			if((SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType) || (SubPathType.InMux_Sync_PiP == subPath.SubPathType))
 			{
 				if(0 != subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID))
 				{
@@ -77,7 +77,7 @@ namespace QuareTor.Engine.Stream
 							return DEFAULT_VIDEO_STREAM_IDX;
 						}
 						
-						ArrayList apSecondaryVideo = (ArrayList)listUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+						ArrayList apSecondaryVideo = (ArrayList)listUseItem[(int)ClipStreamType.SecondaryVideo];
 						if(0 == apSecondaryVideo.Count)
 						{
 							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
@@ -169,10 +169,10 @@ namespace QuareTor.Engine.Stream
 				{
 					break;
 				}
-				if(PipTimelineType.Sync != pipBlockHeader.PipTimelineType)
+				if(PipTimelineType.SyncPip_RefToTimeline_PlayItem != pipBlockHeader.PipTimelineType)
 				{
 					PipMetadata.PipBlockHeader newPipBlockHeader = new PipMetadata.PipBlockHeader(playItemIdx, newID);
-					newPipBlockHeader.PipTimelineType = PipTimelineType.None;
+					newPipBlockHeader.PipTimelineType = PipTimelineType.Reserved;
 					rt = pipMetadata.AddPiPRef(newPipBlockHeader);
 					if(false == rt.IsResultSuccess)
 					{
@@ -330,7 +330,7 @@ namespace QuareTor.Engine.Stream
 				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
-			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)ClipStreamType.SecondaryVideo];
 			// If the sub play item uses no secondary video, no PiP block can refer to it, so this
 			// returns OK without changes.
 			if(0 == arrUseSecondaryVideoStreamPID.Count)
@@ -378,7 +378,7 @@ namespace QuareTor.Engine.Stream
 				}
 				// A header is touched only if it refers to this play item, refers to one of the
 				// secondary video entries found above, and is of Sync type.
-				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.Sync == pipBlockHeader.PipTimelineType))
+				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.SyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
@@ -441,7 +441,7 @@ namespace QuareTor.Engine.Stream
 				rt.Code = AuthAppResultCode.Error;
 				return rt;
 			}
-			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)UseStreamType.AP_SECONDARY_VIDEO];
+			ArrayList arrUseSecondaryVideoStreamPID = (ArrayList)arrUseItem[(int)ClipStreamType.SecondaryVideo];
 			if(0 == arrUseSecondaryVideoStreamPID.Count)
 			{
 				return rt;
@@ -480,7 +480,7 @@ namespace QuareTor.Engine.Stream
 					return rt;
 				}
 				if(arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) 
-					&& (PipTimelineType.AsyncSubPath == pipBlockHeader.PipTimelineType))
+					&& (PipTimelineType.AsyncPip_RefToTimeline_SubPath == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
@@ -548,7 +548,7 @@ namespace QuareTor.Engine.Stream
 					rt.Code = AuthAppResultCode.Error;
 					return rt;
 				}
-				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPlayItem == pipBlockHeader.PipTimelineType))
+				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
 					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)

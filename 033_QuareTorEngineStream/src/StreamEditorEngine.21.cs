@@ -708,7 +708,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.CLIPINFOMATIONFILE, clipInfo.ClipFileName);
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.CLIPINF, clipInfo.ClipFileName);
 
 			return resultInfo;
 		}
@@ -729,7 +729,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.STREAMFILE, clipInfo.M2TSFileName);
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.M2TS, clipInfo.M2TSFileName);
 
 			return resultInfo;
 		}
@@ -752,7 +752,7 @@ namespace QuareTor.Engine.Stream
 
 			// The playlist file name is built from BDID with the ".mpls" extension; removal builds
 			// the same name, so the two must stay in step.
-			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.BDPLAYLIST, MakeFileName(playList.BDID) + ".mpls");
+			resultInfo = m_pmng.AddBDFile(BDROM_FILETYPE.PLAYLIST, MakeFileName(playList.BDID) + ".mpls");
 
 			return resultInfo;
 		}
@@ -773,7 +773,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.CLIPINFOMATIONFILE, clipInfo.ClipFileName);
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.CLIPINF, clipInfo.ClipFileName);
 
 			return resultInfo;
 		}
@@ -794,7 +794,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.STREAMFILE, clipInfo.M2TSFileName);
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.M2TS, clipInfo.M2TSFileName);
 
 			return resultInfo;
 		}
@@ -815,7 +815,7 @@ namespace QuareTor.Engine.Stream
 				return resultInfo;
 			}
 
-			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.BDPLAYLIST, MakeFileName(playList.BDID) + ".mpls");
+			resultInfo = m_pmng.RemoveBDFile(BDROM_FILETYPE.PLAYLIST, MakeFileName(playList.BDID) + ".mpls");
 
 			return resultInfo;
 		}
@@ -935,8 +935,8 @@ namespace QuareTor.Engine.Stream
 			//２）sync＝end of main playItem かつ同期するPlayItemが１つ(PIP以外)
 			//の場合のみ使用できるため
 			//該当しない場合は、処理を行わない
-			if (refSubPath.SubPathType == SubPathType.SubPath_PIP ||
-				 refSubPath.SubPathType == SubPathType.SubPath_ExtendedPIP)
+			if (refSubPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 			{
 				if (refSubPath.GetSubPlayItemIdxSameSyncPI(refSubPlayItemId) != 0)
 				{
@@ -946,9 +946,9 @@ namespace QuareTor.Engine.Stream
 			}
 
 			//参照Streamの更新が必要なPlayItemを取得する
-			if (refSubPath.SubPathType == SubPathType.SubPath_AsynchronousOverlay ||
-				 refSubPath.SubPathType == SubPathType.SubPath_Asynchronous ||
-				 refSubPath.SubPathType == SubPathType.SubPath_OutOfMuxSync)
+			if (refSubPath.SubPathType == SubPathType.IGMenu ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_ASync_PiP ||
+				 refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
 			{
 				//syncPlayItemIdxは参照していないので、すべてのPlayItemを取得して、
 				//参照Streamの更新が必要かを調べる
