@@ -25,5 +25,8 @@ namespace QuareTor.Client.ProjectManager
 		public const byte DB_TITLE = (byte)DbDataObjectType.TITLE;
 		public const byte DB_CLIP_INFO = (byte)DbDataObjectType.CLIP_INFO;
 		public const byte DB_BDJ = (byte)DbDataObjectType.BDJO;
+
+		/// <summary> ushort 値の未設定 (ushort.MaxValue) </summary>
+		public const ushort USHORT_NULL = ushort.MaxValue;
 	}
 }
