@@ -6,6 +6,7 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
+using QuareTor.Library.ChapterImport;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
