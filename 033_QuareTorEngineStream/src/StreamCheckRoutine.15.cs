@@ -22,32 +22,32 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result begins as a failure, and every early return passes it on; only a full
 			// pass sets Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsSeamlessAngleChangeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = ClipStreamLib.GetClipInfo( playItem , 0 , pmg );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			//--- Main Angle
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
-			STN_table_Video mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf mainAngleVideo = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( mainAngleVideo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
@@ -91,21 +91,21 @@ namespace QuareTor.Engine.Stream
 			// returns false.
 			switch( videoOfMainAngle.CodingType )
 			{
-				case CodingType.MPEG2Video :
+				case CodingType.Video_MPEG2 :
 					if( IsSameVideoStreamOfMpeg2( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.MPEG4AVCVideo :
+				case CodingType.Video_MPEG4AVC :
 					if( IsSameVideoStreamOfAvc( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
 					}
 					break;
 
-				case CodingType.VC1Video :
+				case CodingType.Video_VC1 :
 					if( IsSameVideoStreamOfVc1( videoOfMainAngle , video , true ).IsResultSuccess )
 					{
 						retResult = true;
@@ -128,8 +128,8 @@ namespace QuareTor.Engine.Stream
 
 			if( playItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -150,8 +150,8 @@ namespace QuareTor.Engine.Stream
 
 			if( playItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
-				retResult.Code = AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError;
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				retResult.Code = AuthAppResultCode.Error;
 				return retResult;
 			}
 
@@ -168,12 +168,12 @@ namespace QuareTor.Engine.Stream
 		{
 			// Each early return gives the application-error code; only the end of the loop sets
 			// Success.
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -181,24 +181,24 @@ namespace QuareTor.Engine.Stream
 			ArrayList audioStreamIdxList = (ArrayList)usedStreamList[1];
 			if( audioStreamIdxList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -222,19 +222,19 @@ namespace QuareTor.Engine.Stream
 
 		private static AuthAppResult ChkPlayItemAudioStreamIsDifferentAudios( PlayItem playItem , ClipInfo clipInfo , ProjectMng pmng , ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList( pmng , playItem );
 			if( usedStreamList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			ArrayList audioStreamIdxList = (ArrayList)usedStreamList[1];
 			if( audioStreamIdxList == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Stream
 				mainAngleClipInfo = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
 				if( mainAngleClipInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 			}
@@ -259,10 +259,10 @@ namespace QuareTor.Engine.Stream
 			for( int i=0 ; i<audioStreamIdxList.Count ; i++ )
 			{
 				int audioStreamIdx = (int)audioStreamIdxList[i];
-				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo AudioStreamInfo = mainAngleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 				if( AudioStreamInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -288,7 +288,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Unlike the seamless-angle loop, angle IDs here run 0 to Number_of_angles-1.
 			for( int angleID=0 ; angleID<playItem.Number_of_angles ; angleID++ )
@@ -296,18 +296,18 @@ namespace QuareTor.Engine.Stream
 				PlayItem.Angle angle = playItem.GetAngle( angleID );
 				if( angle == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
 				ClipInfo angleClipInfo = (ClipInfo)pmng.GetClipInfo( angle.ClipInfoID );
 				if( angleClipInfo == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -333,7 +333,7 @@ namespace QuareTor.Engine.Stream
 																			, ProjectMng pmng
 																			, ref bool isDifferentAudios )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemIsDifferentAudios_Error_ApplicationError );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Same loop as the overload above, except an angle whose clip ID matches clipInfo uses
 			// that object instead of a project lookup.
@@ -342,7 +342,7 @@ namespace QuareTor.Engine.Stream
 				PlayItem.Angle angle = playItem.GetAngle( angleID );
 				if( angle == null )
 				{
-					LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+					LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 					return retResult;
 				}
 
@@ -353,7 +353,7 @@ namespace QuareTor.Engine.Stream
 					angleClipInfo = (ClipInfo)pmng.GetClipInfo( angle.ClipInfoID );
 					if( angleClipInfo == null )
 					{
-						LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+						LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 						return retResult;
 					}
 				}
@@ -362,7 +362,7 @@ namespace QuareTor.Engine.Stream
 					angleClipInfo = clipInfo;
 				}
 
-				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.Audio , audioStreamIdx );
+				ClipStreamInfo angleAudioStreamInfo = angleClipInfo.GetClipStreamInfo( ClipStreamType.PrimaryAudio , audioStreamIdx );
 
 				//---
 				if( angleAudioStreamInfo == null )
@@ -392,7 +392,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			//---
-			StreamCodingType mainStreamCodingType = StreamCodingType.None;
+			StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
 
 			if( mainAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
@@ -401,26 +401,26 @@ namespace QuareTor.Engine.Stream
 				// any other value is taken as High Resolution.
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					mainStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					mainStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
-			StreamCodingType angleStreamCodingType = StreamCodingType.None;
+			StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
 
 			if( angleAudioStreamInfo.StreamAsset is AudioRalmedexHD )
 			{
 				AudioRalmedexHD ralmedexHDAudioAsset = (AudioRalmedexHD)angleAudioStreamInfo.StreamAsset;
 				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_MasterAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
 				else
 				{
-					angleStreamCodingType = StreamCodingType.RalmedexHD_HighResoAudio;
+					angleStreamCodingType = StreamCodingType.DTSHDAudioExceptXLL;
 				}
 			}
 
@@ -439,7 +439,7 @@ namespace QuareTor.Engine.Stream
 			if( IsTargetAudioStreamCodingTypeForIsDifferentAudios( mainAudioStreamAsset , mainStreamCodingType ) 
 				|| IsTargetAudioStreamCodingTypeForIsDifferentAudios( angleAudioStreamAsset , angleStreamCodingType ) )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Warning , ErrMsg.ErrStr_IsDifferentAudios_NotSameAudio );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Warning , ErrMsg.ErrStr_IsDifferentAudios_NotSameAudio );
 				isDifferentAudios = false;
 			}
 			else
@@ -456,14 +456,13 @@ namespace QuareTor.Engine.Stream
 		{
 			switch( audioStream.CodingType )
 			{
-				case CodingType.RalmedexHD :
-				case CodingType.RalmedexMaster :
+				case CodingType.Audio_DTSHD :
 					return true;
 
 				// LPCM counts only when the other side's RALMEDEX-HD stream was classed as Master Audio
 				// by the caller.
-				case CodingType.LPCMAudio :
-					if( streamCodingType == StreamCodingType.RalmedexHD_MasterAudio )
+				case CodingType.Audio_Wave :
+					if( streamCodingType == StreamCodingType.DTSHDAudioXLL )
 					{
 						return true;
 					}
@@ -481,51 +480,51 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemInTime( PlayItem playItem , uint inTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemInTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			if( playItem.OUT_time < inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime );
 				return retResult;
 			}
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
 			ClipInfo mainAngleClipInfo = ClipStreamLib.GetClipInfo( playItem , 0 , pmg );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
 			VideoAsset videoAsset = (VideoAsset)mainAngleClipInfo.VideoStream.StreamAsset;
 			if( videoAsset == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
 			}
 
@@ -537,7 +536,7 @@ namespace QuareTor.Engine.Stream
 			// range is [start, end).
 			if( videoStartSTC > inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsLessThanVideoStartTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsLessThanVideoStartTime );
 				return retResult;
 			}
 
@@ -546,7 +545,7 @@ namespace QuareTor.Engine.Stream
 			uint videoEndSTC = videoStartSTC + (uint)(mainAngleClipInfo.VideoStream.TimeInf.Duration / 2);
 			if( videoEndSTC <= inTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanVideoEndTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanVideoEndTime );
 				return retResult;
 			}
 
@@ -557,19 +556,19 @@ namespace QuareTor.Engine.Stream
 
 		public static AuthAppResult ChkPlayItemOutTime( PlayItem playItem , uint outTime , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemOutTimeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.VRFY_PlayItem_InvalidINOUTtime );
 
 			// in time equal to out time passes this check, but the video range checks below still
 			// apply.
 			if( playItem.IN_time > outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanInTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanInTime );
 				return retResult;
 			}
 
 			if( !playItem.HasClip )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoClipInPlayItem );
 				return retResult;
 			}
 
@@ -578,34 +577,34 @@ namespace QuareTor.Engine.Stream
 			ClipInfo mainAngleClipInfo = (ClipInfo)pmg.GetClipInfo( playItem.ClipInfoID );
 			if( mainAngleClipInfo == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			if( !mainAngleClipInfo.HasVideoStream )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoVideoInClipInPlayItem );
 				return retResult;
 			}
 
-			STN_table_Video video = playItem.GetVideoStreamFromSTN_table( 0 );
+			PlayItemStreamInf video = playItem.GetVideoStreamFromSTN_table( 0 );
 			if( video == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem );
 				return retResult;
 			}
 
 			VideoAsset videoAsset = (VideoAsset)mainAngleClipInfo.VideoStream.StreamAsset;
 			if( videoAsset == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			TCFrameMode FrameRate = StreamCommon.ConvFrameRate( videoAsset.FrameRateCode );
-			if( FrameRate == TCFrameMode.UNKNOWN )
+			if( FrameRate == TCFrameMode.TC_Rate_Unknown )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_UnknownFrameRate );
 				return retResult;
 			}
 
@@ -615,14 +614,14 @@ namespace QuareTor.Engine.Stream
 			// end both fail.
 			if( videoStartSTC >= outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanVideoStartTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanVideoStartTime );
 				return retResult;
 			}
 
 			uint videoEndSTC = videoStartSTC + (uint)(mainAngleClipInfo.VideoStream.TimeInf.Duration / 2);
 			if( videoEndSTC <= outTime )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsMoreThanVideoEndTime );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsMoreThanVideoEndTime );
 				return retResult;
 			}
 
@@ -636,15 +635,15 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkPlayItemStillMode( StillMode stillMode )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.PlayItemStillModeFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			// Only NoStill, InfiniteStill and TimeStill are accepted; any other enum value,
 			// including a cast integer, fails.
-			if( stillMode != StillMode.NoStill 
-				&& stillMode != StillMode.InfiniteStill
-				&& stillMode != StillMode.TimeStill )
+			if( stillMode != StillMode.NotStill 
+				&& stillMode != StillMode.StillInFinitDuration
+				&& stillMode != StillMode.StillFinitDuration )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidStillMode , stillMode );
 				return retResult;
 			}
 
@@ -658,20 +657,20 @@ namespace QuareTor.Engine.Stream
 		/////////////////////////////////////////////////////////////
 		public static AuthAppResult ChkSubPlayItemConnectCondition( SubPath subPath , int subPlayItemIdx , SpConnectionCondition connectCondition , ProjectMng pmg )
 		{
-			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.SubPlayItemConnectConditionFailure );
+			AuthAppResult retResult = new AuthAppResult( AuthAppResultCode.Error );
 
 			SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx );
 			if( subPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
 			// The first sub play item may only use Condition1, since it has nothing before it to
 			// connect to.
-			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.Condition1 )
+			if( subPlayItemIdx == 0 && connectCondition != SpConnectionCondition.NotSeamless )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_CannotSetConnectionConditionToFirstSpi );
 				return retResult;
 			}
 
@@ -680,7 +679,7 @@ namespace QuareTor.Engine.Stream
 			SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx - 1 );
 			if( prevSubPlayItem == null )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Error , ErrMsg.ErrStr_ApplicationError );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_ApplicationError );
 				return retResult;
 			}
 
@@ -693,7 +692,7 @@ namespace QuareTor.Engine.Stream
 			//--- Check Sp Connect Condition
 			if( CheckSpConnectCondition( subPath , subPlayItem , prevSubPlayItem , subPlayItemIdx , pmg ).Code != AuthAppResultCode.Success )
 			{
-				LogCtrl.OutPut( LogWindowType.Default , LogType.Warning , ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
+				LogCtrl.OutPut( LogWindowType.Result , LogType.Warning , ErrMsg.ErrStr_SubPlayItemConnectionRelationship );
 			}
 
 			//--- Restore

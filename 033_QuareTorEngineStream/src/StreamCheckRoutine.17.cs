@@ -4,11 +4,8 @@ using System.Collections;
 
 using QuareTor.Common.Error;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Objects.FileFormat;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.SystemParameter;
-using QuareTor.Objects.BD.Metadata;
 using QuareTor.Library.BD;
 
 namespace QuareTor.Engine.Stream
@@ -26,13 +23,13 @@ namespace QuareTor.Engine.Stream
         {
             // ret starts as Fail so that every early return reports failure without setting the
             // code again. Only the final line turns it to Ok.
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             // Every later check reads clip data from both items, so a missing clip on either side
             // stops the check here.
             if (!playItem.HasClip || !previousPlayItem.HasClip)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_NoClipInPlayItem);
                 return ret;
             }
@@ -48,7 +45,7 @@ namespace QuareTor.Engine.Stream
                 if (curClipInfo == null || curClipInfo.HasVideoStream == false ||
                     preClipInfo == null || preClipInfo.HasVideoStream == false)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_NoVideoInClipInPlayItem);
                     return ret;
                 }
@@ -57,12 +54,12 @@ namespace QuareTor.Engine.Stream
                 // there is no primary video to match across the join.
                 if (playItem.GetVideoStreamFromSTN_table(0) == null || previousPlayItem.GetVideoStreamFromSTN_table(0) == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
                     return ret;
                 }
 
-                // Each result holds one index list per stream kind and is read by ListIndex. A
+                // Each result holds one index list per stream kind and is read by ClipStreamType. A
                 // null result means the lookup itself failed, which is logged as an application
                 // error instead of a mismatch.
                 ArrayList arrayListCurrent = ClipStreamLib.GetUsedStreamList(pmg, playItem);
@@ -71,49 +68,49 @@ namespace QuareTor.Engine.Stream
                 ArrayList preIdxList = null;
                 if (arrayListCurrent == null || arrayListPrevious == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
 
                 //----Primary Video stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryVideo];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryVideo];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.Video];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.Video];
                 // The streams are compared in the order primary video, primary audio, PG, IG. Only
                 // the first mismatch is reported, because each failure returns at once.
-                if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryVideoMismatch);
                     return ret;
                 }
                 //----Primary Audio stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
-                if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryAudioMismatch);
                     return ret;
                 }
                 //----PG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
-                if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PgMismatch);
                     return ret;
                 }
                 //----IG stream
-                curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
-                if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_IgMismatch);
                     return ret;
                 }
@@ -122,7 +119,7 @@ namespace QuareTor.Engine.Stream
             // This check runs for every connection condition, including Seamless.
             if (!ClipStreamLib.CheckConnectionMultiAngleStructure(playItem, previousPlayItem, playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                      ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle);
                 return ret;
             }
@@ -133,7 +130,7 @@ namespace QuareTor.Engine.Stream
             if (playItemIdx < playList.Number_of_PlayItems - 1 && !ClipStreamLib.CheckConnectionPresentationTime(playItem,
                 playList.GetPlayItemByIdx(playItemIdx + 1), playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec, playItem.ID, playItem.Name);
                 return ret;
             }
@@ -143,7 +140,7 @@ namespace QuareTor.Engine.Stream
             // is too short.
             if (!ClipStreamLib.CheckConnectionPresentationTime(previousPlayItem, playItem, playList).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec, previousPlayItem.ID, previousPlayItem.Name);
                 return ret;
             }
@@ -153,7 +150,7 @@ namespace QuareTor.Engine.Stream
             if (!ClipStreamLib.CheckPipMetadataBetweenPlayItemsConnectedSeamless(playList, previousPlayItem, playItem).
                 IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_ConnectionCondition_LumaKeyingMismatch, playItem.ID, playItem.Name);
             }
 
@@ -165,8 +162,8 @@ namespace QuareTor.Engine.Stream
                 if (subPath != null)
                 {
                     //Synced PlayItem_ID check for InMux and SecondaryVideo
-                    if (subPath.SubPathType == SubPathType.InMux ||
-                        subPath.SubPathType == SubPathType.SecondaryVideo)
+                    if (subPath.SubPathType == SubPathType.InMux_Sync_PiP ||
+                        subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
                     {
                         // Looks up the first sub play item, at position 0, whose sync play item is
                         // this one. A value of -1 means no sub play item is synced to it in this
@@ -184,21 +181,21 @@ namespace QuareTor.Engine.Stream
                                     playItem, playList);
                                 if (!ret.IsResultSuccess)
                                 {
-                                    if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                                    if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                                     }
-                                    else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                                    else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                                     {
-                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList,
+                                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result,
                                             QuareTor.UI.Log.LogType.Warning,
                                             ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
                                     }
@@ -214,7 +211,7 @@ namespace QuareTor.Engine.Stream
             }
 
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
 
@@ -225,11 +222,11 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult CheckSpConnectCondition(SubPath subPath, SubPlayItem subPlayItem,
             SubPlayItem previousSubPlayItem, Int32 subPlayItemIdx, ProjectMng pmg)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             if (!subPlayItem.HasClip || !previousSubPlayItem.HasClip)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_NoClipInSubPlayItem);
                 return ret;
             }
@@ -242,7 +239,7 @@ namespace QuareTor.Engine.Stream
                 ClipInfo preClipInfo = (ClipInfo)pmg.GetClipInfo(previousSubPlayItem.ClipInfoID);
                 if (curClipInfo == null || preClipInfo == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -279,7 +276,7 @@ namespace QuareTor.Engine.Stream
 
                 if (curSubPlayItem == null || preSubPlayItem == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -292,7 +289,7 @@ namespace QuareTor.Engine.Stream
                 ArrayList preIdxList = null;
                 if (arrayListCurrent == null || arrayListPrevious == null)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return ret;
                 }
@@ -302,66 +299,66 @@ namespace QuareTor.Engine.Stream
                 // video.
                 switch(subPath.SubPathType)
                 {
-                    case SubPathType.InMux:
-                    case SubPathType.SecondaryVideo:
+                    case SubPathType.InMux_Sync_PiP:
+                    case SubPathType.OutOfMux_Sync_PiP_MoreES:
                         //Primary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PrimaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PrimaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PrimaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PrimaryAudio];
 
-                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Ok)
+                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, false).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PrimaryAudioMismatch);
                             return ret;
                         }
                         //PG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.PG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.PG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.PG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.PG];
 
-                        if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                        if (IsSamePGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PgMismatch);
                             return ret;
                         }
                         //IG stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.IG];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.IG];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.IG];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.IG];
 
-                        if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Ok)
+                        if (IsSameIGStream(curClipInfo, preClipInfo, curIdxList, preIdxList).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_IgMismatch);
                             return ret;
                         }
 
                         //Secondary Audio stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryAudio];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryAudio];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryAudio];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryAudio];
 
                         // The value true switches the comparison to secondary audio stream types
                         // and secondary audio messages.
-                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Ok)
+                        if (IsSameAudioStream(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryAudioMismatch);
                             return ret;
                         }
 
                         //Secondary Video stream
-                        curIdxList = (ArrayList)arrayListCurrent[(int)ListIndex.SecondaryVideo];
-                        preIdxList = (ArrayList)arrayListPrevious[(int)ListIndex.SecondaryVideo];
+                        curIdxList = (ArrayList)arrayListCurrent[(int)ClipStreamType.SecondaryVideo];
+                        preIdxList = (ArrayList)arrayListPrevious[(int)ClipStreamType.SecondaryVideo];
 
-                        if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Ok)
+                        if (IsSameVideoStreamEX(curClipInfo, preClipInfo, curIdxList, preIdxList, true).Code != AuthAppResultCode.Success)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryVideoMismatch);
                             return ret;
                         }
                         break;
 
-                    case SubPathType.Asynchronous:
-                    case SubPathType.SecondaryAudio:
+                    case SubPathType.OutOfMux_ASync_PiP:
+                    case SubPathType.SecondaryAudioForLocalStrage:
                     default:
                         // This return leaves the method with Fail before the presentation time and
                         // sync checks below run.
@@ -375,7 +372,7 @@ namespace QuareTor.Engine.Stream
                 !ClipStreamLib.CheckSpConnectionPresentationTime(
                 subPlayItem, subPath.GetSubPlayItemByIdx(subPlayItemIdx + 1), subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec, subPlayItem.ID, subPlayItem.Name);
                 return ret;
 
@@ -384,7 +381,7 @@ namespace QuareTor.Engine.Stream
             if (!ClipStreamLib.CheckSpConnectionPresentationTime(
                 previousSubPlayItem, subPlayItem, subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_SpConnectionCondition_LessThan3Sec, previousSubPlayItem.ID, previousSubPlayItem.Name);
                 return ret;
 
@@ -393,7 +390,7 @@ namespace QuareTor.Engine.Stream
             // This check applies even when the items are joined seamlessly.
             if (!ClipStreamLib.CheckSpConnectionNoGapTime(subPlayItem, previousSubPlayItem, subPath).IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                     ErrMsg.ErrStr_Invalid_SubPlayItemHasNoTimeGapIsSeamlessConcatenated);
                 return ret;
             }
@@ -403,7 +400,7 @@ namespace QuareTor.Engine.Stream
             PlayList refPlayList = (PlayList)pmg.GetPlayList(subPath.ParentObjectID);
             if (refPlayList == null)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return ret;
             }
@@ -416,24 +413,24 @@ namespace QuareTor.Engine.Stream
                 co_playItem, refPlayList);
             if (!ret.IsResultSuccess)
             {
-                if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_Without_Seamless)
+                if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncNonSeamlessPlayItemIsSeamless)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncNonSeamlessPlayItemIsSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_Seamless)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessPlayItemIsNotSeamless)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessPlayItemIsNotSeamless);
                 }
-                else if (ret.Code == AuthAppResultCode.Bdrom0100_SubPlayItemVsPlayItem_With_SeamlessConcatenation)
+                else if (ret.Code == AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_SpConnectionCondition_SubPlayItemSyncSeamlessConcatenatedPlayItemIsNotSeamlessConcatenated);
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
         }
         #endregion Check Connectiono Condition
@@ -446,18 +443,18 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public static AuthAppResult IsSameVideoStream(VideoAsset videoAsset, VideoAsset previousVideoAsset)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
             if (videoAsset.VideoType != previousVideoAsset.VideoType)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_VideoVideoTypeMismatch);
                 return ret;
             }
 
             if (videoAsset.CodingType != previousVideoAsset.CodingType)
             {
-                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Error,
+                QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error,
                     ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return ret;
             }
@@ -466,15 +463,15 @@ namespace QuareTor.Engine.Stream
             // logged.
             switch (videoAsset.CodingType)
             {
-                case CodingType.Mpeg2:
+                case CodingType.Video_MPEG2:
                     ret = IsSameVideoStreamOfMpeg2(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Avc:
+                case CodingType.Video_MPEG4AVC:
                     ret = IsSameVideoStreamOfAvc(videoAsset, previousVideoAsset, false);
                     break;
 
-                case CodingType.Vc1:
+                case CodingType.Video_VC1:
                     ret = IsSameVideoStreamOfVc1(videoAsset, previousVideoAsset, false);
                     break;
             }
@@ -490,35 +487,35 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult IsSameVideoStreamEX(ClipInfo current, ClipInfo previous, ArrayList curIdxList,
                                                 ArrayList preIdxList, bool isSecVideo)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             ArrayList curStreamInfoList = null;
             ArrayList preStreamInfoList = null;
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {
-                ret.Code = AuthAppResultCode.Ok;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             if (isSecVideo == true)
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                          ErrMsg.ErrStr_SecondaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_SecondaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryVideo);
             }
             else
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryVideoStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.VS_PrimaryVideo);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video);
             }
         
             // Every clip stream position j used by the current item must sit at the same place in
@@ -534,15 +531,15 @@ namespace QuareTor.Engine.Stream
                     {
                         if (isSecVideo == true)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_SecondaryVideoPidMismatch);
                         }
                         else
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                                 ErrMsg.ErrStr_PrimaryVideoPidMismatch);
                         }
-                       ret.Code = AuthAppResultCode.Fail;
+                       ret.Code = AuthAppResultCode.Error;
                        return ret;
                     }
                     VideoAsset curAsset = (VideoAsset)((ClipStreamInfo)curStreamInfoList[j]).StreamAsset;
@@ -552,9 +549,9 @@ namespace QuareTor.Engine.Stream
 
                     if (preAsset.CodingType != curAsset.CodingType)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_VideoCodingTypeMismatch);
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // Passing true to the codec checks here marks a stream-level comparison, as
@@ -563,15 +560,15 @@ namespace QuareTor.Engine.Stream
                     // loop then stops.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Mpeg2:
+                        case CodingType.Video_MPEG2:
                             ret = IsSameVideoStreamOfMpeg2(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Avc:
+                        case CodingType.Video_MPEG4AVC:
                             ret = IsSameVideoStreamOfAvc(curAsset, preAsset, true);
                             break;
 
-                        case CodingType.Vc1:
+                        case CodingType.Video_VC1:
                             ret = IsSameVideoStreamOfVc1(curAsset, preAsset, true);
                             break;
                     }
@@ -583,7 +580,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
 
         }
@@ -595,35 +592,35 @@ namespace QuareTor.Engine.Stream
         private static AuthAppResult IsSameAudioStream(ClipInfo current, ClipInfo previous, ArrayList curIdxList,
                                 ArrayList preIdxList, Boolean isSecAudio)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
             ArrayList curStreamInfoList = null;
             ArrayList preStreamInfoList = null;
             if (curIdxList.Count == 0 && preIdxList.Count == 0)
             {
-                ret.Code = AuthAppResultCode.Ok;
+                ret.Code = AuthAppResultCode.Success;
                 return ret;
             }
             if (isSecAudio == true)
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                          ErrMsg.ErrStr_SecondaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_SecondaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.SecondaryAudio);
             }
             else
             {
                 if (curIdxList.Count != preIdxList.Count)
                 {
-                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                    QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                         ErrMsg.ErrStr_PrimaryAudioStreamNumMismatch);
                     return ret;
                 }
-                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
-                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.AS_PrimaryAudio);
+                curStreamInfoList = current.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
+                preStreamInfoList = previous.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
             }
 
             
@@ -638,15 +635,15 @@ namespace QuareTor.Engine.Stream
                     {
                         if (isSecAudio == true)
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                              ErrMsg.ErrStr_SecondaryAudioPidMismatch);
                        }
                         else
                         {
-                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                            QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_PrimaryAudioPidMismatch);
                         }
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     AudioAsset curAsset = (AudioAsset)((ClipStreamInfo)curStreamInfoList[j]).StreamAsset;
@@ -654,44 +651,44 @@ namespace QuareTor.Engine.Stream
 
                     if (curAsset.CodingType != preAsset.CodingType)
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.PlayList, QuareTor.UI.Log.LogType.Warning,
+                        QuareTor.UI.Log.LogCtrl.OutPut(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Warning,
                             ErrMsg.ErrStr_AudioCodingTypeMismatch);
-                        ret.Code = AuthAppResultCode.Fail;
+                        ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
                     // Each coding type has its own attribute check. Eac3Secondary and RalmedexExpress
                     // use the secondary audio variants.
                     switch (curAsset.CodingType)
                     {
-                        case CodingType.Lpcm:
+                        case CodingType.Audio_Wave:
                             ret = IsSameAudioStreamOfLpcm(curAsset, preAsset);
                             break;
 
-                        case CodingType.AC3:
+                        case CodingType.Audio_AC3:
                             ret = IsSameAudioStreamOfAc3(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3:
+                        case CodingType.Audio_DolbyDigitalPlus_Primary:
                             ret = IsSameAudioStreamOfDdp(curAsset, preAsset);
                             break;
 
-                        case CodingType.Eac3Secondary:
+                        case CodingType.Audio_DolbyDigitalPlus_Secondary:
                             ret = IsSameAudioStreamOfDdpForSecondary(curAsset, preAsset);
                             break;
 
-                        case CodingType.Truehd:
+                        case CodingType.Audio_DolbyLossless:
                             ret = IsSameAudioStreamOfDdl(curAsset, preAsset);
                             break;
 
-                        case CodingType.Ralmedex:
+                        case CodingType.Audio_RALMEDEX:
                             ret = IsSameAudioStreamOfRalmedex(curAsset, preAsset);
                             break;
 
-                        case CodingType.HdHra:
+                        case CodingType.Audio_DTSHD:
                             ret = IsSameAudioStreamOfRalmedexHd(curAsset, preAsset);
                             break;
 
-                        case CodingType.RalmedexExpress:
+                        case CodingType.Audio_DTSHDLBR_Secondary:
                             ret = IsSameAudioStreamOfRalmedexHdLbrForSecondary(curAsset, preAsset);
                             break;
                     }
@@ -702,7 +699,7 @@ namespace QuareTor.Engine.Stream
                 }
             }
 
-            ret.Code = AuthAppResultCode.Ok;
+            ret.Code = AuthAppResultCode.Success;
             return ret;
 
         }

@@ -4,7 +4,6 @@ using QuareTor.Common;
 using QuareTor.Objects.BD;
 using SmallAsset = QuareTor.Objects.Asset;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Client.ProjectManager;
 
 namespace QuareTor.Engine.Stream
@@ -40,24 +39,24 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg)
 		{
 			if(playList==null || playItem==null || clipInfo==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			// Refuses once the play item already holds the maximum number of angles, before the
 			// index or slot is looked at.
 			if(playItem.Number_of_angles>=StreamLimitInfo.MaxNumOfAngle){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_MaxAngle);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_MaxAngle);
 				return false;
 			}
 			// angleIndex is 1-based for added angles (Angle1 to Angle8), while GetAngle takes a
 			// 0-based slot, hence angleIndex-1 below.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle1 || angleIndex>(int)PlayItem.AngleIdx.Angle8){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+			if(angleIndex<(int)AngleIdx.Angle1 || angleIndex>(int)AngleIdx.Angle8){
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			if(playItem.GetAngle(angleIndex-1)!=null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_HasAngleClip);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_HasAngleClip);
 				return false;
 			}
 
@@ -65,27 +64,27 @@ namespace QuareTor.Engine.Stream
 			bool ret;
 			PlayListType plistType=GetPlayListType(playList,pmg);
 			if(plistType==PlayListType.BrowsableSlidshow){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_PlayListIsOnlyForBrowsable);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_PlayListIsOnlyForBrowsable);
 				return false;
 			}
 
-			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideShow){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
+			if(clipInfo.ApplicationType==ClipInfo.ApplicationTypes.BrowsableSlideshow){
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddAngleToPlayItem_AppTypeIsBrowsable);
 				return false;
 			}
 
 			// Check mismatch of clip component between angles and notify but don't stop
 			if(!IsAllowedToSelectStream(mainStreamIdxListList,clipInfo,pmg)){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,angleIndex);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,angleIndex);
 			}
 
 			// check existence of same clipInfo ID
-			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)PlayItem.AngleIdx.Angle0,pmg);
+			ClipInfo playItemClipInfo=ClipStreamLib.GetClipInfo(playItem,(int)AngleIdx.MainAngle,pmg);
 
 			// The same clip cannot appear twice in one play item, whether as the main clip or as
 			// an angle.
 			if(StreamCommon.HasClipInfoInPlayItem(playItem,clipInfo.ID)){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_SameClipAlreadyExists);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotAddClipToPlayItem_SameClipAlreadyExists);
 				return false;
 			}
 
@@ -98,7 +97,7 @@ namespace QuareTor.Engine.Stream
 					(SmallAsset.VideoAsset)playItemClipInfo.VideoStream.StreamAsset,
 					(SmallAsset.VideoAsset)clipInfo.VideoStream.StreamAsset,pmg);
 				if(!ret){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_VideoMismatchBetweenAngles);
 					return ret;
 				}
 			}
@@ -113,14 +112,14 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg)
 		{
 			if(playItem==null || clipInfo==null || pmg==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			// Index 0 means the main clip and 1 to MaxNumOfAngle mean angle slots, so the allowed
 			// range is one wider than in CanAddAngleToPlayItem.
-			if(angleIndex<(int)PlayItem.AngleIdx.Angle0 || angleIndex>StreamLimitInfo.MaxNumOfAngle){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+			if(angleIndex<(int)AngleIdx.MainAngle || angleIndex>StreamLimitInfo.MaxNumOfAngle){
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -131,13 +130,13 @@ namespace QuareTor.Engine.Stream
 			PlayItem.Angle pa;
 			if (angleIndex == 0) {
 				if (playItem.HasClip == false) {
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
 				// If angle exists, we can't remove the main clip.
 				if (playItem.Number_of_angles > 0) {
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_AngleExists, clipInfo.ID, clipInfo.Name,playItem.ID,playItem.Name);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_AngleExists, clipInfo.ID, clipInfo.Name,playItem.ID,playItem.Name);
 					return false;
 				}
 
@@ -145,7 +144,7 @@ namespace QuareTor.Engine.Stream
 				// If it has video STREAM, check the existence of Sync Elem Sub-Path
 				// which has relation to main path video stream.
 				// If yes, we can't remove the clip from play-item.
-				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)PlayItem.AngleIdx.Angle0,EditType.RemoveClipFromPlayItem);
+				res = CanEditMainPathVideoAboutSpiRelation(playList,playItem,(int)AngleIdx.MainAngle,EditType.RemoveClipFromPlayItem);
 				if(res==false){
 					return false;
 				}
@@ -157,7 +156,7 @@ namespace QuareTor.Engine.Stream
 				// If angle doesn't exist, return.
 				pa = playItem.GetAngle(angleArrayIndex);
 				if((pa==null) || (pa.HasClip==false)){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 			}
@@ -176,7 +175,7 @@ namespace QuareTor.Engine.Stream
 		{
 			if(playList==null || playItem==null || clipInfo==null || selIdxListList==null ||
 				addSelIdxListList==null || orgSelIdxListList==null || pmng==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -209,7 +208,7 @@ namespace QuareTor.Engine.Stream
 				}
 				// Counts are narrowed to ushort for the limit check.
 				if(IsReachedMaxLimitOfStreamInSTN_table(playItem,(ClipStreamType)i,(ushort)addSelIdxList.Count,(ushort)orgSelIdxList.Count)){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_CannotUpdateEsSelectionInPlayItem_MaxStreamInStnTable,playItem.ID,playItem.Name);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_CannotUpdateEsSelectionInPlayItem_MaxStreamInStnTable,playItem.ID,playItem.Name);
 					return false;
 				}
 			}
@@ -225,7 +224,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 			ArrayList selIdxListList=ClipStreamLib.GetUsedStreamList(pmng,playItem);
 			if(selIdxListList==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -241,7 +240,7 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 
 			if(playItem==null || selIdxListList==null || pmng==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -252,12 +251,12 @@ namespace QuareTor.Engine.Stream
 					ClipInfo clipInfoAngle=(ClipInfo)pmng.GetClipInfo(
 						ply.ClipInfoID);
 					if(clipInfoAngle==null){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
 					}
 					// Check mismatch of clip component between angles and notify but don't stop
 					if(!IsAllowedToSelectStream(selIdxListList,clipInfoAngle,pmng)){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,i);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Warning,ErrMsg.ErrStr_CompositionMismatchBetweenAngles,i);
 					}
 				}
 			}
@@ -272,19 +271,19 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmng){
 
 			if(mainStreamIdxListList==null){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			for(int i=0;i<=LastClipStreamTypeIndex;i++){
 				ArrayList clipStreamInfoList=clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
 				if(clipStreamInfoList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 				ArrayList mainIdxList=(ArrayList)mainStreamIdxListList[i];
 				if(mainIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 				// Nothing is selected for this type on the main path, so the clip needs no streams
@@ -320,8 +319,8 @@ namespace QuareTor.Engine.Stream
 
 			// Only the main path (Angle0) is supported. Any other angle index is treated as an
 			// application error.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+			if(angleIdx!=(int)AngleIdx.MainAngle){
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -348,7 +347,7 @@ namespace QuareTor.Engine.Stream
 					}
 					ClipStreamInfo csi=(ClipStreamInfo)streamInfoList[idx];
 					if(!IsAllowedToAddESForRefPlayItem(playList,playItem,
-						clipInfo,angleIdx,csi.StreamAsset,(ClipStreamType)i,pmg)){
+						clipInfo,angleIdx,(SmallAsset.AbstractAsset)csi.StreamAsset,(ClipStreamType)i,pmg)){
 						return false;
 					}
 				}
@@ -365,8 +364,8 @@ namespace QuareTor.Engine.Stream
 			ProjectMng pmg){
 
 			// Only the main path (Angle0) is accepted, as in IsAllowedToSelectStreamInPlayItem.
-			if(angleIdx!=(int)PlayItem.AngleIdx.Angle0){
-				UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+			if(angleIdx!=(int)AngleIdx.MainAngle){
+				UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
@@ -379,7 +378,7 @@ namespace QuareTor.Engine.Stream
 				// Unlike the select check, a null per-type list counts as an error here, because
 				// every type slot must be present.
 				if(selIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -390,19 +389,19 @@ namespace QuareTor.Engine.Stream
 
 				switch((ClipStreamType)i){
 				// Removing these stream types from the play item needs no reference check here.
-				case ClipStreamType.StreamTypeIg:
-				case ClipStreamType.StreamTypeTextST:
-				case ClipStreamType.StreamTypeSecondaryAudio:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.IG:
+				case ClipStreamType.TextST:
+				case ClipStreamType.SecondaryAudio:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeVideo:
+				case ClipStreamType.Video:
 					// The video check is about the main path video as a whole, so it runs once
 					// however many video indices are selected. Stream 0 must still exist in the
 					// clip.
-					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeVideo,0);
+					ClipStreamInfo cavs=clipInfo.GetClipStreamInfo(ClipStreamType.Video,0);
 					if(cavs==null){
-						UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+						UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 						return false;
 					}
 					if(!IsAllowedToRemoveVideoESForRefPlayItem(playList,playItem,
@@ -411,11 +410,11 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveAudioESForRefPlayItem(clipInfo,playItem,
@@ -425,12 +424,12 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemovePGESForRefPlayItem(clipInfo,playItem,
@@ -458,7 +457,7 @@ namespace QuareTor.Engine.Stream
 			for(int i=0;i<=LastClipStreamTypeIndex;i++){
 				ArrayList selIdxList=(ArrayList)selIdxListList[i];
 				if(selIdxList==null){
-					UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+					UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
 
@@ -469,15 +468,15 @@ namespace QuareTor.Engine.Stream
 				switch((ClipStreamType)i){
 				// Video and secondary video selections in a sub play item are not
 				// reference-checked on removal.
-				case ClipStreamType.StreamTypeVideo:
-				case ClipStreamType.StreamTypeSecondaryVideo:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					continue;
 
-				case ClipStreamType.StreamTypeAudio:
+				case ClipStreamType.PrimaryAudio:
 					foreach(int avsi in selIdxList){
-						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeAudio,avsi);
+						ClipStreamInfo caavaal=clipInfo.GetClipStreamInfo(ClipStreamType.PrimaryAudio,avsi);
 						if(caavaal==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveAudioESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -488,12 +487,12 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypePG:
+				case ClipStreamType.PG:
 					foreach(int pgsi in selIdxList){
-						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypePG,
+						ClipStreamInfo cpgsp=clipInfo.GetClipStreamInfo(ClipStreamType.PG,
 							pgsi);
 						if(cpgsp==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemovePGESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -504,12 +503,12 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeTextST:
+				case ClipStreamType.TextST:
 					foreach(int igsi in selIdxList){
-						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeTextST,
+						ClipStreamInfo cistiest=clipInfo.GetClipStreamInfo(ClipStreamType.TextST,
 							igsi);
 						if(cistiest==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						if(!IsAllowedToRemoveTextSTESForRefSubPlayItem(playList,subPlayItem,clipInfo,
@@ -520,12 +519,12 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.StreamTypeSecondaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					foreach(int savsi in selIdxList){
-						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.StreamTypeSecondaryAudio,
+						ClipStreamInfo csacavs=clipInfo.GetClipStreamInfo(ClipStreamType.SecondaryAudio,
 							savsi);
 						if(csacavs==null){
-							UI.LogCtrl.OutPut(UI.LogWindowType.MessageLog,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
+							UI.LogCtrl.OutPut(UI.LogWindowType.Result,UI.LogType.Error,ErrMsg.ErrStr_ApplicationError);
 							return false;
 						}
 						// Secondary audio uses the same reference check as primary audio.

@@ -10,10 +10,7 @@ using QuareTor.Library.ChapterImport;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Value;
-using QuareTor.Objects.CPI;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Option;
 
 using QuareTor.Library;
 
@@ -47,8 +44,8 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(idx0);
 				if ( null == subPath )
 				{
-					LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-					result.Code = AuthAppResultCode.Fault; 
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+					result.Code = AuthAppResultCode.Error; 
 					break;
 				}
 
@@ -66,19 +63,19 @@ namespace QuareTor.Engine.Stream
 
 					#region MainPath
 
-					if ( SubPathType.MAIN_BITSTREAM == subPath.SubPathType )
+					if ( SubPathType.PrimaryAudioForBrowsableSlideShow == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
@@ -92,21 +89,21 @@ namespace QuareTor.Engine.Stream
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( clipInfoId );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
-						stream = clip_info.GetClipStreamInfo( ClipStreamType.PRIMARY_AUDIO_CLIP, 0 );
+						stream = clip_info.GetClipStreamInfo( ClipStreamType.PrimaryAudio, 0 );
 						if ( null == stream )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
 
-						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PRIMARY_AUDIO_STREAM, subPlayItem.ID, stream_pid, 
+						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, stream_pid, 
 							(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 						// This break leaves only the clip entry loop; the check after the loop
 						// carries the failure out of the sub path loop.
@@ -128,8 +125,8 @@ namespace QuareTor.Engine.Stream
 								SubPlayItem.MultiClipEntries multiClipEntries = subPlayItem.GetMultiClipEntriesByIdx(multiClipEntriesIdx);
 								if (null == multiClipEntries)
 								{
-									LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-									result.Code = AuthAppResultCode.Fault; 
+									LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+									result.Code = AuthAppResultCode.Error; 
 									break;
 								}
 								// 次のクリップ情報IDを更新（このクリップ情報IDのクリップ情報を参照）
@@ -144,48 +141,48 @@ namespace QuareTor.Engine.Stream
 					#endregion
 
 					#region SubPath
-					else if ( SubPathType.SECONDARY_AUDIO == subPath.SubPathType )
+					else if ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip ) 
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						// Secondary audio sub play items with multiple clip entries are rejected,
 						// since only the first clip is read.
 						if ( true == subPlayItem.IsMultiClipEntries )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( subPlayItem.ClipInfoID );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
-						stream = clip_info.GetClipStreamInfo( ClipStreamType.SECONDARY_AUDIO_CLIP, 0 );	// メイン・サブで
+						stream = clip_info.GetClipStreamInfo( ClipStreamType.SecondaryAudio, 0 );	// メイン・サブで
 
 						if ( null == stream )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						stream_pid = clip_info.GetStreamPID( stream );
 
-						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SECONDARY_AUDIO_STREAM, subPlayItem.ID, stream_pid, 
+						result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryAudio, subPlayItem.ID, stream_pid, 
 							(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 						if ( AuthAppResultCode.Success != result.Code )
 						{
@@ -195,35 +192,35 @@ namespace QuareTor.Engine.Stream
 					#endregion
 
 					#region SubPip
-					else if ( SubPathType.SUB_PICTURE == subPath.SubPathType )
+					else if ( SubPathType.InMux_Sync_PiP == subPath.SubPathType )
 					{
 						subPlayItem = subPath.GetSubPlayItemByIdx(0);		// テーブルは一つだけ
 						if ( null == subPlayItem )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						if ( false == subPlayItem.HasClip ) 
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						clip_info = (ClipInfo)m_pmng.GetClipInfo( subPlayItem.ClipInfoID );
 						if ( null == clip_info )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 
 						ArrayList streamList = ClipStreamLib.GetUsedStreamList(m_pmng, subPlayItem, multiClipEntriesIdx);
 						if ( null == streamList )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						// Position 6 of the list returned by GetUsedStreamList is taken as the
@@ -231,26 +228,26 @@ namespace QuareTor.Engine.Stream
 						ArrayList videoTranscodingList = (ArrayList)streamList[6];
 						if ( null == videoTranscodingList )
 						{
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-							result.Code = AuthAppResultCode.Fault; 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+							result.Code = AuthAppResultCode.Error; 
 							break;
 						}
 						
 						for ( int idx = 0 ; idx < videoTranscodingList.Count ; idx++ )
 						{
 							int id = (int)videoTranscodingList[idx];
-							stream = clip_info.GetClipStreamInfo( ClipStreamType.VIDEO_TRANSCODING, id );
+							stream = clip_info.GetClipStreamInfo( ClipStreamType.SecondaryVideo, id );
 							
 							if ( null == stream )
 							{
-								LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
-								result.Code = AuthAppResultCode.Fault; 
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
+								result.Code = AuthAppResultCode.Error; 
 								break;
 							}
 							
 							stream_pid = clip_info.GetStreamPID( stream );
 
-							result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PIP, subPlayItem.ID, stream_pid, 
+							result = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.SecondaryVideo, subPlayItem.ID, stream_pid, 
 								(ushort)idx0, (ushort)multiClipEntriesIdx, stream);
 							if ( AuthAppResultCode.Success != result.Code )
 							{
@@ -279,9 +276,9 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private AuthAppResult UpdateSubPathSyncPlayItemID(PlayList playList, int playItemIdx, PlayList.UpDateType type)
 		{
-			// Starts as Fault, so a null sub path returns failure. Sub play items already
+			// Starts as Error, so a null sub path returns failure. Sub play items already
 			// renumbered in earlier sub paths keep their new ids.
-			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Fault );
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 			SubPlayItem subPlayItem = null;
 			PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
@@ -290,13 +287,13 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(idx0);
 				if ( null == subPath )
 				{
-					LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+					LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 					return result;
 				}
-				if ( ( SubPathType.ASYNC_PIP 	   == subPath.SubPathType ) ||
-					 ( SubPathType.ASYNC_BITSTREAM == subPath.SubPathType ) ||
-					 ( SubPathType.SUB_PICTURE == subPath.SubPathType ) ||
-					 ( SubPathType.SYNC_BITSTREAM == subPath.SubPathType ) )
+				if ( ( SubPathType.OutOfMux_ASync_PiP 	   == subPath.SubPathType ) ||
+					 ( SubPathType.TextST == subPath.SubPathType ) ||
+					 ( SubPathType.InMux_Sync_PiP == subPath.SubPathType ) ||
+					 ( SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType ) )
 				{
 					int idx = 0;
 					// Walks sub play items until GetSubPlayItemByIdx returns null rather than
@@ -307,11 +304,11 @@ namespace QuareTor.Engine.Stream
 						{
 							if ( type == PlayList.UpDateType.DELETE )
 							{
-								subPlayItem.Sync_PlayItem_id = subPlayItem.Sync_PlayItem_id - 1;
+								subPlayItem.Sync_PlayItem_id = (ushort)(subPlayItem.Sync_PlayItem_id - 1);
 							}
 							else
 							{
-								subPlayItem.Sync_PlayItem_id = subPlayItem.Sync_PlayItem_id + 1;
+								subPlayItem.Sync_PlayItem_id = (ushort)(subPlayItem.Sync_PlayItem_id + 1);
 							}
 
 							playListUpdateInfo.AddSubPlayItemIdx(idx0, idx);
@@ -344,7 +341,7 @@ namespace QuareTor.Engine.Stream
 			string				chapterFile
 		)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Fault);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// Clears update info first, so only marks added by this import are recorded.
 			ClearPlayListUpdateInfo();
@@ -356,14 +353,14 @@ namespace QuareTor.Engine.Stream
 			PlayList playList = null;
 			if(null == (playList = this.GetPlayListProc(playListID)))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			// An index of -1 adds nothing and returns Success after an info log.
 			if(playItemIdx == -1)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_ChapterImportToPlayList);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_ChapterImportToPlayList);
 				result.Code = AuthAppResultCode.Success; 
 				return result;
 			}
@@ -371,7 +368,7 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
 			if(playItem == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -380,14 +377,14 @@ namespace QuareTor.Engine.Stream
 
 			if(!playItem.HasClip)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoClipInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
 				return result;
 			}
 
 			ClipInfo clipInfo =(ClipInfo)m_pmng.GetClipInfo(playItem.ClipInfoID);
 			if(clipInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -396,20 +393,20 @@ namespace QuareTor.Engine.Stream
 
 			if(!clipInfo.HasVideoStream)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoVideoInClipInPlayItem);
 				return result;
 			}
 
 			if(playItem.GetVideoStreamFromSTN_table(0) == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoSelectionOfVideoInPlayItem);
 				return result;
 			}
 
-			ClipStreamInfo streamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.PRIMARY_VIDEO_CLIP, 0);
+			ClipStreamInfo streamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
 			if(streamInfo == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
@@ -419,15 +416,15 @@ namespace QuareTor.Engine.Stream
 			VideoAsset videoAsset = (VideoAsset)streamInfo.StreamAsset;
 			if(videoAsset == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return result;
 			}
 
 			// Slide show and slide menu video cannot take playlist marks.
-			if((videoAsset.VideoType == VideoType.SLIDE_SHOW_VIDEO) ||
-				(videoAsset.VideoType == VideoType.SLIDE_MENU_VIDEO))
+			if((videoAsset.VideoType == VideoType.VideoType_TimebaseSlideShow) ||
+				(videoAsset.VideoType == VideoType.VideoType_BrowsableSlideShow))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_VideoTypeIsSlideShow);
 				return result;
 			}
 
@@ -458,13 +455,13 @@ namespace QuareTor.Engine.Stream
 			ArrayList timeStampList = manager.GetChapter(pluginIdx, chapterFile, fileNameOfVesf, frameMode);
 			if(timeStampList == null)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_InvalidChapterFile, chapterFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidChapterFile, chapterFile);
 				return result;
 			}
-			// An empty chapter file returns Fault after only an info log.
+			// An empty chapter file returns Error after only an info log.
 			if(timeStampList.Count == 0)
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NoDataInChapterFile, chapterFile);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NoDataInChapterFile, chapterFile);
 				return result;
 			}
 
@@ -486,8 +483,8 @@ namespace QuareTor.Engine.Stream
 					
 					if(m_pmng.RemovePLMark( mark ).Code != AuthAppResultCode.Success)
 					{
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-						result.Code = AuthAppResultCode.Fault; 
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error; 
 						return result;
 					}
 				}
@@ -542,7 +539,7 @@ namespace QuareTor.Engine.Stream
 					TimeCode tc1 = TimeConverter.STCToTimeCode((uint)timeStampList[0], frameMode2, false);
 					TimeCode tc2 = TimeConverter.STCToTimeCode((uint)timeStampList[0], frameMode2, true);
 
-					LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
 					result.Code = AuthAppResultCode.Success; 
 					return result;
 				}
@@ -559,7 +556,7 @@ namespace QuareTor.Engine.Stream
 
 			if(!playList.IsAddOK_PlMark(insertIdx, timeStampList.Count))
 			{
-				LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_MaxPlayListMark);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_MaxPlayListMark);
 				return result;
 			}
 
@@ -573,13 +570,13 @@ namespace QuareTor.Engine.Stream
 				PlayList.PlayListMarkData newMark = (PlayList.PlayListMarkData)m_pmng.NewPLMark();
 				if(newMark == null)
 				{
-					LogCtrl.OutPut(LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return result;
 				}
 				
 				#region プレイリストマークの値設定
 					
-				newMark.Mark_Type = MarkType.PLAYLIST_TYPE;
+				newMark.Mark_Type = MarkType.EntryMark;
 				newMark.Ref_to_PlayItem_id = playItemIdx;
 				newMark.Mark_time_stamp = (uint)timeStampList[i];
 				// 0xFFFF is used as the entry ES PID for chapter marks.
@@ -596,7 +593,7 @@ namespace QuareTor.Engine.Stream
 
 				ConvertTime convTime;
 
-				// A null result ends the import with Fault before the database update. Marks
+				// A null result ends the import with Error before the database update. Marks
 				// already added stay in the in-memory play list.
 				convTime = StreamCheckRoutine.CheckPLMarkIsIPicture(newMark, m_pmng);
 
@@ -618,7 +615,7 @@ namespace QuareTor.Engine.Stream
 							result = playList.AddPlayListMark(insertIdx, newMark);	// プレイリスト内部のハンドリングへ
 							// Only a code of -1 is treated as failure here.
 							if ( -1 == (int)result.Code ) { 
-								LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+								LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 								return result; 
 							}
 							playListUpdateInfo.AddPlayListMarkIdx(insertIdx);	// プレイリスト変更情報に登録
@@ -631,7 +628,7 @@ namespace QuareTor.Engine.Stream
 							TimeCode tc1 = TimeConverter.STCToTimeCode(newMark.Mark_time_stamp, frameMode2, false);
 							TimeCode tc2 = TimeConverter.STCToTimeCode(newMark.Mark_time_stamp, frameMode2, true);
 
-							LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_NotAddPlmk_PlayListMarkAlreadyExists, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames);
 						}
 					}
 					else
@@ -639,7 +636,7 @@ namespace QuareTor.Engine.Stream
 						// 範囲内のプレイリストマーク追加
 						result = playList.AddPlayListMark(insertIdx, newMark);	// プレイリスト内部のハンドリングへ
 						if ( -1 == (int)result.Code ) { 
-							LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+							LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 							return result; 
 						}
 						playListUpdateInfo.AddPlayListMarkIdx(insertIdx);	// プレイリスト変更情報に登録
@@ -657,13 +654,13 @@ namespace QuareTor.Engine.Stream
 					{
 						TimeCode tc3 = TimeConverter.STCToTimeCode(playItem.IN_time, frameMode2, false);
 						TimeCode tc4 = TimeConverter.STCToTimeCode(playItem.IN_time, frameMode2, true);
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_MarkTimeIsLessThanPiInTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_MarkTimeIsLessThanPiInTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
 					}
 					else if(playItem.OUT_time < newMark.Mark_time_stamp)
 					{
 						TimeCode tc3 = TimeConverter.STCToTimeCode(playItem.OUT_time, frameMode2, false);
 						TimeCode tc4 = TimeConverter.STCToTimeCode(playItem.OUT_time, frameMode2, true);
-						LogCtrl.OutPut(LogWindowType.EDIT, LogType.INF, ErrMsg.ErrStr_MarkTimeIsMoreThanPiOutTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
+						LogCtrl.OutPut(LogWindowType.Result, LogType.Info, ErrMsg.ErrStr_MarkTimeIsMoreThanPiOutTime, tc1.Hours, tc1.Minutes, tc1.Seconds, tc1.Frames, tc2.Hours, tc2.Minutes, tc2.Seconds, tc2.Frames, tc3.Hours, tc3.Minutes, tc3.Seconds, tc3.Frames, tc4.Hours, tc4.Minutes, tc4.Seconds, tc4.Frames);
 					}
 				}
 			}
@@ -671,7 +668,7 @@ namespace QuareTor.Engine.Stream
 			// Persists the play list once after all marks are added; its result becomes the return
 			// value.
 			if (AuthAppResultCode.Success != (result = DBUpdate_PlayList( playList, false )).Code ) { 
-				LogCtrl.OutPut( LogWindowType.EDIT, LogType.ERR, ErrMsg.ErrStr_ApplicationError ); 
+				LogCtrl.OutPut( LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError ); 
 			}
 
 			return result;

@@ -42,6 +42,9 @@ namespace QuareTor.Objects.BD
             /// <summary>BonusView clips the simulator counts as main path clips (ESGroupInfo.IsMainPathClip).</summary>
             BonusView_2D = 0x08,
             BonusView_3D_LeftViewOnly = 0x09,
+            OneSubpath = 0x0A,
+            ChapterMovie = 0x0B,
+            Karaoke = 0x0C,
         }
 
         /// <summary>
