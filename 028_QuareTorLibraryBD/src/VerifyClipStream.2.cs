@@ -44,56 +44,56 @@ namespace QuareTor.Library.BD
 				for (int i = 0; i < resultList.Count; i++)
 				{
 					ClipStreamLib.SetInOutResult callResult = (ClipStreamLib.SetInOutResult)resultList[i];
-					if (callResult != ClipStreamLib.SetInOutResult.NoError)
+					if (callResult != ClipStreamLib.SetInOutResult.Success)
 					{
 						switch (callResult)
 						{
 							case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_INIOUTTIME_MORE_THAN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_MoreThanTime;
 								break;
 							// An out-of-range time reports the same code as a time past the limit,
 							// so the two cases cannot be told apart downstream.
 							case ClipStreamLib.SetInOutResult.Error_OutOfRange:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_INIOUTTIME_MORE_THAN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_MoreThanTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_OutOfRangeSPIMultiAngle:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_INIOUTTIME_OUT_OF_RANGE_SPI_MULTI_ANGLE;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OutOfRangeSPIMultiAngle;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_INIOUTTIME_OVER_OUT_TIME_SYNC_SPI;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_OverOutTimeSyncSPI;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_PreSPIOutTimeIsClipEndTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_PRE_SPI_OUT_TIME_IS_CLIP_END_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_PreSPIOutTimeIsClipEndTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIInTimeIsClipStartTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_CONNECTION_SPI_IN_TIME_IS_CLIP_START_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_ConnectionSPIInTimeIsClipStartTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SPISyncStartPtsOfPlayItemIsPIInTime:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SPI_SYNC_START_PTS_IS_PI_IN_TIME;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidINOUTtime_SPISyncStartPtsOfPlayItemIsPIInTime;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_ConnectionSPIPlayingIntervalLessThan3Sec:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_CONNECTION_SPI_PLAYINGINTERVAL_LESS_THAN_3SEC;
+								result.Code = AuthAppResultCode.VRFY_InvalidConectCond_SubPlayItemPlayingIntervalLessThan3Sec;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeGapIsLessThan3Sec:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_TIMEGAP_IS_LESS_THAN_3SEC;
+								result.Code = AuthAppResultCode.VRFY_GapTimeOfPrevAndCurentSubPlayItem_Is_below_3Second;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasTimeOverlap:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_TIMEOVERLAP;
+								result.Code = AuthAppResultCode.VRFY_ThereISOverlapBetweenPrevSubPlayItemAndCurentSubPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_SubPlayItemHasNoTimeGapIsNonSeamless:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_SUBPLAYITEM_HAS_NO_TIMEGAP_IS_NON_SEAMLESS;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItemIsNotSPConnectionConditon;
 								break;
 							case ClipStreamLib.SetInOutResult.Warning_MultiSubPlayItemHasNoTimeGapIsSeamlessConcatenated:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDWARN_MULTI_SUBPLAYITEM_HAS_NO_TIMEGAP_IS_SEAMLESSCONCATENATED;
+								result.Code = AuthAppResultCode.VRFY_MultiSubPlayItemNoInterval_Is_SeamlessConcatenated;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheOUT_timeOfPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsUnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_UNDER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_PREV_SUB_PLAY_ITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_UnderTheSyncStartPTSofPlayItemOfPrevSubPlayItem;
 								break;
 							case ClipStreamLib.SetInOutResult.Error_SyncStartPTSIsOverTheSyncStartPTSofPlayItemOfNextSubPlayItem:
-								result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_NEXT_SUB_PLAY_ITEM;
+								result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheSyncStartPTSofPlayItemOfNextSubPlayItem;
 								break;
 						}
 
@@ -144,7 +144,7 @@ namespace QuareTor.Library.BD
 		private AuthAppResult CheckSubPlayItemSyncStartPTS(PlayList playList, SubPath subPath, SubPlayItem subPlayItem)
 		{
 			// Starts as TS_ERR so that an early return at a missing play item reports failure.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.TS_ERR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			// A value of zero means no sync point was set, so none of the checks apply.
 			if (0 < subPlayItem.Sync_start_PTS_of_PlayItem)
@@ -185,7 +185,7 @@ namespace QuareTor.Library.BD
 					{
 						if (subPlayItem.Sync_start_PTS_of_PlayItem >= nextSubPlayItem.Sync_start_PTS_of_PlayItem)
 						{
-							result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_SYNC_START_PTS_OF_PLAYITEM_OF_NEXT_SUB_PLAY_ITEM;
+							result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheSyncStartPTSofPlayItemOfNextSubPlayItem;
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
@@ -202,7 +202,7 @@ namespace QuareTor.Library.BD
 						// check the Sync_start_PTS is over play time of playItem
 						if (subPlayItem.Sync_start_PTS_of_PlayItem >= playItem.OUT_time - playItem.IN_time)
 						{
-							result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+							result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 							if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 							{
 								return result;
@@ -220,7 +220,7 @@ namespace QuareTor.Library.BD
 					// check the Sync_start_PTS is over play time of playItem
 					if (subPlayItem.Sync_start_PTS_of_PlayItem >= playItem.OUT_time - playItem.IN_time)
 					{
-						result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_SYNC_START_PTS_IS_OVER_THE_OUT_TIME_OF_PLAYITEM;
+						result.Code = AuthAppResultCode.VRFY_SubPlayItem_InvalidSyncStartPTS_OverTheOUT_timeOfPlayItem;
 						if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 						{
 							return result;
@@ -279,10 +279,10 @@ namespace QuareTor.Library.BD
 			
 			switch (clip.ApplicationType)
 			{
-				case ClipInfo.ApplicationTypes.MainPath:
+				case ClipInfo.ApplicationTypes.MovieApplication:
 					result = VerifyMovieApplication(clip);
 					break;
-				case ClipInfo.ApplicationTypes.TimeBasedSlideShow:
+				case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 					result = VerifyTimebaseSlideshow(clip);
 					break;
 				case ClipInfo.ApplicationTypes.BrowsableSlideshow:
@@ -397,13 +397,13 @@ namespace QuareTor.Library.BD
 			{
 				if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				{
-					result.Code = AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_TYPE_AND_CLIP_ARE_MISMATCH;
+					result.Code = AuthAppResultCode.VRFY_Mismatch_SpiAppType_SubPathType;
 					return result;
 				}
 				else
 				{
 					SetErrorCode(ObjectType.SubPath,
-						subPath.ID, AuthAppResultCode.BDCLIPSTREAMGEN_BDERR_TYPE_AND_CLIP_ARE_MISMATCH);
+						subPath.ID, AuthAppResultCode.VRFY_Mismatch_SpiAppType_SubPathType);
 				}
 			}
 
@@ -438,19 +438,19 @@ namespace QuareTor.Library.BD
 
 				switch (clip.ApplicationType)
 				{
-					case ClipInfo.ApplicationTypes.MainPath:
+					case ClipInfo.ApplicationTypes.MovieApplication:
 						result = VerifyMovieApplication(clip);
 						break;
-					case ClipInfo.ApplicationTypes.TimeBasedSlideShow:
+					case ClipInfo.ApplicationTypes.TimebaseSlideshow:
 						result = VerifyTimebaseSlideshow(clip);
 						break;
-					case ClipInfo.ApplicationTypes.AudioPresentationPath:
+					case ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow:
 						result = VerifyMusicForBrowsableSlideShow(clip);
 						break;
-					case ClipInfo.ApplicationTypes.InteractiveGraphicsPath:
+					case ClipInfo.ApplicationTypes.PopupMenu:
 						result = VerifyPopupMenu(clip);
 						break;
-					case ClipInfo.ApplicationTypes.PresentationGraphicPath:
+					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
 						result = VerifyTextSubtitle(clip);
 						break;
 					case ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath:
@@ -486,11 +486,11 @@ namespace QuareTor.Library.BD
 						}
 
 						// Extra clip entries may only be IG or PG/text subtitle clips.
-						if (ClipInfo.ApplicationTypes.InteractiveGraphicsPath == multiClip.ApplicationType)
+						if (ClipInfo.ApplicationTypes.PopupMenu == multiClip.ApplicationType)
 						{
 							result = VerifyPopupMenu(multiClip);
 						}
-						else if (ClipInfo.ApplicationTypes.PresentationGraphicPath == multiClip.ApplicationType)
+						else if (ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath == multiClip.ApplicationType)
 						{
 							result = VerifyTextSubtitle(multiClip);
 						}
@@ -542,7 +542,7 @@ namespace QuareTor.Library.BD
 				}
 
 				ClipInfo clip = GetClipInfo(subPlayItem.ClipInfoID);
-				if (clip.ApplicationType == ClipInfo.ApplicationTypes.AudioPresentationPath)
+				if (clip.ApplicationType == ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow)
 				{
 					ArrayList primaryAudioStreamInfoArray = clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.PrimaryAudio);
 					for (int j = 0; j < primaryAudioStreamInfoArray.Count; j++)
@@ -563,7 +563,7 @@ namespace QuareTor.Library.BD
 
 								ClipInfo clip2 = GetClipInfo(subPlayItem2.ClipInfoID);
 
-								if (clip2.ApplicationType != ClipInfo.ApplicationTypes.AudioPresentationPath)
+								if (clip2.ApplicationType != ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow)
 								{
 									continue;
 								}
