@@ -1101,6 +1101,29 @@ namespace QuareTor.Common.Error
         /// </summary>
         VRFY_WARNING_FPBBufferMayBeOverFlow = -11020,
         /// <summary>BDN attribute value is invalid (BdnError message key RequiredAttributeIsMissing); -1312 follows the last BDN error, -1311.</summary>
-        BdnAttributeValueInvalid = -1312
+        BdnAttributeValueInvalid = -1312,
+        // Data Engine (035) codes that no member above means; -5022 on follow the DataEngine block.
+        /// <summary>パレットの読込・登録に失敗 (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        FailedToReadPalette = -5022,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        MetadataAppIDError = -5023,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        BdInfoAnalyzerFormatError = -5024,
+        /// <summary>the caller gives the whole message (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MppFileCopyFailed = -5025,
+        /// <summary>フォルダの移動に失敗 (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MoveFailed = -5026,
+        /// <summary>the caller gives the whole message (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MoveSrvExportPath = -5027,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_LoadIDLibraryBDMV = -5028,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_SignBDMV = -5029,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_BDROMVolume = -5030,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_UnLoadIDLibraryBDMV = -5031,
+        /// <summary>an ES or MUI file could not be copied (DataEditorEngine, 035)</summary>
+        NotFileCopy = -5032
     }
 }

@@ -24,13 +24,13 @@ namespace QuareTor.Engine.Data
     {
         private AuthAppResult RenewButtonID(long pageID, byte buttonIndex)
         {                                              
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             object pageObj = null;
 
             pageObj = projectManager.GetAsset(pageID, ObjectType.IG_PAGE);
             if (!(pageObj is IGPage))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             IGPage igPage = (IGPage)pageObj;
 
@@ -75,7 +75,7 @@ namespace QuareTor.Engine.Data
                 checkButton = (Button)buttonSortTbl[key];
                 if (key != checkButton.ButtonID)
                 {
-                    LogCtrl.OutPut(LogWindowType.Converter, LogType.ErrorMsg, string.Format(DataEngineErrMsg.ChangeButtonIDInfo, checkButton.Name, key, checkButton.ButtonID));
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, string.Format(DataEngineErrMsg.ChangeButtonIDInfo, checkButton.Name, key, checkButton.ButtonID));
                 }
             }
 
@@ -89,7 +89,7 @@ namespace QuareTor.Engine.Data
 
             if (bChange)
             {
-                LogCtrl.OutPut(LogWindowType.Converter, LogType.WarningMsg, DataEngineErrMsg.NaviCmdIsAdjusted);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, DataEngineErrMsg.NaviCmdIsAdjusted);
             }
 
             return result;
@@ -101,11 +101,11 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult MovePageRenewPageID(object srcDisplaySetObj, byte srcIndex, object dstDisplaySetObj, int dstIndex)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(srcDisplaySetObj is IGDisplaySet))
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
             if (!(dstDisplaySetObj is IGDisplaySet))
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
 
             IGDisplaySet srcDisplaySet = (IGDisplaySet)srcDisplaySetObj;
             IGDisplaySet dstDisplaySet = (IGDisplaySet)dstDisplaySetObj;
@@ -151,11 +151,11 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult GetPageIndex(object igDisplaySetObj, long pageID, ref byte pageIndex)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(igDisplaySetObj is IGDisplaySet))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             IGDisplaySet igDisplaySet = (IGDisplaySet)igDisplaySetObj;
 
@@ -188,11 +188,11 @@ namespace QuareTor.Engine.Data
         private AuthAppResult SetWindowParam(object windowObj, long parentID, ObjectType parentObjType, bool PasteFlag)
         {
             object assetObj = null;
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(windowObj is Window))
             {
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             Window window = (Window)windowObj;
@@ -201,14 +201,14 @@ namespace QuareTor.Engine.Data
             object gpAssetObj = projectManager.GetUpstreamAssetObject(parentID, parentObjType, ObjectType.GRAPHIC_ASSET);
             if (gpAssetObj == null)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             if (ObjectType.PG_EPOCH == parentObjType)
             {
                 if (!(gpAssetObj is PGAsset))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 PGAsset pg = (PGAsset)gpAssetObj;
 
@@ -232,14 +232,14 @@ namespace QuareTor.Engine.Data
                 // At most two windows per epoch; a third is rejected with WindowMaxOver.
                 if (2 == ((PGEpoch)assetObj).Windows.Count)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.WindowMaxOver);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.WindowMaxOver);
                 }
 
                 // Rejects the window if its area cannot be added next to the existing windows in
                 // the video frame. This is a warning code, not FAIL.
                 if (!IGPGCheck.CulcAdditionWindowArea(window, ((PGEpoch)assetObj).Windows, pg.VideoHeight, pg.VideoWidth))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_27);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NoWindowAddArea);
                 }
             }
             else if (ObjectType.EFFECT_SEQUENCE == parentObjType)
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Data
                 if (!(gpAssetObj is IGAsset))
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.FAIL,
+                        AuthAppResultCode.Error,
                         DataEngineErrMsg.ApplicationError);
                 }
                 IGAsset ig = (IGAsset)gpAssetObj;
@@ -272,7 +272,7 @@ namespace QuareTor.Engine.Data
                 if (2 == ((EffectSequence)assetObj).Windows.Count)
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.FAIL,
+                        AuthAppResultCode.Error,
                         DataEngineErrMsg.WindowMaxOver);
                 }
 
@@ -283,7 +283,7 @@ namespace QuareTor.Engine.Data
                     ig.VideoWidth))
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.WARNING_CHECK_ID_27,
+                        AuthAppResultCode.DataEngine_NoWindowAddArea,
                         DataEngineErrMsg.NoWindowAddArea);
                 }
             }
@@ -295,10 +295,10 @@ namespace QuareTor.Engine.Data
 
         private AuthAppResult AddBdmvFont(object fontObject)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(fontObject is FontAsset))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             FontAsset font = (FontAsset)fontObject;
 
@@ -318,20 +318,20 @@ namespace QuareTor.Engine.Data
 		/// </summary>
 		private AuthAppResult CheckSoundWaveTotalSize()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             long keyFileTotalSize = 0;
             ProjectMng prjMng = projectManager;
             result = SoundBdmv.GetFileSize(prjMng, ref keyFileTotalSize);
             if (!result.IsResultSuccess)
             {
-                if (AuthAppResultCode.WARNING_CHECK_ID_200 == result.Code)
+                if (AuthAppResultCode.NumOfSoundWaveZeroError == result.Code)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_200);
+                    return WrapErrMsgOutPut(AuthAppResultCode.NumOfSoundWaveZeroError);
                 }
-                if (AuthAppResultCode.WARNING_CHECK_ID_201 == result.Code)
+                if (AuthAppResultCode.InvalidParamOfSoundData == result.Code)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_201);
+                    return WrapErrMsgOutPut(AuthAppResultCode.InvalidParamOfSoundData);
                 }
             }
 			return result;
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Data
 
 		private AuthAppResult RemoveBdmvFont(uint fontFileID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// Must build the same name as AddBdmvFont, or the remove will not match the file that
 			// was added.
@@ -359,11 +359,11 @@ namespace QuareTor.Engine.Data
             ref ObjectType objectType,
             ref CodingType codingType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (null == filePath)
             {
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
                 return result.Code;
             }
 
@@ -380,10 +380,10 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult SetGraphicAssetParam(object assetObj, ObjectType objType)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
             if (!(assetObj is AbstractAsset))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
             AbstractAsset asset = (AbstractAsset)assetObj;
@@ -416,12 +416,12 @@ namespace QuareTor.Engine.Data
             // two return paths.
             if (DialogResult.Cancel == dialogRes)
             {
-                res.Code = AuthAppResultCode.WARNING_CHECK_ID_1000;
+                res.Code = AuthAppResultCode.Cancel;
                 return res;
             }
             else if (DialogResult.OK != dialogRes)
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
 
@@ -432,7 +432,7 @@ namespace QuareTor.Engine.Data
                 if (!(assetObj is GraphBaseAsset))
                 {
                     f.Dispose();
-                    res.Code = AuthAppResultCode.FAIL;
+                    res.Code = AuthAppResultCode.Error;
                     return res;
                 }
 
@@ -446,7 +446,7 @@ namespace QuareTor.Engine.Data
                 if (!(assetObj is TextSTAsset))
                 {
                     f.Dispose();
-                    res.Code = AuthAppResultCode.FAIL;
+                    res.Code = AuthAppResultCode.Error;
                     return res;
                 }
 
@@ -505,10 +505,10 @@ namespace QuareTor.Engine.Data
             // Reset to true after each check, so every sound reference starts as not yet found.
             bool isSearch = true;
 
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
             if (!(assetObj is AbstractAsset))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
             AbstractAsset asset = (AbstractAsset)assetObj;
@@ -517,7 +517,7 @@ namespace QuareTor.Engine.Data
             // The true argument asks for child objects, so buttons on nested pages are included.
             if (!projectManager.GetChildObjectInfo(asset.ObjectType, assetObj, true, ref subInfoList))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
 
@@ -606,7 +606,7 @@ namespace QuareTor.Engine.Data
             ArrayList objectInfos,
             ArrayList fontList)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
             foreach (FontAsset font in fontList)
             {
@@ -624,7 +624,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private bool ClearAllPageRefPalette(object assetObj, long paletteID)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(assetObj is IGDisplaySet))
             {

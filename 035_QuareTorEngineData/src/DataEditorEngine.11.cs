@@ -18,7 +18,7 @@ using QuareTor.Library;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 using Sonic.ScenaristDesignerImport;
 
@@ -35,14 +35,14 @@ namespace QuareTor.Engine.Data
         public AuthAppResult CheckGraphicMoveDstSameName(object dstParentObj, object moveAssetObj) {
             // The result starts as nullParam, so a destination whose object type does not match
             // its runtime class returns that code.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.nullParam);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             IAssetObject pobj = (IAssetObject)dstParentObj;
             IAssetObject mAsset = (IAssetObject)moveAssetObj;
 
             // Moving within the same parent cannot create a new name clash, so it succeeds without
             // scanning children.
             if (pobj.ID == mAsset.ParentObjectID) {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
 
@@ -113,20 +113,20 @@ namespace QuareTor.Engine.Data
             // Names are compared with ==, so the check is exact and case-sensitive.
             foreach (String name in childList) {
                 if (name == mAsset.Name) {
-                    result.Code = AuthAppResultCode.errorDataDuplicateNameAsset;
+                    result.Code = AuthAppResultCode.NameErrorSameName;
                     return result;
                 }
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         public AuthAppResult SetMinEffectDurationValue(object effectSeqObj) {
             //パラメータチェック
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(effectSeqObj is EffectSequence)) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -141,7 +141,7 @@ namespace QuareTor.Engine.Data
                         effect.SetEffectDuration(minimumVal, effectSeq);
                     }
                 } catch (Exception ex) {
-                    return WrapErrMsgOutPut(AuthAppResultCode.nullParam, ex.Message);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, ex.Message);
                 }
 
                 // Each effect is saved right after adjustment; a save failure stops the loop,
@@ -156,7 +156,7 @@ namespace QuareTor.Engine.Data
 
         public AuthAppResult SelectVideoType(ref VideoType videoType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // The dialog instance is created and then dropped; the chosen type comes from
             // whichever handler answers OnDataTypeResolve.
@@ -169,7 +169,7 @@ namespace QuareTor.Engine.Data
             // With no handler attached, the Cancel and VideoType defaults of the event arguments
             // decide the outcome.
             if (e.Cancel) {
-                result.Code = AuthAppResultCode.errorCancelByUser;
+                result.Code = AuthAppResultCode.Cancel;
                 return result;
             }
             videoType = e.VideoType;
@@ -333,12 +333,12 @@ namespace QuareTor.Engine.Data
                 // インポート処理失敗
 				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
 				{
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
 				else if ((DataEngineAuthAppResultCode)m_result.Code != DataEngineAuthAppResultCode.errorCancelByUser)
 				{
 					// キャンセル以外でエラーだった場合、エラーログをout
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.FailedScenaristDesignerImport, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedScenaristDesignerImport, fileName);
 				}
 			} 
 			else 
@@ -414,7 +414,7 @@ namespace QuareTor.Engine.Data
 				// alt 不正なファイル
 				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
 				{
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
 				// lat キャンセルでエラー
 				else if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.errorCancelByUser)
@@ -426,7 +426,7 @@ namespace QuareTor.Engine.Data
 				else 
 				{
 					// エラーログを出力する
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.FailedScenaristDesignerUpdate, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedScenaristDesignerUpdate, fileName);
 				}
 			}
 			return m_result;
@@ -592,9 +592,9 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult AddActualDecodeProc(String muiFilePath, Object assetObj, ref ArrayList soundList, ref ArrayList fontList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (muiFilePath == null) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -629,14 +629,14 @@ namespace QuareTor.Engine.Data
         // AddActualParamSetの拡張（空でなく、リネームしたくない時の処理を分けた）
         private AuthAppResult AddActualParamSet(Object assetObj, Int64 parentID, String filePath, ArrayList esFilePathList, bool isRename)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.nullParam);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             //アセットの親ID、ファイルの更新日時とファイル名を設定。
             if (!(assetObj is AbstractAsset)) return result;
             AbstractAsset asset = (AbstractAsset)assetObj;
 
             //エンコードするファイルの更新日時、ファイルサイズを設定し、Encodeファイルの整合性をチェック
-            if (SetLastWriteTimeAndFileSize(asset) != AuthAppResultCode.NoError) {
+            if (SetLastWriteTimeAndFileSize(asset) != AuthAppResultCode.Success) {
                 return result;
             }
 
@@ -653,7 +653,7 @@ namespace QuareTor.Engine.Data
                 asset.Name = System.IO.Path.GetFileName(filePath);
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result; 
         }
 
@@ -662,7 +662,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult AddActualAfterSetDBProc(Object assetObj, Int64 objectID, ArrayList objectInfos, ArrayList soundList, ArrayList fontList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             IAssetObject asset = (IAssetObject)assetObj;
             // ObjectInfoを格納
@@ -693,7 +693,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult SetLabelOfNaviCmd(long igID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // An id of -1 means there is no IG to process and is returned as success.
             if (-1 == igID) {
                 return result;
@@ -751,7 +751,7 @@ namespace QuareTor.Engine.Data
                     }
                 }
             } catch (Exception) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
             }
 
             return result;

@@ -174,13 +174,13 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		private AuthAppResult WrapAddAsset(object addObject, ref long addedObjectID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool actualSound = true;
 			// Only IAssetObject values are accepted; anything else returns ResultBadArg before any
 			// project change.
 			if (!(addObject is IAssetObject))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Data
 				// unchanged and an error message is shown.
 				if (!IsAddActualFont(iAsset))
 				{
-					result.Code = AuthAppResultCode.AssemblyErrorFontNum;
+					result.Code = AuthAppResultCode.TooManyFonts;
 					WrapErrMsgOutPut(result.Code);
 					return result;
 				}
@@ -224,12 +224,12 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		public AuthAppResult WrapSetAsset(object setObject)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool beforeActualSound = true;
 			bool afterActualSound = true;
 			if (!(setObject is IAssetObject))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -276,7 +276,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		private AuthAppResult WrapRemoveAsset(long ObjectID, ObjectType removeObjectType)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Disc file entries are touched only after the asset was actually removed.
 			result = projectManager.RemoveAsset(ObjectID, removeObjectType);
 			if (!result.IsResultSuccess)
@@ -323,13 +323,13 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public AuthAppResult EsMuiOdsReproduction(EncodedObjectInfo encodeObjInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
 				if (!(encodeObjInfo.pasteObject is AbstractAsset))
 				{
-					result.Code = AuthAppResultCode.ResultBadArg;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -350,7 +350,7 @@ namespace QuareTor.Engine.Data
 				// other than IG and PG skip that step and go straight to the file copies.
 				if (!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.ResultBadArg;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -382,19 +382,19 @@ namespace QuareTor.Engine.Data
 				}
 				else
 				{
-					return this.WrapErrMsgOutPut(AuthAppResultCode.NotFile, jsAsset.FilePath);
+					return this.WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, jsAsset.FilePath);
 				}
 			}
 			catch
 			{
-				return this.WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+				return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 			}
 
 			return result;
 		}
 		public AuthAppResult PGOdsAssetOdsFileReproduction(PGAsset pgAsset)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// The graphic asset is fetched first so that composition object references are loaded
 			// before they are walked.
@@ -425,7 +425,7 @@ namespace QuareTor.Engine.Data
 							// new copy.
 							if (!Directory.Exists(Path.GetDirectoryName(cobj.ObjectRef.FilePath)))
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.NotFile, cobj.ObjectRef.FilePath);
+								return WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, cobj.ObjectRef.FilePath);
 							}
 							// The copy goes into a PgODS_<asset ID> folder that sits beside the
 							// folder holding the source file.
@@ -473,14 +473,14 @@ namespace QuareTor.Engine.Data
 							}
 							else
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.NotFile, newOds.FilePath);
+								return WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, newOds.FilePath);
 							}
 
 							long newObjectID = 0;
 							result = WrapAddAsset(newOds, ref newObjectID);
 							if (!result.IsResultSuccess)
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+								return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 							}
 							// The composition object is pointed at the new copy only after it has
 							// been added, so SetAsset stores a reference with its new ID.
@@ -488,7 +488,7 @@ namespace QuareTor.Engine.Data
 							result = WrapSetAsset(cobj);
 							if (!result.IsResultSuccess)
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+								return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 							}
 						}
 					}
@@ -502,11 +502,11 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public AuthAppResult ODSReproductionIG(EncodedObjectInfo encodeObjInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (!(encodeObjInfo.pasteObject is IGAsset))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			//抜き出し対象用フィルタリング用
@@ -535,13 +535,13 @@ namespace QuareTor.Engine.Data
 									}
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 									result = WrapSetAsset(cobj);
 
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 								}
 
@@ -559,12 +559,12 @@ namespace QuareTor.Engine.Data
 									}
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 									result = WrapSetAsset(cobj);
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 								}
 						//buttonOverlapGroup
@@ -587,7 +587,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -605,7 +605,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -623,7 +623,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -638,13 +638,13 @@ namespace QuareTor.Engine.Data
 								// holds the last SetObjectRefODS result for this button.
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 							}
 					}
 
 			// Every failure path has already returned, so reaching here means success.
-			result.Code = AuthAppResultCode.ResultOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		/// <summary>
@@ -655,7 +655,7 @@ namespace QuareTor.Engine.Data
 		public AuthAppResult ODSReproductionPG(EncodedObjectInfo encodeObjInfo)
 		{
 			// The result starts as BadArg, so a non-PG paste object returns it unchanged.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultBadArg);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (!(encodeObjInfo.pasteObject is PGAsset))
 			{
@@ -696,18 +696,18 @@ namespace QuareTor.Engine.Data
 
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 								result = WrapSetAsset(cobj);
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 
 							}
 						}
 
-			result.Code = AuthAppResultCode.ResultOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion

@@ -8,13 +8,12 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.Mui;
 using QuareTor.Objects.Asset;
-using Sonic.ScenaristDesignerImport;
 
 namespace QuareTor.Engine.Data
 {
@@ -39,7 +38,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果の取得（失敗する場合は、削除するオブジェクトのIndexを-1にして返す）</returns>
 		public AuthAppResult GetGraphicObjectIndex(object parentObject, object removeObj, ref int removeIndex)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// A null parent counts as success and leaves removeIndex unchanged.
 			if (parentObject == null)
@@ -51,7 +50,7 @@ namespace QuareTor.Engine.Data
 
 			if (!(parentObject is QuareTor.Common.Interface.IAssetObject))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -65,7 +64,7 @@ namespace QuareTor.Engine.Data
 
 			if (!(removeObj is QuareTor.Common.Interface.IAssetObject))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -80,7 +79,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.IgEpoch:
 					if (!(parentObject is IGAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGAsset igAsset = (IGAsset)parentObject;
@@ -97,7 +96,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.IgDisplaySet:
 					if (!(parentObject is IGEpoch))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGEpoch igEpoch = (IGEpoch)parentObject;
@@ -114,7 +113,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.IgPage:
 					if (!(parentObject is IGDisplaySet))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGDisplaySet igDs = (IGDisplaySet)parentObject;
@@ -131,7 +130,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.Effect:
 					if (!(parentObject is EffectSequence))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -149,7 +148,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.IgPage2:
 					if (!(parentObject is IGPage))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGPage igPage = (IGPage)parentObject;
@@ -167,7 +166,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.Button:
 					if (!(parentObject is ButtonOverlapGroup))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -186,7 +185,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.PgEpoch:
 					if (!(parentObject is PGAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -209,7 +208,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.PgDisplaySet:
 					if (!(parentObject is PGEpoch))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -235,7 +234,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.TsDialogPresentation:
 					if (!(parentObject is TextSTAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -255,7 +254,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.TsRegionStyle:
 					if (!(parentObject is TextSTDialogStyle))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -275,7 +274,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.TsUserControlStyle:
 					if (!(parentObject is TextSTRegionStyle))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -295,7 +294,7 @@ namespace QuareTor.Engine.Data
 				case ObjectType.TsDialogRegion:
 					if (!(parentObject is TextSTDialogPresentation))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -320,7 +319,7 @@ namespace QuareTor.Engine.Data
 					{
 						if (!(parentObject is IGDisplaySet))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -349,7 +348,7 @@ namespace QuareTor.Engine.Data
 					{
 						if (!(parentObject is EffectSequence))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						EffectSequence effSeq = (EffectSequence)parentObject;
@@ -367,7 +366,7 @@ namespace QuareTor.Engine.Data
 					{
 						if (!(parentObject is PGEpoch))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -393,7 +392,7 @@ namespace QuareTor.Engine.Data
 					{
 						if (!(parentObject is Effect))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)parentObject;
@@ -411,7 +410,7 @@ namespace QuareTor.Engine.Data
 					{
 						if (!(parentObject is PGDisplaySet))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						PGDisplaySet pGDisplaySet = (PGDisplaySet)parentObject;
@@ -448,7 +447,7 @@ namespace QuareTor.Engine.Data
 		// ========== ここから：StillImage のODSに対応 ==========
 		public AuthAppResult SetObjectRefODS(ref ArrayList compareObjectIdList, StillImage stillImage, AbstractAsset topObject, out OdsAsset setStillImage)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			setStillImage = new OdsAsset();
 
 			// The list maps old still-image IDs to new ones. An image seen before reuses the ODS
@@ -467,7 +466,7 @@ namespace QuareTor.Engine.Data
 					}
 					else
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 
 					}
 					return result;
@@ -501,7 +500,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public static AuthAppResult SetButtonNumericSelectValue(Button button, ProjectMng prjmng)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 親のPageを取得
 			object parent;
@@ -510,7 +509,7 @@ namespace QuareTor.Engine.Data
 			parent = prjmng.GetUpstreamAssetObject(button.ParentObjectID, ObjectType.IgPage2, ObjectType.IgPage);
 			if (!(parent is IGPage))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			IGPage parentPage = (IGPage)parent;
@@ -546,7 +545,7 @@ namespace QuareTor.Engine.Data
 				}
 			}
 			// ここまで来たら空きなし
-			result.Code = AuthAppResultCode.Failed;
+			result.Code = AuthAppResultCode.Error;
 			return result;
 		}
 		#endregion
@@ -605,12 +604,12 @@ namespace QuareTor.Engine.Data
 		{
 			if (!(oldObj is VideoAsset))
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.Failed);
+				this.WrapErrMsgOutPut(AuthAppResultCode.Error);
 				return false;
 			}
 			if (!(newObj is VideoAsset))
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.Failed);
+				this.WrapErrMsgOutPut(AuthAppResultCode.Error);
 				return false;
 			}
 			VideoAsset oldAsset = (VideoAsset)oldObj;
@@ -619,7 +618,7 @@ namespace QuareTor.Engine.Data
 			// Only the frame rate code is compared; other changes pass this check.
 			if (oldAsset.FrameRateCode != newAsset.FrameRateCode)
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.FrameRateFault, DataEngineErrMsg.FrameRateDifferent);
+				this.WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateDifferent);
 				return false;
 			}
 			return true;

@@ -3,26 +3,18 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.Xml;
 using QuareTor.Library;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.BDNImport;
 using QuareTor.Library.Mui;
-using QuareTor.Library.Xui;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Operate;
-using QuareTor.UI.Op.Move;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;
 using QuareTor.UI.Log;
-using QuareTor.UI.Replace;
-using QuareTor.UI.StatusBar;
-using QuareTor.UI.Tree;
 using NSAssetIF = QuareTor.Common.Interface.IAssetObject;
 using QuareTor.Resource;
 using QuareTor.Environment;
-using QuareTor.UI.CapInfoEditlLogWindow;
 
 namespace QuareTor.Engine.Data
 {
@@ -62,81 +54,81 @@ namespace QuareTor.Engine.Data
                 // unlisted code log nothing but are still wrapped and returned unchanged.
                 switch (resultCode)
                 {
-                    case AuthAppResultCode.FileNotFoundError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.FileNotFoundError, errMsgStr);// データエディタで指定したパスにファイルが見つからない。
+                    case AuthAppResultCode.FileNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FileNotFoundError, errMsgStr);// データエディタで指定したパスにファイルが見つからない。
                         break;
-                    case AuthAppResultCode.FMuiFileLoadFailedError:
+                    case AuthAppResultCode.MUIFileReadError:
                         // For this code errMsgStr is the whole message, not an insert into a fixed
                         // text, so a null errMsgStr leaves the entry without text.
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, errMsgStr);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, errMsgStr);
                         break;
-                    case AuthAppResultCode.EsTypeFailedFromVesFileError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.EsTypeFailedFromVesFileError, errMsgStr);// Ves遷移Esファイルの読み込みに失敗
+                    case AuthAppResultCode.DataEngine_GetEsTypeFailedFromVesFile:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.EsTypeFailedFromVesFileError, errMsgStr);// Ves遷移Esファイルの読み込みに失敗
                         break;
-                    case AuthAppResultCode.NotSuportedExtensionError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.NotSuportedExtensionError, errMsgStr);// 非対応拡張子
+                    case AuthAppResultCode.DataEngine_NotSuportedExtension:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotSuportedExtensionError, errMsgStr);// 非対応拡張子
                         break;
-                    case AuthAppResultCode.MuiFileNotFoundError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MuiFileNotFoundError, errMsgStr);
+                    case AuthAppResultCode.DataEngine_MuiFileNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MuiFileNotFoundError, errMsgStr);
                         break;
-                    case AuthAppResultCode.XuiFileNotFound:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.XuiFileNotFound, errMsgStr);
+                    case AuthAppResultCode.DataEngine_XuiFileNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.XuiFileNotFound, errMsgStr);
                         break;
-                    case AuthAppResultCode.DecodeFailedError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.DecodeFailedError, errMsgStr);
+                    case AuthAppResultCode.DataEngine_DecodeFailed:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.DecodeFailedError, errMsgStr);
                         break;
-                    case AuthAppResultCode.NameTooLong:
+                    case AuthAppResultCode.NameErrorTooLong:
                         // Codes that pass no errMsgStr use only the fixed message, so any text
                         // given by the caller is ignored.
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.NameTooLong);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NameTooLong);
                         break;
-                    case AuthAppResultCode.MoveDstSameObjectName:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MoveDstSameObjectName);
+                    case AuthAppResultCode.MoveErrorSameNameObject:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MoveDstSameObjectName);
                         break;
-                    case AuthAppResultCode.ReplaceDifferentCodingTypeError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ReplaceDifferentCodingTypeError);// アセット置き換えで異なる圧縮形式を選択
+                    case AuthAppResultCode.DataEngine_ReplaceDifferentCodingType:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ReplaceDifferentCodingTypeError);// アセット置き換えで異なる圧縮形式を選択
                         break;
-                    case AuthAppResultCode.ReplaceDifferentValueError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ReplaceDifferentValueError, errMsgStr);
+                    case AuthAppResultCode.DataEngine_ReplaceDifferentValue:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ReplaceDifferentValueError, errMsgStr);
                         break;
-                    case AuthAppResultCode.ESFileNotFoundError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ESFileNotFoundError, errMsgStr);// ESファイルが見つからない。
+                    case AuthAppResultCode.DataEngine_ESFileNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ESFileNotFoundError, errMsgStr);// ESファイルが見つからない。
                         break;
-                    case AuthAppResultCode.NoWindowAddArea:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.NoWindowAddArea);
+                    case AuthAppResultCode.DataEngine_NoWindowAddArea:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NoWindowAddArea);
                         break;
                     case AuthAppResultCode.MaxSizeOfSoundBdmvError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MaxSizeOfSoundBdmvError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MaxSizeOfSoundBdmvError);
                         break;
                     case AuthAppResultCode.MaxNumOfSoundWaveError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MaxNumOfSoundWaveError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MaxNumOfSoundWaveError);
                         break;
-                    case AuthAppResultCode.SameNameObjectExist:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.SameNameObjectExist);
+                    case AuthAppResultCode.NameErrorSameName:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.SameNameObjectExist);
                         break;
-                    case AuthAppResultCode.ReferencedObjectCanNotDeleteError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ReferencedObjectCanNotDeleteError, errMsgStr);
+                    case AuthAppResultCode.DataEngine_ReferencedObjectCanNotDelete:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ReferencedObjectCanNotDeleteError, errMsgStr);
                         break;
-                    case AuthAppResultCode.FailedFileReadError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.FailedFileReadError, errMsgStr);
+                    case AuthAppResultCode.ReadFileError:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedFileReadError, errMsgStr);
                         break;
-                    case AuthAppResultCode.BDNImportFailed:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.BDNImportFailed);// BDN形式のファイル読み込みに失敗しました。
+                    case AuthAppResultCode.DataEngine_BDNImportFailed:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.BDNImportFailed);// BDN形式のファイル読み込みに失敗しました。
                         break;
-                    case AuthAppResultCode.MicrosoftPlatformEntryIsNotFoundError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MicrosoftPlatformEntryIsNotFoundError, errMsgStr);   // ttfファイルの文字列解析に失敗しました。Microsoftプラットフォームが見つかりませんでした。                     
+                    case AuthAppResultCode.FontNamingTable_MicrosoftPlatformEntryIsNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MicrosoftPlatformEntryIsNotFoundError, errMsgStr);   // ttfファイルの文字列解析に失敗しました。Microsoftプラットフォームが見つかりませんでした。                     
                         break;
-                    case AuthAppResultCode.EnglishEntryIsNotFoundError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Warning, DataEngineErrMsg.EnglishEntryIsNotFoundError, errMsgStr);  // ttfファイルの文字列解析に失敗しました。英語（アメリカ）のコードページが見つかりませんでした。
+                    case AuthAppResultCode.FontNamingTable_Warning_EnglishEntryIsNotFound:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, DataEngineErrMsg.EnglishEntryIsNotFoundError, errMsgStr);  // ttfファイルの文字列解析に失敗しました。英語（アメリカ）のコードページが見つかりませんでした。
                         break;
-                    case AuthAppResultCode.AlreadyRegisteredGraphicES:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.AlreadyRegisteredGraphicES, errMsgStr);  // ESファイルはすでに登録されています。
+                    case AuthAppResultCode.DataEngine_AlreadyRegistereGraphicES:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.AlreadyRegisteredGraphicES, errMsgStr);  // ESファイルはすでに登録されています。
                         break;
                     case AuthAppResultCode.FailedToReadPalette:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.FailedToReadPalette);  // ImageObjectからパレット情報の読み込みに失敗しました。
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedToReadPalette);  // ImageObjectからパレット情報の読み込みに失敗しました。
                         break;
-                    case AuthAppResultCode.ActualFontFileMaximumNumber:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ActualFontFileMaximumNumber);
+                    case AuthAppResultCode.TooManyFonts:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ActualFontFileMaximumNumber);
                         break;
                     case AuthAppResultCode.Success:
                         break;
@@ -144,36 +136,36 @@ namespace QuareTor.Engine.Data
                         break;
                     case AuthAppResultCode.BdInfoAnalyzerFormatError:
                         break;
-                    case AuthAppResultCode.ESFileIllegalFormatError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ESFileIllegalFormatError, errMsgStr);
+                    case AuthAppResultCode.ESFileFormatError:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ESFileIllegalFormatError, errMsgStr);
                         break;
-                    case AuthAppResultCode.ReproductionFailedError:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.ReproductionFailedError, errMsgStr);
+                    case AuthAppResultCode.DataEngine_ReproductionFailed:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.ReproductionFailedError, errMsgStr);
                         break;
-                    case AuthAppResultCode.VideoSizeDifferent:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.VideoSizeDifferent);
+                    case AuthAppResultCode.DataEngine_VideoSizeDifferent:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.VideoSizeDifferent);
                         break;
                     case AuthAppResultCode.MppFileCopyFailed:
                         // As with FMuiFileLoadFailedError, the caller supplies the complete
                         // message.
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, errMsgStr);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, errMsgStr);
                         break;
                     case AuthAppResultCode.MoveFailed:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MoveFailed);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MoveFailed);
                         break;
                     case AuthAppResultCode.MoveSrvExportPath:
                         // As with FMuiFileLoadFailedError, the caller supplies the complete
                         // message.
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, errMsgStr);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, errMsgStr);
                         break;
                     case AuthAppResultCode.MoveErrorSelfDirectory:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MoveErrorSelfDirectory);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MoveErrorSelfDirectory);
                         break;
-                    case AuthAppResultCode.MoveErrorBackColorInfo:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
+                    case AuthAppResultCode.DataEngine_MoveErrorBackColorInfo:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
                         break;
-                    case AuthAppResultCode.OtherExistingFile:
-                        LogCtrl.OutPut(LogWindowType.MainWindow, LogType.Error, DataEngineErrMsg.OtherExistingFile);
+                    case AuthAppResultCode.DataEngine_OtherExistingFile:
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.OtherExistingFile);
                         break;
                     case AuthAppResultCode.IDKeyAPI_LoadIDLibraryBDMV:
                         break;

@@ -7,7 +7,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Resource.String.Engine;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Data
@@ -34,7 +33,7 @@ namespace QuareTor.Engine.Data
                                                                            parentObjType, ObjectType.TextSubtitle);
                         if (!(textObj is TextSTAsset))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                         TextSTAsset textAsset = (TextSTAsset)textObj;
@@ -52,7 +51,7 @@ namespace QuareTor.Engine.Data
                                                                            parentObjType, ObjectType.TextSubtitle);
                         if (!(textObj is TextSTAsset))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         TextSTAsset textAsset = (TextSTAsset)textObj;
                         // Only the first region style pasted into a subtitle with none is spread
@@ -72,7 +71,7 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(region);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                     }
                                 }
                             }
@@ -88,7 +87,7 @@ namespace QuareTor.Engine.Data
                                                                  parentObjType, ObjectType.EffectSequence);
                             if (!(windowObj is EffectSequence))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             EffectSequence effectSequence = (EffectSequence)windowObj;
@@ -116,7 +115,7 @@ namespace QuareTor.Engine.Data
                             windowObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,parentObjType, ObjectType.PGEpoch);
                             if (!(windowObj is PGEpoch))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,DataEngineErrMsg.ApplicationError);
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,DataEngineErrMsg.ApplicationError);
                             }
                             PGEpoch pgEpoch = (PGEpoch)windowObj;
                             // Loads the epoch's graphic children so its Windows list is filled
@@ -134,7 +133,7 @@ namespace QuareTor.Engine.Data
                         }
                         else
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         break;
                     }
@@ -145,7 +144,7 @@ namespace QuareTor.Engine.Data
                             object graphObj = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                             if (!(graphObj is PGEpoch))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             PGEpoch pgEpoch = (PGEpoch)graphObj;
@@ -167,7 +166,7 @@ namespace QuareTor.Engine.Data
                                         result = projectManager.SetAsset(composition);
                                         if (!result.IsResultSuccess)
                                         {
-                                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                         }
                                     }
                                 }
@@ -178,7 +177,7 @@ namespace QuareTor.Engine.Data
                             object graphObj = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                             if (!(graphObj is EffectSequence))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             EffectSequence effectSequence = (EffectSequence)graphObj;
@@ -196,7 +195,7 @@ namespace QuareTor.Engine.Data
                                         result = projectManager.SetAsset(composition);
                                         if (!result.IsResultSuccess)
                                         {
-                                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                         }
                                     }
                                 }
@@ -204,7 +203,7 @@ namespace QuareTor.Engine.Data
                         }
                         else
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error,DataEngineErrMsg.ApplicationError);
                         }
                         break;
                     }
@@ -213,7 +212,7 @@ namespace QuareTor.Engine.Data
                         object igEpoch = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                         if (!(igEpoch is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGDisplaySet displaySet = (IGDisplaySet)igEpoch;
                         // A page pasted into a display set with no palette stays without one; a
@@ -222,7 +221,7 @@ namespace QuareTor.Engine.Data
                         
                         if (!(assetObject is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage page = (IGPage)assetObject;
                         if (page.PaletteRef != null) break;
@@ -235,7 +234,7 @@ namespace QuareTor.Engine.Data
                         object pageObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID, parentObjType, ObjectType.IGPage);
                         if (!(pageObj is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage igPage = (IGPage)pageObj;
 
@@ -255,7 +254,7 @@ namespace QuareTor.Engine.Data
                         object igEpoch = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                         if (!(igEpoch is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGDisplaySet displaySet = (IGDisplaySet)igEpoch;
                         if (displaySet.Palettes.Count != 0) break;
@@ -268,7 +267,7 @@ namespace QuareTor.Engine.Data
                                 result = projectManager.SetAsset(page);
                                 if (!result.IsResultSuccess)
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                 }
                             }
                             // After the page's palette is settled, effects in the in and out
@@ -282,7 +281,7 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(effect);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                                 DataEngineErrMsg.ApplicationError);
                                     }
                                 }
@@ -295,7 +294,7 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(effect);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                     }
                                 }
                             }
@@ -312,7 +311,7 @@ namespace QuareTor.Engine.Data
                         object pagebj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID, parentObjType, ObjectType.IGPage);
                         if (!(pagebj is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage page = (IGPage)pagebj;
                         // Counts the page's buttons across all overlap groups before anything is
@@ -334,7 +333,7 @@ namespace QuareTor.Engine.Data
                                 result = projectManager.SetAsset(buttonGruop);
                                 if (!result.IsResultSuccess)
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                 }
                             }
                             // Runs once per overlap group, but buttonCount was taken before this
@@ -385,9 +384,9 @@ namespace QuareTor.Engine.Data
                 // before any ID is taken or the asset is added.
                 if (99999 == projectManager.GetNumberOfJars())
                 {
-                    LogCtrl.OutPut(LogWindowType.MessageWindow, LogType.Error,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                    DataEngineErrMsg.JarIsMaximumNumber, new object[]{});
-                    return new AuthAppResult(AuthAppResultCode.ApplicationError);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
                 ((Jar)pasteObject).BDID = projectManager.GetNewId(NumberingType.JarID);
             }
@@ -402,7 +401,7 @@ namespace QuareTor.Engine.Data
             {
                 if (!(pasteObject is AbstractAsset))
                 {
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 AbstractAsset asset = (AbstractAsset)pasteObject;
@@ -473,7 +472,7 @@ namespace QuareTor.Engine.Data
                     {
                         if (!AddChildElement(parentObj, pasteAsset.ObjectType, pasteObject))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     }
@@ -505,7 +504,7 @@ namespace QuareTor.Engine.Data
                     {
                         if(!(pasteObject is Button))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                         Button button = (Button)pasteObject;
@@ -554,7 +553,7 @@ namespace QuareTor.Engine.Data
             }
             else
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             return result;
@@ -574,12 +573,12 @@ namespace QuareTor.Engine.Data
             object graphObj = projectManager.GetAsset(effectSeqtObjectID, ObjectType.EffectSequence);
             if (!(graphObj is EffectSequence))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             EffectSequence effectSequence = (EffectSequence)graphObj;
             if (!(pasteObject is CompositionObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             CompositionObject composition = (CompositionObject)pasteObject;
 
@@ -591,7 +590,7 @@ namespace QuareTor.Engine.Data
                 result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 result = SetWindowParam(assetObj,effectSequence.ID, effectSequence.ObjectType);
                 if (!result.IsResultSuccess)
@@ -639,7 +638,7 @@ namespace QuareTor.Engine.Data
             }
             catch(Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
             
             result = WrapSetAsset(composition);
@@ -660,7 +659,7 @@ namespace QuareTor.Engine.Data
             object graphObj = projectManager.GetAsset(pgEpochObjectID, ObjectType.PGEpoch);
             if(!(graphObj is PGEpoch))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             PGEpoch pgEpoch = (PGEpoch)graphObj;
             // Loads the epoch's graphic children so an existing window is found before a new one
@@ -668,7 +667,7 @@ namespace QuareTor.Engine.Data
             FetchGraphicAsset(pgEpoch, false);
             if (!(pasteObject is CompositionObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             CompositionObject composition = (CompositionObject)pasteObject;
 
@@ -678,7 +677,7 @@ namespace QuareTor.Engine.Data
                 result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 result = SetWindowParam(assetObj, pgEpoch.ID, pgEpoch.ObjectType);
                 if (!result.IsResultSuccess)
@@ -690,7 +689,7 @@ namespace QuareTor.Engine.Data
                 assetObject.ParentObjectID = pgEpoch.ID;
                 if (!(assetObj is Window))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 Window comWindow = (Window)assetObj;
@@ -700,7 +699,7 @@ namespace QuareTor.Engine.Data
                 result = WrapAddAsset(assetObj, ref objectID);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 pgEpoch.Windows.Add(assetObj);
                 result = WrapSetAsset(pgEpoch);
@@ -725,7 +724,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             result = WrapSetAsset(composition);

@@ -2,7 +2,6 @@ using System;
 using QuareTor.Common;
 using QuareTor.Resource;
 using QuareTor.Objects;
-using QuareTor.Objects.General;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
@@ -50,7 +49,7 @@ namespace QuareTor.Engine.Data
 			//Virtual flag 檢查
 			FetchGraphicAsset((IAssetObject)parentObject, true);	//Parent 物件的Virtual Flag 同步
 															//刪除時，更新Parent Virtual Flag
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			//Child Type BC 需求
 			ArrayList childObjectInfoList = new ArrayList();
@@ -91,7 +90,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (refCheckFlag == true)
 				{
-					return WrapErrMsgOutPut(AuthAppResultCode.RemoveRefErr, ((IAssetObject)removeAssset).Name);
+					return WrapErrMsgOutPut(AuthAppResultCode.RemoveErrorReferencedObject, ((IAssetObject)removeAssset).Name);
 				}
 			}
 
@@ -271,7 +270,7 @@ namespace QuareTor.Engine.Data
         public AuthAppResult RemoveAsset(ArrayList removeObjectList, Hashtable refObjectList, 
                                          ref ArrayList removeAssetBcInfo, ref ArrayList removeFolderBcInfo, ref ArrayList updateBcInfo)
         {
-            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
             ArrayList removeList = new ArrayList();
             Hashtable removeFolderList = new Hashtable();
             Hashtable deleteObjectList = new Hashtable();
@@ -627,7 +626,7 @@ namespace QuareTor.Engine.Data
                 string msg = "ObjectType : " + detectDeleteAsset.ObjectType.ToString() +
                              "   ObjectID : " + detectDeleteAsset.ID.ToString() +
                              "   ObjectName : " + detectDeleteAsset.Name + "\n";
-                WrapErrMsgOutPut(AuthAppResultCode.RemoveRefErr, msg);
+                WrapErrMsgOutPut(AuthAppResultCode.RemoveErrorReferencedObject, msg);
             }     
 
             // Only folders that hold no kept object are removed. Their assets were already removed
@@ -838,7 +837,7 @@ namespace QuareTor.Engine.Data
         }
         private AuthAppResult CreateRemoveFolderInfo(long assetID, ArrayList removeList)
 		{
-            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 傳來的是Folder,放入移除Folder的資訊
             ObjectInfo objInfo = new ObjectInfo(ObjectType.Folder, assetID);
@@ -878,7 +877,7 @@ namespace QuareTor.Engine.Data
 		/// </summary>
         public AuthAppResult RenameAsset(long assetID, string assetName, ObjectType objectType, ref ArrayList updateInfoList)
 		{
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 重新取得要修改名稱的Asset
 			object asset = projectManager.GetAsset(assetID, objectType);
@@ -920,7 +919,7 @@ namespace QuareTor.Engine.Data
         #region Move
         public AuthAppResult MoveAsset(long moveAssetID, ObjectType moveObjType, long dstID, ObjectType dstObjType)
 		{
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			//移動Folder
 			if (ObjectType.Folder == moveObjType)
@@ -928,7 +927,7 @@ namespace QuareTor.Engine.Data
 				// 不可移動至本身
 				if (moveAssetID == dstID)
 				{
-					rslt.Code = AuthAppResultCode.MoveFolderToSelfErr;
+					rslt.Code = AuthAppResultCode.MoveErrorSelfDirectory;
 					return WrapErrMsgOutPut(rslt.Code);
 				}
 				// 庫位相依性的檢查，要能移向它，庫位相依性的檢查

@@ -5,35 +5,18 @@ using System.Windows.Forms;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Library.BD.BDCommand;
 using QuareTor.Library.BdAnalyze;
-using QuareTor.Library.CommandQueue;
-using QuareTor.Library.Encrypt;
-using QuareTor.Library.IG;
 using QuareTor.Library.Mui;
-using QuareTor.Library.Xml;
 using QuareTor.Objects.Asset;
 using QuareTor.Resource;
 using QuareTor.Common;
 using QuareTor.UI.Log;
-using QuareTor.Client.Service;
-using QuareTor.Common.Config ;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;
-using RemoteLog = QuareTor.Client.RemoteLog;
 using QuareTor.Library.BD;
-using QuareTor.Library.PrimaryVideoTrackCommand;
-using QuareTor.Library.Conversion;
 using QuareTor.Library.BDNImport;
-using QuareTor.Library.ImportMpegElementaryBitstream;
-using QuareTor.Resource.SonicGraphic;
 using QuareTor.Client;
-using QuareTor.Common.SonicGraphic;
-using QuareTor.Client.AssetReferencer;
-using QuareTor.Library.MBDConvert;
 using QuareTor.Objects;
-using QuareTor.Resource.SonicGraphics.Strategy;
-using QuareTor.Common.Resource;
 
 namespace QuareTor.Engine.Data
 {
@@ -78,7 +61,7 @@ namespace QuareTor.Engine.Data
             // below, -1 means "append at the end".
             if (!(Index is int))
             {
-                vAppResult.Code = AuthAppResultCode.ApplicationError; // 有問題
+                vAppResult.Code = AuthAppResultCode.Error; // 有問題
                 return vAppResult;
             }
 
@@ -87,7 +70,7 @@ namespace QuareTor.Engine.Data
             objMove = projectManager.GetAsset(moveAssetID, moveObjType);
             if (!(objMove is IAssetObject))
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Items whose parent type is a folder are refused here. Only items with a
@@ -98,14 +81,14 @@ namespace QuareTor.Engine.Data
             }
             else
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             //傳入Move對象的Paraent Object
             object oOldODSNode = projectManager.GetAsset(lOldParentID, ObjectType.ODS);
             if (!(oOldODSNode is IAssetObject))
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             _ = ((IAssetObject)oOldODSNode).ObjectType;
 
@@ -128,7 +111,7 @@ namespace QuareTor.Engine.Data
             }
             else if (!bIsSameVideoVSize)
             {
-                vAppResult.Code = AuthAppResultCode.ErrMixVideoAssets;
+                vAppResult.Code = AuthAppResultCode.DataEngine_VideoSizeDifferent;
                 return this.WrapErrMsgOutPut(vAppResult.Code);
             }
 
@@ -136,7 +119,7 @@ namespace QuareTor.Engine.Data
             {
                 if (!this.MoveEpoch(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult;
                 }
             }
@@ -144,7 +127,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveDisplaySet(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -152,7 +135,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveIGPGPalette(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -168,7 +151,7 @@ namespace QuareTor.Engine.Data
 
                 if (!this.MovePage(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -176,7 +159,7 @@ namespace QuareTor.Engine.Data
             {
                 if (!this.MoveWindow(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError; ;
+                    vAppResult.Code = AuthAppResultCode.Error; ;
                     return vAppResult;
                 }
             }
@@ -184,7 +167,7 @@ namespace QuareTor.Engine.Data
             {
                 if (!this.MoveEffect(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError;
+                    vAppResult.Code = AuthAppResultCode.Error;
                     return vAppResult;
                 }
             }
@@ -192,7 +175,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveCompositionObject(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -200,7 +183,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveButtonOverlapGroup(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ; 
                 }
             }
@@ -208,7 +191,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveButton(oOldODSNode, objMove, oDstNode, iIndex)) 
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult;
                 }
             }
@@ -216,7 +199,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveDialogPresentation(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -224,7 +207,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveTextSTPalette(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -232,7 +215,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveTextSTDialogRegion(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -240,7 +223,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveRegionStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -248,7 +231,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveUserControlStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -264,7 +247,7 @@ namespace QuareTor.Engine.Data
                 AbstractAsset aa = objMove as AbstractAsset;
                 if (aa == null)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 // The new parent ID is set before the moved item is saved, so the stored item
@@ -273,20 +256,20 @@ namespace QuareTor.Engine.Data
                 vAppResult = this.WrapSetAsset(objMove);
                 if (!vAppResult.IsResultSuccess)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 vAppResult = this.WrapSetAsset(oDstNode);
                 if (!vAppResult.IsResultSuccess)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 // Setting the virtual flag on the destination also sets bRedrawInfo, which is
                 // shared with the same call on the old parent below.
                 if (!this.SetVirtualFlagGraphicAsset(oDstNode, true, ref bRedrawInfo))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError;
+                    vAppResult.Code = AuthAppResultCode.Error;
                     return vAppResult;
                 }
             }
@@ -296,13 +279,13 @@ namespace QuareTor.Engine.Data
             vAppResult = this.WrapSetAsset(oOldODSNode);
             if (!this.SetVirtualFlagGraphicAsset(oOldODSNode, true, ref bRedrawInfo))
             {
-                vAppResult.Code = AuthAppResultCode.ApplicationError;
+                vAppResult.Code = AuthAppResultCode.Error;
                 return vAppResult;
             }
 
             if (!vAppResult.IsResultSuccess)
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Unreferenced ODS entries are removed only after every changed item has been saved,
@@ -422,7 +405,7 @@ namespace QuareTor.Engine.Data
                 // Check BackColor
                 if (!IsSameFrameRateBackColorInfo(dstParentObj, newODSObj.FrameRate, alChildObjInfo))
                 {
-                    this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.MoveErrorBackColorInfo);
+                    this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
                     return false;
                 }
 
@@ -448,7 +431,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -574,7 +557,7 @@ namespace QuareTor.Engine.Data
 
                 if (!this.IsSameFrameRateBackColorInfo(dstParentObj, (VideoFrameRate)dstVFRUpstream, childObj))
                 {
-                    this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.MoveErrorBackColorInfo);
+                    this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
                     return false;
                 }
 
@@ -605,7 +588,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -797,7 +780,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -903,7 +886,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -1094,7 +1077,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -1187,7 +1170,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;

@@ -6,24 +6,20 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.XML;
 
-using QuareTor.Engine.DataEditor;
 using QuareTor.Environment;
 
 using QuareTor.Library.BdAnalyze;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.BdnImport;
-using QuareTor.Library.ScenaristDesignerImport;
+using QuareTor.Library.BDNImport;
 
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Resource;
 
 using QuareTor.UI.Common;
-using QuareTor.UI.DialogBox;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Log;
 
@@ -605,7 +601,7 @@ namespace QuareTor.Engine.Data
 			// DelリージョンがあるPresentationControlGraphicのODSのTopIDを取得
 			long ioTopObjectIDDel = 0;
 			long ioTopObjectIDAdd = 0;
-			AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Success);
 			// The top object ID of the graphics stream behind each presentation decides whether
 			// the region keeps its style reference. A region moved within the same stream keeps
 			// it. One moved to another stream has it cleared and is written back through
@@ -835,7 +831,7 @@ namespace QuareTor.Engine.Data
 		{
 			// PG compositions are updated before IG ones. Unreferenced ODS are removed only after
 			// both succeed, so ODS dropped by the replacement still exist while the updates run.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// PGの変更
 			result = PGUpdateByStillImageReplace(stillImage, ref bcInfoList, stillImage_replaced);
@@ -869,7 +865,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		private AuthAppResult PGUpdateByStillImageReplace(StillImage stillImage, ref ArrayList bcInfoList, StillImage stillImage_replaced)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 全てのPGのIDとPG主オブジェクトのリストを取得
 			ArrayList pgObjectIDList = m_prjmng.GetAllPGObjectID();
@@ -1004,10 +1000,10 @@ namespace QuareTor.Engine.Data
 			{
 				// A display set already recorded in this PG's table is not asked about again and
 				// keeps the earlier outcome.
-				return new AuthAppResult(AuthAppResultCode.SUCCESS);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			PGDisplaySet displaySet = (PGDisplaySet)m_prjmng.GetAsset(pgCompObject.ParentObjectID, ObjectType.PGDisplaySet);
 			IGPGPalette pgPalette = (IGPGPalette)displaySet.PaletteRef;
@@ -1045,7 +1041,7 @@ namespace QuareTor.Engine.Data
 					if (System.Windows.Forms.DialogResult.Cancel == dResult)
 					{
 						// 処理をユーザーキャンセルする。
-						result.Code = AuthAppResultCode.USER_CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						// Cancel returns before the display set is recorded, and the callers pass
 						// USER_CANCEL straight up, ending the whole replacement.
 						return result;

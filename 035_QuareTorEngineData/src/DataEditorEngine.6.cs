@@ -4,25 +4,19 @@ using System.Collections;
 using System.Windows.Forms;
 using ODS = QuareTor.Objects.Asset;
 using QuareTor.Common;
-using QuareTor.Common.Command;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using quareTor.project.BDNImport;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
-using QuareTor.Library.AuthFontOperation;
+using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Client.ProjectManager;
-using QuareTor.UI.Common.Share;
-using QuareTor.Object.XmlManager;
 using QuareTor.UI.ProgressBar;
 
 using mLibrary = QuareTor.Library;
 using oAsset = QuareTor.Objects.Asset;
 using oProject = QuareTor.Objects.Project;
 
-using Sonic.BDN;
 
 using QuareTor.Resource;
 
@@ -44,7 +38,7 @@ namespace QuareTor.Engine.Data
 			ODS.IGPGPalette palette,
 			ODS.StillImage stillImage_replaced)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			// 入れ替え後の静止画から取得したYUVPaletteを取得
 			mLibrary.YUVPalette importPalette = null;
@@ -426,7 +420,7 @@ namespace QuareTor.Engine.Data
 					// 新フォントの追加条件チェック
 					if (!IsAddActualFont(font_new))
 					{
-						result.Code = AuthAppResultCode.UI_CANNOT_SET_ACTUAL_FONT;
+						result.Code = AuthAppResultCode.TooManyFonts;
 						WrapErrMsgOutPut(result.Code);
 						return result;
 					}
@@ -486,15 +480,15 @@ namespace QuareTor.Engine.Data
 			string ext;
 			if (ObjectType.IG_IYI == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION;
+				ext = Extension.IG_EX;
 			}
 			else if (ObjectType.PG_IPG == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION;
+				ext = Extension.PG_EX;
 			}
 			else if (ObjectType.TEXTST_TIYI == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION;
+				ext = Extension.TEXTST_EX;
 			}
 			else
 			{
@@ -545,7 +539,7 @@ namespace QuareTor.Engine.Data
 				}
 				else
 				{
-					WrapErrMsgOutPut(AuthAppResultCode.EDIT_EXISTING_ANOTHER_FILE, DataEngineErrMsg.OtherExistingFile);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_OtherExistingFile, DataEngineErrMsg.OtherExistingFile);
 					return null;
 				}
 			}
@@ -665,27 +659,27 @@ namespace QuareTor.Engine.Data
 			strExt = strExt.ToLower();
 			switch (strExt)
 			{
-				case QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION:
+				case Extension.IG_EX:
 					type =  ObjectType.IG_IYI;
 					break;
-				case QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION:
+				case Extension.PG_EX:
 					type =  ObjectType.PG_IPG;
 					break;
-				case QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION:
+				case Extension.TEXTST_EX:
 					type =  ObjectType.TEXTST_TIYI;
 					break;
-				case QuareTor.Common.Constants.FileSystem.PNG_FILE_EXTENSION:
-				case QuareTor.Common.Constants.FileSystem.TIFF_FILE_EXTENSION:
-				case QuareTor.Common.Constants.FileSystem.TIF_FILE_EXTENSION:
+				case Extension.STILL_PNG_EX:
+				case Extension.STILL_TIFF_EX:
+				case Extension.STILL_TIF_EX:
 					type =  ObjectType.PICT_PICTURE;
 					break;
-				case QuareTor.Common.Constants.FileSystem.OTF_FILE_EXTENSION:
+				case Extension.FONT_OTF_EX:
 					type =  ObjectType.FONT_OTF;
 					break;
-				case QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION:
+				case Extension.WAV_EX:
 					type =  ObjectType.SOUND_FILE;
 					break;
-				case QuareTor.Common.Constants.FileSystem.JAR_FILE_EXTENSION:
+				case Extension.JAR_EX:
 					type =  ObjectType.XLET_FILE;
 					break;
 				default:
@@ -706,7 +700,7 @@ namespace QuareTor.Engine.Data
 		{
 			string strExt = Path.GetExtension(strPath);
 			// Unlike GetObjectType, this comparison is case-sensitive.
-			if (QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION == strExt)
+			if (Extension.WAV_EX == strExt)
 				return true;
 			else
 				return false;
@@ -721,8 +715,8 @@ namespace QuareTor.Engine.Data
 			string strExt = Path.GetExtension(strPath);
 			// Three extension forms count as RALMEDEX: the dotted form of _RALMEDEX_FILE_EXTENSION,
 			// RALMEDEX_FILE_EXTENSION as is, and ".opt".
-			if ("." + QuareTor.Common.Constants.FileSystem._RALMEDEX_FILE_EXTENSION == strExt ||
-				QuareTor.Common.Constants.FileSystem.RALMEDEX_FILE_EXTENSION == strExt ||
+			if (Extension.RALMEDEX_EX == strExt ||
+				Extension.DTSHD_EX == strExt ||
 				".opt" == strExt)
 				return true;
 			else
@@ -738,8 +732,8 @@ namespace QuareTor.Engine.Data
 			string strExt = Path.GetExtension(strPath);
 			// Two forms count as DD+: the dotted _AC3_PLUS_FILE_EXTENSION and
 			// AC3_PLUS_FILE_EXTENSION as is.
-			if ("." + QuareTor.Common.Constants.FileSystem._AC3_PLUS_FILE_EXTENSION == strExt ||
-				QuareTor.Common.Constants.FileSystem.AC3_PLUS_FILE_EXTENSION == strExt)
+			if (Extension.DDPLUS_EX == strExt ||
+				Extension.DDPLUS_EX == strExt)
 				return true;
 			else
 				return false;
@@ -951,7 +945,7 @@ namespace QuareTor.Engine.Data
 					oAsset.AudioWave wave = (oAsset.AudioWave)assetClass;
 					// LPCM analysis needs the MUI file next to the ES file. If no such path is
 					// found, nothing is added.
-					string wavePath = GetFilePath(wave.EsFilePath, QuareTor.Common.Constants.FileSystem.MUI_FILE_EXTENSION);
+					string wavePath = GetFilePath(wave.EsFilePath, Extension.MUI_EX);
 					if (wavePath == null)
 					{
 						return;

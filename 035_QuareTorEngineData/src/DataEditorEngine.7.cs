@@ -77,7 +77,7 @@ namespace QuareTor.Engine.Data
                 // Any I/O failure, such as a missing folder or denied access, is logged as a
                 // file-exist error and reported to the caller as null, the same result as "not
                 // found".
-                WrapErrMsgOutPut(AuthAppResultCode.FileExistError, filePath);
+                WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, filePath);
                 er_file_path = null;
             }
 
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Data
         {
             // The result starts as ApplicationError, so every early return reports failure unless
             // Success is set at the end.
-            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.Error);
             //関連ファイルのリストがなにも関連していない場合 
             if (filePathList.Count == 0)
             {
@@ -118,7 +118,7 @@ namespace QuareTor.Engine.Data
                 // null on this error path.
                 if (muiPath == null)
                 {
-                    arlt = WrapErrMsgOutPut(AuthAppResultCode.MuiBinaryDataFileUnFind, filePath);
+                    arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_MuiFileNotFound, filePath);
                     return arlt.Code;
                 }
 
@@ -135,7 +135,7 @@ namespace QuareTor.Engine.Data
                     // counts as missing.
                     if (xuiPaths == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, filePath);
                         return arlt.Code;
                     }
                     // 個々のファイルの存在もチェック
@@ -146,7 +146,7 @@ namespace QuareTor.Engine.Data
                             xuiPaths = null;
                             // The error names the first missing XUI file rather than the input
                             // file, so the user sees which channel file is absent.
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, xuiPath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, xuiPath);
                             return arlt.Code;
                         }
                     }
@@ -155,7 +155,7 @@ namespace QuareTor.Engine.Data
                     ArrayList esPaths = muiInfo.GetAllESPathMultiChannelLPCM();
                     if (esPaths == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, filePath);
                         return arlt.Code;
                     }
                     // 個々のファイルの存在もチェック
@@ -166,7 +166,7 @@ namespace QuareTor.Engine.Data
                             esPaths = null;
                             // The error names the first missing ES file, as with the XUI check
                             // above.
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, esPath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, esPath);
                             return arlt.Code;
                         }
                     }
@@ -177,7 +177,7 @@ namespace QuareTor.Engine.Data
                     //Xuiを取得する
                     if (GetFilePath(basefilepath, ".xui") == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, filePath);
                         return arlt.Code;
                     }
 
@@ -187,7 +187,7 @@ namespace QuareTor.Engine.Data
                     {
                         if (!SearchFilePath(ipFilePath))
                         {
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, filePath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, filePath);
                             return arlt.Code;
                         }
                     }
@@ -199,7 +199,7 @@ namespace QuareTor.Engine.Data
                 muiPath = GetFilePath(filePathList[0].ToString(), ".mui");
                 if (muiPath == null)
                 {
-                    arlt = WrapErrMsgOutPut(AuthAppResultCode.MuiBinaryDataFileUnFind, filePath);
+                    arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_MuiFileNotFound, filePath);
                     return arlt.Code;
                 }
             }
@@ -241,7 +241,7 @@ namespace QuareTor.Engine.Data
             {
                 // No analyzer for the coding type is treated as an application error, not as a
                 // pass.
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             ArrayList arCheckResult = new ArrayList();
 
@@ -255,7 +255,7 @@ namespace QuareTor.Engine.Data
                 arlt = cls_auth.BdAnalyze(assetClass);
                 
                 // Internal Error
-                if (arlt.Code == AuthAppResultCode.InternalError)
+                if (arlt.Code == AuthAppResultCode.Error)
                 {
                     return arlt;
                 }
@@ -266,13 +266,13 @@ namespace QuareTor.Engine.Data
                     break;
                 }
                 //ErrorMsgが-5015の時一時的に格納
-                else if (arlt.Code == AuthAppResultCode.BdMvXmlFileFormatError)
+                else if (arlt.Code == AuthAppResultCode.DataEngine_BdSpecAssetValueError)
                 {
                     // Format errors are only gathered here. They count only if every analyzer
                     // produced one.
                     arCheckResult.Add(arlt);
                 }
-                else if (arlt.Code == AuthAppResultCode.ApplicationError)
+                else if (arlt.Code == AuthAppResultCode.Error)
                 {
                     return arlt;
                 }
@@ -305,7 +305,7 @@ namespace QuareTor.Engine.Data
         {
             // Every early return below yields ApplicationError. Only the path to the end sets
             // Success.
-            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.Error);
 
             //ファイルが存在しているか確認する
             if (!abstClass.SetLastWriteTime(abstClass.FilePath))
@@ -580,7 +580,7 @@ namespace QuareTor.Engine.Data
             {
                 // A wrong cast or a failure inside an add method is logged with the exception
                 // text, and the parent is not saved.
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
                 return false;
             }
 
@@ -593,7 +593,7 @@ namespace QuareTor.Engine.Data
             //子要素が追加されていない場合
             else
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 return false;
             }
 
@@ -792,7 +792,7 @@ namespace QuareTor.Engine.Data
             }
             if (!arlt.IsResultSuccess)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 res = false;
             }
 
@@ -854,7 +854,7 @@ namespace QuareTor.Engine.Data
             {
                 // The object type and the coding type must both stay the same. A replacement that
                 // changes either is refused with its own error code.
-                WrapErrMsgOutPut(AuthAppResultCode.AssetClassCanNotChange);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentCodingType);
                 return false;
             }
 
@@ -971,38 +971,38 @@ namespace QuareTor.Engine.Data
             //上書き前のビットレートと上書き後のビットレートが違う場合
             if (oldVideoAsset.BitRate != newVideoAsset.BitRate && !m_replacedObjectInfo.IsReplaced)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.BitRateDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
                 isRlt = false;
             }
             //上書き前の画面縦横比コードと上書き後の画面横のアスペクト比コードが違う場合
             if (oldVideoAsset.AspectRatioCode != newVideoAsset.AspectRatioCode)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.AspectRatioDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AspectRatioDifferent);
                 isRlt = false;
             }
             //上書き前のフレームレートコードと上書き後のフレームレートコードが違う場合
             if (oldVideoAsset.FrameRateCode != newVideoAsset.FrameRateCode)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.FrameRateCodeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateCodeDifferent);
                 isRlt = false;
             }
             //上書き前の画面横の水平解像度と上書き後の画面横の水平解像度が違う場合
             if (oldVideoAsset.HorizontalSize != newVideoAsset.HorizontalSize)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.HorizontalSizeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.HorizontalSizeDifferent);
                 isRlt = false;
             }
             //上書き前の画面縦の垂直解像度と上書き後の画面縦の垂直解像度が違う場合
             if (oldVideoAsset.VerticalSize != newVideoAsset.VerticalSize)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.VerticalSizeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.VerticalSizeDifferent);
                 isRlt = false;
             }
 
             //上書き前のビデオタイプと上書き後のビデオタイプが違う場合
             if (oldVideoAsset.VideoType != newVideoAsset.VideoType)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.VideoTypeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.VideoTypeDifferent);
                 isRlt = false;
             }
 
@@ -1034,7 +1034,7 @@ namespace QuareTor.Engine.Data
             //上書き前のシーケンスプログレッシブフラグと上書き後のシーケンスプログレッシブフラグが違う場合
             if (oldVideoAsset.ProgressiveSequence != newVideoAsset.ProgressiveSequence)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.ProgressiveSequenceDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ProgressiveSequenceDifferent);
                 isRlt = false;
             }
             return isRlt;
@@ -1070,7 +1070,7 @@ namespace QuareTor.Engine.Data
                 // marked as referenced instead of being refused.
                 if (!m_replacedObjectInfo.IsReplaced)
                 {
-                    WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.SamplingFrequencyDifferent);
+                    WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.SamplingFrequencyDifferent);
                     isRlt = false;
                 }
                 else

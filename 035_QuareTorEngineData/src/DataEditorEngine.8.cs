@@ -13,7 +13,7 @@ using QuareTor.Common.Error;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 #endregion
 
@@ -22,7 +22,6 @@ using QuareTor.UI.Common;
 
 using QuareTor.Resource;
 
-using Sonic.ScenaristDesignerImport;
 
 namespace QuareTor.Engine.Data
 {
@@ -47,12 +46,12 @@ namespace QuareTor.Engine.Data
 			// returning.
 			if (c_oldAsset.AC3Info.FrameSizeCode != c_newAsset.AC3Info.FrameSizeCode)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.AC3Info.Acmod != c_newAsset.AC3Info.Acmod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AcmodDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AcmodDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.BitRate != c_newAsset.BitRate)
@@ -63,7 +62,7 @@ namespace QuareTor.Engine.Data
 				if (!m_replacedObjectInfo.IsReplaced)
 				{
 					//BitRate confrmed on customer
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitRateDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
 					b_ret = false;
 				}
 				else
@@ -85,12 +84,12 @@ namespace QuareTor.Engine.Data
 			bool b_ret = true;
 			if (c_oldAsset.BitsPerSample != c_newAsset.BitsPerSample)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitsPerSampleDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitsPerSampleDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.ChannelAssignment != c_newAsset.ChannelAssignment)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ChannelAssignmentDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ChannelAssignmentDifferent);
 				b_ret = false;
 			}
 			ushort c_OldAssetChannel = 0;
@@ -124,7 +123,7 @@ namespace QuareTor.Engine.Data
 				if (!m_replacedObjectInfo.IsReplaced)
 				{
 					//BitRate confrmed on customer
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitRateDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
 					b_ret = false;
 				}
 				else
@@ -146,17 +145,17 @@ namespace QuareTor.Engine.Data
 			bool b_ret = true;
 			if (c_oldAsset.NumberOfPCMSampleBlocks != c_newAsset.NumberOfPCMSampleBlocks)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.NumberOfPCMSampleBlocksDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.NumberOfPCMSampleBlocksDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.ChannelArrangement != c_newAsset.ChannelArrangement)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ChannelAssignmentDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ChannelAssignmentDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.LowFrequencyEffectsFlag != c_newAsset.LowFrequencyEffectsFlag)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.BitRate != c_newAsset.BitRate)
@@ -164,7 +163,7 @@ namespace QuareTor.Engine.Data
 				if (!m_replacedObjectInfo.IsReplaced)
 				{
 					//BitRate confrmed on customer
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitRateDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
 					b_ret = false;
 				}
 				else
@@ -172,7 +171,7 @@ namespace QuareTor.Engine.Data
 			}
 			if (c_oldAsset.CoreEXTAudioType != c_newAsset.CoreEXTAudioType)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
 				b_ret = false;
 			}
 			return b_ret;
@@ -191,7 +190,7 @@ namespace QuareTor.Engine.Data
 			// Frame rate is the only property compared for this asset type.
 			if (c_oldAsset.FrameRate != c_newAsset.FrameRate)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrameRateDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateDifferent);
 				return false;
 			}
 			return true;
@@ -212,12 +211,12 @@ namespace QuareTor.Engine.Data
 			// non-null on both display sets.
 			if (c_oldAsset.Page.StartTime != c_newAsset.Page.StartTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.StartTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.StartTimeDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.Page.EndTime != c_newAsset.Page.EndTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.EndTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.EndTimeDifferent);
 				b_ret = false;
 			}
 			return b_ret;
@@ -237,12 +236,12 @@ namespace QuareTor.Engine.Data
 			bool b_ret = true;
 			if (c_oldAsset.StartTime != c_newAsset.StartTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.StartTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.StartTimeDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.EndTime != c_newAsset.EndTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.EndTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.EndTimeDifferent);
 				b_ret = false;
 			}
 			return b_ret;
@@ -262,7 +261,7 @@ namespace QuareTor.Engine.Data
 			// Frame rate is the only property compared for this asset type.
 			if (c_oldAsset.FrameRate != c_newAsset.FrameRate)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrameRateDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateDifferent);
 				return false;
 			}
 			return true;
@@ -284,12 +283,12 @@ namespace QuareTor.Engine.Data
 			ulong ui_newPts = c_newAsset.GetPts();
 			if (ui_oldPts != ui_newPts)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.PtsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.PtsDifferent);
 				return false;
 			}
 			if (c_oldAsset.CompositionTimeoutPtsDB != c_newAsset.CompositionTimeoutPtsDB)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.CompositionTimeoutPtsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.CompositionTimeoutPtsDifferent);
 				return false;
 			}
 			return true;
@@ -308,12 +307,12 @@ namespace QuareTor.Engine.Data
 			bool b_ret = true;
 			if (c_oldAsset.StartTime != c_newAsset.StartTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.StartTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.StartTimeDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.EndTime != c_newAsset.EndTime)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.EndTimeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.EndTimeDifferent);
 				b_ret = false;
 			}
 			return b_ret;
@@ -333,7 +332,7 @@ namespace QuareTor.Engine.Data
 			// FrameMbsOnlyFlag is the only property compared for this asset type.
 			if (c_oldAsset.FrameMbsOnlyFlag != c_newAsset.FrameMbsOnlyFlag)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrameMbsOnlyFlagDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameMbsOnlyFlagDifferent);
 				b_ret = false;
 			}
 			return b_ret;
@@ -352,17 +351,17 @@ namespace QuareTor.Engine.Data
 			bool b_ret = true;
 			if (c_oldAsset.NumberOfPCMSampleBlocks != c_newAsset.NumberOfPCMSampleBlocks)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.NumberOfPCMSampleBlocksDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.NumberOfPCMSampleBlocksDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.ChannelArrangement != c_newAsset.ChannelArrangement)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ChannelArrangementDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ChannelArrangementDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.LowFrequencyEffectsFlag != c_newAsset.LowFrequencyEffectsFlag)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.BitRate != c_newAsset.BitRate)
@@ -370,7 +369,7 @@ namespace QuareTor.Engine.Data
 				if (!m_replacedObjectInfo.IsReplaced)
 				{
 					//BitRate confrmed on customer
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitRateDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
 					b_ret = false;
 				}
 				else
@@ -378,14 +377,14 @@ namespace QuareTor.Engine.Data
 			}
 			if (c_oldAsset.CoreEXTAudioType != c_newAsset.CoreEXTAudioType)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
 				b_ret = false;
 			}
 
 			// A length difference writes one warning here, and the loop below can add more.
 			if (c_oldAsset.ExtensionAssignment.Length != c_newAsset.ExtensionAssignment.Length)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ExtensionAssignmentDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ExtensionAssignmentDifferent);
 				b_ret = false;
 			}
 
@@ -396,7 +395,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (c_oldAsset.ExtensionAssignment[i] != c_newAsset.ExtensionAssignment[i])
 				{
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ExtensionAssignmentDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ExtensionAssignmentDifferent);
 					b_ret = false;
 				}
 			}
@@ -418,18 +417,18 @@ namespace QuareTor.Engine.Data
 			{
 				// NumberOfPCMSampleBlocks is compared as in the primary check, but the warning
 				// reports it as an audio frame length difference.
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AudioFrameLengthDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AudioFrameLengthDifferent);
 				b_ret = false;
 			}
 			// The secondary check compares ExChannelArrangement, not ChannelArrangement.
 			if (c_oldAsset.ExChannelArrangement != c_newAsset.ExChannelArrangement)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ChannelArrangementDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ChannelArrangementDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.LowFrequencyEffectsFlag != c_newAsset.LowFrequencyEffectsFlag)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.LowFrequencyEffectsFlagDifferent);
 				b_ret = false;
 			}
 			if (c_oldAsset.BitRate != c_newAsset.BitRate)
@@ -437,7 +436,7 @@ namespace QuareTor.Engine.Data
 				if (!m_replacedObjectInfo.IsReplaced)
 				{
 					//BitRate confrmed on customer
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.BitRateDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
 					b_ret = false;
 				}
 				else
@@ -445,7 +444,7 @@ namespace QuareTor.Engine.Data
 			}
 			if (c_oldAsset.CoreEXTAudioType != c_newAsset.CoreEXTAudioType)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.CoreEXTAudioTypeDifferent);
 				b_ret = false;
 			}
 
@@ -455,7 +454,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (c_oldAsset.ExtensionAssignment[i] != c_newAsset.ExtensionAssignment[i])
 				{
-					WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ExtensionAssignmentDifferent);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ExtensionAssignmentDifferent);
 					b_ret = false;
 				}
 			}
@@ -477,27 +476,27 @@ namespace QuareTor.Engine.Data
 			// later properties are not compared.
 			if (c_oldAsset.AC3Info.FrameSizeCode != c_newAsset.AC3Info.FrameSizeCode)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.AC3Info.Acmod != c_newAsset.AC3Info.Acmod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AcmodOfDDIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AcmodOfDDIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubFscod != c_newAsset.SubFscod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrmsizcodOfDDPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrmsizcodOfDDPIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubAcmod != c_newAsset.SubAcmod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AcmodOfDDPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AcmodOfDDPIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubChannelMap != c_newAsset.SubChannelMap)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.ChanmapOfDDPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ChanmapOfDDPIsDifferent);
 				return false;
 			}
 			return true;
@@ -517,7 +516,7 @@ namespace QuareTor.Engine.Data
 			// bit-rate values are not.
 			if (c_oldAsset.AC3Info.Acmod != c_newAsset.AC3Info.Acmod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AcmodOfDDPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AcmodOfDDPIsDifferent);
 				return false;
 			}
 			return true;
@@ -536,27 +535,27 @@ namespace QuareTor.Engine.Data
 			// The checks stop at the first difference, so at most one warning is written per call.
 			if (c_oldAsset.AC3Info.FrameSizeCode != c_newAsset.AC3Info.FrameSizeCode)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrmsizcodOfDDIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.AC3Info.Acmod != c_newAsset.AC3Info.Acmod)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AcmodOfDDIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AcmodOfDDIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubSamplingFrequencyCode != c_newAsset.SubSamplingFrequencyCode)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.SamplingFrequencyOfMLPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.SamplingFrequencyOfMLPIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubNumberOfSubstreams != c_newAsset.SubNumberOfSubstreams)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.NumberOfMLPSubstreamsIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.NumberOfMLPSubstreamsIsDifferent);
 				return false;
 			}
 			if (c_oldAsset.SubChannelAssignmentCode != c_newAsset.SubChannelAssignmentCode)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.AudioChannelAssignmentOfMLPIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AudioChannelAssignmentOfMLPIsDifferent);
 				return false;
 			}
 			return true;
@@ -575,7 +574,7 @@ namespace QuareTor.Engine.Data
 			// The INTERLACE flag is the only property compared for this asset type.
 			if (c_oldAsset.INTERLACE != c_newAsset.INTERLACE)
 			{
-				WrapErrMsgOutPut(DataEngineErrMsg.W_WARN_CODE_REPLACE_DIFFERENT_PROEPRTY, DataEngineErrMsg.INTERLACEIsDifferent);
+				WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.INTERLACEIsDifferent);
 				return false;
 			}
 			return true;

@@ -10,19 +10,15 @@ using QuareTor.Library.BDNImport;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Environment;
 using QuareTor.Common.Error;
-using Sonic.ScenaristDesignerImport;
 using QuareTor.Resource;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Bd;
-using QuareTor.Objects.Bd.Parts;
-using QuareTor.Objects.ApplicationCommand;
+using QuareTor.Objects.BD;
 using QuareTor.Common;
 using QuareTor.UI.Log;
 using QuareTor.UI.Common;
 using QuareTor.Common.Interface;
 using QuareTor.UI.ProgressBar;
-using QuareTor.UI.Dialog;
 using QuareTor.Client.ProjectManager;
 using ProgressBar = QuareTor.UI.ProgressBar.ProgressBar;
 using Button = QuareTor.Objects.Asset.Button;
@@ -47,7 +43,7 @@ namespace QuareTor.Engine.Data
         {
             if (!(assetObj is PGAsset))
             {
-                m_result.Code = AuthAppResultCode.ApplicationError;
+                m_result.Code = AuthAppResultCode.Error;
                 return m_result;
             }
             PGAsset asset = (PGAsset)assetObj;
@@ -108,7 +104,7 @@ namespace QuareTor.Engine.Data
         {
             if (!(assetObj is IGAsset))
             {
-                m_result.Code = AuthAppResultCode.ApplicationError;
+                m_result.Code = AuthAppResultCode.Error;
                 return m_result;
             }
             IGAsset asset = (IGAsset)assetObj;
@@ -159,7 +155,7 @@ namespace QuareTor.Engine.Data
         {
             if (!(assetObj is TextSTAsset))
             {
-                m_result.Code = AuthAppResultCode.ApplicationError;
+                m_result.Code = AuthAppResultCode.Error;
                 return m_result;
             }
             TextSTAsset asset = (TextSTAsset)assetObj;
@@ -217,7 +213,7 @@ namespace QuareTor.Engine.Data
             Object obj = projectManager.GetAsset(objectID, objectType);
             if (!(obj is IGAsset))
             {
-                m_result.Code = AuthAppResultCode.ApplicationError;
+                m_result.Code = AuthAppResultCode.Error;
                 return m_result;
             }
             IGAsset asset = (IGAsset)obj;
@@ -225,7 +221,7 @@ namespace QuareTor.Engine.Data
             asset.FilePath = GetEncodePath(objectType, asset.Name, asset.FilePath);
             if (null == asset.FilePath)
             {
-                m_result.Code = AuthAppResultCode.UserCancel;
+                m_result.Code = AuthAppResultCode.Cancel;
                 return m_result;
             }
             // 新規muiファイル名作成
@@ -301,7 +297,7 @@ namespace QuareTor.Engine.Data
                 Object obj = projectManager.GetAsset(objectID, objectType);
                 if (!(obj is PGAsset))
                 {
-                    m_result.Code = AuthAppResultCode.ApplicationError;
+                    m_result.Code = AuthAppResultCode.Error;
                     return m_result;
                 }
                 asset = (PGAsset)obj;
@@ -322,7 +318,7 @@ namespace QuareTor.Engine.Data
                         ObjectType.PG_ASSET, InstanceType.EDIT);
                     if (pgAsset == null)
                     {
-                        m_result.Code = AuthAppResultCode.ApplicationError;
+                        m_result.Code = AuthAppResultCode.Error;
                         return m_result;
                     }
                     //修正後にDB上からGetした非表示のassetを表示上のassetと入れ替える
@@ -343,7 +339,7 @@ namespace QuareTor.Engine.Data
             }
             if (null == asset.FilePath)
             {
-                m_result.Code = AuthAppResultCode.UserCancel;
+                m_result.Code = AuthAppResultCode.Cancel;
                 return m_result;
             }
 
@@ -417,7 +413,7 @@ namespace QuareTor.Engine.Data
             Object obj = projectManager.GetAsset(objectID, objectType);
             if (!(obj is TextSTAsset))
             {
-                m_result.Code = AuthAppResultCode.ApplicationError;
+                m_result.Code = AuthAppResultCode.Error;
                 return m_result;
             }
             TextSTAsset asset = (TextSTAsset)obj;
@@ -425,7 +421,7 @@ namespace QuareTor.Engine.Data
             asset.FilePath = GetEncodePath(objectType, asset.Name, asset.FilePath);
             if (null == asset.FilePath)
             {
-                m_result.Code = AuthAppResultCode.UserCancel;
+                m_result.Code = AuthAppResultCode.Cancel;
                 return m_result;
             }
             // 新規muiファイル名作成
@@ -508,7 +504,7 @@ namespace QuareTor.Engine.Data
             (Object assetObject, bool virtualFlag, ref bool changeFlag, ref Object retTopObj)
         {
             changeFlag = false;
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             // This cast throws if assetObject does not implement IAssetObject.
             IAssetObject fromAsset = (IAssetObject)assetObject;
             Object obj = projectManager.GetUpstreamAssetObject(fromAsset.ID, fromAsset.ObjectType, ObjectType.ROOT);
@@ -536,7 +532,7 @@ namespace QuareTor.Engine.Data
             ret = WrapSetAsset(obj);
             if (ret.IsResultSuccess == false)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 return false;
             }
             changeFlag = true;
@@ -549,13 +545,13 @@ namespace QuareTor.Engine.Data
         /// <param name="objectType">ターゲット要素タイプ</param>
         /// <param name="objectID">ID</param>
         /// <returns>
-        /// (正)AuthAppResultCode.OK:エラー無し
-        /// (負)AuthAppResultCode.ApplicationError:上書再確認等で、処理抜けする際のエラー
+        /// (正)AuthAppResultCode.Success:エラー無し
+        /// (負)AuthAppResultCode.Error:上書再確認等で、処理抜けする際のエラー
         /// </returns>
         public AuthAppResult SetVirtualFlag(Int64 objectID, ObjectType objectType, ref Object rootObject,
             ref bool chgFlag)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
 
             //図ストリームパーツではないので何もしない
             if (!IsGraphicElement(objectType))
@@ -582,7 +578,7 @@ namespace QuareTor.Engine.Data
                ret = WrapSetAsset(oya);
                 if (ret.IsResultSuccess == false)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
             }
             else
@@ -608,7 +604,7 @@ namespace QuareTor.Engine.Data
         /// <returns></returns>
         private AuthAppResult AddChildAssetProc(Object assetObj)
         {
-            AuthAppResult retObj = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult retObj = new AuthAppResult(AuthAppResultCode.Success);
             IAssetObject asset = (IAssetObject)assetObj;
             //代表的な受け皿型アセットを登録する
             Int64 instID = 0;
@@ -674,13 +670,13 @@ namespace QuareTor.Engine.Data
         /// <returns>取得結果</returns>
         private AuthAppResult GetGraphicEsTopObjectID(Int64 objectID, ref Int64 topObjID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // The search walks up ParentObjectID recursively until it reaches a management PG, IG
             // or font asset.
             Object obj = projectManager.GetAsset(objectID, ObjectType.ASSET);
             if (!(obj is IAssetObject))
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             IAssetObject asset = (IAssetObject)obj;
@@ -745,17 +741,17 @@ namespace QuareTor.Engine.Data
         /// <param name="pasteCount"></param>
         private AuthAppResult AddPageSetPageID(Object pageObj, int pasteCount)
         {
-            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Success);
             if (!(pageObj is IGPage))
             {
-                ret.Code = AuthAppResultCode.ApplicationError;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
             IGPage asset = (IGPage)pageObj;
             Object obj = projectManager.GetAsset(asset.ParentObjectID, ObjectType.IG_DISPLAY_SET);
             if (!(obj is IGDisplaySet))
             {
-                ret.Code = AuthAppResultCode.ApplicationError;
+                ret.Code = AuthAppResultCode.Error;
                 return ret;
             }
             IGDisplaySet dispSet = (IGDisplaySet)obj;
@@ -793,7 +789,7 @@ namespace QuareTor.Engine.Data
             }
             catch (System.Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
             return ret;
         }
@@ -809,7 +805,7 @@ namespace QuareTor.Engine.Data
         }
         private AuthAppResult RenewPageID(Int64 displaySetID, byte pageIndex, Object parentObject)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             //親オブジェクトの表示セットからページ情報を取得する。
             Object obj = null;
             if (parentObject == null)
@@ -822,7 +818,7 @@ namespace QuareTor.Engine.Data
             }
             if (!(obj is IGDisplaySet))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IGDisplaySet dispSet = (IGDisplaySet)obj;
@@ -855,7 +851,7 @@ namespace QuareTor.Engine.Data
                 IGPage page = (IGPage)pageList[key];
                 if (key != page.PageID)
                 {
-                    LogCtrl.OutPut(LogWindowType.ACU_AND_FILE, LogType.APPLICATION,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Info,
                         string.Format(DataEngineErrMsg.ChangePateIDInfo, page.Name, key, page.PageID));
                 }
             }
@@ -868,7 +864,7 @@ namespace QuareTor.Engine.Data
             cmdLib.AdjustNaviCmdByChangePageID(dispSet, pageList, ref adjust);
             if (adjust)
             {
-                LogCtrl.OutPut(LogWindowType.ACU_AND_FILE, LogType.WARNING, DataEngineErrMsg.NaviCmdIsAdjusted);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, DataEngineErrMsg.NaviCmdIsAdjusted);
             }
 
             return result;

@@ -13,7 +13,6 @@ using QuareTor.Objects.BD;
 using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Environment;
-using QuareTor.Engine.Data.InitialDescriptorManager;
 using QuareTor.Resource;
 
 namespace QuareTor.Engine.Data
@@ -108,7 +107,7 @@ namespace QuareTor.Engine.Data
             ArrayList streamPaths = new ArrayList();
             //------------------------------------
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             string extension = System.IO.Path.GetExtension(filePath);
 
@@ -127,7 +126,7 @@ namespace QuareTor.Engine.Data
                 if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType || streamPaths.Count == 0)
                 {
                     // ファイルタイプの取得に失敗
-                    return WrapErrMsgOutPut(AuthAppResultCode.VesLoadFailure, filePath);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_GetEsTypeFailedFromVesFile, filePath);
                 }
             }
             else
@@ -142,7 +141,7 @@ namespace QuareTor.Engine.Data
                 if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType)
                 {
                     // ファイルタイプの取得に失敗
-                    return WrapErrMsgOutPut(AuthAppResultCode.MigrationFailure, filePath);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NotSuportedExtension, filePath);
                 }
             }
 
@@ -174,7 +173,7 @@ namespace QuareTor.Engine.Data
                     QuareTor.UI.ProgressBar.ProgressProc prgProc = new QuareTor.UI.ProgressBar.ProgressProc();
                     if (!(newAsset is AbstractAsset))
                     {
-                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError);
+                        return WrapErrMsgOutPut(AuthAppResultCode.Error);
                     }
                     AbstractAsset va = (AbstractAsset)(newAsset);
                     // The read runs through the progress procedure and replaces result, so a
@@ -193,7 +192,7 @@ namespace QuareTor.Engine.Data
                 // asset is built from the file.
                 if (IsGrahicEsSameFilePathImport(objType, filePath))
                 {
-                    result.Code = AuthAppResultCode.GraphicESIsSameFilePathError;
+                    result.Code = AuthAppResultCode.DataEngine_AlreadyRegistereGraphicES;
                     return WrapErrMsgOutPut(result.Code, filePath);
                 }
                 result = projectManager.NewAsset(objType, codingType, false, filePath, out newAsset);
@@ -201,7 +200,7 @@ namespace QuareTor.Engine.Data
 
             // A user cancel is returned as it is, with no error message, so the caller can tell it
             // apart from a failure.
-            if (result.Code == AuthAppResultCode.MigrationCanceled)
+            if (result.Code == AuthAppResultCode.Cancel)
             {
                 return result;
             }
@@ -228,9 +227,9 @@ namespace QuareTor.Engine.Data
                 {
                     // A decode failure other than a cancel is reported to the user as
                     // AddAssetCanceled rather than as its own code.
-                    if (result.Code != AuthAppResultCode.MigrationCanceled)
+                    if (result.Code != AuthAppResultCode.Cancel)
                     {
-                        return WrapErrMsgOutPut(AuthAppResultCode.AddAssetCanceled, filePath);
+                        return WrapErrMsgOutPut(AuthAppResultCode.Cancel, filePath);
                     }
                     return result;
                 }
@@ -250,7 +249,7 @@ namespace QuareTor.Engine.Data
             // error, and the original code is lost.
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Jar，Fontに関しては、BDIDをコピーできるタイミングで、新IDが作られる。
@@ -289,7 +288,7 @@ namespace QuareTor.Engine.Data
             result = WrapAddAsset(newAsset, out newObjID);
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Any failure from the after-store step is returned to the caller. The
@@ -335,7 +334,7 @@ namespace QuareTor.Engine.Data
                                              ref int index
                                             )
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             //------------------------------------
             // 初期化
@@ -343,7 +342,7 @@ namespace QuareTor.Engine.Data
 
             if (objType == ObjectType.ObjectTypeMax)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             object virtualAsset = null;
@@ -375,12 +374,12 @@ namespace QuareTor.Engine.Data
 
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             if (!(virtualAsset is AbstractAsset))
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -426,7 +425,7 @@ namespace QuareTor.Engine.Data
                     {
                         if (!(virtualAsset is Button))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
 
@@ -444,7 +443,7 @@ namespace QuareTor.Engine.Data
 
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         result = SetGraphAssetRef(virtualAsset, parentObjType);
                     }
@@ -478,7 +477,7 @@ namespace QuareTor.Engine.Data
                         result = projectManager.NewAsset(ObjectType.IGPalette, codingType, true, null, out palAsset);
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IAssetObject iConvPal = (IAssetObject)palAsset;
@@ -491,7 +490,7 @@ namespace QuareTor.Engine.Data
 
                         if (!(virtualAsset is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IGDisplaySet igSet = (IGDisplaySet)virtualAsset;
@@ -501,12 +500,12 @@ namespace QuareTor.Engine.Data
                             {
                                 if (!igSet.AddPalette((IGPGPalette)(palAsset)))
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.PaletteMaxNum);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.PaletteMaxNum);
                                 }
                             }
                             catch (Exception e)
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
                             }
                         }
                     }
@@ -556,7 +555,7 @@ namespace QuareTor.Engine.Data
             // code was.
             if (!result.IsResultSuccess)
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -567,14 +566,14 @@ namespace QuareTor.Engine.Data
             result = WrapAddAsset(virtualAsset, out refObjId);
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // もし、TimeBase、EsVideoDataObject、EsAudioDataObjectが追加されていた場合は、
             // ここで格納されているアセットにコンポジションステートと再生時間を入れる。
             if (!AddChildAssetProc(virtualAsset).IsResultSuccess)
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -586,12 +585,12 @@ namespace QuareTor.Engine.Data
                 object parentObj = projectManager.GetAsset(parentID, parentObjType);
                 if (parentObj == null)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 if (!AddChildElement(parentObj, objType, virtualAsset))
                 {
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -609,7 +608,7 @@ namespace QuareTor.Engine.Data
                 // move into its parent.
                 if (!SetVirtualFlagGraphicAsset(virtualAsset, true, out isVirtualGraphicsExist))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
             }
 
@@ -665,7 +664,7 @@ namespace QuareTor.Engine.Data
 
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IAssetObject iConvWin = (IAssetObject)window;
@@ -684,18 +683,18 @@ namespace QuareTor.Engine.Data
                         result = projectManager.AddAsset(window, out windowID);
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         if (!(virtualAsset is PGEpoch))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         PGEpoch epoc = (PGEpoch)virtualAsset;
                         if (!epoc.AddWindow((Window)(window)))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         result = projectManager.SetAsset(epoc);
@@ -712,7 +711,7 @@ namespace QuareTor.Engine.Data
                         object styleObj = projectManager.GetAsset(refObjId, ObjectType.TextSTRegionStyle);
                         if (!(styleObj is TextSTRegionStyle))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         TextSTRegionStyle regionStyle = (TextSTRegionStyle)styleObj;
@@ -731,7 +730,7 @@ namespace QuareTor.Engine.Data
                                                                                 ObjectType.TextSTAsset);
                         if (!(textStObj is TextSTAsset))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         TextSTAsset textSt = (TextSTAsset)textStObj;
@@ -753,18 +752,18 @@ namespace QuareTor.Engine.Data
         /// <returns>処理結果</returns>
         private AuthAppResult SetButtonPosition(object assetObject, ObjectType parentObjType)
         {
-            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
             if (!(assetObject is IAssetObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IAssetObject btnParam = (IAssetObject)assetObject;
 
             if (btnParam.ObjectType != ObjectType.Button)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             object gAsset = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
@@ -772,7 +771,7 @@ namespace QuareTor.Engine.Data
                                                             ObjectType.ImageAsset);
             if (!(gAsset is IGAsset))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IGAsset ig = (IGAsset)gAsset;
@@ -782,7 +781,7 @@ namespace QuareTor.Engine.Data
                                                     ObjectType.Page);
             if (!(iPage is IGPage))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IGPage page = (IGPage)iPage;
@@ -790,7 +789,7 @@ namespace QuareTor.Engine.Data
             object btnGroup = projectManager.GetAsset(btnParam.ParentObjectID, parentObjType);
             if (!(btnGroup is ButtonOverlapGroup))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             ButtonOverlapGroup group = (ButtonOverlapGroup)btnGroup;
@@ -801,7 +800,7 @@ namespace QuareTor.Engine.Data
                                              group,
                                              ref position))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ExceededLayoutRect, DataEngineErrMsg.NonButtonCreatePosition);
+                return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NonButtonCreatePosition, DataEngineErrMsg.NonButtonCreatePosition);
             }
 
             Button btn = (Button)assetObject;
@@ -813,7 +812,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ExceededLayoutRect, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NonButtonCreatePosition, e.Message);
             }
 
             return result;

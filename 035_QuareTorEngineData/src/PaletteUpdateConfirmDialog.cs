@@ -254,7 +254,7 @@ namespace QuareTor.Engine.Data
 				// A nonzero return means failure, and it is reported as NGUnknown.
 				if(stillImage_readFile.GetPaletteData(ref yuvPalette) != 0)
 				{
-					return new AuthAppResult( AuthAppResultCode.NGUnknown );
+					return new AuthAppResult( AuthAppResultCode.Error );
 				}
 
 				// The palette is added only after it was read successfully, so a failed attempt
@@ -264,7 +264,7 @@ namespace QuareTor.Engine.Data
 				stillImage_readFile.FreeData();
 				stillImage_readFile = null;
 			}
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		public void SetStillImageReferenceObjejct(PGAsset pg,PGDisplaySet displaySet)
