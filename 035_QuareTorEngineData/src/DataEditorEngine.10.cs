@@ -27,7 +27,7 @@ namespace QuareTor.Engine.Data
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             object pageObj = null;
 
-            pageObj = projectManager.GetAsset(pageID, ObjectType.IG_PAGE);
+            pageObj = projectManager.GetAsset(pageID, ObjectType.IGPage);
             if (!(pageObj is IGPage))
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -198,13 +198,13 @@ namespace QuareTor.Engine.Data
             Window window = (Window)windowObj;
 
             //get pg info
-            object gpAssetObj = projectManager.GetUpstreamAssetObject(parentID, parentObjType, ObjectType.GRAPHIC_ASSET);
+            object gpAssetObj = projectManager.GetUpstreamAssetObject(parentID, parentObjType, ObjectType.PG);
             if (gpAssetObj == null)
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
-            if (ObjectType.PG_EPOCH == parentObjType)
+            if (ObjectType.PGEpoch == parentObjType)
             {
                 if (!(gpAssetObj is PGAsset))
                 {
@@ -225,7 +225,7 @@ namespace QuareTor.Engine.Data
                     window.SetWindowRect(setRect, pg.VideoWidth, pg.VideoHeight);
                 }
 
-                assetObj = projectManager.GetAsset(parentID, ObjectType.PG_EPOCH);
+                assetObj = projectManager.GetAsset(parentID, ObjectType.PGEpoch);
                 // The epoch is loaded before its Windows list is read, so the count and area check
                 // see the stored windows.
                 FetchGraphicAsset((IAssetObject)assetObj, false);
@@ -242,7 +242,7 @@ namespace QuareTor.Engine.Data
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NoWindowAddArea);
                 }
             }
-            else if (ObjectType.EFFECT_SEQUENCE == parentObjType)
+            else if (ObjectType.IGEffectSequence == parentObjType)
             {
                 if (!(gpAssetObj is IGAsset))
                 {
@@ -265,7 +265,7 @@ namespace QuareTor.Engine.Data
 
                 assetObj = projectManager.GetAsset(
                     parentID,
-                    ObjectType.EFFECT_SEQUENCE);
+                    ObjectType.IGEffectSequence);
 
                 // Same two-window limit for an effect sequence. Here the sequence is not fetched
                 // first, unlike the PG epoch branch.
@@ -395,13 +395,13 @@ namespace QuareTor.Engine.Data
             // For any other objType the dialog gets an empty GraphicParameterInfo.
             switch (objType)
             {
-                case ObjectType.IG_ASSET:
+                case ObjectType.IG:
                     graphicParamInfo = info.IGParamInfo;
                     break;
-                case ObjectType.PG_ASSET:
+                case ObjectType.PG:
                     graphicParamInfo = info.PGParamInfo;
                     break;
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.TextST:
                     graphicParamInfo = info.TextSTParamInfo;
                     break;
             }
@@ -426,8 +426,8 @@ namespace QuareTor.Engine.Data
             }
 
             //set asset
-            if (ObjectType.IG_ASSET == asset.ObjectType ||
-                ObjectType.PG_ASSET == asset.ObjectType)
+            if (ObjectType.IG == asset.ObjectType ||
+                ObjectType.PG == asset.ObjectType)
             {
                 if (!(assetObj is GraphBaseAsset))
                 {
@@ -441,7 +441,7 @@ namespace QuareTor.Engine.Data
                 igAsset.VideoHeight = f.GraphicParameterInfo.VerticalSize;
                 igAsset.FrameRate = f.GraphicParameterInfo.FrameRate;
             }
-            else if (ObjectType.TEXT_SUBTITLE_ASSET == asset.ObjectType)
+            else if (ObjectType.TextST == asset.ObjectType)
             {
                 if (!(assetObj is TextSTAsset))
                 {
@@ -461,21 +461,21 @@ namespace QuareTor.Engine.Data
 
             switch (objType)
             {
-                case ObjectType.IG_ASSET:
+                case ObjectType.IG:
                     info.IGParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
                         f.GraphicParameterInfo.FrameRate,
                         f.GraphicParameterInfo.PI);
                     break;
-                case ObjectType.PG_ASSET:
+                case ObjectType.PG:
                     info.PGParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
                         f.GraphicParameterInfo.FrameRate,
                         f.GraphicParameterInfo.PI);
                     break;
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.TextST:
                     info.TextSTParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
@@ -524,7 +524,7 @@ namespace QuareTor.Engine.Data
             foreach (object obj in subInfoList)
             {
                 ObjectInfo info = (ObjectInfo)obj;
-                if (ObjectType.BUTTON == info.ObjectType)
+                if (ObjectType.IGButton == info.ObjectType)
                 {
                     Button button = (Button)projectManager.GetAsset(info.ObjectID, info.ObjectType);
 
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Data
                 }
             }
 
-            object igPageObj = projectManager.GetUpstreamAssetObject(bog.ID, ObjectType.BUTTON_OVERLAP_GROUP, ObjectType.IG_PAGE);
+            object igPageObj = projectManager.GetUpstreamAssetObject(bog.ID, ObjectType.IGButtonOverlapGroup, ObjectType.IGPage);
             // The cast assumes the overlap group always has an IG_PAGE upstream; a null result
             // throws at the next line.
             IGPage igPage = (IGPage)igPageObj;
@@ -703,23 +703,23 @@ namespace QuareTor.Engine.Data
 
             switch (objectInfo.ObjectType)
             {
-                case ObjectType.PG_ASSET:
-                case ObjectType.IG_ASSET:
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.PG:
+                case ObjectType.IG:
+                case ObjectType.TextST:
                     if (ObjectType.GRAPHIC_COLLECTION != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.PG_EPOCH:
-                    if (ObjectType.PG_ASSET != dstParentObjectInfo.ObjectType)
+                case ObjectType.PGEpoch:
+                    if (ObjectType.PG != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.WINDOW:
+                case ObjectType.IGPGWindow:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
@@ -727,20 +727,20 @@ namespace QuareTor.Engine.Data
                     break;
 
                 case ObjectType.DISPLAY_SET_COLLECTION:
-                    if (dstParentObjectInfo.ObjectType != ObjectType.IG_ASSET)
+                    if (dstParentObjectInfo.ObjectType != ObjectType.IG)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.IG_DISPLAY_SET:
+                case ObjectType.IGDisplaySet:
                     if (dstParentObjectInfo.ObjectType != ObjectType.DISPLAY_SET_COLLECTION)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.IG_PAGE:
+                case ObjectType.IGPage:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
@@ -751,19 +751,19 @@ namespace QuareTor.Engine.Data
                     bMoveOk = false;
                     break;
 
-                case ObjectType.EFFECT_SEQUENCE:
+                case ObjectType.IGEffectSequence:
                     bMoveOk = false;
                     break;
 
-                case ObjectType.IG_PALETTE:
+                case ObjectType.IGPGPalette:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.BUTTON_OVERLAP_GROUP:
-                case ObjectType.BUTTON:
+                case ObjectType.IGButtonOverlapGroup:
+                case ObjectType.IGButton:
                     bMoveOk = false;
                     break;
 
@@ -788,22 +788,22 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.FONT_ASSET:
+                case ObjectType.Font:
                     if (ObjectType.FONTINFO != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.TEXTST_DS:
-                    if (ObjectType.TEXT_SUBTITLE_ASSET != dstParentObjectInfo.ObjectType)
+                case ObjectType.TextSTDialogStyle:
+                    if (ObjectType.TextST != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
                 case ObjectType.STTEXT:
-                    if (ObjectType.TEXTST_DS != dstParentObjectInfo.ObjectType)
+                    if (ObjectType.TextSTDialogStyle != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }

@@ -48,7 +48,7 @@ namespace QuareTor.Engine.Data
 
             ArrayList childList = new ArrayList();
             switch (pobj.ObjectType) {
-                case ObjectType.IGAsset:
+                case ObjectType.IG:
                     if (!(dstParentObj is IGAsset)) {
                         return result;
                     }
@@ -66,7 +66,7 @@ namespace QuareTor.Engine.Data
                         childList.Add(disSet.Name);
                     }
                     break;
-                case ObjectType.PGAsset:
+                case ObjectType.PG:
                     if (!(dstParentObj is PGAsset)) {
                         return result;
                     }
@@ -78,7 +78,7 @@ namespace QuareTor.Engine.Data
                         childList.Add(cpg.Name);
                     }
                     break;
-                case ObjectType.TextSTAsset:
+                case ObjectType.TextST:
                     if (!(dstParentObj is TextSTAsset)) {
                         return result;
                     }
@@ -198,10 +198,10 @@ namespace QuareTor.Engine.Data
 
             // Only PG assets go through PGEncode here, for consistency checks and linking between
             // objects.
-            if (asset != null && asset.ObjectType == ObjectType.PGAsset)
+            if (asset != null && asset.ObjectType == ObjectType.PG)
             {
                 //Picture用に整合性チェック、オブジェクト間の関連付け
-                if (!(result = PGEncode(ObjectType.PGAsset, asset.ID, (PGAsset)asset, false)).IsResultSuccess) {
+                if (!(result = PGEncode(ObjectType.PG, asset.ID, (PGAsset)asset, false)).IsResultSuccess) {
                     return result;
                 }
             }
@@ -558,11 +558,11 @@ namespace QuareTor.Engine.Data
         {
             GraphBaseAsset gbAsset = null;
             //IG配下のwindowの場合
-            object effectObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.EFFECT_SEQUENCE);
+            object effectObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.IGEffectSequence);
             if (effectObj != null) {
                 if (effectObj is EffectSequence) {
                     EffectSequence effectSeq = (EffectSequence)effectObj;
-                    object pObj = projectManager.GetUpstreamAssetObject(effectSeq.ParentObjectID, ObjectType.IGPGEpoch, ObjectType.IGAsset);
+                    object pObj = projectManager.GetUpstreamAssetObject(effectSeq.ParentObjectID, ObjectType.IGEpoch, ObjectType.IG);
                     if (pObj is GraphBaseAsset) {
                         gbAsset = (GraphBaseAsset)pObj;
                     }
@@ -572,7 +572,7 @@ namespace QuareTor.Engine.Data
                 object pgEpochObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.PGEpoch);
                 if( pgEpochObj is PGEpoch ) {
                     PGEpoch epoch = (PGEpoch) pgEpochObj;
-                    object pgObj = projectManager.GetAsset(epoch.ParentObjectID, ObjectType.PGAsset);
+                    object pgObj = projectManager.GetAsset(epoch.ParentObjectID, ObjectType.PG);
                     if( pgObj is GraphBaseAsset) {
                         gbAsset = (GraphBaseAsset)pgObj;
                     }
@@ -599,14 +599,14 @@ namespace QuareTor.Engine.Data
             }
 
             IAssetObject asset = (IAssetObject)assetObj;
-            if (ObjectType.IGAsset == asset.ObjectType) {
+            if (ObjectType.IG == asset.ObjectType) {
                 // For IG assets the full sound list is fetched before decoding; the caller's list
                 // is replaced through ref.
                 soundList = projectManager.GetSoundAll();
                 result = IGDecode(muiFilePath, assetObj);
-            } else if (ObjectType.PGAsset == asset.ObjectType) {
+            } else if (ObjectType.PG == asset.ObjectType) {
                 result = PGDecode(muiFilePath, assetObj);
-            } else if (ObjectType.TextSTAsset == asset.ObjectType) {
+            } else if (ObjectType.TextST == asset.ObjectType) {
                 //実績情報MUIのDecode前に、gAssetに設定（ScreenSize,VideoFormat）
                 result = SetGraphicAssetParam(assetObj, asset.ObjectType);
                 if (!result.IsResultSuccess) {
@@ -677,10 +677,10 @@ namespace QuareTor.Engine.Data
             } else if (ObjectType.BDMV_FONT == asset.ObjectType) {
                 //BD Font情報の設定
                 result = AddBdmvFont(assetObj);
-            } else if (ObjectType.IGAsset == asset.ObjectType) {
+            } else if (ObjectType.IG == asset.ObjectType) {
                 //SoundWave情報の設定
                 result = AddSoundWaveInfo(assetObj, objectInfos, soundList);
-            } else if (ObjectType.TextSTAsset == asset.ObjectType) {
+            } else if (ObjectType.TextST == asset.ObjectType) {
                 //Font情報の設定
                 result = AddFontInfo(assetObj, objectInfos, fontList);
             }

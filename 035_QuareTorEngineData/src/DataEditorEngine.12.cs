@@ -32,7 +32,7 @@ namespace QuareTor.Engine.Data
 
 			if (m_muiInfo == null)
 			{
-				objectType = ObjectType.None;
+				objectType = ObjectType.Unknown;
 				codingType = CodingType.None;
 			}
 			else
@@ -50,15 +50,15 @@ namespace QuareTor.Engine.Data
 				switch (m_muiInfo.GetEsType())
 				{
 					case Library.Mui.MuiXuiVesInfo.EsType.MPG2:
-						objectType = ObjectType.Movie;
+						objectType = ObjectType.Video;
 						codingType = CodingType.MPEG2;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.H264:
-						objectType = ObjectType.Movie;
+						objectType = ObjectType.Video;
 						codingType = CodingType.H264;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.VC1:
-						objectType = ObjectType.Movie;
+						objectType = ObjectType.Video;
 						codingType = CodingType.VC1;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.AC3:
@@ -94,7 +94,7 @@ namespace QuareTor.Engine.Data
 						codingType = CodingType.LPCM;
 						break;
 					default:
-						objectType = ObjectType.None;
+						objectType = ObjectType.Unknown;
 						codingType = CodingType.None;
 						break;
 				}
@@ -335,12 +335,12 @@ namespace QuareTor.Engine.Data
 
 				AbstractAsset jsAsset = (AbstractAsset)encodeObjInfo.pasteObject;
 
-				if (ObjectType.IGAsset == jsAsset.ObjectType)
+				if (ObjectType.IG == jsAsset.ObjectType)
 				{
 					//IG
 					result = ODSReproductionIG(encodeObjInfo);
 				}
-				else if (ObjectType.PGAsset == jsAsset.ObjectType)
+				else if (ObjectType.PG == jsAsset.ObjectType)
 				{
 					//PG
 					result = ODSReproductionPG(encodeObjInfo);
@@ -412,7 +412,7 @@ namespace QuareTor.Engine.Data
 						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
 						{
 							object newAsset = null;
-							result = projectManager.NewAsset(ObjectType.BottonImage, CodingType.ODS, false, null, ref newAsset);
+							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.ODS, false, null, ref newAsset);
 							if (!result.IsResultSuccess)
 								return result;
 

@@ -76,7 +76,7 @@ namespace QuareTor.Engine.Data
 			// result is still Succeeded and removeIndex is left as the caller passed it.
 			switch (assetObj.ObjectType)
 			{
-				case ObjectType.IgEpoch:
+				case ObjectType.IGEpoch:
 					if (!(parentObject is IGAsset))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -93,7 +93,7 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgDisplaySet:
+				case ObjectType.IGDisplaySet:
 					if (!(parentObject is IGEpoch))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -110,7 +110,7 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgPage:
+				case ObjectType.IGPage:
 					if (!(parentObject is IGDisplaySet))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -127,7 +127,7 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.Effect:
+				case ObjectType.IGEffect:
 					if (!(parentObject is EffectSequence))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -145,7 +145,7 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgPage2:
+				case ObjectType.IGButtonOverlapGroup:
 					if (!(parentObject is IGPage))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -163,7 +163,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.Button:
+				case ObjectType.IGButton:
 					if (!(parentObject is ButtonOverlapGroup))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -182,7 +182,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.PgEpoch:
+				case ObjectType.PGEpoch:
 					if (!(parentObject is PGAsset))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -205,7 +205,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.PgDisplaySet:
+				case ObjectType.PGDisplaySet:
 					if (!(parentObject is PGEpoch))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -231,7 +231,7 @@ namespace QuareTor.Engine.Data
 					removeIndex = 0;
 					return result;
 
-				case ObjectType.TsDialogPresentation:
+				case ObjectType.TextSTDialogPresentation:
 					if (!(parentObject is TextSTAsset))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -251,7 +251,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsRegionStyle:
+				case ObjectType.TextSTRegionStyle:
 					if (!(parentObject is TextSTDialogStyle))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -271,7 +271,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsUserControlStyle:
+				case ObjectType.TextSTUserControlStyle:
 					if (!(parentObject is TextSTRegionStyle))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -291,7 +291,7 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsDialogRegion:
+				case ObjectType.TextSTDialogRegion:
 					if (!(parentObject is TextSTDialogPresentation))
 					{
 						result.Code = AuthAppResultCode.Error;
@@ -314,8 +314,8 @@ namespace QuareTor.Engine.Data
 				// A palette is searched only under an interactive graphics display set. Under a
 				// presentation display set the index is -1; under any other parent it is left
 				// unchanged.
-				case ObjectType.IgPgPalette:
-					if (ObjectType.IgDisplaySet == parent.ObjectType)
+				case ObjectType.IGPGPalette:
+					if (ObjectType.IGDisplaySet == parent.ObjectType)
 					{
 						if (!(parentObject is IGDisplaySet))
 						{
@@ -335,7 +335,7 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgDisplaySet == parent.ObjectType)
+					else if (ObjectType.PGDisplaySet == parent.ObjectType)
 					{
 						removeIndex = -1;
 					}
@@ -343,8 +343,8 @@ namespace QuareTor.Engine.Data
 
 				// A window is looked up under an effect sequence or under a presentation epoch,
 				// depending on the parent type.
-				case ObjectType.EpWindow:
-					if (ObjectType.EffectSequence == parent.ObjectType)
+				case ObjectType.IGPGWindow:
+					if (ObjectType.IGEffectSequence == parent.ObjectType)
 					{
 						if (!(parentObject is EffectSequence))
 						{
@@ -362,7 +362,7 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgEpoch == parent.ObjectType)
+					else if (ObjectType.PGEpoch == parent.ObjectType)
 					{
 						if (!(parentObject is PGEpoch))
 						{
@@ -387,8 +387,8 @@ namespace QuareTor.Engine.Data
 
 				// A composition object is looked up under an effect or under a presentation
 				// display set.
-				case ObjectType.Composition:
-					if (ObjectType.Effect == parent.ObjectType)
+				case ObjectType.IGPGCompositionObject:
+					if (ObjectType.IGEffect == parent.ObjectType)
 					{
 						if (!(parentObject is Effect))
 						{
@@ -406,7 +406,7 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgDisplaySet == parent.ObjectType)
+					else if (ObjectType.PGDisplaySet == parent.ObjectType)
 					{
 						if (!(parentObject is PGDisplaySet))
 						{
@@ -431,9 +431,9 @@ namespace QuareTor.Engine.Data
 				// 上記資料仕様書にないため -1 を返す
 				case ObjectType.Object:						// 未定義
 				case ObjectType.Header:						// 未定義
-				case ObjectType.EffectSequence:
+				case ObjectType.IGEffectSequence:
 				case ObjectType.RelatedAssetID:				// 未定義
-				case ObjectType.TsDialogStyleSet:			// 未定義
+				case ObjectType.TextSTDialogStyle:			// 未定義
 				case ObjectType.AssetKeyList:				// 未定義
 					removeIndex = -1;
 					break;
@@ -458,7 +458,7 @@ namespace QuareTor.Engine.Data
 				{
 					// The mapped ID may no longer resolve to an ODS. In that case the call fails
 					// and setStillImage stays empty.
-					object retAsset = projectManager.GetAsset(id.NewObjectID, ObjectType.Ods);
+					object retAsset = projectManager.GetAsset(id.NewObjectID, ObjectType.IGPGObject);
 					if (retAsset is OdsAsset)
 					{
 						setStillImage.FilePath = ((OdsAsset)retAsset).FilePath;
@@ -506,7 +506,7 @@ namespace QuareTor.Engine.Data
 			object parent;
 			// The button's parent is an overlap group, so this walks up from IgPage2 to reach the
 			// owning IgPage.
-			parent = prjmng.GetUpstreamAssetObject(button.ParentObjectID, ObjectType.IgPage2, ObjectType.IgPage);
+			parent = prjmng.GetUpstreamAssetObject(button.ParentObjectID, ObjectType.IGButtonOverlapGroup, ObjectType.IGPage);
 			if (!(parent is IGPage))
 			{
 				result.Code = AuthAppResultCode.Error;
@@ -662,28 +662,28 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.IgPage:
+					case ObjectType.IGPage:
 						IGPage page = (IGPage)assetObj;
 						if (null != page.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(page.BackColorInfo);
 						}
 						break;
-					case ObjectType.Effect:
+					case ObjectType.IGEffect:
 						Effect effect = (Effect)assetObj;
 						if (null != effect.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(effect.BackColorInfo);
 						}
 						break;
-					case ObjectType.PgDisplaySet:
+					case ObjectType.PGDisplaySet:
 						PGDisplaySet pdialogPresentation = (PGDisplaySet)assetObj;
 						if (null != pdialogPresentation.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(pdialogPresentation.BackColorInfo);
 						}
 						break;
-					case ObjectType.TsDialogPresentation:
+					case ObjectType.TextSTDialogPresentation:
 						TextSTDialogPresentation dialogPresentation = (TextSTDialogPresentation)assetObj;
 						if (null != dialogPresentation.BackColorInfo.VideoRef)
 						{
@@ -743,7 +743,7 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.IgDisplaySet:
+					case ObjectType.IGDisplaySet:
 						if (!(assetObj is IGDisplaySet))
 						{
 							return false;
@@ -766,7 +766,7 @@ namespace QuareTor.Engine.Data
 							return false;
 						}
 						break;
-					case ObjectType.PgDisplaySet:
+					case ObjectType.PGDisplaySet:
 						if (!(assetObj is PGDisplaySet))
 						{
 							return false;
@@ -807,7 +807,7 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.Composition:
+					case ObjectType.IGPGCompositionObject:
 						if (!(assetObj is CompositionObject))
 						{
 							return false;
@@ -828,7 +828,7 @@ namespace QuareTor.Engine.Data
 							return false;
 						}
 						break;
-					case ObjectType.Button:
+					case ObjectType.IGButton:
 						if (!(assetObj is Button))
 						{
 							return false;
@@ -927,9 +927,9 @@ namespace QuareTor.Engine.Data
 
 			// Only graphics, presentation and text subtitle streams are checked; any other type
 			// returns false.
-			if (objectType == ObjectType.IgAsset
-				|| objectType == ObjectType.PgAsset
-				|| objectType == ObjectType.TsAsset)
+			if (objectType == ObjectType.IG
+				|| objectType == ObjectType.PG
+				|| objectType == ObjectType.TextST)
 			{
 				ObjectType[] objList = {objectType};
 				ArrayList retInfo = projectManager.GetAssetIdListByObjectTypes(objList);

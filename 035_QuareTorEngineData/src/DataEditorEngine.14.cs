@@ -211,14 +211,14 @@ namespace QuareTor.Engine.Data
         /// <summary>
         /// Reloads the PG stream at AssetThumbAttr level, recomputes its first composition state,
         /// optionally refreshes start/end times, then saves it and returns the saved instance. Only
-        /// ObjectType.PGStream, ObjectType.IG and ObjectType.PG are handled; for any other type
+        /// ObjectType.PG, ObjectType.IG and ObjectType.PG are handled; for any other type
         /// PGAsset stays null and the property set below throws.
         /// </summary>
         public PGAsset UpdatePGTimeAndFirstCompositionState(Int64 objectID, Common.ObjectType objectType, bool b_TimeChange)
         {
             PGAsset PGAsset = null;
 
-            if (objectType == ObjectType.PGStream)
+            if (objectType == ObjectType.PG)
             {
                 PGAsset = (PGAsset)this.projectManager.GetAssetWithInstance(objectID, objectType, RelAssetLevel.AssetThumbAttr);
             }
@@ -226,7 +226,7 @@ namespace QuareTor.Engine.Data
             {
                 // For an IG or PG child, the owning PG stream is found first. If no upstream PG
                 // stream exists, the next line dereferences null.
-                PGAsset = (PGAsset)this.projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.PGStream);
+                PGAsset = (PGAsset)this.projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.PG);
                 // The upstream lookup result is replaced by a fresh load at AssetThumbAttr level,
                 // so the state and times are computed on a fully fetched instance rather than the
                 // bare upstream object.

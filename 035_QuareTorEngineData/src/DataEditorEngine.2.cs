@@ -27,10 +27,10 @@ namespace QuareTor.Engine.Data
 
             switch (pasteAsset.ObjectType)
             {
-                case ObjectType.Region:
+                case ObjectType.TextSTRegionSubtitle:
                     {
                         object textObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                           parentObjType, ObjectType.TextSubtitle);
+                                                                           parentObjType, ObjectType.TextST);
                         if (!(textObj is TextSTAsset))
                         {
                             result.Code = AuthAppResultCode.Error;
@@ -45,10 +45,10 @@ namespace QuareTor.Engine.Data
                         region.RegionStyleRef = (TextSTRegionStyle)textAsset.DialogStyle.RegionStyles[0];
                         break;
                     }
-                case ObjectType.RegionStyle:
+                case ObjectType.TextSTRegionStyle:
                     {
                         object textObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                           parentObjType, ObjectType.TextSubtitle);
+                                                                           parentObjType, ObjectType.TextST);
                         if (!(textObj is TextSTAsset))
                         {
                             return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -78,13 +78,13 @@ namespace QuareTor.Engine.Data
                         }
                         break;
                     }
-                case ObjectType.CompositionObject:
+                case ObjectType.IGPGCompositionObject:
                     {
                         object windowObj;
-                        if (ObjectType.Effect == parentObjType)
+                        if (ObjectType.IGEffect == parentObjType)
                         {
                             windowObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                 parentObjType, ObjectType.EffectSequence);
+                                                                 parentObjType, ObjectType.IGEffectSequence);
                             if (!(windowObj is EffectSequence))
                             {
                                 return WrapErrMsgOutPut(AuthAppResultCode.Error,
@@ -137,7 +137,7 @@ namespace QuareTor.Engine.Data
                         }
                         break;
                     }
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         if (ObjectType.PGEpoch == parentObjType)
                         {
@@ -172,7 +172,7 @@ namespace QuareTor.Engine.Data
                                 }
                             }
                         }
-                        else if (ObjectType.EffectSequence == parentObjType)
+                        else if (ObjectType.IGEffectSequence == parentObjType)
                         {
                             object graphObj = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                             if (!(graphObj is EffectSequence))
@@ -229,7 +229,7 @@ namespace QuareTor.Engine.Data
                         page.PaletteRef = (IGPGPalette)displaySet.Palettes[0];
                         break;
                     }
-                case ObjectType.Effect:
+                case ObjectType.IGEffect:
                     {
                         object pageObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID, parentObjType, ObjectType.IGPage);
                         if (!(pageObj is IGPage))
@@ -245,7 +245,7 @@ namespace QuareTor.Engine.Data
                         effect.PaletteRef = igPage.PaletteRef;
                         break;
                     }
-                case ObjectType.IGPalette:
+                case ObjectType.IGPGPalette:
                     {
                         // Palettes pasted under any parent other than a display set are not
                         // linked.
@@ -301,7 +301,7 @@ namespace QuareTor.Engine.Data
                         }
                         break;
                     }
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         // The button position is set first; on failure the method returns before
                         // touching groups or the page.
@@ -395,9 +395,9 @@ namespace QuareTor.Engine.Data
                 ((FontAsset)pasteObject).FontFileNameID = (uint)projectManager.GetNewId(NumberingType.FileID);
             }
 
-            if ((ObjectType.Movie == pasteAsset.ObjectType) || 
-                (ObjectType.Still == pasteAsset.ObjectType)||
-                (ObjectType.TextSubtitle == pasteAsset.ObjectType))
+            if ((ObjectType.Video == pasteAsset.ObjectType) || 
+                (ObjectType.StillImage == pasteAsset.ObjectType)||
+                (ObjectType.TextST == pasteAsset.ObjectType))
             {
                 if (!(pasteObject is AbstractAsset))
                 {
@@ -468,7 +468,7 @@ namespace QuareTor.Engine.Data
                         parentObjectList.Add(parentObj);
                     }
                     // Nothing is attached as a child element when the parent is a button.
-                    if ( ObjectType.Button != parentObjType)
+                    if ( ObjectType.IGButton != parentObjType)
                     {
                         if (!AddChildElement(parentObj, pasteAsset.ObjectType, pasteObject))
                         {
@@ -500,7 +500,7 @@ namespace QuareTor.Engine.Data
                         }
                         break;
                     }
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         if(!(pasteObject is Button))
                         {
@@ -543,7 +543,7 @@ namespace QuareTor.Engine.Data
             IAssetObject parentObj = (IAssetObject)effectObj;
 
 
-            if (ObjectType.Effect == parentObjType)
+            if (ObjectType.IGEffect == parentObjType)
             {
                 result = SetWindowByIGCompositionObj(effectObj, parentObj.ParentObjectID, pasteObject,ref windowObj);
             }
@@ -570,7 +570,7 @@ namespace QuareTor.Engine.Data
             AWindow windowRect = new AWindow();
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-            object graphObj = projectManager.GetAsset(effectSeqtObjectID, ObjectType.EffectSequence);
+            object graphObj = projectManager.GetAsset(effectSeqtObjectID, ObjectType.IGEffectSequence);
             if (!(graphObj is EffectSequence))
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -587,7 +587,7 @@ namespace QuareTor.Engine.Data
             if (effectSequence.Windows.Count == 0)
             {
                 object assetObj = null;
-                result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
+                result = projectManager.NewAsset(ObjectType.IGPGWindow, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
                     return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -674,7 +674,7 @@ namespace QuareTor.Engine.Data
             if (pgEpoch.Windows.Count == 0)
             {
                 object assetObj = null;
-                result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
+                result = projectManager.NewAsset(ObjectType.IGPGWindow, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
                     return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);

@@ -35,7 +35,7 @@ namespace QuareTor.Engine.Data
 			byte pageIndex = 0;
 
 			// Parent
-			ObjectType parentType = ObjectType.Project;
+			ObjectType parentType = ObjectType.ProjectInfo;
 			// A null parent means the asset sits in a folder, not under a graphic object.
 			if (parentObject == null)
 			{
@@ -60,7 +60,7 @@ namespace QuareTor.Engine.Data
 			// same as assetID.
 			removeBogID = assetID;
 			bool bButtonRef = false;                    //不能被Asset刪除的Bog
-			if (ObjectType.ButtonOverlapGroup == objectType)
+			if (ObjectType.IGButtonOverlapGroup == objectType)
 			{
 				// Remove
 				object bogRemoveAssset = projectManager.GetAsset(assetID, objectType);
@@ -121,7 +121,7 @@ namespace QuareTor.Engine.Data
 				#endregion
 			}
 			// IGPage的情形
-			if (ObjectType.IGObject == parentType)
+			if (ObjectType.IGPGObject == parentType)
 			{
 				// The page index is taken while the page is still in the IG object. It is needed
 				// by RenewPageID after removal.
@@ -141,7 +141,7 @@ namespace QuareTor.Engine.Data
 			//for PG Time Stamp
 			bool bODS = false;
 			// An ODS removed directly or as a child triggers the ODS offset table cleanup below.
-			if (objectType == ObjectType.ODS || objectType == ObjectType.ODSPool)
+			if (objectType == ObjectType.IGPGObject || objectType == ObjectType.ODSPool)
 			{
 				bODS = true;
 			}
@@ -156,7 +156,7 @@ namespace QuareTor.Engine.Data
 				{
 					return WrapErrMsgOutPut(AuthAppResultCode.Error,  DataEngineErrMsg.ApplicationError);
 				}
-				if (objInfo.ObjectType == ObjectType.ODS || objInfo.ObjectType == ObjectType.ODSPool)
+				if (objInfo.ObjectType == ObjectType.IGPGObject || objInfo.ObjectType == ObjectType.ODSPool)
 				{
                     bODS = true;
 				}
@@ -234,8 +234,8 @@ namespace QuareTor.Engine.Data
 					//檢查Wave檔是否大於256k
 					rslt = CheckSoundWaveTotalSize();
 					break;
-				case ObjectType.ColorTable :
-					if (ObjectType.IGObject == parentType)
+				case ObjectType.IGPGPalette :
+					if (ObjectType.IGPGObject == parentType)
 					{
 						// Page references to the removed palette are cleared only when the palette
 						// belonged to an IGObject.
@@ -245,8 +245,8 @@ namespace QuareTor.Engine.Data
 						}
 					}
 					break;
-				case ObjectType.Effect :
-					if (ObjectType.Composition == parentType)
+				case ObjectType.IGEffect :
+					if (ObjectType.IGPGCompositionObject == parentType)
 					{
 						// The composition's minimum effect duration is recomputed because one of
 						// its effects is gone.
@@ -304,7 +304,7 @@ namespace QuareTor.Engine.Data
             foreach (DictionaryEntry refEntry in refObjectList)
             {
                 ObjectType refType = (ObjectType)refEntry.Value;
-                if (ObjectType.Playlist == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType)
+                if (ObjectType.PlayList == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType)
                 {
                     if (refInfofromSelectedObject.Contains(refEntry.Key) == true)
                     {
@@ -347,12 +347,12 @@ namespace QuareTor.Engine.Data
                     {
                         bPage = true;
                     }
-                    else if (ObjectType.ODS == removeObject.ObjectType)
+                    else if (ObjectType.IGPGObject == removeObject.ObjectType)
                     {
                         bButton = true;
                     }
-                    else if (ObjectType.Effect == removeObject.ObjectType &&
-                        ObjectType.Composition == projectManager.GetObjectType(removeObject.ParentObjectID))
+                    else if (ObjectType.IGEffect == removeObject.ObjectType &&
+                        ObjectType.IGPGCompositionObject == projectManager.GetObjectType(removeObject.ParentObjectID))
                     {
                         bEffect = true;
                     }
@@ -383,7 +383,7 @@ namespace QuareTor.Engine.Data
                                 pageIndex = removeIndex;
                             }
                         }
-                        else if (ObjectType.ODS == removeObject.ObjectType)
+                        else if (ObjectType.IGPGObject == removeObject.ObjectType)
                         {
                             if (-1 == buttonRemoveIndex || buttonRemoveIndex > removeIndex)
                             {
@@ -395,9 +395,9 @@ namespace QuareTor.Engine.Data
                         // If the parent is a non-virtual IG/PG/TextST stream, the stream itself is
                         // kept for the virtual flag update. Otherwise the upstream asset below
                         // Project is used. Only the first object in the batch sets this.
-                        if ((ObjectType.IGStream == parentAsset.ObjectType ||
-                             ObjectType.PGStream == parentAsset.ObjectType ||
-                             ObjectType.TextSTStream == parentAsset.ObjectType) &&
+                        if ((ObjectType.IG == parentAsset.ObjectType ||
+                             ObjectType.PG == parentAsset.ObjectType ||
+                             ObjectType.TextST == parentAsset.ObjectType) &&
                             parentAsset.IsVirtual == false)
                         {
                             if (firstGraphicVirtualObject == null)
@@ -407,7 +407,7 @@ namespace QuareTor.Engine.Data
                         }
                         else if (firstGraphicVirtualObject == null)
                         {
-                            firstGraphicVirtualObject = projectManager.GetUpstreamAssetObject(removeObject.ID, removeObject.ObjectType, ObjectType.Project);
+                            firstGraphicVirtualObject = projectManager.GetUpstreamAssetObject(removeObject.ID, removeObject.ObjectType, ObjectType.ProjectInfo);
                         }
 
                         // Remove the child info from its parent 
@@ -498,7 +498,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    if (removeObject.ObjectType == ObjectType.ODS ||
+                    if (removeObject.ObjectType == ObjectType.IGPGObject ||
                         removeObject.ObjectType == ObjectType.ODSPool)
                     {
                         bODS = true;
@@ -689,7 +689,7 @@ namespace QuareTor.Engine.Data
             // PG time and first-composition state are recomputed only when the stream whose
             // virtual flag changed is a PG stream.
             if (firstGraphicVirtualObject != null &&
-                ((IAssetObject)firstGraphicVirtualObject).ObjectType == ObjectType.PGStream)
+                ((IAssetObject)firstGraphicVirtualObject).ObjectType == ObjectType.PG)
             {
                 this.UpdatePGTimeAndFirstCompositionState(
                     ((IAssetObject)firstGraphicVirtualObject).ID,
@@ -736,7 +736,7 @@ namespace QuareTor.Engine.Data
         private bool IsDeleteObject(IAssetObject iCheckObj)
         {
             // Only Effects are ever held back. Every other type is treated as deletable here.
-            if (ObjectType.Effect == iCheckObj.ObjectType)
+            if (ObjectType.IGEffect == iCheckObj.ObjectType)
             {
                 if (projectManager.IsAssetReferenced(iCheckObj.ID) || projectManager.IsGraphicAssetReferenced(iCheckObj.ObjectType, iCheckObj.ID))
                 {
@@ -902,7 +902,7 @@ namespace QuareTor.Engine.Data
 			#region 更新Asset的Timestamp
 			// Renaming an EffectSequence also reports every object that refers to it, so those
 			// objects can refresh.
-			if (assetInfo.ObjectType == ObjectType.EffectSequence)
+			if (assetInfo.ObjectType == ObjectType.IGEffectSequence)
 			{
                 Hashtable refInfoList = this.projectManager.GetRefInfoByRefObjectId(assetInfo.ID, assetInfo.ObjectType);
                 foreach (DictionaryEntry de in refInfoList)

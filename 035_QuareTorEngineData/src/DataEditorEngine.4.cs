@@ -43,7 +43,7 @@ namespace QuareTor.Engine.Data
 
             // Moving to the project level is delegated entirely to the project manager. None of
             // the graphic parent checks below apply to that case.
-            if (ObjectType.Project == dstObjType)
+            if (ObjectType.ProjectInfo == dstObjType)
             {
                 vAppResult = projectManager.MoveAsset(moveAssetID, dstID, moveObjType, dstObjType);
                 if (!vAppResult.IsResultSuccess)
@@ -85,7 +85,7 @@ namespace QuareTor.Engine.Data
             }
 
             //傳入Move對象的Paraent Object
-            object oOldODSNode = projectManager.GetAsset(lOldParentID, ObjectType.ODS);
+            object oOldODSNode = projectManager.GetAsset(lOldParentID, ObjectType.IGPGObject);
             if (!(oOldODSNode is IAssetObject))
             {
                 return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -115,7 +115,7 @@ namespace QuareTor.Engine.Data
                 return this.WrapErrMsgOutPut(vAppResult.Code);
             }
 
-            if ((ObjectType.EpochStart == moveObjType) || (ObjectType.PGEpochStart == moveObjType))
+            if ((ObjectType.IGEpoch == moveObjType) || (ObjectType.PGEpoch == moveObjType))
             {
                 if (!this.MoveEpoch(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -123,7 +123,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult;
                 }
             }
-            else if ((ObjectType.DisplaySet == moveObjType) || (ObjectType.PGDisplaySet == moveObjType))
+            else if ((ObjectType.IGDisplaySet == moveObjType) || (ObjectType.PGDisplaySet == moveObjType))
             {
                 if(!this.MoveDisplaySet(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -155,7 +155,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGWindow == moveObjType)
+            else if (ObjectType.IGPGWindow == moveObjType)
             {
                 if (!this.MoveWindow(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -163,7 +163,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult;
                 }
             }
-            else if (ObjectType.Effect == moveObjType)
+            else if (ObjectType.IGEffect == moveObjType)
             {
                 if (!this.MoveEffect(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -171,7 +171,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult;
                 }
             }
-            else if (ObjectType.CompositionObject == moveObjType)
+            else if (ObjectType.IGPGCompositionObject == moveObjType)
             {
                 if(!this.MoveCompositionObject(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -179,7 +179,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.ButtonOverlapGroup == moveObjType)
+            else if (ObjectType.IGButtonOverlapGroup == moveObjType)
             {
                 if(!this.MoveButtonOverlapGroup(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -187,7 +187,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ; 
                 }
             }
-            else if (ObjectType.Button == moveObjType)
+            else if (ObjectType.IGButton == moveObjType)
             {
                 if(!this.MoveButton(oOldODSNode, objMove, oDstNode, iIndex)) 
                 {
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult;
                 }
             }
-            else if (ObjectType.IGDialogPresentation == moveObjType)
+            else if (ObjectType.TextSTDialogPresentation == moveObjType)
             {
                 if(!this.MoveDialogPresentation(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -203,7 +203,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTPalette == moveObjType)
+            else if (ObjectType.TextSTPalette == moveObjType)
             {
                 if(!this.MoveTextSTPalette(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -211,7 +211,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTDialogRegion == moveObjType)
+            else if (ObjectType.TextSTDialogRegion == moveObjType)
             {
                 if(!this.MoveTextSTDialogRegion(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -219,7 +219,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTRegionStyle == moveObjType)
+            else if (ObjectType.TextSTRegionStyle == moveObjType)
             {
                 if(!this.MoveRegionStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -227,7 +227,7 @@ namespace QuareTor.Engine.Data
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTUserControlStyle == moveObjType)
+            else if (ObjectType.TextSTUserControlStyle == moveObjType)
             {
                 if(!this.MoveUserControlStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
@@ -296,7 +296,7 @@ namespace QuareTor.Engine.Data
             // PG epochs and PG display sets carry timing and first-composition state that depend
             // on their neighbours. Both the old and the new parent are recalculated, because
             // removing an item changes the first one and inserting an item changes the second.
-            if (((IAssetObject)objMove).ObjectType == ObjectType.PGEpochStart || ((IAssetObject)objMove).ObjectType == ObjectType.PGDisplaySet)
+            if (((IAssetObject)objMove).ObjectType == ObjectType.PGEpoch || ((IAssetObject)objMove).ObjectType == ObjectType.PGDisplaySet)
             {
                 this.UpdatePGTimeAndFirstCompositionState(((IAssetObject)oOldODSNode).ID, ((IAssetObject)oOldODSNode).ObjectType, true);
                 this.UpdatePGTimeAndFirstCompositionState(((IAssetObject)oDstNode).ID, ((IAssetObject)oDstNode).ObjectType, true);
@@ -530,17 +530,17 @@ namespace QuareTor.Engine.Data
                 //
                 // FrameRate & BackColor Handle
                 //
-                ObjectType chiType = ObjectType.DisplaySet;
+                ObjectType chiType = ObjectType.IGDisplaySet;
                 // The composition type used for the upstream frame-rate lookup follows the
                 // destination epoch. EpochStart uses IG compositions and any other epoch type uses
                 // PG compositions. The same type is then used for the source lookup.
-                if (ObjectType.EpochStart == dstEpoch.ObjectType)
+                if (ObjectType.IGEpoch == dstEpoch.ObjectType)
                 {
-                    chiType = ObjectType.IGStComposition;
+                    chiType = ObjectType.IGDisplaySet;
                 }
                 else
                 {
-                    chiType = ObjectType.PGStComposition;
+                    chiType = ObjectType.PGDisplaySet;
                 }
 
                 int dstVFRUpstream = projectManager.GetUpstreamFrameRate(dstEpoch.ID, dstEpoch.ObjectType, chiType);
@@ -609,7 +609,7 @@ namespace QuareTor.Engine.Data
             IAssetObject srcDsObj = (IAssetObject)srcParentObj ;
             // An IG display set ("DisplaySet") keeps an ordered list of palettes. A PG display set
             // holds a single PaletteRef. Each branch below handles only one of these two forms.
-            if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
             {
                 igSrcDsObj = (IGDisplaySet)srcParentObj ;
             }
@@ -629,7 +629,7 @@ namespace QuareTor.Engine.Data
                 return false;
             }
             IAssetObject dstDsObj = (IAssetObject)dstParentObj;
-            if (ObjectType.DisplaySet == dstDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == dstDsObj.ObjectType)
             {
                 igDstDsObj = (IGDisplaySet)dstParentObj ;
             }
@@ -651,7 +651,7 @@ namespace QuareTor.Engine.Data
 
             // The palette position is searched only for IG display sets. The PG form has no list
             // and leaves index at 0.
-            if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
             {
                 foreach (IGPGPalette ref_palette in igSrcDsObj.Palettes)
                 {
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Data
                 // By Move source has same display set
                 if ((igSrcDsObj.ID == igDstDsObj.ID) )
                 {
-                    if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
                     {
                         // Move Palette
                         if (!igSrcDsObj.RemovePalette(index))
@@ -713,7 +713,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
                     {
                         // Remove Palette Ref From All Pages
                         if (!this.ClearAllPageRefPalette(srcParentObj, palette.ID))
@@ -746,7 +746,7 @@ namespace QuareTor.Engine.Data
 
                     // The destination branch is chosen by the destination type for IG. The PG
                     // assignment is reached through the source type check.
-                    if (ObjectType.DisplaySet == dstDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == dstDsObj.ObjectType)
                     {
                         if (-1 == dstIndex || dstIndex == igDstDsObj.Palettes.Count )
                         {
@@ -920,7 +920,7 @@ namespace QuareTor.Engine.Data
 
             // A window's parent is either an effect sequence or a PG epoch. The window is removed
             // from the source in this section, before the destination type is checked.
-            if (ObjectType.EffectSequence == srcDsObj.ObjectType)
+            if (ObjectType.IGEffectSequence == srcDsObj.ObjectType)
             {
                 if (!(srcParentObj is EffectSequence))
                 {
@@ -941,7 +941,7 @@ namespace QuareTor.Engine.Data
                     return false;
                 }
             }
-            else if (ObjectType.PGEpochStart == srcDsObj.ObjectType)
+            else if (ObjectType.PGEpoch == srcDsObj.ObjectType)
             {
                 if (!(srcParentObj is PGEpoch))
                 {
@@ -978,7 +978,7 @@ namespace QuareTor.Engine.Data
                 // The destination is read as the same kind of parent as its ObjectType. A reorder
                 // within one parent reuses the source object, so the count is taken after the
                 // removal.
-                if (ObjectType.EffectSequence == dstDsObj.ObjectType)
+                if (ObjectType.IGEffectSequence == dstDsObj.ObjectType)
                 {
                     EffectSequence igDstESObj = (EffectSequence)dstParentObj ;
 
@@ -1019,7 +1019,7 @@ namespace QuareTor.Engine.Data
                         }
                     }
                 }
-                else if (ObjectType.PGEpochStart == dstDsObj.ObjectType)
+                else if (ObjectType.PGEpoch == dstDsObj.ObjectType)
                 {
                     PGEpoch pgDstEpochObj = (PGEpoch)dstParentObj;
                     // This reloads the source epoch, not the destination, before the destination's

@@ -43,7 +43,7 @@ namespace QuareTor.Engine.Data
 			AbstractAsset aaDstParent = (AbstractAsset)dstParentObj;
 
 			// DEL
-			if (ObjectType.EffectObject == aaSrcParent.ObjectType)
+			if (ObjectType.IGEffect == aaSrcParent.ObjectType)
 			{
 				// Effect
 				if (!(srcParentObj is Effect)) { return false; }
@@ -89,7 +89,7 @@ namespace QuareTor.Engine.Data
 			try
 			{
 
-				if (ObjectType.EffectObject == aaDstParent.ObjectType)
+				if (ObjectType.IGEffect == aaDstParent.ObjectType)
 				{
 					// The cast runs inside the try, so a destination of the wrong type is reported
 					// through WrapErrMsgOutPut rather than thrown to the caller.
@@ -882,7 +882,7 @@ namespace QuareTor.Engine.Data
 				// A fresh table for each PG means each display set's palette is confirmed at most
 				// once per PG.
 				Hashtable diIDList = new Hashtable();																	// DisplaySetのID
-				PGAsset pg = (PGAsset)m_prjmng.GetAsset(pgObjectID, ObjectType.PGAsset);	// 該当のPGアセット
+				PGAsset pg = (PGAsset)m_prjmng.GetAsset(pgObjectID, ObjectType.PG);	// 該当のPGアセット
 
 				bool virtual_flag = false;
 				// 主オブジェクトの参照ODSアセット地が変更前のOdsでオブジェクトが更新処理対象であれば更新
@@ -955,7 +955,7 @@ namespace QuareTor.Engine.Data
 						return result;
 					}
 
-					bcInfoList.Add(new ObjectInfo(ObjectType.PGAsset, pgObjectID));
+					bcInfoList.Add(new ObjectInfo(ObjectType.PG, pgObjectID));
 				}
 
 				pg = null;

@@ -271,7 +271,7 @@ namespace QuareTor.Engine.Data
 							result.Code=(AuthAppResultCode)(-1);
 							return result;
 						}
-						bcInfoList.Add(new ObjectInfo(ObjectType.IG_IYI, igID));
+						bcInfoList.Add(new ObjectInfo(ObjectType.IG, igID));
 					}
 				}
 			}
@@ -313,7 +313,7 @@ namespace QuareTor.Engine.Data
 						tmpFontStruct = tmpRegionStyle.Font;
 						if (tmpFontStruct.FontRef.ID == fontAsset.ID)
 						{
-							bcInfoList.Add(new ObjectInfo(ObjectType.TEXTST_REGION_STYLE, tmpRegionStyle.ID));
+							bcInfoList.Add(new ObjectInfo(ObjectType.TextSTRegionStyle, tmpRegionStyle.ID));
 						}
 					}
 				}
@@ -355,7 +355,7 @@ namespace QuareTor.Engine.Data
 			// found, the result is -1.
 			if (IsGraphicElement(assetObj.ObjectType))
 			{
-				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.Unknown);
 				if (obj == null)
 				{
 					result.Code = (AuthAppResultCode)(-1);
@@ -394,7 +394,7 @@ namespace QuareTor.Engine.Data
 			// Every object referring to the picture is collected for update. If any entry is not
 			// an IAssetObject, the call ends with -1 and the entries added so far remain in the
 			// list.
-			if (ObjectType.PICT_PICTURE == assetObj.ObjectType)
+			if (ObjectType.StillImage == assetObj.ObjectType)
 			{
 				Hashtable retIgUseList = this.projectManager.GetRefInfoByRefObjectId(assetObj.ID, assetObj.ObjectType);
 				foreach (DictionaryEntry entry in retIgUseList)
@@ -410,7 +410,7 @@ namespace QuareTor.Engine.Data
 					updateObjectList.Add((IAssetObject)updateObj);
 				}
 			}
-			else if (ObjectType.FONT_OTF == assetObj.ObjectType)
+			else if (ObjectType.Font == assetObj.ObjectType)
 			{
 				IAssetObject font_new = (IAssetObject)newObj;
 				// The actual-font check applies only when a virtual font is replaced by a
@@ -444,7 +444,7 @@ namespace QuareTor.Engine.Data
 			long objectID = 0;
 			if (IsGraphicElement(assetObj.ObjectType))
 			{
-				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.Unknown);
 				if (obj == null)
 				{
 					result.Code=(AuthAppResultCode)(-1);
@@ -478,15 +478,15 @@ namespace QuareTor.Engine.Data
 		{
 			string path = currentPath;
 			string ext;
-			if (ObjectType.IG_IYI == objectType)
+			if (ObjectType.IG == objectType)
 			{
 				ext = Extension.IG_EX;
 			}
-			else if (ObjectType.PG_IPG == objectType)
+			else if (ObjectType.PG == objectType)
 			{
 				ext = Extension.PG_EX;
 			}
-			else if (ObjectType.TEXTST_TIYI == objectType)
+			else if (ObjectType.TextST == objectType)
 			{
 				ext = Extension.TEXTST_EX;
 			}
@@ -593,7 +593,7 @@ namespace QuareTor.Engine.Data
 				return result;
 			}
 				//	IGは別処理
-			if (ObjectType.IG_IYI == objectType)
+			if (ObjectType.IG == objectType)
 			{
 				// Only the IG path fills buttonList. For PG and TextST it stays empty, so no
 				// buttons are added to bcInfoList.
@@ -604,11 +604,11 @@ namespace QuareTor.Engine.Data
 					result = this.projectManager.GetIGObjectRefList(objectID, ref compObjectList, ref buttonList);
 				}
 			}
-			else if (ObjectType.PG_IPG == objectType)
+			else if (ObjectType.PG == objectType)
 			{
 				result = PGEncode(objectType, objectID,null, isRebuildEnc);
 			}
-			else if (ObjectType.TEXTST_TIYI == objectType)
+			else if (ObjectType.TextST == objectType)
 			{
 				#region TextST 20060808追加
 				result = TextSTEncode(objectType, objectID);
@@ -648,7 +648,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>オブジェクトタイプ</returns>
 		private ObjectType GetObjectType(string strPath)
 		{
-			ObjectType type = ObjectType.UNKNOWN;
+			ObjectType type = ObjectType.Unknown;
 
 			if (strPath == null)
 				return type;
@@ -660,30 +660,30 @@ namespace QuareTor.Engine.Data
 			switch (strExt)
 			{
 				case Extension.IG_EX:
-					type =  ObjectType.IG_IYI;
+					type =  ObjectType.IG;
 					break;
 				case Extension.PG_EX:
-					type =  ObjectType.PG_IPG;
+					type =  ObjectType.PG;
 					break;
 				case Extension.TEXTST_EX:
-					type =  ObjectType.TEXTST_TIYI;
+					type =  ObjectType.TextST;
 					break;
 				case Extension.STILL_PNG_EX:
 				case Extension.STILL_TIFF_EX:
 				case Extension.STILL_TIF_EX:
-					type =  ObjectType.PICT_PICTURE;
+					type =  ObjectType.StillImage;
 					break;
 				case Extension.FONT_OTF_EX:
-					type =  ObjectType.FONT_OTF;
+					type =  ObjectType.Font;
 					break;
 				case Extension.WAV_EX:
-					type =  ObjectType.SOUND_FILE;
+					type =  ObjectType.Sound;
 					break;
 				case Extension.JAR_EX:
-					type =  ObjectType.XLET_FILE;
+					type =  ObjectType.Jar;
 					break;
 				default:
-					type = ObjectType.UNKNOWN;
+					type = ObjectType.Unknown;
 					break;
 			}
 
@@ -746,16 +746,16 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.TextST:
 				case ObjectType.PICT_ICON:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
-				case ObjectType.XLET_FILE:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
+				case ObjectType.Jar:
 					ret = true;
 					break;
 				default:
@@ -775,11 +775,11 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.IG_IYI:
-				case ObjectType.PG_IPG:
-				case ObjectType.TEXTST_TIYI:
-				case ObjectType.IG_BUTTON:
-				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.IG:
+				case ObjectType.PG:
+				case ObjectType.TextST:
+				case ObjectType.IGButton:
+				case ObjectType.PGPage:
 				case ObjectType.SP_ANI_11:
 				case ObjectType.SP_ANI_12:
 				case ObjectType.SP_ANI_13:
@@ -789,15 +789,15 @@ namespace QuareTor.Engine.Data
 				case ObjectType.SP_ANI_31:
 				case ObjectType.IG_ICS:
 				case ObjectType.IG_CLIP:
-				case ObjectType.PG_WINDOW_DEF:
-				case ObjectType.PG_PALETTE_DEF:
-				case ObjectType.PG_OBJECT_DEF:
+				case ObjectType.IGPGWindow:
+				case ObjectType.IGPGPalette:
+				case ObjectType.IGPGObject:
 				case ObjectType.PG_IPGOBJECT:
-				case ObjectType.PG_COMPOSITION_OBJECT:
-				case ObjectType.TEXTST_DIALOG_STYLE:
-				case ObjectType.TEXTST_REGION_STYLE:
+				case ObjectType.IGPGCompositionObject:
+				case ObjectType.TextSTDialogStyle:
+				case ObjectType.TextSTRegionStyle:
 				case ObjectType.TEXTST_USER_CONTENTS:
-				case ObjectType.TEXTST_YUV_PALLET:
+				case ObjectType.TextSTPalette:
 				case ObjectType.TEXTST_SYNCHRONOUS_CTRL:
 				case ObjectType.IG_WINCOLOR:
 					ret = true;
@@ -819,15 +819,15 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
-				case ObjectType.IG_BUTTON:
-				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
+				case ObjectType.IGButton:
+				case ObjectType.PGPage:
 				case ObjectType.IG_WINCOLOR:
 					ret = true;
 					break;
@@ -848,11 +848,11 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.TextST:
 					ret = true;
 					break;
 				default:
@@ -872,17 +872,17 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
 					ret = true;
 					break;
 				// These types are listed to make the exclusion explicit. They give the same result
 				// as the default branch.
-				case ObjectType.PG_IPG:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.PG:
+				case ObjectType.TextST:
 				case ObjectType.PICT_ICON:
 					ret = false;
 					break;

@@ -106,7 +106,7 @@ namespace QuareTor.Engine.Data
             }
             // Audio and video need a .mui and .xui pair next to the elementary streams. Graphics
             // and text subtitles need only a .mui.
-            if (objectType == ObjectType.AudioAsset || objectType == ObjectType.VideoAsset)
+            if (objectType == ObjectType.Audio || objectType == ObjectType.Video)
             {
                 // The side files are looked for in the folder of the first related file, under the
                 // input file's base name. Example: input "D:\src\a.m2v" with first related file
@@ -193,7 +193,7 @@ namespace QuareTor.Engine.Data
                     }
                 }
             }
-            else if (objectType == ObjectType.GraphBase || objectType == ObjectType.PG || objectType == ObjectType.TextST)
+            else if (objectType == ObjectType.IG || objectType == ObjectType.PG || objectType == ObjectType.TextST)
             {
                 //PG/ITCはMuiのみ必要
                 muiPath = GetFilePath(filePathList[0].ToString(), ".mui");
@@ -316,7 +316,7 @@ namespace QuareTor.Engine.Data
             }
 
             //オブジェクトタイプごとにデータとファイルサイズを計算する
-            if (ObjectType.VideoAsset == abstClass.ObjectType)
+            if (ObjectType.Video == abstClass.ObjectType)
             {
                 // ObjectType and the runtime class must agree before the cast, otherwise the asset
                 // is rejected.
@@ -337,7 +337,7 @@ namespace QuareTor.Engine.Data
                 }
                 abstClass.FileSize = fileSize;
             }
-            else if (ObjectType.AudioAsset == abstClass.ObjectType)
+            else if (ObjectType.Audio == abstClass.ObjectType)
             {
                 if (!(abstClass is AudioAsset))
                 {
@@ -455,21 +455,21 @@ namespace QuareTor.Engine.Data
                     // ITC
                     case ObjectType.TextST:
                         TextSTAsset text_parent = (TextSTAsset)parentAssetObj;
-                        if (ObjectType.DialogPresentation == objType)
+                        if (ObjectType.TextSTDialogPresentation == objType)
                         {
                             res = text_parent.AddDialogPresentation((TextSTDialogPresentation)assetObj);
                         }
                         break;
-                    case ObjectType.DialogStyleSet:
+                    case ObjectType.TextSTDialogStyle:
                         TextSTDialogStyle style_parent = (TextSTDialogStyle)parentAssetObj;
-                        if (ObjectType.RegionStyle == objType)
+                        if (ObjectType.TextSTRegionStyle == objType)
                         {
                             res = style_parent.AddRegionStyle((TextSTRegionStyle)assetObj);
                         }
                         break;
-                    case ObjectType.DialogPresentation:
+                    case ObjectType.TextSTDialogPresentation:
                         TextSTDialogPresentation pres_parent = (TextSTDialogPresentation)parentAssetObj;
-                        if (ObjectType.DialogRegion == objType)
+                        if (ObjectType.TextSTDialogRegion == objType)
                         {
                             res = pres_parent.AddDialogRegion((TextSTDialogRegion)assetObj);
                         }
@@ -478,55 +478,55 @@ namespace QuareTor.Engine.Data
                             res = pres_parent.AddPalette((TextSTPalette)assetObj);
                         }
                         break;
-                    case ObjectType.RegionStyle:
+                    case ObjectType.TextSTRegionStyle:
                         TextSTRegionStyle rstyle_parent = (TextSTRegionStyle)parentAssetObj;
-                        if (ObjectType.UserControlStyle == objType)
+                        if (ObjectType.TextSTUserControlStyle == objType)
                         {
                             res = rstyle_parent.AddUserControlStyle((TextSTUserControlStyle)assetObj);
                         }
                         break;
-                    case ObjectType.GraphBase:
+                    case ObjectType.IG:
                     case ObjectType.PG:
                         GraphBaseAsset graph_parent = (GraphBaseAsset)parentAssetObj;
-                        if (ObjectType.PGEpoch == objType || ObjectType.PGEpochEnh == objType)
+                        if (ObjectType.IGEpoch == objType || ObjectType.PGEpoch == objType)
                         {
                             res = graph_parent.AddEpoch((IGPGEpoch)assetObj);
                         }
                         break;
-                    case ObjectType.PGEpoch:
+                    case ObjectType.IGEpoch:
                         IGPGEpoch epoch_parent = (IGPGEpoch)parentAssetObj;
-                        if (ObjectType.PGDisplaySet == objType )
+                        if (ObjectType.IGDisplaySet == objType )
                         {
                             res = epoch_parent.AddDisplaySet((IGPGDisplaySet)assetObj);
                         }
                         break;
-                    case ObjectType.PGEpochEnh:
+                    case ObjectType.PGEpoch:
                         PGEpoch epochEnh_parent = (PGEpoch)parentAssetObj;
-                        if (ObjectType.PGDisplaySetEnh == objType)
+                        if (ObjectType.PGDisplaySet == objType)
                         {
                             res = ((IGPGEpoch)epochEnh_parent).AddDisplaySet((IGPGDisplaySet)assetObj);
                         }
-                        else if (ObjectType.Window == objType)
+                        else if (ObjectType.IGPGWindow == objType)
                         {
                             res = epochEnh_parent.AddWindow((Window)assetObj);
                         }
                         break;
-                    case ObjectType.PGDisplaySet:
+                    case ObjectType.IGDisplaySet:
                         IGDisplaySet display_parent = (IGDisplaySet)parentAssetObj;
-                        if (ObjectType.PGPage == objType)
+                        if (ObjectType.IGPage == objType)
                         {
                             // The page is inserted at the position given by its own PageID, so the
                             // ID doubles as the index.
                             res = display_parent.InsertPage((int)((IGPage)assetObj).PageID, (IGPage)assetObj);
                         }
-                        else if (ObjectType.PGPaletteEnh == objType)
+                        else if (ObjectType.IGPGPalette == objType)
                         {
                             res = display_parent.AddPalette((IGPGPalette)assetObj);
                         }
                         break;
-                    case ObjectType.PGDisplaySetEnh:
+                    case ObjectType.PGDisplaySet:
                         PGDisplaySet displayEnh_parent = (PGDisplaySet)parentAssetObj;
-                        if (ObjectType.PGPaletteEnh == objType)
+                        if (ObjectType.IGPGPalette == objType)
                         {
                             // An enhanced display set holds a single palette reference. Adding a
                             // palette replaces any earlier one and cannot fail.
@@ -535,39 +535,39 @@ namespace QuareTor.Engine.Data
                         }
                         // This is a separate if, not else-if. A palette child never matches both,
                         // so only one branch runs.
-                        if (ObjectType.CompositionObjectEnh == objType)
+                        if (ObjectType.IGPGCompositionObject == objType)
                         {
                             res = displayEnh_parent.AddCompositionObject((CompositionObject)assetObj);
                         }
                         break; 
-                    case ObjectType.PGPage:
+                    case ObjectType.IGPage:
                         IGPage page_parent = (IGPage)parentAssetObj;
-                        if (ObjectType.ButtonOverlapGroup == objType)
+                        if (ObjectType.IGButtonOverlapGroup == objType)
                         {
                             res = page_parent.AddBOG((ButtonOverlapGroup)assetObj);
                         }
                         break;
-                    case ObjectType.PGEffectSequence:
+                    case ObjectType.IGEffectSequence:
                         EffectSequence effSeq_parent = (EffectSequence)parentAssetObj;
-                        if (ObjectType.Window == objType)
+                        if (ObjectType.IGPGWindow == objType)
                         {
                             res = effSeq_parent.AddWindow((Window)assetObj);
                         }
-                        else if (ObjectType.Effect == objType)
+                        else if (ObjectType.IGEffect == objType)
                         {
                             res = effSeq_parent.AddEffect((Effect)assetObj);
                         }
                         break;
-                    case ObjectType.Effect:
+                    case ObjectType.IGEffect:
                         Effect effect_parent = (Effect)parentAssetObj;
-                        if (ObjectType.CompositionObjectEnh == objType)
+                        if (ObjectType.IGPGCompositionObject == objType)
                         {
                             res = effect_parent.AddCompositionObject((CompositionObject)assetObj);
                         }
                         break;
-                    case ObjectType.ButtonOverlapGroup:
+                    case ObjectType.IGButtonOverlapGroup:
                         ButtonOverlapGroup button_parent = (ButtonOverlapGroup)parentAssetObj;
-                        if (ObjectType.Button == objType)
+                        if (ObjectType.IGButton == objType)
                         {
                             res = button_parent.AddButton((QuareTor.Objects.Asset.Button)assetObj);
                         }
@@ -635,76 +635,76 @@ namespace QuareTor.Engine.Data
 
             switch (((IAssetObject)parentAssetObj).ObjectType)
             {
-                case ObjectType.GraphBase:
+                case ObjectType.IG:
                 case ObjectType.PG:
                     GraphBaseAsset graph_parent = (GraphBaseAsset)parentAssetObj;
-                    if (ObjectType.PGEpoch == objType || ObjectType.PGEpochEnh == objType)
+                    if (ObjectType.IGEpoch == objType || ObjectType.PGEpoch == objType)
                     {
                         res = graph_parent.RemoveEpochByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGEpoch:
+                case ObjectType.IGEpoch:
                     IGPGEpoch epoch_parent = (IGPGEpoch)parentAssetObj;
-                    if (ObjectType.PGDisplaySet == objType )
+                    if (ObjectType.IGDisplaySet == objType )
                     {
                         res = epoch_parent.RemoveDisplaySetByAssetID(objID);
                     }
                     break;
-                case ObjectType.PGEpochEnh:
+                case ObjectType.PGEpoch:
                     PGEpoch epochEnh_parent = (PGEpoch)parentAssetObj;
-                    if (ObjectType.PGDisplaySetEnh == objType)
+                    if (ObjectType.PGDisplaySet == objType)
                     {
                         res = ((IGPGEpoch)epochEnh_parent).RemoveDisplaySetByAssetID(objID);
                     }
-                    else if (ObjectType.Window == objType)
+                    else if (ObjectType.IGPGWindow == objType)
                     {
                         res = epochEnh_parent.RemoveWindowByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGDisplaySet:
+                case ObjectType.IGDisplaySet:
                     IGDisplaySet display_parent = (IGDisplaySet)parentAssetObj;
-                    if (ObjectType.PGPaletteEnh == objType)
+                    if (ObjectType.IGPGPalette == objType)
                     {
                         res = display_parent.RemovePaletteByAssetID(objID);
                     }
-                    else if (ObjectType.PGPage == objType)
+                    else if (ObjectType.IGPage == objType)
                     {
                         res = display_parent.RemovePageByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGPage:
+                case ObjectType.IGPage:
                     IGPage page_parent = (IGPage)parentAssetObj;
-                    if (ObjectType.ButtonOverlapGroup == objType)
+                    if (ObjectType.IGButtonOverlapGroup == objType)
                     {
                         res = page_parent.RemoveBOGByAssetID(objID);
                     }
                     break;
-                case ObjectType.PGEffectSequence:
+                case ObjectType.IGEffectSequence:
                     EffectSequence effSeq_parent = (EffectSequence)parentAssetObj;
-                    if (ObjectType.Window == objType)
+                    if (ObjectType.IGPGWindow == objType)
                     {
                         res = effSeq_parent.RemoveWindowByAssetID(objID);
                     }
-                    else if (ObjectType.Effect == objType)
+                    else if (ObjectType.IGEffect == objType)
                     {
                         res = effSeq_parent.RemoveEffectByAssetID(objID);
                     }
                     break;
                     
-                case ObjectType.Effect:
+                case ObjectType.IGEffect:
                     Effect effect_parent = (Effect)parentAssetObj;
-                    if (ObjectType.CompositionObjectEnh == objType)
+                    if (ObjectType.IGPGCompositionObject == objType)
                     {
                         res = effect_parent.RemoveCompositionObjectByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.ButtonOverlapGroup:
+                case ObjectType.IGButtonOverlapGroup:
                     ButtonOverlapGroup button_parent = (ButtonOverlapGroup)parentAssetObj;
-                    if (ObjectType.Button == objType)
+                    if (ObjectType.IGButton == objType)
                     {
                         res = button_parent.RemoveButtonByAssetID(objID);
 
@@ -713,9 +713,9 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.PGDisplaySetEnh:
+                case ObjectType.PGDisplaySet:
                     PGDisplaySet displayEnh_parent = (PGDisplaySet)parentAssetObj;
-                    if (ObjectType.PGPaletteEnh == objType)
+                    if (ObjectType.IGPGPalette == objType)
                     {
                         try
                         {
@@ -729,7 +729,7 @@ namespace QuareTor.Engine.Data
                             return false;
                         }
                     }
-                    if (ObjectType.CompositionObjectEnh == objType)
+                    if (ObjectType.IGPGCompositionObject == objType)
                     {
                         res = displayEnh_parent.RemoveCompositionObjectByAssetID(objID);
                     }
@@ -737,14 +737,14 @@ namespace QuareTor.Engine.Data
                 // ITC
                 case ObjectType.TextST:
                     TextSTAsset text_parent = (TextSTAsset)parentAssetObj;
-                    if (ObjectType.DialogPresentation == objType)
+                    if (ObjectType.TextSTDialogPresentation == objType)
                     {
                         res = text_parent.RemoveDialogPresentationByAssetID(objID);
                     }
                     break;
-                case ObjectType.DialogStyleSet:
+                case ObjectType.TextSTDialogStyle:
                     TextSTDialogStyle style_parent = (TextSTDialogStyle)parentAssetObj;
-                    if (ObjectType.RegionStyle == objType)
+                    if (ObjectType.TextSTRegionStyle == objType)
                     {
                         res = style_parent.RemoveRegionStyleByAssetID(objID);
                     }
@@ -755,7 +755,7 @@ namespace QuareTor.Engine.Data
                         res = true;//固定パレットの場合は削除する情報はない
                     }
                     break;
-                case ObjectType.DialogPresentation:
+                case ObjectType.TextSTDialogPresentation:
                     TextSTDialogPresentation pres_parent = (TextSTDialogPresentation)parentAssetObj;
                     if (ObjectType.TextSTPalette == objType)
                     {
@@ -763,14 +763,14 @@ namespace QuareTor.Engine.Data
                         // to find it.
                         res = pres_parent.RemovePalette();
                     }
-                    else if (ObjectType.DialogRegion == objType)
+                    else if (ObjectType.TextSTDialogRegion == objType)
                     {
                         res = pres_parent.RemoveDialogRegionByAssetID(objID);
                     }
                     break;
-                case ObjectType.RegionStyle:
+                case ObjectType.TextSTRegionStyle:
                     TextSTRegionStyle rstyle_parent = (TextSTRegionStyle)parentAssetObj;
-                    if (ObjectType.UserControlStyle == objType)
+                    if (ObjectType.TextSTUserControlStyle == objType)
                     {
                         res = rstyle_parent.RemoveUserControlStyleByAssetID(objID);
                     }
@@ -866,7 +866,7 @@ namespace QuareTor.Engine.Data
                 m_replacedObjectInfo.IsReferenced = true;
             }
             //動画Asset
-            if (ObjectType.VideoAsset == adha.ObjectType)
+            if (ObjectType.Video == adha.ObjectType)
             {
                 // The common video checks must all pass before the codec-specific check. Only
                 // MPEG-2, MPEG-4 AVC and VC-1 have one, and other video codings pass once the
@@ -893,7 +893,7 @@ namespace QuareTor.Engine.Data
                 }
             }
             //音声Asset
-            else if (ObjectType.AudioAsset == adha.ObjectType)
+            else if (ObjectType.Audio == adha.ObjectType)
             {
                 // For audio, the sampling-frequency check is the only condition. Passing it
                 // returns the default true.

@@ -591,8 +591,8 @@ namespace QuareTor.Engine.Data
 			IAssetObject c_MoveAssetObj = (IAssetObject)moveAssetObj;
 			// Both objects are followed up to their upstream VIDEO asset, so the sizes compared
 			// come from those assets, not from the objects passed in.
-			object ObjDstParent = projectManager.GetUpstreamAssetObject(c_DstParentObj.ID, c_DstParentObj.ObjectType, ObjectType.VIDEO);
-			object ObjMoveAssetObj = projectManager.GetUpstreamAssetObject(c_MoveAssetObj.ID, c_MoveAssetObj.ObjectType, ObjectType.VIDEO);
+			object ObjDstParent = projectManager.GetUpstreamAssetObject(c_DstParentObj.ID, c_DstParentObj.ObjectType, ObjectType.Video);
+			object ObjMoveAssetObj = projectManager.GetUpstreamAssetObject(c_MoveAssetObj.ID, c_MoveAssetObj.ObjectType, ObjectType.Video);
 
 			// If the destination has no upstream asset, the method returns NOT_EQ and b_SameSize
 			// is left as the caller set it.
@@ -630,7 +630,7 @@ namespace QuareTor.Engine.Data
 					b_SameSize = true;
 				}
 			}
-			else if (ObjectType.TEXTST == c_DstParentAsset.ObjectType)
+			else if (ObjectType.TextST == c_DstParentAsset.ObjectType)
 			{
 				if (!(ObjDstParent is TextSTAsset))
 				{

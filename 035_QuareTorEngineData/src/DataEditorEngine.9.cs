@@ -315,7 +315,7 @@ namespace QuareTor.Engine.Data
                     // Otherwise the edit instance from the project is encoded instead of the
                     // displayed object that GetAsset returned.
                     PGAsset pgAsset = (PGAsset)projectManager.GetAssetWithInstance(objectID,
-                        ObjectType.PG_ASSET, InstanceType.EDIT);
+                        ObjectType.PG, InstanceType.EDIT);
                     if (pgAsset == null)
                     {
                         m_result.Code = AuthAppResultCode.Error;
@@ -610,14 +610,14 @@ namespace QuareTor.Engine.Data
             Int64 instID = 0;
             switch (asset.ObjectType)
             {
-                case ObjectType.PG_SET:
+                case ObjectType.PGDisplaySet:
                     PGDisplaySet pgset = (PGDisplaySet)assetObj;
                     // Each case registers the child objects of the container before the container
                     // itself is registered; these are the holder assets ("受け皿型").
                     retObj = WrapAddAsset(pgset.Page, ref instID);
                     break;
 
-                case ObjectType.IG_PAGE:
+                case ObjectType.IGPage:
                     IGPage igpage = (IGPage)assetObj;
                     retObj = WrapAddAsset(igpage.UOMaskTable, ref instID);
                     // The later child objects are added only while the earlier adds have
@@ -632,12 +632,12 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.NAVI_BUTTON:
+                case ObjectType.IGButton:
                     Button bt = (Button)assetObj;
                     retObj = WrapAddAsset(bt.NaviCmdList, ref instID);
                     break;
 
-                case ObjectType.TEXTST_STREAM:
+                case ObjectType.TextST:
                     TextSTAsset txtst = (TextSTAsset)assetObj;
                     // The TextST palette is added before the dialog style that holds it, and it
                     // goes straight to projectManager rather than through WrapAddAsset.
@@ -648,7 +648,7 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.TEXTST_DIALOG_REGION:
+                case ObjectType.TextSTDialogRegion:
                     TextSTDialogRegion dlgreg = (TextSTDialogRegion)assetObj;
                     retObj = WrapAddAsset(dlgreg.RegionSubtitle, ref instID);
                     break;
@@ -748,7 +748,7 @@ namespace QuareTor.Engine.Data
                 return ret;
             }
             IGPage asset = (IGPage)pageObj;
-            Object obj = projectManager.GetAsset(asset.ParentObjectID, ObjectType.IG_DISPLAY_SET);
+            Object obj = projectManager.GetAsset(asset.ParentObjectID, ObjectType.IGDisplaySet);
             if (!(obj is IGDisplaySet))
             {
                 ret.Code = AuthAppResultCode.Error;
@@ -810,7 +810,7 @@ namespace QuareTor.Engine.Data
             Object obj = null;
             if (parentObject == null)
             {
-                obj = projectManager.GetAsset(displaySetID, ObjectType.IG_DISPLAY_SET);
+                obj = projectManager.GetAsset(displaySetID, ObjectType.IGDisplaySet);
             }
             else
             {

@@ -98,7 +98,7 @@ namespace QuareTor.Engine.Data
                                          long bdid,
                                          ArrayList objectInfos)
         {
-            ObjectType objType = ObjectType.ObjectTypeMax;
+            ObjectType objType = ObjectType.Unknown;
             CodingType codingType = CodingType.Undefined;
             string streamFilePath = null;
             long newObjID = 0;
@@ -123,7 +123,7 @@ namespace QuareTor.Engine.Data
                 GetVesInfo(filePath, out streamPaths, out objType, out codingType);
                 // A .ves file must give an object type, a coding type and at least one stream
                 // path, or it is rejected as a load failure.
-                if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType || streamPaths.Count == 0)
+                if (ObjectType.Unknown == objType || CodingType.Undefined == codingType || streamPaths.Count == 0)
                 {
                     // ファイルタイプの取得に失敗
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_GetEsTypeFailedFromVesFile, filePath);
@@ -138,7 +138,7 @@ namespace QuareTor.Engine.Data
                 // The file's own path is added as the single stream path before the type check, so
                 // the list is never empty for files that are not .ves.
                 streamPaths.Add(filePath);
-                if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType)
+                if (ObjectType.Unknown == objType || CodingType.Undefined == codingType)
                 {
                     // ファイルタイプの取得に失敗
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NotSuportedExtension, filePath);
@@ -156,7 +156,7 @@ namespace QuareTor.Engine.Data
             // オブジェクトの作成
             //------------------------------------------
 
-            if (ObjectType.VideoAsset == objType)
+            if (ObjectType.Video == objType)
             {
                 // AVC video is built directly from the file because its structure is unknown and
                 // it cannot be decoded until the file has been read once. The new ID is taken
@@ -220,7 +220,7 @@ namespace QuareTor.Engine.Data
 
             // Only image, PG and TextST assets are decoded. Other types keep empty decode and
             // encode path lists, and those empty lists are passed to the after-store step.
-            if (ObjectType.ImageAsset == objType || ObjectType.PGAsset == objType || ObjectType.TextSTAsset == objType)
+            if (ObjectType.StillImage == objType || ObjectType.PG == objType || ObjectType.TextST == objType)
             {
                 result = AddActualDecodeProc(streamFilePath, newAsset, out decodingStreamPath, out encodingStreamPath);
                 if (!result.IsResultSuccess)
@@ -295,7 +295,7 @@ namespace QuareTor.Engine.Data
             // navigation-command label is still set for image assets either way.
             result = AddActualAfterSetDBProc(newAsset, newObjID, objectInfos, decodingStreamPath, encodingStreamPath);
 
-            if (ObjectType.ImageAsset == objType)
+            if (ObjectType.StillImage == objType)
             {
                 SetLabelOfNaviCmd(newObjID);
             }
@@ -340,7 +340,7 @@ namespace QuareTor.Engine.Data
             // 初期化
             //------------------------------------
 
-            if (objType == ObjectType.ObjectTypeMax)
+            if (objType == ObjectType.Unknown)
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
@@ -350,7 +350,7 @@ namespace QuareTor.Engine.Data
             //------------------------------------
             // アセットの作成
             //------------------------------------
-            if (ObjectType.VideoAsset == objType)
+            if (ObjectType.Video == objType)
             {
                 // ---------------------------
                 // タイプ名の選択
@@ -400,9 +400,9 @@ namespace QuareTor.Engine.Data
             //---------------------------------
             switch (actAssetObject.ObjectType)
             {
-                case ObjectType.PGAsset:
-                case ObjectType.ImageAsset:
-                case ObjectType.TextSTAsset:
+                case ObjectType.PG:
+                case ObjectType.StillImage:
+                case ObjectType.TextST:
                     {
                         // VideoDataからImageObjectを格納しようとすると、TimeBaceにVideo.TimeBaceが設定されてしまう。
                         // もともとはImageAssetなので、ポインタやpalette情報で判定。
@@ -410,7 +410,7 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         result = SetWindowParam(virtualAsset, parentID, parentObjType);
                         if (!result.IsResultSuccess)
@@ -421,7 +421,7 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         if (!(virtualAsset is Button))
                         {
@@ -450,7 +450,7 @@ namespace QuareTor.Engine.Data
 
                     break;
 
-                case ObjectType.Page:
+                case ObjectType.IGPage:
                     {
                         // to compute the byte length , tempolaliy to set 0. whose value will be fixed when write BDMV
                         result = AddPageSetPageID(virtualAsset, 0);
@@ -474,7 +474,7 @@ namespace QuareTor.Engine.Data
                         // The palette is stored under the display set's ID before the display set
                         // itself is stored. It is added to the set only when the set has no
                         // palettes yet.
-                        result = projectManager.NewAsset(ObjectType.IGPalette, codingType, true, null, out palAsset);
+                        result = projectManager.NewAsset(ObjectType.IGPGPalette, codingType, true, null, out palAsset);
                         if (!result.IsResultSuccess)
                         {
                             return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -515,14 +515,14 @@ namespace QuareTor.Engine.Data
                 case ObjectType.WindowAssignInfo:
                 case ObjectType.TextSTRegionStyle:
                 case ObjectType.TextSTDialogStyle:
-                case ObjectType.IGPalette:
+                case ObjectType.IGPGPalette:
                 case ObjectType.TextSTDialogPresetGroup:
                     {
                         result = SetGraphAssetRef(virtualAsset, parentObjType);
                     }
                     break;
 
-                case ObjectType.JarPackage:
+                case ObjectType.Jar:
                     {
                         // 新たに作成が発生しない			
                         if (((Jar)(virtualAsset)).BDID != bdid && bdid != -1 && projectManager.ReservedBDID(NumberingType.UsedBdJarID, (int)(bdid)))
@@ -627,7 +627,7 @@ namespace QuareTor.Engine.Data
                         // result is overwritten by whatever runs next.
                         result = AddVirtualAsset(actAssetObject.ID,
                                                 objType,
-                                                ObjectType.IGPalette,
+                                                ObjectType.IGPGPalette,
                                                 CodingType.Undefined,
                                                 -1,
                                                 ref assetID);
@@ -639,7 +639,7 @@ namespace QuareTor.Engine.Data
                     break;
 
                 case ObjectType.WindowAssignInfo:
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         // The minimum effect duration is recalculated only when the parent is an
                         // object-set assign.
@@ -656,7 +656,7 @@ namespace QuareTor.Engine.Data
                 case ObjectType.PGEpoch:
                     {
                         object window = null;
-                        result = projectManager.NewAsset(ObjectType.Window,
+                        result = projectManager.NewAsset(ObjectType.IGPGWindow,
                                                     CodingType.PES,
                                                     true,
                                                     null,
@@ -727,7 +727,7 @@ namespace QuareTor.Engine.Data
 
                         object textStObj = projectManager.GetUpstreamAssetObject(regionStyle.ID,
                                                                                 ObjectType.TextSTRegionStyle,
-                                                                                ObjectType.TextSTAsset);
+                                                                                ObjectType.TextST);
                         if (!(textStObj is TextSTAsset))
                         {
                             return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -761,14 +761,14 @@ namespace QuareTor.Engine.Data
 
             IAssetObject btnParam = (IAssetObject)assetObject;
 
-            if (btnParam.ObjectType != ObjectType.Button)
+            if (btnParam.ObjectType != ObjectType.IGButton)
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             object gAsset = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
                                                             parentObjType,
-                                                            ObjectType.ImageAsset);
+                                                            ObjectType.StillImage);
             if (!(gAsset is IGAsset))
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -778,7 +778,7 @@ namespace QuareTor.Engine.Data
 
             object iPage = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
                                                     parentObjType,
-                                                    ObjectType.Page);
+                                                    ObjectType.IGPage);
             if (!(iPage is IGPage))
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);

@@ -271,7 +271,7 @@ namespace QuareTor.Engine.Data
 		{
 			// The display set's parent is taken to be a PGEpoch. Its name makes up the middle part
 			// of the "PG - epoch - display set" line.
-			PGEpoch epoch						= (PGEpoch)m_pmng.GetAsset(displaySet.ParentObjectID,ObjectType.PGEPOCH);
+			PGEpoch epoch						= (PGEpoch)m_pmng.GetAsset(displaySet.ParentObjectID,ObjectType.PGEpoch);
 			// The name shown is that of the image before replacement.
 			message.Text			= String.Format(MessageResourceAccessor.GetMessage("ReplacePalette_referred"),m_stillImage_notReplaced.Name);
 			referred.Text			= String.Format("{0} - {1} - {2}",pg.Name,epoch.Name,displaySet.Name);

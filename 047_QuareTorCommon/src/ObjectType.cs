@@ -98,5 +98,51 @@ namespace QuareTor.Common
       , BDCMF
       , BUMFAssetInfo
       , SKInfo
+      // Kinds that only the data editor engine (035) names; no kind above means the same.
+      , ASSET
+      , Al
+      , AssetKeyList
+      , BDMV_FONT
+      , DISPLAY_SET_COLLECTION
+      , Dual
+      , FONTINFO
+      , FONT_COLLECTION
+      , FORMAT_RENDITION
+      , GRAPHICS
+      , GRAPHIC_COLLECTION
+      , GRPHAPIC
+      , Header
+      , ICON
+      , IGObjectSetAssign
+      , IG_ATOM
+      , IG_CLIP
+      , IG_ICS
+      , IG_WINCOLOR
+      , MANAGEMENT_ASSETFONT
+      , MANAGEMENT_IG_ASSET
+      , MANAGEMENT_PG_ASSET
+      , ODSPool
+      , Object
+      , PG_IPGOBJECT
+      , PG_PALETTE_DEFINITION
+      , PICT_ICON
+      , QUEUE
+      , ROOT
+      , RelatedAssetID
+      , SEQUENCE
+      , SOUND_COLLECTION
+      , SP_ANI_11
+      , SP_ANI_12
+      , SP_ANI_13
+      , SP_ANI_14
+      , SP_ANI_21
+      , SP_ANI_22
+      , SP_ANI_31
+      , STTEXT
+      , STYLE
+      , TEXTST_SYNCHRONOUS_CTRL
+      , TEXTST_USER_CONTENTS
+      , TextSTDialogPresetGroup
+      , WindowAssignInfo
     }
 }
