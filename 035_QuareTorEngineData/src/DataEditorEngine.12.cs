@@ -33,7 +33,7 @@ namespace QuareTor.Engine.Data
 			if (m_muiInfo == null)
 			{
 				objectType = ObjectType.Unknown;
-				codingType = CodingType.None;
+				codingType = CodingType.Unknown;
 			}
 			else
 			{
@@ -51,51 +51,51 @@ namespace QuareTor.Engine.Data
 				{
 					case Library.Mui.MuiXuiVesInfo.EsType.MPG2:
 						objectType = ObjectType.Video;
-						codingType = CodingType.MPEG2;
+						codingType = CodingType.Video_MPEG2;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.H264:
 						objectType = ObjectType.Video;
-						codingType = CodingType.H264;
+						codingType = CodingType.Video_MPEG4AVC;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.VC1:
 						objectType = ObjectType.Video;
-						codingType = CodingType.VC1;
+						codingType = CodingType.Video_VC1;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.AC3:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.AC3;
+						codingType = CodingType.Audio_AC3;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.RALMEDEX;
+						codingType = CodingType.Audio_RALMEDEX;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.MLP:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.MLP;
+						codingType = CodingType.Audio_DolbyLossless;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DTSHDMA:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSHDMA;
+						codingType = CodingType.Audio_DTSHD;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DDPLUS:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DDPLUS;
+						codingType = CodingType.Audio_DolbyDigitalPlus_Primary;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DTSHD:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSHD;
+						codingType = CodingType.Audio_DTSHD;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DTSEXPRESS:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSEXPRESS;
+						codingType = CodingType.Audio_DTSHDLBR_Secondary;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.LPCM:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.LPCM;
+						codingType = CodingType.Audio_Wave;
 						break;
 					default:
 						objectType = ObjectType.Unknown;
-						codingType = CodingType.None;
+						codingType = CodingType.Unknown;
 						break;
 				}
 			}
@@ -409,10 +409,10 @@ namespace QuareTor.Engine.Data
 						// looked at.
 						if (cobj.ObjectRef == null)
 							break;
-						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
+						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
 						{
 							object newAsset = null;
-							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.ODS, false, null, ref newAsset);
+							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.Still_OSDImage, false, null, ref newAsset);
 							if (!result.IsResultSuccess)
 								return result;
 
@@ -521,7 +521,7 @@ namespace QuareTor.Engine.Data
 						//in
 						foreach (Effect effect in page.InEffect.Effects)
 							foreach (CompositionObject cobj in effect.CompositionObjects)
-								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 								{
 									//ode作成
 									result = SetObjectRefODS(ref odsExtractionList, cobj.ObjectRef, pasteObject, out newOds);
@@ -548,7 +548,7 @@ namespace QuareTor.Engine.Data
 						//out
 						foreach (Effect effect in page.OutEffect.Effects)
 							foreach (CompositionObject cobj in effect.CompositionObjects)
-								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 								{
 									//ode作成
 									result = SetObjectRefODS(ref odsExtractionList, cobj.ObjectRef, pasteObject, out newOds);
@@ -576,7 +576,7 @@ namespace QuareTor.Engine.Data
 								//Normal
 								foreach (StillImage imageRef in btn.NormalStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 
@@ -595,7 +595,7 @@ namespace QuareTor.Engine.Data
 								//Select
 								foreach (StillImage imageRef in btn.SelectedStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 										if (newOds != null)
@@ -613,7 +613,7 @@ namespace QuareTor.Engine.Data
 								//Active
 								foreach (StillImage imageRef in btn.ActivatedStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 										if (newOds != null)
@@ -673,7 +673,7 @@ namespace QuareTor.Engine.Data
 			foreach (PGEpoch epoch in pasteObject.Epochs)
 				foreach (PGDisplaySet dset in epoch.DisplaySets)
 					foreach (CompositionObject cobj in dset.CompositionObject)
-						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 						{
 							//Oｄｓアセットのみ静止画コピーする
 							if (string.Compare((Path.GetExtension(cobj.ObjectRef.FilePath).ToLower()), ".ods") == 0)

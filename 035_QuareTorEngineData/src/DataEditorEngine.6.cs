@@ -911,7 +911,7 @@ namespace QuareTor.Engine.Data
 			}
 			switch (codingType)
 			{
-				case oAsset.CodingType.MPEG2:
+				case oAsset.CodingType.Video_MPEG2:
 					if (!(assetClass is oAsset.VideoAsset))
 					{
 						return;
@@ -927,17 +927,17 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClassForSecondary = new BdMpeg2ForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.AVC:
+				case oAsset.CodingType.Video_MPEG4AVC:
 					bdAnalizeClass = new BdMpeg4AVCAnalyze();
 					bdAnalizeClassForSecondary = new BdMpeg4AVCForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.VC1:
+				case oAsset.CodingType.Video_VC1:
 					bdAnalizeClass = new BdVC1Analyze();
 					bdAnalizeClassForSecondary = new BdVC1ForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.LPCM:
+				case oAsset.CodingType.Audio_Wave:
 					if (!(assetClass is oAsset.AudioWave))
 					{
 						return;
@@ -953,48 +953,48 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClass = new BdWaveAnalyze(wavePath);
 					break;
 
-				case oAsset.CodingType.AC3:
+				case oAsset.CodingType.Audio_AC3:
 					bdAnalizeClass = new BdAc3Analyze();
 					break;
 
-				case oAsset.CodingType.RALMEDEX:
+				case oAsset.CodingType.Audio_RALMEDEX:
 					bdAnalizeClass = new BdRalmedexAnalyze();
 					break;
 
-				case oAsset.CodingType.ODS:
+				case oAsset.CodingType.Still_OSDImage:
 				case oAsset.CodingType.IMAGE_PRIMARY:
 					bdAnalizeClass = new BdStillImageAnalyze();
 					break;
 
-				case oAsset.CodingType.OTF:
+				case oAsset.CodingType.Font_OpenType:
 					bdAnalizeClass = new BdFontAnalyze();
 					break;
 
-				case oAsset.CodingType.SOUNDWAVE:
+				case oAsset.CodingType.Sound_Wave:
 					bdAnalizeClass = new BdSoundWaveAnalyze();
 					break;
 
-				case oAsset.CodingType.DDPLUS:
+				case oAsset.CodingType.Audio_DolbyDigitalPlus_Primary:
 					bdAnalizeClass = new BdDDPlusForPrimaryAnalyze();
 					break;
 
-				case oAsset.CodingType.DDPLUS_SECONDARY:
+				case oAsset.CodingType.Audio_DolbyDigitalPlus_Secondary:
 					bdAnalizeClass = new BdDDPlusForSecondaryAnalyze();
 					break;
 					
-				case oAsset.CodingType.DOLBYLOSSLESS:
+				case oAsset.CodingType.Audio_DolbyLossless:
 					bdAnalizeClass = new BdDolbyLosslessAnalyze();
 					break;
 
-                case oAsset.CodingType.DTSHD:
+                case oAsset.CodingType.Audio_DTSHD:
 					bdAnalizeClass = new BdDTSHDForPrimaryAnalyze();
 					break;
 
-				case oAsset.CodingType.DTSHD_LBR_SECONDARY:
+				case oAsset.CodingType.Audio_DTSHDLBR_Secondary:
 					bdAnalizeClass = new BdDTSHDLBRForSecondaryAnalyze();					
 					break;
 
-				case oAsset.CodingType.JAR:
+				case oAsset.CodingType.Jar:
 					bdAnalizeClass = new BdJarAnalyze();
 					break;
 			}

@@ -127,7 +127,7 @@ namespace QuareTor.Engine.Data
                 // Multi-channel LPCM spreads its audio over several XUI and ES files named by the
                 // MUI itself. Those files are checked instead of the single .xui beside the base
                 // path.
-                if (codingType == CodingType.LPCM && muiInfo.IsMultiChannelLPCM())
+                if (codingType == CodingType.Audio_Wave && muiInfo.IsMultiChannelLPCM())
                 {
                     // マルチチャンネルは詳細解析を行っているので、そこからXUIの存在をチェックする
                     ArrayList xuiPaths = muiInfo.GetAllXUIPathMultiChannelLPCM();
@@ -351,7 +351,7 @@ namespace QuareTor.Engine.Data
                 try
                 {
                     // Multi channel LPCM
-                    if (cls_audio.CodingType == CodingType.LPCM)
+                    if (cls_audio.CodingType == CodingType.Audio_Wave)
                     {
                         MuiXuiVesInfo muiClass = new MuiXuiVesInfo(abstClass.FilePath);
                         if (muiClass.IsMultiChannelLPCM())
@@ -390,7 +390,7 @@ namespace QuareTor.Engine.Data
                 }
 
                 //LosslessAudioの場合はサブファイルの容量も考える
-                if (cls_audio.CodingType == CodingType.DDLossless)
+                if (cls_audio.CodingType == CodingType.Audio_DolbyLossless)
                 {
                     // The cast relies on DDLossless coding always being carried by an
                     // AudioDDLossless instance.
@@ -877,17 +877,17 @@ namespace QuareTor.Engine.Data
                 }
 
                 //MPEG2の場合
-                if (CodingType.MPEG2 == oldAsset.CodingType)
+                if (CodingType.Video_MPEG2 == oldAsset.CodingType)
                 {
                     isUpdate = IsMpeg2AssetUpdate(oldObj, newObj);
                 }
                 //MPEG4AVCの場合
-                else if (CodingType.MPEG4AVC == oldAsset.CodingType)
+                else if (CodingType.Video_MPEG4AVC == oldAsset.CodingType)
                 {
                     isUpdate = IsMpeg4AssetUpdate(oldObj, newObj);
                 }
                 //VC1の場合
-                else if (CodingType.VC1 == oldAsset.CodingType)
+                else if (CodingType.Video_VC1 == oldAsset.CodingType)
                 {
                     isUpdate = IsVC1AssetUpdate(oldObj, newObj);
                 }

@@ -61,7 +61,7 @@ namespace QuareTor.Engine.Data
         // -----------------------------------------
         public static CodingType GetCodingtType(string strPath)
         {
-            CodingType codingType = CodingType.Undefined;
+            CodingType codingType = CodingType.Unknown;
 
             if (strPath == null)
             {
@@ -73,16 +73,16 @@ namespace QuareTor.Engine.Data
 
             switch (strExtension)
             {
-                case ".wav": codingType = CodingType.WAV; break;
-                case ".pes": codingType = CodingType.PES; break;
-                case ".ies": codingType = CodingType.IES; break;
-                case ".tes": codingType = CodingType.TES; break;
-                case ".png": codingType = CodingType.PNG; break;
-                case ".tiff": case ".tif": codingType = CodingType.TIFF; break;
-                case ".otf": codingType = CodingType.OTF; break;
-                case ".jar": codingType = CodingType.JarPackage; break;
+                case ".wav": codingType = CodingType.Audio_Wave; break;
+                case ".pes": codingType = CodingType.PresentionGraphics; break;
+                case ".ies": codingType = CodingType.InteractiveGraphics; break;
+                case ".tes": codingType = CodingType.TextSubtitle; break;
+                case ".png": codingType = CodingType.Still_PNG; break;
+                case ".tiff": case ".tif": codingType = CodingType.Still_TIFF; break;
+                case ".otf": codingType = CodingType.Font_OpenType; break;
+                case ".jar": codingType = CodingType.Jar; break;
 
-                default: codingType = CodingType.Undefined; break;
+                default: codingType = CodingType.Unknown; break;
             }
 
             return codingType;
@@ -99,7 +99,7 @@ namespace QuareTor.Engine.Data
                                          ArrayList objectInfos)
         {
             ObjectType objType = ObjectType.Unknown;
-            CodingType codingType = CodingType.Undefined;
+            CodingType codingType = CodingType.Unknown;
             string streamFilePath = null;
             long newObjID = 0;
             object newAsset = null;
@@ -123,7 +123,7 @@ namespace QuareTor.Engine.Data
                 GetVesInfo(filePath, out streamPaths, out objType, out codingType);
                 // A .ves file must give an object type, a coding type and at least one stream
                 // path, or it is rejected as a load failure.
-                if (ObjectType.Unknown == objType || CodingType.Undefined == codingType || streamPaths.Count == 0)
+                if (ObjectType.Unknown == objType || CodingType.Unknown == codingType || streamPaths.Count == 0)
                 {
                     // ファイルタイプの取得に失敗
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_GetEsTypeFailedFromVesFile, filePath);
@@ -138,7 +138,7 @@ namespace QuareTor.Engine.Data
                 // The file's own path is added as the single stream path before the type check, so
                 // the list is never empty for files that are not .ves.
                 streamPaths.Add(filePath);
-                if (ObjectType.Unknown == objType || CodingType.Undefined == codingType)
+                if (ObjectType.Unknown == objType || CodingType.Unknown == codingType)
                 {
                     // ファイルタイプの取得に失敗
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NotSuportedExtension, filePath);
@@ -161,7 +161,7 @@ namespace QuareTor.Engine.Data
                 // AVC video is built directly from the file because its structure is unknown and
                 // it cannot be decoded until the file has been read once. The new ID is taken
                 // here, before any check, so a failure after this point still uses up that ID.
-                if (CodingType.MPEG4AVC == codingType)
+                if (CodingType.Video_MPEG4AVC == codingType)
                 {
                     // DisplaySetを含むbdnからのインポートを可能にする為
                     // VideoMPEG4AVC オブジェクトはファイルが無いと構造が分からず、復号化もできないので、一度処理だけ通して取得する
@@ -628,7 +628,7 @@ namespace QuareTor.Engine.Data
                         result = AddVirtualAsset(actAssetObject.ID,
                                                 objType,
                                                 ObjectType.IGPGPalette,
-                                                CodingType.Undefined,
+                                                CodingType.Unknown,
                                                 -1,
                                                 ref assetID);
 
@@ -657,7 +657,7 @@ namespace QuareTor.Engine.Data
                     {
                         object window = null;
                         result = projectManager.NewAsset(ObjectType.IGPGWindow,
-                                                    CodingType.PES,
+                                                    CodingType.PresentionGraphics,
                                                     true,
                                                     null,
                                                     out window);

@@ -234,7 +234,7 @@ namespace QuareTor.Engine.Data
 				StillImage stillImage_readFile = null;
 
 				// Any coding type other than PNG is read as TIFF.
-				if(m_stillImage_replaced.CodingType == CodingType.PNG)
+				if(m_stillImage_replaced.CodingType == CodingType.Still_PNG)
 					stillImage_readFile = new PngAsset(0,String.Empty,false,m_stillImage_replaced.FilePath);
 				else
 					stillImage_readFile = new TiffAsset(0,String.Empty,false,m_stillImage_replaced.FilePath);

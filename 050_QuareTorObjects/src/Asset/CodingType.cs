@@ -26,6 +26,15 @@ namespace QuareTor.Objects.Asset
         Still_OSDImage = 0x11,
         Font_OpenType = 0x12,
         Sound_Wave = 0x13,
-        Jar = 0x14
+        Jar = 0x14,
+        // Codings that only the data editor engine (035) names; no coding above means the same.
+        IMAGE_PRIMARY = 0x15,
+        IMAGE_SECONDARY = 0x16,
+        STILLIMAGE = 0x17,
+        Queue = 0x18,
+        NinetyTwelveBitIg = 0x19,
+        QuareTorJavaCredit = 0x1A,
+        QuareTorJavaCriptivaImage = 0x1B,
+        BdMv = 0x1C
     }
 }
