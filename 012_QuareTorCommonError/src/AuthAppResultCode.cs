@@ -1124,6 +1124,8 @@ namespace QuareTor.Common.Error
         /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
         IDKeyAPI_UnLoadIDLibraryBDMV = -5031,
         /// <summary>an ES or MUI file could not be copied (DataEditorEngine, 035)</summary>
-        NotFileCopy = -5032
+        NotFileCopy = -5032,
+        /// <summary>the file given to the Scenarist Designer import is not one (DataEditorEngine, 035)</summary>
+        NotValidScenaristDesignerFile = -5033
     }
 }

@@ -331,11 +331,11 @@ namespace QuareTor.Engine.Data
 			if (!m_result.IsResultSuccess) 
 			{
                 // インポート処理失敗
-				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
+				if (m_result.Code == AuthAppResultCode.NotValidScenaristDesignerFile)
 				{
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
-				else if ((DataEngineAuthAppResultCode)m_result.Code != DataEngineAuthAppResultCode.errorCancelByUser)
+				else if (m_result.Code != AuthAppResultCode.Cancel)
 				{
 					// キャンセル以外でエラーだった場合、エラーログをout
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedScenaristDesignerImport, fileName);
@@ -412,12 +412,12 @@ namespace QuareTor.Engine.Data
 			else 
 			{
 				// alt 不正なファイル
-				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
+				if (m_result.Code == AuthAppResultCode.NotValidScenaristDesignerFile)
 				{
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
 				// lat キャンセルでエラー
-				else if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.errorCancelByUser)
+				else if (m_result.Code == AuthAppResultCode.Cancel)
 				{
 					// 処理なし
 					return m_result;

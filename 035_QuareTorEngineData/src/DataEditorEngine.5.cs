@@ -849,7 +849,7 @@ namespace QuareTor.Engine.Data
 				return result;
 			}
 
-			m_prjmng.RemoveUnreferencedODS();
+			projectManager.RemoveUnreferencedODS();
 
 			return result;
 	
@@ -868,12 +868,12 @@ namespace QuareTor.Engine.Data
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 全てのPGのIDとPG主オブジェクトのリストを取得
-			ArrayList pgObjectIDList = m_prjmng.GetAllPGObjectID();
+			ArrayList pgObjectIDList = projectManager.GetAllPGObjectID();
 
 			foreach (long pgObjectID in pgObjectIDList)
 			{
 				ArrayList pgObjectList = new ArrayList();																// IDに該当するPGの主オブジェクトリスト
-				result = m_prjmng.GetPGObjectRefList(pgObjectID, ref pgObjectList);
+				result = projectManager.GetPGObjectRefList(pgObjectID, ref pgObjectList);
 				if (!result.IsResultSuccess)
 				{
 					return result;
@@ -882,7 +882,7 @@ namespace QuareTor.Engine.Data
 				// A fresh table for each PG means each display set's palette is confirmed at most
 				// once per PG.
 				Hashtable diIDList = new Hashtable();																	// DisplaySetのID
-				PGAsset pg = (PGAsset)m_prjmng.GetAsset(pgObjectID, ObjectType.PG);	// 該当のPGアセット
+				PGAsset pg = (PGAsset)projectManager.GetAsset(pgObjectID, ObjectType.PG);	// 該当のPGアセット
 
 				bool virtual_flag = false;
 				// 主オブジェクトの参照ODSアセット地が変更前のOdsでオブジェクトが更新処理対象であれば更新
@@ -945,11 +945,11 @@ namespace QuareTor.Engine.Data
 				} // End foreach (CompositionObject co in pgObjectList)
 
 				// STにODS変換したodsが参照されいているかを見る
-				if ((true == virtual_flag) && (false == m_prjmng.IsVirtualAsset(pgObjectID)))
+				if ((true == virtual_flag) && (false == projectManager.IsVirtualAsset(pgObjectID)))
 				{
 					// The PG is flagged virtual, and added to bcInfoList, only when a matching
 					// composition was found and it is not already virtual.
-					result = m_prjmng.SetVirtualFlagByAssetID(pgObjectID, true);
+					result = projectManager.SetVirtualFlagByAssetID(pgObjectID, true);
 					if (!result.IsResultSuccess)
 					{
 						return result;
@@ -992,7 +992,7 @@ namespace QuareTor.Engine.Data
 				// The dialog is built on the first call with that call's image pair and then
 				// reused. Its apply-to-all and apply-to-this-PG choices therefore carry across
 				// display sets and PGs until it is disposed.
-				m_paletteUpdateConfirmDialog = new PaletteUpdateConfirmDialog(m_prjmng, stillImage_notReplaced, stillImage_replaced);
+				m_paletteUpdateConfirmDialog = new PaletteUpdateConfirmDialog(projectManager, stillImage_notReplaced, stillImage_replaced);
 			}
 
 			// 既に確認が行われていたら、処理しない
@@ -1005,7 +1005,7 @@ namespace QuareTor.Engine.Data
 
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-			PGDisplaySet displaySet = (PGDisplaySet)m_prjmng.GetAsset(pgCompObject.ParentObjectID, ObjectType.PGDisplaySet);
+			PGDisplaySet displaySet = (PGDisplaySet)projectManager.GetAsset(pgCompObject.ParentObjectID, ObjectType.PGDisplaySet);
 			IGPGPalette pgPalette = (IGPGPalette)displaySet.PaletteRef;
 
 			bool update_yes = false;

@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult IGCpmUpdateByStillImageReplace(ODS.StillImage stillImage, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList igIDList = this.projectManager.GetAllIGObjectID();
 			
@@ -288,7 +288,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult UpdateObjectByFontReplace(ODS.FontAsset fontAsset, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// Every TextST is scanned, but nothing is changed. Only region styles whose FontRef ID
 			// equals the new font's ID are queued for rebuild, and styles with no FontRef are
@@ -347,7 +347,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		public AuthAppResult IsObjectUpdatable(object oldObj, object newObj, ArrayList updateObjectList, ArrayList updateMsgList) 
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			IAssetObject assetObj = (IAssetObject)oldObj;
 			
 			long objectID = 0;
@@ -438,7 +438,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult IsObjectUpdatable(object replaceObj)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			IAssetObject assetObj = (IAssetObject)replaceObj;
 			long objectID = 0;
@@ -580,7 +580,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		public  AuthAppResult Encode(ObjectType objectType ,long objectID ,out object oldAsset, ref bool isReferenced, bool isRebuildEnc, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ArrayList compObjectList = new ArrayList();
 			ArrayList buttonList = new ArrayList();
 

@@ -586,7 +586,7 @@ namespace QuareTor.Engine.Data
 		{
 			// The result defaults to NOT_EQ. It becomes OK only at the end, after both assets
 			// resolved to comparable upstream video objects.
-			AuthAppResult c_ret = new AuthAppResult((AuthAppResultCode)ResultCode.NOT_EQ);
+			AuthAppResult c_ret = new AuthAppResult(AuthAppResultCode.Error);
 			IAssetObject c_DstParentObj = (IAssetObject)dstParentObj;
 			IAssetObject c_MoveAssetObj = (IAssetObject)moveAssetObj;
 			// Both objects are followed up to their upstream VIDEO asset, so the sizes compared
@@ -598,7 +598,7 @@ namespace QuareTor.Engine.Data
 			// is left as the caller set it.
 			if (!(ObjDstParent is IAssetObject))
 			{
-				c_ret.Code = (AuthAppResultCode)ResultCode.NOT_EQ;
+				c_ret.Code = AuthAppResultCode.Error;
 				return c_ret;
 			}
 			IAssetObject c_DstParentAsset = (IAssetObject)ObjDstParent;
@@ -608,14 +608,14 @@ namespace QuareTor.Engine.Data
 			{
 				if (!(ObjDstParent is GraphBaseAsset))
 				{
-					c_ret.Code = (AuthAppResultCode)ResultCode.NOT_EQ;
+					c_ret.Code = AuthAppResultCode.Error;
 					return c_ret;
 				}
 				GraphBaseAsset c_DstGraphObj = (GraphBaseAsset)ObjDstParent;
 
 				if (!(ObjMoveAssetObj is GraphBaseAsset))
 				{
-					c_ret.Code = (AuthAppResultCode)ResultCode.NOT_EQ;
+					c_ret.Code = AuthAppResultCode.Error;
 					return c_ret;
 				}
 				GraphBaseAsset c_MoveGraphObj = (GraphBaseAsset)ObjMoveAssetObj;
@@ -634,7 +634,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (!(ObjDstParent is TextSTAsset))
 				{
-					c_ret.Code = (AuthAppResultCode)ResultCode.NOT_EQ;
+					c_ret.Code = AuthAppResultCode.Error;
 					return c_ret;
 				}
 				TextSTAsset c_DstTextObj = (TextSTAsset)ObjDstParent;
@@ -643,7 +643,7 @@ namespace QuareTor.Engine.Data
 				// destination is TextST.
 				if (!(ObjMoveAssetObj is TextSTAsset))
 				{
-					c_ret.Code = (AuthAppResultCode)ResultCode.NOT_EQ;
+					c_ret.Code = AuthAppResultCode.Error;
 					return c_ret;
 				}
 				TextSTAsset c_MoveTextObj = (TextSTAsset)ObjMoveAssetObj;
@@ -657,7 +657,7 @@ namespace QuareTor.Engine.Data
 					b_SameSize = true;
 				}
 			}
-			c_ret.Code = (AuthAppResultCode)ResultCode.OK;
+			c_ret.Code = AuthAppResultCode.Success;
 			return c_ret;
 		}
 	}
