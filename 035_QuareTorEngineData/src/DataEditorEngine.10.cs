@@ -678,7 +678,7 @@ namespace QuareTor.Engine.Data
                 // The activated default is cleared through SetDefaultActivatedButton with
                 // NO_BUTTON, not just by nulling the link, so the page's default state stays
                 // consistent.
-                igPage.SetDefaultActivatedButton(DefaultActivatedButtonState.NO_BUTTON, null);
+                igPage.SetDefaultActivatedButton(DefaultActivatedButtonState.NoButton, null);
             }
 
             if (null != igPage.SelectedButtonRef &&

@@ -494,62 +494,62 @@ namespace QuareTor.Engine.Data
             // A frame rate with no match maps to NONE. bActual takes precedence over isDrop. For
             // 23.976 isDrop is not consulted, and 24, 25 and 50 map to one mode each regardless of
             // either flag.
-            if (QuareTor.Objects.Asset.VideoFrameRate.FR23976 == frameRate)
+            if (QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_FILM_ACTDROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_23_976_Actual;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_FILM;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_23_976;
                 }
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR24 == frameRate) 
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_24_00 == frameRate) 
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.HDCIN;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_24;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR25 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_25_00 == frameRate)
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.Film;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_25;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR2997 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_ACTDROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97_Actual;
                 }
                 else if (isDrop)
 	            {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.LIVE_DROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97DF;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97;
                 }
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR50 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_50_00 == frameRate)
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.PAL;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_50;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR5994 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_59_94 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_ACTDROP_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94_Actual;
                 }
                 else if (isDrop)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.LIVE_DROP_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94DF;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94;
                 }
             }
             else
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.NONE;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_Unknown;
             }
             return TCFrameMode;
         }

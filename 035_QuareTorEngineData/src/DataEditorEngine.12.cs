@@ -49,11 +49,11 @@ namespace QuareTor.Engine.Data
 				// give None for both.
 				switch (m_muiInfo.GetEsType())
 				{
-					case Library.Mui.MuiXuiVesInfo.EsType.MPG2:
+					case Library.Mui.MuiXuiVesInfo.EsType.MPEG2:
 						objectType = ObjectType.Video;
 						codingType = CodingType.Video_MPEG2;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.H264:
+					case Library.Mui.MuiXuiVesInfo.EsType.AVC:
 						objectType = ObjectType.Video;
 						codingType = CodingType.Video_MPEG4AVC;
 						break;
@@ -69,15 +69,15 @@ namespace QuareTor.Engine.Data
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_RALMEDEX;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.MLP:
+					case Library.Mui.MuiXuiVesInfo.EsType.DLL:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DolbyLossless;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DTSHDMA:
+					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_HD:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHD;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DDPLUS:
+					case Library.Mui.MuiXuiVesInfo.EsType.DDP:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DolbyDigitalPlus_Primary;
 						break;
@@ -85,7 +85,7 @@ namespace QuareTor.Engine.Data
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHD;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DTSEXPRESS:
+					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_2Nd:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHDLBR_Secondary;
 						break;
@@ -207,13 +207,13 @@ namespace QuareTor.Engine.Data
 			// real sound in the project. Virtual sounds never create the entry.
 			if (ObjectType.Sound == iAsset.ObjectType && !actualSound && !iAsset.IsVirtual)
 			{
-				result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+				result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 			}
 			if(iAsset.ObjectType == ObjectType.Jar)
             {
 				// Jar files are named from BDID padded to five digits; for example, BDID 42 gives
 				// "00042.jar". This result replaces the AddAsset result.
-				result = projectManager.AddBDFile(BDROM_FILETYPE.JARFILE, ((Jar)iAsset).BDID.ToString("00000") + ".jar");
+				result = projectManager.AddBDFile(BDROM_FILETYPE.JAR, ((Jar)iAsset).BDID.ToString("00000") + ".jar");
             }
 			return result;
 		}
@@ -254,7 +254,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (true == afterActualSound)
 				{
-					result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			// The opposite change, from some real sound to none, removes the entry. If the
@@ -263,7 +263,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (true == beforeActualSound && false == afterActualSound)
 				{
-					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			return result;
@@ -290,7 +290,7 @@ namespace QuareTor.Engine.Data
 				// succeeded. Virtual sounds left behind do not keep it.
 				if (false == IsActualSound())
 				{
-					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			return result;

@@ -479,7 +479,7 @@ namespace QuareTor.Engine.Data
 			// This changes the passed still image in place: it takes the top object's file path
 			// and a fresh ID before being added.
 			stillImage.FilePath = topObject.FilePath;
-			stillImage.ID = projectManager.GetNewId(NumberingType.WThisScenario);
+			stillImage.ID = projectManager.GetNewId(NumberingType.ApplicationId);
 
 			setId.NewObjectID = stillImage.ID;
 			// The mapping is recorded before WrapAddAsset runs, so it stays in the list even if

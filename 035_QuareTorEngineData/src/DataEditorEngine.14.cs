@@ -280,7 +280,7 @@ namespace QuareTor.Engine.Data
                 return EpochFlag.Error;
             }
 
-            return pgEpoch.DisplaySets[0].EpochFlag;
+            return ((IGPGDisplaySet)pgEpoch.DisplaySets[0]).EpochFlag;
         }
         #endregion
 

@@ -388,11 +388,11 @@ namespace QuareTor.Engine.Data
                                    DataEngineErrMsg.JarIsMaximumNumber, new object[]{});
                     return new AuthAppResult(AuthAppResultCode.Error);
                 }
-                ((Jar)pasteObject).BDID = projectManager.GetNewId(NumberingType.JarID);
+                ((Jar)pasteObject).BDID = projectManager.GetNewId(NumberingType.JarBDID);
             }
             if (ObjectType.Font == pasteAsset.ObjectType)
             {
-                ((FontAsset)pasteObject).FontFileNameID = (uint)projectManager.GetNewId(NumberingType.FileID);
+                ((FontAsset)pasteObject).FontFileNameID = (uint)projectManager.GetNewId(NumberingType.FontFileNameID);
             }
 
             if ((ObjectType.Video == pasteAsset.ObjectType) || 

@@ -223,7 +223,7 @@ namespace QuareTor.Engine.Data
 						return WrapErrMsgOutPut(AuthAppResultCode.Error,  DataEngineErrMsg.ApplicationError);
 					}
 					SystemInfo info = projectManager.GetSystemInfo();
-					if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+					if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
 					{
 						// Only automatic numbering renumbers the remaining pages, starting from
 						// the removed page's index.
@@ -655,7 +655,7 @@ namespace QuareTor.Engine.Data
                 if (bPage == true)
                 {
                     SystemInfo info = projectManager.GetSystemInfo();
-                    if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+                    if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
                     {
                         rslt = RenewPageID(((IAssetObject)parentObject).ID, (byte)pageIndex, parentObject);
                     }
@@ -663,7 +663,7 @@ namespace QuareTor.Engine.Data
                 else if (bButton == true)
                 {
                     SystemInfo info = projectManager.GetSystemInfo();
-                    if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+                    if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
                     {
                         // bButton is set by removing an ODS, so the parent is cast as a
                         // ButtonOverlapGroup. Buttons are renumbered within the BOG's own parent.

@@ -103,7 +103,7 @@ namespace QuareTor.Engine.Data
             string streamFilePath = null;
             long newObjID = 0;
             object newAsset = null;
-            VideoType videoType = VideoType.UNDEFINED;
+            VideoType videoType = VideoType.VideoType_Unknown;
             ArrayList streamPaths = new ArrayList();
             //------------------------------------
 
@@ -165,7 +165,7 @@ namespace QuareTor.Engine.Data
                 {
                     // DisplaySetを含むbdnからのインポートを可能にする為
                     // VideoMPEG4AVC オブジェクトはファイルが無いと構造が分からず、復号化もできないので、一度処理だけ通して取得する
-                    newAsset = new VideoMPEG4AVC(projectManager.GetNewId(NumberingType.ID),
+                    newAsset = new VideoMPEG4AVC(projectManager.GetNewId(NumberingType.ApplicationId),
                                                 "dummy",
                                                 false,
                                                 filePath); //ファイルを読み込む
@@ -262,10 +262,10 @@ namespace QuareTor.Engine.Data
                 if (newAsset is Jar)
                 {
                     // 新たに作成が発生しない			
-                    if (((Jar)(newAsset)).BDID != bdid && projectManager.ReservedBDID(NumberingType.UsedBdJarID, (int)(bdid)))
+                    if (((Jar)(newAsset)).BDID != bdid && projectManager.ReservedBDID(NumberingType.JarBDID, (int)(bdid)))
                     {
                         // まず、使用するBDIDを返却し、予約する
-                        projectManager.ReturnUsedBdId(NumberingType.UsedBdJarID, (int)((Jar)(newAsset)).BDID);
+                        projectManager.ReturnUsedBdId(NumberingType.JarBDID, (int)((Jar)(newAsset)).BDID);
 
                         // 予約したBDIDをセット
                         ((Jar)(newAsset)).BDID = bdid;
@@ -275,7 +275,7 @@ namespace QuareTor.Engine.Data
                 {
                     // A font has no ID to give back. Its file-name ID changes only when the
                     // reservation succeeds, and the value is cast from long to uint.
-                    if (projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontBDID, (int)bdid))
+                    if (projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontFileNameID, (int)bdid))
                     {
                         ((QuareTor.Objects.Asset.FontAsset)(newAsset)).FontFileNameID = (uint)bdid;
                     }
@@ -356,7 +356,7 @@ namespace QuareTor.Engine.Data
                 // タイプ名の選択
                 // ---------------------------
                 // 全てAVCになりました 2007/11/7
-                VideoType vType = VideoType.UNDEFINED;
+                VideoType vType = VideoType.VideoType_Unknown;
                 // The video type is chosen before the asset is built. A failure or cancel in that
                 // choice returns without creating anything.
                 result = SelectVideoType(out vType);
@@ -525,10 +525,10 @@ namespace QuareTor.Engine.Data
                 case ObjectType.Jar:
                     {
                         // 新たに作成が発生しない			
-                        if (((Jar)(virtualAsset)).BDID != bdid && bdid != -1 && projectManager.ReservedBDID(NumberingType.UsedBdJarID, (int)(bdid)))
+                        if (((Jar)(virtualAsset)).BDID != bdid && bdid != -1 && projectManager.ReservedBDID(NumberingType.JarBDID, (int)(bdid)))
                         {
                             // まず、使用するBDIDを返却し、予約する
-                            projectManager.ReturnUsedBdId(NumberingType.UsedBdJarID, (int)((Jar)(virtualAsset)).BDID);
+                            projectManager.ReturnUsedBdId(NumberingType.JarBDID, (int)((Jar)(virtualAsset)).BDID);
 
                             // 予約したBDIDをセット
                             ((Jar)(virtualAsset)).BDID = bdid;
@@ -539,7 +539,7 @@ namespace QuareTor.Engine.Data
 
                 case ObjectType.Font: //font
                     {
-                        if (bdid != -1 && projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontBDID, (int)bdid))
+                        if (bdid != -1 && projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontFileNameID, (int)bdid))
                         {
                             ((QuareTor.Objects.Asset.FontAsset)(virtualAsset)).FontFileNameID = (uint)bdid;
                         }
