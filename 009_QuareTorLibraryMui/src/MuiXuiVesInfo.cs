@@ -31,6 +31,8 @@ namespace QuareTor.Library.Mui
 
             DDP_2ND,
             RALMEDEX_2Nd,
+            // Named only by DataEditorEngine (035); no type above means the same.
+            DTSHD,
         };
 
         /// <summary>

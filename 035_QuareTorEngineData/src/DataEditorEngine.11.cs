@@ -208,7 +208,7 @@ namespace QuareTor.Engine.Data
 
             //親フォルダのObjectInfoを格納
             ObjectInfo objInfo = new ObjectInfo(asset.ObjectType,asset.ID);
-            BCEventParams bcparam = new BCEventParams(BCEventReason.addBdn,"BDNImport");
+            BCEventParams bcparam = new BCEventParams(BCEventReason.Added,"BDNImport");
             // Param 0 means no inner id is given.
             bcparam.Param = 0;  //InnerID指定なし
             objInfo.Param = bcparam;
@@ -717,8 +717,8 @@ namespace QuareTor.Engine.Data
                     for (int j = 0; j < set_list.Number_of_NaviCmd; j++) {
                         NaviCmd nc = set_list[j];
                         NaviCmdOperand op = nc.GetOperand(0);
-                        if ((NaviCmdType.Set == nc.NaviCmdType) &&
-                            (NaviCmdOperandType.label_id == op.OperandType)) {
+                        if ((NaviCmdType.Move == nc.NaviCmdType) &&
+                            (NaviCmdOperandType.Label == op.OperandType)) {
                             LabelInf label = null;
                             // 0xFFFFFFFF in the operand means no label id is assigned, so no label
                             // entry is looked up or created for it.

@@ -591,7 +591,7 @@ namespace QuareTor.Engine.Data
                         return rslt;
                     }
                     ObjectInfo updateInfo = new ObjectInfo(asset.ObjectType, asset.ID);
-                    updateInfo.Param = BCEventReason.UpdateResource;
+                    updateInfo.Param = BCEventReason.Changed;
                     updateBcInfo.Add(updateInfo);
                 }
             }
@@ -845,7 +845,7 @@ namespace QuareTor.Engine.Data
             // deepest entries come first. This gives a removal order in which contents go before
             // containers.
             removeList.Insert(0, objInfo);
-			ArrayList childs = projectManager.GetChildObjects(EditorType.Composition, assetID);
+			ArrayList childs = projectManager.GetChildObjects(EditorType.DataEditor, assetID);
 			foreach (IAssetObject child in childs)
 			{
 				if (child.ObjectType == ObjectType.Folder)

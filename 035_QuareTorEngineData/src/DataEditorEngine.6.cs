@@ -41,7 +41,7 @@ namespace QuareTor.Engine.Data
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			// 入れ替え後の静止画から取得したYUVPaletteを取得
-			mLibrary.YUVPalette importPalette = null;
+			mLibrary.YUVPalette importPalette = new mLibrary.YUVPalette();
 			// The palette comes from the confirm dialog. On failure the asset's palette is left
 			// untouched.
 			if (!(result = m_paletteUpdateConfirmDialog.GetYUVPalette(pg, out importPalette)).IsResultSuccess)

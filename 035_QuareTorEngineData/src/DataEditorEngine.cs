@@ -120,7 +120,7 @@ namespace QuareTor.Engine.Data
                 // VESの場合
 
                 //	.INIファイルに記載されているストリームファイルパスの取得
-                GetVesInfo(filePath, out streamPaths, out objType, out codingType);
+                GetVesInfo(filePath, ref streamPaths, ref objType, ref codingType);
                 // A .ves file must give an object type, a coding type and at least one stream
                 // path, or it is rejected as a load failure.
                 if (ObjectType.Unknown == objType || CodingType.Unknown == codingType || streamPaths.Count == 0)
@@ -134,7 +134,7 @@ namespace QuareTor.Engine.Data
                 // VES以外
 
                 //	ファイルタイプの取得
-                result.Code = GetFileTypeFromFilePath(filePath, out objType, out codingType);
+                result.Code = GetFileTypeFromFilePath(filePath, ref objType, ref codingType);
                 // The file's own path is added as the single stream path before the type check, so
                 // the list is never empty for files that are not .ves.
                 streamPaths.Add(filePath);
@@ -149,7 +149,7 @@ namespace QuareTor.Engine.Data
             // .存在するはずのビデオ、オーディオファイルの確認
             //------------------------------------------
 
-            result.Code = IsExistNecessaryFile(filePath, streamPaths, objType, codingType, out streamFilePath);
+            result.Code = IsExistNecessaryFile(filePath, streamPaths, objType, codingType, ref streamFilePath);
             if (!result.IsResultSuccess) { return result; }
 
             //------------------------------------------
@@ -183,7 +183,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    result = projectManager.NewVideoAsset(objType, codingType, false, filePath, videoType, out newAsset);
+                    result = projectManager.NewVideoAsset(objType, codingType, false, filePath, videoType, ref newAsset);
                 }
             }
             else
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Data
                     result.Code = AuthAppResultCode.DataEngine_AlreadyRegistereGraphicES;
                     return WrapErrMsgOutPut(result.Code, filePath);
                 }
-                result = projectManager.NewAsset(objType, codingType, false, filePath, out newAsset);
+                result = projectManager.NewAsset(objType, codingType, false, filePath, ref newAsset);
             }
 
             // A user cancel is returned as it is, with no error message, so the caller can tell it
@@ -222,7 +222,7 @@ namespace QuareTor.Engine.Data
             // encode path lists, and those empty lists are passed to the after-store step.
             if (ObjectType.StillImage == objType || ObjectType.PG == objType || ObjectType.TextST == objType)
             {
-                result = AddActualDecodeProc(streamFilePath, newAsset, out decodingStreamPath, out encodingStreamPath);
+                result = AddActualDecodeProc(streamFilePath, newAsset, ref decodingStreamPath, ref encodingStreamPath);
                 if (!result.IsResultSuccess)
                 {
                     // A decode failure other than a cancel is reported to the user as
@@ -285,7 +285,7 @@ namespace QuareTor.Engine.Data
             //------------------------------------------
             // 取り込んだアセットの格納
             //------------------------------------------
-            result = WrapAddAsset(newAsset, out newObjID);
+            result = WrapAddAsset(newAsset, ref newObjID);
             if (!result.IsResultSuccess)
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -359,17 +359,17 @@ namespace QuareTor.Engine.Data
                 VideoType vType = VideoType.VideoType_Unknown;
                 // The video type is chosen before the asset is built. A failure or cancel in that
                 // choice returns without creating anything.
-                result = SelectVideoType(out vType);
+                result = SelectVideoType(ref vType);
                 if (!result.IsResultSuccess)
                 {
                     return result;
                 }
 
-                result = projectManager.NewVideoAsset(objType, codingType, true, null, vType, out virtualAsset);
+                result = projectManager.NewVideoAsset(objType, codingType, true, null, vType, ref virtualAsset);
             }
             else
             {
-                result = projectManager.NewAsset(objType, codingType, true, null, out virtualAsset);
+                result = projectManager.NewAsset(objType, codingType, true, null, ref virtualAsset);
             }
 
             if (!result.IsResultSuccess)
@@ -434,7 +434,7 @@ namespace QuareTor.Engine.Data
                         ushort btnID = 0;
                         // The button ID is set even when getting it fails. The error is caught by
                         // the check below, before the asset is stored.
-                        result = projectManager.GetButtonId(btn.ParentObjectID, out btnID);
+                        result = projectManager.GetButtonId(btn.ParentObjectID, ref btnID);
                         btn.ButtonID = btnID;
                         if (result.IsResultSuccess)
                         {
@@ -474,7 +474,7 @@ namespace QuareTor.Engine.Data
                         // The palette is stored under the display set's ID before the display set
                         // itself is stored. It is added to the set only when the set has no
                         // palettes yet.
-                        result = projectManager.NewAsset(ObjectType.IGPGPalette, codingType, true, null, out palAsset);
+                        result = projectManager.NewAsset(ObjectType.IGPGPalette, codingType, true, null, ref palAsset);
                         if (!result.IsResultSuccess)
                         {
                             return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -486,7 +486,7 @@ namespace QuareTor.Engine.Data
                         long palID = 0;
                         // The result of storing the palette is overwritten by the checks below and
                         // is never inspected.
-                        result = projectManager.AddAsset(palAsset, out palID);
+                        result = projectManager.AddAsset(palAsset, ref palID);
 
                         if (!(virtualAsset is IGDisplaySet))
                         {
@@ -563,7 +563,7 @@ namespace QuareTor.Engine.Data
             // 生成したアセットの格納
             //-------------------------------------
 
-            result = WrapAddAsset(virtualAsset, out refObjId);
+            result = WrapAddAsset(virtualAsset, ref refObjId);
             if (!result.IsResultSuccess)
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
@@ -606,7 +606,7 @@ namespace QuareTor.Engine.Data
                 // try to clear the parent's flag. Without it, a virtual graphic can show the
                 // graphics of a lower asset, or objects moved into one virtual graphic can also
                 // move into its parent.
-                if (!SetVirtualFlagGraphicAsset(virtualAsset, true, out isVirtualGraphicsExist))
+                if (!SetVirtualFlagGraphicAsset(virtualAsset, true, ref isVirtualGraphicsExist))
                 {
                     return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
@@ -660,7 +660,7 @@ namespace QuareTor.Engine.Data
                                                     CodingType.PresentionGraphics,
                                                     true,
                                                     null,
-                                                    out window);
+                                                    ref window);
 
                         if (!result.IsResultSuccess)
                         {
@@ -680,7 +680,7 @@ namespace QuareTor.Engine.Data
                         }
 
                         long windowID = 0;
-                        result = projectManager.AddAsset(window, out windowID);
+                        result = projectManager.AddAsset(window, ref windowID);
                         if (!result.IsResultSuccess)
                         {
                             return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);

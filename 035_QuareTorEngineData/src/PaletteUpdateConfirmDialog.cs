@@ -251,8 +251,8 @@ namespace QuareTor.Engine.Data
 				// produced for the mode set on the image.
 				stillImage_readFile.ColorMode = yuvColorMode;
 
-				// A nonzero return means failure, and it is reported as NGUnknown.
-				if(stillImage_readFile.GetPaletteData(ref yuvPalette) != 0)
+				// A nonzero return means failure, and it is reported as Error.
+				if(stillImage_readFile.GetPaletteData(out yuvPalette) != 0)
 				{
 					return new AuthAppResult( AuthAppResultCode.Error );
 				}

@@ -13,6 +13,11 @@ namespace QuareTor.Objects.Asset
         AcquisitionPoint = 0x40,
         EpochStart = 0x80,
         EpochContinue = 0xC0,
-        Reserved = 0x01
+        Reserved = 0x01,
+        /// <summary>
+        /// Returned by DataEditorEngine.GetFirstCompositiionState (035) when a PG asset has no
+        /// first display set; no flag above means that.
+        /// </summary>
+        Error = 0xFF
     };
 }

@@ -25,6 +25,11 @@ namespace QuareTor.Objects.Asset
         /// <summary>
         /// Pre-rendered video; VideoFrameGrid takes its PTS from the frame duration.
         /// </summary>
-        VideoType_PreRender = 8
+        VideoType_PreRender = 8,
+        // Disc video formats offered by DataEditorEngine (035) for a type choice; no type above
+        // means the same.
+        BDMV = 9,
+        VIDEO_TS = 10,
+        HV_HD = 11
     };
 }
