@@ -411,7 +411,7 @@ namespace QuareTor.Engine.Data
                 objType,
                 graphicParamInfo);
             DialogResult dialogRes = f.ShowDialog(ACU.MainForm);
-            // Cancel is reported as WARNING_CHECK_ID_1000, apart from other dialog results, so
+            // Cancel is reported as AuthAppResultCode.Cancel, apart from other dialog results, so
             // callers can tell a user cancel from an error. The dialog is not disposed on these
             // two return paths.
             if (DialogResult.Cancel == dialogRes)
