@@ -1126,6 +1126,14 @@ namespace QuareTor.Common.Error
         /// <summary>an ES or MUI file could not be copied (DataEditorEngine, 035)</summary>
         NotFileCopy = -5032,
         /// <summary>the file given to the Scenarist Designer import is not one (DataEditorEngine, 035)</summary>
-        NotValidScenaristDesignerFile = -5033
+        NotValidScenaristDesignerFile = -5033,
+        /// <summary>Partial mux: nothing changed (no clip, database or FS update), so no mux XML is written (MuxXMLWriter).</summary>
+        NoNeedForPartialMultiplex = -1501,
+        /// <summary>Mux XML: the Java launch failed, the mux request is dropped (MuxController).</summary>
+        Fail_DI_Parameter = -1502,
+        /// <summary>Partial mux: the update data is not found, the pass for that output type is skipped (MuxController).</summary>
+        Budata_CreateFile_Not_Found = -1503,
+        /// <summary>ES PTS adjustment ended with a warning; the mux checks stop and hand it to the caller (MuxDBLib.VerifyPresentationTime).</summary>
+        Warning = -1504
     }
 }
