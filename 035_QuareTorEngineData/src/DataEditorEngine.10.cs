@@ -85,7 +85,7 @@ namespace QuareTor.Engine.Data
 
             // Navigation commands are passed the old-ID table after renumbering; bChange is set by
             // the callee when it rewrites any command.
-            result = naviCmdLib.AdjustNaviCmdByChangeButtonID(igPage, buttonSortTbl, ref bChange);
+            naviCmdLib.AdjustNaviCmdByChangeButtonID(igPage, buttonSortTbl, ref bChange);
 
             if (bChange)
             {
@@ -322,7 +322,7 @@ namespace QuareTor.Engine.Data
 
             long keyFileTotalSize = 0;
             ProjectMng prjMng = projectManager;
-            result = SoundBdmv.GetFileSize(prjMng, ref keyFileTotalSize);
+            result = SoundBdmv.GetFileSize(prjMng, out keyFileTotalSize);
             if (!result.IsResultSuccess)
             {
                 if (AuthAppResultCode.NumOfSoundWaveZeroError == result.Code)

@@ -306,7 +306,7 @@ namespace QuareTor.Engine.Data
                 // is rebuilt from the existing ES file before it is re-encoded.
                 if (asset.NonDisplayChildrenFlag)
                 {
-                    m_result = PGDecoder_NoDB.GetPGFromESFile(projectManager, objectID, ref asset);
+                    m_result = PGDecoder_NoDB.GetPGFromESFile(projectManager, objectID, out asset);
                     if (m_result.IsResultSuccess == false)
                         return m_result;
                 }
