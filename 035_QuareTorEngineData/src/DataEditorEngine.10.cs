@@ -236,7 +236,7 @@ namespace QuareTor.Engine.Data
                 }
 
                 // Rejects the window if its area cannot be added next to the existing windows in
-                // the video frame. This is a warning code, not FAIL.
+                // the video frame. It is reported as DataEngine_NoWindowAddArea, not Error.
                 if (!IGPGCheck.CulcAdditionWindowArea(window, ((PGEpoch)assetObj).Windows, pg.VideoHeight, pg.VideoWidth))
                 {
                     return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NoWindowAddArea);
@@ -352,7 +352,7 @@ namespace QuareTor.Engine.Data
 
 
         /// <summary>
-        /// A null path returns FAIL and leaves both ref values untouched.
+        /// A null path returns Error and leaves both ref values untouched.
         /// </summary>
         private AuthAppResultCode GetFileTypeFromFilePath(
             string filePath,

@@ -33,7 +33,7 @@ namespace QuareTor.Engine.Data
         // Movaフォルダを移動する際に、移動先に同名のフォルダあるいは
         // アセットがないかどうかのチェック
         public AuthAppResult CheckGraphicMoveDstSameName(object dstParentObj, object moveAssetObj) {
-            // The result starts as nullParam, so a destination whose object type does not match
+            // The result starts as Error, so a destination whose object type does not match
             // its runtime class returns that code.
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             IAssetObject pobj = (IAssetObject)dstParentObj;

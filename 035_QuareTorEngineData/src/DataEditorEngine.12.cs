@@ -176,7 +176,7 @@ namespace QuareTor.Engine.Data
 		{
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool actualSound = true;
-			// Only IAssetObject values are accepted; anything else returns ResultBadArg before any
+			// Only IAssetObject values are accepted; anything else returns Error before any
 			// project change.
 			if (!(addObject is IAssetObject))
 			{
@@ -346,7 +346,7 @@ namespace QuareTor.Engine.Data
 					result = ODSReproductionPG(encodeObjInfo);
 				}
 
-				// Any failure from the IG or PG step is reported as ResultBadArg. Asset types
+				// Any failure from the IG or PG step is reported as Error. Asset types
 				// other than IG and PG skip that step and go straight to the file copies.
 				if (!result.IsResultSuccess)
 				{

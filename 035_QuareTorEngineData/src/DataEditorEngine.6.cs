@@ -713,8 +713,8 @@ namespace QuareTor.Engine.Data
 		private bool IsRALMEDEX(string strPath)
 		{
 			string strExt = Path.GetExtension(strPath);
-			// Three extension forms count as RALMEDEX: the dotted form of _RALMEDEX_FILE_EXTENSION,
-			// RALMEDEX_FILE_EXTENSION as is, and ".opt".
+			// These extension forms count as RALMEDEX: Extension.RALMEDEX_EX, Extension.DTSHD_EX (both
+			// ".ralmedex") and ".opt".
 			if (Extension.RALMEDEX_EX == strExt ||
 				Extension.DTSHD_EX == strExt ||
 				".opt" == strExt)
@@ -730,8 +730,8 @@ namespace QuareTor.Engine.Data
 		private bool IsDDPlus(string strPath)
 		{
 			string strExt = Path.GetExtension(strPath);
-			// Two forms count as DD+: the dotted _AC3_PLUS_FILE_EXTENSION and
-			// AC3_PLUS_FILE_EXTENSION as is.
+			// DD+ is Extension.DDPLUS_EX (".ec3"), checked on both lines.
+			// The second line repeats the first.
 			if (Extension.DDPLUS_EX == strExt ||
 				Extension.DDPLUS_EX == strExt)
 				return true;

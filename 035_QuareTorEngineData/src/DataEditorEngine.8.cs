@@ -584,7 +584,7 @@ namespace QuareTor.Engine.Data
 		/// </summary>
 		private AuthAppResult CheckDifferentVideoSize(object dstParentObj, object moveAssetObj, ref bool b_SameSize)
 		{
-			// The result defaults to NOT_EQ. It becomes OK only at the end, after both assets
+			// The result defaults to Error. It becomes Success only at the end, after both assets
 			// resolved to comparable upstream video objects.
 			AuthAppResult c_ret = new AuthAppResult(AuthAppResultCode.Error);
 			IAssetObject c_DstParentObj = (IAssetObject)dstParentObj;
@@ -594,7 +594,7 @@ namespace QuareTor.Engine.Data
 			object ObjDstParent = projectManager.GetUpstreamAssetObject(c_DstParentObj.ID, c_DstParentObj.ObjectType, ObjectType.Video);
 			object ObjMoveAssetObj = projectManager.GetUpstreamAssetObject(c_MoveAssetObj.ID, c_MoveAssetObj.ObjectType, ObjectType.Video);
 
-			// If the destination has no upstream asset, the method returns NOT_EQ and b_SameSize
+			// If the destination has no upstream asset, the method returns Error and b_SameSize
 			// is left as the caller set it.
 			if (!(ObjDstParent is IAssetObject))
 			{
@@ -639,7 +639,7 @@ namespace QuareTor.Engine.Data
 				}
 				TextSTAsset c_DstTextObj = (TextSTAsset)ObjDstParent;
 
-				// A moved asset whose upstream is not TextST returns NOT_EQ even when the
+				// A moved asset whose upstream is not TextST returns Error even when the
 				// destination is TextST.
 				if (!(ObjMoveAssetObj is TextSTAsset))
 				{
