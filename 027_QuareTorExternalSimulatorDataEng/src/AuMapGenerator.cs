@@ -89,7 +89,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private ulong				m_muiFirstPTS		= 0;
 /***** Added for ComboDisc Output [End] *****/
 
-		private ObjectType			m_objectType		= ObjectType.Unknown_Asset;
+		private ObjectType			m_objectType		= ObjectType.Unknown;
 		private int					m_count				= 0;
 
 		private int					m_numberOfUnits		= 0;
@@ -121,7 +121,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <summary>
 		/// ビデオフレームレート
 		/// </summary>
-		private VideoFrameRate		m_frameRate			= VideoFrameRate.NONE;
+		private VideoFrameRate		m_frameRate			= VideoFrameRate.Rate_Unknown;
 
 		/// <summary>
 		/// AuMapGeneratorの初期化
@@ -174,7 +174,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					m_MuiVesInfo = new MUIVESInfo( asset.FilePath );
 					if ( m_MuiVesInfo.UnitCount == 0 )
 					{
-						LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+						LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 						return -1;
 					}
 					m_numberOfUnits = m_MuiVesInfo.UnitCount;
@@ -211,7 +211,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 				return -1;
 			}
 			return m_numberOfUnits;
@@ -349,10 +349,10 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			// m_unitNo starts at -1, or at the unit before the clip range, so the first call
 			// returns the first unit to map.
-			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
+			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.FR_UNKNOWN );
 			if ( m_unitNo < 0 )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "InternalError_CannotGetNextUnit", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
 				throw new QuareTor.Common.Exceptions.InvalidDataException( "" );
 			}
 
@@ -416,10 +416,10 @@ namespace QuareTor.External.SimulatorDataEngine
 				return true;
 			}
 
-			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.ALL );
+			m_unitNo = m_MuiVesInfo.GetNextUnit( m_unitNo, MUIFrameType.FR_UNKNOWN );
 			if ( m_unitNo < 0 )
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "InternalError_CannotGetNextUnit", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "InternalError_CannotGetNextUnit", m_asset.FilePath);
 				throw new QuareTor.Common.Exceptions.InvalidDataException( "" );
 			}
 
@@ -477,7 +477,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// asset without them makes this throw.
 				IGPGEpoch	igEpoch		= (IGPGEpoch)igAsset.Epochs[0];
 				IGDisplaySet igDisplaySet = (IGDisplaySet)igEpoch.DisplaySets[ 0 ];
-				if ( igDisplaySet.StreamModel == StreamModelType.Animation )
+				if ( igDisplaySet.StreamModel == StreamModelType.Multiplexed )
 				{
 					// IGAnimationStream
 					pts			= unitInfo.ulPTS + offsetTime;
@@ -569,7 +569,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					m_MuiVesInfo = new MUIVESInfo( m_esInfo.GetEsFilePath() );
 					if ( m_MuiVesInfo.UnitCount == 0 )
 					{
-						LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+						LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 						return -1;
 					}
 					
@@ -586,7 +586,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							// クリップのオフセット位置
 							ulong				offsetVideo			= streamTimeInf.Offset;
 
-							int					n					= m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)offsetVideo), MUIFrameType.ALL, 90000L );
+							int					n					= m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)offsetVideo), MUIFrameType.FR_UNKNOWN, 90000L );
 							// OFFSET で指定されている値を含むGOPのiフレームを探す
 							if ( muiXuiVesInfo.GetHeadMuiUnitInGopFromActualPts( offsetVideo, ref unitInfo ).IsResultSuccess == false )
 							{
@@ -595,7 +595,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							}
 
 							// 開始UNIT番号を取得
-							m_startUnitNo		= (int) m_MuiVesInfo.FindUnit( unitInfo.PTS, MUIFrameType.ALL, 90000L );
+							m_startUnitNo		= (int) m_MuiVesInfo.FindUnit( unitInfo.PTS, MUIFrameType.FR_UNKNOWN, 90000L );
 							// If the GOP head differs from the unit nearest the offset, video
 							// starts earlier than asked, and a sync warning is logged with the
 							// clip's item offset as a time code.
@@ -606,8 +606,8 @@ namespace QuareTor.External.SimulatorDataEngine
 								ulong				offsetAdjustTime	= EncDecCommon.PTSToPTSClock( videoClip.itemOffset, m_frameRate );
 								TCFrameMode			tcMode			= ClipStreamLib.VideoFrameRateToTCFrameMode( m_frameRate );
 								TimeCode			tc				= TimeConverter.PTSToTimeCode( offsetAdjustTime, tcMode, false );
-								LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG,
-								                    LogType.WARN, 
+								LogCtrl.OutPutByKey(LogWindowType.Simulate,
+								                    LogType.Warning, 
 								                    "MayNotSyncVideoAndAudio",
 								                    clipInfo.Name,
 								                    m_asset.Name,
@@ -620,7 +620,7 @@ namespace QuareTor.External.SimulatorDataEngine
 							// 終了UNIT番号を取得
 							
 							ulong				endTime				= streamTimeInf.Offset + streamTimeInf.Duration;
-							m_endUnitNo = (int)m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)endTime), MUIFrameType.ALL, 90000L );
+							m_endUnitNo = (int)m_MuiVesInfo.FindUnit( (long)(m_MuiVesInfo.StartPTS + (long)endTime), MUIFrameType.FR_UNKNOWN, 90000L );
 							// If the end lands on a unit not of type 0xff, the end also moves to
 							// the head of the GOP containing the end time.
 							if( (int)(m_MuiVesInfo.GetUnitInfo( m_endUnitNo ).Type) != 0xff )
@@ -634,21 +634,21 @@ namespace QuareTor.External.SimulatorDataEngine
 									return -1;
 								}
 
-								m_endUnitNo	= (int)m_MuiVesInfo.FindUnit(unitInfoEnd.PTS, MUIFrameType.ALL, 90000L );
+								m_endUnitNo	= (int)m_MuiVesInfo.FindUnit(unitInfoEnd.PTS, MUIFrameType.FR_UNKNOWN, 90000L );
 							}
 						}
 						else
 						{
 							MUIFrameType	framType;
-							if ( m_MuiVesInfo.Type == ElementaryType.TS_ES_AVC_V_MASTER  ||
-								 m_MuiVesInfo.Type == ElementaryType.EP_ES_AVC_V_MASTER  ||
-								 m_MuiVesInfo.Type == ElementaryType.STI_ES_AVC_V_MASTER )
+							if ( m_MuiVesInfo.Type == MUIESType.AVC  ||
+								 m_MuiVesInfo.Type == MUIESType.AVC  ||
+								 m_MuiVesInfo.Type == MUIESType.AVC )
 							{
-								framType = MUIFrameType.IFrame;
+								framType = MUIFrameType.FR_I;
 							}
 							else
 							{
-								framType = MUIFrameType.ALL;
+								framType = MUIFrameType.FR_UNKNOWN;
 							}
 							// 開始UNIT番号を取得
 							ulong		startTime	= streamTimeInf.Offset;
@@ -705,7 +705,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch
 			{
-				LogCtrl.OutPutByKey(LogWindowType.SYSTEMLOG, LogType.ERROR, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
+				LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "FailedInReadingOfAVESFileOrAnMUIFile", m_asset.FilePath);
 				return -1;
 			}
 			return m_numberOfUnits;

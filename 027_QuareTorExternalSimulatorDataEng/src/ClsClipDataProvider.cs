@@ -3,27 +3,15 @@ using System.Collections;
 using System.Windows.Forms;
 
 using QuareTor.Library;
-using QuareTor.Library.Mui.Encoder;
-using QuareTor.Library.Mui.MuxiEncoder;
-using QuareTor.Library.Mui.TsEncoder;
-using QuareTor.External.SimulatorEncoder;
-using QuareTor.External.SimulatorProgressBar;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Exceptions;
-using QuareTor.Library.Bd;
-using QuareTor.Library.BD.BDMVCreator;
+using QuareTor.Library.BD;
 using QuareTor.UI.Common;
 using QuareTor.Resource;
-using QuareTor.UI.ProgressBar;
 using MUI;
 using QuareTor.Objects.BD;
-using QuareTor.Library.BD.XMLCreator;
-using QuareTor.Library.BD.Validation;
-using QuareTor.Library.Font;
 
-using ClientMediaFormat = QuareTor.Common.MediaFormat;
-using StreamUsage = QuareTor.Objects.BD.CreatorInfo.StreamUsage;
 
 namespace QuareTor.External.SimulatorDataEngine
 {
@@ -40,8 +28,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CMpeg4AVCCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AVC );
-		ObjectType = ObjectType.OBJECT_TYPE_VIDEO;
+		SetStreamType( (int)StreamCodingType.MPEG4AVCVideo );
+		ObjectType = ObjectType.Video;
 	    }
 
 	    public void SetVideoFormat( int iVideoFormat )    { m_iVideoFormat = iVideoFormat; }
@@ -66,8 +54,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CSMPTEVC1CodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_VC1 );
-		ObjectType = ObjectType.OBJECT_TYPE_VIDEO;
+		SetStreamType( (int)StreamCodingType.VC1Video );
+		ObjectType = ObjectType.Video;
 	    }
 
 	    public void SetVideoFormat( int iVideoFormat )    { m_iVideoFormat = iVideoFormat; }
@@ -96,8 +84,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CAC3CodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_AC3 );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		SetStreamType( (int)StreamCodingType.DolbyAC3Audio );
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetFscod( int iFscod )	    { m_iFscod = iFscod; }
@@ -123,7 +111,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDTSCodingInfo()
 	    {
 		SetStreamType( 130 );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetSfreq( int iSfreq )	    { m_iSfreq = iSfreq; }
@@ -146,8 +134,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CDolbyLosslessPrimaryCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_DD_LOSSLESS_PRI );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		SetStreamType( (int)StreamCodingType.DolbyLosslessAudio );
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -169,7 +157,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDolbyPlusCodingInfo( int streamCodingType )
 	    {
 		SetStreamType( streamCodingType );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -190,7 +178,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    public CDTSHDCodingInfo( int streamCodingType )
 	    {
 		SetStreamType( streamCodingType );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetPresentationType( int iPresentationType )  { m_iPresentationType = iPresentationType; }
@@ -209,8 +197,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CLPCMCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_LPCM );
-		ObjectType = ObjectType.OBJECT_TYPE_AUDIO;
+		SetStreamType( (int)StreamCodingType.LPCMAudio );
+		ObjectType = ObjectType.Audio;
 	    }
 
 	    public void SetChannelAssign( int iChannelAssign )	    { m_iChannelAssign = iChannelAssign; }
@@ -230,8 +218,8 @@ namespace QuareTor.External.SimulatorDataEngine
 	{
 	    public CPGCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_PRESENTATION_GRAPHICS );
-		ObjectType = ObjectType.OBJECT_TYPE_MENU_IMAGE;
+		SetStreamType( (int)StreamCodingType.PresentionGraphics );
+		ObjectType = ObjectType.PG;
 	    }
 	}
 	
@@ -239,8 +227,8 @@ namespace QuareTor.External.SimulatorDataEngine
 	{
 	    public CIGCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_INTERACTIVE_GRAPHICS );
-		ObjectType = ObjectType.OBJECT_TYPE_BUTTON_IMAGE;
+		SetStreamType( (int)StreamCodingType.InteractiveGraphics );
+		ObjectType = ObjectType.IG;
 	    }
 	}
 	
@@ -252,8 +240,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 	    public CTextSTCodingInfo()
 	    {
-		SetStreamType( (int)EAsset.AssetBD.STREAM_CODING_TYPE_TEXT_SUBTITLE );
-		ObjectType = ObjectType.OBJECT_TYPE_CAPTION;
+		SetStreamType( (int)StreamCodingType.TextSubtitle );
+		ObjectType = ObjectType.TextST;
 	    }
 
 	    public void SetCharacterCode( int iCharacterCode )  { m_iCharacterCode = iCharacterCode; }
@@ -283,7 +271,7 @@ namespace QuareTor.External.SimulatorDataEngine
 	    private UInt64  m_esEffectEnd = 0;
 	    private UInt64  m_offsetFromVideo = 0;
 
-	    private ClipStreamInfo.StreamTimeInf m_clipTimeInf = null;
+	    private ClipStreamInfo.StreamTimeInf m_clipTimeInf;
 	    protected QuareTor.Objects.Asset.AbstractAsset m_asset = null;
 
 	    private UInt64 m_mainVideoOffset = 0;
@@ -666,7 +654,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		    for( int i = 0; i < 8; i++ )
 		    {
 			DownMixCoefficient.CoefficientEntry.CoefficientInfo info = (DownMixCoefficient.CoefficientEntry.CoefficientInfo)m_entry.EntryInfo[i];
-			phaseLeft |= (byte)( info.mixPhaseLeft << ( 7 - i ) );
+			phaseLeft |= (byte)( (byte)info.mixPhaseLeft << ( 7 - i ) );
 		    }
 		    return phaseLeft;
 		}
@@ -682,7 +670,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		    for( int i = 0; i < 8; i++ )
 		    {
 			DownMixCoefficient.CoefficientEntry.CoefficientInfo info = (DownMixCoefficient.CoefficientEntry.CoefficientInfo)m_entry.EntryInfo[i];
-			phaseRight |= (byte)( info.mixPhaseRight << ( 7 - i ) );
+			phaseRight |= (byte)( (byte)info.mixPhaseRight << ( 7 - i ) );
 		    }
 		    return phaseRight;
 		}

@@ -98,6 +98,9 @@ namespace QuareTor.Common
       , BDCMF
       , BUMFAssetInfo
       , SKInfo
+      , WavPcmMono
+      , WavPcmStereo
+      , MpegAudio
       // Kinds that only the data editor engine (035) names; no kind above means the same.
       , ASSET
       , Al
