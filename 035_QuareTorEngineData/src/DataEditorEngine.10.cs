@@ -24,13 +24,13 @@ namespace QuareTor.Engine.Data
     {
         private AuthAppResult RenewButtonID(long pageID, byte buttonIndex)
         {                                              
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             object pageObj = null;
 
-            pageObj = projectManager.GetAsset(pageID, ObjectType.IG_PAGE);
+            pageObj = projectManager.GetAsset(pageID, ObjectType.IGPage);
             if (!(pageObj is IGPage))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             IGPage igPage = (IGPage)pageObj;
 
@@ -75,7 +75,7 @@ namespace QuareTor.Engine.Data
                 checkButton = (Button)buttonSortTbl[key];
                 if (key != checkButton.ButtonID)
                 {
-                    LogCtrl.OutPut(LogWindowType.Converter, LogType.ErrorMsg, string.Format(DataEngineErrMsg.ChangeButtonIDInfo, checkButton.Name, key, checkButton.ButtonID));
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, string.Format(DataEngineErrMsg.ChangeButtonIDInfo, checkButton.Name, key, checkButton.ButtonID));
                 }
             }
 
@@ -85,11 +85,11 @@ namespace QuareTor.Engine.Data
 
             // Navigation commands are passed the old-ID table after renumbering; bChange is set by
             // the callee when it rewrites any command.
-            result = naviCmdLib.AdjustNaviCmdByChangeButtonID(igPage, buttonSortTbl, ref bChange);
+            naviCmdLib.AdjustNaviCmdByChangeButtonID(igPage, buttonSortTbl, ref bChange);
 
             if (bChange)
             {
-                LogCtrl.OutPut(LogWindowType.Converter, LogType.WarningMsg, DataEngineErrMsg.NaviCmdIsAdjusted);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, DataEngineErrMsg.NaviCmdIsAdjusted);
             }
 
             return result;
@@ -101,11 +101,11 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult MovePageRenewPageID(object srcDisplaySetObj, byte srcIndex, object dstDisplaySetObj, int dstIndex)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(srcDisplaySetObj is IGDisplaySet))
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
             if (!(dstDisplaySetObj is IGDisplaySet))
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
 
             IGDisplaySet srcDisplaySet = (IGDisplaySet)srcDisplaySetObj;
             IGDisplaySet dstDisplaySet = (IGDisplaySet)dstDisplaySetObj;
@@ -151,11 +151,11 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult GetPageIndex(object igDisplaySetObj, long pageID, ref byte pageIndex)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(igDisplaySetObj is IGDisplaySet))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             IGDisplaySet igDisplaySet = (IGDisplaySet)igDisplaySetObj;
 
@@ -188,27 +188,27 @@ namespace QuareTor.Engine.Data
         private AuthAppResult SetWindowParam(object windowObj, long parentID, ObjectType parentObjType, bool PasteFlag)
         {
             object assetObj = null;
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(windowObj is Window))
             {
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
             Window window = (Window)windowObj;
 
             //get pg info
-            object gpAssetObj = projectManager.GetUpstreamAssetObject(parentID, parentObjType, ObjectType.GRAPHIC_ASSET);
+            object gpAssetObj = projectManager.GetUpstreamAssetObject(parentID, parentObjType, ObjectType.PG);
             if (gpAssetObj == null)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
-            if (ObjectType.PG_EPOCH == parentObjType)
+            if (ObjectType.PGEpoch == parentObjType)
             {
                 if (!(gpAssetObj is PGAsset))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 PGAsset pg = (PGAsset)gpAssetObj;
 
@@ -225,29 +225,29 @@ namespace QuareTor.Engine.Data
                     window.SetWindowRect(setRect, pg.VideoWidth, pg.VideoHeight);
                 }
 
-                assetObj = projectManager.GetAsset(parentID, ObjectType.PG_EPOCH);
+                assetObj = projectManager.GetAsset(parentID, ObjectType.PGEpoch);
                 // The epoch is loaded before its Windows list is read, so the count and area check
                 // see the stored windows.
                 FetchGraphicAsset((IAssetObject)assetObj, false);
                 // At most two windows per epoch; a third is rejected with WindowMaxOver.
                 if (2 == ((PGEpoch)assetObj).Windows.Count)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.WindowMaxOver);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.WindowMaxOver);
                 }
 
                 // Rejects the window if its area cannot be added next to the existing windows in
-                // the video frame. This is a warning code, not FAIL.
+                // the video frame. It is reported as DataEngine_NoWindowAddArea, not Error.
                 if (!IGPGCheck.CulcAdditionWindowArea(window, ((PGEpoch)assetObj).Windows, pg.VideoHeight, pg.VideoWidth))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_27);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NoWindowAddArea);
                 }
             }
-            else if (ObjectType.EFFECT_SEQUENCE == parentObjType)
+            else if (ObjectType.IGEffectSequence == parentObjType)
             {
                 if (!(gpAssetObj is IGAsset))
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.FAIL,
+                        AuthAppResultCode.Error,
                         DataEngineErrMsg.ApplicationError);
                 }
                 IGAsset ig = (IGAsset)gpAssetObj;
@@ -265,14 +265,14 @@ namespace QuareTor.Engine.Data
 
                 assetObj = projectManager.GetAsset(
                     parentID,
-                    ObjectType.EFFECT_SEQUENCE);
+                    ObjectType.IGEffectSequence);
 
                 // Same two-window limit for an effect sequence. Here the sequence is not fetched
                 // first, unlike the PG epoch branch.
                 if (2 == ((EffectSequence)assetObj).Windows.Count)
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.FAIL,
+                        AuthAppResultCode.Error,
                         DataEngineErrMsg.WindowMaxOver);
                 }
 
@@ -283,7 +283,7 @@ namespace QuareTor.Engine.Data
                     ig.VideoWidth))
                 {
                     return WrapErrMsgOutPut(
-                        AuthAppResultCode.WARNING_CHECK_ID_27,
+                        AuthAppResultCode.DataEngine_NoWindowAddArea,
                         DataEngineErrMsg.NoWindowAddArea);
                 }
             }
@@ -295,10 +295,10 @@ namespace QuareTor.Engine.Data
 
         private AuthAppResult AddBdmvFont(object fontObject)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(fontObject is FontAsset))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.FAIL, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             FontAsset font = (FontAsset)fontObject;
 
@@ -318,20 +318,20 @@ namespace QuareTor.Engine.Data
 		/// </summary>
 		private AuthAppResult CheckSoundWaveTotalSize()
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             long keyFileTotalSize = 0;
             ProjectMng prjMng = projectManager;
-            result = SoundBdmv.GetFileSize(prjMng, ref keyFileTotalSize);
+            result = SoundBdmv.GetFileSize(prjMng, out keyFileTotalSize);
             if (!result.IsResultSuccess)
             {
-                if (AuthAppResultCode.WARNING_CHECK_ID_200 == result.Code)
+                if (AuthAppResultCode.NumOfSoundWaveZeroError == result.Code)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_200);
+                    return WrapErrMsgOutPut(AuthAppResultCode.NumOfSoundWaveZeroError);
                 }
-                if (AuthAppResultCode.WARNING_CHECK_ID_201 == result.Code)
+                if (AuthAppResultCode.InvalidParamOfSoundData == result.Code)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.WARNING_CHECK_ID_201);
+                    return WrapErrMsgOutPut(AuthAppResultCode.InvalidParamOfSoundData);
                 }
             }
 			return result;
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Data
 
 		private AuthAppResult RemoveBdmvFont(uint fontFileID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// Must build the same name as AddBdmvFont, or the remove will not match the file that
 			// was added.
@@ -352,18 +352,18 @@ namespace QuareTor.Engine.Data
 
 
         /// <summary>
-        /// A null path returns FAIL and leaves both ref values untouched.
+        /// A null path returns Error and leaves both ref values untouched.
         /// </summary>
         private AuthAppResultCode GetFileTypeFromFilePath(
             string filePath,
             ref ObjectType objectType,
             ref CodingType codingType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (null == filePath)
             {
-                result.Code = AuthAppResultCode.FAIL;
+                result.Code = AuthAppResultCode.Error;
                 return result.Code;
             }
 
@@ -380,10 +380,10 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult SetGraphicAssetParam(object assetObj, ObjectType objType)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
             if (!(assetObj is AbstractAsset))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
             AbstractAsset asset = (AbstractAsset)assetObj;
@@ -395,13 +395,13 @@ namespace QuareTor.Engine.Data
             // For any other objType the dialog gets an empty GraphicParameterInfo.
             switch (objType)
             {
-                case ObjectType.IG_ASSET:
+                case ObjectType.IG:
                     graphicParamInfo = info.IGParamInfo;
                     break;
-                case ObjectType.PG_ASSET:
+                case ObjectType.PG:
                     graphicParamInfo = info.PGParamInfo;
                     break;
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.TextST:
                     graphicParamInfo = info.TextSTParamInfo;
                     break;
             }
@@ -411,28 +411,28 @@ namespace QuareTor.Engine.Data
                 objType,
                 graphicParamInfo);
             DialogResult dialogRes = f.ShowDialog(ACU.MainForm);
-            // Cancel is reported as WARNING_CHECK_ID_1000, apart from other dialog results, so
+            // Cancel is reported as AuthAppResultCode.Cancel, apart from other dialog results, so
             // callers can tell a user cancel from an error. The dialog is not disposed on these
             // two return paths.
             if (DialogResult.Cancel == dialogRes)
             {
-                res.Code = AuthAppResultCode.WARNING_CHECK_ID_1000;
+                res.Code = AuthAppResultCode.Cancel;
                 return res;
             }
             else if (DialogResult.OK != dialogRes)
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
 
             //set asset
-            if (ObjectType.IG_ASSET == asset.ObjectType ||
-                ObjectType.PG_ASSET == asset.ObjectType)
+            if (ObjectType.IG == asset.ObjectType ||
+                ObjectType.PG == asset.ObjectType)
             {
                 if (!(assetObj is GraphBaseAsset))
                 {
                     f.Dispose();
-                    res.Code = AuthAppResultCode.FAIL;
+                    res.Code = AuthAppResultCode.Error;
                     return res;
                 }
 
@@ -441,12 +441,12 @@ namespace QuareTor.Engine.Data
                 igAsset.VideoHeight = f.GraphicParameterInfo.VerticalSize;
                 igAsset.FrameRate = f.GraphicParameterInfo.FrameRate;
             }
-            else if (ObjectType.TEXT_SUBTITLE_ASSET == asset.ObjectType)
+            else if (ObjectType.TextST == asset.ObjectType)
             {
                 if (!(assetObj is TextSTAsset))
                 {
                     f.Dispose();
-                    res.Code = AuthAppResultCode.FAIL;
+                    res.Code = AuthAppResultCode.Error;
                     return res;
                 }
 
@@ -461,21 +461,21 @@ namespace QuareTor.Engine.Data
 
             switch (objType)
             {
-                case ObjectType.IG_ASSET:
+                case ObjectType.IG:
                     info.IGParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
                         f.GraphicParameterInfo.FrameRate,
                         f.GraphicParameterInfo.PI);
                     break;
-                case ObjectType.PG_ASSET:
+                case ObjectType.PG:
                     info.PGParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
                         f.GraphicParameterInfo.FrameRate,
                         f.GraphicParameterInfo.PI);
                     break;
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.TextST:
                     info.TextSTParamInfo = new GraphicParameterInfo(
                         f.GraphicParameterInfo.HorizontalSize,
                         f.GraphicParameterInfo.VerticalSize,
@@ -505,10 +505,10 @@ namespace QuareTor.Engine.Data
             // Reset to true after each check, so every sound reference starts as not yet found.
             bool isSearch = true;
 
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
             if (!(assetObj is AbstractAsset))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
             AbstractAsset asset = (AbstractAsset)assetObj;
@@ -517,14 +517,14 @@ namespace QuareTor.Engine.Data
             // The true argument asks for child objects, so buttons on nested pages are included.
             if (!projectManager.GetChildObjectInfo(asset.ObjectType, assetObj, true, ref subInfoList))
             {
-                res.Code = AuthAppResultCode.FAIL;
+                res.Code = AuthAppResultCode.Error;
                 return res;
             }
 
             foreach (object obj in subInfoList)
             {
                 ObjectInfo info = (ObjectInfo)obj;
-                if (ObjectType.BUTTON == info.ObjectType)
+                if (ObjectType.IGButton == info.ObjectType)
                 {
                     Button button = (Button)projectManager.GetAsset(info.ObjectID, info.ObjectType);
 
@@ -606,7 +606,7 @@ namespace QuareTor.Engine.Data
             ArrayList objectInfos,
             ArrayList fontList)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
             foreach (FontAsset font in fontList)
             {
@@ -624,7 +624,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private bool ClearAllPageRefPalette(object assetObj, long paletteID)
         {
-            AuthAppResult res = new AuthAppResult(AuthAppResultCode.PASS);
+            AuthAppResult res = new AuthAppResult(AuthAppResultCode.Success);
 
             if (!(assetObj is IGDisplaySet))
             {
@@ -668,7 +668,7 @@ namespace QuareTor.Engine.Data
                 }
             }
 
-            object igPageObj = projectManager.GetUpstreamAssetObject(bog.ID, ObjectType.BUTTON_OVERLAP_GROUP, ObjectType.IG_PAGE);
+            object igPageObj = projectManager.GetUpstreamAssetObject(bog.ID, ObjectType.IGButtonOverlapGroup, ObjectType.IGPage);
             // The cast assumes the overlap group always has an IG_PAGE upstream; a null result
             // throws at the next line.
             IGPage igPage = (IGPage)igPageObj;
@@ -678,7 +678,7 @@ namespace QuareTor.Engine.Data
                 // The activated default is cleared through SetDefaultActivatedButton with
                 // NO_BUTTON, not just by nulling the link, so the page's default state stays
                 // consistent.
-                igPage.SetDefaultActivatedButton(DefaultActivatedButtonState.NO_BUTTON, null);
+                igPage.SetDefaultActivatedButton(DefaultActivatedButtonState.NoButton, null);
             }
 
             if (null != igPage.SelectedButtonRef &&
@@ -703,23 +703,23 @@ namespace QuareTor.Engine.Data
 
             switch (objectInfo.ObjectType)
             {
-                case ObjectType.PG_ASSET:
-                case ObjectType.IG_ASSET:
-                case ObjectType.TEXT_SUBTITLE_ASSET:
+                case ObjectType.PG:
+                case ObjectType.IG:
+                case ObjectType.TextST:
                     if (ObjectType.GRAPHIC_COLLECTION != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.PG_EPOCH:
-                    if (ObjectType.PG_ASSET != dstParentObjectInfo.ObjectType)
+                case ObjectType.PGEpoch:
+                    if (ObjectType.PG != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.WINDOW:
+                case ObjectType.IGPGWindow:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
@@ -727,20 +727,20 @@ namespace QuareTor.Engine.Data
                     break;
 
                 case ObjectType.DISPLAY_SET_COLLECTION:
-                    if (dstParentObjectInfo.ObjectType != ObjectType.IG_ASSET)
+                    if (dstParentObjectInfo.ObjectType != ObjectType.IG)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.IG_DISPLAY_SET:
+                case ObjectType.IGDisplaySet:
                     if (dstParentObjectInfo.ObjectType != ObjectType.DISPLAY_SET_COLLECTION)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.IG_PAGE:
+                case ObjectType.IGPage:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
@@ -751,19 +751,19 @@ namespace QuareTor.Engine.Data
                     bMoveOk = false;
                     break;
 
-                case ObjectType.EFFECT_SEQUENCE:
+                case ObjectType.IGEffectSequence:
                     bMoveOk = false;
                     break;
 
-                case ObjectType.IG_PALETTE:
+                case ObjectType.IGPGPalette:
                     if (srcParentObjectInfo.ID != dstParentObjectInfo.ID)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.BUTTON_OVERLAP_GROUP:
-                case ObjectType.BUTTON:
+                case ObjectType.IGButtonOverlapGroup:
+                case ObjectType.IGButton:
                     bMoveOk = false;
                     break;
 
@@ -788,22 +788,22 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.FONT_ASSET:
+                case ObjectType.Font:
                     if (ObjectType.FONTINFO != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
-                case ObjectType.TEXTST_DS:
-                    if (ObjectType.TEXT_SUBTITLE_ASSET != dstParentObjectInfo.ObjectType)
+                case ObjectType.TextSTDialogStyle:
+                    if (ObjectType.TextST != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }
                     break;
 
                 case ObjectType.STTEXT:
-                    if (ObjectType.TEXTST_DS != dstParentObjectInfo.ObjectType)
+                    if (ObjectType.TextSTDialogStyle != dstParentObjectInfo.ObjectType)
                     {
                         bMoveOk = false;
                     }

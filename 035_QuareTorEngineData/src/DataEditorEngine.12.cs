@@ -32,8 +32,8 @@ namespace QuareTor.Engine.Data
 
 			if (m_muiInfo == null)
 			{
-				objectType = ObjectType.None;
-				codingType = CodingType.None;
+				objectType = ObjectType.Unknown;
+				codingType = CodingType.Unknown;
 			}
 			else
 			{
@@ -49,53 +49,53 @@ namespace QuareTor.Engine.Data
 				// give None for both.
 				switch (m_muiInfo.GetEsType())
 				{
-					case Library.Mui.MuiXuiVesInfo.EsType.MPG2:
-						objectType = ObjectType.Movie;
-						codingType = CodingType.MPEG2;
+					case Library.Mui.MuiXuiVesInfo.EsType.MPEG2:
+						objectType = ObjectType.Video;
+						codingType = CodingType.Video_MPEG2;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.H264:
-						objectType = ObjectType.Movie;
-						codingType = CodingType.H264;
+					case Library.Mui.MuiXuiVesInfo.EsType.AVC:
+						objectType = ObjectType.Video;
+						codingType = CodingType.Video_MPEG4AVC;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.VC1:
-						objectType = ObjectType.Movie;
-						codingType = CodingType.VC1;
+						objectType = ObjectType.Video;
+						codingType = CodingType.Video_VC1;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.AC3:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.AC3;
+						codingType = CodingType.Audio_AC3;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.RALMEDEX;
+						codingType = CodingType.Audio_RALMEDEX;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.MLP:
+					case Library.Mui.MuiXuiVesInfo.EsType.DLL:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.MLP;
+						codingType = CodingType.Audio_DolbyLossless;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DTSHDMA:
+					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_HD:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSHDMA;
+						codingType = CodingType.Audio_DTSHD;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DDPLUS:
+					case Library.Mui.MuiXuiVesInfo.EsType.DDP:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DDPLUS;
+						codingType = CodingType.Audio_DolbyDigitalPlus_Primary;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DTSHD:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSHD;
+						codingType = CodingType.Audio_DTSHD;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.DTSEXPRESS:
+					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_2Nd:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.DTSEXPRESS;
+						codingType = CodingType.Audio_DTSHDLBR_Secondary;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.LPCM:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.LPCM;
+						codingType = CodingType.Audio_Wave;
 						break;
 					default:
-						objectType = ObjectType.None;
-						codingType = CodingType.None;
+						objectType = ObjectType.Unknown;
+						codingType = CodingType.Unknown;
 						break;
 				}
 			}
@@ -174,13 +174,13 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		private AuthAppResult WrapAddAsset(object addObject, ref long addedObjectID)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool actualSound = true;
-			// Only IAssetObject values are accepted; anything else returns ResultBadArg before any
+			// Only IAssetObject values are accepted; anything else returns Error before any
 			// project change.
 			if (!(addObject is IAssetObject))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -195,7 +195,7 @@ namespace QuareTor.Engine.Data
 				// unchanged and an error message is shown.
 				if (!IsAddActualFont(iAsset))
 				{
-					result.Code = AuthAppResultCode.AssemblyErrorFontNum;
+					result.Code = AuthAppResultCode.TooManyFonts;
 					WrapErrMsgOutPut(result.Code);
 					return result;
 				}
@@ -207,13 +207,13 @@ namespace QuareTor.Engine.Data
 			// real sound in the project. Virtual sounds never create the entry.
 			if (ObjectType.Sound == iAsset.ObjectType && !actualSound && !iAsset.IsVirtual)
 			{
-				result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+				result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 			}
 			if(iAsset.ObjectType == ObjectType.Jar)
             {
 				// Jar files are named from BDID padded to five digits; for example, BDID 42 gives
 				// "00042.jar". This result replaces the AddAsset result.
-				result = projectManager.AddBDFile(BDROM_FILETYPE.JARFILE, ((Jar)iAsset).BDID.ToString("00000") + ".jar");
+				result = projectManager.AddBDFile(BDROM_FILETYPE.JAR, ((Jar)iAsset).BDID.ToString("00000") + ".jar");
             }
 			return result;
 		}
@@ -224,12 +224,12 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		public AuthAppResult WrapSetAsset(object setObject)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool beforeActualSound = true;
 			bool afterActualSound = true;
 			if (!(setObject is IAssetObject))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -254,7 +254,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (true == afterActualSound)
 				{
-					result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.AddBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			// The opposite change, from some real sound to none, removes the entry. If the
@@ -263,7 +263,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (true == beforeActualSound && false == afterActualSound)
 				{
-					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			return result;
@@ -276,7 +276,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>ERROR</returns>
 		private AuthAppResult WrapRemoveAsset(long ObjectID, ObjectType removeObjectType)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			// Disc file entries are touched only after the asset was actually removed.
 			result = projectManager.RemoveAsset(ObjectID, removeObjectType);
 			if (!result.IsResultSuccess)
@@ -290,7 +290,7 @@ namespace QuareTor.Engine.Data
 				// succeeded. Virtual sounds left behind do not keep it.
 				if (false == IsActualSound())
 				{
-					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND_BDMV, "sound.bdmv");
+					result = projectManager.RemoveBDFile(BDROM_FILETYPE.SOUND, "sound.bdmv");
 				}
 			}
 			return result;
@@ -323,34 +323,34 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public AuthAppResult EsMuiOdsReproduction(EncodedObjectInfo encodeObjInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			try
 			{
 				if (!(encodeObjInfo.pasteObject is AbstractAsset))
 				{
-					result.Code = AuthAppResultCode.ResultBadArg;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
 				AbstractAsset jsAsset = (AbstractAsset)encodeObjInfo.pasteObject;
 
-				if (ObjectType.IGAsset == jsAsset.ObjectType)
+				if (ObjectType.IG == jsAsset.ObjectType)
 				{
 					//IG
 					result = ODSReproductionIG(encodeObjInfo);
 				}
-				else if (ObjectType.PGAsset == jsAsset.ObjectType)
+				else if (ObjectType.PG == jsAsset.ObjectType)
 				{
 					//PG
 					result = ODSReproductionPG(encodeObjInfo);
 				}
 
-				// Any failure from the IG or PG step is reported as ResultBadArg. Asset types
+				// Any failure from the IG or PG step is reported as Error. Asset types
 				// other than IG and PG skip that step and go straight to the file copies.
 				if (!result.IsResultSuccess)
 				{
-					result.Code = AuthAppResultCode.ResultBadArg;
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -382,19 +382,19 @@ namespace QuareTor.Engine.Data
 				}
 				else
 				{
-					return this.WrapErrMsgOutPut(AuthAppResultCode.NotFile, jsAsset.FilePath);
+					return this.WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, jsAsset.FilePath);
 				}
 			}
 			catch
 			{
-				return this.WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+				return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 			}
 
 			return result;
 		}
 		public AuthAppResult PGOdsAssetOdsFileReproduction(PGAsset pgAsset)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// The graphic asset is fetched first so that composition object references are loaded
 			// before they are walked.
@@ -409,10 +409,10 @@ namespace QuareTor.Engine.Data
 						// looked at.
 						if (cobj.ObjectRef == null)
 							break;
-						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
+						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
 						{
 							object newAsset = null;
-							result = projectManager.NewAsset(ObjectType.BottonImage, CodingType.ODS, false, null, ref newAsset);
+							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.Still_OSDImage, false, null, ref newAsset);
 							if (!result.IsResultSuccess)
 								return result;
 
@@ -425,7 +425,7 @@ namespace QuareTor.Engine.Data
 							// new copy.
 							if (!Directory.Exists(Path.GetDirectoryName(cobj.ObjectRef.FilePath)))
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.NotFile, cobj.ObjectRef.FilePath);
+								return WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, cobj.ObjectRef.FilePath);
 							}
 							// The copy goes into a PgODS_<asset ID> folder that sits beside the
 							// folder holding the source file.
@@ -473,14 +473,14 @@ namespace QuareTor.Engine.Data
 							}
 							else
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.NotFile, newOds.FilePath);
+								return WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, newOds.FilePath);
 							}
 
 							long newObjectID = 0;
 							result = WrapAddAsset(newOds, ref newObjectID);
 							if (!result.IsResultSuccess)
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+								return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 							}
 							// The composition object is pointed at the new copy only after it has
 							// been added, so SetAsset stores a reference with its new ID.
@@ -488,7 +488,7 @@ namespace QuareTor.Engine.Data
 							result = WrapSetAsset(cobj);
 							if (!result.IsResultSuccess)
 							{
-								return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+								return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 							}
 						}
 					}
@@ -502,11 +502,11 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public AuthAppResult ODSReproductionIG(EncodedObjectInfo encodeObjInfo)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultOK);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			if (!(encodeObjInfo.pasteObject is IGAsset))
 			{
-				result.Code = AuthAppResultCode.ResultBadArg;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			//抜き出し対象用フィルタリング用
@@ -521,7 +521,7 @@ namespace QuareTor.Engine.Data
 						//in
 						foreach (Effect effect in page.InEffect.Effects)
 							foreach (CompositionObject cobj in effect.CompositionObjects)
-								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 								{
 									//ode作成
 									result = SetObjectRefODS(ref odsExtractionList, cobj.ObjectRef, pasteObject, out newOds);
@@ -535,20 +535,20 @@ namespace QuareTor.Engine.Data
 									}
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 									result = WrapSetAsset(cobj);
 
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 								}
 
 						//out
 						foreach (Effect effect in page.OutEffect.Effects)
 							foreach (CompositionObject cobj in effect.CompositionObjects)
-								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+								if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 								{
 									//ode作成
 									result = SetObjectRefODS(ref odsExtractionList, cobj.ObjectRef, pasteObject, out newOds);
@@ -559,12 +559,12 @@ namespace QuareTor.Engine.Data
 									}
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 									result = WrapSetAsset(cobj);
 									if (!result.IsResultSuccess)
 									{
-										return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+										return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 									}
 								}
 						//buttonOverlapGroup
@@ -576,7 +576,7 @@ namespace QuareTor.Engine.Data
 								//Normal
 								foreach (StillImage imageRef in btn.NormalStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 
@@ -587,7 +587,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -595,7 +595,7 @@ namespace QuareTor.Engine.Data
 								//Select
 								foreach (StillImage imageRef in btn.SelectedStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 										if (newOds != null)
@@ -605,7 +605,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -613,7 +613,7 @@ namespace QuareTor.Engine.Data
 								//Active
 								foreach (StillImage imageRef in btn.ActivatedStateInfoDB.ObjectRef)
 								{
-									if (imageRef.CodingType == CodingType.ODS)
+									if (imageRef.CodingType == CodingType.Still_OSDImage)
 									{
 										result = SetObjectRefODS(ref odsExtractionList, imageRef, pasteObject, out newOds);
 										if (newOds != null)
@@ -623,7 +623,7 @@ namespace QuareTor.Engine.Data
 										}
 										if (!result.IsResultSuccess)
 										{
-											return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+											return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 										}
 										isSetButton = true;
 									}
@@ -638,13 +638,13 @@ namespace QuareTor.Engine.Data
 								// holds the last SetObjectRefODS result for this button.
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 							}
 					}
 
 			// Every failure path has already returned, so reaching here means success.
-			result.Code = AuthAppResultCode.ResultOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		/// <summary>
@@ -655,7 +655,7 @@ namespace QuareTor.Engine.Data
 		public AuthAppResult ODSReproductionPG(EncodedObjectInfo encodeObjInfo)
 		{
 			// The result starts as BadArg, so a non-PG paste object returns it unchanged.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.ResultBadArg);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			if (!(encodeObjInfo.pasteObject is PGAsset))
 			{
@@ -673,7 +673,7 @@ namespace QuareTor.Engine.Data
 			foreach (PGEpoch epoch in pasteObject.Epochs)
 				foreach (PGDisplaySet dset in epoch.DisplaySets)
 					foreach (CompositionObject cobj in dset.CompositionObject)
-						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.ODS)
+						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage)
 						{
 							//Oｄｓアセットのみ静止画コピーする
 							if (string.Compare((Path.GetExtension(cobj.ObjectRef.FilePath).ToLower()), ".ods") == 0)
@@ -696,18 +696,18 @@ namespace QuareTor.Engine.Data
 
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 								result = WrapSetAsset(cobj);
 								if (!result.IsResultSuccess)
 								{
-									return WrapErrMsgOutPut(AuthAppResultCode.ResultBadArg, DataEngineErrMsg.ApplicationError);
+									return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
 								}
 
 							}
 						}
 
-			result.Code = AuthAppResultCode.ResultOK;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 		#endregion

@@ -5,35 +5,18 @@ using System.Windows.Forms;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Library.BD.BDCommand;
 using QuareTor.Library.BdAnalyze;
-using QuareTor.Library.CommandQueue;
-using QuareTor.Library.Encrypt;
-using QuareTor.Library.IG;
 using QuareTor.Library.Mui;
-using QuareTor.Library.Xml;
 using QuareTor.Objects.Asset;
 using QuareTor.Resource;
 using QuareTor.Common;
 using QuareTor.UI.Log;
-using QuareTor.Client.Service;
-using QuareTor.Common.Config ;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Common;
-using RemoteLog = QuareTor.Client.RemoteLog;
 using QuareTor.Library.BD;
-using QuareTor.Library.PrimaryVideoTrackCommand;
-using QuareTor.Library.Conversion;
 using QuareTor.Library.BDNImport;
-using QuareTor.Library.ImportMpegElementaryBitstream;
-using QuareTor.Resource.SonicGraphic;
 using QuareTor.Client;
-using QuareTor.Common.SonicGraphic;
-using QuareTor.Client.AssetReferencer;
-using QuareTor.Library.MBDConvert;
 using QuareTor.Objects;
-using QuareTor.Resource.SonicGraphics.Strategy;
-using QuareTor.Common.Resource;
 
 namespace QuareTor.Engine.Data
 {
@@ -60,7 +43,7 @@ namespace QuareTor.Engine.Data
 
             // Moving to the project level is delegated entirely to the project manager. None of
             // the graphic parent checks below apply to that case.
-            if (ObjectType.Project == dstObjType)
+            if (ObjectType.ProjectInfo == dstObjType)
             {
                 vAppResult = projectManager.MoveAsset(moveAssetID, dstID, moveObjType, dstObjType);
                 if (!vAppResult.IsResultSuccess)
@@ -78,7 +61,7 @@ namespace QuareTor.Engine.Data
             // below, -1 means "append at the end".
             if (!(Index is int))
             {
-                vAppResult.Code = AuthAppResultCode.ApplicationError; // 有問題
+                vAppResult.Code = AuthAppResultCode.Error; // 有問題
                 return vAppResult;
             }
 
@@ -87,7 +70,7 @@ namespace QuareTor.Engine.Data
             objMove = projectManager.GetAsset(moveAssetID, moveObjType);
             if (!(objMove is IAssetObject))
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Items whose parent type is a folder are refused here. Only items with a
@@ -98,14 +81,14 @@ namespace QuareTor.Engine.Data
             }
             else
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             //傳入Move對象的Paraent Object
-            object oOldODSNode = projectManager.GetAsset(lOldParentID, ObjectType.ODS);
+            object oOldODSNode = projectManager.GetAsset(lOldParentID, ObjectType.IGPGObject);
             if (!(oOldODSNode is IAssetObject))
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             _ = ((IAssetObject)oOldODSNode).ObjectType;
 
@@ -128,23 +111,23 @@ namespace QuareTor.Engine.Data
             }
             else if (!bIsSameVideoVSize)
             {
-                vAppResult.Code = AuthAppResultCode.ErrMixVideoAssets;
+                vAppResult.Code = AuthAppResultCode.DataEngine_VideoSizeDifferent;
                 return this.WrapErrMsgOutPut(vAppResult.Code);
             }
 
-            if ((ObjectType.EpochStart == moveObjType) || (ObjectType.PGEpochStart == moveObjType))
+            if ((ObjectType.IGEpoch == moveObjType) || (ObjectType.PGEpoch == moveObjType))
             {
                 if (!this.MoveEpoch(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult;
                 }
             }
-            else if ((ObjectType.DisplaySet == moveObjType) || (ObjectType.PGDisplaySet == moveObjType))
+            else if ((ObjectType.IGDisplaySet == moveObjType) || (ObjectType.PGDisplaySet == moveObjType))
             {
                 if(!this.MoveDisplaySet(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -152,7 +135,7 @@ namespace QuareTor.Engine.Data
             {
                 if(!this.MoveIGPGPalette(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -168,87 +151,87 @@ namespace QuareTor.Engine.Data
 
                 if (!this.MovePage(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGWindow == moveObjType)
+            else if (ObjectType.IGPGWindow == moveObjType)
             {
                 if (!this.MoveWindow(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError; ;
+                    vAppResult.Code = AuthAppResultCode.Error; ;
                     return vAppResult;
                 }
             }
-            else if (ObjectType.Effect == moveObjType)
+            else if (ObjectType.IGEffect == moveObjType)
             {
                 if (!this.MoveEffect(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError;
+                    vAppResult.Code = AuthAppResultCode.Error;
                     return vAppResult;
                 }
             }
-            else if (ObjectType.CompositionObject == moveObjType)
+            else if (ObjectType.IGPGCompositionObject == moveObjType)
             {
                 if(!this.MoveCompositionObject(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.ButtonOverlapGroup == moveObjType)
+            else if (ObjectType.IGButtonOverlapGroup == moveObjType)
             {
                 if(!this.MoveButtonOverlapGroup(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ; 
                 }
             }
-            else if (ObjectType.Button == moveObjType)
+            else if (ObjectType.IGButton == moveObjType)
             {
                 if(!this.MoveButton(oOldODSNode, objMove, oDstNode, iIndex)) 
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult;
                 }
             }
-            else if (ObjectType.IGDialogPresentation == moveObjType)
+            else if (ObjectType.TextSTDialogPresentation == moveObjType)
             {
                 if(!this.MoveDialogPresentation(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTPalette == moveObjType)
+            else if (ObjectType.TextSTPalette == moveObjType)
             {
                 if(!this.MoveTextSTPalette(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTDialogRegion == moveObjType)
+            else if (ObjectType.TextSTDialogRegion == moveObjType)
             {
                 if(!this.MoveTextSTDialogRegion(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTRegionStyle == moveObjType)
+            else if (ObjectType.TextSTRegionStyle == moveObjType)
             {
                 if(!this.MoveRegionStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
-            else if (ObjectType.PGTextSTUserControlStyle == moveObjType)
+            else if (ObjectType.TextSTUserControlStyle == moveObjType)
             {
                 if(!this.MoveUserControlStyle(oOldODSNode, objMove, oDstNode, iIndex))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError ;
+                    vAppResult.Code = AuthAppResultCode.Error ;
                     return vAppResult ;
                 }
             }
@@ -264,7 +247,7 @@ namespace QuareTor.Engine.Data
                 AbstractAsset aa = objMove as AbstractAsset;
                 if (aa == null)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 // The new parent ID is set before the moved item is saved, so the stored item
@@ -273,20 +256,20 @@ namespace QuareTor.Engine.Data
                 vAppResult = this.WrapSetAsset(objMove);
                 if (!vAppResult.IsResultSuccess)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 vAppResult = this.WrapSetAsset(oDstNode);
                 if (!vAppResult.IsResultSuccess)
                 {
-                    return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 // Setting the virtual flag on the destination also sets bRedrawInfo, which is
                 // shared with the same call on the old parent below.
                 if (!this.SetVirtualFlagGraphicAsset(oDstNode, true, ref bRedrawInfo))
                 {
-                    vAppResult.Code = AuthAppResultCode.ApplicationError;
+                    vAppResult.Code = AuthAppResultCode.Error;
                     return vAppResult;
                 }
             }
@@ -296,13 +279,13 @@ namespace QuareTor.Engine.Data
             vAppResult = this.WrapSetAsset(oOldODSNode);
             if (!this.SetVirtualFlagGraphicAsset(oOldODSNode, true, ref bRedrawInfo))
             {
-                vAppResult.Code = AuthAppResultCode.ApplicationError;
+                vAppResult.Code = AuthAppResultCode.Error;
                 return vAppResult;
             }
 
             if (!vAppResult.IsResultSuccess)
             {
-                return this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Unreferenced ODS entries are removed only after every changed item has been saved,
@@ -313,7 +296,7 @@ namespace QuareTor.Engine.Data
             // PG epochs and PG display sets carry timing and first-composition state that depend
             // on their neighbours. Both the old and the new parent are recalculated, because
             // removing an item changes the first one and inserting an item changes the second.
-            if (((IAssetObject)objMove).ObjectType == ObjectType.PGEpochStart || ((IAssetObject)objMove).ObjectType == ObjectType.PGDisplaySet)
+            if (((IAssetObject)objMove).ObjectType == ObjectType.PGEpoch || ((IAssetObject)objMove).ObjectType == ObjectType.PGDisplaySet)
             {
                 this.UpdatePGTimeAndFirstCompositionState(((IAssetObject)oOldODSNode).ID, ((IAssetObject)oOldODSNode).ObjectType, true);
                 this.UpdatePGTimeAndFirstCompositionState(((IAssetObject)oDstNode).ID, ((IAssetObject)oDstNode).ObjectType, true);
@@ -422,7 +405,7 @@ namespace QuareTor.Engine.Data
                 // Check BackColor
                 if (!IsSameFrameRateBackColorInfo(dstParentObj, newODSObj.FrameRate, alChildObjInfo))
                 {
-                    this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.MoveErrorBackColorInfo);
+                    this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
                     return false;
                 }
 
@@ -448,7 +431,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -547,17 +530,17 @@ namespace QuareTor.Engine.Data
                 //
                 // FrameRate & BackColor Handle
                 //
-                ObjectType chiType = ObjectType.DisplaySet;
+                ObjectType chiType = ObjectType.IGDisplaySet;
                 // The composition type used for the upstream frame-rate lookup follows the
                 // destination epoch. EpochStart uses IG compositions and any other epoch type uses
                 // PG compositions. The same type is then used for the source lookup.
-                if (ObjectType.EpochStart == dstEpoch.ObjectType)
+                if (ObjectType.IGEpoch == dstEpoch.ObjectType)
                 {
-                    chiType = ObjectType.IGStComposition;
+                    chiType = ObjectType.IGDisplaySet;
                 }
                 else
                 {
-                    chiType = ObjectType.PGStComposition;
+                    chiType = ObjectType.PGDisplaySet;
                 }
 
                 int dstVFRUpstream = projectManager.GetUpstreamFrameRate(dstEpoch.ID, dstEpoch.ObjectType, chiType);
@@ -574,7 +557,7 @@ namespace QuareTor.Engine.Data
 
                 if (!this.IsSameFrameRateBackColorInfo(dstParentObj, (VideoFrameRate)dstVFRUpstream, childObj))
                 {
-                    this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.MoveErrorBackColorInfo);
+                    this.WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.MoveErrorBackColorInfo);
                     return false;
                 }
 
@@ -605,7 +588,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -626,7 +609,7 @@ namespace QuareTor.Engine.Data
             IAssetObject srcDsObj = (IAssetObject)srcParentObj ;
             // An IG display set ("DisplaySet") keeps an ordered list of palettes. A PG display set
             // holds a single PaletteRef. Each branch below handles only one of these two forms.
-            if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
             {
                 igSrcDsObj = (IGDisplaySet)srcParentObj ;
             }
@@ -646,7 +629,7 @@ namespace QuareTor.Engine.Data
                 return false;
             }
             IAssetObject dstDsObj = (IAssetObject)dstParentObj;
-            if (ObjectType.DisplaySet == dstDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == dstDsObj.ObjectType)
             {
                 igDstDsObj = (IGDisplaySet)dstParentObj ;
             }
@@ -668,7 +651,7 @@ namespace QuareTor.Engine.Data
 
             // The palette position is searched only for IG display sets. The PG form has no list
             // and leaves index at 0.
-            if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+            if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
             {
                 foreach (IGPGPalette ref_palette in igSrcDsObj.Palettes)
                 {
@@ -685,7 +668,7 @@ namespace QuareTor.Engine.Data
                 // By Move source has same display set
                 if ((igSrcDsObj.ID == igDstDsObj.ID) )
                 {
-                    if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
                     {
                         // Move Palette
                         if (!igSrcDsObj.RemovePalette(index))
@@ -730,7 +713,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    if (ObjectType.DisplaySet == srcDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
                     {
                         // Remove Palette Ref From All Pages
                         if (!this.ClearAllPageRefPalette(srcParentObj, palette.ID))
@@ -763,7 +746,7 @@ namespace QuareTor.Engine.Data
 
                     // The destination branch is chosen by the destination type for IG. The PG
                     // assignment is reached through the source type check.
-                    if (ObjectType.DisplaySet == dstDsObj.ObjectType)
+                    if (ObjectType.IGDisplaySet == dstDsObj.ObjectType)
                     {
                         if (-1 == dstIndex || dstIndex == igDstDsObj.Palettes.Count )
                         {
@@ -797,7 +780,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -903,7 +886,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -937,7 +920,7 @@ namespace QuareTor.Engine.Data
 
             // A window's parent is either an effect sequence or a PG epoch. The window is removed
             // from the source in this section, before the destination type is checked.
-            if (ObjectType.EffectSequence == srcDsObj.ObjectType)
+            if (ObjectType.IGEffectSequence == srcDsObj.ObjectType)
             {
                 if (!(srcParentObj is EffectSequence))
                 {
@@ -958,7 +941,7 @@ namespace QuareTor.Engine.Data
                     return false;
                 }
             }
-            else if (ObjectType.PGEpochStart == srcDsObj.ObjectType)
+            else if (ObjectType.PGEpoch == srcDsObj.ObjectType)
             {
                 if (!(srcParentObj is PGEpoch))
                 {
@@ -995,7 +978,7 @@ namespace QuareTor.Engine.Data
                 // The destination is read as the same kind of parent as its ObjectType. A reorder
                 // within one parent reuses the source object, so the count is taken after the
                 // removal.
-                if (ObjectType.EffectSequence == dstDsObj.ObjectType)
+                if (ObjectType.IGEffectSequence == dstDsObj.ObjectType)
                 {
                     EffectSequence igDstESObj = (EffectSequence)dstParentObj ;
 
@@ -1036,7 +1019,7 @@ namespace QuareTor.Engine.Data
                         }
                     }
                 }
-                else if (ObjectType.PGEpochStart == dstDsObj.ObjectType)
+                else if (ObjectType.PGEpoch == dstDsObj.ObjectType)
                 {
                     PGEpoch pgDstEpochObj = (PGEpoch)dstParentObj;
                     // This reloads the source epoch, not the destination, before the destination's
@@ -1094,7 +1077,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;
@@ -1187,7 +1170,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                this.WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                this.WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             return false;

@@ -4,25 +4,19 @@ using System.Collections;
 using System.Windows.Forms;
 using ODS = QuareTor.Objects.Asset;
 using QuareTor.Common;
-using QuareTor.Common.Command;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using quareTor.project.BDNImport;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
-using QuareTor.Library.AuthFontOperation;
+using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Client.ProjectManager;
-using QuareTor.UI.Common.Share;
-using QuareTor.Object.XmlManager;
 using QuareTor.UI.ProgressBar;
 
 using mLibrary = QuareTor.Library;
 using oAsset = QuareTor.Objects.Asset;
 using oProject = QuareTor.Objects.Project;
 
-using Sonic.BDN;
 
 using QuareTor.Resource;
 
@@ -44,10 +38,10 @@ namespace QuareTor.Engine.Data
 			ODS.IGPGPalette palette,
 			ODS.StillImage stillImage_replaced)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			// 入れ替え後の静止画から取得したYUVPaletteを取得
-			mLibrary.YUVPalette importPalette = null;
+			mLibrary.YUVPalette importPalette = new mLibrary.YUVPalette();
 			// The palette comes from the confirm dialog. On failure the asset's palette is left
 			// untouched.
 			if (!(result = m_paletteUpdateConfirmDialog.GetYUVPalette(pg, out importPalette)).IsResultSuccess)
@@ -85,7 +79,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult IGCpmUpdateByStillImageReplace(ODS.StillImage stillImage, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			ArrayList igIDList = this.projectManager.GetAllIGObjectID();
 			
@@ -277,7 +271,7 @@ namespace QuareTor.Engine.Data
 							result.Code=(AuthAppResultCode)(-1);
 							return result;
 						}
-						bcInfoList.Add(new ObjectInfo(ObjectType.IG_IYI, igID));
+						bcInfoList.Add(new ObjectInfo(ObjectType.IG, igID));
 					}
 				}
 			}
@@ -294,7 +288,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult UpdateObjectByFontReplace(ODS.FontAsset fontAsset, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// Every TextST is scanned, but nothing is changed. Only region styles whose FontRef ID
 			// equals the new font's ID are queued for rebuild, and styles with no FontRef are
@@ -319,7 +313,7 @@ namespace QuareTor.Engine.Data
 						tmpFontStruct = tmpRegionStyle.Font;
 						if (tmpFontStruct.FontRef.ID == fontAsset.ID)
 						{
-							bcInfoList.Add(new ObjectInfo(ObjectType.TEXTST_REGION_STYLE, tmpRegionStyle.ID));
+							bcInfoList.Add(new ObjectInfo(ObjectType.TextSTRegionStyle, tmpRegionStyle.ID));
 						}
 					}
 				}
@@ -353,7 +347,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		public AuthAppResult IsObjectUpdatable(object oldObj, object newObj, ArrayList updateObjectList, ArrayList updateMsgList) 
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			IAssetObject assetObj = (IAssetObject)oldObj;
 			
 			long objectID = 0;
@@ -361,7 +355,7 @@ namespace QuareTor.Engine.Data
 			// found, the result is -1.
 			if (IsGraphicElement(assetObj.ObjectType))
 			{
-				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.Unknown);
 				if (obj == null)
 				{
 					result.Code = (AuthAppResultCode)(-1);
@@ -400,7 +394,7 @@ namespace QuareTor.Engine.Data
 			// Every object referring to the picture is collected for update. If any entry is not
 			// an IAssetObject, the call ends with -1 and the entries added so far remain in the
 			// list.
-			if (ObjectType.PICT_PICTURE == assetObj.ObjectType)
+			if (ObjectType.StillImage == assetObj.ObjectType)
 			{
 				Hashtable retIgUseList = this.projectManager.GetRefInfoByRefObjectId(assetObj.ID, assetObj.ObjectType);
 				foreach (DictionaryEntry entry in retIgUseList)
@@ -416,7 +410,7 @@ namespace QuareTor.Engine.Data
 					updateObjectList.Add((IAssetObject)updateObj);
 				}
 			}
-			else if (ObjectType.FONT_OTF == assetObj.ObjectType)
+			else if (ObjectType.Font == assetObj.ObjectType)
 			{
 				IAssetObject font_new = (IAssetObject)newObj;
 				// The actual-font check applies only when a virtual font is replaced by a
@@ -426,7 +420,7 @@ namespace QuareTor.Engine.Data
 					// 新フォントの追加条件チェック
 					if (!IsAddActualFont(font_new))
 					{
-						result.Code = AuthAppResultCode.UI_CANNOT_SET_ACTUAL_FONT;
+						result.Code = AuthAppResultCode.TooManyFonts;
 						WrapErrMsgOutPut(result.Code);
 						return result;
 					}
@@ -444,13 +438,13 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		private AuthAppResult IsObjectUpdatable(object replaceObj)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			IAssetObject assetObj = (IAssetObject)replaceObj;
 			long objectID = 0;
 			if (IsGraphicElement(assetObj.ObjectType))
 			{
-				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.UNKNOWN);
+				object obj = projectManager.GetUpstreamAssetObject(assetObj.ID, assetObj.ObjectType, ObjectType.Unknown);
 				if (obj == null)
 				{
 					result.Code=(AuthAppResultCode)(-1);
@@ -484,17 +478,17 @@ namespace QuareTor.Engine.Data
 		{
 			string path = currentPath;
 			string ext;
-			if (ObjectType.IG_IYI == objectType)
+			if (ObjectType.IG == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION;
+				ext = Extension.IG_EX;
 			}
-			else if (ObjectType.PG_IPG == objectType)
+			else if (ObjectType.PG == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION;
+				ext = Extension.PG_EX;
 			}
-			else if (ObjectType.TEXTST_TIYI == objectType)
+			else if (ObjectType.TextST == objectType)
 			{
-				ext = QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION;
+				ext = Extension.TEXTST_EX;
 			}
 			else
 			{
@@ -545,7 +539,7 @@ namespace QuareTor.Engine.Data
 				}
 				else
 				{
-					WrapErrMsgOutPut(AuthAppResultCode.EDIT_EXISTING_ANOTHER_FILE, DataEngineErrMsg.OtherExistingFile);
+					WrapErrMsgOutPut(AuthAppResultCode.DataEngine_OtherExistingFile, DataEngineErrMsg.OtherExistingFile);
 					return null;
 				}
 			}
@@ -586,7 +580,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>エラー情報</returns>
 		public  AuthAppResult Encode(ObjectType objectType ,long objectID ,out object oldAsset, ref bool isReferenced, bool isRebuildEnc, ref ArrayList bcInfoList)
 		{
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)AppResultCode.NO_ERROR);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ArrayList compObjectList = new ArrayList();
 			ArrayList buttonList = new ArrayList();
 
@@ -599,7 +593,7 @@ namespace QuareTor.Engine.Data
 				return result;
 			}
 				//	IGは別処理
-			if (ObjectType.IG_IYI == objectType)
+			if (ObjectType.IG == objectType)
 			{
 				// Only the IG path fills buttonList. For PG and TextST it stays empty, so no
 				// buttons are added to bcInfoList.
@@ -610,11 +604,11 @@ namespace QuareTor.Engine.Data
 					result = this.projectManager.GetIGObjectRefList(objectID, ref compObjectList, ref buttonList);
 				}
 			}
-			else if (ObjectType.PG_IPG == objectType)
+			else if (ObjectType.PG == objectType)
 			{
 				result = PGEncode(objectType, objectID,null, isRebuildEnc);
 			}
-			else if (ObjectType.TEXTST_TIYI == objectType)
+			else if (ObjectType.TextST == objectType)
 			{
 				#region TextST 20060808追加
 				result = TextSTEncode(objectType, objectID);
@@ -654,7 +648,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>オブジェクトタイプ</returns>
 		private ObjectType GetObjectType(string strPath)
 		{
-			ObjectType type = ObjectType.UNKNOWN;
+			ObjectType type = ObjectType.Unknown;
 
 			if (strPath == null)
 				return type;
@@ -665,31 +659,31 @@ namespace QuareTor.Engine.Data
 			strExt = strExt.ToLower();
 			switch (strExt)
 			{
-				case QuareTor.Common.Constants.FileSystem.IGES_FILE_EXTENSION:
-					type =  ObjectType.IG_IYI;
+				case Extension.IG_EX:
+					type =  ObjectType.IG;
 					break;
-				case QuareTor.Common.Constants.FileSystem.PGES_FILE_EXTENSION:
-					type =  ObjectType.PG_IPG;
+				case Extension.PG_EX:
+					type =  ObjectType.PG;
 					break;
-				case QuareTor.Common.Constants.FileSystem.TGES_FILE_EXTENSION:
-					type =  ObjectType.TEXTST_TIYI;
+				case Extension.TEXTST_EX:
+					type =  ObjectType.TextST;
 					break;
-				case QuareTor.Common.Constants.FileSystem.PNG_FILE_EXTENSION:
-				case QuareTor.Common.Constants.FileSystem.TIFF_FILE_EXTENSION:
-				case QuareTor.Common.Constants.FileSystem.TIF_FILE_EXTENSION:
-					type =  ObjectType.PICT_PICTURE;
+				case Extension.STILL_PNG_EX:
+				case Extension.STILL_TIFF_EX:
+				case Extension.STILL_TIF_EX:
+					type =  ObjectType.StillImage;
 					break;
-				case QuareTor.Common.Constants.FileSystem.OTF_FILE_EXTENSION:
-					type =  ObjectType.FONT_OTF;
+				case Extension.FONT_OTF_EX:
+					type =  ObjectType.Font;
 					break;
-				case QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION:
-					type =  ObjectType.SOUND_FILE;
+				case Extension.WAV_EX:
+					type =  ObjectType.Sound;
 					break;
-				case QuareTor.Common.Constants.FileSystem.JAR_FILE_EXTENSION:
-					type =  ObjectType.XLET_FILE;
+				case Extension.JAR_EX:
+					type =  ObjectType.Jar;
 					break;
 				default:
-					type = ObjectType.UNKNOWN;
+					type = ObjectType.Unknown;
 					break;
 			}
 
@@ -706,7 +700,7 @@ namespace QuareTor.Engine.Data
 		{
 			string strExt = Path.GetExtension(strPath);
 			// Unlike GetObjectType, this comparison is case-sensitive.
-			if (QuareTor.Common.Constants.FileSystem.WAV_FILE_EXTENSION == strExt)
+			if (Extension.WAV_EX == strExt)
 				return true;
 			else
 				return false;
@@ -719,10 +713,10 @@ namespace QuareTor.Engine.Data
 		private bool IsRALMEDEX(string strPath)
 		{
 			string strExt = Path.GetExtension(strPath);
-			// Three extension forms count as RALMEDEX: the dotted form of _RALMEDEX_FILE_EXTENSION,
-			// RALMEDEX_FILE_EXTENSION as is, and ".opt".
-			if ("." + QuareTor.Common.Constants.FileSystem._RALMEDEX_FILE_EXTENSION == strExt ||
-				QuareTor.Common.Constants.FileSystem.RALMEDEX_FILE_EXTENSION == strExt ||
+			// These extension forms count as RALMEDEX: Extension.RALMEDEX_EX, Extension.DTSHD_EX (both
+			// ".ralmedex") and ".opt".
+			if (Extension.RALMEDEX_EX == strExt ||
+				Extension.DTSHD_EX == strExt ||
 				".opt" == strExt)
 				return true;
 			else
@@ -736,10 +730,10 @@ namespace QuareTor.Engine.Data
 		private bool IsDDPlus(string strPath)
 		{
 			string strExt = Path.GetExtension(strPath);
-			// Two forms count as DD+: the dotted _AC3_PLUS_FILE_EXTENSION and
-			// AC3_PLUS_FILE_EXTENSION as is.
-			if ("." + QuareTor.Common.Constants.FileSystem._AC3_PLUS_FILE_EXTENSION == strExt ||
-				QuareTor.Common.Constants.FileSystem.AC3_PLUS_FILE_EXTENSION == strExt)
+			// DD+ is Extension.DDPLUS_EX (".ec3"), checked on both lines.
+			// The second line repeats the first.
+			if (Extension.DDPLUS_EX == strExt ||
+				Extension.DDPLUS_EX == strExt)
 				return true;
 			else
 				return false;
@@ -752,16 +746,16 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.TextST:
 				case ObjectType.PICT_ICON:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
-				case ObjectType.XLET_FILE:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
+				case ObjectType.Jar:
 					ret = true;
 					break;
 				default:
@@ -781,11 +775,11 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.IG_IYI:
-				case ObjectType.PG_IPG:
-				case ObjectType.TEXTST_TIYI:
-				case ObjectType.IG_BUTTON:
-				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.IG:
+				case ObjectType.PG:
+				case ObjectType.TextST:
+				case ObjectType.IGButton:
+				case ObjectType.PGPage:
 				case ObjectType.SP_ANI_11:
 				case ObjectType.SP_ANI_12:
 				case ObjectType.SP_ANI_13:
@@ -795,15 +789,15 @@ namespace QuareTor.Engine.Data
 				case ObjectType.SP_ANI_31:
 				case ObjectType.IG_ICS:
 				case ObjectType.IG_CLIP:
-				case ObjectType.PG_WINDOW_DEF:
-				case ObjectType.PG_PALETTE_DEF:
-				case ObjectType.PG_OBJECT_DEF:
+				case ObjectType.IGPGWindow:
+				case ObjectType.IGPGPalette:
+				case ObjectType.IGPGObject:
 				case ObjectType.PG_IPGOBJECT:
-				case ObjectType.PG_COMPOSITION_OBJECT:
-				case ObjectType.TEXTST_DIALOG_STYLE:
-				case ObjectType.TEXTST_REGION_STYLE:
+				case ObjectType.IGPGCompositionObject:
+				case ObjectType.TextSTDialogStyle:
+				case ObjectType.TextSTRegionStyle:
 				case ObjectType.TEXTST_USER_CONTENTS:
-				case ObjectType.TEXTST_YUV_PALLET:
+				case ObjectType.TextSTPalette:
 				case ObjectType.TEXTST_SYNCHRONOUS_CTRL:
 				case ObjectType.IG_WINCOLOR:
 					ret = true;
@@ -825,15 +819,15 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
-				case ObjectType.IG_BUTTON:
-				case ObjectType.PG_TEXTST_PAGE:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
+				case ObjectType.IGButton:
+				case ObjectType.PGPage:
 				case ObjectType.IG_WINCOLOR:
 					ret = true;
 					break;
@@ -854,11 +848,11 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PG_IPG:
-				case ObjectType.IG_IYI:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.PG:
+				case ObjectType.IG:
+				case ObjectType.TextST:
 					ret = true;
 					break;
 				default:
@@ -878,17 +872,17 @@ namespace QuareTor.Engine.Data
 
 			switch (objectType)
 			{
-				case ObjectType.VIDEO_GLOBE:
-				case ObjectType.AUDIO_GLOBE:
-				case ObjectType.PICT_PICTURE:
-				case ObjectType.FONT_OTF:
-				case ObjectType.SOUND_FILE:
+				case ObjectType.Video:
+				case ObjectType.Audio:
+				case ObjectType.StillImage:
+				case ObjectType.Font:
+				case ObjectType.Sound:
 					ret = true;
 					break;
 				// These types are listed to make the exclusion explicit. They give the same result
 				// as the default branch.
-				case ObjectType.PG_IPG:
-				case ObjectType.TEXTST_TIYI:
+				case ObjectType.PG:
+				case ObjectType.TextST:
 				case ObjectType.PICT_ICON:
 					ret = false;
 					break;
@@ -917,7 +911,7 @@ namespace QuareTor.Engine.Data
 			}
 			switch (codingType)
 			{
-				case oAsset.CodingType.MPEG2:
+				case oAsset.CodingType.Video_MPEG2:
 					if (!(assetClass is oAsset.VideoAsset))
 					{
 						return;
@@ -933,17 +927,17 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClassForSecondary = new BdMpeg2ForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.AVC:
+				case oAsset.CodingType.Video_MPEG4AVC:
 					bdAnalizeClass = new BdMpeg4AVCAnalyze();
 					bdAnalizeClassForSecondary = new BdMpeg4AVCForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.VC1:
+				case oAsset.CodingType.Video_VC1:
 					bdAnalizeClass = new BdVC1Analyze();
 					bdAnalizeClassForSecondary = new BdVC1ForSecondaryAnalyze();
 					break;
 
-				case oAsset.CodingType.LPCM:
+				case oAsset.CodingType.Audio_Wave:
 					if (!(assetClass is oAsset.AudioWave))
 					{
 						return;
@@ -951,7 +945,7 @@ namespace QuareTor.Engine.Data
 					oAsset.AudioWave wave = (oAsset.AudioWave)assetClass;
 					// LPCM analysis needs the MUI file next to the ES file. If no such path is
 					// found, nothing is added.
-					string wavePath = GetFilePath(wave.EsFilePath, QuareTor.Common.Constants.FileSystem.MUI_FILE_EXTENSION);
+					string wavePath = GetFilePath(wave.EsFilePath, Extension.MUI_EX);
 					if (wavePath == null)
 					{
 						return;
@@ -959,48 +953,48 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClass = new BdWaveAnalyze(wavePath);
 					break;
 
-				case oAsset.CodingType.AC3:
+				case oAsset.CodingType.Audio_AC3:
 					bdAnalizeClass = new BdAc3Analyze();
 					break;
 
-				case oAsset.CodingType.RALMEDEX:
+				case oAsset.CodingType.Audio_RALMEDEX:
 					bdAnalizeClass = new BdRalmedexAnalyze();
 					break;
 
-				case oAsset.CodingType.ODS:
+				case oAsset.CodingType.Still_OSDImage:
 				case oAsset.CodingType.IMAGE_PRIMARY:
 					bdAnalizeClass = new BdStillImageAnalyze();
 					break;
 
-				case oAsset.CodingType.OTF:
+				case oAsset.CodingType.Font_OpenType:
 					bdAnalizeClass = new BdFontAnalyze();
 					break;
 
-				case oAsset.CodingType.SOUNDWAVE:
+				case oAsset.CodingType.Sound_Wave:
 					bdAnalizeClass = new BdSoundWaveAnalyze();
 					break;
 
-				case oAsset.CodingType.DDPLUS:
+				case oAsset.CodingType.Audio_DolbyDigitalPlus_Primary:
 					bdAnalizeClass = new BdDDPlusForPrimaryAnalyze();
 					break;
 
-				case oAsset.CodingType.DDPLUS_SECONDARY:
+				case oAsset.CodingType.Audio_DolbyDigitalPlus_Secondary:
 					bdAnalizeClass = new BdDDPlusForSecondaryAnalyze();
 					break;
 					
-				case oAsset.CodingType.DOLBYLOSSLESS:
+				case oAsset.CodingType.Audio_DolbyLossless:
 					bdAnalizeClass = new BdDolbyLosslessAnalyze();
 					break;
 
-                case oAsset.CodingType.DTSHD:
+                case oAsset.CodingType.Audio_DTSHD:
 					bdAnalizeClass = new BdDTSHDForPrimaryAnalyze();
 					break;
 
-				case oAsset.CodingType.DTSHD_LBR_SECONDARY:
+				case oAsset.CodingType.Audio_DTSHDLBR_Secondary:
 					bdAnalizeClass = new BdDTSHDLBRForSecondaryAnalyze();					
 					break;
 
-				case oAsset.CodingType.JAR:
+				case oAsset.CodingType.Jar:
 					bdAnalizeClass = new BdJarAnalyze();
 					break;
 			}

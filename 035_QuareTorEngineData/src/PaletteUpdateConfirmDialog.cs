@@ -234,7 +234,7 @@ namespace QuareTor.Engine.Data
 				StillImage stillImage_readFile = null;
 
 				// Any coding type other than PNG is read as TIFF.
-				if(m_stillImage_replaced.CodingType == CodingType.PNG)
+				if(m_stillImage_replaced.CodingType == CodingType.Still_PNG)
 					stillImage_readFile = new PngAsset(0,String.Empty,false,m_stillImage_replaced.FilePath);
 				else
 					stillImage_readFile = new TiffAsset(0,String.Empty,false,m_stillImage_replaced.FilePath);
@@ -251,10 +251,10 @@ namespace QuareTor.Engine.Data
 				// produced for the mode set on the image.
 				stillImage_readFile.ColorMode = yuvColorMode;
 
-				// A nonzero return means failure, and it is reported as NGUnknown.
-				if(stillImage_readFile.GetPaletteData(ref yuvPalette) != 0)
+				// A nonzero return means failure, and it is reported as Error.
+				if(stillImage_readFile.GetPaletteData(out yuvPalette) != 0)
 				{
-					return new AuthAppResult( AuthAppResultCode.NGUnknown );
+					return new AuthAppResult( AuthAppResultCode.Error );
 				}
 
 				// The palette is added only after it was read successfully, so a failed attempt
@@ -264,14 +264,14 @@ namespace QuareTor.Engine.Data
 				stillImage_readFile.FreeData();
 				stillImage_readFile = null;
 			}
-			return new AuthAppResult( AuthAppResultCode.OK );
+			return new AuthAppResult( AuthAppResultCode.Success );
 		}
 
 		public void SetStillImageReferenceObjejct(PGAsset pg,PGDisplaySet displaySet)
 		{
 			// The display set's parent is taken to be a PGEpoch. Its name makes up the middle part
 			// of the "PG - epoch - display set" line.
-			PGEpoch epoch						= (PGEpoch)m_pmng.GetAsset(displaySet.ParentObjectID,ObjectType.PGEPOCH);
+			PGEpoch epoch						= (PGEpoch)m_pmng.GetAsset(displaySet.ParentObjectID,ObjectType.PGEpoch);
 			// The name shown is that of the image before replacement.
 			message.Text			= String.Format(MessageResourceAccessor.GetMessage("ReplacePalette_referred"),m_stillImage_notReplaced.Name);
 			referred.Text			= String.Format("{0} - {1} - {2}",pg.Name,epoch.Name,displaySet.Name);
