@@ -1115,6 +1115,8 @@ namespace QuareTor.Common.Error
         /// <summary>Simulator: the stream is not supported; logged as information only (SimulationAsset).</summary>
         Simurator_NotSupportedError = -1602,
         /// <summary>Verify: number-of-cluster error; the simulator does not report a play list error for it alone (SimulationAsset).</summary>
-        Verify_ClusterError_NbOfClusterError = -1603
+        Verify_ClusterError_NbOfClusterError = -1603,
+        /// <summary>An image would place a button outside the video area of its menu (MenuEditorEngine, message key ImageOutsideVideoArea); -1071 follows MaxNumberOfValidPCSError, -1070.</summary>
+        ImageSizeOutsideVideoArea = -1071
     }
 }
