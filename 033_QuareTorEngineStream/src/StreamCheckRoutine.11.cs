@@ -21,17 +21,17 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         private static bool IsAllowedVideoESToAddToClip(VideoAsset videoAsset, bool isSecVideo)
         {
-            if (videoAsset.VideoFormat == VideoFormatCode.VIDEO_FORMAT_UNDEFINED)
+            if (videoAsset.VideoFormat == VideoFormatCode.Format_Unknown)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_VideoFormatIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_VideoFormatIsInvalid);
                 return false;
             }
 
-            if (videoAsset.FrameRateCode == FrameRateCode.FRAME_RATE_UNDEFINED)
+            if (videoAsset.FrameRateCode == VideoFrameRate.Rate_Unknown)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
                 return false;
             }
 
@@ -39,10 +39,10 @@ namespace QuareTor.Engine.Stream
             // rejected with the same frame-rate message.
             TCFrameMode frameRete
                             = StreamCommon.ConvFrameRate(videoAsset.FrameRateCode);
-            if (frameRete == TCFrameMode.TC_FRAME_INVALID)
+            if (frameRete == TCFrameMode.TC_Rate_Unknown)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddEsToClip_FrameRateIsInvalid);
                 return false;
             }
 
@@ -50,8 +50,8 @@ namespace QuareTor.Engine.Stream
             // it is adding secondary video. Secondary video passes this check either way.
             if (!isSecVideo && IsVideoForSecondaryVideo(videoAsset))
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                    , LogType.ERROR, ErrMsg.ErrStr_CannotAddVideoEsToClip_VideoIsOnlyForSecondary);
+                LogCtrl.OutPut(LogWindowType.Result
+                    , LogType.Error, ErrMsg.ErrStr_CannotAddVideoEsToClip_VideoIsOnlyForSecondary);
                 return false;
             }
 
@@ -64,7 +64,7 @@ namespace QuareTor.Engine.Stream
         /// </summary>
         public static bool IsAllowedCordingTypeToAddToClip(CodingType coding_type, bool isSecVideo)
         {
-            if (ClipInfo.GetStreamType(coding_type, isSecVideo) == ClipStreamType.NONE)
+            if (ClipInfo.GetStreamType(coding_type, isSecVideo) == ClipStreamType.Unknown)
             {
                 return false;
             }
@@ -132,8 +132,8 @@ namespace QuareTor.Engine.Stream
                                                         videoAsset, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenPlayItems);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenPlayItems);
                     return false;
                 }
             }
@@ -176,10 +176,10 @@ namespace QuareTor.Engine.Stream
                         // 一致しているかチェックする
                         AuthAppResult throwExp
                                             = IsSameVideoStream(videoAsset, origVideoAsset);
-                        if (throwExp.Code != AuthAppResultCode.Succeeded)
+                        if (throwExp.Code != AuthAppResultCode.Success)
                         {
-                            LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                            LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                             return false;
                         }
 
@@ -194,8 +194,8 @@ namespace QuareTor.Engine.Stream
                                                     origVideoAsset, pmg);
                             if (!returnVal)
                             {
-                                LogCtrl.OutPut(LogWindowType.Object
-                                    , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                                LogCtrl.OutPut(LogWindowType.Result
+                                    , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                                 return returnVal;
                             }
                         }
@@ -205,19 +205,19 @@ namespace QuareTor.Engine.Stream
             else
             {
                 // PlayItemのクリップがムービーであるかチェックする
-                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MOVIE &&
-                    clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TIME_BASED_SLIDESHOW)
+                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.MovieApplication &&
+                    clipInfo.ApplicationType != ClipInfo.ApplicationTypes.TimebaseSlideshow)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
                     return returnVal;
                 }
 
                 // PlayItemのアングル1のクリップインフォを取得
                 if (refPlayItem.HasClip != true)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_NoClipInPlayItem);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_NoClipInPlayItem);
                     return false;
                 }
                 // Angle 1 of a PlayItem is its own clip, referenced by ClipInfoID.
@@ -225,8 +225,8 @@ namespace QuareTor.Engine.Stream
                             = (ClipInfo)pmg.GetClipInfo(refPlayItem.ClipInfoID);
                 if (relativeClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // If angle 1 has no video stream, no comparison is made and the new angle is
@@ -241,10 +241,10 @@ namespace QuareTor.Engine.Stream
                         // フォーマットなどが一致しているかチェックする
                         AuthAppResult throwExp
                                             = IsSameVideoStream(videoAsset, origVideoAsset);
-                        if (throwExp.Code != AuthAppResultCode.Succeeded)
+                        if (throwExp.Code != AuthAppResultCode.Success)
                         {
-                            LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                            LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                             return false;
                         }
 
@@ -258,8 +258,8 @@ namespace QuareTor.Engine.Stream
                                                         videoAsset, pmg);
                             if (!returnVal)
                             {
-                                LogCtrl.OutPut(LogWindowType.Object
-                                    , LogType.ERROR, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
+                                LogCtrl.OutPut(LogWindowType.Result
+                                    , LogType.Error, ErrMsg.ErrStr_VideoMismatchBetweenAngles);
                                 return returnVal;
                             }
                         }
@@ -299,10 +299,10 @@ namespace QuareTor.Engine.Stream
             for (int i = 0; i < refPlayList.Number_of_SubPaths; i++)
             {
                 SubPath subPath = refPlayList.GetSubPathByIdx(i);
-                if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
+                if (subPath.SubPathType == SubPathType.IGMenu)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                        , LogType.ERROR, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
+                    LogCtrl.OutPut(LogWindowType.Result
+                        , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
                         refPlayList.ID,
                         refPlayList.Name);
                     return false;
@@ -331,14 +331,14 @@ namespace QuareTor.Engine.Stream
                 // 追加するのがIGメニューなら
                 // Presentation GraphicsかText subtitle を切っているかを
                 // チェックする必要がある
-                if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                    refSubPath.SubPathType == SubPathType.AsynchronousPictureInPicture ||
-                    refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+                if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                    refSubPath.SubPathType == SubPathType.OutOfMux_ASync_PiP ||
+                    refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
                 {
-                    if (subPath.SubPathType == SubPathType.INTERACTIVE_GRAPHICS_MENU)
+                    if (subPath.SubPathType == SubPathType.IGMenu)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
+                        LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_CannotAddIGEsToClip_PlayListHasSubPathIGMenu,
                             refPlayList.ID,
                             refPlayList.Name);
                         return false;
@@ -361,17 +361,17 @@ namespace QuareTor.Engine.Stream
 
             // Cross-SubPlayItem matching applies only to synchronous video and audio SubPaths.
             // Other SubPath types always pass.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
             {
                 // The index is used by the comparison to skip the SubPlayItem being edited.
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameAudioStreamInOtherSubPlayItem(refSubPath, index,
-                                        audioAsset, ClipStreamType.Primary_Audio, clipStreamIdx, pmg);
+                                        audioAsset, ClipStreamType.PrimaryAudio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_PrimaryAudioMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_PrimaryAudioMismatch);
                     return returnVal;
                 }
             }
@@ -391,16 +391,16 @@ namespace QuareTor.Engine.Stream
 
             // Same SubPath-type rule as for primary audio. The only difference is the stream type
             // passed on.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio)
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES)
             {
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameAudioStreamInOtherSubPlayItem(refSubPath, index,
-                            audioAsset, ClipStreamType.Secondary_Audio, clipStreamIdx, pmg);
+                            audioAsset, ClipStreamType.SecondaryAudio, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_SecondaryAudioMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_SecondaryAudioMismatch);
                     return returnVal;
                 }
             }
@@ -420,16 +420,16 @@ namespace QuareTor.Engine.Stream
 
             // Asynchronous picture-in-picture SubPaths skip this check, so secondary video there
             // is not matched across SubPlayItems.
-            if (refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Video ||
-                refSubPath.SubPathType == SubPathType.SynchronousElementaryStreams_Audio )
+            if (refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES ||
+                refSubPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES )
             {
                 int index = refSubPath.GetSubPlayItemIdxByID(refSubPlayItem.ID);
                 returnVal = IsSameVideoStreamInOtherSubPlayItem(refSubPath, index,
                                         videoAsset, clipStreamIdx, pmg);
                 if (!returnVal)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_SecondaryVideoMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_SecondaryVideoMismatch);
                     return returnVal;
                 }
             }
@@ -467,8 +467,8 @@ namespace QuareTor.Engine.Stream
                 PlayItem playItem = playList.GetPlayItemByIdx(i);
                 if (playItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -481,8 +481,8 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(playItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 if (refClipInfo.HasVideoStream != true)
@@ -515,31 +515,31 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcVideoAsset.CodingType != desVideoAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_VideoCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return false;
             }
             // Coding types not listed in the switch leave the result as Unknown, so the method
             // returns false without logging.
             AuthAppResult throwExp
-                            = new AuthAppResult(AuthAppResultCode.Unknown);
+                            = new AuthAppResult(AuthAppResultCode.Error);
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
-                case CodingType.MPEG2_Video:
+                case CodingType.Video_MPEG2:
                     throwExp = IsSameVideoStreamOfMpeg2(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.AVC_Video:
+                case CodingType.Video_MPEG4AVC:
                     throwExp = IsSameVideoStreamOfAvc(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.VC1_Video:
+                case CodingType.Video_VC1:
                     throwExp = IsSameVideoStreamOfVc1(srcVideoAsset, desVideoAsset, false);
                     break;
             }
             // The per-codec comparers do their own logging here. This method only returns false.
-            if (throwExp.Code != AuthAppResultCode.Succeeded)
+            if (throwExp.Code != AuthAppResultCode.Success)
             {
                 return false;
             }
@@ -576,8 +576,8 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                 if (subPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -590,14 +590,14 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // A clip without a secondary video stream at clipStreamIdx cannot supply a
                 // reference and is skipped.
                 ClipStreamInfo refClipStreamInfo
-                    = refClipInfo.GetClipStreamInfo(ClipStreamType.Secondary_Video, clipStreamIdx);
+                    = refClipInfo.GetClipStreamInfo(ClipStreamType.SecondaryVideo, clipStreamIdx);
                 if (refClipStreamInfo == null)
                 {
                     continue;
@@ -615,8 +615,8 @@ namespace QuareTor.Engine.Stream
                     subPlayItem = subPath.GetSubPlayItemByID(syncPI_ID);
                     if (subPlayItem == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
                 }
@@ -626,12 +626,12 @@ namespace QuareTor.Engine.Stream
                     = ClipStreamLib.GetUsedStreamList(pmg, subPlayItem, 0);
                 if (usedStreamList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 ArrayList usedStreamArray
-                    = (ArrayList)usedStreamList[(int)ClipStreamType.Secondary_Video];
+                    = (ArrayList)usedStreamList[(int)ClipStreamType.SecondaryVideo];
                 int subPlayItemIdxOfSubPath = subPath.GetSubPlayItemIdxByID(subPlayItem.ID);
                 // If the group's first item is the one being edited, the selection being made is
                 // not in its list yet. Adding it makes the group count as using the stream, so the
@@ -669,30 +669,30 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcVideoAsset.CodingType != desVideoAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_VideoCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_VideoCodingTypeMismatch);
                 return false;
             }
             // As for PlayItems, coding types not listed in the switch give Unknown and return
             // false.
             AuthAppResult throwExp
-                            = new AuthAppResult(AuthAppResultCode.Unknown);
+                            = new AuthAppResult(AuthAppResultCode.Error);
             // フレームレートなどの映像属性が一致するか
             switch (srcVideoAsset.CodingType)
             {
-                case CodingType.MPEG2_Video:
+                case CodingType.Video_MPEG2:
                     throwExp = IsSameVideoStreamOfMpeg2(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.AVC_Video:
+                case CodingType.Video_MPEG4AVC:
                     throwExp = IsSameVideoStreamOfAvc(srcVideoAsset, desVideoAsset, false);
                     break;
 
-                case CodingType.VC1_Video:
+                case CodingType.Video_VC1:
                     throwExp = IsSameVideoStreamOfVc1(srcVideoAsset, desVideoAsset, false);
                     break;
             }
-            if (throwExp.Code != AuthAppResultCode.Succeeded)
+            if (throwExp.Code != AuthAppResultCode.Success)
             {
                 return false;
             }
@@ -726,8 +726,8 @@ namespace QuareTor.Engine.Stream
                 SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(i);
                 if (subPlayItem == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // Patch for '-a0213 Clip does not exist
@@ -740,8 +740,8 @@ namespace QuareTor.Engine.Stream
                 ClipInfo refClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
                 if (refClipInfo == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 // The stream type is given by the caller, so primary and secondary audio are
@@ -763,8 +763,8 @@ namespace QuareTor.Engine.Stream
                     subPlayItem = subPath.GetSubPlayItemByID(syncPI_ID);
                     if (subPlayItem == null)
                     {
-                        LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
                 }
@@ -772,8 +772,8 @@ namespace QuareTor.Engine.Stream
                     = ClipStreamLib.GetUsedStreamList(pmg, subPlayItem, 0);
                 if (usedStreamList == null)
                 {
-                    LogCtrl.OutPut(LogWindowType.Object
-                                , LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result
+                                , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
                 ArrayList usedStreamArray
@@ -812,8 +812,8 @@ namespace QuareTor.Engine.Stream
             // 符号化の種類が同一か
             if (srcAudioAsset.CodingType != desAudioAsset.CodingType)
             {
-                LogCtrl.OutPut(LogWindowType.Object
-                            , LogType.ERROR, ErrMsg.ErrStr_AudioCodingTypeMismatch);
+                LogCtrl.OutPut(LogWindowType.Result
+                            , LogType.Error, ErrMsg.ErrStr_AudioCodingTypeMismatch);
                 return false;
             }
 
@@ -841,11 +841,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfVideoInSTNTable;
                     break;
-                case ClipStreamType.Primary_Audio:
+                case ClipStreamType.PrimaryAudio:
                     curStmNum = playItem.Number_of_primary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPrimaryAudioInSTNTable;
                     break;
-                case ClipStreamType.PG_TextST:
+                case ClipStreamType.PG:
                 case ClipStreamType.TextST:
                     curStmNum = playItem.Number_of_PG_textST_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPGTextSTInSTNTable;
@@ -854,11 +854,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_IG_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfIGInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Audio:
+                case ClipStreamType.SecondaryAudio:
                     curStmNum = playItem.Number_of_secondary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryAudioInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Video:
+                case ClipStreamType.SecondaryVideo:
                     curStmNum = playItem.Numbre_of_secondary_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryVideoInSTNTable;
                     break;
@@ -894,11 +894,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfVideoInSTNTable;
                     break;
-                case ClipStreamType.Primary_Audio:
+                case ClipStreamType.PrimaryAudio:
                     curStmNum = playItem.Number_of_primary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPrimaryAudioInSTNTable;
                     break;
-                case ClipStreamType.PG_TextST:
+                case ClipStreamType.PG:
                 case ClipStreamType.TextST:
                     curStmNum = playItem.Number_of_PG_textST_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfPGTextSTInSTNTable;
@@ -907,11 +907,11 @@ namespace QuareTor.Engine.Stream
                     curStmNum = playItem.Number_of_IG_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfIGInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Audio:
+                case ClipStreamType.SecondaryAudio:
                     curStmNum = playItem.Number_of_secondary_audio_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryAudioInSTNTable;
                     break;
-                case ClipStreamType.Secondary_Video:
+                case ClipStreamType.SecondaryVideo:
                     curStmNum = playItem.Numbre_of_secondary_video_stream_entries;
                     maxStmNum = StreamLimitInfo.MaxNumOfSecondaryVideoInSTNTable;
                     break;

@@ -23,7 +23,7 @@ namespace QuareTor.Engine.Stream
 		{
 			bool blnResult = false;
 
-			ClipStreamInfo textStStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.TextSTUsedByPlayItem, textStAsset.ID);
+			ClipStreamInfo textStStreamInfo = clipInfo.GetClipStreamInfo(ClipStreamType.TextST, textStAsset.ID);
 			if (null != textStStreamInfo)
 			{
 				// Sync_PlayItem_id is used as the play item's index in the play list, not as its
@@ -33,14 +33,14 @@ namespace QuareTor.Engine.Stream
 				{
 					// The stream index in the STN table is what the secondary-video reference
 					// tests look up.
-					int textStStreamIdxInSTNTable = refPlayItem.GetStreamIdxInSTN_table(StreamType.TS_TextST, ObjectType.SubPlayItem, refSubPlayItem.ID, textStStreamInfo);
+					int textStStreamIdxInSTNTable = refPlayItem.GetStreamIdxInSTN_table(StreamType.PG_TextST, ObjectType.SubPlayItem, refSubPlayItem.ID, textStStreamInfo);
 
 					if (EditType.RemoveSubPathFromPlayList == editType)
 					{
 						// ÇPÅD Main Path Ç "Other" Ç® ÇÊÇ— "PiP" Ç» 2ndVideo Sub Path Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.SubPath, refSubPlayItem.ParentObjectID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveSubPathTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPathTextSt_RefBySecVideo,
 								textStAsset.Name, clipInfo.Name);
 						}
 						else
@@ -53,7 +53,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.SubPlayItem, refSubPlayItem.ID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveSubPlayItemTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveSubPlayItemTextSt_RefBySecVideo,
 								textStAsset.Name, clipInfo.Name);
 						}
 						else
@@ -66,7 +66,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (refPlayItem.IsReferencedPgTextStBySecVideo(textStStreamIdxInSTNTable))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemTextSt_RefBySecVideo,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveClipFromSubPlayItemTextSt_RefBySecVideo,
 								textStAsset.Name);
 						}
 						else
@@ -79,7 +79,7 @@ namespace QuareTor.Engine.Stream
 						// ÇPÅD Main Path Ç® ÇÊÇ— "Other" Ç "PiP" Ç» 2ndVideo SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (ClipStreamLib.IsReferencedPgTextStBySecVideo(refPlayItem, textStStreamIdxInSTNTable, ObjectType.ClipInfo, clipInfo.ID, pmg))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveTextStFromClip_RefBySecVideo);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveTextStFromClip_RefBySecVideo);
 						}
 						else
 						{
@@ -91,7 +91,7 @@ namespace QuareTor.Engine.Stream
 						// 3)Main Path Ç® ÇÊÇ— "Other" Ç® ÇÊÇ— "PiP" Ç» 2ndAudio SubPlayItem Çç›èúÇ∑ÇÈèÍçá
 						if (refPlayItem.IsReferencedPgTextStBySecVideo(textStStreamIdxInSTNTable))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotRemoveTextStFromSubPlayItem_RefBySecAudio,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotRemoveTextStFromSubPlayItem_RefBySecAudio,
 								textStAsset.Name);
 						}
 						else
@@ -110,9 +110,9 @@ namespace QuareTor.Engine.Stream
 		/// </summary>
 		private static bool IsAllowedToSetESTimeForRefParentItem(ClipInfo clipInfo, ClipStreamType clipStreamType, AbstractAsset abstractAsset, ProjectMng pmg)
 		{
-			if (true == clipInfo.IsUsedByPlayItem && ClipStreamType.Audio2UsedByPlayItem != clipStreamType && ClipStreamType.PiPUsedByPlayItem != clipStreamType)
+			if (true == clipInfo.IsUsedByPlayItem && ClipStreamType.SecondaryAudio != clipStreamType && ClipStreamType.SecondaryVideo != clipStreamType)
 			{
-				ClipInfo.RefPlayItemInfo[] allPlayItemRefs = clipInfo.AllPlayItemRefs;
+				ArrayList allPlayItemRefs = clipInfo.AllPlayItemRefs;
 				foreach (ClipInfo.RefPlayItemInfo refPlayItemInfo in allPlayItemRefs)
 				{
 					if (false == StreamCheckRoutine.IsAllowedToSetESTimeForRefPlayItem(clipInfo, refPlayItemInfo, abstractAsset, pmg))
@@ -133,20 +133,20 @@ namespace QuareTor.Engine.Stream
 			PlayList refPlayList = (PlayList)pmg.GetPlayList(refPlayItemInfo.PlayListID);
 			if (null == refPlayList)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 			PlayItem refPlayItem = refPlayList.GetPlayItemByID(refPlayItemInfo.PlayItemID);
 			if (null == refPlayItem)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 				return false;
 			}
 
 			int videoAngleIdx = refPlayItemInfo.AngleID;
 			// Only video on the main angle is checked against the sub play item relations. Every
 			// other stream type passes.
-			if (VideoAngleID.Main == ClipInfo.GetStreamType(asset.CodingType, false))
+			if (ClipStreamType.Video == ClipInfo.GetStreamType(asset.CodingType, false))
 			{
 
 				bool blnIsAllowed = StreamCheckRoutine.CanEditMainPathVideoAboutSpiRelation(refPlayList, refPlayItem, videoAngleIdx,
@@ -180,8 +180,8 @@ namespace QuareTor.Engine.Stream
 
 			switch (clipStreamType)
 			{
-				case ClipStreamType.VideoUsedByPlayItem:
-				case ClipStreamType.PiPUsedByPlayItem:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					{
 						VideoAsset oldVideo = (VideoAsset)oldStreamAssetObj;
 						VideoAsset nowVideo = (VideoAsset)streamAssetObj;
@@ -211,8 +211,8 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.Audio1UsedByPlayItem:
-				case ClipStreamType.Audio2UsedByPlayItem:
+				case ClipStreamType.PrimaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					{
 						AudioAsset oldAudio = (AudioAsset)oldStreamAssetObj;
 						AudioAsset nowAudio = (AudioAsset)streamAssetObj;
@@ -235,7 +235,7 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.IgUsedByPlayItem:
+				case ClipStreamType.IG:
 					{
 						IGAsset oldIg = (IGAsset)oldStreamAssetObj;
 						IGAsset nowIg = (IGAsset)streamAssetObj;
@@ -253,7 +253,7 @@ namespace QuareTor.Engine.Stream
 
 						break;
 					}
-				case ClipStreamType.PgUsedByPlayItem:
+				case ClipStreamType.PG:
 					{
 						PGAsset pgAsset = (PGAsset)oldStreamAssetObj;
 						PGAsset newPgAsset = (PGAsset)streamAssetObj;
@@ -265,7 +265,7 @@ namespace QuareTor.Engine.Stream
 						break;
 					}
 
-				case ClipStreamType.TextSTUsedByPlayItem:
+				case ClipStreamType.TextST:
 					{
 						// Duration
 						TextSTAsset textSTAsset = (TextSTAsset)oldStreamAssetObj;
@@ -296,8 +296,8 @@ namespace QuareTor.Engine.Stream
 
 			switch (clipStreamType)
 			{
-				case ClipStreamType.VideoUsedByPlayItem:
-				case ClipStreamType.PiPUsedByPlayItem:
+				case ClipStreamType.Video:
+				case ClipStreamType.SecondaryVideo:
 					VideoAsset videoAssetObj = streamAssetObj as VideoAsset;
 					if (null != videoAssetObj)
 					{
@@ -313,8 +313,8 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.Audio1UsedByPlayItem:
-				case ClipStreamType.Audio2UsedByPlayItem:
+				case ClipStreamType.PrimaryAudio:
+				case ClipStreamType.SecondaryAudio:
 					AudioAsset audioAssetObj = streamAssetObj as AudioAsset;
 					if (null != audioAssetObj)
 					{
@@ -327,7 +327,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.IgUsedByPlayItem:
+				case ClipStreamType.IG:
 					IGAsset igAssetObj = streamAssetObj as IGAsset;
 					if (null != igAssetObj)
 					{
@@ -341,7 +341,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.PgUsedByPlayItem:
+				case ClipStreamType.PG:
 					// PG and TextST use a direct cast, so an asset of another class throws instead
 					// of passing.
 					PGAsset pgAssetObj = (PGAsset)streamAssetObj;
@@ -351,7 +351,7 @@ namespace QuareTor.Engine.Stream
 					}
 					break;
 
-				case ClipStreamType.TextSTUsedByPlayItem:
+				case ClipStreamType.TextST:
 					TextSTAsset textSTAssetObj = (TextSTAsset)streamAssetObj;
 					ClipStreamLib.GetTextSTStartEndTime(textSTAssetObj, ref streamStartTime, ref streamEndTime);
 					if (0 == (streamEndTime - streamStartTime))
@@ -377,22 +377,22 @@ namespace QuareTor.Engine.Stream
 				ClipInfo usedClipInfo = ClipStreamLib.GetClipInfo(playItem, 0, pmg);
 				if (null != usedClipInfo)
 				{
-					if (SubPathType.PiP == subPathType)
+					if (SubPathType.InMux_Sync_PiP == subPathType)
 					{
-						if (ClipInfo.ApplicationTypes.MainAsfTsPsVideo != usedClipInfo.ApplicationType)
+						if (ClipInfo.ApplicationTypes.MovieApplication != usedClipInfo.ApplicationType)
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
 					}
-					else if (SubPathType.IGOneParamSynchronous == subPathType)
+					else if (SubPathType.IGMenu == subPathType)
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsVideo != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MovieApplication != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -400,18 +400,18 @@ namespace QuareTor.Engine.Stream
 						// GetUsedStreamList is taken here to hold the IG assets at index 3. A main
 						// clip that already uses an IG stream cannot take a synchronous IG sub
 						// path.
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsVideo == usedClipInfo.ApplicationType) && (usedClipInfo.IGStreamNum >= 1))
+						if ((ClipInfo.ApplicationTypes.MovieApplication == usedClipInfo.ApplicationType) && (usedClipInfo.IGStreamNum >= 1))
 						{
 							ArrayList usedClipLists = ClipStreamLib.GetUsedStreamList(pmg, playItem);
 							if (null == usedClipLists)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							ArrayList igAssetList = (ArrayList)usedClipLists[3];
 							if (igAssetList.Count >= 1)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MainBrowsableClipHasIgStream);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MainBrowsableClipHasIgStream);
 								return false;
 							}
 						}
@@ -420,35 +420,35 @@ namespace QuareTor.Engine.Stream
 							ArrayList igUsedClipLists = ClipStreamLib.GetUsedStreamList(pmg, playItem);
 							if (null == igUsedClipLists)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							ArrayList gigAssetList = (ArrayList)igUsedClipLists[3];
 							if (gigAssetList.Count >= 1)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MainClipHasIgStream);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MainClipHasIgStream);
 								return false;
 							}
 						}
 					}
-					else if ((SubPathType.SyncElementStreamPathDefaultAngle == subPathType)
-						|| (SubPathType.SyncElementStreamPathDifferentAngle == subPathType)
-						|| (SubPathType.SyncElementStreamPathDifferentAngleMultiClip == subPathType))
+					else if ((SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType)
+						|| (SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType)
+						|| (SubPathType.OutOfMux_Sync_PiP_MoreES == subPathType))
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
 					}
-					else if (SubPathType.SecondaryAudioPresentation == subPathType)
+					else if (SubPathType.SecondaryAudioForLocalStrage == subPathType)
 					{
-						if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio != usedClipInfo.ApplicationType)
-							&& (ClipInfo.ApplicationTypes.BrowsableVideo != usedClipInfo.ApplicationType))
+						if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow != usedClipInfo.ApplicationType)
+							&& (ClipInfo.ApplicationTypes.BrowsableSlideshow != usedClipInfo.ApplicationType))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_MismatchBetweenMainTypeAndSubType,
 								playItem.ID, playItem.Name, (int)usedClipInfo.ApplicationType, (int)subPathType);
 							return false;
 						}
@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream
 						// clip as the main path uses there.
 						if ((null != clipInfo) && (s == syncPlayItemIdx) && (clipInfo.ID != usedClipInfo.ID))
 						{
-							LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SubClipIsNotSameMainClip);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SubClipIsNotSameMainClip);
 							return false;
 						}
 					}
@@ -476,20 +476,20 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(s);
 				if (null == subPath)
 				{
-					LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 					return false;
 				}
-				if (SubPathType.IGOneParamSynchronous == addSubPathType)
+				if (SubPathType.IGMenu == addSubPathType)
 				{
-					if ((SubPathType.SyncElementStreamPathDifferentAngle == subPath.SubPathType) || (SubPathType.SyncElementStreamPathDifferentAngleMultiClip == subPath.SubPathType)
-						|| (SubPathType.SecondaryAudioPresentation == subPath.SubPathType))
+					if ((SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType) || (SubPathType.OutOfMux_Sync_PiP_MoreES == subPath.SubPathType)
+						|| (SubPathType.SecondaryAudioForLocalStrage == subPath.SubPathType))
 					{
 						for (int x = 0; x < subPath.Number_of_SubPlayItems; x++)
 						{
 							SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(x);
 							if (null == subPlayItem)
 							{
-								LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
+								LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
 								return false;
 							}
 							if (subPlayItem.HasClip)
@@ -499,7 +499,7 @@ namespace QuareTor.Engine.Stream
 								ClipInfo subPathClipInfo = (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
 								if (subPathClipInfo.IGStreamNum >= 1)
 								{
-									LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_CannotAddSubPath_OtherSubPathHasIgStream, subPath.ID, subPath.Name);
+									LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddSubPath_OtherSubPathHasIgStream, subPath.ID, subPath.Name);
 									return false;
 								}
 							}
@@ -522,19 +522,19 @@ namespace QuareTor.Engine.Stream
 				SubPath subPath = playList.GetSubPathByIdx(s);
 				if (null != subPath)
 				{
-					if (ClipInfo.ApplicationTypes.MainAsfTsPsVideo == appType)
+					if (ClipInfo.ApplicationTypes.MovieApplication == appType)
 					{
 						// With a main video path, only PiP and synchronous IG sub paths may
 						// remain.
-						if ((SubPathType.PiP != subPath.SubPathType) && (SubPathType.IGOneParamSynchronous != subPath.SubPathType))
+						if ((SubPathType.InMux_Sync_PiP != subPath.SubPathType) && (SubPathType.IGMenu != subPath.SubPathType))
 						{
 							return false;
 						}
 					}
-					else if ((ClipInfo.ApplicationTypes.MainAsfTsPsAudio == appType) || (ClipInfo.ApplicationTypes.BrowsableVideo == appType))
+					else if ((ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow == appType) || (ClipInfo.ApplicationTypes.BrowsableSlideshow == appType))
 					{
 						// With main audio or browsable video, no PiP sub path may remain.
-						if (SubPathType.PiP == subPath.SubPathType)
+						if (SubPathType.InMux_Sync_PiP == subPath.SubPathType)
 						{
 							return false;
 						}
@@ -559,18 +559,18 @@ namespace QuareTor.Engine.Stream
 			{
 				return ret;
 			}
-			else if (PlayListPlaybackType.PlaylistsEqualProbability == playBackType)
+			else if (PlayListPlaybackType.Shuffle == playBackType)
 			{
 				return ret;
 			}
-			else if (PlayListPlaybackType.GlobalEqualProbability == playBackType)
+			else if (PlayListPlaybackType.Random == playBackType)
 			{
 				return ret;
 			}
 			else
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_InvalidPlayBackType);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidPlayBackType);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 		}
@@ -579,12 +579,12 @@ namespace QuareTor.Engine.Stream
 		{
 			// The result starts as InternalError and becomes Success only once the mask passes the
 			// bit test.
-			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.InternalError);
+			AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
 
 			// MUIÅ~Title ID Ç›í∑(RFUïîï™Ç©Çç≈â∫à íu)
 			if ((uoMask & 0xC2400200BFFFFFFFUL) != 0)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_InvalidUOMaskTable,
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_InvalidUOMaskTable,
 					uoMask);
 				return ret;
 			}
@@ -605,8 +605,8 @@ namespace QuareTor.Engine.Stream
 			PlayItem playItemTarget = playList.GetPlayItemByIdx(playItemIdx);
 			if (null == playItemTarget)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -614,8 +614,8 @@ namespace QuareTor.Engine.Stream
 			// rejected before the previous item is looked up.
 			if ((0 == playItemIdx) && (ConnectionCondition.Seamless != connectCondition))
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ConnectionCondition_FirstPlayItem);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ConnectionCondition_FirstPlayItem);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -624,8 +624,8 @@ namespace QuareTor.Engine.Stream
 			PlayItem beforePlayItemTarget = playList.GetPlayItemByIdx(playItemIdx - 1);
 			if (null == beforePlayItemTarget)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.ERR, ErrMsg.ErrStr_ApplicationError);
-				ret.Code = AuthAppResultCode.InternalError;
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
 			}
 
@@ -638,7 +638,7 @@ namespace QuareTor.Engine.Stream
 
 			if (CheckConnectCondition(playList, playItemTarget, beforePlayItemTarget, playItemIdx, pmg).Code != AuthAppResultCode.Success)
 			{
-				LogCtrl.OutPut(LogWindowType.BD, LogType.WRN, ErrMsg.ErrStr_PlayItemConnectionRelationship);
+				LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, ErrMsg.ErrStr_PlayItemConnectionRelationship);
 				// The original condition is put back on this path too, so a failed check leaves
 				// the play item as it was.
 				playItemTarget.Connection_condition = connectCondition_bkup;

@@ -6,7 +6,6 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Library.BD;
-using QuareTor.Library.ChapterImport;
 using QuareTor.Library.Mui;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
@@ -43,8 +42,8 @@ namespace QuareTor.Engine.Stream
                 // already added to the output lists stay there, so the caller should not use them
                 // after a failure.
                 if (!clipInfoTable.ContainsKey(tmpClipInfoId)) {
-                    LogCtrl.OutPut(LogWindowType.PROJECT,
-                         LogType.ERROR,
+                    LogCtrl.OutPut(LogWindowType.Result,
+                         LogType.Error,
                          ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
@@ -66,13 +65,13 @@ namespace QuareTor.Engine.Stream
 
                         SubPath subpath = playList.GetSubPathByID(tmpRefItem.SubPathID);
                         if (null == subpath) {
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
                         SubPlayItem subPlayItem = subpath.GetSubPlayItemByID(tmpRefItem.SubPlayItemID);
                         if (null == subPlayItem) {
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -122,16 +121,16 @@ namespace QuareTor.Engine.Stream
                     // log names only the items that block the removal.
                     if (!IsContainedRemoveObjectID(subPlayItemIDList, ref refIdList)) {
                         string playItemName = pmng.GetObjectName(id);
-                        LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                             ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem, id, playItemName);
 
-                        LogCtrl.OutPut(LogWindowType.PROJECT, LogType.INFORMATION,
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Info,
                             ErrMsg.ErrStr_Common_FollowingMessage);
 
                         for (int j = 0; j < refIdList.Count; j++) {
                             long tmpId = (long)refIdList[j];
                             string tmpName = pmng.GetObjectName(tmpId);
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.INFORMATION,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Info,
                                 ErrMsg.ErrStr_CannotRemoveClipFromPlayItem_Sync_or_RefBySubPlayItem_SubPlayItemInfo,
                                 tmpId, tmpName);
                         }
@@ -143,7 +142,7 @@ namespace QuareTor.Engine.Stream
                         clipInfoIDList.RemoveAt(index);
                         // Hashtable.Add throws on a duplicate key, so a play item id must not
                         // already be recorded as unremovable before this point.
-                        unremovableObjTable.Add(id, ObjectType.PLAYITEM);
+                        unremovableObjTable.Add(id, ObjectType.PlayItem);
 
                         reserveIDList.RemoveAt(i);
                         reserveSyncSpiIDTable.Remove(id);
@@ -201,18 +200,18 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem, ClipInfo clipInfo,
         ref ArrayList refParentIdList, ProjectMng pmng)
         {
-            AuthAppResult authRes = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult authRes = new AuthAppResult(AuthAppResultCode.Success);
             // The loop runs over the stream types from VIDEO through IGSTREAM in their enum order,
             // so any type placed outside that range is never examined.
-            for (int i = (int)ClipStreamType.VIDEO; i <= (int)ClipStreamType.IGSTREAM; i++) {
+            for (int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.IG; i++) {
                 ArrayList streamInfoArray = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                 // A null array is treated as broken data and ends the search with AuthoringNng. An
                 // empty array only means that type has no streams.
                 if (null == streamInfoArray) {
-                    LogCtrl.OutPut(LogWindowType.PROJECT,
-                         LogType.ERROR,
+                    LogCtrl.OutPut(LogWindowType.Result,
+                         LogType.Error,
                          ErrMsg.ErrStr_ApplicationError);
-                    authRes.Code = AuthAppResultCode.AuthoringNng;
+                    authRes.Code = AuthAppResultCode.Error;
                     return authRes;
                 }
 
@@ -222,10 +221,10 @@ namespace QuareTor.Engine.Stream
                 switch ((ClipStreamType)i) {
                     // Video and interactive graphics streams are skipped, because no secondary
                     // stream entry is looked up for them here.
-                    case ClipStreamType.VIDEO:
-                    case ClipStreamType.IGSTREAM:
+                    case ClipStreamType.Video:
+                    case ClipStreamType.IG:
                         continue;
-                    case ClipStreamType.AUDIO:
+                    case ClipStreamType.PrimaryAudio:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             // Each audio stream of the clip is looked up as a primary audio entry.
@@ -236,35 +235,35 @@ namespace QuareTor.Engine.Stream
                                 ref refParentIdList, pmng);
                             // The first failure ends the search. Ids gathered before it remain in
                             // refParentIdList.
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
                         }
                         break;
-                    case ClipStreamType.PGSTREAM:
-                    case ClipStreamType.TEXTST:
+                    case ClipStreamType.PG:
+                    case ClipStreamType.TextST:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             authRes = GetSecVideoParentReferToPGTextST(
                                 editType, playItem, subPlayItem, tmpClipStreamInfo,
                                 ref refParentIdList, pmng);
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
                         }
                         break;
-                    case ClipStreamType.SECONDARY_AUDIO:
+                    case ClipStreamType.SecondaryAudio:
                         for (int j = 0; j < streamInfoArray.Count; j++) {
                             ClipStreamInfo tmpClipStreamInfo = (ClipStreamInfo)streamInfoArray[j];
                             authRes = GetSecVideoParentReferToSecAudio(
                                 editType, playItem, subPlayItem, tmpClipStreamInfo,
                                 ref refParentIdList, pmng);
-                            if (AuthAppResultCode.AuthoringOk != authRes.Code) {
-                                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            if (AuthAppResultCode.Success != authRes.Code) {
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                                 return authRes;
                             }
@@ -290,11 +289,11 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // The index of this clip stream in the play item's stream table is cast to ushort for
             // the match below. A negative result, such as when no entry is found, wraps to a large
             // value when cast.
-            int secAudioIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PRIMARY_AUDIO_STREAM,
+            int secAudioIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PrimaryAudio,
                 subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Number_of_secondary_audio_stream_entries; i++) {
@@ -308,7 +307,7 @@ namespace QuareTor.Engine.Stream
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         // If the parent lookup fails, the whole search fails, not just this entry.
                         if (!pmng.GetParentID(secAudio.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -316,7 +315,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secAudio.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -345,10 +344,10 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // PG and text subtitle streams share one index space in the stream table. Only
             // secondary video entries that refer to that index are collected.
-            int pgTextSTIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PG_TEXTST_STREAM,
+            int pgTextSTIdRef = playItem.GetStreamIdxInSTN_table(StreamType.PG_TextST,
                 subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Numbre_of_secondary_video_stream_entries; i++) {
@@ -357,7 +356,7 @@ namespace QuareTor.Engine.Stream
                     long tmpParentId = -1;
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         if (!pmng.GetParentID(secVideo.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -365,7 +364,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secVideo.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -392,11 +391,11 @@ namespace QuareTor.Engine.Stream
         EditType editType, PlayItem playItem, SubPlayItem subPlayItem,
         ClipStreamInfo clipStreamInfo, ref ArrayList parentIdList, ProjectMng pmng)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.AuthoringOk);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // The secondary audio index is matched against secondary video entries. The owners of
             // the video entries that use this audio are what get reported.
             int secondaryAudioIdRef = playItem.GetStreamIdxInSTN_table(
-                StreamType.SECONDARY_AUDIO_STREAM, subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
+                StreamType.SecondaryAudio, subPlayItem.ObjectType, subPlayItem.ID, clipStreamInfo);
 
             for (int i = 0; i < playItem.Numbre_of_secondary_video_stream_entries; i++) {
                 PlayItemStreamInf_SecVideo secVideo = playItem.GetSecondaryVideoStreamFromSTN_table(i);
@@ -404,7 +403,7 @@ namespace QuareTor.Engine.Stream
                     long tmpParentId = -1;
                     if (EditType.RemoveSubPathFromPlayList == editType) {
                         if (!pmng.GetParentID(secVideo.ParentObjectID, out tmpParentId)) {
-                            result.Code = AuthAppResultCode.AuthoringNng;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     } else if (EditType.RemoveSubPlayItemFromSubPath == editType) {
@@ -412,7 +411,7 @@ namespace QuareTor.Engine.Stream
                     } else if (EditType.RemoveClipFromSubPlayItem == editType) {
                         tmpParentId = secVideo.StreamParentClipID;
                     } else {
-                        result.Code = AuthAppResultCode.AuthoringNng;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -442,7 +441,7 @@ namespace QuareTor.Engine.Stream
             if (null == clipInfo ||
                 !(asset is AbstractAsset) ||
                 null == pmg || null == asset) {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -452,7 +451,7 @@ namespace QuareTor.Engine.Stream
             // The given stream must exist in the clip; otherwise the request is refused as an
             // application error.
             if (false == clipInfo.HasStream(clipStreamType, streamIndex)) {
-                LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                     ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -483,86 +482,86 @@ namespace QuareTor.Engine.Stream
             // The list is read in order, and reading stops after the first ERROR entry. Warnings
             // that come after it are never logged.
             foreach (ClipStreamLib.SetInOutResult tmpEvent in setResList) {
-                // NONE means this check passed, so nothing is logged for it.
-                if (ClipStreamLib.SetInOutResult.NONE != tmpEvent) {
+                // Success means this check passed, so nothing is logged for it.
+                if (ClipStreamLib.SetInOutResult.Success != tmpEvent) {
                     switch (tmpEvent) {
-                        case ClipStreamLib.SetInOutResult.INVALID_INTIME:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        case ClipStreamLib.SetInOutResult.Error_MoreThanTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTime_InTimeIsMoreThanOutTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_CLIP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRange:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfClipTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_SUBPI:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRangeSyncSubPI:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfSubPlayItemTime);
                             ret = false;
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_VIDEO:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                        case ClipStreamLib.SetInOutResult.Error_OutOfRangeVideoTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTime);
                             ret = false;
                             break;
                         // From here down to the 3-second check the results are warnings. ret stays
                         // true, so the time can still be set.
-                        case ClipStreamLib.SetInOutResult.INVALID_SPI_INOUT_RANGE_SPI:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_OverOutTimeSyncSPI:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidSubPlayItemTimeIsOutOfARangeOfSyncPlayItemTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_NOT_IPICTURE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_IsNotIpicture:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsNotIpicture);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_INOUT_RANGE_ALL_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_OutOfRangeAllVideo:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemTimeIsOutOfARangeOfAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_CLIP_IN:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsClipStartTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsClipStartTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_IVGOP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIInTimeIsGop:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemInTimeIsGOP);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_CTN_IN_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIOfMaltiAngleInTimeIsAllVideoStartTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidConnectionPlayItemOfMaltiAngleIsAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_CLIP_END:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsClipEndTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsClipEndTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_IVGOP:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOutTimeIsGop:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOutTimeIsGOP);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OUT_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOfMaltiAngleInTimeIsAllVideoEnfTime:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPrePlayItemOfMaltiAngleIsAllAngleTime);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PRE_OR_CTN_NOT_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_PrePIOrConnectionPIIsNotMaltiAngle:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPreOrConnectionPlayItemIsNotMaltiAngle);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_IN_MULTI_ANGLE:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                        case ClipStreamLib.SetInOutResult.Warning_OutOfRangeVideoTimeForAngle:
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_InvalidPlayItemInTimeIsOutOfRangeOfVideoTimeForAngle);
                             break;
-                        case ClipStreamLib.SetInOutResult.INVALID_PI_LESSTHAN_3SEC:
+                        case ClipStreamLib.SetInOutResult.Warning_ConnectionPIPlayingIntervalLessThan3Sec:
                             // This is the only message that names the play item, passing its ID
                             // and Name as format arguments.
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.WARNING,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Warning,
                                     ErrMsg.ErrStr_ConnectionCondition_LessThan3Sec,
                                     playItem.ID, playItem.Name);
                             break;
                         // A result value this switch does not know is logged as an application
                         // error. It does not change ret, so it does not block the change.
                         default:
-                            LogCtrl.OutPut(LogWindowType.PROJECT, LogType.ERROR,
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             break;
                     }

@@ -4,21 +4,13 @@ using QuareTor.Common;
 using System.IO;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.BD.MenuInfo;
 using QuareTor.Objects;
 using QuareTor.Objects.Project;
 using QuareTor.Resource;
-using QuareTor.Engine.Project;
-using QuareTor.Engine.Property;
-using QuareTor.Engine.Asset;
 using QuareTor.Library;
 using QuareTor.Library.BD;
-using QuareTor.Library.Bd.Muxer;
-using QuareTor.Library.Bd.Io.Session;
 using QuareTor.Library.Mui;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Library.ChapterImport;
-using QuareTor.Objects.Chapter;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Stream {
@@ -41,7 +33,7 @@ namespace QuareTor.Engine.Stream {
             // Streams other than Dolby Digital Plus audio are never snapped to audio units. Only
             // their end is checked against the clip end, and this branch returns before either VES
             // info file is opened.
-            if (info.ClipStreamType != ClipStreamType.AUDIO_STREAM || audioAsset.CodingType != CodingType.DOLBY_DIGITAL_PLUS) {
+            if (info.ClipStreamType != ClipStreamType.PrimaryAudio || audioAsset.CodingType != CodingType.Audio_DolbyDigitalPlus_Primary) {
                 totalTime = info.TimeInf.StartTime + offset + duration;
                 if (totalTime > info.TimeInf.EndTime) {
                     // An end that runs past the clip end is accepted only when both times fall in
@@ -51,7 +43,7 @@ namespace QuareTor.Engine.Stream {
                     if (CmpAudioPTSByTimeCode(totalTime, info.TimeInf.EndTime, frameMode)) {
                         duration = duration - (totalTime - info.TimeInf.EndTime);
                     } else {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
                         return false;
                     }
                 }
@@ -61,18 +53,18 @@ namespace QuareTor.Engine.Stream {
             using (MUI.MUIVESInfo muiInfo = new MUI.MUIVESInfo(audioAsset.FilePath))
             using (MuiXuiVesInfo xuiInfo = new MuiXuiVesInfo(audioAsset.FilePath)) {
                 if (null == muiInfo || null == xuiInfo) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_FailedCheckMuiUnit);
                     return false;
                 }
 
-                if (orgOffset != 0 && info.ClipStreamType == ClipStreamType.AUDIO_STREAM) {
+                if (orgOffset != 0 && info.ClipStreamType == ClipStreamType.PrimaryAudio) {
                     // The unit lookup works in stream PTS, so the clip-relative offset is shifted
                     // by the stream's first PTS. A zero offset skips the search and stays at the
                     // stream start.
                     totalTime = orgOffset + (ulong)muiInfo.StartPTS;
                     // This gives the starting unit for a backward walk. A negative number means no
                     // full unit was found at or before that PTS.
-                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.AAU_FULL);
+                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.FR_CORE);
                     UnitInfo unitInfo = null;
 
                     // Walks unit numbers downward until a usable full frame is found. It exits
@@ -80,24 +72,24 @@ namespace QuareTor.Engine.Stream {
                     // below zero or a unit cannot be read.
                     while (true) {
                         if (newUnitNo < 0) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
                         unitInfo = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo);
 
                         if (null == unitInfo) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
-                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.AAU_FULL) {
-                            if (audioAsset.CodingType == CodingType.DOLBY_DIGITAL_PLUS) {
+                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_CORE) {
+                            if (audioAsset.CodingType == CodingType.Audio_DolbyDigitalPlus_Primary) {
                                 // For Dolby Digital Plus, a full unit counts as a core start only
                                 // when the next unit is a sub unit with the same PTS. Otherwise
                                 // the walk steps back one unit and tries again.
                                 UnitInfo core7Unit = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo + 1);
-                                if (null == core7Unit || MuiXuiVesInfo.Frametype.AAU_SUB != core7Unit.FrameType || unitInfo.PTS != core7Unit.PTS) {
+                                if (null == core7Unit || MuiXuiVesInfo.Frametype.FR_EXTENSION != core7Unit.FrameType || unitInfo.PTS != core7Unit.PTS) {
                                     newUnitNo -= 1;
                                     continue;
                                 }
@@ -129,13 +121,13 @@ namespace QuareTor.Engine.Stream {
                                     TimeCode tcAOffset = TimeConverter.PTSToTimeCode_Audio(offset, frameMode, false);
                                     TimeCode frameOffset = TimeConverter.PTSToTimeCode_Audio(offset, frameMode, true);
                                     string correctTimeMsg;
-                                    if (audioAsset.CodingType == CodingType.DOLBY_DIGITAL_PLUS) {
+                                    if (audioAsset.CodingType == CodingType.Audio_DolbyDigitalPlus_Primary) {
                                         correctTimeMsg = ErrMsg.ErrStr_CannotSetEsTimeInClipForAudioDLL_CorrectTime_Offset;
                                     } else {
                                         correctTimeMsg = ErrMsg.ErrStr_CannotSetEsTimeInClipForAudio_CorrectTime_Offset;
                                     }
-                                    LogCtrl.OutPut(LogWindowType.NORMAL,
-                                                   LogType.WARNING,
+                                    LogCtrl.OutPut(LogWindowType.Result,
+                                                   LogType.Warning,
                                                    correctTimeMsg,
                                                    tcAOffset.Hours,
                                                    tcAOffset.Minutes,
@@ -169,34 +161,34 @@ namespace QuareTor.Engine.Stream {
                     if (CmpAudioPTSByTimeCode(totalTime, info.TimeInf.EndTime, frameMode)) {
                         duration = duration - (totalTime - info.TimeInf.EndTime);
                     } else {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_OffsetIsMoreThanEndTime);
                         return false;
                     }
                 }
 
-                if (audioAsset.CodingType == CodingType.PCM || audioAsset.CodingType == CodingType.PCM_MASTER_AUDIO) {
+                if (audioAsset.CodingType == CodingType.Audio_Wave || audioAsset.CodingType == CodingType.Audio_Wave) {
                     if (info.TimeInf.EndTime == (offset + duration)) {
                         return true;
                     }
 
                     totalTime = offset + duration + (ulong)muiInfo.StartPTS;
-                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.AAU_FULL);
+                    newUnitNo = xuiInfo.GetMUIUnitNoFromPts(totalTime, MuiXuiVesInfo.Frametype.FR_CORE);
                     UnitInfo unitInfo = null;
 
                     while (true) {
                         if (newUnitNo < 0) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
                         unitInfo = xuiInfo.GetMUIUnitInfoFromUnitNoForAudio(newUnitNo);
 
                         if (null == unitInfo) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_NotFoundCore);
                             return false;
                         }
 
-                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.AAU_FULL) {
+                        if (unitInfo.FrameType == MuiXuiVesInfo.Frametype.FR_CORE) {
                             if ((ulong)((long)info.TimeInf.EndTime + muiInfo.StartPTS) > (ulong)unitInfo.PTS) {
                                 duration = (ulong)unitInfo.PTS - (offset + (ulong)muiInfo.StartPTS);
                                 if (CmpAudioPTSByTimeCode(orgOffset, offset, frameMode)) {
@@ -206,8 +198,8 @@ namespace QuareTor.Engine.Stream {
                                     TimeCode frameOrgDuration = TimeConverter.PTSToTimeCode_Audio(orgOffset + orgDuration, frameMode, true);
                                     TimeCode tcADuration = TimeConverter.PTSToTimeCode_Audio(offset + duration, frameMode, false);
                                     TimeCode frameDuration = TimeConverter.PTSToTimeCode_Audio(offset + duration, frameMode, true);
-                                    LogCtrl.OutPut(LogWindowType.NORMAL,
-                                                   LogType.WARNING,
+                                    LogCtrl.OutPut(LogWindowType.Result,
+                                                   LogType.Warning,
                                                    ErrMsg.ErrStr_CannotSetEsTimeInClipForAudioDDP_CorrectTime_End,
                                                    tcADuration.Hours,
                                                    tcADuration.Minutes,
@@ -263,24 +255,24 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanSetEsOffsetTimeFromVideo(ClipInfo clipInfo, ClipStreamType streamType, int streamIdx, ulong offsetFromVideo, ProjectMng pmg) {
             if (null == clipInfo || null == pmg) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
-            if (ClipStreamType.MUX_STREAM != streamType) {
+            if (ClipStreamType.Video != streamType) {
                 clipInfo.GetClipStreamInfo(streamType, streamIdx);
                 // The offset is measured against the clip's first MUX stream. Without that stream
                 // there is no video to be offset from.
-                ClipStreamInfo refStream = clipInfo.GetClipStreamInfo(ClipStreamType.MUX_STREAM, 0);
+                ClipStreamInfo refStream = clipInfo.GetClipStreamInfo(ClipStreamType.Video, 0);
                 if (null == refStream) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoIsNotRegistered);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoIsNotRegistered);
                     return false;
                 }
 
                 // The offset must be strictly less than the video duration. An offset equal to the
                 // duration is rejected.
                 if (offsetFromVideo >= (uint)refStream.TimeInf.Duration) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                     return false;
                 }
             }
@@ -294,23 +286,23 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanUpdateObjTimeWithUpdatingAsset(ClipInfo clipInfo, ClipStreamType clipStreamType, AbstractAsset streamAssetObj, AbstractAsset oldStreamAssetObj, ProjectMng pmg) {
             if (null == clipInfo || null == streamAssetObj) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // offsetFromVideoチェック
-            if (ObjectType.VIDEO == streamAssetObj.ObjectType && ClipStreamType.MUX_STREAM == clipStreamType) {
+            if (ObjectType.Video == streamAssetObj.ObjectType && ClipStreamType.Video == clipStreamType) {
                 // When a new video asset replaces the MUX stream, every existing elementary-stream
                 // offset is checked against the new video's duration, not the old one.
                 ulong videoDuration = ((VideoAsset)streamAssetObj).Duration;
                 // This depends on the ClipStreamType values from AUDIO_STREAM to MENU_STREAM being
                 // a contiguous integer range. Reordering the enum would change which stream types
                 // are checked.
-                for (int i = ((int)(ClipStreamType.AUDIO_STREAM)); i <= ((int)(ClipStreamType.MENU_STREAM)); i++) {
+                for (int i = ((int)(ClipStreamType.PrimaryAudio)); i <= ((int)(ClipStreamType.IG)); i++) {
                     ArrayList streamInfos = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                     foreach (ClipStreamInfo info in streamInfos) {
                         if (info.TimeInf.OffsetFromVideo >= videoDuration) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                             return false;
                         }
                     }
@@ -320,7 +312,7 @@ namespace QuareTor.Engine.Stream {
             // ObjにESが登録されているかチェック
             ClipStreamInfo streamObj = clipInfo.GetClipStreamInfo(clipStreamType, streamAssetObj.ID);
             if (null == streamObj) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
@@ -328,24 +320,24 @@ namespace QuareTor.Engine.Stream {
             // asset with unchanged timing is accepted here.
             if (IsClipStreamTimeInfChanged(clipStreamType, streamAssetObj, oldStreamAssetObj, streamObj)) {
                 if (!IsAllowedToChangeClipStreamTimeInf(clipStreamType, streamAssetObj)) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotUpdateEs_DurationIsZero, streamAssetObj.Name);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotUpdateEs_DurationIsZero, streamAssetObj.Name);
                     return false;
                 }
                 // Only a MUX stream change in a clip that play items use can affect main-path
                 // video. Each referencing play item is checked along with its angle.
-                if (clipInfo.IsUsedByPlayItem && ClipStreamType.MUX_STREAM == clipStreamType) {
+                if (clipInfo.IsUsedByPlayItem && ClipStreamType.Video == clipStreamType) {
                     foreach (ClipInfo.RefPlayItemInfo refPlayItem in clipInfo.AllPlayItemRefs) {
                         PlayList playList = (PlayList)pmg.GetPlayList(refPlayItem.PlayListID);
                         // A reference to a missing play list or play item is treated as an
                         // application error, not as a user error.
                         if (null == playList) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
                         PlayItem playItem = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                         if (null == playItem) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                             return false;
                         }
 
@@ -368,35 +360,35 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanUpdateObjTimeWithUpdatingPLMarkDuration(ClipInfo clipInfo, ClipStreamType clipStreamType, VideoAsset videoAsset, ulong videoDuration, ProjectMng pmg) {
             if (null == clipInfo || null == videoAsset) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // offsetFromVideoチェック
-            if (ClipStreamType.MUX_STREAM == clipStreamType) {
-                for (int i = ((int)(ClipStreamType.AUDIO_STREAM)); i <= ((int)(ClipStreamType.MENU_STREAM)); i++) {
+            if (ClipStreamType.Video == clipStreamType) {
+                for (int i = ((int)(ClipStreamType.PrimaryAudio)); i <= ((int)(ClipStreamType.IG)); i++) {
                     ArrayList streamInfos = clipInfo.GetClipStreamInfoArrayByStreamType((ClipStreamType)i);
                     foreach (ClipStreamInfo info in streamInfos) {
                         // An offset equal to the new video duration is also rejected.
                         if (info.TimeInf.OffsetFromVideo >= videoDuration) {
-                            LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
+                            LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotSetEsTimeInClip_VideoOffsetIsMoreThanDuration);
                             return false;
                         }
                     }
                 }
             }
 
-            if (clipInfo.IsUsedByPlayItem && ClipStreamType.MUX_STREAM == clipStreamType) {
+            if (clipInfo.IsUsedByPlayItem && ClipStreamType.Video == clipStreamType) {
                 foreach (ClipInfo.RefPlayItemInfo refPlayItem in clipInfo.AllPlayItemRefs) {
                     PlayList playList = (PlayList)pmg.GetPlayList(refPlayItem.PlayListID);
                     if (null == playList) {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
                     PlayItem playItem = playList.GetPlayItemByID(refPlayItem.PlayItemID);
                     if (null == playItem) {
-                        LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return false;
                     }
 
@@ -417,23 +409,23 @@ namespace QuareTor.Engine.Stream {
         /// <param name="mainStreamIdxListList">indexがClipStreamType順で、中に対象ストリームのindexが格納されているArrayList</param>
         public static bool CanAddClipToPlayItem(PlayList playList, PlayItem playItem, int angleIndex, ClipInfo clipInfo, ArrayList mainStreamIdxListList, ProjectMng pmg) {
             if (null == playItem || null == clipInfo || null == mainStreamIdxListList || null == pmg) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // A clip whose application type was never set is reported with its own message before
             // the general type check.
-            if (ClipInfo.ApplicationTypes.NULL == clipInfo.ApplicationType) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_UnknownAppType);
+            if (ClipInfo.ApplicationTypes.Unknown == clipInfo.ApplicationType) {
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_UnknownAppType);
                 return false;
             }
 
             // Only video and the two slideshow application types may be placed in a play item.
-            if (ClipInfo.ApplicationTypes.VIDEO != clipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.SLIDESHOW != clipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE != clipInfo.ApplicationType) {
+            if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType &&
+                ClipInfo.ApplicationTypes.TimebaseSlideshow != clipInfo.ApplicationType &&
+                ClipInfo.ApplicationTypes.BrowsableSlideshow != clipInfo.ApplicationType) {
 
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_InvalidAppType);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_InvalidAppType);
                 return false;
             }
 
@@ -454,8 +446,8 @@ namespace QuareTor.Engine.Stream {
             // is added.
             result = CheckSubPathAboutApptypeOfMainPath(playList, clipInfo.ApplicationType);
             if (!result) {
-                LogCtrl.OutPut(LogWindowType.NORMAL,
-                               LogType.ERROR,
+                LogCtrl.OutPut(LogWindowType.Result,
+                               LogType.Error,
                                ErrMsg.ErrStr_CannotAddClipToPlayItem_MismatchBetweenMainTypeAndSubType, 
                                playItem.ID,
                                playItem.Name,
@@ -464,7 +456,7 @@ namespace QuareTor.Engine.Stream {
             }
 
             // ESチェック
-            for (int i = (int)(ClipStreamType.MUX_STREAM); i <= (int)(ClipStreamType.OTHER_STREAM); i++) {
+            for (int i = (int)(ClipStreamType.Video); i <= (int)(ClipStreamType.EndStreamType); i++) {
                 ArrayList streamIdxList = (ArrayList)mainStreamIdxListList[i];
                 // A null or empty index list means no streams of that type are added, so that type
                 // is skipped.
@@ -490,8 +482,8 @@ namespace QuareTor.Engine.Stream {
                         // the number of selected streams of this type.
                         if (0 == angleIndex) {
                             if (IsReachedMaxLimitOfStreamInSTN_table(playItem, (ClipStreamType)i, (ushort)streamIdxList.Count)) {
-                                LogCtrl.OutPut(LogWindowType.NORMAL,
-                                               LogType.ERROR,
+                                LogCtrl.OutPut(LogWindowType.Result,
+                                               LogType.Error,
                                                ErrMsg.ErrStr_CannotAddClipToPlayItem_MaxStreamInStnTable,
                                                playItem.ID,
                                                playItem.Name);
@@ -511,13 +503,13 @@ namespace QuareTor.Engine.Stream {
         /// </summary>
         public static bool CanAddMainAngleToPlayItem(PlayList playList, PlayItem playItem, ClipInfo clipInfo, ProjectMng pmg) {
             if (null == playList || null == playItem || null == clipInfo) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
 
             // hasclipチェック
             if (playItem.HasClip) {
-                LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_HasMainClip);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_HasMainClip);
                 return false;
             }
 
@@ -526,13 +518,13 @@ namespace QuareTor.Engine.Stream {
             // slideshow play lists accept anything except those. Other play list types are not
             // restricted here.
             if (plType == PlayListType.BrowsableSlidshow) {
-                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsOnlyForBrowsable);
+                if (clipInfo.ApplicationType != ClipInfo.ApplicationTypes.BrowsableSlideshow) {
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsOnlyForBrowsable);
                     return false;
                 }
             } else if (plType == PlayListType.NotBrowsableSlidshow) {
-                if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.SLIDESHOW_BROWSABLE) {
-                    LogCtrl.OutPut(LogWindowType.NORMAL, LogType.ERROR, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsNotForBrowsable);
+                if (clipInfo.ApplicationType == ClipInfo.ApplicationTypes.BrowsableSlideshow) {
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddClipToPlayItem_PlayListIsNotForBrowsable);
                     return false;
                 }
             }

@@ -62,29 +62,29 @@ namespace QuareTor.Engine.Stream
                 || selIdxListList == null
                 || pmg            == null)
             {
-                LogCtrl.OutPut(LogWindowType.BD_CLIP,
+                LogCtrl.OutPut(LogWindowType.Result,
                                LogType.Error,
                                ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
             
             // [チェック] クリップのアプリケーションタイプ（不明）
-            if (ClipInfo.ApplicationTypes.UNKNOWN
+            if (ClipInfo.ApplicationTypes.Unknown
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_UnknownAppType);
                 return false;
             }
             
             // [チェック] クリップのアプリケーションタイプ -> 不正
-            if (ClipInfo.ApplicationTypes.RESERVED
+            if (ClipInfo.ApplicationTypes.Unknown
                                   == clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(
-                    LogWindowType.BD_CLIP,
+                    LogWindowType.Result,
                     LogType.Error,
                     ErrMsg.ErrStr_CannotAddClipToSubPlayItem_InvalidAppType);
                 return false;
@@ -119,7 +119,7 @@ namespace QuareTor.Engine.Stream
                 // サブパスタイプ -> サブプレイアイテムにアプリケーション
                 //                   タイプのクリップの追加は不可能です。
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_InvalidAppType);
                 return false;
@@ -154,26 +154,26 @@ namespace QuareTor.Engine.Stream
             // refused when an async sub path already has a selected IG stream. Adding an async
             // type is refused when the clip has IG, an IG stream is selected (slot 3), and an
             // AVMUX sub path already exists.
-            if (subPath.SubPathType == SubPathType.AVMUX
-             || subPath.SubPathType == SubPathType.ASYNC_PIP_PG
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY
-             || subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS)
+            if (subPath.SubPathType == SubPathType.InMux_Sync_PiP
+             || subPath.SubPathType == SubPathType.OutOfMux_ASync_PiP
+             || subPath.SubPathType == SubPathType.IGMenu
+             || subPath.SubPathType == SubPathType.TextST)
             {
                 for (int i=0; i<playList.Number_of_SubPaths; i++)
                 {
                     SubPath subPathT = playList.GetSubPathByIdx(i);
                     
                     // サブパスを比較
-                    if (subPath.SubPathType == SubPathType.AVMUX)
+                    if (subPath.SubPathType == SubPathType.InMux_Sync_PiP)
                     {
                         // 予定 -> AVMUX
                         
                         if ((   subPathT.SubPathType
-                                    == SubPathType.ASYNC_PIP_PG
+                                    == SubPathType.OutOfMux_ASync_PiP
                              || subPathT.SubPathType
-                                    == SubPathType.ASYNC_IMAGE_OVERLAY
+                                    == SubPathType.IGMenu
                              || subPathT.SubPathType
-                                    == SubPathType.ASYNC_PRESENTATION_GRAPHICS
+                                    == SubPathType.TextST
                             )
                          && HasSelectedIGStreamInSubPath(subPathT, pmg)
                            )
@@ -183,7 +183,7 @@ namespace QuareTor.Engine.Stream
                             // ASYNC_PRESENTATION_GRAPHICSタイプのサブパスに
                             // IG有ESが存在する場合は追加不可
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_OtherSubPathHasIg);
                             
@@ -191,11 +191,11 @@ namespace QuareTor.Engine.Stream
                         }
                     }
                     else if (subPath.SubPathType
-                                == SubPathType.ASYNC_PIP_PG
+                                == SubPathType.OutOfMux_ASync_PiP
                              || subPath.SubPathType
-                                == SubPathType.ASYNC_IMAGE_OVERLAY
+                                == SubPathType.IGMenu
                              || subPath.SubPathType
-                                == SubPathType.ASYNC_PRESENTATION_GRAPHICS
+                                == SubPathType.TextST
                             )
                     {
                         // 予定 -> ASYNC_PIP_PG or ASYNC_IMAGE_OVERLAY or
@@ -204,7 +204,7 @@ namespace QuareTor.Engine.Stream
                         if (0 < clipInfo.IGStreamNum
                           && (   (ArrayList)selIdxListList[3] != null
                                && 1 <= ((ArrayList)selIdxListList[3]).Count)
-                         && subPathT.SubPathType == SubPathType.AVMUX
+                         && subPathT.SubPathType == SubPathType.InMux_Sync_PiP
                            )
                         {
                             // ASYNC_PIP_PG or ASYNC_IMAGE_OVERLAY or
@@ -215,7 +215,7 @@ namespace QuareTor.Engine.Stream
                             // 追加不可
                             
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_PlayListHasSubPathIGMenu);
                             return false;
@@ -290,7 +290,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // チェック対象のPlayItemが見つからない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -302,7 +302,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // PlayItemにクリップ情報がない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoClipInPlayItemRefSubPlayItem);
                         return false;
@@ -315,7 +315,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップインフォが読み込み不可
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -326,7 +326,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // ビデオストリームが設定されていない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_NoVideoInClipRefSubPlayItem);
                         return false;
@@ -339,7 +339,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // 再生区間定義STN_tableにビデオストリームが存在しない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoSelectionOfVideoInPlayItemRefSubPlayItem);
                         return false;
@@ -389,7 +389,7 @@ namespace QuareTor.Engine.Stream
                     // -> Main/SubPlayItem間の同期情報が
                     //    存在しないのは不正
                     LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return false;
@@ -412,7 +412,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // チェック対象のPlayItemが見つからない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -423,7 +423,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // PlayItemにクリップ情報がない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoClipInPlayItemRefSubPlayItem);
                         return false;
@@ -436,7 +436,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップインフォが読み込み不可
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_ApplicationError);
                         return false;
@@ -447,7 +447,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // ビデオストリームが設定されていない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_NoVideoInClipRefSubPlayItem);
                         return false;
@@ -460,7 +460,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // 再生区間定義STN_tableにビデオストリームが存在しない
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_NoSelectionOfVideoInPlayItemRefSubPlayItem);
                         return false;
@@ -474,12 +474,12 @@ namespace QuareTor.Engine.Stream
                     // refTCFrameMode is filled by the call and not used afterwards here. A clip
                     // whose selected ESs add up to 0 frames is refused.
                     ulong clipTimeNum = ClipStreamLib.GetClipTimeBySelectES(
-                          clipInfo, selIdxListList, true, ref refTCFrameMode);
+                          clipInfo, selIdxListList, true, out refTCFrameMode);
                     if (clipTimeNum == 0)
                     {
                         // クリップの再生時間が0フレーム
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_CannotAddClipToSubPlayItem_DurationIsZero);
                         return false;
@@ -502,7 +502,7 @@ namespace QuareTor.Engine.Stream
                     if (flag2 == false)
                     {
                         LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Error,
                             ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                         
@@ -518,7 +518,7 @@ namespace QuareTor.Engine.Stream
                     
                     // 設定されていない -> 不正
                     LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                     return false;
@@ -531,8 +531,8 @@ namespace QuareTor.Engine.Stream
             // Only the asynchronous PG and image overlay sub path types group several sub play
             // items under the same sync play item. For every other type refSubPIIdx stays 0, so
             // the stream-limit check below always applies to them.
-            if (subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY)
+            if (subPath.SubPathType == SubPathType.TextST
+             || subPath.SubPathType == SubPathType.IGMenu)
             {
                 refSubPIIdx = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
             }
@@ -611,7 +611,7 @@ namespace QuareTor.Engine.Stream
                                 
                                 // STN_tableの定義数の最大値に達している
                                 LogCtrl.OutPut(
-                                      LogWindowType.BD_CLIP,
+                                      LogWindowType.Result,
                                       LogType.Error,
                                       ErrMsg.ErrStr_CannotAddClipToSubPlayItem_MaxStreamInStnTable,
                                       syncPlayItem.ID,
@@ -757,7 +757,7 @@ namespace QuareTor.Engine.Stream
             {
                 // アプリケーションエラー
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                 return false;
@@ -765,8 +765,8 @@ namespace QuareTor.Engine.Stream
 
             SubPlayItem wkSubPI = null;
             
-            if (subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-             || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY)
+            if (subPath.SubPathType == SubPathType.TextST
+             || subPath.SubPathType == SubPathType.IGMenu)
             {
                 int index = subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
                 if (index == 0)
@@ -796,7 +796,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // アプリケーションエラー
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             return false;
@@ -808,7 +808,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // クリップ情報の取得に失敗
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Error,
                                     ErrMsg.ErrStr_ApplicationError);
                             return false;
@@ -825,7 +825,7 @@ namespace QuareTor.Engine.Stream
                         {
                             // サブプレイアイテム間の Composition が不整合！
                             LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Warning,
                                 ErrMsg.ErrStr_CompositionMismatchBetweenSubPlayItems,
                                 wkSubPI.ID,
@@ -851,11 +851,11 @@ namespace QuareTor.Engine.Stream
                     {
                         // サブプレイアイテム間の Composition が不整合！
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotRemoveEsFromClip_NoSelectionEsInClipOfSubPlayItem);
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Info,
                                 ErrMsg.ErrStr_Common_FollowingMessage);
                         
@@ -863,7 +863,7 @@ namespace QuareTor.Engine.Stream
                         {
                             wkSubPI = (SubPlayItem)errSubPIList[i];
                             LogCtrl.OutPut(
-                                    LogWindowType.BD_CLIP,
+                                    LogWindowType.Result,
                                     LogType.Info,
                                     ErrMsg.ErrStr_CannnotRemoveClipToSubPlayItem_SubPlayItemInfo,
                                     wkSubPI.ID,
@@ -920,7 +920,7 @@ namespace QuareTor.Engine.Stream
             {
                 // アプリケーションエラー
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_ApplicationError);
                 return false;
@@ -943,15 +943,15 @@ namespace QuareTor.Engine.Stream
             {
                 // クリップ内にストリームがない
                 LogCtrl.OutPut(
-                        LogWindowType.BD_CLIP,
+                        LogWindowType.Result,
                         LogType.Error,
                         ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                 return false;
             }
             #endregion
             
-            if ( subPath.SubPathType == SubPathType.ASYNC_PRESENTATION_GRAPHICS
-                || subPath.SubPathType == SubPathType.ASYNC_IMAGE_OVERLAY )
+            if ( subPath.SubPathType == SubPathType.TextST
+                || subPath.SubPathType == SubPathType.IGMenu )
             {
                 int index =
                     subPath.GetSubPlayItemIdxSameSyncPI(subPlayItem.ID);
@@ -968,7 +968,7 @@ namespace QuareTor.Engine.Stream
                                             (int)subPlayItem.Sync_PlayItem_id, 0);
                     
                     LogCtrl.OutPut(
-                            LogWindowType.BD_CLIP,
+                            LogWindowType.Result,
                             LogType.Warning,
                             ErrMsg.ErrStr_CompositionMismatchBetweenSubPlayItems,
                             subPlayItem.ID,
@@ -979,7 +979,7 @@ namespace QuareTor.Engine.Stream
                     {
                         // クリップ内にストリームがない
                         LogCtrl.OutPut(
-                                LogWindowType.BD_CLIP,
+                                LogWindowType.Result,
                                 LogType.Error,
                                 ErrMsg.ErrStr_CannotAddClipToSubPlayItem_NoEsSelection);
                         return false;
@@ -1138,13 +1138,13 @@ namespace QuareTor.Engine.Stream
         {
             // Only RESERVED is refused here. UNKNOWN and RESERVED were already rejected earlier in
             // the add path, so through CanAddClipToSubPlayItem this check always passes.
-            if (ClipInfo.ApplicationTypes.RESERVED
+            if (ClipInfo.ApplicationTypes.Unknown
                 == clipInfo.ApplicationType)
             {
                 // SubPlayItemのMainClipへのクリップ設定可能な
                 // アプリケーションタイプではない
                 LogCtrl.OutPut(
-                      LogWindowType.BD_CLIP,
+                      LogWindowType.Result,
                       LogType.Error,
                       ErrMsg.ErrStr_CannotAddClipToSubPlayItem_AppTypeIsBrowsable);
                 return false;
@@ -1183,7 +1183,7 @@ namespace QuareTor.Engine.Stream
             {
                 // 設定可能な最大数に達している
                 LogCtrl.OutPut(
-                          LogWindowType.BD_CLIP,
+                          LogWindowType.Result,
                           LogType.Error,
                           ErrMsg.ErrStr_MaxMultiClipEntries);
                 return false;
@@ -1194,15 +1194,15 @@ namespace QuareTor.Engine.Stream
                                (ClipInfo)pmg.GetClipInfo(subPlayItem.ClipInfoID);
             // Extra clip entries are allowed only when the existing main clip is a browsable
             // slideshow or an HDMV presentation clip.
-            if (ClipInfo.ApplicationTypes.BROWSABLE_SLIDESHOW !=
+            if (ClipInfo.ApplicationTypes.BrowsableSlideshow !=
                       subPlayItemClipInfo.ApplicationType &&
-                ClipInfo.ApplicationTypes.HDMV_PRESENTATION !=
+                ClipInfo.ApplicationTypes.MusicForBrowsableSlideShow !=
                       subPlayItemClipInfo.ApplicationType )
             {
                 // MultiClipEntrysへのクリップ設定可能な
                 // アプリケーションタイプではない
                 LogCtrl.OutPut(
-                  LogWindowType.BD_CLIP,
+                  LogWindowType.Result,
                   LogType.Error,
                   ErrMsg.ErrStr_CannotAddClipToSubPlayItem_MultiClipInvalidAppType);
                 return false;
@@ -1215,7 +1215,7 @@ namespace QuareTor.Engine.Stream
                 // サブプレイアイテム内に同一クリップインフォが
                 // 既に定義されている
                 LogCtrl.OutPut(
-                     LogWindowType.BD_CLIP,
+                     LogWindowType.Result,
                      LogType.Error,
                      ErrMsg.ErrStr_CannotAddClipToSubPlayItem_SameClipAlreadyExists);
                 return false;
@@ -1253,7 +1253,7 @@ namespace QuareTor.Engine.Stream
                 || clipInfo       == null
                 || pmg            == null)
             {
-                LogCtrl.OutPut(LogWindowType.BD_CLIP, LogType.Error,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                            ErrMsg.ErrStr_ApplicationError);
                 return false;
             }
@@ -1264,7 +1264,7 @@ namespace QuareTor.Engine.Stream
                         != true)
             {
                 // 指定したクリップインフォがSubPlayItemに設定されていない
-                LogCtrl.OutPut(LogWindowType.BD_CLIP, LogType.Error,
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                            ErrMsg.ErrStr_NoClipInSubPlayItem);
                 return false;
             }

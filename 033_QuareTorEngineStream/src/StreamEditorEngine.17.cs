@@ -5,16 +5,11 @@ using QuareTor.Common.Interface;
 using QuareTor.Library;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Asset.StillImage;
 using QuareTor.Resource;
 using QuareTor.UI.Log;
 using QuareTor.Objects.BD;
 using QuareTor.Common;
-using QuareTor.Library.ChapterImport;
-using MUI = QuareTor.Library.Mui.MultiLanguage;
-using QuareTor.Engine.BD;
 using QuareTor.Library.BD;
-using QuareTor.Library.ImportInfoStoraged;
 using System.Windows.Forms;
 using QuareTor.Environment;
 
@@ -37,7 +32,7 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = playList.GetPlayItemByID(playItemID);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -46,7 +41,7 @@ namespace QuareTor.Engine.Stream
                 case ClipStreamType.Video:
                     authAppResult = RemoveVideoStreamToRefPlayItem(ref playList, ref playItem, angleIdx, clipStreamInfo);
                     break;
-                case ClipStreamType.Audio:
+                case ClipStreamType.PrimaryAudio:
                     authAppResult = RemovePrimaryAudioStreamToRefPlayItem(ref playList, ref playItem, angleIdx, clipStreamInfo);
                     break;
 
@@ -61,7 +56,7 @@ namespace QuareTor.Engine.Stream
                 // A text subtitle reaching a play item is treated as an application error, and the
                 // result stays Error.
                 case ClipStreamType.TextST:
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     break;
 
                 // Secondary streams have no entry in a play item's own table here, so removal
@@ -89,14 +84,14 @@ namespace QuareTor.Engine.Stream
             SubPath subPath = playList.GetSubPathByID(subPathID);
             if (null == subPath)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
             SubPlayItem subPlayItem = subPath.GetSubPlayItemByID(subPlayItemID);
             if (null == subPlayItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -105,7 +100,7 @@ namespace QuareTor.Engine.Stream
             PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
             if (null == playItem)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -117,7 +112,7 @@ namespace QuareTor.Engine.Stream
                     authAppResult.Code = AuthAppResultCode.Success;
                     break;
 
-                case ClipStreamType.Audio:
+                case ClipStreamType.PrimaryAudio:
                     authAppResult = RemovePrimaryAudioStreamToRefSubPlayItem(ref playList, ref subPath, ref subPlayItem, ref playItem, clipStreamInfo);
                     break;
 
@@ -167,10 +162,10 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.Video, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The item is marked for refresh even if the add failed and only logged, so the
@@ -196,10 +191,10 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PrimaryAudio, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -224,10 +219,10 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PGStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.PG_TextST, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -252,10 +247,10 @@ namespace QuareTor.Engine.Stream
 
                 ushort streamPID = clipInfo.GetStreamPID(clipStreamInfo);
 
-                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.IGStream, streamPID, clipStreamInfo);
+                authAppResult = playItem.AddStreamToSTN_tableFromPlayItem(StreamType.IG, streamPID, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -280,10 +275,10 @@ namespace QuareTor.Engine.Stream
                 // use the play list ID.
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryVideoStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.Video, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The item is marked for refresh even when the removal failed and was only logged.
@@ -307,10 +302,10 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryAudioStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PrimaryAudio, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -333,10 +328,10 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PGStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.PG_TextST, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -359,10 +354,10 @@ namespace QuareTor.Engine.Stream
             {
                 PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playItem.ParentObjectID);
 
-                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.IGStream, clipStreamInfo);
+                authAppResult = playItem.RemoveStreamInSTN_tableFromPlayItem(StreamType.IG, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 int playItemIdx = playList.GetPlayItemIndex(playItem.ID);
@@ -380,7 +375,7 @@ namespace QuareTor.Engine.Stream
         #region - StreamInfo, Clip, SubPath
         /// <summary>
         /// Adds a primary audio entry that points into a sub-path clip. The target is the
-        /// synchronized play item, or every play item for AsyncPIP.
+        /// synchronized play item, or every play item for OutOfMux_ASync_PiP.
         /// </summary>
         private AuthAppResult AddPrimaryAudioStreamToRefSubPlayItem(ref PlayList playList, ref SubPath subPath, ref SubPlayItem subPlayItem, ref PlayItem syncPlayItem,
                                                                     ClipStreamInfo clipStreamInfo, ClipInfo clipInfo)
@@ -388,14 +383,14 @@ namespace QuareTor.Engine.Stream
             AuthAppResult authAppResult = new AuthAppResult(AuthAppResultCode.Error);
             PlayListUpdateInfo playListUpdateInfo = GetPlayListUpdateInfo(playList.ID);
 
-            // An AsyncPIP audio stream needs a known frame mode. With Unknown, an error is logged
+            // An OutOfMux_ASync_PiP audio stream needs a known frame mode. With Unknown, an error is logged
             // and Error is returned before any table is changed.
-            if (SubPathType.AsyncPIP == subPath.SubPathType)
+            if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 TCFrameMode frameMode = ClipStreamLib.GetFrameModeFromStreamInfo(clipStreamInfo);
-                if (TCFrameMode.Unknown == frameMode)
+                if (TCFrameMode.TC_Rate_Unknown == frameMode)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_UnknownFrameRate);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_UnknownFrameRate);
                     return authAppResult;
                 }
             }
@@ -416,7 +411,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -425,30 +420,30 @@ namespace QuareTor.Engine.Stream
             ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
             if (0xffff == clipIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
-            // For an AsyncPIP sub-path the audio entry goes into every play item of the list, not
+            // For an OutOfMux_ASync_PiP sub-path the audio entry goes into every play item of the list, not
             // just the synchronized one, and each touched index is recorded. Any null item or a
             // result of Error stops the loop at once, so items already updated stay updated.
-            if (SubPathType.AsyncPIP == subPath.SubPathType)
+            if (SubPathType.OutOfMux_ASync_PiP == subPath.SubPathType)
             {
                 for (int playItemIdx = 0; playItemIdx < playList.Number_of_PlayItems; playItemIdx++)
                 {
                     PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
                     if (null == playItem)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
-                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                     // Only Error aborts the loop; any other non-Success code carries on to the
                     // next play item.
                     if (AuthAppResultCode.Error == authAppResult.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
@@ -459,22 +454,22 @@ namespace QuareTor.Engine.Stream
                 // other non-Success code from an earlier item is not reported.
                 authAppResult.Code = AuthAppResultCode.Success;
             }
-            else if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            else if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
             }
             else
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudioStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PrimaryAudio, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
             if (AuthAppResultCode.Success != authAppResult.Code)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             // The synchronized play item is recorded even when the add failed, so a partially
-            // changed item is still refreshed. For AsyncPIP it is recorded a second time after the
+            // changed item is still refreshed. For OutOfMux_ASync_PiP it is recorded a second time after the
             // loop.
             playListUpdateInfo.AddPlayItemIdx(subPlayItem.Sync_PlayItem_id);
 
@@ -504,31 +499,31 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
-            // A MainTSExtracted sub-path takes no clip index; the overload without one is used.
+            // An InMux_Sync_PiP sub-path takes no clip index; the overload without one is used.
             // Every other type must resolve the clip, and 0xffff means it is absent.
-            if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authAppResult;
                 }
 
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
             }
             else
             {
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
             }
 
             if (AuthAppResultCode.Success != authAppResult.Code)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
             }
 
             // The index is recorded whether or not the add succeeded.
@@ -560,7 +555,7 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
@@ -582,14 +577,14 @@ namespace QuareTor.Engine.Stream
                     PlayItem playItem = playList.GetPlayItemByIdx(playItemIdx);
                     if (null == playItem)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
-                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = playItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                     if (AuthAppResultCode.Error == authAppResult.Code)
                     {
-                        LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                         return authAppResult;
                     }
 
@@ -602,19 +597,19 @@ namespace QuareTor.Engine.Stream
             }
             else
             {
-                if (SubPathType.MainTSExtracted != subPath.SubPathType)
+                if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
                 {
-                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
 
                 }
                 else
                 {
-                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
+                    authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.IG, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipStreamInfo);
                 }
 
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 // The index is recorded whether or not the add succeeded.
@@ -640,7 +635,7 @@ namespace QuareTor.Engine.Stream
             // table change.
             if (0 == textSTAsset.DialogPresentations.Count)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_NoDialogPresentations);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_NoDialogPresentations);
                 return authAppResult;
             }
 
@@ -657,26 +652,26 @@ namespace QuareTor.Engine.Stream
             int subPathIdx = playList.GetSubPathIndex(subPath.ID);
             if (-1 == subPathIdx)
             {
-                LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 return authAppResult;
             }
 
-            // Only non-MainTSExtracted sub-paths add an entry here. A MainTSExtracted sub-path
+            // Only non-InMux_Sync_PiP sub-paths add an entry here. An InMux_Sync_PiP sub-path
             // falls through and returns the initial Error result, and no play item index is
             // recorded.
-            if (SubPathType.MainTSExtracted != subPath.SubPathType)
+            if (SubPathType.InMux_Sync_PiP != subPath.SubPathType)
             {
                 ushort clipIdx = subPlayItem.GetClipIndex(clipInfo.ID);
                 if (0xffff == clipIdx)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return authAppResult;
                 }
 
-                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PGStream, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
+                authAppResult = syncPlayItem.AddStreamToSTN_tableFromSubPlayItem(StreamType.PG_TextST, subPlayItem.ID, streamPID, (ushort)subPathIdx, clipIdx, clipStreamInfo);
                 if (AuthAppResultCode.Success != authAppResult.Code)
                 {
-                    LogCtrl.OutPut(LogWindowType.Analysis, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
                 }
 
                 playListUpdateInfo.AddPlayItemIdx(subPlayItem.Sync_PlayItem_id);
