@@ -13,7 +13,6 @@ using QuareTor.Objects.BD;
 using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Environment;
-using QuareTor.Engine.Data.InitialDescriptorManager;
 using QuareTor.Resource;
 
 namespace QuareTor.Engine.Data
@@ -62,7 +61,7 @@ namespace QuareTor.Engine.Data
         // -----------------------------------------
         public static CodingType GetCodingtType(string strPath)
         {
-            CodingType codingType = CodingType.Undefined;
+            CodingType codingType = CodingType.Unknown;
 
             if (strPath == null)
             {
@@ -74,16 +73,16 @@ namespace QuareTor.Engine.Data
 
             switch (strExtension)
             {
-                case ".wav": codingType = CodingType.WAV; break;
-                case ".pes": codingType = CodingType.PES; break;
-                case ".ies": codingType = CodingType.IES; break;
-                case ".tes": codingType = CodingType.TES; break;
-                case ".png": codingType = CodingType.PNG; break;
-                case ".tiff": case ".tif": codingType = CodingType.TIFF; break;
-                case ".otf": codingType = CodingType.OTF; break;
-                case ".jar": codingType = CodingType.JarPackage; break;
+                case ".wav": codingType = CodingType.Audio_Wave; break;
+                case ".pes": codingType = CodingType.PresentionGraphics; break;
+                case ".ies": codingType = CodingType.InteractiveGraphics; break;
+                case ".tes": codingType = CodingType.TextSubtitle; break;
+                case ".png": codingType = CodingType.Still_PNG; break;
+                case ".tiff": case ".tif": codingType = CodingType.Still_TIFF; break;
+                case ".otf": codingType = CodingType.Font_OpenType; break;
+                case ".jar": codingType = CodingType.Jar; break;
 
-                default: codingType = CodingType.Undefined; break;
+                default: codingType = CodingType.Unknown; break;
             }
 
             return codingType;
@@ -99,16 +98,16 @@ namespace QuareTor.Engine.Data
                                          long bdid,
                                          ArrayList objectInfos)
         {
-            ObjectType objType = ObjectType.ObjectTypeMax;
-            CodingType codingType = CodingType.Undefined;
+            ObjectType objType = ObjectType.Unknown;
+            CodingType codingType = CodingType.Unknown;
             string streamFilePath = null;
             long newObjID = 0;
             object newAsset = null;
-            VideoType videoType = VideoType.UNDEFINED;
+            VideoType videoType = VideoType.VideoType_Unknown;
             ArrayList streamPaths = new ArrayList();
             //------------------------------------
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             string extension = System.IO.Path.GetExtension(filePath);
 
@@ -121,13 +120,13 @@ namespace QuareTor.Engine.Data
                 // VESの場合
 
                 //	.INIファイルに記載されているストリームファイルパスの取得
-                GetVesInfo(filePath, out streamPaths, out objType, out codingType);
+                GetVesInfo(filePath, ref streamPaths, ref objType, ref codingType);
                 // A .ves file must give an object type, a coding type and at least one stream
                 // path, or it is rejected as a load failure.
-                if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType || streamPaths.Count == 0)
+                if (ObjectType.Unknown == objType || CodingType.Unknown == codingType || streamPaths.Count == 0)
                 {
                     // ファイルタイプの取得に失敗
-                    return WrapErrMsgOutPut(AuthAppResultCode.VesLoadFailure, filePath);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_GetEsTypeFailedFromVesFile, filePath);
                 }
             }
             else
@@ -135,14 +134,14 @@ namespace QuareTor.Engine.Data
                 // VES以外
 
                 //	ファイルタイプの取得
-                result.Code = GetFileTypeFromFilePath(filePath, out objType, out codingType);
+                result.Code = GetFileTypeFromFilePath(filePath, ref objType, ref codingType);
                 // The file's own path is added as the single stream path before the type check, so
                 // the list is never empty for files that are not .ves.
                 streamPaths.Add(filePath);
-                if (ObjectType.ObjectTypeMax == objType || CodingType.Undefined == codingType)
+                if (ObjectType.Unknown == objType || CodingType.Unknown == codingType)
                 {
                     // ファイルタイプの取得に失敗
-                    return WrapErrMsgOutPut(AuthAppResultCode.MigrationFailure, filePath);
+                    return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NotSuportedExtension, filePath);
                 }
             }
 
@@ -150,23 +149,23 @@ namespace QuareTor.Engine.Data
             // .存在するはずのビデオ、オーディオファイルの確認
             //------------------------------------------
 
-            result.Code = IsExistNecessaryFile(filePath, streamPaths, objType, codingType, out streamFilePath);
+            result.Code = IsExistNecessaryFile(filePath, streamPaths, objType, codingType, ref streamFilePath);
             if (!result.IsResultSuccess) { return result; }
 
             //------------------------------------------
             // オブジェクトの作成
             //------------------------------------------
 
-            if (ObjectType.VideoAsset == objType)
+            if (ObjectType.Video == objType)
             {
                 // AVC video is built directly from the file because its structure is unknown and
                 // it cannot be decoded until the file has been read once. The new ID is taken
                 // here, before any check, so a failure after this point still uses up that ID.
-                if (CodingType.MPEG4AVC == codingType)
+                if (CodingType.Video_MPEG4AVC == codingType)
                 {
                     // DisplaySetを含むbdnからのインポートを可能にする為
                     // VideoMPEG4AVC オブジェクトはファイルが無いと構造が分からず、復号化もできないので、一度処理だけ通して取得する
-                    newAsset = new VideoMPEG4AVC(projectManager.GetNewId(NumberingType.ID),
+                    newAsset = new VideoMPEG4AVC(projectManager.GetNewId(NumberingType.ApplicationId),
                                                 "dummy",
                                                 false,
                                                 filePath); //ファイルを読み込む
@@ -174,7 +173,7 @@ namespace QuareTor.Engine.Data
                     QuareTor.UI.ProgressBar.ProgressProc prgProc = new QuareTor.UI.ProgressBar.ProgressProc();
                     if (!(newAsset is AbstractAsset))
                     {
-                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError);
+                        return WrapErrMsgOutPut(AuthAppResultCode.Error);
                     }
                     AbstractAsset va = (AbstractAsset)(newAsset);
                     // The read runs through the progress procedure and replaces result, so a
@@ -184,7 +183,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    result = projectManager.NewVideoAsset(objType, codingType, false, filePath, videoType, out newAsset);
+                    result = projectManager.NewVideoAsset(objType, codingType, false, filePath, videoType, ref newAsset);
                 }
             }
             else
@@ -193,15 +192,15 @@ namespace QuareTor.Engine.Data
                 // asset is built from the file.
                 if (IsGrahicEsSameFilePathImport(objType, filePath))
                 {
-                    result.Code = AuthAppResultCode.GraphicESIsSameFilePathError;
+                    result.Code = AuthAppResultCode.DataEngine_AlreadyRegistereGraphicES;
                     return WrapErrMsgOutPut(result.Code, filePath);
                 }
-                result = projectManager.NewAsset(objType, codingType, false, filePath, out newAsset);
+                result = projectManager.NewAsset(objType, codingType, false, filePath, ref newAsset);
             }
 
             // A user cancel is returned as it is, with no error message, so the caller can tell it
             // apart from a failure.
-            if (result.Code == AuthAppResultCode.MigrationCanceled)
+            if (result.Code == AuthAppResultCode.Cancel)
             {
                 return result;
             }
@@ -221,16 +220,16 @@ namespace QuareTor.Engine.Data
 
             // Only image, PG and TextST assets are decoded. Other types keep empty decode and
             // encode path lists, and those empty lists are passed to the after-store step.
-            if (ObjectType.ImageAsset == objType || ObjectType.PGAsset == objType || ObjectType.TextSTAsset == objType)
+            if (ObjectType.StillImage == objType || ObjectType.PG == objType || ObjectType.TextST == objType)
             {
-                result = AddActualDecodeProc(streamFilePath, newAsset, out decodingStreamPath, out encodingStreamPath);
+                result = AddActualDecodeProc(streamFilePath, newAsset, ref decodingStreamPath, ref encodingStreamPath);
                 if (!result.IsResultSuccess)
                 {
                     // A decode failure other than a cancel is reported to the user as
                     // AddAssetCanceled rather than as its own code.
-                    if (result.Code != AuthAppResultCode.MigrationCanceled)
+                    if (result.Code != AuthAppResultCode.Cancel)
                     {
-                        return WrapErrMsgOutPut(AuthAppResultCode.AddAssetCanceled, filePath);
+                        return WrapErrMsgOutPut(AuthAppResultCode.Cancel, filePath);
                     }
                     return result;
                 }
@@ -250,7 +249,7 @@ namespace QuareTor.Engine.Data
             // error, and the original code is lost.
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Jar，Fontに関しては、BDIDをコピーできるタイミングで、新IDが作られる。
@@ -263,10 +262,10 @@ namespace QuareTor.Engine.Data
                 if (newAsset is Jar)
                 {
                     // 新たに作成が発生しない			
-                    if (((Jar)(newAsset)).BDID != bdid && projectManager.ReservedBDID(NumberingType.UsedBdJarID, (int)(bdid)))
+                    if (((Jar)(newAsset)).BDID != bdid && projectManager.ReservedBDID(NumberingType.JarBDID, (int)(bdid)))
                     {
                         // まず、使用するBDIDを返却し、予約する
-                        projectManager.ReturnUsedBdId(NumberingType.UsedBdJarID, (int)((Jar)(newAsset)).BDID);
+                        projectManager.ReturnUsedBdId(NumberingType.JarBDID, (int)((Jar)(newAsset)).BDID);
 
                         // 予約したBDIDをセット
                         ((Jar)(newAsset)).BDID = bdid;
@@ -276,7 +275,7 @@ namespace QuareTor.Engine.Data
                 {
                     // A font has no ID to give back. Its file-name ID changes only when the
                     // reservation succeeds, and the value is cast from long to uint.
-                    if (projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontBDID, (int)bdid))
+                    if (projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontFileNameID, (int)bdid))
                     {
                         ((QuareTor.Objects.Asset.FontAsset)(newAsset)).FontFileNameID = (uint)bdid;
                     }
@@ -286,17 +285,17 @@ namespace QuareTor.Engine.Data
             //------------------------------------------
             // 取り込んだアセットの格納
             //------------------------------------------
-            result = WrapAddAsset(newAsset, out newObjID);
+            result = WrapAddAsset(newAsset, ref newObjID);
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // Any failure from the after-store step is returned to the caller. The
             // navigation-command label is still set for image assets either way.
             result = AddActualAfterSetDBProc(newAsset, newObjID, objectInfos, decodingStreamPath, encodingStreamPath);
 
-            if (ObjectType.ImageAsset == objType)
+            if (ObjectType.StillImage == objType)
             {
                 SetLabelOfNaviCmd(newObjID);
             }
@@ -335,15 +334,15 @@ namespace QuareTor.Engine.Data
                                              ref int index
                                             )
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             //------------------------------------
             // 初期化
             //------------------------------------
 
-            if (objType == ObjectType.ObjectTypeMax)
+            if (objType == ObjectType.Unknown)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             object virtualAsset = null;
@@ -351,36 +350,36 @@ namespace QuareTor.Engine.Data
             //------------------------------------
             // アセットの作成
             //------------------------------------
-            if (ObjectType.VideoAsset == objType)
+            if (ObjectType.Video == objType)
             {
                 // ---------------------------
                 // タイプ名の選択
                 // ---------------------------
                 // 全てAVCになりました 2007/11/7
-                VideoType vType = VideoType.UNDEFINED;
+                VideoType vType = VideoType.VideoType_Unknown;
                 // The video type is chosen before the asset is built. A failure or cancel in that
                 // choice returns without creating anything.
-                result = SelectVideoType(out vType);
+                result = SelectVideoType(ref vType);
                 if (!result.IsResultSuccess)
                 {
                     return result;
                 }
 
-                result = projectManager.NewVideoAsset(objType, codingType, true, null, vType, out virtualAsset);
+                result = projectManager.NewVideoAsset(objType, codingType, true, null, vType, ref virtualAsset);
             }
             else
             {
-                result = projectManager.NewAsset(objType, codingType, true, null, out virtualAsset);
+                result = projectManager.NewAsset(objType, codingType, true, null, ref virtualAsset);
             }
 
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             if (!(virtualAsset is AbstractAsset))
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -401,9 +400,9 @@ namespace QuareTor.Engine.Data
             //---------------------------------
             switch (actAssetObject.ObjectType)
             {
-                case ObjectType.PGAsset:
-                case ObjectType.ImageAsset:
-                case ObjectType.TextSTAsset:
+                case ObjectType.PG:
+                case ObjectType.StillImage:
+                case ObjectType.TextST:
                     {
                         // VideoDataからImageObjectを格納しようとすると、TimeBaceにVideo.TimeBaceが設定されてしまう。
                         // もともとはImageAssetなので、ポインタやpalette情報で判定。
@@ -411,7 +410,7 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         result = SetWindowParam(virtualAsset, parentID, parentObjType);
                         if (!result.IsResultSuccess)
@@ -422,11 +421,11 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         if (!(virtualAsset is Button))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
 
@@ -435,7 +434,7 @@ namespace QuareTor.Engine.Data
                         ushort btnID = 0;
                         // The button ID is set even when getting it fails. The error is caught by
                         // the check below, before the asset is stored.
-                        result = projectManager.GetButtonId(btn.ParentObjectID, out btnID);
+                        result = projectManager.GetButtonId(btn.ParentObjectID, ref btnID);
                         btn.ButtonID = btnID;
                         if (result.IsResultSuccess)
                         {
@@ -444,14 +443,14 @@ namespace QuareTor.Engine.Data
 
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         result = SetGraphAssetRef(virtualAsset, parentObjType);
                     }
 
                     break;
 
-                case ObjectType.Page:
+                case ObjectType.IGPage:
                     {
                         // to compute the byte length , tempolaliy to set 0. whose value will be fixed when write BDMV
                         result = AddPageSetPageID(virtualAsset, 0);
@@ -475,10 +474,10 @@ namespace QuareTor.Engine.Data
                         // The palette is stored under the display set's ID before the display set
                         // itself is stored. It is added to the set only when the set has no
                         // palettes yet.
-                        result = projectManager.NewAsset(ObjectType.IGPalette, codingType, true, null, out palAsset);
+                        result = projectManager.NewAsset(ObjectType.IGPGPalette, codingType, true, null, ref palAsset);
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IAssetObject iConvPal = (IAssetObject)palAsset;
@@ -487,11 +486,11 @@ namespace QuareTor.Engine.Data
                         long palID = 0;
                         // The result of storing the palette is overwritten by the checks below and
                         // is never inspected.
-                        result = projectManager.AddAsset(palAsset, out palID);
+                        result = projectManager.AddAsset(palAsset, ref palID);
 
                         if (!(virtualAsset is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IGDisplaySet igSet = (IGDisplaySet)virtualAsset;
@@ -501,12 +500,12 @@ namespace QuareTor.Engine.Data
                             {
                                 if (!igSet.AddPalette((IGPGPalette)(palAsset)))
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.PaletteMaxNum);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.PaletteMaxNum);
                                 }
                             }
                             catch (Exception e)
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
                             }
                         }
                     }
@@ -516,20 +515,20 @@ namespace QuareTor.Engine.Data
                 case ObjectType.WindowAssignInfo:
                 case ObjectType.TextSTRegionStyle:
                 case ObjectType.TextSTDialogStyle:
-                case ObjectType.IGPalette:
+                case ObjectType.IGPGPalette:
                 case ObjectType.TextSTDialogPresetGroup:
                     {
                         result = SetGraphAssetRef(virtualAsset, parentObjType);
                     }
                     break;
 
-                case ObjectType.JarPackage:
+                case ObjectType.Jar:
                     {
                         // 新たに作成が発生しない			
-                        if (((Jar)(virtualAsset)).BDID != bdid && bdid != -1 && projectManager.ReservedBDID(NumberingType.UsedBdJarID, (int)(bdid)))
+                        if (((Jar)(virtualAsset)).BDID != bdid && bdid != -1 && projectManager.ReservedBDID(NumberingType.JarBDID, (int)(bdid)))
                         {
                             // まず、使用するBDIDを返却し、予約する
-                            projectManager.ReturnUsedBdId(NumberingType.UsedBdJarID, (int)((Jar)(virtualAsset)).BDID);
+                            projectManager.ReturnUsedBdId(NumberingType.JarBDID, (int)((Jar)(virtualAsset)).BDID);
 
                             // 予約したBDIDをセット
                             ((Jar)(virtualAsset)).BDID = bdid;
@@ -540,7 +539,7 @@ namespace QuareTor.Engine.Data
 
                 case ObjectType.Font: //font
                     {
-                        if (bdid != -1 && projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontBDID, (int)bdid))
+                        if (bdid != -1 && projectManager.ReservedBDID(QuareTor.Client.ProjectManager.NumberingType.FontFileNameID, (int)bdid))
                         {
                             ((QuareTor.Objects.Asset.FontAsset)(virtualAsset)).FontFileNameID = (uint)bdid;
                         }
@@ -556,7 +555,7 @@ namespace QuareTor.Engine.Data
             // code was.
             if (!result.IsResultSuccess)
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -564,17 +563,17 @@ namespace QuareTor.Engine.Data
             // 生成したアセットの格納
             //-------------------------------------
 
-            result = WrapAddAsset(virtualAsset, out refObjId);
+            result = WrapAddAsset(virtualAsset, ref refObjId);
             if (!result.IsResultSuccess)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             // もし、TimeBase、EsVideoDataObject、EsAudioDataObjectが追加されていた場合は、
             // ここで格納されているアセットにコンポジションステートと再生時間を入れる。
             if (!AddChildAssetProc(virtualAsset).IsResultSuccess)
             {
-                result.Code = AuthAppResultCode.ApplicationError;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -586,12 +585,12 @@ namespace QuareTor.Engine.Data
                 object parentObj = projectManager.GetAsset(parentID, parentObjType);
                 if (parentObj == null)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 if (!AddChildElement(parentObj, objType, virtualAsset))
                 {
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
 
@@ -607,9 +606,9 @@ namespace QuareTor.Engine.Data
                 // try to clear the parent's flag. Without it, a virtual graphic can show the
                 // graphics of a lower asset, or objects moved into one virtual graphic can also
                 // move into its parent.
-                if (!SetVirtualFlagGraphicAsset(virtualAsset, true, out isVirtualGraphicsExist))
+                if (!SetVirtualFlagGraphicAsset(virtualAsset, true, ref isVirtualGraphicsExist))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
             }
 
@@ -628,8 +627,8 @@ namespace QuareTor.Engine.Data
                         // result is overwritten by whatever runs next.
                         result = AddVirtualAsset(actAssetObject.ID,
                                                 objType,
-                                                ObjectType.IGPalette,
-                                                CodingType.Undefined,
+                                                ObjectType.IGPGPalette,
+                                                CodingType.Unknown,
                                                 -1,
                                                 ref assetID);
 
@@ -640,7 +639,7 @@ namespace QuareTor.Engine.Data
                     break;
 
                 case ObjectType.WindowAssignInfo:
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         // The minimum effect duration is recalculated only when the parent is an
                         // object-set assign.
@@ -657,15 +656,15 @@ namespace QuareTor.Engine.Data
                 case ObjectType.PGEpoch:
                     {
                         object window = null;
-                        result = projectManager.NewAsset(ObjectType.Window,
-                                                    CodingType.PES,
+                        result = projectManager.NewAsset(ObjectType.IGPGWindow,
+                                                    CodingType.PresentionGraphics,
                                                     true,
                                                     null,
-                                                    out window);
+                                                    ref window);
 
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         IAssetObject iConvWin = (IAssetObject)window;
@@ -681,21 +680,21 @@ namespace QuareTor.Engine.Data
                         }
 
                         long windowID = 0;
-                        result = projectManager.AddAsset(window, out windowID);
+                        result = projectManager.AddAsset(window, ref windowID);
                         if (!result.IsResultSuccess)
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         if (!(virtualAsset is PGEpoch))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         PGEpoch epoc = (PGEpoch)virtualAsset;
                         if (!epoc.AddWindow((Window)(window)))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         result = projectManager.SetAsset(epoc);
@@ -712,7 +711,7 @@ namespace QuareTor.Engine.Data
                         object styleObj = projectManager.GetAsset(refObjId, ObjectType.TextSTRegionStyle);
                         if (!(styleObj is TextSTRegionStyle))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         TextSTRegionStyle regionStyle = (TextSTRegionStyle)styleObj;
@@ -728,10 +727,10 @@ namespace QuareTor.Engine.Data
 
                         object textStObj = projectManager.GetUpstreamAssetObject(regionStyle.ID,
                                                                                 ObjectType.TextSTRegionStyle,
-                                                                                ObjectType.TextSTAsset);
+                                                                                ObjectType.TextST);
                         if (!(textStObj is TextSTAsset))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
 
                         TextSTAsset textSt = (TextSTAsset)textStObj;
@@ -753,36 +752,36 @@ namespace QuareTor.Engine.Data
         /// <returns>処理結果</returns>
         private AuthAppResult SetButtonPosition(object assetObject, ObjectType parentObjType)
         {
-            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+            AuthAppResult result = new AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
             if (!(assetObject is IAssetObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IAssetObject btnParam = (IAssetObject)assetObject;
 
-            if (btnParam.ObjectType != ObjectType.Button)
+            if (btnParam.ObjectType != ObjectType.IGButton)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             object gAsset = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
                                                             parentObjType,
-                                                            ObjectType.ImageAsset);
+                                                            ObjectType.StillImage);
             if (!(gAsset is IGAsset))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IGAsset ig = (IGAsset)gAsset;
 
             object iPage = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
                                                     parentObjType,
-                                                    ObjectType.Page);
+                                                    ObjectType.IGPage);
             if (!(iPage is IGPage))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             IGPage page = (IGPage)iPage;
@@ -790,7 +789,7 @@ namespace QuareTor.Engine.Data
             object btnGroup = projectManager.GetAsset(btnParam.ParentObjectID, parentObjType);
             if (!(btnGroup is ButtonOverlapGroup))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             ButtonOverlapGroup group = (ButtonOverlapGroup)btnGroup;
@@ -801,7 +800,7 @@ namespace QuareTor.Engine.Data
                                              group,
                                              ref position))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ExceededLayoutRect, DataEngineErrMsg.NonButtonCreatePosition);
+                return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NonButtonCreatePosition, DataEngineErrMsg.NonButtonCreatePosition);
             }
 
             Button btn = (Button)assetObject;
@@ -813,7 +812,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ExceededLayoutRect, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.DataEngine_NonButtonCreatePosition, e.Message);
             }
 
             return result;
