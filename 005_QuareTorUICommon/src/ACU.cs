@@ -23,6 +23,11 @@ namespace QuareTor.UI.Common
         private static IACUImpl _acuImpl;
 
         /// <summary>
+        /// Divisor from a 90 kHz presentation time to the 45 kHz time a play item stores (EventMng).
+        /// </summary>
+        public const int Time_45K_To_90K = 2;
+
+        /// <summary>
         /// 应用程序的核心操作接口
         /// </summary>
         /// <remarks>

@@ -1142,6 +1142,20 @@ namespace QuareTor.Common.Error
         /// <summary>Verify: number-of-cluster error; the simulator does not report a play list error for it alone (SimulationAsset).</summary>
         Verify_ClusterError_NbOfClusterError = -1603,
         /// <summary>An image would place a button outside the video area of its menu (MenuEditorEngine, message key ImageOutsideVideoArea); -1071 follows MaxNumberOfValidPCSError, -1070.</summary>
-        ImageSizeOutsideVideoArea = -1071
+        ImageSizeOutsideVideoArea = -1071,
+        /// <summary>A folder cannot be moved into itself (EventMng.MoveFolder, message key ItCannotMoveToALSelfFolder).</summary>
+        E_CYCLicFORLDER = -1701,
+        /// <summary>A folder cannot be moved into a folder below it (EventMng.MoveFolder, message key ItCannotMoveToALowerLayerFolder).</summary>
+        E_UNDERFOLDER = -1702,
+        /// <summary>Adding a video asset: FFMpeg is not installed; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorFFMpegNotInstalled = -1703,
+        /// <summary>Adding a video asset: no thumbnail could be made of a JPEG2000 still; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateThumbnailOfJPEG2000Still = -1704,
+        /// <summary>Adding a video asset: no thumbnail could be made of MPEG2 video; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateThumbnailOfMPEG2Video = -1705,
+        /// <summary>Adding a video asset: no video stream handler could be made for MPEG2 video; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateVideoStreamHandlerForMPEG2Video = -1706,
+        /// <summary>Adding a video asset: an MPEG2 transcoder is needed for graphics; the change is not rolled back (EventMng.AddAsset).</summary>
+        WarningNeedMPEG2TranscoderForGraphicality = -1707
     }
 }

@@ -11,7 +11,9 @@ namespace QuareTor.Client.ProjectManager
 	{
 		DataEditor,
 		StreamEditor,
-		ScenarioEditor
+		ScenarioEditor,
+		/// <summary> No editor is named (EventMng lists a folder's children with it; GetChildObjects ignores the editor). </summary>
+		UNNECESSARY
 	}
 
 	/// <summary>

@@ -77,7 +77,7 @@ namespace QuareTor.Client.EventManager
 		public EventInfo()
 		{
 			m_evtType	= EventType.Unknown;
-			m_uiType	= AuthAppUIType.Unknown;
+			m_uiType	= AuthAppUIType.BC_UNKNOWN;
 			m_objInfoList	= null;
 			m_paramList	= null;
 		}

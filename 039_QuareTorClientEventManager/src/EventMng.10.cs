@@ -5,7 +5,6 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Common.Error;
 using QuareTor.Common.CopyCutPaste;
-using QuareTor.Common.UIWindowManager;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Engine.Data;
 using QuareTor.Engine.Scenario;
@@ -14,9 +13,7 @@ using QuareTor.Engine.Menu;
 using QuareTor.Engine.SubTitle;
 using QuareTor.Library;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Asset.Button;
-using QuareTor.Library.Bd;
-using QuareTor.Library.Menu;
+using QuareTor.Library.BD;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Client.EventManager
@@ -33,14 +30,14 @@ namespace QuareTor.Client.EventManager
 
             // Rollback information must be reset before any engine call writes, so that
             // RollBackSequence undoes only this import.
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             DataEditorEngine dataEditorEngine = new DataEditorEngine(m_prgMng);
             ArrayList objectInfoList = new ArrayList();
             ArrayList removedItemList = new ArrayList();
             ArrayList modifiedItemList = new ArrayList();
             bool isUpdateImport = false;
-            AuthAppResult result = dataEditorEngine.ImportScenaristDesignerFile(parentFolder.ID, fileName, objectInfoList, removedItemList, modifiedItemList, ref isUpdateImport);
+            AuthAppResult result = dataEditorEngine.ImportScenaristDesignerFile(parentFolder.ID, fileName, objectInfoList, removedItemList, modifiedItemList, out isUpdateImport);
             if (result.IsResultSuccess)
             {
                 // Object times are updated only for an update import. A fresh import adds objects
@@ -78,14 +75,14 @@ namespace QuareTor.Client.EventManager
                 return this.ProjectDBStateErrorProc();
             }
 
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             DataEditorEngine dataEditorEngine = new DataEditorEngine(m_prgMng);
             ArrayList objectInfoList = new ArrayList();
             ArrayList removedItemList = new ArrayList();
             ArrayList modifiedItemList = new ArrayList();
             ArrayList logdata = null;
-            AuthAppResult result = dataEditorEngine.DesignerUpdateIG_PG(parentAsset.ID, fileName, objectInfoList, removedItemList, modifiedItemList, ref logdata);
+            AuthAppResult result = dataEditorEngine.DesignerUpdateIG_PG(parentAsset.ID, fileName, objectInfoList, removedItemList, modifiedItemList, out logdata);
             if (result.IsResultSuccess)
             {
                 StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
@@ -98,7 +95,7 @@ namespace QuareTor.Client.EventManager
                 {
                     foreach (string logmessage in logdata)
                     {
-                        LogCtrl.OutPut(LogWindowType.Report, LogType.Warning, logmessage);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, logmessage);
                     }
                 }
                 // Passes true so that the changes are grouped under their PG or IG roots.
@@ -151,14 +148,14 @@ namespace QuareTor.Client.EventManager
                 BCEventParams changeParam;
                 foreach (ObjectInfo aObj in hs.Values)
                 {
-                    changeParam = new BCEventParams(BCEventReason.ChangeAssetProperty, "ScenaristDesignerImport");
+                    changeParam = new BCEventParams(BCEventReason.Changed, "ScenaristDesignerImport");
                     aObj.Param = changeParam;
                     bcEventParamsList.Add(changeParam);
 
                     modifiedItemList.Add(aObj);
 
                     // Virtual has to PG, IG
-                    if (aObj.ObjectType == ObjectType.Pg || aObj.ObjectType == ObjectType.Ig)
+                    if (aObj.ObjectType == ObjectType.PG || aObj.ObjectType == ObjectType.IG)
                     {
                         // A changed PG or IG is flagged both updated and virtual. These flags are
                         // set before CommitChanges so that they are included in the same revision.
@@ -179,7 +176,7 @@ namespace QuareTor.Client.EventManager
                 if (modifiedItemList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Update, uiType, modifiedItemList, bcEventParamsList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjChanged, modifiedItemList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_UPDATED, modifiedItemList, uiType);
                 }
 
                 ArrayList removeObjInfoList = new ArrayList();
@@ -192,7 +189,7 @@ namespace QuareTor.Client.EventManager
                     // notification here.
                     if (item.ObjectType == ObjectType.Folder || item.ObjectType == ObjectType.DataObject)
                     {
-                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.DeleteAsset, "ScenaristDesignerImport");
+                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.Removed, "ScenaristDesignerImport");
                         item.Param = bcEventParams;
                         removeObjParamList.Add(bcEventParams);
                         removeObjInfoList.Add(item);
@@ -202,7 +199,7 @@ namespace QuareTor.Client.EventManager
                 if (removeObjInfoList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Remove, uiType, removeObjInfoList, removeObjParamList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjRemoved, removeObjInfoList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_REMOVED, removeObjInfoList, uiType);
                 }
 
                 ArrayList objInfoList = new ArrayList();
@@ -212,7 +209,7 @@ namespace QuareTor.Client.EventManager
                 {
                     if (item.ObjectType == ObjectType.Folder || item.ObjectType == ObjectType.DataObject)
                     {
-                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.AddAsset, "ScenaristDesignerImport");
+                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.Added, "ScenaristDesignerImport");
                         item.Param = bcEventParams;
                         objParamList.Add(bcEventParams);
                         objInfoList.Add(item);
@@ -223,7 +220,7 @@ namespace QuareTor.Client.EventManager
                 if (objInfoList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Add, uiType, objInfoList, objParamList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjAdded, objInfoList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_ADDED, objInfoList, uiType);
                 }
             }
             else
@@ -236,7 +233,7 @@ namespace QuareTor.Client.EventManager
                 ArrayList bcEventParamsList = new ArrayList();
                 foreach (ObjectInfo item in modifiedItemList)
                 {
-                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.ChangeAssetProperty, "ScenaristDesignerImport");
+                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "ScenaristDesignerImport");
                     item.Param = bcEventParams;
                     bcEventParamsList.Add(bcEventParams);
                 }
@@ -244,7 +241,7 @@ namespace QuareTor.Client.EventManager
                 if (modifiedItemList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Update, uiType, modifiedItemList, bcEventParamsList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjChanged, modifiedItemList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_UPDATED, modifiedItemList, uiType);
                 }
 
                 // removed object list
@@ -253,7 +250,7 @@ namespace QuareTor.Client.EventManager
                 {
                     if (item.ObjectType == ObjectType.Folder || item.ObjectType == ObjectType.DataObject)
                     {
-                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.DeleteAsset, "ScenaristDesignerImport");
+                        BCEventParams bcEventParams = new BCEventParams(BCEventReason.Removed, "ScenaristDesignerImport");
                         item.Param = bcEventParams;
                         removedObjParamList.Add(bcEventParams);
                     }
@@ -265,14 +262,14 @@ namespace QuareTor.Client.EventManager
                 if (removedItemList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Remove, uiType, removedItemList, removedObjParamList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjRemoved, removedItemList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_REMOVED, removedItemList, uiType);
                 }
 
                 // added object list
                 ArrayList addedObjParamList = new ArrayList();
                 foreach (ObjectInfo item in objectInfoList)
                 {
-                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.AddAsset, "ScenaristDesignerImport");
+                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.Added, "ScenaristDesignerImport");
                     item.Param = bcEventParams;
                     addedObjParamList.Add(bcEventParams);
                 }
@@ -280,7 +277,7 @@ namespace QuareTor.Client.EventManager
                 if (objectInfoList.Count > 0)
                 {
                     m_operateMng.AddEvent(EventType.Add, uiType, objectInfoList, addedObjParamList, preRevision, newRevision);
-                    this.SendBCEvent(BC_CODE.ObjAdded, objectInfoList, uiType);
+                    this.SendBCEvent(BC_CODE.OBJECT_ADDED, objectInfoList, uiType);
                 }
             }
         }
@@ -295,8 +292,8 @@ namespace QuareTor.Client.EventManager
             bool isDone = false;
             switch (currentType)
             {
-                case ObjectType.Pg:
-                case ObjectType.Ig:
+                case ObjectType.PG:
+                case ObjectType.IG:
                     rootAssetInfo = new ObjectInfo(currentType, currentId);
                     isDone = true;
                     break;
@@ -314,9 +311,9 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.PgPartArrange:
                     // The parent lookup is reflexive, so it returns the nearest PG at or above the
                     // object.
-                    if (m_prgMng.GetParentObjectIDReflexive(currentId, ObjectType.Pg, ref id))
+                    if (m_prgMng.GetParentObjectIDReflexive(currentId, ObjectType.PG, out id))
                     {
-                        rootAssetInfo = new ObjectInfo(ObjectType.Pg, id);
+                        rootAssetInfo = new ObjectInfo(ObjectType.PG, id);
                         isDone = true;
                     }
                     break;
@@ -324,12 +321,12 @@ namespace QuareTor.Client.EventManager
 
                 
                 // IG配下要素変更の場合
-                case ObjectType.ButtonUpdateEffectOn:
+                case ObjectType.IGEffect:
                 case ObjectType.Connection:
                 case ObjectType.Stream:
-                    if (m_prgMng.GetParentObjectIDReflexive(currentId, ObjectType.Ig, ref id))
+                    if (m_prgMng.GetParentObjectIDReflexive(currentId, ObjectType.IG, out id))
                     {
-                        rootAssetInfo = new ObjectInfo(ObjectType.Ig, id);
+                        rootAssetInfo = new ObjectInfo(ObjectType.IG, id);
                         isDone = true;
                     } 
                     break;
@@ -340,25 +337,25 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.MenuChangeMove:
                 case ObjectType.StreamRef:
                     long parentFolderId = currentId;
-                    ObjectType parentFolderType = ObjectType.None;
+                    ObjectType parentFolderType = ObjectType.Unknown;
                     // The loop climbs parent by parent until it reaches a PG or IG. It stops with
                     // no result when there is no parent or the type is None. A cycle in the parent
                     // links would never end this loop.
                     while (true)
                     {
-                        if (!m_prgMng.GetParentID(parentFolderId, ref id))
+                        if (!m_prgMng.GetParentID(parentFolderId, out id))
                         {
                             // フォルダ取れなくなったら終了
                             break;
                         }
                         parentFolderType = m_prgMng.GetObjectType(id);
-                        if ((ObjectType.Pg == parentFolderType) || (ObjectType.Ig == parentFolderType))
+                        if ((ObjectType.PG == parentFolderType) || (ObjectType.IG == parentFolderType))
                         {
                             rootAssetInfo = new ObjectInfo(parentFolderType, id);
                             isDone = true;
                             break;
                         }
-                        if (ObjectType.None == parentFolderType)
+                        if (ObjectType.Unknown == parentFolderType)
                         {
                             // 種別が取れない時終了（異常終了）
                             break;
@@ -577,13 +574,13 @@ namespace QuareTor.Client.EventManager
         /// <returns>AuthAppResult</returns>
         public AuthAppResult ObjectCopy(ArrayList copyList, AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             CopyCut copyCutObj = new CopyCut(m_prgMng);
 
             // Copy and cut touch only the clipboard data, not the database. That is why there is
             // no check on whether the database can be updated, no rollback and no commit.
             copyCutObj.CopyCutObject(copyList, false, uiType);
-            this.SendBCEvent(BC_CODE.ObjCopied, copyList, uiType);
+            this.SendBCEvent(BC_CODE.OBJECT_COPY, copyList, uiType);
 
             return result;
         }
@@ -595,11 +592,11 @@ namespace QuareTor.Client.EventManager
         /// <returns>AuthAppResult</returns>
         public AuthAppResult ObjectCut(ArrayList cutList, AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             CopyCut copyCutObj = new CopyCut(m_prgMng);
 
             copyCutObj.CopyCutObject(cutList, true, uiType);
-            this.SendBCEvent(BC_CODE.ObjCut, cutList, uiType);
+            this.SendBCEvent(BC_CODE.OBJECT_CUT, cutList, uiType);
 
             return result;
         }
@@ -617,7 +614,7 @@ namespace QuareTor.Client.EventManager
                 return this.ProjectDBStateErrorProc();
             }
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             Paste pasteObj = new Paste(m_prgMng, true);   // true = optimize OFF
             PasteInfo pastInfo = new PasteInfo();
 
@@ -630,20 +627,20 @@ namespace QuareTor.Client.EventManager
             ArrayList resultBcInfoList = new ArrayList();
             // Rollback is reset only after the paste data has been read, so a failure while
             // reading the clipboard needs no rollback.
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             // object paste
-            if ((AuthAppUIType.Scenarist == uiType) || (AuthAppUIType.BDP == uiType))
+            if ((AuthAppUIType.UI_TYPE_SCENARIO == uiType) || (AuthAppUIType.UI_TYPE_TREE_SCENARIO == uiType))
             {   // paste into scenario window.
                 result = DataObjectPaste(pastInfo, parentInfo, ref resultBcInfoList, uiType);
                 // [C457] Add Dataobject Remove for Unreferenced Objects.
                 m_prgMng.RemoveUnreferencedODS();
             }
-            else if ((AuthAppUIType.Stream == uiType) || (AuthAppUIType.StreamAutoClip == uiType))
+            else if ((AuthAppUIType.UI_TYPE_STREAM == uiType) || (AuthAppUIType.UI_TYPE_STREAM == uiType))
             {   // paste into stream window.
                 result = StreamObjectPaste(pastInfo, parentInfo, ref resultBcInfoList, uiType);
             }
-            else if ((AuthAppUIType.Menu == uiType) || (AuthAppUIType.MenuDlg == uiType))
+            else if ((AuthAppUIType.UI_TYPE_IG == uiType) || (AuthAppUIType.UI_TYPE_IG_BTN_DLG == uiType))
             {   // paste into menu window.
                 // Any other window type pastes nothing and succeeds, but the paste is still
                 // committed and notified.
@@ -667,13 +664,13 @@ namespace QuareTor.Client.EventManager
 
             ArrayList addAssetList = new ArrayList();
 
-            BC_CODE bcCode = BC_CODE.NONE;
+            BC_CODE bcCode = BC_CODE.BC_UNKNOWN;
             // Pasted items are grouped into runs that share a notification code and object type,
             // and each run is sent as one notification. A new run starts whenever either value
             // changes from the previous item, so items of the same kind that are not adjacent go
             // out in separate notifications. The run still open when the loop ends is sent after
             // it.
-            ObjectType objectType = ObjectType.None;
+            ObjectType objectType = ObjectType.Unknown;
             ArrayList objectInfoList = new ArrayList();
             PGAsset addAssetParentPG = null; // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
             bool blMenuPasteApply = false; // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
@@ -683,7 +680,7 @@ namespace QuareTor.Client.EventManager
                 // Asset-add entries are held back here and recorded only after every other pasted
                 // change. The reason, per the code's own note, is so that the asset's other
                 // information is already added when its add command is replayed.
-                if (BC_CODE.ObjAssetAdded == pasteObj2.BcCode)
+                if (BC_CODE.OBJECT_ADDED == pasteObj2.BcCode)
                 {// to add the UI's asset add command last, so that the asset's all infos can be added.
                     ObjectInfo objInfo = new ObjectInfo(((ObjectInfo)pasteObj2.AssetObject).ObjectType, ((ObjectInfo)pasteObj2.AssetObject).ObjectID);
                     objInfo.Param = ((ObjectInfo)pasteObj2.AssetObject).Param;
@@ -695,7 +692,7 @@ namespace QuareTor.Client.EventManager
                         // ones in other IGs are not refreshed by this paste.
                         if (null == addAssetParentPG)
                         {
-                            addAssetParentPG = (PGAsset)m_prgMng.GetUpstreamAssetObject(((ObjectInfo)pasteObj2.AssetObject).ObjectID, ((ObjectInfo)pasteObj2.AssetObject).ObjectType, ObjectType.Ig);
+                            addAssetParentPG = (PGAsset)m_prgMng.GetUpstreamAssetObject(((ObjectInfo)pasteObj2.AssetObject).ObjectID, ((ObjectInfo)pasteObj2.AssetObject).ObjectType, ObjectType.IG);
                         }
                     }
                 }
@@ -715,7 +712,7 @@ namespace QuareTor.Client.EventManager
                     {
                         if (null == addAssetParentPG)
                         {
-                            addAssetParentPG = (PGAsset)m_prgMng.GetUpstreamAssetObject(((ObjectInfo)pasteObj2.AssetObject).ObjectID, ((ObjectInfo)pasteObj2.AssetObject).ObjectType, ObjectType.Ig);
+                            addAssetParentPG = (PGAsset)m_prgMng.GetUpstreamAssetObject(((ObjectInfo)pasteObj2.AssetObject).ObjectID, ((ObjectInfo)pasteObj2.AssetObject).ObjectType, ObjectType.IG);
                             // This flag is set only when the IG comes from a connection or stream
                             // that is not an asset add. It is passed to the time and
                             // first-composition update after the paste.
@@ -742,7 +739,7 @@ namespace QuareTor.Client.EventManager
             addAssetList.Reverse();
             foreach (ObjectInfo item in addAssetList)
             {
-                m_operateMng.AddEvent(m_operateMng.BcCodeToEventType(BC_CODE.ObjAssetAdded), 
+                m_operateMng.AddEvent(m_operateMng.BcCodeToEventType(BC_CODE.OBJECT_ADDED), 
                         uiType,
                         item.ObjectType,
                         item.ObjectID,
@@ -762,7 +759,7 @@ namespace QuareTor.Client.EventManager
 
                 // TechRef/READING-2014030-000102  PG部品メニュー表示状態追加
                 dataEdit.UpdatePGTimeAndFirstCompositionState(addAssetParentPG.ID, addAssetParentPG.ObjectType, blMenuPasteApply);
-                this.SendBCEvent(BC_CODE.ObjChanged, addAssetParentPG.ObjectType, addAssetParentPG.ID, uiType);
+                this.SendBCEvent(BC_CODE.OBJECT_UPDATED, addAssetParentPG.ObjectType, addAssetParentPG.ID, uiType);
             }
 
             return result;
@@ -776,7 +773,7 @@ namespace QuareTor.Client.EventManager
         public AuthAppResult ObjectPasteAtBtn(IAssetObject parentInfo, 
                                               AuthAppUIType uiType, 
                                               int selectedIndex,
-                                              ButtonState listSelected)
+                                              Button.ButtonState listSelected)
         {
             // in clean room, error normal return.
             if (!m_prgMng.EnableUpdateDB)
@@ -784,7 +781,7 @@ namespace QuareTor.Client.EventManager
                 return this.ProjectDBStateErrorProc();
             }
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             Paste pasteObj = new Paste(m_prgMng, true);   // true = optimize OFF
             PasteInfo pastInfo = new PasteInfo();
 
@@ -797,7 +794,7 @@ namespace QuareTor.Client.EventManager
 
             // paste bc info list
             ArrayList resultBcInfoList = new ArrayList();
-            this.m_prgMng.InitRollbackInfo(ObjectType.None);
+            this.m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             // When the paste comes from another process, its data objects are first created in a
             // temporary folder with ID -1, using the scenario window path.
@@ -805,13 +802,13 @@ namespace QuareTor.Client.EventManager
             {
                  // object paste in folder info
                 Folder folderInfo = new Folder(-1, null);  // temp operation
-                result = DataObjectPaste(pastInfo, folderInfo, ref resultBcInfoList, AuthAppUIType.Scenarist);
+                result = DataObjectPaste(pastInfo, folderInfo, ref resultBcInfoList, AuthAppUIType.UI_TYPE_SCENARIO);
                 // [C457] Add Dataobject Remove for Unreferenced Objects.
                 m_prgMng.RemoveUnreferencedODS();
             }
 
             // insert each object of paste data in scenario ui.
-            if (AuthAppUIType.MenuDlg == uiType)
+            if (AuthAppUIType.UI_TYPE_IG_BTN_DLG == uiType)
             {
                 MenuEditorEngine editor = new MenuEditorEngine(m_prgMng);
                 // For a button dialog, this result replaces the one from the data-object paste
@@ -847,14 +844,14 @@ namespace QuareTor.Client.EventManager
                 if (!dataEdit.SetVirtualFlagGraphicAsset(parentAsset, true, ref blchange))
                 {
                     // インタフェースで未定義のエラー発生イベント
-                    result.Code = AuthAppResultCode.UnknownError;
+                    result.Code = AuthAppResultCode.Error;
                 }
 
             }
 
             ArrayList objectInfoList = new ArrayList();
-            BC_CODE bcCode = BC_CODE.NONE;
-            ObjectType objectType = ObjectType.None;
+            BC_CODE bcCode = BC_CODE.BC_UNKNOWN;
+            ObjectType objectType = ObjectType.Unknown;
 
             foreach (PasteObjInfo pasteObj2 in resultBcInfoList)
             {
@@ -895,7 +892,7 @@ namespace QuareTor.Client.EventManager
             // An asset add, except for an icon config, is sent with the parameter -1, which
             // windows read as a request to reload. This overwrites each item's parameter after it
             // has been recorded for undo.
-            if (bcCode == BC_CODE.ObjAssetAdded && objectType != ObjectType.IconConfig)
+            if (bcCode == BC_CODE.OBJECT_ADDED && objectType != ObjectType.IconConfig)
             {
                 foreach (ObjectInfo objInfo in objectInfoList)
                 {
@@ -904,12 +901,12 @@ namespace QuareTor.Client.EventManager
                 SendBCEvent(bcCode, objectInfoList, uiType);
                 return;
             }
-            else if (bcCode == BC_CODE.ObjChanged && objectType == ObjectType.ScenarioConfig)
+            else if (bcCode == BC_CODE.OBJECT_UPDATED && objectType == ObjectType.ScenarioConfig)
             {
                 SendBCEvent(bcCode, objectInfoList, uiType);
                 return;
             }
-            else if (bcCode == BC_CODE.ObjChanged && objectType == ObjectType.StreamConfig)
+            else if (bcCode == BC_CODE.OBJECT_UPDATED && objectType == ObjectType.StreamConfig)
             {
                 SendBCEvent(bcCode, objectInfoList, uiType);
                 return;
@@ -927,13 +924,13 @@ namespace QuareTor.Client.EventManager
         /// <returns>貼り付けの結果</returns>
         private AuthAppResult DataObjectPaste(PasteInfo dataInfo, IAssetObject parentInfo, ref ArrayList bcInfoList, AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // set param
-            if ((AuthAppUIType.Scenarist != uiType) && (AuthAppUIType.BDP != uiType)) // AddDataObject_4000_3000_v03_000
+            if ((AuthAppUIType.UI_TYPE_SCENARIO != uiType) && (AuthAppUIType.UI_TYPE_TREE_SCENARIO != uiType)) // AddDataObject_4000_3000_v03_000
             {
                 parentInfo.ParentFolderID = -1; // for paste in other ui. AddDataObject_4000_3000_v03_000
-                uiType = AuthAppUIType.Scenarist;
+                uiType = AuthAppUIType.UI_TYPE_SCENARIO;
             }
 
             // get  engine
@@ -985,7 +982,7 @@ namespace QuareTor.Client.EventManager
                     // no rollback has run yet, the caller's failure path rolls it back.
                     if (!(item.AssetObject is ObjectInfo))
                     {
-                        result.Code = AuthAppResultCode.UnknownError;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
 
@@ -997,7 +994,7 @@ namespace QuareTor.Client.EventManager
                         object asset = m_prgMng.GetAsset(pastObj.ObjectID, pastObj.ObjectType);
                         if (!(asset is IAssetObject))
                         {
-                            result.Code = AuthAppResultCode.UnknownError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
 

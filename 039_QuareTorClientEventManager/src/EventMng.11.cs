@@ -23,7 +23,7 @@ namespace QuareTor.Client.EventManager
 		private AuthAppResult PasteSetButtonID(PasteInfo dataInfo, ref ArrayList PasteButtonList){
 			
 			bool result = true;
-			AuthAppResult addIdResult = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult addIdResult = new AuthAppResult(AuthAppResultCode.Success);
 			long ovgID = 0;
 			foreach(PasteObjInfo tmpObjInfo in dataInfo.DataPastelist){
 				IAssetObject ddPasteObj = (IAssetObject)tmpObjInfo.AssetObject;
@@ -33,9 +33,9 @@ namespace QuareTor.Client.EventManager
 					// pasted whole and keeps its own numbering, so no new button numbers are
 					// requested; the collected button list is cleared at the end.
 					if(ddPasteObj.ObjectType == ObjectType.RuntimeXml				||
-					   ddPasteObj.ObjectType == ObjectType.Page						||
-					   ddPasteObj.ObjectType == ObjectType.OverlapGroup				||
-					   ddPasteObj.ObjectType == ObjectType.ButtonOverlapGroup){
+					   ddPasteObj.ObjectType == ObjectType.IGPage						||
+					   ddPasteObj.ObjectType == ObjectType.IGButtonOverlapGroup				||
+					   ddPasteObj.ObjectType == ObjectType.IGButtonOverlapGroup){
 						result = false;
 					}
 					else if(ddPasteObj.ObjectType == ObjectType.ButtonGroup){
@@ -44,10 +44,10 @@ namespace QuareTor.Client.EventManager
 						// ovgID.
 						ovgID = ddPasteObj.ParentObjectID;
 					}
-					else if(ddPasteObj.ObjectType == ObjectType.Button){
+					else if(ddPasteObj.ObjectType == ObjectType.IGButton){
 						object parentObjOvg = m_prgMng.GetAsset(((Button)ddPasteObj).ParentObjectID, ObjectType.ButtonGroup);
 						if(!(parentObjOvg is ButtonOverlapGroup)){
-							addIdResult.Code = (AuthAppResultCode)ProjectManagerError.ERR_IGNORE;
+							addIdResult.Code = AuthAppResultCode.Error;
 							return addIdResult;
 						}
 						else{
@@ -56,8 +56,8 @@ namespace QuareTor.Client.EventManager
 					}
 				}
 				// get Button
-				if(tmpObjInfo.BcCode == BC_CODE.ADD				&&
-				   ddPasteObj.ObjectType == ObjectType.Button){
+				if(tmpObjInfo.BcCode == BC_CODE.OBJECT_ADDED				&&
+				   ddPasteObj.ObjectType == ObjectType.IGButton){
 					PasteButtonList.Add(tmpObjInfo.AssetObject);
 				}					
 			}
@@ -74,7 +74,7 @@ namespace QuareTor.Client.EventManager
 					// Fewer free numbers than buttons, for example 3 buttons but only 2 free IDs,
 					// aborts with ERR_IGNORE before any ButtonID is changed.
 					if(PasteButtonList.Count != tmpIDlist.Count){
-						addIdResult.Code = (AuthAppResultCode)ProjectManagerError.ERR_IGNORE;
+						addIdResult.Code = AuthAppResultCode.Error;
 						return addIdResult;
 					}
 					// IDs are given in list order: the first collected button gets tmpIDlist[0],
@@ -100,7 +100,7 @@ namespace QuareTor.Client.EventManager
 		/// scenario data paste
 		/// </summary>
 		private AuthAppResult ScenarioObjectPaste(PasteInfo dataInfo, IAssetObject parentInfo, ref ArrayList bcInfoList){
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
 
 			if(dataInfo.ScenarioPastelist.Count != 0){
@@ -115,11 +115,11 @@ namespace QuareTor.Client.EventManager
 		private AuthAppResult PasteRefObj( PasteInfo dataInfo,
 		                                   DataEditorEngine dataEditorEngine,
 		                                   ref ArrayList bcInfoList ){
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			
 			foreach(PasteObjInfo tmpPasteObj in dataInfo.RefAssetPastelist){
 				IAssetObject refPasteObj = (IAssetObject)tmpPasteObj.AssetObject;
-				if(tmpPasteObj.BcCode == BC_CODE.ADD){
+				if(tmpPasteObj.BcCode == BC_CODE.OBJECT_ADDED){
 					long objectID = 0;
 					result = dataEditorEngine.PasteAsset(   tmpPasteObj.AssetObject,
 					                                        tmpPasteObj.ParentObjectType,
@@ -128,7 +128,7 @@ namespace QuareTor.Client.EventManager
 				}
 				else{
 					// Reference assets only support ADD. Any other code aborts with ERR_IGNORE.
-					result.Code = (AuthAppResultCode)ProjectManagerError.ERR_IGNORE;
+					result.Code = AuthAppResultCode.Error;
 				}
 				if(!result.IsResultSuccess){
 					return result;
@@ -149,7 +149,7 @@ namespace QuareTor.Client.EventManager
 		/// </summary>
 		private AuthAppResult RemovePasteDstObject( PasteInfo dataInfo,
 		                                            DataEditorEngine dataEditorEngine ){
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			foreach(PasteObjInfo tmpPasteObj in dataInfo.RemoveObjlist){
 				IAssetObject removePasteObj = (IAssetObject)tmpPasteObj.AssetObject;
@@ -173,7 +173,7 @@ namespace QuareTor.Client.EventManager
 		                                        ObjectType parentObjectType,
 		                                        ref ArrayList bcInfoList )
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			bool tscButtonCheck = false;
 
 			ArrayList resultAssetList   = new ArrayList();
@@ -197,7 +197,7 @@ namespace QuareTor.Client.EventManager
 			// first entry's BcCode is checked, so the whole list is assumed to be a cut. A
 			// duplicate CutObjectIndex makes Hashtable.Add throw.
 			if(0 < dataInfo.DataPastelist.Count										&&
-			   BC_CODE.CUT == ((PasteObjInfo)dataInfo.DataPastelist[0]).BcCode		&&
+			   BC_CODE.OBJECT_CUT == ((PasteObjInfo)dataInfo.DataPastelist[0]).BcCode		&&
 			   ObjectType.Component != parentObjectType){
 				tmpIndexHash            = new Hashtable();
 				ArrayList tmpIndexList  = new ArrayList();
@@ -219,23 +219,23 @@ namespace QuareTor.Client.EventManager
 				// files regenerated after every paste succeeds. PG spot assets with no file path
 				// have their ODS file regenerated instead.
 				if( tmpAssetObj.ObjectType == ObjectType.RuntimeXml    ||
-					tmpAssetObj.ObjectType == ObjectType.Image         ||
-					tmpAssetObj.ObjectType == ObjectType.PGAsset){
+					tmpAssetObj.ObjectType == ObjectType.StillImage         ||
+					tmpAssetObj.ObjectType == ObjectType.PG){
 					AbstractAsset poAbsPaste = (AbstractAsset)tmpPasteObj.AssetObject;
 					if(poAbsPaste.FilePath != null &&
-					   tmpPasteObj.BcCode == BC_CODE.ADD){
+					   tmpPasteObj.BcCode == BC_CODE.OBJECT_ADDED){
 						DataEditorEngine.EncodedObjectInfo addObjin = new DataEditorEngine.EncodedObjectInfo();
 						addObjin.pasteBeforeEsPath = poAbsPaste.FilePath;
 						addObjin.pasteObject       = tmpPasteObj.AssetObject;
 						encodedFileList.Add(addObjin);
 					}
-					else if(tmpPasteObj.BcCode == BC_CODE.ADD    &&
-					        poAbsPaste.CodingType == CodingType.PgSpot){
+					else if(tmpPasteObj.BcCode == BC_CODE.OBJECT_ADDED    &&
+					        poAbsPaste.CodingType == CodingType.PresentionGraphics){
 				        buttonList.Add(tmpPasteObj.AssetObject);
 					}
 				}
 
-				if(tmpPasteObj.BcCode == BC_CODE.ADD){
+				if(tmpPasteObj.BcCode == BC_CODE.OBJECT_ADDED){
 					long objectID = 0;
 					result = dataEditorEngine.PasteAsset(   tmpPasteObj.AssetObject,
 					                                        tmpPasteObj.ParentObjectType,
@@ -243,7 +243,7 @@ namespace QuareTor.Client.EventManager
 					                                        ref objectID,
 					                                        ref displayTypeCmList);
 				}
-				else if(tmpPasteObj.BcCode == BC_CODE.CUT){
+				else if(tmpPasteObj.BcCode == BC_CODE.OBJECT_CUT){
 					if(parentObjectType == ObjectType.Component){
 						result = dataEditorEngine.MoveAsset(tmpAssetObj.ID,
 						                                    tmpAssetObj.ObjectType,
@@ -258,10 +258,10 @@ namespace QuareTor.Client.EventManager
 						object upstreamFromPasteObj = m_prgMng.GetUpstreamAssetObject(
 						                               tmpAssetObj.ID,
 						                               tmpAssetObj.ObjectType,
-						                               ObjectType.Menu);
+						                               ObjectType.IG);
 						IAssetObject upstreamFromPasteIAssetObj = (IAssetObject)upstreamFromPasteObj;
 						PasteObjInfo resultObjInfoFromPaste = new PasteObjInfo();
-						resultObjInfoFromPaste.BcCode = BC_CODE.UPDATE;
+						resultObjInfoFromPaste.BcCode = BC_CODE.OBJECT_UPDATED;
 						ObjectInfo refObjInfoFromPaste = new ObjectInfo(upstreamFromPasteIAssetObj.ObjectType,
 						                                                upstreamFromPasteIAssetObj.ID);
 						resultObjInfoFromPaste.AssetObject = (object)refObjInfoFromPaste;
@@ -277,11 +277,11 @@ namespace QuareTor.Client.EventManager
                         object upstreamFromPasteParentObj = m_prgMng.GetUpstreamAssetObject(
                                                                 parentID,
                                                                 parentObjectType,
-                                                                ObjectType.Menu);
+                                                                ObjectType.IG);
                         IAssetObject upstreamFromPasteParentIAssetObj =
                                                                 (IAssetObject)upstreamFromPasteParentObj;
                         PasteObjInfo resultObjInfoFromPasteParent = new PasteObjInfo();
-                        resultObjInfoFromPasteParent.BcCode = BC_CODE.UPDATE;
+                        resultObjInfoFromPasteParent.BcCode = BC_CODE.OBJECT_UPDATED;
                         ObjectInfo refObjInfoFromPasteParent =
                                         new ObjectInfo( upstreamFromPasteParentIAssetObj.ObjectType,
                                                         upstreamFromPasteParentIAssetObj.ID);
@@ -289,7 +289,7 @@ namespace QuareTor.Client.EventManager
                         bcInfoList.Add(resultObjInfoFromPasteParent);
 					}
 				}
-				else if(tmpPasteObj.BcCode == BC_CODE.UPDATE){
+				else if(tmpPasteObj.BcCode == BC_CODE.OBJECT_UPDATED){
 					// An updated asset is queued for the virtual-flag pass. tscButtonCheck forces
 					// every graphic element in that pass to report its event owner.
 					result = dataEditorEngine.UpdateAsset(tmpPasteObj.AssetObject);
@@ -297,7 +297,7 @@ namespace QuareTor.Client.EventManager
 					tscButtonCheck = true;
 				}
 				else{
-					result.Code = (AuthAppResultCode)ProjectManagerError.ERR_IGNORE;
+					result.Code = AuthAppResultCode.Error;
 				}
 				if(!result.IsResultSuccess){
 					return result;
@@ -308,13 +308,13 @@ namespace QuareTor.Client.EventManager
 					long resultObjectID = tmpAssetObj.ID;
 					// An UPDATE to a title serial group or button is reported to the views as a
 					// change to its parent overlap group or button.
-					if(tmpPasteObj.BcCode == BC_CODE.UPDATE){
+					if(tmpPasteObj.BcCode == BC_CODE.OBJECT_UPDATED){
 						if(tmpAssetObj.ObjectType == ObjectType.TitleSerialGroup){
-							resultObjectType = ObjectType.ButtonOverlapGroup;
+							resultObjectType = ObjectType.IGButtonOverlapGroup;
 							resultObjectID = tmpAssetObj.ParentObjectID;
 						}
 						else if(tmpAssetObj.ObjectType == ObjectType.TitleSerialButton){
-							resultObjectType = ObjectType.Button;
+							resultObjectType = ObjectType.IGButton;
 							resultObjectID = tmpAssetObj.ParentObjectID;
 						}
 					}
@@ -323,7 +323,7 @@ namespace QuareTor.Client.EventManager
 					PasteObjInfo resultPasteObjInfo = new PasteObjInfo();
 					resultPasteObjInfo.BcCode = tmpPasteObj.BcCode;
 					// A cut notification carries the old CutObjectIndex and -1 in Param.
-					if(resultPasteObjInfo.BcCode == BC_CODE.CUT){
+					if(resultPasteObjInfo.BcCode == BC_CODE.OBJECT_CUT){
 						ArrayList retIdList = new ArrayList();
 						retIdList.Add(tmpPasteObj.CutObjectIndex);
 						retIdList.Add(-1);
@@ -338,7 +338,7 @@ namespace QuareTor.Client.EventManager
 			// so the user is warned in the problem log.
 			foreach(object pasteObjectData in resultAssetList){
 				if(((Button)pasteObjectData).NaviCmdList.HasSetBtnPageCmd()){
-					LogCtrl.OutPutByKey(LogWindowType.Problem, LogType.PASTE, "ButtonIDThatDidPasteWasAllottedAgain", new object[] { ((Button)pasteObjectData).Name });
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ButtonIDThatDidPasteWasAllottedAgain", new object[] { ((Button)pasteObjectData).Name });
 				}
 			}
 			// File regeneration runs only after all assets are in place. The first failure stops
@@ -374,7 +374,7 @@ namespace QuareTor.Client.EventManager
 					// that ID. Only IDs are compared, not types.
 					if(isEventChild || tscButtonCheck){
 						if(!(retEventInfo is IAssetObject)){
-							result.Code = (AuthAppResultCode)ProjectManagerError.ERR_IGNORE;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						IAssetObject retObjectInfo = (IAssetObject)retEventInfo;
@@ -388,7 +388,7 @@ namespace QuareTor.Client.EventManager
 						}
 						if(!newBcInfoFlag1){
 							PasteObjInfo resultPasteObjInfo = new PasteObjInfo();
-							resultPasteObjInfo.BcCode = BC_CODE.UPDATE;
+							resultPasteObjInfo.BcCode = BC_CODE.OBJECT_UPDATED;
 							ObjectInfo refObjInfo = new ObjectInfo(retObjectInfo.ObjectType, retObjectInfo.ID);
 							resultPasteObjInfo.AssetObject = (object)refObjInfo;
 							bcInfoList.Add(resultPasteObjInfo);
@@ -403,7 +403,7 @@ namespace QuareTor.Client.EventManager
 		/// stream data paste
 		/// </summary>
 		private AuthAppResult StreamObjectPaste(PasteInfo dataInfo, IAssetObject parentInfo, ref ArrayList bcInfoList, AuthAppUIType uiType){
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			DataEditorEngine dataEditorEngine = new DataEditorEngine(m_prgMng);
 			StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng, true);
 			
@@ -452,7 +452,7 @@ namespace QuareTor.Client.EventManager
 		                                              ref ArrayList bcInfoList){
 			// The result starts as ERR_IGNORE, so any early return reports ignore. It becomes
 			// Succeeded only after every clip has been inserted. An empty list also succeeds.
-			AuthAppResult result = new AuthAppResult ((AuthAppResultCode)ProjectManagerError.ERR_IGNORE);
+			AuthAppResult result = new AuthAppResult (AuthAppResultCode.Error);
 
 			foreach (PasteObjInfo tmpPasteObj in dataInfo.PlayItemRefObject){
 				if(!(tmpPasteObj.AssetObject is ClipInfo)){
@@ -485,7 +485,7 @@ namespace QuareTor.Client.EventManager
 					// the clip.
 					refClipObjInfo.Param = addInfo.angleId;
 					
-					BCEventParams tmpBCEventParamsData = new BCEventParams(BCEventReason.FROM_STRUCTURE_INFO);
+					BCEventParams tmpBCEventParamsData = new BCEventParams(BCEventReason.RefUpdate);
 					tmpBCEventParamsData.Param = refClipObjInfo;
 					refPlayItemObjInfo.Param = tmpBCEventParamsData;
 					resultPasteObjInfo.AssetObject = (object)refPlayItemObjInfo;
@@ -501,7 +501,7 @@ namespace QuareTor.Client.EventManager
 				}
 			}
 
-			result.Code = AuthAppResultCode.Succeeded;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 
@@ -511,7 +511,7 @@ namespace QuareTor.Client.EventManager
 		private AuthAppResult PasteSubPlayItemRefClip( PasteInfo dataInfo,
 		                                               StreamEditorEngine strEdtEngine,
 		                                               ref ArrayList bcInfoList){
-			AuthAppResult result = new AuthAppResult((AuthAppResultCode)ProjectManagerError.ERR_IGNORE);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
 			foreach (PasteObjInfo pasteObj in dataInfo.SubPlayItemRefObject){
 				// check an Object's type
@@ -562,9 +562,9 @@ namespace QuareTor.Client.EventManager
 					int srfSubPathIndex = srfPlayList.GetSubPathIndex(srfSubPath.ID);
 					parentSubPlayItem.Sync_PlayItem_id = newSyncPlayItemID;
 					// PIP
-					if(SubPathType.PictureInPictureOnly	   == srfSubPath.SubPathType ||
-					   SubPathType.PictureInPictureMutiple == srfSubPath.SubPathType ||
-					   SubPathType.BrowsablePiPTextSubtitle== srfSubPath.SubPathType){
+					if(SubPathType.OutOfMux_ASync_PiP	   == srfSubPath.SubPathType ||
+					   SubPathType.OutOfMux_Sync_PiP_MoreES == srfSubPath.SubPathType ||
+					   SubPathType.InMux_Sync_PiP== srfSubPath.SubPathType){
 						result = strEdtEngine.AddClipToSubPlayItem(srfPlayList.ID,
 						                                           srfSubPathIndex,
 						                                           parentSubPlayItem,
@@ -587,7 +587,7 @@ namespace QuareTor.Client.EventManager
 						PasteObjInfo resultPasteObjInfo = new PasteObjInfo();
 						// A newly created SubPlayItem is always reported as ADD, whatever the
 						// source BcCode was.
-						resultPasteObjInfo.BcCode = BC_CODE.ADD;
+						resultPasteObjInfo.BcCode = BC_CODE.OBJECT_ADDED;
 						ObjectInfo refObjInfo = new ObjectInfo(parentSubPlayItem.ObjectType,
 							                               ret_SubPlayItemID);
 						resultPasteObjInfo.AssetObject = (object)refObjInfo;
@@ -612,9 +612,9 @@ namespace QuareTor.Client.EventManager
 					PlayList srfPlayListInfo = (PlayList)PlayListObj;
 					int srfSubPathIndex = srfPlayListInfo.GetSubPathIndex(srcSubPathInfo.ID);
 					
-					if(SubPathType.PictureInPictureOnly	   == srcSubPathInfo.SubPathType ||
-					   SubPathType.PictureInPictureMutiple == srcSubPathInfo.SubPathType ||
-					   SubPathType.BrowsablePiPTextSubtitle== srcSubPathInfo.SubPathType){
+					if(SubPathType.OutOfMux_ASync_PiP	   == srcSubPathInfo.SubPathType ||
+					   SubPathType.OutOfMux_Sync_PiP_MoreES == srcSubPathInfo.SubPathType ||
+					   SubPathType.InMux_Sync_PiP== srcSubPathInfo.SubPathType){
 						result = strEdtEngine.AddClipToSubPlayItem(srfPlayListInfo.ID,
 						                                           srfSubPathIndex,
 						                                           srcSubPlayItemInfo,
@@ -643,7 +643,7 @@ namespace QuareTor.Client.EventManager
 						// Number_of_Clip_entries is read after the insert, so it is the count
 						// including the new clip.
 						refParamInfo.Param = (int)srcSubPlayItemInfo.Number_of_Clip_entries;
-						BCEventParams tmpBCEventParamsData = new BCEventParams(BCEventReason.FROM_STRUCTURE_INFO);
+						BCEventParams tmpBCEventParamsData = new BCEventParams(BCEventReason.RefUpdate);
 						tmpBCEventParamsData.Param = refParamInfo;
 						refObjInfo.Param = tmpBCEventParamsData;
 						
@@ -655,7 +655,7 @@ namespace QuareTor.Client.EventManager
 					return result;
 				}
 			}
-			result.Code = AuthAppResultCode.Succeeded;
+			result.Code = AuthAppResultCode.Success;
 			return result;
 		}
 	}

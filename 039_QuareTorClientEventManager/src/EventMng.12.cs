@@ -14,7 +14,7 @@ using QuareTor.Engine.Data;
 using QuareTor.Engine.Stream;
 using QuareTor.Engine.Menu;
 using QuareTor.Engine.Scenario;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
@@ -33,16 +33,16 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         private AuthAppResult PasteClipObj(PasteInfo dataInfo, StreamEditorEngine streamEditorEngine, IAssetObject parentInfo, ref ArrayList bcInfoList, AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             foreach (object objectData in dataInfo.ClipPastelist)
             {
                 PasteObjInfo pasteObjInfo = (PasteObjInfo)objectData;
                 IAssetObject assetObject = (IAssetObject)pasteObjInfo.AssetObject;
                 // ADD pastes a new copy through the stream engine. MOVE re-parents the existing
                 // object under parentInfo. Any other code fails the whole paste.
-                if (BC_CODE.BC_CODE_ADD == pasteObjInfo.BcCode)
+                if (BC_CODE.OBJECT_ADDED == pasteObjInfo.BcCode)
                 {
-                    if (ObjectType.Clip == assetObject.ObjectType)
+                    if (ObjectType.ClipInfo == assetObject.ObjectType)
                     {
                         result = streamEditorEngine.PasteClip((ClipInfo)pasteObjInfo.AssetObject);
                     }
@@ -51,17 +51,17 @@ namespace QuareTor.Client.EventManager
                         // The new folder ID is not used. The recorded entry keeps the source
                         // object's ID.
                         long newID = 0;
-                        result = streamEditorEngine.PasteFolder((Folder)pasteObjInfo.AssetObject, out newID);
+                        result = streamEditorEngine.PasteFolder((Folder)pasteObjInfo.AssetObject, ref newID);
                     }
                     else
                     {
-                        result.Code = AuthAppResultCode.Failed;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
                 }
-                else if (BC_CODE.BC_CODE_MOVE == pasteObjInfo.BcCode)
+                else if (BC_CODE.OBJECT_MOVED == pasteObjInfo.BcCode)
                 {
-                    if (ObjectType.Clip == assetObject.ObjectType)
+                    if (ObjectType.ClipInfo == assetObject.ObjectType)
                     {
                         result = MoveClip((ClipInfo)pasteObjInfo.AssetObject, parentInfo.ID, uiType);
                     }
@@ -71,13 +71,13 @@ namespace QuareTor.Client.EventManager
                     }
                     else
                     {
-                        result.Code = AuthAppResultCode.Failed;
+                        result.Code = AuthAppResultCode.Error;
                         return result;
                     }
                 }
                 else
                 {
-                    result.Code = AuthAppResultCode.Failed;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 if (!result.IsResultSuccess)
@@ -107,19 +107,19 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         private AuthAppResult PasteStreamObj(PasteInfo dataInfo, StreamEditorEngine streamEditorEngine, IAssetObject parentInfo, ref ArrayList bcInfoList, AuthAppUIType uiType)
         {
-            AuthAppResult resultObj = new AuthAppResult(AuthAppResultCode.Succeeded);
+            AuthAppResult resultObj = new AuthAppResult(AuthAppResultCode.Success);
             foreach (object objectData in dataInfo.StreamPastelist)
             {
                 PasteObjInfo pasteObjInfo = (PasteObjInfo)objectData;
                 IAssetObject assetObject = (IAssetObject)pasteObjInfo.AssetObject;
-                if (BC_CODE.BC_CODE_ADD == pasteObjInfo.BcCode)
+                if (BC_CODE.OBJECT_ADDED == pasteObjInfo.BcCode)
                 {
                     // Marks the pasted object, including nested play items, sub-paths and sub-play
                     // items, as updated before it is handed to the engine. An object that is not
                     // an IAssetObject fails here.
                     if (false == SetUpdateFlag(pasteObjInfo.AssetObject))
                     {
-                        resultObj.Code = AuthAppResultCode.Failed;
+                        resultObj.Code = AuthAppResultCode.Error;
                         return resultObj;
                     }
 
@@ -142,7 +142,7 @@ namespace QuareTor.Client.EventManager
                             object objectData1 = m_prgMng.GetSubPath(assetObject.ParentObjectID);
                             if (!(objectData1 is SubPath))
                             {
-                                resultObj.Code = AuthAppResultCode.Failed;
+                                resultObj.Code = AuthAppResultCode.Error;
                                 return resultObj;
                             }
 
@@ -151,19 +151,19 @@ namespace QuareTor.Client.EventManager
                             break;
                         case ObjectType.Folder:
                             long newID = 0;
-                            resultObj = streamEditorEngine.PasteFolder((Folder)pasteObjInfo.AssetObject, out newID);
+                            resultObj = streamEditorEngine.PasteFolder((Folder)pasteObjInfo.AssetObject, ref newID);
                             break;
-                        case ObjectType.Clip:
+                        case ObjectType.ClipInfo:
                             resultObj = streamEditorEngine.PasteClip((ClipInfo)pasteObjInfo.AssetObject);
                             break;                        
                         default:
                             // Unlike the clip path, an unknown type does not return here. It falls
                             // through to the shared failure check below.
-                            resultObj.Code = AuthAppResultCode.Failed;
+                            resultObj.Code = AuthAppResultCode.Error;
                             break;
                     }
                 }
-                else if (BC_CODE.BC_CODE_MOVE == pasteObjInfo.BcCode)
+                else if (BC_CODE.OBJECT_MOVED == pasteObjInfo.BcCode)
                 {
                     switch (assetObject.ObjectType)
                     {
@@ -176,7 +176,7 @@ namespace QuareTor.Client.EventManager
                             object objectData2 = m_prgMng.GetAsset(parentInfo.ID, ObjectType.PlayList);
                             if (!(objectData2 is PlayList))
                             {
-                                resultObj.Code = AuthAppResultCode.Failed;
+                                resultObj.Code = AuthAppResultCode.Error;
                                 return resultObj;
                             }
                             PlayList playList = (PlayList)objectData2;
@@ -187,7 +187,7 @@ namespace QuareTor.Client.EventManager
                             // A folder move returns right away. It skips the bcInfoList record and
                             // any remaining entries in the list.
                             return resultObj;
-                        case ObjectType.Clip:
+                        case ObjectType.ClipInfo:
                             resultObj = MoveClip((ClipInfo)pasteObjInfo.AssetObject, parentInfo.ID, uiType);
                             break;
                         default:
@@ -196,7 +196,7 @@ namespace QuareTor.Client.EventManager
                             break;
                     }
                 }
-                else if (BC_CODE.BC_CODE_ADD_AUXILIARY == pasteObjInfo.BcCode)
+                else if (BC_CODE.OBJECT_ADDED == pasteObjInfo.BcCode)
                 {
                     // For an auxiliary entry that is not a UO mask table, nothing is pasted, but
                     // it is still recorded.
@@ -207,7 +207,7 @@ namespace QuareTor.Client.EventManager
                 }
                 else
                 {
-                    resultObj.Code = AuthAppResultCode.Failed;
+                    resultObj.Code = AuthAppResultCode.Error;
                 }
 
                 if (!resultObj.IsResultSuccess)
@@ -222,7 +222,7 @@ namespace QuareTor.Client.EventManager
 
                 // A UO mask table is recorded as a change to its owning playlist or play item, so
                 // the owner's ID is reported instead of the table's.
-                if (pasteObjInfo.BcCode == BC_CODE.BC_CODE_ADD_AUXILIARY && assetObject.ObjectType == ObjectType.UOMaskTable)
+                if (pasteObjInfo.BcCode == BC_CODE.OBJECT_ADDED && assetObject.ObjectType == ObjectType.UOMaskTable)
                 {
                     if (pasteObjInfo.ParentObjectType == ObjectType.PlayList)
                     {
@@ -251,20 +251,20 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         private AuthAppResult PasteScenarioObj(PasteInfo dataInfo, ScenarioEditorEngine scenarioEditorEngine, IAssetObject parentInfo, ref ArrayList bcInfoList)
         {
-            AuthAppResult resultObj = new AuthAppResult(AuthAppResultCode.Succeeded);
+            AuthAppResult resultObj = new AuthAppResult(AuthAppResultCode.Success);
             foreach (object objectData in dataInfo.ScenarioPastelist)
             {
                 PasteObjInfo pasteObjInfo = (PasteObjInfo)objectData;
                 IAssetObject assetObject = (IAssetObject)pasteObjInfo.AssetObject;
-                if (BC_CODE.BC_CODE_ADD == pasteObjInfo.BcCode)
+                if (BC_CODE.OBJECT_ADDED == pasteObjInfo.BcCode)
                 {
                     if (ObjectType.Title == assetObject.ObjectType)
                     {
-                        if (((Title)pasteObjInfo.AssetObject).IndexObjectType == IndexObjectType.HDMVTitle)
+                        if (((Title)pasteObjInfo.AssetObject).IndexObjectType == IndexObjectType.MovieObject)
                         {
                             resultObj = scenarioEditorEngine.PasteTitle(parentInfo, (Title)pasteObjInfo.AssetObject);
                         }
-                        else if (((Title)pasteObjInfo.AssetObject).IndexObjectType == IndexObjectType.BDJTitle)
+                        else if (((Title)pasteObjInfo.AssetObject).IndexObjectType == IndexObjectType.BDJObject)
                         {
                             // These defaults mean nothing was created if the engine leaves the out
                             // values untouched. -1 means no BD-J object, and the empty arrays mean
@@ -285,7 +285,7 @@ namespace QuareTor.Client.EventManager
                             {
                                 // Registers a virtual directory asset for the new BD-J object. The
                                 // -1 parent is passed as is to the data engine.
-                                resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.Directory, CodingType.BDJava, newBdjoID, out newAssetID);
+                                resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.Folder, CodingType.Jar, newBdjoID, ref newAssetID);
 
                                 if (!resultObj.IsResultSuccess)
                                 {
@@ -293,8 +293,8 @@ namespace QuareTor.Client.EventManager
                                 }
 
                                 PasteObjInfo newAddedObj = new PasteObjInfo();
-                                newAddedObj.AssetObject = new ObjectInfo(ObjectType.Directory, newAssetID);
-                                newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                                newAddedObj.AssetObject = new ObjectInfo(ObjectType.Folder, newAssetID);
+                                newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                                 bcInfoList.Add(newAddedObj);
                             }
@@ -305,7 +305,7 @@ namespace QuareTor.Client.EventManager
                                 // Each new UO mask table gets a virtual parameter-table asset. One
                                 // failure stops the loop, and assets added before it stay in the
                                 // project.
-                                resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.BDJApplicationParameterTable, CodingType.UOMaskTable, uomaskTableID, out newAssetID);
+                                resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.BDJApplicationParameterTable, CodingType.Unknown, uomaskTableID, ref newAssetID);
                                 if (!resultObj.IsResultSuccess)
                                 {
                                     return resultObj;
@@ -313,7 +313,7 @@ namespace QuareTor.Client.EventManager
 
                                 PasteObjInfo newAddedObj = new PasteObjInfo();
                                 newAddedObj.AssetObject = new ObjectInfo(ObjectType.BDJApplicationParameterTable, newAssetID);
-                                newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                                newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                                 bcInfoList.Add(newAddedObj);
                             }
@@ -328,7 +328,7 @@ namespace QuareTor.Client.EventManager
                                 // Adds a project playlist for each playlist number the BD-J paste
                                 // reported. -2 is passed as the parent ID to the engine. The int
                                 // cast assumes the number fits in an int.
-                                resultObj = streamEditorEngine.AddPlayList(-2, (int)playListID, out newParentFolderID, out newPlayListID);
+                                resultObj = streamEditorEngine.AddPlayList(-2, (int)playListID, ref newParentFolderID, ref newPlayListID);
                                 if (!resultObj.IsResultSuccess)
                                 {
                                     return resultObj;
@@ -336,7 +336,7 @@ namespace QuareTor.Client.EventManager
 
                                 PasteObjInfo newAddedObj = new PasteObjInfo();
                                 newAddedObj.AssetObject = new ObjectInfo(ObjectType.PlayList, newPlayListID);
-                                newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                                newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                                 bcInfoList.Add(newAddedObj);
                             }
@@ -363,7 +363,7 @@ namespace QuareTor.Client.EventManager
 
                         if (newBdjoID != -1)
                         {
-                            resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.Directory, CodingType.BDJava, newBdjoID, out newAssetID);
+                            resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.Folder, CodingType.Jar, newBdjoID, ref newAssetID);
 
                             if (!resultObj.IsResultSuccess)
                             {
@@ -371,8 +371,8 @@ namespace QuareTor.Client.EventManager
                             }
 
                             PasteObjInfo newAddedObj = new PasteObjInfo();
-                            newAddedObj.AssetObject = new ObjectInfo(ObjectType.Directory, newAssetID);
-                            newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                            newAddedObj.AssetObject = new ObjectInfo(ObjectType.Folder, newAssetID);
+                            newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                             bcInfoList.Add(newAddedObj);
                         }
@@ -380,7 +380,7 @@ namespace QuareTor.Client.EventManager
                         foreach (long uomaskTableID in newUOMaskTableIDs)
                         {
                             newAssetID = -1;
-                            resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.BDJApplicationParameterTable, CodingType.UOMaskTable, uomaskTableID, out newAssetID);
+                            resultObj = dataEditorEngine.AddVirtualAsset(-1, ObjectType.Folder, ObjectType.BDJApplicationParameterTable, CodingType.Unknown, uomaskTableID, ref newAssetID);
                             if (!resultObj.IsResultSuccess)
                             {
                                 return resultObj;
@@ -388,7 +388,7 @@ namespace QuareTor.Client.EventManager
 
                             PasteObjInfo newAddedObj = new PasteObjInfo();
                             newAddedObj.AssetObject = new ObjectInfo(ObjectType.BDJApplicationParameterTable, newAssetID);
-                            newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                            newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                             bcInfoList.Add(newAddedObj);
                         }
@@ -400,7 +400,7 @@ namespace QuareTor.Client.EventManager
                         {
                             long newParentFolderID = -1;
                             long newPlayListID = -1;
-                            resultObj = streamEditorEngine.AddPlayList(-2, (int)playListID, out newParentFolderID, out newPlayListID);
+                            resultObj = streamEditorEngine.AddPlayList(-2, (int)playListID, ref newParentFolderID, ref newPlayListID);
                             if (!resultObj.IsResultSuccess)
                             {
                                 return resultObj;
@@ -408,7 +408,7 @@ namespace QuareTor.Client.EventManager
 
                             PasteObjInfo newAddedObj = new PasteObjInfo();
                             newAddedObj.AssetObject = new ObjectInfo(ObjectType.PlayList, newPlayListID);
-                            newAddedObj.BcCode = BC_CODE.BC_CODE_ADD;
+                            newAddedObj.BcCode = BC_CODE.OBJECT_ADDED;
 
                             bcInfoList.Add(newAddedObj);
                         }
@@ -421,12 +421,12 @@ namespace QuareTor.Client.EventManager
                     {
                         resultObj = scenarioEditorEngine.PasteBDJApplicationName(parentInfo, (BDJApplicationNameInfo)pasteObjInfo.AssetObject);
                     }
-                    else if (ObjectType.BDJApplicationProfile == assetObject.ObjectType)
+                    else if (ObjectType.BDJProfile == assetObject.ObjectType)
                     {
                         resultObj = scenarioEditorEngine.PasteBDJApplicationProfile(parentInfo, (BDJApplicationProfileInfo)pasteObjInfo.AssetObject);
                     }
                 }
-                else if (BC_CODE.BC_CODE_ADD_AUXILIARY == pasteObjInfo.BcCode)
+                else if (BC_CODE.OBJECT_ADDED == pasteObjInfo.BcCode)
                 {
                     // Navigation commands attach to a hierarchical point or a movie object. Any
                     // other auxiliary type is recorded without being pasted.
@@ -437,7 +437,7 @@ namespace QuareTor.Client.EventManager
                 }
                 else
                 {
-                    resultObj.Code = AuthAppResultCode.Failed;
+                    resultObj.Code = AuthAppResultCode.Error;
                 }
 
                 if (!resultObj.IsResultSuccess)
@@ -452,7 +452,7 @@ namespace QuareTor.Client.EventManager
 
                 // A command list is recorded as a change to its owner, using the owner's type and
                 // ID.
-                if (pasteObjInfo.BcCode == BC_CODE.BC_CODE_ADD_AUXILIARY && assetObject.ObjectType == ObjectType.NaviCmdList)
+                if (pasteObjInfo.BcCode == BC_CODE.OBJECT_ADDED && assetObject.ObjectType == ObjectType.NaviCmdList)
                 {
                     if (pasteObjInfo.ParentObjectType == ObjectType.HierarchicalPointInfo)
                     {
@@ -483,12 +483,12 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         public AuthAppResult AppActivated()
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // Only sends a clipboard update when the clipboard changed while the app was inactive.
             // The update goes to both UIs, with no object and ID -1.
             if (CopyCut.IsClipboardChangedSinceCopied())
             {
-                SendBCEvent(BC_CODE.BC_CODE_CLIP_BOARD_UPDATE, ObjectType.NONE, -1, AuthAppUIType.BOTH);
+                SendBCEvent(BC_CODE.CUT_CLEAR, ObjectType.Unknown, -1, AuthAppUIType.BC_UNKNOWN);
             }
             return result;
         }
@@ -502,8 +502,8 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         public AuthAppResult ClipBoardClear(AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
-            SendBCEvent(BC_CODE.BC_CODE_CLIP_BOARD_UPDATE, ObjectType.NONE, -1, uiType);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
+            SendBCEvent(BC_CODE.CUT_CLEAR, ObjectType.Unknown, -1, uiType);
             return result;
         }
 
@@ -634,13 +634,13 @@ namespace QuareTor.Client.EventManager
         private AuthAppResult ProjectDBStateErrorProc()
         {
             AuthAppResult resultObj = new AuthAppResult(m_prgMng.GetProjectDBStateErrorResultCode());
-            if (resultObj.Code == AuthAppResultCode.NotEditable_MultiplexJudging)
+            if (resultObj.Code == AuthAppResultCode.ProhibitUpdateDBDuringMUX)
             {
-                LogCtrl.OutPutByKey(LogWindowType.TOP, LogType.ERROR, "ItIsNotPossibleToEditItUntilTheEndOfMultiplexingIsConfirmed");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ItIsNotPossibleToEditItUntilTheEndOfMultiplexingIsConfirmed");
             }
-            else if (resultObj.Code == AuthAppResultCode.NotEditable_DownloadJudging)
+            else if (resultObj.Code == AuthAppResultCode.ProhibitUpdateDBDuringDL)
             {
-                LogCtrl.OutPutByKey(LogWindowType.TOP, LogType.ERROR, "ItIsNotPossibleToEditItUntilTheEndOfDownloadingIsConfirmed");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ItIsNotPossibleToEditItUntilTheEndOfDownloadingIsConfirmed");
             }
             return resultObj;
         }
@@ -688,13 +688,13 @@ namespace QuareTor.Client.EventManager
 
         public AuthAppResult ChangeFrameModeView(AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // The "FrameMode" reason string tells listeners this project-wide state update is a
             // view-mode switch.
-            BCEventParams bcEventParams = new BCEventParams(BCEventReason.OTHER, "FrameMode");
+            BCEventParams bcEventParams = new BCEventParams(BCEventReason.None, "FrameMode");
 
-            SendBCEvent(BC_CODE.BC_CODE_STATE_UPDATE, ObjectType.Project, -1, uiType, bcEventParams);
+            SendBCEvent(BC_CODE.FILE_STATE_UPDATED, ObjectType.ProjectInfo, -1, uiType, bcEventParams);
 
             return result;
         }

@@ -44,7 +44,7 @@ namespace QuareTor.Client.EventManager
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             // Passing -1 as the second argument lets the engine pick the disc-side id. The import
             // path instead passes the id taken from the Java object.
-            AuthAppResult RtnRes = streamEditorEngine.AddPlayList(parentFolderId, -1, out treeObjID, out plsID);
+            AuthAppResult RtnRes = streamEditorEngine.AddPlayList(parentFolderId, -1, ref treeObjID, ref plsID);
             if (!RtnRes.IsResultSuccess)
             {
                 m_prgMng.RollBackSequence();
@@ -55,7 +55,7 @@ namespace QuareTor.Client.EventManager
             // This exit leaves the added playlist uncommitted, without rollback or discard.
             if (playItem == null)
             {
-                RtnRes.Code = AuthAppResultCode.SystemError;
+                RtnRes.Code = AuthAppResultCode.Error;
                 return RtnRes;
             }
 
@@ -77,7 +77,7 @@ namespace QuareTor.Client.EventManager
                     newRev);
                 // The notice is sent only after the undo entry, so the views are told about a
                 // state that can already be undone.
-                SendBCEvent(BC_CODE.Add, ObjectType.PlayList, treeObjID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayList, treeObjID, uiType);
             }
             else
             {
@@ -109,7 +109,7 @@ namespace QuareTor.Client.EventManager
 
             long assignPlayItemID = -1;
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
-            AuthAppResult RtnRes = streamEditorEngine.AddPlayItem(playListId, playItemIdx, out assignPlayItemID);
+            AuthAppResult RtnRes = streamEditorEngine.AddPlayItem(playListId, playItemIdx, ref assignPlayItemID);
             if (!RtnRes.IsResultSuccess)
             {
                 m_prgMng.RollBackSequence();
@@ -120,7 +120,7 @@ namespace QuareTor.Client.EventManager
             PlayItem playItem = (PlayItem)m_prgMng.GetPlayItem(assignPlayItemID);
             if (playItem == null)
             {
-                RtnRes.Code = AuthAppResultCode.SystemError;
+                RtnRes.Code = AuthAppResultCode.Error;
                 return RtnRes;
             }
 
@@ -140,7 +140,7 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.PlayItem, assignPlayItemID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayItem, assignPlayItemID, uiType);
             }
             else
             {
@@ -165,7 +165,7 @@ namespace QuareTor.Client.EventManager
             m_prgMng.InitRollbackInfo(ObjectType.Title);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
-            AuthAppResult RtnRes = scenarioEditorEngine.AddTitle(isHDMV, out titleId);
+            AuthAppResult RtnRes = scenarioEditorEngine.AddTitle(isHDMV, ref titleId);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -178,7 +178,7 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.Title, titleId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.Title, titleId, uiType);
             }
             else
             {
@@ -198,7 +198,7 @@ namespace QuareTor.Client.EventManager
             m_prgMng.InitRollbackInfo(ObjectType.MovieObject);
             
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
-            AuthAppResult RtnRes = scenarioEditorEngine.AddMovieObject(out movieObjectId);
+            AuthAppResult RtnRes = scenarioEditorEngine.AddMovieObject(ref movieObjectId);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -211,7 +211,7 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.MovieObject, movieObjectId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.MovieObject, movieObjectId, uiType);
             }
             else
             {
@@ -235,7 +235,7 @@ namespace QuareTor.Client.EventManager
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult RtnRes = scenarioEditorEngine.AddMovieObject(
-                parentObjectId, out movieObjectId);
+                parentObjectId, ref movieObjectId);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -248,7 +248,7 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.MovieObject, movieObjectId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.MovieObject, movieObjectId, uiType);
             }
             else
             {
@@ -292,7 +292,7 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Update, objectType, objectId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, objectType, objectId, uiType);
             }
             else
             {
@@ -316,11 +316,11 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            m_prgMng.InitRollbackInfo(ObjectType.BDJO);
+            m_prgMng.InitRollbackInfo(ObjectType.BDJObject);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult RtnRes = scenarioEditorEngine.AddBDJObject(
-                parentObjectId, out bdjoId);
+                parentObjectId, ref bdjoId);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -328,12 +328,12 @@ namespace QuareTor.Client.EventManager
                 m_operateMng.AddEvent(
                     EventType.Add, // evType 
                     uiType, // uiType
-                    ObjectType.BDJO, // objType
+                    ObjectType.BDJObject, // objType
                     bdjoId, // objectID
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.BDJO, bdjoId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.BDJObject, bdjoId, uiType);
             }
             else
             {
@@ -357,8 +357,8 @@ namespace QuareTor.Client.EventManager
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult RtnRes = scenarioEditorEngine.AddBDJApplication(
                 parentObjectId,
-                out assignedId,
-                out updateBDJOID);
+                ref assignedId,
+                ref updateBDJOID);
             if (RtnRes.IsResultSuccess)
             {
                 // Adding an application changes the project organization id, so it must be
@@ -374,20 +374,20 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.BDJApplication, assignedId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.BDJApplication, assignedId, uiType);
                 // The engine also reports the Java object it changed. When that id is valid, a
                 // second update event shares the same revision range, so one undo reverts both.
-                if (!updateBDJOID.Equals((long)DefinedId.InvalidId))
+                if (!updateBDJOID.Equals((long)DefinedId.Unknown))
                 {
                     m_operateMng.AddEvent(
                         EventType.Update, // evType 
                         uiType, // uiType
-                        ObjectType.BDJO, // objType
+                        ObjectType.BDJObject, // objType
                         updateBDJOID, // objectID
                         null,
                         oldRev,
                         newRev);
-                    SendBCEvent(BC_CODE.Update, ObjectType.BDJO, updateBDJOID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, updateBDJOID, uiType);
                 }
             }
             else
@@ -412,8 +412,8 @@ namespace QuareTor.Client.EventManager
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult RtnRes = scenarioEditorEngine.AddBDJApplicationProfileInfo(
                 parentObjectId,
-                out assignedId,
-                out updateBDOID);
+                ref assignedId,
+                ref updateBDOID);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -426,18 +426,18 @@ namespace QuareTor.Client.EventManager
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.BDJProfile, assignedId, uiType);
-                if (!updateBDOID.Equals((long)DefinedId.InvalidId))
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.BDJProfile, assignedId, uiType);
+                if (!updateBDOID.Equals((long)DefinedId.Unknown))
                 {
                     m_operateMng.AddEvent(
                         EventType.Update, // evType 
                         uiType, // uiType
-                        ObjectType.BDJO, // objType
+                        ObjectType.BDJObject, // objType
                         updateBDOID, // objectID
                         null,
                         oldRev,
                         newRev);
-                    SendBCEvent(BC_CODE.Update, ObjectType.BDJO, updateBDOID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, updateBDOID, uiType);
                 }
             }
             else
@@ -457,13 +457,13 @@ namespace QuareTor.Client.EventManager
             {
                 return ProjectDBStateErrorProc();
             }
-            m_prgMng.InitRollbackInfo(ObjectType.BDJName);
+            m_prgMng.InitRollbackInfo(ObjectType.BDJApplicationName);
             long updateBDOID = -1;
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult RtnRes = scenarioEditorEngine.AddBDJApplicationNameInfo(
                 parentObjectId,
-                out assignedId,
-                out updateBDOID);
+                ref assignedId,
+                ref updateBDOID);
             if (RtnRes.IsResultSuccess)
             {
                 int oldRev = m_prgMng.Revision;
@@ -471,23 +471,23 @@ namespace QuareTor.Client.EventManager
                 m_operateMng.AddEvent(
                     EventType.Add, // evType 
                     uiType, // uiType
-                    ObjectType.BDJName, // objType
+                    ObjectType.BDJApplicationName, // objType
                     assignedId, // objectID
                     null,
                     oldRev,
                     newRev);
-                SendBCEvent(BC_CODE.Add, ObjectType.BDJName, assignedId, uiType);
-                if (!updateBDOID.Equals((long)DefinedId.InvalidId))
+                SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.BDJApplicationName, assignedId, uiType);
+                if (!updateBDOID.Equals((long)DefinedId.Unknown))
                 {
                     m_operateMng.AddEvent(
                         EventType.Update, // evType 
                         uiType, // uiType
-                        ObjectType.BDJO, // objType
+                        ObjectType.BDJObject, // objType
                         updateBDOID, // objectID
                         null,
                         oldRev,
                         newRev);
-                    SendBCEvent(BC_CODE.Update, ObjectType.BDJO, updateBDOID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, updateBDOID, uiType);
                 }
             }
             else
@@ -512,7 +512,7 @@ namespace QuareTor.Client.EventManager
             {
                 return ProjectDBStateErrorProc();
             }
-            m_prgMng.InitRollbackInfo(ObjectType.BDJO);
+            m_prgMng.InitRollbackInfo(ObjectType.BDJObject);
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             ArrayList addedList = new ArrayList();
             ScenarioEditorEngine.CreateReqInfo createReqInfo = new ScenarioEditorEngine.CreateReqInfo();
@@ -520,7 +520,7 @@ namespace QuareTor.Client.EventManager
                 parentId,
                 filePath,
                 bdid,
-                out addedList,
+                ref addedList,
                 out createReqInfo);
 
             // add reference objects
@@ -543,7 +543,7 @@ namespace QuareTor.Client.EventManager
                     // Each added object gets its own parameter object marking it as created by the
                     // import. The same instance is stored both on the ObjectInfo and in the
                     // parameter list.
-                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.DoAct, "BDJOImport");
+                    BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "BDJOImport");
                     objInfo.Param = bcEventParams;
                     addedBCEventParamsList.Add(bcEventParams);
                     addedEventList.Add(objInfo);
@@ -561,7 +561,7 @@ namespace QuareTor.Client.EventManager
                         oldRev,
                         newRev);
                     SendBCEvent(
-                        BC_CODE.Add, 
+                        BC_CODE.OBJECT_ADDED, 
                         addedEventList,
                         uiType);
                 }
@@ -582,7 +582,7 @@ namespace QuareTor.Client.EventManager
             ref ArrayList addedList, 
             ScenarioEditorEngine.CreateReqInfo createReqInfo)
         {
-            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.Success);
 
             // make jar asset
             if (createReqInfo.JarBDIDs.Count > 0 || createReqInfo.IsNecessaryCreateFont)
@@ -596,16 +596,16 @@ namespace QuareTor.Client.EventManager
                     // default asset folder. The disc-side id comes from the imported object.
                     RtnRes = dataEditorEngine.AddVirtualAsset(
                         -1L,
-                        ObjectType.AssetFolder,
-                        ObjectType.Asset_Jar,
-                        CodingType.JAR,
+                        ObjectType.Folder,
+                        ObjectType.Jar,
+                        CodingType.Jar,
                         id, 
-                        out assignedId);
+                        ref assignedId);
                     if (!RtnRes.IsResultSuccess)
                     {
                         break;
                     }
-                    ObjectInfo tmpObjInfo = new ObjectInfo(ObjectType.Asset_Jar, assignedId);
+                    ObjectInfo tmpObjInfo = new ObjectInfo(ObjectType.Jar, assignedId);
                     addedList.Add(tmpObjInfo);
                 }
 
@@ -615,14 +615,14 @@ namespace QuareTor.Client.EventManager
                     long assignedId = -1;
                     RtnRes = dataEditorEngine.AddVirtualAsset(
                         -1L,
-                        ObjectType.AssetFolder,
-                        ObjectType.Asset_Font,
-                        CodingType.Font,
+                        ObjectType.Folder,
+                        ObjectType.Font,
+                        CodingType.Font_OpenType,
                         createReqInfo.CreateFontFileNameID,
-                        out assignedId);
+                        ref assignedId);
                     if (RtnRes.IsResultSuccess)
                     {
-                        ObjectInfo tmpObjInfo = new ObjectInfo(ObjectType.Asset_Font, assignedId);
+                        ObjectInfo tmpObjInfo = new ObjectInfo(ObjectType.Font, assignedId);
                         addedList.Add(tmpObjInfo);
                     }
                 }
@@ -642,8 +642,8 @@ namespace QuareTor.Client.EventManager
                     RtnRes = streamEditorEngine.AddPlayList(
                         -2, 
                         id, 
-                        out tempTreeObjId, 
-                        out tempPlayListId);
+                        ref tempTreeObjId, 
+                        ref tempPlayListId);
                     if (!RtnRes.IsResultSuccess)
                     {
                         break;
@@ -671,7 +671,7 @@ namespace QuareTor.Client.EventManager
             ArrayList updateBcList,
             AuthAppUIType uiType)
         {
-            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.SystemError);
+            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.Error);
             bool bInvokeRemoveObject = true;
 
             foreach (IAssetObject obj in removeObjectInfoList)
@@ -680,18 +680,18 @@ namespace QuareTor.Client.EventManager
 
                 switch (obj.ObjectType)
                 {
-                    case ObjectType.AssetFolder:
+                    case ObjectType.Folder:
                         // Folders opened from the library or subtitle-resource views are not
                         // removed here. Removing them is left to the engine calls below.
-                        if (uiType == AuthAppUIType.LIB || uiType == AuthAppUIType.NMLib)
+                        if (uiType == AuthAppUIType.UI_TYPE_TREE_DATA || uiType == AuthAppUIType.UI_TYPE_DATA)
                         {
                             bInvokeRemoveObject = false;
-                            RtnRes.Code = AuthAppResultCode.OK;
+                            RtnRes.Code = AuthAppResultCode.Success;
                         }
-                        else if (uiType == AuthAppUIType.SubTitleStreamResource)
+                        else if (uiType == AuthAppUIType.UI_TYPE_TextST)
                         {
                             bInvokeRemoveObject = false;
-                            RtnRes.Code = AuthAppResultCode.OK;
+                            RtnRes.Code = AuthAppResultCode.Success;
                         }
                         else
                         {
@@ -704,33 +704,30 @@ namespace QuareTor.Client.EventManager
                     case ObjectType.MovieObject:
                         RtnRes = RemoveMovieObject(obj.ID);
                         break;               
-                    case ObjectType.BDJO:
+                    case ObjectType.BDJObject:
                         RtnRes = RemoveBDJObject(obj.ID);
                         break;
                     // These types pass with OK and are not queued here. The stream and data
                     // engines remove them later from the same list.
                     case ObjectType.PlayList:
                     case ObjectType.PlayItem:
-                    case ObjectType.MarkList:
-                    case ObjectType.PlayListMark:
+                    case ObjectType.PlayListMarkData:
                     case ObjectType.ClipInfo:
                     case ObjectType.VMClock:
-                    case ObjectType.Asset_Font:
-                    case ObjectType.Asset_Jar:
-                    case ObjectType.Asset_Image:
-                    case ObjectType.Asset_Audio:
-                    case ObjectType.Asset_Video:
-                    case ObjectType.Asset_Sound:
-                    case ObjectType.Asset_Ig:
-                    case ObjectType.Asset_Pg:
+                    case ObjectType.Font:
+                    case ObjectType.Jar:
+                    case ObjectType.StillImage:
+                    case ObjectType.Audio:
+                    case ObjectType.Video:
+                    case ObjectType.Sound:
+                    case ObjectType.IG:
+                    case ObjectType.PG:
                     case ObjectType.Asset_Other:
 
                     case ObjectType.Asset_Mpl:
-                    case ObjectType.Asset_Clpi:
-                    case ObjectType.Asset_Txt:
-                    case ObjectType.Asset_Bdm:
+                    case ObjectType.TextST:
+                    case ObjectType.MovieObjectBDMV:
                     case ObjectType.Asset_M2TS:
-                    case ObjectType.Asset_Mpls:
                     case ObjectType.Asset_Jmf:
                     case ObjectType.Asset_Jmd:
                     case ObjectType.Asset_Prop:
@@ -750,12 +747,12 @@ namespace QuareTor.Client.EventManager
                     case ObjectType.Asset_Prop_UserGuide:
                     case ObjectType.Asset_Prop_Custom:
                         bInvokeRemoveObject = false;
-                        RtnRes.Code = AuthAppResultCode.OK;
+                        RtnRes.Code = AuthAppResultCode.Success;
                         break;
                     // Any type not listed makes the whole removal fail and stops the loop. A new
                     // object type must be added here before it can be deleted.
                     default:
-                        RtnRes.Code = AuthAppResultCode.SystemError;
+                        RtnRes.Code = AuthAppResultCode.Error;
                         break;
                 }
 
@@ -826,7 +823,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.SystemError);
+            AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.Error);
             ArrayList removeAssetBcList = new ArrayList();
             ArrayList removeFolderBcList = new ArrayList();
             ArrayList updateBcList = new ArrayList();
@@ -847,7 +844,7 @@ namespace QuareTor.Client.EventManager
                 {
                     ClearDeleteReferencedObjectDlg();
                 }
-                RtnRes.Code = AuthAppResultCode.OK;
+                RtnRes.Code = AuthAppResultCode.Success;
                 return RtnRes;
             }
 

@@ -52,8 +52,8 @@ namespace QuareTor.Client.EventManager
             {
                 isTarget = true;
                 // BD-Jオブジェクトから参照されているassetはreferenceObjectDlgを表示しないで削除させない。
-                if (assetObject.ObjectType == ObjectType.AUDIO || assetObject.ObjectType == ObjectType.VIDEO
-                    || assetObject.ObjectType == ObjectType.IMAGE || assetObject.ObjectType == ObjectType.PLAYLIST
+                if (assetObject.ObjectType == ObjectType.Audio || assetObject.ObjectType == ObjectType.Video
+                    || assetObject.ObjectType == ObjectType.StillImage || assetObject.ObjectType == ObjectType.PlayList
                     || assetObject.ObjectType == ObjectType.BDJAR_CLASS)
                 {
                     // Assets referenced by a BD-J object are excluded before the dialog is shown,
@@ -62,7 +62,7 @@ namespace QuareTor.Client.EventManager
                     {
                         // ログ出力
                         // '{0}' ID={1} がBD-Jオブジェクトから参照されているため、削除できません。
-                        LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "ItIsNotPossibleToRemoveTheObjectReferencedByBDJObject",
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ItIsNotPossibleToRemoveTheObjectReferencedByBDJObject",
                             assetObject.ID, assetObject.Name);
                         excludeObjectTable.Add(assetObject.ID, assetObject);
                         isTarget = false;
@@ -127,7 +127,7 @@ namespace QuareTor.Client.EventManager
                 foreach (IAssetObject assetObject in targetObjectTable.Values)
                 {
                     // 表示されているフォルダオブジェクトが消えないようにしている。
-                    if (assetObject.ObjectType != ObjectType.FOLDER)
+                    if (assetObject.ObjectType != ObjectType.Folder)
                     {
                         // Non-folder objects are listed first and folders after them, so the
                         // folders still present in the views are not removed before their
@@ -179,7 +179,7 @@ namespace QuareTor.Client.EventManager
                 }
 
                 // フォルダに含まれるアセットを抽出する
-                if (ObjectType.FOLDER == assetObject.ObjectType)
+                if (ObjectType.Folder == assetObject.ObjectType)
                 {
                     if (!folderTable.ContainsKey(assetObject.ID))
                     {
@@ -216,16 +216,15 @@ namespace QuareTor.Client.EventManager
                 // 表示上のフォルダも削除対象から外す
                 switch (assetObject.ObjectType)
                 {
-                    case ObjectType.AUDIO:
-                    case ObjectType.VIDEO:
-                    case ObjectType.IMAGE:
-                    case ObjectType.HDMV:
-                    case ObjectType.SUBTITLE:
-                    case ObjectType.MENU:
-                    case ObjectType.BDJAR:
-                    case ObjectType.JAVA_LIBRARY:
-                    case ObjectType.PLAYLIST:
-                    case ObjectType.CLIPINFO:
+                    case ObjectType.Audio:
+                    case ObjectType.Video:
+                    case ObjectType.StillImage:
+                    case ObjectType.MovieObject:
+                    case ObjectType.TextST:
+                    case ObjectType.IG:
+                    case ObjectType.Jar:
+                    case ObjectType.PlayList:
+                    case ObjectType.ClipInfo:
                         break;
                     default:
                         continue;
@@ -289,7 +288,7 @@ namespace QuareTor.Client.EventManager
 
             foreach (IAssetObject asset in folders)
             {
-                if (ObjectType.FOLDER == asset.ObjectType)
+                if (ObjectType.Folder == asset.ObjectType)
                 {
                     // A folder already collected is not added to removeFolderIDList again, but it
                     // is still recursed into when isRecursive is set.
@@ -382,7 +381,7 @@ namespace QuareTor.Client.EventManager
 
             // This is only a default; it is replaced by the early OK or by the DispatchRemoveProc
             // result.
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ALL_FAILURE);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // Filled by MakeRemovableObjectInfoList and used after the commit to order the folder
             // notifications.
@@ -397,12 +396,12 @@ namespace QuareTor.Client.EventManager
                 // operations; outside a sequence it is cleared at once.
                 if (!IsDuringEventSequence())
                     ClearDeleteReferencedObjectDlg();
-                appResult.Code = AuthAppResultCode.OK;
+                appResult.Code = AuthAppResultCode.Success;
                 return appResult;
             }
 
             // ロールバック情報を事前に初期化しておく。
-            m_prgMng.InitRollbackInfo(ObjectType.NA);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             // 変更対象を保持しておくコレクション
             ArrayList resultRemoveInfo = new ArrayList();
@@ -475,7 +474,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報を事前に初期化しておく。
-            m_prgMng.InitRollbackInfo(ObjectType.NA);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             // 一時フォルダのinfoリストを戻り値とするためリストのリスト
             ArrayList bcInfoList = new ArrayList();
@@ -517,7 +516,7 @@ namespace QuareTor.Client.EventManager
                 m_operateMng.AddEvent(EventType.Remove, uiType, bcInfoList, paramList, revision, result);
 
                 // Notify
-                SendBCEvent(BC_CODE.UPDATE_REMOVE_OBJECT, bcInfoList, uiType);
+                SendBCEvent(BC_CODE.OBJECT_REMOVED, bcInfoList, uiType);
 
                 ///****************************
                 // Update
@@ -538,7 +537,7 @@ namespace QuareTor.Client.EventManager
                     {
                         // Notify
                         m_operateMng.AddEvent(EventType.Update, uiType, updateInfoList, null, revision, result);
-                        SendBCEvent(BC_CODE.UPDATE, updateInfoList, uiType);
+                        SendBCEvent(BC_CODE.OBJECT_UPDATED, updateInfoList, uiType);
                     }
                 }
                 {
@@ -553,7 +552,7 @@ namespace QuareTor.Client.EventManager
                     {
                         // Notify
                         m_operateMng.AddEvent(EventType.Update, uiType, changePlsUpdIdList, updateParamList, revision, result);
-                        SendBCEvent(BC_CODE.UPDATE, changePlsUpdIdList, uiType);
+                        SendBCEvent(BC_CODE.OBJECT_UPDATED, changePlsUpdIdList, uiType);
                     }
                 }
             }
@@ -585,7 +584,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ALL_FAILURE);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // A failed name check returns before InitRollbackInfo, so there is nothing to roll
             // back.
@@ -612,46 +611,35 @@ namespace QuareTor.Client.EventManager
             // method goes on to commit and notify without renaming anything.
             switch (objectInfo.ObjectType)
             {
-                case ObjectType.FOLDER:
+                case ObjectType.Folder:
                     appResult = m_prgMng.RenameFolder(objectInfo.ID, name);
                     // These two codes only add a warning; the failure result is still returned and
                     // rolled back below.
-                    if (appResult.Code == AuthAppResultCode.E_RENAME_OVERFOLDERLENGTH)
+                    if (appResult.Code == AuthAppResultCode.NameErrorTooLong)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "TheObjectNameIsTooLong");
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TheObjectNameIsTooLong");
 
                     }
-                    else if (appResult.Code == AuthAppResultCode.E_RENAME_NAMEEXIST)
+                    else if (appResult.Code == AuthAppResultCode.NameErrorSameName)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "TheObjectOfTheSameNameExists");
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TheObjectOfTheSameNameExists");
 
                     }
                     break;
 
-                case ObjectType.AUDIO:
-                case ObjectType.VIDEO:
-                case ObjectType.IMAGE:
-                case ObjectType.HDMV:
-                case ObjectType.SUBTITLE:
-                case ObjectType.MENU:
-                case ObjectType.BDJAR:
-                case ObjectType.BSJAR:
-                case ObjectType.JAVA_LIBRARY:
+                case ObjectType.Audio:
+                case ObjectType.Video:
+                case ObjectType.StillImage:
+                case ObjectType.MovieObject:
+                case ObjectType.TextST:
+                case ObjectType.IG:
+                case ObjectType.Jar:
                 case ObjectType.BDJAR_CLASS:
                 case ObjectType.BSJAR_CLASS:
                 case ObjectType.JAVA_LIBRARY_CLASS:
-                case ObjectType.GRAPHIC_XML:
-                case ObjectType.GRAPHIC_PNG:
-                case ObjectType.GRAPHIC_JPG:
-                case ObjectType.GRAPHIC_MPG:
-                case ObjectType.GRAPHIC_TTF:
-                case ObjectType.GRAPHIC_GIF:
-                case ObjectType.GRAPHIC_BMP:
-                case ObjectType.GRAPHIC_MNG:
-                case ObjectType.GRAPHIC_OTF:
-                case ObjectType.SOUND_WAV:
-                case ObjectType.SOUND_AC3:
-                case ObjectType.SOUND_PCM:
+                case ObjectType.Metadata:
+                case ObjectType.Font:
+                case ObjectType.Sound:
                 case ObjectType.TEXT_FILE:
                 case ObjectType.XML_FILE:
                 case ObjectType.BINARY_FILE:
@@ -662,38 +650,36 @@ namespace QuareTor.Client.EventManager
                     appResult = RenameAsset(objectInfo, name, updateIdList);
                     break;
 
-                case ObjectType.PLAYLIST:
+                case ObjectType.PlayList:
                     appResult = RenamePlayList(objectInfo, name);
                     break;
 
-                case ObjectType.PLAYITEM:
+                case ObjectType.PlayItem:
                     appResult = RenamePlayItem(objectInfo, name);
                     break;
 
-                case ObjectType.SUBPATH:
+                case ObjectType.SubPath:
                     appResult = RenameSubPath(objectInfo, name);
                     break;
 
-                case ObjectType.SUBPLAYITEM:
+                case ObjectType.SubPlayItem:
                     appResult = RenameSubPlayItem(objectInfo, name);
                     break;
 
-                case ObjectType.PLMARK:
+                case ObjectType.PlayListMarkData:
 
                     appResult = RenamePlMark(objectInfo, name);
                     break;
 
                 case ObjectType.SCENARIO:
                 case ObjectType.SCENARIO_FILE:
-                case ObjectType.TMP_FOLDER:
-                case ObjectType.BDJ_OBJECT:
-                case ObjectType.BDJ_OBJECT_FILE:
+                case ObjectType.BDJObject:
                 case ObjectType.BULLET:
 
                     appResult = RenameScenarioObject(objectInfo, name);
                     break;
 
-                case ObjectType.CLIPINFO:
+                case ObjectType.ClipInfo:
                     appResult = RenameClipInfo(objectInfo, name);
                     break;
 
@@ -738,13 +724,13 @@ namespace QuareTor.Client.EventManager
 
                 if (updateIdList.Count > 0)
                 {
-                    SendBCEvent(BC_CODE.UPDATE, updateIdList, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, updateIdList, uiType);
                 }
 
                 //----------------------------------------------
                 //  通知
                 //----------------------------------------------
-                SendBCEvent(BC_CODE.RENAME, objectInfo.ObjectType, objectInfo.ID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_RENAMED, objectInfo.ObjectType, objectInfo.ID, uiType);
 
             }
             else
@@ -763,7 +749,7 @@ namespace QuareTor.Client.EventManager
         /// <returns></returns>
         public AuthAppResult IsRenameValid(string newName)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.ALL_FAILURE);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
             // These are the characters not allowed in Windows file names. newName must not be
             // null, because IndexOf is called on it.
             string notAllowedCharL = @"\/:*?""<>|";
@@ -773,7 +759,7 @@ namespace QuareTor.Client.EventManager
                 if (res != (-1))
                 {
                     // 使用できない文字があった
-                    LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "CharacterCannotBeUsed");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "CharacterCannotBeUsed");
                     return appResult;
                 }
             }
@@ -786,7 +772,7 @@ namespace QuareTor.Client.EventManager
                 return appResult;
             }
 
-            appResult.Code = AuthAppResultCode.OK;
+            appResult.Code = AuthAppResultCode.Success;
             return appResult;
         }
 
@@ -809,7 +795,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報を事前に初期化しておく。
-            m_prgMng.InitRollbackInfo(ObjectType.FOLDER);
+            m_prgMng.InitRollbackInfo(ObjectType.Folder);
 
             // The whole move is done by the project manager; this method only commits, records and
             // notifies, or rolls back.
@@ -823,10 +809,10 @@ namespace QuareTor.Client.EventManager
                 int result = m_prgMng.CommitChanges();
 
                 // 編集履歴への追加
-                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.FOLDER, srcFolderId, null, revision, result);
+                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.Folder, srcFolderId, null, revision, result);
 
                 // Notify
-                SendBCEvent(BC_CODE.MOVE, ObjectType.FOLDER, srcFolderId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_MOVED, ObjectType.Folder, srcFolderId, uiType);
             }
             else
             {
@@ -842,22 +828,22 @@ namespace QuareTor.Client.EventManager
                 if (appResult.Code == AuthAppResultCode.E_CYCLicFORLDER)
                 {
                     //Log Output C-R-03
-                    LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "ItCannotMoveToALSelfFolder");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ItCannotMoveToALSelfFolder");
                 }
                 else if (appResult.Code == AuthAppResultCode.E_UNDERFOLDER)
                 {
                     //Log Output C-R-07
-                    LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "ItCannotMoveToALowerLayerFolder");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ItCannotMoveToALowerLayerFolder");
                 }
-                else if (appResult.Code == AuthAppResultCode.E_NAMECOLLISION)
+                else if (appResult.Code == AuthAppResultCode.MoveErrorSameNameObject)
                 {
                     //Log Output C-R-04
-                    LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "TheObjectOfTheSameNameExistsInTheDestination");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "TheObjectOfTheSameNameExistsInTheDestination");
                 }
                 else
                 {
                     //Log Output 
-                    LogCtrl.OutPutByKey(LogWindowType.OUTPUT_MSG_BOX, LogType.WARN, "ItFailedInTheMovementOfTheFolder");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ItFailedInTheMovementOfTheFolder");
                 }
             }
 
@@ -945,7 +931,7 @@ namespace QuareTor.Client.EventManager
                 // Notify
                 foreach (ObjectInfo info in resultInfo)
                 {
-                    SendBCEvent(BC_CODE.MOVE, info.ObjectType, info.ObjectID, uiType, -1);
+                    SendBCEvent(BC_CODE.OBJECT_MOVED, info.ObjectType, info.ObjectID, uiType, -1);
                 }
             }
             else
@@ -982,7 +968,7 @@ namespace QuareTor.Client.EventManager
             // is a folder and the flag was false before the move.
             long updObjId = objectInfo.ID;
             ObjectType updObjType = objectInfo.ObjectType;
-            if (dstParentInfo.ObjectType == ObjectType.FOLDER)
+            if (dstParentInfo.ObjectType == ObjectType.Folder)
             {
                 updFlag = m_prgMng.GetUpdateFlag(objectInfo.ID, objectInfo.ObjectType, ref updObjId, ref updObjType);
             }
@@ -995,7 +981,7 @@ namespace QuareTor.Client.EventManager
 
                 if (!updFlag)
                 {
-                    if (dstParentInfo.ObjectType == ObjectType.FOLDER)
+                    if (dstParentInfo.ObjectType == ObjectType.Folder)
                     {
                         m_prgMng.SetUpdateFlag(objectInfo.ID, objectInfo.ObjectType, false);
                     }
@@ -1016,7 +1002,7 @@ namespace QuareTor.Client.EventManager
                 m_operateMng.AddEvent(EventType.Move, uiType, objectInfo.ObjectType, objectInfo.ID, param, revision, result);
 
                 // Notify
-                SendBCEvent(BC_CODE.MOVE, objectInfo.ObjectType, objectInfo.ID, uiType, dstIdx);
+                SendBCEvent(BC_CODE.OBJECT_MOVED, objectInfo.ObjectType, objectInfo.ID, uiType, dstIdx);
             }
             else
             {
@@ -1043,7 +1029,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報を事前に初期化しておく。
-            m_prgMng.InitRollbackInfo(ObjectType.PLAYLIST);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayList);
 
             //----------------------------------------------
             // 移動先フォルダのフラグチェック
@@ -1075,10 +1061,10 @@ namespace QuareTor.Client.EventManager
                 int result = m_prgMng.CommitChanges();
 
                 // 編集履歴への追加
-                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.PLAYLIST, playListInfo.ID, null, revision, result);
+                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.PlayList, playListInfo.ID, null, revision, result);
 
                 // Notify
-                SendBCEvent(BC_CODE.MOVE, ObjectType.PLAYLIST, playListInfo.ID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_MOVED, ObjectType.PlayList, playListInfo.ID, uiType);
 
             }
             else
@@ -1106,7 +1092,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報を事前に初期化しておく。
-            m_prgMng.InitRollbackInfo(ObjectType.PLAYITEM);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayItem);
 
             StreamEditorEngine streamEditor = new StreamEditorEngine(m_prgMng);
             // The play item is moved within its parent playlist, identified by ParentObjectID, to
@@ -1123,10 +1109,10 @@ namespace QuareTor.Client.EventManager
                 int result = m_prgMng.CommitChanges();
 
                 // 編集履歴への追加
-                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.PLAYITEM, playItemInfo.ID, null, revision, result);
+                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.PlayItem, playItemInfo.ID, null, revision, result);
 
                 // Notify
-                SendBCEvent(BC_CODE.MOVE, ObjectType.PLAYITEM, playItemInfo.ID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_MOVED, ObjectType.PlayItem, playItemInfo.ID, uiType);
             }
             else
             {
@@ -1150,9 +1136,9 @@ namespace QuareTor.Client.EventManager
         {
             // Selection changes nothing in the project: there is no rollback, commit or history,
             // only the notification, and the result is always OK.
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             // 通知
-            SendBCEvent(BC_CODE.SELECT, objectInfoList, uiType);
+            SendBCEvent(BC_CODE.OBJECT_SELECTED, objectInfoList, uiType);
             return appResult;
         }
 
@@ -1163,12 +1149,12 @@ namespace QuareTor.Client.EventManager
         /// <returns></returns>
         public AuthAppResult SelectClip(ArrayList objectInfoList, IAssetObject parentObjInfo, AuthAppUIType uiType)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             // 通知
             ObjectInfo parentInfo = new ObjectInfo(parentObjInfo.ObjectType, parentObjInfo.ID);
             // The parent is passed as an ObjectInfo so that the views know which object the
             // selected clips belong to.
-            SendBCEvent(BC_CODE.SELECT, objectInfoList, uiType, parentInfo);
+            SendBCEvent(BC_CODE.OBJECT_SELECTED, objectInfoList, uiType, parentInfo);
             return appResult;
         }
 
@@ -1180,9 +1166,9 @@ namespace QuareTor.Client.EventManager
         /// <returns></returns>
         public AuthAppResult SelectLine(IAssetObject objInfo, int lineIdx, AuthAppUIType uiType)
         {
-            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.OK);
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Success);
             // 通知
-            SendBCEvent(BC_CODE.SELECT, ObjectType.LINE, objInfo.ID, uiType, lineIdx);
+            SendBCEvent(BC_CODE.OBJECT_SELECTED, ObjectType.LINE, objInfo.ID, uiType, lineIdx);
             return appResult;
         }
 

@@ -46,7 +46,7 @@ namespace QuareTor.Client.EventManager
 			}
 
 			//SelectStreamを通知
-			SendBCEvent(BC_CODE.SELECT, objectInfoList, uiType, ifList);
+			SendBCEvent(BC_CODE.OBJECT_SELECTED, objectInfoList, uiType, ifList);
 
 			return retVal;
 		}
@@ -61,7 +61,7 @@ namespace QuareTor.Client.EventManager
 		public AuthAppResult ActiveObject(IAssetObject objectInfo, AuthAppUIType uiType)
 		{
 			AuthAppResult retVal = new AuthAppResult(AuthAppResultCode.Success);
-			SendBCEvent(BC_CODE.ACTIVATE, objectInfo.ObjectType, objectInfo.ID, uiType);
+			SendBCEvent(BC_CODE.OBJECT_ACTIVATED, objectInfo.ObjectType, objectInfo.ID, uiType);
 			return retVal;
 		}
 
@@ -79,7 +79,7 @@ namespace QuareTor.Client.EventManager
 
 			// Only asset-view activations are logged, with before and after revision equal, since
 			// nothing in the project changes.
-			if(uiType == AuthAppUIType.ASSET)
+			if(uiType == AuthAppUIType.UI_TYPE_DATA)
 			{
 				//オブジェクト編集とツリー表示したときは、
 				//リビジョンNo.はそのまま使用してイベントを登録
@@ -87,7 +87,7 @@ namespace QuareTor.Client.EventManager
 				m_operateMng.AddEvent(EventType.Activated, uiType, objType, id, null, revision, revision);
 			}
 
-			SendBCEvent(BC_CODE.ACTIVATE, objType, id, uiType);
+			SendBCEvent(BC_CODE.OBJECT_ACTIVATED, objType, id, uiType);
 			
 			return retVal;
 		}
@@ -198,14 +198,14 @@ namespace QuareTor.Client.EventManager
 				// the pre-edit revision to the new one; reading it afterwards would give an empty
 				// range.
 				int revisionAfter = this.m_prgMng.CommitChanges();
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "Replace");
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "Replace");
 				bcEventParams.Param = 0;	// "Replace"の場合はParamは無しを表わす"0"
 
 				m_operateMng.AddEvent(EventType.Update, uiType, assetInfo.ObjectType, assetInfo.ID, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
 				// 置き換えられたアセットの置き換え前のIDで通知
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, assetInfo.ObjectType, assetInfo.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, assetInfo.ObjectType, assetInfo.ID, uiType, bcEventParams);
 
 				// アセットと同じくプロジェクト画面上で表示されているオブジェクトの影響を発行
 				if(retObjectInfoList.Count > 0)
@@ -213,7 +213,7 @@ namespace QuareTor.Client.EventManager
 					// 操作履歴に登録
 					m_operateMng.AddEvent(EventType.Update, uiType, retObjectInfoList, null, revisionBefore, revisionAfter);
 					//書き換わったオブジェクトをもつ
-					SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, retObjectInfoList, uiType);
+					SendBCEvent(BC_CODE.OBJECT_UPDATED, retObjectInfoList, uiType);
 				}
 
 				// Log output errors are swallowed on purpose: the change is already committed and
@@ -228,7 +228,7 @@ namespace QuareTor.Client.EventManager
 						if(Obj is string)
 						{
 							// 出力先：エラー情報ウィンド、メッセージタイプ：作業状況表示メッセージ
-							LogCtrl.OutPut(LogWindowType.ERROR, LogType.WORK_MESSAGE, (string)Obj);
+							LogCtrl.OutPut(LogWindowType.Result, LogType.Normal, (string)Obj);
 						}
 					}
 				}
@@ -268,7 +268,7 @@ namespace QuareTor.Client.EventManager
 			bool isAssetFiles = false;
 			switch (objType)
 			{
-				case ObjectType.STILL:
+				case ObjectType.StillImage:
 				case ObjectType.FOLDERICON:
 				case ObjectType.FILEICON:
 					isAssetFiles = true;
@@ -280,13 +280,13 @@ namespace QuareTor.Client.EventManager
 
 			// Starts as InvalidParam, so an unknown ID whose asset lookup returns null comes back
 			// as InvalidParam with nothing changed.
-			retVal = new AuthAppResult(AuthAppResultCode.InvalidParam);
+			retVal = new AuthAppResult(AuthAppResultCode.Error);
 
 			if(!(isAssetFiles))
 			{
 				// SYSTEM objects are replaced through the BDJO path instead of the general asset
 				// replacement.
-				if(objType != ObjectType.SYSTEM)
+				if(objType != ObjectType.SystemInfo)
 				{
 					object assetInfo = null;
 					assetInfo = m_prgMng.GetAsset(id, objType);
@@ -294,7 +294,7 @@ namespace QuareTor.Client.EventManager
 					{
 						IAssetObject info = (IAssetObject)assetInfo;
 						object orgAsset = m_prgMng.GetAsset(id, ObjectType.ASSET);
-						CodingType codingType = CodingType.Extended;
+						CodingType codingType = CodingType.Unknown;
 						if(orgAsset is AbstractAsset)
 						{
 							// The cast reads CodingType from the info object, not from orgAsset,
@@ -337,12 +337,12 @@ namespace QuareTor.Client.EventManager
 					// コミット
 					m_prgMng.AcceptChanges();
 					
-					BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "FileReplace");
+					BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "FileReplace");
 					// Param 0 marks that this notification carries no extra data.
 					bcEventParams.Param = 0;	// "FileReplace"の場合はParamは無しを表わす"0"
 
 					// BCEventを発行
-					SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, objType, id, uiType, bcEventParams);
+					SendBCEvent(BC_CODE.OBJECT_UPDATED, objType, id, uiType, bcEventParams);
 
 					// 操作履歴をクリア
 					ClearEvent();
@@ -389,14 +389,14 @@ namespace QuareTor.Client.EventManager
 				// 操作履歴をクリア
 				ClearEvent();
 
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "Encode");
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, objectInfo.ObjectType, objectInfo.ID, uiType, bcEventParams);
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "Encode");
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, objectInfo.ObjectType, objectInfo.ID, uiType, bcEventParams);
 				// A STILL object is never changed by encoding, so the list of other changed assets
 				// is sent only for other types.
-				if(objectInfo.ObjectType != ObjectType.STILL)
+				if(objectInfo.ObjectType != ObjectType.StillImage)
 				{
 					// エンコードで、STILLは変わることはない
-					SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, bcInfoList, uiType);
+					SendBCEvent(BC_CODE.OBJECT_UPDATED, bcInfoList, uiType);
 				}
 
 				// 保存済みなのでProject案件とする
@@ -433,7 +433,7 @@ namespace QuareTor.Client.EventManager
 			datEngine.IsInquirySavePath = IsInquirySavePath;
 			// isEncoded can be false on success, when nothing needed encoding; dependent times are
 			// then left untouched.
-			AuthAppResult retVal = datEngine.Encode(objectInfo.ObjectType, objectInfo.ID, out orgAssetInfo, out isEncoded, isRebuildEnc , out bcInfoList);
+			AuthAppResult retVal = datEngine.Encode(objectInfo.ObjectType, objectInfo.ID, out orgAssetInfo, ref isEncoded, isRebuildEnc , ref bcInfoList);
 			if(retVal.IsResultSuccess)
 			{
 				// エンコードされた場合
@@ -481,10 +481,10 @@ namespace QuareTor.Client.EventManager
 				// 操作履歴をクリア
 				ClearEvent();
 
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "Encode");
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "Encode");
 				// Unlike EncodeAsset, no list of other changed assets is announced here; only the
 				// encoded asset is refreshed.
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, asset.ObjectType, asset.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, asset.ObjectType, asset.ID, uiType, bcEventParams);
 
 				// 保存済みなのでProject案件とする
 				SaveProject(m_iApp.ProjectFilePath);
@@ -513,7 +513,7 @@ namespace QuareTor.Client.EventManager
 		{
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 			// 処理実行
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			AuthAppResult retVal = streamEngine.SetApplicationType(clipInfoId, appType);
@@ -523,17 +523,17 @@ namespace QuareTor.Client.EventManager
 				int revisionBefore = this.m_prgMng.Revision;
 				int revisionAfter = this.m_prgMng.CommitChanges();
 				
-				ObjectInfo info = new ObjectInfo(ObjectType.CLIP, clipInfoId);
+				ObjectInfo info = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
 				// A ClipInfo-level change has no stream index, so Param stays null; listeners tell
 				// it apart from stream edits by the "ApplicationType" reason text.
 				info.Param = null;		// ClipInfoの更新の場合、Paramは不要
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "ApplicationType");
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "ApplicationType");
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.CLIP, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.CLIP, clipInfoId, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, bcEventParams);
 			}
 			else
 			{
@@ -559,7 +559,7 @@ namespace QuareTor.Client.EventManager
 		{
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			AuthAppResult retVal = streamEngine.AddESToClip(clipInfoId, assetId, assetType, assetIdx, clipStreamType);
@@ -577,24 +577,24 @@ namespace QuareTor.Client.EventManager
 				BCEventParams bcEventParams;
 				// Secondary video and audio streams get their own reason text; every other stream
 				// type sends an ADD with no text.
-				if(clipStreamType == ClipStreamType.SECONDARY_VIDEO_STREAM)
+				if(clipStreamType == ClipStreamType.SecondaryVideo)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.ADD, "SecondaryVideo");
+					bcEventParams = new BCEventParams(BCEventReason.Added, "SecondaryVideo");
 				}
-				else if(clipStreamType == ClipStreamType.SECONDARY_AUDIO_STREAM)
+				else if(clipStreamType == ClipStreamType.SecondaryAudio)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.ADD, "SecondaryAudio");
+					bcEventParams = new BCEventParams(BCEventReason.Added, "SecondaryAudio");
 				}
 				else
 				{
-					bcEventParams = new BCEventParams(BCEventReason.ADD);
+					bcEventParams = new BCEventParams(BCEventReason.Added);
 				}
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.CLIP, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.CLIP, clipInfoId, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, bcEventParams);
 			}
 			else
 			{
@@ -620,7 +620,7 @@ namespace QuareTor.Client.EventManager
 		{
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			AuthAppResult retVal = streamEngine.RemoveESFromClip(clipInfoId, assetId, assetType, assetIdx, clipStreamType);
@@ -636,24 +636,24 @@ namespace QuareTor.Client.EventManager
 				BCEventParams bcEventParams;
 				// Uses the same reason texts as AddAssetToClip but with DELETE, so listeners can
 				// reverse the add.
-				if(clipStreamType == ClipStreamType.SECONDARY_VIDEO_STREAM)
+				if(clipStreamType == ClipStreamType.SecondaryVideo)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.DELETE, "SecondaryVideo");
+					bcEventParams = new BCEventParams(BCEventReason.Removed, "SecondaryVideo");
 				}
-				else if(clipStreamType == ClipStreamType.SECONDARY_AUDIO_STREAM)
+				else if(clipStreamType == ClipStreamType.SecondaryAudio)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.DELETE, "SecondaryAudio");
+					bcEventParams = new BCEventParams(BCEventReason.Removed, "SecondaryAudio");
 				}
 				else
 				{
-					bcEventParams = new BCEventParams(BCEventReason.DELETE);
+					bcEventParams = new BCEventParams(BCEventReason.Removed);
 				}
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.CLIP, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.CLIP, clipInfoId, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, bcEventParams);
 			}
 			else
 			{
@@ -683,7 +683,7 @@ namespace QuareTor.Client.EventManager
 		{
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			// 実処理
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
@@ -703,18 +703,18 @@ namespace QuareTor.Client.EventManager
 				// table changed.
 				if(isSecVideo)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.UPDATE, "ESTime SecondaryVideo");
+					bcEventParams = new BCEventParams(BCEventReason.Changed, "ESTime SecondaryVideo");
 				}
 				else
 				{
-					bcEventParams = new BCEventParams(BCEventReason.UPDATE, "ESTime");
+					bcEventParams = new BCEventParams(BCEventReason.Changed, "ESTime");
 				}
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.CLIP, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.CLIP, clipInfoId, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, bcEventParams);
 			}
 			else
 			{
@@ -744,7 +744,7 @@ namespace QuareTor.Client.EventManager
 		{
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			// 実処理
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
@@ -764,18 +764,18 @@ namespace QuareTor.Client.EventManager
 				BCEventParams bcEventParams;
 				if(isSecVideo)
 				{
-					bcEventParams = new BCEventParams(BCEventReason.UPDATE, "Offset SecondaryVideo");
+					bcEventParams = new BCEventParams(BCEventReason.Changed, "Offset SecondaryVideo");
 				}
 				else
 				{
-					bcEventParams = new BCEventParams(BCEventReason.UPDATE, "Offset");
+					bcEventParams = new BCEventParams(BCEventReason.Changed, "Offset");
 				}
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.CLIP, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.CLIP, clipInfoId, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, bcEventParams);
 			}
 			else
 			{
@@ -813,7 +813,7 @@ namespace QuareTor.Client.EventManager
 			}
 
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 	
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			retVal = streamEngine.SetPlayItemInOutTimeByDialog(playItemInfo, inTime, outTime);
@@ -844,12 +844,12 @@ namespace QuareTor.Client.EventManager
 				int revisionBefore = this.m_prgMng.Revision;
 				int revisionAfter = this.m_prgMng.CommitChanges();
 
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "InOutTime");
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "InOutTime");
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PLAY_ITEM, playItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PlayItem, playItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.PLAY_ITEM, playItemInfo.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.PlayItem, playItemInfo.ID, uiType, bcEventParams);
 
 				if(!IsSeqflag)
 				{
@@ -884,7 +884,7 @@ namespace QuareTor.Client.EventManager
 			}
 
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			retVal = streamEngine.SetSubPlayItemInOutTimeByDialog(subPlayItemInfo, inTime, outTime);
@@ -911,12 +911,12 @@ namespace QuareTor.Client.EventManager
 				int revisionBefore = this.m_prgMng.Revision;
 				int revisionAfter = this.m_prgMng.CommitChanges();
 
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "InOutTime");	
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "InOutTime");	
 			
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SUB_PLAY_ITEM, subPlayItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.SUB_PLAY_ITEM, subPlayItemInfo.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, bcEventParams);
 
 				if(!IsSeqflag)
 				{
@@ -941,7 +941,7 @@ namespace QuareTor.Client.EventManager
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 
 			// ロールバック情報初期化
-			m_prgMng.InitRollbackInfo(ObjectType.CLIP);
+			m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			// Unlike the in/out setters, this does not open an event sequence, so it is grouped
@@ -965,12 +965,12 @@ namespace QuareTor.Client.EventManager
 				int revisionBefore = this.m_prgMng.Revision;
 				int revisionAfter = this.m_prgMng.CommitChanges();
 
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.UPDATE, "SyncStartPTS");
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Changed, "SyncStartPTS");
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SUB_PLAY_ITEM, subPlayItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.SUB_PLAY_ITEM, subPlayItemInfo.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, bcEventParams);
 			}
 			return retVal;
 		}
@@ -990,7 +990,7 @@ namespace QuareTor.Client.EventManager
 			if(!m_prgMng.EnableUpdateDB) return ProjectDBStateErrorProc();
 			// ロールバック情報初期化
 			// 以下処理時に親データ(PlayItem)の削除するためPlayItemを指定
-			m_prgMng.InitRollbackInfo(ObjectType.PLAY_ITEM);
+			m_prgMng.InitRollbackInfo(ObjectType.PlayItem);
 
 			StreamEditorEngine streamEngine = new StreamEditorEngine(m_prgMng);
 			AuthAppResult retVal = streamEngine.AddClipToPlayItem(playItemInfo, angleIdx, clipInfoInfo, selectedEsIdxList);
@@ -1002,17 +1002,17 @@ namespace QuareTor.Client.EventManager
 				int revisionAfter = this.m_prgMng.CommitChanges();
 
 				// ParamにはClipinfoのIDとアングルＩＤＸが必要
-				ObjectInfo info = new ObjectInfo(ObjectType.CLIP, clipInfoInfo.ID);
+				ObjectInfo info = new ObjectInfo(ObjectType.ClipInfo, clipInfoInfo.ID);
 				// Param carries the angle index with the ClipInfo ID so listeners know which angle
 				// of the PlayItem got the clip.
 				info.Param = angleIdx;
-				BCEventParams bcEventParams = new BCEventParams(BCEventReason.ADD);	
+				BCEventParams bcEventParams = new BCEventParams(BCEventReason.Added);	
 				bcEventParams.Param = info;
 
-				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PLAY_ITEM, playItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
+				m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PlayItem, playItemInfo.ID, bcEventParams, revisionBefore, revisionAfter);
 
 				// BCEventを発行
-				SendBCEvent(BC_CODE.UI_UPDATEDISPLAY, ObjectType.PLAY_ITEM, playItemInfo.ID, uiType, bcEventParams);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.PlayItem, playItemInfo.ID, uiType, bcEventParams);
 			}
 			else
 			{

@@ -2,39 +2,23 @@ using System;
 using System.Collections;
 using BCCmdSet = QuareTor.Common.Interface.BC_CODE;
 using BCParamType = QuareTor.Common.Interface.BCEventReason;
-using ProjectState = QuareTor.Client.ProjectManager.BlurayProjectState;
+using ProjectState = QuareTor.Client.ProjectManager.ProjectState;
 using ProjectManager = QuareTor.Client.ProjectManager.ProjectMng;
 using ObjectType = QuareTor.Common.ObjectType;
-using OperateType = QuareTor.Common.OperateType;
 using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Common.Error;
-using QuareTor.Common.ErrDefine;
 using QuareTor.Engine.Data;
 using QuareTor.Engine.Stream;
 using QuareTor.Engine;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.Base;
-using QuareTor.Objects.Log;
 using QuareTor.Library;
-using QuareTor.Library.Bd;
-using QuareTor.Objects.Script;
-using WmSourceFileExt = QuareTor.Library.SourceFileExtCollection;
-using WmImageFileExt = QuareTor.Library.ImageFileExtCollection;
-using WmMatteFileExt = QuareTor.Library.MatteFileExtCollection;
-using WmSubTitleFileExt = QuareTor.Library.SubTitleFileExtCollection;
-using WmFontFileExt = QuareTor.Library.FontFileExtCollection;
-using QuareTor.Library.SourceFileAnalyzer;
-using QuareTor.Library.StreamAnalyzer;
-using QuareTor.Library.Thumbnail;
-using QuareTor.Library.Subtitleconvert.Utility;
-using QuareTor.Common.GUID;
+using QuareTor.Library.BD;
 
 using QuareTor.Engine.SubTitle;
 
 using QuareTor.Objects.BD;
 using QuareTor.Engine.Scenario;
-using QuareTor.Objects.BD.Object;
 
 namespace QuareTor.Client.EventManager
 {
@@ -60,7 +44,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // Rollback info is scoped to the play item type before the engine runs, so a failed
             // engine call can be undone by RollBackSequence.
-            m_prgMng.InitRollbackInfo(ObjectType.objPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.RemoveClipFromPlayItem(playItemInfo, angleIdx, clipInfoId);
             if (result.IsResultSuccess)
@@ -70,16 +54,16 @@ namespace QuareTor.Client.EventManager
                 // record an empty range.
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
                 // For removal from a play item, Param holds the angle index, not a clip index, so
                 // listeners know which angle lost the clip.
                 parentObjInfo.Param = angleIdx;
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonRemove);
+                BCEventParams param = new BCEventParams(BCEventReason.Removed);
                 param.Param = parentObjInfo;
                 // The undo event is recorded before the notification is sent. Both use the same
                 // param object.
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objPlayItem, playItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objPlayItem, playItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PlayItem, playItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.PlayItem, playItemInfo.ID, uiType, param);
             }
             else
             {
@@ -107,21 +91,21 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // Rollback is scoped to the sub play item type. It is the same scope as the overload
             // that also takes a play item index and offset.
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.AddClipToSubPlayItem(playListId, subPathIdx, subPlayItemInfo, clipInfoId, selectedEsIdxList);
             if (result.IsResultSuccess)
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
                 // For additions to a sub play item, Param is the caller's clipIdx, passed through
                 // unchanged for the UI; the engine call does not receive it.
                 parentObjInfo.Param = clipIdx;
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonAdd);
+                BCEventParams param = new BCEventParams(BCEventReason.Added);
                 param.Param = parentObjInfo;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -147,7 +131,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             // This overload also passes playItemIdx and offset to the engine. The event and
             // notification are built exactly as in the shorter overload, so listeners cannot tell
@@ -159,12 +143,12 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // The event param describes the clip that was added: its ID, with clipIdx as
                 // Param.
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
                 parentObjInfo.Param = clipIdx;
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonAdd);
+                BCEventParams param = new BCEventParams(BCEventReason.Added);
                 param.Param = parentObjInfo;            
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -178,7 +162,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             // Only the clip ID reaches the engine. clipIdx is used solely to fill the event param.
             AuthAppResult result = streamEditorEngine.RemoveClipFromSubPlayItem(subPlayItemInfo, clipInfoId);
@@ -186,14 +170,14 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
                 // Param is the clip index here, whereas the play item removal above puts the angle
                 // index in the same field.
                 parentObjInfo.Param = clipIdx;
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonRemove);
+                BCEventParams param = new BCEventParams(BCEventReason.Removed);
                 param.Param = parentObjInfo;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param , rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param , rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -215,23 +199,23 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);                      
             AuthAppResult result = streamEditorEngine.SelectESInPlayItem(playItemInfo, clipInfoId, selectedEsIdxList);
             if (result.IsResultSuccess)
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
                 // Param is fixed at 0, so the event always names angle 0 whatever angles the play
                 // item has.
                 parentObjInfo.Param = 0; // refers to angle 0 only.
 	            // The "SelectES" tag in an Edit event lets listeners tell a stream selection apart
 	            // from other edits of the same object.
-	            BCEventParams param = new BCEventParams(BCEventReason.ReasonEdit, "SelectES");
+	            BCEventParams param = new BCEventParams(BCEventReason.Changed, "SelectES");
 	            param.Param = parentObjInfo;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objPlayItem, playItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objPlayItem, playItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PlayItem, playItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.PlayItem, playItemInfo.ID, uiType, param);
             }
             else
             {
@@ -254,7 +238,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.SelectESInSubPlayItem(playListId, subPathIdx, subPlayItemInfo, clipInfoId, selectedEsIdxList);
             if (result.IsResultSuccess)
@@ -263,11 +247,11 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // The ObjectInfo here gets no Param, so only the clip ID and the "SelectES" tag
                 // reach listeners.
-                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.objStreamClip, clipInfoId);
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonEdit, "SelectES");
+                ObjectInfo parentObjInfo = new ObjectInfo(ObjectType.ClipInfo, clipInfoId);
+                BCEventParams param = new BCEventParams(BCEventReason.Changed, "SelectES");
 	            param.Param = parentObjInfo;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -288,7 +272,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             // priAudioIdxList is passed straight to the engine. An empty or null list is handled,
             // or rejected, there.
@@ -297,12 +281,12 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonEdit, "Mixing");
+                BCEventParams param = new BCEventParams(BCEventReason.Changed, "Mixing");
 	            // Param carries the secondary audio index, so listeners can find the entry whose
 	            // mixing changed; the primary list is not included.
 	            param.Param = secAudioIdx;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -321,18 +305,18 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objSubPlayItem);
+            m_prgMng.InitRollbackInfo(ObjectType.SubPlayItem);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.SetCombinationStreamWithSecVideo(subPlayItemInfo, secVideoIdx, secAudioIdxList, pgTextstIdxList);
             if (result.IsResultSuccess)
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-	            BCEventParams param = new BCEventParams(BCEventReason.ReasonEdit, "Combine");
+	            BCEventParams param = new BCEventParams(BCEventReason.Changed, "Combine");
                 // Only secVideoIdx is put in the event. The two index lists reach the engine only.
                 param.Param = secVideoIdx;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objSubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objSubPlayItem, subPlayItemInfo.ID, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.SubPlayItem, subPlayItemInfo.ID, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.SubPlayItem, subPlayItemInfo.ID, uiType, param);
             }
             else
             {
@@ -354,19 +338,19 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // Downmix settings belong to the clip, so rollback is scoped to the stream clip type,
             // not to a play item.
-            m_prgMng.InitRollbackInfo(ObjectType.objStreamClip);
+            m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.AddDownMixingSettingToClip(clipInfoId, entry);
             if (result.IsResultSuccess)
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonAdd, "DownMix");
+                BCEventParams param = new BCEventParams(BCEventReason.Added, "DownMix");
                 // Param is the entry's referenced stream index cast to int, so listeners can tell
                 // which stream's downmix setting was added.
                 param.Param = (int)entry.RefToStreamIndex;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objStreamClip, clipInfoId, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objStreamClip, clipInfoId, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, param);
             }
             else
             {
@@ -386,7 +370,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objStreamClip);
+            m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.UpdateDownMixingSettingInClip(clipInfoId, entry);
             if (result.IsResultSuccess)
@@ -395,10 +379,10 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // Update uses ReasonEdit with the same "DownMix" tag, so add, edit and remove
                 // differ only in the reason.
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonEdit, "DownMix");
+                BCEventParams param = new BCEventParams(BCEventReason.Changed, "DownMix");
                 param.Param = (int)entry.RefToStreamIndex;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objStreamClip, clipInfoId, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objStreamClip, clipInfoId, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, param);
             }
             else
             {
@@ -418,7 +402,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objStreamClip);
+            m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.RemoveDownMixingSettingFromClip(clipInfoId, entry);
             if (result.IsResultSuccess)
@@ -427,10 +411,10 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // The removed entry's stream index is read after the engine has removed it. It is
                 // taken from the caller's entry object, not from the database.
-                BCEventParams param = new BCEventParams(BCEventReason.ReasonRemove, "DownMix");
+                BCEventParams param = new BCEventParams(BCEventReason.Removed, "DownMix");
                 param.Param = (int)entry.RefToStreamIndex;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objStreamClip, clipInfoId, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objStreamClip, clipInfoId, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.ClipInfo, clipInfoId, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.ClipInfo, clipInfoId, uiType, param);
             }
             else
             {
@@ -454,7 +438,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // A folder move is recorded under the clip's own type and ID, with no event
             // parameters.
-            m_prgMng.InitRollbackInfo(ObjectType.objStreamClip);
+            m_prgMng.InitRollbackInfo(ObjectType.ClipInfo);
 
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.MoveClip(clipInfo, dstFolderId);
@@ -462,11 +446,11 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Move, uiType, ObjectType.objStreamClip, clipInfo.ID, null,
+                m_operateMng.AddEvent(EventType.Move, uiType, ObjectType.ClipInfo, clipInfo.ID, null,
                     rev, newRev);
                 // CMD_OBJ_FOLDER_CHANGED is sent instead of CMD_OBJ_MODIFIED, since only the
                 // clip's folder changed.
-                SendBCEvent(BCCmdSet.CMD_OBJ_FOLDER_CHANGED, ObjectType.objStreamClip, clipInfo.ID, uiType);
+                SendBCEvent(BCCmdSet.OBJECT_MOVED, ObjectType.ClipInfo, clipInfo.ID, uiType);
             }
             else
             {
@@ -487,7 +471,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objPlmark);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayListMarkData);
 
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             // The mark is addressed by its parent object ID and plmarkIdx. plmarkInfo.ID is used
@@ -499,9 +483,9 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // A chapter point change is recorded as a Move event and announced as
                 // CMD_OBJ_FOLDER_CHANGED, the same pair MoveClip uses, with no event parameters.
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Move, uiType, plmarkInfo.ObjectType, 
+                m_operateMng.AddEvent(EventType.Move, uiType, plmarkInfo.ObjectType, 
                     plmarkInfo.ID, null, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_FOLDER_CHANGED, plmarkInfo.ObjectType, plmarkInfo.ID, uiType);
+                SendBCEvent(BCCmdSet.OBJECT_MOVED, plmarkInfo.ObjectType, plmarkInfo.ID, uiType);
             }
             else
             {
@@ -525,7 +509,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // Chapter import can change marks across the playlist, so rollback is scoped to the
             // playlist type, not to the mark.
-            m_prgMng.InitRollbackInfo(ObjectType.objPlaylist);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayList);
 
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             AuthAppResult result = streamEditorEngine.ImportChapterFile(playListId, playItemIdx, pluginIdx, chapterFilePath);
@@ -533,12 +517,12 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                BCEventParams param = new BCEventParams(BCParamType.ReasonEdit, "ChapterImport");
+                BCEventParams param = new BCEventParams(BCParamType.Changed, "ChapterImport");
                 // Param is the play item index the chapters were imported into. pluginIdx and the
                 // file path are not recorded in the event.
                 param.Param = playItemIdx;
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objPlaylist, playListId, param, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objPlaylist, playListId, uiType, param);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.PlayList, playListId, param, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.PlayList, playListId, uiType, param);
             }
             else
             {
@@ -562,7 +546,7 @@ namespace QuareTor.Client.EventManager
         {
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
-            m_prgMng.InitRollbackInfo(ObjectType.objPlmark);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayListMarkData);
 
             StreamEditorEngine streamEditorEngine = new StreamEditorEngine(m_prgMng);
             long playlistId;
@@ -577,12 +561,12 @@ namespace QuareTor.Client.EventManager
                 // this change.
                 m_prgMng.CommitChanges();
                 ClearEvent();
-                BCEventParams param = new BCEventParams(BCParamType.ReasonEdit, "Duration");
+                BCEventParams param = new BCEventParams(BCParamType.Changed, "Duration");
                 param.Param = videoObjId;
                 // The notification carries the playlist ID returned by ChangePLMarkDuration, but
                 // plmarkInfo's object type. Its Param is videoObjId, a long, where most other
                 // edits pass an int.
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, plmarkInfo.ObjectType, playlistId, uiType, param);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, plmarkInfo.ObjectType, playlistId, uiType, param);
             }
             else
             {
@@ -610,7 +594,7 @@ namespace QuareTor.Client.EventManager
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
             // Navigation link edits scope rollback to the movie object type.
-            m_prgMng.InitRollbackInfo(ObjectType.sysMovieObject);
+            m_prgMng.InitRollbackInfo(ObjectType.MovieObject);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult result = scenarioEditorEngine.AddLinkToMovieObject(movieObjectId, dstObject, dstIndex, branchType);
@@ -621,8 +605,8 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // Link events carry no parameters, so listeners must re-read the movie object to
                 // see what changed.
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.sysMovieObject, movieObjectId, null, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.sysMovieObject, movieObjectId, uiType);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.MovieObject, movieObjectId, null, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.MovieObject, movieObjectId, uiType);
             }
             else
             {
@@ -645,7 +629,7 @@ namespace QuareTor.Client.EventManager
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
 
-            m_prgMng.InitRollbackInfo(ObjectType.sysMovieObject);
+            m_prgMng.InitRollbackInfo(ObjectType.MovieObject);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             // dstIndex identifies which link to remove, together with dstObject. No branch type is
@@ -656,8 +640,8 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.sysMovieObject, movieObjectId, null, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.sysMovieObject, movieObjectId, uiType);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.MovieObject, movieObjectId, null, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.MovieObject, movieObjectId, uiType);
             }
             else
             {
@@ -678,7 +662,7 @@ namespace QuareTor.Client.EventManager
             if (!m_prgMng.EnableUpdateDB)
                 return ProjectDBStateErrorProc();
 
-            m_prgMng.InitRollbackInfo(ObjectType.sysMovieObject);
+            m_prgMng.InitRollbackInfo(ObjectType.MovieObject);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             // All navigation commands are removed in one engine call. A single commit therefore
@@ -689,8 +673,8 @@ namespace QuareTor.Client.EventManager
             {
                 int rev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.sysMovieObject, movieObjectId, null, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.sysMovieObject, movieObjectId, uiType);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.MovieObject, movieObjectId, null, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.MovieObject, movieObjectId, uiType);
             }
             else
             {
@@ -716,7 +700,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             // Rollback is scoped to the button type, yet the graphic asset flag set below is also
             // changed within this commit.
-            m_prgMng.InitRollbackInfo(ObjectType.objButton);
+            m_prgMng.InitRollbackInfo(ObjectType.IGButton);
 
             ScenarioEditorEngine scenarioEditorEngine = new ScenarioEditorEngine(m_prgMng);
             AuthAppResult result = scenarioEditorEngine.AddLinkToButtonObject(buttonId, dstObject, dstIndex, branchType);
@@ -729,7 +713,7 @@ namespace QuareTor.Client.EventManager
                 // added, so the virtual flag can be updated in the same commit as the link. Only
                 // an IGAsset result is flagged; any other object or null skips this step, and only
                 // the button event is recorded.
-                object objAssetGraphic = m_prgMng.GetUpstreamAssetObject(buttonId, ObjectType.objButton, ObjectType.objPGComposition);
+                object objAssetGraphic = m_prgMng.GetUpstreamAssetObject(buttonId, ObjectType.IGButton, ObjectType.IGPGCompositionObject);
                 if (objAssetGraphic is IGAsset)
                 {
                     tmp = objAssetGraphic as IAssetObject;
@@ -739,21 +723,21 @@ namespace QuareTor.Client.EventManager
                     // instead of a plain success. bVirtual is set by reference and decides below
                     // whether the graphic asset also gets its own event.
                     if(!dataEditorEngine.SetVirtualFlagGraphicAsset(objAssetGraphic, true, ref bVirtual))
-                        result.Code = ErrorCode.ERR_CONFIRM;
+                        result.Code = AuthAppResultCode.Error;
                 }
                 int rev = m_prgMng.Revision;
                 // The button change and any virtual-flag change go into this one commit. Both
                 // events below therefore share the same rev/newRev pair.
                 int newRev = m_prgMng.CommitChanges();
-                m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, ObjectType.objButton, buttonId, null, rev, newRev);
-                SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, ObjectType.objButton, buttonId, uiType);
+                m_operateMng.AddEvent(EventType.Update, uiType, ObjectType.IGButton, buttonId, null, rev, newRev);
+                SendBCEvent(BCCmdSet.OBJECT_UPDATED, ObjectType.IGButton, buttonId, uiType);
                 // The second event is raised only when a graphic asset was found and bVirtual came
                 // back true. Both conditions are needed, because tmp can be non-null while
                 // bVirtual stays false.
                 if (bVirtual && null != tmp)
                 {
-                    m_operateMng.AddEvent(QuareTor.Common.Interface.EventType.Update, uiType, tmp.ObjectType, tmp.ID, null, rev, newRev);
-                    SendBCEvent(BCCmdSet.CMD_OBJ_MODIFIED, tmp.ObjectType, tmp.ID, uiType);
+                    m_operateMng.AddEvent(EventType.Update, uiType, tmp.ObjectType, tmp.ID, null, rev, newRev);
+                    SendBCEvent(BCCmdSet.OBJECT_UPDATED, tmp.ObjectType, tmp.ID, uiType);
                 }
             }
             else

@@ -52,7 +52,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報の初期化
-            m_prgMng.InitRollbackInfo(ObjectType.MenuButton);
+            m_prgMng.InitRollbackInfo(ObjectType.IGButton);
 
             // スクリプトエンジン宣言
             ScenarioEditorEngine sEngine =
@@ -72,7 +72,7 @@ namespace QuareTor.Client.EventManager
                 // The lookup walks up from the button to its owning GraphicsAsset. The result may
                 // be null or some other type, so it is only used when it is an IGAsset.
                 object obj = m_prgMng.GetUpstreamAssetObject(
-                    buttonId, ObjectType.MenuButton, ObjectType.GraphicsAsset);
+                    buttonId, ObjectType.IGButton, ObjectType.IG);
                 if (obj is IGAsset)
                 {
                     upAssetObject = (IAssetObject)obj;
@@ -83,7 +83,7 @@ namespace QuareTor.Client.EventManager
                     {
                         // Setting Fail here does not stop the commit below. The button change is
                         // still committed and announced, but the caller receives a failure code.
-                        sResult.Code = AuthAppResultCode.Fail;
+                        sResult.Code = AuthAppResultCode.Error;
                     }
                 }
 
@@ -94,14 +94,14 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
-                                        ObjectType.MenuButton,
+                                        ObjectType.IGButton,
                                         buttonId,
                                         null,
                                         preRev,
                                         newRev);
                 // The undo entry is recorded before the views are notified, so a view reacting to
                 // the event already finds the operation in history.
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.MenuButton, buttonId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.IGButton, buttonId, uiType);
 
                 // The parent asset gets its own undo entry and broadcast only when its virtual
                 // flag changed, and it shares the same revision pair as the button edit.
@@ -114,7 +114,7 @@ namespace QuareTor.Client.EventManager
                                         null,
                                         preRev,
                                         newRev);
-                    SendBCEvent(BC_CODE.DATA_CONTROL, upAssetObject.ObjectType, upAssetObject.ID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, upAssetObject.ObjectType, upAssetObject.ID, uiType);
                 }
             }
             else
@@ -143,7 +143,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報の初期化
-            m_prgMng.InitRollbackInfo(ObjectType.MenuButton);
+            m_prgMng.InitRollbackInfo(ObjectType.IGButton);
 
             // スクリプトエンジン宣言
             ScenarioEditorEngine sEngine =
@@ -160,7 +160,7 @@ namespace QuareTor.Client.EventManager
                 bool vFlagChanged = false;
                 IAssetObject upAssetObject = null;
                 object obj = m_prgMng.GetUpstreamAssetObject(
-                    buttonId, ObjectType.MenuButton, ObjectType.GraphicsAsset);
+                    buttonId, ObjectType.IGButton, ObjectType.IG);
                 if (obj is IGAsset)
                 {
                     upAssetObject = (IAssetObject)obj;
@@ -169,7 +169,7 @@ namespace QuareTor.Client.EventManager
                     {
                         // Even after this Fail, the edit is still committed below, and the caller
                         // sees the failure code.
-                        sResult.Code = AuthAppResultCode.Fail;
+                        sResult.Code = AuthAppResultCode.Error;
                     }
                 }
 
@@ -179,12 +179,12 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
-                                        ObjectType.MenuButton,
+                                        ObjectType.IGButton,
                                         buttonId,
                                         null,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.MenuButton, buttonId, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.IGButton, buttonId, uiType);
 
                 if (vFlagChanged && upAssetObject != null)
                 {
@@ -195,7 +195,7 @@ namespace QuareTor.Client.EventManager
                                         null,
                                         preRev,
                                         newRev);
-                    SendBCEvent(BC_CODE.DATA_CONTROL, upAssetObject.ObjectType, upAssetObject.ID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, upAssetObject.ObjectType, upAssetObject.ID, uiType);
                 }
             }
             else
@@ -229,7 +229,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報の初期化
-            m_prgMng.InitRollbackInfo(ObjectType.MenuButton);
+            m_prgMng.InitRollbackInfo(ObjectType.IGButton);
 
             // スクリプトエンジン宣言
             ScenarioEditorEngine sEngine =
@@ -250,7 +250,7 @@ namespace QuareTor.Client.EventManager
                 for (int i = 0; i < chapterJumpInfoList.Count; i++)
                 {
                     IAssetObject assetObj = (IAssetObject)chapterJumpInfoList[i];
-                    if (ObjectType.MenuButton == assetObj.ObjectType)
+                    if (ObjectType.IGButton == assetObj.ObjectType)
                     {
                         supportObj = (IAssetObject)chapterJumpInfoList[i];
                     }
@@ -271,14 +271,14 @@ namespace QuareTor.Client.EventManager
                 // The upstream lookup starts from the button found in the list, not from the
                 // playlist or title numbers passed in.
                 object obj = m_prgMng.GetUpstreamAssetObject(
-                    supportObj.ID, ObjectType.MenuButton, ObjectType.GraphicsAsset);
+                    supportObj.ID, ObjectType.IGButton, ObjectType.IG);
                 if (obj is IGAsset)
                 {
                     upAssetObject = (IAssetObject)obj;
                     DataEditorEngine dEngine = new DataEditorEngine(m_prgMng);
                     if (!dEngine.SetVirtualFlagGraphicAsset(upAssetObject, true, ref vFlagChanged))
                     {
-                        sResult.Code = AuthAppResultCode.Fail;
+                        sResult.Code = AuthAppResultCode.Error;
                     }
                 }
 
@@ -294,7 +294,7 @@ namespace QuareTor.Client.EventManager
                                         preRev,
                                         newRev);
                 // The broadcast carries the same list so that each listed object is refreshed.
-                SendBCEvent(BC_CODE.DATA_CONTROL, chapterJumpInfoList, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, chapterJumpInfoList, uiType);
 
                 if (vFlagChanged && upAssetObject != null)
                 {
@@ -305,7 +305,7 @@ namespace QuareTor.Client.EventManager
                                         null,
                                         preRev,
                                         newRev);
-                    SendBCEvent(BC_CODE.DATA_CONTROL, upAssetObject.ObjectType, upAssetObject.ID, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, upAssetObject.ObjectType, upAssetObject.ID, uiType);
                 }
             }
             else
@@ -341,7 +341,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // ロールバック情報の初期化
-            m_prgMng.InitRollbackInfo(ObjectType.ScenarioPlayList);
+            m_prgMng.InitRollbackInfo(ObjectType.PlayList);
 
             // スクリプトエンジン宣言
             ScenarioEditorEngine sEngine =
@@ -365,7 +365,7 @@ namespace QuareTor.Client.EventManager
                                         null,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, removeLinkList, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, removeLinkList, uiType);
             }
             else
             {
@@ -408,7 +408,7 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // The "RefObject" reason with the playlist ID in Param tells the views which
                 // reference was created, instead of a plain update.
-                BCEventParams param = new BCEventParams(BCEventReason.Create, "RefObject");
+                BCEventParams param = new BCEventParams(BCEventReason.Added, "RefObject");
                 param.Param = playListId;
                 // The same param object is passed to both the undo entry and the broadcast, so
                 // undo can identify the added reference.
@@ -419,7 +419,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, bdjoId, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, bdjoId, uiType, param);
             }
             else
             {
@@ -460,7 +460,7 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // Remove is the counterpart to the Create reason used when adding. Param again
                 // carries the playlist ID that was dropped.
-                BCEventParams param = new BCEventParams(BCEventReason.Remove, "RefObject");
+                BCEventParams param = new BCEventParams(BCEventReason.Removed, "RefObject");
                 param.Param = playListId;
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
@@ -469,7 +469,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, bdjoId, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, bdjoId, uiType, param);
             }
             else
             {
@@ -509,7 +509,7 @@ namespace QuareTor.Client.EventManager
                 int preRev = m_prgMng.Revision;
                 int newRev = m_prgMng.CommitChanges();
                 // This works the same way as the playlist reference, but Param carries the jar ID.
-                BCEventParams param = new BCEventParams(BCEventReason.Create, "RefObject");
+                BCEventParams param = new BCEventParams(BCEventReason.Added, "RefObject");
                 param.Param = jarId;
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
@@ -518,7 +518,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, bdjoId, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, bdjoId, uiType, param);
             }
             else
             {
@@ -559,7 +559,7 @@ namespace QuareTor.Client.EventManager
                 int newRev = m_prgMng.CommitChanges();
                 // Param carries the jar ID that was removed, so the view can drop that single
                 // reference.
-                BCEventParams param = new BCEventParams(BCEventReason.Remove, "RefObject");
+                BCEventParams param = new BCEventParams(BCEventReason.Removed, "RefObject");
                 param.Param = jarId;
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
@@ -568,7 +568,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, bdjoId, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, bdjoId, uiType, param);
             }
             else
             {
@@ -627,7 +627,7 @@ namespace QuareTor.Client.EventManager
             else
             {
                 // 置き換え
-                sResult = sEngine.ReplaceBDJOFile(id, filePath, isRename, ref ReselectRefObjectList, ref createReqInfo);
+                sResult = sEngine.ReplaceBDJOFile(id, filePath, isRename, ref ReselectRefObjectList, out createReqInfo);
 
                 // 以下がリレーション作成
                 if (sResult.IsResultSuccess)
@@ -654,7 +654,7 @@ namespace QuareTor.Client.EventManager
                 foreach (ObjectInfo objInfo in ReselectRefObjectList)
                 {
                     BCEventParams opeParam =
-                            new BCEventParams(BCEventReason.Create, "Replace");
+                            new BCEventParams(BCEventReason.Added, "Replace");
                     objInfo.Param = opeParam;
                     agrsList.Add(opeParam);
                     editObjectList.Add(objInfo);
@@ -677,11 +677,11 @@ namespace QuareTor.Client.EventManager
                                             newRev);
                     // Recreated references go out on INTERACTIVEOBJECT_CONTROL, while the BDJO
                     // update itself goes on DATA_CONTROL.
-                    SendBCEvent(BC_CODE.INTERACTIVEOBJECT_CONTROL, editObjectList, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, editObjectList, uiType);
                 }
 
                 // 更新イベント追加
-                BCEventParams param = new BCEventParams(BCEventReason.Update,
+                BCEventParams param = new BCEventParams(BCEventReason.Changed,
                                                         "Replace");
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
@@ -690,7 +690,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, id, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, id, uiType, param);
             }
             else
             {
@@ -734,9 +734,9 @@ namespace QuareTor.Client.EventManager
                 ClearEvent();
 
                 BCEventParams param = new BCEventParams(
-                                        BCEventReason.Update,
+                                        BCEventReason.Changed,
                                         "Encode");
-                SendBCEvent(BC_CODE.DATA_CONTROL,
+                SendBCEvent(BC_CODE.OBJECT_UPDATED,
                             ObjectType.BDJObject,
                             iAsset.ID,
                             uiType,
@@ -771,7 +771,7 @@ namespace QuareTor.Client.EventManager
 
             // sResult starts as Fail, so if the engine loop never assigns a result, the method
             // does not report success by default.
-            AuthAppResult sResult = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult sResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // 連続して単一イベント処理する場合のシーケンス開始
             bool _preEventSequence = IsDuringEventSequence();
@@ -888,14 +888,14 @@ namespace QuareTor.Client.EventManager
                     // 上位のGraphicsAssetに仮想フラグを立てる
                     if (!dEngine.SetVirtualFlagGraphicAsset(obj, true, ref virtualFlagChanged))
                     {
-                        sResult.Code = AuthAppResultCode.Fail;
+                        sResult.Code = AuthAppResultCode.Error;
                     }
 
                     // GraphicsAssetが見つからなかったらBDJApplicationに仮想フラグを立てる
                     else if(!virtualFlagChanged
                             && !sEngine.SetVirtualFlagBDJAsset(obj, true, ref virtualFlagChanged))
                     {
-                        sResult.Code = AuthAppResultCode.Fail;
+                        sResult.Code = AuthAppResultCode.Error;
                     }
                 }
 
@@ -919,7 +919,7 @@ namespace QuareTor.Client.EventManager
                         m_operateMng.AddEvent(
                             EventType.Update, uiType,
                             targetObj.ObjectType, targetObj.ID, null, preRev, newRev);
-                        SendBCEvent(BC_CODE.DATA_CONTROL, targetObj.ObjectType, targetObj.ID, uiType);
+                        SendBCEvent(BC_CODE.OBJECT_UPDATED, targetObj.ObjectType, targetObj.ID, uiType);
 
                         ID_t afterUpFlg = beforeUpdateFlg;
                         ObjectType afterUpType = beforeUpdateType;
@@ -938,13 +938,13 @@ namespace QuareTor.Client.EventManager
                             m_operateMng.AddEvent(
                                 EventType.Update, uiType,
                                 afterUpType, afterUpFlg, null, preRev, newRev);
-                            SendBCEvent(BC_CODE.DATA_CONTROL, afterUpType, afterUpFlg, uiType);
+                            SendBCEvent(BC_CODE.OBJECT_UPDATED, afterUpType, afterUpFlg, uiType);
                         }
                     }
                     else // 参照グラフィックがあれば自分のイベント通知はRefObjectを含めた更新通知
                     {
                         BCEventParams param = new BCEventParams(
-                            BCEventReason.Update, "ReferenceObjectUpdate");
+                            BCEventReason.Changed, "ReferenceObjectUpdate");
                         // Param is set to 0 because no single reference ID applies. The affected
                         // objects are listed separately in the events below.
                         param.Param = 0;
@@ -959,19 +959,19 @@ namespace QuareTor.Client.EventManager
                             m_operateMng.AddEvent(
                                 EventType.Update, uiType,
                                 targetObj.ObjectType, targetObj.ID, param, preRev, newRev);
-                            SendBCEvent(BC_CODE.DATA_CONTROL, targetObj.ObjectType, targetObj.ID, uiType, param);
+                            SendBCEvent(BC_CODE.OBJECT_UPDATED, targetObj.ObjectType, targetObj.ID, uiType, param);
                         }
                         else
                         {
                             m_operateMng.AddEvent(
                                 EventType.Update, uiType,
                                 targetObj.ObjectType, targetObj.ID, null, preRev, newRev);
-                            SendBCEvent(BC_CODE.DATA_CONTROL, targetObj.ObjectType, targetObj.ID, uiType);
+                            SendBCEvent(BC_CODE.OBJECT_UPDATED, targetObj.ObjectType, targetObj.ID, uiType);
 
                             m_operateMng.AddEvent(
                                     EventType.Update, uiType,
                                     afterUpType, afterUpFlg, param, preRev, newRev);
-                            SendBCEvent(BC_CODE.DATA_CONTROL, afterUpType, afterUpFlg, uiType, param);
+                            SendBCEvent(BC_CODE.OBJECT_UPDATED, afterUpType, afterUpFlg, uiType, param);
                         }
 
                         // 参照先Object追加
@@ -983,7 +983,7 @@ namespace QuareTor.Client.EventManager
                         {
                             ObjectInfo objInfo = new ObjectInfo(assetObj.ObjectType, assetObj.ID);
                             BCEventParams opeParam =
-                                new BCEventParams(BCEventReason.Update, "ReferenceObjectUpdate");
+                                new BCEventParams(BCEventReason.Changed, "ReferenceObjectUpdate");
                             objInfo.Param = opeParam;
                             editObjectList.Add(objInfo);
                             paramList.Add(opeParam);
@@ -997,7 +997,7 @@ namespace QuareTor.Client.EventManager
                                                     paramList,
                                                     preRev,
                                                     newRev);
-                            SendBCEvent(BC_CODE.DATA_CONTROL, editObjectList, uiType);
+                            SendBCEvent(BC_CODE.OBJECT_UPDATED, editObjectList, uiType);
                         }
                     }
 
@@ -1008,7 +1008,7 @@ namespace QuareTor.Client.EventManager
                         {
                             if (mes is string)
                             {
-                                LogCtrl.OutPut(LogWindowType.Main, LogType.Alert, (string)mes);
+                                LogCtrl.OutPut(LogWindowType.Result, LogType.Warning, (string)mes);
                             }
                         }
                     }
@@ -1027,9 +1027,9 @@ namespace QuareTor.Client.EventManager
             {
                 // This case gets a dedicated log message before rollback, because the result code
                 // alone would not tell the user why the update was refused.
-                if (sResult.Code == AuthAppResultCode.NameTooLongOnIdentify)
+                if (sResult.Code == AuthAppResultCode.NameErrorTooLong)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Main, LogType.Information, "TheObjectNameIsTooLong");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Info, "TheObjectNameIsTooLong");
                 }
 
                 m_prgMng.RollBackSequence();
@@ -1065,7 +1065,7 @@ namespace QuareTor.Client.EventManager
 
             // sResult is overwritten by UpdateClipInfo before it is read, so this initial Fail is
             // never returned.
-            AuthAppResult sResult = new AuthAppResult(AuthAppResultCode.Fail);
+            AuthAppResult sResult = new AuthAppResult(AuthAppResultCode.Error);
 
             // 親オブジェクトを取得
             IAssetObject targetObj = (IAssetObject)parentObject;
@@ -1091,7 +1091,7 @@ namespace QuareTor.Client.EventManager
                                         null,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, targetObj.ObjectType, targetObj.ID, uiType);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, targetObj.ObjectType, targetObj.ID, uiType);
             }
             else
             {
@@ -1130,7 +1130,7 @@ namespace QuareTor.Client.EventManager
                 new ScenarioEditorEngine(m_prgMng);
             // The engine fills createReqInfo with the references the BDJO needs, and
             // AddRefObjectByBDJO then reattaches them and lists them in reselectRefObjectList.
-            AuthAppResult sResult = sEngine.UpdateRefObjectByBDJObject(bdjo, ref createReqInfo);
+            AuthAppResult sResult = sEngine.UpdateRefObjectByBDJObject(bdjo, out createReqInfo);
 
             // コンバートに必要な情報から元々あったリレーションの付け直し
             if (sResult.IsResultSuccess)
@@ -1154,7 +1154,7 @@ namespace QuareTor.Client.EventManager
                 foreach (ObjectInfo objInfo in reselectRefObjectList)
                 {
                     BCEventParams opeParam =
-                            new BCEventParams(BCEventReason.Create, "BatchSetting");
+                            new BCEventParams(BCEventReason.Added, "BatchSetting");
                     objInfo.Param = opeParam;
                     agrsList.Add(opeParam);
                     editObjectList.Add(objInfo);
@@ -1171,13 +1171,13 @@ namespace QuareTor.Client.EventManager
                                             agrsList,
                                             preRev,
                                             newRev);
-                    SendBCEvent(BC_CODE.INTERACTIVEOBJECT_CONTROL, editObjectList, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_UPDATED, editObjectList, uiType);
                 }
                 // ###############################################
 
 
                 // 更新イベント追加
-                BCEventParams param = new BCEventParams(BCEventReason.Update,
+                BCEventParams param = new BCEventParams(BCEventReason.Changed,
                                                         "BatchSetting");
                 m_operateMng.AddEvent(EventType.Update,
                                         uiType,
@@ -1186,7 +1186,7 @@ namespace QuareTor.Client.EventManager
                                         param,
                                         preRev,
                                         newRev);
-                SendBCEvent(BC_CODE.DATA_CONTROL, ObjectType.BDJObject, bdjo.ID, uiType, param);
+                SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.BDJObject, bdjo.ID, uiType, param);
             }
             else
             {

@@ -17,7 +17,7 @@ namespace QuareTor.Client.EventManager {
 			if (!m_prgMng.EnableUpdateDB) {
 				return ProjectDBStateErrorProc();
 			}
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 
 			bool isSequence = this.IsDuringEventSequence();
 			if (!isSequence) {
@@ -87,7 +87,7 @@ namespace QuareTor.Client.EventManager {
 				object									gPageBefore		= null;
 
 				if (result.IsResultSuccess) {
-					object gPageObj = m_prgMng.GetAsset(bog.ParentObjectID, QuareTor.Common.ObjectType.GPage);
+					object gPageObj = m_prgMng.GetAsset(bog.ParentObjectID, QuareTor.Common.ObjectType.IGPage);
 					if (gPageObj != null) {
 						gPage = (QuareTor.Objects.Asset.IGPage)gPageObj;
 
@@ -164,7 +164,7 @@ namespace QuareTor.Client.EventManager {
 						m_operateMng.AddEvent(op.eventType, uiType, op.objectType, op.id, op.obj, revBefore, revNow);
 					}
 
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, updateList, uiType);
+					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, updateList, uiType);
 
 					if (!isSequence) {
 						this.EndEventSequence();
@@ -172,8 +172,8 @@ namespace QuareTor.Client.EventManager {
 				} else {
 					// Of all failure codes, only the name-too-long case gets a user-facing log
 					// message; every other failure rolls back silently.
-					if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameTooLong) {
-						QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.MainWindow, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
+					if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong) {
+						QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
 					}
 
 					// Release changed flags.
@@ -192,7 +192,7 @@ namespace QuareTor.Client.EventManager {
 		////////////////////////////////////////
 		// Member asset update flags.
 		private QuareTor.Common.Error.AuthAppResult UpdateObjectFlags(object newObj, object oldObj, System.Int64 dstId, QuareTor.Common.ObjectType dstType, bool isUpdate, System.Collections.ArrayList updateList, System.Collections.ArrayList eventParamList) {
-			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 			//---------- Member asset update flags.
 			bool	objectUpdate = m_prgMng.IsObjectUpdate(newObj, oldObj);
@@ -207,7 +207,7 @@ namespace QuareTor.Client.EventManager {
 			} else {
 				if (m_prgMng.IsVirtualFlagUpdate(newObj, oldObj)) {
 					if (!dataEngine.SetVirtualFlagGraphicAsset(newObj, true, ref virtualFlagGraphic)) {
-						result.Code = QuareTor.Common.Error.AuthAppResultCode.UnknownError;
+						result.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 					}
 				}
 			}
@@ -242,7 +242,7 @@ namespace QuareTor.Client.EventManager {
 			if (!m_prgMng.EnableUpdateDB) {
 				return ProjectDBStateErrorProc();
 			}
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 
 			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.PipMetadata);
 
@@ -258,7 +258,7 @@ namespace QuareTor.Client.EventManager {
 				m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PipMetadata, ((QuareTor.Objects.BD.ExtensionData)pipMetadata).ID, null, revision, newRevision);
 
 				// Declaration
-				SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PipMetadata, ((QuareTor.Objects.BD.ExtensionData)pipMetadata).ID, uiType);
+				SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PipMetadata, ((QuareTor.Objects.BD.ExtensionData)pipMetadata).ID, uiType);
 
 			} else {
 
@@ -279,7 +279,7 @@ namespace QuareTor.Client.EventManager {
 			if (!m_prgMng.EnableUpdateDB) {
 				return ProjectDBStateErrorProc();
 			}
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 
 			bool isSequence = this.IsDuringEventSequence();
 			if (!isSequence) {
@@ -310,7 +310,7 @@ namespace QuareTor.Client.EventManager {
 						QuareTor.Engine.Data.DataEditorEngine	engine	= new QuareTor.Engine.Data.DataEditorEngine(m_prgMng);
 
 						if(!engine.SetVirtualFlagGraphicAsset(naviCmdList, true, ref virtualFlag)){
-							result.Code = QuareTor.Common.Error.AuthAppResultCode.UnknownError;
+							result.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 						}
 					}
 				}
@@ -319,14 +319,14 @@ namespace QuareTor.Client.EventManager {
 				if (result.IsResultSuccess) {
 					int revision	= m_prgMng.Revision;
 					int newRevision = m_prgMng.CommitChanges();
-					QuareTor.Common.ObjectType objType = QuareTor.Common.ObjectType.InvalidObject;
-					if (naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.Overlay) {
+					QuareTor.Common.ObjectType objType = QuareTor.Common.ObjectType.Unknown;
+					if (naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.ButtonObject) {
 						objType = QuareTor.Common.ObjectType.MenuOverlay;
-					} else if (naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.Movie) {
-						objType = QuareTor.Common.ObjectType.MenuMovie;
+					} else if (naviCmdList.MovieOrButton == QuareTor.Objects.BD.MovieOrButton.MovieObject) {
+						objType = QuareTor.Common.ObjectType.MovieObject;
 					}
 					m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, objType, naviCmdList.ParentObjectID, null, revision, newRevision);
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, objType, naviCmdList.ParentObjectID, uiType);
+					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, objType, naviCmdList.ParentObjectID, uiType);
 
 					// tmpID and afterType start out as the destination read earlier and are
 					// refilled by GetUpdateFlag. An event for that destination is only added when
@@ -338,7 +338,7 @@ namespace QuareTor.Client.EventManager {
 						if (naviCmdList.ID != tmpID) {
 							// Declaration
 							m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, afterType, tmpID, null, revision, newRevision);
-							SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, afterType, tmpID, uiType);
+							SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, afterType, tmpID, uiType);
 						}
 					}
 				}
@@ -346,8 +346,8 @@ namespace QuareTor.Client.EventManager {
 					this.EndEventSequence();
 				}
 			} else {
-				if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameTooLong) {
-					QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.MainWindow, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
+				if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong) {
+					QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
 				}
 				// Release changed flags.
 				m_prgMng.RollBackSequence();
@@ -369,7 +369,7 @@ namespace QuareTor.Client.EventManager {
 			if (!m_prgMng.EnableUpdateDB) {
 				return ProjectDBStateErrorProc();
 			}
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 
 			bool isSequence = this.IsDuringEventSequence();
 			if (!isSequence) {
@@ -383,13 +383,13 @@ namespace QuareTor.Client.EventManager {
 			QuareTor.Client.ProjectManager.NumberingType numType;
 			switch(assetObj.ObjectType) {
 			case QuareTor.Common.ObjectType.Title:
-				numType = QuareTor.Client.ProjectManager.NumberingType.TitleIDType;
+				numType = QuareTor.Client.ProjectManager.NumberingType.TitleBDID;
 				break;
 			case QuareTor.Common.ObjectType.BDJObject:
-				numType = QuareTor.Client.ProjectManager.NumberingType.BDJObjectIDType;
+				numType = QuareTor.Client.ProjectManager.NumberingType.BDJObjectBDID;
 				break;
 			case QuareTor.Common.ObjectType.Jar:
-				numType = QuareTor.Client.ProjectManager.NumberingType.JarIDType;
+				numType = QuareTor.Client.ProjectManager.NumberingType.JarBDID;
 				break;
 			// For any other object type, the method returns UnknownError right away, even though
 			// rollback info was set and a sequence may have been begun above.
@@ -428,7 +428,7 @@ namespace QuareTor.Client.EventManager {
 				m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, assetObj.ObjectType, assetObj.ID, null, revision, newRevision);
 
 				// Declaration
-				SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, assetObj.ObjectType, assetObj.ID, uiType);
+				SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, assetObj.ObjectType, assetObj.ID, uiType);
 				if (!isSequence) {
 					this.EndEventSequence();
 				}
@@ -450,15 +450,15 @@ namespace QuareTor.Client.EventManager {
 			}
 			// Rollback info is set up with InvalidObject because the engine picks the objects it
 			// changes. The event and notice go out against the menu movie moId.
-			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.InvalidObject);
+			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.Unknown);
 			QuareTor.Engine.Scenario.ScenarioEditorEngine		engine		= new QuareTor.Engine.Scenario.ScenarioEditorEngine(m_prgMng);
 
 			QuareTor.Common.Error.AuthAppResult result = engine.AddChapInitCmd(moId);
 			if (result.IsResultSuccess) {
 				int revision	= m_prgMng.Revision;
 				int newRevision = m_prgMng.CommitChanges();
-				m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.MenuMovie, moId, null, revision, newRevision);
-				SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.MenuMovie, moId, uiType);
+				m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.MovieObject, moId, null, revision, newRevision);
+				SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.MovieObject, moId, uiType);
 			} else {
 				m_prgMng.RollBackSequence();
 				m_prgMng.DiscardChanges();
@@ -475,7 +475,7 @@ namespace QuareTor.Client.EventManager {
 
 			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.PG);
 
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 			try {
 				QuareTor.Objects.Asset.PGDisplaySet changedFirstDisplaySets = null;
 
@@ -502,7 +502,7 @@ namespace QuareTor.Client.EventManager {
 					}
 
 					if(bChecked) {
-						changedFirstEpochPG = m_prgMng.GetAssetWithInstance(pg.ID, pg.ObjectType, QuareTor.Common.ObjectStatus.Update) as QuareTor.Objects.Asset.PGAsset;
+						changedFirstEpochPG = m_prgMng.GetAssetWithInstance(pg.ID, pg.ObjectType, 3) as QuareTor.Objects.Asset.PGAsset;
 					}
 					QuareTor.Objects.Asset.PGDisplaySet firstSet = changedFirstEpochPG.GetFirstDisplaySet() as QuareTor.Objects.Asset.PGDisplaySet;
 
@@ -526,19 +526,19 @@ namespace QuareTor.Client.EventManager {
 					//配下をUPDATEすると、配下の親を一時取得する時に自身が優先されるので、それを消すために. 配下を先にアップデートしておく。
 					if(null != changedFirstDisplaySets) {
 						m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PGDisplaySet, changedFirstDisplaySets.ID, null, revision, newRevision);
-						SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PGDisplaySet, changedFirstDisplaySets.ID, uiType);
+						SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PGDisplaySet, changedFirstDisplaySets.ID, uiType);
 					}
 
 					//EpochFlag変更はPGのUIに通知するので、PGイベント登録は必ず行う.
 					m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PG, pg.ID, null, revision, newRevision);
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PG, pg.ID, uiType);
+					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PG, pg.ID, uiType);
 				} else {
 					// Release changed flags.
 					m_prgMng.RollBackSequence();
 					m_prgMng.DiscardChanges();
 				}
 			} catch {
-				result.Code = QuareTor.Common.Error.AuthAppResultCode.UnknownError;
+				result.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 				return result;
 			}
 			return result;
@@ -556,7 +556,7 @@ namespace QuareTor.Client.EventManager {
 
 			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.PGDisplaySet);
 
-			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 
 			result = m_prgMng.SetAsset(displaySet);
 			QuareTor.Objects.Asset.PGAsset changedPGState = null;
@@ -567,7 +567,7 @@ namespace QuareTor.Client.EventManager {
 
 				bool update = false;
 				if( furthurPG.NonDisplayChildrenFlag == false ) {
-					furthurPG = m_prgMng.GetAssetWithInstance(furthurPG.ID, furthurPG.ObjectType, QuareTor.Common.ObjectStatus.Update) as QuareTor.Objects.Asset.PGAsset;
+					furthurPG = m_prgMng.GetAssetWithInstance(furthurPG.ID, furthurPG.ObjectType, 3) as QuareTor.Objects.Asset.PGAsset;
 					QuareTor.Objects.Asset.PGDisplaySet firstSet = furthurPG.GetFirstDisplaySet() as QuareTor.Objects.Asset.PGDisplaySet;
 					if( firstSet.ID == displaySet.ID ) {
 						furthurPG.FirstEpochCompositionState = displaySet.EpochFlag;
@@ -594,11 +594,11 @@ namespace QuareTor.Client.EventManager {
 				int		newRevision	= m_prgMng.CommitChanges();
 
 				m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PGDisplaySet, displaySet.ID, null, revision, newRevision);
-				SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PGDisplaySet, displaySet.ID, uiType);
+				SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PGDisplaySet, displaySet.ID, uiType);
 
 				if( null != changedPGState ) {
 					m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PG, changedPGState.ID, null, revision, newRevision);
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PG, changedPGState.ID, uiType);
+					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PG, changedPGState.ID, uiType);
 				}
 			} else {
 				// Release changed flags.
@@ -621,12 +621,12 @@ namespace QuareTor.Client.EventManager {
 
 			m_prgMng.InitRollbackInfo(QuareTor.Common.ObjectType.PG);
 			
-			QuareTor.Common.Error.AuthAppResult  result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+			QuareTor.Common.Error.AuthAppResult  result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 			QuareTor.Objects.Asset.PGAsset updatePG = null;
 
 			bool update = false;
 
-			QuareTor.Objects.Asset.PGAsset targetPG = m_prgMng.GetAssetWithInstance(beforePG.ID, beforePG.ObjectType, QuareTor.Common.ObjectStatus.Update) as QuareTor.Objects.Asset.PGAsset;
+			QuareTor.Objects.Asset.PGAsset targetPG = m_prgMng.GetAssetWithInstance(beforePG.ID, beforePG.ObjectType, 3) as QuareTor.Objects.Asset.PGAsset;
 
 			System.UInt64 backStartTime = beforePG.StartTime;
 			System.UInt64 backEndTime = beforePG.EndTime;
@@ -657,7 +657,7 @@ namespace QuareTor.Client.EventManager {
 
 					if( null != updatePG ) {
 						m_operateMng.AddEvent(QuareTor.Client.EventManager.EventType.Update, uiType, QuareTor.Common.ObjectType.PG, updatePG.ID, null, revision, newRevision);
-						SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE, QuareTor.Common.ObjectType.PG, updatePG.ID, uiType);
+						SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, QuareTor.Common.ObjectType.PG, updatePG.ID, uiType);
 					}
 				} else {
 					// Release changed flags.
@@ -672,10 +672,10 @@ namespace QuareTor.Client.EventManager {
 		// common
 		////////////////////
 		public QuareTor.Common.Error.AuthAppResult NotifyFileStateUpdate(System.Int64 id, QuareTor.Common.AuthAppUIType uiType) {
-			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.OK);
+			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Success);
 
 			// This only sends a notice. Nothing is committed and no undo event is recorded.
-			SendBCEvent(QuareTor.Common.Interface.BC_CODE.UPDATE_FILESTATE, m_prgMng.GetObjectType(id), id, uiType);
+			SendBCEvent(QuareTor.Common.Interface.BC_CODE.FILE_STATE_UPDATED, m_prgMng.GetObjectType(id), id, uiType);
 
 			return result;
 		}
@@ -684,7 +684,7 @@ namespace QuareTor.Client.EventManager {
 		// Other methdos.
 		//------------------------------
 		public QuareTor.Common.Error.AuthAppResult NewProject(string filePath, QuareTor.Objects.Project.ProjectInfoAsset projectInfoAsset, QuareTor.Common.AuthAppUIType uiType) {
-			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.UnknownError);
+			QuareTor.Common.Error.AuthAppResult	result = new QuareTor.Common.Error.AuthAppResult(QuareTor.Common.Error.AuthAppResultCode.Error);
 			
 			try {
 				m_prgMng.SetProjectStateUpdatableFlag(false);
@@ -727,13 +727,13 @@ namespace QuareTor.Client.EventManager {
 					ClearDeleteReferencedObjectDlg();
 
 					// Declaration to create the project.
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.CREATE, QuareTor.Common.ObjectType.Project, -1, uiType);
+					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_ADDED, QuareTor.Common.ObjectType.ProjectInfo, -1, uiType);
 				}
 			} catch {
 				// The updatable flag is restored on an exception too, so a failed creation does
 				// not leave the database locked.
 				m_prgMng.SetProjectStateUpdatableFlag(true);
-				result.Code = QuareTor.Common.Error.AuthAppResultCode.UnknownError;
+				result.Code = QuareTor.Common.Error.AuthAppResultCode.Error;
 			}
 
 			return result;

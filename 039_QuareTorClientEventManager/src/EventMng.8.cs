@@ -13,10 +13,8 @@ using QuareTor.Common.Interface;
 
 using QuareTor.Engine;
 using QuareTor.Engine.Data;
-using QuareTor.Engine.Group;
 using QuareTor.Engine.Menu;
 using QuareTor.Engine.Scenario;
-using QuareTor.Engine.Scenario.ScenarioUnitControl;
 using QuareTor.Engine.Stream;
 using QuareTor.Engine.SubTitle;
 
@@ -25,17 +23,9 @@ using QuareTor.Library.BD;
 
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Objects.Cps;
 using QuareTor.Objects.CPS;
-using QuareTor.Objects.FPDFSetting;
-using QuareTor.Objects.Group;
 using QuareTor.Objects.Layout;
-using QuareTor.Objects.Menu;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Scenario;
-using QuareTor.Objects.Simulate;
-using QuareTor.Objects.Stream;
-using QuareTor.Objects.SubTitle;
 
 using QuareTor.External.SimulatorDataEngine;
 using QuareTor.External.SimulatorProgressBar;
@@ -95,7 +85,7 @@ namespace QuareTor.Client.EventManager
                     // ロード処理がキャンセルされた場合
                     thread.Dispose();
                     // A null result from the loader is treated as a user cancel, not as a failure.
-                    result.Code = AuthAppResultCode.LoadingWasCanceled;
+                    result.Code = AuthAppResultCode.Cancel;
                     result.Message = QuareTor.Resource.MessageResourceAccessor.GetMessage("LoadingWasCanceled");
                 }
                 else
@@ -131,26 +121,26 @@ namespace QuareTor.Client.EventManager
                     this.ClearDeleteReferencedObjectDlg();
 
                     // BCスレッドにプロジェクトファイルを開いたイベントを送信する
-                    SendBCEvent(BC_CODE.Open, ObjectType.Project, (long)-1, uiType);
+                    SendBCEvent(BC_CODE.OBJECT_ACTIVATED, ObjectType.ProjectInfo, (long)-1, uiType);
                 }
                 else
                 {
                     // ロード処理がキャンセルされた場合
-                    if (result.Code == AuthAppResultCode.LoadingWasCanceled)
+                    if (result.Code == AuthAppResultCode.Cancel)
                     {
                         // A cancel is logged as Information. Only real failures are logged as
                         // Error.
-                        QuareTor.UI.Log.LogCtrl.OutPut(LogWindowType.Detail, LogType.Information, result.Message);
+                        QuareTor.UI.Log.LogCtrl.OutPut(LogWindowType.Result, LogType.Info, result.Message);
                     }
                     else if (result.Message != null && !result.Message.Equals(String.Empty))
                     {
                         // Prefers the loader's own message. Null and empty messages fall through
                         // to the generic key below.
-                        QuareTor.UI.Log.LogCtrl.OutPut(LogWindowType.Detail, LogType.Error, result.Message);
+                        QuareTor.UI.Log.LogCtrl.OutPut(LogWindowType.Result, LogType.Error, result.Message);
                     }
                     else
                     {
-                        QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Detail, LogType.Error, "FailedInOpeningTheProjectFile");
+                        QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInOpeningTheProjectFile");
                     }
                 }
             }
@@ -204,13 +194,13 @@ namespace QuareTor.Client.EventManager
         private AuthAppResult ConvertBDJ(ProjectInfoAsset info)
         {
             // Normal is returned when this project needs no BDJ conversion.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (this.m_prgMng.IsNeedConvertBDJ(info))
             {
                 ArrayList bdjoIDList = new ArrayList();
 
-                result = this.m_prgMng.ConvertBDJ(info, out bdjoIDList);
+                result = this.m_prgMng.ConvertBDJ(info, ref bdjoIDList);
 
                 if (result.IsResultSuccess)
                 {
@@ -220,15 +210,16 @@ namespace QuareTor.Client.EventManager
                     foreach (BDJObject bdjo in bdjoIDList)
                     {
                         ArrayList enableIDList = new ArrayList();
+                        ScenarioEditorEngine.CreateReqInfo createReqInfo = new ScenarioEditorEngine.CreateReqInfo();
 
                         // A new engine is created for each object.
                         ScenarioEditorEngine engine = new ScenarioEditorEngine(this.m_prgMng);
 
-                        result = engine.ReplaceBDJOFile(bdjo.ID, bdjo.FilePath, false, out enableIDList);
+                        result = engine.ReplaceBDJOFile(bdjo.ID, bdjo.FilePath, false, ref enableIDList, out createReqInfo);
 
                         if (result.IsResultSuccess)
                         {
-                            result = AddRefObjectByBDJO(ref enableIDList);
+                            result = AddRefObjectByBDJO(ref enableIDList, createReqInfo);
                         }
                     }
                 }
@@ -244,7 +235,7 @@ namespace QuareTor.Client.EventManager
         /// <returns>ファイル操作情報</returns>
         private AuthAppResult ConvertPG(ProjectInfoAsset info)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // No conversion happens while the DB cannot be updated. The error result from
             // ProjectDBStateErrorProc is returned instead.
@@ -255,7 +246,7 @@ namespace QuareTor.Client.EventManager
 
             // Rollback info must be set up before the asset edits below so that DiscardChanges can
             // revert them.
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             if (this.m_prgMng.IsNeedConvertPG(info))
             {
@@ -268,8 +259,8 @@ namespace QuareTor.Client.EventManager
                     foreach (long pgoID in pgoIDList)
                     {
                         PGAsset pgo = this.m_prgMng.GetAssetWithInstance(pgoID,
-                            ObjectType.Asset_PG,
-                            ProjectMng.AssetDataType.PGData) as PGAsset;
+                            ObjectType.PG,
+                            3) as PGAsset;
 
                         if (pgo != null)
                         {
@@ -334,7 +325,7 @@ namespace QuareTor.Client.EventManager
                             // The asset is re-read from the manager so that its current stored
                             // state is used, not the instance held in the list.
                             asset = this.m_prgMng.GetAsset(asset.ID,
-                                ObjectType.Asset_PG) as PGAsset;
+                                ObjectType.PG) as PGAsset;
 
                             // Only virtual assets are encoded. For non-virtual ones the result is
                             // forced to Normal so that the epoch cleanup below still runs.
@@ -363,7 +354,7 @@ namespace QuareTor.Client.EventManager
                             }
                             else
                             {
-                                result.Code = AuthAppResultCode.Normal;
+                                result.Code = AuthAppResultCode.Success;
                             }
 
                             if (result.IsResultSuccess)
@@ -371,17 +362,17 @@ namespace QuareTor.Client.EventManager
                                 // Re-read without payload data. Only times, children and flags are
                                 // changed from here on.
                                 asset = this.m_prgMng.GetAssetWithInstance(asset.ID,
-                                    ObjectType.Asset_PG,
-                                    ProjectMng.AssetDataType.AssetWithoutData) as PGAsset;
+                                    ObjectType.PG,
+                                    0) as PGAsset;
 
                                 asset.UpdateStartEndTime();
 
                                 ArrayList PgAssetChildObjectInfo = new ArrayList();
 
-                                this.m_prgMng.GetChildObjectInfo(ObjectType.Asset_PG,
+                                this.m_prgMng.GetChildObjectInfo(ObjectType.PG,
                                     asset,
                                     true,
-                                    out PgAssetChildObjectInfo);
+                                    ref PgAssetChildObjectInfo);
 
                                 // Child objects are removed one by one, stopping at the first
                                 // failure. Children already removed stay removed until
@@ -432,7 +423,7 @@ namespace QuareTor.Client.EventManager
 
             // Past the DB-state guard, this method always reports Normal, whatever the per-asset
             // results were.
-            result.Code = AuthAppResultCode.Normal;
+            result.Code = AuthAppResultCode.Success;
 
             return result;
         }
@@ -450,13 +441,13 @@ namespace QuareTor.Client.EventManager
             string extension = "";
             switch (asset.CodingType)
             {
-                case CodingType.PG_TextST:
+                case CodingType.PresentionGraphics:
                     extension = ".pes";
                     break;
-                case CodingType.IG_Stream:
+                case CodingType.InteractiveGraphics:
                     extension = ".ies";
                     break;
-                case CodingType.Text_Subtitle:
+                case CodingType.TextSubtitle:
                     extension = ".tes";
                     break;
                 default:
@@ -546,14 +537,14 @@ namespace QuareTor.Client.EventManager
         /// <returns>ファイル操作情報</returns>
         private AuthAppResult ConvertSPIInOutTime(ProjectInfoAsset info)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             if (this.m_prgMng.IsNeedConvertSPIInOutTime(info))
             {
                 // SPIID一覧
                 ArrayList spiIDList = new ArrayList();
 
-                result = this.m_prgMng.ConvertSPI(info, out spiIDList);
+                result = this.m_prgMng.ConvertSPI(info, ref spiIDList);
 
                 if (result.IsResultSuccess)
                 {
@@ -674,7 +665,7 @@ namespace QuareTor.Client.EventManager
                 this.ClearDeleteReferencedObjectDlg();
 
                 // BCスレッドにプロジェクトファイルを閉じたイベントを送信する
-                SendBCEvent(BC_CODE.Close, ObjectType.Project, (long)-1, uiType);
+                SendBCEvent(BC_CODE.OBJECT_REMOVED, ObjectType.ProjectInfo, (long)-1, uiType);
             }
 
             return result;
@@ -694,7 +685,7 @@ namespace QuareTor.Client.EventManager
 
             if (!result.IsResultSuccess)
             {
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Detail, LogType.Error, "FailedInSavingTheProjectFile");
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInSavingTheProjectFile");
             }
             else
             {
@@ -747,7 +738,7 @@ namespace QuareTor.Client.EventManager
             if (!result.IsResultSuccess)
             {
                 // Only failures are logged. The result is returned unchanged either way.
-                QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Detail, LogType.Error, "FailedInExportingTheDatabaseFileForBDJEditor");
+                QuareTor.UI.Log.LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInExportingTheDatabaseFileForBDJEditor");
             }
 
             return result;
@@ -852,7 +843,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.LayoutVolume);
+            this.m_prgMng.InitRollbackInfo(ObjectType.LayoutVolue);
 
             AuthAppResult result = this.m_prgMng.SetLayoutVolume(LayoutVolumeClass);
 
@@ -866,7 +857,7 @@ namespace QuareTor.Client.EventManager
                 // Recorded as UnnecessaryBC, so no broadcast event is sent for layout changes.
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -897,7 +888,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -916,7 +907,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.LayoutFileEntryListAsset);
+            this.m_prgMng.InitRollbackInfo(ObjectType.LayoutFileEntryList);
 
             AuthAppResult result = this.m_prgMng.SetLayoutFileEntryListAsset(LayoutFileEntryListAsset);
 
@@ -927,7 +918,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -957,7 +948,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -976,7 +967,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.BindingUnitDataAsset);
+            this.m_prgMng.InitRollbackInfo(ObjectType.BindingUnitData);
 
             AuthAppResult result = this.m_prgMng.SetBindingUnitDataAsset(BindingUnitDataAsset);
 
@@ -987,7 +978,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -1006,7 +997,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.InterleaveGroupingAsset);
+            this.m_prgMng.InitRollbackInfo(ObjectType.InterleaveGrouping);
 
             AuthAppResult result = this.m_prgMng.SetInterleaveGroupingAsset(InterleaveGroupingAsset);
 
@@ -1017,7 +1008,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -1036,7 +1027,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.TitleInfoAsset);
+            this.m_prgMng.InitRollbackInfo(ObjectType.TitleInfo);
 
             AuthAppResult result = this.m_prgMng.SetTitleInfoAsset(TitleInfoAsset);
 
@@ -1047,7 +1038,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -1066,7 +1057,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.ProgressiveEntryListAsset);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProgressiveEntryList);
 
             AuthAppResult result = this.m_prgMng.SetProgressiveEntryListAsset(ProgressiveEntryListAsset);
 
@@ -1077,7 +1068,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -1096,7 +1087,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             AuthAppResult result = this.m_prgMng.SetProjectInfo(projectInfo, true);
 
@@ -1111,7 +1102,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.ApplicationForm,
+                                AuthAppUIType.UI_TYPE_APP_CENTER,
                                 oldRevision,
                                 newRevision);
             }
@@ -1132,7 +1123,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             AuthAppResult result = this.m_prgMng.SetIsUsedContentFlag(table);
 
@@ -1164,7 +1155,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            m_prgMng.InitRollbackInfo(ObjectType.Project);
+            m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             AuthAppResult result = m_prgMng.SetAACSInfo(aacsAsset);
 
@@ -1184,7 +1175,7 @@ namespace QuareTor.Client.EventManager
             // Attributed to TreeViewByAsset regardless of the caller.
             this.m_operateMng.AddEvent(
                             EventType.UnnecessaryBC,
-                            AuthAppUIType.TreeViewByAsset,
+                            AuthAppUIType.UI_TYPE_TREE_DATA,
                             oldRevision,
                             newRevision);
 
@@ -1197,7 +1188,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             AuthAppResult result = this.m_prgMng.SetCPCMF(cpCmf);
             if (result.IsResultSuccess)
@@ -1207,7 +1198,7 @@ namespace QuareTor.Client.EventManager
 
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.TreeViewByAsset,
+                                AuthAppUIType.UI_TYPE_TREE_DATA,
                                 oldRevision,
                                 newRevision);
             }
@@ -1232,7 +1223,7 @@ namespace QuareTor.Client.EventManager
             {
                 return ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             AuthAppResult result = this.m_prgMng.SetPlayList(playList);
 
@@ -1260,7 +1251,7 @@ namespace QuareTor.Client.EventManager
 
             // The broadcast is sent after the commit and the event record, so listeners see the
             // committed play list.
-            SendBCEvent(BC_CODE.Add, ObjectType.PlayList, playList.ID, uiType);
+            SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayList, playList.ID, uiType);
 
             return result;
         }
@@ -1276,7 +1267,7 @@ namespace QuareTor.Client.EventManager
             {
                 return this.ProjectDBStateErrorProc();
             }
-            this.m_prgMng.InitRollbackInfo(ObjectType.Project);
+            this.m_prgMng.InitRollbackInfo(ObjectType.ProjectInfo);
 
             // SkInfoクラスをProjectAssetにSet
             AuthAppResult result = this.m_prgMng.SetSkInfo(sk_Info);
@@ -1288,7 +1279,7 @@ namespace QuareTor.Client.EventManager
                 // Attributed to the skin settings dialog.
                 this.m_operateMng.AddEvent(
                                 EventType.UnnecessaryBC,
-                                AuthAppUIType.DialogSkSetting,
+                                AuthAppUIType.SK_AUTH_PLAYLIST,
                                 oldRevision,
                                 newRevision);
             }

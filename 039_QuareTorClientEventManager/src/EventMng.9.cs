@@ -14,10 +14,9 @@ using QuareTor.Engine.SubTitle;
 using QuareTor.External.SimulatorDataEngine;
 using QuareTor.External.SimulatorProgressBar;
 using QuareTor.Library;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
-using QuareTor.Objects.BD.PlayList;
 
 using QuareTor.Resource;
 using QuareTor.UI.Common;
@@ -30,12 +29,12 @@ namespace QuareTor.Client.EventManager
         public AuthAppResult SetSafetyAreaInfo(SystemInfo info)
         {
             // Overwritten by the store's result; the initial value is never returned.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             
             result = m_prgMng.SetSystemInfo(info);
             if (result.IsResultSuccess) 
             {
-                this.SendBCEvent(BC_CODE.UpdateSystemInfo, ObjectType.SystemInfo, -1, AuthAppUIType.ProjectWindow );
+                this.SendBCEvent(BC_CODE.OBJECT_UPDATED, ObjectType.SystemInfo, -1, AuthAppUIType.UI_TYPE_APP_CENTER );
             }
            
             return result;
@@ -51,7 +50,7 @@ namespace QuareTor.Client.EventManager
             }
 
             // Starts a fresh rollback record so a failure undoes only this change.
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
             AuthAppResult result = m_prgMng.SetProjectInfo( projectInfo ); 
             if (result.IsResultSuccess)
 			{
@@ -82,35 +81,25 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.Folder:
                     retObj = m_prgMng.GetFolder(assetObj.ID);
                     break;
-                case ObjectType.SystemLogo:
-                case ObjectType.Picture:
-                case ObjectType.SoundEffect:
-                case ObjectType.VideoStill:
+                case ObjectType.StillImage:
+                case ObjectType.Sound:
                 case ObjectType.Asset4:
-                case ObjectType.Thumbnail:
                 case ObjectType.Font:
-                case ObjectType.FontFolder:
-                case ObjectType.FontIndex:
+                case ObjectType.DVBFontindex:
                 case ObjectType.BdAsset:
                 case ObjectType.Advertism:
-                case ObjectType.BdJavaFont:
-                case ObjectType.BdJavaImage:
-                case ObjectType.BdJavaSound:
                 case ObjectType.BdJavaOther:
-                case ObjectType.BdJavaThumbnail:
                 case ObjectType.BdJavaUnSigned:
                 case ObjectType.BdJavaSigned:
                 case ObjectType.BdJavaData:
-                case ObjectType.JarInfo:
-                case ObjectType.JarExtInfo:
-                case ObjectType.OpeningVideo:
-                case ObjectType.BdJavaFolder:
-                case ObjectType.BdJavaCertificate:
+                case ObjectType.Jar:
+                case ObjectType.JarRelational:
+                case ObjectType.Video:
+                case ObjectType.Certificate:
                 case ObjectType.BdJavaPermission:
                 case ObjectType.BdJavaProperty:
                 case ObjectType.BdJavaClass:
-                case ObjectType.TextSubtitle:
-                case ObjectType.SubtitleFont:
+                case ObjectType.TextST:
                     retObj = m_prgMng.GetAsset(assetObj.ID, assetObj.ObjectType);
                     break;
                 case ObjectType.PlayList:
@@ -131,7 +120,7 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.SubPlayItem:
                     retObj = m_prgMng.GetSubPlayItem(assetObj.ID);
                     break;
-                case ObjectType.PlayListMark:
+                case ObjectType.PlayListMarkData:
                     retObj = m_prgMng.GetPLMark(assetObj.ID);
                     break;
                 case ObjectType.NaviCmdList:
@@ -148,13 +137,13 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.BDJObject:
                     retObj = m_prgMng.GetBDJObject(assetObj.ID);
                     break;
-                case ObjectType.Application:
+                case ObjectType.BDJApplication:
                     retObj = m_prgMng.GetBDJApplication(assetObj.ID);
                     break;
-                case ObjectType.ApplicationNameInfo:
+                case ObjectType.BDJApplicationName:
                     retObj = m_prgMng.GetBDJApplicationNameInfo(assetObj.ID);
                     break;
-                case ObjectType.ApplicationProfileInfo:
+                case ObjectType.BDJProfile:
                     retObj = m_prgMng.GetBDJApplicationProfileInfo(assetObj.ID);
                     break;
 
@@ -171,7 +160,7 @@ namespace QuareTor.Client.EventManager
         /// </summary>
         protected AuthAppResult SetAssetObject(object obj)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             IAssetObject assetObj = (IAssetObject)obj;
 
             switch (assetObj.ObjectType)
@@ -180,40 +169,30 @@ namespace QuareTor.Client.EventManager
                     result = m_prgMng.RenameFolder( assetObj.ID, assetObj.Name );
                     // A duplicate folder name is logged for the user, and the failing result is
                     // still returned.
-                    if (result.Code == AuthAppResultCode.Duplicate_Name)
+                    if (result.Code == AuthAppResultCode.NameErrorSameName)
                     {
-                        LogCtrl.OutPutByKey(LogWindowType.MainWin, LogType.ERROR ,"TheObjectOfTheSameNameExists" );
+                        LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error ,"TheObjectOfTheSameNameExists" );
                     }
                     break;
-                case ObjectType.SystemLogo:
-                case ObjectType.Picture:
-                case ObjectType.SoundEffect:
-                case ObjectType.VideoStill:
+                case ObjectType.StillImage:
+                case ObjectType.Sound:
                 case ObjectType.Asset4:
-                case ObjectType.Thumbnail:
                 case ObjectType.Font:
-                case ObjectType.FontFolder:
-                case ObjectType.FontIndex:
+                case ObjectType.DVBFontindex:
                 case ObjectType.BdAsset:
                 case ObjectType.Advertism:
-                case ObjectType.BdJavaFont:
-                case ObjectType.BdJavaImage:
-                case ObjectType.BdJavaSound:
                 case ObjectType.BdJavaOther:
-                case ObjectType.BdJavaThumbnail:
                 case ObjectType.BdJavaUnSigned:
                 case ObjectType.BdJavaSigned:
                 case ObjectType.BdJavaData:
-                case ObjectType.JarInfo:
-                case ObjectType.JarExtInfo:
-                case ObjectType.OpeningVideo:
-                case ObjectType.BdJavaFolder:
-                case ObjectType.BdJavaCertificate:
+                case ObjectType.Jar:
+                case ObjectType.JarRelational:
+                case ObjectType.Video:
+                case ObjectType.Certificate:
                 case ObjectType.BdJavaPermission:
                 case ObjectType.BdJavaProperty:
                 case ObjectType.BdJavaClass:
-                case ObjectType.TextSubtitle:
-                case ObjectType.SubtitleFont:
+                case ObjectType.TextST:
                     result = m_prgMng.SetAsset(obj);
                     break;
                 case ObjectType.PlayList:
@@ -234,7 +213,7 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.SubPlayItem:
                     result = m_prgMng.SetSubPlayItem(obj);
                     break;
-                case ObjectType.PlayListMark:
+                case ObjectType.PlayListMarkData:
                     result = m_prgMng.SetPLMark(obj);
                     break;
                 case ObjectType.NaviCmdList:
@@ -251,13 +230,13 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.BDJObject:
                     result = m_prgMng.SetBDJObject(obj);
                     break;
-                case ObjectType.Application:
+                case ObjectType.BDJApplication:
                     result = m_prgMng.SetBDJApplication(obj);
                     break;
-                case ObjectType.ApplicationNameInfo:
+                case ObjectType.BDJApplicationName:
                     result = m_prgMng.SetBDJApplicationNameInfo(obj);
                     break;
-                case ObjectType.ApplicationProfileInfo:
+                case ObjectType.BDJProfile:
                     result = m_prgMng.SetBDJApplicationProfileInfo(obj);
                     break;
 
@@ -392,7 +371,7 @@ namespace QuareTor.Client.EventManager
                 // when their lists are non-empty.
                 if (infoList.Count > 0)
                 {
-                    m_bcThread.SendBCEvent(BC_CODE.AssetObjectUpdated, uiType, infoList);
+                    m_bcThread.SendBCEvent(BC_CODE.OBJECT_UPDATED, uiType, infoList);
                 }
                 // The queued lists are cleared after each flush, so a later SendBCEvent call does
                 // not send the same notices twice.
@@ -421,7 +400,7 @@ namespace QuareTor.Client.EventManager
                         infoList.Add(info);
                     }
                 }
-                m_bcThread.SendBCEvent(BC_CODE.AssetObjectRemoved, uiType, infoList);
+                m_bcThread.SendBCEvent(BC_CODE.OBJECT_REMOVED, uiType, infoList);
                 m_removeAssetBcList.Clear();
             }
 
@@ -447,13 +426,13 @@ namespace QuareTor.Client.EventManager
                         infoList.Add(info);
                     }
                 }
-                m_bcThread.SendBCEvent(BC_CODE.AssetObjectRemoved, uiType, infoList);
+                m_bcThread.SendBCEvent(BC_CODE.OBJECT_REMOVED, uiType, infoList);
                 m_removeFolderBcList.Clear();
             }
 
             if (updateInfoList.Count > 0)
             {
-                m_bcThread.SendBCEvent(BC_CODE.AssetObjectUpdated, uiType, updateInfoList);
+                m_bcThread.SendBCEvent(BC_CODE.OBJECT_UPDATED, uiType, updateInfoList);
             }
             // Runs even when all three lists were empty.
             ClearDeleteReferencedObjectDlg();
@@ -549,7 +528,7 @@ namespace QuareTor.Client.EventManager
             bool ret = false;
             // Any state other than INVALID counts as valid, including states reached before
             // loading finishes.
-            if( ProjectState.INVALID != m_prgMng.GetProjectState() )
+            if( ProjectState.None != m_prgMng.GetProjectState() )
             {
                 ret = true;
             }
@@ -574,9 +553,9 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             ScenarioUnitObjectInfo afterInfo = new ScenarioUnitObjectInfo();
             // The current state is read into afterInfo before the change only for user operations
@@ -603,7 +582,7 @@ namespace QuareTor.Client.EventManager
             }
             catch
             {
-                result.Code = AuthAppResultCode.UnknownError;
+                result.Code = AuthAppResultCode.Error;
             }
             finally
             {
@@ -658,7 +637,7 @@ namespace QuareTor.Client.EventManager
                             ArrayList editList = new ArrayList();
                             editList.Add(afterInfo);
                             editList.Add(info);
-                            m_operateMng.AddEvent(EventType.EditorInfo, AuthAppUIType.Common, info.ObjectType, info.ID, editList, beforeRevision, newRevision);
+                            m_operateMng.AddEvent(EventType.EditorInfo, AuthAppUIType.UI_TYPE_APP_CENTER, info.ObjectType, info.ID, editList, beforeRevision, newRevision);
                         }
                     }
                 }
@@ -687,9 +666,9 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             result = m_prgMng.RemoveScenarioUnitObjectInfo(searchInfo);
 
@@ -726,9 +705,9 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.UnknownError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
 
             result = m_prgMng.RemoveChildScenarioUnitObjectInfo( parentId );
 
@@ -760,9 +739,9 @@ namespace QuareTor.Client.EventManager
 
         public AuthAppResult EditObject(IAssetObject editObj , AuthAppUIType uiType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.ok);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-            SendBCEvent( BC_CODE.Notify_Edit_ObjectWindow, editObj.ObjectType, editObj.ID , uiType);
+            SendBCEvent( BC_CODE.OBJECT_EDITED, editObj.ObjectType, editObj.ID , uiType);
 
             return result;
         }
@@ -775,15 +754,15 @@ namespace QuareTor.Client.EventManager
         {
             foreach (ObjectInfo objInfo in objInfoList)
             {
-                if ( ObjectType.Project == objInfo.ObjectType )
+                if ( ObjectType.ProjectInfo == objInfo.ObjectType )
                 {
-                    if (BC_CODE.NewProject == bcCode)
+                    if (BC_CODE.OBJECT_ADDED == bcCode)
                     {
                         NewProjectCompletion(objInfo);
                         m_bcThread.UnRegisterBCCompletionHandler(m_bcCompletionHandler);
                         break;
                     }
-                    else if (BC_CODE.LoadProject == bcCode)
+                    else if (BC_CODE.OBJECT_ACTIVATED == bcCode)
                     {
                         LoadProjectCompletion(objInfo);
                         m_bcThread.UnRegisterBCCompletionHandler(m_bcCompletionHandler);
@@ -799,8 +778,8 @@ namespace QuareTor.Client.EventManager
             // events are kept after the next project update.
             if( !m_prgMng.SaveProject(m_saveFilePath, true).IsResultSuccess )
             {
-                LogCtrl.OutPutByKey(LogWindowType.MainWin, LogType.ERROR, "FailedInSavingTheProjectFile" );
-                m_prgMng.SetProjectState( ProjectState.FILE_OPEN );
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "FailedInSavingTheProjectFile" );
+                m_prgMng.SetProjectState( ProjectState.Updated );
             }
             else
             {
@@ -817,7 +796,7 @@ namespace QuareTor.Client.EventManager
                 m_isNeedSaveProject = false;
             }
 
-            m_prgMng.SetProjectState( ProjectState.READ_OK );
+            m_prgMng.SetProjectState( ProjectState.Open );
         }
 
         /// <summary>
@@ -829,7 +808,7 @@ namespace QuareTor.Client.EventManager
             SendUndoRedoStateChangedEvent();
         }
 
-        public ConvertTime CheckPLMarkIsIPicture( PlayListMarkData playListMark , uint markTimeStamp )
+        public ConvertTime CheckPLMarkIsIPicture( QuareTor.Objects.BD.PlayList.PlayListMarkData playListMark , uint markTimeStamp )
         {
             StreamEditorEngine engine = new StreamEditorEngine( m_prgMng );
             return StreamCheckRoutine.CheckPLMarkIsIPicture( playListMark, markTimeStamp , m_prgMng );
@@ -843,7 +822,7 @@ namespace QuareTor.Client.EventManager
                 return ProjectDBStateErrorProc();
             }
 
-            m_prgMng.InitRollbackInfo(ObjectType.None);
+            m_prgMng.InitRollbackInfo(ObjectType.Unknown);
             // A generation 0 collection runs before and after the import to free temporary objects
             // from parsing.
             GC.Collect(0);
@@ -864,8 +843,8 @@ namespace QuareTor.Client.EventManager
                 ClearEvent();
                 // The new folder is announced before its contents, so windows can place the
                 // children under it.
-                SendBCEvent( BC_CODE.NewAssetObject , createFolder.ObjectType , createFolder.ID , uiType );
-                SendBCEvent( BC_CODE.NewAssetObject , objInfoList , uiType );
+                SendBCEvent( BC_CODE.OBJECT_ADDED , createFolder.ObjectType , createFolder.ID , uiType );
+                SendBCEvent( BC_CODE.OBJECT_ADDED , objInfoList , uiType );
             }
             else
             {

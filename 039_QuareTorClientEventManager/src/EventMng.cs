@@ -87,7 +87,7 @@ namespace QuareTor.Client.EventManager
 			m_removeAssetBcList = new ArrayList();
 			m_removeFolderBcList = new ArrayList();
 			m_updateBcList = new ArrayList();
-			m_uiType = AuthAppUIType.None;
+			m_uiType = AuthAppUIType.BC_UNKNOWN;
 
 			// オブジェクト削除対話型ダイアログのインスタンスの生成
 			ClearDeleteReferencedObjectDlg();
@@ -175,14 +175,14 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.Folder,
 					folderId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.Folder, folderId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.Folder, folderId, uiType);
 			}
 			else
 			{
 				// NAME is too long.
 				if ((int)Result.Code == TooBigObjectNameErrorCode)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Normal, LogType.Err, "TheObjectNameIsTooLong");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheObjectNameIsTooLong");
 				}
 				// RollBackSequence undoes the steps recorded since InitRollbackInfo, and
 				// DiscardChanges drops the uncommitted edits. Both run on every failure path in
@@ -213,14 +213,14 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.Folder,
 					folderId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.Folder, folderId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.Folder, folderId, uiType);
 			}
 			else
 			{
 				// NAME is too long.
 				if ((int)Result.Code == TooBigObjectNameErrorCode)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Normal, LogType.Err, "TheObjectNameIsTooLong");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheObjectNameIsTooLong");
 				}
 				m_prgMng.RollBackSequence();
 				m_prgMng.DiscardChanges();
@@ -260,7 +260,7 @@ namespace QuareTor.Client.EventManager
 			if (m_prgMng.EnableUpdateDB == false)	// プロジェクトロード中対応
 				return ProjectDBStateErrorProc();
 
-			m_prgMng.InitRollbackInfo(ObjectType.Asset);
+			m_prgMng.InitRollbackInfo(ObjectType.ASSET);
 			DataEditorEngine ede = new DataEditorEngine(m_prgMng);
 			if (dataTypeResolver != null)
 				ede.DataTypeResolve += dataTypeResolver;
@@ -280,7 +280,7 @@ namespace QuareTor.Client.EventManager
 				// The whole objInfoList is recorded as one undo entry and announced together,
 				// because one file can yield several objects.
 				m_operateMng.AddEvent(EventType.Add, uiType, objInfoList, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, objInfoList, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, objInfoList, uiType);
 			}
 			else if ((resultCode.Code != AuthAppResultCode.ErrorGenerateThumbnailOfMPEG2Video // ※
 				&& resultCode.Code != AuthAppResultCode.ErrorGenerateThumbnailOfJPEG2000Still
@@ -345,7 +345,7 @@ namespace QuareTor.Client.EventManager
 				return ProjectDBStateErrorProc();
 
 			// Undo情報の初期化
-			m_prgMng.InitRollbackInfo(ObjectType.Asset);
+			m_prgMng.InitRollbackInfo(ObjectType.ASSET);
 			DataEditorEngine ede = new DataEditorEngine(m_prgMng);
 			if (dataTypeResolver != null)
 				ede.DataTypeResolve += dataTypeResolver;
@@ -357,7 +357,7 @@ namespace QuareTor.Client.EventManager
 				int oldRevision = m_prgMng.Revision;					// Revision の保持
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, objType, assetId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, objType, assetId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, objType, assetId, uiType);
 			}
 			else
 			{
@@ -382,7 +382,7 @@ namespace QuareTor.Client.EventManager
 			if (m_prgMng.EnableUpdateDB == false)	// プロジェクトロード中対応
 				return ProjectDBStateErrorProc();
 
-			m_prgMng.InitRollbackInfo(ObjectType.Asset);
+			m_prgMng.InitRollbackInfo(ObjectType.ASSET);
 			// 字幕を追加する親アセットの設定
 			SubTitleEditorEngine ete = new SubTitleEditorEngine(m_prgMng);
 
@@ -409,13 +409,13 @@ namespace QuareTor.Client.EventManager
 
 				IAssetObject childObj = (IAssetObject)obj;
 				m_operateMng.AddEvent(EventType.Add, uiType, childObj.ObjectType, childObj.ID, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, childObj.ObjectType, childObj.ID, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, childObj.ObjectType, childObj.ID, uiType);
 
 				// 親アセットも更新しているので、親アセットの更新通知を行う。
 				if ((isChanged == true) && (parentObj != null))
 				{
 					m_operateMng.AddEvent(EventType.Update, uiType, parentObj.ObjectType, parentObj.ID, null, oldRevision, newRevision);
-					SendBCEvent(BC_CODE.ProjectTreeUpdate, parentObj.ObjectType, parentObj.ID, uiType);
+					SendBCEvent(BC_CODE.OBJECT_UPDATED, parentObj.ObjectType, parentObj.ID, uiType);
 				}
 			}
 			else
@@ -442,7 +442,7 @@ namespace QuareTor.Client.EventManager
 			if (m_prgMng.EnableUpdateDB == false)	// プロジェクトロード中対応
 				return ProjectDBStateErrorProc();
 
-			m_prgMng.InitRollbackInfo(ObjectType.Asset);
+			m_prgMng.InitRollbackInfo(ObjectType.ASSET);
 			// 字幕を追加する親アセットの設定
 			SubTitleEditorEngine ete = new SubTitleEditorEngine(m_prgMng);
 			AuthAppResult resultCode = ete.UpdatePGCompositionObject(displaySet, obj, videoHeight);
@@ -463,13 +463,13 @@ namespace QuareTor.Client.EventManager
 
 				IAssetObject childObj = (IAssetObject)obj;
 				m_operateMng.AddEvent(EventType.Update, uiType, childObj.ObjectType, childObj.ID, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeUpdate, childObj.ObjectType, childObj.ID, uiType);
+				SendBCEvent(BC_CODE.OBJECT_UPDATED, childObj.ObjectType, childObj.ID, uiType);
 
 				// 親アセットも更新しているので、親アセットの更新通知を行う。
 				if ((isChanged == true) && (parentObj != null))
 				{
 					m_operateMng.AddEvent(EventType.Update, uiType, parentObj.ObjectType, parentObj.ID, null, oldRevision, newRevision);
-					SendBCEvent(BC_CODE.ProjectTreeUpdate, parentObj.ObjectType, parentObj.ID, uiType);
+					SendBCEvent(BC_CODE.OBJECT_UPDATED, parentObj.ObjectType, parentObj.ID, uiType);
 				}
 			}
 			else
@@ -505,7 +505,7 @@ namespace QuareTor.Client.EventManager
 				// in the same commit.
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.PlayList, playListId,
 					null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.PlayList, playListId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayList, playListId, uiType);
 			}
 			else
 			{
@@ -537,7 +537,7 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.PlayItem, playItemId,
 					null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.PlayItem, playItemId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayItem, playItemId, uiType);
 			}
 			else
 			{
@@ -616,7 +616,7 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.ClipInfo, clipInfoId,
 					null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.ClipInfo, clipInfoId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.ClipInfo, clipInfoId, uiType);
 			}
 			else
 			{
@@ -649,7 +649,7 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.SubPath,
 					subPathId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.SubPath, subPathId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.SubPath, subPathId, uiType);
 			}
 			else
 			{
@@ -681,7 +681,7 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.SubPlayItem,
 					subPlayItemId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.SubPlayItem, subPlayItemId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.SubPlayItem, subPlayItemId, uiType);
 			}
 			else
 			{
@@ -705,16 +705,16 @@ namespace QuareTor.Client.EventManager
 			if (m_prgMng.EnableUpdateDB == false)	// プロジェクトロード中対応
 				return ProjectDBStateErrorProc();
 
-			m_prgMng.InitRollbackInfo(ObjectType.PLMark);
+			m_prgMng.InitRollbackInfo(ObjectType.PlayListMarkData);
 			StreamEditorEngine see = new StreamEditorEngine(m_prgMng);
 			AuthAppResult Result = see.AddPLMark(playListId, playItemId, plmarkIdx, markTimeStamp, ref plmarkId);
 			if (Result.IsResultSuccess == true)
 			{
 				int oldRevision = m_prgMng.Revision;
 				int newRevision = m_prgMng.CommitChanges();
-				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.PLMark,
+				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.PlayListMarkData,
 					plmarkId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.PLMark, plmarkId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.PlayListMarkData, plmarkId, uiType);
 			}
 			else
 			{
@@ -780,18 +780,18 @@ namespace QuareTor.Client.EventManager
 				}
 				// Each video gets its own clip. The application type set on that clip comes from
 				// the video asset's VideoType.
-				ClipInfo.ApplicationTypes appType = ClipInfo.ApplicationTypes.HDMV;
+				ClipInfo.ApplicationTypes appType = ClipInfo.ApplicationTypes.MovieApplication;
 				if (videoAsset.VideoType == VideoType.SecondaryStream1)		// Bonus Add 2008/07/04
 				{
-					appType = ClipInfo.ApplicationTypes.BonusPlaybackView1_Asynchronous;
+					appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
 				else if (videoAsset.VideoType == VideoType.SecondaryStream2)
 				{
-					appType = ClipInfo.ApplicationTypes.BonusPlaybackView2_Synchronous;
+					appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
 				else if (videoAsset.VideoType == VideoType.SecondaryStream3)
 				{
-					appType = ClipInfo.ApplicationTypes.BonusPlaybackView1_AsynchronousWithPathSwitch;
+					appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
 				else
 				{
@@ -851,7 +851,7 @@ namespace QuareTor.Client.EventManager
 					long id = (long)clipInfoIdList[changedId];
 					m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.ClipInfo,
 						id, null, oldRevision, newRevision);
-					SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.ClipInfo, id, uiType);
+					SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.ClipInfo, id, uiType);
 				}
 			}
 			else
@@ -898,18 +898,18 @@ namespace QuareTor.Client.EventManager
 				m_prgMng.DiscardChanges();
 				return Result;
 			}
-			ClipInfo.ApplicationTypes appType = ClipInfo.ApplicationTypes.HDMV;
+			ClipInfo.ApplicationTypes appType = ClipInfo.ApplicationTypes.MovieApplication;
 			if (videoAsset.VideoType == VideoType.SecondaryStream1)		// Bonus Add 2008/07/04
 			{
-				appType = ClipInfo.ApplicationTypes.BonusPlaybackView1_Asynchronous;
+				appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 			}
 			else if (videoAsset.VideoType == VideoType.SecondaryStream2)
 			{
-				appType = ClipInfo.ApplicationTypes.BonusPlaybackView2_Synchronous;
+				appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 			}
 			else if (videoAsset.VideoType == VideoType.SecondaryStream3)
 			{
-				appType = ClipInfo.ApplicationTypes.BonusPlaybackView1_AsynchronousWithPathSwitch;
+				appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 			}
 			else
 			{
@@ -939,7 +939,7 @@ namespace QuareTor.Client.EventManager
 				int newRevision = m_prgMng.CommitChanges();
 				m_operateMng.AddEvent(EventType.Add, uiType, ObjectType.ClipInfo,
 					clipInfoId, null, oldRevision, newRevision);
-				SendBCEvent(BC_CODE.ProjectTreeAdd, ObjectType.ClipInfo, clipInfoId, uiType);
+				SendBCEvent(BC_CODE.OBJECT_ADDED, ObjectType.ClipInfo, clipInfoId, uiType);
 			}
 			else
 			{

@@ -8,7 +8,7 @@ using QuareTor.UI.Common;
 using QuareTor.UI.Log;
 using QuareTor.UI.ProgressBar;
 using QuareTor.External.SimulatorProgressBar;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Resource;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Database;

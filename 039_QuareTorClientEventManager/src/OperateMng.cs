@@ -360,30 +360,30 @@ namespace QuareTor.Client.EventManager
 			EventType result = EventType.Unknown;
 			switch (bcCode)
 			{
-				case BC_CODE.Error:
+				case BC_CODE.BC_UNKNOWN:
 				result = EventType.Unknown;
 				break;
-				case BC_CODE.Add:
+				case BC_CODE.OBJECT_ADDED:
 				result = EventType.Add;
 				break;
-				case BC_CODE.Update:
+				case BC_CODE.OBJECT_UPDATED:
 				result = EventType.Update;
 				break;
-				case BC_CODE.Remove:
+				case BC_CODE.OBJECT_REMOVED:
 				result = EventType.Remove;
 				break;
-				case BC_CODE.MoveFolder:
+				case BC_CODE.OBJECT_MOVED:
 				result = EventType.Move;
 				break;
-				case BC_CODE.Rename:
+				case BC_CODE.OBJECT_RENAMED:
 				result = EventType.Rename;
 				break;
-				case BC_CODE.Restore:
+				case BC_CODE.OBJECT_ACTIVATED:
 				// Restore has no EventType counterpart here and maps to Unknown, although
 				// RestoreInfo maps Activated back to Restore.
 				result = EventType.Unknown;
 				break;
-				case BC_CODE.UpdateReferenceParameter:
+				case BC_CODE.EDITOR_INFO_UPDATED:
 				result =EventType.EditorInfo;	
 				break;
 			}
@@ -472,7 +472,7 @@ namespace QuareTor.Client.EventManager
                 && this.m_restoreInfoList.Count > this.m_minimumUndoableCount
                 && ExceededHintMemorySize())
             {
-                LogCtrl.OutPutByKey(LogWindowType.STATUS, LogType.WARNING, "UndoableCountWillBeShrinked", new object[] { this.m_memoryShrinkingHintSize, this.m_restoreInfoList.Count, this.m_minimumUndoableCount });
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "UndoableCountWillBeShrinked", new object[] { this.m_memoryShrinkingHintSize, this.m_restoreInfoList.Count, this.m_minimumUndoableCount });
                 while (this.m_restoreInfoList.Count != this.m_minimumUndoableCount)
                 {
                     this.m_prjMng.ClearOldestDelta();

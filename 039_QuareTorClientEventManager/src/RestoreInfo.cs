@@ -84,7 +84,7 @@ namespace QuareTor.Client.EventManager
 
 			bool isInit					= false;
 			EventType eventType			= EventType.Unknown;
-			AuthAppUIType uiType		= AuthAppUIType.Unknown;
+			AuthAppUIType uiType		= AuthAppUIType.BC_UNKNOWN;
 			ArrayList objInfoList		= new ArrayList();
 			// Events are walked newest first so notifications come in reverse order; each run of
 			// equal EventType and UiType is sent as one broadcast.
@@ -119,7 +119,7 @@ namespace QuareTor.Client.EventManager
 
 					#region condition branch
 					if ((ObjectType.Unknown != objectType)
-						&& (ObjectType.Project != objectType)
+						&& (ObjectType.ProjectInfo != objectType)
 						&& (EventType.Update == eventInfo.EventType))
 					{
 						ObjectType currentType = m_prjMng.GetObjectType(((ObjectInfo)eventInfo.ObjInfoList[j]).ObjectID);
@@ -132,7 +132,7 @@ namespace QuareTor.Client.EventManager
 								continue;
 							}
 							BCEventParams bcParams	= (BCEventParams)eventInfo.ParamList[j];
-							if (BCEventReason.Updated == bcParams.Reason)
+							if (BCEventReason.Changed == bcParams.Reason)
 							{
 								// Reasons flip between Updated and Undone on every undo and redo
 								// because the same BCEventParams instance is reused.
@@ -140,7 +140,7 @@ namespace QuareTor.Client.EventManager
 							}
 							else if (BCEventReason.Undone == bcParams.Reason)
 							{
-								bcParams.Reason = BCEventReason.Updated;
+								bcParams.Reason = BCEventReason.Changed;
 							}
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param	= eventInfo.ParamList[j];
 							continue;
@@ -163,18 +163,18 @@ namespace QuareTor.Client.EventManager
 						else
 						{		
 							BCEventParams bcParams = (BCEventParams)eventInfo.ParamList[j];
-							if (BCEventReason.Updated == bcParams.Reason)
+							if (BCEventReason.Changed == bcParams.Reason)
 							{
 								bcParams.Reason = BCEventReason.Undone;
 							}
 							else if (BCEventReason.Undone == bcParams.Reason)
 							{
-								bcParams.Reason = BCEventReason.Updated;
+								bcParams.Reason = BCEventReason.Changed;
 							}
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param = eventInfo.ParamList[j];
 						}
 					}
-					else if ((EventType.Move == eventInfo.EventType) && (ObjectType.RuleSheetFolder == objectType))
+					else if ((EventType.Move == eventInfo.EventType) && (ObjectType.Folder == objectType))
 					{
 						ArrayList listMove = new ArrayList();
 						// Folder moves keep a two-item list; undo hands back the items in swapped
@@ -183,23 +183,23 @@ namespace QuareTor.Client.EventManager
 						listMove.Add(((ArrayList)eventInfo.ParamList[j])[0]);
 						((ObjectInfo)eventInfo.ObjInfoList[j]).Param = listMove;
 					}
-					else if ((eventInfo.EventType == EventType.Move) && (ObjectType.RuleSheetFolder != objectType))					{
+					else if ((eventInfo.EventType == EventType.Move) && (ObjectType.Folder != objectType))					{
 						((ObjectInfo)eventInfo.ObjInfoList[j]).Param = ((ArrayList)eventInfo.ParamList[j])[0];
 					}
-					else if ((EventType.EditorInfo == eventInfo.EventType) && (AuthAppUIType.ParameterEditor == eventInfo.UiType))
+					else if ((EventType.EditorInfo == eventInfo.EventType) && (AuthAppUIType.UI_TYPE_PROPERTY == eventInfo.UiType))
 					{
 						((ObjectInfo)eventInfo.ObjInfoList[j]).Param = ((ArrayList)eventInfo.ParamList[j])[0];
 					}
 					else if (eventInfo.ParamList[j] is BCEventParams)
 					{
 						BCEventParams bcParams	= (BCEventParams)eventInfo.ParamList[j];
-						if (BCEventReason.Updated == bcParams.Reason)
+						if (BCEventReason.Changed == bcParams.Reason)
 						{
 							bcParams.Reason	= BCEventReason.Undone;
 						}
 						else if (BCEventReason.Undone == bcParams.Reason)
 						{
-							bcParams.Reason	= BCEventReason.Updated;
+							bcParams.Reason	= BCEventReason.Changed;
 						}
 						((ObjectInfo)eventInfo.ObjInfoList[j]).Param	= eventInfo.ParamList[j];
 					}
@@ -226,7 +226,7 @@ namespace QuareTor.Client.EventManager
 
 			bool isInit						= false;
 			EventType eventType				= EventType.Unknown;
-			AuthAppUIType uiType		= AuthAppUIType.Unknown;
+			AuthAppUIType uiType		= AuthAppUIType.BC_UNKNOWN;
 			ArrayList objInfoList			= new ArrayList();
 			for (int i = 0; i < m_eventInfoList.Count; i++)
 			{
@@ -275,39 +275,39 @@ namespace QuareTor.Client.EventManager
 							else
 							{
 								BCEventParams bcParams = (BCEventParams)eventInfo.ParamList[j];
-								if (BCEventReason.Updated == bcParams.Reason)
+								if (BCEventReason.Changed == bcParams.Reason)
 								{
 									bcParams.Reason = BCEventReason.Undone;
 								}
 								else if (BCEventReason.Undone == bcParams.Reason)
 								{
-									bcParams.Reason = BCEventReason.Updated;
+									bcParams.Reason = BCEventReason.Changed;
 								}
 								((ObjectInfo)eventInfo.ObjInfoList[j]).Param = eventInfo.ParamList[j];
 							}
 						}
-						else if ((EventType.Move == eventInfo.EventType) && (ObjectType.RuleSheetFolder == objectType))
+						else if ((EventType.Move == eventInfo.EventType) && (ObjectType.Folder == objectType))
 						{
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param = eventInfo.ParamList[j];
 						}
-						else if ((eventInfo.EventType == EventType.Move) && (ObjectType.RuleSheetFolder != objectType))
+						else if ((eventInfo.EventType == EventType.Move) && (ObjectType.Folder != objectType))
 						{
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param = ((ArrayList)eventInfo.ParamList[j])[1];
 						}
-						else if ((EventType.EditorInfo == eventInfo.EventType) && (AuthAppUIType.ParameterEditor == eventInfo.UiType))
+						else if ((EventType.EditorInfo == eventInfo.EventType) && (AuthAppUIType.UI_TYPE_PROPERTY == eventInfo.UiType))
 						{
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param = ((ArrayList)eventInfo.ParamList[j])[1];
 						}
 						else if (eventInfo.ParamList[j] is BCEventParams)
 						{
 							BCEventParams bcParams	= (BCEventParams)eventInfo.ParamList[j];
-							if (BCEventReason.Updated == bcParams.Reason)
+							if (BCEventReason.Changed == bcParams.Reason)
 							{
 								bcParams.Reason	= BCEventReason.Undone;
 							}
 							else if (BCEventReason.Undone == bcParams.Reason)
 							{
-								bcParams.Reason	= BCEventReason.Updated;
+								bcParams.Reason	= BCEventReason.Changed;
 							}
 							((ObjectInfo)eventInfo.ObjInfoList[j]).Param	= eventInfo.ParamList[j];
 						}
@@ -338,7 +338,7 @@ namespace QuareTor.Client.EventManager
 			{
 				foreach (ObjectInfo objInfo in objectInfoList)
 				{
-					if ((objInfo.ObjectType == ObjectType.EndStructure) || (objInfo.ObjectType == ObjectType.StartStructure) || (objInfo.ObjectType == ObjectType.OutputFolder) || (objInfo.ObjectType == ObjectType.Output))
+					if ((objInfo.ObjectType == ObjectType.EndStructure) || (objInfo.ObjectType == ObjectType.StartStructure) || (objInfo.ObjectType == ObjectType.Folder) || (objInfo.ObjectType == ObjectType.Output))
 					{
 						removeInfoList.Add(objInfo);
 					}
@@ -361,45 +361,45 @@ namespace QuareTor.Client.EventManager
 
 		private BC_CODE EventTypeToBcCode(CommandType cmdType, EventType evtType)
 		{
-			BC_CODE result = BC_CODE.Error;
+			BC_CODE result = BC_CODE.BC_UNKNOWN;
 			switch (evtType)
 			{
 				case EventType.Add:
 				// 追加に相当するUndo操作は削除
 				if(cmdType == CommandType.Undo)
 				{
-					result = BC_CODE.Remove;
+					result = BC_CODE.OBJECT_REMOVED;
 				} 
 				else if (cmdType == CommandType.Redo)
 				{
-					result = BC_CODE.Add;		
+					result = BC_CODE.OBJECT_ADDED;		
 				}
 				break;
 				case EventType.Remove:
 				// 削除に相当するUndo操作は追加
 				if(cmdType == CommandType.Undo)
 				{
-					result = BC_CODE.Add;
+					result = BC_CODE.OBJECT_ADDED;
 				} 
 				else if (cmdType == CommandType.Redo)
 				{
-					result = BC_CODE.Remove;;		
+					result = BC_CODE.OBJECT_REMOVED;;		
 				}
 				break;
 				case EventType.Update:
-				result = BC_CODE.Update;
+				result = BC_CODE.OBJECT_UPDATED;
 				break;
 				case EventType.Rename:
-				result = BC_CODE.Rename;
+				result = BC_CODE.OBJECT_RENAMED;
 				break;
 				case EventType.Move:
-				result = BC_CODE.MoveFolder;
+				result = BC_CODE.OBJECT_MOVED;
 				break;
 				case EventType.EditorInfo:
-				result = BC_CODE.UpdateReferenceParameter;
+				result = BC_CODE.EDITOR_INFO_UPDATED;
 				break;
 				case EventType.Activated:
-				result = BC_CODE.Restore;
+				result = BC_CODE.OBJECT_ACTIVATED;
 				break;
 				// Unknown and UnnecessaryBC stay Error; callers never send UnnecessaryBC, since
 				// they skip it before calling.

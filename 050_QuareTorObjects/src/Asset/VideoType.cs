@@ -30,6 +30,10 @@ namespace QuareTor.Objects.Asset
         // means the same.
         BDMV = 9,
         VIDEO_TS = 10,
-        HV_HD = 11
+        HV_HD = 11,
+        // Secondary video (BonusView) streams; EventMng makes their clips sub-path clips.
+        SecondaryStream1 = 12,
+        SecondaryStream2 = 13,
+        SecondaryStream3 = 14
     };
 }
