@@ -683,12 +683,12 @@ namespace QuareTor.Client.EventManager
                     case ObjectType.Folder:
                         // Folders opened from the library or subtitle-resource views are not
                         // removed here. Removing them is left to the engine calls below.
-                        if (uiType == AuthAppUIType.UI_TYPE_TREE_DATA || uiType == AuthAppUIType.UI_TYPE_DATA)
+                        if (uiType == AuthAppUIType.LIB || uiType == AuthAppUIType.NMLib)
                         {
                             bInvokeRemoveObject = false;
                             RtnRes.Code = AuthAppResultCode.Success;
                         }
-                        else if (uiType == AuthAppUIType.UI_TYPE_TextST)
+                        else if (uiType == AuthAppUIType.SubTitleStreamResource)
                         {
                             bInvokeRemoveObject = false;
                             RtnRes.Code = AuthAppResultCode.Success;

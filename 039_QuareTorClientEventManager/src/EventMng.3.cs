@@ -219,7 +219,7 @@ namespace QuareTor.Client.EventManager
                     case ObjectType.Audio:
                     case ObjectType.Video:
                     case ObjectType.StillImage:
-                    case ObjectType.MovieObject:
+                    case ObjectType.HDMV:
                     case ObjectType.TextST:
                     case ObjectType.IG:
                     case ObjectType.Jar:
@@ -630,14 +630,14 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.Audio:
                 case ObjectType.Video:
                 case ObjectType.StillImage:
-                case ObjectType.MovieObject:
+                case ObjectType.HDMV:
                 case ObjectType.TextST:
                 case ObjectType.IG:
                 case ObjectType.Jar:
                 case ObjectType.BDJAR_CLASS:
                 case ObjectType.BSJAR_CLASS:
                 case ObjectType.JAVA_LIBRARY_CLASS:
-                case ObjectType.Metadata:
+                case ObjectType.GRAPHIC_XML:
                 case ObjectType.Font:
                 case ObjectType.Sound:
                 case ObjectType.TEXT_FILE:

@@ -98,6 +98,18 @@ namespace QuareTor.Common
         /// For SequenceKey PlayList generation
         /// </summary>
         SK_AUTH_PLAYLIST = 256,
+        /// <summary>
+        /// Library view; EventMng leaves removing its folders to the engines
+        /// </summary>
+        LIB = 512,
+        /// <summary>
+        /// NM library view; EventMng leaves removing its folders to the engines
+        /// </summary>
+        NMLib = 1024,
+        /// <summary>
+        /// Subtitle stream resource view; EventMng leaves removing its folders to the engines
+        /// </summary>
+        SubTitleStreamResource = 2048,
     }
     #endregion
 

@@ -226,5 +226,7 @@ namespace QuareTor.Common
       , TitleSerialGroup
       , VMClock
       , XML_FILE
+      , HDMV
+      , GRAPHIC_XML
     }
 }
