@@ -35,6 +35,7 @@ namespace QuareTor.Objects.Asset
         NinetyTwelveBitIg = 0x19,
         QuareTorJavaCredit = 0x1A,
         QuareTorJavaCriptivaImage = 0x1B,
-        BdMv = 0x1C
+        BdMv = 0x1C,
+        Video_MPEG4MVC = 0x1D
     }
 }
