@@ -606,7 +606,7 @@ namespace QuareTor.Client.EventManager
                         // 紐付いたデータよりIN/OUTタイムを算出
                         ArrayList pgsAssetList = ClipStreamLib.GetUsedStreamList(this.m_prgMng,
                             subPlayItem,
-                            ClipStreamLib.INCLUDE_CHOICE_FLAG_ALL);
+                            0);
 
                         ClipStreamInfo pgStreamInfo = null;
 
