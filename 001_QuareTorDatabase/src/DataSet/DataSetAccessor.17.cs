@@ -54,7 +54,7 @@ namespace QuareTor.Database.DataSet
                 if (!isContained) {
                     DataRow newRow = refPlayItemInfosTable.NewRow();
                     UpdateRowOfRefPlayItemInfos(newRow , refPlayItemInfo , clipInfo.GetId());
-                    if (newRow.RowState == DataRowState.Added) {
+                    if (newRow.RowState == DataRowState.Detached) {
                         refPlayItemInfosTable.Rows.Add(newRow);
                     }
                 }
@@ -89,7 +89,7 @@ namespace QuareTor.Database.DataSet
                 if (!isContained) {
                     DataRow newRow = refSubPlayItemInfosTable.NewRow();
                     UpdateRowOfRefSubPlayItemInfos(newRow , refSubPlayItemInfo , clipInfo.GetId());
-                    if (newRow.RowState == DataRowState.Added) {
+                    if (newRow.RowState == DataRowState.Detached) {
                         refSubPlayItemInfosTable.Rows.Add(newRow);
                     }
                 }
@@ -290,7 +290,7 @@ namespace QuareTor.Database.DataSet
             // stream info entry.
             DataRow newRow = clipStreamTable.NewRow();
             UpdateRowOfClipStream(newRow , clipStreamInfo);
-            if (newRow.RowState == DataRowState.Added) {
+            if (newRow.RowState == DataRowState.Detached) {
                 clipStreamTable.Rows.Add(newRow);
             }
 
@@ -310,7 +310,7 @@ namespace QuareTor.Database.DataSet
             // it.
             DataTable dataTable		= m_dataSet.ClipStreamInfoTable;
             UpdateRowOfClipStreamTimeInfoCore(row , streamTimeInfo);
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
 
@@ -437,7 +437,7 @@ namespace QuareTor.Database.DataSet
             // Coeffのメンバをセット
             UpdateRowOfCoeffs(row , coeff);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 coeffsTable.Rows.Add(row);
             }
         }
@@ -512,7 +512,7 @@ namespace QuareTor.Database.DataSet
             row["RefToStreamIndex"]			= coeffEntry.GetRefToStreamIndex();
             row["OwnerID"]			= ownerId;
             row["Order"]			= order;
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
 
@@ -576,7 +576,7 @@ namespace QuareTor.Database.DataSet
             // its current entry and position.
             row["OwnerID"]			= ownerId;
             row["Order"]			= order;
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
         }
@@ -620,7 +620,7 @@ namespace QuareTor.Database.DataSet
             // ID.
             SetDbIndexBaseToDataSetCore(scenario);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
         }
@@ -643,7 +643,7 @@ namespace QuareTor.Database.DataSet
 
             SetDbIndexBaseToDataSetCore(scenario);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
         }
@@ -665,7 +665,7 @@ namespace QuareTor.Database.DataSet
 
             UpdateRowOfIndexBases(row , scenario);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 dataTable.Rows.Add(row);
             }
         }
@@ -715,7 +715,7 @@ namespace QuareTor.Database.DataSet
             // theirs only on creation.
             SetTitleBDIDsTable(title , row);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 titlesTable.Rows.Add(row);
             }
         }
@@ -768,7 +768,7 @@ namespace QuareTor.Database.DataSet
             // MovieObjectのメンバをセット
             UpdateRowOfMovieObjects(row , movieObject);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 movieTable.Rows.Add(row);
             }
         }
@@ -892,7 +892,7 @@ namespace QuareTor.Database.DataSet
             // LabelInfoのメンバをセット
             UpdateRowOfLabelInfos(row , info);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 infoTable.Rows.Add(row);
             }
 
@@ -935,7 +935,7 @@ namespace QuareTor.Database.DataSet
             // NaviCmdのメンバをセット
             UpdateRowOfNaviCmds(row , cmd);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 naviCmdTable.Rows.Add(row);
             }
 
@@ -979,7 +979,7 @@ namespace QuareTor.Database.DataSet
             // NaviRegisterをセット
             UpdateRowOfNaviRegisters(row , naviRegister);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 naviRegisterTable.Rows.Add(row);
             }
         }
@@ -1023,7 +1023,7 @@ namespace QuareTor.Database.DataSet
             // MuxInfoのメンバをセット
             UpdateRowOfMuxInfo(row , muxInfo);
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 muxInfoTable.Rows.Add(row);
             }
         }
@@ -1190,7 +1190,7 @@ namespace QuareTor.Database.DataSet
             UpdateRowOfMuxResultInfo(row , muxResultInfo , order);
 
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 muxResultInfoTable.Rows.Add(row);
             }
         }
@@ -1246,7 +1246,7 @@ namespace QuareTor.Database.DataSet
             UpdateRowOfMuxRequestInfo(row , muxRequestInfo , order);
 
 
-            if (row.RowState == DataRowState.Added) {
+            if (row.RowState == DataRowState.Detached) {
                 muxRequestInfoTable.Rows.Add(row);
             }
         }
