@@ -445,22 +445,41 @@ namespace QuareTor.Client.ProjectManager
 
                 switch(bdromFileType)
                 {
-                    // File types not listed keep parentDirID at -1. That value is then passed to
-                    // GetDirEntry as is.
+                    // UNKNOWN and USER have no folder of their own: parentDirID stays -1,
+                    // GetDirEntry(-1) gives null and the catch below turns that into an error code.
                     default:
                         break;
-                    case BDROM_FILETYPE.CLIPINF:
-                    case BDROM_FILETYPE.M2TS:
-                        parentDirID = (int)DefaultDiscEntryID.STREAM;
+                    case BDROM_FILETYPE.INDEX:
+                    case BDROM_FILETYPE.MOVIEOBJECT:
+                        parentDirID = (int)DefaultDiscEntryID.BDMV;
                         break;
                     case BDROM_FILETYPE.PLAYLIST:
                         parentDirID = (int)DefaultDiscEntryID.PLAYLIST;
                         break;
+                    case BDROM_FILETYPE.CLIPINF:
+                        parentDirID = (int)DefaultDiscEntryID.CLIPINF;
+                        break;
+                    case BDROM_FILETYPE.M2TS:
+                        parentDirID = (int)DefaultDiscEntryID.STREAM;
+                        break;
+                    case BDROM_FILETYPE.SOUND:
+                    case BDROM_FILETYPE.FONT:
+                        parentDirID = (int)DefaultDiscEntryID.AUXDATA;
+                        break;
+                    case BDROM_FILETYPE.META:
+                        parentDirID = (int)DefaultDiscEntryID.META;
+                        break;
+                    case BDROM_FILETYPE.BDJO:
+                        parentDirID = (int)DefaultDiscEntryID.BDJO;
+                        break;
                     case BDROM_FILETYPE.JAR:
                         parentDirID = (int)DefaultDiscEntryID.JAR;
                         break;
-                    case BDROM_FILETYPE.FONT:
-                        parentDirID = (int)DefaultDiscEntryID.AUXDATA;
+                    case BDROM_FILETYPE.CERTIFICATES:
+                        parentDirID = (int)DefaultDiscEntryID.CERTIFICATES;
+                        break;
+                    case BDROM_FILETYPE.AACS:
+                        parentDirID = (int)DefaultDiscEntryID.AACS;
                         break;
                 }
 
@@ -488,8 +507,21 @@ namespace QuareTor.Client.ProjectManager
                 {
                     default:
                         break;
+                    case BDROM_FILETYPE.INDEX:
+                    case BDROM_FILETYPE.MOVIEOBJECT:
+                        parentDirID = (int)DefaultDiscEntryID.BACKUP;
+                        break;
                     case BDROM_FILETYPE.PLAYLIST:
                         parentDirID = (int)DefaultDiscEntryID.BACKUP_PLAYLIST;
+                        break;
+                    case BDROM_FILETYPE.CLIPINF:
+                        parentDirID = (int)DefaultDiscEntryID.BACKUP_CLIPINF;
+                        break;
+                    case BDROM_FILETYPE.BDJO:
+                        parentDirID = (int)DefaultDiscEntryID.BACKUP_BDJO;
+                        break;
+                    case BDROM_FILETYPE.JAR:
+                        parentDirID = (int)DefaultDiscEntryID.BACKUP_JAR;
                         break;
                 }
                 
