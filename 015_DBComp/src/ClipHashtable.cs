@@ -37,6 +37,23 @@ namespace DBComp
 		}
 
 		//-----------------------------------------------------------------------------
+		/// <summary>
+		/// 指定したクリップに PTS (マーク時刻) を登録
+		/// </summary>
+		/// <param name="clipName">クリップ名の文字列</param>
+		/// <param name="pts">登録する PTS</param>
+		public void AddClipPTS(String clipName, uint pts)
+		{
+			ArrayList mark = table[clipName] as ArrayList;
+			if (mark == null)
+			{
+				mark = new ArrayList();
+				table[clipName] = mark;
+			}
+			mark.Add(pts);
+		}
+
+		//-----------------------------------------------------------------------------
 		public ClipHashtable()
 		{
 			table = new Hashtable();

@@ -25,6 +25,16 @@ namespace DBComp.dBparse
 
 		//-------------------------------------------------------------------------
 		/// <summary>
+		/// 解放処理 (C++ の delete に当たる): 開いているファイルを閉じる
+		/// </summary>
+		public void __dtor()
+		{
+			closeDB();
+			System.GC.SuppressFinalize(this);
+		}
+
+		//-------------------------------------------------------------------------
+		/// <summary>
 		/// コンストラクタ
 		/// </summary>
 		/// <param name="fileType">IMFファイルの種別</param>
