@@ -10,7 +10,7 @@ namespace DWComp
 	/// object, one thread and one mutex; constructing a second instance resets the shared state of
 	/// the first.
 	/// </summary>
-	public class CProcThread
+	public partial class CProcThread
 	{
 		public CProcThread()
 		{

@@ -4,7 +4,7 @@ namespace DWComp
 	/// Result codes of the disc-writing component. 0 is success; the error codes keep the numbers
 	/// the disc-writing service reports for them (QuareTor.External.DWRemoting.StatusCode, from
 	/// 401). The last four are not in that list and take the numbers after its highest DWCOMP code
-	/// (514).
+	/// (514). The codes after those four were added later, again with the service's numbers.
 	/// </summary>
 	public enum DWComp_ErrorCode
 	{
@@ -27,5 +27,22 @@ namespace DWComp
 		DWCOMP_ERROR_BDCMF_SCHEMA_EXIST = 516,
 		DWCOMP_ERROR_BDCMF_VALIDATING = 517,
 		DWCOMP_ERROR_INVALID_CALL = 518,
+		DWCOMP_ERROR_DUPLICATE_THREAD = 411,
+		DWCOMP_ERROR_FAIL_CREATE_THREAD = 415,
+		DWCOMP_ERROR_DW_DESCRIPTOR_READ = 425,
+		DWCOMP_ERROR_IMAGE0_COPY_SOURCE_OPEN = 439,
+		DWCOMP_ERROR_IMAGE0_COPY_DESTINATION_OPEN = 440,
+		DWCOMP_ERROR_IMAGE0_COPY_NO_FREE_SPACE = 441,
+		DWCOMP_ERROR_IMAGE0_COPY = 442,
+		DWCOMP_ERROR_IMAGE1_COPY_SOURCE_OPEN = 451,
+		DWCOMP_ERROR_IMAGE1_COPY_DESTINATION_OPEN = 452,
+		DWCOMP_ERROR_IMAGE1_COPY_NO_FREE_SPACE = 453,
+		DWCOMP_ERROR_IMAGE1_COPY = 454,
+		DWCOMP_ERROR_IMAGE0_VERIFY_SOURCE_OPEN = 465,
+		DWCOMP_ERROR_IMAGE0_VERIFY_DESTINATION_OPEN = 466,
+		DWCOMP_ERROR_IMAGE0_VERIFY = 467,
+		DWCOMP_ERROR_IMAGE1_VERIFY_SOURCE_OPEN = 474,
+		DWCOMP_ERROR_IMAGE1_VERIFY_DESTINATION_OPEN = 475,
+		DWCOMP_ERROR_IMAGE1_VERIFY = 476,
 	}
 }

@@ -7,7 +7,7 @@ using System.IO;
 // DVD-Rレイヤコンパレータ インタフェイス
 namespace DWComp
 {
-public class CVerifyImage
+public partial class CVerifyImage
 {
     public CVerifyImage()
     {
