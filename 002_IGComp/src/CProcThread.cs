@@ -1726,7 +1726,7 @@ namespace IGComp
             }
             else
             {
-                l = (int)IGComp_ErrorCode.IGCOMP_ERROR_FIRST_API_USED;
+                l = (int)IGComp_ErrorCode.IGCOMP_ERROR_NO_CREATE_THREAD;
             }
             return (IGComp_ErrorCode)l;
         }

@@ -1,16 +1,18 @@
 namespace IGComp
 {
     /// <summary>
-    /// Codes from 301 to 422 in one dense range, with 0 meaning success. Members are listed from
+    /// Codes from 301 to 423 in one dense range, with 0 meaning success. Members are listed from
     /// high to low and mix decimal and hex, e.g. 0x1a5 is 421 and 0x12d is 301.
     /// </summary>
     public enum IGComp_ErrorCode
     {
         /// <summary>
-        /// Equal to one above the highest code, BDCMF_VALIDATING at 421, so a new code must take
-        /// 422 and this value must move up by one.
+        /// Equal to one above the highest code, CPTBL1_DAT_WRITE at 423, so a new code must take
+        /// 424 and this value must move up by one.
         /// </summary>
-        IGCOMP_ERROR_NUM = 422,
+        IGCOMP_ERROR_NUM = 424,
+        IGCOMP_ERROR_CPTBL1_DAT_WRITE = 423,
+        IGCOMP_ERROR_CPTBL0_DAT_WRITE = 422,
         IGCOMP_ERROR_BDCMF_VALIDATING = 0x1a5,
         IGCOMP_ERROR_BDCMF_SCHEMA_EXIST = 420,
         /// <summary>
