@@ -786,7 +786,7 @@ namespace FileAllocator
 	/// <summary>
 	/// ファイル情報管理クラス
 	/// </summary>
-	public class CAllocationFile : CBaseFile
+	public partial class CAllocationFile : CBaseFile
 	{
 		private CErrorDetail m_pError;				///< エラーオブジェクト
 		/// <summary>
