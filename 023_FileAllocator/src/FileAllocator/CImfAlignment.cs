@@ -6,7 +6,7 @@ namespace FileAllocator
 	/// <summary>
 	///		CImfAlignment の概要の説明です。
 	/// </summary>
-	public class CImfAlignment
+	public partial class CImfAlignment
 	{
 		#region private
 

@@ -532,8 +532,8 @@ namespace FileAllocator
     public class CIMF_alignment : CIMFBase
     {
         /// <summary>
-        /// A negative value means the count is unknown. It starts at 0, so GetRecordCount returns 0
-        /// until it is set negative.
+        /// A negative value means the count is unknown; it starts unknown, so the first
+        /// GetRecordCount reads it from the file length.
         /// </summary>
         long m_recCount;
 
@@ -543,6 +543,7 @@ namespace FileAllocator
         public CIMF_alignment(String pPath, byte bySTC_id)
             : base(FileType.FileType_alignment, pPath, bySTC_id, 16)
         {
+            m_recCount = -1;
         }
 
         public override bool Open()
