@@ -5,7 +5,7 @@ using MuxBase;
 
 namespace FileAllocator
 {
-	public class CVolumeManager
+	public partial class CVolumeManager
 	{
 		public CVolumeManager()
 		{
