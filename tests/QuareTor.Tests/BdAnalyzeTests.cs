@@ -1,0 +1,52 @@
+using System.IO;
+using QuareTor.Client.ProjectManager;
+using QuareTor.Common;
+using QuareTor.Library.BdAnalyze;
+using QuareTor.Objects.Asset;
+using QuareTor.Objects.Project;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    public class BdAnalyzeTests
+    {
+        // A RIFF WAVE file: 16-bit PCM, the given channels and rate, 0.1 s of silence.
+        private static string WriteWave(string dir, string name, ushort channels, uint rate)
+        {
+            string path = Path.Combine(dir, name);
+            uint data = rate / 10 * channels * 2;
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); w.Write(36 + data);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt ")); w.Write(16u);
+                w.Write((ushort)1); w.Write(channels); w.Write(rate); w.Write(rate * channels * 2u);
+                w.Write((ushort)(channels * 2)); w.Write((ushort)16);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("data")); w.Write(data);
+                w.Write(new byte[data]);
+            }
+            return path;
+        }
+
+        // As DataEditorEngine's asset add: the project makes the asset from the file, then the
+        // analyser GetBdAnalyzeClass picks for Sound_Wave checks it.
+        [Fact]
+        public void TheSoundWaveAnalyserAcceptsA48kHzStereoWaveAndRejects44kHz()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "quaretor-an-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var info = new ProjectInfoAsset();
+            info.ProjectName = "Disc";
+            info.OutputPath = dir;
+            var pm = new ProjectMng();
+            pm.SetProjectStateUpdatableFlag(false);
+            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
+
+            object good = null, bad = null;
+            Assert.True(pm.NewAsset(ObjectType.Sound, CodingType.Sound_Wave, false, WriteWave(dir, "a.wav", 2, 48000), ref good).IsResultSuccess);
+            Assert.True(pm.NewAsset(ObjectType.Sound, CodingType.Sound_Wave, false, WriteWave(dir, "b.wav", 2, 44100), ref bad).IsResultSuccess);
+
+            Assert.True(new BdSoundWaveAnalyze().BdAnalyze(good).IsResultSuccess);
+            Assert.False(new BdSoundWaveAnalyze().BdAnalyze(bad).IsResultSuccess);
+        }
+    }
+}
