@@ -550,7 +550,8 @@ namespace QuareTor.Library.BDNImport
 		/// Steps to the next event (the first call gives event 0) and returns the epoch it belongs
 		/// to, by the epoch structure CreateEpochConstruct built, with the composition state of the
 		/// event. A new epoch asset is made through the asset factory when the event starts an epoch
-		/// other than the current one; events of the same epoch get the same asset.
+		/// other than the current one, given the windows the WDS manager worked out for that epoch
+		/// and added to the PG; events of the same epoch get the same asset.
 		/// </summary>
 		public AuthAppResult GetNextEventEpoch (out PGEpoch epoch, out EpochFlag compositionState)
 		{
@@ -567,6 +568,23 @@ namespace QuareTor.Library.BDNImport
 					compositionState = EpochFlag.NormalCase;
 					return result;
 				}
+				// One window for each window rectangle of the epoch, as PGEncoder does for an epoch
+				// it splits off.
+				EpochWindow_BDN	epochWindow = m_wdsManager.GetEpochWindow (epochIdx);
+				for (int i=0; i<epochWindow.NumberOfWindows; i++)
+				{
+					Window newWindow = null;
+					if (!(result = m_assetFactory.NewWindow (ref newWindow)).IsResultSuccess)
+					{
+						epoch = null;
+						compositionState = EpochFlag.NormalCase;
+						return result;
+					}
+					newWindow.ParentObjectID = newEpoch.ID;
+					PGEncoder.DisplaySetAdjuster.CopyWindow (newWindow, epochWindow[i]);
+					newEpoch.AddWindow (newWindow);
+				}
+				m_pg.AddEpoch (newEpoch);
 				m_currentEpoch = newEpoch;
 				m_currentEpochIdx = epochIdx;
 			}
