@@ -28,20 +28,20 @@ namespace QuareTor.Tests
             }
         }
 
-        // BdnImport.Import asks the AP interval in a modal dialog, so the test takes the steps it
+        // BdnImport.Import asks the AP interval in a modal dialog, so this takes the steps it
         // runs around that dialog, with the progress handlers DataEditorEngine attaches: read the
-        // BDN, add its folder, generate the PG with PGAssetGenerator, register it.
-        [Fact]
-        public void AGraphicBdnBecomesAPgAssetWithItsDisplaySet()
+        // BDN, add its folder, generate the PG with PGAssetGenerator, register it. One event shows
+        // a 64x20 8-bit PNG with a white bar from 1 s to 3 s.
+        internal static PGAsset ImportBdn(out ProjectMng pm, out string dir)
         {
             WriteLangCodeResources();
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-bdn-" + System.Guid.NewGuid().ToString("N"));
+            dir = Path.Combine(Path.GetTempPath(), "quaretor-bdn-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;
             info.EncodePath = dir;
-            var pm = new ProjectMng();
+            pm = new ProjectMng();
             pm.SetProjectStateUpdatableFlag(false);
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
 
@@ -94,8 +94,15 @@ namespace QuareTor.Tests
             var pg = (PGAsset)generator.ParentAsset;
             long id = 0;
             Assert.True(pm.AddAsset(pg, ref id).IsResultSuccess);
-            var ds = pg.GetFirstDisplaySet();
-            Assert.NotNull(ds);
+            return pg;
+        }
+
+        [Fact]
+        public void AGraphicBdnBecomesAPgAssetWithItsDisplaySet()
+        {
+            ProjectMng pm;
+            string dir;
+            Assert.NotNull(ImportBdn(out pm, out dir).GetFirstDisplaySet());
         }
     }
 }
