@@ -15,7 +15,7 @@ using QuareTor.Objects.Project;
 using QuareTor.Client.ProjectManager;
 
 using QuareTor.Library;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.Mui;
 using QuareTor.Resource;
@@ -24,6 +24,7 @@ using QuareTor.UI.Log;
 using QuareTor.UI.ProgressBar;
 
 using MUI;
+using BD = QuareTor.Objects.BD;
 
 namespace QuareTor.External.SimulatorDataEngine
 {
@@ -68,7 +69,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private QuareTor.UI.ProgressBar.ProgressBar	m_progress			=	null;
 
 		private ArrayList					m_encodeAssetList	=	null;
-		private VideoFrameRate				m_frameRate			= VideoFrameRate.unknown;
+		private VideoFrameRate				m_frameRate			= VideoFrameRate.Rate_Unknown;
 		private string						m_encodePath		=	null;
 		private string						m_encodingStatusMsg	=	null;
 
@@ -150,7 +151,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			catch( Exception ex )
 			{
-				LogCtrl.OutPut( LogWindowType.KP, LogType.ERR, ex.Message );
+				LogCtrl.OutPut( LogWindowType.Simulate, LogType.Error, ex.Message );
 				m_result.Code			=	AuthAppResultCode.Error;
 			}
 	
@@ -235,12 +236,12 @@ namespace QuareTor.External.SimulatorDataEngine
 				SubPath		subPath	=	playList.GetSubPathByIdx( i );
 
 				//Çæâﬁëÿïsâ¬
-				if( subPath.SubPathType == SubPathType.InMux )
+				if( subPath.SubPathType == SubPathType.InMux_Sync_PiP )
 				{
 					continue;
 				}
 				//Sync PIP PG
-				if( subPath.SubPathType == SubPathType.SynchronousPIP )
+				if( subPath.SubPathType == SubPathType.OutOfMux_Sync_PiP_MoreES )
 				{
 					continue;
 				}
@@ -363,7 +364,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			GetNonActualOffsetPTS( extension, out itemOffset, out itemDuration );
 
 			//é¿ïWÇ™ïsìÆÇ©ÅHÅâPGÇÃèÍçáÇÕEpochÇÃStart,End,EpochÇÃÉåÉìÉWÇçlÇ¡Ç±Ç≠ðóŒÀŒÀ
-			if( asset.CodingType == CodingType.PG )
+			if( asset.CodingType == CodingType.PresentionGraphics )
 			{
 				if( !isNeedPartialEncode_PG( itemOffset, itemDuration, streamInfo_graphicES, offsetFromVideo, out esOffset, out esDuration ) )
 				{
@@ -371,7 +372,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				}
 			}
 				//IGÇÃèÍçáÇÕ
-			else if( asset.CodingType == CodingType.IG )
+			else if( asset.CodingType == CodingType.InteractiveGraphics )
 			{
 				if( !isNeedPartialEncode_IG( itemOffset, itemDuration, streamInfo_graphicES, offsetFromVideo, out esOffset, out esDuration ) )
 				{
@@ -738,7 +739,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				
 				ulong		retPts			=	0;
-				enc.Encode( info.esOffset, info.esDuration, info.itemOffset, ref isPatatoSame, ref retPts );
+				enc.Encode( info.esOffset, info.esDuration, info.itemOffset, out isPatatoSame, out retPts );
 
 				enc								=	null;
 
@@ -749,9 +750,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				// scratch folder.
 				if( m_result.IsResultSuccess == false )
 				{
-					if( m_result.Code == AuthAppResultCode.UserCancel )
+					if( m_result.Code == AuthAppResultCode.Cancel )
 					{
-						LogCtrl.OutPutByKey( LogWindowType.KP, LogType.INF, "PartialEncodeOfGraphicESWasCanceled" );
+						LogCtrl.OutPutByKey( LogWindowType.Simulate, LogType.Info, "PartialEncodeOfGraphicESWasCanceled" );
 					}
 					break;
 				}
@@ -796,7 +797,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			VideoFrameRate		frameRate;
 
-			if( asset.CodingType == CodingType.TextST )
+			if( asset.CodingType == CodingType.TextSubtitle )
 			{
 				frameRate			=	( (TextSTAsset)asset ).FrameRate;
 			}

@@ -10,8 +10,7 @@ using QuareTor.Objects;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
-using QuareTor.Objects.Validation;
-using QuareTor.Objects.Using;
+using QuareTor.Common.Interface;
 using QuareTor.Common;
 using QuareTor.Common.Exceptions;
 using QuareTor.Common.Error;
@@ -21,9 +20,8 @@ using MUI;
 using QuareTor.Library;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 
-using QuareTor.External.SimulatorEncoder;
 using QuareTor.External.SimulatorProgressBar;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Log;
@@ -60,8 +58,8 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 			}
 
-			public VideoFormatCode videoFormat = VideoFormatCode.NONE;
-			public VideoFrameRate frameRate = VideoFrameRate.UNKNOWED;
+			public VideoFormatCode videoFormat = VideoFormatCode.Format_Unknown;
+			public VideoFrameRate frameRate = VideoFrameRate.Rate_Unknown;
 		}
 
 		private class AudioParam
@@ -88,7 +86,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			public TimeStamp creationTime;
 			public TimeStamp lastWriteTime;
 			public ulong esFileSize = 0;
-			public CodingType codingType = CodingType.UNKNOWN;
+			public CodingType codingType = CodingType.Unknown;
 			public ClipStreamInfo.StreamTimeInf timeInf;
 			public string esFilePath = null;
 			public string muiFilePath = null;
@@ -162,7 +160,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private void Init()
 		{
-			ProjectInfoAsset projInfo = m_prjMng.GetProjectInfo();
+			ProjectInfoAsset projInfo = (ProjectInfoAsset)m_prjMng.GetProjectInfo();
 			string dir = m_projectFilePath;
 
 			try
@@ -183,7 +181,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			IndexFileReader re = new IndexFileReader();
 
-			m_result = re.Read(m_indexFilePath, ref m_partialMUIInfTbl, m_prjMng.GetProjectInfo());
+			m_result = re.Read(m_indexFilePath, ref m_partialMUIInfTbl, (ProjectInfoAsset)m_prjMng.GetProjectInfo());
 			if (m_result.IsResultSuccess == false)
 			{
 				m_result.Code = AuthAppResultCode.Success;
@@ -226,9 +224,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			while (enum1.MoveNext())
 			{
 				PartialMUIInf inf = (PartialMUIInf)enum1.Value;
-				if ((inf.codingType == CodingType.MPEG2_VIDEO)
-					|| (inf.codingType == CodingType.MPEG4_VIDEO)
-					|| (inf.codingType == CodingType.VC1_VIDEO))
+				if ((inf.codingType == CodingType.Video_MPEG2)
+					|| (inf.codingType == CodingType.Video_MPEG4AVC)
+					|| (inf.codingType == CodingType.Video_VC1))
 				{
 					continue;
 				}
@@ -295,7 +293,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 
 			IndexFileWriter wr = new IndexFileWriter();
-			result = wr.Write(m_indexFilePath, m_partialMUIInfTbl, m_prjMng.GetProjectInfo());
+			result = wr.Write(m_indexFilePath, m_partialMUIInfTbl, (ProjectInfoAsset)m_prjMng.GetProjectInfo());
 			m_muiRangeController.Clear();
 			return result;
 		}
@@ -385,7 +383,7 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private bool CheckFileStateChanged(ClipStreamInfo streamInfo, bool cleanBreak, ClipStreamInfo mainVideo)
 		{
-			FileState streamState = m_prjMng.GetDependentFileStateByID(streamInfo.StreamAsset.ID);
+			FileState streamState = m_prjMng.GetDependentFileStateByID(((AbstractAsset)streamInfo.StreamAsset).ID);
 			// Any bit in 0xF0 marks the dependent file as changed.
 			if (((int)streamState & 0xF0) != 0)
 			{
@@ -394,7 +392,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			}
 			if (cleanBreak && mainVideo != null)
 			{
-				streamState = m_prjMng.GetDependentFileStateByID(mainVideo.StreamAsset.ID);
+				streamState = m_prjMng.GetDependentFileStateByID(((AbstractAsset)mainVideo.StreamAsset).ID);
 				if (((int)streamState & 0xF0) != 0)
 				{
 					m_result.Message = string.Format(MessageResourceAccessor.GetMessage("ESFileChanged"), ((IAssetObject)mainVideo.StreamAsset).Name);
@@ -414,7 +412,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			bool result = false;
 
 			IDictionaryEnumerator enum1 = m_partialMUIInfTbl.GetEnumerator();
-			AbstractAsset asset = streamInfo.StreamAsset;
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
 			while (enum1.MoveNext())
 			{
 				result = false;
@@ -423,7 +421,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				{
 					if (CompareMUIFile_Common(inf, streamInfo) == true)
 					{
-						if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+						if (streamInfo.StreamObjectType == ObjectType.Video)
 						{
 							if (CompareMUIFile_Video(inf, (VideoAsset)asset) == true)
 							{
@@ -506,8 +504,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private bool CompareMUIFile_Common(PartialMUIInf inf, ClipStreamInfo streamInfo)
 		{
-			AbstractAsset asset = streamInfo.StreamAsset;
-			if (string.Compare(inf.esFilePath, GetESFilePath(streamInfo.StreamAsset)) != 0)
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
+			if (string.Compare(inf.esFilePath, GetESFilePath((AbstractAsset)streamInfo.StreamAsset)) != 0)
 			{
 				return false;
 			}
@@ -570,14 +568,14 @@ namespace QuareTor.External.SimulatorDataEngine
 
 		private PartialMUIInf CreateNewRecord(ClipStreamInfo streamInfo, bool cleanBreak, ClipStreamInfo mainVideo)
 		{
-			AbstractAsset asset = streamInfo.StreamAsset;
+			AbstractAsset asset = (AbstractAsset)streamInfo.StreamAsset;
 
 			PartialMUIInf inf = new PartialMUIInf();
 			// The ID is taken first and incremented afterwards, so the first new record after
 			// loading N records gets ID N.
 			inf.recordID = m_nextRecordID++;
 			inf.asset = asset;
-			inf.esFilePath = GetESFilePath(streamInfo.StreamAsset);
+			inf.esFilePath = GetESFilePath((AbstractAsset)streamInfo.StreamAsset);
 
 			FileInfo fi2 = new FileInfo(GetVesFilePath(inf.esFilePath));
 			SetTimeStamp(ref inf.creationTime, fi2.CreationTime);
@@ -591,7 +589,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			inf.muiFilePath = Path.GetFileNameWithoutExtension(asset.FilePath) + ".mui";
 			inf.used = true;
 
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				CreateVideoParam_fromAsset(inf, (VideoAsset)asset);
 			}
@@ -659,27 +657,27 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			// To bundle mpls file of which the clips have different play-intervals,
 			// this method might be called with unnecessary arguments.
-			if (streamInfo.StreamObjectType != ObjectType.VIDEO_ELEMENTARY_AV
-				&& streamInfo.StreamObjectType != ObjectType.AUDIO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType != ObjectType.Video
+				&& streamInfo.StreamObjectType != ObjectType.Audio)
 			{
 				return;
 			}
 			// The second condition implies the first, so this returns whenever the stream's own
 			// object type is audio.
-			if (streamInfo.ObjectType != ObjectType.VIDEO_ELEMENTARY_AV && streamInfo.ObjectType == ObjectType.AUDIO_ELEMENTARY_AV)
+			if (streamInfo.ObjectType != ObjectType.Video && streamInfo.ObjectType == ObjectType.Audio)
 			{
 				return;
 			}
 			// Whole-range video is not cut and keeps its original path. Whole-range audio is still
 			// cut.
-			if (IsPartial(streamInfo.TimeInf) == false && streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (IsPartial(streamInfo.TimeInf) == false && streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				return;
 			}
 
 			string xuiFilePath = ((AbstractAsset)streamInfo.StreamAsset).FilePath;
 			string esFilePath = null;
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				esFilePath = (string)((VideoAsset)streamInfo.StreamAsset).EsFilePathList[0];
 			}
@@ -697,22 +695,22 @@ namespace QuareTor.External.SimulatorDataEngine
 			IsFilesExist(xuiFilePath, esFilePath, muiFilePath);
 
 			MUIESType esType = 0;
-			GetESType(streamInfo.StreamAsset, out esType);
+			GetESType((AbstractAsset)streamInfo.StreamAsset, out esType);
 
-			string newFilePath = CreateNewFilePath(streamInfo.StreamAsset.FilePath, streamInfo.TimeInf);
+			string newFilePath = CreateNewFilePath(((AbstractAsset)streamInfo.StreamAsset).FilePath, streamInfo.TimeInf);
 
-			string contentPath = streamInfo.StreamAsset.FilePath;
+			string contentPath = ((AbstractAsset)streamInfo.StreamAsset).FilePath;
 			if (m_prgBar != null)
 			{
 				m_prgBar.UpdateProgressAndStatus(string.Format("During prepare for creating partial mui file.... \n{0}", contentPath), 0);
 			}
 
-			MUIVESInfo audioVes = new MUIVESInfo(streamInfo.StreamAsset.FilePath);
+			MUIVESInfo audioVes = new MUIVESInfo(((AbstractAsset)streamInfo.StreamAsset).FilePath);
 			int startUnit, endUnit;
-			if (streamInfo.StreamObjectType == ObjectType.VIDEO_ELEMENTARY_AV)
+			if (streamInfo.StreamObjectType == ObjectType.Video)
 			{
 				VideoAsset vAsset = (VideoAsset)streamInfo.StreamAsset;
-				MuiXuiVesInfo videoMui = new MuiXuiVesInfo(streamInfo.StreamAsset.FilePath);
+				MuiXuiVesInfo videoMui = new MuiXuiVesInfo(((AbstractAsset)streamInfo.StreamAsset).FilePath);
 				UnitInfo info = new UnitInfo();
 				ulong videoOffsetActualStc = 0;
 
@@ -737,10 +735,10 @@ namespace QuareTor.External.SimulatorDataEngine
 
 				// The start is moved back to the head of the GOP that contains the offset, so the
 				// cut begins on a decodable unit.
-				startUnit = audioVes.FindUnit(info.PTS, MUIFrameType.NONE, 90000);
+				startUnit = audioVes.FindUnit(info.PTS, MUIFrameType.FR_UNKNOWN, 90000);
 
 				ulong endTimeOffsetActualStc = ConvertToActualSTC(streamInfo.TimeInf.Offset + streamInfo.TimeInf.Duration, vAsset.FrameRateCode);
-				endUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)endTimeOffsetActualStc, MUIFrameType.NONE, 90000);
+				endUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)endTimeOffsetActualStc, MUIFrameType.FR_UNKNOWN, 90000);
 
 				// A type of 0xFF marks the final unit. Any other end unit is moved to the head of
 				// its GOP, in the same way as the start.
@@ -761,7 +759,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						}
 						throw new InvalidDataException(message);
 					}
-					endUnit = audioVes.FindUnit(eInfo.PTS, MUIFrameType.NONE, 90000);
+					endUnit = audioVes.FindUnit(eInfo.PTS, MUIFrameType.FR_UNKNOWN, 90000);
 				}
 				if (videoMui != null)
 				{
@@ -772,13 +770,13 @@ namespace QuareTor.External.SimulatorDataEngine
 			else
 			{
 				MUIFrameType findType;
-				if (audioVes.Type == MUIESType.AC3_AUDIO || audioVes.Type == MUIESType.TRUEHD_AUDIO || audioVes.Type == MUIESType.RALMEDEX_AUDIO)
+				if (audioVes.Type == MUIESType.AC3 || audioVes.Type == MUIESType.DLL || audioVes.Type == MUIESType.RALMEDEX)
 				{
 					findType = 0;
 				}
 				else
 				{
-					findType = MUIFrameType.NONE;
+					findType = MUIFrameType.FR_UNKNOWN;
 				}
 
 				ulong offset = streamInfo.TimeInf.Offset;
@@ -788,9 +786,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				startUnit = audioVes.FindUnit(audioVes.StartPTS + (Int64)offset, findType, effectiveRange);
 
 				// Change unit search way to get closer one to End Point of Clean Break
-				if (audioVes.Type == MUIESType.AC3_AUDIO)
+				if (audioVes.Type == MUIESType.AC3)
 				{
-					findType = MUIFrameType.NONE;
+					findType = MUIFrameType.FR_UNKNOWN;
 				}
 
 				if (cleanBreak == true)
@@ -798,7 +796,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					endUnit = GetCleanBreakUnit(mainVideo, audioVes, findType, (Int64)offsetVideo, audioVes.GetUnitInfo(startUnit).PTS, effectiveRange);
 					if (0 > endUnit)
 					{
-						AbstractAsset aAsset = streamInfo.StreamAsset;
+						AbstractAsset aAsset = (AbstractAsset)streamInfo.StreamAsset;
 						string message = string.Format("Failed to crean break unit(Seamless Connection), Audio ES or range specified of time(offset or duration) is invalid. {0}", aAsset.Name);
 						if (audioVes != null)
 						{
@@ -824,7 +822,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			// A negative unit means the range could not be found, so no output is produced.
 			if (0 > startUnit || 0 > endUnit)
 			{
-				AbstractAsset aAsset = streamInfo.StreamAsset;
+				AbstractAsset aAsset = (AbstractAsset)streamInfo.StreamAsset;
 				string message = string.Format("Failed to create partial MUI File(offset or duraion is invalid). {0}", aAsset.Name);
 				throw new InvalidDataException(message);
 			}
@@ -837,7 +835,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private int GetCleanBreakUnit(ClipStreamInfo mainVideo, MUIVESInfo ves, MUIFrameType findType, Int64 offsetVideo, Int64 offset, long effectiveRange)
 		{
 
-			MUIVESInfo audioVes = new MUIVESInfo(mainVideo.StreamAsset.FilePath);
+			MUIVESInfo audioVes = new MUIVESInfo(((AbstractAsset)mainVideo.StreamAsset).FilePath);
 			// This is the audio PTS that lines up with the end of the main video. For example, a
 			// video Duration of 900000, an audio start PTS of 1000 and an offsetVideo of 500 give
 			// 900500.
@@ -864,7 +862,7 @@ namespace QuareTor.External.SimulatorDataEngine
 						//If next unit doesn't find, return AudioUnitInfo unit(0xFF) for create partial ves
 						if (-1 == endUnit)
 						{
-							endUnit = ves.FindUnit(readOutStartPtsVideo, MUIFrameType.AUDIO_UNIT, effectiveRange);
+							endUnit = ves.FindUnit(readOutStartPtsVideo, MUIFrameType.FR_CORE, effectiveRange);
 						}
 					}
 					if (null == ves.GetUnitInfo(endUnit))
@@ -933,7 +931,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(muiFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", muiFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", muiFilePath);
 				}
 			}
 			if (CheckESFileExist(vesHeaderFilePath))
@@ -941,7 +939,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(vesHeaderFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", vesHeaderFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", vesHeaderFilePath);
 				}
 			}
 			if (CheckESFileExist(vesFilePath))
@@ -949,7 +947,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(vesFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", vesFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", vesFilePath);
 				}
 			}
 
@@ -960,7 +958,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				File.Delete(aupamFilePath);
 				if (m_moduleType == ModuleType.appCentor)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Integrated, LogType.INFORMATION, "FileWasDeleted", aupamFilePath);
+					LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Info, "FileWasDeleted", aupamFilePath);
 				}
 			}
 		}
@@ -1013,7 +1011,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			int retUnit = -1;
 
-			int endUnit = audioVes.FindUnit(audioVes.StartPTS + audioVes.Duration, MUIFrameType.AUDIO_UNIT, effectiveRange);
+			int endUnit = audioVes.FindUnit(audioVes.StartPTS + audioVes.Duration, MUIFrameType.FR_CORE, effectiveRange);
 			MUIUnitInfo endInfo = audioVes.GetUnitInfo(endUnit);
 			if (endInfo.PTS <= pts)
 			{
@@ -1037,38 +1035,32 @@ namespace QuareTor.External.SimulatorDataEngine
 		{
 			switch (asset.CodingType)
 			{
-				case CodingType.MPEG2_VIDEO:
-					esType = MUIESType.MPEG2_VIDEO;
+				case CodingType.Video_MPEG2:
+					esType = MUIESType.MPEG2;
 					break;
-				case CodingType.MPEG4_VIDEO:
-					esType = MUIESType.MPEG4_VIDEO;
+				case CodingType.Video_MPEG4AVC:
+					esType = MUIESType.AVC;
 					break;
-				case CodingType.VC1_VIDEO:
-					esType = MUIESType.VC1_VIDEO;
+				case CodingType.Video_VC1:
+					esType = MUIESType.VC1;
 					break;
-				case CodingType.LPCM_AUDIO:
-					esType = MUIESType.LPCM_AUDIO;
+				case CodingType.Audio_Wave:
+					esType = MUIESType.LPCM;
 					break;
-				case CodingType.DOLBY_DIGITAL_PLUS_AUDIO:
-					esType = MUIESType.AC3PLUS_AUDIO;
+				case CodingType.Audio_DolbyDigitalPlus_Primary:
+					esType = MUIESType.DDP;
 					break;
-				case CodingType.DOLBY_LOSSLESS_AUDIO:
-					esType = MUIESType.DOLBY_LOSS_LESS_AUDIO;
+				case CodingType.Audio_DolbyLossless:
+					esType = MUIESType.DLL;
 					break;
-				case CodingType.DOLBY_DIGITAL_AUDIO:
-					esType = MUIESType.AC3_AUDIO;
+				case CodingType.Audio_AC3:
+					esType = MUIESType.AC3;
 					break;
-				case CodingType.DOLBY_TRUHD_AUDIO:
-					esType = MUIESType.TRUEHD_AUDIO;
+				case CodingType.Audio_RALMEDEX:
+					esType = MUIESType.RALMEDEX;
 					break;
-				case CodingType.RALMEDEX_AUDIO:
-					esType = MUIESType.RALMEDEX_AUDIO;
-					break;
-				case CodingType.HDMT_HIGH_BIT_RATE_AUDIO:
-					esType = MUIESType.DTSHD_AUDIO;
-					break;
-				case CodingType.HDMT_MASTER_AUDIO:
-					esType = MUIESType.DTSHD_MAT_AUDIO;
+				case CodingType.Audio_DTSHD:
+					esType = MUIESType.RALMEDEX_HD;
 					break;
 				default:
 				throw new InvalidDataException("Invalid ES Type");
@@ -1134,54 +1126,54 @@ namespace QuareTor.External.SimulatorDataEngine
 		private TCFrameMode ConvertToTCFrameMode(VideoFrameRate frameRate, bool bActual)
 		{
 			TCFrameMode retVal;
-			if (VideoFrameRate.FPS23_97 == frameRate)
+			if (VideoFrameRate.Rate_23_97 == frameRate)
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.NTSC_NON_DROP_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_23_976_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.NTSC_NON_DROP_DISCRETE;
+					retVal = TCFrameMode.TC_Rate_23_976;
 				}
 			}
-			else if (VideoFrameRate.FPS24 == frameRate)
+			else if (VideoFrameRate.Rate_24_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_24;
+				retVal = TCFrameMode.TC_Rate_24;
 			}
-			else if (VideoFrameRate.FPS25 == frameRate)
+			else if (VideoFrameRate.Rate_25_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_25;
+				retVal = TCFrameMode.TC_Rate_25;
 			}
-			else if (VideoFrameRate.FPS29_97 == frameRate)
+			else if (VideoFrameRate.Rate_29_97 == frameRate)
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.NTSC_DROP_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_29_97_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.NTSC_DROP_DISCRETE;
+					retVal = TCFrameMode.TC_Rate_29_97DF;
 				}
 			}
-			else if (VideoFrameRate.FPS50 == frameRate)
+			else if (VideoFrameRate.Rate_50_00 == frameRate)
 			{
-				retVal = TCFrameMode.TCFM_50;
+				retVal = TCFrameMode.TC_Rate_50;
 			}
-			else if (VideoFrameRate.FPS59_94 == frameRate)
+			else if (VideoFrameRate.Rate_59_94 == frameRate)
 			{
 				if (bActual)
 				{
-					retVal = TCFrameMode.TCFM_60_ACTUAL;
+					retVal = TCFrameMode.TC_Rate_59_94_Actual;
 				}
 				else
 				{
-					retVal = TCFrameMode.TCFM_60;
+					retVal = TCFrameMode.TC_Rate_59_94;
 				}
 			}
 			else
 			{
-				retVal = TCFrameMode.NONE;
+				retVal = TCFrameMode.TC_Rate_Unknown;
 			}
 			return retVal;
 		}
@@ -1201,7 +1193,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private string GetESFilePath(AbstractAsset asset)
 		{
 			string esFilePath = null;
-			if (asset.CodingType == CodingType.MPEG2_VIDEO || asset.CodingType == CodingType.MPEG4_VIDEO || asset.CodingType == CodingType.VC1_VIDEO)
+			if (asset.CodingType == CodingType.Video_MPEG2 || asset.CodingType == CodingType.Video_MPEG4AVC || asset.CodingType == CodingType.Video_VC1)
 			{
 				esFilePath = (string)((VideoAsset)asset).EsFilePathList[0];
 			}
@@ -1296,8 +1288,8 @@ namespace QuareTor.External.SimulatorDataEngine
 
 			private int MyCallBack(MUIStatusMsg StsMsg)
 			{
-				if (StsMsg.MsgType == MUIMessageType.MMSG_PROCESS &&
-					StsMsg.StatusNum == MUIStatusCode.MSTS_NORMAL_END)
+				if (StsMsg.MsgType == MUIMessageType.STATUS &&
+					StsMsg.StatusNum == MUIStatusCode.S_DONE)
 				{
 					if (m_prgBar != null)
 					{
@@ -1305,14 +1297,14 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 					m_done = true;
 				}
-				else if (StsMsg.MsgType == MUIMessageType.MMSG_ERROR)
+				else if (StsMsg.MsgType == MUIMessageType.ERROR)
 				{
 					// A stop requested by the callback is not treated as an error here, because
 					// CancelHandler has already set the canceled result.
-					if (StsMsg.StatusNum != MUIStatusCode.MERR_STOP_BY_CALLBACK)
+					if (StsMsg.StatusNum != MUIStatusCode.E_ABORTED)
 					{
 						m_result.Message = StsMsg.pMsgStr;
-						m_result.Code = AuthAppResultCode.ES_AND_VES_RECORD_CONDITION_MISMATCH;
+						m_result.Code = AuthAppResultCode.MUIFileCreateError;
 					}
 				}
 				else
@@ -1329,7 +1321,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 				m_muiRangeCtrl.Cancel();
 				m_result.Message = MessageResourceAccessor.GetMessage("MakingOfPartialMuiFileWasCanceled");
-				m_result.Code = AuthAppResultCode.IsCanceled;
+				m_result.Code = AuthAppResultCode.Cancel;
 			}
 		}
 
@@ -1451,9 +1443,9 @@ namespace QuareTor.External.SimulatorDataEngine
 
 
 
-					if (inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO)
+					if (inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1)
 					{
 						ReadVideoParam(inf, ba);
 					}
@@ -1604,9 +1596,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					// times 40. For example, a 30-byte ES path, a 10-byte MUI name and video give
 					// 65+2+1+30+10+1 = 109.
 					int recordLength = COMMON_RECORD_LENGTH_WITHOUT_FILEPATH + LENGTH_ES_FILEPATH_LENGTH + LENGTH_MUI_FILEPATH_LENGTH + esFilePath.Length + muiFilePath.Length;
-					if ((inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO))
+					if ((inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1))
 					{
 						recordLength += (int)LENGTH_VIDEO_PARAM;
 					}
@@ -1634,9 +1626,9 @@ namespace QuareTor.External.SimulatorDataEngine
 					SetInteger((byte)muiFilePath.Length);
 					SetByteArray(muiFilePath);
 
-					if ((inf.codingType == CodingType.MPEG2_VIDEO ||
-						inf.codingType == CodingType.MPEG4_VIDEO ||
-						inf.codingType == CodingType.VC1_VIDEO))
+					if ((inf.codingType == CodingType.Video_MPEG2 ||
+						inf.codingType == CodingType.Video_MPEG4AVC ||
+						inf.codingType == CodingType.Video_VC1))
 					{
 						WriteVideoParam((VideoParam)inf.param);
 					}

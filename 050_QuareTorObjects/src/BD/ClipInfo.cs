@@ -39,9 +39,12 @@ namespace QuareTor.Objects.BD
             PopupMenu = 0x05,
             TextSubtitle = 0x06,
             OneOrMoreElementaryStreamsPath = 0x07,
-            OneSubpath = 0x08,
-            ChapterMovie = 0x09,
-            Karaoke = 0x0A,
+            /// <summary>BonusView clips the simulator counts as main path clips (ESGroupInfo.IsMainPathClip).</summary>
+            BonusView_2D = 0x08,
+            BonusView_3D_LeftViewOnly = 0x09,
+            OneSubpath = 0x0A,
+            ChapterMovie = 0x0B,
+            Karaoke = 0x0C,
         }
 
         /// <summary>
