@@ -8,13 +8,12 @@ using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.Mui;
 using QuareTor.Objects.Asset;
-using Sonic.ScenaristDesignerImport;
 
 namespace QuareTor.Engine.Data
 {
@@ -39,7 +38,7 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果の取得（失敗する場合は、削除するオブジェクトのIndexを-1にして返す）</returns>
 		public AuthAppResult GetGraphicObjectIndex(object parentObject, object removeObj, ref int removeIndex)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// A null parent counts as success and leaves removeIndex unchanged.
 			if (parentObject == null)
@@ -51,7 +50,7 @@ namespace QuareTor.Engine.Data
 
 			if (!(parentObject is QuareTor.Common.Interface.IAssetObject))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -65,7 +64,7 @@ namespace QuareTor.Engine.Data
 
 			if (!(removeObj is QuareTor.Common.Interface.IAssetObject))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 
@@ -77,10 +76,10 @@ namespace QuareTor.Engine.Data
 			// result is still Succeeded and removeIndex is left as the caller passed it.
 			switch (assetObj.ObjectType)
 			{
-				case ObjectType.IgEpoch:
+				case ObjectType.IGEpoch:
 					if (!(parentObject is IGAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGAsset igAsset = (IGAsset)parentObject;
@@ -94,10 +93,10 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgDisplaySet:
+				case ObjectType.IGDisplaySet:
 					if (!(parentObject is IGEpoch))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGEpoch igEpoch = (IGEpoch)parentObject;
@@ -111,10 +110,10 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgPage:
+				case ObjectType.IGPage:
 					if (!(parentObject is IGDisplaySet))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGDisplaySet igDs = (IGDisplaySet)parentObject;
@@ -128,10 +127,10 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.Effect:
+				case ObjectType.IGEffect:
 					if (!(parentObject is EffectSequence))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -146,10 +145,10 @@ namespace QuareTor.Engine.Data
 						index++;
 					}
 					break;
-				case ObjectType.IgPage2:
+				case ObjectType.IGButtonOverlapGroup:
 					if (!(parentObject is IGPage))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 					IGPage igPage = (IGPage)parentObject;
@@ -164,10 +163,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.Button:
+				case ObjectType.IGButton:
 					if (!(parentObject is ButtonOverlapGroup))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -183,10 +182,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.PgEpoch:
+				case ObjectType.PGEpoch:
 					if (!(parentObject is PGAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -206,10 +205,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.PgDisplaySet:
+				case ObjectType.PGDisplaySet:
 					if (!(parentObject is PGEpoch))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -232,10 +231,10 @@ namespace QuareTor.Engine.Data
 					removeIndex = 0;
 					return result;
 
-				case ObjectType.TsDialogPresentation:
+				case ObjectType.TextSTDialogPresentation:
 					if (!(parentObject is TextSTAsset))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -252,10 +251,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsRegionStyle:
+				case ObjectType.TextSTRegionStyle:
 					if (!(parentObject is TextSTDialogStyle))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -272,10 +271,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsUserControlStyle:
+				case ObjectType.TextSTUserControlStyle:
 					if (!(parentObject is TextSTRegionStyle))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -292,10 +291,10 @@ namespace QuareTor.Engine.Data
 					}
 					break;
 
-				case ObjectType.TsDialogRegion:
+				case ObjectType.TextSTDialogRegion:
 					if (!(parentObject is TextSTDialogPresentation))
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
@@ -315,12 +314,12 @@ namespace QuareTor.Engine.Data
 				// A palette is searched only under an interactive graphics display set. Under a
 				// presentation display set the index is -1; under any other parent it is left
 				// unchanged.
-				case ObjectType.IgPgPalette:
-					if (ObjectType.IgDisplaySet == parent.ObjectType)
+				case ObjectType.IGPGPalette:
+					if (ObjectType.IGDisplaySet == parent.ObjectType)
 					{
 						if (!(parentObject is IGDisplaySet))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -336,7 +335,7 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgDisplaySet == parent.ObjectType)
+					else if (ObjectType.PGDisplaySet == parent.ObjectType)
 					{
 						removeIndex = -1;
 					}
@@ -344,12 +343,12 @@ namespace QuareTor.Engine.Data
 
 				// A window is looked up under an effect sequence or under a presentation epoch,
 				// depending on the parent type.
-				case ObjectType.EpWindow:
-					if (ObjectType.EffectSequence == parent.ObjectType)
+				case ObjectType.IGPGWindow:
+					if (ObjectType.IGEffectSequence == parent.ObjectType)
 					{
 						if (!(parentObject is EffectSequence))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						EffectSequence effSeq = (EffectSequence)parentObject;
@@ -363,11 +362,11 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgEpoch == parent.ObjectType)
+					else if (ObjectType.PGEpoch == parent.ObjectType)
 					{
 						if (!(parentObject is PGEpoch))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -388,12 +387,12 @@ namespace QuareTor.Engine.Data
 
 				// A composition object is looked up under an effect or under a presentation
 				// display set.
-				case ObjectType.Composition:
-					if (ObjectType.Effect == parent.ObjectType)
+				case ObjectType.IGPGCompositionObject:
+					if (ObjectType.IGEffect == parent.ObjectType)
 					{
 						if (!(parentObject is Effect))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						QuareTor.Objects.Asset.Effect effect = (QuareTor.Objects.Asset.Effect)parentObject;
@@ -407,11 +406,11 @@ namespace QuareTor.Engine.Data
 							index++;
 						}
 					}
-					else if (ObjectType.PgDisplaySet == parent.ObjectType)
+					else if (ObjectType.PGDisplaySet == parent.ObjectType)
 					{
 						if (!(parentObject is PGDisplaySet))
 						{
-							result.Code = AuthAppResultCode.Failed;
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 						PGDisplaySet pGDisplaySet = (PGDisplaySet)parentObject;
@@ -432,9 +431,9 @@ namespace QuareTor.Engine.Data
 				// 上記資料仕様書にないため -1 を返す
 				case ObjectType.Object:						// 未定義
 				case ObjectType.Header:						// 未定義
-				case ObjectType.EffectSequence:
+				case ObjectType.IGEffectSequence:
 				case ObjectType.RelatedAssetID:				// 未定義
-				case ObjectType.TsDialogStyleSet:			// 未定義
+				case ObjectType.TextSTDialogStyle:			// 未定義
 				case ObjectType.AssetKeyList:				// 未定義
 					removeIndex = -1;
 					break;
@@ -448,7 +447,7 @@ namespace QuareTor.Engine.Data
 		// ========== ここから：StillImage のODSに対応 ==========
 		public AuthAppResult SetObjectRefODS(ref ArrayList compareObjectIdList, StillImage stillImage, AbstractAsset topObject, out OdsAsset setStillImage)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 			setStillImage = new OdsAsset();
 
 			// The list maps old still-image IDs to new ones. An image seen before reuses the ODS
@@ -459,7 +458,7 @@ namespace QuareTor.Engine.Data
 				{
 					// The mapped ID may no longer resolve to an ODS. In that case the call fails
 					// and setStillImage stays empty.
-					object retAsset = projectManager.GetAsset(id.NewObjectID, ObjectType.Ods);
+					object retAsset = projectManager.GetAsset(id.NewObjectID, ObjectType.IGPGObject);
 					if (retAsset is OdsAsset)
 					{
 						setStillImage.FilePath = ((OdsAsset)retAsset).FilePath;
@@ -467,7 +466,7 @@ namespace QuareTor.Engine.Data
 					}
 					else
 					{
-						result.Code = AuthAppResultCode.Failed;
+						result.Code = AuthAppResultCode.Error;
 
 					}
 					return result;
@@ -480,7 +479,7 @@ namespace QuareTor.Engine.Data
 			// This changes the passed still image in place: it takes the top object's file path
 			// and a fresh ID before being added.
 			stillImage.FilePath = topObject.FilePath;
-			stillImage.ID = projectManager.GetNewId(NumberingType.WThisScenario);
+			stillImage.ID = projectManager.GetNewId(NumberingType.ApplicationId);
 
 			setId.NewObjectID = stillImage.ID;
 			// The mapping is recorded before WrapAddAsset runs, so it stays in the list even if
@@ -501,16 +500,16 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		public static AuthAppResult SetButtonNumericSelectValue(Button button, ProjectMng prjmng)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Succeeded);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 親のPageを取得
 			object parent;
 			// The button's parent is an overlap group, so this walks up from IgPage2 to reach the
 			// owning IgPage.
-			parent = prjmng.GetUpstreamAssetObject(button.ParentObjectID, ObjectType.IgPage2, ObjectType.IgPage);
+			parent = prjmng.GetUpstreamAssetObject(button.ParentObjectID, ObjectType.IGButtonOverlapGroup, ObjectType.IGPage);
 			if (!(parent is IGPage))
 			{
-				result.Code = AuthAppResultCode.Failed;
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			}
 			IGPage parentPage = (IGPage)parent;
@@ -546,7 +545,7 @@ namespace QuareTor.Engine.Data
 				}
 			}
 			// ここまで来たら空きなし
-			result.Code = AuthAppResultCode.Failed;
+			result.Code = AuthAppResultCode.Error;
 			return result;
 		}
 		#endregion
@@ -605,12 +604,12 @@ namespace QuareTor.Engine.Data
 		{
 			if (!(oldObj is VideoAsset))
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.Failed);
+				this.WrapErrMsgOutPut(AuthAppResultCode.Error);
 				return false;
 			}
 			if (!(newObj is VideoAsset))
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.Failed);
+				this.WrapErrMsgOutPut(AuthAppResultCode.Error);
 				return false;
 			}
 			VideoAsset oldAsset = (VideoAsset)oldObj;
@@ -619,7 +618,7 @@ namespace QuareTor.Engine.Data
 			// Only the frame rate code is compared; other changes pass this check.
 			if (oldAsset.FrameRateCode != newAsset.FrameRateCode)
 			{
-				this.WrapErrMsgOutPut(AuthAppResultCode.FrameRateFault, DataEngineErrMsg.FrameRateDifferent);
+				this.WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateDifferent);
 				return false;
 			}
 			return true;
@@ -663,28 +662,28 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.IgPage:
+					case ObjectType.IGPage:
 						IGPage page = (IGPage)assetObj;
 						if (null != page.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(page.BackColorInfo);
 						}
 						break;
-					case ObjectType.Effect:
+					case ObjectType.IGEffect:
 						Effect effect = (Effect)assetObj;
 						if (null != effect.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(effect.BackColorInfo);
 						}
 						break;
-					case ObjectType.PgDisplaySet:
+					case ObjectType.PGDisplaySet:
 						PGDisplaySet pdialogPresentation = (PGDisplaySet)assetObj;
 						if (null != pdialogPresentation.BackColorInfo.VideoRef)
 						{
 							backColorList.Add(pdialogPresentation.BackColorInfo);
 						}
 						break;
-					case ObjectType.TsDialogPresentation:
+					case ObjectType.TextSTDialogPresentation:
 						TextSTDialogPresentation dialogPresentation = (TextSTDialogPresentation)assetObj;
 						if (null != dialogPresentation.BackColorInfo.VideoRef)
 						{
@@ -744,7 +743,7 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.IgDisplaySet:
+					case ObjectType.IGDisplaySet:
 						if (!(assetObj is IGDisplaySet))
 						{
 							return false;
@@ -767,7 +766,7 @@ namespace QuareTor.Engine.Data
 							return false;
 						}
 						break;
-					case ObjectType.PgDisplaySet:
+					case ObjectType.PGDisplaySet:
 						if (!(assetObj is PGDisplaySet))
 						{
 							return false;
@@ -808,7 +807,7 @@ namespace QuareTor.Engine.Data
 			{
 				switch (assetObj.ObjectType)
 				{
-					case ObjectType.Composition:
+					case ObjectType.IGPGCompositionObject:
 						if (!(assetObj is CompositionObject))
 						{
 							return false;
@@ -829,7 +828,7 @@ namespace QuareTor.Engine.Data
 							return false;
 						}
 						break;
-					case ObjectType.Button:
+					case ObjectType.IGButton:
 						if (!(assetObj is Button))
 						{
 							return false;
@@ -928,9 +927,9 @@ namespace QuareTor.Engine.Data
 
 			// Only graphics, presentation and text subtitle streams are checked; any other type
 			// returns false.
-			if (objectType == ObjectType.IgAsset
-				|| objectType == ObjectType.PgAsset
-				|| objectType == ObjectType.TsAsset)
+			if (objectType == ObjectType.IG
+				|| objectType == ObjectType.PG
+				|| objectType == ObjectType.TextST)
 			{
 				ObjectType[] objList = {objectType};
 				ArrayList retInfo = projectManager.GetAssetIdListByObjectTypes(objList);

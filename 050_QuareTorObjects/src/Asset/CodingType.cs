@@ -26,6 +26,16 @@ namespace QuareTor.Objects.Asset
         Still_OSDImage = 0x11,
         Font_OpenType = 0x12,
         Sound_Wave = 0x13,
-        Jar = 0x14
+        Jar = 0x14,
+        Video_MPEG4MVC = 0x15,
+        // Codings that only the data editor engine (035) names; no coding above means the same.
+        IMAGE_PRIMARY = 0x16,
+        IMAGE_SECONDARY = 0x17,
+        STILLIMAGE = 0x18,
+        Queue = 0x19,
+        NinetyTwelveBitIg = 0x1A,
+        QuareTorJavaCredit = 0x1B,
+        QuareTorJavaCriptivaImage = 0x1C,
+        BdMv = 0x1D
     }
 }
