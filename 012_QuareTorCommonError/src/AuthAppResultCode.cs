@@ -1102,6 +1102,31 @@ namespace QuareTor.Common.Error
         VRFY_WARNING_FPBBufferMayBeOverFlow = -11020,
         /// <summary>BDN attribute value is invalid (BdnError message key RequiredAttributeIsMissing); -1312 follows the last BDN error, -1311.</summary>
         BdnAttributeValueInvalid = -1312,
+        // Data Engine (035) codes that no member above means; -5022 on follow the DataEngine block.
+        /// <summary>パレットの読込・登録に失敗 (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        FailedToReadPalette = -5022,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        MetadataAppIDError = -5023,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        BdInfoAnalyzerFormatError = -5024,
+        /// <summary>the caller gives the whole message (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MppFileCopyFailed = -5025,
+        /// <summary>フォルダの移動に失敗 (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MoveFailed = -5026,
+        /// <summary>the caller gives the whole message (DataEditorEngine.WrapErrMsgOutPut, 035)</summary>
+        MoveSrvExportPath = -5027,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_LoadIDLibraryBDMV = -5028,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_SignBDMV = -5029,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_BDROMVolume = -5030,
+        /// <summary>DataEditorEngine.WrapErrMsgOutPut (035) logs nothing for it</summary>
+        IDKeyAPI_UnLoadIDLibraryBDMV = -5031,
+        /// <summary>an ES or MUI file could not be copied (DataEditorEngine, 035)</summary>
+        NotFileCopy = -5032,
+        /// <summary>the file given to the Scenarist Designer import is not one (DataEditorEngine, 035)</summary>
+        NotValidScenaristDesignerFile = -5033,
         /// <summary>Partial mux: nothing changed (no clip, database or FS update), so no mux XML is written (MuxXMLWriter).</summary>
         NoNeedForPartialMultiplex = -1501,
         /// <summary>Mux XML: the Java launch failed, the mux request is dropped (MuxController).</summary>
@@ -1115,6 +1140,22 @@ namespace QuareTor.Common.Error
         /// <summary>Simulator: the stream is not supported; logged as information only (SimulationAsset).</summary>
         Simurator_NotSupportedError = -1602,
         /// <summary>Verify: number-of-cluster error; the simulator does not report a play list error for it alone (SimulationAsset).</summary>
-        Verify_ClusterError_NbOfClusterError = -1603
+        Verify_ClusterError_NbOfClusterError = -1603,
+        /// <summary>An image would place a button outside the video area of its menu (MenuEditorEngine, message key ImageOutsideVideoArea); -1071 follows MaxNumberOfValidPCSError, -1070.</summary>
+        ImageSizeOutsideVideoArea = -1071,
+        /// <summary>A folder cannot be moved into itself (EventMng.MoveFolder, message key ItCannotMoveToALSelfFolder).</summary>
+        E_CYCLicFORLDER = -1701,
+        /// <summary>A folder cannot be moved into a folder below it (EventMng.MoveFolder, message key ItCannotMoveToALowerLayerFolder).</summary>
+        E_UNDERFOLDER = -1702,
+        /// <summary>Adding a video asset: FFMpeg is not installed; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorFFMpegNotInstalled = -1703,
+        /// <summary>Adding a video asset: no thumbnail could be made of a JPEG2000 still; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateThumbnailOfJPEG2000Still = -1704,
+        /// <summary>Adding a video asset: no thumbnail could be made of MPEG2 video; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateThumbnailOfMPEG2Video = -1705,
+        /// <summary>Adding a video asset: no video stream handler could be made for MPEG2 video; the change is not rolled back (EventMng.AddAsset).</summary>
+        ErrorGenerateVideoStreamHandlerForMPEG2Video = -1706,
+        /// <summary>Adding a video asset: an MPEG2 transcoder is needed for graphics; the change is not rolled back (EventMng.AddAsset).</summary>
+        WarningNeedMPEG2TranscoderForGraphicality = -1707
     }
 }

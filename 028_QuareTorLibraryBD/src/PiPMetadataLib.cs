@@ -60,7 +60,7 @@ namespace QuareTor.Library.BD
             }
 
             // Headers are rebuilt before timestamps are trimmed, because the trim step switches on
-            // each header's timeline type. A header still at PickupFromPIPData would fall into the
+            // each header's timeline type. A header still at Reserved would fall into the
             // default branch and fail.
             res = RestructurePiPMetadata_Header(pmg, playList, ref pipMeta);
             if (false == res.IsResultSuccess)
@@ -100,7 +100,7 @@ namespace QuareTor.Library.BD
                     priIdx = 2;
                     break;
                 case VideoFormatCode.Foramt_720p:
-                case VideoFormatCode.HD_720p_Double_frame_rate:
+                case VideoFormatCode.Format_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
                 default:
@@ -174,7 +174,7 @@ namespace QuareTor.Library.BD
                     priIdx = 2;
                     break;
                 case VideoFormatCode.Foramt_720p:
-                case VideoFormatCode.HD_720p_Double_frame_rate:
+                case VideoFormatCode.Format_720p_Double_frame_rate:
                     priIdx = 3;
                     break;
                 default:
@@ -470,7 +470,7 @@ namespace QuareTor.Library.BD
             // The first header is read without checking for zero headers. The playlist must hold
             // at least one PiP block header.
             PipMetadata.PipBlockHeader firstPiPHeader = pipMeta.GetPiPInfoByIdx(0);
-            if (PipTimelineType.PickupFromPIPData == firstPiPHeader.PipTimelineType)
+            if (PipTimelineType.Reserved == firstPiPHeader.PipTimelineType)
             {
                 PlayItem pi = playList.GetPlayItemByIdx(firstPiPHeader.RefToPlayItemId);
                 SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, firstPiPHeader.RefToSecVideoStreamId, pmg);
@@ -479,19 +479,19 @@ namespace QuareTor.Library.BD
                 // playlist passed in rather than from the project copy.
                 spi = playList.GetSubPathByID(spi.ParentObjectID).GetSubPlayItemByID(spi.ID);
 
-                firstPiPHeader.PipTimelineType = PipTimelineType.InitializePiPData;
+                firstPiPHeader.PipTimelineType = PipTimelineType.AsyncPip_RefToTimeline_SubPath;
                 firstPiPHeader.AddPiPTimeStamp(spi.SubPlayItem_IN_time);
                     
             }
 
             // Index 0 is handled above because it has no earlier header to inherit from. Every
-            // later header that is still PickupFromPIPData is resolved from the nearest matching
+            // later header that is still Reserved is resolved from the nearest matching
             // earlier header.
             for (int pipHeaderIdx = 1; pipHeaderIdx < pipMeta.NumOfPiPBlockHeaderEntries; pipHeaderIdx++)
             {
                 PipMetadata.PipBlockHeader pipHeader = pipMeta.GetPiPInfoByIdx(pipHeaderIdx);
 
-                if (PipTimelineType.PickupFromPIPData == pipHeader.PipTimelineType)
+                if (PipTimelineType.Reserved == pipHeader.PipTimelineType)
                 {
                     PlayItem pi = playList.GetPlayItemByIdx(pipHeader.RefToPlayItemId);
                     SubPlayItem spi = ClipStreamLib.GetSubPlayItemByStreamIdx(pi, StreamType.SecondaryVideo, pipHeader.RefToSecVideoStreamId, pmg);
@@ -500,23 +500,23 @@ namespace QuareTor.Library.BD
                     // and the lookups below use the instance being restructured.
                     spi = playList.GetSubPathByID(spi.ParentObjectID).GetSubPlayItemByID(spi.ID);
 
-                    // Only an earlier header whose timeline is InitializePiPData or
-                    // AggregatePiPData can serve as the base. It must also point at the same sub
+                    // Only an earlier header whose timeline is AsyncPip_RefToTimeline_SubPath or
+                    // AsyncPip_RefToTimeline_PlayItem can serve as the base. It must also point at the same sub
                     // play item and the same secondary clip stream. If none qualifies, this header
                     // starts its own timeline at the sub play item's IN time.
                     PipMetadata.PipBlockHeader baseHeader = GetPreviousAsyncPiPHeader(pmg, playList, pipHeaderIdx);
                     if (null == baseHeader)
                     {
-                        pipHeader.PipTimelineType = PipTimelineType.InitializePiPData;
+                        pipHeader.PipTimelineType = PipTimelineType.AsyncPip_RefToTimeline_SubPath;
                         pipHeader.AddPiPTimeStamp(spi.SubPlayItem_IN_time);
                         
                         continue;
                     }                    
 
-                    // An InitializePiPData base is copied in full. Each of its block data entries
+                    // An AsyncPip_RefToTimeline_SubPath base is copied in full. Each of its block data entries
                     // keeps its timestamp, and its positions are clamped to the new primary video
                     // frame.
-                    if (PipTimelineType.InitializePiPData == baseHeader.PipTimelineType)
+                    if (PipTimelineType.AsyncPip_RefToTimeline_SubPath == baseHeader.PipTimelineType)
                     {
                         pipHeader.IsLumaKey = baseHeader.IsLumaKey;
                         pipHeader.TrickPlayingFlag = baseHeader.TrickPlayingFlag;
@@ -580,14 +580,14 @@ namespace QuareTor.Library.BD
                             pipHeader.AddPiPTimeStamp(newBlockData);
                         }
                     }
-                    else if (PipTimelineType.AggregatePiPData == baseHeader.PipTimelineType)
+                    else if (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == baseHeader.PipTimelineType)
                     {
                         pipHeader.IsLumaKey = baseHeader.IsLumaKey;
                         pipHeader.TrickPlayingFlag = baseHeader.TrickPlayingFlag;
                         pipHeader.UpperLimitLumaKey = baseHeader.UpperLimitLumaKey;
                         pipHeader.PipTimelineType = baseHeader.PipTimelineType;
 
-                        // An AggregatePiPData base with no block data gives -1 here. The header
+                        // An AsyncPip_RefToTimeline_PlayItem base with no block data gives -1 here. The header
                         // fails instead of reading a block that does not exist.
                         int lastBlockDataIdx = baseHeader.NumOfPiPBlockDataEntries - 1;
                         if (-1 == lastBlockDataIdx)
@@ -699,7 +699,7 @@ namespace QuareTor.Library.BD
 
                 switch (pipHeader.PipTimelineType)
                 {
-                    case PipTimelineType.MultiplePiP_Timeline:
+                    case PipTimelineType.SyncPip_RefToTimeline_PlayItem:
                         {
                             SubPath subPath = pmg.GetSubPath(spi.ParentObjectID) as SubPath;
                             if (null == subPath)
@@ -778,7 +778,7 @@ namespace QuareTor.Library.BD
                             break;
                         }
 
-                    case PipTimelineType.InitializePiPData:
+                    case PipTimelineType.AsyncPip_RefToTimeline_SubPath:
                         {
                             int clipIdx = GetClipIdxBySecondaryVideoID(pmg, pi, pipHeader.RefToSecVideoStreamId);
                             if (-1 == clipIdx)
@@ -800,7 +800,7 @@ namespace QuareTor.Library.BD
                             TimeCode tc = TimeConverter.PTSToTimeCode(clipStreamInfo.TimeInf.Duration, frameMode, secVideo.IsDropFrame);
                             uint stc = TimeConverter.TimeCodeToSTC(tc, frameMode, secVideo.IsDropFrame);
 
-                            // An InitializePiPData header is valid from its sub play item's IN
+                            // An AsyncPip_RefToTimeline_SubPath header is valid from its sub play item's IN
                             // time for the length of the secondary clip.
                             pipInTimeStamp = spi.SubPlayItem_IN_time;
                             pipOutTimeStamp = spi.SubPlayItem_IN_time + stc;
@@ -818,9 +818,9 @@ namespace QuareTor.Library.BD
                             break;
                         }
 
-                    case PipTimelineType.AggregatePiPData:
+                    case PipTimelineType.AsyncPip_RefToTimeline_PlayItem:
                         {
-                            // An AggregatePiPData header follows the play item, so only timestamps
+                            // An AsyncPip_RefToTimeline_PlayItem header follows the play item, so only timestamps
                             // within its IN..OUT range are kept.
                             pipInTimeStamp = pi.IN_time;
                             pipOutTimeStamp = pi.OUT_time;
@@ -879,8 +879,8 @@ namespace QuareTor.Library.BD
             {
                 PipMetadata.PipBlockHeader baseHeader = pipMeta.GetPiPInfoByIdx(baseHeaderIdx);
                 
-                if (PipTimelineType.AggregatePiPData == baseHeader.PipTimelineType ||
-                    PipTimelineType.InitializePiPData == baseHeader.PipTimelineType)
+                if (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == baseHeader.PipTimelineType ||
+                    PipTimelineType.AsyncPip_RefToTimeline_SubPath == baseHeader.PipTimelineType)
                 {
                     PlayItem basePlayItem = pl.GetPlayItemByIdx(baseHeader.RefToPlayItemId);
                     SubPlayItem baseSubPlayItem = ClipStreamLib.GetSubPlayItemByStreamIdx(basePlayItem, StreamType.SecondaryVideo, baseHeader.RefToSecVideoStreamId, pmg);

@@ -18,7 +18,7 @@ using QuareTor.Library;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 using Sonic.ScenaristDesignerImport;
 
@@ -33,22 +33,22 @@ namespace QuareTor.Engine.Data
         // Movaフォルダを移動する際に、移動先に同名のフォルダあるいは
         // アセットがないかどうかのチェック
         public AuthAppResult CheckGraphicMoveDstSameName(object dstParentObj, object moveAssetObj) {
-            // The result starts as nullParam, so a destination whose object type does not match
+            // The result starts as Error, so a destination whose object type does not match
             // its runtime class returns that code.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.nullParam);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             IAssetObject pobj = (IAssetObject)dstParentObj;
             IAssetObject mAsset = (IAssetObject)moveAssetObj;
 
             // Moving within the same parent cannot create a new name clash, so it succeeds without
             // scanning children.
             if (pobj.ID == mAsset.ParentObjectID) {
-                result.Code = AuthAppResultCode.NoError;
+                result.Code = AuthAppResultCode.Success;
                 return result;
             }
 
             ArrayList childList = new ArrayList();
             switch (pobj.ObjectType) {
-                case ObjectType.IGAsset:
+                case ObjectType.IG:
                     if (!(dstParentObj is IGAsset)) {
                         return result;
                     }
@@ -66,7 +66,7 @@ namespace QuareTor.Engine.Data
                         childList.Add(disSet.Name);
                     }
                     break;
-                case ObjectType.PGAsset:
+                case ObjectType.PG:
                     if (!(dstParentObj is PGAsset)) {
                         return result;
                     }
@@ -78,7 +78,7 @@ namespace QuareTor.Engine.Data
                         childList.Add(cpg.Name);
                     }
                     break;
-                case ObjectType.TextSTAsset:
+                case ObjectType.TextST:
                     if (!(dstParentObj is TextSTAsset)) {
                         return result;
                     }
@@ -113,20 +113,20 @@ namespace QuareTor.Engine.Data
             // Names are compared with ==, so the check is exact and case-sensitive.
             foreach (String name in childList) {
                 if (name == mAsset.Name) {
-                    result.Code = AuthAppResultCode.errorDataDuplicateNameAsset;
+                    result.Code = AuthAppResultCode.NameErrorSameName;
                     return result;
                 }
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result;
         }
 
         public AuthAppResult SetMinEffectDurationValue(object effectSeqObj) {
             //パラメータチェック
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (!(effectSeqObj is EffectSequence)) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
@@ -141,7 +141,7 @@ namespace QuareTor.Engine.Data
                         effect.SetEffectDuration(minimumVal, effectSeq);
                     }
                 } catch (Exception ex) {
-                    return WrapErrMsgOutPut(AuthAppResultCode.nullParam, ex.Message);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, ex.Message);
                 }
 
                 // Each effect is saved right after adjustment; a save failure stops the loop,
@@ -156,7 +156,7 @@ namespace QuareTor.Engine.Data
 
         public AuthAppResult SelectVideoType(ref VideoType videoType)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // The dialog instance is created and then dropped; the chosen type comes from
             // whichever handler answers OnDataTypeResolve.
@@ -169,7 +169,7 @@ namespace QuareTor.Engine.Data
             // With no handler attached, the Cancel and VideoType defaults of the event arguments
             // decide the outcome.
             if (e.Cancel) {
-                result.Code = AuthAppResultCode.errorCancelByUser;
+                result.Code = AuthAppResultCode.Cancel;
                 return result;
             }
             videoType = e.VideoType;
@@ -198,17 +198,17 @@ namespace QuareTor.Engine.Data
 
             // Only PG assets go through PGEncode here, for consistency checks and linking between
             // objects.
-            if (asset != null && asset.ObjectType == ObjectType.PGAsset)
+            if (asset != null && asset.ObjectType == ObjectType.PG)
             {
                 //Picture用に整合性チェック、オブジェクト間の関連付け
-                if (!(result = PGEncode(ObjectType.PGAsset, asset.ID, (PGAsset)asset, false)).IsResultSuccess) {
+                if (!(result = PGEncode(ObjectType.PG, asset.ID, (PGAsset)asset, false)).IsResultSuccess) {
                     return result;
                 }
             }
 
             //親フォルダのObjectInfoを格納
             ObjectInfo objInfo = new ObjectInfo(asset.ObjectType,asset.ID);
-            BCEventParams bcparam = new BCEventParams(BCEventReason.addBdn,"BDNImport");
+            BCEventParams bcparam = new BCEventParams(BCEventReason.Added,"BDNImport");
             // Param 0 means no inner id is given.
             bcparam.Param = 0;  //InnerID指定なし
             objInfo.Param = bcparam;
@@ -331,14 +331,14 @@ namespace QuareTor.Engine.Data
 			if (!m_result.IsResultSuccess) 
 			{
                 // インポート処理失敗
-				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
+				if (m_result.Code == AuthAppResultCode.NotValidScenaristDesignerFile)
 				{
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
-				else if ((DataEngineAuthAppResultCode)m_result.Code != DataEngineAuthAppResultCode.errorCancelByUser)
+				else if (m_result.Code != AuthAppResultCode.Cancel)
 				{
 					// キャンセル以外でエラーだった場合、エラーログをout
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.FailedScenaristDesignerImport, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedScenaristDesignerImport, fileName);
 				}
 			} 
 			else 
@@ -412,12 +412,12 @@ namespace QuareTor.Engine.Data
 			else 
 			{
 				// alt 不正なファイル
-				if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.NotValidScenaristDesignerFile)
+				if (m_result.Code == AuthAppResultCode.NotValidScenaristDesignerFile)
 				{
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.NotValidScenaristDesignerFile, fileName);
 				}
 				// lat キャンセルでエラー
-				else if ((DataEngineAuthAppResultCode)m_result.Code == DataEngineAuthAppResultCode.errorCancelByUser)
+				else if (m_result.Code == AuthAppResultCode.Cancel)
 				{
 					// 処理なし
 					return m_result;
@@ -426,7 +426,7 @@ namespace QuareTor.Engine.Data
 				else 
 				{
 					// エラーログを出力する
-					LogCtrl.OutPut(LogWindowType.ACU, LogType.ERROR, DataEngineErrMsg.FailedScenaristDesignerUpdate, fileName);
+					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, DataEngineErrMsg.FailedScenaristDesignerUpdate, fileName);
 				}
 			}
 			return m_result;
@@ -494,62 +494,62 @@ namespace QuareTor.Engine.Data
             // A frame rate with no match maps to NONE. bActual takes precedence over isDrop. For
             // 23.976 isDrop is not consulted, and 24, 25 and 50 map to one mode each regardless of
             // either flag.
-            if (QuareTor.Objects.Asset.VideoFrameRate.FR23976 == frameRate)
+            if (QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_FILM_ACTDROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_23_976_Actual;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_FILM;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_23_976;
                 }
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR24 == frameRate) 
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_24_00 == frameRate) 
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.HDCIN;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_24;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR25 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_25_00 == frameRate)
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.Film;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_25;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR2997 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_ACTDROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97_Actual;
                 }
                 else if (isDrop)
 	            {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.LIVE_DROP;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97DF;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_29_97;
                 }
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR50 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_50_00 == frameRate)
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.PAL;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_50;
             }
-            else if (QuareTor.Objects.Asset.VideoFrameRate.FR5994 == frameRate)
+            else if (QuareTor.Objects.Asset.VideoFrameRate.Rate_59_94 == frameRate)
             {
                 if (bActual)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_ACTDROP_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94_Actual;
                 }
                 else if (isDrop)
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.LIVE_DROP_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94DF;
                 }
                 else
                 {
-                    TCFrameMode = QuareTor.Library.TCFrameMode.NTSC_EX;
+                    TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_59_94;
                 }
             }
             else
             {
-                TCFrameMode = QuareTor.Library.TCFrameMode.NONE;
+                TCFrameMode = QuareTor.Library.TCFrameMode.TC_Rate_Unknown;
             }
             return TCFrameMode;
         }
@@ -558,11 +558,11 @@ namespace QuareTor.Engine.Data
         {
             GraphBaseAsset gbAsset = null;
             //IG配下のwindowの場合
-            object effectObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.EFFECT_SEQUENCE);
+            object effectObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.IGEffectSequence);
             if (effectObj != null) {
                 if (effectObj is EffectSequence) {
                     EffectSequence effectSeq = (EffectSequence)effectObj;
-                    object pObj = projectManager.GetUpstreamAssetObject(effectSeq.ParentObjectID, ObjectType.IGPGEpoch, ObjectType.IGAsset);
+                    object pObj = projectManager.GetUpstreamAssetObject(effectSeq.ParentObjectID, ObjectType.IGEpoch, ObjectType.IG);
                     if (pObj is GraphBaseAsset) {
                         gbAsset = (GraphBaseAsset)pObj;
                     }
@@ -572,7 +572,7 @@ namespace QuareTor.Engine.Data
                 object pgEpochObj = projectManager.GetAsset(WindowObj.ParentObjectID, ObjectType.PGEpoch);
                 if( pgEpochObj is PGEpoch ) {
                     PGEpoch epoch = (PGEpoch) pgEpochObj;
-                    object pgObj = projectManager.GetAsset(epoch.ParentObjectID, ObjectType.PGAsset);
+                    object pgObj = projectManager.GetAsset(epoch.ParentObjectID, ObjectType.PG);
                     if( pgObj is GraphBaseAsset) {
                         gbAsset = (GraphBaseAsset)pgObj;
                     }
@@ -592,21 +592,21 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult AddActualDecodeProc(String muiFilePath, Object assetObj, ref ArrayList soundList, ref ArrayList fontList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             if (muiFilePath == null) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
             IAssetObject asset = (IAssetObject)assetObj;
-            if (ObjectType.IGAsset == asset.ObjectType) {
+            if (ObjectType.IG == asset.ObjectType) {
                 // For IG assets the full sound list is fetched before decoding; the caller's list
                 // is replaced through ref.
                 soundList = projectManager.GetSoundAll();
                 result = IGDecode(muiFilePath, assetObj);
-            } else if (ObjectType.PGAsset == asset.ObjectType) {
+            } else if (ObjectType.PG == asset.ObjectType) {
                 result = PGDecode(muiFilePath, assetObj);
-            } else if (ObjectType.TextSTAsset == asset.ObjectType) {
+            } else if (ObjectType.TextST == asset.ObjectType) {
                 //実績情報MUIのDecode前に、gAssetに設定（ScreenSize,VideoFormat）
                 result = SetGraphicAssetParam(assetObj, asset.ObjectType);
                 if (!result.IsResultSuccess) {
@@ -629,14 +629,14 @@ namespace QuareTor.Engine.Data
         // AddActualParamSetの拡張（空でなく、リネームしたくない時の処理を分けた）
         private AuthAppResult AddActualParamSet(Object assetObj, Int64 parentID, String filePath, ArrayList esFilePathList, bool isRename)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.nullParam);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             //アセットの親ID、ファイルの更新日時とファイル名を設定。
             if (!(assetObj is AbstractAsset)) return result;
             AbstractAsset asset = (AbstractAsset)assetObj;
 
             //エンコードするファイルの更新日時、ファイルサイズを設定し、Encodeファイルの整合性をチェック
-            if (SetLastWriteTimeAndFileSize(asset) != AuthAppResultCode.NoError) {
+            if (SetLastWriteTimeAndFileSize(asset) != AuthAppResultCode.Success) {
                 return result;
             }
 
@@ -653,7 +653,7 @@ namespace QuareTor.Engine.Data
                 asset.Name = System.IO.Path.GetFileName(filePath);
             }
 
-            result.Code = AuthAppResultCode.NoError;
+            result.Code = AuthAppResultCode.Success;
             return result; 
         }
 
@@ -662,7 +662,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult AddActualAfterSetDBProc(Object assetObj, Int64 objectID, ArrayList objectInfos, ArrayList soundList, ArrayList fontList)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             IAssetObject asset = (IAssetObject)assetObj;
             // ObjectInfoを格納
@@ -677,10 +677,10 @@ namespace QuareTor.Engine.Data
             } else if (ObjectType.BDMV_FONT == asset.ObjectType) {
                 //BD Font情報の設定
                 result = AddBdmvFont(assetObj);
-            } else if (ObjectType.IGAsset == asset.ObjectType) {
+            } else if (ObjectType.IG == asset.ObjectType) {
                 //SoundWave情報の設定
                 result = AddSoundWaveInfo(assetObj, objectInfos, soundList);
-            } else if (ObjectType.TextSTAsset == asset.ObjectType) {
+            } else if (ObjectType.TextST == asset.ObjectType) {
                 //Font情報の設定
                 result = AddFontInfo(assetObj, objectInfos, fontList);
             }
@@ -693,7 +693,7 @@ namespace QuareTor.Engine.Data
         /// </summary>
         private AuthAppResult SetLabelOfNaviCmd(long igID)
         {
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.NoError);
+            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             // An id of -1 means there is no IG to process and is returned as success.
             if (-1 == igID) {
                 return result;
@@ -717,8 +717,8 @@ namespace QuareTor.Engine.Data
                     for (int j = 0; j < set_list.Number_of_NaviCmd; j++) {
                         NaviCmd nc = set_list[j];
                         NaviCmdOperand op = nc.GetOperand(0);
-                        if ((NaviCmdType.Set == nc.NaviCmdType) &&
-                            (NaviCmdOperandType.label_id == op.OperandType)) {
+                        if ((NaviCmdType.Move == nc.NaviCmdType) &&
+                            (NaviCmdOperandType.Label == op.OperandType)) {
                             LabelInf label = null;
                             // 0xFFFFFFFF in the operand means no label id is assigned, so no label
                             // entry is looked up or created for it.
@@ -751,7 +751,7 @@ namespace QuareTor.Engine.Data
                     }
                 }
             } catch (Exception) {
-                result.Code = AuthAppResultCode.nullParam;
+                result.Code = AuthAppResultCode.Error;
             }
 
             return result;

@@ -7,7 +7,6 @@ using QuareTor.Common.Interface;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
-using QuareTor.Resource.String.Engine;
 using QuareTor.UI.Log;
 
 namespace QuareTor.Engine.Data
@@ -28,13 +27,13 @@ namespace QuareTor.Engine.Data
 
             switch (pasteAsset.ObjectType)
             {
-                case ObjectType.Region:
+                case ObjectType.TextSTRegionSubtitle:
                     {
                         object textObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                           parentObjType, ObjectType.TextSubtitle);
+                                                                           parentObjType, ObjectType.TextST);
                         if (!(textObj is TextSTAsset))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                         TextSTAsset textAsset = (TextSTAsset)textObj;
@@ -46,13 +45,13 @@ namespace QuareTor.Engine.Data
                         region.RegionStyleRef = (TextSTRegionStyle)textAsset.DialogStyle.RegionStyles[0];
                         break;
                     }
-                case ObjectType.RegionStyle:
+                case ObjectType.TextSTRegionStyle:
                     {
                         object textObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                           parentObjType, ObjectType.TextSubtitle);
+                                                                           parentObjType, ObjectType.TextST);
                         if (!(textObj is TextSTAsset))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         TextSTAsset textAsset = (TextSTAsset)textObj;
                         // Only the first region style pasted into a subtitle with none is spread
@@ -72,23 +71,23 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(region);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                     }
                                 }
                             }
                         }
                         break;
                     }
-                case ObjectType.CompositionObject:
+                case ObjectType.IGPGCompositionObject:
                     {
                         object windowObj;
-                        if (ObjectType.Effect == parentObjType)
+                        if (ObjectType.IGEffect == parentObjType)
                         {
                             windowObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,
-                                                                 parentObjType, ObjectType.EffectSequence);
+                                                                 parentObjType, ObjectType.IGEffectSequence);
                             if (!(windowObj is EffectSequence))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             EffectSequence effectSequence = (EffectSequence)windowObj;
@@ -116,7 +115,7 @@ namespace QuareTor.Engine.Data
                             windowObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID,parentObjType, ObjectType.PGEpoch);
                             if (!(windowObj is PGEpoch))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,DataEngineErrMsg.ApplicationError);
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,DataEngineErrMsg.ApplicationError);
                             }
                             PGEpoch pgEpoch = (PGEpoch)windowObj;
                             // Loads the epoch's graphic children so its Windows list is filled
@@ -134,18 +133,18 @@ namespace QuareTor.Engine.Data
                         }
                         else
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         break;
                     }
-                case ObjectType.Window:
+                case ObjectType.IGPGWindow:
                     {
                         if (ObjectType.PGEpoch == parentObjType)
                         {
                             object graphObj = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                             if (!(graphObj is PGEpoch))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             PGEpoch pgEpoch = (PGEpoch)graphObj;
@@ -167,18 +166,18 @@ namespace QuareTor.Engine.Data
                                         result = projectManager.SetAsset(composition);
                                         if (!result.IsResultSuccess)
                                         {
-                                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                         }
                                     }
                                 }
                             }
                         }
-                        else if (ObjectType.EffectSequence == parentObjType)
+                        else if (ObjectType.IGEffectSequence == parentObjType)
                         {
                             object graphObj = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                             if (!(graphObj is EffectSequence))
                             {
-                                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                         DataEngineErrMsg.ApplicationError);
                             }
                             EffectSequence effectSequence = (EffectSequence)graphObj;
@@ -196,7 +195,7 @@ namespace QuareTor.Engine.Data
                                         result = projectManager.SetAsset(composition);
                                         if (!result.IsResultSuccess)
                                         {
-                                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                         }
                                     }
                                 }
@@ -204,7 +203,7 @@ namespace QuareTor.Engine.Data
                         }
                         else
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error,DataEngineErrMsg.ApplicationError);
                         }
                         break;
                     }
@@ -213,7 +212,7 @@ namespace QuareTor.Engine.Data
                         object igEpoch = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                         if (!(igEpoch is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGDisplaySet displaySet = (IGDisplaySet)igEpoch;
                         // A page pasted into a display set with no palette stays without one; a
@@ -222,7 +221,7 @@ namespace QuareTor.Engine.Data
                         
                         if (!(assetObject is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage page = (IGPage)assetObject;
                         if (page.PaletteRef != null) break;
@@ -230,12 +229,12 @@ namespace QuareTor.Engine.Data
                         page.PaletteRef = (IGPGPalette)displaySet.Palettes[0];
                         break;
                     }
-                case ObjectType.Effect:
+                case ObjectType.IGEffect:
                     {
                         object pageObj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID, parentObjType, ObjectType.IGPage);
                         if (!(pageObj is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage igPage = (IGPage)pageObj;
 
@@ -246,7 +245,7 @@ namespace QuareTor.Engine.Data
                         effect.PaletteRef = igPage.PaletteRef;
                         break;
                     }
-                case ObjectType.IGPalette:
+                case ObjectType.IGPGPalette:
                     {
                         // Palettes pasted under any parent other than a display set are not
                         // linked.
@@ -255,7 +254,7 @@ namespace QuareTor.Engine.Data
                         object igEpoch = projectManager.GetAsset(pasteAsset.ParentObjectID, parentObjType);
                         if (!(igEpoch is IGDisplaySet))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGDisplaySet displaySet = (IGDisplaySet)igEpoch;
                         if (displaySet.Palettes.Count != 0) break;
@@ -268,7 +267,7 @@ namespace QuareTor.Engine.Data
                                 result = projectManager.SetAsset(page);
                                 if (!result.IsResultSuccess)
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                 }
                             }
                             // After the page's palette is settled, effects in the in and out
@@ -282,7 +281,7 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(effect);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError,
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error,
                                                                 DataEngineErrMsg.ApplicationError);
                                     }
                                 }
@@ -295,14 +294,14 @@ namespace QuareTor.Engine.Data
                                     result = projectManager.SetAsset(effect);
                                     if (!result.IsResultSuccess)
                                     {
-                                        return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                        return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                     }
                                 }
                             }
                         }
                         break;
                     }
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         // The button position is set first; on failure the method returns before
                         // touching groups or the page.
@@ -312,7 +311,7 @@ namespace QuareTor.Engine.Data
                         object pagebj = projectManager.GetUpstreamAssetObject(pasteAsset.ParentObjectID, parentObjType, ObjectType.IGPage);
                         if (!(pagebj is IGPage))
                         {
-                            return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                            return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                         }
                         IGPage page = (IGPage)pagebj;
                         // Counts the page's buttons across all overlap groups before anything is
@@ -334,7 +333,7 @@ namespace QuareTor.Engine.Data
                                 result = projectManager.SetAsset(buttonGruop);
                                 if (!result.IsResultSuccess)
                                 {
-                                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                                 }
                             }
                             // Runs once per overlap group, but buttonCount was taken before this
@@ -385,24 +384,24 @@ namespace QuareTor.Engine.Data
                 // before any ID is taken or the asset is added.
                 if (99999 == projectManager.GetNumberOfJars())
                 {
-                    LogCtrl.OutPut(LogWindowType.MessageWindow, LogType.Error,
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error,
                                    DataEngineErrMsg.JarIsMaximumNumber, new object[]{});
-                    return new AuthAppResult(AuthAppResultCode.ApplicationError);
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
-                ((Jar)pasteObject).BDID = projectManager.GetNewId(NumberingType.JarID);
+                ((Jar)pasteObject).BDID = projectManager.GetNewId(NumberingType.JarBDID);
             }
             if (ObjectType.Font == pasteAsset.ObjectType)
             {
-                ((FontAsset)pasteObject).FontFileNameID = (uint)projectManager.GetNewId(NumberingType.FileID);
+                ((FontAsset)pasteObject).FontFileNameID = (uint)projectManager.GetNewId(NumberingType.FontFileNameID);
             }
 
-            if ((ObjectType.Movie == pasteAsset.ObjectType) || 
-                (ObjectType.Still == pasteAsset.ObjectType)||
-                (ObjectType.TextSubtitle == pasteAsset.ObjectType))
+            if ((ObjectType.Video == pasteAsset.ObjectType) || 
+                (ObjectType.StillImage == pasteAsset.ObjectType)||
+                (ObjectType.TextST == pasteAsset.ObjectType))
             {
                 if (!(pasteObject is AbstractAsset))
                 {
-                    result.Code = AuthAppResultCode.ApplicationError;
+                    result.Code = AuthAppResultCode.Error;
                     return result;
                 }
                 AbstractAsset asset = (AbstractAsset)pasteObject;
@@ -469,11 +468,11 @@ namespace QuareTor.Engine.Data
                         parentObjectList.Add(parentObj);
                     }
                     // Nothing is attached as a child element when the parent is a button.
-                    if ( ObjectType.Button != parentObjType)
+                    if ( ObjectType.IGButton != parentObjType)
                     {
                         if (!AddChildElement(parentObj, pasteAsset.ObjectType, pasteObject))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                     }
@@ -501,11 +500,11 @@ namespace QuareTor.Engine.Data
                         }
                         break;
                     }
-                case ObjectType.Button:
+                case ObjectType.IGButton:
                     {
                         if(!(pasteObject is Button))
                         {
-                            result.Code = AuthAppResultCode.ApplicationError;
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
                         Button button = (Button)pasteObject;
@@ -544,7 +543,7 @@ namespace QuareTor.Engine.Data
             IAssetObject parentObj = (IAssetObject)effectObj;
 
 
-            if (ObjectType.Effect == parentObjType)
+            if (ObjectType.IGEffect == parentObjType)
             {
                 result = SetWindowByIGCompositionObj(effectObj, parentObj.ParentObjectID, pasteObject,ref windowObj);
             }
@@ -554,7 +553,7 @@ namespace QuareTor.Engine.Data
             }
             else
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             return result;
@@ -571,15 +570,15 @@ namespace QuareTor.Engine.Data
             AWindow windowRect = new AWindow();
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-            object graphObj = projectManager.GetAsset(effectSeqtObjectID, ObjectType.EffectSequence);
+            object graphObj = projectManager.GetAsset(effectSeqtObjectID, ObjectType.IGEffectSequence);
             if (!(graphObj is EffectSequence))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             EffectSequence effectSequence = (EffectSequence)graphObj;
             if (!(pasteObject is CompositionObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             CompositionObject composition = (CompositionObject)pasteObject;
 
@@ -588,10 +587,10 @@ namespace QuareTor.Engine.Data
             if (effectSequence.Windows.Count == 0)
             {
                 object assetObj = null;
-                result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
+                result = projectManager.NewAsset(ObjectType.IGPGWindow, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 result = SetWindowParam(assetObj,effectSequence.ID, effectSequence.ObjectType);
                 if (!result.IsResultSuccess)
@@ -639,7 +638,7 @@ namespace QuareTor.Engine.Data
             }
             catch(Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
             
             result = WrapSetAsset(composition);
@@ -660,7 +659,7 @@ namespace QuareTor.Engine.Data
             object graphObj = projectManager.GetAsset(pgEpochObjectID, ObjectType.PGEpoch);
             if(!(graphObj is PGEpoch))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             PGEpoch pgEpoch = (PGEpoch)graphObj;
             // Loads the epoch's graphic children so an existing window is found before a new one
@@ -668,17 +667,17 @@ namespace QuareTor.Engine.Data
             FetchGraphicAsset(pgEpoch, false);
             if (!(pasteObject is CompositionObject))
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             CompositionObject composition = (CompositionObject)pasteObject;
 
             if (pgEpoch.Windows.Count == 0)
             {
                 object assetObj = null;
-                result = projectManager.NewAsset(ObjectType.Window, CodingType.Queue, true, null, ref assetObj);
+                result = projectManager.NewAsset(ObjectType.IGPGWindow, CodingType.Queue, true, null, ref assetObj);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 result = SetWindowParam(assetObj, pgEpoch.ID, pgEpoch.ObjectType);
                 if (!result.IsResultSuccess)
@@ -690,7 +689,7 @@ namespace QuareTor.Engine.Data
                 assetObject.ParentObjectID = pgEpoch.ID;
                 if (!(assetObj is Window))
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
 
                 Window comWindow = (Window)assetObj;
@@ -700,7 +699,7 @@ namespace QuareTor.Engine.Data
                 result = WrapAddAsset(assetObj, ref objectID);
                 if (!result.IsResultSuccess)
                 {
-                    return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                    return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 }
                 pgEpoch.Windows.Add(assetObj);
                 result = WrapSetAsset(pgEpoch);
@@ -725,7 +724,7 @@ namespace QuareTor.Engine.Data
             }
             catch (Exception e)
             {
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
             }
 
             result = WrapSetAsset(composition);

@@ -2,7 +2,6 @@ using System;
 using QuareTor.Common;
 using QuareTor.Resource;
 using QuareTor.Objects;
-using QuareTor.Objects.General;
 using QuareTor.Common.Interface;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.BD;
@@ -36,7 +35,7 @@ namespace QuareTor.Engine.Data
 			byte pageIndex = 0;
 
 			// Parent
-			ObjectType parentType = ObjectType.Project;
+			ObjectType parentType = ObjectType.ProjectInfo;
 			// A null parent means the asset sits in a folder, not under a graphic object.
 			if (parentObject == null)
 			{
@@ -50,7 +49,7 @@ namespace QuareTor.Engine.Data
 			//Virtual flag 檢查
 			FetchGraphicAsset((IAssetObject)parentObject, true);	//Parent 物件的Virtual Flag 同步
 															//刪除時，更新Parent Virtual Flag
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			//Child Type BC 需求
 			ArrayList childObjectInfoList = new ArrayList();
@@ -61,7 +60,7 @@ namespace QuareTor.Engine.Data
 			// same as assetID.
 			removeBogID = assetID;
 			bool bButtonRef = false;                    //不能被Asset刪除的Bog
-			if (ObjectType.ButtonOverlapGroup == objectType)
+			if (ObjectType.IGButtonOverlapGroup == objectType)
 			{
 				// Remove
 				object bogRemoveAssset = projectManager.GetAsset(assetID, objectType);
@@ -91,7 +90,7 @@ namespace QuareTor.Engine.Data
 			{
 				if (refCheckFlag == true)
 				{
-					return WrapErrMsgOutPut(AuthAppResultCode.RemoveRefErr, ((IAssetObject)removeAssset).Name);
+					return WrapErrMsgOutPut(AuthAppResultCode.RemoveErrorReferencedObject, ((IAssetObject)removeAssset).Name);
 				}
 			}
 
@@ -122,7 +121,7 @@ namespace QuareTor.Engine.Data
 				#endregion
 			}
 			// IGPage的情形
-			if (ObjectType.IGObject == parentType)
+			if (ObjectType.IGPGObject == parentType)
 			{
 				// The page index is taken while the page is still in the IG object. It is needed
 				// by RenewPageID after removal.
@@ -142,7 +141,7 @@ namespace QuareTor.Engine.Data
 			//for PG Time Stamp
 			bool bODS = false;
 			// An ODS removed directly or as a child triggers the ODS offset table cleanup below.
-			if (objectType == ObjectType.ODS || objectType == ObjectType.ODSPool)
+			if (objectType == ObjectType.IGPGObject || objectType == ObjectType.ODSPool)
 			{
 				bODS = true;
 			}
@@ -157,7 +156,7 @@ namespace QuareTor.Engine.Data
 				{
 					return WrapErrMsgOutPut(AuthAppResultCode.Error,  DataEngineErrMsg.ApplicationError);
 				}
-				if (objInfo.ObjectType == ObjectType.ODS || objInfo.ObjectType == ObjectType.ODSPool)
+				if (objInfo.ObjectType == ObjectType.IGPGObject || objInfo.ObjectType == ObjectType.ODSPool)
 				{
                     bODS = true;
 				}
@@ -224,7 +223,7 @@ namespace QuareTor.Engine.Data
 						return WrapErrMsgOutPut(AuthAppResultCode.Error,  DataEngineErrMsg.ApplicationError);
 					}
 					SystemInfo info = projectManager.GetSystemInfo();
-					if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+					if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
 					{
 						// Only automatic numbering renumbers the remaining pages, starting from
 						// the removed page's index.
@@ -235,8 +234,8 @@ namespace QuareTor.Engine.Data
 					//檢查Wave檔是否大於256k
 					rslt = CheckSoundWaveTotalSize();
 					break;
-				case ObjectType.ColorTable :
-					if (ObjectType.IGObject == parentType)
+				case ObjectType.IGPGPalette :
+					if (ObjectType.IGPGObject == parentType)
 					{
 						// Page references to the removed palette are cleared only when the palette
 						// belonged to an IGObject.
@@ -246,8 +245,8 @@ namespace QuareTor.Engine.Data
 						}
 					}
 					break;
-				case ObjectType.Effect :
-					if (ObjectType.Composition == parentType)
+				case ObjectType.IGEffect :
+					if (ObjectType.IGPGCompositionObject == parentType)
 					{
 						// The composition's minimum effect duration is recomputed because one of
 						// its effects is gone.
@@ -271,7 +270,7 @@ namespace QuareTor.Engine.Data
         public AuthAppResult RemoveAsset(ArrayList removeObjectList, Hashtable refObjectList, 
                                          ref ArrayList removeAssetBcInfo, ref ArrayList removeFolderBcInfo, ref ArrayList updateBcInfo)
         {
-            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
             ArrayList removeList = new ArrayList();
             Hashtable removeFolderList = new Hashtable();
             Hashtable deleteObjectList = new Hashtable();
@@ -305,7 +304,7 @@ namespace QuareTor.Engine.Data
             foreach (DictionaryEntry refEntry in refObjectList)
             {
                 ObjectType refType = (ObjectType)refEntry.Value;
-                if (ObjectType.Playlist == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType)
+                if (ObjectType.PlayList == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType)
                 {
                     if (refInfofromSelectedObject.Contains(refEntry.Key) == true)
                     {
@@ -348,12 +347,12 @@ namespace QuareTor.Engine.Data
                     {
                         bPage = true;
                     }
-                    else if (ObjectType.ODS == removeObject.ObjectType)
+                    else if (ObjectType.IGPGObject == removeObject.ObjectType)
                     {
                         bButton = true;
                     }
-                    else if (ObjectType.Effect == removeObject.ObjectType &&
-                        ObjectType.Composition == projectManager.GetObjectType(removeObject.ParentObjectID))
+                    else if (ObjectType.IGEffect == removeObject.ObjectType &&
+                        ObjectType.IGPGCompositionObject == projectManager.GetObjectType(removeObject.ParentObjectID))
                     {
                         bEffect = true;
                     }
@@ -384,7 +383,7 @@ namespace QuareTor.Engine.Data
                                 pageIndex = removeIndex;
                             }
                         }
-                        else if (ObjectType.ODS == removeObject.ObjectType)
+                        else if (ObjectType.IGPGObject == removeObject.ObjectType)
                         {
                             if (-1 == buttonRemoveIndex || buttonRemoveIndex > removeIndex)
                             {
@@ -396,9 +395,9 @@ namespace QuareTor.Engine.Data
                         // If the parent is a non-virtual IG/PG/TextST stream, the stream itself is
                         // kept for the virtual flag update. Otherwise the upstream asset below
                         // Project is used. Only the first object in the batch sets this.
-                        if ((ObjectType.IGStream == parentAsset.ObjectType ||
-                             ObjectType.PGStream == parentAsset.ObjectType ||
-                             ObjectType.TextSTStream == parentAsset.ObjectType) &&
+                        if ((ObjectType.IG == parentAsset.ObjectType ||
+                             ObjectType.PG == parentAsset.ObjectType ||
+                             ObjectType.TextST == parentAsset.ObjectType) &&
                             parentAsset.IsVirtual == false)
                         {
                             if (firstGraphicVirtualObject == null)
@@ -408,7 +407,7 @@ namespace QuareTor.Engine.Data
                         }
                         else if (firstGraphicVirtualObject == null)
                         {
-                            firstGraphicVirtualObject = projectManager.GetUpstreamAssetObject(removeObject.ID, removeObject.ObjectType, ObjectType.Project);
+                            firstGraphicVirtualObject = projectManager.GetUpstreamAssetObject(removeObject.ID, removeObject.ObjectType, ObjectType.ProjectInfo);
                         }
 
                         // Remove the child info from its parent 
@@ -499,7 +498,7 @@ namespace QuareTor.Engine.Data
                 }
                 else
                 {
-                    if (removeObject.ObjectType == ObjectType.ODS ||
+                    if (removeObject.ObjectType == ObjectType.IGPGObject ||
                         removeObject.ObjectType == ObjectType.ODSPool)
                     {
                         bODS = true;
@@ -592,7 +591,7 @@ namespace QuareTor.Engine.Data
                         return rslt;
                     }
                     ObjectInfo updateInfo = new ObjectInfo(asset.ObjectType, asset.ID);
-                    updateInfo.Param = BCEventReason.UpdateResource;
+                    updateInfo.Param = BCEventReason.Changed;
                     updateBcInfo.Add(updateInfo);
                 }
             }
@@ -627,7 +626,7 @@ namespace QuareTor.Engine.Data
                 string msg = "ObjectType : " + detectDeleteAsset.ObjectType.ToString() +
                              "   ObjectID : " + detectDeleteAsset.ID.ToString() +
                              "   ObjectName : " + detectDeleteAsset.Name + "\n";
-                WrapErrMsgOutPut(AuthAppResultCode.RemoveRefErr, msg);
+                WrapErrMsgOutPut(AuthAppResultCode.RemoveErrorReferencedObject, msg);
             }     
 
             // Only folders that hold no kept object are removed. Their assets were already removed
@@ -656,7 +655,7 @@ namespace QuareTor.Engine.Data
                 if (bPage == true)
                 {
                     SystemInfo info = projectManager.GetSystemInfo();
-                    if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+                    if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
                     {
                         rslt = RenewPageID(((IAssetObject)parentObject).ID, (byte)pageIndex, parentObject);
                     }
@@ -664,7 +663,7 @@ namespace QuareTor.Engine.Data
                 else if (bButton == true)
                 {
                     SystemInfo info = projectManager.GetSystemInfo();
-                    if (info.NumberingType == SystemInfo.NumberingIDType.Automatic)
+                    if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
                     {
                         // bButton is set by removing an ODS, so the parent is cast as a
                         // ButtonOverlapGroup. Buttons are renumbered within the BOG's own parent.
@@ -690,7 +689,7 @@ namespace QuareTor.Engine.Data
             // PG time and first-composition state are recomputed only when the stream whose
             // virtual flag changed is a PG stream.
             if (firstGraphicVirtualObject != null &&
-                ((IAssetObject)firstGraphicVirtualObject).ObjectType == ObjectType.PGStream)
+                ((IAssetObject)firstGraphicVirtualObject).ObjectType == ObjectType.PG)
             {
                 this.UpdatePGTimeAndFirstCompositionState(
                     ((IAssetObject)firstGraphicVirtualObject).ID,
@@ -737,7 +736,7 @@ namespace QuareTor.Engine.Data
         private bool IsDeleteObject(IAssetObject iCheckObj)
         {
             // Only Effects are ever held back. Every other type is treated as deletable here.
-            if (ObjectType.Effect == iCheckObj.ObjectType)
+            if (ObjectType.IGEffect == iCheckObj.ObjectType)
             {
                 if (projectManager.IsAssetReferenced(iCheckObj.ID) || projectManager.IsGraphicAssetReferenced(iCheckObj.ObjectType, iCheckObj.ID))
                 {
@@ -838,7 +837,7 @@ namespace QuareTor.Engine.Data
         }
         private AuthAppResult CreateRemoveFolderInfo(long assetID, ArrayList removeList)
 		{
-            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+            AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 傳來的是Folder,放入移除Folder的資訊
             ObjectInfo objInfo = new ObjectInfo(ObjectType.Folder, assetID);
@@ -846,7 +845,7 @@ namespace QuareTor.Engine.Data
             // deepest entries come first. This gives a removal order in which contents go before
             // containers.
             removeList.Insert(0, objInfo);
-			ArrayList childs = projectManager.GetChildObjects(EditorType.Composition, assetID);
+			ArrayList childs = projectManager.GetChildObjects(EditorType.DataEditor, assetID);
 			foreach (IAssetObject child in childs)
 			{
 				if (child.ObjectType == ObjectType.Folder)
@@ -878,7 +877,7 @@ namespace QuareTor.Engine.Data
 		/// </summary>
         public AuthAppResult RenameAsset(long assetID, string assetName, ObjectType objectType, ref ArrayList updateInfoList)
 		{
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 重新取得要修改名稱的Asset
 			object asset = projectManager.GetAsset(assetID, objectType);
@@ -903,7 +902,7 @@ namespace QuareTor.Engine.Data
 			#region 更新Asset的Timestamp
 			// Renaming an EffectSequence also reports every object that refers to it, so those
 			// objects can refresh.
-			if (assetInfo.ObjectType == ObjectType.EffectSequence)
+			if (assetInfo.ObjectType == ObjectType.IGEffectSequence)
 			{
                 Hashtable refInfoList = this.projectManager.GetRefInfoByRefObjectId(assetInfo.ID, assetInfo.ObjectType);
                 foreach (DictionaryEntry de in refInfoList)
@@ -920,7 +919,7 @@ namespace QuareTor.Engine.Data
         #region Move
         public AuthAppResult MoveAsset(long moveAssetID, ObjectType moveObjType, long dstID, ObjectType dstObjType)
 		{
-			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Normal);
+			AuthAppResult rslt = new AuthAppResult(AuthAppResultCode.Success);
 
 			//移動Folder
 			if (ObjectType.Folder == moveObjType)
@@ -928,7 +927,7 @@ namespace QuareTor.Engine.Data
 				// 不可移動至本身
 				if (moveAssetID == dstID)
 				{
-					rslt.Code = AuthAppResultCode.MoveFolderToSelfErr;
+					rslt.Code = AuthAppResultCode.MoveErrorSelfDirectory;
 					return WrapErrMsgOutPut(rslt.Code);
 				}
 				// 庫位相依性的檢查，要能移向它，庫位相依性的檢查

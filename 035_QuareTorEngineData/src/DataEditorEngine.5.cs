@@ -6,24 +6,20 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
-using QuareTor.Common.XML;
 
-using QuareTor.Engine.DataEditor;
 using QuareTor.Environment;
 
 using QuareTor.Library.BdAnalyze;
-using QuareTor.Library.Bd;
+using QuareTor.Library.BD;
 using QuareTor.Library.Mui;
 using QuareTor.Library.EncDec;
-using QuareTor.Library.BdnImport;
-using QuareTor.Library.ScenaristDesignerImport;
+using QuareTor.Library.BDNImport;
 
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Resource;
 
 using QuareTor.UI.Common;
-using QuareTor.UI.DialogBox;
 using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Log;
 
@@ -47,7 +43,7 @@ namespace QuareTor.Engine.Data
 			AbstractAsset aaDstParent = (AbstractAsset)dstParentObj;
 
 			// DEL
-			if (ObjectType.EffectObject == aaSrcParent.ObjectType)
+			if (ObjectType.IGEffect == aaSrcParent.ObjectType)
 			{
 				// Effect
 				if (!(srcParentObj is Effect)) { return false; }
@@ -93,7 +89,7 @@ namespace QuareTor.Engine.Data
 			try
 			{
 
-				if (ObjectType.EffectObject == aaDstParent.ObjectType)
+				if (ObjectType.IGEffect == aaDstParent.ObjectType)
 				{
 					// The cast runs inside the try, so a destination of the wrong type is reported
 					// through WrapErrMsgOutPut rather than thrown to the caller.
@@ -605,7 +601,7 @@ namespace QuareTor.Engine.Data
 			// DelリージョンがあるPresentationControlGraphicのODSのTopIDを取得
 			long ioTopObjectIDDel = 0;
 			long ioTopObjectIDAdd = 0;
-			AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult authResult = new AuthAppResult(AuthAppResultCode.Success);
 			// The top object ID of the graphics stream behind each presentation decides whether
 			// the region keeps its style reference. A region moved within the same stream keeps
 			// it. One moved to another stream has it cleared and is written back through
@@ -835,7 +831,7 @@ namespace QuareTor.Engine.Data
 		{
 			// PG compositions are updated before IG ones. Unreferenced ODS are removed only after
 			// both succeed, so ODS dropped by the replacement still exist while the updates run.
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// PGの変更
 			result = PGUpdateByStillImageReplace(stillImage, ref bcInfoList, stillImage_replaced);
@@ -853,7 +849,7 @@ namespace QuareTor.Engine.Data
 				return result;
 			}
 
-			m_prjmng.RemoveUnreferencedODS();
+			projectManager.RemoveUnreferencedODS();
 
 			return result;
 	
@@ -869,15 +865,15 @@ namespace QuareTor.Engine.Data
 		/// <returns>処理結果</returns>
 		private AuthAppResult PGUpdateByStillImageReplace(StillImage stillImage, ref ArrayList bcInfoList, StillImage stillImage_replaced)
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
 			// 全てのPGのIDとPG主オブジェクトのリストを取得
-			ArrayList pgObjectIDList = m_prjmng.GetAllPGObjectID();
+			ArrayList pgObjectIDList = projectManager.GetAllPGObjectID();
 
 			foreach (long pgObjectID in pgObjectIDList)
 			{
 				ArrayList pgObjectList = new ArrayList();																// IDに該当するPGの主オブジェクトリスト
-				result = m_prjmng.GetPGObjectRefList(pgObjectID, ref pgObjectList);
+				result = projectManager.GetPGObjectRefList(pgObjectID, ref pgObjectList);
 				if (!result.IsResultSuccess)
 				{
 					return result;
@@ -886,7 +882,7 @@ namespace QuareTor.Engine.Data
 				// A fresh table for each PG means each display set's palette is confirmed at most
 				// once per PG.
 				Hashtable diIDList = new Hashtable();																	// DisplaySetのID
-				PGAsset pg = (PGAsset)m_prjmng.GetAsset(pgObjectID, ObjectType.PGAsset);	// 該当のPGアセット
+				PGAsset pg = (PGAsset)projectManager.GetAsset(pgObjectID, ObjectType.PG);	// 該当のPGアセット
 
 				bool virtual_flag = false;
 				// 主オブジェクトの参照ODSアセット地が変更前のOdsでオブジェクトが更新処理対象であれば更新
@@ -949,17 +945,17 @@ namespace QuareTor.Engine.Data
 				} // End foreach (CompositionObject co in pgObjectList)
 
 				// STにODS変換したodsが参照されいているかを見る
-				if ((true == virtual_flag) && (false == m_prjmng.IsVirtualAsset(pgObjectID)))
+				if ((true == virtual_flag) && (false == projectManager.IsVirtualAsset(pgObjectID)))
 				{
 					// The PG is flagged virtual, and added to bcInfoList, only when a matching
 					// composition was found and it is not already virtual.
-					result = m_prjmng.SetVirtualFlagByAssetID(pgObjectID, true);
+					result = projectManager.SetVirtualFlagByAssetID(pgObjectID, true);
 					if (!result.IsResultSuccess)
 					{
 						return result;
 					}
 
-					bcInfoList.Add(new ObjectInfo(ObjectType.PGAsset, pgObjectID));
+					bcInfoList.Add(new ObjectInfo(ObjectType.PG, pgObjectID));
 				}
 
 				pg = null;
@@ -996,7 +992,7 @@ namespace QuareTor.Engine.Data
 				// The dialog is built on the first call with that call's image pair and then
 				// reused. Its apply-to-all and apply-to-this-PG choices therefore carry across
 				// display sets and PGs until it is disposed.
-				m_paletteUpdateConfirmDialog = new PaletteUpdateConfirmDialog(m_prjmng, stillImage_notReplaced, stillImage_replaced);
+				m_paletteUpdateConfirmDialog = new PaletteUpdateConfirmDialog(projectManager, stillImage_notReplaced, stillImage_replaced);
 			}
 
 			// 既に確認が行われていたら、処理しない
@@ -1004,12 +1000,12 @@ namespace QuareTor.Engine.Data
 			{
 				// A display set already recorded in this PG's table is not asked about again and
 				// keeps the earlier outcome.
-				return new AuthAppResult(AuthAppResultCode.SUCCESS);
+				return new AuthAppResult(AuthAppResultCode.Success);
 			}
 
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.SUCCESS);
+			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-			PGDisplaySet displaySet = (PGDisplaySet)m_prjmng.GetAsset(pgCompObject.ParentObjectID, ObjectType.PGDisplaySet);
+			PGDisplaySet displaySet = (PGDisplaySet)projectManager.GetAsset(pgCompObject.ParentObjectID, ObjectType.PGDisplaySet);
 			IGPGPalette pgPalette = (IGPGPalette)displaySet.PaletteRef;
 
 			bool update_yes = false;
@@ -1045,7 +1041,7 @@ namespace QuareTor.Engine.Data
 					if (System.Windows.Forms.DialogResult.Cancel == dResult)
 					{
 						// 処理をユーザーキャンセルする。
-						result.Code = AuthAppResultCode.USER_CANCEL;
+						result.Code = AuthAppResultCode.Cancel;
 						// Cancel returns before the display set is recorded, and the callers pass
 						// USER_CANCEL straight up, ending the whole replacement.
 						return result;

@@ -77,7 +77,7 @@ namespace QuareTor.Engine.Data
                 // Any I/O failure, such as a missing folder or denied access, is logged as a
                 // file-exist error and reported to the caller as null, the same result as "not
                 // found".
-                WrapErrMsgOutPut(AuthAppResultCode.FileExistError, filePath);
+                WrapErrMsgOutPut(AuthAppResultCode.FileNotFound, filePath);
                 er_file_path = null;
             }
 
@@ -97,7 +97,7 @@ namespace QuareTor.Engine.Data
         {
             // The result starts as ApplicationError, so every early return reports failure unless
             // Success is set at the end.
-            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.Error);
             //関連ファイルのリストがなにも関連していない場合 
             if (filePathList.Count == 0)
             {
@@ -106,7 +106,7 @@ namespace QuareTor.Engine.Data
             }
             // Audio and video need a .mui and .xui pair next to the elementary streams. Graphics
             // and text subtitles need only a .mui.
-            if (objectType == ObjectType.AudioAsset || objectType == ObjectType.VideoAsset)
+            if (objectType == ObjectType.Audio || objectType == ObjectType.Video)
             {
                 // The side files are looked for in the folder of the first related file, under the
                 // input file's base name. Example: input "D:\src\a.m2v" with first related file
@@ -118,7 +118,7 @@ namespace QuareTor.Engine.Data
                 // null on this error path.
                 if (muiPath == null)
                 {
-                    arlt = WrapErrMsgOutPut(AuthAppResultCode.MuiBinaryDataFileUnFind, filePath);
+                    arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_MuiFileNotFound, filePath);
                     return arlt.Code;
                 }
 
@@ -127,7 +127,7 @@ namespace QuareTor.Engine.Data
                 // Multi-channel LPCM spreads its audio over several XUI and ES files named by the
                 // MUI itself. Those files are checked instead of the single .xui beside the base
                 // path.
-                if (codingType == CodingType.LPCM && muiInfo.IsMultiChannelLPCM())
+                if (codingType == CodingType.Audio_Wave && muiInfo.IsMultiChannelLPCM())
                 {
                     // マルチチャンネルは詳細解析を行っているので、そこからXUIの存在をチェックする
                     ArrayList xuiPaths = muiInfo.GetAllXUIPathMultiChannelLPCM();
@@ -135,7 +135,7 @@ namespace QuareTor.Engine.Data
                     // counts as missing.
                     if (xuiPaths == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, filePath);
                         return arlt.Code;
                     }
                     // 個々のファイルの存在もチェック
@@ -146,7 +146,7 @@ namespace QuareTor.Engine.Data
                             xuiPaths = null;
                             // The error names the first missing XUI file rather than the input
                             // file, so the user sees which channel file is absent.
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, xuiPath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, xuiPath);
                             return arlt.Code;
                         }
                     }
@@ -155,7 +155,7 @@ namespace QuareTor.Engine.Data
                     ArrayList esPaths = muiInfo.GetAllESPathMultiChannelLPCM();
                     if (esPaths == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, filePath);
                         return arlt.Code;
                     }
                     // 個々のファイルの存在もチェック
@@ -166,7 +166,7 @@ namespace QuareTor.Engine.Data
                             esPaths = null;
                             // The error names the first missing ES file, as with the XUI check
                             // above.
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, esPath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, esPath);
                             return arlt.Code;
                         }
                     }
@@ -177,7 +177,7 @@ namespace QuareTor.Engine.Data
                     //Xuiを取得する
                     if (GetFilePath(basefilepath, ".xui") == null)
                     {
-                        arlt = WrapErrMsgOutPut(AuthAppResultCode.XuiBinaryDataFileUnFind, filePath);
+                        arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_XuiFileNotFound, filePath);
                         return arlt.Code;
                     }
 
@@ -187,19 +187,19 @@ namespace QuareTor.Engine.Data
                     {
                         if (!SearchFilePath(ipFilePath))
                         {
-                            arlt = WrapErrMsgOutPut(AuthAppResultCode.EsBinaryDataFileUnFind, filePath);
+                            arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ESFileNotFound, filePath);
                             return arlt.Code;
                         }
                     }
                 }
             }
-            else if (objectType == ObjectType.GraphBase || objectType == ObjectType.PG || objectType == ObjectType.TextST)
+            else if (objectType == ObjectType.IG || objectType == ObjectType.PG || objectType == ObjectType.TextST)
             {
                 //PG/ITCはMuiのみ必要
                 muiPath = GetFilePath(filePathList[0].ToString(), ".mui");
                 if (muiPath == null)
                 {
-                    arlt = WrapErrMsgOutPut(AuthAppResultCode.MuiBinaryDataFileUnFind, filePath);
+                    arlt = WrapErrMsgOutPut(AuthAppResultCode.DataEngine_MuiFileNotFound, filePath);
                     return arlt.Code;
                 }
             }
@@ -241,7 +241,7 @@ namespace QuareTor.Engine.Data
             {
                 // No analyzer for the coding type is treated as an application error, not as a
                 // pass.
-                return WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
             ArrayList arCheckResult = new ArrayList();
 
@@ -255,7 +255,7 @@ namespace QuareTor.Engine.Data
                 arlt = cls_auth.BdAnalyze(assetClass);
                 
                 // Internal Error
-                if (arlt.Code == AuthAppResultCode.InternalError)
+                if (arlt.Code == AuthAppResultCode.Error)
                 {
                     return arlt;
                 }
@@ -266,13 +266,13 @@ namespace QuareTor.Engine.Data
                     break;
                 }
                 //ErrorMsgが-5015の時一時的に格納
-                else if (arlt.Code == AuthAppResultCode.BdMvXmlFileFormatError)
+                else if (arlt.Code == AuthAppResultCode.DataEngine_BdSpecAssetValueError)
                 {
                     // Format errors are only gathered here. They count only if every analyzer
                     // produced one.
                     arCheckResult.Add(arlt);
                 }
-                else if (arlt.Code == AuthAppResultCode.ApplicationError)
+                else if (arlt.Code == AuthAppResultCode.Error)
                 {
                     return arlt;
                 }
@@ -305,7 +305,7 @@ namespace QuareTor.Engine.Data
         {
             // Every early return below yields ApplicationError. Only the path to the end sets
             // Success.
-            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.ApplicationError);
+            AuthAppResult arlt = new AuthAppResult(AuthAppResultCode.Error);
 
             //ファイルが存在しているか確認する
             if (!abstClass.SetLastWriteTime(abstClass.FilePath))
@@ -316,7 +316,7 @@ namespace QuareTor.Engine.Data
             }
 
             //オブジェクトタイプごとにデータとファイルサイズを計算する
-            if (ObjectType.VideoAsset == abstClass.ObjectType)
+            if (ObjectType.Video == abstClass.ObjectType)
             {
                 // ObjectType and the runtime class must agree before the cast, otherwise the asset
                 // is rejected.
@@ -337,7 +337,7 @@ namespace QuareTor.Engine.Data
                 }
                 abstClass.FileSize = fileSize;
             }
-            else if (ObjectType.AudioAsset == abstClass.ObjectType)
+            else if (ObjectType.Audio == abstClass.ObjectType)
             {
                 if (!(abstClass is AudioAsset))
                 {
@@ -351,7 +351,7 @@ namespace QuareTor.Engine.Data
                 try
                 {
                     // Multi channel LPCM
-                    if (cls_audio.CodingType == CodingType.LPCM)
+                    if (cls_audio.CodingType == CodingType.Audio_Wave)
                     {
                         MuiXuiVesInfo muiClass = new MuiXuiVesInfo(abstClass.FilePath);
                         if (muiClass.IsMultiChannelLPCM())
@@ -390,7 +390,7 @@ namespace QuareTor.Engine.Data
                 }
 
                 //LosslessAudioの場合はサブファイルの容量も考える
-                if (cls_audio.CodingType == CodingType.DDLossless)
+                if (cls_audio.CodingType == CodingType.Audio_DolbyLossless)
                 {
                     // The cast relies on DDLossless coding always being carried by an
                     // AudioDDLossless instance.
@@ -455,21 +455,21 @@ namespace QuareTor.Engine.Data
                     // ITC
                     case ObjectType.TextST:
                         TextSTAsset text_parent = (TextSTAsset)parentAssetObj;
-                        if (ObjectType.DialogPresentation == objType)
+                        if (ObjectType.TextSTDialogPresentation == objType)
                         {
                             res = text_parent.AddDialogPresentation((TextSTDialogPresentation)assetObj);
                         }
                         break;
-                    case ObjectType.DialogStyleSet:
+                    case ObjectType.TextSTDialogStyle:
                         TextSTDialogStyle style_parent = (TextSTDialogStyle)parentAssetObj;
-                        if (ObjectType.RegionStyle == objType)
+                        if (ObjectType.TextSTRegionStyle == objType)
                         {
                             res = style_parent.AddRegionStyle((TextSTRegionStyle)assetObj);
                         }
                         break;
-                    case ObjectType.DialogPresentation:
+                    case ObjectType.TextSTDialogPresentation:
                         TextSTDialogPresentation pres_parent = (TextSTDialogPresentation)parentAssetObj;
-                        if (ObjectType.DialogRegion == objType)
+                        if (ObjectType.TextSTDialogRegion == objType)
                         {
                             res = pres_parent.AddDialogRegion((TextSTDialogRegion)assetObj);
                         }
@@ -478,55 +478,55 @@ namespace QuareTor.Engine.Data
                             res = pres_parent.AddPalette((TextSTPalette)assetObj);
                         }
                         break;
-                    case ObjectType.RegionStyle:
+                    case ObjectType.TextSTRegionStyle:
                         TextSTRegionStyle rstyle_parent = (TextSTRegionStyle)parentAssetObj;
-                        if (ObjectType.UserControlStyle == objType)
+                        if (ObjectType.TextSTUserControlStyle == objType)
                         {
                             res = rstyle_parent.AddUserControlStyle((TextSTUserControlStyle)assetObj);
                         }
                         break;
-                    case ObjectType.GraphBase:
+                    case ObjectType.IG:
                     case ObjectType.PG:
                         GraphBaseAsset graph_parent = (GraphBaseAsset)parentAssetObj;
-                        if (ObjectType.PGEpoch == objType || ObjectType.PGEpochEnh == objType)
+                        if (ObjectType.IGEpoch == objType || ObjectType.PGEpoch == objType)
                         {
                             res = graph_parent.AddEpoch((IGPGEpoch)assetObj);
                         }
                         break;
-                    case ObjectType.PGEpoch:
+                    case ObjectType.IGEpoch:
                         IGPGEpoch epoch_parent = (IGPGEpoch)parentAssetObj;
-                        if (ObjectType.PGDisplaySet == objType )
+                        if (ObjectType.IGDisplaySet == objType )
                         {
                             res = epoch_parent.AddDisplaySet((IGPGDisplaySet)assetObj);
                         }
                         break;
-                    case ObjectType.PGEpochEnh:
+                    case ObjectType.PGEpoch:
                         PGEpoch epochEnh_parent = (PGEpoch)parentAssetObj;
-                        if (ObjectType.PGDisplaySetEnh == objType)
+                        if (ObjectType.PGDisplaySet == objType)
                         {
                             res = ((IGPGEpoch)epochEnh_parent).AddDisplaySet((IGPGDisplaySet)assetObj);
                         }
-                        else if (ObjectType.Window == objType)
+                        else if (ObjectType.IGPGWindow == objType)
                         {
                             res = epochEnh_parent.AddWindow((Window)assetObj);
                         }
                         break;
-                    case ObjectType.PGDisplaySet:
+                    case ObjectType.IGDisplaySet:
                         IGDisplaySet display_parent = (IGDisplaySet)parentAssetObj;
-                        if (ObjectType.PGPage == objType)
+                        if (ObjectType.IGPage == objType)
                         {
                             // The page is inserted at the position given by its own PageID, so the
                             // ID doubles as the index.
                             res = display_parent.InsertPage((int)((IGPage)assetObj).PageID, (IGPage)assetObj);
                         }
-                        else if (ObjectType.PGPaletteEnh == objType)
+                        else if (ObjectType.IGPGPalette == objType)
                         {
                             res = display_parent.AddPalette((IGPGPalette)assetObj);
                         }
                         break;
-                    case ObjectType.PGDisplaySetEnh:
+                    case ObjectType.PGDisplaySet:
                         PGDisplaySet displayEnh_parent = (PGDisplaySet)parentAssetObj;
-                        if (ObjectType.PGPaletteEnh == objType)
+                        if (ObjectType.IGPGPalette == objType)
                         {
                             // An enhanced display set holds a single palette reference. Adding a
                             // palette replaces any earlier one and cannot fail.
@@ -535,39 +535,39 @@ namespace QuareTor.Engine.Data
                         }
                         // This is a separate if, not else-if. A palette child never matches both,
                         // so only one branch runs.
-                        if (ObjectType.CompositionObjectEnh == objType)
+                        if (ObjectType.IGPGCompositionObject == objType)
                         {
                             res = displayEnh_parent.AddCompositionObject((CompositionObject)assetObj);
                         }
                         break; 
-                    case ObjectType.PGPage:
+                    case ObjectType.IGPage:
                         IGPage page_parent = (IGPage)parentAssetObj;
-                        if (ObjectType.ButtonOverlapGroup == objType)
+                        if (ObjectType.IGButtonOverlapGroup == objType)
                         {
                             res = page_parent.AddBOG((ButtonOverlapGroup)assetObj);
                         }
                         break;
-                    case ObjectType.PGEffectSequence:
+                    case ObjectType.IGEffectSequence:
                         EffectSequence effSeq_parent = (EffectSequence)parentAssetObj;
-                        if (ObjectType.Window == objType)
+                        if (ObjectType.IGPGWindow == objType)
                         {
                             res = effSeq_parent.AddWindow((Window)assetObj);
                         }
-                        else if (ObjectType.Effect == objType)
+                        else if (ObjectType.IGEffect == objType)
                         {
                             res = effSeq_parent.AddEffect((Effect)assetObj);
                         }
                         break;
-                    case ObjectType.Effect:
+                    case ObjectType.IGEffect:
                         Effect effect_parent = (Effect)parentAssetObj;
-                        if (ObjectType.CompositionObjectEnh == objType)
+                        if (ObjectType.IGPGCompositionObject == objType)
                         {
                             res = effect_parent.AddCompositionObject((CompositionObject)assetObj);
                         }
                         break;
-                    case ObjectType.ButtonOverlapGroup:
+                    case ObjectType.IGButtonOverlapGroup:
                         ButtonOverlapGroup button_parent = (ButtonOverlapGroup)parentAssetObj;
-                        if (ObjectType.Button == objType)
+                        if (ObjectType.IGButton == objType)
                         {
                             res = button_parent.AddButton((QuareTor.Objects.Asset.Button)assetObj);
                         }
@@ -580,7 +580,7 @@ namespace QuareTor.Engine.Data
             {
                 // A wrong cast or a failure inside an add method is logged with the exception
                 // text, and the parent is not saved.
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, e.Message);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, e.Message);
                 return false;
             }
 
@@ -593,7 +593,7 @@ namespace QuareTor.Engine.Data
             //子要素が追加されていない場合
             else
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 return false;
             }
 
@@ -635,76 +635,76 @@ namespace QuareTor.Engine.Data
 
             switch (((IAssetObject)parentAssetObj).ObjectType)
             {
-                case ObjectType.GraphBase:
+                case ObjectType.IG:
                 case ObjectType.PG:
                     GraphBaseAsset graph_parent = (GraphBaseAsset)parentAssetObj;
-                    if (ObjectType.PGEpoch == objType || ObjectType.PGEpochEnh == objType)
+                    if (ObjectType.IGEpoch == objType || ObjectType.PGEpoch == objType)
                     {
                         res = graph_parent.RemoveEpochByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGEpoch:
+                case ObjectType.IGEpoch:
                     IGPGEpoch epoch_parent = (IGPGEpoch)parentAssetObj;
-                    if (ObjectType.PGDisplaySet == objType )
+                    if (ObjectType.IGDisplaySet == objType )
                     {
                         res = epoch_parent.RemoveDisplaySetByAssetID(objID);
                     }
                     break;
-                case ObjectType.PGEpochEnh:
+                case ObjectType.PGEpoch:
                     PGEpoch epochEnh_parent = (PGEpoch)parentAssetObj;
-                    if (ObjectType.PGDisplaySetEnh == objType)
+                    if (ObjectType.PGDisplaySet == objType)
                     {
                         res = ((IGPGEpoch)epochEnh_parent).RemoveDisplaySetByAssetID(objID);
                     }
-                    else if (ObjectType.Window == objType)
+                    else if (ObjectType.IGPGWindow == objType)
                     {
                         res = epochEnh_parent.RemoveWindowByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGDisplaySet:
+                case ObjectType.IGDisplaySet:
                     IGDisplaySet display_parent = (IGDisplaySet)parentAssetObj;
-                    if (ObjectType.PGPaletteEnh == objType)
+                    if (ObjectType.IGPGPalette == objType)
                     {
                         res = display_parent.RemovePaletteByAssetID(objID);
                     }
-                    else if (ObjectType.PGPage == objType)
+                    else if (ObjectType.IGPage == objType)
                     {
                         res = display_parent.RemovePageByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.PGPage:
+                case ObjectType.IGPage:
                     IGPage page_parent = (IGPage)parentAssetObj;
-                    if (ObjectType.ButtonOverlapGroup == objType)
+                    if (ObjectType.IGButtonOverlapGroup == objType)
                     {
                         res = page_parent.RemoveBOGByAssetID(objID);
                     }
                     break;
-                case ObjectType.PGEffectSequence:
+                case ObjectType.IGEffectSequence:
                     EffectSequence effSeq_parent = (EffectSequence)parentAssetObj;
-                    if (ObjectType.Window == objType)
+                    if (ObjectType.IGPGWindow == objType)
                     {
                         res = effSeq_parent.RemoveWindowByAssetID(objID);
                     }
-                    else if (ObjectType.Effect == objType)
+                    else if (ObjectType.IGEffect == objType)
                     {
                         res = effSeq_parent.RemoveEffectByAssetID(objID);
                     }
                     break;
                     
-                case ObjectType.Effect:
+                case ObjectType.IGEffect:
                     Effect effect_parent = (Effect)parentAssetObj;
-                    if (ObjectType.CompositionObjectEnh == objType)
+                    if (ObjectType.IGPGCompositionObject == objType)
                     {
                         res = effect_parent.RemoveCompositionObjectByAssetID(objID);
                     }
                     break;
 
-                case ObjectType.ButtonOverlapGroup:
+                case ObjectType.IGButtonOverlapGroup:
                     ButtonOverlapGroup button_parent = (ButtonOverlapGroup)parentAssetObj;
-                    if (ObjectType.Button == objType)
+                    if (ObjectType.IGButton == objType)
                     {
                         res = button_parent.RemoveButtonByAssetID(objID);
 
@@ -713,9 +713,9 @@ namespace QuareTor.Engine.Data
                     }
                     break;
 
-                case ObjectType.PGDisplaySetEnh:
+                case ObjectType.PGDisplaySet:
                     PGDisplaySet displayEnh_parent = (PGDisplaySet)parentAssetObj;
-                    if (ObjectType.PGPaletteEnh == objType)
+                    if (ObjectType.IGPGPalette == objType)
                     {
                         try
                         {
@@ -729,7 +729,7 @@ namespace QuareTor.Engine.Data
                             return false;
                         }
                     }
-                    if (ObjectType.CompositionObjectEnh == objType)
+                    if (ObjectType.IGPGCompositionObject == objType)
                     {
                         res = displayEnh_parent.RemoveCompositionObjectByAssetID(objID);
                     }
@@ -737,14 +737,14 @@ namespace QuareTor.Engine.Data
                 // ITC
                 case ObjectType.TextST:
                     TextSTAsset text_parent = (TextSTAsset)parentAssetObj;
-                    if (ObjectType.DialogPresentation == objType)
+                    if (ObjectType.TextSTDialogPresentation == objType)
                     {
                         res = text_parent.RemoveDialogPresentationByAssetID(objID);
                     }
                     break;
-                case ObjectType.DialogStyleSet:
+                case ObjectType.TextSTDialogStyle:
                     TextSTDialogStyle style_parent = (TextSTDialogStyle)parentAssetObj;
-                    if (ObjectType.RegionStyle == objType)
+                    if (ObjectType.TextSTRegionStyle == objType)
                     {
                         res = style_parent.RemoveRegionStyleByAssetID(objID);
                     }
@@ -755,7 +755,7 @@ namespace QuareTor.Engine.Data
                         res = true;//固定パレットの場合は削除する情報はない
                     }
                     break;
-                case ObjectType.DialogPresentation:
+                case ObjectType.TextSTDialogPresentation:
                     TextSTDialogPresentation pres_parent = (TextSTDialogPresentation)parentAssetObj;
                     if (ObjectType.TextSTPalette == objType)
                     {
@@ -763,14 +763,14 @@ namespace QuareTor.Engine.Data
                         // to find it.
                         res = pres_parent.RemovePalette();
                     }
-                    else if (ObjectType.DialogRegion == objType)
+                    else if (ObjectType.TextSTDialogRegion == objType)
                     {
                         res = pres_parent.RemoveDialogRegionByAssetID(objID);
                     }
                     break;
-                case ObjectType.RegionStyle:
+                case ObjectType.TextSTRegionStyle:
                     TextSTRegionStyle rstyle_parent = (TextSTRegionStyle)parentAssetObj;
-                    if (ObjectType.UserControlStyle == objType)
+                    if (ObjectType.TextSTUserControlStyle == objType)
                     {
                         res = rstyle_parent.RemoveUserControlStyleByAssetID(objID);
                     }
@@ -792,7 +792,7 @@ namespace QuareTor.Engine.Data
             }
             if (!arlt.IsResultSuccess)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ApplicationError, DataEngineErrMsg.ApplicationError);
+                WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
                 res = false;
             }
 
@@ -854,7 +854,7 @@ namespace QuareTor.Engine.Data
             {
                 // The object type and the coding type must both stay the same. A replacement that
                 // changes either is refused with its own error code.
-                WrapErrMsgOutPut(AuthAppResultCode.AssetClassCanNotChange);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentCodingType);
                 return false;
             }
 
@@ -866,7 +866,7 @@ namespace QuareTor.Engine.Data
                 m_replacedObjectInfo.IsReferenced = true;
             }
             //動画Asset
-            if (ObjectType.VideoAsset == adha.ObjectType)
+            if (ObjectType.Video == adha.ObjectType)
             {
                 // The common video checks must all pass before the codec-specific check. Only
                 // MPEG-2, MPEG-4 AVC and VC-1 have one, and other video codings pass once the
@@ -877,23 +877,23 @@ namespace QuareTor.Engine.Data
                 }
 
                 //MPEG2の場合
-                if (CodingType.MPEG2 == oldAsset.CodingType)
+                if (CodingType.Video_MPEG2 == oldAsset.CodingType)
                 {
                     isUpdate = IsMpeg2AssetUpdate(oldObj, newObj);
                 }
                 //MPEG4AVCの場合
-                else if (CodingType.MPEG4AVC == oldAsset.CodingType)
+                else if (CodingType.Video_MPEG4AVC == oldAsset.CodingType)
                 {
                     isUpdate = IsMpeg4AssetUpdate(oldObj, newObj);
                 }
                 //VC1の場合
-                else if (CodingType.VC1 == oldAsset.CodingType)
+                else if (CodingType.Video_VC1 == oldAsset.CodingType)
                 {
                     isUpdate = IsVC1AssetUpdate(oldObj, newObj);
                 }
             }
             //音声Asset
-            else if (ObjectType.AudioAsset == adha.ObjectType)
+            else if (ObjectType.Audio == adha.ObjectType)
             {
                 // For audio, the sampling-frequency check is the only condition. Passing it
                 // returns the default true.
@@ -971,38 +971,38 @@ namespace QuareTor.Engine.Data
             //上書き前のビットレートと上書き後のビットレートが違う場合
             if (oldVideoAsset.BitRate != newVideoAsset.BitRate && !m_replacedObjectInfo.IsReplaced)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.BitRateDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.BitRateDifferent);
                 isRlt = false;
             }
             //上書き前の画面縦横比コードと上書き後の画面横のアスペクト比コードが違う場合
             if (oldVideoAsset.AspectRatioCode != newVideoAsset.AspectRatioCode)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.AspectRatioDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.AspectRatioDifferent);
                 isRlt = false;
             }
             //上書き前のフレームレートコードと上書き後のフレームレートコードが違う場合
             if (oldVideoAsset.FrameRateCode != newVideoAsset.FrameRateCode)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.FrameRateCodeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.FrameRateCodeDifferent);
                 isRlt = false;
             }
             //上書き前の画面横の水平解像度と上書き後の画面横の水平解像度が違う場合
             if (oldVideoAsset.HorizontalSize != newVideoAsset.HorizontalSize)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.HorizontalSizeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.HorizontalSizeDifferent);
                 isRlt = false;
             }
             //上書き前の画面縦の垂直解像度と上書き後の画面縦の垂直解像度が違う場合
             if (oldVideoAsset.VerticalSize != newVideoAsset.VerticalSize)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.VerticalSizeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.VerticalSizeDifferent);
                 isRlt = false;
             }
 
             //上書き前のビデオタイプと上書き後のビデオタイプが違う場合
             if (oldVideoAsset.VideoType != newVideoAsset.VideoType)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.VideoTypeDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.VideoTypeDifferent);
                 isRlt = false;
             }
 
@@ -1034,7 +1034,7 @@ namespace QuareTor.Engine.Data
             //上書き前のシーケンスプログレッシブフラグと上書き後のシーケンスプログレッシブフラグが違う場合
             if (oldVideoAsset.ProgressiveSequence != newVideoAsset.ProgressiveSequence)
             {
-                WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.ProgressiveSequenceDifferent);
+                WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.ProgressiveSequenceDifferent);
                 isRlt = false;
             }
             return isRlt;
@@ -1070,7 +1070,7 @@ namespace QuareTor.Engine.Data
                 // marked as referenced instead of being refused.
                 if (!m_replacedObjectInfo.IsReplaced)
                 {
-                    WrapErrMsgOutPut(AuthAppResultCode.ObjectUpdateErr, DataEngineErrMsg.SamplingFrequencyDifferent);
+                    WrapErrMsgOutPut(AuthAppResultCode.DataEngine_ReplaceDifferentValue, DataEngineErrMsg.SamplingFrequencyDifferent);
                     isRlt = false;
                 }
                 else
