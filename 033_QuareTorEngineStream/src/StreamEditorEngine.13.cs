@@ -347,7 +347,7 @@ namespace QuareTor.Engine.Stream
             playItem.Ref_to_STC_id = 0x0000;
             // Sub play items sync to play items by index, so every sync ID at or after the
             // insertion point must be refreshed before the STN table is rebuilt.
-            if(this.UpdateSubPathSyncPlayItemID(playList, playItemIdx, PlayList.UpDateType.OperationFromPlayList).Code != AuthAppResultCode.Success){
+            if(this.UpdateSubPathSyncPlayItemID(playList, playItemIdx, EditType.AddPlayItemToPlayList).Code != AuthAppResultCode.Success){
                 return authResult;
             }
             authResult = this.UpdateSTN_tableOfAddedPlayItem(playList, playItem);

@@ -387,11 +387,11 @@ namespace QuareTor.Engine.Stream
 		{
 			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
-			// Only DISP_SET, SEAMLESS_MENU and JMOV assets are accepted here, and any other type
+			// Only PG, IG and TextST stream assets are accepted here, and any other type
 			// is rejected as an error.
-			if(ObjectType.DISP_SET != updatedStreamAsset.ObjectType
-			&& ObjectType.SEAMLESS_MENU != updatedStreamAsset.ObjectType
-			&& ObjectType.JMOV != updatedStreamAsset.ObjectType
+			if(ObjectType.PG != updatedStreamAsset.ObjectType
+			&& ObjectType.IG != updatedStreamAsset.ObjectType
+			&& ObjectType.TextST != updatedStreamAsset.ObjectType
 				)
 			{
 				LogCtrl.OutPut(
@@ -775,7 +775,7 @@ namespace QuareTor.Engine.Stream
 
 
 					// SubPlayItemRefの更新
-					retc = UpdateSubPathSyncPlayItemID(pl, removePlayItemIndex, PlayList.UpDateType.DELETE);
+					retc = UpdateSubPathSyncPlayItemID(pl, removePlayItemIndex, EditType.RemovePlayItemFromPlayList);
 					if(retc.Code != AuthAppResultCode.Success)
 					{
 						return retc;

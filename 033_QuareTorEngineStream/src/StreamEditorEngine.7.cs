@@ -269,12 +269,12 @@ namespace QuareTor.Engine.Stream
 
 		/// <summary>
 		/// Shifts Sync_PlayItem_id of sub play items in the listed sub path types after a play item
-		/// is inserted or deleted at playItemIdx. Ids at or above playItemIdx drop by one on DELETE
-		/// and rise by one for any other type. For example, inserting at 2 turns sync ids 2 and 3
+		/// is inserted or deleted at playItemIdx. Ids at or above playItemIdx drop by one on
+		/// RemovePlayItemFromPlayList and rise by one for any other edit type. For example, inserting at 2 turns sync ids 2 and 3
 		/// into 3 and 4, and leaves 1 unchanged. Each touched (sub path, sub play item) pair is
 		/// recorded in the play list update info.
 		/// </summary>
-		private AuthAppResult UpdateSubPathSyncPlayItemID(PlayList playList, int playItemIdx, PlayList.UpDateType type)
+		private AuthAppResult UpdateSubPathSyncPlayItemID(PlayList playList, int playItemIdx, EditType type)
 		{
 			// Starts as Error, so a null sub path returns failure. Sub play items already
 			// renumbered in earlier sub paths keep their new ids.
@@ -302,7 +302,7 @@ namespace QuareTor.Engine.Stream
 					{
 						if ( subPlayItem.Sync_PlayItem_id >= playItemIdx )
 						{
-							if ( type == PlayList.UpDateType.DELETE )
+							if ( type == EditType.RemovePlayItemFromPlayList )
 							{
 								subPlayItem.Sync_PlayItem_id = (ushort)(subPlayItem.Sync_PlayItem_id - 1);
 							}

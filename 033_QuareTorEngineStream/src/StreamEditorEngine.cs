@@ -178,21 +178,21 @@ namespace QuareTor.Engine.Stream
 					break;
 				case ObjectType.ClipUnit:
 				case ObjectType.EditUnit:
-				case ObjectType.SubtitleESM:
-				case ObjectType.VEqualizeESM:
+				case ObjectType.PGEpoch:
+				case ObjectType.PGDisplaySet:
 				case ObjectType.VIrisESM:
 				case ObjectType.VSharpnessESM:
 				case ObjectType.VSkewESM:
 				case ObjectType.VSoftnessESM:
 				case ObjectType.VTargetLumiESM:
-				case ObjectType.VWipeESM:
-				case ObjectType.VZonePlateESM:
+				case ObjectType.IGEpoch:
+				case ObjectType.IGDisplaySet:
 				case ObjectType.VColorkeyESM:
 				case ObjectType.V3DEffectESM:
 				case ObjectType.VideoCropESM:
 				case ObjectType.VKeyerESM:
 				case ObjectType.VStripeESM:
-				case ObjectType.SubtitlePositionESM:
+				case ObjectType.TextSTDialogPresentation:
 				case ObjectType.SubtitleFontSizeESM:
 				case ObjectType.SubtitleFontThickESM:
 				case ObjectType.SubtitleZoneESM:
@@ -306,16 +306,16 @@ namespace QuareTor.Engine.Stream
 						}
 						break;
 
-					// Only these effect and subtitle types are queued when their upstream asset is
+					// Only these graphics-stream child types are queued when their upstream asset is
 					// referenced; the other ESM types listed in GetUpstreamAssetObject are ignored
 					// here. The parent is stored first and the child second.
 					// CheckAndRemoveDataObject expects exactly one entry in the remove list for
 					// this edit type.
-					case ObjectType.SubtitleESM:
-					case ObjectType.VEqualizeESM:
-					case ObjectType.VWipeESM:
-					case ObjectType.VZonePlateESM:
-					case ObjectType.SubtitlePositionESM:
+					case ObjectType.PGEpoch:
+					case ObjectType.PGDisplaySet:
+					case ObjectType.IGEpoch:
+					case ObjectType.IGDisplaySet:
+					case ObjectType.TextSTDialogPresentation:
 						AbstractAsset parentObj = GetUpstreamAssetObject( obj );
 						if( parentObj != null && m_pmng.IsAssetReferenced( parentObj.ID ) == true )
 						{

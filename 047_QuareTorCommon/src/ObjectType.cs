@@ -228,5 +228,29 @@ namespace QuareTor.Common
       , XML_FILE
       , HDMV
       , GRAPHIC_XML
+      // Kinds StreamEditorEngine (033) names in its remove and upstream-asset switches; no
+      // kind above means the same.
+      , ASSET_STREAM_ILVD
+      , ASSET_STREAM_ILVD_DISCOVERY_STATE
+      , TimeInfo
+      , VideoS
+      , AvComposition
+      , ClipUnit
+      , EditUnit
+      , VIrisESM
+      , VSharpnessESM
+      , VSkewESM
+      , VSoftnessESM
+      , VTargetLumiESM
+      , VColorkeyESM
+      , V3DEffectESM
+      , VideoCropESM
+      , VKeyerESM
+      , VStripeESM
+      , SubtitleFontSizeESM
+      , SubtitleFontThickESM
+      , SubtitleZoneESM
+      , AEqualizeESM
+      , ASoftLimiterESM
     }
 }

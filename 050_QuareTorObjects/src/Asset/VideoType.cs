@@ -34,6 +34,11 @@ namespace QuareTor.Objects.Asset
         // Secondary video (BonusView) streams; EventMng makes their clips sub-path clips.
         SecondaryStream1 = 12,
         SecondaryStream2 = 13,
-        SecondaryStream3 = 14
+        SecondaryStream3 = 14,
+        // Variable-speed, constrained and stereo-view video StreamEditorEngine (033) tests for.
+        VARIABLESPEED = 15,
+        CONSTRAINT = 16,
+        LeftView = 17,
+        RightView = 18
     };
 }

@@ -45,6 +45,9 @@ namespace QuareTor.Objects.BD
             OneSubpath = 0x0A,
             ChapterMovie = 0x0B,
             Karaoke = 0x0C,
+            /// <summary>Seamless-angle and variable-speed clips StreamEditorEngine (033) tests for.</summary>
+            SeamlessAngle = 0x0D,
+            VAR_SPEED = 0x0E,
         }
 
         /// <summary>

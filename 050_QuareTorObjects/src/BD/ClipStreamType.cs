@@ -17,6 +17,10 @@ namespace QuareTor.Objects.BD
 		Num = 0x07,
 		FirstStreamType = 0x00,
 		EndStreamType = 0x06,
-		Else = 0x07
+		Else = 0x07,
+		/// Slots StreamEditorEngine (033) also looks an asset up in; they lie past Num, so ClipInfo
+		/// holds no stream under them.
+		UserData = 0x08,
+		CLIPSTREAM_GRAPHICS_IMAGES = 0x09
 	}
 }
