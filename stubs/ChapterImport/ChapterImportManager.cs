@@ -1,3 +1,5 @@
+// Stand-in for the chapter-import manager and its plug-ins (not in this code, can't be had): it
+// calls no plug-in and reads no chapter file; GetChapter answers null.
 using System.Collections;
 
 namespace QuareTor.Library.ChapterImport
