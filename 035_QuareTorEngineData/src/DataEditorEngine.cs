@@ -32,6 +32,11 @@ namespace QuareTor.Engine.Data
         private PaletteUpdateConfirmDialog m_paletteUpdateConfirmDialog;
         private bool m_isInquirySavePath;
 
+        public DataEditorEngine(ProjectMng projectManager)
+        {
+            this.projectManager = projectManager;
+        }
+
         public event DataTypeResolveEventHandler DataTypeResolve
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -73,7 +78,7 @@ namespace QuareTor.Engine.Data
 
             switch (strExtension)
             {
-                case ".wav": codingType = CodingType.Audio_Wave; break;
+                case ".wav": codingType = CodingType.Sound_Wave; break;
                 case ".pes": codingType = CodingType.PresentionGraphics; break;
                 case ".ies": codingType = CodingType.InteractiveGraphics; break;
                 case ".tes": codingType = CodingType.TextSubtitle; break;
