@@ -1156,6 +1156,12 @@ namespace QuareTor.Common.Error
         /// <summary>Adding a video asset: no video stream handler could be made for MPEG2 video; the change is not rolled back (EventMng.AddAsset).</summary>
         ErrorGenerateVideoStreamHandlerForMPEG2Video = -1706,
         /// <summary>Adding a video asset: an MPEG2 transcoder is needed for graphics; the change is not rolled back (EventMng.AddAsset).</summary>
-        WarningNeedMPEG2TranscoderForGraphicality = -1707
+        WarningNeedMPEG2TranscoderForGraphicality = -1707,
+        /// <summary>Importing media: the asset already exists with another data type; the caller gets -2 as the id (ASBD.ASBD_Project_ImportMedia).</summary>
+        ErrAssetExistDataTypeNotMatch = -1708,
+        /// <summary>Adding video to a clip: the clip info id is not set (ASBD.ASBD_Clip_AddAsset).</summary>
+        ErrClipInfoIDNotSet = -1709,
+        /// <summary>Encoding IG/PG: the stream type has no encode path (ASBD.ASBD_IGPG_Encode).</summary>
+        ErrCodingContentTypeIDNotSetup = -1710
     }
 }

@@ -6,7 +6,6 @@ using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Library.EncDec;
 using QuareTor.Library.CPS;
-using QuareTor.Library.CommonObject;
 using QuareTor.Objects;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;

@@ -24,7 +24,6 @@ using QuareTor.Objects.CPS;
 using QuareTor.Library;
 using QuareTor.Library.BD;
 using QuareTor.Library.CPS;
-using QuareTor.Library.Bd;
 using QuareTor.Library.EncDec;
 
 using QuareTor.UI.ProgressBar;
@@ -140,29 +139,25 @@ namespace QuareTor.Library.ASBD_API
         {
             switch (objectType)
             {
-                case ObjectType.NAVI_CMDLIST: return true;
-                case ObjectType.NAVI_CMD: return true;
+                case ObjectType.NaviCmdList: return true;
+                case ObjectType.NaviCmd: return true;
 
-                case ObjectType.IG_EPOCH: return true;
-                case ObjectType.IG_DISPLAY_SET: return true;
-                case ObjectType.IG_PAGE: return true;
-                case ObjectType.INTERACTIVE_COMPOSITION: return true;
-                case ObjectType.IG_BUTTON_OVERLAP_GROUP: return true;
-                case ObjectType.IG_BUTTON: return true;
-                case ObjectType.BUTTON_PAGE: return true;
+                case ObjectType.IGEpoch: return true;
+                case ObjectType.IGDisplaySet: return true;
+                case ObjectType.IGPage: return true;
+                case ObjectType.IG_ICS: return true;
+                case ObjectType.IGButtonOverlapGroup: return true;
+                case ObjectType.IGButton: return true;
 
-                case ObjectType.PG_EPOCH: return true;
-                case ObjectType.PG_DISPLAY_SET: return true;
-                case ObjectType.PG_PALETTE: return true;
-                case ObjectType.IG_PG_STREAM_REF: return true;
-                case ObjectType.IG_EFFECT_SEQUENCE: return true;
-                case ObjectType.IG_EFFECT: return true;
-                case ObjectType.IG_WINDOW: return true;
-                case ObjectType.IG_COMPOSITION_OBJECT: return true;
-                case ObjectType.PG_PAGE: return true;
-                case ObjectType.IG_PALETTE: return true;
-                case ObjectType.PG_COMPOSITION_OBJECT: return true;
-                case ObjectType.PG_WINDOW: return true;
+                case ObjectType.PGEpoch: return true;
+                case ObjectType.PGDisplaySet: return true;
+                case ObjectType.IGPGPalette: return true;
+                case ObjectType.StreamRef: return true;
+                case ObjectType.IGEffectSequence: return true;
+                case ObjectType.IGEffect: return true;
+                case ObjectType.IGPGWindow: return true;
+                case ObjectType.IGPGCompositionObject: return true;
+                case ObjectType.PGPage: return true;
                 default: return false;
             }
         }
@@ -182,9 +177,9 @@ namespace QuareTor.Library.ASBD_API
         /// </summary>
         private string GetEncodePath(string srcFilePath, ObjectType objectType)
         {
-            if (objectType == ObjectType.IG_STREAM)
+            if (objectType == ObjectType.IG)
                 return srcFilePath + ".ies";
-            else if (objectType == ObjectType.PG_STREAM)
+            else if (objectType == ObjectType.PG)
                 return srcFilePath + ".pes";
 
             return null;
@@ -192,7 +187,7 @@ namespace QuareTor.Library.ASBD_API
 
         private AuthAppResult AddVirtualAsset(ObjectType objectType, CodingType codingType, long parentInfoId, AuthAppUIType uiType, ref long objectID)
         {
-            IAssetObject parent = (IAssetObject)m_projectManager.GetAsset(parentInfoId, ObjectType.None);
+            IAssetObject parent = (IAssetObject)m_projectManager.GetAsset(parentInfoId, ObjectType.Unknown);
             AuthAppResult ret = m_eventManager.AddVirtualAsset(objectType, codingType, parent, uiType, ref objectID);
 
             // After adding a graphic child node, the enclosing upstream asset is replaced with
@@ -200,7 +195,7 @@ namespace QuareTor.Library.ASBD_API
             // this refresh and still returns success.
             if (ret.IsResultSuccess && IsGraphicChild(objectType))
             {
-                object parentObject = m_projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.None);
+                object parentObject = m_projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.Unknown);
 
                 if (parentObject == null || !(parentObject is AbstractAsset))
                 {
@@ -217,13 +212,13 @@ namespace QuareTor.Library.ASBD_API
             LanguageCode.VerifyLanguage(ref language);
             object resultAsset = null;
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-            if (objectType == ObjectType.IG_STREAM)
+            if (objectType == ObjectType.IG)
             {
-                result = m_projectManager.NewAsset(ObjectType.IG_STREAM, CodingType.INTERACTIVEGRAPHICS_STREAM, true, null, ref resultAsset);
+                result = m_projectManager.NewAsset(ObjectType.IG, CodingType.InteractiveGraphics, true, null, ref resultAsset);
             }
-            else if (objectType == ObjectType.PG_STREAM)
+            else if (objectType == ObjectType.PG)
             {
-                result = m_projectManager.NewAsset(ObjectType.PG_STREAM, CodingType.PRESENTATIONGRAPHICS_STREAM, true, null, ref resultAsset);
+                result = m_projectManager.NewAsset(ObjectType.PG, CodingType.PresentionGraphics, true, null, ref resultAsset);
             }
 
             if (!result.IsResultSuccess || !(resultAsset is AbstractAsset))
@@ -239,7 +234,7 @@ namespace QuareTor.Library.ASBD_API
             GraphBaseAsset graphBaseAsset = (GraphBaseAsset)resultAsset;
             graphBaseAsset.VideoWidth = videoWidth;
             graphBaseAsset.VideoHeight = videoHeight;
-            graphBaseAsset.FrameRate = videoFrameRate;
+            graphBaseAsset.FrameRate = (QuareTor.Objects.Asset.VideoFrameRate)videoFrameRate;
             graphBaseAsset.LanguageCode = language;
 
             result = m_projectManager.AddAsset(resultAsset, ref assetId);
@@ -258,7 +253,7 @@ namespace QuareTor.Library.ASBD_API
         private AuthAppResult NewClip(long parentFolderId, AuthAppUIType uiType, ref long clipInfoId, ClipInfo.ApplicationTypes applicationType)
         {
             AuthAppResult result = m_eventManager.AddClip(parentFolderId, uiType, ref clipInfoId);
-            if (result.IsResultSuccess && applicationType != ClipInfo.ApplicationTypes.NONE)
+            if (result.IsResultSuccess && applicationType != ClipInfo.ApplicationTypes.Unknown)
             {
                 result = m_eventManager.SetApplicationType(clipInfoId, uiType, applicationType);
             }
@@ -275,15 +270,15 @@ namespace QuareTor.Library.ASBD_API
             IAssetObject assetObj = null;
             NaviCmdList cmdList = null;
 
-            if (objType == ObjectType.MO)
+            if (objType == ObjectType.MovieObject)
             {
                 assetObj = (IAssetObject)m_projectManager.GetMovieObject(objectId);
                 MovieObject movieObj = (MovieObject)assetObj;
                 cmdList = movieObj.NaviCmdList;
             }
-            else if (objType == ObjectType.BUTTON)
+            else if (objType == ObjectType.IGButton)
             {
-                assetObj = (IAssetObject)m_projectManager.GetAsset(objectId, ObjectType.BUTTON);
+                assetObj = (IAssetObject)m_projectManager.GetAsset(objectId, ObjectType.IGButton);
                 Button button = (Button)assetObj;
                 cmdList = button.NaviCmdList;
             }
@@ -347,7 +342,7 @@ namespace QuareTor.Library.ASBD_API
                 CmdLineInf lineInfo = cmdList.GetCmdLineInf(cmdId + 1);
                 cmdList.AddLabelInf(inlabelName, lineInfo.startCmdId);
 
-                result = m_eventManager.UpdateObject(assetObj, AuthAppUIType.BdProjectTree);
+                result = m_eventManager.UpdateObject(assetObj, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
             }
 
             return result;  
@@ -380,8 +375,8 @@ namespace QuareTor.Library.ASBD_API
                 // command indices. After the insert, the jump is re-resolved by that name to the
                 // label's new command id.
                 string label = null;
-                if (naviCmdType == NaviCmdType.GO_TO
-                    && operand1.OperandType == NaviCmdOperandType.VALUE_IMMEDIATE)
+                if (naviCmdType == NaviCmdType.GoTo
+                    && operand1.OperandType == NaviCmdOperandType.ImmediateValue)
                 {
                     LabelInf labelInf = null;
                     cmdList.GetLabelInf((int)operand1.Val, ref labelInf);
@@ -394,12 +389,12 @@ namespace QuareTor.Library.ASBD_API
                 if( m_bCmdCompGPR == true )
                 {
                     NaviCmdOperand goTomp = new NaviCmdOperand();
-                    goTomp.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+                    goTomp.OperandType = NaviCmdOperandType.GPR;
                     goTomp.Val = m_GPRId;
                     NaviCmdOperand jumpomp = new NaviCmdOperand();
-                    jumpomp.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+                    jumpomp.OperandType = NaviCmdOperandType.ImmediateValue;
                     jumpomp.Val = m_compareValue;
-                    result = cmdList.InsertNaviCmd(cmdId, m_compareType, goTomp, jumpomp);
+                    result = cmdList.InsertNaviCmd(cmdId, (NaviCmdType)m_compareType, goTomp, jumpomp);
                     m_bCmdCompGPR = false;
                     if(! result.IsResultSuccess )
                     {
@@ -419,7 +414,7 @@ namespace QuareTor.Library.ASBD_API
                 if (result.IsResultSuccess)
                 {
                     // update goto id
-                    if (naviCmdType == NaviCmdType.GO_TO && operand1.OperandType == NaviCmdOperandType.VALUE_IMMEDIATE)
+                    if (naviCmdType == NaviCmdType.GoTo && operand1.OperandType == NaviCmdOperandType.ImmediateValue)
                     {
                         LabelInf labelInf = null;
                         cmdList.GetLabelInf(label, ref labelInf);
@@ -434,7 +429,7 @@ namespace QuareTor.Library.ASBD_API
                         m_bSetLabel = false;
                     }
 
-                    result = m_eventManager.UpdateObject(assetObj, AuthAppUIType.BdProjectTree);
+                    result = m_eventManager.UpdateObject(assetObj, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
                 }
             }
 
@@ -455,31 +450,31 @@ namespace QuareTor.Library.ASBD_API
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             ObjectType objectType = m_projectManager.GetObjectType(assetobjectId);
-            if (objectType == ObjectType.None)
+            if (objectType == ObjectType.Unknown)
             {
                 return result;
             }
 
             ScenarioUnitObjectInfo scenarioUnitObjectInfo = new ScenarioUnitObjectInfo(objectType,
-                assetobjectId, ObjectType.None, -1, 0, 0, bextend);
+                assetobjectId, ObjectType.Unknown, -1, 0, 0, bextend);
             result = m_eventManager.SetScenarioUnitObjectInfo(scenarioUnitObjectInfo, false, false);
 
             if (bsetparent == true)
             {
                 IAssetObject parentobj = null;
                 // Top menu and first playback are registered without a parent entry.
-                if (objectType != ObjectType.TOP_MENU && objectType != ObjectType.FIRST_PLAYBACK)
+                if (objectType != ObjectType.TopMenu && objectType != ObjectType.FirstPlayback)
                 {
-                    if ( objectType == ObjectType.MO )
+                    if ( objectType == ObjectType.MovieObject )
                     {
                         parentobj = (IAssetObject)m_projectManager.GetMovieObject(assetobjectId);
                     }
-                    else if ( objectType == ObjectType.PLAYLIST )
+                    else if ( objectType == ObjectType.PlayList )
                     {
                         parentobj = (IAssetObject)m_projectManager.GetPlayList(assetobjectId);
                     }
 
-                    else if ( objectType == ObjectType.PLAYITEM )
+                    else if ( objectType == ObjectType.PlayItem )
                     {
                         parentobj = (IAssetObject)m_projectManager.GetPlayItem(assetobjectId);
                     }
@@ -506,7 +501,7 @@ namespace QuareTor.Library.ASBD_API
         {
 
             ObjectType objectType = m_projectManager.GetObjectType(ID);
-            if (objectType == ObjectType.TOP_MENU)
+            if (objectType == ObjectType.TopMenu)
             {
                 TopMenu topMenu = (TopMenu)m_projectManager.GetTopMenu();
                 if (topMenu != null)
@@ -514,7 +509,7 @@ namespace QuareTor.Library.ASBD_API
                     return topMenu.BDID;
                 }
             }
-            else if (objectType == ObjectType.FIRST_PLAYBACK)
+            else if (objectType == ObjectType.FirstPlayback)
             {
                 FirstPlayback firstPlayback = (FirstPlayback)m_projectManager.GetFirstPlayback();
                 if (firstPlayback != null)
@@ -553,51 +548,44 @@ namespace QuareTor.Library.ASBD_API
             object result = null;
             switch (objectType)
             {
-                case ObjectType.FOLDER: result = m_projectManager.GetFolder(inObjectId); break;
-                case ObjectType.VIDEO_STREAM: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.MPEG_VIDEO: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_STREAM: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_STREAM: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.AUDIO_STREAM: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PNG_IMAGE_SET: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PNG_STILL_IMAGE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.JPEG_STILL_IMAGE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.Folder: result = m_projectManager.GetFolder(inObjectId); break;
+                case ObjectType.Video: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.PG: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IG: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.Audio: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.StillImage: result = m_projectManager.GetAsset(inObjectId, objectType); break;
 
-                case ObjectType.IG_PG_STREAM_REF: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.INTERACTIVE_COMPOSITION: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.BUTTON_PAGE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_EPOCH: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_DISPLAY_SET: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_PALETTE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_PAGE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_BUTTON_OVERLAP_GROUP: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_BUTTON: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_EFFECT_SEQUENCE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_EFFECT: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_WINDOW: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.IG_COMPOSITION_OBJECT: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_EPOCH: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_DISPLAY_SET: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_PALETTE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_OBJECT: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_PAGE: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_WINDOW: result = m_projectManager.GetAsset(inObjectId, objectType); break;
-                case ObjectType.PG_COMPOSITION_OBJECT: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.StreamRef: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IG_ICS: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGPage: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGEpoch: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGDisplaySet: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGPGPalette: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGButtonOverlapGroup: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGButton: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGEffectSequence: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGEffect: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGPGWindow: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGPGCompositionObject: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.PGEpoch: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.PGDisplaySet: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.IGPGObject: result = m_projectManager.GetAsset(inObjectId, objectType); break;
+                case ObjectType.PGPage: result = m_projectManager.GetAsset(inObjectId, objectType); break;
 
-                case ObjectType.PLAYLIST: result = m_projectManager.GetPlayList(inObjectId); break;
-                case ObjectType.PLAYITEM: result = m_projectManager.GetPlayItem(inObjectId); break;
-                case ObjectType.TITLE: result = m_projectManager.GetTitle(inObjectId); break;
-                case ObjectType.MO: result = m_projectManager.GetMovieObject(inObjectId); break;
-                case ObjectType.SUBPATH: result = m_projectManager.GetSubPath(inObjectId); break;
-                case ObjectType.SUBPLAYITEM: result = m_projectManager.GetSubPlayItem(inObjectId); break;
-                case ObjectType.PLAYLIST_MARK: result = m_projectManager.GetPLMark(inObjectId); break;
-                case ObjectType.NAVI_CMDLIST: result = m_projectManager.GetNaviCmdList(inObjectId); break;
-                case ObjectType.FIRST_PLAYBACK: result = m_projectManager.GetFirstPlayback(); break;
-                case ObjectType.TOP_MENU: result = m_projectManager.GetTopMenu(); break;
+                case ObjectType.PlayList: result = m_projectManager.GetPlayList(inObjectId); break;
+                case ObjectType.PlayItem: result = m_projectManager.GetPlayItem(inObjectId); break;
+                case ObjectType.Title: result = m_projectManager.GetTitle(inObjectId); break;
+                case ObjectType.MovieObject: result = m_projectManager.GetMovieObject(inObjectId); break;
+                case ObjectType.SubPath: result = m_projectManager.GetSubPath(inObjectId); break;
+                case ObjectType.SubPlayItem: result = m_projectManager.GetSubPlayItem(inObjectId); break;
+                case ObjectType.PlayListMarkData: result = m_projectManager.GetPLMark(inObjectId); break;
+                case ObjectType.NaviCmdList: result = m_projectManager.GetNaviCmdList(inObjectId); break;
+                case ObjectType.FirstPlayback: result = m_projectManager.GetFirstPlayback(); break;
+                case ObjectType.TopMenu: result = m_projectManager.GetTopMenu(); break;
 
-                case ObjectType.BDJ_OBJECT: result = m_projectManager.GetBDJObject(inObjectId); break;
-                case ObjectType.JAR: result = m_projectManager.GetJarByBDID(inObjectId); break;
-                case ObjectType.CLIP_INFO: result = m_projectManager.GetClipInfo(inObjectId); break;
+                case ObjectType.BDJObject: result = m_projectManager.GetBDJObject(inObjectId); break;
+                case ObjectType.Jar: result = m_projectManager.GetJarByBDID(inObjectId); break;
+                case ObjectType.ClipInfo: result = m_projectManager.GetClipInfo(inObjectId); break;
 
             }
             return result;
@@ -620,8 +608,8 @@ namespace QuareTor.Library.ASBD_API
             }
             // HDMV and BD-J clips treat video as secondary only if the clip already has video. MVC
             // is always secondary, BDY never is, and any other application type is an error.
-            if ((targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDAV_HDMV) ||
-            (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDAV_BDJ))
+            if ((targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication) ||
+            (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.MovieApplication))
             {
                 if (targetClipInfo.HasVideoStream)
                 {
@@ -632,11 +620,11 @@ namespace QuareTor.Library.ASBD_API
                     refIsSecVideo = false;
                 }
             }
-            else if (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDAV_MVC)
+            else if (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath)
             {
                 refIsSecVideo = true;
             }
-            else if (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.BDY)
+            else if (targetClipInfo.ApplicationType == ClipInfo.ApplicationTypes.TimebaseSlideshow)
             {
                 refIsSecVideo = false;
             }
@@ -709,7 +697,7 @@ namespace QuareTor.Library.ASBD_API
            
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.NewProject(inFilePath, projectInfo,
-                AuthAppUIType.Invalid));
+                AuthAppUIType.BC_UNKNOWN));
         }
 
         /// <summary>
@@ -748,7 +736,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_Project_Close()
         {
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.CloseProject(AuthAppUIType.Invalid));
+                m_eventManager.CloseProject(AuthAppUIType.BC_UNKNOWN));
         }
 
         /// <summary>
@@ -792,25 +780,25 @@ namespace QuareTor.Library.ASBD_API
             
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            IAssetObject targetObj = (IAssetObject)m_projectManager.GetAsset(inAssetId, ObjectType.None);
+            IAssetObject targetObj = (IAssetObject)m_projectManager.GetAsset(inAssetId, ObjectType.Unknown);
             if (targetObj == null)
             {
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
             switch (targetObj.ObjectType)
             {
-                case ObjectType.VIDEO_STREAM:
+                case ObjectType.Video:
                     VideoAsset targetDialogObj = (VideoAsset)targetObj;
                     ClosedCaptionInfoStruct struClosedCaptionInfo = targetDialogObj.ClosedCaptionInfo;
                     struClosedCaptionInfo.Lauguage = inLanguage;
                     targetDialogObj.ClosedCaptionInfo = struClosedCaptionInfo;
-                    result = m_eventManager.UpdateObject(targetDialogObj, AuthAppUIType.PGDisplaySetGrid);
+                    result = m_eventManager.UpdateObject(targetDialogObj, AuthAppUIType.UI_TYPE_PG);
                     break;
 
-                case ObjectType.AUDIO_STREAM:
+                case ObjectType.Audio:
                     AudioAsset targetAudioObj = (AudioAsset)targetObj;
                     targetAudioObj.LanguageCode = inLanguage;
-                    result = m_eventManager.UpdateObject(targetAudioObj, AuthAppUIType.PGDisplaySetGrid);
+                    result = m_eventManager.UpdateObject(targetAudioObj, AuthAppUIType.UI_TYPE_PG);
                     break;
             }
             return ErrorCodeConverter.CovErrorAppResult(result);
@@ -835,7 +823,7 @@ namespace QuareTor.Library.ASBD_API
             }
 
             result = m_eventManager.RenameObject(targetObj, inName,
-                AuthAppUIType.ProjectTreeView);
+                AuthAppUIType.UI_TYPE_TREE_DATA);
 
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -856,14 +844,14 @@ namespace QuareTor.Library.ASBD_API
 
             if (ASBD_Error.Success == result)
             {
-                IAssetObject assetObject = (IAssetObject)m_projectManager.GetAsset(outMediaId, ObjectType.VIDEO_STREAM);
+                IAssetObject assetObject = (IAssetObject)m_projectManager.GetAsset(outMediaId, ObjectType.Video);
                 if (assetObject != null)
                 {
                     VideoAsset videoAsset = (VideoAsset)assetObject;
-                    videoAsset.VideoType = inVideoType;
+                    videoAsset.VideoType = (QuareTor.Objects.Asset.VideoType)inVideoType;
                     result = ErrorCodeConverter.CovErrorAppResult(
                         m_eventManager.UpdateObject(videoAsset,
-                            AuthAppUIType.PGDisplaySetGrid));
+                            AuthAppUIType.UI_TYPE_PG));
                 }
             }
             return result;
@@ -901,7 +889,7 @@ namespace QuareTor.Library.ASBD_API
             if (true == File.Exists(muiPath))
             {
                 result = m_eventManager.AddAsset(inParentId, muiPath,
-                    AuthAppUIType.Invalid, ref outMediaId,
+                    AuthAppUIType.BC_UNKNOWN, ref outMediaId,
                     new DataTypeResolveEventHandler(DataTypeResolve));
                 // -2 in outMediaId tells the caller the asset exists with a different data type,
                 // separately from the error code.
@@ -926,7 +914,7 @@ namespace QuareTor.Library.ASBD_API
         {
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.AddAsset(inParentId, inFilePath,
-                AuthAppUIType.Invalid, ref outAssetId,
+                AuthAppUIType.BC_UNKNOWN, ref outAssetId,
                 null));
 
         }
@@ -942,7 +930,7 @@ namespace QuareTor.Library.ASBD_API
             // The title is created with its movie object. That object's id is returned and
             // registered as a scenario unit.
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-            result = m_eventManager.AddTitle(true, AuthAppUIType.NaviCmdEditor, ref outTitleId);
+            result = m_eventManager.AddTitle(true, AuthAppUIType.UI_TYPE_NAVICOMMAND, ref outTitleId);
             Title title = (Title)m_projectManager.GetTitle(outTitleId);
             outTitleMOId = title.MO.ID;
             WriteScenarioUnitObjectInfo(outTitleMOId, false, true);
@@ -962,11 +950,11 @@ namespace QuareTor.Library.ASBD_API
             // An id of -1 creates the movie object with no parent.
             if (inParentObjectId == -1)
             {
-                result = m_eventManager.AddMovieObject(AuthAppUIType.NaviCmdEditor, ref outMovieObjectId);
+                result = m_eventManager.AddMovieObject(AuthAppUIType.UI_TYPE_NAVICOMMAND, ref outMovieObjectId);
             }
             else
             {
-                result = m_eventManager.AddMovieObject(inParentObjectId, AuthAppUIType.NaviCmdEditor, ref outMovieObjectId);
+                result = m_eventManager.AddMovieObject(inParentObjectId, AuthAppUIType.UI_TYPE_NAVICOMMAND, ref outMovieObjectId);
             }
 
             if (result.IsResultSuccess)
@@ -991,28 +979,28 @@ namespace QuareTor.Library.ASBD_API
             // Error without a change.
             switch (objectType)
             {
-                case ObjectType.FIRST_PLAYBACK:
+                case ObjectType.FirstPlayback:
                     FirstPlayback fp = (FirstPlayback)m_projectManager.GetFirstPlayback();
                     if (fp != null)
                     {
-                        fp.TitlePalybackType = titlePlaybackType;
-                        result = m_eventManager.UpdateObject(fp, AuthAppUIType.BdProjectTree);
+                        fp.TitlePalybackType = (QuareTor.Objects.BD.TitlePlaybackType)titlePlaybackType;
+                        result = m_eventManager.UpdateObject(fp, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
                     }
                     break;
-                case ObjectType.TOP_MENU:
+                case ObjectType.TopMenu:
                     TopMenu tm = (TopMenu)m_projectManager.GetTopMenu();
                     if (tm != null)
                     {
-                        tm.TitlePalybackType = titlePlaybackType;
-                        result = m_eventManager.UpdateObject(tm, AuthAppUIType.BdProjectTree);
+                        tm.TitlePalybackType = (QuareTor.Objects.BD.TitlePlaybackType)titlePlaybackType;
+                        result = m_eventManager.UpdateObject(tm, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
                     }
                     break;
-                case ObjectType.TITLE:
+                case ObjectType.Title:
                     Title title = (Title)m_projectManager.GetTitle(inTitleId);
                     if (title != null)
                     {
-                        title.Title_playback_type = titlePlaybackType;
-                        result = m_eventManager.UpdateObject(title, AuthAppUIType.BdProjectTree);
+                        title.Title_playback_type = (QuareTor.Objects.BD.TitlePlaybackType)titlePlaybackType;
+                        result = m_eventManager.UpdateObject(title, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
                     }
                     break;
                 default:
@@ -1036,8 +1024,8 @@ namespace QuareTor.Library.ASBD_API
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            movieObject.Resume_intention_flag = inFlag;
-            result = m_eventManager.UpdateObject(movieObject, AuthAppUIType.PGDisplaySetGrid);
+            movieObject.Resume_intention_flag = (QuareTor.Objects.BD.ResumeIntentionFlag)inFlag;
+            result = m_eventManager.UpdateObject(movieObject, AuthAppUIType.UI_TYPE_PG);
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
 
@@ -1054,7 +1042,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_Project_NewIGAsset(long inParentId, UInt16 inVideoWidth, UInt16 inVideoHeight, VideoFrameRate inVideoFrameRate, string inLanguage, ref long outIGId)
         {
 
-            return ErrorCodeConverter.CovErrorAppResult(NewIGPGAsset(inParentId, ObjectType.IG_STREAM, inVideoWidth, inVideoHeight, inVideoFrameRate, inLanguage, ref outIGId));
+            return ErrorCodeConverter.CovErrorAppResult(NewIGPGAsset(inParentId, ObjectType.IG, inVideoWidth, inVideoHeight, inVideoFrameRate, inLanguage, ref outIGId));
         }
 
         /// <summary>
@@ -1070,7 +1058,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_Project_NewPGAsset(long inParentId, UInt16 inVideoWidth, UInt16 inVideoHeight, VideoFrameRate inVideoFrameRate, string inLanguage, ref long outPGId)
         {
 
-            return ErrorCodeConverter.CovErrorAppResult(NewIGPGAsset(inParentId, ObjectType.PG_STREAM, inVideoWidth, inVideoHeight, inVideoFrameRate, inLanguage, ref outPGId));
+            return ErrorCodeConverter.CovErrorAppResult(NewIGPGAsset(inParentId, ObjectType.PG, inVideoWidth, inVideoHeight, inVideoFrameRate, inLanguage, ref outPGId));
         }
 
         /// <summary>
@@ -1082,8 +1070,8 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IG_NewEpoch(long inIGId, ref long outEpochId)
         {
 
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IG_EPOCH,
-                CodingType.NONE, inIGId, AuthAppUIType.ProjectTreeView, ref outEpochId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGEpoch,
+                CodingType.Unknown, inIGId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outEpochId));
         }
 
         /// <summary>
@@ -1099,15 +1087,15 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IG_NewDisplaySet(long inEpochId, string inPts, string inPtsSelectionTO, string inPtsCompositionTO,
             EpochFlag inEpochFlag, ref long outDespSetId)
         {
-            AuthAppResult result = AddVirtualAsset(ObjectType.IG_DISPLAY_SET, CodingType.NONE, inEpochId, AuthAppUIType.ProjectTreeView, ref outDespSetId);
+            AuthAppResult result = AddVirtualAsset(ObjectType.IGDisplaySet, CodingType.Unknown, inEpochId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outDespSetId);
             long igId = 0;
             if (result.IsResultSuccess)
             {
                 // The epoch's parent is the IG stream, whose frame rate sets the timecode mode for
                 // all three time strings.
-                m_projectManager.GetParentID(inEpochId, ref igId); // cannot result a fail in here
-                IGAsset igGraph = (IGAsset)m_projectManager.GetAsset(igId, ObjectType.IG_STREAM);
-                IGDisplaySet displaySet = (IGDisplaySet)m_projectManager.GetAsset(outDespSetId, ObjectType.IG_DISPLAY_SET);
+                m_projectManager.GetParentID(inEpochId, out igId); // cannot result a fail in here
+                IGAsset igGraph = (IGAsset)m_projectManager.GetAsset(igId, ObjectType.IG);
+                IGDisplaySet displaySet = (IGDisplaySet)m_projectManager.GetAsset(outDespSetId, ObjectType.IGDisplaySet);
                 if (igGraph == null || displaySet == null)
                 {
                     result.Code = AuthAppResultCode.Error;
@@ -1125,8 +1113,8 @@ namespace QuareTor.Library.ASBD_API
                 displaySet.SetPts(igGraph.FrameRate, timeConvertPts.PTSClock);
                 displaySet.SetSelectionTimeoutPts(igGraph.FrameRate, timeConvertSelectionTO.PTSClock);
                 displaySet.SetCompositionTimeoutPts(igGraph.FrameRate, timeConvertCompositionTO.PTSClock);
-                displaySet.EpochFlag = inEpochFlag;
-                m_eventManager.UpdateObject(displaySet, AuthAppUIType.PGDisplaySetGrid);
+                displaySet.EpochFlag = (QuareTor.Objects.Asset.EpochFlag)inEpochFlag;
+                m_eventManager.UpdateObject(displaySet, AuthAppUIType.UI_TYPE_PG);
             }
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -1139,8 +1127,8 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outPaletteId">out palette ID</param>
         public ASBD_Error ASBD_IG_NewPalette(long inDisplaySetId, ref long outPaletteId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IG_PALETTE,
-                CodingType.NONE, inDisplaySetId, AuthAppUIType.ProjectTreeView, ref outPaletteId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGPGPalette,
+                CodingType.Unknown, inDisplaySetId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outPaletteId));
         }
 
         /// <summary>
@@ -1151,8 +1139,8 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outPageId">out page ID</param>
         public ASBD_Error ASBD_IG_NewPage(long inDeisplaySetId, ref long outPageId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IG_PAGE,
-                CodingType.NONE, inDeisplaySetId, AuthAppUIType.ProjectTreeView, ref outPageId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGPage,
+                CodingType.Unknown, inDeisplaySetId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outPageId));
         }
 
         /// <summary>
@@ -1163,8 +1151,8 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outBOGId">out BOG ID</param>
         public ASBD_Error ASBD_IG_NewButtonOverlapGroup(long inPageId, ref long outBOGId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IG_BUTTON_OVERLAP_GROUP,
-                CodingType.NONE, inPageId, AuthAppUIType.ProjectTreeView, ref outBOGId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGButtonOverlapGroup,
+                CodingType.Unknown, inPageId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outBOGId));
         }
 
         /// <summary>
@@ -1175,8 +1163,8 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outButtonId">out BOG ID</param>
         public ASBD_Error ASBD_IG_NewButton(long inBOGId, ref long outButtonId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IG_BUTTON,
-                CodingType.NONE, inBOGId, AuthAppUIType.ProjectTreeView, ref outButtonId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGButton,
+                CodingType.Unknown, inBOGId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outButtonId));
         }
 
 
@@ -1191,13 +1179,13 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGButton_SetPosition(long inIGId, long inButtonId,
             UInt16 inHorizontalPos, UInt16 inVerticalPos)
         {
-            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG_STREAM);
+            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG);
             if (igAsset == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             if (button == null)
             {
                 return ASBD_Error.Error;
@@ -1209,7 +1197,7 @@ namespace QuareTor.Library.ASBD_API
                 igAsset.VideoHeight);
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.UpdateObject(button,
-                AuthAppUIType.IGButtonGrid));
+                AuthAppUIType.UI_TYPE_IG));
         }
 
         /// <summary>
@@ -1225,13 +1213,13 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGButton_SetNeigbor(long inIGId, long inButtonId,
             long inUpBtnId, long inDownBtnId, long inLeftBtnId, long inRightBtnId)
         {
-            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG_STREAM);
+            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG);
             if (igAsset == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             if (button == null)
             {
                 return ASBD_Error.Error;
@@ -1241,22 +1229,22 @@ namespace QuareTor.Library.ASBD_API
             Button tempButton = null;
             // Neighbor ids that do not resolve to a button leave that direction unchanged instead
             // of clearing it.
-            tempButton = (Button)m_projectManager.GetAsset(inUpBtnId, ObjectType.IG_BUTTON);
+            tempButton = (Button)m_projectManager.GetAsset(inUpBtnId, ObjectType.IGButton);
             if (tempButton != null)
             {
                 nei.UpperButtonRef = tempButton;
             }
-            tempButton = (Button)m_projectManager.GetAsset(inDownBtnId, ObjectType.IG_BUTTON);
+            tempButton = (Button)m_projectManager.GetAsset(inDownBtnId, ObjectType.IGButton);
             if (tempButton != null)
             {
                 nei.LowerButtonRef = tempButton;
             }
-            tempButton = (Button)m_projectManager.GetAsset(inLeftBtnId, ObjectType.IG_BUTTON);
+            tempButton = (Button)m_projectManager.GetAsset(inLeftBtnId, ObjectType.IGButton);
             if (tempButton != null)
             {
                 nei.LeftButtonRef = tempButton;
             }
-            tempButton = (Button)m_projectManager.GetAsset(inRightBtnId, ObjectType.IG_BUTTON);
+            tempButton = (Button)m_projectManager.GetAsset(inRightBtnId, ObjectType.IGButton);
             if (tempButton != null)
             {
                 nei.RightButtonRef = tempButton;
@@ -1265,7 +1253,7 @@ namespace QuareTor.Library.ASBD_API
             button.SetNeigborInfo(nei);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(button, AuthAppUIType.IGButtonGrid));
+                m_eventManager.UpdateObject(button, AuthAppUIType.UI_TYPE_IG));
         }
         /// <summary>
         /// (AC162554-A4C1-41fb-BE1C-5BB3FBE8CF32)
@@ -1278,13 +1266,13 @@ namespace QuareTor.Library.ASBD_API
             long inButtonId,
             UInt16 inSelectedValue)
         {
-            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG_STREAM);
+            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG);
             if (igAsset == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             if (button == null)
             {
                 return ASBD_Error.Error;
@@ -1293,7 +1281,7 @@ namespace QuareTor.Library.ASBD_API
             button.ButtonNumericSelectValue = inSelectedValue;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(button, AuthAppUIType.IGButtonGrid));
+                m_eventManager.UpdateObject(button, AuthAppUIType.UI_TYPE_IG));
         }
 
         /// <summary>
@@ -1306,13 +1294,13 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGButton_SetAutoAction(long inIGId, long inButtonId,
             bool inAutoAction)
         {
-            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG_STREAM);
+            IGAsset igAsset = (IGAsset)m_projectManager.GetAsset(inIGId, ObjectType.IG);
             if (igAsset == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             if (button == null)
             {
                 return ASBD_Error.Error;
@@ -1320,15 +1308,15 @@ namespace QuareTor.Library.ASBD_API
 
             if (inAutoAction == true)
             {
-                button.AutoActionFlag = AutoActionFlagType.ENABLE;
+                button.AutoActionFlag = AutoActionFlagType.Automatically;
             }
             else
             {
-                button.AutoActionFlag = AutoActionFlagType.DISABLE;
+                button.AutoActionFlag = AutoActionFlagType.NonAutomatically;
             }
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(button, AuthAppUIType.IGButtonGrid));
+                m_eventManager.UpdateObject(button, AuthAppUIType.UI_TYPE_IG));
         }
 
         /// <summary>
@@ -1340,13 +1328,13 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGPage_SetPalette(long inPageId,
             long inPaletteId)
         {
-            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IG_PAGE);
+            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IGPage);
             if (igPage == null)
             {
                 return ASBD_Error.Error;
             }
 
-            IGPGPalette palette = (IGPGPalette)m_projectManager.GetAsset(inPaletteId, ObjectType.IG_PALETTE);
+            IGPGPalette palette = (IGPGPalette)m_projectManager.GetAsset(inPaletteId, ObjectType.IGPGPalette);
             // A palette id that does not resolve leaves the current palette, but the page is still
             // saved.
             if (palette != null)
@@ -1355,7 +1343,7 @@ namespace QuareTor.Library.ASBD_API
             }
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(igPage, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(igPage, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1367,18 +1355,18 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGPage_SetSelectedButton(long inPageId,
             long inButtonId)
         {
-            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IG_PAGE);
+            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IGPage);
             if (igPage == null)
             {
                 return ASBD_Error.Error;
             }
 
             // An id that resolves to no button is stored as null, which clears the reference.
-            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             igPage.SelectedButtonRef = igButton;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(igPage, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(igPage, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1390,17 +1378,17 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_IGPage_SetActivatedButton(long inPageId,
             long inButtonId)
         {
-            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IG_PAGE);
+            IGPage igPage = (IGPage)m_projectManager.GetAsset(inPageId, ObjectType.IGPage);
             if (igPage == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             igPage.ActivatedButtonRef = igButton;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(igPage, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(igPage, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1413,17 +1401,17 @@ namespace QuareTor.Library.ASBD_API
             long inButtonId)
         {
             ButtonOverlapGroup bog =
-                (ButtonOverlapGroup)m_projectManager.GetAsset(inBogId, ObjectType.IG_BUTTON_OVERLAP_GROUP);
+                (ButtonOverlapGroup)m_projectManager.GetAsset(inBogId, ObjectType.IGButtonOverlapGroup);
             if (bog == null)
             {
                 return ASBD_Error.Error;
             }
 
-            Button defaultButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button defaultButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             bog.DefaultValidButtonRef = defaultButton;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(bog, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(bog, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1440,10 +1428,10 @@ namespace QuareTor.Library.ASBD_API
             YUVPalette yuvPalette = new YUVPalette();
             PngAsset pngAsset = new PngAsset(0, null, false, inFilePath);
             pngAsset.ReadFile(inFilePath);
-            pngAsset.ColorMode = ColorMode.YcbCr;
-            pngAsset.GetPaletteData(ref yuvPalette);
+            pngAsset.ColorMode = ColorMode.ITUR_BT709;
+            pngAsset.GetPaletteData(out yuvPalette);
 
-            IGPGPalette igPalette = (IGPGPalette)m_projectManager.GetAsset(inPaletteId, ObjectType.IG_PALETTE);
+            IGPGPalette igPalette = (IGPGPalette)m_projectManager.GetAsset(inPaletteId, ObjectType.IGPGPalette);
             if (igPalette == null)
             {
                 return ASBD_Error.Error;
@@ -1451,7 +1439,7 @@ namespace QuareTor.Library.ASBD_API
 
             igPalette.YUVPalette = yuvPalette;
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(igPalette, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(igPalette, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1463,13 +1451,13 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inButtonState">State</param>
         public ASBD_Error ASBD_IGButton_AddImage(long inButtonId, long inImageId, ButtonState inButtonState)
         {
-            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             if (igButton == null)
             {
                 return ASBD_Error.Error;
             }
 
-            StillImage lObject = (StillImage)m_projectManager.GetAsset(inImageId, ObjectType.PNG_STILL_IMAGE);
+            StillImage lObject = (StillImage)m_projectManager.GetAsset(inImageId, ObjectType.StillImage);
             if (lObject != null)
             {
                 switch (inButtonState)
@@ -1486,7 +1474,7 @@ namespace QuareTor.Library.ASBD_API
                 }
             }
             return ErrorCodeConverter.CovErrorAppResult(
-                m_eventManager.UpdateObject(igButton, AuthAppUIType.PGDisplaySetGrid));
+                m_eventManager.UpdateObject(igButton, AuthAppUIType.UI_TYPE_PG));
         }
 
         /// <summary>
@@ -1498,12 +1486,12 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outWindowId"></param>     
         public ASBD_Error ASBD_PG_NewEpoch(long inPGId, ref long outEpochId, ref long outWindowId)
         {
-            AuthAppResult result = AddVirtualAsset(ObjectType.PG_EPOCH,
-                CodingType.NONE, inPGId, AuthAppUIType.ProjectTreeView, ref outEpochId);
+            AuthAppResult result = AddVirtualAsset(ObjectType.PGEpoch,
+                CodingType.Unknown, inPGId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outEpochId);
             if (result.IsResultSuccess)
             {
                 // A new epoch comes with one window. Its id is returned from index 0.
-                PGEpoch pgEpoch = (PGEpoch)m_projectManager.GetAssetWithInstance(outEpochId, ObjectType.PG_EPOCH, 1);
+                PGEpoch pgEpoch = (PGEpoch)m_projectManager.GetAssetWithInstance(outEpochId, ObjectType.PGEpoch, 1);
                 Window window = (Window)pgEpoch.Windows[0];
                 outWindowId = window.ID;
             }
@@ -1523,18 +1511,18 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_PG_NewDisplaySet(long inEpochId, string inStartTime,
             string inEndTime, string inPaletteFilePath, EpochFlag inEpochFlag, ref long outDispId)
         {
-            AuthAppResult result = AddVirtualAsset(ObjectType.PG_DISPLAY_SET, CodingType.NONE,
-                inEpochId, AuthAppUIType.ProjectTreeView, ref outDispId);
+            AuthAppResult result = AddVirtualAsset(ObjectType.PGDisplaySet, CodingType.Unknown,
+                inEpochId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outDispId);
             long pgId = 0;
             if (result.IsResultSuccess)
             {
-                m_projectManager.GetParentID(inEpochId, ref pgId); // cannot result a fail in here
+                m_projectManager.GetParentID(inEpochId, out pgId); // cannot result a fail in here
                 PGDisplaySet displaySet = (PGDisplaySet)m_projectManager.GetAssetWithInstance(outDispId,
-                    ObjectType.PG_DISPLAY_SET, 1);
+                    ObjectType.PGDisplaySet, 1);
                 // The PG stream is found upstream of the page, and its frame rate turns the time
                 // strings into PTS.
                 PGAsset pgGraph = m_projectManager.GetUpstreamAssetObject(displaySet.Page.ID,
-                    ObjectType.PG_OBJECT, ObjectType.PG_STREAM) as PGAsset;
+                    ObjectType.IGPGObject, ObjectType.PG) as PGAsset;
                 if (pgGraph == null || displaySet == null)
                 {
                     result.Code = AuthAppResultCode.Error;
@@ -1549,21 +1537,21 @@ namespace QuareTor.Library.ASBD_API
 
                 displaySet.Page.StartTime = timeConvertStartTime.PTSClock;
                 displaySet.Page.EndTime = timeConvertEndTime.PTSClock;
-                m_eventManager.UpdateObject(displaySet.Page, AuthAppUIType.PGDisplaySetGrid);
+                m_eventManager.UpdateObject(displaySet.Page, AuthAppUIType.UI_TYPE_PG);
                 // Changing a page's times requires the PG stream's overall start and end times to
                 // be refreshed.
-                m_eventManager.UpdatePGStartEndTime(pgGraph, AuthAppUIType.PGDisplaySetGrid);
+                m_eventManager.UpdatePGStartEndTime(pgGraph, AuthAppUIType.UI_TYPE_PG);
 
                 YUVPalette yuvPalette = new YUVPalette();
                 PngAsset pngAsset = new PngAsset(0, null, false, inPaletteFilePath);
                 pngAsset.ReadFile(inPaletteFilePath);
-                pngAsset.ColorMode = ColorMode.YcbCr;
-                pngAsset.GetPaletteData(ref yuvPalette);
+                pngAsset.ColorMode = ColorMode.ITUR_BT709;
+                pngAsset.GetPaletteData(out yuvPalette);
 
                 displaySet.PaletteRef.YUVPalette = yuvPalette;
-                m_eventManager.UpdateObject(displaySet.PaletteRef, AuthAppUIType.PGDisplaySetGrid);
-                displaySet.EpochFlag = inEpochFlag;
-                m_eventManager.UpdateObject(displaySet, AuthAppUIType.PGDisplaySetGrid);
+                m_eventManager.UpdateObject(displaySet.PaletteRef, AuthAppUIType.UI_TYPE_PG);
+                displaySet.EpochFlag = (QuareTor.Objects.Asset.EpochFlag)inEpochFlag;
+                m_eventManager.UpdateObject(displaySet, AuthAppUIType.UI_TYPE_PG);
             }
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -1576,8 +1564,8 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outWindowId">out displayset ID</param>       
         public ASBD_Error ASBD_PG_NewWindow(long inEpochId, ref long outWindowId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.PG_WINDOW,
-                CodingType.NONE, inEpochId, AuthAppUIType.ProjectTreeView, ref outWindowId));
+            return ErrorCodeConverter.CovErrorAppResult(AddVirtualAsset(ObjectType.IGPGWindow,
+                CodingType.Unknown, inEpochId, AuthAppUIType.UI_TYPE_TREE_DATA, ref outWindowId));
         }
 
         /// <summary>
@@ -1591,14 +1579,14 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_PG_NewCompositionObjectAsset(long inDispId, long inImageId, long inWindowId, ref long outCompositionId)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-            PGDisplaySet displaySet = (PGDisplaySet)m_projectManager.GetAssetWithInstance(inDispId, ObjectType.PG_DISPLAY_SET, 1);
+            PGDisplaySet displaySet = (PGDisplaySet)m_projectManager.GetAssetWithInstance(inDispId, ObjectType.PGDisplaySet, 1);
             if (displaySet == null || displaySet.PaletteRef == null)
             {
                 result.Code = AuthAppResultCode.Error;
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            StillImage stillImg = (StillImage)m_projectManager.GetAsset(inImageId, ObjectType.PNG_STILL_IMAGE);
+            StillImage stillImg = (StillImage)m_projectManager.GetAsset(inImageId, ObjectType.StillImage);
             if (stillImg == null)
             {
                 result.Code = AuthAppResultCode.Error;
@@ -1609,10 +1597,10 @@ namespace QuareTor.Library.ASBD_API
             // and is added only if the window resolves.
             object virtualObject = new object();
 
-            m_projectManager.NewAsset(ObjectType.PG_COMPOSITION_OBJECT, CodingType.PRESENTATIONGRAPHICS_STREAM, true, null, ref virtualObject);
+            m_projectManager.NewAsset(ObjectType.IGPGCompositionObject, CodingType.PresentionGraphics, true, null, ref virtualObject);
             CompositionObject compObject = (CompositionObject)virtualObject;
             compObject.ObjectRef = stillImg;
-            compObject.WindowRef = (Window)m_projectManager.GetAsset(inWindowId, ObjectType.PG_WINDOW);
+            compObject.WindowRef = (Window)m_projectManager.GetAsset(inWindowId, ObjectType.IGPGWindow);
             if (compObject.WindowRef == null)
             {
                 result.Code = AuthAppResultCode.Error;
@@ -1625,7 +1613,7 @@ namespace QuareTor.Library.ASBD_API
             struCompositionPosition.VerticalPosition = rect.VerticalPosition;
             compObject.CompositionPosition = struCompositionPosition;            
            
-            result = m_eventManager.AddPGCompositionObject(inDispId, compObject, (UInt16)stillImg.Height, AuthAppUIType.PGCompositionObjectGrid);
+            result = m_eventManager.AddPGCompositionObject(inDispId, compObject, (UInt16)stillImg.Height, AuthAppUIType.UI_TYPE_PG);
             if (result.IsResultSuccess)
             {
                 outCompositionId = compObject.ID;
@@ -1648,12 +1636,12 @@ namespace QuareTor.Library.ASBD_API
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            PGAsset pgAsset = (PGAsset)m_projectManager.GetAssetWithInstance(inPGId, ObjectType.PG_STREAM, 1);
+            PGAsset pgAsset = (PGAsset)m_projectManager.GetAssetWithInstance(inPGId, ObjectType.PG, 1);
             if (pgAsset == null)
             {
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
-            CompositionObject compositionObject = (CompositionObject)m_projectManager.GetAsset(inCompositionId, ObjectType.PG_COMPOSITION_OBJECT);
+            CompositionObject compositionObject = (CompositionObject)m_projectManager.GetAsset(inCompositionId, ObjectType.IGPGCompositionObject);
             if (compositionObject == null)
             {
                 return ErrorCodeConverter.CovErrorAppResult(result);
@@ -1663,7 +1651,7 @@ namespace QuareTor.Library.ASBD_API
             struCompositionPosition.VerticalPosition = inVerticalPos;
             compositionObject.CompositionPosition = struCompositionPosition;
 
-            result = m_eventManager.UpdateObject(compositionObject, AuthAppUIType.PGDisplaySetGrid);
+            result = m_eventManager.UpdateObject(compositionObject, AuthAppUIType.UI_TYPE_PG);
 
             return ErrorCodeConverter.CovErrorAppResult(result);
 
@@ -1694,18 +1682,18 @@ namespace QuareTor.Library.ASBD_API
             }
 
             // Initialize
-            m_projectManager.InitRollbackInfo(ObjectType.None);
+            m_projectManager.InitRollbackInfo(ObjectType.Unknown);
 
             // Get Asset
-            object asset = m_projectManager.GetAsset(inIGPGId, ObjectType.None);
+            object asset = m_projectManager.GetAsset(inIGPGId, ObjectType.Unknown);
             ObjectType objType = ((IAssetObject)asset).ObjectType;
-            if (objType != ObjectType.IG_STREAM && objType != ObjectType.PG_STREAM)
+            if (objType != ObjectType.IG && objType != ObjectType.PG)
             {
                 m_result.Code = AuthAppResultCode.Error;
                 return ErrorCodeConverter.CovErrorAppResult(m_result);
             }
 
-            if (objType == ObjectType.PG_STREAM)
+            if (objType == ObjectType.PG)
             {
                 PGAsset pgAsset = asset as PGAsset;
                 // A PG whose children are not in the database is rebuilt from its elementary
@@ -1715,7 +1703,7 @@ namespace QuareTor.Library.ASBD_API
                 {
 
                     if (false == PGDecoder_NoDB.GetPGFromESFile(m_projectManager, inIGPGId,
-                        ref pgAsset).IsResultSuccess)
+                        out pgAsset).IsResultSuccess)
                     {
                         return ASBD_Error.Error;
                     }
@@ -1724,7 +1712,7 @@ namespace QuareTor.Library.ASBD_API
                 else if (null != pgAsset)
                 {
                     asset = m_projectManager.GetAssetWithInstance(inIGPGId,
-                        ObjectType.PG_STREAM, 4);
+                        ObjectType.PG, 4);
                     if (null == asset)
                     {
                         return ASBD_Error.Error;
@@ -1743,12 +1731,12 @@ namespace QuareTor.Library.ASBD_API
             string muiPath = graphAsset.FilePath + ".mui";
 
             Encoder encoder = null;
-            if (objType == ObjectType.IG_STREAM)
+            if (objType == ObjectType.IG)
             {
                 encoder = new IGEncoder(m_projectManager, (IGAsset)graphAsset,
                     graphAsset.FilePath, muiPath);
             }
-            else if (objType == ObjectType.PG_STREAM)
+            else if (objType == ObjectType.PG)
             {
                 encoder = new PGEncoder(m_projectManager, (PGAsset)graphAsset,
                     graphAsset.FilePath, muiPath);
@@ -1762,11 +1750,11 @@ namespace QuareTor.Library.ASBD_API
             encoder.NoticeResult += new NoticeResultHandler(NoticeResult);
 
             // Perform coding process
-            if (objType == ObjectType.IG_STREAM)
+            if (objType == ObjectType.IG)
             {
                 ((IGEncoder)encoder).Encode();
             }
-            else if (objType == ObjectType.PG_STREAM)
+            else if (objType == ObjectType.PG)
             {
                 ((PGEncoder)encoder).Encode();
             }
@@ -1799,7 +1787,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="outClipId"></param>
         public ASBD_Error ASBD_Project_NewClip(long inParentId, ApplicationTypes inApplicationType, ref long outClipId)
         {
-            return ErrorCodeConverter.CovErrorAppResult(NewClip(inParentId, AuthAppUIType.ClipInfoTreeView, ref outClipId, inApplicationType));
+            return ErrorCodeConverter.CovErrorAppResult(NewClip(inParentId, AuthAppUIType.UI_TYPE_CLIP, ref outClipId, (ClipInfo.ApplicationTypes)inApplicationType));
         }
 
         /// <summary>
@@ -1818,7 +1806,7 @@ namespace QuareTor.Library.ASBD_API
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            AbstractAsset muxAsset =m_projectManager.GetAsset(inAssetId, ObjectType.None) as AbstractAsset;
+            AbstractAsset muxAsset =m_projectManager.GetAsset(inAssetId, ObjectType.Unknown) as AbstractAsset;
             if (muxAsset == null)
             {
                 return ErrorCodeConverter.CovErrorAppResult(result);
@@ -1838,7 +1826,7 @@ namespace QuareTor.Library.ASBD_API
             bool IsSecVideo = false;
             // Only video assets are checked against the clip's application type before being
             // added.
-            if (m_projectManager.GetObjectType(inAssetId) == ObjectType.VIDEO_STREAM)
+            if (m_projectManager.GetObjectType(inAssetId) == ObjectType.Video)
             {
                 result = ConfirmRegistrationVideoType(inClipId, ref IsSecVideo);
                 if (result.Code == AuthAppResultCode.Error || result.Code == AuthAppResultCode.ErrClipInfoIDNotSet)
@@ -1846,7 +1834,7 @@ namespace QuareTor.Library.ASBD_API
                     return ErrorCodeConverter.CovErrorAppResult(result);
                 }
             }
-            result = m_eventManager.AddAssetToClip(clipInfo.ID, objType, inAssetId, mpNum, streamType, AuthAppUIType.ClipInfoTabView);
+            result = m_eventManager.AddAssetToClip(clipInfo.ID, objType, inAssetId, mpNum, streamType, AuthAppUIType.UI_TYPE_CLIP);
             
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -1877,14 +1865,14 @@ namespace QuareTor.Library.ASBD_API
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            VideoFrameRate frameRate;
+            QuareTor.Objects.Asset.VideoFrameRate frameRate;
             switch (assetObject.ObjectType)
             {
-                case ObjectType.VIDEO_STREAM:
+                case ObjectType.Video:
                     VideoAsset videoAsset = (VideoAsset)assetObject;
                     frameRate = videoAsset.FrameRateCode;
                     break;
-                case ObjectType.AUDIO_STREAM:
+                case ObjectType.Audio:
                     AudioAsset audioAsset = (AudioAsset)assetObject;
                     frameRate = audioAsset.FrameRate;
                     break;
@@ -1905,7 +1893,7 @@ namespace QuareTor.Library.ASBD_API
                 inIsSecVideo,
                 timeConvertOffsetTime.PTSClock,
                 timeConvertDurattionTime.PTSClock,
-                AuthAppUIType.ClipInfoTabView);
+                AuthAppUIType.UI_TYPE_CLIP);
 
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -1936,18 +1924,18 @@ namespace QuareTor.Library.ASBD_API
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            VideoFrameRate frameRate;
+            QuareTor.Objects.Asset.VideoFrameRate frameRate;
             switch (assetObject.ObjectType)
             {
-                case ObjectType.AUDIO_STREAM:
+                case ObjectType.Audio:
                     AudioAsset audioAsset = (AudioAsset)assetObject;
                     frameRate = audioAsset.FrameRate;
                     break;
-                case ObjectType.PG_STREAM:
+                case ObjectType.PG:
                     PGAsset pgOffset = (PGAsset)assetObject;
                     frameRate = pgOffset.FrameRate;
                     break;
-                case ObjectType.IG_STREAM:
+                case ObjectType.IG:
                     IGAsset igOffset = (IGAsset)assetObject;
                     frameRate = igOffset.FrameRate;
                     break;
@@ -1961,7 +1949,7 @@ namespace QuareTor.Library.ASBD_API
             timeConvertVideoOffsetTime.StringTimeCode = inVideoOffset;
             result = m_eventManager.SetEsOffsetTimeFromVideo(
                 inClipId, objType, inAssetId, inStreamIdx, false,
-                timeConvertVideoOffsetTime.PTSClock, AuthAppUIType.ClipInfoTabView);
+                timeConvertVideoOffsetTime.PTSClock, AuthAppUIType.UI_TYPE_CLIP);
 
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -1973,7 +1961,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inPlaylistId">PlayList Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewPlayPL(long inObjectId, long inPlaylistId)
         {
-            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MO)
+            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MovieObject)
             {
                 return ASBD_Error.Error;
             }
@@ -1982,10 +1970,10 @@ namespace QuareTor.Library.ASBD_API
             {
                 return ASBD_Error.Error;
             }
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (uint)playlist.BDID);
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (uint)playlist.BDID);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.PLAY_PL, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.PlayPL, operand, null));
         }
         
         /// <summary>
@@ -1996,7 +1984,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inPlayitemId">PlayItem Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewPlayPI(long inObjectId, long inPlayitemId)
         {
-            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MO)
+            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MovieObject)
             {
                 return ASBD_Error.Error;
             }
@@ -2009,11 +1997,11 @@ namespace QuareTor.Library.ASBD_API
             // not by object ids.
             int playlistID = GetNaviCmdPlayListID(playitem.ParentObjectID);
             int playitemIndex = m_projectManager.GetPlayItemIndexFromID(playitem.ParentObjectID, playitem.ID);
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)playlistID);
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)playitemIndex);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playlistID);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playitemIndex);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.PLAY_PI, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.PlayPLatPI, operand1, operand2));
         }
 
         /// <summary>
@@ -2024,7 +2012,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inPlaymarkId">PlayMark Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewPlayPM(long inObjectId, long inPlaymarkId)
         {
-            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MO)
+            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.MovieObject)
             {
                 return ASBD_Error.Error;
             }
@@ -2035,11 +2023,11 @@ namespace QuareTor.Library.ASBD_API
             }
             int playlistId = GetNaviCmdPlayListID(plMark.ParentObjectID);
             int plmarkId = m_projectManager.GetPlMarkIndexFromID(plMark.ParentObjectID, plMark.ID);
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)playlistId);
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)plmarkId);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playlistId);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)plmarkId);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.PLAY_PM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.PlayPLatMK, operand1, operand2));
         }
 
         /// <summary>
@@ -2051,10 +2039,10 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewCallTitle(long inObjectId, long inTitleId)
         {
             int targetTitleID = GetNaviCmdTitleID(inTitleId);
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)targetTitleID);
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)targetTitleID);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.CALL_TITLE, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.CallTitle, operand, null));
         }
 
         /// <summary>
@@ -2065,10 +2053,10 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inMOId">MOObject Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewCallObject(long inObjectId, long inMOId)
         {
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)GetNaviCmdMovieObjectID(inMOId));
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)GetNaviCmdMovieObjectID(inMOId));
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.CALL_OBJECT, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.CallObject, operand, null));
         }
 
         /// <summary>
@@ -2080,10 +2068,10 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewJumpTitle(long inObjectId, long inTitleId)
         {
             int targetTitleID = GetNaviCmdTitleID(inTitleId);
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)targetTitleID);
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)targetTitleID);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_TITLE, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpTitle, operand, null));
         }
 
         /// <summary>
@@ -2094,10 +2082,10 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inMOId">MOObject Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewJumpObject(long inObjectId, long inMOId)
         {
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)GetNaviCmdMovieObjectID(inMOId));
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)GetNaviCmdMovieObjectID(inMOId));
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_OBJECT, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpObject, operand, null));
         }
 
         /// <summary>
@@ -2108,7 +2096,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inPlayitemId">PlayItem Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewLinkPI(long inObjectId, long inPlayitemId)
         {
-            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.BUTTON)
+            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.IGButton)
             {
                 return ASBD_Error.Error;
             }
@@ -2119,11 +2107,11 @@ namespace QuareTor.Library.ASBD_API
             }
             int playlistID = GetNaviCmdPlayListID(playitem.ParentObjectID);
             int playitemIndex = m_projectManager.GetPlayItemIndexFromID(playitem.ParentObjectID, playitem.ID);
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)playlistID);
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)playitemIndex);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playlistID);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playitemIndex);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.LINK_PI, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.LinkPI, operand1, operand2));
         }
 
         /// <summary>
@@ -2134,7 +2122,7 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inPlaymarkId">PlayMark Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewLinkPM(long inObjectId, long inPlaymarkId)
         {
-            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.BUTTON)
+            if (m_projectManager.GetObjectType(inObjectId) != ObjectType.IGButton)
             {
                 return ASBD_Error.Error;
             }
@@ -2146,10 +2134,10 @@ namespace QuareTor.Library.ASBD_API
             // LINK_PM carries only the mark index, because the link stays within the current
             // playlist.
             int targetPlayitemID = m_projectManager.GetPlMarkIndexFromID(plMark.ParentObjectID, plMark.ID);
-            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, (UInt32)targetPlayitemID);
+            NaviCmdOperand operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)targetPlayitemID);
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.LINK_PM, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.LinkMK, operand, null));
 
         }
 
@@ -2161,28 +2149,28 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inButtonId">Buttons Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewSelectButton(long inObjectId, long inButtonId)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0);
             SetBtnPageExpandInf pageInfo1 = new SetBtnPageExpandInf();        
 
 
-            pageInfo1.SetFlg = SetBtnPageExpandInf.SetFlag.SETPARA;
+            pageInfo1.SetFlg = SetBtnPageExpandInf.SetFlag.Set;
 
             operand1.SetBtnPageExpandInfo = pageInfo1;
 
-            operand1.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
-            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IG_BUTTON);
+            operand1.OperandType = NaviCmdOperandType.ImmediateValue;
+            Button button = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
             // The button is addressed by its button number, with the page-expand flag set to
             // SETPARA.
             operand1.Val = (UInt32)button.ButtonID;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0);
             SetBtnPageExpandInf pageInfo2 = new SetBtnPageExpandInf();
             operand2.SetBtnPageExpandInfo = pageInfo2;
-            operand2.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+            operand2.OperandType = NaviCmdOperandType.ImmediateValue;
             operand2.Val = 0;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_BTN, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetButtonPage, operand1, operand2));
         }
 
         /// <summary>
@@ -2193,24 +2181,24 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inGPRId">GP Register Id</param>        
         public ASBD_Error ASBD_NaviCmd_NewSelectButtonAtGPRegister(long inObjectId, UInt32 inGPRId)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetBtnPageExpandInf pageInfo1 = new SetBtnPageExpandInf();
 
-            pageInfo1.SetFlg = SetBtnPageExpandInf.SetFlag.SETPARA;
+            pageInfo1.SetFlg = SetBtnPageExpandInf.SetFlag.Set;
 
             operand1.SetBtnPageExpandInfo = pageInfo1;
 
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = inGPRId;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0);
             SetBtnPageExpandInf pageInfo2 = new SetBtnPageExpandInf();
             operand2.SetBtnPageExpandInfo = pageInfo2;
-            operand2.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+            operand2.OperandType = NaviCmdOperandType.ImmediateValue;
             operand2.Val = 0;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_BTN, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetButtonPage, operand1, operand2));
         }
 
          /// <summary>
@@ -2223,44 +2211,44 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inbPgDisplaySet">"Subtitle display(true) or Subtitle not display(false)</param>        
         public ASBD_Error ASBD_NaviCmd_NewSetStream(long inObjectId, UInt32 inAudioParam, UInt32 inPgParam, bool inbPgDisplaySet)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0);
             SetStreamExpandInf[] opd1StreamInfoAry = new SetStreamExpandInf[2];
 
-            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.AUDIO);
+            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Audio);
             if (inAudioParam >= 1 && inAudioParam <= 32)
             {
-                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.Set;
                 opd1StreamInfoAry[0].Val = inAudioParam;
             }
 
-            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE);
+            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.PG_TextST);
             // The subtitle is set only for a number from 1 to 255. Outside that range the display
             // flag is also left at its default, whatever inbPgDisplaySet says.
             if (inPgParam >= 1 && inPgParam <= 255)
             {
-                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.Set;
                 opd1StreamInfoAry[1].Val = inPgParam;
 
                 if (inbPgDisplaySet == true)
                 {
-                    opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.SET;
+                    opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.Set;
                 }
                 else
                 {
-                    opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NOT_CHANGED;
+                    opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NotSet;
                 }
             }
             operand1.SetStreamExpandInfo = opd1StreamInfoAry;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.VALUE_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0);
             SetStreamExpandInf[] opd2StreamInfoAry = new SetStreamExpandInf[2];
 
             opd2StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.IG);
-            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE_2);
+            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Angle);
 
             operand2.SetStreamExpandInfo = opd2StreamInfoAry;
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_STM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetStream, operand1, operand2));
         }
 
         /// <summary>
@@ -2283,7 +2271,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewNop(long inObjectId)
         {
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.NOP, null, null));
+                NewNaviCmd(inObjectId, NaviCmdType.Nop, null, null));
         }
 
         /// <summary>
@@ -2294,7 +2282,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewResume(long inObjectId)
         {
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.RESUME, null, null));
+                NewNaviCmd(inObjectId, NaviCmdType.Resume, null, null));
         }
 
         /// <summary>
@@ -2306,7 +2294,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewGoToLabel(long inObjectId, string inLabelName)
         {
             NaviCmdOperand operand = new NaviCmdOperand();
-            operand.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+            operand.OperandType = NaviCmdOperandType.ImmediateValue;
             // A missing label returns Error before any command is inserted, so pending one-shot
             // settings stay queued.
             int id = GetCmdIdByLabelName(inObjectId, inLabelName);
@@ -2315,7 +2303,7 @@ namespace QuareTor.Library.ASBD_API
             }
             operand.Val = (UInt32)id;
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.GO_TO, operand, null));
+                NewNaviCmd(inObjectId, NaviCmdType.GoTo, operand, null));
         }
 
         /// <summary>
@@ -2328,15 +2316,15 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewSetGPRValue(long inObjectId, SYS_GPRID inGPRId, UInt32 inValue)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = (UInt32)inGPRId;
 
             NaviCmdOperand operand2 = new NaviCmdOperand();
-            operand2.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+            operand2.OperandType = NaviCmdOperandType.ImmediateValue;
             operand2.Val = inValue;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.Move, operand1, operand2));
         }
 
         /// <summary>
@@ -2349,15 +2337,15 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewSetGPRegisterValue(long inObjectId, UInt32 inGPRId, UInt32 inValue)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = inGPRId;
 
             NaviCmdOperand operand2 = new NaviCmdOperand();
-            operand2.OperandType = NaviCmdOperandType.VALUE_IMMEDIATE;
+            operand2.OperandType = NaviCmdOperandType.ImmediateValue;
             operand2.Val = inValue;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.Move, operand1, operand2));
         }
 
         /// <summary>
@@ -2370,15 +2358,15 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewPlayPMAtGPR(long inObjectId, SYS_GPRID inPLGPRId, SYS_GPRID inPMGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = (UInt32)inPLGPRId;
 
             NaviCmdOperand operand2 = new NaviCmdOperand();
-            operand2.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand2.OperandType = NaviCmdOperandType.GPR;
             operand2.Val = (UInt32)inPMGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.PLAY_PM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.PlayPLatMK, operand1, operand2));
         }
 
         /// <summary>
@@ -2390,11 +2378,11 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewJumpTitleAtGPR(long inObjectId, SYS_GPRID inGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = (UInt32)inGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_TITLE, operand1, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpTitle, operand1, null));
         }
 
         /// <summary>
@@ -2406,11 +2394,11 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewJumpTitleAtGPRegister(long inObjectId, UInt32 inGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = inGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_TITLE, operand1, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpTitle, operand1, null));
         }
 
         /// <summary>
@@ -2422,11 +2410,11 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewJumpObjectAtGPR(long inObjectId, SYS_GPRID inGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = (UInt32)inGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_OBJECT, operand1, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpObject, operand1, null));
         }
 
         /// <summary>
@@ -2438,11 +2426,11 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewJumpObjectAtGPRegister(long inObjectId, UInt32 inGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = inGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.JUMP_OBJECT, operand1, null));
+                NewNaviCmd(inObjectId, NaviCmdType.JumpObject, operand1, null));
         }
 
         /// <summary>
@@ -2454,11 +2442,11 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_NaviCmd_NewGoToLabelAtGPRegister(long inObjectId, UInt32 inGPRId)
         {
             NaviCmdOperand operand1 = new NaviCmdOperand();
-            operand1.OperandType = NaviCmdOperandType.GPRNUM_IMMEDIATE;
+            operand1.OperandType = NaviCmdOperandType.GPR;
             operand1.Val = inGPRId;
 
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.GO_TO, operand1, null));
+                NewNaviCmd(inObjectId, NaviCmdType.GoTo, operand1, null));
         }
 
         /// <summary>
@@ -2471,36 +2459,36 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inbPgDisplaySet">"Subtitle display(true) or Subtitle not display(false)</param>        
         public ASBD_Error ASBD_NaviCmd_NewSetStreamAtGPRegister(long inObjectId, UInt32 inAudioGPR, UInt32 inPgGPR, bool inbPgDisplaySet)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd1StreamInfoAry = new SetStreamExpandInf[2];
 
-            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.AUDIO);
-            opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.SET;
+            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Audio);
+            opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.Set;
             opd1StreamInfoAry[0].Val = (UInt32)inAudioGPR;
 
-            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE);
-            opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.SET;
+            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.PG_TextST);
+            opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.Set;
             opd1StreamInfoAry[1].Val = (UInt32)inPgGPR;
 
             if (inbPgDisplaySet == true)
             {
-                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.Set;
             }
             else
             {
-                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NOT_CHANGED;
+                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NotSet;
             }
             operand1.SetStreamExpandInfo = opd1StreamInfoAry;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd2StreamInfoAry = new SetStreamExpandInf[2];
 
             opd2StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.IG);
-            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE_2);
+            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Angle);
 
             operand2.SetStreamExpandInfo = opd2StreamInfoAry;
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_STM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetStream, operand1, operand2));
         }
 
         /// <summary>
@@ -2512,33 +2500,33 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inAudioGPR">GP Register Id for Audio</param>        
         public ASBD_Error ASBD_NaviCmd_NewSetAudioStreamAtGPRegister(long inObjectId, bool inSetFlag, UInt32 inAudioGPR)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd1StreamInfoAry = new SetStreamExpandInf[2];
 
-            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.AUDIO);
+            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Audio);
             if (inSetFlag == true)
             {
-                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.Set;
                 opd1StreamInfoAry[0].Val = (UInt32)inAudioGPR;
             }
             else
             {
-                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.NOT_CHANGED;
+                opd1StreamInfoAry[0].SetFlg = SetStreamExpandInf.SetFlag.NotSet;
             }
 
-            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE);
+            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.PG_TextST);
 
             operand1.SetStreamExpandInfo = opd1StreamInfoAry;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd2StreamInfoAry = new SetStreamExpandInf[2];
 
             opd2StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.IG);
-            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE_2);
+            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Angle);
 
             operand2.SetStreamExpandInfo = opd2StreamInfoAry;
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_STM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetStream, operand1, operand2));
         }
 
         /// <summary>
@@ -2551,41 +2539,41 @@ namespace QuareTor.Library.ASBD_API
         /// <param name="inbPgDisplaySet">"Subtitle display(true) or Subtitle not display(false)</param>        
         public ASBD_Error ASBD_NaviCmd_NewSetPGStreamAtGPRegister(long inObjectId, bool inSetFlag, UInt32 inPgGPR, bool inbPgDisplaySet)
         {
-            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd1StreamInfoAry = new SetStreamExpandInf[2];
 
-            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.AUDIO);
+            opd1StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Audio);
 
-            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE);
+            opd1StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.PG_TextST);
             if (inSetFlag == true)
             {
-                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.Set;
                 opd1StreamInfoAry[1].Val = (UInt32)inPgGPR;
             }
             else
             {
-                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.NOT_CHANGED;
+                opd1StreamInfoAry[1].SetFlg = SetStreamExpandInf.SetFlag.NotSet;
             }
 
             if (inbPgDisplaySet == true)
             {
-                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.SET;
+                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.Set;
             }
             else
             {
-                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NOT_CHANGED;
+                opd1StreamInfoAry[1].TextST_DispFlag = SetStreamExpandInf.SetFlag.NotSet;
             }
             operand1.SetStreamExpandInfo = opd1StreamInfoAry;
 
-            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPRNUM_IMMEDIATE, 0);
+            NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.GPR, 0);
             SetStreamExpandInf[] opd2StreamInfoAry = new SetStreamExpandInf[2];
 
             opd2StreamInfoAry[0] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.IG);
-            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.SUBTITLE_2);
+            opd2StreamInfoAry[1] = new SetStreamExpandInf(SetStreamExpandInf.StreamType.Angle);
 
             operand2.SetStreamExpandInfo = opd2StreamInfoAry;
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.SET_STM, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.SetStream, operand1, operand2));
         }
 
         /// <summary>
@@ -2666,7 +2654,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_Project_NewPlayList(long inParentId, ref long outPlayListId, ref long outPlayItemId, ref long outDafaultPlayMarkId)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-            result = m_eventManager.AddPlayList(inParentId, AuthAppUIType.ClipInfoTreeView, ref outPlayListId, ref outPlayItemId);
+            result = m_eventManager.AddPlayList(inParentId, AuthAppUIType.UI_TYPE_CLIP, ref outPlayListId, ref outPlayItemId);
             if (result.IsResultSuccess)
             {
                 //Appended to ScenarioUnitObj list and ScenarioRef list.
@@ -2696,7 +2684,7 @@ namespace QuareTor.Library.ASBD_API
             ref long outPlayItemId, ref long outDafaultPlayMarkId)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
-            result = m_eventManager.AddPlayItem(inPlayListId, inPlayItemIdx, AuthAppUIType.ClipInfoTreeView, ref outPlayItemId);
+            result = m_eventManager.AddPlayItem(inPlayListId, inPlayItemIdx, AuthAppUIType.UI_TYPE_CLIP, ref outPlayItemId);
             if (result.IsResultSuccess)
             {
                 //Appended to ScenarioUnitObj list and ScenarioRef list.
@@ -2745,7 +2733,7 @@ namespace QuareTor.Library.ASBD_API
                         mpCount++;
                     }
                 }
-                result = m_eventManager.AddClipToPlayItem(clipInfo, playItem, AuthAppUIType.TimelineArea, 0, MPs);
+                result = m_eventManager.AddClipToPlayItem(clipInfo, playItem, AuthAppUIType.UI_TYPE_SCENARIO, 0, MPs);
              }
 
             return ErrorCodeConverter.CovErrorAppResult(result);
@@ -2767,7 +2755,7 @@ namespace QuareTor.Library.ASBD_API
             PlayList playList = (PlayList)m_projectManager.GetPlayList(inPlayListId);
             if (playList != null)
             {
-                TCFrameMode frameMode = FrameRateConverter.CnvTimeCodeFrameRate(inVideoFrameRate);
+                TCFrameMode frameMode = FrameRateConverter.CnvTimeCodeFrameRate((QuareTor.Objects.Asset.VideoFrameRate)inVideoFrameRate);
                 ConvertTime timeConvert = new ConvertTime(frameMode);
                 timeConvert.StringTimeCode = inMarkTimeStamp;
                 
@@ -2789,7 +2777,7 @@ namespace QuareTor.Library.ASBD_API
                 // The new mark is appended at index Number_of_PlayList_marks, after the existing
                 // marks.
                 result = m_eventManager.AddChapterToPlayList((int)playList.Number_of_PlayList_marks, inPlayListId, inPlayItemId,
-                        timeConvert.SystemTimeClock, AuthAppUIType.TimelineArea, ref outPlMarkId);
+                        timeConvert.SystemTimeClock, AuthAppUIType.UI_TYPE_SCENARIO, ref outPlMarkId);
             }
 
             return ErrorCodeConverter.CovErrorAppResult(result);
@@ -2811,9 +2799,9 @@ namespace QuareTor.Library.ASBD_API
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
 
-            playItem.Still_mode = inStillMode;
+            playItem.Still_mode = (QuareTor.Objects.BD.StillMode)inStillMode;
             playItem.Still_time = inTime;
-            result = m_eventManager.UpdateObject(playItem, AuthAppUIType.PGDisplaySetGrid);
+            result = m_eventManager.UpdateObject(playItem, AuthAppUIType.UI_TYPE_PG);
 
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
@@ -2829,12 +2817,12 @@ namespace QuareTor.Library.ASBD_API
         {
             ObjectType objType = m_projectManager.GetObjectType(inObjectId);
 
-            if (objType == ObjectType.PLAYITEM)
+            if (objType == ObjectType.PlayItem)
             {
                 PlayItem playitem = (PlayItem)m_projectManager.GetPlayItem(inObjectId);
                 outUoMaskVal = playitem.UO_mask_table_value;
             }
-            else if (objType == ObjectType.PLAYLIST)
+            else if (objType == ObjectType.PlayList)
             {
                 PlayList playlist = (PlayList)m_projectManager.GetPlayList(inObjectId);
                 outUoMaskVal = playlist.UO_mask_table_value;
@@ -2860,18 +2848,18 @@ namespace QuareTor.Library.ASBD_API
 
             ObjectType objType = m_projectManager.GetObjectType(inObjectId);
 
-            if (objType == ObjectType.PLAYITEM)
+            if (objType == ObjectType.PlayItem)
             {
                 PlayItem playitem = (PlayItem)m_projectManager.GetPlayItem(inObjectId);
                 playitem.UO_mask_table_value = inUoMaskVal;
 
-                result = m_eventManager.UpdateObject(playitem, AuthAppUIType.PGDisplaySetGrid);
+                result = m_eventManager.UpdateObject(playitem, AuthAppUIType.UI_TYPE_PG);
             }
-            else if (objType == ObjectType.PLAYLIST)
+            else if (objType == ObjectType.PlayList)
             {
                 PlayList playlist = (PlayList)m_projectManager.GetPlayList(inObjectId);
                 playlist.UO_mask_table_value = inUoMaskVal;
-                result = m_eventManager.UpdateObject(playlist, AuthAppUIType.PGDisplaySetGrid);
+                result = m_eventManager.UpdateObject(playlist, AuthAppUIType.UI_TYPE_PG);
             }
             else
             {
@@ -3111,21 +3099,21 @@ namespace QuareTor.Library.ASBD_API
             ObjectType objectType = m_projectManager.GetObjectType(inObjectId);
             switch (objectType)
             {
-                case ObjectType.FIRST_PLAYBACK:
-                case ObjectType.TOP_MENU: 
-                case ObjectType.TITLE: 
+                case ObjectType.FirstPlayback:
+                case ObjectType.TopMenu: 
+                case ObjectType.Title: 
                     outNaviCmdId = GetNaviCmdTitleID(inObjectId); 
                     break;
 
-                case ObjectType.MO:
+                case ObjectType.MovieObject:
                     outNaviCmdId = GetNaviCmdMovieObjectID(inObjectId);
                     break;
 
-                case ObjectType.PLAYLIST:
+                case ObjectType.PlayList:
                     outNaviCmdId = GetNaviCmdPlayListID(inObjectId);
                     break;
 
-                case ObjectType.PLAYLIST_MARK:
+                case ObjectType.PlayListMarkData:
                     PlayList.PlayListMarkData plMark = (PlayList.PlayListMarkData)m_projectManager.GetPLMark(inObjectId);
                     if (plMark == null)
                     {
@@ -3134,8 +3122,8 @@ namespace QuareTor.Library.ASBD_API
                     outNaviCmdId = m_projectManager.GetPlMarkIndexFromID(plMark.ParentObjectID, plMark.ID);
                     break;
 
-                case ObjectType.BUTTON:
-                    Button button = (Button)m_projectManager.GetAsset(inObjectId, ObjectType.IG_BUTTON);
+                case ObjectType.IGButton:
+                    Button button = (Button)m_projectManager.GetAsset(inObjectId, ObjectType.IGButton);
                     outNaviCmdId = button.ButtonID;
                     break;
                 default:
@@ -3160,7 +3148,7 @@ namespace QuareTor.Library.ASBD_API
             AACSInfoAsset struAACSInfo = m_projectManager.GetAACSInfo();
             foreach (CPSUnitInfoAsset tmpCPSUnitInfo in struAACSInfo.CPSUnitInfoAssetList)
             {
-                tmpCPSUnitInfo.CopyPermissionIndicator = DefineCpsValue.Copy_permission_indicator.restricted;
+                tmpCPSUnitInfo.CopyPermissionIndicator = DefineCpsValue.Copy_permission_indicator.Encrypted;
             }
             m_projectManager.SetAACSInfo(struAACSInfo);
             
@@ -3184,7 +3172,7 @@ namespace QuareTor.Library.ASBD_API
                 struAACSInfo.ContentID = m_ISAN;
                 m_projectManager.SetAACSInfo(struAACSInfo);
                 CPCMFAsset struCPCMFInfo = m_projectManager.GetCPCMF();
-                struCPCMFInfo.BCA_Flag = this.m_IsPMSN ? DefineCpsValue.BCAFlag.ENABLED : DefineCpsValue.BCAFlag.DISABLE;
+                struCPCMFInfo.BCA_Flag = this.m_IsPMSN ? DefineCpsValue.BCAFlag.Use_PMSN : DefineCpsValue.BCAFlag.No_PMSN;
                 struCPCMFInfo.UniqueID = this.m_UniqueID;
                 result = m_eventManager.SetCPCMF(struCPCMFInfo);
                 
@@ -3327,13 +3315,13 @@ namespace QuareTor.Library.ASBD_API
             AACSInfoAsset struAACSInfo = m_projectManager.GetAACSInfo();
             foreach (CPSUnitInfoAsset tmpCPSUnitInfo in struAACSInfo.CPSUnitInfoAssetList)
             {
-                tmpCPSUnitInfo.CopyPermissionIndicator = DefineCpsValue.Copy_permission_indicator.none;
+                tmpCPSUnitInfo.CopyPermissionIndicator = DefineCpsValue.Copy_permission_indicator.Unencrypted;
             }
             m_projectManager.SetAACSInfo(struAACSInfo);
 
             // AACS Must to be Enable, otherwise we cann't make the Image for different CPS
             CPCMFAsset struCPCMFInfo = m_projectManager.GetCPCMF();
-            struCPCMFInfo.CpMode = DefineCpsValue.CP_Mode.Enabled_not_content_based;
+            struCPCMFInfo.CpMode = DefineCpsValue.CP_Mode.use_AACS;
             m_projectManager.SetCPCMF(struCPCMFInfo);
 
 
@@ -3375,8 +3363,8 @@ namespace QuareTor.Library.ASBD_API
             // folder. Names not present are skipped by the callee.
             foreach (string file in protectedName)
             {
-                RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DirEntryType.TITLE_SELECTION_FOLDER, file);
-                RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DirEntryType.PROTECTED_FOLDER, file);
+                RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DefaultDiscEntryID.DUPLICATE, file);
+                RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DefaultDiscEntryID.AACS, file);
             }
 
         }

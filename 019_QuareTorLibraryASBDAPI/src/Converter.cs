@@ -31,37 +31,37 @@ namespace QuareTor.Library.ASBD_API
 	[ComVisible(false)]
 	internal class FrameRateConverter
 	{
-		public static TCFrameMode CnvTimeCodeFrameRate(VideoFrameRate frameRate)
+		public static TCFrameMode CnvTimeCodeFrameRate(QuareTor.Objects.Asset.VideoFrameRate frameRate)
 		{
 			TCFrameMode tcFrameMode;
 
 			switch(frameRate)
 			{
-				case VideoFrameRate.ntsc29_97Fps: 
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_29_97;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97: 
+					tcFrameMode = TCFrameMode.TC_Rate_29_97;
 					break;
 				// The 23.976 film rate has its own case, mapped to the 23 mode, separate from true
 				// 24 fps.
-				case VideoFrameRate.film23_976Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_23;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97:
+					tcFrameMode = TCFrameMode.TC_Rate_23_976;
 					break;
-				case VideoFrameRate.film24Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_24;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_24_00:
+					tcFrameMode = TCFrameMode.TC_Rate_24;
 					break;
-				case VideoFrameRate.video25Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_25;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_25_00:
+					tcFrameMode = TCFrameMode.TC_Rate_25;
 					break;
-				case VideoFrameRate.video30Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_30;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_30_00:
+					tcFrameMode = TCFrameMode.TC_Rate_30;
 					break;
-				case VideoFrameRate.video50Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_50;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_50_00:
+					tcFrameMode = TCFrameMode.TC_Rate_50;
 					break;
-				case VideoFrameRate.ntsc59_94Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_59_94;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_59_94:
+					tcFrameMode = TCFrameMode.TC_Rate_59_94;
 					break;
-				case VideoFrameRate.video60Fps:
-					tcFrameMode = TCFrameMode.DFTC_SMPTE_MODE_60;
+				case QuareTor.Objects.Asset.VideoFrameRate.Rate_60_00:
+					tcFrameMode = TCFrameMode.TC_Rate_60;
 					break;
 				default:
 					// An unlisted frame rate yields the enum's zero value instead of throwing, so

@@ -14,7 +14,7 @@ namespace QuareTor.Library.ASBD_API
 	{
 		private MUICtrl m_muiCtrl = new MUICtrl();
 		private AutoResetEvent m_event = new AutoResetEvent(false);
-		private AuthAppResult  m_result = new AuthAppResult( AuthAppResultCode.AuthAppResultOk );
+		private AuthAppResult  m_result = new AuthAppResult( AuthAppResultCode.Success );
         private IASBDTickler m_tickler = null;
 
         public MUIControl()
@@ -40,10 +40,10 @@ namespace QuareTor.Library.ASBD_API
 			// If Start fails, the method returns at once without waiting. The event is only set
 			// from the callback.
 			MUIStatusCode  code=m_muiCtrl.Start( pVESItem, stsCallback );
-			if( code !=  MUIStatusCode.MUI_STATUS_OK )
+			if( code !=  MUIStatusCode.S_SUCCESS )
 			{
 				Console.WriteLine("Start Failed MUI Fies = {0}", esFile );
-				return new AuthAppResult(AuthAppResultCode.AuthAppResultMuxUnknown);
+				return new AuthAppResult(AuthAppResultCode.MUIFileCreateError);
 			}
 			// m_event is an AutoResetEvent, so each Set releases one wait. A Set left over from an
 			// earlier run would release the next call early.
@@ -82,16 +82,16 @@ namespace QuareTor.Library.ASBD_API
 		/// </summary>
 		private int MUICallBack( MUIStatusMsg StsMsg )
 		{
-			if( StsMsg.MsgType == MUIMessageType.MUI_MSGTYPE_STATUS && 
-				StsMsg.StatusNum == MUIStatusCode.MUI_STATUS_PROCESS_COMPLETED )
+			if( StsMsg.MsgType == MUIMessageType.STATUS && 
+				StsMsg.StatusNum == MUIStatusCode.S_DONE )
 			{
                 NoticeProgress( 100 );
-				m_result.Code=AuthAppResultCode.AuthAppResultOk;
+				m_result.Code=AuthAppResultCode.Success;
 				m_event.Set();
 			}
-			else if( StsMsg.MsgType==MUIMessageType.MUI_MSGTYPE_ERROR )
+			else if( StsMsg.MsgType==MUIMessageType.ERROR )
 			{
-				m_result.Code = AuthAppResultCode.AuthAppResultMuxError;
+				m_result.Code = AuthAppResultCode.MUIFileCreateError;
 				m_event.Set();
 			}
 			else
@@ -99,7 +99,7 @@ namespace QuareTor.Library.ASBD_API
 				NoticeProgress( (int)(((float)StsMsg.Perc)*100) );
 				if( InquireCancel() )
 				{
-					m_result.Code = AuthAppResultCode.AuthAppResultMuxCancelled;
+					m_result.Code = AuthAppResultCode.Cancel;
 					m_event.Set();
 			        m_muiCtrl.Cancel();
 				}
@@ -126,46 +126,46 @@ namespace QuareTor.Library.ASBD_API
 		/// </summary>
 		public static MUIESType GetESType( string path  )
 		{
-			MUIESType type = MUIESType.MUI_UNKOWN_ES_TYPE;
+			MUIESType type = MUIESType.UNKNOWN;
 			string ext = GetExt( path );
 			if( string.Compare( ext , ".mpv" , true ) == 0 ||
 				string.Compare( ext , ".m2v" , true ) == 0 ||
 				string.Compare( ext , ".mpg" , true ) == 0 ||
 				string.Compare( ext , ".mpeg" , true ) == 0 )
 			{
-				type = MUIESType.MPEG2_VIDEO;
+				type = MUIESType.MPEG2;
 			}
 			else if( string.Compare( ext , ".264" , true ) == 0 ||
 				string.Compare( ext , ".avc" , true ) == 0 ||
 				string.Compare( ext , ".bsf" , true ) == 0 )
 			{
-				type = MUIESType.H264_AVC_VIDEO;
+				type = MUIESType.AVC;
 			}
 			else if( string.Compare( ext , ".vc1" , true ) == 0 )
 			{
-				type = MUIESType.VC1_VIDEO;
+				type = MUIESType.VC1;
 			}
 			else if( string.Compare( ext , ".wav" , true ) == 0 ||
 				string.Compare( ext , ".lpcm" , true ) == 0 )
 			{
-				type = MUIESType.LPCM_AUDIO;
+				type = MUIESType.LPCM;
 			}
 			else if( string.Compare( ext , ".ac3" , true ) == 0 )
 			{
-				type = MUIESType.AC3_AUDIO;
+				type = MUIESType.AC3;
 			}
 			else if( string.Compare( ext , ".ec3" , true ) == 0 )
 			{
-				type = MUIESType.EAC3_AUDIO;
+				type = MUIESType.DDP;
 			}
 			else if( string.Compare( ext , ".ralmedex" , true ) == 0 ||
 				string.Compare( ext , ".cpt" , true ) == 0 )
 			{
-				type = MUIESType.RALMEDEX_AUDIO;
+				type = MUIESType.RALMEDEX;
 			}
 			else if( string.Compare( ext , ".cptl" , true ) == 0 )
 			{
-				type = MUIESType.DTSHD_LOSSLESS_AUDIO;
+				type = MUIESType.RALMEDEX_HD;
 			}
 			return type;
 		}

@@ -101,8 +101,8 @@ namespace QuareTor.Library.ASBD_API
 				{
 					for( int i=0;i<virtualAssets.Count;++i)
 					{
-						if( ((AbstractAsset)virtualAssets[i]).CodingType == CodingType.IG ||
-							((AbstractAsset)virtualAssets[i]).CodingType == CodingType.PG )
+						if( ((AbstractAsset)virtualAssets[i]).CodingType == CodingType.InteractiveGraphics ||
+							((AbstractAsset)virtualAssets[i]).CodingType == CodingType.PresentionGraphics )
 						{
 							m_asbd.ASBD_IGPG_Encode( ((AbstractAsset)virtualAssets[i]).ID , inESFolder+@"\"+((AbstractAsset)virtualAssets[i]).Name , inTickler ); 
 						}

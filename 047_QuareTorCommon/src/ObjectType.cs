@@ -252,5 +252,7 @@ namespace QuareTor.Common
       , SubtitleZoneESM
       , AEqualizeESM
       , ASoftLimiterESM
+      // A single navigation command; only the ASBD API (019) names it.
+      , NaviCmd
     }
 }
