@@ -1,0 +1,55 @@
+using System.IO;
+using QuareTor.Client.ProjectManager;
+using QuareTor.Common;
+using QuareTor.Engine.SubTitle;
+using QuareTor.Objects.Asset;
+using QuareTor.Objects.Project;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    public class SubtitleEngineTests
+    {
+        private static object New(ProjectMng pm, ObjectType type, long parentId)
+        {
+            object o = null;
+            Assert.True(pm.NewAsset(type, type == ObjectType.PG ? CodingType.PresentionGraphics : CodingType.Unknown, false, null, ref o).IsResultSuccess, "new " + type);
+            ((QuareTor.Common.Interface.IAssetObject)o).ParentObjectID = parentId;
+            long id = 0;
+            var added = pm.AddAsset(o, ref id);
+            Assert.True(added.IsResultSuccess, "add " + type + " " + added.Code);
+            return o;
+        }
+
+        // As EventMng.AddPGCompositionObject: the engine adds a composition object under a PG
+        // display set kept in the project, then the changes are committed.
+        [Fact]
+        public void ACompositionObjectAddedToAPgDisplaySetIsKeptInIt()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "quaretor-st-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            var info = new ProjectInfoAsset();
+            info.ProjectName = "Disc";
+            info.OutputPath = dir;
+            var pm = new ProjectMng();
+            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
+            var pg = (PGAsset)New(pm, ObjectType.PG, -1);
+            var epoch = (PGEpoch)New(pm, ObjectType.PGEpoch, pg.ID);
+            var ds = (PGDisplaySet)New(pm, ObjectType.PGDisplaySet, epoch.ID);
+            long pageId = 0;
+            Assert.True(pm.AddAsset(ds.Page, ref pageId).IsResultSuccess);
+
+            object co = null;
+            Assert.True(pm.NewAsset(ObjectType.IGPGCompositionObject, CodingType.Unknown, false, null, ref co).IsResultSuccess);
+            var added = new SubTitleEditorEngine(pm).AddPGCompositionObject(ds.ID, co, 1080);
+            Assert.True(added.IsResultSuccess, "add composition " + added.Code);
+            pm.CommitChanges();
+
+            var ds2 = (PGDisplaySet)pm.GetAsset(ds.ID, ObjectType.PGDisplaySet);
+            pm.FetchAssetWithInstance(ds2, true);
+            Assert.Equal(1, ds2.CompositionObject.Count);
+            Assert.Equal(((CompositionObject)co).ID, ((CompositionObject)ds2.CompositionObject[0]).ID);
+            pm.CloseProject();
+        }
+    }
+}
