@@ -249,14 +249,14 @@ namespace QuareTor.Database
 			}
 			finally
 			{
+                // The timer is disposed before the stream is closed (closing the reader closes
+                // it too), so that later ticks do not read Position from a closed stream. A tick
+                // that is already running can still race with the Close call.
+                if (callBackTimer != null) callBackTimer.Dispose();
 				// The reader is closed before the stream, and each object is closed only if it was
 				// created, so a failure partway through opening does not mask the original
 				// exception.
 				if (reader != null) reader.Close();
-                // The timer is disposed before the stream is closed, so that later ticks do not
-                // read Position from a closed stream. A tick that is already running can still
-                // race with the Close call.
-                if (callBackTimer != null) callBackTimer.Dispose();
 				if (fs != null) fs.Close();
 			}
         }
