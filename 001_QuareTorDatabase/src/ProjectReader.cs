@@ -241,18 +241,22 @@ namespace QuareTor.Database
 				m_totalSize = fs.Length;
                 System.Threading.TimerCallback timerDelegate = new System.Threading.TimerCallback(this.SendProcessingUpdate);
                 // With a due time of 0 the first tick fires at once, then one fires every 500 ms.
-                // Callbacks can still be running on the thread pool after Read returns, because
-                // Dispose does not wait for callbacks that are already in flight.
                 callBackTimer = new System.Threading.Timer(timerDelegate, fs, 0/*immediately*/, 500);
                 
                 ReadDocument(reader);
 			}
 			finally
 			{
-                // The timer is disposed before the stream is closed (closing the reader closes
-                // it too), so that later ticks do not read Position from a closed stream. A tick
-                // that is already running can still race with the Close call.
-                if (callBackTimer != null) callBackTimer.Dispose();
+                // The timer is disposed, and a tick that is already running is waited for, before
+                // the stream is closed (closing the reader closes it too), so that no tick reads
+                // Position from a closed stream.
+                if (callBackTimer != null)
+                {
+                    using (System.Threading.ManualResetEvent ticksDone = new System.Threading.ManualResetEvent(false))
+                    {
+                        if (callBackTimer.Dispose(ticksDone)) ticksDone.WaitOne();
+                    }
+                }
 				// The reader is closed before the stream, and each object is closed only if it was
 				// created, so a failure partway through opening does not mask the original
 				// exception.
