@@ -9,7 +9,7 @@ using MuxCommon;
 /// Layer 0 and layer 1 each keep their own fraction and file name; any layer value other than 0 is
 /// treated as layer 1.
 /// </summary>
-public class CProgress : CNotice
+public partial class CProgress : CNotice
 {
     [return: MarshalAs(UnmanagedType.U1)]
 	public bool Init()

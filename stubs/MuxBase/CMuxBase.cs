@@ -46,6 +46,13 @@ namespace MuxBase
 			return true;
 		}
 
+		// With no command of its own the base has nothing in progress and answers the end.
+		public virtual ProgressRetCode GetProgress( ref StatusInfo ExecuteStatusInfo )
+		{
+			ExecuteStatusInfo.Status = MuxStatusCode.NoError;
+			return ProgressRetCode.PROCESS_END;
+		}
+
 		/// <summary>
 		/// Reports the error through the error callback, if there is one. percentage is the
 		/// progress reached (-1: none), fileName the file concerned.
