@@ -11,7 +11,7 @@ namespace FileAllocator
 	/// Writes one small record per sector of a disc layer. The first byte is 0x80 when the sector
 	/// belongs to an encrypted stream file, and the record is all zeros otherwise.
 	/// </summary>
-	public class CUCDFile : CBinFile
+	public partial class CUCDFile : CBinFile
 	{
 		private CAllocateThread	m_pAllocThread = null;
 		private MuxDriveType		m_driveType;
@@ -132,7 +132,7 @@ namespace FileAllocator
 				for(int i=0; i<m_files.Count; ++i)
 				{
 					file = m_files[i] as CBaseFile;
-					if(file.FileType == CBaseFile.CFileType.DIRECTORY_FILE)
+					if(file.FileType == (byte)CBaseFile.FILE_CHARACTERISTICS.FILE_CHAR_DIRECTORY)
 					{
 						continue;
 					}
@@ -156,7 +156,7 @@ namespace FileAllocator
 				for(int i=0; i<m_files.Count; ++i)
 				{
 					file = m_files[i] as CBaseFile;
-					if(file.FileType == CBaseFile.CFileType.DIRECTORY_FILE)
+					if(file.FileType == (byte)CBaseFile.FILE_CHARACTERISTICS.FILE_CHAR_DIRECTORY)
 					{
 						continue;
 					}
@@ -194,7 +194,7 @@ namespace FileAllocator
 			
 			// The record size is 6 bytes for BD9 Blu-ray CMF and 18 bytes otherwise. Only byte 0
 			// differs between the encrypted and plain records.
-			if( (m_cmfType == (ushort)FileType.CMF_TYPE_BLU_RAY)
+			if( (m_cmfType == (ushort)CMFTYPE.BDCMF)
 			 && (m_driveType == MuxDriveType.driveType_BD9) )
 			{
 				bom		= new byte[6];
