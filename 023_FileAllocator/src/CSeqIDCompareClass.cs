@@ -3,6 +3,12 @@ using FileAllocator;
 
 public class CSeqIDCompareClass : IComparer
 {
+    // What m_nAttr holds: the kind of rows being sorted.
+    public enum AttrType
+    {
+        SEQUENCE = 0,       // NewDataSet.Sequence_File_IDRow
+        INTERLEAVE = 1      // NewDataSet.Interleaved_File_IDRow
+    }
     public static bool m_desc = false;
     public static int m_nAttr = 0;
     int IComparer.Compare(object x, object y)

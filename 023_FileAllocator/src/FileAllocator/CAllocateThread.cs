@@ -305,7 +305,7 @@ namespace FileAllocator
             // Writes the table only for Sony CMF with valid copy-permission info; any other case
             // counts as success so the run goes on.
             if (m_pAllocator.CpInfo.IsValid == false ||
-                m_pAllocator.CMFType != CAllocator.CMF_TYPE_SONY)
+                m_pAllocator.CMFType != (ushort)CMFTYPE.SONY)
                 return true;   // 何もせずに終了
             // Progress number 2 is set only when the table is actually written.
             m_pNotice.SetProgNo(2);
@@ -355,7 +355,7 @@ namespace FileAllocator
 
 	        // Progress number 3 is set only when the paths that this CMF type and layer layout
 	        // need are all non-empty; the allocator is called in every case.
-	        if (m_pAllocator.CMFType == CAllocator.CMF_TYPE_SONY)
+	        if (m_pAllocator.CMFType == (ushort)CMFTYPE.SONY)
             {
         	    if (m_pFsDescriptor.Layer_break.Count == 0)
                 {
@@ -365,7 +365,7 @@ namespace FileAllocator
                 else if (strHB0Path.Length!=0 && strHB1Path.Length!=0)
                     m_pNotice.SetProgNo(3);
 	        }
-	        else if (m_pAllocator.CMFType == CAllocator.CMF_TYPE_BDC && strHBPath.Length!=0)
+	        else if (m_pAllocator.CMFType == (ushort)CMFTYPE.BDCMF && strHBPath.Length!=0)
                 m_pNotice.SetProgNo(3);
         
             bool result = m_pAllocator.CreateUCDFile(strVBPath, strHB0Path, strHB1Path, strHBPath);
@@ -866,11 +866,11 @@ namespace FileAllocator
             bool rc = false;
 
             // Any CMF type other than Sony or BDC returns false with no error recorded.
-            if (m_pAllocator.CMFType == CAllocator.CMF_TYPE_SONY)
+            if (m_pAllocator.CMFType == (ushort)CMFTYPE.SONY)
             {
                 rc = SetCPInfoSonyCMF();
             }
-            else if (m_pAllocator.CMFType == CAllocator.CMF_TYPE_BDC)
+            else if (m_pAllocator.CMFType == (ushort)CMFTYPE.BDCMF)
             {
                 rc = SetCPInfoBDCMF();
             }
@@ -885,14 +885,14 @@ namespace FileAllocator
 
             switch (m_pAllocator.CMFType)
             {
-                case CAllocator.CMF_TYPE_SONY:
+                case (ushort)CMFTYPE.SONY:
                     rc = SetCPSFileInfoSonyCMF();
                     if (rc == true)
                     {
                         rc = CheckCPSUnitNoSonyCMF();
                     }
                     break;
-                case CAllocator.CMF_TYPE_BDC:
+                case (ushort)CMFTYPE.BDCMF:
                     rc = SetCPSFileInfoBDCMF();
                     if (rc == true)
                     {
