@@ -2226,7 +2226,7 @@ namespace FileAllocator {
             
             public event Metadata_mirrorRowChangeEventHandler Metadata_mirrorRowDeleting;
             
-            public Metadata_mirrorRow AddMetadata_mirrorRow(uint mirror_before_File_ID, FSDescriptorRow parentFSDescriptorRowByFSDescriptor_Metadata_mirror) {
+            public Metadata_mirrorRow AddMetadata_mirrorRow(int mirror_before_File_ID, FSDescriptorRow parentFSDescriptorRowByFSDescriptor_Metadata_mirror) {
                 Metadata_mirrorRow rowMetadata_mirrorRow = ((Metadata_mirrorRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] {
                         mirror_before_File_ID,
@@ -2260,7 +2260,7 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnmirror_before_File_ID = new global::System.Data.DataColumn("mirror_before_File_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnmirror_before_File_ID = new global::System.Data.DataColumn("mirror_before_File_ID", typeof(int), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnmirror_before_File_ID);
                 this.columnFSDescriptor_Id = new global::System.Data.DataColumn("FSDescriptor_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnFSDescriptor_Id);
@@ -2321,10 +2321,10 @@ namespace FileAllocator {
                 this.tableMetadata_mirror = ((Metadata_mirrorDataTable)(this.Table));
             }
             
-            public uint mirror_before_File_ID {
+            public int mirror_before_File_ID {
                 get {
                     try {
-                        return ((uint)(this[this.tableMetadata_mirror.mirror_before_File_IDColumn]));
+                        return ((int)(this[this.tableMetadata_mirror.mirror_before_File_IDColumn]));
                     }
                     catch (global::System.InvalidCastException e) {
                         throw new global::System.Data.StrongTypingException("The value for column \'mirror_before_File_ID\' in table \'Metadata_mirror\' is DBNull.", e);

@@ -410,6 +410,9 @@ namespace FileAllocator {
             }
             
             public uint Layer_max_size {
+                get {
+                    return ((uint)(this[this.tableLayer_Info.Layer_max_sizeColumn]));
+                }
                 set {
                     this[this.tableLayer_Info.Layer_max_sizeColumn] = value;
                 }
