@@ -1001,7 +1001,7 @@ namespace FileAllocator
         }
     }
 
-    public class CStaff
+    public partial class CStaff
     {
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool GetBusEncryptionEnabled(NewDataSet root)
