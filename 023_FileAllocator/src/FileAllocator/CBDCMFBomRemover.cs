@@ -4,7 +4,7 @@ using System.IO;
 
 namespace FileAllocator
 {
-    public class CBDCMFBomRemover
+    public partial class CBDCMFBomRemover
     {
         private string m_srcPath;
         private string m_dstPath;
