@@ -1,0 +1,99 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using QuareTor.Client.ProjectManager;
+using QuareTor.Common.Interface;
+
+namespace QuareTor.Common.CopyCutPaste
+{
+    /// <summary>
+    /// Puts the objects the user copied or cut on the clipboard.
+    /// </summary>
+    public class CopyCut
+    {
+        private ProjectMng m_prgMng;
+        /// <summary>
+        /// Clipboard state code taken right after the last copy or cut of this process; -1 when
+        /// nothing was copied.
+        /// </summary>
+        private static Int32 s_copiedStateCode = -1;
+        private static string s_processIdentity = null;
+
+        // constructor.
+        public CopyCut(ProjectMng prgMng)
+        {
+            m_prgMng = prgMng;
+        }
+
+        /// <summary>
+        /// Identity of this process, written with the copied data so a paste can tell whether the
+        /// data came from this process or another instance.
+        /// </summary>
+        public static string ProcessIdentity
+        {
+            get
+            {
+                if (s_processIdentity == null)
+                {
+                    Process process = Process.GetCurrentProcess();
+                    s_processIdentity = process.Id.ToString() + ":" + process.StartTime.Ticks.ToString();
+                }
+                return s_processIdentity;
+            }
+        }
+
+        /// <summary>
+        /// Copies or cuts the objects to the clipboard.
+        /// </summary>
+        /// <param name="list">ObjectInfo items of the selected objects</param>
+        /// <param name="isCut">true for cut, false for copy</param>
+        /// <param name="uiType">window the objects are copied from</param>
+        public void CopyCutObject(ArrayList list, bool isCut, AuthAppUIType uiType)
+        {
+            ClipBoardObject clipBoardObject = new ClipBoardObject(ProcessIdentity, uiType);
+            clipBoardObject.IsCut = isCut;
+
+            // The position in the selection is kept as ObjectIndex, so a cut can be pasted in the
+            // order it was selected.
+            int index = 0;
+            foreach (ObjectInfo objectInfo in list)
+            {
+                object asset = GetObject(objectInfo.ObjectID, objectInfo.ObjectType);
+                if (asset == null)
+                {
+                    continue;
+                }
+                ClipBoardAssetObject clipBoardAssetObject = new ClipBoardAssetObject(asset);
+                clipBoardAssetObject.ObjectIndex = index;
+                clipBoardObject.AddObject(clipBoardAssetObject);
+                index++;
+            }
+
+            ClipBoardAccesser.WriteObject(ClipBoardFormat.CLIPBOARD_FORMAT_AUTHAPP, clipBoardObject);
+            s_copiedStateCode = ClipBoardAccesser.GetClipboardStateCode();
+        }
+
+        /// <summary>
+        /// True when the clipboard was changed (by this or another application) after the last
+        /// copy or cut of this process.
+        /// </summary>
+        public static bool IsClipboardChangedSinceCopied()
+        {
+            if (s_copiedStateCode == -1)
+            {
+                return false;
+            }
+            return s_copiedStateCode != ClipBoardAccesser.GetClipboardStateCode();
+        }
+
+        // clips are not assets: they are read by their own lookup.
+        private object GetObject(long id, ObjectType objectType)
+        {
+            if (ObjectType.ClipInfo == objectType)
+            {
+                return m_prgMng.GetClipInfo(id);
+            }
+            return m_prgMng.GetAsset(id, objectType);
+        }
+    }
+}
