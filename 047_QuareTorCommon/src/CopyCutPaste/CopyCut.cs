@@ -45,7 +45,7 @@ namespace QuareTor.Common.CopyCutPaste
         /// <summary>
         /// Copies or cuts the objects to the clipboard.
         /// </summary>
-        /// <param name="list">ObjectInfo items of the selected objects</param>
+        /// <param name="list">the selected objects, or ObjectInfo items naming them</param>
         /// <param name="isCut">true for cut, false for copy</param>
         /// <param name="uiType">window the objects are copied from</param>
         public void CopyCutObject(ArrayList list, bool isCut, AuthAppUIType uiType)
@@ -56,9 +56,18 @@ namespace QuareTor.Common.CopyCutPaste
             // The position in the selection is kept as ObjectIndex, so a cut can be pasted in the
             // order it was selected.
             int index = 0;
-            foreach (ObjectInfo objectInfo in list)
+            // The list may hold the objects themselves or ObjectInfo items naming them.
+            foreach (object item in list)
             {
-                object asset = GetObject(objectInfo.ObjectID, objectInfo.ObjectType);
+                object asset = null;
+                if (item is ObjectInfo)
+                {
+                    asset = GetObject(((ObjectInfo)item).ObjectID, ((ObjectInfo)item).ObjectType);
+                }
+                else if (item is IAssetObject)
+                {
+                    asset = item;
+                }
                 if (asset == null)
                 {
                     continue;
