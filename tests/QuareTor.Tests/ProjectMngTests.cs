@@ -1,6 +1,7 @@
 using System.IO;
+using QuareTor.Client.EventManager;
 using QuareTor.Client.ProjectManager;
-using QuareTor.Engine.Scenario;
+using QuareTor.Common;
 using QuareTor.Objects.Project;
 using Xunit;
 
@@ -18,24 +19,24 @@ namespace QuareTor.Tests
             info.ProjectName = "Disc";
             info.OutputPath = dir;
 
+            // as ASBD_Init and ASBD_NewProject do it; the event manager saves a new project once
+            // its broadcast completes
             var pm = new ProjectMng();
-            // as EventMng.NewProject does it
-            pm.SetProjectStateUpdatableFlag(false);
-            var created = pm.NewProject(path, info);
+            var em = new EventMng(pm, null);
+            var created = em.NewProject(path, info, AuthAppUIType.BC_UNKNOWN);
             Assert.True(created.IsResultSuccess, "new " + created.Code);
-            var scenario = new ScenarioEditorEngine(pm).InitScenario();
-            Assert.True(scenario.IsResultSuccess, "scenario " + scenario.Code);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.ClearDeltas();
-            pm.AcceptChanges();
+            for (int i = 0; i < 100 && !(File.Exists(path) && new FileInfo(path).Length > 0); i++)
+                System.Threading.Thread.Sleep(100);
+            Assert.True(File.Exists(path), "the new project was not saved");
             var fp = (QuareTor.Objects.BD.FirstPlayback)pm.GetFirstPlayback();
             var tm = (QuareTor.Objects.BD.TopMenu)pm.GetTopMenu();
             Assert.NotNull(fp);
             Assert.NotNull(tm);
-            var saved = pm.SaveProject(path, true);
+            var saved = em.SaveProject(path);
             Assert.True(saved.IsResultSuccess, "save " + saved.Code);
-            Assert.True(pm.CloseProject().IsResultSuccess);
+            Assert.True(em.CloseProject(AuthAppUIType.BC_UNKNOWN).IsResultSuccess);
 
+            // as ASBD_Project_Open does it
             var opened = pm.LoadProject(path, null);
             Assert.True(opened.IsResultSuccess, "open " + opened.Code + " " + opened.Message);
             Assert.Equal("Disc", ((ProjectInfoAsset)pm.GetProjectInfo()).ProjectName);
