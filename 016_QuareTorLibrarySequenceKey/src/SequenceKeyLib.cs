@@ -230,9 +230,9 @@ namespace QuareTor.Library.SequenceKey
 					// Check the exsitence of streams of the secondary clip
 					ArrayList usedStreamList = ClipStreamLib.GetUsedStreamList(m_pmng, playItem);
 					ClipStreamInfo clipStream = null;
-					ulong presentationStartTime = ClipStreamLib.GetPresentationStartTime(null, mainClip, usedStreamList, false, ref clipStream);
+					ulong presentationStartTime = ClipStreamLib.GetPresentationStartTime(null, mainClip, usedStreamList, false, out clipStream);
 					clipStream = null;
-					ulong presentationEndTime = ClipStreamLib.GetPresentationEndTime(mainClip, null, usedStreamList, false, ref clipStream);
+					ulong presentationEndTime = ClipStreamLib.GetPresentationEndTime(mainClip, null, usedStreamList, false, out clipStream);
 					// IN_time and OUT_time are doubled before comparison with the clip's
 					// presentation start and end times; the play item must lie inside the new
 					// clip's presented range.
