@@ -587,7 +587,7 @@ namespace QuareTor.External.MuxControl
 					}
 					break;
 				case CodingType.Audio_DolbyDigitalPlus_Secondary:
-					ac3Type = Ac3Audio.Ac3StreamType.AC3_PLUS_SUBSTREAM;
+					ac3Type = Ac3Audio.Ac3StreamType.DDP_2ND_LO;
 					break;
 			}
 			

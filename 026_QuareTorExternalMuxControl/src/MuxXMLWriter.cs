@@ -1873,20 +1873,14 @@ namespace QuareTor.External.MuxControl
 					esType = MUI.MUIESType.AVC;  break;
 				case CodingType.Audio_Wave:
 					esType = MUI.MUIESType.LPCM;  break;
-				case CodingType.SOUND_AD:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_AD;  break;
+				case CodingType.Audio_DolbyLossless:
+					esType = MUI.MUIESType.DLL;  break;
 				case CodingType.Audio_AC3:
 					esType = MUI.MUIESType.AC3;  break;
-				case CodingType.SOUND_DD_EX:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_DD_EX;  break;
 				case CodingType.Audio_DolbyDigitalPlus_Primary:
 					esType = MUI.MUIESType.DDP;  break;
 				case CodingType.Audio_DTSHD:
 					esType = MUI.MUIESType.RALMEDEX_HD;  break;
-				case CodingType.SOUND_RALMEDEX_HD_MASTER:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_RALMEDEX_HD_MASTER;  break;
-				case CodingType.SOUND_RALMEDEX_HD_HR:
-					esType = MUI.MUIESType.MUI_ES_TYPE_AUDIO_RALMEDEX_HD_HR;  break;
 				default:
 					throw new InvalidDataException(MessageResourceAccessor.GetMessage("InvalidESType"));
 			}

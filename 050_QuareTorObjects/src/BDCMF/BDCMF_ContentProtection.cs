@@ -63,7 +63,9 @@ namespace QuareTor.Objects.BDCMF
 		public enum CPTypeType
 		{
 			AACS,
-			BDPlus
+			BDPlus,
+			// No content protection: the default BDCMF that MuxDBLib.InitBDCMF (026) makes.
+			None
 		}
 	}
 
