@@ -247,21 +247,18 @@ namespace QuareTor.Database
 			}
 			finally
 			{
-                // The timer is disposed, and a tick that is already running is waited for, before
-                // the stream is closed (closing the reader closes it too), so that no tick reads
-                // Position from a closed stream.
-                if (callBackTimer != null)
-                {
-                    using (System.Threading.ManualResetEvent ticksDone = new System.Threading.ManualResetEvent(false))
-                    {
-                        if (callBackTimer.Dispose(ticksDone)) ticksDone.WaitOne();
-                    }
-                }
+                // The timer is disposed before the stream is closed (closing the reader closes
+                // it too). A tick that still runs takes the stream's lock, as the close below
+                // does, and reads nothing once the stream is closed.
+                if (callBackTimer != null) callBackTimer.Dispose();
 				// The reader is closed before the stream, and each object is closed only if it was
 				// created, so a failure partway through opening does not mask the original
 				// exception.
+				if (fs != null) lock (fs)
+				{
 				if (reader != null) reader.Close();
-				if (fs != null) fs.Close();
+				fs.Close();
+				}
 			}
         }
 
@@ -330,9 +327,11 @@ namespace QuareTor.Database
 
             // The timer passes the FileStream in as its state object, so Position is read on a
             // thread-pool thread while the main thread parses. The lock is taken on the stream
-            // itself, and the parsing side does not take this lock.
+            // itself; only the close at the end of Read takes it too, and a closed stream can no
+            // longer seek, so a late tick reports nothing.
             lock ( fs )
             {
+                if (!((FileStream)fs).CanSeek) return;
                 pos = ((FileStream)fs).Position;
             }
 			

@@ -36,8 +36,7 @@ namespace QuareTor.Tests
             Assert.True(saved.IsResultSuccess, "save " + saved.Code);
             Assert.True(em.CloseProject(AuthAppUIType.BC_UNKNOWN).IsResultSuccess);
 
-            // as ASBD_Project_Open does it
-            var opened = pm.LoadProject(path, null);
+            var opened = em.LoadProject(path, AuthAppUIType.BC_UNKNOWN);
             Assert.True(opened.IsResultSuccess, "open " + opened.Code + " " + opened.Message);
             Assert.Equal("Disc", ((ProjectInfoAsset)pm.GetProjectInfo()).ProjectName);
             Assert.Equal(dir, ((ProjectInfoAsset)pm.GetProjectInfo()).OutputPath);
