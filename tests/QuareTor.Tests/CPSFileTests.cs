@@ -12,17 +12,8 @@ namespace QuareTor.Tests
         [Fact]
         public void TheAacsFilesOfANewProjectAreWritten()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-cps-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            var pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.AcceptChanges();
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
 
             // as MuxController.CreationAACSFiles does it
             var aacs = pm.GetAACSInfo();

@@ -18,19 +18,9 @@ namespace QuareTor.Tests
         [Fact]
         public void AWaveSoundAddedThroughTheDataEngineSurvivesSaveAndLoad()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-de-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             string path = Path.Combine(dir, "disc.xml");
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            var pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(path, info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.ClearDeltas();
-            pm.AcceptChanges();
+            var pm = TestProject.New(path);
 
             string wav = Path.Combine(dir, "beep.wav");
             using (var w = new BinaryWriter(File.Create(wav)))

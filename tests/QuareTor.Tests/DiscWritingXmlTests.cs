@@ -14,17 +14,8 @@ namespace QuareTor.Tests
         [Fact]
         public void TheDownloaderDefinitionsCarryTheOutputAndImagePaths()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-dw-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            var pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.AcceptChanges();
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
             var mux = new MUXInfo();
             mux.DiskImageFolder = @"C:\image";
             var dl = new DownloaderInfo();

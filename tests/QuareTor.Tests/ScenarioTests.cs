@@ -10,29 +10,6 @@ namespace QuareTor.Tests
 {
     public class ScenarioTests
     {
-        // A new project as EventMng.NewProject makes it.
-        private static ProjectMng NewProject(string path)
-        {
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = Path.GetDirectoryName(path);
-            var pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(path, info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.ClearDeltas();
-            pm.AcceptChanges();
-            return pm;
-        }
-
-        private static string NewPath()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-sc-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return Path.Combine(dir, "disc.xml");
-        }
-
         // As EventMng.AddTitle: the engine adds, then the changes are committed.
         private static Title AddTitle(ProjectMng pm)
         {
@@ -54,8 +31,8 @@ namespace QuareTor.Tests
         [Fact]
         public void AnHdmvTitleIsAddedWithItsMovieObject()
         {
-            string path = NewPath();
-            var pm = NewProject(path);
+            string path = Path.Combine(TestProject.NewDir(), "disc.xml");
+            var pm = TestProject.New(path);
             var title = AddTitle(pm);
             Assert.NotNull(title);
             Assert.NotNull(title.MO);
@@ -70,8 +47,8 @@ namespace QuareTor.Tests
         [Fact]
         public void ANavigationCommandIsAddedToTheMovieObject()
         {
-            string path = NewPath();
-            var pm = NewProject(path);
+            string path = Path.Combine(TestProject.NewDir(), "disc.xml");
+            var pm = TestProject.New(path);
             var title = AddTitle(pm);
             AddJumpTitle(pm, title);
             var cmds = (NaviCmdList)pm.GetNaviCmdListByParentInfo(title.MO.ID, ObjectType.MovieObject);
@@ -85,8 +62,8 @@ namespace QuareTor.Tests
         [Fact]
         public void TitleMovieObjectAndCommandSurviveSaveCloseLoad()
         {
-            string path = NewPath();
-            var pm = NewProject(path);
+            string path = Path.Combine(TestProject.NewDir(), "disc.xml");
+            var pm = TestProject.New(path);
             var title = AddTitle(pm);
             AddJumpTitle(pm, title);
             var cmds = (NaviCmdList)pm.GetNaviCmdListByParentInfo(title.MO.ID, ObjectType.MovieObject);

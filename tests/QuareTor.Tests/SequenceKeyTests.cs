@@ -13,17 +13,8 @@ namespace QuareTor.Tests
         [Fact]
         public void TheSkTableHoldsTheVariationsOfTheProjectsSkMap()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-sk-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            var pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
-            pm.AcceptChanges();
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
 
             // an SK map of one SKB: 1024 variants, each a play-list count and 15 variation IDs (1..16)
             string map = Path.Combine(dir, "skmap.bin");

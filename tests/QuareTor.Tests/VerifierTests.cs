@@ -16,16 +16,7 @@ namespace QuareTor.Tests
         // jumps to the title itself (First Playback and Top Menu still without a movie object).
         private static Title NewProjectWithTitle(out ProjectMng pm)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-vf-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            pm = new ProjectMng();
-            pm.SetProjectStateUpdatableFlag(false);
-            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            Assert.True(new ScenarioEditorEngine(pm).InitScenario().IsResultSuccess);
-            pm.SetProjectStateUpdatableFlag(true);
+            pm = TestProject.New(Path.Combine(TestProject.NewDir(), "disc.xml"));
             long id = -1;
             Assert.True(new ScenarioEditorEngine(pm).AddTitle(true, ref id).IsResultSuccess);
             pm.CommitChanges();
