@@ -12,29 +12,13 @@ namespace QuareTor.Tests
 {
     public class BdnImportTests
     {
-        // The installed LangCode.resources (code then name for every key) is not in the tree; the
-        // BDN reader checks <Language Code> against it, so the test writes one from the key list.
-        private static void WriteLangCodeResources()
-        {
-            QuareTor.Environment.AppEnv.Init();   // as the program does at start
-            string path = Path.Combine(QuareTor.Environment.AppEnv.ResourceFolderPath, "LangCode.resources");
-            if (File.Exists(path))
-                return;
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (var w = new System.Resources.ResourceWriter(path))
-            {
-                foreach (string key in new QuareTor.Resource.LangCodeResource(Path.GetDirectoryName(path)).LangCodeCollection)
-                    w.AddResource(key, key.Substring(key.Length - 3) + key.Substring(key.Length - 3));
-            }
-        }
-
         // BdnImport.Import asks the AP interval in a modal dialog, so this takes the steps it
         // runs around that dialog, with the progress handlers DataEditorEngine attaches: read the
         // BDN, add its folder, generate the PG with PGAssetGenerator, register it. One event shows
         // a 64x20 8-bit PNG with a white bar from 1 s to 3 s.
         internal static PGAsset ImportBdn(out ProjectMng pm, out string dir)
         {
-            WriteLangCodeResources();
+            QuareTor.Environment.AppEnv.Init();   // as the program does at start
             dir = Path.Combine(Path.GetTempPath(), "quaretor-bdn-" + System.Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             var info = new ProjectInfoAsset();
