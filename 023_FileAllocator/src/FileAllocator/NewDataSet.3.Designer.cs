@@ -2980,6 +2980,27 @@ namespace FileAllocator {
         }
         
         public partial class SonyCMF_FilenameDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private global::System.Data.DataColumn columnCPTBL_1;
+            internal global::System.Data.DataColumn CPTBL_1Column {
+                get {
+                    return this.columnCPTBL_1;
+                }
+            }
+
+            private global::System.Data.DataColumn columnCPTBL_0;
+            internal global::System.Data.DataColumn CPTBL_0Column {
+                get {
+                    return this.columnCPTBL_0;
+                }
+            }
+
+            private global::System.Data.DataColumn columnCPTBL;
+            internal global::System.Data.DataColumn CPTBLColumn {
+                get {
+                    return this.columnCPTBL;
+                }
+            }
+
             
             private global::System.Data.DataColumn columnFS_OutputFilename_Id;
             
@@ -3059,11 +3080,20 @@ namespace FileAllocator {
             
             internal void InitVars() {
                 this.columnFS_OutputFilename_Id = base.Columns["FS_OutputFilename_Id"];
+                this.columnCPTBL = base.Columns["CPTBL"];
+                this.columnCPTBL_0 = base.Columns["CPTBL_0"];
+                this.columnCPTBL_1 = base.Columns["CPTBL_1"];
             }
             
             private void InitClass() {
                 this.columnFS_OutputFilename_Id = new global::System.Data.DataColumn("FS_OutputFilename_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnFS_OutputFilename_Id);
+                this.columnCPTBL = new global::System.Data.DataColumn("CPTBL", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCPTBL);
+                this.columnCPTBL_0 = new global::System.Data.DataColumn("CPTBL_0", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCPTBL_0);
+                this.columnCPTBL_1 = new global::System.Data.DataColumn("CPTBL_1", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCPTBL_1);
             }
             
             public SonyCMF_FilenameRow NewSonyCMF_FilenameRow() {
@@ -3073,6 +3103,57 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class SonyCMF_FilenameRow : global::System.Data.DataRow {
+            public string CPTBL_1 {
+                get {
+                    try {
+                        return ((string)(this[this.tableSonyCMF_Filename.CPTBL_1Column]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'CPTBL_1\' in table \'SonyCMF_Filename\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_Filename.CPTBL_1Column] = value;
+                }
+            }
+            public bool IsCPTBL_1Null() {
+                return this.IsNull(this.tableSonyCMF_Filename.CPTBL_1Column);
+            }
+
+            public string CPTBL_0 {
+                get {
+                    try {
+                        return ((string)(this[this.tableSonyCMF_Filename.CPTBL_0Column]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'CPTBL_0\' in table \'SonyCMF_Filename\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_Filename.CPTBL_0Column] = value;
+                }
+            }
+            public bool IsCPTBL_0Null() {
+                return this.IsNull(this.tableSonyCMF_Filename.CPTBL_0Column);
+            }
+
+            public string CPTBL {
+                get {
+                    try {
+                        return ((string)(this[this.tableSonyCMF_Filename.CPTBLColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'CPTBL\' in table \'SonyCMF_Filename\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_Filename.CPTBLColumn] = value;
+                }
+            }
+            public bool IsCPTBLNull() {
+                return this.IsNull(this.tableSonyCMF_Filename.CPTBLColumn);
+            }
+
             
             private SonyCMF_FilenameDataTable tableSonyCMF_Filename;
             
@@ -3476,6 +3557,41 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class SonyCMF_CP_InfoDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private global::System.Data.DataColumn columnRegion_Code;
+            internal global::System.Data.DataColumn Region_CodeColumn {
+                get {
+                    return this.columnRegion_Code;
+                }
+            }
+
+            private global::System.Data.DataColumn columnBCA_Flag;
+            internal global::System.Data.DataColumn BCA_FlagColumn {
+                get {
+                    return this.columnBCA_Flag;
+                }
+            }
+
+            private global::System.Data.DataColumn columnUnique_ID;
+            internal global::System.Data.DataColumn Unique_IDColumn {
+                get {
+                    return this.columnUnique_ID;
+                }
+            }
+
+            private global::System.Data.DataColumn columnCP_Mode;
+            internal global::System.Data.DataColumn CP_ModeColumn {
+                get {
+                    return this.columnCP_Mode;
+                }
+            }
+
+            private global::System.Data.DataColumn columnVersion;
+            internal global::System.Data.DataColumn VersionColumn {
+                get {
+                    return this.columnVersion;
+                }
+            }
+
             
             private global::System.Data.DataColumn columnSonyCMF_CP_Info_Id;
             
@@ -3565,6 +3681,11 @@ namespace FileAllocator {
             internal void InitVars() {
                 this.columnSonyCMF_CP_Info_Id = base.Columns["SonyCMF_CP_Info_Id"];
                 this.columnCP_Info_Id = base.Columns["CP_Info_Id"];
+                this.columnVersion = base.Columns["Version"];
+                this.columnCP_Mode = base.Columns["CP_Mode"];
+                this.columnUnique_ID = base.Columns["Unique_ID"];
+                this.columnBCA_Flag = base.Columns["BCA_Flag"];
+                this.columnRegion_Code = base.Columns["Region_Code"];
             }
             
             private void InitClass() {
@@ -3572,6 +3693,16 @@ namespace FileAllocator {
                 base.Columns.Add(this.columnSonyCMF_CP_Info_Id);
                 this.columnCP_Info_Id = new global::System.Data.DataColumn("CP_Info_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnCP_Info_Id);
+                this.columnVersion = new global::System.Data.DataColumn("Version", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnVersion);
+                this.columnCP_Mode = new global::System.Data.DataColumn("CP_Mode", typeof(byte), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnCP_Mode);
+                this.columnUnique_ID = new global::System.Data.DataColumn("Unique_ID", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnUnique_ID);
+                this.columnBCA_Flag = new global::System.Data.DataColumn("BCA_Flag", typeof(byte), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnBCA_Flag);
+                this.columnRegion_Code = new global::System.Data.DataColumn("Region_Code", typeof(byte), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnRegion_Code);
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
                                 this.columnSonyCMF_CP_Info_Id}, false));
                 this.columnSonyCMF_CP_Info_Id.AutoIncrement = true;
@@ -3626,6 +3757,91 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class SonyCMF_CP_InfoRow : global::System.Data.DataRow {
+            public byte Region_Code {
+                get {
+                    try {
+                        return ((byte)(this[this.tableSonyCMF_CP_Info.Region_CodeColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'Region_Code\' in table \'SonyCMF_CP_Info\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_CP_Info.Region_CodeColumn] = value;
+                }
+            }
+            public bool IsRegion_CodeNull() {
+                return this.IsNull(this.tableSonyCMF_CP_Info.Region_CodeColumn);
+            }
+
+            public byte BCA_Flag {
+                get {
+                    try {
+                        return ((byte)(this[this.tableSonyCMF_CP_Info.BCA_FlagColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'BCA_Flag\' in table \'SonyCMF_CP_Info\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_CP_Info.BCA_FlagColumn] = value;
+                }
+            }
+            public bool IsBCA_FlagNull() {
+                return this.IsNull(this.tableSonyCMF_CP_Info.BCA_FlagColumn);
+            }
+
+            public string Unique_ID {
+                get {
+                    try {
+                        return ((string)(this[this.tableSonyCMF_CP_Info.Unique_IDColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'Unique_ID\' in table \'SonyCMF_CP_Info\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_CP_Info.Unique_IDColumn] = value;
+                }
+            }
+            public bool IsUnique_IDNull() {
+                return this.IsNull(this.tableSonyCMF_CP_Info.Unique_IDColumn);
+            }
+
+            public byte CP_Mode {
+                get {
+                    try {
+                        return ((byte)(this[this.tableSonyCMF_CP_Info.CP_ModeColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'CP_Mode\' in table \'SonyCMF_CP_Info\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_CP_Info.CP_ModeColumn] = value;
+                }
+            }
+            public bool IsCP_ModeNull() {
+                return this.IsNull(this.tableSonyCMF_CP_Info.CP_ModeColumn);
+            }
+
+            public string Version {
+                get {
+                    try {
+                        return ((string)(this[this.tableSonyCMF_CP_Info.VersionColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'Version\' in table \'SonyCMF_CP_Info\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableSonyCMF_CP_Info.VersionColumn] = value;
+                }
+            }
+            public bool IsVersionNull() {
+                return this.IsNull(this.tableSonyCMF_CP_Info.VersionColumn);
+            }
+
             
             private SonyCMF_CP_InfoDataTable tableSonyCMF_CP_Info;
             
@@ -3797,7 +4013,7 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnFileID = new global::System.Data.DataColumn("FileID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnFileID = new global::System.Data.DataColumn("FileID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnFileID);
                 this.columnCPS_Unit_No = new global::System.Data.DataColumn("CPS_Unit_No", typeof(ushort), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnCPS_Unit_No);
@@ -4191,6 +4407,13 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class directoryDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private global::System.Data.DataColumn columnFile_ID;
+            internal global::System.Data.DataColumn File_IDColumn {
+                get {
+                    return this.columnFile_ID;
+                }
+            }
+
             
             private global::System.Data.DataColumn columndirectory_Id;
             
@@ -4280,6 +4503,7 @@ namespace FileAllocator {
             internal void InitVars() {
                 this.columndirectory_Id = base.Columns["directory_Id"];
                 this.columnLogical_dir_struct_Id = base.Columns["Logical_dir_struct_Id"];
+                this.columnFile_ID = base.Columns["File_ID"];
             }
             
             private void InitClass() {
@@ -4287,6 +4511,8 @@ namespace FileAllocator {
                 base.Columns.Add(this.columndirectory_Id);
                 this.columnLogical_dir_struct_Id = new global::System.Data.DataColumn("Logical_dir_struct_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnLogical_dir_struct_Id);
+                this.columnFile_ID = new global::System.Data.DataColumn("File_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
+                base.Columns.Add(this.columnFile_ID);
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
                                 this.columndirectory_Id}, false));
                 this.columndirectory_Id.AutoIncrement = true;
@@ -4341,6 +4567,23 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class directoryRow : global::System.Data.DataRow {
+            public uint File_ID {
+                get {
+                    try {
+                        return ((uint)(this[this.tabledirectory.File_IDColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'File_ID\' in table \'directory\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tabledirectory.File_IDColumn] = value;
+                }
+            }
+            public bool IsFile_IDNull() {
+                return this.IsNull(this.tabledirectory.File_IDColumn);
+            }
+
             
             private directoryDataTable tabledirectory;
             
@@ -4370,6 +4613,27 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class File_entryDataTable : global::System.Data.DataTable, global::System.Collections.IEnumerable {
+            private global::System.Data.DataColumn columnTS_Intermediatefile_dir;
+            internal global::System.Data.DataColumn TS_Intermediatefile_dirColumn {
+                get {
+                    return this.columnTS_Intermediatefile_dir;
+                }
+            }
+
+            private global::System.Data.DataColumn columnis_dir;
+            internal global::System.Data.DataColumn is_dirColumn {
+                get {
+                    return this.columnis_dir;
+                }
+            }
+
+            private global::System.Data.DataColumn columnFilename;
+            internal global::System.Data.DataColumn FilenameColumn {
+                get {
+                    return this.columnFilename;
+                }
+            }
+
             
             private global::System.Data.DataColumn columnFile_ID;
             
@@ -4479,10 +4743,13 @@ namespace FileAllocator {
                 this.columnSourcepath = base.Columns["Sourcepath"];
                 this.columnFile_entry_Id = base.Columns["File_entry_Id"];
                 this.columndirectory_Id = base.Columns["directory_Id"];
+                this.columnFilename = base.Columns["Filename"];
+                this.columnis_dir = base.Columns["is_dir"];
+                this.columnTS_Intermediatefile_dir = base.Columns["TS_Intermediatefile_dir"];
             }
             
             private void InitClass() {
-                this.columnFile_ID = new global::System.Data.DataColumn("File_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnFile_ID = new global::System.Data.DataColumn("File_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnFile_ID);
                 this.columnSourcepath = new global::System.Data.DataColumn("Sourcepath", typeof(string), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnSourcepath);
@@ -4490,6 +4757,12 @@ namespace FileAllocator {
                 base.Columns.Add(this.columnFile_entry_Id);
                 this.columndirectory_Id = new global::System.Data.DataColumn("directory_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columndirectory_Id);
+                this.columnFilename = new global::System.Data.DataColumn("Filename", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnFilename);
+                this.columnis_dir = new global::System.Data.DataColumn("is_dir", typeof(bool), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnis_dir);
+                this.columnTS_Intermediatefile_dir = new global::System.Data.DataColumn("TS_Intermediatefile_dir", typeof(string), null, global::System.Data.MappingType.Element);
+                base.Columns.Add(this.columnTS_Intermediatefile_dir);
                 this.Constraints.Add(new global::System.Data.UniqueConstraint("Constraint1", new global::System.Data.DataColumn[] {
                                 this.columnFile_entry_Id}, false));
                 this.columnFile_entry_Id.AutoIncrement = true;
@@ -4544,6 +4817,57 @@ namespace FileAllocator {
         
         [global::System.Diagnostics.DebuggerStepThrough()]
         public class File_entryRow : global::System.Data.DataRow {
+            public string TS_Intermediatefile_dir {
+                get {
+                    try {
+                        return ((string)(this[this.tableFile_entry.TS_Intermediatefile_dirColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'TS_Intermediatefile_dir\' in table \'File_entry\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableFile_entry.TS_Intermediatefile_dirColumn] = value;
+                }
+            }
+            public bool IsTS_Intermediatefile_dirNull() {
+                return this.IsNull(this.tableFile_entry.TS_Intermediatefile_dirColumn);
+            }
+
+            public bool is_dir {
+                get {
+                    try {
+                        return ((bool)(this[this.tableFile_entry.is_dirColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'is_dir\' in table \'File_entry\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableFile_entry.is_dirColumn] = value;
+                }
+            }
+            public bool Isis_dirNull() {
+                return this.IsNull(this.tableFile_entry.is_dirColumn);
+            }
+
+            public string Filename {
+                get {
+                    try {
+                        return ((string)(this[this.tableFile_entry.FilenameColumn]));
+                    }
+                    catch (global::System.InvalidCastException e) {
+                        throw new global::System.Data.StrongTypingException("The value for column \'Filename\' in table \'File_entry\' is DBNull.", e);
+                    }
+                }
+                set {
+                    this[this.tableFile_entry.FilenameColumn] = value;
+                }
+            }
+            public bool IsFilenameNull() {
+                return this.IsNull(this.tableFile_entry.FilenameColumn);
+            }
+
             
             private File_entryDataTable tableFile_entry;
             
@@ -5079,9 +5403,9 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Element);
+                this.columnType = new global::System.Data.DataColumn("Type", typeof(string), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnType);
-                this.columnGroup_ID = new global::System.Data.DataColumn("Group_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnGroup_ID = new global::System.Data.DataColumn("Group_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnGroup_ID);
                 this.columnSequence_unit_Id = new global::System.Data.DataColumn("Sequence_unit_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnSequence_unit_Id);
@@ -5316,9 +5640,9 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnSequence_File_ID_text = new global::System.Data.DataColumn("Sequence_File_ID_text", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnSequence_File_ID_text = new global::System.Data.DataColumn("Sequence_File_ID_text", typeof(uint), null, global::System.Data.MappingType.SimpleContent);
                 base.Columns.Add(this.columnSequence_File_ID_text);
-                this.columnSeq_ID = new global::System.Data.DataColumn("Seq_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnSeq_ID = new global::System.Data.DataColumn("Seq_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnSeq_ID);
                 this.columnSequence_unit_Id = new global::System.Data.DataColumn("Sequence_unit_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnSequence_unit_Id);
@@ -5559,9 +5883,9 @@ namespace FileAllocator {
             private void InitClass() {
                 this.columnLength = new global::System.Data.DataColumn("Length", typeof(uint), null, global::System.Data.MappingType.Element);
                 base.Columns.Add(this.columnLength);
-                this.columnSeamless_Angle_Change = new global::System.Data.DataColumn("Seamless_Angle_Change", typeof(bool), null, global::System.Data.MappingType.Element);
+                this.columnSeamless_Angle_Change = new global::System.Data.DataColumn("Seamless_Angle_Change", typeof(bool), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnSeamless_Angle_Change);
-                this.columnGroup_ID = new global::System.Data.DataColumn("Group_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnGroup_ID = new global::System.Data.DataColumn("Group_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnGroup_ID);
                 this.columnInterleaved_unit_Id = new global::System.Data.DataColumn("Interleaved_unit_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnInterleaved_unit_Id);
@@ -5818,9 +6142,9 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnInterleaved_File_ID_text = new global::System.Data.DataColumn("Interleaved_File_ID_text", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnInterleaved_File_ID_text = new global::System.Data.DataColumn("Interleaved_File_ID_text", typeof(uint), null, global::System.Data.MappingType.SimpleContent);
                 base.Columns.Add(this.columnInterleaved_File_ID_text);
-                this.columnSeq_ID = new global::System.Data.DataColumn("Seq_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnSeq_ID = new global::System.Data.DataColumn("Seq_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnSeq_ID);
                 this.columnInterleaved_unit_Id = new global::System.Data.DataColumn("Interleaved_unit_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnInterleaved_unit_Id);
@@ -6218,7 +6542,7 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnFile_ID = new global::System.Data.DataColumn("File_ID", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnFile_ID = new global::System.Data.DataColumn("File_ID", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnFile_ID);
                 this.columnPrevious_Id = new global::System.Data.DataColumn("Previous_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnPrevious_Id);
@@ -6382,7 +6706,7 @@ namespace FileAllocator {
             }
             
             private void InitClass() {
-                this.columnCurrent_File_ID_text = new global::System.Data.DataColumn("Current_File_ID_text", typeof(uint), null, global::System.Data.MappingType.Element);
+                this.columnCurrent_File_ID_text = new global::System.Data.DataColumn("Current_File_ID_text", typeof(uint), null, global::System.Data.MappingType.SimpleContent);
                 base.Columns.Add(this.columnCurrent_File_ID_text);
                 this.columnPrevious_Id = new global::System.Data.DataColumn("Previous_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnPrevious_Id);
