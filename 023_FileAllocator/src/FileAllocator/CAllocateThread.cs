@@ -430,7 +430,7 @@ namespace FileAllocator
             ArrayList groupList = null;
             int i, j, k;
 
-            int[] pFileIDs = null, pFileIDingroup = null; ;
+            uint[] pFileIDs = null, pFileIDingroup = null; ;
             NewDataSet.Interleaved_unitRow pInvRow = null;
             NewDataSet.Sequence_unitRow pSqRow = null;
             CGroupSortItem pGrInfo = null;
@@ -477,11 +477,11 @@ namespace FileAllocator
                             return false;
                     }
 
-                    pFileIDs = new int[pSqFileIdChildren.Length];
+                    pFileIDs = new uint[pSqFileIdChildren.Length];
                     pFileIDs.Initialize();
 
                     for (j = 0; j < pSqFileIdChildren.Length; j++)
-                        pFileIDs[j] = (int)pSqFileIdChildren[j].Sequence_File_ID_text;
+                        pFileIDs[j] = pSqFileIdChildren[j].Sequence_File_ID_text;
 
                     byType = (byte)MuxBase.GROUP_ATTR.ST_DEFAULT;
 
@@ -518,11 +518,11 @@ namespace FileAllocator
                         return false;
                 }
 
-                pFileIDingroup = new int[pIvFileIdChildren.Length];
+                pFileIDingroup = new uint[pIvFileIdChildren.Length];
                 pFileIDingroup.Initialize();
 
                 for (i = 0; i < pIvFileIdChildren.Length; i++)
-                    pFileIDingroup[i] = (int)pIvFileIdChildren[i].Interleaved_File_ID_text;
+                    pFileIDingroup[i] = pIvFileIdChildren[i].Interleaved_File_ID_text;
 
                 byType = (byte)MuxBase.GROUP_ATTR.ST_NOT_SEAMLESS_CON_UNIT;
 
