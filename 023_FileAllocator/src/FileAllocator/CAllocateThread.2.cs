@@ -140,8 +140,9 @@ namespace FileAllocator
 
         /// <summary>
         /// FSDescriptorの情報をアロケータに設定
-        /// The steps run in this order: the logical files must exist before the layer break and
-        /// the groups name them, and the copy permission needs the CMF type.
+        /// The steps run in this order: the groups name the logical files, the mirror check
+        /// needs the groups, the layer break takes the mirror setting as it is when set, and the
+        /// copy permission needs the CMF type.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
         bool GetInfoFromFsXml()
@@ -152,13 +153,13 @@ namespace FileAllocator
                 return false;
             if (SetVolumeInfo() == false)
                 return false;
-            if (SetLayerBreak() == false)
-                return false;
             if (SetPhysicalDirStruct() == false)
                 return false;
-            if (SetSeamlessConUnit() == false)
-                return false;
             if (SetMetadataMirrorPos() == false)
+                return false;
+            if (SetLayerBreak() == false)
+                return false;
+            if (SetSeamlessConUnit() == false)
                 return false;
 
             m_pAllocator.CMFType = GetCMFType();

@@ -52,11 +52,12 @@ namespace FileAllocator
 				m_rootFileNode = m_xml.GetDocument().DocumentElement;
 				bRet = Update();
 			}
+			// The reader holds the file open until Close; the document stays loaded for Save.
+			m_xml.Close();
 			if(bRet)
 			{
 				bRet = Save();
 			}
-			m_xml.Close();
 			if(bRet)
 			{
 				bRet = Validation();

@@ -117,6 +117,8 @@ namespace FileAllocator
                 SetErrorMsg(CErrorDetail.FileAllocatorErrorCode.STS_EXCEPTION, MuxStatusCode.ERROR_ALLOCATOR, "Failed in updating BDCMF.");
                 return false;
             }
+            // The reader holds the file open until Close; the document stays loaded for Save.
+            m_xml.Close();
             return Save();
         }
 
