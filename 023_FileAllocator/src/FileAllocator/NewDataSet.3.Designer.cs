@@ -2647,6 +2647,10 @@ namespace FileAllocator {
             
             public string IMAGE {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.IMAGEColumn)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.IMAGEColumn]));
                     }
@@ -2661,6 +2665,10 @@ namespace FileAllocator {
             
             public string IMAGE_0 {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.IMAGE_0Column)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.IMAGE_0Column]));
                     }
@@ -2675,6 +2683,10 @@ namespace FileAllocator {
             
             public string IMAGE_1 {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.IMAGE_1Column)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.IMAGE_1Column]));
                     }
@@ -2689,6 +2701,10 @@ namespace FileAllocator {
             
             public string MDC_IMAGE {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.MDC_IMAGEColumn)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.MDC_IMAGEColumn]));
                     }
@@ -2703,6 +2719,10 @@ namespace FileAllocator {
             
             public string MDC_IMAGE_0 {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.MDC_IMAGE_0Column)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.MDC_IMAGE_0Column]));
                     }
@@ -2717,6 +2737,10 @@ namespace FileAllocator {
             
             public string MDC_IMAGE_1 {
                 get {
+                    // Absent names (e.g. IMAGE_0 of a one-layer disc) read as null.
+                    if (this.IsNull(this.tableFS_OutputFilename.MDC_IMAGE_1Column)) {
+                        return null;
+                    }
                     try {
                         return ((string)(this[this.tableFS_OutputFilename.MDC_IMAGE_1Column]));
                     }
