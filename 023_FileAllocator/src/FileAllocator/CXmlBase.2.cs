@@ -5,18 +5,27 @@ namespace FileAllocator
 	public partial class CXmlBase
 	{
 		/// <summary>
-		/// Close Xml File: releases the reader and the document opened last, so nothing of it is
-		/// left to save.
+		/// Close Xml File: releases the reader of the file opened last. The document stays loaded,
+		/// so it can still be saved after Close.
 		/// </summary>
-		public void Close()
+		public bool Close()
 		{
-			if ( null != m_xmlReader )
+			Exception tmpEx = null;
+			try
 			{
-				m_xmlReader.Close();
-				m_xmlReader = null;
+				if ( null != m_xmlReader )
+				{
+					m_xmlReader.Close();
+					m_xmlReader = null;
+				}
+				return true;
 			}
-			m_xmlDoc = null;
-			m_root = null;
+			catch ( Exception e )
+			{
+				tmpEx = e;
+				m_errStr = tmpEx.Message;
+			}
+			return false;
 		}
 	}
 }

@@ -51,9 +51,10 @@ namespace FileAllocator
 			XmlTextReader	rTmpXmlReader = null;
 			Exception		rTmpError = null;
 
-			// Any document already open is closed first, so a failed open leaves no earlier
-			// document to save.
+			// Any document already open is closed and dropped first, so a failed open leaves no
+			// earlier document to save.
 			Close();
+			m_xmlDoc = null;
 			m_path = path;
 
 			try

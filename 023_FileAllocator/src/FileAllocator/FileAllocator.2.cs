@@ -245,7 +245,7 @@ namespace FileAllocator
             }
 
             c = MakeCciFileList();
-            int num = Module.ol(m_files, layerBreakFileID, m_layerNo);
+            int num = Module.CountStreamFiles(m_files, layerBreakFileID, m_layerNo);
             int num2 = c.Count;
             int num3 = 0;
             // Expected file size: 20 bytes per CCI file, a 68-byte fixed header, 8 bytes per clip
