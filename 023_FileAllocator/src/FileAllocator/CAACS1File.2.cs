@@ -14,8 +14,8 @@ namespace FileAllocator
 	public partial class CAACS1File
 	{
 		/// <summary>
-		/// Every stream file must belong to a CPS unit whose usage rule file (\AACS\CPSUnitNNNNN.cci)
-		/// is on the disc.
+		/// The CPS unit of every stream file (0: none given) must have its usage rule file
+		/// (\AACS\CPSUnitNNNNN.cci) on the disc.
 		/// </summary>
 		private bool CheckCpsUnitNo()
 		{
@@ -25,7 +25,7 @@ namespace FileAllocator
 			for(int i = 0; i<m_files.Count; i++)
 			{
 				tmpFile = m_files[i] as CAllocationFile;
-				if((null == tmpFile) || !tmpFile.IsStreamFile)
+				if((null == tmpFile) || !tmpFile.IsStreamFile || (0 == tmpFile.CpsUnitNo))
 					continue;
 				cciName = String.Format("CPSUnit{0:D5}.cci", tmpFile.CpsUnitNo);
 				if(null == FindFile(cciName, false))
