@@ -1011,7 +1011,7 @@ namespace FileAllocator {
             
             private global::System.Data.DataColumn columnLBN;
             
-            private global::System.Data.DataColumn columnlength;
+            private global::System.Data.DataColumn columnsectors;
             
             private global::System.Data.DataColumn columnmetadata_Id;
             
@@ -1026,9 +1026,9 @@ namespace FileAllocator {
                 }
             }
             
-            internal global::System.Data.DataColumn lengthColumn {
+            internal global::System.Data.DataColumn sectorsColumn {
                 get {
-                    return this.columnlength;
+                    return this.columnsectors;
                 }
             }
             
@@ -1038,11 +1038,11 @@ namespace FileAllocator {
                 }
             }
             
-            public metadata_extentRow Addmetadata_extentRow(uint LBN, uint length, metadataRow parentmetadataRowBymetadata_metadata_extent) {
+            public metadata_extentRow Addmetadata_extentRow(uint LBN, uint sectors, metadataRow parentmetadataRowBymetadata_metadata_extent) {
                 metadata_extentRow rowmetadata_extentRow = ((metadata_extentRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] {
                         LBN,
-                        length,
+                        sectors,
                         parentmetadataRowBymetadata_metadata_extent[1]};
                 rowmetadata_extentRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowmetadata_extentRow);
@@ -1052,12 +1052,12 @@ namespace FileAllocator {
             private void InitClass() {
                 this.columnLBN = new global::System.Data.DataColumn("LBN", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnLBN);
-                this.columnlength = new global::System.Data.DataColumn("length", typeof(uint), null, global::System.Data.MappingType.Attribute);
-                base.Columns.Add(this.columnlength);
+                this.columnsectors = new global::System.Data.DataColumn("sectors", typeof(uint), null, global::System.Data.MappingType.Attribute);
+                base.Columns.Add(this.columnsectors);
                 this.columnmetadata_Id = new global::System.Data.DataColumn("metadata_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnmetadata_Id);
                 this.columnLBN.Namespace = "";
-                this.columnlength.Namespace = "";
+                this.columnsectors.Namespace = "";
             }
             
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
@@ -1130,7 +1130,7 @@ namespace FileAllocator {
             
             private global::System.Data.DataColumn columnLBN;
             
-            private global::System.Data.DataColumn columnlength;
+            private global::System.Data.DataColumn columnsectors;
             
             private global::System.Data.DataColumn columnmetadata_mirror_Id;
             
@@ -1145,9 +1145,9 @@ namespace FileAllocator {
                 }
             }
             
-            internal global::System.Data.DataColumn lengthColumn {
+            internal global::System.Data.DataColumn sectorsColumn {
                 get {
-                    return this.columnlength;
+                    return this.columnsectors;
                 }
             }
             
@@ -1157,11 +1157,11 @@ namespace FileAllocator {
                 }
             }
             
-            public metadata_mirror_extentRow Addmetadata_mirror_extentRow(uint LBN, uint length, metadata_mirrorRow parentmetadata_mirrorRowBymetadata_mirror_metadata_mirror_extent) {
+            public metadata_mirror_extentRow Addmetadata_mirror_extentRow(uint LBN, uint sectors, metadata_mirrorRow parentmetadata_mirrorRowBymetadata_mirror_metadata_mirror_extent) {
                 metadata_mirror_extentRow rowmetadata_mirror_extentRow = ((metadata_mirror_extentRow)(this.NewRow()));
                 object[] columnValuesArray = new object[] {
                         LBN,
-                        length,
+                        sectors,
                         parentmetadata_mirrorRowBymetadata_mirror_metadata_mirror_extent[1]};
                 rowmetadata_mirror_extentRow.ItemArray = columnValuesArray;
                 this.Rows.Add(rowmetadata_mirror_extentRow);
@@ -1171,12 +1171,12 @@ namespace FileAllocator {
             private void InitClass() {
                 this.columnLBN = new global::System.Data.DataColumn("LBN", typeof(uint), null, global::System.Data.MappingType.Attribute);
                 base.Columns.Add(this.columnLBN);
-                this.columnlength = new global::System.Data.DataColumn("length", typeof(uint), null, global::System.Data.MappingType.Attribute);
-                base.Columns.Add(this.columnlength);
+                this.columnsectors = new global::System.Data.DataColumn("sectors", typeof(uint), null, global::System.Data.MappingType.Attribute);
+                base.Columns.Add(this.columnsectors);
                 this.columnmetadata_mirror_Id = new global::System.Data.DataColumn("metadata_mirror_Id", typeof(int), null, global::System.Data.MappingType.Hidden);
                 base.Columns.Add(this.columnmetadata_mirror_Id);
                 this.columnLBN.Namespace = "";
-                this.columnlength.Namespace = "";
+                this.columnsectors.Namespace = "";
             }
             
             protected override global::System.Data.DataRow NewRowFromBuilder(global::System.Data.DataRowBuilder builder) {
