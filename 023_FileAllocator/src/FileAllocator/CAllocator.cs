@@ -1973,8 +1973,6 @@ namespace FileAllocator
 			}
 			m_bLayerBreakDone = false;
 			m_bBackUpFileAdjustDone = false;
-			// the mirror is placed again in the second pass
-			m_nMirrorLBN = 0;
 
 			return AllocateAD();
 		}
