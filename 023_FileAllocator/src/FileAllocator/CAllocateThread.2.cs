@@ -242,13 +242,7 @@ namespace FileAllocator
                     break;
             }
 
-            if (strErr != null)
-            {
-                m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_FS_XML_ANALYZE_FAIL, this, strErr);
-                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_FS_XML_ANALYZE_FAIL, m_pError.GetErrorList());
-                return false;
-            }
-            return true;
+            return ReportFsXmlError(strErr);
         }
 
         /// <summary>
@@ -314,13 +308,7 @@ namespace FileAllocator
                 }
             }
 
-            if (strErr != null)
-            {
-                m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_FS_XML_ANALYZE_FAIL, this, strErr);
-                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_FS_XML_ANALYZE_FAIL, m_pError.GetErrorList());
-                return false;
-            }
-            return true;
+            return ReportFsXmlError(strErr);
         }
 
         /// <summary>
@@ -416,12 +404,8 @@ namespace FileAllocator
             {
                 strErr = "CPTBL_0 or CPTBL_1 is not specified in <SonyCMF_Filename>.";
             }
-            if (strErr != null)
-            {
-                m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_FS_XML_ANALYZE_FAIL, this, strErr);
-                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_FS_XML_ANALYZE_FAIL, m_pError.GetErrorList());
+            if (ReportFsXmlError(strErr) == false)
                 return false;
-            }
 
             pInfo.IsValid = true;
             return true;
@@ -506,13 +490,7 @@ namespace FileAllocator
                 }
             }
 
-            if (strErr != null)
-            {
-                m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_FS_XML_ANALYZE_FAIL, this, strErr);
-                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_FS_XML_ANALYZE_FAIL, m_pError.GetErrorList());
-                return false;
-            }
-            return true;
+            return ReportFsXmlError(strErr);
         }
 
         /// <summary>
@@ -535,6 +513,21 @@ namespace FileAllocator
                     pFile.Cpi = 1;
                 else
                     pFile.Cpi = 0;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Reports what a descriptor check found; true when it found nothing.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        bool ReportFsXmlError(string strErr)
+        {
+            if (strErr != null)
+            {
+                m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_FS_XML_ANALYZE_FAIL, this, strErr);
+                SetErrorInfo(MuxCommon.MuxStatusCode.MUX_STS_FS_XML_ANALYZE_FAIL, m_pError.GetErrorList());
+                return false;
             }
             return true;
         }
