@@ -17,7 +17,7 @@ namespace QuareTor.Tests
         {
             return "<?xml version='1.0' encoding='utf-8'?><FSDescriptor Version='1.0'>" +
                 "<Volume><Volume_ID>DISC</Volume_ID><Volume_Set_ID>S</Volume_Set_ID><Application_ID>*A</Application_ID><Implementation_ID>*I</Implementation_ID><Implementation_Use>U</Implementation_Use><Logical_Volume_ID>L</Logical_Volume_ID><File_Set_ID>F</File_Set_ID></Volume>" +
-                "<Layer_Info><Layer_max_size>12219392</Layer_max_size></Layer_Info>" +
+                "<Layer_Info><Layer_max_size>381856</Layer_max_size></Layer_Info>" +
                 $"<FS_OutputFilename><IMAGE>{d}/img.iso</IMAGE><MDC_IMAGE>{d}/mdc.bin</MDC_IMAGE><UCD>{d}/ucd.dat</UCD><SonyCMF_Filename><CPTBL>{d}/cptbl.bin</CPTBL></SonyCMF_Filename><PIC_info_mux>{d}/pic.bin</PIC_info_mux><File_addr_map>{d}/map.bin</File_addr_map></FS_OutputFilename>" +
                 "<Logical_dir_struct><directory File_ID='0'><File_entry File_ID='1'><Filename>BDMV</Filename><is_dir>true</is_dir></File_entry></directory>" +
                 $"<directory File_ID='1'><File_entry File_ID='2'><Filename>index.bdmv</Filename><Sourcepath>{d}/index.bdmv</Sourcepath><is_dir>false</is_dir></File_entry>" +

@@ -24,8 +24,7 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Title_NewMovieObject(tm, ref tmMO));
 
             string volume = Path.Combine(dir, "Volume");
-            // nothing is muxed: the request schemas (<program folder>\schema) are not in this code,
-            // and the mux engine is a stand-in
+            // nothing is muxed: the mux engine is a stand-in
             Assert.Equal(ASBD_Error.Error, new MuxProcess(asbd).WriteVolume(volume, true, null));
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
@@ -38,6 +37,9 @@ namespace QuareTor.Tests
                 listed.Select(Path.GetFileName));
             Assert.All(listed, f => Assert.True(File.Exists(f), f));
             Assert.Equal("true", project.Descendants(ns + "FS_process").Single().Value);
+            // the request's schemas and the disc's copy-protection files are placed for the engine
+            Assert.True(File.Exists(Path.Combine(mux, "ProjectDefinition.xsd")));
+            Assert.True(File.Exists(Path.Combine(mux, "DB", "AACS", "Unit_Key_RO.inf")));
 
             // the index table points at the three movie objects: the title's, first playback's, top menu's
             XDocument index = XDocument.Load(Path.Combine(mux, "IndexTable.xml"));
