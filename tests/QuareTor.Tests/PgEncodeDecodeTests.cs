@@ -10,7 +10,7 @@ namespace QuareTor.Tests
 {
     public class PgEncodeDecodeTests
     {
-        private static AuthAppResult Run(EncDecCommon coder, System.Action run)
+        internal static AuthAppResult Run(EncDecCommon coder, System.Action run)
         {
             AuthAppResult result = null;
             coder.NoticeResult += r => result = r;
