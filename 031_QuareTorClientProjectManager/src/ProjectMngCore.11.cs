@@ -17,9 +17,10 @@ namespace QuareTor.Client.ProjectManager
 	{
 		/// <summary>
 		/// Maps an edited object to the tree node that has to be refreshed, returning its ID and
-		/// type through dstId and dstType. Types shown in the tree map to themselves. Child
-		/// definitions resolve to the asset that owns them. Returns false, leaving dstId and
-		/// dstType as the caller passed them, when the type is not listed or no owner is found.
+		/// type through dstId and dstType. Types shown in the tree, and the layout assets, map to
+		/// themselves. Child definitions resolve to the asset that owns them. Returns false,
+		/// leaving dstId and dstType as the caller passed them, when the type is not listed or no
+		/// owner is found.
 		/// </summary>
 		public bool GetDstUpdateObject(long objectId, ObjectType objectType, ref long dstId, ref ObjectType dstType)
 		{
@@ -43,6 +44,14 @@ namespace QuareTor.Client.ProjectManager
 				case ObjectType.ClipInfo:
 				case ObjectType.BDJObject:
 				case ObjectType.Jar:
+				case ObjectType.Title:
+				case ObjectType.FirstPlayback:
+				case ObjectType.TopMenu:
+				case ObjectType.LayoutVolue:
+				case ObjectType.LayoutLayer:
+				case ObjectType.LayoutFileEntryList:
+				case ObjectType.VirtualPackage:
+				case ObjectType.InterleaveGrouping:
 					dstId = objectId;
 					dstType = objectType;
 					blResult = true;

@@ -1,0 +1,58 @@
+using System.IO;
+using System.Linq;
+using QuareTor.Client.ProjectManager;
+using QuareTor.Common.Error;
+using QuareTor.Engine.Scenario;
+using QuareTor.Library.BD;
+using QuareTor.Objects.BD;
+using QuareTor.Objects.Layout;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    public class DiscMetadataTests
+    {
+        [Fact]
+        public void TheMuxCheckReadsTheDiscLibraryMetadataAndReportsATitleTheDiscLacks()
+        {
+            QuareTor.Environment.AppEnv.Init();   // as the program does at start
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            long id = -1;
+            Assert.True(new ScenarioEditorEngine(pm).AddTitle(true, ref id).IsResultSuccess);
+            pm.CommitChanges();
+            long bdid = ((Title)pm.GetTitle(id)).BDID;
+
+            // BDMV/META/DL/bdmt_eng.xml naming the title and one more
+            string meta = Path.Combine(dir, "bdmt_eng.xml");
+            File.WriteAllText(meta,
+                "<disclib xmlns=\"urn:BDA:bdmv;disclib\" xmlns:di=\"urn:BDA:bdmv;discinfo\">" +
+                "<di:discinfo><di:title><di:name>Disc</di:name></di:title>" +
+                "<di:description><di:tableOfContents>" +
+                "<di:titleName titleNumber=\"" + bdid + "\">Main</di:titleName>" +
+                "<di:titleName titleNumber=\"77\">Extras</di:titleName>" +
+                "</di:tableOfContents></di:description>" +
+                "<di:language>eng</di:language></di:discinfo></disclib>");
+            var files = pm.GetLayoutFileEntryListAsset();
+            var vp = pm.GetVirtualPackageAsset();
+            var dl = files.AddFileEntry("DL", null, null, true, false, true);
+            vp.AddDirEntry((int)DefaultDiscEntryID.META, new LayoutDirEntry(dl.FileID, null));
+            var xml = files.AddFileEntry("bdmt_eng.xml", null, meta, false, false, true);
+            vp.AddDirEntry(dl.FileID, new LayoutDirEntry(xml.FileID, null));
+            Assert.True(pm.SetLayoutFileEntryListAsset(files).IsResultSuccess);
+            Assert.True(pm.SetVirtualPackageAsset(vp).IsResultSuccess);
+
+            // as MuxXMLWriter checks a disc before the mux (scenario, then metadata)
+            var verifier = new BDSpecVerifier(pm);
+            verifier.VerifyScenario();
+            Assert.Equal(AuthAppResultCode.Error, verifier.VerifyMetadata().Code);
+            var errors = verifier.GetVerifyErrorList().Cast<BDSpecVerifier.ErrorStatus>()
+                .Where(e => e.errCode == AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound).ToList();
+            // (the list may hold an error more than once: VerifyMetadata.ErrorList adds again on each read)
+            Assert.Contains(errors, e => e.assetID == 77);
+            Assert.DoesNotContain(errors, e => e.assetID == bdid);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+    }
+}
