@@ -155,6 +155,24 @@ namespace QuareTor.Tests
             Assert.True((DateTime.Now - created).TotalMinutes < 5, "Created " + created);
         }
 
+        // The IG component as the disc-writing service drives it: set up, then each command in turn.
+        private static void RunIGComp(string[] paths, params Func<CIGComp, IGComp_ErrorCode>[] commands)
+        {
+            var comp = new CIGComp();
+            try
+            {
+                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.Initialize());
+                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.StartThread());
+                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.SetFilePath(paths));
+                foreach (var command in commands)
+                    Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, command(comp));
+            }
+            finally
+            {
+                comp.Termination();
+            }
+        }
+
         [Fact]
         public void HashesTheDiscImageAndRecordsTheHashInTheBdcmf()
         {
@@ -166,19 +184,7 @@ namespace QuareTor.Tests
             File.WriteAllText(paths[2], "<?xml version='1.0' encoding='utf-8'?><CMFInfo><ImageData>" +
                 "<File Type='DA' Name='DAL0.DAT' Size='0'><HashValue HashType='SHA-1'></HashValue></File></ImageData></CMFInfo>");
 
-            var comp = new CIGComp();
-            try
-            {
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.Initialize());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.StartThread());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.SetFilePath(paths));
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.CreateHASH());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.UpdateBDCMF());
-            }
-            finally
-            {
-                comp.Termination();
-            }
+            RunIGComp(paths, c => c.CreateHASH(), c => c.UpdateBDCMF());
             Assert.Equal(Sha1(image), File.ReadAllText(Path.Combine(dir, "out", "Download", "DAL0.SHA")));
             var bdcmf = new XmlDocument();
             bdcmf.Load(paths[2]);
@@ -196,18 +202,7 @@ namespace QuareTor.Tests
                 0, 0, 0, 0, 0, 5, 0, 0x10, 0, 0, 0, 0x20, 0, 0,
                 0, 1, 0, 0, 0, 6, 0, 0x30, 0, 0, 0, 0x40, 0, 0 });
 
-            var comp = new CIGComp();
-            try
-            {
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.Initialize());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.StartThread());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.SetFilePath(paths));
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.CreatePIC());
-            }
-            finally
-            {
-                comp.Termination();
-            }
+            RunIGComp(paths, c => c.CreatePIC());
             byte[] cptbl0 = File.ReadAllBytes(Path.Combine(dir, "out", "Download", "CPTBL0.DAT"));
             byte[] cptbl1 = File.ReadAllBytes(Path.Combine(dir, "out", "Download", "CPTBL1.DAT"));
             Assert.Equal("0920", System.Text.Encoding.ASCII.GetString(cptbl0, 0, 4));
@@ -227,18 +222,7 @@ namespace QuareTor.Tests
             File.WriteAllBytes(Path.Combine(dir, "img", "Pic_info_mux.dat"),
                 new byte[] { 1, 0, 0, 0, 0, 0, 5, 0, 0x10, 0, 0, 0, 0x12, 0x34, 0x56 });
 
-            var comp = new CIGComp();
-            try
-            {
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.Initialize());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.StartThread());
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.SetFilePath(paths));
-                Assert.Equal(IGComp_ErrorCode.IGCOMP_SUCCESSFUL, comp.CreateCONTROL());
-            }
-            finally
-            {
-                comp.Termination();
-            }
+            RunIGComp(paths, c => c.CreateCONTROL());
             byte[] control = File.ReadAllBytes(Path.Combine(dir, "out", "Download", "CONTROL.DAT"));
             Assert.Equal(16 * 2048, control.Length);
             // version, 120 mm one layer, PTP type A, 0.133, first sector 030000, last sector of layer 0

@@ -38,10 +38,9 @@ namespace QuareTor.Tests
             var asbd = MuxedProject(dir);
             string cmf = Path.Combine(dir, "cmf");
 
-            // as ASBD_Project_WriteCMF hands it on after the mux. The last step copies the
-            // DL/DW/IG schemas from the program's schema folder, which this source does not hold,
-            // so the call ends in Error there.
-            new DWProcess(asbd).WriteDLFile(cmf, Path.Combine(dir, "out"), null);
+            // as ASBD_Project_WriteCMF hands it on after the mux
+            Assert.Equal(ASBD_Error.Success, new DWProcess(asbd).WriteDLFile(cmf, Path.Combine(dir, "out"), null));
+            Assert.True(File.Exists(Path.Combine(cmf, "DLDefinition.xsd")));
 
             var dl = new XmlDocument();
             dl.Load(Path.Combine(cmf, "DLDefinition.xml"));
