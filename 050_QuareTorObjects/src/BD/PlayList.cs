@@ -452,10 +452,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>PlayItem, or null when the index is out of range</returns>
 		public PlayItem GetPlayItemByIdx(int playItemIdx)
 		{
-			if (playItemIdx < 0 || m_playItemArray.Count <= playItemIdx)
-				return null;
-
-			return (PlayItem)m_playItemArray[playItemIdx];
+			return (PlayItem)ItemAt(m_playItemArray, playItemIdx);
 		}
 
 		/// <summary>
@@ -475,12 +472,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>index of the PlayItem, or -1 when not found</returns>
 		public int GetPlayItemIndex(long playItemID)
 		{
-			for (int i = 0; i < m_playItemArray.Count; i++)
-			{
-				if (((PlayItem)m_playItemArray[i]).ID == playItemID)
-					return i;
-			}
-			return -1;
+			return IndexOfID(m_playItemArray, playItemID);
 		}
 
 		#endregion
@@ -515,10 +507,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>SubPath, or null when the index is out of range</returns>
 		public SubPath GetSubPathByIdx(int subPathIdx)
 		{
-			if (subPathIdx < 0 || m_subPathArray.Count <= subPathIdx)
-				return null;
-
-			return (SubPath)m_subPathArray[subPathIdx];
+			return (SubPath)ItemAt(m_subPathArray, subPathIdx);
 		}
 
 		/// <summary>
@@ -538,12 +527,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>index of the SubPath, or -1 when not found</returns>
 		public int GetSubPathIndex(long subPathID)
 		{
-			for (int i = 0; i < m_subPathArray.Count; i++)
-			{
-				if (((SubPath)m_subPathArray[i]).ID == subPathID)
-					return i;
-			}
-			return -1;
+			return IndexOfID(m_subPathArray, subPathID);
 		}
 
 		#endregion
@@ -636,10 +620,7 @@ namespace QuareTor.Objects.BD
 		/// <returns>PlayListMarkData, or null when the index is out of range</returns>
 		public PlayListMarkData GetPlayListMarkDataByIdx(int playListMarkIdx)
 		{
-			if (playListMarkIdx < 0 || m_playListMarkArray.Count <= playListMarkIdx)
-				return null;
-
-			return (PlayListMarkData)m_playListMarkArray[playListMarkIdx];
+			return (PlayListMarkData)ItemAt(m_playListMarkArray, playListMarkIdx);
 		}
 
 		/// <summary>
@@ -659,15 +640,34 @@ namespace QuareTor.Objects.BD
 		/// <returns>index of the mark, or -1 when not found</returns>
 		public int GetPlayListMarkDataIndex(long playListMarkID)
 		{
-			for (int i = 0; i < m_playListMarkArray.Count; i++)
+			return IndexOfID(m_playListMarkArray, playListMarkID);
+		}
+
+		#endregion
+
+		/// <summary>
+		/// The item at idx, or null when the index is out of range.
+		/// </summary>
+		private static object ItemAt(ArrayList array, int idx)
+		{
+			if (idx < 0 || array.Count <= idx)
+				return null;
+
+			return array[idx];
+		}
+
+		/// <summary>
+		/// The index of the item with the ID, or -1 when there is none.
+		/// </summary>
+		private static int IndexOfID(ArrayList array, long id)
+		{
+			for (int i = 0; i < array.Count; i++)
 			{
-				if (((PlayListMarkData)m_playListMarkArray[i]).ID == playListMarkID)
+				if (((IAssetObject)array[i]).ID == id)
 					return i;
 			}
 			return -1;
 		}
-
-		#endregion
 
 		/// <summary>
 		/// Inserts item at idx; an index equal to Count appends.
