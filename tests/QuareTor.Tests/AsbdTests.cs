@@ -9,8 +9,7 @@ namespace QuareTor.Tests
         [Fact]
         public void TheAutomationApiAuthorsATitleWithAPlayListAndOpensItAgain()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-asbd-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             string path = Path.Combine(dir, "Disc");
             var asbd = new ASBD();
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(path, "Disc", "00000001", "00000000000000000000000000000001"));

@@ -32,8 +32,7 @@ namespace QuareTor.Tests
         [Fact]
         public void TheSoundWaveAnalyserAcceptsA48kHzStereoWaveAndRejects44kHz()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-an-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;

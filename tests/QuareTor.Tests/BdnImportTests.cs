@@ -19,8 +19,7 @@ namespace QuareTor.Tests
         internal static PGAsset ImportBdn(out ProjectMng pm, out string dir)
         {
             QuareTor.Environment.AppEnv.Init();   // as the program does at start
-            dir = Path.Combine(Path.GetTempPath(), "quaretor-bdn-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;

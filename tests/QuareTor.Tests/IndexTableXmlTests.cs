@@ -16,8 +16,7 @@ namespace QuareTor.Tests
         [Fact]
         public void TheIndexTableXmlCarriesTheProjectsTitle()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-idx-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;

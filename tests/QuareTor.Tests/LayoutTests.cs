@@ -12,8 +12,7 @@ namespace QuareTor.Tests
         [Fact]
         public void AddBDFilePutsAACSAndClipInfoFilesIntoTheirFolders()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-ly-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;

@@ -13,36 +13,24 @@ namespace QuareTor.Tests
 {
     public class MenuEngineTests
     {
-        private static object New(ProjectMng pm, ObjectType type, CodingType coding, long parentId)
-        {
-            object o = null;
-            Assert.True(pm.NewAsset(type, coding, false, null, ref o).IsResultSuccess, "new " + type);
-            ((IAssetObject)o).ParentObjectID = parentId;
-            long id = 0;
-            var added = pm.AddAsset(o, ref id);
-            Assert.True(added.IsResultSuccess, "add " + type + " " + added.Code);
-            return o;
-        }
-
         // As EventMng's paste into the button dialog (UI_TYPE_IG_BTN_DLG): MenuEditorEngine puts
         // the pasted still image into the button's normal state and stores the button.
         [Fact]
         public void AStillImagePastedIntoAButtonIsStoredInItsNormalState()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-mn-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;
             var pm = new ProjectMng();
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            var ig = (IGAsset)New(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
-            var epoch = (IAssetObject)New(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
-            var ds = (IAssetObject)New(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
-            var page = (IAssetObject)New(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
-            var bog = (IAssetObject)New(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
-            var button = (Button)New(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
-            var image = (StillImage)New(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
+            var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
+            var epoch = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
+            var ds = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
+            var page = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
+            var bog = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
+            var button = (Button)TestProject.AddNewAsset(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
+            var image = (StillImage)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
 
             var paste = new PasteInfo();
             var item = new PasteObjInfo();

@@ -12,8 +12,7 @@ namespace QuareTor.Tests
         [Fact]
         public void ANewProjectIsSavedClosedAndOpenedAgain()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-pm-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             string path = Path.Combine(dir, "disc.xml");
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";

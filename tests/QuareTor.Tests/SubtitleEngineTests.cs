@@ -10,32 +10,20 @@ namespace QuareTor.Tests
 {
     public class SubtitleEngineTests
     {
-        private static object New(ProjectMng pm, ObjectType type, long parentId)
-        {
-            object o = null;
-            Assert.True(pm.NewAsset(type, type == ObjectType.PG ? CodingType.PresentionGraphics : CodingType.Unknown, false, null, ref o).IsResultSuccess, "new " + type);
-            ((QuareTor.Common.Interface.IAssetObject)o).ParentObjectID = parentId;
-            long id = 0;
-            var added = pm.AddAsset(o, ref id);
-            Assert.True(added.IsResultSuccess, "add " + type + " " + added.Code);
-            return o;
-        }
-
         // As EventMng.AddPGCompositionObject: the engine adds a composition object under a PG
         // display set kept in the project, then the changes are committed.
         [Fact]
         public void ACompositionObjectAddedToAPgDisplaySetIsKeptInIt()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-st-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;
             var pm = new ProjectMng();
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            var pg = (PGAsset)New(pm, ObjectType.PG, -1);
-            var epoch = (PGEpoch)New(pm, ObjectType.PGEpoch, pg.ID);
-            var ds = (PGDisplaySet)New(pm, ObjectType.PGDisplaySet, epoch.ID);
+            var pg = (PGAsset)TestProject.AddNewAsset(pm, ObjectType.PG, CodingType.PresentionGraphics, -1);
+            var epoch = (PGEpoch)TestProject.AddNewAsset(pm, ObjectType.PGEpoch, CodingType.Unknown, pg.ID);
+            var ds = (PGDisplaySet)TestProject.AddNewAsset(pm, ObjectType.PGDisplaySet, CodingType.Unknown, epoch.ID);
             long pageId = 0;
             Assert.True(pm.AddAsset(ds.Page, ref pageId).IsResultSuccess);
 

@@ -11,8 +11,7 @@ namespace QuareTor.Tests
         [Fact]
         public void SystemSettingsAreWrittenToXmlAndReadBack()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "quaretor-si-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
+            string dir = TestProject.NewDir();
             string path = Path.Combine(dir, "system.xml");
             var info = new SystemInfo();
             info.Culture = "ja-JP";

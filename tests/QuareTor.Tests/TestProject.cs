@@ -31,5 +31,17 @@ namespace QuareTor.Tests
             pm.AcceptChanges();
             return pm;
         }
+
+        // A new asset of the kind, under parentId, added to the project.
+        public static object AddNewAsset(ProjectMng pm, QuareTor.Common.ObjectType type, QuareTor.Objects.Asset.CodingType coding, long parentId)
+        {
+            object o = null;
+            Assert.True(pm.NewAsset(type, coding, false, null, ref o).IsResultSuccess, "new " + type);
+            ((QuareTor.Common.Interface.IAssetObject)o).ParentObjectID = parentId;
+            long id = 0;
+            var added = pm.AddAsset(o, ref id);
+            Assert.True(added.IsResultSuccess, "add " + type + " " + added.Code);
+            return o;
+        }
     }
 }
