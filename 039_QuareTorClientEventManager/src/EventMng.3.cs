@@ -632,6 +632,7 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.StillImage:
                 case ObjectType.HDMV:
                 case ObjectType.TextST:
+                case ObjectType.PG:
                 case ObjectType.IG:
                 case ObjectType.Jar:
                 case ObjectType.BDJAR_CLASS:
@@ -671,10 +672,10 @@ namespace QuareTor.Client.EventManager
                     appResult = RenamePlMark(objectInfo, name);
                     break;
 
-                case ObjectType.SCENARIO:
-                case ObjectType.SCENARIO_FILE:
+                case ObjectType.Title:
+                case ObjectType.MovieObject:
                 case ObjectType.BDJObject:
-                case ObjectType.BULLET:
+                case ObjectType.BDJApplication:
 
                     appResult = RenameScenarioObject(objectInfo, name);
                     break;
