@@ -12,7 +12,7 @@ namespace QuareTor.Objects.BD
 #pragma warning disable 1591
     //---------------------------------------
     [Serializable]
-    public class ClipInfo : AssetObject
+    public class ClipInfo : AssetObject, QuareTor.Common.Interface.IAssetObject
     {
         #region "定数(csファイル用定数含む)"
 
