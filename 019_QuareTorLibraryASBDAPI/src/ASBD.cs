@@ -338,9 +338,8 @@ namespace QuareTor.Library.ASBD_API
                     cmdId = cmdList.Number_of_NaviCmd;
                 }
 
-                // set label
-                CmdLineInf lineInfo = cmdList.GetCmdLineInf(cmdId + 1);
-                cmdList.AddLabelInf(inlabelName, lineInfo.startCmdId);
+                // set label, on the compare when the command shares its line with one
+                cmdList.AddLabelInf(inlabelName, cmdList.IsCommandIdWithCompare(cmdId) ? cmdId - 1 : cmdId);
 
                 result = m_eventManager.UpdateObject(assetObj, AuthAppUIType.UI_TYPE_TREE_SCENARIO);
             }
@@ -424,8 +423,7 @@ namespace QuareTor.Library.ASBD_API
                     // set label
                     if (m_bSetLabel == true)
                     {
-                        CmdLineInf lineInfo = cmdList.GetCmdLineInf(cmdId + 1);
-                        cmdList.AddLabelInf(m_setLablename, lineInfo.startCmdId);
+                        cmdList.AddLabelInf(m_setLablename, cmdList.IsCommandIdWithCompare(cmdId) ? cmdId - 1 : cmdId);
                         m_bSetLabel = false;
                     }
 
@@ -1816,7 +1814,7 @@ namespace QuareTor.Library.ASBD_API
             // Assets whose coding type maps to no clip stream type are refused. The new stream
             // goes at the current stream count for its type.
             ClipStreamType streamType = ClipInfo.GetStreamType(muxAsset.CodingType, false);
-            if (streamType == ClipStreamType.Unknown)
+            if (streamType == ClipStreamType.Num)
             {
                 return ErrorCodeConverter.CovErrorAppResult(result);
             }
