@@ -793,11 +793,6 @@ namespace QuareTor.Client.EventManager
 				{
 					appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
 				}
-				else
-				{
-					Result.Code = AuthAppResultCode.Error;
-					break;
-				}
 				Result = see.SetApplicationType(clipInfoId, appType);
 				if (Result.IsResultSuccess == false)
 				{
@@ -910,13 +905,6 @@ namespace QuareTor.Client.EventManager
 			else if (videoAsset.VideoType == VideoType.SecondaryStream3)
 			{
 				appType = ClipInfo.ApplicationTypes.OneOrMoreElementaryStreamsPath;
-			}
-			else
-			{
-				Result.Code = AuthAppResultCode.Error;
-				m_prgMng.RollBackSequence();
-				m_prgMng.DiscardChanges();
-				return Result;
 			}
 			Result = see.SetApplicationType(clipInfoId, appType);
 			if (Result.IsResultSuccess == false)
