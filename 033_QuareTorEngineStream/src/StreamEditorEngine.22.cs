@@ -145,12 +145,27 @@ namespace QuareTor.Engine.Stream
         #endregion
 
         #region public methods
+        /// <summary>
+        /// Adds a new clip, in the play item's folder, as the play item's clip at angle idx (0: its
+        /// main clip), records the clip's reference back to the play item and stores the item.
+        /// </summary>
         public AuthAppResult AddClipInfoToPlayItem(PlayItem playItem, int idx)
         {
-            // This method does no work yet and always returns ApplicationError.
-            AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
+            long clipId = -1;
+            AuthAppResult result = AddClip(playItem.ParentFolderID, ref clipId);
+            if (result.IsResultSuccess)
+            {
+                result = (idx == 0) ? playItem.AddClip(clipId) : playItem.AddAngle(0, clipId);
+            }
+            if (result.IsResultSuccess)
+            {
+                result = m_pmng.AddPlayItemRefOfClipInfo(clipId, playItem.ParentObjectID, playItem.ID, idx);
+            }
+            if (result.IsResultSuccess)
+            {
+                result = DBUpdate_PlayItem(playItem);
+            }
             return result;
-
         }
         #endregion
     }
