@@ -634,7 +634,7 @@ namespace QuareTor.Engine.Scenario
 		--*/
 		public QuareTor.Common.Error.AuthAppResult RemoveScenarioPlayList(long playListID, ArrayList removeLinkList, ArrayList isStillChapPlayList)
 		{
-			QuareTor.Common.Error.AuthAppResult apprt = null;
+			QuareTor.Common.Error.AuthAppResult apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Success);
 			//---
 			m_playList = (QuareTor.Objects.BD.PlayList)m_pmng.GetPlayList((long)playListID);
 			if (m_playList == null) {
@@ -716,7 +716,6 @@ namespace QuareTor.Engine.Scenario
 					apprt = m_pmng.SetNaviCmdList(mo.NaviCmdList);
 				}
 			}
-			// An empty removeLinkList returns null.
 			return apprt;
 		}
 		public QuareTor.Common.Error.AuthAppResult RemoveAllNaviCmdFromMovieObject(long moID)
