@@ -293,7 +293,7 @@ namespace QuareTor.Client.EventManager
 					if(assetInfo != null)
 					{
 						IAssetObject info = (IAssetObject)assetInfo;
-						object orgAsset = m_prgMng.GetAsset(id, ObjectType.ASSET);
+						object orgAsset = m_prgMng.GetAsset(id, objType);
 						CodingType codingType = CodingType.Unknown;
 						if(orgAsset is AbstractAsset)
 						{
