@@ -62,7 +62,7 @@ namespace QuareTor.Common.CopyCutPaste
                 object asset = null;
                 if (item is ObjectInfo)
                 {
-                    asset = GetObject(((ObjectInfo)item).ObjectID, ((ObjectInfo)item).ObjectType);
+                    asset = GetObject(m_prgMng, ((ObjectInfo)item).ObjectID, ((ObjectInfo)item).ObjectType);
                 }
                 else if (item is IAssetObject)
                 {
@@ -95,14 +95,19 @@ namespace QuareTor.Common.CopyCutPaste
             return s_copiedStateCode != ClipBoardAccesser.GetClipboardStateCode();
         }
 
-        // clips are not assets: they are read by their own lookup.
-        private object GetObject(long id, ObjectType objectType)
+        // Clips, play lists, play items, titles and movie objects are not assets: each is read by
+        // its own lookup.
+        internal static object GetObject(ProjectMng prgMng, long id, ObjectType objectType)
         {
-            if (ObjectType.ClipInfo == objectType)
+            switch (objectType)
             {
-                return m_prgMng.GetClipInfo(id);
+                case ObjectType.ClipInfo: return prgMng.GetClipInfo(id);
+                case ObjectType.PlayList: return prgMng.GetPlayList(id);
+                case ObjectType.PlayItem: return prgMng.GetPlayItem(id);
+                case ObjectType.Title: return prgMng.GetTitle(id);
+                case ObjectType.MovieObject: return prgMng.GetMovieObject(id);
             }
-            return m_prgMng.GetAsset(id, objectType);
+            return prgMng.GetAsset(id, objectType);
         }
     }
 }

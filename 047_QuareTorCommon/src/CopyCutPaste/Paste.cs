@@ -3,6 +3,7 @@ using System.Collections;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
+using QuareTor.Objects.BD;
 
 namespace QuareTor.Common.CopyCutPaste
 {
@@ -74,6 +75,10 @@ namespace QuareTor.Common.CopyCutPaste
                     continue;
                 }
                 IAssetObject assetObject = (IAssetObject)asset;
+                if (!isMove)
+                {
+                    TakeNewIds(assetObject);
+                }
 
                 PasteObjInfo pasteObjInfo = new PasteObjInfo();
                 pasteObjInfo.AssetObject = asset;
@@ -190,6 +195,64 @@ namespace QuareTor.Common.CopyCutPaste
             }
         }
 
+        // A copied clip, play list, title or movie object is stored under its own ID: it and the
+        // parts stored with it take new IDs, so the copy is added beside its source. A copied clip
+        // is used by no play item yet.
+        private void TakeNewIds(IAssetObject asset)
+        {
+            if (asset is ClipInfo)
+            {
+                ((ClipInfo)asset).AllPlayItemRefs.Clear();
+                ((ClipInfo)asset).AllSubPlayItemRefs.Clear();
+            }
+            else if (!(asset is PlayList || asset is Title || asset is MovieObject))
+            {
+                return;
+            }
+            asset.ID = m_prgMng.GetNewId(NumberingType.ApplicationId);
+            MovieObject mo = (asset is Title) ? ((Title)asset).MO : asset as MovieObject;
+            if (mo != null)
+            {
+                TakeNewId(mo, asset.ID);
+                TakeNewId(mo.NaviCmdList, mo.ID);
+            }
+            PlayList playList = asset as PlayList;
+            if (playList == null)
+            {
+                return;
+            }
+            TakeNewId(playList.UO_mask_table, playList.ID);
+            for (int i = 0; i < playList.Number_of_PlayItems; i++)
+            {
+                PlayItem playItem = playList.GetPlayItemByIdx(i);
+                TakeNewId(playItem, playList.ID);
+                TakeNewId(playItem.UO_mask_table, playItem.ID);
+            }
+            for (int i = 0; i < playList.Number_of_PlayList_marks; i++)
+            {
+                TakeNewId(playList.GetPlayListMarkDataByIdx(i), playList.ID);
+            }
+            for (int i = 0; i < playList.Number_of_SubPaths; i++)
+            {
+                SubPath subPath = playList.GetSubPathByIdx(i);
+                TakeNewId(subPath, playList.ID);
+                for (int j = 0; j < subPath.Number_of_SubPlayItems; j++)
+                {
+                    TakeNewId(subPath.GetSubPlayItemByIdx(j), subPath.ID);
+                }
+            }
+        }
+
+        // a part of a copy (when there is one) takes a new ID under its owner's new ID
+        private void TakeNewId(IAssetObject part, long ownerId)
+        {
+            if (part != null)
+            {
+                part.ID = m_prgMng.GetNewId(NumberingType.ApplicationId);
+                part.ParentObjectID = ownerId;
+            }
+        }
+
         // The object on the clipboard of this process is the one that was copied; with optimize
         // off it is read again from the project, so each paste gets its own instance.
         private object GetPasteObject(object clipObject, bool sameProcess)
@@ -199,15 +262,7 @@ namespace QuareTor.Common.CopyCutPaste
                 return clipObject;
             }
             IAssetObject assetObject = (IAssetObject)clipObject;
-            object asset = null;
-            if (ObjectType.ClipInfo == assetObject.ObjectType)
-            {
-                asset = m_prgMng.GetClipInfo(assetObject.ID);
-            }
-            else
-            {
-                asset = m_prgMng.GetAsset(assetObject.ID, assetObject.ObjectType);
-            }
+            object asset = CopyCut.GetObject(m_prgMng, assetObject.ID, assetObject.ObjectType);
             if (asset == null)
             {
                 return clipObject;
