@@ -11,7 +11,7 @@ namespace QuareTor.Tests
     public class BdAnalyzeTests
     {
         // A RIFF WAVE file: 16-bit PCM, the given channels and rate, 0.1 s of silence.
-        private static string WriteWave(string dir, string name, ushort channels, uint rate)
+        internal static string WriteWave(string dir, string name, ushort channels, uint rate)
         {
             string path = Path.Combine(dir, name);
             uint data = rate / 10 * channels * 2;

@@ -1,0 +1,159 @@
+using System;
+using System.Collections;
+using System.IO;
+using QuareTor.Common;
+using QuareTor.Common.Interface;
+using QuareTor.Library.ASBD_API;
+using QuareTor.Objects.Asset;
+using QuareTor.Objects.BD;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    // Editing jobs as the automation host runs them: through ASBD and the EventMng it creates, on
+    // a new project that is saved, closed and opened again before the result is read.
+    public class EditingTests : IDisposable
+    {
+        private readonly string m_dir = TestProject.NewDir();
+        private readonly ASBD m_asbd = new ASBD();
+
+        public EditingTests()
+        {
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NewProject(Path.Combine(m_dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+        }
+
+        public void Dispose()
+        {
+            m_asbd.ASBD_Project_Close();
+            m_asbd.ASBD_Quit();
+            Directory.Delete(m_dir, true);
+        }
+
+        private QuareTor.Client.ProjectManager.ProjectMng SaveAndOpen()
+        {
+            string path = Path.Combine(m_dir, "Disc");
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_Save(path));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_Close());
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_Open(path));
+            return m_asbd.ProjectManger;
+        }
+
+        [Fact]
+        public void TitlesMovieObjectsAndPGAssetsAreRenamed()
+        {
+            long titleId = 0, moId = 0, pgId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPGAsset(0, 1920, 1080, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "eng", ref pgId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_RenameObject(titleId, "Feature"));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_RenameObject(moId, "Feature MO"));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_RenameObject(pgId, "Subtitles"));
+
+            var pm = SaveAndOpen();
+            Assert.Equal("Feature", ((Title)pm.GetTitle(titleId)).Name);
+            Assert.Equal("Feature MO", ((MovieObject)pm.GetMovieObject(moId)).Name);
+            Assert.Equal("Subtitles", ((IAssetObject)pm.GetAsset(pgId, ObjectType.PG)).Name);
+        }
+
+        // A compare and the command after it share one line; a label set on either goes on the
+        // compare, and a GoTo to the label jumps there.
+        [Fact]
+        public void ALabelAfterACompareAndCommandPairMarksTheStartOfItsLine()
+        {
+            long titleId = 0, moId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            m_asbd.ASBD_NaviCmd_SetNextCmdCompareGPRegister(NaviCmdCompareType.EQ, 1, 5);
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NaviCmd_NewNop(moId));
+            m_asbd.ASBD_NaviCmd_SetNextCmdLabel("Second");
+            m_asbd.ASBD_NaviCmd_SetNextCmdCompareGPRegister(NaviCmdCompareType.NE, 2, 7);
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NaviCmd_NewNop(moId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NaviCmd_SetCmdLabelName(moId, 1, "First"));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NaviCmd_NewGoToLabel(moId, "Second"));
+
+            var cmds = ((MovieObject)SaveAndOpen().GetMovieObject(moId)).NaviCmdList;
+            LabelInf first = null, second = null;
+            Assert.True(cmds.GetLabelInf("First", ref first).IsResultSuccess);
+            Assert.True(cmds.GetLabelInf("Second", ref second).IsResultSuccess);
+            Assert.Equal(0, first.CommandId);
+            Assert.Equal(2, second.CommandId);
+            NaviCmdUIInf goTo = new NaviCmdUIInf();
+            Assert.True(cmds.GetNaviCmdUIInf(4, ref goTo).IsResultSuccess);
+            Assert.Equal(NaviCmdType.GoTo, goTo.type);
+            Assert.Equal(2u, goTo.operand1.Val);
+        }
+
+        // A sound has no clip stream: the clip refuses it. The clip itself is renamed through
+        // IAssetObject, and a play item gets a new clip of its own.
+        [Fact]
+        public void AClipRefusesASoundIsRenamedAndAPlayItemGetsANewClip()
+        {
+            long clipId = 0, soundId = 0, playListId = 0, playItemId = 0, markId = 0, itemClipId = -1;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_AddAsset(0, BdAnalyzeTests.WriteWave(m_dir, "beep.wav", 2, 48000), ref soundId));
+            Assert.Equal(ASBD_Error.Error, m_asbd.ASBD_Clip_AddAsset(clipId, soundId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_RenameObject(clipId, "Main clip"));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            var playItem = (IAssetObject)m_asbd.ProjectManger.GetPlayItem(playItemId);
+            Assert.True(m_asbd.EventManger.AddClipInfo(playItem, AuthAppUIType.UI_TYPE_STREAM, ref itemClipId).IsResultSuccess);
+
+            var pm = SaveAndOpen();
+            Assert.Equal("Main clip", ((ClipInfo)pm.GetClipInfo(clipId)).Name);
+            Assert.Equal(0, ((ClipInfo)pm.GetClipInfo(clipId)).GetStreamNum(ClipStreamType.PrimaryAudio));
+            Assert.Equal(itemClipId, ((PlayItem)pm.GetPlayItem(playItemId)).ClipInfoID);
+            Assert.True(((ClipInfo)pm.GetClipInfo(itemClipId)).IsUsed);
+        }
+
+        // A virtual primary video (as the data editor makes one, its format and times set by
+        // hand) gets a movie clip holding it.
+        [Fact]
+        public void APrimaryVideoGetsAMovieClipAutomatically()
+        {
+            var pm = m_asbd.ProjectManger;
+            object video = null;
+            Assert.True(pm.NewAsset(ObjectType.Video, CodingType.Video_MPEG2, true, null, ref video).IsResultSuccess);
+            var asset = (VideoAsset)video;
+            asset.VideoType = QuareTor.Objects.Asset.VideoType.VideoType_Movie;
+            asset.VideoFormat = VideoFormatCode.Format_1080p;
+            asset.FrameRateCode = QuareTor.Objects.Asset.VideoFrameRate.Rate_23_97;
+            var end = new QuareTor.Library.TimeCode();
+            end.Seconds = 10;
+            asset.DataEndTime = end;
+            long videoId = 0, clipId = -1;
+            Assert.True(pm.AddAsset(video, ref videoId).IsResultSuccess);
+            pm.CommitChanges();
+            var result = m_asbd.EventManger.AddClipAutomatically(AuthAppUIType.UI_TYPE_STREAM, 0, asset, ref clipId);
+            Assert.True(result.IsResultSuccess, result.Code.ToString());
+
+            var clip = (ClipInfo)SaveAndOpen().GetClipInfo(clipId);
+            Assert.Equal(ClipInfo.ApplicationTypes.MovieApplication, clip.ApplicationType);
+            Assert.Equal(videoId, ((IAssetObject)((ClipStreamInfo)clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video)[0]).StreamAsset).ID);
+        }
+
+        // Copy and paste, as the stream window (a clip, a play list named by an ObjectInfo) and
+        // the window that pastes titles do it: each paste adds a copy beside its source.
+        [Fact]
+        public void CopiedClipsPlayListsAndTitlesArePastedAsNewObjects()
+        {
+            var em = m_asbd.EventManger;
+            long clipId = 0, titleId = 0, moId = 0, playListId = 0, playItemId = 0, markId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            var root = new Folder(0, "root");
+            Assert.True(em.ObjectCopy(new ArrayList { m_asbd.ProjectManger.GetClipInfo(clipId) }, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.True(em.ObjectPaste(root, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.True(em.ObjectCopy(new ArrayList { new ObjectInfo(ObjectType.PlayList, playListId) }, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.True(em.ObjectPaste(root, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.True(em.ObjectCopy(new ArrayList { m_asbd.ProjectManger.GetTitle(titleId) }, AuthAppUIType.UI_TYPE_SCENARIO).IsResultSuccess);
+            Assert.True(em.ObjectPaste(new Folder(-3, "Titles"), AuthAppUIType.UI_TYPE_IG).IsResultSuccess);
+
+            var pm = SaveAndOpen();
+            Assert.Equal(2, pm.GetAllClipInfo().Count);
+            Assert.Equal(2, pm.GetNumberOfPlayLists());
+            Assert.Equal(2, pm.GetNumberOfPlayItems());
+            Assert.Equal(2, pm.GetNumberOfTitles());
+            Assert.Equal(2, pm.GetNumberOfMovieObjects());
+            Assert.NotNull(pm.GetTitle(titleId));
+            Assert.NotNull(pm.GetPlayList(playListId));
+        }
+    }
+}
