@@ -22,6 +22,8 @@ namespace QuareTor.External.MuxControl
 		public Interop()
 		{
 			ctrl = new Ctrl.CCtrl_Main();
+			// The mux core's C interface (022, Module.GetStatus) reports this engine's status.
+			ManagedObjects.pMain = ctrl;
 		}
 
 		/// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Collections;
+using System.Xml;
 using MuxCommon;
+using DBComp.DBCreat;
 
 namespace DBComp.dBparse
 {
@@ -310,6 +312,53 @@ namespace DBComp.dBparse
         private IMFData_MSTSInfo m_myM2TSIfoData;	    //読み込まれているM2TSData
 
         #endregion
+        /// <summary>
+        /// A clip of the request; pIMFDir holds the transport-stream step's intermediate files of
+        /// the clip (m2ts.ifo, SSQn/sequence.ifo, SSQn/CPI/cpi.list and the cpi files).
+        /// </summary>
+        public CParseClipDescriptor(CwdxParse parse, string pIMFDir)
+        {
+            cwdx = parse;
+            m_pIMFDir = pIMFDir;
+        }
+
+        /// <summary>The parsed clip information.</summary>
+        public DBData Data
+        {
+            get { return m_DBData; }
+        }
+
+        /// <summary>
+        /// Fills the clip information from a CLPI element of the request. The recording rate is
+        /// taken from the request when it is there; the source packet count and the EP map come
+        /// from the intermediate files, which a missing file reports as a MuxApplicationException.
+        /// marks are the play list mark times in the clip (null: none), which the EP map keeps.
+        /// </summary>
+        public void Parse(XmlElement clpi, uint[] marks)
+        {
+            m_DBData.type_indicator = Text(clpi, "type_indicator");
+            m_DBData.version_number = Text(clpi, "version_number");
+            m_DBData.clipInfo.clip_stream_type = Hex(clpi, "Clip_stream_type");
+            m_DBData.clipInfo.application_type = Hex(clpi, "application_type");
+            m_DBData.clipInfo.is_ATC_delta = Text(clpi, "is_ATC_delta") == "true";
+            byte byOptItemFlg = 0;
+            if (Text(clpi, "TS_recording_rate") != null)
+            {
+                m_DBData.clipInfo.TS_recording_rate = Dec(clpi, "TS_recording_rate");
+                byOptItemFlg |= 1;
+            }
+            getOptional_ClipInfo(ref m_DBData.clipInfo, byOptItemFlg);
+
+            string clipName = clpi.GetAttribute("FileName");
+            CCreateEPMap epMap = (marks == null)
+                ? new CCreateEPMap(m_pIMFDir, m_myM2TSIfoData.byNumSSQ, m_DBData.clipInfo.application_type, clipName, cwdx.WngDelegate)
+                : new CCreateEPMap(m_pIMFDir, m_myM2TSIfoData.byNumSSQ, m_DBData.clipInfo.application_type, clipName, cwdx.WngDelegate, marks);
+            m_DBData.cpi.cpi_data = new CPI_data();
+            m_DBData.cpi.cpi_data.CPI_type = 1;
+            m_DBData.cpi.cpi_data.ep_map = new EP_map();
+            epMap.Create(m_DBData.cpi.cpi_data.ep_map);
+        }
+
         #region Clipオプション情報を取り出す関数
         /// <summary>
         /// Fills only the fields whose bit in byOptItemFlg is clear: bit 0 for the recording rate,
