@@ -1,6 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Xml.Linq;
+using MuxBase;
+using MuxCommon;
 using QuareTor.Library.ASBD_API;
 using Xunit;
 
@@ -8,12 +13,10 @@ namespace QuareTor.Tests
 {
     public class MuxTests
     {
-        // Muxing as ASBD_Project_WriteImage starts it (MuxProcess -> MuxController.WriteVolume): the
-        // controller writes the mux request, ProjectDefinition.xml and the XML files it lists.
-        [Fact]
-        public void MuxingAProjectWritesTheMuxRequest()
+        // A project with a title and the first playback's and top menu's movie objects, muxed as
+        // ASBD_Project_WriteImage does it (MuxProcess -> MuxController.WriteVolume); the volume folder.
+        private static string MuxVolume(string dir)
         {
-            string dir = TestProject.NewDir();
             var asbd = new ASBD();
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
             long titleId = 0, titleMO = 0, fp = 0, fpMO = 0, tm = 0, tmMO = 0;
@@ -28,7 +31,30 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Error, new MuxProcess(asbd).WriteVolume(volume, true, null));
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
+            return volume;
+        }
 
+        // The mux engine's status as the mux core's C interface (022 Module.GetStatus) reports it.
+        private static string EngineStatus()
+        {
+            IntPtr status = Marshal.AllocHGlobal(1036);
+            try
+            {
+                typeof(ASBD).Assembly.GetType("Module").GetMethod("GetStatus").Invoke(null, new object[] { status });
+                return Marshal.PtrToStringAnsi(status + 8);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(status);
+            }
+        }
+
+        // The controller writes the mux request, ProjectDefinition.xml and the XML files it lists;
+        // the engine runs the database component and the file allocation on it, and ends in error.
+        [Fact]
+        public void MuxingAProjectWritesTheMuxRequest()
+        {
+            string volume = MuxVolume(TestProject.NewDir());
             string mux = Path.Combine(volume, "MUX", "Disc");
             XNamespace ns = "http://tempuri.org/ProjectDefinition.xsd";
             XDocument project = XDocument.Load(Path.Combine(mux, "ProjectDefinition.xml"));
@@ -53,6 +79,84 @@ namespace QuareTor.Tests
             string dbDir = project.Descendants(ns + "DB_output_dir").Single().Value.Replace('\\', '/');
             Assert.Contains(dbDir + "index.bdmv", fs.Descendants("Sourcepath").Select(e => e.Value.Replace('\\', '/')));
             Assert.Equal(volume + "/MUX/Disc/image/FSImage0.img", fs.Descendants("IMAGE").Single().Value.Replace('\\', '/'));
+
+            // the engine ran the database component and the allocation, and says what it did not do
+            Assert.Equal("INDX0200", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(mux, "DB", "BDMV", "index.bdmv")), 0, 8));
+            Assert.Contains("index.bdmv", XDocument.Load(Path.Combine(mux, "udf.xml")).Descendants("Filename").Select(e => e.Value));
+            Assert.True(File.Exists(Path.Combine(mux, "image", "file_addr.map")));
+            Assert.True(File.Exists(Path.Combine(mux, "image", "Pic_info_mux.dat")));
+            string status = EngineStatus();
+            Assert.Contains("ran the database component on IndexTable.xml", status);
+            Assert.Contains("the file allocation on FSDescriptor.xml", status);
+            Assert.Contains("no streams were muxed", status);
+        }
+
+        // Packs fields MSB first: (value, bit count) pairs.
+        private static byte[] Bits(params ulong[] fields)
+        {
+            var bits = new List<bool>();
+            for (int i = 0; i < fields.Length; i += 2)
+                for (int b = (int)fields[i + 1] - 1; b >= 0; b--)
+                    bits.Add(((fields[i] >> b) & 1) != 0);
+            var bytes = new byte[(bits.Count + 7) / 8];
+            for (int i = 0; i < bits.Count; i++)
+                if (bits[i]) bytes[i / 8] |= (byte)(0x80 >> (i % 8));
+            return bytes;
+        }
+
+        // The database component (015) as the engine drives it, on the request the controller wrote:
+        // play lists and marks, the index table written as index.bdmv, a clip's EP map made from
+        // its intermediate files, and what it cannot make reported through its error callback.
+        [Fact]
+        public void DatabaseComponentWorksTheMuxRequest()
+        {
+            string mux = Path.Combine(MuxVolume(TestProject.NewDir()), "MUX", "Disc");
+            string output = TestProject.NewDir(), aui = TestProject.NewDir();
+            var errors = new List<string>();
+            var db = new DBComp.CDBComp((code, info, p, f) => errors.Add(code + " " + string.Join(" ", info)), (code, info) => 0);
+            Assert.True(db.Initialize());
+
+            // a mark on play item 5 of a one-item play list is a system error
+            var item = new PlayItemInfo { ClipInfoFileName = "00001" };
+            var lists = new[] { new MPLSInfo { FileName = "00000", PlayList = new PlayListInfo { PlayItems = new[] { item } },
+                PlayListMark = new[] { new PL_MarkInfo { ref_to_PlayItem_id = 5 } } } };
+            Assert.Equal(MuxStatusCode.OSError, Assert.Throws<MuxApplicationException>(() => db.SetMoviePlayLists(ref lists)).StatusCode);
+            lists[0].PlayListMark[0] = new PL_MarkInfo { ref_to_PlayItem_id = 0, mark_time_stamp = 22500 };
+            Assert.True(db.SetMoviePlayLists(ref lists));
+
+            Assert.True(db.StartDBCreation(Path.Combine(mux, "IndexTable.xml"), output, aui, null));
+            Assert.True(db.Termination(-1));
+            Assert.Empty(errors);
+            byte[] index = File.ReadAllBytes(Path.Combine(output, "index.bdmv"));
+            XDocument table = XDocument.Load(Path.Combine(mux, "IndexTable.xml"));
+            Assert.Equal(78u, (uint)(index[8] << 24 | index[9] << 16 | index[10] << 8 | index[11]));
+            Assert.Equal(1, index[106] << 8 | index[107]);          // number_of_Titles
+            Assert.Equal(int.Parse(table.Descendants("Title_mobj_id_ref").Single().Value), index[114] << 8 | index[115]);
+            Assert.Equal(int.Parse(table.Descendants("FirstPlayback_mobj_id_ref").Single().Value), index[88] << 8 | index[89]);
+
+            // a clip of the request: without the transport-stream step's files it stops with an error
+            string clips = Path.Combine(output, "CLIPDescriptor.xml");
+            File.WriteAllText(clips, "<CLIPDescriptorFile><CLPI FileName='00001'><type_indicator>HDMV</type_indicator><ClipInfo><Clip_stream_type>01</Clip_stream_type><application_type>01</application_type></ClipInfo></CLPI></CLIPDescriptorFile>");
+            Assert.True(db.StartDBCreation(clips, output, aui, null));
+            Assert.True(db.Termination(-1));
+            Assert.Contains(errors, e => e.StartsWith("MUX_ERR_FRW_INVALID_FILE") && e.Contains("m2ts.ifo"));
+
+            // with them (rate, one sequence, 3 packets; one AVC video PID, two GOP starts) it makes
+            // the EP map: one coarse entry, two fine ones, counted for the play list that uses it
+            errors.Clear();
+            string clipDir = Path.Combine(aui, "00001");
+            Directory.CreateDirectory(Path.Combine(clipDir, "SSQ0", "CPI"));
+            File.WriteAllBytes(Path.Combine(clipDir, "m2ts.ifo"), new byte[10].Concat(Bits(48000000, 32, 1, 8, 3, 32)).ToArray());
+            File.WriteAllText(Path.Combine(clipDir, "SSQ0", "CPI", "cpi.list"), "1011 1B \"video.cpi\"\n");
+            File.WriteAllBytes(Path.Combine(clipDir, "SSQ0", "CPI", "video.cpi"), new byte[10]
+                .Concat(Bits(0, 8, 0, 33, 100, 24, 0, 32, 1, 32, 0, 1, 0, 1, 1, 1, 0, 2, 0, 2))
+                .Concat(Bits(0, 8, 45000, 33, 100, 24, 2, 32, 3, 32, 0, 1, 0, 1, 1, 1, 0, 2, 0, 2)).ToArray());
+            Assert.True(db.StartDBCreation(clips, output, aui, new[] { 1 }));
+            Assert.True(db.Termination(-1));
+            Assert.Empty(errors);
+            DBComp.CalClip clip = db.m_EpMapPlayLists.Single().ClipInPL.Single();
+            Assert.Equal(2u, clip.FineTables);
+            Assert.Equal(1u, clip.CoarseTables);
         }
     }
 }
