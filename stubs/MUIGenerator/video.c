@@ -376,11 +376,11 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
             u->dts = anyB ? (k - d) * frame27 / 300 : u->pts;
             if (u->type == FR_I) {
                 u->bog = 1;
-                if (lastI >= 0 && u->pts - lastI > 90000) longGop = 1;
+                if (lastI >= 0 && u->pts - lastI > 90090) longGop = 1;   /* 24 frames at 23.976 are a second */
                 lastI = u->pts;
             }
         }
-        if (end / 300 - lastI > 90000) longGop = 1;
+        if (end / 300 - lastI > 90090) longGop = 1;
         r->end27 = end;
         table_param(t, "AVC_have_long_GOP", longGop ? "1" : "0");
         table_param(t, "AVC_PullDownFlag", pulldown ? "1" : "0");
@@ -437,8 +437,102 @@ int have_cc(const uint8_t *p, size_t len, int type)
     return 0;
 }
 
+/* ---------------------------------------------------------------- VC-1 (advanced profile) video */
+typedef struct { int fields, anchor; } Vc1Pic;
+
 int parse_vc1(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
 {
-    (void)p; (void)len; (void)es; (void)t; (void)r;
-    return fail(E_INV_PARAM, "VC-1: TODO");
+    static const int nr[8] = { 0, 24, 25, 30, 50, 60, 48, 72 };
+    uint8_t buf[64];
+    Vc1Pic *aux = NULL;
+    int first = t->n, cap = 0, cur = -1, haveSeq = 0, interlace = 0, pulldown = 0, tfcntr = 0, psf = 0;
+    int entry = 0, closedEntry = 0, anyB = 0, pendStart = 0;
+    int64_t num = 25, den = 1;
+    size_t start = 0;
+    for (size_t s = next_start(p, len, 0); s + 3 < len; s = next_start(p, len, s + 3)) {
+        uint8_t c = p[s + 3];
+        size_t n = unescape(p + s + 4, len - s - 4 < sizeof buf ? len - s - 4 : sizeof buf, buf, sizeof buf);
+        Bits b = { buf, n, 0 };
+        if (!progress(s, len)) { free(aux); return 0; }
+        if (c == 0x0F || c == 0x0E || c == 0x1F || c == 0x1E || c == 0x1D) {
+            if (!pendStart) { start = unit_start(p, s); pendStart = 1; }
+            if (c == 0x0F) {
+                if (bits_get(&b, 2) != 3) { free(aux); return fail(E_INV_PARAM, "VC-1: not the advanced profile"); }
+                bits_get(&b, 3 + 2 + 3 + 5 + 1 + 12 + 12);
+                pulldown = (int)bits_get(&b, 1); interlace = (int)bits_get(&b, 1); tfcntr = (int)bits_get(&b, 1);
+                bits_get(&b, 2);
+                psf = (int)bits_get(&b, 1);
+                if (bits_get(&b, 1)) {   /* display extension */
+                    bits_get(&b, 28);
+                    if (bits_get(&b, 1) && bits_get(&b, 4) == 15) bits_get(&b, 16);
+                    if (bits_get(&b, 1)) {
+                        if (bits_get(&b, 1)) { num = bits_get(&b, 16) + 1; den = 32; }
+                        else {
+                            int rn = (int)bits_get(&b, 8), rd = (int)bits_get(&b, 4);
+                            if (rn >= 1 && rn <= 7 && (rd == 1 || rd == 2)) { num = nr[rn] * 1000; den = rd == 1 ? 1000 : 1001; }
+                        }
+                    }
+                }
+                haveSeq = 1;
+            } else if (c == 0x0E) {
+                bits_get(&b, 1);
+                closedEntry = (int)bits_get(&b, 1);
+                entry = 1;
+            }
+        } else if (c == 0x0D) {
+            if (!haveSeq) { free(aux); return fail(E_INV_PARAM, "VC-1: a frame before the sequence header"); }
+            cur = t->n;
+            Unit *u = table_add(t);
+            GROW(aux, t->n - first, cap);
+            u->off = pendStart ? start : unit_start(p, s); u->es = es;
+            pendStart = 0;
+            int fcm = interlace && bits_get(&b, 1) ? 1 + (int)bits_get(&b, 1) : 0, type, anchor;
+            if (fcm == 2) {
+                int fp = (int)bits_get(&b, 3);
+                type = fp < 2 ? FR_I : fp < 4 ? FR_P : fp < 6 ? FR_B : FR_I;
+                anchor = fp < 4;
+            } else {
+                int k = 0;
+                while (k < 4 && bits_get(&b, 1)) k++;
+                type = k == 0 || k == 4 ? FR_P : k == 1 ? FR_B : FR_I;   /* P, B, I, BI, skipped */
+                anchor = k != 1 && k != 3;
+            }
+            if (tfcntr) bits_get(&b, 8);
+            int f = 2;
+            if (pulldown) {
+                if (!interlace || psf) f = 2 + 2 * (int)bits_get(&b, 2);
+                else { bits_get(&b, 1); f = 2 + (int)bits_get(&b, 1); }
+            }
+            u->type = type; u->bog = entry; u->closed = entry && closedEntry;
+            entry = 0;
+            anyB |= !anchor;
+            aux[cur - first].fields = f; aux[cur - first].anchor = anchor;
+        } else if (c == 0x0A && cur >= 0) {
+            t->u[cur].seqEnd = 1;
+        }
+    }
+    if (cur < 0) { free(aux); return fail(E_INV_PARAM, "VC-1: no frame found"); }
+    /* display order: an anchor frame waits for the next anchor; B and BI frames show at once */
+    int64_t fields = 0, lastEntry = -1, longGop = 0, frame27 = 27000000 * den / num;
+    int pending = -1, k = 0;
+    for (int i = first; i <= t->n; i++) {
+        int show = i == t->n || aux[i - first].anchor ? pending : i;
+        if (i < t->n && aux[i - first].anchor) pending = i;
+        if (show < 0) continue;
+        set_time(&t->u[show], fields * 13500000 * den / num);
+        fields += aux[show - first].fields;
+    }
+    for (int i = first; i < t->n; i++) {
+        Unit *u = &t->u[i];
+        u->dts = anyB ? ((k++ - 1) * frame27) / 300 : u->pts;
+        if (!u->bog) continue;
+        if (lastEntry >= 0 && u->pts - lastEntry > 90090) longGop = 1;
+        lastEntry = u->pts;
+    }
+    r->end27 = fields * 13500000 * den / num;
+    if (r->end27 / 300 - lastEntry > 90090) longGop = 1;
+    table_param(t, "VC1_have_long_GOP", longGop ? "1" : "0");
+    tile(t, first, len);
+    free(aux);
+    return 1;
 }
