@@ -64,19 +64,22 @@ namespace MUI
 				m_mui.SetStatus(m_st);
 				m_mui.SetMutex(m_mx);
 
-                if (!m_mui.Start(vesItem))
-				{
-                    // When a start fails, the error was already written into m_st, so its code is
-                    // returned.
-                    return m_st.StatusNum;
-				}
-
+                // The watcher runs before the worker: a worker that ends at once stops it in
+                // MUICallBack.
                 m_watch = new WatchThread();
                 m_watch.SetMUICtrl(this);
                 m_watch.SetStatus(m_st);
                 m_watch.SetMutex(m_mx);
                 if (!m_watch.Start())
 				{
+                    return m_st.StatusNum;
+				}
+
+                if (!m_mui.Start(vesItem))
+				{
+                    // When a start fails, the error was already written into m_st, so its code is
+                    // returned.
+                    m_watch.Abort();
                     return m_st.StatusNum;
 				}
 

@@ -106,14 +106,8 @@ namespace MUI
 				m_mui.SetMUIRangeCtrl(this);
 				m_mui.SetStatus(m_st);
 				m_mui.SetMutex(m_mx);
-				if (!m_mui.Start(m_srcVesPath, m_dstVesPath, m_unitOffset, m_unitCount, m_outText))
-				{
-					// On failure the worker has already written its error into m_st, so its code
-					// is returned.
-					return m_st.StatusNum;
-				}
-
-				// Create classes
+				// The watcher runs before the worker: a worker that ends at once stops it in
+				// MUICallBack.
 				m_watch = new WatchThread();
 
 				m_watch.SetMUIRangeCtrl(this);
@@ -121,6 +115,14 @@ namespace MUI
 				m_watch.SetMutex(m_mx);
 				if (!m_watch.Start())
 				{
+					return m_st.StatusNum;
+				}
+
+				if (!m_mui.Start(m_srcVesPath, m_dstVesPath, m_unitOffset, m_unitCount, m_outText))
+				{
+					// On failure the worker has already written its error into m_st, so its code
+					// is returned.
+					m_watch.Abort();
 					return m_st.StatusNum;
 				}
 
