@@ -1,0 +1,113 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using QuareTor.Common;
+using QuareTor.Library.ASBD_API;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    // Importing media through ASBD, where the stream analyser (stubs/MUIGenerator) builds the unit
+    // table that the asset, the BD checks, the clip's ES times and the mux request read.
+    public class MuiImportTests
+    {
+        // 24 frames of 480i MPEG-2 at 29.97, 12-frame GOPs of at most two B pictures in a row
+        const string Mpeg2 = "-f lavfi -i testsrc=size=720x480:rate=30000/1001 -frames:v 24 -pix_fmt yuv420p -c:v mpeg2video " +
+            "-b:v 6M -maxrate 9M -bufsize 1835008 -flags +ilme+ildct+cgop -sc_threshold 1000000000 -aspect 16:9 -f mpeg2video";
+
+        static string Make(string dir, string name, string args)
+        {
+            string path = Path.Combine(dir, name);
+            var p = Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -y " + args + " \"" + path + "\"") { UseShellExecute = false });
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            return path;
+        }
+
+        static ASBD NewProject(out string dir)
+        {
+            dir = TestProject.NewDir();
+            var asbd = new ASBD();
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            return asbd;
+        }
+
+        static ASBD_Error Import(ASBD asbd, string path, ref long id)
+        {
+            return asbd.ASBD_Project_ImportMedia(0, path, ref id, null);
+        }
+
+        [Fact]
+        public void ImportingAVideoGivesTheAssetItsSizeFrameRateAndDuration()
+        {
+            var asbd = NewProject(out string dir);
+            long id = 0;
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "v.m2v", Mpeg2 + " -g 12 -bf 2"), ref id));
+
+            var video = (QuareTor.Objects.Asset.VideoAsset)asbd.ProjectManger.GetAsset(id, ObjectType.Video);
+            Assert.Equal(720, video.HorizontalSize);
+            Assert.Equal(480, video.VerticalSize);
+            Assert.Equal(QuareTor.Objects.Asset.VideoFrameRate.Rate_29_97, video.FrameRateCode);
+            // 24 frames (72072 at 90 kHz), as the 29.97 time code counts them
+            Assert.Equal(24UL * 3000, video.Duration);
+            Assert.Equal(24L, video.NumOfFrames);
+            asbd.ASBD_Quit();
+        }
+
+        // BdMUIFileAnalyze walks the GOPs of the unit table: more than two B pictures in a row, or
+        // a first GOP longer than 480i allows (30 frames), is refused.
+        [Fact]
+        public void TheMpeg2GopRulesRefuseThreeBPicturesInARowAndAnOverlongGop()
+        {
+            var asbd = NewProject(out string dir);
+            long id = 0;
+            Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "b3.m2v", Mpeg2 + " -g 12 -bf 3"), ref id));
+            Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "long.m2v", Mpeg2.Replace("-frames:v 24", "-frames:v 40") + " -g 40 -bf 2"), ref id));
+            asbd.ASBD_Quit();
+        }
+
+        // A clip's out point inside a GOP moves back to that GOP's head: the mux request's partial
+        // video stream ends there (an END unit), and the audio streams are listed with it.
+        [Fact]
+        public void AClipOutPointInsideAGopEndsTheMuxRequestsVideoAtThatGopsHead()
+        {
+            var asbd = NewProject(out string dir);
+            long video = 0, wav = 0, ac3 = 0, clip = 0;
+            // GOPs of 12 frames: I and 11 P pictures
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "v.m2v", Mpeg2 + " -g 12 -bf 0"), ref video));
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "a.wav", "-f lavfi -i sine=r=48000 -t 0.8 -ac 2 -c:a pcm_s16le"), ref wav));
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "a.ac3", "-f lavfi -i sine=r=48000 -t 0.8 -ac 2 -c:a ac3 -b:a 192k"), ref ac3));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
+            foreach (long asset in new[] { video, wav, ac3 })
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, asset));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_SetAssetESTime(clip, video, 0, false, "00:00:00:00", "00:00:00:14"));
+
+            long titleId = 0, titleMO = 0, fp = 0, tm = 0, mo = 0, playList = 0, playItem = 0, mark = 0, chapter = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewTitle(ref titleId, ref titleMO));
+            asbd.ASBD_Project_GetFirstPlayback(ref fp);
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Title_NewMovieObject(fp, ref mo));
+            asbd.ASBD_Project_GetTopMenu(ref tm);
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Title_NewMovieObject(tm, ref mo));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref playItem, ref mark));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItem, clip));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewPlayPL(titleMO, playList));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddMark(playList, playItem, VideoFrameRate.Rate_29_97, "00:00:00:00", ref chapter));
+
+            string volume = Path.Combine(dir, "Volume");
+            // nothing is muxed: the mux engine is a stand-in
+            Assert.Equal(ASBD_Error.Error, new MuxProcess(asbd).WriteVolume(volume, true, null));
+            asbd.ASBD_Quit();
+
+            XDocument clips = XDocument.Load(Path.Combine(volume, "MUX", "Disc", "CLIPDescriptor.xml"));
+            var ves = clips.Descendants("VES_InputFilename").Select(e => e.Value.Replace('\\', '/')).ToList();
+            Assert.Equal(3, ves.Count);
+            Assert.All(ves, f => Assert.True(File.Exists(f), f));
+            Assert.StartsWith("v.m2v-", Path.GetFileName(ves[0]));
+            Assert.Equal(new[] { "a.wav.ves", "a.ac3.ves" }, ves.Skip(1).Select(Path.GetFileName));
+            long start = long.Parse(clips.Descendants("presentation_start_time").Single().Value);
+            long end = long.Parse(clips.Descendants("presentation_end_time").Single().Value);
+            Assert.Equal(12 * 3003, end - start);
+        }
+    }
+}
