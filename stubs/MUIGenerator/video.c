@@ -150,12 +150,13 @@ static void skip_hrd(Bits *b, Sps *s)
     s->cpbDpb = 1;
 }
 
-static void parse_sps(Bits *b, Sps *all)
+/* answers the SPS id, or -1 */
+static int parse_sps(Bits *b, Sps *all)
 {
     int profile = (int)bits_get(b, 8);
     bits_get(b, 16);
     unsigned id = bits_ue(b);
-    if (id > 31) return;
+    if (id > 31) return -1;
     Sps *s = &all[id];
     memset(s, 0, sizeof *s);
     if (profile == 100 || profile == 110 || profile == 122 || profile == 244 || profile == 44 || profile == 83 ||
@@ -208,6 +209,7 @@ static void parse_sps(Bits *b, Sps *all)
         s->picStruct = (int)bits_get(b, 1);
     }
     s->valid = 1;
+    return (int)id;
 }
 
 /* SEI: the pic_struct of a picture timing message (-1 if none) */
@@ -238,23 +240,23 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
     Sps *sps = calloc(32, sizeof(Sps));
     Pps *pps = calloc(256, sizeof(Pps));
     AvcPic *aux = NULL;
-    uint8_t buf[512];
-    int first = t->n, cap = 0, cur = -1, lastSps = -1, pendPs = -1, pulldown = 0, period = -1;
+    uint8_t buf[4096];   /* the start of a NAL unit: headers, and SEI messages before a picture timing one */
+    int first = t->n, cap = 0, cur = -1, lastSps = -1, timingSps = 0, pendPs = -1, pulldown = 0, period = -1;
     int curFn = -1, curPps = -1, curField = 0, curBottom = 0, curRef = 0, curIdr = 0, curIdrId = -1, paired = 0;
     int64_t curLsb = -1, curDb = 0, prevMsb = 0, prevLsb = 0, fnOff = 0, prevFn = 0;
     int anyB = 0, forceNew = 1;
     size_t auStart = 0;
     int haveAuStart = 0;
-    for (size_t s = next_start(p, len, 0); s + 3 < len; s = next_start(p, len, s + 3)) {
+    for (size_t s = next_start(p, len, 0), e; s + 3 < len; s = e) {
         int nalType = p[s + 3] & 0x1F, ref = (p[s + 3] >> 5) & 3;
-        size_t e = next_start(p, len, s + 3);
+        e = next_start(p, len, s + 3);
         size_t n = unescape(p + s + 4, e - s - 4, buf, sizeof buf);
         Bits b = { buf, n, 0 };
         if (!progress(s, len)) goto abort;
         if (nalType == 6 || nalType == 7 || nalType == 8 || nalType == 9 || (nalType >= 14 && nalType <= 18)) {
             if (!haveAuStart) { auStart = unit_start(p, s); haveAuStart = 1; }
             forceNew = 1;
-            if (nalType == 7) { int id = -1; Bits c = b; bits_get(&c, 24); id = (int)bits_ue(&c); parse_sps(&b, sps); lastSps = id; }
+            if (nalType == 7) lastSps = parse_sps(&b, sps);
             else if (nalType == 8) {
                 unsigned id = bits_ue(&b), sid = bits_ue(&b);
                 if (id < 256 && sid < 32) {
@@ -276,7 +278,7 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
             return fail(E_INV_PARAM, "AVC: a slice before its SPS/PPS at byte %zu", s);
         }
         Sps *q = &sps[pps[ppsId].sps];
-        lastSps = pps[ppsId].sps;
+        lastSps = timingSps = pps[ppsId].sps;
         if (q->sepColour) bits_get(&b, 2);
         int fn = (int)bits_get(&b, q->log2Fn), field = 0, bottom = 0, idr = nalType == 5, idrId = -1;
         if (!q->frameMbsOnly && (field = (int)bits_get(&b, 1))) bottom = (int)bits_get(&b, 1);
@@ -323,7 +325,8 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
                 }
                 fnOff = off; prevFn = fn;
             }
-            int second = cur >= 0 && field && curField && !paired && bottom != curBottom && fn == curFn && idr == curIdr;
+            /* the second field of a pair (an IDR field may be followed by a non-IDR one) */
+            int second = cur >= 0 && field && curField && !paired && bottom != curBottom && fn == curFn && (!idr || curIdr);
             if (second) {
                 paired = 1;
                 if (poc < aux[cur - first].poc) aux[cur - first].poc = poc;
@@ -361,7 +364,7 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
                 if (a->period < c->period || (a->period == c->period && a->poc <= c->poc)) break;
                 int tmp = order[j]; order[j] = order[j - 1]; order[j - 1] = tmp;
             }
-        const Sps *q = &sps[lastSps];
+        const Sps *q = &sps[timingSps];
         int64_t fields = 0, d = 0, longGop = 0, lastI = -1;
         int *disp = malloc(sizeof(int) * cnt);
         for (int i = 0; i < cnt; i++) {
