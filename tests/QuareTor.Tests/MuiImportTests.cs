@@ -53,6 +53,7 @@ namespace QuareTor.Tests
             Assert.Equal(24UL * 3000, video.Duration);
             Assert.Equal(24L, video.NumOfFrames);
             asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
         }
 
         // BdMUIFileAnalyze walks the GOPs of the unit table: more than two B pictures in a row, or
@@ -65,6 +66,7 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "b3.m2v", Mpeg2 + " -g 12 -bf 3"), ref id));
             Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "long.m2v", Mpeg2.Replace("-frames:v 24", "-frames:v 40") + " -g 40 -bf 2"), ref id));
             asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
         }
 
         // A clip's out point inside a GOP moves back to that GOP's head: the mux request's partial
@@ -108,6 +110,7 @@ namespace QuareTor.Tests
             long start = long.Parse(clips.Descendants("presentation_start_time").Single().Value);
             long end = long.Parse(clips.Descendants("presentation_end_time").Single().Value);
             Assert.Equal(12 * 3003, end - start);
+            Directory.Delete(dir, true);
         }
     }
 }
