@@ -48,7 +48,7 @@ namespace QuareTor.Library.VideoDec
                 // Copy no more than the smaller of the source size and the locked area, so writes
                 // stay inside the bitmap.
                 int copyLimit = bufSize < capacity ? bufSize : (int)capacity;
-                for (int num = 40; num < copyLimit; num++)
+                for (int num = 0; num < copyLimit; num++)
                 {
                     numPtr[num] = rowDataBuf[num];
                 }
