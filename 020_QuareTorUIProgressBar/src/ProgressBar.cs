@@ -445,10 +445,9 @@ namespace QuareTor.UI.ProgressBar
 						return m_Result;
 					}
 
-					// The worker starts before ShowDialog, so its first progress callbacks may
-					// arrive before the handle exists; there InvokeRequired is false and the bar
-					// is updated directly.
-					thread.Start();
+					// The worker starts once the dialog is shown: a worker that ended before the
+					// dialog's handle existed could not close it (Invoke throws there).
+					m_prgBar.Shown += delegate { thread.Start(); };
 					// プログレスバー表示
 					m_prgBar.ShowDialog(QuareTor.UI.Common.ACU.MainForm);
 
