@@ -16,7 +16,7 @@ namespace QuareTor.Tests
         const string Mpeg2 = "-f lavfi -i testsrc=size=720x480:rate=30000/1001 -frames:v 24 -pix_fmt yuv420p -c:v mpeg2video " +
             "-b:v 6M -maxrate 9M -bufsize 1835008 -flags +ilme+ildct+cgop -sc_threshold 1000000000 -aspect 16:9 -f mpeg2video";
 
-        static string Make(string dir, string name, string args)
+        internal static string Make(string dir, string name, string args)
         {
             string path = Path.Combine(dir, name);
             var p = Process.Start(new ProcessStartInfo("ffmpeg", "-loglevel error -y " + args + " \"" + path + "\"") { UseShellExecute = false });
