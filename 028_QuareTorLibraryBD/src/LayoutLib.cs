@@ -827,7 +827,7 @@ namespace QuareTor.Library.BD
 
             // AACSMetadata (CPS Unit、Content Certificate、Content Hash Table以外)
             ArrayList AACSMetadataList = new ArrayList();
-            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS + 
+            rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.DUPLICATE + 
                                                     " and FileName<>'Content000.cer' and FileName<>'ContentHash000.tbl'" +
                                                     " and FileName<>'Content001.cer' and FileName<>'ContentHash001.tbl'" +
                                                     " and FileName NOT LIKE 'CPSUnit%'", "FileName" );
@@ -863,7 +863,7 @@ namespace QuareTor.Library.BD
             // AACSMetadata (CPS Unit、Content Certificate、Content Hash Table)
             ArrayList metaListAACSMetadata = new ArrayList();
             rows = physicalFileEntryTable.Select(
-                "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
+                "DiscEntryID=" + (int)DefaultDiscEntryID.DUPLICATE +
                 " and (FileName='Content000.cer' or " +
                 "FileName='ContentHash000.tbl' or " +
                 "FileName LIKE 'CPSUnit%')", "FileName" );
@@ -962,8 +962,8 @@ namespace QuareTor.Library.BD
                     physicalFileEntryTable.Rows.Add( row );
                 }
 
-                // Only the AACS directory is re-tagged here. The AACS metadata copies keep the
-                // DiscEntryID they already had, or none.
+                // Only the AACS directory is re-tagged here; the copies in its DUPLICATE folder
+                // take the DUPLICATE DiscEntryID on the way.
                 SetParentDefaultDiscEntryID( DefaultDiscEntryID.AACS , virtualPackageAsset.GetDirEntry( (int)DefaultDiscEntryID.AACS ) , ref physicalFileEntryTable );
 
                 // AACS Layer 1への配置
@@ -981,7 +981,7 @@ namespace QuareTor.Library.BD
 
                 // AACSMetadata Layer 1への配置
                 ArrayList contentCertListAACSMetadata = new ArrayList();
-                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
+                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.DUPLICATE +
                                                         " and (FileName='Content001.cer' or " +
                                                         "FileName='ContentHash001.tbl')" , "FileName" );
                 foreach ( DataRow row in rows )
@@ -1014,7 +1014,7 @@ namespace QuareTor.Library.BD
                 // Assumes the AACS metadata Content001.cer row exists; rows[0] throws if it does
                 // not. This file is the first thing on Layer 1 unless a stream split replaces it
                 // below.
-                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.AACS +
+                rows = physicalFileEntryTable.Select( "DiscEntryID=" + (int)DefaultDiscEntryID.DUPLICATE +
                                                         " and (FileName='Content001.cer')" , "FileName" );
                 // Default break: everything from the metadata Content001.cer onward counts as
                 // Layer 1.
@@ -2638,7 +2638,7 @@ namespace QuareTor.Library.BD
                         entry.DirID == (int)DefaultDiscEntryID.BACKUP_PLAYLIST || entry.DirID == (int)DefaultDiscEntryID.BACKUP_CLIPINF ||
                         entry.DirID == (int)DefaultDiscEntryID.BACKUP_BDJO || entry.DirID == (int)DefaultDiscEntryID.BACKUP_JAR ||
                         entry.DirID == (int)DefaultDiscEntryID.CERTIFICATES || entry.DirID == (int)DefaultDiscEntryID.CERTIFICATES_BACKUP ||
-                        entry.DirID == (int)DefaultDiscEntryID.AACS || entry.DirID == (int)DefaultDiscEntryID.AACS )
+                        entry.DirID == (int)DefaultDiscEntryID.AACS || entry.DirID == (int)DefaultDiscEntryID.DUPLICATE )
                 {   // 基本ディレクトリ配下はそのディレクトリのDiscEntryIDを設定する
                     SetParentDefaultDiscEntryID( (DefaultDiscEntryID)entry.DirID , entry , ref physicalFileEntryTable );
                     continue;
