@@ -694,6 +694,7 @@ namespace QuareTor.Library.ASBD_API
             projectInfo.SimulatePath = Path.GetDirectoryName(inFilePath);
             projectInfo.EncodePath = Path.GetDirectoryName(inFilePath);
             projectInfo.LanguageCode = "eng";
+            m_bSetLayerBreak = false;
            
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.NewProject(inFilePath, projectInfo,
@@ -735,6 +736,7 @@ namespace QuareTor.Library.ASBD_API
         /// <returns>The ASBD_Error</returns>        
         public ASBD_Error ASBD_Project_Close()
         {
+            m_bSetLayerBreak = false;
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.CloseProject(AuthAppUIType.BC_UNKNOWN));
         }
@@ -2919,6 +2921,7 @@ namespace QuareTor.Library.ASBD_API
         public ASBD_Error ASBD_Project_WriteVolume(string inVolumePath, IASBDTickler inTickler)
         {
             ASBD_Error result = ASBD_Error.Error;
+            object[] layout = null;
             // All exceptions are swallowed. The caller only sees Error, and the temp folder may
             // remain if the failure came before cleanup.
             try
@@ -2937,7 +2940,7 @@ namespace QuareTor.Library.ASBD_API
                     SetLayerBreak();
                 }
 
-                DisableAACSCreator();
+                layout = DisableAACSCreator();
 
                 if (false == this.IsProjectSizeFitInLayer(m_bSetLayerBreak))
                 {
@@ -2990,12 +2993,14 @@ namespace QuareTor.Library.ASBD_API
             catch (Exception)
             {
             }
+            PutBackLayout(layout);
             return result;
         }
 
         public ASBD_Error ASBD_Project_WriteImage(string inImagePath, bool bKeepVolumeFiles, IASBDTickler inTickler)
         {
             ASBD_Error result = ASBD_Error.Error;
+            object[] layout = null;
             try
             {
                 // Make Tempoary Path;
@@ -3010,7 +3015,7 @@ namespace QuareTor.Library.ASBD_API
                     SetLayerBreak();
                 }
 
-                DisableAACSCreator();
+                layout = DisableAACSCreator();
                 if (false == this.IsProjectSizeFitInLayer(m_bSetLayerBreak))
                 {
                     System.Windows.Forms.MessageBox.Show("Project size is too big!");
@@ -3048,6 +3053,7 @@ namespace QuareTor.Library.ASBD_API
             catch
             {
             }
+            PutBackLayout(layout);
             return result;
         }
 
@@ -3173,7 +3179,7 @@ namespace QuareTor.Library.ASBD_API
                 m_projectManager.SetAACSInfo(struAACSInfo);
                 CPCMFAsset struCPCMFInfo = m_projectManager.GetCPCMF();
                 struCPCMFInfo.BCA_Flag = this.m_IsPMSN ? DefineCpsValue.BCAFlag.Use_PMSN : DefineCpsValue.BCAFlag.No_PMSN;
-                struCPCMFInfo.UniqueID = this.m_UniqueID;
+                struCPCMFInfo.UniqueID = this.m_UniqueID ?? struCPCMFInfo.UniqueID;
                 result = m_eventManager.SetCPCMF(struCPCMFInfo);
                 
                 // Setting for outputing files sequencely (Title #1:CPS #1, Title #1:CPS #2, Title #2:CPS #1)
@@ -3309,8 +3315,14 @@ namespace QuareTor.Library.ASBD_API
             return result;
         }
 
-        private void DisableAACSCreator()
+        /// <summary>
+        /// Answers the layout as it stood before the copy-protection files were taken out of it
+        /// for the write; PutBackLayout returns it to the project after the write.
+        /// </summary>
+        private object[] DisableAACSCreator()
         {
+            object[] layout = { m_eventManager.GetLayoutFileEntryListAsset(), m_eventManager.GetVirtualPackageAsset(),
+                m_eventManager.GetInterleaveGroupingAsset(), m_projectManager.GetLayoutLayer() };
             // Set Claw for copy restricted in end part, therefore, AACS Creator would be disabled
             AACSInfoAsset struAACSInfo = m_projectManager.GetAACSInfo();
             foreach (CPSUnitInfoAsset tmpCPSUnitInfo in struAACSInfo.CPSUnitInfoAssetList)
@@ -3366,7 +3378,29 @@ namespace QuareTor.Library.ASBD_API
                 RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DefaultDiscEntryID.DUPLICATE, file);
                 RemoveFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile((int)DefaultDiscEntryID.AACS, file);
             }
+            return layout;
+        }
 
+        /// <summary>
+        /// The update flags stay as the write left them: a mux that ran clears them.
+        /// </summary>
+        private void PutBackLayout(object[] layout)
+        {
+            if (layout != null)
+            {
+                LayoutFileEntryListAsset fileList = (LayoutFileEntryListAsset)layout[0];
+                VirtualPackageAsset virtualPackage = (VirtualPackageAsset)layout[1];
+                InterleaveGroupingAsset interleaveGroupingAsset = (InterleaveGroupingAsset)layout[2];
+                LayoutLayerAsset layoutLayer = (LayoutLayerAsset)layout[3];
+                fileList.UpdateFlag = m_eventManager.GetLayoutFileEntryListAsset().UpdateFlag;
+                virtualPackage.UpdateFlag = m_eventManager.GetVirtualPackageAsset().UpdateFlag;
+                interleaveGroupingAsset.UpdateFlag = m_eventManager.GetInterleaveGroupingAsset().UpdateFlag;
+                layoutLayer.UpdateFlag = ((LayoutLayerAsset)m_projectManager.GetLayoutLayer()).UpdateFlag;
+                m_eventManager.SetLayoutFileEntryListAsset(fileList);
+                m_eventManager.SetVirtualPackageAsset(virtualPackage);
+                m_eventManager.SetInterleaveGroupingAsset(interleaveGroupingAsset);
+                m_projectManager.SetLayoutLayer(layoutLayer);
+            }
         }
 
         void AddFileEntryForAACSContentCertificateFileAndAACSContentHashTableFile(int parentDirEntry, string fileName)
