@@ -1,5 +1,10 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using QuareTor.Client.ProjectManager;
 using QuareTor.Library.ASBD_API;
+using QuareTor.Objects.Layout;
 using Xunit;
 
 namespace QuareTor.Tests
@@ -27,6 +32,91 @@ namespace QuareTor.Tests
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
+        }
+
+        // The write calls in a row on one project, as a host makes them. Nothing is muxed here
+        // (the clip has no stream, the mux engine is a stand-in), so each answers Error; each
+        // must return (a hang fails the test) and leave the layout whole: every file once, the
+        // copy-protection files back, each on its layer.
+        [Fact]
+        public void TheWriteCallsInSequenceReturnAndLeaveTheLayoutWhole()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = new ASBD();
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            long titleId = 0, titleMOId = 0, clipId = 0, playListId = 0, playItemId = 0, markId = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewTitle(ref titleId, ref titleMOId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewPlayPL(titleMOId, playListId));
+            ProjectMng pm = asbd.ProjectManger;
+            string[] names = FileNames(pm, LayoutSequence(pm));
+            string[] layer1 = { "Content001.cer", "Content001.cer", "ContentHash001.tbl", "ContentHash001.tbl" };
+            string volume = Path.Combine(dir, "Volume");
+
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_SetLayerBreak());
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteVolume(volume, null)));
+            AssertLayoutWhole(pm, names, layer1);
+            // no SetCPInfo first: the copy-protection record stays readable
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteCMF(Path.Combine(dir, "out"), Path.Combine(dir, "cmf"), null)));
+            Assert.False(string.IsNullOrEmpty(pm.GetCPCMF()?.UniqueID), "the copy-protection record reads back");
+            AssertLayoutWhole(pm, names, new string[0]);
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteVolume(volume, null)));
+            AssertLayoutWhole(pm, names, layer1);
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteImage(Path.Combine(dir, "Disc.img"), false, null)));
+            AssertLayoutWhole(pm, names, layer1);
+
+            // the layer break was asked for that project only; asked for on one without a
+            // stream, its second layer holds copy-protection files alone
+            asbd.ASBD_Project_Close();
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc2"), "Disc2", "00000001", "00000000000000000000000000000001"));
+            names = FileNames(pm, LayoutSequence(pm));
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteVolume(volume, null)));
+            AssertLayoutWhole(pm, names, new string[0]);
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_SetLayerBreak());
+            Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteVolume(volume, null)));
+            AssertLayoutWhole(pm, names, layer1);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
+        }
+
+        private static ASBD_Error Returns(Func<ASBD_Error> call)
+        {
+            Task<ASBD_Error> write = Task.Run(call);
+            Assert.True(write.Wait(TimeSpan.FromSeconds(30)), "the call did not return");
+            return write.Result;
+        }
+
+        private static int[] LayoutSequence(ProjectMng pm)
+        {
+            return pm.GetInterleaveGroupingAsset().GetPhysicalFileSequence().Cast<int>().ToArray();
+        }
+
+        private static string[] FileNames(ProjectMng pm, int[] fileIds)
+        {
+            LayoutFileEntryListAsset files = pm.GetLayoutFileEntryListAsset();
+            return fileIds.Select(id => files[id].FileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
+        }
+
+        // Every file of the project once in the physical sequence, the files it had at the start,
+        // and on two layers the second layer's copy-protection files behind the break, beside
+        // no other file but streams.
+        private static void AssertLayoutWhole(ProjectMng pm, string[] names, string[] layer1)
+        {
+            int[] sequence = LayoutSequence(pm);
+            var files = pm.GetLayoutFileEntryListAsset().LayoutFileEntryList.Cast<LayoutFileEntry>();
+            Assert.Equal(files.Where(f => !f.IsDir).Select(f => f.FileID).OrderBy(id => id), sequence.OrderBy(id => id));
+            Assert.Equal(names.Concat(layer1).OrderBy(n => n, StringComparer.Ordinal), FileNames(pm, sequence));
+            var layer = (LayoutLayerAsset)pm.GetLayoutLayer();
+            Assert.Equal(layer1.Length > 0 ? 2u : 1u, layer.NumberOfLayer);
+            if (layer1.Length > 0)
+            {
+                string[] behind = FileNames(pm, sequence.SkipWhile(id => id != layer.LayerBreakFileID).ToArray());
+                Assert.Equal(layer1, behind.Where(n => layer1.Contains(n)));
+                Assert.All(behind, n => Assert.True(layer1.Contains(n) || n.EndsWith(".m2ts"), n + " on layer 1"));
+            }
         }
     }
 }
