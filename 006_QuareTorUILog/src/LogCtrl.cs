@@ -70,12 +70,13 @@ namespace QuareTor.UI.Log
             // SBREから情報取得
             m_appCenter = appCenter;
 
-            // リソース中の「ログウィンドウ名_1，2」の取得
+            // リソース中の「ログウィンドウ名_1，2，3」の取得
 			EditorResource res = new EditorResource(AppEnv.ResourceFolderPath);
-            // These two calls fill indices 0 and 1. LogWindowType maps Result to 0, External to 1
-            // and Simulate to 2, so Simulate output is dropped unless a third pane is added.
+            // These calls fill indices 0, 1 and 2, as LogWindowType maps Result, External and
+            // Simulate.
             AddLog(res.GetEditorName("UI.Log.Window1.Name"));
             AddLog(res.GetEditorName("UI.Log.Window2.Name"));
+            AddLog(res.GetEditorName("UI.Log.Window3.Name"));
         }
 
         /// <summary>
