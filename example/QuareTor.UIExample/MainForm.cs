@@ -99,11 +99,10 @@ namespace QuareTor.UIExample
         [CommandExecMethod("Edit.RemovePlayLists")]
         private void RemovePlayListsCommand()
         {
-            foreach (long id in m_projectMng.GetAssetIdListByObjectTypes(new ObjectType[] { ObjectType.PlayList }))
+            foreach (IAssetObject playList in m_projectMng.GetPlayListAll())
             {
-                IAssetObject playList = (IAssetObject)m_projectMng.GetAsset(id, ObjectType.PlayList);
-                AuthAppResultCode code = m_eventMng.RemoveObject(playList, AuthAppUIType.UI_TYPE_APP_CENTER).Code;
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Info, "Remove play list {0}: {1}", id, code);
+                AuthAppResultCode code = m_eventMng.RemoveObject(playList, AuthAppUIType.UI_TYPE_TREE_STREAM).Code;
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Info, "Remove play list {0}: {1}", playList.Name, code);
             }
         }
 
