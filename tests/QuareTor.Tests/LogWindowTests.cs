@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Windows.Forms;
+using QuareTor.Environment;
+using QuareTor.Resource;
+using QuareTor.UI.Common;
+using QuareTor.UI.Log;
+using Xunit;
+
+namespace QuareTor.Tests
+{
+    public class LogWindowTests
+    {
+        // The desktop program's application centre, as far as LogCtrl asks it: it keeps the
+        // panes LogCtrl adds.
+        private class Host : RealProxy
+        {
+            public readonly List<Control> Panes = new List<Control>();
+            public Host() : base(typeof(IAppCenter)) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName == "AddContent")
+                {
+                    Panes.Add((Control)call.Args[0]);
+                }
+                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        // As the host starts: the message resources from the program's resource folder, the log
+        // window's panes; then a simulator line written by key lands in the third pane with the
+        // message's text.
+        [Fact]
+        public void AKeyedSimulatorMessageShowsItsTextInTheThirdPane()
+        {
+            AppEnv.Init();
+            MessageResourceAccessor.CreateMessageResource(AppEnv.ResourceFolderPath);
+            var host = new Host();
+            new LogCtrl().InitializeEditors((IAppCenter)host.GetTransparentProxy());
+
+            LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", "a.mui");
+
+            Assert.Equal(3, host.Panes.Count);
+            Assert.Equal("Error : Cannot create aumap file\n", host.Panes[2].Controls.OfType<RichTextBox>().Single().Text);
+        }
+    }
+}
