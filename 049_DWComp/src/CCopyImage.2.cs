@@ -8,8 +8,8 @@ public partial class CCopyImage
 {
     /// <summary>
     /// Reads the DW descriptor (DWDefinition: Source, BD_Destination, SONY_Destination, CP_Info,
-    /// CMF_Info) and copies each layer's image file: to its SONY_Destination Name when SONY_CMF
-    /// is on, and into the BD_Destination directory, together with the BDCMF file, when
+    /// CMF_Info) and copies each layer's image file: into its SONY_Destination Name folder when
+    /// SONY_CMF is on, and into the BD_Destination directory, together with the BDCMF file, when
     /// BDROM_CMF is on.
     /// </summary>
     public DWComp_ErrorCode ExecCopy()
@@ -35,7 +35,7 @@ public partial class CCopyImage
                 string name = (layer == 0) ? m_p0SonyDestinationName : m_p1SonyDestinationName;
                 if (name != null && name.Length != 0)
                 {
-                    result = copyFile(layer, src, makePath(m_pSonyDestinationDevice, "", name));
+                    result = copyFile(layer, src, makePath(m_pSonyDestinationDevice, name, Path.GetFileName(image)));
                     if (result != DWComp_ErrorCode.DWCOMP_SUCCESSFUL)
                     {
                         return result;

@@ -8,7 +8,7 @@ public partial class CVerifyImage
 {
     /// <summary>
     /// Reads the DW descriptor as CCopyImage.ExecCopy does and compares each copy it made with
-    /// its source: the image files of each layer at their SONY_Destination Name (SONY_CMF on) and
+    /// its source: the image files of each layer in their SONY_Destination Name folder (SONY_CMF on) and
     /// in the BD_Destination directory, and there the BDCMF file too (BDROM_CMF on).
     /// </summary>
     public DWComp_ErrorCode ExecVerify()
@@ -34,7 +34,7 @@ public partial class CVerifyImage
                 string name = (layer == 0) ? m_p0SonyDestinationName : m_p1SonyDestinationName;
                 if (name != null && name.Length != 0)
                 {
-                    result = verifyFile(layer, src, makePath(m_pSonyDestinationDevice, "", name));
+                    result = verifyFile(layer, src, makePath(m_pSonyDestinationDevice, name, Path.GetFileName(image)));
                     if (result != DWComp_ErrorCode.DWCOMP_SUCCESSFUL)
                     {
                         return result;

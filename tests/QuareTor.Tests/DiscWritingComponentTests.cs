@@ -99,9 +99,10 @@ namespace QuareTor.Tests
         public void CopiesTheDiscImageToItsDestinationAndVerifiesTheCopy()
         {
             string dir = TestProject.NewDir();
-            string destination = Path.Combine(dir, "dst", "Layer0.img");
-            string[] paths = Descriptors(dir, MUXInfo.CMFOutputType.Together, destination);
-            Directory.CreateDirectory(Path.GetDirectoryName(destination));
+            // the layer's destination folder, as the DL controller names and creates it
+            string[] paths = Descriptors(dir, MUXInfo.CMFOutputType.Together, Path.Combine(dir, "Dst0"));
+            Directory.CreateDirectory(Path.Combine(dir, "Dst0"));
+            string destination = Path.Combine(dir, "Dst0", "FSImage0.img");
             var image = new byte[1024 * 1024 * 5 / 2];
             new Random(1).NextBytes(image);
             File.WriteAllBytes(Path.Combine(dir, "img", "FSImage0.img"), image);
