@@ -247,25 +247,64 @@ namespace IGComp
         /// </summary>
         IGComp_ErrorCode ReadWriteOutFile()
         {
-            IGComp_ErrorCode eError;
-
-            eError = calculateSHA1(m_p0SourceImageFile, Path.Combine(m_pSourceOutputDirectory, "DAL0.SHA"), ref m_ud0_size, ref m_ud0_hash);
+            IGComp_ErrorCode eError = hashLayerFiles("DAL", m_p0SourceImageFile, m_p1SourceImageFile, ref m_ud0_size, ref m_ud0_hash, ref m_ud1_size, ref m_ud1_hash,
+                IGComp_ErrorCode.IGCOMP_ERROR_IMAGE0_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_IMAGE0_SHA_COPY,
+                IGComp_ErrorCode.IGCOMP_ERROR_IMAGE1_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_IMAGE1_SHA_COPY);
             if (eError != IGComp_ErrorCode.IGCOMP_SUCCESSFUL)
             {
-                return (eError == IGComp_ErrorCode.IGCOMP_ERROR_CONTROL_SHA_OPEN)
-                    ? IGComp_ErrorCode.IGCOMP_ERROR_IMAGE0_SHA_OPEN : IGComp_ErrorCode.IGCOMP_ERROR_IMAGE0_SHA_COPY;
+                return eError;
             }
             m_ud0_sector_size = Convert.ToString(Convert.ToInt64(m_ud0_size) / 2048);
-
             if (m_p1SourceImageFile != null)
             {
-                eError = calculateSHA1(m_p1SourceImageFile, Path.Combine(m_pSourceOutputDirectory, "DAL1.SHA"), ref m_ud1_size, ref m_ud1_hash);
+                m_ud1_sector_size = Convert.ToString(Convert.ToInt64(m_ud1_size) / 2048);
+            }
+            return IGComp_ErrorCode.IGCOMP_SUCCESSFUL;
+        }
+
+        /// <summary>
+        /// CreateUCD and CreateMSTBL (sktbl): the SHA-1 of each layer's UCD file or sequence-key
+        /// table (the allocator's ucd0/ucd1.dat, SKTBL.DAT), as the DW descriptor lists them,
+        /// written as UCD0/1.SHA or SKTBL0/1.SHA into the IG output directory; keeps each size
+        /// and hash.
+        /// </summary>
+        IGComp_ErrorCode hashLayerFiles(bool sktbl)
+        {
+            IGComp_ErrorCode eError = setDWPath();
+            if (eError == IGComp_ErrorCode.IGCOMP_SUCCESSFUL && sktbl)
+            {
+                eError = hashLayerFiles("SKTBL", m_p0SKTBLFile, m_p1SKTBLFile, ref m_sktbl0_size, ref m_sktbl0_hash, ref m_sktbl1_size, ref m_sktbl1_hash,
+                    IGComp_ErrorCode.IGCOMP_ERROR_SKTBL0_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_SKTBL0_SHA_COPY,
+                    IGComp_ErrorCode.IGCOMP_ERROR_SKTBL1_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_SKTBL1_SHA_COPY);
+            }
+            else if (eError == IGComp_ErrorCode.IGCOMP_SUCCESSFUL)
+            {
+                eError = hashLayerFiles("UCD", m_p0UCDFile, m_p1UCDFile, ref m_ucd0_size, ref m_ucd0_hash, ref m_ucd1_size, ref m_ucd1_hash,
+                    IGComp_ErrorCode.IGCOMP_ERROR_UCD0_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_UCD0_SHA_COPY,
+                    IGComp_ErrorCode.IGCOMP_ERROR_UCD1_SHA_OPEN, IGComp_ErrorCode.IGCOMP_ERROR_UCD1_SHA_COPY);
+            }
+            if (eError != IGComp_ErrorCode.IGCOMP_SUCCESSFUL)
+            {
+                m_pError.SetError(eError);
+            }
+            return eError;
+        }
+
+        IGComp_ErrorCode hashLayerFiles(string name, string file0, string file1, ref string size0, ref string hash0, ref string size1, ref string hash1,
+            IGComp_ErrorCode open0, IGComp_ErrorCode copy0, IGComp_ErrorCode open1, IGComp_ErrorCode copy1)
+        {
+            IGComp_ErrorCode eError = calculateSHA1(file0, Path.Combine(m_pSourceOutputDirectory, name + "0.SHA"), ref size0, ref hash0);
+            if (eError != IGComp_ErrorCode.IGCOMP_SUCCESSFUL)
+            {
+                return (eError == IGComp_ErrorCode.IGCOMP_ERROR_CONTROL_SHA_OPEN) ? open0 : copy0;
+            }
+            if (file1 != null)
+            {
+                eError = calculateSHA1(file1, Path.Combine(m_pSourceOutputDirectory, name + "1.SHA"), ref size1, ref hash1);
                 if (eError != IGComp_ErrorCode.IGCOMP_SUCCESSFUL)
                 {
-                    return (eError == IGComp_ErrorCode.IGCOMP_ERROR_CONTROL_SHA_OPEN)
-                        ? IGComp_ErrorCode.IGCOMP_ERROR_IMAGE1_SHA_OPEN : IGComp_ErrorCode.IGCOMP_ERROR_IMAGE1_SHA_COPY;
+                    return (eError == IGComp_ErrorCode.IGCOMP_ERROR_CONTROL_SHA_OPEN) ? open1 : copy1;
                 }
-                m_ud1_sector_size = Convert.ToString(Convert.ToInt64(m_ud1_size) / 2048);
             }
             return IGComp_ErrorCode.IGCOMP_SUCCESSFUL;
         }

@@ -681,9 +681,9 @@ namespace IGComp
                 m_pMutex.ReleaseMutex();
                 return IGComp_ErrorCode.IGCOMP_ERROR_EXECUTE_PROC;
             }
-            // none 
+            IGComp_ErrorCode eError = hashLayerFiles(false);
             m_pMutex.ReleaseMutex();
-            return IGComp_ErrorCode.IGCOMP_SUCCESSFUL;
+            return eError;
         }
 
         public IGComp_ErrorCode CreateMSTBL()
@@ -695,9 +695,9 @@ namespace IGComp
                 m_pMutex.ReleaseMutex();
                 return IGComp_ErrorCode.IGCOMP_ERROR_EXECUTE_PROC;
             }
-            // none
+            IGComp_ErrorCode eError = hashLayerFiles(true);
             m_pMutex.ReleaseMutex();
-            return IGComp_ErrorCode.IGCOMP_SUCCESSFUL;
+            return eError;
         }
 
         ///////////////////////////////////////////////////////////////////
@@ -1870,9 +1870,9 @@ namespace IGComp
 
         IGComp_ErrorCode checkCPTBL()
         {
-            // Both layers' BCA descriptors are required here even for a single-layer disc.
+            // The layer-1 BCA descriptor is required of a two-layer disc only.
             if (m_pOutputDirectoryname == null ||
-                m_LayerType == null || m_p0BCADescriptor == null || m_p1BCADescriptor == null)
+                m_LayerType == null || m_p0BCADescriptor == null || (m_NumberofLayer == 2 && m_p1BCADescriptor == null))
             {
                 return IGComp_ErrorCode.IGCOMP_ERROR_IG_DESCRIPTOR_FORMAT;
             }
