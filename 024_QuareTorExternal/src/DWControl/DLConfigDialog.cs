@@ -9,8 +9,8 @@ namespace QuareTor.External.DWControl
 {
 	/// <summary>
 	/// Setting dialog of a download request: the DW server (picked from, or added to, the server
-	/// list) and the output folder. GetDlInfo gives the DownloaderInfo passed in, with the two
-	/// values set from the dialog.
+	/// list) and the output folder. GetDlInfo gives the DownloaderInfo passed in, with the server,
+	/// the output folder and the destinations in it set from the dialog.
 	/// </summary>
 	public class DLConfigDialog : RequestSettingsDialog
 	{
@@ -60,6 +60,13 @@ namespace QuareTor.External.DWControl
 		{
 			m_dlInfo.DWServer = comboBox_Server.Text;
 			m_dlInfo.OutputPath = textBox_OutputPath.Text;
+			// The destinations in the output folder, as DLController.WriteDLFile names them: Dst0,
+			// and Dst1 of a two-layer disc.
+			DownloaderInfo.DWInfoStruct dwInfo = m_dlInfo.DWInfo;
+			string folder = textBox_OutputPath.Text.TrimEnd( '\\' );
+			dwInfo.destinationName0 = folder + @"\Dst0";
+			dwInfo.destinationName1 = ( m_layerType == LayerType.LayerNum2 ) ? folder + @"\Dst1" : "";
+			m_dlInfo.DWInfo = dwInfo;
 			return m_dlInfo;
 		}
 	}
