@@ -2913,7 +2913,8 @@ namespace QuareTor.Library.ASBD_API
         /// </summary>  
         public ASBD_Error ASBD_Project_ShowMuxController()
         {
-            return ASBD_Error.Success;
+            int error = new MuxController(null, m_eventManager, m_projectManager).Execute();
+            return (error == 1) ? ASBD_Error.MuxCancelled : ((error != 0) ? ASBD_Error.Error : ASBD_Error.Success);
         }
 
         public ASBD_Error ASBD_Project_WriteVolume(string inVolumePath, IASBDTickler inTickler)
@@ -3071,7 +3072,8 @@ namespace QuareTor.Library.ASBD_API
                         Directory.Delete(inOutputPath, true);
                     }
                     Directory.Move(tempPath, inOutputPath);
-                    result = ASBD_Error.Success;
+                    // The request's definitions name their folder, so they are written in place.
+                    result = new DWProcess(this).WriteDLFile(inOutputPath, inOutputPath, inTickler);
                 }
                 catch (Exception)
                 {

@@ -180,6 +180,7 @@ namespace QuareTor.External.MuxControl
 
 				// ダイアログの設定された値の取得
 				MUXInfo info = m_muxConfigDlg.GetUserConfigInfo();
+				info.ESOutputFolder = info.OutputRootFolder.TrimEnd( '\\' ) + @"\ES\";
 
 				// ダイアログで入力された値をlist.txtに格納
 				if ( m_muxDBAccess.SetMuxInfo( info ) == -1 )
@@ -224,7 +225,8 @@ namespace QuareTor.External.MuxControl
 				// MUXファイルコントロールクラスのインスタンス化
 				MuxXMLWriter xmlWriter = new MuxXMLWriter(info, m_eventMgr, m_projectMgr, fileEntryList );
 				// プロジェクトのファイルパスを保持しておくフィールド
-				xmlWriter.ProjectFilePath = m_appCenter.ProjectFilePath;
+				// Without an app centre (the automation API's dialog), as WriteVolume sets it.
+				xmlWriter.ProjectFilePath = ( m_appCenter != null ) ? m_appCenter.ProjectFilePath : info.OutputRootFolder;
 
 				// EventMngをクリアしておく
 				m_eventMgr.ClearEvent();
