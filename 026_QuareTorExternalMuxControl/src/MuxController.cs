@@ -931,16 +931,16 @@ namespace QuareTor.External.MuxControl
 						
 						// プロセスの起動
 						appProc.Start();
-						// Waits up to 100 × 500 ms = 50 s for the new process to respond.
+						// Waits up to 100 × 500 ms = 50 s for the new server to take connections.
 						for (int i = 0; i < 100; i++)
 						{
-							if ( appProc.Responding )
+							if ( RemotingServer.Answers( srvName, MuxRemotingConsts.MuxServiceDefaultPort ) )
 							{
 								break;
 							}
 							Thread.Sleep( 500 );
 						}
-						if ( !appProc.Responding )
+						if ( !RemotingServer.Answers( srvName, MuxRemotingConsts.MuxServiceDefaultPort ) )
 						{
 							ret = false;
 						}

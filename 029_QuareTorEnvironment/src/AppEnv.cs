@@ -242,10 +242,10 @@ namespace QuareTor.Environment
 		private static string	m_culture;
 		
 		/// <summary>
-		/// The remote addresses start empty until set by a caller.
+		/// The server programs lie beside this program's assembly, unless a caller sets them.
 		/// </summary>
-		private static string	m_muxRemotingServerPath = "";
-		private static string	m_dwRemotingServerPath = "";
+		private static string	m_muxRemotingServerPath = Path.Combine( Path.GetDirectoryName( typeof( AppEnv ).Assembly.Location ), "MuxRemotingServer.exe" );
+		private static string	m_dwRemotingServerPath = Path.Combine( Path.GetDirectoryName( typeof( AppEnv ).Assembly.Location ), "DWRemotingServer.exe" );
 		
 #endregion
 	}

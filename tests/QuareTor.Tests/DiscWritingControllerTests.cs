@@ -12,7 +12,7 @@ namespace QuareTor.Tests
         // A project made through the automation API with one title, and its disc image as the mux
         // leaves it (the mux engine is a stand-in): the image files, the MUX info, the update
         // flags cleared.
-        private static ASBD MuxedProject(string dir)
+        internal static ASBD MuxedProject(string dir)
         {
             var asbd = new ASBD();
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
