@@ -190,9 +190,9 @@ namespace QuareTor.Library.ASBD_API
             IAssetObject parent = (IAssetObject)m_projectManager.GetAsset(parentInfoId, ObjectType.Unknown);
             AuthAppResult ret = m_eventManager.AddVirtualAsset(objectType, codingType, parent, uiType, ref objectID);
 
-            // After adding a graphic child node, the enclosing upstream asset is replaced with
-            // itself so its coding data is refreshed. A missing parent or a non-asset parent skips
-            // this refresh and still returns success.
+            // After adding a graphic child node, the enclosing upstream asset is updated so its
+            // coding data is refreshed. A missing parent or a non-asset parent skips this refresh
+            // and still returns success.
             if (ret.IsResultSuccess && IsGraphicChild(objectType))
             {
                 object parentObject = m_projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.Unknown);
@@ -202,7 +202,7 @@ namespace QuareTor.Library.ASBD_API
                     return ret;
                 }
 
-                m_eventManager.ReplaceAsset((IAssetObject)parentObject, parentObject, ((AbstractAsset)parentObject).CodingType, null, uiType);
+                m_eventManager.UpdateObject(parentObject, uiType);
             }
             return ret;
         }
@@ -1385,7 +1385,7 @@ namespace QuareTor.Library.ASBD_API
             }
 
             Button igButton = (Button)m_projectManager.GetAsset(inButtonId, ObjectType.IGButton);
-            igPage.ActivatedButtonRef = igButton;
+            igPage.SetDefaultActivatedButton(DefaultActivatedButtonState.ButtonID, igButton);
 
             return ErrorCodeConverter.CovErrorAppResult(
                 m_eventManager.UpdateObject(igPage, AuthAppUIType.UI_TYPE_PG));

@@ -211,7 +211,7 @@ namespace QuareTor.Engine.Data
         /// <summary>
         /// Reloads the PG stream at AssetThumbAttr level, recomputes its first composition state,
         /// optionally refreshes start/end times, then saves it and returns the saved instance. Only
-        /// ObjectType.PG, ObjectType.IG and ObjectType.PG are handled; for any other type
+        /// ObjectType.PG, ObjectType.PGEpoch and ObjectType.PGDisplaySet are handled; for any other type
         /// PGAsset stays null and the property set below throws.
         /// </summary>
         public PGAsset UpdatePGTimeAndFirstCompositionState(Int64 objectID, Common.ObjectType objectType, bool b_TimeChange)
@@ -222,9 +222,9 @@ namespace QuareTor.Engine.Data
             {
                 PGAsset = (PGAsset)this.projectManager.GetAssetWithInstance(objectID, objectType, RelAssetLevel.AssetThumbAttr);
             }
-            else if (objectType == ObjectType.IG || objectType == ObjectType.PG)
+            else if (objectType == ObjectType.PGEpoch || objectType == ObjectType.PGDisplaySet)
             {
-                // For an IG or PG child, the owning PG stream is found first. If no upstream PG
+                // For a PG epoch or display set, the owning PG stream is found first. If no upstream PG
                 // stream exists, the next line dereferences null.
                 PGAsset = (PGAsset)this.projectManager.GetUpstreamAssetObject(objectID, objectType, ObjectType.PG);
                 // The upstream lookup result is replaced by a fresh load at AssetThumbAttr level,

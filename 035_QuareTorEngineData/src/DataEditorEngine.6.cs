@@ -961,8 +961,8 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClass = new BdRalmedexAnalyze();
 					break;
 
-				case oAsset.CodingType.Still_OSDImage:
-				case oAsset.CodingType.IMAGE_PRIMARY:
+				case oAsset.CodingType.Still_PNG:
+				case oAsset.CodingType.Still_TIFF:
 					bdAnalizeClass = new BdStillImageAnalyze();
 					break;
 

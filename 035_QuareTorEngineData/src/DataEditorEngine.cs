@@ -223,9 +223,9 @@ namespace QuareTor.Engine.Data
             ArrayList decodingStreamPath = new ArrayList();
             ArrayList encodingStreamPath = new ArrayList();
 
-            // Only image, PG and TextST assets are decoded. Other types keep empty decode and
+            // Only IG, PG and TextST assets are decoded. Other types keep empty decode and
             // encode path lists, and those empty lists are passed to the after-store step.
-            if (ObjectType.StillImage == objType || ObjectType.PG == objType || ObjectType.TextST == objType)
+            if (ObjectType.IG == objType || ObjectType.PG == objType || ObjectType.TextST == objType)
             {
                 result = AddActualDecodeProc(streamFilePath, newAsset, ref decodingStreamPath, ref encodingStreamPath);
                 if (!result.IsResultSuccess)
@@ -297,10 +297,10 @@ namespace QuareTor.Engine.Data
             }
 
             // Any failure from the after-store step is returned to the caller. The
-            // navigation-command label is still set for image assets either way.
+            // navigation-command label is still set for IG assets either way.
             result = AddActualAfterSetDBProc(newAsset, newObjID, objectInfos, decodingStreamPath, encodingStreamPath);
 
-            if (ObjectType.StillImage == objType)
+            if (ObjectType.IG == objType)
             {
                 SetLabelOfNaviCmd(newObjID);
             }
@@ -773,7 +773,7 @@ namespace QuareTor.Engine.Data
 
             object gAsset = projectManager.GetUpstreamAssetObject(btnParam.ParentObjectID,
                                                             parentObjType,
-                                                            ObjectType.StillImage);
+                                                            ObjectType.IG);
             if (!(gAsset is IGAsset))
             {
                 return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);

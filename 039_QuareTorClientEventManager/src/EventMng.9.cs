@@ -67,9 +67,16 @@ namespace QuareTor.Client.EventManager
             return result;
         }
 
+        // IG, PG and their parts, which ProjectMng keeps as assets like the media types.
+        private static readonly ObjectType[] GraphicAssetTypes = {
+            ObjectType.IG, ObjectType.PG, ObjectType.IGEpoch, ObjectType.PGEpoch, ObjectType.IGDisplaySet,
+            ObjectType.PGDisplaySet, ObjectType.IGPage, ObjectType.PGPage, ObjectType.IGEffect, ObjectType.IGEffectSequence,
+            ObjectType.IGButtonOverlapGroup, ObjectType.IGButton, ObjectType.IGPGPalette, ObjectType.IGPGWindow,
+            ObjectType.IGPGCompositionObject };
+
         /// <summary>
         /// Maps a lightweight asset reference to the stored object by its ObjectType; any type not
-        /// listed returns null.
+        /// listed here or in GraphicAssetTypes returns null.
         /// </summary>
         protected object GetAssetObject(object obj)
         {
@@ -150,13 +157,17 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.ClipInfo:
                     retObj = m_prgMng.GetClipInfo(assetObj.ID);
                     break;
+                default:
+                    if (Array.IndexOf(GraphicAssetTypes, assetObj.ObjectType) >= 0)
+                        retObj = m_prgMng.GetAsset(assetObj.ID, assetObj.ObjectType);
+                    break;
             }
             return retObj;
         }
 
         /// <summary>
-        /// Writes an edited object back to the store by its ObjectType; an unlisted type keeps the
-        /// UnknownError result.
+        /// Writes an edited object back to the store by its ObjectType; a type listed neither here
+        /// nor in GraphicAssetTypes keeps the UnknownError result.
         /// </summary>
         protected AuthAppResult SetAssetObject(object obj)
         {
@@ -243,6 +254,10 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.ClipInfo:
                     // ClipInfo is written with the second argument set to false.
                     result = m_prgMng.SetClipInfo(obj, false);
+                    break;
+                default:
+                    if (Array.IndexOf(GraphicAssetTypes, assetObj.ObjectType) >= 0)
+                        result = m_prgMng.SetAsset(obj);
                     break;
             }
 
