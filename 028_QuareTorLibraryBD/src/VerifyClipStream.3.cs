@@ -377,7 +377,7 @@ namespace QuareTor.Library.BD
 
         /// <summary>
         /// Rules for movie clips: the clip must have video, there are per-kind stream count limits,
-        /// there is a recording rate ceiling, and no IG display set may use the synchronous model.
+        /// there is a recording rate ceiling, and every IG display set must be multiplexed.
         /// </summary>
         private AuthAppResult VerifyMovieApplication(ClipInfo clipInfo)
         {
@@ -436,16 +436,16 @@ namespace QuareTor.Library.BD
                     ArrayList displaySetList = epoch.DisplaySets;
                     foreach (IGDisplaySet ds in displaySetList)
                     {
-                        // In this application type an interactive graphics display set must not be
-                        // synchronous. Each offending display set is reported by its own ID.
-                        if (StreamModelType.Multiplexed == ds.StreamModel)
+                        // In this application type an interactive graphics display set must be
+                        // multiplexed. Each offending display set is reported by its own ID.
+                        if (StreamModelType.NonMultiplexed == ds.StreamModel)
                         {
                             if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
                             {
-                                result.Code = AuthAppResultCode.VRFY_IGIsMultiplexed;
+                                result.Code = AuthAppResultCode.VRFY_IGIsNonMultiplexed;
                                 return result;
                             }
-                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsMultiplexed);
+                            SetErrorCode(ObjectType.IGDisplaySet, ds.ID, AuthAppResultCode.VRFY_IGIsNonMultiplexed);
                         }
                     }
                 }

@@ -363,7 +363,7 @@ namespace QuareTor.Library.EncDec{
 
 				// エポックフラグを調べてセグメント構造を切り替える
 				bool isHead = false;
-				if( ds.EpochFlag == EpochFlag.NormalCase ){
+				if( ds.EpochFlag == EpochFlag.EpochStart ){
 					isHead = true;
 				}
 				else if( ds.EpochFlag == EpochFlag.EpochContinue &&
@@ -1024,7 +1024,7 @@ namespace QuareTor.Library.EncDec{
 						// もし、先頭がEpoch継続フラグだったらエラー
 						// ヘッドフラグが中途にあったらエラー
 						if( j == 0 ){
-							if( ds.EpochFlag == EpochFlag.NormalCase ||
+							if( ds.EpochFlag == EpochFlag.EpochStart ||
 								( ds.EpochFlag == EpochFlag.EpochContinue && i == 0 ) ){
 							}
 							else{
@@ -1034,7 +1034,7 @@ namespace QuareTor.Library.EncDec{
 							}
 						}
 						else{
-							if( ds.EpochFlag == EpochFlag.NormalCase ||
+							if( ds.EpochFlag == EpochFlag.EpochStart ||
 								ds.EpochFlag == EpochFlag.EpochContinue ){
 								LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionState" );
 								result.Code = AuthAppResultCode.InvalidValue_CompositionState;
@@ -1043,7 +1043,7 @@ namespace QuareTor.Library.EncDec{
 						}
 
 						// StreamModelTypeとuserInterfaceModelの組み合わせのチェック
-						if( ds.StreamModel == StreamModelType.Multiplexed &&
+						if( ds.StreamModel == StreamModelType.NonMultiplexed &&
 							ds.UserInterfaceModel != UserInterfaceModelType.PopUp ){
 							LogCtrl.OutPutByKey( LogWindowType.Result ,
 									   LogType.Error , "InvalidCombinationOfStreamModelAndUserInterfaceModel" );
@@ -1085,7 +1085,7 @@ namespace QuareTor.Library.EncDec{
 
 						// セグメント構造を設定
 						bool isHead = false;
-						if( ds.EpochFlag == EpochFlag.NormalCase ){
+						if( ds.EpochFlag == EpochFlag.EpochStart ){
 							isHead = true;
 						}
 						else if( ds.EpochFlag == EpochFlag.EpochContinue &&
@@ -1124,7 +1124,7 @@ namespace QuareTor.Library.EncDec{
 								}
 							}
 							// Timeoutのチェック
-							if( ds.EpochFlag == EpochFlag.NormalCase && i != 0 ){
+							if( ds.EpochFlag == EpochFlag.EpochStart && i != 0 ){
 								ulong ralmedex = this.CurrentSegmentManager.GetCS().RALMEDEX;
 								// 先頭のデイスプレイセット
 								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
@@ -1856,7 +1856,7 @@ namespace QuareTor.Library.EncDec{
 						// セグメント構造を設定
 						bool isHead = false;
 						// Unlike the full check, EpochContinue is never treated as a head here.
-						if( ds.EpochFlag == EpochFlag.NormalCase ){
+						if( ds.EpochFlag == EpochFlag.EpochStart ){
 							isHead = true;
 						}
 						if( !( result = this.CurrentSegmentManager.SetSegmentConstruction( true , isHead ,

@@ -427,13 +427,13 @@ namespace QuareTor.Library.EncDec
 				}
 
                 // The previous display set is ignored at an epoch start, and also for a
-                // continuation (NormalState) when there is no previous stream to continue from.
+                // continuation (EpochContinue) when there is no previous stream to continue from.
                 bool isNull = false;
                 if (displaySet.EpochFlag == EpochFlag.EpochStart)
                 {
                     isNull = true;
                 }
-                else if (displaySet.EpochFlag == EpochFlag.NormalCase && m_prevESAsset == null)
+                else if (displaySet.EpochFlag == EpochFlag.EpochContinue && m_prevESAsset == null)
                 {
                     isNull = true;
                 }
@@ -923,10 +923,10 @@ namespace QuareTor.Library.EncDec
 						if(j == 0)
 						{
 							// Rules for the first display set of an epoch: it must be EpochStart,
-							// except that the very first epoch of the PG may also use NormalState
+							// except that the very first epoch of the PG may also use EpochContinue
 							// to continue a previous stream.
 							if(displaySet.EpochFlag != EpochFlag.EpochStart
-								&& (displaySet.EpochFlag != EpochFlag.NormalCase || i != 0) )
+								&& (displaySet.EpochFlag != EpochFlag.EpochContinue || i != 0) )
 							{
                                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
                                 result.Code = AuthAppResultCode.InvalidValue_CompositionState;
@@ -936,9 +936,9 @@ namespace QuareTor.Library.EncDec
 						else
 						{
 							// Display sets after the first in an epoch must be neither EpochStart
-							// nor NormalState.
+							// nor EpochContinue.
 							if(displaySet.EpochFlag == EpochFlag.EpochStart 
-								|| displaySet.EpochFlag == EpochFlag.NormalCase )
+								|| displaySet.EpochFlag == EpochFlag.EpochContinue )
 							{
                                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionState");
                                 result.Code = AuthAppResultCode.InvalidValue_CompositionState;
@@ -1318,7 +1318,7 @@ namespace QuareTor.Library.EncDec
                         break;
                     }
 
-                    if(param.displaySetIdx == 0 && param.displaySet.EpochFlag == EpochFlag.NormalCase && m_prevESAsset != null)
+                    if(param.displaySetIdx == 0 && param.displaySet.EpochFlag == EpochFlag.EpochContinue && m_prevESAsset != null)
                     {
                         PGAsset prevpg = (PGAsset)m_prevESAsset;
                         PGEpoch prev_epoch = (PGEpoch)prevpg.Epochs[prevpg.Epochs.Count - 1];
@@ -1476,7 +1476,7 @@ namespace QuareTor.Library.EncDec
             result = new AuthAppResult(AuthAppResultCode.Success);
             // The first display set of the first epoch has no predecessor, so no timing against a
             // previous PCS applies to it.
-            if (displaySet.EpochFlag == EpochFlag.EpochStart || displaySet.EpochFlag == EpochFlag.NormalCase)
+            if (displaySet.EpochFlag == EpochFlag.EpochStart || displaySet.EpochFlag == EpochFlag.EpochContinue)
             {//epochの最初のdisplaySet
                 if (param.displaySet_prev != null)
                 {//最初のDisplaySetでなければ
@@ -2449,7 +2449,7 @@ namespace QuareTor.Library.EncDec
                     return result;
 				}
 			}
-			if(param.displaySet.EpochFlag == EpochFlag.EpochStart || param.displaySet.EpochFlag == EpochFlag.NormalCase)
+			if(param.displaySet.EpochFlag == EpochFlag.EpochStart || param.displaySet.EpochFlag == EpochFlag.EpochContinue)
 			{//epochの最初のdisplaySet
 				if(param.displaySet_prev != null)
 				{//最初のDisplaySetでなければ
