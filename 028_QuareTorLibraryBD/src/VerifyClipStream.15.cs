@@ -206,6 +206,13 @@ namespace QuareTor.Library.BD
 		/// <returns>取得できたかどうか</returns>
 		private bool GetFirstEpochFlag( object asset, ref EpochFlag flag )
 		{
+			// A PG fetched without its children keeps that flag as FirstEpochCompositionState.
+			PGAsset pgAsset = asset as PGAsset;
+			if( null != pgAsset && ! pgAsset.HasValidEpochs )
+			{
+				flag = pgAsset.FirstEpochCompositionState;
+				return EpochFlag.Error != flag;
+			}
 			GraphBaseAsset graphAsset = asset as GraphBaseAsset;
 			if( null == graphAsset || 0 == graphAsset.NumberOfEpochs )
 			{

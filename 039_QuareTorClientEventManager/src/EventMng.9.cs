@@ -843,6 +843,8 @@ namespace QuareTor.Client.EventManager
             GC.Collect(0);
 
             DataEditorEngine engine = new DataEditorEngine( m_prgMng );
+            // As EncodeAsset does, the user is asked where the imported PG's ES file goes.
+            engine.IsInquirySavePath = true;
 
             ArrayList objInfoList = new ArrayList();
             Folder createFolder = null;
