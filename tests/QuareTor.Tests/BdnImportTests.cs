@@ -1,7 +1,9 @@
-using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using QuareTor.Client.ProjectManager;
+using QuareTor.Common;
+using QuareTor.Common.Error;
+using QuareTor.Library.ASBD_API;
+using QuareTor.Library.BD;
 using QuareTor.Library.BDNImport;
 using QuareTor.Library.EncDec;
 using QuareTor.Objects.Asset;
@@ -14,8 +16,7 @@ namespace QuareTor.Tests
     {
         // BdnImport.Import asks the AP interval in a modal dialog, so this takes the steps it
         // runs around that dialog, with the progress handlers DataEditorEngine attaches: read the
-        // BDN, add its folder, generate the PG with PGAssetGenerator, register it. One event shows
-        // a 64x20 8-bit PNG with a white bar from 1 s to 3 s.
+        // BDN, add its folder, generate the PG with PGAssetGenerator, register it.
         internal static PGAsset ImportBdn(out ProjectMng pm, out string dir)
         {
             QuareTor.Environment.AppEnv.Init();   // as the program does at start
@@ -28,38 +29,7 @@ namespace QuareTor.Tests
             pm.SetProjectStateUpdatableFlag(false);
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
 
-            // An 8-bit indexed PNG: entry 0 transparent, entry 1 white, a white bar in the middle.
-            using (var bmp = new Bitmap(64, 20, PixelFormat.Format8bppIndexed))
-            {
-                var palette = bmp.Palette;
-                palette.Entries[0] = System.Drawing.Color.FromArgb(0, 0, 0, 0);
-                palette.Entries[1] = System.Drawing.Color.White;
-                bmp.Palette = palette;
-                var bits = bmp.LockBits(new Rectangle(0, 0, 64, 20), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-                var pixels = new byte[bits.Stride * 20];
-                for (int y = 4; y < 16; y++)
-                    for (int x = 4; x < 60; x++)
-                        pixels[y * bits.Stride + x] = 1;
-                System.Runtime.InteropServices.Marshal.Copy(pixels, 0, bits.Scan0, pixels.Length);
-                bmp.UnlockBits(bits);
-                bmp.Save(Path.Combine(dir, "sub1.png"), ImageFormat.Png);
-            }
-            string bdnPath = Path.Combine(dir, "subs.xml");
-            File.WriteAllText(bdnPath,
-                "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
-                "<BDN Version=\"0.93\">\n" +
-                " <Description>\n" +
-                "  <Name Title=\"subs\" Content=\"\"/>\n" +
-                "  <Language Code=\"eng\"/>\n" +
-                "  <Format VideoFormat=\"1080p\" FrameRate=\"23.976\" DropFrame=\"false\"/>\n" +
-                "  <Events Type=\"Graphic\" FirstEventInTC=\"00:00:01:00\" LastEventOutTC=\"00:00:03:00\" NumberofEvents=\"1\"/>\n" +
-                " </Description>\n" +
-                " <Events>\n" +
-                "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
-                "   <Graphic Width=\"64\" Height=\"20\" X=\"928\" Y=\"1000\">sub1.png</Graphic>\n" +
-                "  </Event>\n" +
-                " </Events>\n" +
-                "</BDN>\n");
+            string bdnPath = WriteBdn(dir);
 
             var import = new BdnImport(pm, 0, bdnPath);
             import.NoticeProgress += (status, percentage) => { };
@@ -80,12 +50,79 @@ namespace QuareTor.Tests
             return pg;
         }
 
+        // A graphic BDN of two events, each a 64x20 8-bit PNG with a white bar: 1 s to 3 s and
+        // 4 s to 6 s.
+        internal static string WriteBdn(string dir)
+        {
+            var events = new System.Text.StringBuilder();
+            for (int k = 1; k <= 2; k++)
+            {
+                TestProject.WritePalettePng(Path.Combine(dir, "sub" + k + ".png"), 64, 20, System.Drawing.Color.White, 2 + 2 * k);
+                events.AppendFormat("  <Event InTC=\"00:00:0{0}:00\" OutTC=\"00:00:0{1}:00\" Forced=\"False\">\n" +
+                    "   <Graphic Width=\"64\" Height=\"20\" X=\"928\" Y=\"1000\">sub{2}.png</Graphic>\n  </Event>\n", 3 * k - 2, 3 * k, k);
+            }
+            string bdnPath = Path.Combine(dir, "subs.xml");
+            File.WriteAllText(bdnPath,
+                "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
+                "<BDN Version=\"0.93\">\n" +
+                " <Description>\n" +
+                "  <Name Title=\"subs\" Content=\"\"/>\n" +
+                "  <Language Code=\"eng\"/>\n" +
+                "  <Format VideoFormat=\"1080p\" FrameRate=\"23.976\" DropFrame=\"false\"/>\n" +
+                "  <Events Type=\"Graphic\" FirstEventInTC=\"00:00:01:00\" LastEventOutTC=\"00:00:06:00\" NumberofEvents=\"2\"/>\n" +
+                " </Description>\n" +
+                " <Events>\n" + events +
+                " </Events>\n" +
+                "</BDN>\n");
+            return bdnPath;
+        }
+
         [Fact]
         public void AGraphicBdnBecomesAPgAssetWithItsDisplaySet()
         {
             ProjectMng pm;
             string dir;
             Assert.NotNull(ImportBdn(out pm, out dir).GetFirstDisplaySet());
+        }
+
+        // As the host calls it: EventMng.ImportBDNFile under a project folder, the user accepting
+        // the AP interval and ES file dialogs that the import shows; then the PG, kept as its ES
+        // file without its children in the project, in a title's clip as the mux checks it.
+        [Fact]
+        public void ABdnImportedThroughTheEventManagerLeavesAPgInTheProject()
+        {
+            string dir = TestProject.NewDir();
+            string path;
+            var asbd = TestProject.NewAsbdProject(dir, out path);
+            string bdnPath = WriteBdn(dir);
+            long folderId = 0;
+            Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
+            var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
+            AuthAppResult imported;
+            using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "Save ES File"), null, 300, 300))
+                imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
+            Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+
+            var pm = asbd.ProjectManger;
+            var subFolder = (long)pm.GetChildIDListInParent(folderId, true, new[] { ObjectType.Folder })[0];
+            var pgIds = pm.GetChildIDListInParent(subFolder, true, new[] { ObjectType.PG });
+            Assert.Equal(1, pgIds.Count);
+            PGAsset pg;   // kept as its ES file, read back as ASBD_IGPG_Encode reads it
+            Assert.True(PGDecoder_NoDB.GetPGFromESFile(pm, (long)pgIds[0], out pg).IsResultSuccess);
+            Assert.Equal(2, pg.Epochs.Count);
+            Assert.Equal("16 17 14 15 80 16 17 80 16 17 14 15 80 16 17 80", AsbdTests.SegmentTypes(File.ReadAllBytes(pg.FilePath)));
+
+            long titleId = 0, titleMOId = 0, playListId = 0, playItemId = 0, markId = 0, clipId = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewTitle(ref titleId, ref titleMOId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewPlayPL(titleMOId, playListId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, pg.ID));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
+            var mux = new VerifyClipStream(pm, BDSpecVerifier.VerifyErrorOption.Interrupt, VerifyMode.CheckWithoutUnusedContent);
+            Assert.True(mux.CheckEpochContinueCondition().IsResultSuccess);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
         }
     }
 }

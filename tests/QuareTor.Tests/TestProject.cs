@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Engine.Scenario;
@@ -32,6 +34,15 @@ namespace QuareTor.Tests
             return pm;
         }
 
+        // A new project "Disc" in dir, made through ASBD as a script client starts one.
+        public static QuareTor.Library.ASBD_API.ASBD NewAsbdProject(string dir, out string path)
+        {
+            path = Path.Combine(dir, "Disc");
+            var asbd = new QuareTor.Library.ASBD_API.ASBD();
+            Assert.Equal(QuareTor.Library.ASBD_API.ASBD_Error.Success, asbd.ASBD_NewProject(path, "Disc", "00000001", "00000000000000000000000000000001"));
+            return asbd;
+        }
+
         // A new asset of the kind, under parentId, added to the project.
         public static object AddNewAsset(ProjectMng pm, QuareTor.Common.ObjectType type, QuareTor.Objects.Asset.CodingType coding, long parentId)
         {
@@ -42,6 +53,50 @@ namespace QuareTor.Tests
             var added = pm.AddAsset(o, ref id);
             Assert.True(added.IsResultSuccess, "add " + type + " " + added.Code);
             return o;
+        }
+   
+        // An 8-bit indexed PNG (PLTE and tRNS): entry 0 transparent, entry 1 the colour, a bar of
+        // it inside a transparent margin.
+        public static string WritePalettePng(string path, int width, int height, Color color, int margin = 4)
+        {
+            using (var bmp = new Bitmap(width, height, PixelFormat.Format8bppIndexed))
+            {
+                var palette = bmp.Palette;
+                palette.Entries[0] = Color.FromArgb(0, 0, 0, 0);
+                palette.Entries[1] = color;
+                bmp.Palette = palette;
+                var bits = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
+                var pixels = new byte[bits.Stride * height];
+                for (int y = margin; y < height - margin; y++)
+                    for (int x = margin; x < width - margin; x++)
+                        pixels[y * bits.Stride + x] = 1;
+                System.Runtime.InteropServices.Marshal.Copy(pixels, 0, bits.Scan0, pixels.Length);
+                bmp.UnlockBits(bits);
+                bmp.Save(path, ImageFormat.Png);
+            }
+            return path;
+        }
+
+        // As a user pressing OK (the form's accept button, else its OK result) in the open forms
+        // with one of these titles. Called from a timer: forms that open or close meanwhile are
+        // seen on the next tick.
+        public static void PressOk(params string[] titles)
+        {
+            try
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form.Visible && System.Array.IndexOf(titles, form.Text) >= 0)
+                        form.BeginInvoke(new System.Action(() =>
+                        {
+                            if (form.AcceptButton != null)
+                                form.AcceptButton.PerformClick();
+                            else
+                                form.DialogResult = System.Windows.Forms.DialogResult.OK;
+                        }));
+            }
+            catch (System.InvalidOperationException)
+            {
+            }
         }
     }
 }
