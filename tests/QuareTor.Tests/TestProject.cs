@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Engine.Scenario;
@@ -55,26 +54,61 @@ namespace QuareTor.Tests
             return o;
         }
    
-        // An 8-bit indexed PNG (PLTE and tRNS): entry 0 transparent, entry 1 the colour, a bar of
-        // it inside a transparent margin.
+        // An 8-bit indexed PNG written by hand (IHDR, PLTE, tRNS, IDAT, IEND): entry 0
+        // transparent black, entry 1 the colour, a bar of it inside a transparent margin.
         public static string WritePalettePng(string path, int width, int height, Color color, int margin = 4)
         {
-            using (var bmp = new Bitmap(width, height, PixelFormat.Format8bppIndexed))
+            var pixels = new MemoryStream();
+            for (int y = 0; y < height; y++)
             {
-                var palette = bmp.Palette;
-                palette.Entries[0] = Color.FromArgb(0, 0, 0, 0);
-                palette.Entries[1] = color;
-                bmp.Palette = palette;
-                var bits = bmp.LockBits(new Rectangle(0, 0, width, height), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
-                var pixels = new byte[bits.Stride * height];
-                for (int y = margin; y < height - margin; y++)
-                    for (int x = margin; x < width - margin; x++)
-                        pixels[y * bits.Stride + x] = 1;
-                System.Runtime.InteropServices.Marshal.Copy(pixels, 0, bits.Scan0, pixels.Length);
-                bmp.UnlockBits(bits);
-                bmp.Save(path, ImageFormat.Png);
+                pixels.WriteByte(0);   // filter: none
+                for (int x = 0; x < width; x++)
+                    pixels.WriteByte((byte)(y >= margin && y < height - margin && x >= margin && x < width - margin ? 1 : 0));
+            }
+            var zlib = new MemoryStream();
+            zlib.WriteByte(0x78);
+            zlib.WriteByte(0x01);
+            using (var deflate = new System.IO.Compression.DeflateStream(zlib, System.IO.Compression.CompressionMode.Compress, true))
+                deflate.Write(pixels.ToArray(), 0, (int)pixels.Length);
+            uint a = 1, b = 0;
+            foreach (byte v in pixels.ToArray()) { a = (a + v) % 65521; b = (b + a) % 65521; }
+            zlib.Write(BigEndian(b << 16 | a), 0, 4);
+            using (var png = File.Create(path))
+            {
+                png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+                var header = new MemoryStream();
+                header.Write(BigEndian((uint)width), 0, 4);
+                header.Write(BigEndian((uint)height), 0, 4);
+                header.Write(new byte[] { 8, 3, 0, 0, 0 }, 0, 5);
+                PngChunk(png, "IHDR", header.ToArray());
+                PngChunk(png, "PLTE", new byte[] { 0, 0, 0, color.R, color.G, color.B });
+                PngChunk(png, "tRNS", new byte[] { 0, 255 });
+                PngChunk(png, "IDAT", zlib.ToArray());
+                PngChunk(png, "IEND", new byte[0]);
             }
             return path;
+        }
+
+        private static byte[] BigEndian(uint v)
+        {
+            return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
+        }
+
+        private static void PngChunk(Stream png, string type, byte[] data)
+        {
+            byte[] typed = new byte[4 + data.Length];
+            System.Text.Encoding.ASCII.GetBytes(type, 0, 4, typed, 0);
+            data.CopyTo(typed, 4);
+            uint crc = 0xFFFFFFFF;
+            foreach (byte v in typed)
+            {
+                crc ^= v;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
+            }
+            png.Write(BigEndian((uint)data.Length), 0, 4);
+            png.Write(typed, 0, typed.Length);
+            png.Write(BigEndian(~crc), 0, 4);
         }
 
         // As a user pressing OK (the form's accept button, else its OK result) in the open forms
