@@ -12,6 +12,7 @@ using Xunit;
 using ButtonState = QuareTor.Library.ASBD_API.ButtonState;
 using EpochFlag = QuareTor.Library.ASBD_API.EpochFlag;
 using VideoFrameRate = QuareTor.Library.ASBD_API.VideoFrameRate;
+using VideoType = QuareTor.Library.ASBD_API.VideoType;
 
 namespace QuareTor.Tests
 {
