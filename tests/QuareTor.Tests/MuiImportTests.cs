@@ -70,7 +70,8 @@ namespace QuareTor.Tests
         }
 
         // A clip's out point inside a GOP moves back to that GOP's head: the mux request's partial
-        // video stream ends there (an END unit), and the audio streams are listed with it.
+        // video stream ends there (an END unit), and the audio streams are listed with it, also
+        // after the project is saved and opened again.
         [Fact]
         public void AClipOutPointInsideAGopEndsTheMuxRequestsVideoAtThatGopsHead()
         {
@@ -95,6 +96,11 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItem, clip));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewPlayPL(titleMO, playList));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddMark(playList, playItem, VideoFrameRate.Rate_29_97, "00:00:00:00", ref chapter));
+            // the request is made from the project saved and opened again
+            string project = Path.Combine(dir, "Disc");
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Save(project));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Close());
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Open(project));
 
             string volume = Path.Combine(dir, "Volume");
             // nothing is muxed: the mux engine is a stand-in
