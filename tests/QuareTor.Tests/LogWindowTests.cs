@@ -32,7 +32,7 @@ namespace QuareTor.Tests
 
         // As the host starts: the message resources from the program's resource folder, the log
         // window's panes; then a simulator line written by key lands in the third pane with the
-        // message's text.
+        // message's text and the argument it was given.
         [Fact]
         public void AKeyedSimulatorMessageShowsItsTextInTheThirdPane()
         {
@@ -44,7 +44,7 @@ namespace QuareTor.Tests
             LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", "a.mui");
 
             Assert.Equal(3, host.Panes.Count);
-            Assert.Equal("Error : Cannot create aumap file\n", host.Panes[2].Controls.OfType<RichTextBox>().Single().Text);
+            Assert.Equal("Error : Cannot create aumap file: a.mui\n", host.Panes[2].Controls.OfType<RichTextBox>().Single().Text);
         }
     }
 }
