@@ -12,11 +12,7 @@ namespace DBComp.dBparse
         /// <summary>The first descendant of parent named name, or null.</summary>
         protected static XmlElement Find(XmlNode parent, string name)
         {
-            foreach (XmlNode node in parent.SelectNodes(".//*[local-name()='" + name + "']"))
-            {
-                return (XmlElement)node;
-            }
-            return null;
+            return (XmlElement)parent.SelectSingleNode(".//*[local-name()='" + name + "']");
         }
 
         /// <summary>The text of the child, or null when the child is missing.</summary>
