@@ -69,16 +69,11 @@ namespace DBComp
 		/// Starts the worker on one descriptor of the request: xmlFileName is the descriptor,
 		/// outputPathName the folder of the database files, auiPathName the folder of the
 		/// transport-stream step's intermediate files, id the numbers of the files to make (null:
-		/// all). Refused while a worker runs; Termination waits for it.
+		/// all). Termination waits for it.
 		/// </summary>
 		[return: MarshalAs(UnmanagedType.U1)]
 		public bool StartDBCreation(String xmlFileName, String outputPathName, String auiPathName, int[] id)
 		{
-			if (m_pProcThread != null && m_pProcThread.IsAlive)
-			{
-				SetErrorInfo(MuxCommon.MuxStatusCode.MUX_ERR_DB_PROC_ERR, "XML is analyzed, and generated.");
-				return false;
-			}
 			m_XmlFileName    = xmlFileName;
 			m_OutputPathName = outputPathName;
 			m_AuiPathName    = auiPathName;

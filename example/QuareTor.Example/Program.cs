@@ -59,9 +59,13 @@ namespace QuareTor.Example
             Show("ASBD_Project_NewTitle", asbd.ASBD_Project_NewTitle(ref titleId, ref titleMOId));
             Console.WriteLine("  title id = {0}, its movie object id = {1}", titleId, titleMOId);
 
-            long moId = 0;
-            Show("ASBD_Title_NewMovieObject", asbd.ASBD_Title_NewMovieObject(titleId, ref moId));
-            Console.WriteLine("  movie object id = {0}", moId);
+            long firstPlaybackId = 0, topMenuId = 0, moId = 0;
+            Show("ASBD_Project_GetFirstPlayback", asbd.ASBD_Project_GetFirstPlayback(ref firstPlaybackId));
+            Show("ASBD_Title_NewMovieObject", asbd.ASBD_Title_NewMovieObject(firstPlaybackId, ref moId));
+            Console.WriteLine("  first playback's movie object id = {0}", moId);
+            Show("ASBD_Project_GetTopMenu", asbd.ASBD_Project_GetTopMenu(ref topMenuId));
+            Show("ASBD_Title_NewMovieObject", asbd.ASBD_Title_NewMovieObject(topMenuId, ref moId));
+            Console.WriteLine("  top menu's movie object id = {0}", moId);
 
             long playListId = 0, playItemId = 0, markId = 0;
             Show("ASBD_Project_NewPlayList", asbd.ASBD_Project_NewPlayList(0, ref playListId,

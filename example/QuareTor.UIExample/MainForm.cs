@@ -81,18 +81,6 @@ namespace QuareTor.UIExample
         }
 
         #region Commands (Commands.xml)
-        [CommandExecMethod("File.Open")]
-        private void OpenCommand()
-        {
-            using (OpenFileDialog dialog = new OpenFileDialog())
-            {
-                if (dialog.ShowDialog(this) == DialogResult.OK)
-                {
-                    OpenProject(dialog.FileName);
-                }
-            }
-        }
-
         [CommandExecMethod("File.Exit")]
         private void ExitCommand() { Close(); }
 

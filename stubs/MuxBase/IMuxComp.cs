@@ -1,17 +1,10 @@
 // Stand-in for MuxBase.IMuxComp of the mux core's base library (not in this code, can't be had):
-// the interface the mux core's components (CDBComp, CFSComp) implement, with the run control the
-// engine (the stand-in CCtrl_Main) calls: Initialize before a run, GetProgress while it goes,
-// Termination to wait for its end. CMuxBase declares them for each component.
-using MuxCommon;
-
+// the interface that the mux core's components CDBComp (015) and CFSComp (032) name as theirs.
+// Nothing calls a component through it (the engine, the stand-in CCtrl_Main, calls the classes
+// themselves), so it declares no member.
 namespace MuxBase
 {
 	public interface IMuxComp
 	{
-		bool Initialize();
-
-		ProgressRetCode GetProgress( ref StatusInfo ExecuteStatusInfo );
-
-		bool Termination( int millisecondsTimeout );
 	}
 }

@@ -85,10 +85,6 @@ namespace DBComp.dBparse
 							ParseClip(clpi);
 						}
 						break;
-					default:
-						ThrowMuxErr(MuxStatusCode.MUX_ERR_FRW_INVALID_STREAM_FILE,
-							xmlFileName + ": " + root.LocalName + " is not a database descriptor of this component.");
-						break;
 				}
 			}
 			catch (MuxApplicationException)
