@@ -1,7 +1,15 @@
+//**************************************************************************
+// MuxRemotingService.cs
+// The mux service: runs the mux requests through the mux engine.
+//
+// QuareTor External MuxRemoting
+//**************************************************************************
+
 using System;
 using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using MuxCommon;
 using QuareTor.External.MuxControl;
 
@@ -11,81 +19,124 @@ namespace QuareTor.External.MuxRemoting
 	/// The mux service, as the mux controller (026) and its monitor dialog call it: each request
 	/// is the path of a mux request's ProjectDefinition.xml, which the worker hands to the mux
 	/// engine through Interop as MuxController.WriteVolume does in process; the engine's status
-	/// messages become the request's stages, its completed TS files and its last status.
+	/// messages become the request's stages, its completed TS files and its last status. A run
+	/// the engine finishes has done each step (TS, DB, FS) the request asks for.
 	/// </summary>
-	public class MuxRemotingService : RequestQueueService<MuxRequestStatus, MuxRequestInfo>, IMuxRemotingService
+	public class MuxRemotingService : RequestQueueService, IMuxRemotingService
 	{
+		//--------
+		#region MuxRequest
+		//--------
 		private class MuxRequest : Request
 		{
-			public int ClipNum;
-			public ArrayList TSCompletedFiles = new ArrayList();
-			public bool IsDone;
+			public int clipNum;
+			public ArrayList tsCompletedFiles = new ArrayList();
+			public bool isDoneTS;
+			public bool isDoneDB;
+			public bool isDoneFS;
 		}
-
+		//--------
+		#endregion
+		//--------
+		#region fields
+		//--------
+		private const string PROJECT_DEFINITION_NS = "http://tempuri.org/ProjectDefinition.xsd";
+		/// <summary>
+		/// Set by the engine's last message of a run: an error, a question (answered No) or the end.
+		/// </summary>
+		private ManualResetEvent m_eventEndMessageReceived = new ManualResetEvent( false );
+		//--------
+		#endregion
+		//--------
+		#region constructors
+		//--------
+		public MuxRemotingService() : base( ( int )MuxStatusCode.OSError )
+		{
+		}
+		//--------
+		#endregion
+		//--------
+		#region service method
+		//--------
 		public MuxServiceStatus GetServiceStatus()
 		{
-			return IsRunning ? MuxServiceStatus.Running : MuxServiceStatus.Ready;
+			return ( m_current != null ) ? MuxServiceStatus.Running : MuxServiceStatus.Ready;
 		}
-
+		//--------
+		#endregion
+		//--------
+		#region request method
+		//--------
 		public Guid Enqueue( MuxEnqueueStruct request )
 		{
 			MuxRequest muxRequest = new MuxRequest();
-			muxRequest.Path = request.Request;
-			muxRequest.ClipNum = request.ClipNum;
+			muxRequest.path = request.Request;
+			muxRequest.clipNum = request.ClipNum;
 			return Accept( muxRequest );
 		}
-
-		protected override MuxRequestInfo Info( Request request )
+		//--------
+		/// <summary>
+		/// None for a request the service does not know.
+		/// </summary>
+		public MuxRequestStatus GetRequestStatus( Guid guid )
 		{
-			MuxRequest r = ( MuxRequest )request;
-			return new MuxRequestInfo( r.Guid, r.Path, ( MuxRequestStatus )r.Status, r.AcceptTime, r.StartTime, r.EndTime,
-				( MuxStatusCode )r.LastStatusCode, r.LastStatusString, r.StageName, r.StageProgress, r.TotalProgress,
-				( string[] )r.TSCompletedFiles.ToArray( typeof( string ) ), r.IsDone, r.IsDone, r.IsDone,
-				r.ClipNum, new ArrayList() );
+			lock( m_requests )
+			{
+				Request request = ( Request )m_requests[guid];
+				return ( request == null ) ? MuxRequestStatus.None : request.status;
+			}
 		}
-
-		protected override int ExceptionCode
+		//--------
+		public MuxRequestStatus[] GetRequestStatus( Guid[] guids )
 		{
-			get { return ( int )MuxStatusCode.OSError; }
+			MuxRequestStatus[] results = new MuxRequestStatus[guids.Length];
+			for( int i = 0; i < guids.Length; i++ )
+			{
+				results[i] = GetRequestStatus( guids[i] );
+			}
+			return results;
 		}
-
+		//--------
+		/// <summary>
+		/// Null for a request the service does not know.
+		/// </summary>
+		public MuxRequestInfo GetRequestInfo( Guid guid )
+		{
+			lock( m_requests )
+			{
+				MuxRequest r = ( MuxRequest )m_requests[guid];
+				if( r == null )
+				{
+					return null;
+				}
+				return new MuxRequestInfo( r.guid, r.path, r.status, r.acceptTime, r.startTime, r.endTime,
+					( MuxStatusCode )r.lastStatusCode, r.lastStatusString, r.stageName, r.stageProgress, r.totalProgress,
+					( string[] )r.tsCompletedFiles.ToArray( typeof( string ) ), r.isDoneTS, r.isDoneDB, r.isDoneFS,
+					r.clipNum, new ArrayList() );
+			}
+		}
+		//--------
+		public MuxRequestInfo[] GetRequestInfos( Guid[] guids )
+		{
+			MuxRequestInfo[] results = new MuxRequestInfo[guids.Length];
+			for( int i = 0; i < guids.Length; i++ )
+			{
+				results[i] = GetRequestInfo( guids[i] );
+			}
+			return results;
+		}
+		//--------
+		#endregion
+		//--------
+		#region worker
+		//--------
 		protected override void Run( Request request )
 		{
 			MuxRequest r = ( MuxRequest )request;
-			ManualResetEvent end = new ManualResetEvent( false );
-			Ctrl.CallBackFunc callback = delegate( Ctrl.StatusMsg msg )
-			{
-				Report( r, ( int )msg.StatusNum, msg.pMsgStr );
-				lock( m_lock )
-				{
-					if( msg.Perc >= 0 )
-					{
-						r.StageName = msg.pMsgStr;
-						r.StageProgress = r.TotalProgress = msg.Perc;
-					}
-					if( msg.StatusNum == MuxStatusCode.Status_08_MPEG_TS && msg.Perc == -1 )
-					{
-						r.TSCompletedFiles.Add( msg.pFileName );
-					}
-					r.IsDone = ( msg.StatusNum == MuxStatusCode.Process_Finish_OK );
-				}
-				// No one is there to answer the engine's questions: a question is answered No,
-				// which ends the run, as when the user declines it in WriteVolume.
-				if( msg.MsgType == Ctrl.MessageType.QUESTION || msg.MsgType == Ctrl.MessageType.ERROR )
-				{
-					end.Set();
-					return ( int )DialogResult.No;
-				}
-				if( r.IsDone )
-				{
-					end.Set();
-				}
-				return ( int )DialogResult.OK;
-			};
-
+			m_eventEndMessageReceived.Reset();
 			Interop plugin = new Interop();
 			Stage( r, "Starting the mux engine", 0 );
-			MuxStatusCode statusCode = plugin.Start( r.Path, callback,
+			MuxStatusCode statusCode = plugin.Start( r.path, new Ctrl.CallBackFunc( MuxCallBackProc ),
 				Ctrl.MuxEvent.MP_EventSourceData | Ctrl.MuxEvent.MP_EventESProgress | Ctrl.MuxEvent.MP_EventMPToolStatus |
 				Ctrl.MuxEvent.MP_EventCmdStatus | Ctrl.MuxEvent.MP_EventErrorCode | Ctrl.MuxEvent.MP_EventMonitoring |
 				Ctrl.MuxEvent.MP_EventBDCompPath | Ctrl.MuxEvent.MP_EventOutPathInfo | Ctrl.MuxEvent.MP_EventPacketSize );
@@ -95,7 +146,7 @@ namespace QuareTor.External.MuxRemoting
 				return;
 			}
 			Stage( r, "Muxing", 0 );
-			while( !end.WaitOne( 500 ) )
+			while( !m_eventEndMessageReceived.WaitOne( 500, false ) )
 			{
 				if( IsCanceled( r ) )
 				{
@@ -103,6 +154,60 @@ namespace QuareTor.External.MuxRemoting
 					return;
 				}
 			}
+			if( r.lastStatusCode == ( int )MuxStatusCode.Process_Finish_OK )
+			{
+				// A step the request asks for has content in the request (FS_process: true).
+				XmlDocument project = new XmlDocument();
+				project.Load( r.path );
+				lock( m_requests )
+				{
+					r.isDoneTS = Text( project, "TS_process" ) != "";
+					r.isDoneDB = Text( project, "DB_process" ) != "";
+					r.isDoneFS = Text( project, "FS_process" ) == "true";
+				}
+			}
 		}
+		//--------
+		/// <summary>
+		/// The engine's status messages, on the request it runs. No one is there to answer the
+		/// engine's questions: a question is answered No, which ends the run, as when the user
+		/// declines it in WriteVolume.
+		/// </summary>
+		private int MuxCallBackProc( Ctrl.StatusMsg statusMsg )
+		{
+			MuxRequest r = ( MuxRequest )m_current;
+			Report( r, ( int )statusMsg.StatusNum, statusMsg.pMsgStr );
+			lock( m_requests )
+			{
+				if( statusMsg.Perc >= 0 )
+				{
+					r.stageName = statusMsg.pMsgStr;
+					r.stageProgress = r.totalProgress = statusMsg.Perc;
+				}
+				if( statusMsg.StatusNum == MuxStatusCode.Status_08_MPEG_TS && statusMsg.Perc == -1 )
+				{
+					r.tsCompletedFiles.Add( statusMsg.pFileName );
+				}
+			}
+			if( statusMsg.MsgType == Ctrl.MessageType.QUESTION || statusMsg.MsgType == Ctrl.MessageType.ERROR )
+			{
+				m_eventEndMessageReceived.Set();
+				return ( int )DialogResult.No;
+			}
+			if( statusMsg.StatusNum == MuxStatusCode.Process_Finish_OK )
+			{
+				m_eventEndMessageReceived.Set();
+			}
+			return ( int )DialogResult.OK;
+		}
+		//--------
+		private static string Text( XmlDocument project, string name )
+		{
+			XmlNodeList nodes = project.GetElementsByTagName( name, PROJECT_DEFINITION_NS );
+			return ( nodes.Count > 0 ) ? nodes[0].InnerText.Trim() : "";
+		}
+		//--------
+		#endregion
+		//--------
 	}
 }

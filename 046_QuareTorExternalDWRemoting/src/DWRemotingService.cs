@@ -1,4 +1,12 @@
+//**************************************************************************
+// DWRemotingService.cs
+// The disc-writing service: runs the disc-writing requests through the IG and DW components.
+//
+// QuareTor External DWRemoting
+//**************************************************************************
+
 using System;
+using System.Collections;
 using System.Threading;
 using System.Xml;
 using DWComp;
@@ -15,94 +23,158 @@ namespace QuareTor.External.DWRemoting
 	/// component (049: copy and verify of the image as the DL definition asks; BDCMF update),
 	/// each step one stage of the request.
 	/// </summary>
-	public class DWRemotingService : RequestQueueService<DWRequestStatus, DWRequestInfo>, IDWRemotingService
+	public class DWRemotingService : RequestQueueService, IDWRemotingService
 	{
+		//--------
+		#region DWRequest
+		//--------
 		private class DWRequest : Request
 		{
-			public bool IsDoneBDCMF;
-			public bool IsDoneCONTROL;
-			public bool IsDonePIC;
-			public bool IsDoneDownload;
-			public bool IsDoneVerify;
-			public int Steps;
-			public int StepsDone;
+			public bool isDoneBDCMF;
+			public bool isDoneCONTROL;
+			public bool isDonePIC;
+			public bool isDoneDownload;
+			public bool isDoneVerify;
+			public int steps;
+			public int stepsDone;
 		}
-
+		//--------
+		#endregion
+		//--------
+		#region constructors
+		//--------
+		public DWRemotingService() : base( ( int )StatusCode.DWNLDR_SN_E_UNKNOWN )
+		{
+		}
+		//--------
+		#endregion
+		//--------
+		#region service method
+		//--------
 		public DWServiceStatus GetServiceStatus()
 		{
-			return IsRunning ? DWServiceStatus.Running : DWServiceStatus.Ready;
+			return ( m_current != null ) ? DWServiceStatus.Running : DWServiceStatus.Ready;
 		}
-
+		//--------
+		#endregion
+		//--------
+		#region request method
+		//--------
 		public Guid Enqueue( string request )
 		{
 			DWRequest dwRequest = new DWRequest();
-			dwRequest.Path = request;
+			dwRequest.path = request;
 			return Accept( dwRequest );
 		}
-
-		protected override DWRequestInfo Info( Request request )
+		//--------
+		/// <summary>
+		/// None for a request the service does not know.
+		/// </summary>
+		public DWRequestStatus GetRequestStatus( Guid guid )
 		{
-			DWRequest r = ( DWRequest )request;
-			return new DWRequestInfo( r.Guid, r.Path, ( DWRequestStatus )r.Status, r.AcceptTime, r.StartTime, r.EndTime,
-				r.LastStatusCode, r.LastStatusString, r.StageName, r.StageProgress, r.TotalProgress,
-				r.IsDoneBDCMF, r.IsDoneCONTROL, r.IsDonePIC, r.IsDoneDownload, r.IsDoneVerify );
+			lock( m_requests )
+			{
+				Request request = ( Request )m_requests[guid];
+				return ( request == null ) ? DWRequestStatus.None : ( DWRequestStatus )request.status;
+			}
 		}
-
-		protected override int ExceptionCode
+		//--------
+		public DWRequestStatus[] GetRequestStatus( Guid[] guids )
 		{
-			get { return ( int )StatusCode.DWNLDR_SN_E_UNKNOWN; }
+			DWRequestStatus[] results = new DWRequestStatus[guids.Length];
+			for( int i = 0; i < guids.Length; i++ )
+			{
+				results[i] = GetRequestStatus( guids[i] );
+			}
+			return results;
 		}
-
+		//--------
+		/// <summary>
+		/// Null for a request the service does not know.
+		/// </summary>
+		public DWRequestInfo GetRequestInfo( Guid guid )
+		{
+			lock( m_requests )
+			{
+				DWRequest r = ( DWRequest )m_requests[guid];
+				if( r == null )
+				{
+					return null;
+				}
+				return new DWRequestInfo( r.guid, r.path, ( DWRequestStatus )r.status, r.acceptTime, r.startTime, r.endTime,
+					r.lastStatusCode, r.lastStatusString, r.stageName, r.stageProgress, r.totalProgress,
+					r.isDoneBDCMF, r.isDoneCONTROL, r.isDonePIC, r.isDoneDownload, r.isDoneVerify );
+			}
+		}
+		//--------
+		public DWRequestInfo[] GetRequestInfos( Guid[] guids )
+		{
+			DWRequestInfo[] results = new DWRequestInfo[guids.Length];
+			for( int i = 0; i < guids.Length; i++ )
+			{
+				results[i] = GetRequestInfo( guids[i] );
+			}
+			return results;
+		}
+		//--------
+		#endregion
+		//--------
+		#region worker
+		//--------
 		protected override void Run( Request request )
 		{
 			DWRequest r = ( DWRequest )request;
 			XmlDocument dl = new XmlDocument();
-			dl.Load( r.Path );
+			dl.Load( r.path );
 			string[] paths = { Text( dl, "IGDescriptorFile" ), Text( dl, "DWDescriptorFile" ), Text( dl, "BDCMFFile" ) };
 			XmlDocument ig = new XmlDocument();
 			ig.Load( paths[0] );
 			XmlDocument dw = new XmlDocument();
 			dw.Load( paths[1] );
-			bool copyProtection = dw.GetElementsByTagName( "CP_Info" ).Count > 0;
-			bool bd9 = ig.GetElementsByTagName( "BD9Info" ).Count > 0;
-			bool bdcmf = IsOn( dw, "BDROM_CMF" );
+
 			// each component's set up, start and descriptors, the hash, and the steps asked for
-			r.Steps = 7 + ( copyProtection ? 2 : 0 ) + ( bd9 ? 1 : 0 ) + ( IsOn( dw, "SK" ) ? 1 : 0 ) + ( bdcmf ? 2 : 0 )
-				+ ( IsOn( dl, "Download_process" ) ? 1 : 0 ) + ( IsOn( dl, "Verify_process" ) ? 1 : 0 );
+			ArrayList igSteps = new ArrayList( new string[] { "set up", "start", "descriptors", "hash" } );
+			ArrayList dwSteps = new ArrayList( new string[] { "set up", "start", "descriptors" } );
+			if( dw.GetElementsByTagName( "CP_Info" ).Count > 0 )
+			{
+				igSteps.Add( "PIC" );
+				igSteps.Add( "UCD" );
+			}
+			if( ig.GetElementsByTagName( "BD9Info" ).Count > 0 )
+			{
+				igSteps.Add( "CONTROL" );
+			}
+			if( IsOn( dw, "SK" ) )
+			{
+				igSteps.Add( "MSTBL" );
+			}
+			if( IsOn( dl, "Download_process" ) )
+			{
+				dwSteps.Add( "copy" );
+			}
+			if( IsOn( dl, "Verify_process" ) )
+			{
+				dwSteps.Add( "verify" );
+			}
+			if( IsOn( dw, "BDROM_CMF" ) )
+			{
+				igSteps.Add( "BDCMF" );
+				dwSteps.Add( "BDCMF" );
+			}
+			r.steps = igSteps.Count + dwSteps.Count;
 
 			Report( r, ( int )StatusCode.DWNLDR_SN_S_PROC_IG, "IG" );
 			CIGComp igComp = new CIGComp();
 			try
 			{
-				if( !Step( r, "IG: set up", igComp.Initialize ) || !Step( r, "IG: start", igComp.StartThread )
-					|| !Step( r, "IG: descriptors", delegate { return igComp.SetFilePath( paths ); } )
-					|| !Step( r, "IG: hash", delegate { return igComp.CreateHASH(); } ) )
+				foreach( string step in igSteps )
 				{
-					return;
-				}
-				if( copyProtection )
-				{
-					if( !Step( r, "IG: PIC", delegate { return igComp.CreatePIC(); } ) || !Step( r, "IG: UCD", delegate { return igComp.CreateUCD(); } ) )
+					Stage( r, "IG: " + step, 0 );
+					IGComp_ErrorCode code = RunIGStep( igComp, step, paths );
+					if( !Done( r, "IG: " + step, ( int )code, code.ToString() ) )
 					{
 						return;
 					}
-					r.IsDonePIC = true;
-				}
-				if( bd9 )
-				{
-					if( !Step( r, "IG: CONTROL", delegate { return igComp.CreateCONTROL(); } ) )
-					{
-						return;
-					}
-					r.IsDoneCONTROL = true;
-				}
-				if( IsOn( dw, "SK" ) && !Step( r, "IG: MSTBL", delegate { return igComp.CreateMSTBL(); } ) )
-				{
-					return;
-				}
-				if( bdcmf && !Step( r, "IG: BDCMF", delegate { return igComp.UpdateBDCMF(); } ) )
-				{
-					return;
 				}
 			}
 			finally
@@ -114,34 +186,14 @@ namespace QuareTor.External.DWRemoting
 			CDWComp dwComp = new CDWComp();
 			try
 			{
-				if( !Step( r, "DW: set up", dwComp.Initialize ) || !Step( r, "DW: start", dwComp.StartThread )
-					|| !Step( r, "DW: descriptors", delegate { return dwComp.SetFilePath( paths ); } ) )
+				foreach( string step in dwSteps )
 				{
-					return;
-				}
-				if( IsOn( dl, "Download_process" ) )
-				{
-					if( !Step( r, "DW: copy", delegate { return Ended( r, "DW: copy", dwComp, dwComp.CopyImage() ); } ) )
+					Stage( r, "DW: " + step, 0 );
+					DWComp_ErrorCode code = RunDWStep( r, dwComp, step, paths );
+					if( !Done( r, "DW: " + step, ( int )code, code.ToString() ) )
 					{
 						return;
 					}
-					r.IsDoneDownload = true;
-				}
-				if( IsOn( dl, "Verify_process" ) )
-				{
-					if( !Step( r, "DW: verify", delegate { return Ended( r, "DW: verify", dwComp, dwComp.VerifyImage() ); } ) )
-					{
-						return;
-					}
-					r.IsDoneVerify = true;
-				}
-				if( bdcmf )
-				{
-					if( !Step( r, "DW: BDCMF", delegate { return Ended( r, "DW: BDCMF", dwComp, dwComp.UpdateBDCMF() ); } ) )
-					{
-						return;
-					}
-					r.IsDoneBDCMF = true;
 				}
 			}
 			finally
@@ -150,25 +202,47 @@ namespace QuareTor.External.DWRemoting
 			}
 			Report( r, ( int )StatusCode.DWNLDR_SN_S_DONE, "Done" );
 		}
-
+		//--------
 		/// <summary>
-		/// Runs one IG step (the component runs it within the call); false when it failed or the
-		/// request is canceled.
+		/// One IG step: the component runs it within the call.
 		/// </summary>
-		private bool Step( DWRequest r, string stage, Func<IGComp_ErrorCode> step )
+		private IGComp_ErrorCode RunIGStep( CIGComp igComp, string step, string[] paths )
 		{
-			Stage( r, stage, 0 );
-			IGComp_ErrorCode code = step();
-			return Done( r, stage, ( int )code, code.ToString() );
+			switch( step )
+			{
+				case "set up":		return igComp.Initialize();
+				case "start":		return igComp.StartThread();
+				case "descriptors":	return igComp.SetFilePath( paths );
+				case "hash":		return igComp.CreateHASH();
+				case "PIC":			return igComp.CreatePIC();
+				case "UCD":			return igComp.CreateUCD();
+				case "CONTROL":		return igComp.CreateCONTROL();
+				case "MSTBL":		return igComp.CreateMSTBL();
+				default:			return igComp.UpdateBDCMF();
+			}
 		}
-
-		private bool Step( DWRequest r, string stage, Func<DWComp_ErrorCode> step )
+		//--------
+		/// <summary>
+		/// One DW step: the copy, the verify and the BDCMF update run on the component's thread,
+		/// and their end is waited for.
+		/// </summary>
+		private DWComp_ErrorCode RunDWStep( DWRequest r, CDWComp dwComp, string step, string[] paths )
 		{
-			Stage( r, stage, 0 );
-			DWComp_ErrorCode code = step();
-			return Done( r, stage, ( int )code, code.ToString() );
+			switch( step )
+			{
+				case "set up":		return dwComp.Initialize();
+				case "start":		return dwComp.StartThread();
+				case "descriptors":	return dwComp.SetFilePath( paths );
+				case "copy":		return Ended( r, "DW: copy", dwComp, dwComp.CopyImage() );
+				case "verify":		return Ended( r, "DW: verify", dwComp, dwComp.VerifyImage() );
+				default:			return Ended( r, "DW: BDCMF", dwComp, dwComp.UpdateBDCMF() );
+			}
 		}
-
+		//--------
+		/// <summary>
+		/// Records the end of a step (code 0: it succeeded); false when it failed or the request
+		/// is canceled.
+		/// </summary>
 		private bool Done( DWRequest r, string stage, int code, string name )
 		{
 			if( code != 0 )
@@ -176,18 +250,26 @@ namespace QuareTor.External.DWRemoting
 				Report( r, code, stage + ": " + name );
 				return false;
 			}
-			lock( m_lock )
+			lock( m_requests )
 			{
-				r.TotalProgress = ++r.StepsDone / ( float )r.Steps;
+				r.totalProgress = ++r.stepsDone / ( float )r.steps;
+				switch( stage )
+				{
+					case "IG: UCD":		r.isDonePIC = true; break;
+					case "IG: CONTROL":	r.isDoneCONTROL = true; break;
+					case "DW: copy":	r.isDoneDownload = true; break;
+					case "DW: verify":	r.isDoneVerify = true; break;
+					case "DW: BDCMF":	r.isDoneBDCMF = true; break;
+				}
 			}
 			return !IsCanceled( r );
 		}
-
+		//--------
 		/// <summary>
 		/// Waits for the end of the DW command just started (code is its start's answer), showing
 		/// its progress, and answers its result; a cancel of the request cancels the command.
 		/// </summary>
-		private DWComp_ErrorCode Ended( Request r, string stage, CDWComp comp, DWComp_ErrorCode code )
+		private DWComp_ErrorCode Ended( DWRequest r, string stage, CDWComp comp, DWComp_ErrorCode code )
 		{
 			float progress = 0;
 			DWComp_ErrorCode sts = DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC;
@@ -203,17 +285,20 @@ namespace QuareTor.External.DWRemoting
 			}
 			return ( code != DWComp_ErrorCode.DWCOMP_SUCCESSFUL ) ? code : sts;
 		}
-
+		//--------
 		private static string Text( XmlDocument doc, string name )
 		{
 			XmlNodeList nodes = doc.GetElementsByTagName( name );
 			return ( nodes.Count > 0 ) ? nodes[0].InnerText.Trim() : "";
 		}
-
+		//--------
 		private static bool IsOn( XmlDocument doc, string name )
 		{
 			string value = Text( doc, name );
 			return value == "1" || string.Equals( value, "true", StringComparison.OrdinalIgnoreCase );
 		}
+		//--------
+		#endregion
+		//--------
 	}
 }

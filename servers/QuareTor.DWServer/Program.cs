@@ -1,7 +1,7 @@
 // The disc-writing server's start: publishes the disc-writing service on
 // tcp://this machine:8920/DWRemotingService and runs its requests until the process is ended.
 using QuareTor.External.DWRemoting;
-using QuareTor.External.MuxRemoting;
+using QuareTor.Common;
 
 static class Program
 {

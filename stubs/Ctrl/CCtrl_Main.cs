@@ -2,8 +2,10 @@
 // not rebuilt: it muxes no streams and writes no image. It does the host's part for the mux
 // components that are in this code, no more: Start reads the request (ProjectDefinition.xml) and
 // runs, in the order the request implies, the database component (015 CDBComp) on the index
-// table and the clip descriptor, with the request's play lists and marks, then the file-system
-// composer (032 CFSComp) on the FS descriptor, in the request's folder (where it writes udf.xml).
+// table and the clip descriptor, with the request's play lists and marks, then, when the request
+// asks for it, the file-system composer (032 CFSComp) on the FS descriptor, in the request's folder
+// (where it writes udf.xml), whatever the database component reported (its clips stop on the
+// transport-stream step's files, which are not made here).
 // It reports the steps' progress through the callback, and ends with an error status whose
 // message (GetStatus) says what ran and what was not done, because the run is never complete.
 using System;
@@ -21,6 +23,7 @@ namespace Ctrl
 		private StatusMsg m_status;
 		private CallBackFunc m_callBack;
 		private List<string> m_errors = new List<string>();
+		private List<string> m_warnings = new List<string>();
 
 		public CCtrl_Main()
 		{
@@ -40,6 +43,7 @@ namespace Ctrl
 		{
 			m_callBack = pCallBack;
 			m_errors.Clear();
+			m_warnings.Clear();
 			List<string> ran = new List<string>();
 			string cwd = Environment.CurrentDirectory;
 			try
@@ -51,7 +55,7 @@ namespace Ctrl
 				{
 					RunDatabase( project, ran );
 				}
-				if( m_errors.Count == 0 && Text( project, "FS_process" ) == "true" )
+				if( Text( project, "FS_process" ) == "true" )
 				{
 					RunAllocation( Text( project, "FSDescriptorFile" ), ran );
 				}
@@ -66,6 +70,7 @@ namespace Ctrl
 			}
 			string what = ( ran.Count == 0 ? "no component ran" : "ran " + string.Join( "; ", ran.ToArray() ) )
 				+ ( m_errors.Count == 0 ? "" : "; errors: " + string.Join( "; ", m_errors.ToArray() ) )
+				+ ( m_warnings.Count == 0 ? "" : "; warnings: " + string.Join( "; ", m_warnings.ToArray() ) )
 				+ "; not done: no streams were muxed (the mux core's transport-stream step, movie object, play list and clip information files are not here) and no disc image was written";
 			Report( "Start", what, fileName );
 			if( m_callBack != null )
@@ -249,7 +254,7 @@ namespace Ctrl
 		// A component's warning is kept for the status message, and the component goes on.
 		private int OnWarning( MuxStatusCode code, string[] warningInfo )
 		{
-			m_errors.Add( "warning " + code + ": " + string.Join( " ", warningInfo ) );
+			m_warnings.Add( code + ": " + string.Join( " ", warningInfo ) );
 			return 0;
 		}
 

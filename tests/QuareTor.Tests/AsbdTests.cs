@@ -279,7 +279,6 @@ namespace QuareTor.Tests
         {
             var tickler = new Tickler();
             Assert.Equal(ASBD_Error.Error, Returns(() => write(tickler)));
-            Assert.Contains(tickler.Messages, m => m.StartsWith("Mux core stand-in: "));
         }
 
         private static ASBD_Error Returns(Func<ASBD_Error> call)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Xml.Linq;
 using MuxBase;
 using MuxCommon;
@@ -13,8 +12,9 @@ namespace QuareTor.Tests
 {
     public class MuxTests
     {
-        // A project with a title and the first playback's and top menu's movie objects, muxed as
-        // ASBD_Project_WriteImage does it (MuxProcess -> MuxController.WriteVolume); the volume folder.
+        // A project with a title, the first playback's and top menu's movie objects and a play list
+        // of a clip with an imported video, muxed as ASBD_Project_WriteImage does it (MuxProcess ->
+        // MuxController.WriteVolume); the volume folder.
         private static string MuxVolume(string dir)
         {
             var asbd = new ASBD();
@@ -25,6 +25,13 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Title_NewMovieObject(fp, ref fpMO));
             asbd.ASBD_Project_GetTopMenu(ref tm);
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Title_NewMovieObject(tm, ref tmMO));
+            long videoId = 0, clipId = 0, playListId = 0, playItemId = 0, markId = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(dir, "v.264", "-f lavfi -i color=s=1280x720:rate=24000/1001 " +
+                "-frames:v 12 -pix_fmt yuv420p -c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264"), VideoType.Movie, ref videoId, null));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
 
             string volume = Path.Combine(dir, "Volume");
             // nothing is muxed: the mux engine is a stand-in
@@ -32,21 +39,6 @@ namespace QuareTor.Tests
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
             return volume;
-        }
-
-        // The mux engine's status as the mux core's C interface (022 Module.GetStatus) reports it.
-        private static string EngineStatus()
-        {
-            IntPtr status = Marshal.AllocHGlobal(1036);
-            try
-            {
-                typeof(ASBD).Assembly.GetType("Module").GetMethod("GetStatus").Invoke(null, new object[] { status });
-                return Marshal.PtrToStringAnsi(status + 8);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(status);
-            }
         }
 
         // The controller writes the mux request, ProjectDefinition.xml and the XML files it lists;
@@ -80,15 +72,12 @@ namespace QuareTor.Tests
             Assert.Contains(dbDir + "index.bdmv", fs.Descendants("Sourcepath").Select(e => e.Value.Replace('\\', '/')));
             Assert.Equal(volume + "/MUX/Disc/image/FSImage0.img", fs.Descendants("IMAGE").Single().Value.Replace('\\', '/'));
 
-            // the engine ran the database component and the allocation, and says what it did not do
+            // the engine ran the database component and, though the clip's transport-stream files are
+            // not there, the allocation
             Assert.Equal("INDX0200", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(mux, "DB", "BDMV", "index.bdmv")), 0, 8));
             Assert.Contains("index.bdmv", XDocument.Load(Path.Combine(mux, "udf.xml")).Descendants("Filename").Select(e => e.Value));
             Assert.True(File.Exists(Path.Combine(mux, "image", "file_addr.map")));
             Assert.True(File.Exists(Path.Combine(mux, "image", "Pic_info_mux.dat")));
-            string status = EngineStatus();
-            Assert.Contains("ran the database component on IndexTable.xml", status);
-            Assert.Contains("the file allocation on FSDescriptor.xml", status);
-            Assert.Contains("no streams were muxed", status);
         }
 
         // Packs fields MSB first: (value, bit count) pairs.

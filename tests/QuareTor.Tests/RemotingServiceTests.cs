@@ -24,7 +24,7 @@ namespace QuareTor.Tests
         // Publishes service as its server program does, runs test, and frees the port.
         private static void Serving(MarshalByRefObject service, int port, string path, Type type, Action test)
         {
-            IChannel channel = RemotingServer.Publish(service, port, path, type);
+            IChannel channel = QuareTor.Common.RemotingServer.Publish(service, port, path, type);
             try
             {
                 test();
@@ -61,15 +61,15 @@ namespace QuareTor.Tests
                 var client = new MuxRemotingClient();
                 client.ConnectToService("localhost");
                 Guid id = client.Enqueue(new MuxEnqueueStruct(request, 0));
-                MuxRequestInfo info = Ended(() => client.GetRequestInfo(id), i => (i.Status & MuxRequestStatus.EndFlag) != 0);
-                Assert.Equal(MuxRequestStatus.Processed, info.Status);
+                Guid next = client.Enqueue(new MuxEnqueueStruct(request, 0));
+                MuxRequestInfo info = Ended(() => client.GetRequestInfo(next), i => (i.Status & MuxRequestStatus.EndFlag) != 0);
+                MuxRequestInfo first = client.GetRequestInfo(id);
 
-                // the result is the mux engine's own answer to the request
-                var engine = new Interop();
-                MuxCommon.MuxStatusCode answer = engine.Start(request, m => 1, 0);
-                Assert.Equal(answer, info.LastMuxStatusCode);
-                Assert.Equal(engine.MuxGetStatus().pMsgStr, info.LastMuxStatusString);
-                Assert.Equal(answer == MuxCommon.MuxStatusCode.Process_Finish_OK, info.IsDoneDB);
+                // both served, one after the other in their order, each with the status the engine
+                // ended its run with (the stand-in ends every run in error)
+                Assert.All(new[] { first, info }, i => Assert.Equal(MuxRequestStatus.Processed, i.Status));
+                Assert.True(first.EndProcessTime <= info.StartProcessTime);
+                Assert.All(new[] { first, info }, i => Assert.Equal(MuxCommon.MuxStatusCode.Process_Stop_MPToolProcessingError, i.LastMuxStatusCode));
 
                 // the controller collects it: the request is confirmed and its ID cleared
                 var mux = (MUXInfo)asbd.ProjectManger.GetMuxInfo();

@@ -938,7 +938,7 @@ namespace QuareTor.External.DWControl
 						// 起動確認時間割当て
 						for(int i = 0; i < 100; ++i)
 						{
-							if(QuareTor.External.MuxRemoting.RemotingServer.Answers( srvName, DWRemotingConsts.DWServiceDefaultPort ))
+							if(QuareTor.Common.RemotingServer.Answers( srvName, DWRemotingConsts.DWServiceDefaultPort ))
 							{
 								break;
 							}
@@ -946,7 +946,7 @@ namespace QuareTor.External.DWControl
 						}
 
 						// 起動確認
-						if(!QuareTor.External.MuxRemoting.RemotingServer.Answers( srvName, DWRemotingConsts.DWServiceDefaultPort ))
+						if(!QuareTor.Common.RemotingServer.Answers( srvName, DWRemotingConsts.DWServiceDefaultPort ))
 						{
 							ret = false;
 						}
