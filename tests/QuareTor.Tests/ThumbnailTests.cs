@@ -19,11 +19,12 @@ namespace QuareTor.Tests
 
         [Theory]
         [InlineData("v.264", "-f lavfi -i color=s=1280x720:rate=24000/1001 -frames:v 12 " + Frames +
-            "-c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264", VideoFrameRate.Rate_23_97, 1280, 720)]
-        [InlineData("v.m2v", "-f lavfi -i color=s=720x480:rate=30000/1001 -frames:v 12 " + Frames +
-            "-c:v mpeg2video -b:v 6M -maxrate 9M -bufsize 1835008 -flags +ilme+ildct+cgop -sc_threshold 1000000000 " +
-            "-aspect 16:9 -g 12 -bf 2 -f mpeg2video", VideoFrameRate.Rate_29_97, 720, 480)]
-        public void AMarkInsideAnImportedVideoGivesThatFramesThumbnail(string name, string ffmpeg, VideoFrameRate rate, int width, int height)
+            "-c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264", VideoFrameRate.Rate_23_97, 1280, 720, 4, 6)]
+        // an open second GOP: its I picture, frame 12, comes before its B pictures 10 and 11
+        [InlineData("v.m2v", "-f lavfi -i color=s=720x480:rate=30000/1001 -frames:v 13 " + Frames +
+            "-c:v mpeg2video -b:v 6M -maxrate 9M -bufsize 1835008 -flags +ilme+ildct -sc_threshold 1000000000 " +
+            "-aspect 16:9 -g 12 -bf 2 -f mpeg2video", VideoFrameRate.Rate_29_97, 720, 480, 10, 10)]
+        public void AMarkInsideAnImportedVideoGivesThatFramesThumbnail(string name, string ffmpeg, VideoFrameRate rate, int width, int height, int asked, int shown)
         {
             string dir = TestProject.NewDir();
             var asbd = new ASBD();
@@ -34,8 +35,9 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref playItem, ref mark));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItem, clip));
-            // the mark lands two frames later than asked: on frame 6
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddMark(playList, playItem, rate, "00:00:00:04", ref chapter));
+            // the mark lands two frames later than asked; on the MPEG-2 GOP's I picture (frame 12) the
+            // thumbnail is the B picture after it in decode order, the asked GOP head (frame 10)
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddMark(playList, playItem, rate, "00:00:00:" + asked.ToString("00"), ref chapter));
 
             var pm = asbd.ProjectManger;
             using (Bitmap thumbnail = ClipStreamLib.GetThumbnail((PlayList)pm.GetPlayList(playList), ObjectType.PlayListMarkData, 1, pm))
@@ -43,7 +45,7 @@ namespace QuareTor.Tests
                 // a thumbnail halves the frame until it is narrower than 720
                 Assert.Equal(width / 2, thumbnail.Width);
                 Assert.Equal(height / 2, thumbnail.Height);
-                Assert.InRange(thumbnail.GetPixel(thumbnail.Width / 2, thumbnail.Height / 2).R, 120 - 8, 120 + 8);
+                Assert.InRange(thumbnail.GetPixel(thumbnail.Width / 2, thumbnail.Height / 2).R, shown * 20 - 8, shown * 20 + 8);
             }
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
