@@ -268,7 +268,7 @@ namespace QuareTor.Client.EventManager
 			bool isAssetFiles = false;
 			switch (objType)
 			{
-				case ObjectType.StillImage:
+				case ObjectType.STILL:
 				case ObjectType.FOLDERICON:
 				case ObjectType.FILEICON:
 					isAssetFiles = true;
@@ -329,7 +329,7 @@ namespace QuareTor.Client.EventManager
 				// ロールバック情報初期化
 				m_prgMng.InitRollbackInfo(objType);
 				
-				// Still images and icons only get their stored path rewritten; no re-encode or
+				// STILL objects and icons only get their stored path rewritten; no re-encode or
 				// dependency check is done.
 				retVal = m_prgMng.RewriteFilePath(id, filePath);
 				if(retVal.IsResultSuccess)

@@ -102,6 +102,7 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.Jar:
                 case ObjectType.JarRelational:
                 case ObjectType.Video:
+                case ObjectType.Audio:
                 case ObjectType.Certificate:
                 case ObjectType.BdJavaPermission:
                 case ObjectType.BdJavaProperty:
@@ -199,6 +200,7 @@ namespace QuareTor.Client.EventManager
                 case ObjectType.Jar:
                 case ObjectType.JarRelational:
                 case ObjectType.Video:
+                case ObjectType.Audio:
                 case ObjectType.Certificate:
                 case ObjectType.BdJavaPermission:
                 case ObjectType.BdJavaProperty:

@@ -254,5 +254,8 @@ namespace QuareTor.Common
       , ASoftLimiterESM
       // A single navigation command; only the ASBD API (019) names it.
       , NaviCmd
+      // The kind the event manager's (039) file replace names beside the icons; no kind above
+      // means the same.
+      , STILL
     }
 }

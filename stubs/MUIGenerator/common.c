@@ -1,7 +1,7 @@
 /* Stand-in for the native stream analyser MUIGenerator.dll (P/Invoked by 030_MUI/src/LibWrap.cs):
  * the exported functions, errors, the .ves file (a private text form of the unit table), the .mui
- * and .xui files beside it, the queries by handle and the range copy. The stream parsers are in
- * video.c and audio.c. Written from the callers (see README, Stand-ins). */
+ * and .xui files beside it, the queries by handle, the range copy and the time shift. The stream
+ * parsers are in video.c and audio.c. Written from the callers (see README, Stand-ins). */
 #define _GNU_SOURCE
 #include "mui.h"
 #include <dlfcn.h>
@@ -609,6 +609,83 @@ BOOL StartRange(const char *srcVes, const char *dstVes, int unitOffset, int unit
         snprintf(v, sizeof v, "%d", e->ext);
         table_param(t, "EndPTSExt", v);
         ok = write_all(t, dst) && progress(1, 1);
+    }
+    table_free(t);
+    free(src); free(dst);
+    return ok;
+}
+
+/* ---- time shift (a play-list mark's duration: 033 ChangePLMarkDuration through 009 MuiXuiVesInfo) ----
+ * The units from startUnit on (with the GOP header unit just before it, which belongs to its
+ * picture) and the END unit move by frames frames of the stream (one frame: the shortest step
+ * between the table's presentation times); the units before stay. */
+static int cmp64(const void *a, const void *b)
+{
+    int64_t x = *(const int64_t *)a, y = *(const int64_t *)b;
+    return x < y ? -1 : x > y;
+}
+
+static int64_t pts27(const Unit *u) { return u->pts * 300 + u->ext; }
+
+/* answers the first unit that moves and the shift in 27 MHz, or 0 after fail() */
+static int shift_check(const Table *t, int startUnit, int frames, int64_t *shift)
+{
+    int first = startUnit;
+    if (first > 0 && first < t->n && is_video(t->esType) && t->u[first - 1].type == FR_START) first--;
+    if (first < 1 || startUnit >= t->n)
+        return fail(E_INV_PARAM, "shift from unit %d: outside units 1..%d, or it moves the first picture", startUnit, t->n - 1);
+    int64_t *p = malloc(sizeof(int64_t) * t->n), frame = 0, before = -1, after = INT64_MAX;
+    for (int i = 0; i < t->n; i++) p[i] = pts27(&t->u[i]);
+    for (int i = 0; i < t->n; i++) {
+        if (i < first && p[i] > before) before = p[i];
+        if (i >= first && p[i] < after) after = p[i];
+    }
+    qsort(p, t->n, sizeof(int64_t), cmp64);
+    for (int i = 1; i < t->n; i++)
+        if (p[i] > p[i - 1] && (frame == 0 || p[i] - p[i - 1] < frame)) frame = p[i] - p[i - 1];
+    free(p);
+    if (frame == 0) return fail(E_INV_PARAM, "no frame length: the units share one time");
+    *shift = frame * frames;
+    /* the last unit before keeps at least one frame; the times stay within 33 bits */
+    if (after + *shift < before + frame)
+        return fail(E_INV_PARAM, "a shift of %d frames from unit %d overlaps the units before it", frames, startUnit);
+    if (pts27(&t->u[t->n - 1]) + *shift >= (0x200000000ll * 300))
+        return fail(E_INV_PARAM, "a shift of %d frames runs past the 33-bit time stamps", frames);
+    return first;
+}
+
+BOOL IsValidShiftTime(const char *srcVes, int startUnit, int frames)
+{
+    char *src = fix_path(srcVes);
+    Table *t = ves_read(src);
+    int64_t shift;
+    int ok = t && shift_check(t, startUnit, frames, &shift);
+    table_free(t);
+    free(src);
+    return ok;
+}
+
+BOOL ShiftTime(const char *srcVes, const char *dstVes, int startUnit, int frames, BOOL outText)
+{
+    (void)outText;
+    char *src = fix_path(srcVes), *dst = fix_path(dstVes);
+    Table *t = ves_read(src);
+    int64_t shift;
+    int first = t ? shift_check(t, startUnit, frames, &shift) : 0, ok = first > 0;
+    if (ok) {
+        for (int i = first; i < t->n; i++) {
+            Unit *u = &t->u[i];
+            int64_t p = pts27(u) + shift;
+            u->dts += p / 300 - u->pts;
+            u->pts = p / 300; u->ext = (int)(p % 300);
+        }
+        const Unit *e = &t->u[t->n - 1];
+        t->dur = e->pts - t->start;
+        if (t->specCnt) t->specDur = t->dur;
+        char v[16];
+        snprintf(v, sizeof v, "%d", e->ext);
+        table_param(t, "EndPTSExt", v);
+        ok = write_all(t, dst);
     }
     table_free(t);
     free(src); free(dst);

@@ -118,5 +118,75 @@ namespace QuareTor.Tests
             Assert.Equal(12 * 3003, end - start);
             Directory.Delete(dir, true);
         }
+
+        // EventMng.ReplaceAssetFile gives an AVC video (read with the progress dialog, as the import
+        // reads it) and an AC-3 audio of a clip, and a still image, the new file; the saved project
+        // names each new file with its properties.
+        [Fact]
+        public void ReplacingAnAssetsFileGivesTheAssetTheNewFilesProperties()
+        {
+            var asbd = NewProject(out string dir);
+            const string Avc = "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264 -t ";
+            const string Ac3 = "-f lavfi -i sine=r=48000 -t 0.5 -ac 2 -c:a ac3 -b:a ";
+            long video = 0, audio = 0, still = 0, clip = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, Make(dir, "v1.264", Avc + "1"), VideoType.Movie, ref video, null));
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "a1.ac3", Ac3 + "192k"), ref audio));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, audio));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_AddAsset(0, TestProject.WritePalettePng(Path.Combine(dir, "p1.png"), 64, 20, System.Drawing.Color.Red), ref still));
+            string[] files = { Make(dir, "v2.264", Avc + "2") + ".ves", Make(dir, "a2.ac3", Ac3 + "384k") + ".ves",
+                TestProject.WritePalettePng(Path.Combine(dir, "p2.png"), 128, 40, System.Drawing.Color.Blue) };
+            long[] ids = { video, audio, still };
+            for (int i = 0; i < 3; i++)
+            {
+                if (i < 2)
+                    Assert.True(new MUIControl().CreateMUI(files[i].Replace(".ves", ""), null).IsResultSuccess);
+                Assert.True(asbd.EventManger.ReplaceAssetFile(ids[i], files[i], AuthAppUIType.UI_TYPE_TREE_DATA).IsResultSuccess, files[i]);
+            }
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Save(Path.Combine(dir, "Disc")));
+            asbd.ASBD_Quit();
+
+            XElement saved = XElement.Load(Path.Combine(dir, "Disc"));
+            XElement v = saved.Descendants("Video").Single(), a = saved.Descendants("Audio").Single(), p = saved.Descendants("StillImage").Single();
+            Assert.Equal(files, new[] { v, a, p }.Select(e => (string)e.Element("FilePath")));
+            Assert.Equal("48", (string)v.Element("NumOfFrames"));
+            Assert.Equal("384000", (string)a.Element("BitRate"));
+            Assert.Equal("128", (string)p.Element("ImageWidth"));
+            Directory.Delete(dir, true);
+        }
+
+        // A browsable slide show's marks sit on its pictures: a first chapter lengthened from one
+        // picture to ten through EventMng moves the later pictures (the stream analyser's time
+        // shift), and the saved marks with them.
+        [Fact]
+        public void ChangingAChapterDurationMovesTheSlideShowsLaterMarks()
+        {
+            var asbd = NewProject(out string dir);
+            // eight stills at 23.976, each its own sequence: a sequence end before each next header
+            string path = Make(dir, "s.m2v", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -frames:v 8 -pix_fmt yuv420p " +
+                "-c:v mpeg2video -g 1 -b:v 8M -maxrate 9M -bufsize 1835008 -f mpeg2video");
+            string es = System.BitConverter.ToString(File.ReadAllBytes(path));
+            File.WriteAllBytes(path, (es.Substring(0, 11) + es.Substring(11).Replace("00-00-01-B3", "00-00-01-B7-00-00-01-B3") + "-00-00-01-B7")
+                .Split('-').Select(b => System.Convert.ToByte(b, 16)).ToArray());
+            long video = 0, clip = 0, playList = 0, playItem = 0, mark = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, path, VideoType.BrowsableSlideShow, ref video, null));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.BrowsableSlideshow, ref clip));
+            // ASBD_Clip_AddAsset takes no video into a slide-show clip; the clip view adds it through EventMng
+            Assert.True(asbd.EventManger.AddAssetToClip(clip, ObjectType.Video, video, 0, QuareTor.Objects.BD.ClipStreamType.Video, AuthAppUIType.UI_TYPE_CLIP).IsResultSuccess);
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref playItem, ref mark));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItem, clip));
+
+            // ten pictures of the time code's 3750 (90 kHz)
+            var first = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetPLMark(mark);
+            Assert.True(asbd.EventManger.ChangeChapterDuration(first, 0, 0, video, 37500, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Save(Path.Combine(dir, "Disc")));
+            asbd.ASBD_Quit();
+
+            // 45 kHz: the first mark stays, the other seven follow from picture 10 on
+            var marks = XElement.Load(Path.Combine(dir, "Disc")).Descendants("mark_time_stamp").Select(e => (long)e);
+            Assert.Equal(new long[] { 0 }.Concat(Enumerable.Range(10, 7).Select(k => k * 1875L)), marks);
+            Directory.Delete(dir, true);
+        }
     }
 }
