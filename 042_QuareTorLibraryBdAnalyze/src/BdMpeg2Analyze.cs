@@ -133,7 +133,7 @@ namespace QuareTor.Library.BdAnalyze
                 // messages; its outcome arrives only through NoticeResult, which writes m_result
                 // from that thread.
                 System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(muiAnalyze.Mpeg2MuiAnalyze));
-                t.Start();
+                m_prgBar.Shown += delegate { t.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
 
                 // ShowDialog blocks until NoticeResult closes the dialog or the user cancels it,
                 // so m_result is read only after the worker has reported or the dialog is gone.
