@@ -2110,8 +2110,10 @@ namespace QuareTor.Library.ASBD_API
             NaviCmdOperand operand1 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playlistID);
             NaviCmdOperand operand2 = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, (UInt32)playitemIndex);
 
+            // LINK_PI carries only the item index, as LINK_PM the mark index: the link stays
+            // within the current playlist.
             return ErrorCodeConverter.CovErrorAppResult(
-                NewNaviCmd(inObjectId, NaviCmdType.LinkPI, operand1, operand2));
+                NewNaviCmd(inObjectId, NaviCmdType.LinkPI, operand2, null));
         }
 
         /// <summary>

@@ -661,7 +661,8 @@ namespace QuareTor.Client.EventManager
         /// Tries to remove each selected object, then runs the stream-engine and data-engine
         /// removals over the same list. It stops at the first failure and returns that result, so
         /// the caller must roll back. It starts as SystemError, so an empty list reaches neither
-        /// engine and fails.
+        /// engine and fails. Titles, movie objects and BD-J objects are removed here only: they
+        /// are taken out of the list the engines get (the data engine removes none of them).
         /// </summary>
         private AuthAppResult DispatchRemoveProc(
             ArrayList removeObjectInfoList,
@@ -674,7 +675,7 @@ namespace QuareTor.Client.EventManager
             AuthAppResult RtnRes = new AuthAppResult(AuthAppResultCode.Error);
             bool bInvokeRemoveObject = true;
 
-            foreach (IAssetObject obj in removeObjectInfoList)
+            foreach (IAssetObject obj in (ArrayList)removeObjectInfoList.Clone())
             {
                 bInvokeRemoveObject = true;
 
@@ -700,12 +701,15 @@ namespace QuareTor.Client.EventManager
                         break;
                     case ObjectType.Title:
                         RtnRes = RemoveTitle(obj.ID);
+                        removeObjectInfoList.Remove(obj);
                         break;                
                     case ObjectType.MovieObject:
                         RtnRes = RemoveMovieObject(obj.ID);
+                        removeObjectInfoList.Remove(obj);
                         break;               
                     case ObjectType.BDJObject:
                         RtnRes = RemoveBDJObject(obj.ID);
+                        removeObjectInfoList.Remove(obj);
                         break;
                     // These types pass with OK and are not queued here. The stream and data
                     // engines remove them later from the same list.

@@ -139,7 +139,15 @@ namespace QuareTor.Tests
                 Assert.Equal(ids[1], activated);
             }
 
+            // a LinkPI to the third item of the first list (BDID 0) saves the command word for item 2
+            long playList = 0, item = 0, mark = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref item, ref mark));
+            for (int i = 1; i <= 2; i++)
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_NewPlayItem(playList, i, ref item, ref mark));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewLinkPI(buttons[0], item));
+
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Save(path));
+            Assert.Contains("<operation_code>228400000000000200000000</operation_code>", File.ReadAllText(path));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Close());
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Open(path));
             var reopened = (IGAsset)asbd.ProjectManger.GetAssetWithInstance(ig, ObjectType.IG, 8);

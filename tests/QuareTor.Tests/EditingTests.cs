@@ -128,32 +128,80 @@ namespace QuareTor.Tests
             Assert.Equal(videoId, ((IAssetObject)((ClipStreamInfo)clip.GetClipStreamInfoArrayByStreamType(ClipStreamType.Video)[0]).StreamAsset).ID);
         }
 
-        // Copy and paste, as the stream window (a clip, a play list named by an ObjectInfo) and
-        // the window that pastes titles do it: each paste adds a copy beside its source.
+        // The scenario window removes a title: the title goes with its movie object, the other
+        // title stays.
+        [Fact]
+        public void ARemovedTitleTakesItsMovieObjectWithIt()
+        {
+            long titleId = 0, moId = 0, otherId = 0, otherMoId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref otherId, ref otherMoId));
+            var removed = m_asbd.EventManger.RemoveObject((IAssetObject)m_asbd.ProjectManger.GetTitle(titleId), AuthAppUIType.UI_TYPE_SCENARIO);
+            Assert.True(removed.IsResultSuccess, removed.Code.ToString());
+
+            var pm = SaveAndOpen();
+            Assert.Null(pm.GetTitle(titleId));
+            Assert.Null(pm.GetMovieObject(moId));
+            Assert.Equal(otherMoId, ((Title)pm.GetTitle(otherId)).MO.ID);
+        }
+
+        // Copy and paste, as the stream window (a clip, a play list named by an ObjectInfo, a play
+        // item) and the window that pastes titles and movie objects do it: each paste adds a copy
+        // with new IDs under the target (a folder, the other play list, the title folder), and the
+        // saved project holds each ID once, every parent naming an object.
         [Fact]
         public void CopiedClipsPlayListsAndTitlesArePastedAsNewObjects()
         {
             var em = m_asbd.EventManger;
-            long clipId = 0, titleId = 0, moId = 0, playListId = 0, playItemId = 0, markId = 0;
+            var pm = m_asbd.ProjectManger;
+            long clipId = 0, titleId = 0, moId = 0, playListId = 0, playItemId = 0, markId = 0, otherListId = 0, otherItemId = 0, loneId = 0, folderId = 0;
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Title_NewMovieObject(-1, ref loneId));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
-            var root = new Folder(0, "root");
-            Assert.True(em.ObjectCopy(new ArrayList { m_asbd.ProjectManger.GetClipInfo(clipId) }, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
-            Assert.True(em.ObjectPaste(root, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
-            Assert.True(em.ObjectCopy(new ArrayList { new ObjectInfo(ObjectType.PlayList, playListId) }, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
-            Assert.True(em.ObjectPaste(root, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
-            Assert.True(em.ObjectCopy(new ArrayList { m_asbd.ProjectManger.GetTitle(titleId) }, AuthAppUIType.UI_TYPE_SCENARIO).IsResultSuccess);
-            Assert.True(em.ObjectPaste(new Folder(-3, "Titles"), AuthAppUIType.UI_TYPE_IG).IsResultSuccess);
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPlayList(0, ref otherListId, ref otherItemId, ref markId));
+            Assert.True(em.AddFolder(-2, AuthAppUIType.UI_TYPE_STREAM, ref folderId).IsResultSuccess);
+            var folder = (IAssetObject)pm.GetFolder(folderId);
+            var titles = new Folder(-3, "Titles");
+            Paste(pm.GetClipInfo(clipId), AuthAppUIType.UI_TYPE_STREAM, folder, AuthAppUIType.UI_TYPE_STREAM);
+            Paste(new ObjectInfo(ObjectType.PlayList, playListId), AuthAppUIType.UI_TYPE_STREAM, folder, AuthAppUIType.UI_TYPE_STREAM);
+            Paste(pm.GetPlayItem(playItemId), AuthAppUIType.UI_TYPE_STREAM, (IAssetObject)pm.GetPlayList(otherListId), AuthAppUIType.UI_TYPE_STREAM);
+            Paste(pm.GetTitle(titleId), AuthAppUIType.UI_TYPE_SCENARIO, titles, AuthAppUIType.UI_TYPE_IG);
+            Paste(pm.GetMovieObject(loneId), AuthAppUIType.UI_TYPE_SCENARIO, titles, AuthAppUIType.UI_TYPE_IG);
 
-            var pm = SaveAndOpen();
+            pm = SaveAndOpen();
             Assert.Equal(2, pm.GetAllClipInfo().Count);
-            Assert.Equal(2, pm.GetNumberOfPlayLists());
-            Assert.Equal(2, pm.GetNumberOfPlayItems());
+            Assert.Equal(3, pm.GetNumberOfPlayLists());
+            Assert.Equal(4, pm.GetNumberOfPlayItems());
             Assert.Equal(2, pm.GetNumberOfTitles());
-            Assert.Equal(2, pm.GetNumberOfMovieObjects());
-            Assert.NotNull(pm.GetTitle(titleId));
-            Assert.NotNull(pm.GetPlayList(playListId));
+            Assert.Equal(4, pm.GetNumberOfMovieObjects());
+            foreach (ClipInfo clip in pm.GetAllClipInfo())
+                Assert.Equal(clip.ID == clipId ? 0 : folderId, clip.ParentFolderID);
+            Assert.Equal(1, pm.GetNumberOfPlayItems(playListId));
+            var otherList = (PlayList)pm.GetPlayList(otherListId);
+            Assert.Equal(2, otherList.Number_of_PlayItems);
+            Assert.NotEqual(playItemId, otherList.GetPlayItemByIdx(1).ID);
+            Assert.Equal(otherListId, otherList.GetPlayItemByIdx(1).ParentObjectID);
+
+            var xml = System.Xml.Linq.XDocument.Load(Path.Combine(m_dir, "Disc"));
+            var ids = new System.Collections.Generic.HashSet<string>();
+            foreach (var e in xml.Descendants())
+                if (e.Attribute("ID") != null)
+                    Assert.True(ids.Add(e.Attribute("ID").Value), e.Name + " " + e.Attribute("ID").Value + " saved twice");
+            foreach (var e in xml.Descendants())
+                if (e.Name == "ParentObjectID" || e.Name == "ParentFolderID")
+                    Assert.True(ids.Contains(e.Value) || long.Parse(e.Value) < 0, e.Parent.Name + " " + e.Parent.Attribute("ID") + ": parent " + e.Value);
+            int inFolder = 0;
+            foreach (var e in xml.Descendants("PlayList"))
+                if (e.Element("ParentFolderID").Value == folderId.ToString())
+                    inFolder++;
+            Assert.Equal(1, inFolder);
+        }
+
+        private void Paste(object copied, AuthAppUIType copyWindow, IAssetObject target, AuthAppUIType pasteWindow)
+        {
+            Assert.True(m_asbd.EventManger.ObjectCopy(new ArrayList { copied }, copyWindow).IsResultSuccess);
+            Assert.True(m_asbd.EventManger.ObjectPaste(target, pasteWindow).IsResultSuccess);
         }
     }
 }

@@ -77,7 +77,7 @@ namespace QuareTor.Common.CopyCutPaste
                 IAssetObject assetObject = (IAssetObject)asset;
                 if (!isMove)
                 {
-                    TakeNewIds(assetObject);
+                    TakeNewIds(assetObject, target);
                 }
 
                 PasteObjInfo pasteObjInfo = new PasteObjInfo();
@@ -195,25 +195,37 @@ namespace QuareTor.Common.CopyCutPaste
             }
         }
 
-        // A copied clip, play list, title or movie object is stored under its own ID: it and the
-        // parts stored with it take new IDs, so the copy is added beside its source. A copied clip
-        // is used by no play item yet.
-        private void TakeNewIds(IAssetObject asset)
+        // A copied clip, play list, play item, title or movie object is stored under its own ID:
+        // it and the parts stored with it take new IDs, so the copy is added as a new object
+        // under the target (a play item in the target play list, the others in the target
+        // folder). A copied clip is used by no play item yet.
+        private void TakeNewIds(IAssetObject asset, IAssetObject target)
         {
             if (asset is ClipInfo)
             {
                 ((ClipInfo)asset).AllPlayItemRefs.Clear();
                 ((ClipInfo)asset).AllSubPlayItemRefs.Clear();
             }
-            else if (!(asset is PlayList || asset is Title || asset is MovieObject))
+            else if (!(asset is PlayList || asset is PlayItem || asset is Title || asset is MovieObject))
             {
                 return;
             }
             asset.ID = m_prgMng.GetNewId(NumberingType.ApplicationId);
+            if (asset is PlayItem)
+            {
+                asset.ParentObjectID = target.ID;
+                TakeNewId(((PlayItem)asset).UO_mask_table, asset.ID);
+                return;
+            }
+            asset.ParentFolderID = target.ID;
             MovieObject mo = (asset is Title) ? ((Title)asset).MO : asset as MovieObject;
             if (mo != null)
             {
-                TakeNewId(mo, asset.ID);
+                // a movie object copied on its own has its new ID already
+                if (mo != asset)
+                {
+                    TakeNewId(mo, asset.ID);
+                }
                 TakeNewId(mo.NaviCmdList, mo.ID);
             }
             PlayList playList = asset as PlayList;
