@@ -148,7 +148,8 @@ namespace QuareTor.Tests
         // Copy and paste, as the stream window (a clip, a play list named by an ObjectInfo, a play
         // item) and the window that pastes titles and movie objects do it: each paste adds a copy
         // with new IDs under the target (a folder, the other play list, the title folder), and the
-        // saved project holds each ID once, every parent naming an object.
+        // saved project holds each ID once, every parent naming an object; a clip pasted onto a
+        // play item is the clip itself, used there.
         [Fact]
         public void CopiedClipsPlayListsAndTitlesArePastedAsNewObjects()
         {
@@ -166,6 +167,7 @@ namespace QuareTor.Tests
             Paste(pm.GetClipInfo(clipId), AuthAppUIType.UI_TYPE_STREAM, folder, AuthAppUIType.UI_TYPE_STREAM);
             Paste(new ObjectInfo(ObjectType.PlayList, playListId), AuthAppUIType.UI_TYPE_STREAM, folder, AuthAppUIType.UI_TYPE_STREAM);
             Paste(pm.GetPlayItem(playItemId), AuthAppUIType.UI_TYPE_STREAM, (IAssetObject)pm.GetPlayList(otherListId), AuthAppUIType.UI_TYPE_STREAM);
+            Paste(pm.GetClipInfo(clipId), AuthAppUIType.UI_TYPE_STREAM, (IAssetObject)pm.GetPlayItem(otherItemId), AuthAppUIType.UI_TYPE_STREAM);
             Paste(pm.GetTitle(titleId), AuthAppUIType.UI_TYPE_SCENARIO, titles, AuthAppUIType.UI_TYPE_IG);
             Paste(pm.GetMovieObject(loneId), AuthAppUIType.UI_TYPE_SCENARIO, titles, AuthAppUIType.UI_TYPE_IG);
 
@@ -182,6 +184,7 @@ namespace QuareTor.Tests
             Assert.Equal(2, otherList.Number_of_PlayItems);
             Assert.NotEqual(playItemId, otherList.GetPlayItemByIdx(1).ID);
             Assert.Equal(otherListId, otherList.GetPlayItemByIdx(1).ParentObjectID);
+            Assert.Equal(clipId, otherList.GetPlayItemByIdx(0).ClipInfoID);
 
             var xml = System.Xml.Linq.XDocument.Load(Path.Combine(m_dir, "Disc"));
             var ids = new System.Collections.Generic.HashSet<string>();

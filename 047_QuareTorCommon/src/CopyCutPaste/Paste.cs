@@ -147,6 +147,17 @@ namespace QuareTor.Common.CopyCutPaste
                 addInfo.playItemId = target.ID;
                 addInfo.angleId = 0;
                 pasteObjInfo.AddClipInfoToPlayItemData = addInfo;
+                // the play item uses every stream of the clip: one list per stream type, as
+                // ASBD_PlayList_AddClip selects them
+                for (int i = (int)ClipStreamType.Video; i <= (int)ClipStreamType.EndStreamType; i++)
+                {
+                    ArrayList idxList = new ArrayList();
+                    for (int idx = 0; idx < ((ClipInfo)assetObject).GetStreamNum((ClipStreamType)i); idx++)
+                    {
+                        idxList.Add(idx);
+                    }
+                    pasteObjInfo.StreamSelectIdxList.Add(idxList);
+                }
                 pasteObjInfo.BcCode = BC_CODE.OBJECT_UPDATED;
                 pasteInfo.PlayItemRefObject.Add(pasteObjInfo);
             }
@@ -201,6 +212,11 @@ namespace QuareTor.Common.CopyCutPaste
         // folder). A copied clip is used by no play item yet.
         private void TakeNewIds(IAssetObject asset, IAssetObject target)
         {
+            if (asset is ClipInfo && (target is PlayItem || target is SubPath || target is SubPlayItem))
+            {
+                // a clip pasted onto a play item or a sub path is the clip itself, used there too
+                return;
+            }
             if (asset is ClipInfo)
             {
                 ((ClipInfo)asset).AllPlayItemRefs.Clear();
