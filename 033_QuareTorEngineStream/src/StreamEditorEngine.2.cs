@@ -141,7 +141,7 @@ namespace QuareTor.Engine.Stream
 				}
 
 				// 追加削除対象Clipの各埋め込みStreamのストリーム本数チェック
-				for(ClipStreamType strType = ClipStreamType.Video; strType <= ClipStreamType.PG; strType++)
+				for(ClipStreamType strType = ClipStreamType.Video; strType <= ClipStreamType.EndStreamType; strType++)
 				{
 					// 埋め込みStreamの本数
 					int infoStrNum = info.GetStreamNum(strType);

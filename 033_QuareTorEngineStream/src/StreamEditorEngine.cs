@@ -295,6 +295,9 @@ namespace QuareTor.Engine.Stream
 					case ObjectType.Video:
 					case ObjectType.VideoS:
 					case ObjectType.Audio:
+					case ObjectType.PG:
+					case ObjectType.IG:
+					case ObjectType.TextST:
 					case ObjectType.Title:
 					case ObjectType.AvComposition:
 						// Only base assets referenced by a clip need a check. Unreferenced assets

@@ -299,12 +299,13 @@ namespace QuareTor.Engine.Data
             int pageIndex=-1;//PageIndex
             int buttonRemoveIndex = -1;	//btn_Remove
 
-            // Playlists, Titles and MovieObjects are dropped from the reference set, so
-            // UpdateAssetRelatedInfo is never asked to update them here.
+            // Playlists, Titles, MovieObjects and clips are dropped from the reference set, so
+            // UpdateAssetRelatedInfo is never asked to update them here (the stream engine has
+            // already taken a removed stream out of its clips).
             foreach (DictionaryEntry refEntry in refObjectList)
             {
                 ObjectType refType = (ObjectType)refEntry.Value;
-                if (ObjectType.PlayList == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType)
+                if (ObjectType.PlayList == refType || ObjectType.Title == refType || ObjectType.MovieObject == refType || ObjectType.ClipInfo == refType)
                 {
                     if (refInfofromSelectedObject.Contains(refEntry.Key) == true)
                     {

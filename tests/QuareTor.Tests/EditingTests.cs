@@ -198,6 +198,38 @@ namespace QuareTor.Tests
             Assert.Equal(1, inFolder);
         }
 
+        // The data window removes a video and a PG that a clip holds: the delete-referenced-object
+        // dialog lists the clip for each, its OK button is clicked, and both go, out of the clip too.
+        [Fact]
+        public void RemovedVideoAndPGAreTakenOutOfTheClipThatHeldThem()
+        {
+            long videoId = 0, pgId = 0, clipId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(m_dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -t 1 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264"), QuareTor.Library.ASBD_API.VideoType.Movie, ref videoId, null));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPGAsset(0, 1920, 1080, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "eng", ref pgId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, pgId));
+            var pm = m_asbd.ProjectManger;
+            var removing = new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
+            QuareTor.Common.Error.AuthAppResult removed;
+            using (new System.Threading.Timer(_ => ClickOk(), null, 300, 300))
+                removed = m_asbd.EventManger.RemoveObject(removing, null, AuthAppUIType.UI_TYPE_TREE_DATA);
+            Assert.True(removed.IsResultSuccess, removed.Code.ToString());
+
+            pm = SaveAndOpen();
+            Assert.Null(pm.GetAsset(videoId, ObjectType.Video));
+            Assert.Null(pm.GetAsset(pgId, ObjectType.PG));
+            var clip = (ClipInfo)pm.GetClipInfo(clipId);
+            Assert.Equal(0, clip.GetStreamNum(ClipStreamType.Video) + clip.GetStreamNum(ClipStreamType.PG));
+        }
+
+        private static void ClickOk()
+        {
+            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                if (form is QuareTor.UI.Common.DeleteReferencedObjectDlg && form.Visible)
+                    form.BeginInvoke(new Action(() => ((System.Windows.Forms.Button)form.Controls["btn_OK"]).PerformClick()));
+        }
+
         private void Paste(object copied, AuthAppUIType copyWindow, IAssetObject target, AuthAppUIType pasteWindow)
         {
             Assert.True(m_asbd.EventManger.ObjectCopy(new ArrayList { copied }, copyWindow).IsResultSuccess);
