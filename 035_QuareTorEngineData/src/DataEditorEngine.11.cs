@@ -246,7 +246,7 @@ namespace QuareTor.Engine.Data
             // dialog; the importer reports progress, polls for cancel and delivers its outcome
             // through the handlers wired above, so they must be attached before Start.
             Thread th = new Thread(new ThreadStart(bdnImport.Import));
-            th.Start();
+            m_prgBar.Shown += delegate { th.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
             m_prgBar.ShowDialog(ACU.MainForm);
             if (m_prgBar != null) {
                 m_prgBar.Dispose();

@@ -354,7 +354,7 @@ namespace QuareTor.Engine.Data
             enc.NoticeResult += new NoticeResultHandler(NoticeResult);
             enc.EnableCancel += new ProgressEnableCancelHandler(m_prgBar.ProgressEnableCancel);
             Thread encodeThread = new Thread(enc.Encode);
-            encodeThread.Start();
+            m_prgBar.Shown += delegate { encodeThread.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
             try
             {
                 // EncodTHREADが終了するのを待つ為に DIALOG表示後に JOIN をかける
