@@ -1,10 +1,3 @@
-//**************************************************************************
-// MuxRemotingService.cs
-// The mux service: runs the mux requests through the mux engine.
-//
-// QuareTor External MuxRemoting
-//**************************************************************************
-
 using System;
 using System.Collections;
 using System.Threading;
@@ -29,11 +22,11 @@ namespace QuareTor.External.MuxRemoting
 		//--------
 		private class MuxRequest : Request
 		{
-			public int clipNum;
-			public ArrayList tsCompletedFiles = new ArrayList();
-			public bool isDoneTS;
-			public bool isDoneDB;
-			public bool isDoneFS;
+			public int ClipNum;
+			public ArrayList TSCompletedFiles = new ArrayList();
+			public bool IsDoneTS;
+			public bool IsDoneDB;
+			public bool IsDoneFS;
 		}
 		//--------
 		#endregion
@@ -70,8 +63,8 @@ namespace QuareTor.External.MuxRemoting
 		public Guid Enqueue( MuxEnqueueStruct request )
 		{
 			MuxRequest muxRequest = new MuxRequest();
-			muxRequest.path = request.Request;
-			muxRequest.clipNum = request.ClipNum;
+			muxRequest.Path = request.Request;
+			muxRequest.ClipNum = request.ClipNum;
 			return Accept( muxRequest );
 		}
 		//--------
@@ -83,7 +76,7 @@ namespace QuareTor.External.MuxRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				return ( request == null ) ? MuxRequestStatus.None : request.status;
+				return ( request == null ) ? MuxRequestStatus.None : request.Status;
 			}
 		}
 		//--------
@@ -109,10 +102,10 @@ namespace QuareTor.External.MuxRemoting
 				{
 					return null;
 				}
-				return new MuxRequestInfo( r.guid, r.path, r.status, r.acceptTime, r.startTime, r.endTime,
-					( MuxStatusCode )r.lastStatusCode, r.lastStatusString, r.stageName, r.stageProgress, r.totalProgress,
-					( string[] )r.tsCompletedFiles.ToArray( typeof( string ) ), r.isDoneTS, r.isDoneDB, r.isDoneFS,
-					r.clipNum, new ArrayList() );
+				return new MuxRequestInfo( r.Guid, r.Path, r.Status, r.AcceptTime, r.StartTime, r.EndTime,
+					( MuxStatusCode )r.LastStatusCode, r.LastStatusString, r.StageName, r.StageProgress, r.TotalProgress,
+					( string[] )r.TSCompletedFiles.ToArray( typeof( string ) ), r.IsDoneTS, r.IsDoneDB, r.IsDoneFS,
+					r.ClipNum, new ArrayList() );
 			}
 		}
 		//--------
@@ -136,7 +129,7 @@ namespace QuareTor.External.MuxRemoting
 			m_eventEndMessageReceived.Reset();
 			Interop plugin = new Interop();
 			Stage( r, "Starting the mux engine", 0 );
-			MuxStatusCode statusCode = plugin.Start( r.path, new Ctrl.CallBackFunc( MuxCallBackProc ),
+			MuxStatusCode statusCode = plugin.Start( r.Path, new Ctrl.CallBackFunc( MuxCallBackProc ),
 				Ctrl.MuxEvent.MP_EventSourceData | Ctrl.MuxEvent.MP_EventESProgress | Ctrl.MuxEvent.MP_EventMPToolStatus |
 				Ctrl.MuxEvent.MP_EventCmdStatus | Ctrl.MuxEvent.MP_EventErrorCode | Ctrl.MuxEvent.MP_EventMonitoring |
 				Ctrl.MuxEvent.MP_EventBDCompPath | Ctrl.MuxEvent.MP_EventOutPathInfo | Ctrl.MuxEvent.MP_EventPacketSize );
@@ -154,16 +147,16 @@ namespace QuareTor.External.MuxRemoting
 					return;
 				}
 			}
-			if( r.lastStatusCode == ( int )MuxStatusCode.Process_Finish_OK )
+			if( r.LastStatusCode == ( int )MuxStatusCode.Process_Finish_OK )
 			{
 				// A step the request asks for has content in the request (FS_process: true).
 				XmlDocument project = new XmlDocument();
-				project.Load( r.path );
+				project.Load( r.Path );
 				lock( m_requests )
 				{
-					r.isDoneTS = Text( project, "TS_process" ) != "";
-					r.isDoneDB = Text( project, "DB_process" ) != "";
-					r.isDoneFS = Text( project, "FS_process" ) == "true";
+					r.IsDoneTS = Text( project, "TS_process" ) != "";
+					r.IsDoneDB = Text( project, "DB_process" ) != "";
+					r.IsDoneFS = Text( project, "FS_process" ) == "true";
 				}
 			}
 		}
@@ -181,12 +174,12 @@ namespace QuareTor.External.MuxRemoting
 			{
 				if( statusMsg.Perc >= 0 )
 				{
-					r.stageName = statusMsg.pMsgStr;
-					r.stageProgress = r.totalProgress = statusMsg.Perc;
+					r.StageName = statusMsg.pMsgStr;
+					r.StageProgress = r.TotalProgress = statusMsg.Perc;
 				}
 				if( statusMsg.StatusNum == MuxStatusCode.Status_08_MPEG_TS && statusMsg.Perc == -1 )
 				{
-					r.tsCompletedFiles.Add( statusMsg.pFileName );
+					r.TSCompletedFiles.Add( statusMsg.pFileName );
 				}
 			}
 			if( statusMsg.MsgType == Ctrl.MessageType.QUESTION || statusMsg.MsgType == Ctrl.MessageType.ERROR )

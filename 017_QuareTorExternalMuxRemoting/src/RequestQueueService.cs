@@ -1,10 +1,3 @@
-//**************************************************************************
-// RequestQueueService.cs
-// The request queue of the mux service and of the disc-writing service (046).
-//
-// QuareTor External MuxRemoting
-//**************************************************************************
-
 using System;
 using System.Collections;
 using System.Text;
@@ -28,19 +21,19 @@ namespace QuareTor.External.MuxRemoting
 		/// </summary>
 		protected class Request
 		{
-			public Guid guid = Guid.NewGuid();
-			public string path;
-			public MuxRequestStatus status = MuxRequestStatus.WaitingToProcess;
-			public DateTime acceptTime = DateTime.UtcNow;
-			public DateTime startTime = DateTime.MinValue;
-			public DateTime endTime = DateTime.MinValue;
-			public int lastStatusCode;
-			public string lastStatusString = "";
-			public string stageName = "Waiting";
-			public float stageProgress;
-			public float totalProgress;
-			public bool cancelRequested;
-			public StringBuilder log = new StringBuilder();
+			public Guid Guid = Guid.NewGuid();
+			public string Path;
+			public MuxRequestStatus Status = MuxRequestStatus.WaitingToProcess;
+			public DateTime AcceptTime = DateTime.UtcNow;
+			public DateTime StartTime = DateTime.MinValue;
+			public DateTime EndTime = DateTime.MinValue;
+			public int LastStatusCode;
+			public string LastStatusString = "";
+			public string StageName = "Waiting";
+			public float StageProgress;
+			public float TotalProgress;
+			public bool CancelRequested;
+			public StringBuilder Log = new StringBuilder();
 		}
 		//--------
 		#endregion
@@ -104,7 +97,7 @@ namespace QuareTor.External.MuxRemoting
 				int count = 0;
 				foreach( Request request in m_waiting )
 				{
-					if( request.status == MuxRequestStatus.WaitingToProcess )
+					if( request.Status == MuxRequestStatus.WaitingToProcess )
 					{
 						count++;
 					}
@@ -121,15 +114,15 @@ namespace QuareTor.External.MuxRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				if( request == null || ( request.status & MuxRequestStatus.EndFlag ) != 0 )
+				if( request == null || ( request.Status & MuxRequestStatus.EndFlag ) != 0 )
 				{
 					return false;
 				}
-				request.cancelRequested = true;
-				if( request.status == MuxRequestStatus.WaitingToProcess )
+				request.CancelRequested = true;
+				if( request.Status == MuxRequestStatus.WaitingToProcess )
 				{
-					request.status = MuxRequestStatus.Canceled;
-					request.endTime = DateTime.UtcNow;
+					request.Status = MuxRequestStatus.Canceled;
+					request.EndTime = DateTime.UtcNow;
 				}
 				Monitor.PulseAll( m_requests );
 				return true;
@@ -189,11 +182,11 @@ namespace QuareTor.External.MuxRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				if( request == null || startPosition >= request.log.Length )
+				if( request == null || startPosition >= request.Log.Length )
 				{
 					return "";
 				}
-				return request.log.ToString( startPosition, request.log.Length - startPosition );
+				return request.Log.ToString( startPosition, request.Log.Length - startPosition );
 			}
 		}
 		//--------
@@ -215,11 +208,11 @@ namespace QuareTor.External.MuxRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				if( request == null || ( request.status & MuxRequestStatus.EndFlag ) == 0 )
+				if( request == null || ( request.Status & MuxRequestStatus.EndFlag ) == 0 )
 				{
 					return false;
 				}
-				request.status |= MuxRequestStatus.ConfirmedFlag;
+				request.Status |= MuxRequestStatus.ConfirmedFlag;
 				return true;
 			}
 		}
@@ -251,12 +244,12 @@ namespace QuareTor.External.MuxRemoting
 		{
 			lock( m_requests )
 			{
-				m_requests[request.guid] = request;
+				m_requests[request.Guid] = request;
 				m_waiting.Enqueue( request );
-				request.log.Append( "Accepted: " + request.path + "\r\n" );
+				request.Log.Append( "Accepted: " + request.Path + "\r\n" );
 				Monitor.PulseAll( m_requests );
 			}
-			return request.guid;
+			return request.Guid;
 		}
 		//--------
 		/// <summary>
@@ -266,12 +259,12 @@ namespace QuareTor.External.MuxRemoting
 		{
 			lock( m_requests )
 			{
-				if( request.stageName != name )
+				if( request.StageName != name )
 				{
-					request.log.Append( name + "\r\n" );
+					request.Log.Append( name + "\r\n" );
 				}
-				request.stageName = name;
-				request.stageProgress = progress;
+				request.StageName = name;
+				request.StageProgress = progress;
 			}
 		}
 		//--------
@@ -282,9 +275,9 @@ namespace QuareTor.External.MuxRemoting
 		{
 			lock( m_requests )
 			{
-				request.lastStatusCode = code;
-				request.lastStatusString = text;
-				request.log.Append( code + ": " + text + "\r\n" );
+				request.LastStatusCode = code;
+				request.LastStatusString = text;
+				request.Log.Append( code + ": " + text + "\r\n" );
 			}
 		}
 		//--------
@@ -295,11 +288,11 @@ namespace QuareTor.External.MuxRemoting
 		{
 			lock( m_requests )
 			{
-				while( request.status == MuxRequestStatus.Paused && !request.cancelRequested )
+				while( request.Status == MuxRequestStatus.Paused && !request.CancelRequested )
 				{
 					Monitor.Wait( m_requests );
 				}
-				return request.cancelRequested;
+				return request.CancelRequested;
 			}
 		}
 		//--------
@@ -308,11 +301,11 @@ namespace QuareTor.External.MuxRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				if( request == null || request.status != from )
+				if( request == null || request.Status != from )
 				{
 					return false;
 				}
-				request.status = to;
+				request.Status = to;
 				Monitor.PulseAll( m_requests );
 				return true;
 			}
@@ -334,12 +327,12 @@ namespace QuareTor.External.MuxRemoting
 					}
 					request = ( Request )m_waiting.Dequeue();
 					// a request canceled while it waited is not run
-					if( request.status != MuxRequestStatus.WaitingToProcess )
+					if( request.Status != MuxRequestStatus.WaitingToProcess )
 					{
 						continue;
 					}
-					request.status = MuxRequestStatus.Processing;
-					request.startTime = DateTime.UtcNow;
+					request.Status = MuxRequestStatus.Processing;
+					request.StartTime = DateTime.UtcNow;
 					m_current = request;
 				}
 				try
@@ -352,11 +345,11 @@ namespace QuareTor.External.MuxRemoting
 				}
 				lock( m_requests )
 				{
-					request.status = request.cancelRequested ? MuxRequestStatus.Canceled : MuxRequestStatus.Processed;
-					request.endTime = DateTime.UtcNow;
-					request.totalProgress = 1;
-					request.stageName = ( request.cancelRequested ? "Canceled: " : "Processed: " ) + request.lastStatusString;
-					request.log.Append( request.stageName + "\r\n" );
+					request.Status = request.CancelRequested ? MuxRequestStatus.Canceled : MuxRequestStatus.Processed;
+					request.EndTime = DateTime.UtcNow;
+					request.TotalProgress = 1;
+					request.StageName = ( request.CancelRequested ? "Canceled: " : "Processed: " ) + request.LastStatusString;
+					request.Log.Append( request.StageName + "\r\n" );
 					m_current = null;
 				}
 			}

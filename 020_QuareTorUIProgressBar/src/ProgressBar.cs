@@ -397,6 +397,7 @@ namespace QuareTor.UI.ProgressBar
 	public class ProgressProc
 	{
 		ProgressBar					m_prgBar = null; // プログレスバー
+		Thread						m_thread = null;
 		QuareTor.Common.Error.AuthAppResult	m_Result = null;
 
 		public ProgressProc()
@@ -423,12 +424,12 @@ namespace QuareTor.UI.ProgressBar
 					m_prgBar.SetDialogResult(DialogResult.None);
 					m_prgBar.label1.Text		= abstAsset.FilePath;
 
-					Thread		thread			= null;
+					m_thread			= null;
                     // 拡張PluginVideoMPEG4AVCでしか設定しない為下記IF内限定
                     if ( abstAsset.CodingType == CodingType.Video_MPEG4AVC )
 					{
 						VideoMPEG4AVC videoMPEG4AVC	= (VideoMPEG4AVC)abstAsset;
-						thread			= new Thread(new ThreadStart(videoMPEG4AVC.ReadFile));
+						m_thread		= new Thread(new ThreadStart(videoMPEG4AVC.ReadFile));
                         videoMPEG4AVC.ReadFileProgress  += new ReadFileProgressHandler(UpdateProgress);
                         // Cancel is polled: the reader asks IsCancel rather than being stopped, so
                         // it must check often for Cancel to take effect.
@@ -439,7 +440,7 @@ namespace QuareTor.UI.ProgressBar
 
 					// Only the MPEG4 AVC asset type gets a reader thread; every other coding type
 					// returns Error without showing the dialog.
-					if (thread == null)
+					if (m_thread == null)
 					{
 						m_Result.Code	= QuareTor.Common.Error.AuthAppResultCode.Error;
 						return m_Result;
@@ -447,7 +448,7 @@ namespace QuareTor.UI.ProgressBar
 
 					// The worker starts once the dialog is shown: a worker that ended before the
 					// dialog's handle existed could not close it (Invoke throws there).
-					m_prgBar.Shown += delegate { thread.Start(); };
+					m_prgBar.Shown += new System.EventHandler(this.m_prgBar_Shown);
 					// プログレスバー表示
 					m_prgBar.ShowDialog(QuareTor.UI.Common.ACU.MainForm);
 
@@ -457,10 +458,10 @@ namespace QuareTor.UI.ProgressBar
 					}
 					// Join only when the worker reports Running; a worker blocked inside Invoke or
 					// sleeping reports another state and is not waited for.
-					if (thread.ThreadState == ThreadState.Running)
-						thread.Join();
+					if (m_thread.ThreadState == ThreadState.Running)
+						m_thread.Join();
 
-					thread= null;
+					m_thread= null;
 					m_prgBar		= null;
 				}
 				catch
@@ -477,6 +478,14 @@ namespace QuareTor.UI.ProgressBar
 				}
 			}
 			return m_Result;
+		}
+
+		/// <summary>
+		/// プログレスバー表示後に読み込みスレッドを開始する
+		/// </summary>
+		private void m_prgBar_Shown(object sender, System.EventArgs e)
+		{
+			m_thread.Start();
 		}
 
 		/// <summary>

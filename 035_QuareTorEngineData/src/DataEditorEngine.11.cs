@@ -245,8 +245,9 @@ namespace QuareTor.Engine.Data
             // The import runs on a worker thread while ShowDialog below blocks on a modal progress
             // dialog; the importer reports progress, polls for cancel and delivers its outcome
             // through the handlers wired above, so they must be attached before Start.
-            Thread th = new Thread(new ThreadStart(bdnImport.Import));
-            m_prgBar.Shown += delegate { th.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
+            m_workThread = new Thread(new ThreadStart(bdnImport.Import));
+            // starts once the dialog is shown, so no progress report reaches a dialog still being built
+            m_prgBar.Shown += new EventHandler(m_prgBar_Shown);
             m_prgBar.ShowDialog(ACU.MainForm);
             if (m_prgBar != null) {
                 m_prgBar.Dispose();
@@ -255,8 +256,8 @@ namespace QuareTor.Engine.Data
 
             // The dialog can close before the worker finishes, so wait for it before reading
             // m_result or the importer's outputs.
-            if (th.ThreadState == ThreadState.Running) {
-                th.Join();
+            if (m_workThread.ThreadState == ThreadState.Running) {
+                m_workThread.Join();
             }
 
             // m_result is set through the NoticeResult handler, not by this method; the out values
@@ -267,7 +268,7 @@ namespace QuareTor.Engine.Data
                 parentFolder = bdnImport.ParentFolder;
             }
 
-            th = null;
+            m_workThread = null;
             bdnImport = null;
 
             return m_result;

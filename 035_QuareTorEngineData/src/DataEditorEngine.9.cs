@@ -353,8 +353,9 @@ namespace QuareTor.Engine.Data
             enc.InquireCancel += new QuareTor.UI.ProgressBar.InquireCancelHandler(m_prgBar.IsCancel);
             enc.NoticeResult += new NoticeResultHandler(NoticeResult);
             enc.EnableCancel += new ProgressEnableCancelHandler(m_prgBar.ProgressEnableCancel);
-            Thread encodeThread = new Thread(enc.Encode);
-            m_prgBar.Shown += delegate { encodeThread.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
+            m_workThread = new Thread(enc.Encode);
+            // starts once the dialog is shown, so no progress report reaches a dialog still being built
+            m_prgBar.Shown += new EventHandler(m_prgBar_Shown);
             try
             {
                 // EncodTHREADが終了するのを待つ為に DIALOG表示後に JOIN をかける
@@ -368,9 +369,9 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (encodeThread.ThreadState == ThreadState.Running)
-                encodeThread.Join();
-            encodeThread = null;
+            if (m_workThread.ThreadState == ThreadState.Running)
+                m_workThread.Join();
+            m_workThread = null;
             enc.Dispose();
             enc = null;
             if (m_result.IsResultSuccess == false)
@@ -728,6 +729,14 @@ namespace QuareTor.Engine.Data
             }
             else
                 m_prgBar.Close();
+        }
+
+        /// <summary>
+        /// プログレスバー表示後に m_workThread を開始する
+        /// </summary>
+        private void m_prgBar_Shown(object sender, EventArgs e)
+        {
+            m_workThread.Start();
         }
 
         #endregion

@@ -21,6 +21,7 @@ namespace QuareTor.Engine.Data
     {
         private AuthAppResult m_result;
         private QuareTor.UI.ProgressBar.ProgressBar m_prgBar;
+        private System.Threading.Thread m_workThread;
 
         // 単体テストのために、追加
         private DataEditorEngine.ReplacedObjectInfo m_replacedObjectInfo;

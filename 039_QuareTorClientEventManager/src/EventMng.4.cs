@@ -393,7 +393,7 @@ namespace QuareTor.Client.EventManager
 				SendBCEvent(BC_CODE.OBJECT_UPDATED, objectInfo.ObjectType, objectInfo.ID, uiType, bcEventParams);
 				// A STILL object is never changed by encoding, so the list of other changed assets
 				// is sent only for other types.
-				if(objectInfo.ObjectType != ObjectType.StillImage)
+				if(objectInfo.ObjectType != ObjectType.STILL)
 				{
 					// エンコードで、STILLは変わることはない
 					SendBCEvent(BC_CODE.OBJECT_UPDATED, bcInfoList, uiType);

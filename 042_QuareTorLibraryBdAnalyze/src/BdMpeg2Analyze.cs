@@ -36,6 +36,7 @@ namespace QuareTor.Library.BdAnalyze
         /// </summary>
         AuthAppResult m_result = new AuthAppResult(AuthAppResultCode.Success);
         ProgressBar m_prgBar = null;
+        System.Threading.Thread m_thread = null;
         VideoMPEG2 m_VideoMpeg2Class = null;
 
         /**
@@ -132,8 +133,9 @@ namespace QuareTor.Library.BdAnalyze
                 // The analysis runs on a separate thread so that the modal dialog below can pump
                 // messages; its outcome arrives only through NoticeResult, which writes m_result
                 // from that thread.
-                System.Threading.Thread t = new System.Threading.Thread(new System.Threading.ThreadStart(muiAnalyze.Mpeg2MuiAnalyze));
-                m_prgBar.Shown += delegate { t.Start(); }; // starts once the dialog is shown, so no progress report reaches a dialog still being built
+                m_thread = new System.Threading.Thread(new System.Threading.ThreadStart(muiAnalyze.Mpeg2MuiAnalyze));
+                // starts once the dialog is shown, so no progress report reaches a dialog still being built
+                m_prgBar.Shown += new EventHandler(m_prgBar_Shown);
 
                 // ShowDialog blocks until NoticeResult closes the dialog or the user cancels it,
                 // so m_result is read only after the worker has reported or the dialog is gone.
@@ -625,6 +627,16 @@ namespace QuareTor.Library.BdAnalyze
                 return;
             }
             m_prgBar.Close();
+        }
+
+        /**
+         * <summary>
+         * 進捗ダイアログの表示後に解析スレッドを開始する。
+         * </summary>
+         */
+        private void m_prgBar_Shown(object sender, EventArgs e)
+        {
+            m_thread.Start();
         }
 
 

@@ -1,10 +1,3 @@
-//**************************************************************************
-// DWRemotingService.cs
-// The disc-writing service: runs the disc-writing requests through the IG and DW components.
-//
-// QuareTor External DWRemoting
-//**************************************************************************
-
 using System;
 using System.Collections;
 using System.Threading;
@@ -30,13 +23,13 @@ namespace QuareTor.External.DWRemoting
 		//--------
 		private class DWRequest : Request
 		{
-			public bool isDoneBDCMF;
-			public bool isDoneCONTROL;
-			public bool isDonePIC;
-			public bool isDoneDownload;
-			public bool isDoneVerify;
-			public int steps;
-			public int stepsDone;
+			public bool IsDoneBDCMF;
+			public bool IsDoneCONTROL;
+			public bool IsDonePIC;
+			public bool IsDoneDownload;
+			public bool IsDoneVerify;
+			public int Steps;
+			public int StepsDone;
 		}
 		//--------
 		#endregion
@@ -63,7 +56,7 @@ namespace QuareTor.External.DWRemoting
 		public Guid Enqueue( string request )
 		{
 			DWRequest dwRequest = new DWRequest();
-			dwRequest.path = request;
+			dwRequest.Path = request;
 			return Accept( dwRequest );
 		}
 		//--------
@@ -75,7 +68,7 @@ namespace QuareTor.External.DWRemoting
 			lock( m_requests )
 			{
 				Request request = ( Request )m_requests[guid];
-				return ( request == null ) ? DWRequestStatus.None : ( DWRequestStatus )request.status;
+				return ( request == null ) ? DWRequestStatus.None : ( DWRequestStatus )request.Status;
 			}
 		}
 		//--------
@@ -101,9 +94,9 @@ namespace QuareTor.External.DWRemoting
 				{
 					return null;
 				}
-				return new DWRequestInfo( r.guid, r.path, ( DWRequestStatus )r.status, r.acceptTime, r.startTime, r.endTime,
-					r.lastStatusCode, r.lastStatusString, r.stageName, r.stageProgress, r.totalProgress,
-					r.isDoneBDCMF, r.isDoneCONTROL, r.isDonePIC, r.isDoneDownload, r.isDoneVerify );
+				return new DWRequestInfo( r.Guid, r.Path, ( DWRequestStatus )r.Status, r.AcceptTime, r.StartTime, r.EndTime,
+					r.LastStatusCode, r.LastStatusString, r.StageName, r.StageProgress, r.TotalProgress,
+					r.IsDoneBDCMF, r.IsDoneCONTROL, r.IsDonePIC, r.IsDoneDownload, r.IsDoneVerify );
 			}
 		}
 		//--------
@@ -125,7 +118,7 @@ namespace QuareTor.External.DWRemoting
 		{
 			DWRequest r = ( DWRequest )request;
 			XmlDocument dl = new XmlDocument();
-			dl.Load( r.path );
+			dl.Load( r.Path );
 			string[] paths = { Text( dl, "IGDescriptorFile" ), Text( dl, "DWDescriptorFile" ), Text( dl, "BDCMFFile" ) };
 			XmlDocument ig = new XmlDocument();
 			ig.Load( paths[0] );
@@ -161,7 +154,7 @@ namespace QuareTor.External.DWRemoting
 				igSteps.Add( "BDCMF" );
 				dwSteps.Add( "BDCMF" );
 			}
-			r.steps = igSteps.Count + dwSteps.Count;
+			r.Steps = igSteps.Count + dwSteps.Count;
 
 			Report( r, ( int )StatusCode.DWNLDR_SN_S_PROC_IG, "IG" );
 			CIGComp igComp = new CIGComp();
@@ -252,14 +245,14 @@ namespace QuareTor.External.DWRemoting
 			}
 			lock( m_requests )
 			{
-				r.totalProgress = ++r.stepsDone / ( float )r.steps;
+				r.TotalProgress = ++r.StepsDone / ( float )r.Steps;
 				switch( stage )
 				{
-					case "IG: UCD":		r.isDonePIC = true; break;
-					case "IG: CONTROL":	r.isDoneCONTROL = true; break;
-					case "DW: copy":	r.isDoneDownload = true; break;
-					case "DW: verify":	r.isDoneVerify = true; break;
-					case "DW: BDCMF":	r.isDoneBDCMF = true; break;
+					case "IG: UCD":		r.IsDonePIC = true; break;
+					case "IG: CONTROL":	r.IsDoneCONTROL = true; break;
+					case "DW: copy":	r.IsDoneDownload = true; break;
+					case "DW: verify":	r.IsDoneVerify = true; break;
+					case "DW: BDCMF":	r.IsDoneBDCMF = true; break;
 				}
 			}
 			return !IsCanceled( r );

@@ -254,8 +254,8 @@ namespace QuareTor.Common
       , ASoftLimiterESM
       // A single navigation command; only the ASBD API (019) names it.
       , NaviCmd
-      // The kind the event manager's (039) file replace names beside the icons; no kind above
-      // means the same.
+      // The kind the event manager's (039) file replace names beside the icons, and its encode
+      // of one asset; no kind above means the same.
       , STILL
     }
 }

@@ -1,11 +1,3 @@
-//**************************************************************************
-// RemotingServer.cs
-// The publishing of a remoting service (the mux and disc-writing servers) and
-// the check that a server takes connections (the mux and DL controllers).
-//
-// QuareTor Common
-//**************************************************************************
-
 using System;
 using System.Collections;
 using System.Net.Sockets;
@@ -22,17 +14,13 @@ namespace QuareTor.Common
 	/// </summary>
 	public sealed class RemotingServer
 	{
-		//--------
 		#region constructors
-		//--------
 		private RemotingServer()
 		{
 		}
-		//--------
 		#endregion
-		//--------
+
 		#region service method
-		//--------
 		/// <summary>
 		/// Publishes service as tcp://this machine:port/path on a TCP channel (client and server)
 		/// and answers the channel, which the caller unregisters to free the port.
@@ -47,7 +35,7 @@ namespace QuareTor.Common
 			RemotingServices.Marshal( service, path, type );
 			return channel;
 		}
-		//--------
+
 		/// <summary>
 		/// A server program's start: publishes service and serves until the process is ended.
 		/// </summary>
@@ -57,7 +45,7 @@ namespace QuareTor.Common
 			Console.WriteLine( "{0}: serving tcp://localhost:{1}/{2}", service.GetType().Name, port, path );
 			Thread.Sleep( Timeout.Infinite );
 		}
-		//--------
+
 		/// <summary>
 		/// Whether a server is taking connections on port of the named machine.
 		/// </summary>
@@ -75,8 +63,6 @@ namespace QuareTor.Common
 				return false;
 			}
 		}
-		//--------
 		#endregion
-		//--------
 	}
 }

@@ -287,6 +287,7 @@ namespace QuareTor.Tests
         {
             var tickler = new Tickler();
             Assert.Equal(ASBD_Error.Error, Returns(() => write(tickler)));
+            lock (tickler.Messages) Assert.NotEmpty(tickler.Messages);
         }
 
         private static ASBD_Error Returns(Func<ASBD_Error> call)
