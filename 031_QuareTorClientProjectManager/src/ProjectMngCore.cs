@@ -1078,14 +1078,7 @@ namespace QuareTor.Client.ProjectManager
                     {
                         ((VideoAsset)assetClass).VideoType = (VideoType)param;
                     }
-                    if (filePath != null && assetClass is VideoMPEG4AVC)
-                    {
-                        // An AVC video is read as the import reads it: through the progress
-                        // dialog, which handles the reader's progress, cancel and result events.
-                        AbstractAsset avc = (AbstractAsset)assetClass;
-                        ret = new QuareTor.UI.ProgressBar.ProgressProc().ReadFileProgressProc(ref avc);
-                    }
-                    else if (filePath != null)
+                    if (filePath != null)
                     {
                         // Reading the file decides the result; when it fails, the new ID is not
                         // returned here and the caller holds an asset with that ID.

@@ -48,7 +48,15 @@ namespace QuareTor.Engine.Data
             //------------------------------------------
             // 置き換えるファイルからアセットを作成
             //------------------------------------------
-            if (ObjectType.Video == objectType)
+            if (ObjectType.Video == objectType && CodingType.Video_MPEG4AVC == codingType)
+            {
+                // An AVC video is read as the import reads it: through the progress dialog, which
+                // handles the reader's progress, cancel and result events.
+                AbstractAsset avc = new VideoMPEG4AVC(id, "dummy", false, filePath);
+                newAsset = avc;
+                result = new QuareTor.UI.ProgressBar.ProgressProc().ReadFileProgressProc(ref avc);
+            }
+            else if (ObjectType.Video == objectType)
             {
                 result = projectManager.NewVideoAsset(objectType, codingType, false, filePath, VideoType.VideoType_Unknown, ref newAsset);
             }
@@ -76,15 +84,24 @@ namespace QuareTor.Engine.Data
             // 置き換え前と後が同じ種類かを判定
             //------------------------------------------
             // The replace flag makes the checks accept differences that only the objects
-            // referring to the asset have to follow; they then set IsReferenced.
+            // referring to the asset have to follow; they then set IsReferenced. The asset is
+            // affected when objects refer to it.
             m_replacedObjectInfo = new ReplacedObjectInfo(true, false);
             bool isUpdate = IsObjectUpdate(oldAsset, newAsset);
-            isAffected = m_replacedObjectInfo.IsReferenced;
+            isAffected = m_replacedObjectInfo.IsReferenced && projectManager.IsAssetReferenced(id);
             m_replacedObjectInfo = new ReplacedObjectInfo(false, false);
             if (!isUpdate)
             {
                 result.Code = AuthAppResultCode.DataEngine_ReplaceDifferentValue;
                 return result;
+            }
+
+            // The new file's time and size, and with isRename its name, are set as the import sets
+            // them; the parent set there is then taken from the old asset below.
+            result = AddActualParamSet(newAsset, oldAbsAsset.ParentFolderID, filePath, null, isRename);
+            if (!result.IsResultSuccess)
+            {
+                return WrapErrMsgOutPut(AuthAppResultCode.Error, DataEngineErrMsg.ApplicationError);
             }
 
             //------------------------------------------
@@ -98,6 +115,11 @@ namespace QuareTor.Engine.Data
             if (!isRename)
             {
                 newAbsAsset.Name = oldAbsAsset.Name;
+            }
+            // An audio keeps the language given to it (a new one takes the project's).
+            if (newAsset is AudioAsset)
+            {
+                ((AudioAsset)newAsset).LanguageCode = ((AudioAsset)oldAsset).LanguageCode;
             }
 
             //------------------------------------------

@@ -120,27 +120,33 @@ namespace QuareTor.Tests
         }
 
         // EventMng.ReplaceAssetFile gives an AVC video (read with the progress dialog, as the import
-        // reads it) and an AC-3 audio of a clip, and a still image, the new file; the saved project
-        // names each new file with its properties.
+        // reads it) and an AC-3 audio of a clip, a WAV audio that no clip uses, and a still image,
+        // the new file; the saved project names each new file with its properties, and the WAV
+        // keeps its language. A missing file answers FileNotFound at once.
         [Fact]
         public void ReplacingAnAssetsFileGivesTheAssetTheNewFilesProperties()
         {
             var asbd = NewProject(out string dir);
             const string Avc = "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264 -t ";
             const string Ac3 = "-f lavfi -i sine=r=48000 -t 0.5 -ac 2 -c:a ac3 -b:a ";
-            long video = 0, audio = 0, still = 0, clip = 0;
+            const string Wav = "-f lavfi -i sine=r=48000 -ac 2 -c:a pcm_s16le -t ";
+            long video = 0, audio = 0, wav = 0, still = 0, clip = 0;
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, Make(dir, "v1.264", Avc + "1"), VideoType.Movie, ref video, null));
             Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "a1.ac3", Ac3 + "192k"), ref audio));
+            Assert.Equal(ASBD_Error.Success, Import(asbd, Make(dir, "w1.wav", Wav + "0.5"), ref wav));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_SetLanguageCode(wav, "jpn"));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, audio));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_AddAsset(0, TestProject.WritePalettePng(Path.Combine(dir, "p1.png"), 64, 20, System.Drawing.Color.Red), ref still));
             string[] files = { Make(dir, "v2.264", Avc + "2") + ".ves", Make(dir, "a2.ac3", Ac3 + "384k") + ".ves",
-                TestProject.WritePalettePng(Path.Combine(dir, "p2.png"), 128, 40, System.Drawing.Color.Blue) };
-            long[] ids = { video, audio, still };
-            for (int i = 0; i < 3; i++)
+                Make(dir, "w2.wav", Wav + "1") + ".ves", TestProject.WritePalettePng(Path.Combine(dir, "p2.png"), 128, 40, System.Drawing.Color.Blue) };
+            long[] ids = { video, audio, wav, still };
+            Assert.Equal(QuareTor.Common.Error.AuthAppResultCode.FileNotFound,
+                asbd.EventManger.ReplaceAssetFile(video, Path.Combine(dir, "none.ves"), AuthAppUIType.UI_TYPE_TREE_DATA).Code);
+            for (int i = 0; i < 4; i++)
             {
-                if (i < 2)
+                if (i < 3)
                     Assert.True(new MUIControl().CreateMUI(files[i].Replace(".ves", ""), null).IsResultSuccess);
                 Assert.True(asbd.EventManger.ReplaceAssetFile(ids[i], files[i], AuthAppUIType.UI_TYPE_TREE_DATA).IsResultSuccess, files[i]);
             }
@@ -148,11 +154,14 @@ namespace QuareTor.Tests
             asbd.ASBD_Quit();
 
             XElement saved = XElement.Load(Path.Combine(dir, "Disc"));
-            XElement v = saved.Descendants("Video").Single(), a = saved.Descendants("Audio").Single(), p = saved.Descendants("StillImage").Single();
-            Assert.Equal(files, new[] { v, a, p }.Select(e => (string)e.Element("FilePath")));
+            XElement v = saved.Descendants("Video").Single(), p = saved.Descendants("StillImage").Single();
+            XElement[] a = saved.Descendants("Audio").ToArray();
+            Assert.Equal(files, new[] { v, a[0], a[1], p }.Select(e => (string)e.Element("FilePath")));
             Assert.Equal("48", (string)v.Element("NumOfFrames"));
-            Assert.Equal("384000", (string)a.Element("BitRate"));
+            Assert.Equal("384000", (string)a[0].Element("BitRate"));
+            Assert.Equal("jpn", (string)a[1].Element("LanguageCode"));
             Assert.Equal("128", (string)p.Element("ImageWidth"));
+            Assert.Equal(new FileInfo(files[3]).Length, (long)p.Element("FileSize"));
             Directory.Delete(dir, true);
         }
 

@@ -913,11 +913,12 @@ namespace QuareTor.Objects.Asset
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
-            // A missing file returns without raising ReadFileResult; the result object is never
-            // used.
+            // A missing file is reported through ReadFileResult too, which closes the read's
+            // progress dialog.
             if (false == File.Exists(this.FilePath))
             {
                 result.Code = AuthAppResultCode.FileNotFound;
+                ReadFileResult(result);
                 return ;
             }
 
@@ -950,14 +951,18 @@ namespace QuareTor.Objects.Asset
 
            if (VideoType.VideoType_Unknown == vt)
            {
-               return new AuthAppResult(AuthAppResultCode.FileNotFound);
+               result = new AuthAppResult(AuthAppResultCode.FileNotFound);
+               ReadFileResult(result);
+               return result;
            }
 
            VideoType = vt;
 
            if (0 == esFilePathList.Count)
            {
-               return new AuthAppResult(AuthAppResultCode.FileNotFound);
+               result = new AuthAppResult(AuthAppResultCode.FileNotFound);
+               ReadFileResult(result);
+               return result;
            }
 
            EsFilePathList = esFilePathList;
