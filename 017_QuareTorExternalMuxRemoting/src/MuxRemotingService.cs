@@ -73,11 +73,7 @@ namespace QuareTor.External.MuxRemoting
 		/// </summary>
 		public MuxRequestStatus GetRequestStatus( Guid guid )
 		{
-			lock( m_requests )
-			{
-				Request request = ( Request )m_requests[guid];
-				return ( request == null ) ? MuxRequestStatus.None : request.Status;
-			}
+			return StatusOf( guid );
 		}
 		//--------
 		public MuxRequestStatus[] GetRequestStatus( Guid[] guids )

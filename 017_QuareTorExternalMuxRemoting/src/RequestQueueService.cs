@@ -238,6 +238,18 @@ namespace QuareTor.External.MuxRemoting
 		protected abstract void Run( Request request );
 		//--------
 		/// <summary>
+		/// The request's state; None for a request the service does not know.
+		/// </summary>
+		protected MuxRequestStatus StatusOf( Guid guid )
+		{
+			lock( m_requests )
+			{
+				Request request = ( Request )m_requests[guid];
+				return ( request == null ) ? MuxRequestStatus.None : request.Status;
+			}
+		}
+		//--------
+		/// <summary>
 		/// Queues the request for the worker and answers its Guid.
 		/// </summary>
 		protected Guid Accept( Request request )

@@ -65,11 +65,7 @@ namespace QuareTor.External.DWRemoting
 		/// </summary>
 		public DWRequestStatus GetRequestStatus( Guid guid )
 		{
-			lock( m_requests )
-			{
-				Request request = ( Request )m_requests[guid];
-				return ( request == null ) ? DWRequestStatus.None : ( DWRequestStatus )request.Status;
-			}
+			return ( DWRequestStatus )StatusOf( guid );
 		}
 		//--------
 		public DWRequestStatus[] GetRequestStatus( Guid[] guids )
