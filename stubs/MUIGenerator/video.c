@@ -250,7 +250,7 @@ int parse_avc(const uint8_t *p, size_t len, int es, Table *t, ParseResult *r)
     for (size_t s = next_start(p, len, 0), e; s + 3 < len; s = e) {
         int nalType = p[s + 3] & 0x1F, ref = (p[s + 3] >> 5) & 3;
         e = next_start(p, len, s + 3);
-        size_t n = unescape(p + s + 4, e - s - 4, buf, sizeof buf);
+        size_t n = unescape(p + s + 4, e > s + 3 ? e - s - 4 : 0, buf, sizeof buf);
         Bits b = { buf, n, 0 };
         if (!progress(s, len)) goto abort;
         if (nalType == 6 || nalType == 7 || nalType == 8 || nalType == 9 || (nalType >= 14 && nalType <= 18)) {

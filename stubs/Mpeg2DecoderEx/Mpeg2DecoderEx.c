@@ -39,7 +39,7 @@ static int display_index(const uint8_t *p, size_t len, size_t target)
     int n = 0, gop = 0, closed = 0, refs = 0, cap = 64, t = -1, index = 0;
     int *key = malloc(cap * sizeof *key);
     for (size_t i = 0; i + 6 <= len; i++) {
-        if (is_code(p, i, len, 0xB8)) { gop++; closed = (p[i + 7] >> 6) & 1; }
+        if (is_code(p, i, len, 0xB8)) { gop++; closed = i + 8 <= len && (p[i + 7] >> 6) & 1; }
         if (!is_code(p, i, len, 0x00)) continue;
         int type = (p[i + 5] >> 3) & 7, tr = (p[i + 4] << 2) | (p[i + 5] >> 6);
         int dropped = type == 3 && refs < 2 && !closed;
