@@ -24,6 +24,7 @@ namespace QuareTor.UI.ProgressBar
 		private delegate void UpdateProgressDelegate(int percentage);
 		private delegate void UpdateProgressAndStatusDelegate(string status, int percentage);
 		private delegate void ProgressBarClose();
+		private delegate void ProgressEnableCancelDelegate(bool enableDisable);
 
 		private System.Windows.Forms.ProgressBar ultraProgressBar1;
 		private System.Windows.Forms.Button	button1;
@@ -303,7 +304,26 @@ namespace QuareTor.UI.ProgressBar
 
 		public void ProgressEnableCancel(bool enableDisable)
 		{
-			this.button1.Enabled = enableDisable;
+			if (this.IsDisposed)
+			{
+				return;
+			}
+
+			// The worker thread calls this as it calls the updates above, so the button is
+			// changed on the dialog's thread.
+			if (this.InvokeRequired)
+			{
+				try
+				{
+					ProgressEnableCancelDelegate theDelegate = new ProgressEnableCancelDelegate(this.ProgressEnableCancel);
+					this.Invoke(theDelegate, new object[] { enableDisable });
+				}
+				catch {}
+			}
+			else
+			{
+				this.button1.Enabled = enableDisable;
+			}
 		}
 		
 		public bool IsCancel()

@@ -124,5 +124,24 @@ namespace QuareTor.Tests
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
+
+        // The import worker turns the progress dialog's Cancel off before its AP interval dialog
+        // and on after it; the button changes on the dialog's own thread, as the progress does.
+        [Fact]
+        public void TheImportWorkerTurnsTheProgressDialogsCancelOffOnTheDialogsThread()
+        {
+            var bar = new QuareTor.UI.ProgressBar.ProgressBar();
+            var cancel = (System.Windows.Forms.Button)bar.CancelButton;
+            int dialogThread = System.Threading.Thread.CurrentThread.ManagedThreadId, changedOn = 0;
+            cancel.EnabledChanged += (s, e) => changedOn = System.Threading.Thread.CurrentThread.ManagedThreadId;
+            bar.Shown += (s, e) => new System.Threading.Thread(() =>
+            {
+                bar.ProgressEnableCancel(false);
+                bar.BeginInvoke(new System.Action(bar.Close));
+            }).Start();
+            bar.ShowDialog();
+            Assert.False(cancel.Enabled);
+            Assert.Equal(dialogThread, changedOn);
+        }
     }
 }

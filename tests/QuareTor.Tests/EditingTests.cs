@@ -226,11 +226,19 @@ namespace QuareTor.Tests
             Assert.Equal(0, clip.GetStreamNum(ClipStreamType.Video) + clip.GetStreamNum(ClipStreamType.PG));
         }
 
+        // Called from a timer, as TestProject.PressOk: forms that open or close meanwhile are seen
+        // on the next tick.
         private static void ClickOk()
         {
-            foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                if (form is QuareTor.UI.Common.DeleteReferencedObjectDlg && form.Visible)
-                    form.BeginInvoke(new Action(() => ((System.Windows.Forms.Button)form.Controls["btn_OK"]).PerformClick()));
+            try
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form is QuareTor.UI.Common.DeleteReferencedObjectDlg && form.Visible)
+                        form.BeginInvoke(new Action(() => ((System.Windows.Forms.Button)form.Controls["btn_OK"]).PerformClick()));
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         private void Paste(object copied, AuthAppUIType copyWindow, IAssetObject target, AuthAppUIType pasteWindow)
