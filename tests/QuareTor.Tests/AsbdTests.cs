@@ -223,7 +223,7 @@ namespace QuareTor.Tests
         {
             string dir = TestProject.NewDir();
             var asbd = new ASBD();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
             // one still colour: layer 0 stays the larger once the copy-protection files are out of
             // the layout for the write (else the layout check warns and waits for the user's answer)
             long videoId = 0, titleId = 0, titleMOId = 0, clipId = 0, playListId = 0, playItemId = 0, markId = 0, fp = 0, fpMO = 0, tm = 0, tmMO = 0;
@@ -260,7 +260,7 @@ namespace QuareTor.Tests
             // the layer break was asked for that project only; asked for on one without a
             // stream, its second layer holds copy-protection files alone
             asbd.ASBD_Project_Close();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc2"), "Disc2", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc2"));
             names = FileNames(pm, LayoutSequence(pm));
             Assert.Equal(ASBD_Error.Error, Returns(() => asbd.ASBD_Project_WriteVolume(volume, null)));
             AssertLayoutWhole(pm, names, new string[0]);

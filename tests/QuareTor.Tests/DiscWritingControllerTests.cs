@@ -15,7 +15,7 @@ namespace QuareTor.Tests
         internal static ASBD MuxedProject(string dir)
         {
             var asbd = new ASBD();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
             long titleId = 0, titleMOId = 0;
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewTitle(ref titleId, ref titleMOId));
             var mux = new MUXInfo();

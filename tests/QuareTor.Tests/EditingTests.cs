@@ -19,7 +19,7 @@ namespace QuareTor.Tests
 
         public EditingTests()
         {
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_NewProject(Path.Combine(m_dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(m_asbd, Path.Combine(m_dir, "Disc"));
         }
 
         public void Dispose()

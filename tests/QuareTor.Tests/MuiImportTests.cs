@@ -29,7 +29,7 @@ namespace QuareTor.Tests
         {
             dir = TestProject.NewDir();
             var asbd = new ASBD();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
             return asbd;
         }
 

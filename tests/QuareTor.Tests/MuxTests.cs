@@ -18,7 +18,7 @@ namespace QuareTor.Tests
         private static string MuxVolume(string dir)
         {
             var asbd = new ASBD();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
             long titleId = 0, titleMO = 0, fp = 0, fpMO = 0, tm = 0, tmMO = 0;
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewTitle(ref titleId, ref titleMO));
             asbd.ASBD_Project_GetFirstPlayback(ref fp);

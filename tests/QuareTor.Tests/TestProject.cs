@@ -38,8 +38,18 @@ namespace QuareTor.Tests
         {
             path = Path.Combine(dir, "Disc");
             var asbd = new QuareTor.Library.ASBD_API.ASBD();
-            Assert.Equal(QuareTor.Library.ASBD_API.ASBD_Error.Success, asbd.ASBD_NewProject(path, "Disc", "00000001", "00000000000000000000000000000001"));
+            NewProject(asbd, path);
             return asbd;
+        }
+
+        // ASBD_NewProject as a host goes on from it: the event manager saves and locks the new
+        // project on its broadcast thread, and a save or open of that file before it finishes
+        // meets the file still being written or locked.
+        public static void NewProject(QuareTor.Library.ASBD_API.ASBD asbd, string path)
+        {
+            Assert.Equal(QuareTor.Library.ASBD_API.ASBD_Error.Success, asbd.ASBD_NewProject(path, Path.GetFileName(path), "00000001", "00000000000000000000000000000001"));
+            for (int i = 0; i < 250 && asbd.ProjectManger.GetProjectState() == ProjectState.None; i++)
+                System.Threading.Thread.Sleep(20);
         }
 
         // A new asset of the kind, under parentId, added to the project.

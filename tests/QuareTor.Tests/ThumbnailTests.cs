@@ -33,7 +33,7 @@ namespace QuareTor.Tests
         {
             string dir = TestProject.NewDir();
             var asbd = new ASBD();
-            Assert.Equal(ASBD_Error.Success, asbd.ASBD_NewProject(Path.Combine(dir, "Disc"), "Disc", "00000001", "00000000000000000000000000000001"));
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
             long video = 0, clip = 0, playList = 0, playItem = 0, mark = 0, chapter = 0;
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(dir, name, ffmpeg), VideoType.Movie, ref video, null));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
