@@ -215,7 +215,7 @@ namespace QuareTor.Tests
             var pm = m_asbd.ProjectManger;
             var removing = new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
             QuareTor.Common.Error.AuthAppResult removed;
-            using (new System.Threading.Timer(_ => ClickOk(), null, 300, 300))
+            using (new System.Threading.Timer(_ => TestProject.PressOk("Delete Referenced Object Dialog"), null, 300, 300))
                 removed = m_asbd.EventManger.RemoveObject(removing, null, AuthAppUIType.UI_TYPE_TREE_DATA);
             Assert.True(removed.IsResultSuccess, removed.Code.ToString());
 
@@ -224,21 +224,6 @@ namespace QuareTor.Tests
             Assert.Null(pm.GetAsset(pgId, ObjectType.PG));
             var clip = (ClipInfo)pm.GetClipInfo(clipId);
             Assert.Equal(0, clip.GetStreamNum(ClipStreamType.Video) + clip.GetStreamNum(ClipStreamType.PG));
-        }
-
-        // Called from a timer, as TestProject.PressOk: forms that open or close meanwhile are seen
-        // on the next tick.
-        private static void ClickOk()
-        {
-            try
-            {
-                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                    if (form is QuareTor.UI.Common.DeleteReferencedObjectDlg && form.Visible)
-                        form.BeginInvoke(new Action(() => ((System.Windows.Forms.Button)form.Controls["btn_OK"]).PerformClick()));
-            }
-            catch (InvalidOperationException)
-            {
-            }
         }
 
         private void Paste(object copied, AuthAppUIType copyWindow, IAssetObject target, AuthAppUIType pasteWindow)

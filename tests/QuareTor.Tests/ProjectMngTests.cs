@@ -24,8 +24,7 @@ namespace QuareTor.Tests
             var em = new EventMng(pm, null);
             var created = em.NewProject(path, info, AuthAppUIType.BC_UNKNOWN);
             Assert.True(created.IsResultSuccess, "new " + created.Code);
-            for (int i = 0; i < 250 && pm.GetProjectState() == ProjectState.None; i++)
-                System.Threading.Thread.Sleep(20);
+            TestProject.WaitForNewProjectSaved(pm);
             Assert.True(File.Exists(path), "the new project was not saved");
             var fp = (QuareTor.Objects.BD.FirstPlayback)pm.GetFirstPlayback();
             var tm = (QuareTor.Objects.BD.TopMenu)pm.GetTopMenu();

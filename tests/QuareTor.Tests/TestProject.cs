@@ -48,7 +48,13 @@ namespace QuareTor.Tests
         public static void NewProject(QuareTor.Library.ASBD_API.ASBD asbd, string path)
         {
             Assert.Equal(QuareTor.Library.ASBD_API.ASBD_Error.Success, asbd.ASBD_NewProject(path, Path.GetFileName(path), "00000001", "00000000000000000000000000000001"));
-            for (int i = 0; i < 250 && asbd.ProjectManger.GetProjectState() == ProjectState.None; i++)
+            WaitForNewProjectSaved(asbd.ProjectManger);
+        }
+
+        // The new project's save on the broadcast thread has ended once its state leaves None.
+        public static void WaitForNewProjectSaved(ProjectMng pm)
+        {
+            for (int i = 0; i < 250 && pm.GetProjectState() == ProjectState.None; i++)
                 System.Threading.Thread.Sleep(20);
         }
 
@@ -121,9 +127,9 @@ namespace QuareTor.Tests
             png.Write(BigEndian(~crc), 0, 4);
         }
 
-        // As a user pressing OK (the form's accept button, else its OK result) in the open forms
-        // with one of these titles. Called from a timer: forms that open or close meanwhile are
-        // seen on the next tick.
+        // As a user pressing OK (the form's accept button, else its btn_OK, else its OK result) in
+        // the open forms with one of these titles. Called from a timer: forms that open or close
+        // meanwhile are seen on the next tick.
         public static void PressOk(params string[] titles)
         {
             try
@@ -132,8 +138,9 @@ namespace QuareTor.Tests
                     if (form.Visible && System.Array.IndexOf(titles, form.Text) >= 0)
                         form.BeginInvoke(new System.Action(() =>
                         {
-                            if (form.AcceptButton != null)
-                                form.AcceptButton.PerformClick();
+                            var ok = form.AcceptButton ?? form.Controls["btn_OK"] as System.Windows.Forms.IButtonControl;
+                            if (ok != null)
+                                ok.PerformClick();
                             else
                                 form.DialogResult = System.Windows.Forms.DialogResult.OK;
                         }));
