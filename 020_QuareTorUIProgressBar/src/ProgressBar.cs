@@ -13,6 +13,7 @@ namespace QuareTor.UI.ProgressBar
 	public delegate bool InquireCancelHandler();
 	public delegate void ProgressEnableCancelHandler(bool enableDisable);
 	public delegate void NoticeResultHandler(QuareTor.Common.Error.AuthAppResult result);
+	public delegate DialogResult ShowModalDialogHandler(Form dialog, IWin32Window owner);
 	
 	/// <summary>
 	/// Summary description for ProgressBar.
@@ -324,6 +325,18 @@ namespace QuareTor.UI.ProgressBar
 			{
 				this.button1.Enabled = enableDisable;
 			}
+		}
+
+		public DialogResult ShowModalDialog(Form dialog, IWin32Window owner)
+		{
+			// The worker thread shows its dialogs through this, so they run on the dialog's
+			// thread as the updates above do; once this dialog is gone, on the caller's.
+			if (this.InvokeRequired && !this.IsDisposed)
+			{
+				ShowModalDialogHandler theDelegate = new ShowModalDialogHandler(this.ShowModalDialog);
+				return (DialogResult)this.Invoke(theDelegate, new object[] { dialog, owner });
+			}
+			return dialog.ShowDialog(owner);
 		}
 		
 		public bool IsCancel()

@@ -241,10 +241,11 @@ namespace QuareTor.Engine.Data
             bdnImport.InquireCancel += new QuareTor.UI.ProgressBar.InquireCancelHandler(m_prgBar.IsCancel);
             bdnImport.NoticeResult += new QuareTor.UI.ProgressBar.NoticeResultHandler(NoticeResult);
             bdnImport.EnableCancel += new QuareTor.UI.ProgressBar.ProgressEnableCancelHandler(m_prgBar.ProgressEnableCancel);
+            bdnImport.ShowModalDialog += new QuareTor.UI.ProgressBar.ShowModalDialogHandler(m_prgBar.ShowModalDialog);
 
             // The import runs on a worker thread while ShowDialog below blocks on a modal progress
-            // dialog; the importer reports progress, polls for cancel and delivers its outcome
-            // through the handlers wired above, so they must be attached before Start.
+            // dialog; the importer reports progress, polls for cancel, shows its dialogs and delivers
+            // its outcome through the handlers wired above, so they must be attached before Start.
             m_workThread = new Thread(new ThreadStart(bdnImport.Import));
             // starts once the dialog is shown, so no progress report reaches a dialog still being built
             m_prgBar.Shown += new EventHandler(m_prgBar_Shown);

@@ -39,6 +39,7 @@ namespace QuareTor.Library.BDNImport
 		public event NoticeProgressAndStatusHandler	NoticeProgress ;
 		public event InquireCancelHandler			InquireCancel ;
 		public event ProgressEnableCancelHandler	EnableCancel;
+		public event ShowModalDialogHandler			ShowModalDialog;
 		public Folder ParentFolder
 		{
 			get{ return m_ParentFolder; }
@@ -194,7 +195,7 @@ namespace QuareTor.Library.BDNImport
 					APIntervalInputDialog d = new APIntervalInputDialog(
 																			m_bdn.Description.Format.VideoFrameRate,
 																			apInterval );
-					DialogResult dres = d.ShowDialog( ACU.MainForm );
+					DialogResult dres = ShowDialog( d );
 					if( dres == DialogResult.Cancel)
 					{
 						d.Dispose();
@@ -324,6 +325,17 @@ namespace QuareTor.Library.BDNImport
 					ret = true;
 			}
 			return ret;
+		}
+
+		// Dialogs are shown through the ShowModalDialog handler, on the progress dialog's thread;
+		// with no handler attached, on this thread.
+		private DialogResult ShowDialog( Form dialog )
+		{
+			if( ShowModalDialog != null)
+			{
+				return ShowModalDialog( dialog, ACU.MainForm );
+			}
+			return dialog.ShowDialog( ACU.MainForm );
 		}
 
 		//比較演算中は、キャンセル不可にする
@@ -1778,7 +1790,8 @@ namespace QuareTor.Library.BDNImport
 					dialog.ToolTip1.SetToolTip(dialog.RadioButton1 ,dialog.RadioButton1.Text);
 					dialog.ToolTip2.SetToolTip(dialog.RadioButton2 ,dialog.RadioButton2.Text);
 				
-					Graphics g = dialog.CreateGraphics();
+					// Measured on a bitmap: the dialog's window is made on the thread that shows it.
+					Graphics g = Graphics.FromImage(new Bitmap(1, 1));
 					StringFormat stringFormat = new StringFormat();
 					bool isOmitted = false;
 					//表示部分の文字列を削っていく
@@ -1822,7 +1835,7 @@ namespace QuareTor.Library.BDNImport
 						dialog.RadioButton2.Text = dialog.RadioButton2.Text + "...";
 					}
 
-					DialogResult dRes = dialog.ShowDialog(ACU.MainForm);
+					DialogResult dRes = ShowDialog(dialog);
 					if(dRes == DialogResult.Cancel)
 					{
 						//	キャンセルエラー

@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
@@ -61,6 +63,11 @@ namespace QuareTor.Tests
                 events.AppendFormat("  <Event InTC=\"00:00:0{0}:00\" OutTC=\"00:00:0{1}:00\" Forced=\"False\">\n" +
                     "   <Graphic Width=\"64\" Height=\"20\" X=\"928\" Y=\"1000\">sub{2}.png</Graphic>\n  </Event>\n", 3 * k - 2, 3 * k, k);
             }
+            return WriteBdn(dir, events.ToString(), 2, "00:00:06:00");
+        }
+
+        internal static string WriteBdn(string dir, string events, int count, string lastOutTC)
+        {
             string bdnPath = Path.Combine(dir, "subs.xml");
             File.WriteAllText(bdnPath,
                 "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
@@ -69,7 +76,7 @@ namespace QuareTor.Tests
                 "  <Name Title=\"subs\" Content=\"\"/>\n" +
                 "  <Language Code=\"eng\"/>\n" +
                 "  <Format VideoFormat=\"1080p\" FrameRate=\"23.976\" DropFrame=\"false\"/>\n" +
-                "  <Events Type=\"Graphic\" FirstEventInTC=\"00:00:01:00\" LastEventOutTC=\"00:00:06:00\" NumberofEvents=\"2\"/>\n" +
+                "  <Events Type=\"Graphic\" FirstEventInTC=\"00:00:01:00\" LastEventOutTC=\"" + lastOutTC + "\" NumberofEvents=\"" + count + "\"/>\n" +
                 " </Description>\n" +
                 " <Events>\n" + events +
                 " </Events>\n" +
@@ -86,7 +93,8 @@ namespace QuareTor.Tests
         }
 
         // As the host calls it: EventMng.ImportBDNFile under a project folder, the user accepting
-        // the AP interval and ES file dialogs that the import shows; then the PG, kept as its ES
+        // the AP interval and ES file dialogs that the import shows, the AP interval's on the thread
+        // that runs the progress dialog (here the caller's); then the PG, kept as its ES
         // file without its children in the project, in a title's clip as the mux checks it.
         [Fact]
         public void ABdnImportedThroughTheEventManagerLeavesAPgInTheProject()
@@ -98,10 +106,12 @@ namespace QuareTor.Tests
             long folderId = 0;
             Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
             var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
+            TestProject.PressedOn.Clear();
             AuthAppResult imported;
             using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "Save ES File"), null, 300, 300))
                 imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
             Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+            Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, TestProject.PressedOn["Acquisition Point Interval"]);
 
             var pm = asbd.ProjectManger;
             var subFolder = (long)pm.GetChildIDListInParent(folderId, true, new[] { ObjectType.Folder })[0];
@@ -121,6 +131,44 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
             var mux = new VerifyClipStream(pm, BDSpecVerifier.VerifyErrorOption.Interrupt, VerifyMode.CheckWithoutUnusedContent);
             Assert.True(mux.CheckEpochContinueCondition().IsResultSuccess);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+        }
+
+        // Two images of 256 colours each in one event overflow the PG palette, so the import asks
+        // which image's palette to keep, on the progress dialog's thread too: a dialog whose
+        // window the worker had made there would never answer.
+        [Fact]
+        public void ThePaletteChoiceIsAskedOnTheProgressDialogsThread()
+        {
+            string dir = TestProject.NewDir();
+            string path;
+            var asbd = TestProject.NewAsbdProject(dir, out path);
+            for (int k = 0; k < 2; k++)
+                using (var image = new Bitmap(16, 16, PixelFormat.Format8bppIndexed))
+                {
+                    var palette = image.Palette;
+                    for (int i = 0; i < 256; i++)
+                        palette.Entries[i] = k == 0 ? System.Drawing.Color.FromArgb(i, 0, 128) : System.Drawing.Color.FromArgb(0, i, 64);
+                    image.Palette = palette;
+                    var pixels = image.LockBits(new Rectangle(0, 0, 16, 16), ImageLockMode.WriteOnly, PixelFormat.Format8bppIndexed);
+                    for (int i = 0; i < 256; i++)
+                        System.Runtime.InteropServices.Marshal.WriteByte(pixels.Scan0, i / 16 * pixels.Stride + i % 16, (byte)i);
+                    image.UnlockBits(pixels);
+                    image.Save(Path.Combine(dir, "pal" + k + ".png"), ImageFormat.Png);
+                }
+            string bdnPath = WriteBdn(dir, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
+                "   <Graphic Width=\"16\" Height=\"16\" X=\"100\" Y=\"900\">pal0.png</Graphic>\n" +
+                "   <Graphic Width=\"16\" Height=\"16\" X=\"1000\" Y=\"900\">pal1.png</Graphic>\n  </Event>\n", 1, "00:00:03:00");
+            long folderId = 0;
+            Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
+            var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
+            TestProject.PressedOn.Clear();
+            AuthAppResult imported;
+            using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "UISelectUsePaletteDialog", "Save ES File"), null, 300, 300))
+                imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
+            Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+            Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, TestProject.PressedOn["UISelectUsePaletteDialog"]);
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }

@@ -128,16 +128,20 @@ namespace QuareTor.Tests
         }
 
         // As a user pressing OK (the form's accept button, else its btn_OK, else its OK result) in
-        // the open forms with one of these titles. Called from a timer: forms that open or close
-        // meanwhile are seen on the next tick.
+        // the open forms with one of these titles (or names), on the form's own thread, kept in
+        // PressedOn by title and name. Called from a timer: forms that open or close meanwhile
+        // are seen on the next tick.
+        public static readonly System.Collections.Hashtable PressedOn = System.Collections.Hashtable.Synchronized(new System.Collections.Hashtable());
+
         public static void PressOk(params string[] titles)
         {
             try
             {
                 foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
-                    if (form.Visible && System.Array.IndexOf(titles, form.Text) >= 0)
+                    if (form.Visible && (System.Array.IndexOf(titles, form.Text) >= 0 || System.Array.IndexOf(titles, form.Name) >= 0))
                         form.BeginInvoke(new System.Action(() =>
                         {
+                            PressedOn[form.Text] = PressedOn[form.Name] = System.Threading.Thread.CurrentThread.ManagedThreadId;
                             var ok = form.AcceptButton ?? form.Controls["btn_OK"] as System.Windows.Forms.IButtonControl;
                             if (ok != null)
                                 ok.PerformClick();
