@@ -84,6 +84,21 @@ namespace QuareTor.Tests
             return bdnPath;
         }
 
+        // EventMng.ImportBDNFile as the host calls it, under a new project folder, with the user
+        // pressing OK in these dialogs as the import shows them; answers the folder's ID.
+        internal static long ImportThroughTheEventManager(ASBD asbd, string bdnPath, params string[] dialogs)
+        {
+            long folderId = 0;
+            Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
+            var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
+            TestProject.PressedOn.Clear();
+            AuthAppResult imported;
+            using (new System.Threading.Timer(_ => TestProject.PressOk(dialogs), null, 300, 300))
+                imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
+            Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+            return folderId;
+        }
+
         [Fact]
         public void AGraphicBdnBecomesAPgAssetWithItsDisplaySet()
         {
@@ -103,14 +118,7 @@ namespace QuareTor.Tests
             string path;
             var asbd = TestProject.NewAsbdProject(dir, out path);
             string bdnPath = WriteBdn(dir);
-            long folderId = 0;
-            Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
-            var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
-            TestProject.PressedOn.Clear();
-            AuthAppResult imported;
-            using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "Save ES File"), null, 300, 300))
-                imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
-            Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+            long folderId = ImportThroughTheEventManager(asbd, bdnPath, "Acquisition Point Interval", "Save ES File");
             Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, TestProject.PressedOn["Acquisition Point Interval"]);
 
             var pm = asbd.ProjectManger;
@@ -160,14 +168,7 @@ namespace QuareTor.Tests
             string bdnPath = WriteBdn(dir, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
                 "   <Graphic Width=\"16\" Height=\"16\" X=\"100\" Y=\"900\">pal0.png</Graphic>\n" +
                 "   <Graphic Width=\"16\" Height=\"16\" X=\"1000\" Y=\"900\">pal1.png</Graphic>\n  </Event>\n", 1, "00:00:03:00");
-            long folderId = 0;
-            Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
-            var folder = (QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId);
-            TestProject.PressedOn.Clear();
-            AuthAppResult imported;
-            using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "UISelectUsePaletteDialog", "Save ES File"), null, 300, 300))
-                imported = asbd.EventManger.ImportBDNFile(folder, bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA);
-            Assert.True(imported.IsResultSuccess, "import " + imported.Code);
+            ImportThroughTheEventManager(asbd, bdnPath, "Acquisition Point Interval", "UISelectUsePaletteDialog", "Save ES File");
             Assert.Equal(System.Threading.Thread.CurrentThread.ManagedThreadId, TestProject.PressedOn["UISelectUsePaletteDialog"]);
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
