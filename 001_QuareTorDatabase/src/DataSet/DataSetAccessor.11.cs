@@ -166,11 +166,11 @@ namespace QuareTor.Database.DataSet
 		/// </summary>
 		protected void FillParamsOfStreamInfo(DbPlayItemStreamInfo streamInfo, DataRow row)
 		{
-			if(null != row["ParentObjectID"]) streamInfo.SetParentObjectId((long)row["ParentObjectID"]);
+			if(row["ParentObjectID"] != DBNull.Value) streamInfo.SetParentObjectId((long)row["ParentObjectID"]);
 			// -------------------- basic fields
-			if(null != row["StreamPatentClipID"]) streamInfo.SetStreamParentClipId((long)row["StreamPatentClipID"]);
-			if(null != row["StreamObjectType"]) streamInfo.SetStreamObjectType((int)row["StreamObjectType"]);
-			if(null != row["StreamObjectID"]) streamInfo.SetStreamObjectId((long)row["StreamObjectID"]);
+			if(row["StreamPatentClipID"] != DBNull.Value) streamInfo.SetStreamParentClipId((long)row["StreamPatentClipID"]);
+			if(row["StreamObjectType"] != DBNull.Value) streamInfo.SetStreamObjectType((int)row["StreamObjectType"]);
+			if(row["StreamObjectID"] != DBNull.Value) streamInfo.SetStreamObjectId((long)row["StreamObjectID"]);
 			// StreamEntryType is read with no DBNull check, so every stream row must have it. It
 			// decides which reference fields below are read.
 			byte streamType = (byte)row["StreamEntryType"];
@@ -180,19 +180,19 @@ namespace QuareTor.Database.DataSet
 			{
 				// Entry type 1 reads only the main clip PID.
 				case 1:
-					if(null != row["RefToStreamPIDofMainClip"]) streamInfo.SetRefToStreamPidOfMainClip((ushort)row["RefToStreamPIDofMainClip"]);
+					if(row["RefToStreamPIDofMainClip"] != DBNull.Value) streamInfo.SetRefToStreamPidOfMainClip((ushort)row["RefToStreamPIDofMainClip"]);
 					break;
 				// Entry type 2 reads the sub-path, sub-clip entry and sub-clip PID.
 				case 2:
-					if(null != row["RefToSubPathID"]) streamInfo.SetRefToSubPathId((ushort)row["RefToSubPathID"]);
-					if(null != row["RefToSubClipEntryID"]) streamInfo.SetRefToSubClipEntryId((ushort)row["RefToSubClipEntryID"]);
-					if(null != row["RefToStreamPIDofSubClip"]) streamInfo.SetRefToStreamPidOfSubClip((ushort)row["RefToStreamPIDofSubClip"]);
+					if(row["RefToSubPathID"] != DBNull.Value) streamInfo.SetRefToSubPathId((ushort)row["RefToSubPathID"]);
+					if(row["RefToSubClipEntryID"] != DBNull.Value) streamInfo.SetRefToSubClipEntryId((ushort)row["RefToSubClipEntryID"]);
+					if(row["RefToStreamPIDofSubClip"] != DBNull.Value) streamInfo.SetRefToStreamPidOfSubClip((ushort)row["RefToStreamPIDofSubClip"]);
 					break;
 				// Entry type 3 reads the sub-path and the main clip PID. Any other value sets
 				// nothing beyond the entry type itself.
 				case 3:
-					if(null != row["RefToSubPathID"]) streamInfo.SetRefToSubPathId((ushort)row["RefToSubPathID"]);
-					if(null != row["RefToStreamPIDofMainClip"]) streamInfo.SetRefToStreamPidOfMainClip((ushort)row["RefToStreamPIDofMainClip"]);
+					if(row["RefToSubPathID"] != DBNull.Value) streamInfo.SetRefToSubPathId((ushort)row["RefToSubPathID"]);
+					if(row["RefToStreamPIDofMainClip"] != DBNull.Value) streamInfo.SetRefToStreamPidOfMainClip((ushort)row["RefToStreamPIDofMainClip"]);
 					break;
 			}
 		}
