@@ -258,8 +258,7 @@ namespace QuareTor.Database.DataSet
             row["DataStartTime"] = dbAudio.GetDataStartTime();
             row["SamplingFrequency"] = dbAudio.GetSamplingFrequency();
 
-            // When the object has no ISRC, IsrcID is left as it was, so an existing link is
-            // neither cleared nor replaced.
+            // When the object has no ISRC, IsrcID is cleared, so an earlier link does not remain.
             if (dbAudio.GetIsrc() != null)
             {
                 // The current IsrcID from the row is passed by ref. An existing ISRC row is then
@@ -268,6 +267,10 @@ namespace QuareTor.Database.DataSet
                 SetDbIsrcCore(dbAudio.GetIsrc(), ref isrcId);
                 // The ID may have changed when a new ISRC row was created, so it is written back.
                 row["IsrcID"] = isrcId;
+            }
+            else
+            {
+                row["IsrcID"] = DBNull.Value;
             }
 
             row["NumOfChannel"] = dbAudio.GetNumOfChannel();
