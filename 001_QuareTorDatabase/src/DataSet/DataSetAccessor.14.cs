@@ -161,11 +161,12 @@ namespace QuareTor.Database.DataSet
 					m_dataSet.ObjectDataToButtonStateInfoTable.Rows.Add(objectDataToButtonStateInfoRow);
 			}
 
-			// Cleans up any of the original links that are marked Deleted, along with their
+			// Cleans up the original links beyond the length of the new list, along with their
 			// ObjectDatas rows.
-			foreach(DataRow objectDataToButtonStateInfoRow in objectDataRows)
+			for (int index = objectDataList.Count; index < existRows; index++)
 			{
-				if (objectDataToButtonStateInfoRow.RowState == DataRowState.Deleted)
+				DataRow objectDataToButtonStateInfoRow = objectDataRows[index];
+				if (objectDataToButtonStateInfoRow.RowState != DataRowState.Deleted)
 				{
 					DataRow objectDataRow = m_dataSet.ObjectDatasTable.Rows.Find(objectDataToButtonStateInfoRow["ObjectDataID"]);
 					if (objectDataRow != null)
