@@ -318,12 +318,16 @@ namespace QuareTor.Database.DataSet
 				// ディスクインフォメーションユニットの削除をする
 				this.RemoveDiscInformationUnit((int)row["DiscInformationUnit0"]);
 			}
-			// When the new config has no unit 0, the old unit has already been removed, but the
-			// column still holds the old ID.
+			// When the new config has no unit 0, the old unit has already been removed and the
+			// column is cleared.
 			if (dwConfigInfo.GetDiscInformationUnit0() != null)
 			{
 				row["DiscInformationUnit0"] = 
 					this.SetDbDiscInformationUnitToDataSet(dwConfigInfo.GetDiscInformationUnit0());
+			}
+			else
+			{
+				row["DiscInformationUnit0"] = System.DBNull.Value;
 			}
 
 			// ディスクインフォメーションユニット1
@@ -337,6 +341,10 @@ namespace QuareTor.Database.DataSet
 			{
 				row["DiscInformationUnit1"] = 
 					this.SetDbDiscInformationUnitToDataSet(dwConfigInfo.GetDiscInformationUnit1());
+			}
+			else
+			{
+				row["DiscInformationUnit1"] = System.DBNull.Value;
 			}
 
 			// FSメッセージレベル
