@@ -446,8 +446,8 @@ namespace QuareTor.Database.DataSet
             {
                 foreach (DataRow row in m_dataSet.CompositionsTable.Rows)
                 {
-                    // Unlike the earlier loops, row state is not checked here.
-                    if (row != null && row["ObjectDataIDRef"] != System.DBNull.Value)
+                    // As in the earlier loops, deleted rows are skipped before any column is read.
+                    if (row != null && row.RowState != DataRowState.Deleted && row["ObjectDataIDRef"] != System.DBNull.Value)
                     {
                         long odsId = Convert.ToInt64(row["ObjectDataIDRef"]);
                         if (odsIdList.Contains(odsId))
@@ -462,7 +462,7 @@ namespace QuareTor.Database.DataSet
 
                 foreach (DataRow row in m_dataSet.ObjectDatasTable.Rows)
                 {
-                    if (row != null && row["ObjectDataIDRef"] != System.DBNull.Value)
+                    if (row != null && row.RowState != DataRowState.Deleted && row["ObjectDataIDRef"] != System.DBNull.Value)
                     {
                         long odsId = Convert.ToInt64(row["ObjectDataIDRef"]);
                         if (odsIdList.Contains(odsId))
