@@ -846,7 +846,7 @@ namespace QuareTor.Database.DataSet
 		{
             // Every live row in these tables is removed, whatever its owner, since the table as a
             // whole belongs to the single mux info. Rows already marked Deleted are skipped.
-            foreach (DataRow resultDBObject in m_dataSet.MuxResultInfoTable.Rows)
+            foreach (DataRow resultDBObject in m_dataSet.MuxResultInfoTable.Select())
 			{
 				if (resultDBObject.RowState != DataRowState.Deleted)
 				{
@@ -858,7 +858,7 @@ namespace QuareTor.Database.DataSet
 				}
 			}
 
-			foreach (DataRow requestDBObject in m_dataSet.MuxRequestInfoTable.Rows)
+			foreach (DataRow requestDBObject in m_dataSet.MuxRequestInfoTable.Select())
 			{
 				if(requestDBObject.RowState != DataRowState.Deleted)
 				{
@@ -878,7 +878,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow completedFileRow in m_dataSet.CompletedFilesTable.Rows)
+			foreach(DataRow completedFileRow in m_dataSet.CompletedFilesTable.Select())
 			{
 				if(completedFileRow.RowState != DataRowState.Deleted)
 				{
@@ -890,7 +890,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow requestTsFileRow in m_dataSet.RequestTsFilesTable.Rows)
+			foreach(DataRow requestTsFileRow in m_dataSet.RequestTsFilesTable.Select())
 			{
 				if(requestTsFileRow.RowState != DataRowState.Deleted)
 				{
@@ -901,7 +901,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow requestCLPIFileRow in m_dataSet.RequestCLPIFilesTable.Rows)
+			foreach(DataRow requestCLPIFileRow in m_dataSet.RequestCLPIFilesTable.Select())
 			{
 				if(requestCLPIFileRow.RowState != DataRowState.Deleted)
 				{
@@ -912,7 +912,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow requestMPLSFileRow in m_dataSet.RequestMPLSFilesTable.Rows)
+			foreach(DataRow requestMPLSFileRow in m_dataSet.RequestMPLSFilesTable.Select())
 			{
 				if(requestMPLSFileRow.RowState != DataRowState.Deleted)
 				{
@@ -923,7 +923,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow requestFSFileRow in m_dataSet.RequestFSFilesTable.Rows)
+			foreach(DataRow requestFSFileRow in m_dataSet.RequestFSFilesTable.Select())
 			{
 				if(requestFSFileRow.RowState != DataRowState.Deleted)
 				{
@@ -934,7 +934,7 @@ namespace QuareTor.Database.DataSet
 			//   New data is completely overwritten on old data
 			//						==> get unintended data if test for NewIfExist is failed
 			//
-			foreach(DataRow requestEsPathRow in m_dataSet.RequestEsPathsTable.Rows)
+			foreach(DataRow requestEsPathRow in m_dataSet.RequestEsPathsTable.Select())
 			{
 				if(requestEsPathRow.RowState != DataRowState.Deleted)
 				{
