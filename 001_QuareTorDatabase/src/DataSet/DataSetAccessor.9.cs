@@ -725,8 +725,8 @@ namespace QuareTor.Database.DataSet
 
 		/// <summary>
 		/// The range comes only from the referenced page; the display set's own row supplies
-		/// nothing but PageIDRef. PageIDRef is cast to long without a null check, unlike in
-		/// FillParamsOfDbPgDisplaySetCore.
+		/// nothing but PageIDRef. A null PageIDRef gives false, just as
+		/// FillParamsOfDbPgDisplaySetCore skips it.
 		/// </summary>
 		public bool GetStartAndEndTimeOfPGDisplaySet(long id, ref ulong startTime, ref ulong endTime)
 		{
@@ -735,7 +735,7 @@ namespace QuareTor.Database.DataSet
 			{
 				ulong pgStartTime = 0;
 				ulong pgEndTime = 0;
-				if (GetStartAndEndTimeOfPGPage((long)row["PageIDRef"], ref pgStartTime, ref pgEndTime))
+				if (row["PageIDRef"] != DBNull.Value && GetStartAndEndTimeOfPGPage((long)row["PageIDRef"], ref pgStartTime, ref pgEndTime))
 				{
 					startTime = pgStartTime;
 					endTime = pgEndTime;
