@@ -175,14 +175,14 @@ namespace QuareTor.Database
 		public void SetPalettesValueStr(string palettesValueStr)
 		{
 			// The array is sized down to whole five-byte entries, so a 24-character string gives
-			// 12 bytes but an array of 10, and the loop then writes past the end.
+			// 12 bytes but an array of 10, and the loop reads only the characters that fill it.
 			int arrSize = palettesValueStr.Length / 2 / 5;
 			byte[] palettesValueByte = new byte[arrSize * 5];
 
-			for (int j = 0 ; j < palettesValueStr.Length ; j += 2)
+			for (int j = 0 ; j < palettesValueByte.Length * 2 ; j += 2)
 			{
 				// Each pair of characters is parsed as base-16, so non-hex text throws a
-				// FormatException, and an odd length makes the last Substring throw.
+				// FormatException.
 				palettesValueByte[j / 2] = Convert.ToByte(palettesValueStr.Substring(j, 2), 16);
 			}
 			SetPalettesValue(palettesValueByte);
