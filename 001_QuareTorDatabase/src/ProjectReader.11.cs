@@ -141,9 +141,10 @@ SetIsUpdate(updateFlg);
             // ReadStartElement only works from the element node, so the reader must move back
             // first.
             reader.MoveToElement();
+            bool isEmpty = reader.IsEmptyElement;
             reader.ReadStartElement("BDJO");
 
-            while (reader.MoveToContent() != XmlNodeType.EndElement)
+            while (!isEmpty && reader.MoveToContent() != XmlNodeType.EndElement)
             {
                 switch (reader.NodeType)
                 {
@@ -234,7 +235,10 @@ SetTableOfAccessiblePlayLists(dbTableOfAccessiblePlayLists);
                 m_dataSetAccessor.SetDbBDJObject(dbBDJObject);
             }
 
-            reader.ReadEndElement();
+            if (!isEmpty)
+            {
+                reader.ReadEndElement();
+            }
 
             return;
         }
@@ -335,14 +339,18 @@ SetTableOfAccessiblePlayLists(dbTableOfAccessiblePlayLists);
         /// <param name="reader">XmlTextReader</param>
         protected void ReadEntry(SafeXmlTextReader reader, DbEntry entry)
         {
-            // Unlike the block readers, this method goes straight to ReadStartElement with no
-            // check for an empty element.
+            // As in the block readers, an empty element is consumed with Skip.
             if ((reader.MoveToContent() != XmlNodeType.Element)
                 || !String.Equals(reader.Name, "Entry"))
             {
                 return;	// <Entry> Element ではない
             }
 
+            if (reader.IsEmptyElement)
+            {
+                reader.Skip();						//＜Entry＞空要素  
+                return;
+            }
             reader.ReadStartElement("Entry");
 
             while (reader.MoveToContent() != XmlNodeType.EndElement)
@@ -431,6 +439,11 @@ SetTableOfAccessiblePlayLists(dbTableOfAccessiblePlayLists);
                 return;	// <AccessiblePlayList> Element ではない
             }
 
+            if (reader.IsEmptyElement)
+            {
+                reader.Skip();						//＜AccessiblePlayList＞空要素  
+                return;
+            }
             reader.ReadStartElement("AccessiblePlayList");
 
             while (reader.MoveToContent() != XmlNodeType.EndElement)
