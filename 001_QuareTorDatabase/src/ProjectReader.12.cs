@@ -285,9 +285,13 @@ namespace QuareTor.Database
 		{
 			if(reader.MoveToContent() == XmlNodeType.Element && String.Equals(reader.Name,"ParameterList"))
 			{
-				// There is no IsEmptyElement check here, unlike the other block readers; for a
-				// self-closing ParameterList the loop would start after the element and could read
-				// past it.
+				// A self-closing ParameterList is skipped whole, like the other block readers.
+				if(reader.IsEmptyElement)
+				{
+					reader.Skip();
+					return;
+				}
+
 				reader.ReadStartElement("ParameterList");
 
 				while (reader.MoveToContent() != XmlNodeType.EndElement) 
@@ -489,6 +493,12 @@ namespace QuareTor.Database
 		{
 			if(reader.MoveToContent() == XmlNodeType.Element && String.Equals(reader.Name,"PSRs"))
 			{
+				if(reader.IsEmptyElement)
+				{
+					this.m_dataSetAccessor.SetDbPSRs( new Hashtable() );
+					reader.Skip();
+					return;
+				}
 				reader.MoveToElement();
 				reader.ReadStartElement("PSRs");
 
@@ -715,8 +725,13 @@ namespace QuareTor.Database
 		{
 			if(reader.MoveToContent() == XmlNodeType.Element && String.Equals(reader.Name,"AACSInfo"))
 			{
-				// There is no IsEmptyElement check here, so a self-closing AACSInfo is not handled
-				// like the empty blocks elsewhere.
+				// A self-closing AACSInfo still holds an AACS info, with nothing set in it.
+				if(reader.IsEmptyElement)
+				{
+					m_dataSetAccessor.SetDbAACSInfo(new DbAACSInfo());
+					reader.Skip();
+					return;
+				}
 				DbAACSInfo aacs = new DbAACSInfo();
 				
 				reader.ReadStartElement("AACSInfo");
