@@ -19,6 +19,11 @@ namespace QuareTor.Database
     {
       if (reader.MoveToContent() == XmlNodeType.Element && string.Equals(reader.Name, "CPSUnitUsageFile"))
       {
+        if (reader.IsEmptyElement)
+        {
+          reader.Skip();
+          return;
+        }
         reader.ReadStartElement("CPSUnitUsageFile");
         while (reader.MoveToContent() != XmlNodeType.EndElement)
         {
