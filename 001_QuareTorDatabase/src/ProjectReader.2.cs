@@ -161,6 +161,12 @@ namespace QuareTor.Database {
                     break;
                 }
 
+                if(audio == null) {
+                    reader.MoveToElement();
+                    reader.Skip();
+                    return;
+                }
+
                 // set audio egundlist id.
                 audio.SetId(id);
 
@@ -607,6 +613,12 @@ namespace QuareTor.Database {
                     break;
                 default:
                     break;
+                }
+
+                if(video == null) {
+                    reader.MoveToElement();
+                    reader.Skip();
+                    return;
                 }
 
                 // set video egundlist id.
