@@ -316,6 +316,12 @@ namespace QuareTor.Database
 				case DbEncodeType.Still_ODSImage:
 					tElement = new DbOds();
 					break;
+
+				default:
+					//未対応のEncodeTypeならStillImageをスキップする
+					reader.MoveToElement();
+					reader.Skip();
+					return;
 			}
 
 			tElement.SetId(tId);
