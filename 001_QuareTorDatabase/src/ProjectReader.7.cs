@@ -53,6 +53,12 @@ public partial class ProjectReader
     // move to content.
     reader.MoveToElement();
 
+    if ( reader.IsEmptyElement ){
+      m_dataSetAccessor.SetDbClipInfo( dbClip );
+      reader.Skip();
+      return;
+    }
+
     // start to read.
     reader.ReadStartElement("ClipInfo");
 
@@ -778,6 +784,12 @@ public partial class ProjectReader
 
     // move to content.
     reader.MoveToElement();
+
+    if ( reader.IsEmptyElement ){
+      m_dataSetAccessor.SetDbUoMaskTable( dbUoMaskTable );
+      reader.Skip();
+      return;
+    }
 
     // start to read.
     reader.ReadStartElement("UO_mask_table");
