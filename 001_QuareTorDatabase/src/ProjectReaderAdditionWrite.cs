@@ -249,12 +249,17 @@ namespace QuareTor.Database
 					if(PlayItemStreamInfAnalyzeTable.Analyze(reader, piStreamInfo))
 						continue;
 
+					if(reader.IsEmptyElement)
+					{
+						reader.Skip();
+						continue;
+					}
+
 					if(String.Equals(reader.Name, "Type1"))
 					{
 						// Type1, Type2 and Type3 all fill the same stream info object, so when
 						// more than one is present the later one overwrites fields set by the
-						// earlier. An empty Type element here would make ReadEndElement fail,
-						// because no empty check is made before ReadStartElement.
+						// earlier. Empty Type elements are skipped before this point.
 						reader.ReadStartElement("Type1");
 						ReadStreamEntryType(reader, piStreamInfo);
 						reader.ReadEndElement();
@@ -484,6 +489,12 @@ namespace QuareTor.Database
 			// MoveToAttribute left the reader on the ID attribute, and ReadStartElement would fail
 			// from there, so the reader returns to the element first.
 			reader.MoveToElement(); //focus on element.
+			if(reader.IsEmptyElement)
+			{
+				reader.Skip();
+				m_dataSetAccessor.SetDbPlMark(markEntry);
+				return;
+			}
 			reader.ReadStartElement("PL_Mark");
 
 			while(reader.MoveToContent() != XmlNodeType.EndElement)
@@ -562,6 +573,12 @@ namespace QuareTor.Database
 			subPathEntry.SetIsUpdate(isUpdate);
 
 			reader.MoveToElement(); //focus on element.
+			if(reader.IsEmptyElement)
+			{
+				reader.Skip();
+				m_dataSetAccessor.SetDbSubPath(subPathEntry);
+				return;
+			}
 			reader.ReadStartElement("SubPath");
 
 			while(reader.MoveToContent() != XmlNodeType.EndElement)
@@ -652,6 +669,12 @@ namespace QuareTor.Database
 			subPlayItemEntry.SetIsUpdate(isUpdate);
 
 			reader.MoveToElement(); //focus on element.
+			if(reader.IsEmptyElement)
+			{
+				reader.Skip();
+				m_dataSetAccessor.SetDbSubPlayItem(subPlayItemEntry);
+				return;
+			}
 			reader.ReadStartElement("SubPlayItem");
 
 			while(reader.MoveToContent() != XmlNodeType.EndElement)
