@@ -466,7 +466,7 @@ namespace QuareTor.Database
 
 				InternalWriteElementString(
 					writer,
-					regionRect.IsVerticalPositionDeltaFlg(),
+					regionRect.IsHorizontalPositionDeltaFlg(),
 					"HorizontalPositionDelta",
 					XmlConvert.ToString(
 					regionRect.GetHorizontalPositionDelta()));
