@@ -2066,7 +2066,8 @@ namespace QuareTor.Resource
 		/// <summary>
 		/// Returns the text for key with one level of $ substitution. The text needs at least three
 		/// $ signs. The part between the second and third $ is looked up as a key. That result is
-		/// then looked up again, and the second result is returned. If the stored text has fewer
+		/// then looked up again, and the second result replaces that $ group in the text, which is
+		/// returned. If the stored text has fewer
 		/// than three $ signs, it comes back unchanged.
 		/// </summary>
 		public string GetSentenceBuf(string key)
@@ -2110,14 +2111,14 @@ namespace QuareTor.Resource
 				key = this.GetString(text.Substring(B_Start_Pos + 1, (0 + B_End_Pos) - (B_Start_Pos + 1)));
 
 				// $変換
-				text = this.GetString(key);
+				string value = this.GetString(key);
 				// An empty string is returned when the second-level key has no text, matching the
 				// first-level rule.
-				if (text == null) return "";
+				if (value == null) return "";
 
 
 				// 置換する
-				text = text.Replace(escapestr, this.GetString(key));
+				text = text.Replace(escapestr, value);
 				// The result is returned after one substitution. Further $ groups in the original
 				// text are not processed.
 				return text;
