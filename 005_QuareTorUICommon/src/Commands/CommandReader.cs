@@ -145,6 +145,7 @@ namespace QuareTor.UI.Common.Commands
 				{
 					break;
 				}
+				reader.Skip();
 			}
 
 			string version = defaultVersion;
