@@ -305,8 +305,8 @@ namespace QuareTor.UI.Common.Commands
 					continue;
 				}
 
-				// Elements other than "contextmenu" are neither skipped nor consumed in this
-				// branch, so a foreign element here keeps the loop on the same node.
+				// Elements other than "contextmenu" are skipped with their subtrees in the else
+				// branch below.
 				if(string.Equals(reader.Name, ContextMenuNodeName))
 				{
 					string rootKey = null;
@@ -345,7 +345,7 @@ namespace QuareTor.UI.Common.Commands
 					}
 
 					// After ReadEndElement the reader is already on the next node, so the Skip
-					// below passes over that following node before MoveToContent runs.
+					// below is applied only when that node is not an element.
 					reader.ReadEndElement();
 
 					if(!shouldRepeat)
@@ -355,11 +355,15 @@ namespace QuareTor.UI.Common.Commands
 					// state of the last (or only) menu after the loop.
 					m_hook.Reset();
 
-					if(reader.NodeType != XmlNodeType.EndElement)
+					if(reader.NodeType != XmlNodeType.EndElement && reader.NodeType != XmlNodeType.Element)
 					{
 						// if the node is not "contextmenus" then continue searching
 						reader.Skip();
 					}
+				}
+				else
+				{
+					reader.Skip();
 				}
 			}
 
@@ -502,10 +506,11 @@ namespace QuareTor.UI.Common.Commands
 					continue;
 				}
 
-				// Unlike the context menu search, a non-matching element is not skipped here; the
-				// continue leaves the reader on the same element.
+				// As in the context menu search, a non-matching element is skipped with its
+				// subtree before the search continues.
 				if(string.Equals(reader.Name, MainMenuNodeName))
 					break;
+				reader.Skip();
 				continue;
 			}
 
