@@ -418,11 +418,15 @@ namespace QuareTor.UI.Common.Commands
 					// keeps the built toolbar's state.
 					m_hook.Reset();
 
-					if(reader.NodeType != XmlNodeType.EndElement)
+					if(reader.NodeType != XmlNodeType.EndElement && reader.NodeType != XmlNodeType.Element)
 					{
 						// if the node is not "toolbars" then continue searching
 						reader.Skip();
 					}
+				}
+				else
+				{
+					reader.Skip();
 				}
 			}
 
