@@ -284,11 +284,12 @@ namespace QuareTor.UI.Common
 					li.ImageIndex = this.GetIconIndex((ObjectType)m_refObjectList[id]);
 				}
 
+				m_isOK = false;
 				this.ShowDialog();
 			}
 		
 			// If the dialog is closed with the window's close box, neither button handler runs and
-			// m_isOK keeps the value from the previous showing, which starts as false.
+			// m_isOK stays false, as it is cleared before each showing.
 			return m_isOK;
 		}
 
