@@ -327,6 +327,10 @@ namespace QuareTor.UI.Common
 		/// </summary>
 		private void UpdateExtentionList()
 		{
+			if(null==m_selectType || !m_extentionList.ContainsKey(m_selectType))
+			{
+				return;
+			}
 			((ArrayList)m_extentionList[m_selectType]).Clear();
 			
 			// Entries still named as the placeholder are skipped, so an extension cannot be saved
