@@ -126,7 +126,7 @@ namespace QuareTor.UI.Common
 		public System.Drawing.Image ImageArrangesCenter(int width, int height, System.Drawing.Image sourceImage, bool rectangleFlg)
 		{
 			//If the image is bigger than the specified size, the image will be resized.
-			if(sourceImage.Width > width && sourceImage.Height > height )
+			if(sourceImage.Width > width || sourceImage.Height > height )
 			{
 				return AdjustThumbnailImage( width, height, sourceImage, rectangleFlg);
 			}
