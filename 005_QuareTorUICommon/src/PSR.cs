@@ -45,6 +45,10 @@ namespace QuareTor.UI.Common
 		/// Identify that it's the first Loading.
 		/// </summary>
 		private bool					 m_isFirstLoad = true;
+		/// <summary>
+		/// Set when OK accepts every row; otherwise closing restores the snapshot.
+		/// </summary>
+		private bool					 m_isConfirmed = false;
 		private PSRTable					 m_PSRTable = null;
 
 		protected Hashtable				 m_PSR = null;
@@ -337,7 +341,16 @@ namespace QuareTor.UI.Common
 				i++;
 			}
 
+			m_isConfirmed = false;
 			this.ShowDialog();
+
+			if(!m_isConfirmed)
+			{
+				for(int j=0;j<NUMBER_OF_PSRS;j++)
+				{
+					m_PSR[m_PSRTable.GetNumber(j)] = m_PSR_InitDisp[j];
+				}
+			}
 		}
 		#endregion
 
@@ -395,6 +408,7 @@ namespace QuareTor.UI.Common
 
 			if (isSuccess)
 			{
+			m_isConfirmed = true;
 			this.Close();
 			}
 		}
