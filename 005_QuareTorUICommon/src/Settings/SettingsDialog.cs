@@ -83,6 +83,10 @@ namespace QuareTor.UI.Common.Settings
 		{
 			if( disposing )
 			{
+				if(m_settingsManager != null)
+				{
+					m_settingsManager.Changed -= new SettingsManagerEventHandler(m_settingsManager_Changed);
+				}
 				if(components != null)
 				{
 					components.Dispose();
