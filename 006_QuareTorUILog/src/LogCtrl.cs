@@ -153,10 +153,8 @@ namespace QuareTor.UI.Log
                     // ログファイル出力処理
                     if( null != m_saveFilePath ) {
                         // The file is written before the pane. If the save fails the message is
-                        // not shown on screen either.
-                        if( false == LogSave( logWindow.Name, logtypesName, String.Format( format, logData ) ) ){
-                            return;
-                        }
+                        // still shown on screen.
+                        LogSave( logWindow.Name, logtypesName, String.Format( format, logData ) );
                     }
 
                     // m_appCenter is set only by InitializeEditors, so output sent after the
@@ -258,9 +256,7 @@ namespace QuareTor.UI.Log
 
                     // ログファイル出力処理
                     if( null != m_saveFilePath ) {
-                        if( false == LogSave( logWindow.Name, logTypeName, String.Format( errorMessage, logData ) ) ){
-                            return;
-                        }
+                        LogSave( logWindow.Name, logTypeName, String.Format( errorMessage, logData ) );
                     }
 
                     // ログ結果ウィンドウ表示処理
@@ -441,8 +437,7 @@ namespace QuareTor.UI.Log
                     }
                 }
             } catch {
-                // Any I/O error is turned into false, and OutPut then skips the on-screen line as
-                // well.
+                // Any I/O error is turned into false; OutPut still shows the on-screen line.
                 return false;
             }
             return true;
