@@ -1311,6 +1311,11 @@ namespace QuareTor.Library.CPS
 			}
 			#region Reserved
 			// The primary CCI area is filled out to a fixed 2032 bytes with zeros.
+			if(2032 < cciAndOtherInfoBuff.Count)
+			{
+				result.Code = AuthAppResultCode.AACS_InvalidCPSUnitUsageFile;
+				return result;
+			}
 			this.AddReservedData((2032 - cciAndOtherInfoBuff.Count), ref cciAndOtherInfoBuff);
 			#endregion
 			data.AddRange(cciAndOtherInfoBuff);
