@@ -502,7 +502,7 @@ namespace QuareTor.Library.Mui
 			pBitAccess.SetFixedStartBit(iOffset * 8);
 
 			this.m_iMuiFileType = (int)pBitAccess.GetValue(32);
-			// An unknown file type never advances i, so the loop would not end. Size must be 4
+			// An unknown file type never advances i, so it ends the load with false. Size must be 4
 			// plus a whole number of records.
 			for(int i = 4;i < iSize; )
 			{
@@ -544,6 +544,10 @@ namespace QuareTor.Library.Mui
 					AddTextSTItem(bxxxxEncItemType, uiEncItemSize, ulRALMEDEX, ulPTS);
 
 					i = i + m_iTextSTSize;
+				}
+				else
+				{
+					return false;
 				}
 			}
 			return true;
