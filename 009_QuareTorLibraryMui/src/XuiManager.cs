@@ -666,9 +666,9 @@ namespace QuareTor.Library.Mui
 		}
 
         /// <summary>
-        /// frameNum is a 0-based frame index that skips type-0 items. The method walks the loaded
-        /// item list in order, so it requires Load_All to have run. A frameNum at or beyond the
-        /// frame total returns the type of the last frame visited.
+        /// frameNum is a 0-based frame index that skips type-0 and type-0xff items. The method
+        /// walks the loaded item list in order, so it requires Load_All to have run. A frameNum at
+        /// or beyond the frame total returns the type of the last frame visited.
         /// </summary>
         public byte GetVideoEncItemType(int frameNum)
         {
@@ -680,7 +680,7 @@ namespace QuareTor.Library.Mui
             for (int i = 0; i < m_iVideoFrameCountAll; i++)
             {
                 Vitem = (XuiVideo.VideoItem)aryItemList[count];
-                if (Vitem.cType == 0) // GOP header
+                while (Vitem.cType == 0 || Vitem.cType == 0xff) // GOP header or non-frame item
                 {
                     count++;
                     Vitem = (XuiVideo.VideoItem)aryItemList[count];
@@ -767,6 +767,7 @@ namespace QuareTor.Library.Mui
 		/// </returns>
 		public VideoItem GetLastEncItem(string filePath , bool bcc)
 		{
+			bool bccSave = m_bcc;
 			System.IO.FileStream	cFStream 		 = null;
 			System.IO.BinaryReader	cBreader		 = null;
 			VideoItem				VItem		 	 = new VideoItem();
@@ -787,6 +788,7 @@ namespace QuareTor.Library.Mui
 				Int64 lItemsCount = lFileSize / nItemSize;
 
 				Int64 IdxOffset = nItemSize*(lItemsCount-1) + HeaderSize;
+				m_bcc = bcc;
 				
 				cBreader.BaseStream.Seek(IdxOffset,System.IO.SeekOrigin.Current);
 				FileData = cBreader.ReadBytes(nItemSize);
@@ -799,6 +801,7 @@ namespace QuareTor.Library.Mui
 			finally{
 				if (cFStream != null) cFStream.Close();
 				if (cBreader != null) cBreader.Close();
+				m_bcc = bccSave;
 			}
 
 			return VItem;
@@ -814,6 +817,7 @@ namespace QuareTor.Library.Mui
 		/// </returns>
 		public int GetFrameCountAll(string filePath , bool bcc)
 		{
+			bool bccSave = m_bcc;
 			System.IO.FileStream	cFStream 		 = null;
 			System.IO.BinaryReader	cBreader		 = null;
 			VideoItem				VItem		 	 = new VideoItem();
@@ -837,6 +841,7 @@ namespace QuareTor.Library.Mui
 				// nEncFrame + 1. With fewer than 2 items the offset lies before the file start, so
 				// the seek throws and -1 is returned.
 				Int64 IdxOffset = nItemSize*(lItemsCount-2) + HeaderSize;
+				m_bcc = bcc;
 				
 				cBreader.BaseStream.Seek(IdxOffset,System.IO.SeekOrigin.Current);
 				FileData = cBreader.ReadBytes(nItemSize);
@@ -849,6 +854,7 @@ namespace QuareTor.Library.Mui
 			finally{
 				if (cFStream != null) cFStream.Close();
 				if (cBreader != null) cBreader.Close();
+				m_bcc = bccSave;
 			}
 
 			// This assumes nEncFrame counts from 0, so a value of 99 reports 100 frames.
