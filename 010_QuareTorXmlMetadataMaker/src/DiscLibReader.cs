@@ -208,6 +208,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 									discInfo.SetAuthorDef(authorDefType);
 								}
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -240,6 +242,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 							} else if (reader.LocalName == "alternative") {
 								titleType.AddAlternative(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -287,6 +291,8 @@ namespace QuareTor.Xml.MetadataMaker {
 								reader.Skip();
 
 								descriptionType.AddThumbnail(thumbnail);
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -340,7 +346,9 @@ namespace QuareTor.Xml.MetadataMaker {
 
 									descriptionType.SetTableOfContents(tableOfContents);
 								}
-							} 
+							} else {
+								reader.Skip();
+							}
 						} else {
 							reader.Skip();
 						}
@@ -380,6 +388,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 									authorDefType.AddAuthorDefType(newAuthorDefType);
 								}
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -481,6 +491,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 									titleInfo.SetAuthorDef(titleAuthorDefType);
 								}
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -524,6 +536,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 							} else if (reader.LocalName == "alternative") {
 								titleType.AddAlternative(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -550,8 +564,7 @@ namespace QuareTor.Xml.MetadataMaker {
 		#region CreatorBlockReader
 
         /// <summary>
-        /// Each child role is appended as a string. Unrecognized children are neither read nor
-        /// skipped in this loop.
+        /// Each child role is appended as a string. Unrecognized children are skipped.
         /// </summary>
         protected void ReadCreatorBlock(XmlReader reader, TitleInfo titleInfo) {
 			if (reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == "creator") {
@@ -578,6 +591,8 @@ namespace QuareTor.Xml.MetadataMaker {
 								creatorType.AddComposer(InternalReadElementString(reader));
 							} else if (reader.LocalName == "organization") {
 								creatorType.AddOrganization(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -624,6 +639,8 @@ namespace QuareTor.Xml.MetadataMaker {
 								contributorType.AddPrincipalArtist(InternalReadElementString(reader));
 							} else if (reader.LocalName == "organization") {
 								contributorType.AddOrganization(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -666,6 +683,8 @@ namespace QuareTor.Xml.MetadataMaker {
 								formatType.AddSupportedAudio(InternalReadElementString(reader));
 							} else if (reader.LocalName == "tempo") {
 								formatType.AddTempo(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -698,6 +717,8 @@ namespace QuareTor.Xml.MetadataMaker {
 
 							} else if (reader.LocalName == "genre") {
 								typeType.AddGenre(InternalReadElementString(reader));
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -752,6 +773,8 @@ namespace QuareTor.Xml.MetadataMaker {
 								reader.Skip();
 
 								descriptionType.AddThumbnail(thumbnail);
+							} else {
+								reader.Skip();
 							}
 						} else {
 							reader.Skip();
@@ -786,7 +809,9 @@ namespace QuareTor.Xml.MetadataMaker {
 						if (reader.NodeType == XmlNodeType.Element) {
 							if (AwardAnalyzeTable.Analyze(reader, award)) {
 
-							} 
+							} else {
+								reader.Skip();
+							}
 						} else {
 							reader.Skip();
 						}
@@ -824,7 +849,9 @@ namespace QuareTor.Xml.MetadataMaker {
 
 									authorDefType.AddAuthorDefType(newAuthorDefType);
 								}
-							} 
+							} else {
+								reader.Skip();
+							}
 						} else {
 							reader.Skip();
 						}
