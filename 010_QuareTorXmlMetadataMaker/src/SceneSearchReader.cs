@@ -65,7 +65,7 @@ namespace QuareTor.Xml.MetadataMaker {
                         // MoveToContent skips comments, whitespace and processing instructions, so
                         // the loop only stops at the closing tag of the current element.
                         while (reader.MoveToContent() != XmlNodeType.EndElement) {
-                            if (reader.NodeType == XmlNodeType.Element) {
+                            if (reader.NodeType == XmlNodeType.Element && reader.Name.Equals("scene")) {
                                 ReadSceneInfoBlock(reader);
                             } else {
                                 reader.Skip();
@@ -85,8 +85,8 @@ namespace QuareTor.Xml.MetadataMaker {
         }
 
         /// <summary>
-        /// Reads one child of the root. Elements other than "scene" are neither consumed nor
-        /// skipped here, so the caller's loop sees the same node again.
+        /// Reads one "scene" child of the root. The caller passes only "scene" elements and
+        /// skips the others itself.
         /// </summary>
         protected void ReadSceneInfoBlock(XmlReader reader) {
             SceneSearchCommonType sceneType = null;
@@ -185,6 +185,8 @@ namespace QuareTor.Xml.MetadataMaker {
                                     }
                                     reader.MoveToElement();
                                     reader.Skip();
+                                } else {
+                                    reader.Skip();
                                 }
                             } else {
                                 reader.Skip();
@@ -231,8 +233,7 @@ namespace QuareTor.Xml.MetadataMaker {
                                 // authordef is handled here, and only inside an authordef, which
                                 // allows nested authordef elements at any depth.
                                 if (!SceneTypeInfoAnalyzeTable.Analyze(reader, sceneType)) {
-                                    // Any other child element is left unconsumed, and the loop
-                                    // then revisits it without end.
+                                    // Any other child element is skipped.
                                     if (reader.Name.Equals("authordef")) {
                                         if (!reader.IsEmptyElement) {
                                             if (sceneType is AuthorDefType_Search) {
@@ -248,8 +249,12 @@ namespace QuareTor.Xml.MetadataMaker {
                                         } else {
                                             reader.Skip();
                                         }
+                                    } else {
+                                        reader.Skip();
                                     }
                                 }
+                            } else {
+                                reader.Skip();
                             }
                         }
 
