@@ -69,9 +69,11 @@ namespace QuareTor.Xml.MetadataMaker {
                 
                 
 
-                // A scenetype element and a scenetyperef element are written for every scene,
-                // whatever values they hold.
-                WriteSceneTypeInfoBlock(writer, sceneType.GetSceneType());
+                // A scenetype element is written when the scene holds one; a scenetyperef element
+                // is written for every scene, whatever value it holds.
+                if (sceneType.GetSceneType() != null) {
+                    WriteSceneTypeInfoBlock(writer, sceneType.GetSceneType());
+                }
 
                 writer.WriteStartElement("scenetyperef");
 
