@@ -80,8 +80,7 @@ namespace QuareTor.Xml.MetadataMaker {
 
                         while (reader.MoveToContent() != XmlNodeType.EndElement) {
                             if (reader.NodeType == XmlNodeType.Element) {
-                                // Child elements other than "name" are not skipped, and the loop
-                                // then revisits the same node without end.
+                                // Child elements other than "name" are skipped.
                                 if (reader.Name.Equals("name")) {
                                     if (!reader.IsEmptyElement) {
                                         if (reader.Read()) {
@@ -100,6 +99,8 @@ namespace QuareTor.Xml.MetadataMaker {
                                     } else {
                                         reader.Skip();
                                     }
+                                } else {
+                                    reader.Skip();
                                 }
                             } else {
                                 reader.Skip();
