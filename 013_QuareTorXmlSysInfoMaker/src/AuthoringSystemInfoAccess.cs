@@ -1652,11 +1652,17 @@ namespace QuareTor.Xml.SysInfoMaker
 		public bool RemoveSystemInfo()
 		{
 			bool	ret = false;
-			DbNode safetyAreaNode = access.SearchElementByXpath(SafetyAreaElementPath, null);
-			if(safetyAreaNode != null)
+			DbNode rootNode = access.SearchElementByXpath(SystemInfoElementPath, null);
+			if(rootNode != null)
 			{
 				// ノードを削除する
-				access.DeleteChildrenElement(safetyAreaNode);
+				access.DeleteChildrenElement(rootNode);
+				// The block elements are added again empty so that later Set calls can find them.
+				access.AddTextElement("MUX_Block", null, rootNode);
+				access.AddTextElement("DL_Block", null, rootNode);
+				access.AddTextElement("Simulator_Block", null, rootNode);
+				access.AddTextElement("Safety_Area", null, rootNode);
+				access.AddTextElement("ExtentionList_Block", null, rootNode);
 				ret = true;
 			}
 			
