@@ -545,6 +545,9 @@ namespace QuareTor.Engine.Scenario
 				// NaviCmd削除
 				apprt = this.RemoveLink_MovieObject(naviCmdList, dstObject.ID);
 			}
+			else {
+				apprt = new QuareTor.Common.Error.AuthAppResult(AuthAppResultCode.Error);
+			}
 			if (apprt.IsResultSuccess == false) {
 				return apprt;
 			}
