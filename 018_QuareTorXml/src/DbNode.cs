@@ -239,9 +239,13 @@ namespace QuareTor.Xml
 		public DbAttribute GetAttributeAt(int attrIndex)
 		{
 			DbAttribute dbAttr = null;
-			// The collection indexer returns null for an index out of range instead of throwing,
-			// so a missing position gives a null result.
-			XmlAttribute attr = this.xmlNode.Attributes[attrIndex];
+			// The collection indexer throws for an index out of range, so the position is checked
+			// first and a missing position gives a null result.
+			XmlAttribute attr = null;
+			if((0 <= attrIndex) && (attrIndex < this.xmlNode.Attributes.Count))
+			{
+				attr = this.xmlNode.Attributes[attrIndex];
+			}
 			if(attr != null)	// この属性あれば
 			{
 				dbAttr = new DbAttribute();
@@ -685,6 +689,10 @@ namespace QuareTor.Xml
 			if(insertAfter == true)	// 属性を後に挿入する場合
 			{
 				resAttr = this.xmlNode.Attributes.InsertAfter(createAttr, this.xmlNode.Attributes[baseIndex]);
+				if(this.dbNodeAttrIndex > baseIndex)
+				{
+					this.dbNodeAttrIndex++;
+				}
 			}
 			else					// 前に挿入する場合
 			{
@@ -692,7 +700,7 @@ namespace QuareTor.Xml
 				// Inserting before the base shifts the attributes from baseIndex on by one, so the
 				// cursor moves too and stays on the same attribute. Inserting after never shifts
 				// the cursor's attribute when cursor is at or before baseIndex.
-				if(this.dbNodeAttrIndex <= baseIndex)	// 現在の属性より前に挿入したら、位置をずらす
+				if(this.dbNodeAttrIndex >= baseIndex)	// 現在の属性より前に挿入したら、位置をずらす
 				{
 					this.dbNodeAttrIndex++;
 				}
