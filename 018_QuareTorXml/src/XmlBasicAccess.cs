@@ -133,15 +133,16 @@ namespace QuareTor.Xml
                     destNode = access.AddElement(insertNode, parentNode);
                     break;
                 }
-                else if (elemInfo.elemName == node.GetElementName())
-                {
-                    node = access.GetNextElement(node);
-                }
                 else if (elemInfo.elemName == insElemName)
                 {
                     // 挿入先のエレメントに達した場合、挿入を行う。
-                    destNode = access.InsertElement(insertNode, node, false);
+                    node = SkipListNode(insElemName, access, node);
+                    destNode = node == null ? access.AddElement(insertNode, parentNode) : access.InsertElement(insertNode, node, false);
                     break;
+                }
+                else if (elemInfo.elemName == node.GetElementName())
+                {
+                    node = access.GetNextElement(node);
                 }
                 if (elemInfo.elemType == 4 || elemInfo.elemType == 3)
                 {
