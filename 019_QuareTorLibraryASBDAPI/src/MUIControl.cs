@@ -39,14 +39,15 @@ namespace QuareTor.Library.ASBD_API
 			CallBackFunc stsCallback = new CallBackFunc(MUICallBack);
 			// If Start fails, the method returns at once without waiting. The event is only set
 			// from the callback.
+			m_event.Reset();
 			MUIStatusCode  code=m_muiCtrl.Start( pVESItem, stsCallback );
 			if( code !=  MUIStatusCode.S_SUCCESS )
 			{
 				Console.WriteLine("Start Failed MUI Fies = {0}", esFile );
 				return new AuthAppResult(AuthAppResultCode.MUIFileCreateError);
 			}
-			// m_event is an AutoResetEvent, so each Set releases one wait. A Set left over from an
-			// earlier run would release the next call early.
+			// m_event is an AutoResetEvent, so each Set releases one wait. It is reset before Start,
+			// so a Set left over from an earlier run does not release this call early.
 			m_event.WaitOne();
             // Returns a copy, because m_result is a shared field that later runs overwrite.
             return new AuthAppResult( m_result.Code);
