@@ -171,7 +171,16 @@ namespace FileAllocator
             // short here.
             for (int n = 0; n < i; n++)
             {
-                funcResult = m_pFuncTbl[n]();
+                try
+                {
+                    funcResult = m_pFuncTbl[n]();
+                }
+                catch (Exception exception)
+                {
+                    ex = exception;
+                    m_pError.SetExceptionError(ex.Message);
+                    funcResult = false;
+                }
 
                 if (funcResult == false)
                 {
