@@ -588,7 +588,7 @@ namespace FileAllocator
 				// Metadata Mirror
 				if(IsMirrorSpec)
 				{
-					pLayerBreak = (uint)m_nMirrorLBN;
+					pLayerBreak = (uint)m_nMirrorLBN + 32;
 				}
 				else
 				{
@@ -1973,6 +1973,7 @@ namespace FileAllocator
 			}
 			m_bLayerBreakDone = false;
 			m_bBackUpFileAdjustDone = false;
+			m_nMirrorLBN = 0;
 
 			return AllocateAD();
 		}
