@@ -146,15 +146,24 @@ namespace FileAllocator
 			}
 			else
 			{
-				if(bPause)
+				try
 				{
-					m_pThread.Suspend();
+					if(bPause)
+					{
+						m_pThread.Suspend();
+					}
+					else
+					{
+						m_pThread.Resume();
+					}
+					rv = 1;
 				}
-				else
+				catch(System.Threading.ThreadStateException)
 				{
-					m_pThread.Resume();
+					m_pError.SetErrorList(CErrorDetail.FileAllocatorErrorCode.STS_NOT_ALLOCATE_START, this);
+					SetErrorInfo (MuxCommon.MuxStatusCode.MUX_INVALID_POINTER, m_pError.GetErrorList());
+					rv = 0;
 				}
-				rv = 1;
 			}
 
 			return (rv!=0);
