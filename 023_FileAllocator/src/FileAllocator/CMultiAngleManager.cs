@@ -162,14 +162,12 @@ namespace FileAllocator
                     pFile = GetFile(i);
                     if (pExt == null || pFile == null)
                     {
-                        // When one file runs out of extents before the others, the break skips the
-                        // rest of the files for this round as well, not only the file that ran
-                        // out.
-                        break;
+                        // When one file runs out of extents before the others, only that file is
+                        // skipped for this round.
+                        continue;
                     }
-                    // Packets of 192 bytes. The product is computed in UInt32 before it is
-                    // widened, so sizes of 2^32/192 packets or more wrap around.
-                    nLeft = pExt.m_nSize * 192;
+                    // Packets of 192 bytes. The product is computed in Int64.
+                    nLeft = (Int64)pExt.m_nSize * 192;
 
                     // With more than one angle, an extent has to fit in one piece. 1073676288
                     // bytes is 524256 blocks of 2048 bytes, which matches the block figure given
