@@ -274,6 +274,7 @@ namespace FileAllocator
 			if(!bRet)
 			{
 				m_errStr = m_imfAln.ErrorString;
+				CloseAlignmentFile();
 			}
 
 			return bRet;
