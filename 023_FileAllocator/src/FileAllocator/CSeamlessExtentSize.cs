@@ -220,9 +220,9 @@ namespace FileAllocator
 			// jump. The rate factor scales this by 192/188 packet sizes against the read rate left
 			// over after R_ext.
 			TrjSize = ticksAccess * ticksTS / 8000.0;
-			// If rExt * 192 reaches ticksTS * 188 the denominator is zero or wraps as unsigned.
-			// The extSz <= 0 check below only catches some of these results.
-			rate = (double)(rExt * 192) / (double)(ulong)(ticksTS * 188 - (Int64)(rExt * 192));
+			// If rExt * 192 reaches ticksTS * 188 the denominator is zero or negative, so the
+			// rate is infinite or negative and the extSz <= 0 check below reports an error.
+			rate = (double)(rExt * 192) / (double)(ticksTS * 188 - (Int64)(rExt * 192));
 			extSz = (Int64)Math.Ceiling(TrjSize * rate);
 			
 			if (extSz <= 0)
