@@ -72,6 +72,7 @@ namespace FileAllocator
 				m_xmlReader.ValidationType = ValidationType.Schema;
 				m_xmlDoc = new XmlDocument();
 				m_xmlDoc.Load( m_xmlReader );
+				m_root = m_xmlDoc.DocumentElement;
 				// The result of the encoding read is ignored, so a file without a declaration
 				// still opens with a null encoding.
 				ReadEncording();
@@ -81,6 +82,13 @@ namespace FileAllocator
 			{
 				rTmpError = e;
 				m_errStr = rTmpError.Message;
+			}
+			finally
+			{
+				if ( null != rTmpXmlReader )
+				{
+					rTmpXmlReader.Close();
+				}
 			}
 			return false;
 		}
