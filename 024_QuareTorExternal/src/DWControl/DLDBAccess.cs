@@ -468,10 +468,6 @@ namespace QuareTor.External.DWControl
             IGDefinition igDef = new IGDefinition();
             IGDefinitionWriter igDefWriter = new IGDefinitionWriter();
             CPCMFAsset cpCmfAsset = m_projectManager.GetCPCMF();
-            if (cpCmfAsset == null)
-            {
-                return null;
-            }
             string outputDir = null;
             if (dlInfo.OutputPath[dlInfo.OutputPath.Length - 1].Equals('\\'))
             {
