@@ -174,7 +174,7 @@ namespace QuareTor.Library.ODS
         ///<retval>Cdcgentype</retval>
         private static AuthAppResult ReadODSData(ulong dataLength, ulong dataOffset, Byte[] packData)
         {
-            AuthAppResult appResult = null;
+            AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
             try
             {
@@ -227,7 +227,7 @@ namespace QuareTor.Library.ODS
                 return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            // If dataLength is zero, the loop never runs and null is returned.
+            // If dataLength is zero, the loop never runs and the error result is returned.
             return appResult;
         }
 
