@@ -791,10 +791,11 @@ namespace QuareTor.External.MuxControl
                             for (int s = 0; s < defaultAudioClipStreamInfoAry.Count; ++s)
                             {
                                 // Audio streams are compared position by position between the
-                                // default clip and each angle's clip. The check depends on each
-                                // angle having at least as many audio streams as the default clip.
+                                // default clip and each angle's clip. A stream missing from the
+                                // angle's clip counts as a mismatch.
                                 // One mismatch at any angle sets the flag.
-                                if ((((ClipStreamInfo)defaultAudioClipStreamInfoAry[s]).StreamAssetID !=
+                                if (s >= chkClipStreamInfoAry.Count ||
+                                    (((ClipStreamInfo)defaultAudioClipStreamInfoAry[s]).StreamAssetID !=
                                     ((ClipStreamInfo)chkClipStreamInfoAry[s]).StreamAssetID))
                                 {
                                     is_different_audio = true;
