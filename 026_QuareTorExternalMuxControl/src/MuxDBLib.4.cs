@@ -402,7 +402,7 @@ namespace QuareTor.External.MuxControl
 				}
 				else if (video.VerticalSize <= 576)
 				{
-					if (video.INTERLACE)
+					if (!video.INTERLACE)
 					{
 						retFormat = 7;
 					}
