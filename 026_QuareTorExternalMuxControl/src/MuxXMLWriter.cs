@@ -378,8 +378,9 @@ namespace QuareTor.External.MuxControl
 						{
 							if( result.Code == AuthAppResultCode.Cancel)
 							{
-								// On a user stop, the method returns with the sequence still open;
-								// only a failure cancels it.
+								// On a user stop, the sequence is ended so already committed
+								// encodes are kept; only a failure cancels it.
+								m_eventMng.EndEventSequence();
 								return result;
 							}
 							else
