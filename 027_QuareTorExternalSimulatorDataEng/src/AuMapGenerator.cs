@@ -87,6 +87,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		private int					m_endUnitNo			= -1;
 		private AbstractAsset		m_asset				= null;
 		private ulong				m_muiFirstPTS		= 0;
+		private bool				m_muiFirstPTSSet	= false;
 /***** Added for ComboDisc Output [End] *****/
 
 		private ObjectType			m_objectType		= ObjectType.Unknown;
@@ -362,8 +363,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			ulong			offset_time			= 0x0000000337f980;
 
 			// MUIの先頭PTS値から、アサインの総再生時間(先頭位置)を差し引いてアサインの実際のPTS値を求める
-			if ( m_muiFirstPTS == 0 )
+			if ( !m_muiFirstPTSSet )
 			{
+				m_muiFirstPTSSet	= true;
 				m_muiFirstPTS		= (ulong)unitInfo.PTS;
 
 				VideoAsset		videoAsset					= (VideoAsset) m_asset;
@@ -428,8 +430,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			// オフセット時間
 			ulong			offset_time			= 0x0000000337f980;
 			// MUIの先頭PTS値から、クリップの総再生時間(先頭位置)を差し引いてクリップの実際のPTS値を求める
-			if ( m_muiFirstPTS == 0 )
+			if ( !m_muiFirstPTSSet )
 			{
+				m_muiFirstPTSSet	= true;
 				m_muiFirstPTS		= (ulong)unitInfo.PTS;
 				
 				AudioAsset	audioAsset	= (AudioAsset)m_asset;
@@ -485,8 +488,9 @@ namespace QuareTor.External.SimulatorDataEngine
 				else
 				{
 					// IGNormalStream
-					if ( m_muiFirstPTS == 0 )
+					if ( !m_muiFirstPTSSet )
 					{
+						m_muiFirstPTSSet = true;
 						m_muiFirstPTS = unitInfo.ulPTS;
 					}
 					pts					= offsetTime + (unitInfo.ulPTS - m_muiFirstPTS );
