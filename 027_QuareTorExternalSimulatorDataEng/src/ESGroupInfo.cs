@@ -1451,7 +1451,8 @@ namespace QuareTor.External.SimulatorDataEngine
 							nPresentationType = (byte)AudioPresentationType.Single;
 						}
 						else if ( ( ( audioAssetDTSHD ).NumberOfChannels == 2 )
-							&& ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 ) ) {
+							&& ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 )
+							&& ( audioAssetDTSHD.ExNumberOfChannels < 2 ) ) {
 							nPresentationType = (byte)AudioPresentationType.Stereo;
 						}
 						else if ( ( ( audioAssetDTSHD ).NumberOfChannels == 2 )
