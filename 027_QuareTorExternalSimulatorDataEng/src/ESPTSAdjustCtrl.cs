@@ -167,7 +167,7 @@ namespace QuareTor.External.SimulatorDataEngine
                          // thread. NoticeResult closes the dialog from the worker, and that close
                          // is what makes ShowDialog return.
                          m_progress = new ProgressBar();
-                         Thread th = new Thread(new ThreadStart(Encode));
+                         Thread th = new Thread(new ThreadStart(EncodeOnWorker));
                          th.Start();
                          
                          m_progress.ShowDialog(ACU.MainForm);
@@ -1085,6 +1085,24 @@ namespace QuareTor.External.SimulatorDataEngine
                  ves_video = null;
              }
              NoticeResult(m_result);
+         }
+
+         /// <summary>
+         /// Worker-thread entry. An exception from Encode is recorded as Error, as in Adjust, and
+         /// the dialog is still closed through NoticeResult.
+         /// </summary>
+         private void EncodeOnWorker()
+         {
+             try
+             {
+                 Encode();
+             }
+             catch (Exception e)
+             {
+                 AuthAppResult ret = new AuthAppResult(AuthAppResultCode.Error);
+                 ret.Message = e.Message;
+                 NoticeResult(ret);
+             }
          }
 
          private void EncodeProc(ESInfForAdjustPTS inf, MUI.MUIVESInfo ves_video)
