@@ -140,6 +140,7 @@ namespace QuareTor.External.SimulatorDataEngine
 				// replace the whole object afterwards.
 				m_result.Code	=	AuthAppResultCode.Success;
 
+				m_encodeAssetList.Clear();
 				GetEncodeAssetList();
                 //ÉGÉìÉRÅ[ÉhÇ∑ÇÈÇ‡ÇÃÇ™ñ≥Ç©ÇÁÇŒÇªÇÃÇ‹Ç‹ëŒâûÇ∑ÇÈ
                 if (m_encodeAssetList.Count != 0)
