@@ -194,15 +194,15 @@ namespace QuareTor.External.SimulatorDataEngine
 			{
 				Open(outputPath + "\\index.bdmv");
 
-				// 6 counts the 4-byte length field and 2-byte title count; with 3 titles the
-				// length is 6 + 12 + 12 + 36 = 66.
-				m_index_bdmv.indexes.length			= 6 + SIZEOF_FIRSTPLAYBACK + SIZEOF_TOPMENU + SIZEOF_TITLE * (uint)m_index_bdmv.indexes.Titles.Count;
+				// 2 counts the 2-byte title count; the 4-byte length field is not included. With 3
+				// titles the length is 2 + 12 + 12 + 36 = 62.
+				m_index_bdmv.indexes.length			= 2 + SIZEOF_FIRSTPLAYBACK + SIZEOF_TOPMENU + SIZEOF_TITLE * (uint)m_index_bdmv.indexes.Titles.Count;
 
 				WriteByteArray(TYPE_INDICATOR);
 				WriteVersionNumber();
 				WriteInteger(INDEXES_START_ADDRESS, 32);//start of indexes block 4Bytes
 				// The extension block follows the indexes and its 4-byte length field, e.g. 78 +
-				// 66 + 4 = 148.
+				// 62 + 4 = 144.
 				WriteInteger(INDEXES_START_ADDRESS + m_index_bdmv.indexes.length + 4, 32);//Extention Data block 4Bytes
 				WriteReservedForFutureUse(24 * 8);
 				WriteInteger(m_index_bdmv.appInfoBdmv.length, 32);			//4Bytes
