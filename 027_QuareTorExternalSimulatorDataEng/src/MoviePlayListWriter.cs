@@ -1179,7 +1179,7 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <param name="header">PipMetadata.PipBlockHeader クラスのインスタンス</param>
 		private void Write_PipMetaDataBlockData( QuareTor.Objects.BD.PipMetadata.PipBlockHeader header )
 		{
-			SetInteger( (uint)header.NumOfPiPBlockDataEntries );
+			SetInteger( (ushort)header.NumOfPiPBlockDataEntries );
 			for( int i = 0; i < header.NumOfPiPBlockDataEntries; i++ )
 			{
 				QuareTor.Objects.BD.PipMetadata.PipBlockHeader.PipBlockData pipComposition = header.GetPiPCompositionByIdx( i );
