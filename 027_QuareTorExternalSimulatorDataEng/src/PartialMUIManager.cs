@@ -151,6 +151,9 @@ namespace QuareTor.External.SimulatorDataEngine
 			m_moduleType = ModuleType.appCentor;
 
 			m_partialMUIInfTbl = new Hashtable();
+			m_newFileList = new ArrayList();
+
+			m_muiRangeController = new MUIRangeController(null);
 			Init();
 			if (m_result.IsResultSuccess == false)
 			{
@@ -185,6 +188,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			if (m_result.IsResultSuccess == false)
 			{
 				m_result.Code = AuthAppResultCode.Success;
+				m_partialMUIInfTbl.Clear();
 				// A missing or unreadable index is not an error. The table simply starts empty,
 				// and Read has already deleted a bad index file.
 				return;	// It doesn't matter whether the file is read 
