@@ -2132,7 +2132,7 @@ namespace QuareTor.Library.BD
 				{
 						// クリップ取得
 					ClipInfo		clip = (ClipInfo)pmng.GetClipInfo( playItem.ClipInfoID );
-					if ( clip != null )
+					if ( clip != null && clip.HasVideoStream )
 					{
 							// クリップ取得成功
 						mode = ConvFrameRate( ((VideoAsset)clip.VideoStream.StreamAsset).FrameRateCode );
@@ -2351,7 +2351,7 @@ namespace QuareTor.Library.BD
 		public bool IsClipUpdated()
 		{
 			ArrayList		esAssetList = GetClipAssetAll();
-			if ( null == esAssetList )
+			if ( null == esAssetList || null == m_clipInfoObject )
 			{
 				return false;
 			}
