@@ -194,9 +194,9 @@ namespace QuareTor.Library.BD
 													}
 													i2++;
 												}
-												foreach(int index in cmdIds)
+												for (int j = cmdIds.Count - 1; j >= 0; j--)
 												{
-													btn.NaviCmdList.LabelInfArray.RemoveAt(index);
+													btn.NaviCmdList.LabelInfArray.RemoveAt((int)cmdIds[j]);
 												}
 											}
 										}
@@ -219,9 +219,9 @@ namespace QuareTor.Library.BD
 											}
 											tmp2++;
 										}
-										foreach(int index in list)
+										for (int j = list.Count - 1; j >= 0; j--)
 										{
-											btn.NaviCmdList.LabelInfArray.RemoveAt(index);
+											btn.NaviCmdList.LabelInfArray.RemoveAt((int)list[j]);
 										}
 										num--;
 									}
@@ -310,7 +310,9 @@ namespace QuareTor.Library.BD
                                     {
                                         // btnIDs is null when the page operand is not a literal
                                         // constant, and in that case the button is not checked.
-                                        ArrayList btnIDs = pageBtnsDic[(byte)operand2.Val] as ArrayList;
+                                        ArrayList btnIDs = (operand2.SetBtnPageExpandInfo.SetFlg == SetBtnPageExpandInf.SetFlag.Set
+                                            && operand2.OperandType == NaviCmdOperandType.ImmediateValue)
+                                            ? pageBtnsDic[(byte)operand2.Val] as ArrayList : null;
                                         if (btnIDs != null && !btnIDs.Contains((ushort)operand.Val))
                                         {
                                             idList.Add(((AbstractAsset)btn).ID);
