@@ -263,9 +263,10 @@ namespace QuareTor.Library.BD
 		{
 			// 文字列
 			string work = cmdStr;
-			// SplitCmdStr is static but reads the opcode list that the constructor fills, so at
-			// least one instance must be constructed before it is called. Otherwise the foreach
-			// below runs over a null list.
+			// SplitCmdStr is static and reads the opcode list that the constructor fills; if no
+			// instance has been constructed yet, the list is built here.
+			if( m_opecodeArray == null )
+				m_opecodeArray = CreateOpecodeStrArray();
 			int loc = -1;
 			
 			// 条件句取得
@@ -309,7 +310,7 @@ namespace QuareTor.Library.BD
 		//		Private Method
 		//
 		//==========================================================================
-		private ArrayList CreateOpecodeStrArray()
+		private static ArrayList CreateOpecodeStrArray()
 		{
 			// The order here is the search order for SplitCmdStr, not the opcode order. The hex
 			// comments give each command's code.
@@ -2576,7 +2577,8 @@ namespace QuareTor.Library.BD
 		}
 
 		/// <summary>
-		/// Static so SplitCmdStr can use them. They are only filled by the instance constructor.
+		/// Static so SplitCmdStr can use them. The instance constructor fills them, and SplitCmdStr
+		/// builds the opcode list itself if it is still empty.
 		/// </summary>
 		private static ArrayList m_opecodeArray;
 		private static ArrayList m_compStrArray;
