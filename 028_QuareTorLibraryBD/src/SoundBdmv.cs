@@ -368,9 +368,10 @@ namespace QuareTor.Library.BD
                     invalidWaveParam = true;
                     break;
                 }
-                // Unlike CreateFile, this total has no per-asset padding added, so the size
-                // reported can be smaller than the size of the written file.
+                // As in CreateFile, this total has the per-asset padding of DataSize % 4 added,
+                // so the size reported matches the size of the written file.
                 totalSoundDataSize += asset.DataSize;
+                if (asset.DataSize % 4 != 0) totalSoundDataSize += asset.DataSize % 4;
             }
             if (invalidWaveParam)
             {
