@@ -280,7 +280,7 @@ namespace QuareTor.Library.BD
 				// read, so callers may change it without side effects.
 				BrowsableTSRecRate[] browsableArray = new BrowsableTSRecRate[]{
 					new BrowsableTSRecRate {MainTS=15000000, SubTS= 2000000},
-					new BrowsableTSRecRate {MainTS= 2000000, SubTS=20000000}
+					new BrowsableTSRecRate {MainTS= 2000000, SubTS=30000000}
 				};
 				return browsableArray;
 			}
