@@ -104,7 +104,7 @@ namespace QuareTor.Library.BD
                 }
 
                 //PlayItem内のSTN_Tableのnumber_of_SecVideoがZero => 
-                if (0 != playItem.Numbre_of_secondary_video_stream_entries)
+                if (0 == playItem.Numbre_of_secondary_video_stream_entries)
                 {
                     //PlayItem内のSTN_Tableのnumber_of_SecAudioにある全てのFPのnumber_of_PriAudio_ref_Entries(NPA)が0でないといけない
                     for (int j = 0; j < playItem.Number_of_secondary_audio_stream_entries; j++)
