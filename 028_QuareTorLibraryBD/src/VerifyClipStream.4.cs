@@ -646,13 +646,13 @@ namespace QuareTor.Library.BD
 					return new AuthAppResult((AuthAppResultCode)0);
 				}
 			}
-			// In Interrupt mode the result of each step is returned as is, and later steps do not
+			// In Interrupt mode the result of a failing step is returned, and later steps do not
 			// run.
 			authAppResult = CheckSubPlayItemSyncStartPTS(playList, subPath, subPlayItem);
-			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+			if (authAppResult.Code != 0 && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				return authAppResult;
 			authAppResult = VerifySetSubPlayItemInOutTime(playList, subPlayItem);
-			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+			if (authAppResult.Code != 0 && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				return authAppResult;
 			// The connection between streams is only checked when this item does not use CC_1 and
 			// a previous sub play item exists.
