@@ -333,13 +333,17 @@ namespace QuareTor.Library.BD
 					// 複数クリップ再生用のPLにマルチアングルが含まれていないかチェック
 					for ( int j = 0; j < pl.Number_of_PlayItems; j++ )
 					{
-						// If several PlayItems are seamless multi-angle, each one overwrites
-						// clipList, so only the last is checked against the layer.
+						// Each seamless multi-angle PlayItem is checked in turn, and the scan stops
+						// at the first group that is not in one layer.
 						pi = pl.GetPlayItemByIdx( j );
 						// マルチアングルならクリップリストを取得
 						if ( pi.Is_multi_angle == true && pi.Is_seamless_angle_change == true )
 						{
 							clipList = GetSeamlessMultiAngleClipList( pi );
+							if ( !AreClipsInOneLayer(clipList, layoutLayer) )
+							{
+								break;
+							}
 						}
 					}
 				}
