@@ -142,10 +142,10 @@ namespace QuareTor.Environment
 		/// リソースフォルダのパス
 		/// </summary>
 		public static string ResourceRootFolderPath {
-			// Returns the same path as MenuFolderPath.
+			// Returns the culture resource folder that holds the menu, toolbar and other subfolders.
 			get {
 				//Culture非対応が無くなったので、でメニューアイテムだけCulture切り替えできます
-				return Path.Combine(m_resourcePath, m_menuFolder);
+				return m_resourcePath;
 			}
 		}
 		
