@@ -132,11 +132,11 @@ namespace MUI
 
                 SetStatus(MUIStatusCode.S_PROC, file, fPer);
 
-                // Pause blocks the native worker thread inside the callback. Only Thread.Interrupt
-                // wakes it, and that lands in the ThreadInterruptedException handler below.
-                if (m_pause)
+                // Pause blocks the native worker thread inside the callback until Resume clears
+                // the flag, which is checked again every 100ms.
+                while (m_pause)
                 {
-                    Thread.Sleep(Timeout.Infinite);
+                    Thread.Sleep(100);
                 }
 
                 return true;
@@ -555,9 +555,12 @@ namespace MUI
 
                     string subStream = CreateSubStreamList(esItem);
 
-                    // Only the last item's result is kept. An earlier failure is overwritten if a
-                    // later item succeeds.
+                    // Adding stops at the first item that the library fails to add.
                     ret = LibWrap.AddESItem(item, subStream);
+                    if (!ret)
+                    {
+                        return false;
+                    }
                 }
 
                 return ret;
