@@ -72,6 +72,9 @@ namespace MUI
 			{
 				m_thread = new Thread(new ThreadStart(ThreadMain));
 				m_thread.Name = "MUI Generator SetRange Process Thread";
+				m_mx.WaitOne();
+				m_st.StatusNum = MUIStatusCode.S_PROC;
+				m_mx.ReleaseMutex();
 				m_thread.Start();
 
 				return true;
@@ -115,9 +118,8 @@ namespace MUI
 		/// </summary>
 		public void Resume()
 		{
+			// The paused worker sees the cleared flag at its next check; no interrupt is sent.
 			m_caller.SetPause(false);
-			// Interrupt wakes the worker if it is blocked in a sleep or wait while paused.
-			m_thread.Interrupt();
 		}
 
 		/// <summary>
