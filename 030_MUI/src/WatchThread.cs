@@ -84,14 +84,11 @@ namespace MUI
 
                     try
                     {
-                        // m_pause is read without the mutex; Resume clears it and then interrupts
-                        // the infinite sleep.
-                        if(m_pause)
+                        // m_pause is read without the mutex; Resume clears it and the loop
+                        // below sees that within 500ms. No interrupt is sent.
+                        while(m_pause)
                         {
-                            // An interrupt that arrives outside this sleep is delivered at the
-                            // next blocking call, so the thread may wake early from the 500ms wait
-                            // instead.
-                            Thread.Sleep(System.Threading.Timeout.Infinite);
+                            Thread.Sleep(500);
                         }
                     }
                     catch (ThreadInterruptedException) { }
@@ -143,7 +140,6 @@ namespace MUI
         public void Resume()
         {
             m_pause = false;
-            m_thread.Interrupt(); // sleep mode -> resume
         }
 
         public bool IsExecute()
