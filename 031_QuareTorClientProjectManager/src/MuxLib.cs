@@ -409,7 +409,7 @@ namespace QuareTor.Client.ProjectManager
                                     newClipInfo.GetClipStreamInfoArrayByStreamType( ClipStreamType.SecondaryAudio ) ) )
                 return false;
 
-            return false;
+            return true;
         }
         
         /// <summary>
@@ -564,7 +564,7 @@ namespace QuareTor.Client.ProjectManager
             if( oldMpeg4Asset.AspectRatioCode != newMpeg4Asset.AspectRatioCode )
                 return false;
             //ClosedCaption
-            if( oldMpeg4Asset.ClosedCaptionInsertFlag != newMpeg4Asset.Chroma_loc_info_present_flag )
+            if( oldMpeg4Asset.ClosedCaptionInsertFlag != newMpeg4Asset.ClosedCaptionInsertFlag )
                 return false;
             //Profile
             if( oldMpeg4Asset.Profile != newMpeg4Asset.Profile )
@@ -698,10 +698,10 @@ namespace QuareTor.Client.ProjectManager
             if( oldAC3Asset.AC3Info.Bsmod            != newAC3Asset.AC3Info.Bsmod)             return false;
             if( oldAC3Asset.AC3Info.NumChannels      != newAC3Asset.AC3Info.NumChannels )      return false;
             if( oldAC3Asset.AC3Info.Full_svc         != newAC3Asset.AC3Info.Full_svc)          return false;
-            if( oldAC3Asset.AC3Info.LangCod          != newAC3Asset.AC3Info.Full_svc)          return false;
+            if( oldAC3Asset.AC3Info.LangCod          != newAC3Asset.AC3Info.LangCod)           return false;
             if( oldAC3Asset.AC3Info.LangCod2         != newAC3Asset.AC3Info.LangCod2)          return false;
 
-            return false;
+            return true;
         }
     }
 }
