@@ -264,9 +264,13 @@ namespace QuareTor.Client.ProjectManager
             // 背景情報にて、データが入っているかを判断する。
             if ((newBk != null && oldBk == null) || (newBk == null && oldBk != null))
             {
-                // Exactly one side being null counts as a change. Both sides null falls through to
-                // the image and video reference checks below.
+                // Exactly one side being null counts as a change. Both sides null counts as no
+                // change.
                 return true;
+            }
+            if (newBk == null && oldBk == null)
+            {
+                return false;
             }
 
             // <背景色> 指定されたオブジェクトの背景情報との比較を行い、異なる場合は、trueを返す。
