@@ -300,9 +300,8 @@ namespace QuareTor.Client.ProjectManager
 
 						getAssetList.Add( objInfo20 );
 					}
-					// With flag set, the dialog style is descended into here, separately from the
-					// null check above that decides whether it is listed.
-					if ( flag == true )
+					// With flag set, the dialog style is descended into here when it is present.
+					if ( ( flag == true ) && ( null != txtStAsset.DialogStyle ) )
 					{
 						this.GetChildObjectInfo( txtStAsset.DialogStyle.ObjectType, txtStAsset.DialogStyle, flag, ref getAssetList );
 					}
