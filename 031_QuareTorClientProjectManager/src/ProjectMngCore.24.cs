@@ -234,9 +234,9 @@ namespace QuareTor.Client.ProjectManager
 						{
 							getAssetList.Add(textSTAsset.DialogStyle);
 						}
-						// Recursion into the dialog style runs whenever flag is true, including
-						// when DialogStyle is null.
-						if (flag == true)
+						// Recursion into the dialog style runs when flag is true and DialogStyle
+						// is not null.
+						if ((flag == true) && (textSTAsset.DialogStyle != null))
 						{
 							this.GetChildIAssetInfo(textSTAsset.DialogStyle.ObjectType, textSTAsset.DialogStyle, flag, ref getAssetList);
 						}
