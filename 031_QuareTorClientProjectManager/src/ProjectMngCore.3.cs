@@ -829,8 +829,9 @@ namespace QuareTor.Client.ProjectManager
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ret.Code = this.ConvertExceptionToPmngCode(ex);
             }
             return ret;
         }
@@ -892,8 +893,9 @@ namespace QuareTor.Client.ProjectManager
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                ret.Code = this.ConvertExceptionToPmngCode(ex);
             }
             return ret;
         }
@@ -943,8 +945,9 @@ namespace QuareTor.Client.ProjectManager
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ret.Code = this.ConvertExceptionToPmngCode(ex);
             }
             return ret;
         }
