@@ -362,6 +362,11 @@ namespace QuareTor.Client.ProjectManager
                 dbBdjo.SetName(bdjObject.Name);
                 dbBdjo.SetIsVirtual(bdjObject.IsVirtual);
                 dbBdjo.SetParentObjectId(bdjObject.ParentObjectID);
+                // -1 means no parent folder, which is stored as an empty column as before.
+                if (bdjObject.ParentFolderID != -1)
+                {
+                    dbBdjo.SetParentFolderId(bdjObject.ParentFolderID);
+                }
                 dbBdjo.SetFilePath(bdjObject.FilePath);
                 dbBdjo.SetFileSize(bdjObject.FileSize);
                 dbBdjo.SetFileTime(this.DateTimeToString(bdjObject.LastWriteTime));
