@@ -672,9 +672,8 @@ namespace QuareTor.Client.ProjectManager
                 // changed.
                 foreach (LayoutFileEntry leFileEntry in searchFileEntries)
                 {
-                    // isDisc is overwritten for each entry. The second pass reads it after this
-                    // loop ends, so there it holds the value of the last entry in
-                    // searchFileEntries.
+                    // isDisc is overwritten for each entry. The second pass reads each entry's
+                    // own flag instead.
                     isDisc = leFileEntry.IsDisc;
 
                     // Remove from title
@@ -783,9 +782,9 @@ namespace QuareTor.Client.ProjectManager
 
                     }
 
-                    // The interleave grouping is written once for each removed entry. It is the
+                    // The interleave grouping is written once for each removed disc entry. It is the
                     // same asset each time, so the repeat writes store the same state.
-                    if (isDisc)
+                    if (lyFileEntry.IsDisc)
                     {
                         result = this.SetInterleaveGroupingAssetCore(
                             interleaveAsset, true);
