@@ -179,11 +179,11 @@ namespace QuareTor.Client.ProjectManager
                 textStGraphParam.SetCharactorCode((Byte)projectInfo.TextSTParamInfo.CharactorCode);
                 projectDesc.SetTextStGraphParam(textStGraphParam);
 
-                // This assignment replaces bRet, so only the language code result decides whether
-                // the method returns before writing.
-                bRet = projectDesc.SetLanguageCode(projectInfo.LanguageCode);
+                // The language code is set only when the chain above succeeded, so any rejected
+                // value makes the method return before writing.
+                if (bRet) bRet = projectDesc.SetLanguageCode(projectInfo.LanguageCode);
 
-                // The database is not touched unless the final setter succeeded; the result keeps
+                // The database is not touched unless every checked setter succeeded; the result keeps
                 // its IOERROR code.
                 if (!bRet)
                 {
