@@ -31,8 +31,13 @@ namespace QuareTor.Client.ProjectManager
 
         private void ReLockFile()
         {
-            // The stored path is reused. After UnlockFile has cleared it, this passes null, and
-            // File.Open then throws ArgumentNullException, which the catch below does not handle.
+            // The stored path is reused. After UnlockFile has cleared it, there is no file to
+            // reopen, so nothing is done.
+            if (filePathToLock == null)
+            {
+                return;
+            }
+
             this.LockFileCore(filePathToLock);
         }
 
