@@ -575,14 +575,16 @@ namespace QuareTor.Client.ProjectManager {
 							m_accessor.RemoveDbJarByID(assetId);
 							break;
 						default:
-							// This is the only place that keeps the result from becoming OK. The
-							// outcome of the accessor call itself is not checked.
+							// This, or an exception from the accessor, keeps the result from becoming
+							// OK. The outcome of the accessor call itself is not checked.
 							isCheckResult = false;
 							break;
 					}
 				}//end of Lock
-			} catch { }
-			// The OK code depends only on whether objectType was one of the listed cases.
+			} catch {
+				isCheckResult = false;
+			}
+			// The OK code depends on whether objectType was one of the listed cases and the removal did not throw.
 			if (isCheckResult)
 				result.Code = AuthAppResultCode.Success;
 			return result;
