@@ -524,6 +524,7 @@ namespace QuareTor.Client.ProjectManager
 				upper = Path.GetFileNameWithoutExtension( name );
 			}
 
+			if( childNames != null )
 			foreach( string child in childNames )
 			{
 				// This compares only the first upper.Length characters, with case and culture
