@@ -21,20 +21,21 @@ namespace QuareTor.Client.ProjectManager
 		{
 			ArrayList	odsIdList	=	null;
 
-			// The ID list is read under one lock and each removal takes its own lock, so other
-			// callers can reach the store between removals.
+			// The ID list is read and every removal is made under one lock, so no other caller
+			// can reach the store between reading the list and the removals.
 			lock ( m_accessor )
 			{
 				odsIdList	=	m_accessor.GetUnreferencedODSIdList();
-			}
 
-			// A null list from the accessor would throw here; an empty list removes nothing.
-			foreach ( long id in odsIdList )
-			{
-				lock ( m_accessor )
+				// A null list from the accessor would throw here; an empty list removes nothing.
+				foreach ( long id in odsIdList )
 				{
 					m_accessor.RemoveDbStillImageByID( id );
 				}
+			}
+
+			foreach ( long id in odsIdList )
+			{
 				// ReturnID runs outside the lock and only after the record is gone, so a reused ID
 				// cannot still point at the old image.
 				ReturnID( id );
