@@ -148,15 +148,18 @@ namespace QuareTor.Engine.Stream
 			if(!StreamCheckRoutine.CanSetSyncStartPTS(UpdatedPlayList, subPath, subPlayItem, syncStartPTS, m_pmng))
 				return ret;
 
-			// After this call ret holds SUCCESS, so a failed in/out check in the next step also
-			// returns SUCCESS without saving the playlist.
+			// After this call ret holds SUCCESS, so a failed in/out check in the next step sets
+			// the error code before returning without saving the playlist.
 			ret = AssetProc_SetSyncStartPTS(UpdatedPlayList, subPath, subPlayItem, syncStartPTS);
 			if(ret.Code != AuthAppResultCode.Success)
 				return ret;
 
 			//사용자가 설정한 SyncStartPTS가 오류를 발생시킬 때...
 			if(!StreamCheckRoutine.CanSetSubPlayItemInOutTime(UpdatedPlayList, subPlayItem, subPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_OUT_time, m_pmng))
+			{
+				ret.Code = AuthAppResultCode.Error;
 				return ret;
+			}
 				
 			// The playlist is written only after both checks pass.
 			ret = DBUpdate_PlayList(UpdatedPlayList, false);
@@ -241,7 +244,6 @@ namespace QuareTor.Engine.Stream
 								continue;
 							}
 						}
-						else
 						{
 							// A lowered OUT time cuts off the tail: a sync point at or past the
 							// new OUT time is rejected.
