@@ -610,12 +610,17 @@ namespace QuareTor.Engine.Stream
 				return ret;
 			}
 
-			// The first play item may only take the Seamless condition; any other value is
-			// rejected before the previous item is looked up.
-			if ((0 == playItemIdx) && (ConnectionCondition.Seamless != connectCondition))
+			// The first play item may only take the NotSeamless condition; any other value is
+			// rejected, and it has no previous item to check.
+			if ((0 == playItemIdx) && (ConnectionCondition.NotSeamless != connectCondition))
 			{
 				LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ConnectionCondition_FirstPlayItem);
 				ret.Code = AuthAppResultCode.Error;
+				return ret;
+			}
+
+			if (0 == playItemIdx)
+			{
 				return ret;
 			}
 
