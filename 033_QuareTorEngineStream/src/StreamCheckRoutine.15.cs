@@ -610,8 +610,8 @@ namespace QuareTor.Engine.Stream
 
 			uint videoStartSTC = TimeConverter.TimeCodeToSTC( videoAsset.DataStartTime , FrameRate , videoAsset.IsDropFrame );
 			videoStartSTC += (uint)(mainAngleClipInfo.VideoStream.TimeInf.Offset / 2);
-			// The out time must lie strictly inside the video, so values equal to the start or the
-			// end both fail.
+			// The out time must lie after the video start and no later than the video end, so the
+			// range is (start, end].
 			if( videoStartSTC >= outTime )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsLessThanVideoStartTime );
@@ -619,7 +619,7 @@ namespace QuareTor.Engine.Stream
 			}
 
 			uint videoEndSTC = videoStartSTC + (uint)(mainAngleClipInfo.VideoStream.TimeInf.Duration / 2);
-			if( videoEndSTC <= outTime )
+			if( videoEndSTC < outTime )
 			{
 				LogCtrl.OutPut( LogWindowType.Result , LogType.Error , ErrMsg.ErrStr_InvalidPlayItemOutTime_OutTimeIsMoreThanVideoEndTime );
 				return retResult;
@@ -674,8 +674,14 @@ namespace QuareTor.Engine.Stream
 				return retResult;
 			}
 
-			// For index 0 this asks for index -1; only Condition1 reaches here, and a null result
-			// ends the check as an application error.
+			// The first sub play item has no previous item, so Condition1 needs no further check;
+			// otherwise a null previous item ends the check as an application error.
+			if( subPlayItemIdx == 0 )
+			{
+				retResult.Code = AuthAppResultCode.Success;
+				return retResult;
+			}
+
 			SubPlayItem prevSubPlayItem = subPath.GetSubPlayItemByIdx( subPlayItemIdx - 1 );
 			if( prevSubPlayItem == null )
 			{
