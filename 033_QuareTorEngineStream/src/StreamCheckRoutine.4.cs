@@ -361,6 +361,8 @@ namespace QuareTor.Engine.Stream
 			for ( int i = 0; i < playListList.Count; i++ )
 			{
 				PlayList playList = ( PlayList )playListList[i];
+				allowedRemoveSubPlayItemIDList.Clear ();
+				notRemovableSubPlayItemHash.Clear ();
 				// 親Path
 				ArrayList subPathIdList = ( ArrayList )subPathIDList2D[i];
 				// 子SubPlayItem
