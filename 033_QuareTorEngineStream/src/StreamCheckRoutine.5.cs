@@ -675,7 +675,7 @@ namespace QuareTor.Engine.Stream
 						{
 							int i2 = reserveIDList.IndexOf( subplayItem.ClipInfoID );
 							reserveIDList.RemoveAt( i2 );
-							reserveSyncSpiIDTable.Remove( subplayItem.ID );
+							reserveSyncSpiIDTable.Remove( subplayItem.ClipInfoID );
 						}
 						// subPlayItemIDList and subPlayItemList are always removed at the same
 						// index, so they must stay parallel.
@@ -720,7 +720,7 @@ namespace QuareTor.Engine.Stream
 						int i2 = reserveIDList.IndexOf( subplayItem.ClipInfoID );
 						reserveIDList.RemoveAt( i2 );
 							
-						reserveSyncSpiIDTable.Remove( subplayItem.ID );
+						reserveSyncSpiIDTable.Remove( subplayItem.ClipInfoID );
 					}
 					
 					subPlayItemIDList.RemoveAt( i );
