@@ -351,8 +351,8 @@ namespace QuareTor.Engine.Stream
                 }
                 newStreamAsset = textSTAsset;
             }
-            else if (ObjectType.ASSET_STREAM_ILVD == graphicAsset.ObjectType		// External ILVD StreamAsset
-                || ObjectType.ASSET_STREAM_ILVD_DISCOVERY_STATE == graphicAsset.ObjectType)		// Discovery StreamAsset
+            else if (ObjectType.ASSET_STREAM_ILVD == streamAsset.ObjectType		// External ILVD StreamAsset
+                || ObjectType.ASSET_STREAM_ILVD_DISCOVERY_STATE == streamAsset.ObjectType)		// Discovery StreamAsset
             {
                 // do nothing
                 ret.Code = AuthAppResultCode.Success;
