@@ -784,12 +784,13 @@ namespace QuareTor.Engine.Stream
 				return rslt;
 			}
 
-			// Times are zeroed, and for syncable types the sync fields are zeroed too, before the
-			// clip is detached; they are recomputed below if another clip stays.
+			// Times are zeroed before the clip is detached and recomputed below if another clip
+			// stays; for syncable types the sync fields are zeroed only when no other clip stays.
 			tgtSubPlayItem.SubPlayItem_IN_time = 0;
 			tgtSubPlayItem.SubPlayItem_OUT_time = 0;
 
-			if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( tgtSubPath.SubPathType ) )
+			if ( StreamLimitInfo.IsPermitedOfSyncToPlayItem( tgtSubPath.SubPathType )
+				&& tgtSubPlayItem.IsMultiClipEntries == false )
 			{
 				tgtSubPlayItem.Sync_PlayItem_id = 0;
 				tgtSubPlayItem.Sync_start_PTS_of_PlayItem = 0;
