@@ -614,7 +614,7 @@ namespace QuareTor.Engine.Stream
 					// timestamps between this sub-item's IN_time and the play item's OUT_time are
 					// removed.
 					PipMetadata.PipBlockHeader header = pipMeta.GetPiPInfo((int)subPlayItem.Sync_PlayItem_id, SecondaryVideoStreamIdx);
-					for (int i = 0; i < header.NumOfPiPBlockDataEntries; i++)
+					for (int i = header.NumOfPiPBlockDataEntries - 1; 0 <= i; i--)
 					{
 						PipMetadata.PipBlockHeader.PipBlockData blockData = header.GetPiPCompositionByIdx(i);
 						if (subPlayItem.SubPlayItem_IN_time <= blockData.PiPTimeStamp && blockData.PiPTimeStamp <= playItem.OUT_time)
