@@ -137,6 +137,7 @@ namespace QuareTor.Engine.Stream
 						LogType.Error,
 						ErrMsg.ErrStr_ApplicationError
 					);
+					retc.Code = AuthAppResultCode.Error;
 					return retc;	// その他
 				}
 
@@ -154,6 +155,7 @@ namespace QuareTor.Engine.Stream
 							LogType.Error,
 							ErrMsg.ErrStr_ApplicationError
 						);
+						retc.Code = AuthAppResultCode.Error;
 						return retc;	// その他
 					}
 
@@ -170,6 +172,7 @@ namespace QuareTor.Engine.Stream
 								LogType.Error,
 								ErrMsg.ErrStr_ApplicationError
 							);
+							retc.Code = AuthAppResultCode.Error;
 							return retc;	// その他
 						}
 
