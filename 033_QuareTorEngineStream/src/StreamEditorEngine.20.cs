@@ -380,7 +380,9 @@ namespace QuareTor.Engine.Stream
 				// secondary video entries found above, and is of Sync type.
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.SyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bIsUpdated);
+					bool bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bHeaderUpdated);
+					bIsUpdated |= bHeaderUpdated;
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
@@ -482,7 +484,9 @@ namespace QuareTor.Engine.Stream
 				if(arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) 
 					&& (PipTimelineType.AsyncPip_RefToTimeline_SubPath == pipBlockHeader.PipTimelineType))
 				{
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bIsUpdated);
+					bool bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bHeaderUpdated);
+					bIsUpdated |= bHeaderUpdated;
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
@@ -550,7 +554,9 @@ namespace QuareTor.Engine.Stream
 				}
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bIsUpdated);
+					bool bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bHeaderUpdated);
+					bIsUpdated |= bHeaderUpdated;
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
