@@ -199,6 +199,13 @@ namespace QuareTor.Engine.Stream
 
 			// MUI/XUIファイル群のバックアップを取得（ファイル名だけを返す）
 			string muiFileBackUpPath = BackupMuiXuiVesFile(muiFilePathWithoutExt);
+			if (muiFileBackUpPath == null)
+			{
+				// MUI/XUIファイルを閉じる
+				if (muiFileInfo != null)
+				{ muiFileInfo.Dispose(); }
+				return result;
+			}
 
 			// MUI/XUIファイルを更新する
 			if (!muiFileInfo.WriteFile(muiFilePathWithoutExt + ".ves"))
