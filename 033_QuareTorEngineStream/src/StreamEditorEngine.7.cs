@@ -571,6 +571,7 @@ namespace QuareTor.Engine.Stream
 				if(newMark == null)
 				{
 					LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 				
@@ -598,6 +599,7 @@ namespace QuareTor.Engine.Stream
 				convTime = StreamCheckRoutine.CheckPLMarkIsIPicture(newMark, m_pmng);
 
 				if(null == convTime) {
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
