@@ -329,9 +329,9 @@ namespace QuareTor.Engine.Stream
                     return result;
                 }
 
-                // Leading mark takes the pasted item's IN time; this runs whenever the playlist
+                // Leading mark takes the first play item's IN time; this runs whenever the playlist
                 // already had play items.
-                plMarkInfo.Mark_time_stamp = playItem.IN_time;
+                plMarkInfo.Mark_time_stamp = playList.GetPlayItemByIdx(0).IN_time;
                 plMarkInfo.ParentObjectID = playList.ID;
             }
 
@@ -364,6 +364,7 @@ namespace QuareTor.Engine.Stream
             // macosには無いエンジン追加処理。マニュアル走行
             if (!AddPiPRefToPlayItem(ref playList, playItem).IsResultSuccess)
             {
+                result.Code = AuthAppResultCode.Error;
                 return result;
             }
 
