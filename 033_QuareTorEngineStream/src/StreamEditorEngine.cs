@@ -505,9 +505,13 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			// These two steps run even if the loop above stopped on an error, and their result
-			// replaces the loop's result. A failure inside the loop is therefore not returned from
-			// this method once the folder pass succeeds.
+			if( result.Code != AuthAppResultCode.Success )
+			{
+				return( result );
+			}
+
+			// These two steps run only if the loop above succeeded; a failure inside the loop is
+			// returned as it is.
 			result = this.AssetProc_RemoveDataFolderFromList( removeObjectInfoList );
 			if( result.Code == AuthAppResultCode.Success )
 			{
@@ -691,7 +695,12 @@ namespace QuareTor.Engine.Stream
 				}
 			}
 
-			// As in the data case, this result replaces any error from the loop. The input list is
+			if( result.Code != AuthAppResultCode.Success )
+			{
+				return( result );
+			}
+
+			// As in the data case, a failure inside the loop is returned before this step. The input list is
 			// cleared only when removing the folders succeeds, so on failure the caller still
 			// holds the requested objects.
 			result = this.AssetProc_RemoveStreamFolder( removeObjectInfoList, ref removeAssetBcInfoList );
