@@ -2026,13 +2026,16 @@ namespace QuareTor.Xml.MuxMaker
 					else
 					{
 						// Each block is cast to DataBlock_ClipDescripter. A different element type
-						// throws InvalidCastException, which the empty catch turns into false. The
-						// result of AddDataBlock is ignored, so a rejected block does not stop
-						// ExtensionData from being inserted.
+						// throws InvalidCastException, which the empty catch turns into false. A
+						// rejected block returns false before ExtensionData is inserted, so it adds
+						// nothing to the document.
 						foreach (object dataBlock in extensionData.GetdataBlockList())
 						{
 							// AddDataBlockを呼び出してdata_block区間を作成する
-							this.AddDataBlock((DataBlock_ClipDescripter)dataBlock, loopDataBlockNode);
+							if (!this.AddDataBlock((DataBlock_ClipDescripter)dataBlock, loopDataBlockNode))
+							{
+								return false;
+							}
 						}
 					}
 					//CLPIのLOOP_Padding_Wordの前に挿入
