@@ -141,7 +141,7 @@ namespace QuareTor.Xml.MuxMaker
 					DbNode TopMenu = access.AddElement(element, Indexes);
 					access.AddValueElement("TopMenu_object_type", indexes.GetTopMenuObjectType(),  TopMenu);
 					DbNode Select_TopMenu_object = access.AddTextElement("Select_TopMenu_object", null, TopMenu);
-					if (indexes.IsTopMenuMobjIdRefFlg() == true) {
+					if (indexes.IsTopMenuHdmvTitlePlaybackTypeFlg() == true && indexes.IsTopMenuMobjIdRefFlg() == true) {
 						DbNode TopMenu_mobj = access.AddTextElement("TopMenu_mobj", null, Select_TopMenu_object);
 						access.AddValueElement("HDMV_Title_playback_type", indexes.GetTopMenuHdmvTitlePlaybackType(), TopMenu_mobj);
 						access.AddValueElement("TopMenu_mobj_id_ref", indexes.GetTopMenuMobjIdRef(), TopMenu_mobj);
