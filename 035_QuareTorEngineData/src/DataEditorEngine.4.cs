@@ -666,7 +666,7 @@ namespace QuareTor.Engine.Data
             try
             {
                 // By Move source has same display set
-                if ((igSrcDsObj.ID == igDstDsObj.ID) )
+                if ((srcDsObj.ID == dstDsObj.ID) )
                 {
                     if (ObjectType.IGDisplaySet == srcDsObj.ObjectType)
                     {
