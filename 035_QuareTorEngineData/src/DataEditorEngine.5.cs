@@ -383,6 +383,16 @@ namespace QuareTor.Engine.Data
 			if (!(moveAssetObj is TextSTDialogPresentation)) { return false; }
 			TextSTDialogPresentation moveDialogPresentation = (TextSTDialogPresentation)moveAssetObj;
 
+			// The background video must share the destination asset's frame rate. This
+			// check runs before the presentation is removed from the source.
+			if ((srcTextSTAsset.ID != dstTextSTAsset.ID) &&
+				(null != moveDialogPresentation.BackColorInfo.VideoRef) &&
+				(moveDialogPresentation.BackColorInfo.VideoRef.FrameRateCode != dstTextSTAsset.FrameRate))
+			{
+				WrapErrMsgOutPut( (AuthAppResultCode)(-1), DataEngineErrMsg.MoveErrorBackColorInfo);
+				return false;
+			}
+
 			foreach (TextSTDialogPresentation dp in srcTextSTAsset.DialogPresentations)
 			{
 				if (moveDialogPresentation.ID == dp.ID) { break; }
@@ -454,15 +464,6 @@ namespace QuareTor.Engine.Data
 						{
 							return false;
 						}
-					}
-
-					// The background video must share the destination asset's frame rate. This
-					// check runs after the insertion and the region updates.
-					if ((null != moveDialogPresentation.BackColorInfo.VideoRef) && 
-						(moveDialogPresentation.BackColorInfo.VideoRef.FrameRateCode != dstTextSTAsset.FrameRate))
-					{
-						WrapErrMsgOutPut( (AuthAppResultCode)(-1), DataEngineErrMsg.MoveErrorBackColorInfo);
-						return false;
 					}
 				}
 
@@ -935,6 +936,7 @@ namespace QuareTor.Engine.Data
 							{
 								// ダイアログを廃棄
 								m_paletteUpdateConfirmDialog.Dispose();
+								m_paletteUpdateConfirmDialog = null;
 								return result;
 							}
 						}
@@ -968,6 +970,7 @@ namespace QuareTor.Engine.Data
 				// Disposing once after all PGs lets the dialog's apply choices carry from one PG
 				// to the next within one replacement.
 				m_paletteUpdateConfirmDialog.Dispose();
+				m_paletteUpdateConfirmDialog = null;
 			}
 
 			return result;
