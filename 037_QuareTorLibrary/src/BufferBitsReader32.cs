@@ -28,6 +28,13 @@ namespace QuareTor.Library
 				return 0;
 			}
 
+			// A field that spans five bytes is read as two smaller fields.
+			if (numOfBits + m_currentBitIndex > 32)
+			{
+				uint high = GetBits(numOfBits - 8);
+				return (high << 8) | GetBits(8);
+			}
+
 			uint temp;
 
 			uint currentByteValue = 0;
