@@ -201,7 +201,7 @@ namespace QuareTor.Library
 
 			try
 			{
-				nAddSysTimeClk			= lhs.SystemTimeClock + nSysTimeClk;
+				nAddSysTimeClk			= checked( lhs.SystemTimeClock + nSysTimeClk );
 			}
 			catch( Exception )
 			{
@@ -299,11 +299,11 @@ namespace QuareTor.Library
 		public static ConvertTime SubTotalFrame( ConvertTime lhs, int nTotalFrame )
 		{
 			ConvertTime	objConvertTime	= new ConvertTime( lhs.GetFrameMode() );
-			// The result is rejected when it comes out larger than the starting frame count, which
-			// happens when a negative count is subtracted.
+			// The result is rejected when it comes out below zero, or larger than the starting
+			// frame count, which happens when a negative count is subtracted.
 			int			nSubTotalFrame	= lhs.TotalFrame - nTotalFrame;
 			
-			if( nSubTotalFrame > lhs.TotalFrame )
+			if( nSubTotalFrame < 0 || nSubTotalFrame > lhs.TotalFrame )
 			{
 				string	strErrMsg	= MessageResourceAccessor.GetMessage( "ValueIsOutOfRange" );
 				throw new OutOfRangeException( strErrMsg );
