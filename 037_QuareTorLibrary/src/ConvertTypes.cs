@@ -108,7 +108,7 @@ namespace QuareTor.Library
 					if (dest[i].GetType() == typeof(SByte) ||
 						dest[i].GetType() == typeof(Byte))
 					{
-						dest[i] = (byte)src[nOfs + j];
+						dest[i] = dest[i] is SByte ? (object)(sbyte)src[nOfs + j] : src[nOfs + j];
 						++j;
 						continue;
 					}
@@ -116,7 +116,8 @@ namespace QuareTor.Library
 						dest[i].GetType() == typeof(Int16) ||
 						dest[i].GetType() == typeof(Char))
 					{
-						dest[i] = (int)(src[nOfs + j] << 8 | src[nOfs + j + 1]);
+						Int16 n16 = ByteArrayToInt16(src, nOfs + j);
+						dest[i] = dest[i] is Int16 ? (object)n16 : dest[i] is UInt16 ? (object)(UInt16)n16 : (object)(Char)n16;
 						j += 2;
 						continue;
 					}
@@ -124,8 +125,8 @@ namespace QuareTor.Library
 						dest[i].GetType() == typeof(Int32) ||
 						dest[i].GetType() == typeof(Single))
 					{
-						dest[i] = (int)(src[nOfs + j] << 24 | src[nOfs + j + 1] << 16 |
-							src[nOfs + j + 2] << 8 | src[nOfs + j + 3]);
+						Int32 n32 = ByteArrayToInt32(src, nOfs + j);
+						dest[i] = dest[i] is Int32 ? (object)n32 : dest[i] is UInt32 ? (object)(UInt32)n32 : (object)BitConverter.ToSingle(BitConverter.GetBytes(n32), 0);
 						j += 4;
 						continue;
 					}
@@ -133,10 +134,8 @@ namespace QuareTor.Library
 						dest[i].GetType() == typeof(Int64) ||
 						dest[i].GetType() == typeof(Double))
 					{
-						dest[i] = (int)(src[nOfs + j] << 24 | src[nOfs + j + 1] << 16 |
-							src[nOfs + j + 2] << 8 | src[nOfs + j + 3] |
-							src[nOfs + j + 4] << 24 | src[nOfs + j + 5] << 16 |
-							src[nOfs + j + 6] << 8 | src[nOfs + j + 7]);
+						Int64 n64 = ByteArrayToInt64(src, nOfs + j);
+						dest[i] = dest[i] is Int64 ? (object)n64 : dest[i] is UInt64 ? (object)(UInt64)n64 : (object)BitConverter.Int64BitsToDouble(n64);
 						j += 8;
 						continue;
 					}
@@ -188,7 +187,7 @@ namespace QuareTor.Library
 			// dest is always replaced with a new array sized from src, so any array passed in is
 			// discarded.
 			dest = null;
-			dest = new byte[getByteArrayLength(src)];
+			dest = new byte[nOfs + getByteArrayLength(src)];
 			int j = 0;
 			for (int i = 0; i < src.Length; ++i)
 			{
@@ -197,7 +196,7 @@ namespace QuareTor.Library
 					if (src[i].GetType() == typeof(SByte) ||
 						src[i].GetType() == typeof(Byte))
 					{
-						dest[j + nOfs] = (byte)src[i];
+						dest[j + nOfs] = src[i] is SByte ? (byte)(SByte)src[i] : (byte)src[i];
 						++j;
 						continue;
 					}
@@ -205,7 +204,7 @@ namespace QuareTor.Library
 						src[i].GetType() == typeof(Int16) ||
 						src[i].GetType() == typeof(Char))
 					{
-						Int16ToByteArray((Int16)src[i], ref dest, j + nOfs);
+						Int16ToByteArray(src[i] is Int16 ? (Int16)src[i] : src[i] is UInt16 ? (Int16)(UInt16)src[i] : (Int16)(Char)src[i], ref dest, j + nOfs);
 						j += 2;
 						continue;
 					}
@@ -213,7 +212,7 @@ namespace QuareTor.Library
 						src[i].GetType() == typeof(Int32) ||
 						src[i].GetType() == typeof(Single))
 					{
-						Int32ToByteArray((Int32)src[i], ref dest, j + nOfs);
+						Int32ToByteArray(src[i] is Int32 ? (Int32)src[i] : src[i] is UInt32 ? (Int32)(UInt32)src[i] : BitConverter.ToInt32(BitConverter.GetBytes((Single)src[i]), 0), ref dest, j + nOfs);
 						j += 4;
 						continue;
 					}
@@ -221,7 +220,7 @@ namespace QuareTor.Library
 						src[i].GetType() == typeof(Int64) ||
 						src[i].GetType() == typeof(Double))
 					{
-						Int64ToByteArray((long)src[i], ref dest, j + nOfs);
+						Int64ToByteArray(src[i] is Int64 ? (long)src[i] : src[i] is UInt64 ? (long)(UInt64)src[i] : BitConverter.DoubleToInt64Bits((Double)src[i]), ref dest, j + nOfs);
 						j += 8;
 						continue;
 					}
