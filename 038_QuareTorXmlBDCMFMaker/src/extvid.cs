@@ -42,7 +42,7 @@ namespace QuareTor.Xml.BDCMFMaker {
         }
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlTextAttribute()]
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
         public string[] Text {
             get {
                 return this.textField;
