@@ -33,6 +33,7 @@ namespace QuareTor.Client.EventManager
 		protected Queue				m_bcParam;
 		protected ArrayList			m_itfBCHandles;
 		protected bool				m_queueingSuspended;
+		protected bool				m_processing;
 		
 		public BCThread()
 		{
@@ -127,6 +128,7 @@ namespace QuareTor.Client.EventManager
 				object obj;
 				lock(m_bcParam)
 				{
+					m_processing = false;
 					if(m_bcParam.Count == 0)
 					{
 						// Raised while holding the queue lock, so a queue-completion handler that
@@ -140,6 +142,7 @@ namespace QuareTor.Client.EventManager
 					}
 
 					obj = m_bcParam.Dequeue();
+					m_processing = true;
 				}
 				
 				if(obj is BCEvent)
@@ -219,7 +222,7 @@ namespace QuareTor.Client.EventManager
 			{
 				// True only when nothing is queued and the worker is blocked in Wait, meaning the
 				// last dequeued notice has finished.
-				if(m_bcParam.Count == 0 && 
+				if(m_bcParam.Count == 0 && !m_processing &&
 					(m_bcThread.ThreadState & ThreadState.WaitSleepJoin) == ThreadState.WaitSleepJoin)
 				{
 					ret = true;
