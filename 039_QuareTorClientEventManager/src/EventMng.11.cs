@@ -422,9 +422,11 @@ namespace QuareTor.Client.EventManager
 				return result;
 			}
 			if(dataInfo.ClipPastelist.Count != 0){
-				// A failure from PasteClipObj is overwritten if stream items follow, because the
-				// result is checked only after both calls.
+				// A failure from PasteClipObj stops the paste before any stream items are pasted.
 				result = PasteClipObj(dataInfo, streamEditorEngine, parentInfo, ref bcInfoList, uiType);
+				if(!result.IsResultSuccess){
+					return result;
+				}
 			}
 			if(dataInfo.StreamPastelist.Count != 0){
 				result = PasteStreamObj(dataInfo, streamEditorEngine, parentInfo, ref bcInfoList, uiType);
