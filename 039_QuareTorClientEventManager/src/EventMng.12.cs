@@ -184,9 +184,9 @@ namespace QuareTor.Client.EventManager
                             break;
                         case ObjectType.Folder:
                             resultObj = MoveFolder(assetObject.ID, parentInfo.ID, uiType);
-                            // A folder move returns right away. It skips the bcInfoList record and
-                            // any remaining entries in the list.
-                            return resultObj;
+                            // A folder move is recorded like the other entries, and the remaining
+                            // entries in the list are still processed.
+                            break;
                         case ObjectType.ClipInfo:
                             resultObj = MoveClip((ClipInfo)pasteObjInfo.AssetObject, parentInfo.ID, uiType);
                             break;
