@@ -899,7 +899,9 @@ namespace QuareTor.Client.EventManager
 
                 if (!appResult.IsResultSuccess)
                 {
-
+                    // ロールバック処理を実行する。
+                    m_prgMng.RollBackSequence();
+                    m_prgMng.DiscardChanges();
                     return appResult;
                 }
                 // The notification list follows the sorted move order, while the history entries
