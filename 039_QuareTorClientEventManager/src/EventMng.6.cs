@@ -259,10 +259,11 @@ namespace QuareTor.Client.EventManager
                 // メニューボタン情報が無い場合
                 if (null == supportObj)
                 {
-                    // This return happens after the engine succeeded, but without rollback or
-                    // DiscardChanges. The staged changes stay pending and the project state error
-                    // result is returned.
-                    return ProjectDBStateErrorProc();
+                    // The engine succeeded but no menu button is listed, so the staged changes
+                    // are rolled back and discarded and a failure result is returned.
+                    m_prgMng.RollBackSequence();
+                    m_prgMng.DiscardChanges();
+                    return new AuthAppResult(AuthAppResultCode.Error);
                 }
 
                 // 上位アセットを仮想化
@@ -1016,11 +1017,23 @@ namespace QuareTor.Client.EventManager
                     {
                     }
                 }
+                else
+                {
+                    m_prgMng.RollBackSequence();
+                    m_prgMng.DiscardChanges();
+                }
 
                 // 連続して単一イベント処理する場合のシーケンス終了
                 if (!_preEventSequence)
                 {
-                    EndEventSequence();
+                    if (sResult.IsResultSuccess)
+                    {
+                        EndEventSequence();
+                    }
+                    else
+                    {
+                        CancelEventSequence();
+                    }
                 }
             }
             else
