@@ -232,7 +232,10 @@ namespace QuareTor.Client.EventManager
 			// pause queueing (for auto assignment)
 			if (this.IsQueueingSuspended)
 			{
-				((RestoreInfo)this.m_restoreInfoList[this.m_currentIdx]).RedoRevision	= newRev;
+				if (0 <= this.m_currentIdx)
+				{
+					((RestoreInfo)this.m_restoreInfoList[this.m_currentIdx]).RedoRevision	= newRev;
+				}
 				return;
 			}
 
@@ -477,9 +480,9 @@ namespace QuareTor.Client.EventManager
                 {
                     this.m_prjMng.ClearOldestDelta();
                     this.m_restoreInfoList.RemoveAt(0);
-                    // m_currentIdx can drop below -1 when redo entries outnumber the retained
+                    // m_currentIdx stops at -1 when redo entries outnumber the retained
                     // ones; Undo and IsCommandValid then treat it as nothing to undo.
-                    this.m_currentIdx--;
+                    this.m_currentIdx = Math.Max(this.m_currentIdx - 1, -1);
                 }
             }
         }
