@@ -41,6 +41,13 @@ namespace QuareTor.Xml.DWMaker
 				return false;
 			}
 
+			if( null == dlDefinition.GetDlXmlList().GetIgDescriptorFile()
+				|| null == dlDefinition.GetDlXmlList().GetDwDescriptorFile()
+				|| null == dlDefinition.GetDlXmlList().GetBDCmfFile() )
+			{
+				return false;
+			}
+
 			// namespaceを設定
 			access.AddNamespaceInfo( "xsi", "http://www.w3.org/2001/XMLSchema-instance" );
 
@@ -82,8 +89,8 @@ namespace QuareTor.Xml.DWMaker
 				DlXmlList dlXmlList;
 				dlXmlList = dlDefinition.GetDlXmlList();
 
-				// Checked only after DLDefinition and DLXML_List are already in the document, so a
-				// false return here leaves a partial tree that WriteDLDefinition would still save.
+				// Also checked before anything is added, so this return is not reached with a
+				// partial tree in the document.
 				if( null == dlXmlList.GetIgDescriptorFile()
 				|| null == dlXmlList.GetDwDescriptorFile()
 				|| null == dlXmlList.GetBDCmfFile())
