@@ -185,6 +185,11 @@ namespace QuareTor.Xml.DWMaker
                 // need the same values as unit 0, except for the number of recorded layers.
                 if (null != discInformationUnit1)
                 {
+                if ((null == discInformationUnit1.GetListHeader()) ||
+                    (null == discInformationUnit1.GetDiscInformationData()))
+                {
+                    return false;
+                }
                 //DiscInformationUnit1要素
                 DbNode dbNodeDiscInformationUnit1 = access.AddElement(
                     access.CreateElement(IGDefinitionXMLSchemaDefinition.TAG_DiscInformationUnit1), dbNodePicDiInfo);
