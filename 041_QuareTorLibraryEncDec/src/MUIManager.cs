@@ -217,6 +217,7 @@ namespace QuareTor.Library.EncDec
                 else // m_mode == EncDecMode.Dec
                 {
                     m_fs = new FileStream(muiFileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                    m_muiItemBuff = new byte[SIZEOF_MUIITEM];
                     m_br = new BinaryReader(m_fs);
 
                     m_bitAccess_rd = new ODS.CBitAccess();
