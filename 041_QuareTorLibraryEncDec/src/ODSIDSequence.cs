@@ -571,7 +571,7 @@ namespace QuareTor.Library.EncDec
             // The chain grows toward its head here, so the object created last becomes the new
             // first of the forward list. m_lastIDODS is left unchanged because the existing tail
             // stays the tail.
-            m_firstIDODS = newODS;
+            if (forwardIDODS != forwardIDODS_in) m_firstIDODS = forwardIDODS;
 
             return result;
         }
