@@ -204,8 +204,10 @@ namespace QuareTor.Library.EncDec
 
 			Segment_PDS pds = null;
 
-			// GetNewPDS returns null once the maximum is reached, so this dereference then throws.
+			// GetNewPDS returns null once the maximum is reached; the segment is then skipped.
 			pds = GetNewPDS();
+			if(pds == null)
+				return result;
 			pds.ID = paletteID;
 			pds.VersionNumber = version;
 
