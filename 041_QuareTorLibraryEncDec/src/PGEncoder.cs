@@ -1748,7 +1748,10 @@ namespace QuareTor.Library.EncDec
 
             // This uses the temporary managers created above, so the trial build does not disturb
             // the encoder's own segment or ODS/PDS state.
-            result = segmentManager.SetSegmentConstruction(false, ((param.displaySetIdx == 0 ? true : false)), 1, param_in.displaySet, param.displaySet_prev, epoch);
+            if (result.IsResultSuccess == true)
+            {
+                result = segmentManager.SetSegmentConstruction(false, ((param.displaySetIdx == 0 ? true : false)), 1, param_in.displaySet, param.displaySet_prev, epoch);
+            }
             if (result.IsResultSuccess != true && result.Code == AuthAppResultCode.ExceedMaxNumberOfObject)
             {
                 ((PGDisplaySetExtension)param_in.displaySet.Extension).numberOfMaxODSError = true;
@@ -1819,7 +1822,7 @@ namespace QuareTor.Library.EncDec
 				ulong FrameCount_tc = tc.PTS_END;
 				if (FrameCount_tc > FrameCount_end)
 				{
-					newOutTC = displaySet.Page.StartTime + FrameCount_tc - FrameCount_end;
+					newOutTC = displaySet.Page.EndTime + FrameCount_tc - FrameCount_end;
 				}
 			}
 			// A newOutTC of 0 is the "no change needed" signal, so true means the blank after this
@@ -2377,7 +2380,7 @@ namespace QuareTor.Library.EncDec
 			param.enableDeleteBeforeBlank = true;
 
 			int displaySetCount = 0;
-			for(param.epochIdx = 0; param.epochIdx < m_pg.NumberOfEpochs && result.IsResultSuccess==true; param.epochIdx++)
+			for(param.epochIdx = 0; param.epochIdx < m_pg.NumberOfEpochs && result.IsResultSuccess==true && displaySetCount < 2; param.epochIdx++)
 			{
 				PGEpoch epoch = (PGEpoch)m_pg[param.epochIdx];
 
