@@ -811,6 +811,7 @@ namespace QuareTor.Library.EncDec
         {
             m_RALMEDEX = src.RALMEDEX;
             m_PTS = src.PTS;
+            m_displaySet = src.DisplaySet;
         }
 
         public void SetPCS(Segment_PCS pcs)
@@ -897,9 +898,9 @@ namespace QuareTor.Library.EncDec
         {
             numberOfValidDisplaySets = GetNumberOfValidDisplaySet(pcs, null);
 
-            // The count comes only from the stored sets and can never exceed 8, because at most 8
-            // are kept.
-            if (numberOfValidDisplaySets > NUMBER_OF_MAX_VALID_PCS)
+            // The count comes only from the stored sets. The new PCS is also valid at its own
+            // RALMEDEX, so 8 valid stored sets already reach the limit.
+            if (numberOfValidDisplaySets >= NUMBER_OF_MAX_VALID_PCS)
             {
                 LogCtrl.OutPutByKey(LogWindowType.Result
                     , LogType.Error
@@ -909,8 +910,8 @@ namespace QuareTor.Library.EncDec
             }
 
             // The list works as a sliding window of the latest 8 display sets. The oldest entry is
-            // dropped by shifting the rest, and the new one is always written last. Copy does not
-            // move DisplaySet, so the shifted entries keep their old set references.
+            // dropped by shifting the rest, and the new one is always written last. Copy also
+            // moves DisplaySet, so the shifted entries keep matching set references.
             if (m_numberOfDisplaySet == NUMBER_OF_MAX_VALID_PCS)
             {
                 for (int i = 0; i < m_numberOfDisplaySet - 1; i++)
