@@ -121,12 +121,11 @@ namespace QuareTor.Library.EncDec
 			int idx_epoch = 0;
 			int idx_marhist_epoch = -1;
 			int idx_displaySet;
-			int idx_marhist_displaySet;
+			int idx_marhist_displaySet = -1;
 			foreach( PGEpoch epoch in epochs )
 			{
 				ArrayList displaySets = epoch.DisplaySets;
 				idx_displaySet = 0;
-				idx_marhist_displaySet = -1;
 				foreach( PGDisplaySet displaySet in displaySets )
 				{
 					ulong displaySet_startTime = displaySet.Page.StartTime;
@@ -180,6 +179,11 @@ namespace QuareTor.Library.EncDec
 						{
 							m_endIdx_epoch = idx_marhist_epoch;
 							m_endIdx_displaySet = idx_marhist_displaySet;
+							if( m_startIdx_epoch == idx_epoch && m_startIdx_displaySet == idx_displaySet )
+							{
+								m_noValidDisplaySets = true;
+								return;
+							}
 						}
 					}
 
@@ -549,6 +553,9 @@ namespace QuareTor.Library.EncDec
 					}
 				}
 				if( m_startIdx_displaySet != -1 && m_endIdx_displaySet != -1 ) {
+					if( m_startIdx_displaySet > m_endIdx_displaySet ) {
+						m_noValidDisplaySets = true;
+					}
 					break;
 				}else if( m_startIdx_displaySet == -1 && m_endIdx_displaySet != -1 ) {
 					m_noValidDisplaySets = true;
