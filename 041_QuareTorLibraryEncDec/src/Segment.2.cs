@@ -258,7 +258,7 @@ namespace QuareTor.Library.EncDec
                 for (int j = 0; j < number_of_user_control_styles; j++)
                 {
                     TextSTUserControlStyle user_control_style = null;
-                    if (!(result = m_assetFactory.NewUserControlStyle(ref user_control_style)).IsResultSuccess) break;
+                    if (!(result = m_assetFactory.NewUserControlStyle(ref user_control_style)).IsResultSuccess) return result;
 
                     Decode_user_control_style(user_control_style);
 
