@@ -939,10 +939,11 @@ namespace QuareTor.Library.EncDec
                 return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
             }
             
-            m_first_in_sequence_flag = first_in_sequence_flag;
             m_last_in_sequence_flag = last_in_sequences_flag;
             
-            if (m_first_in_sequence_flag == 1) {
+            // The stored first flag stays set until the last fragment of its sequence is read.
+            if (first_in_sequence_flag == 1) {
+                m_first_in_sequence_flag = 1;
                 result = m_assetFactory.NewIGDisplaySet(ref displaySet);
                 if (result.IsResultSuccess == false) {
                     return result;
@@ -999,10 +1000,9 @@ namespace QuareTor.Library.EncDec
                 m_segmentDataBuff[m_offset++] = dataBuff[segSize++];
             }
             
-            // Every fragment runs this check, so the whole composition is parsed from the buffer
-            // as soon as a first fragment has been seen; a composition split across several
-            // fragments is therefore parsed before its later fragments are copied in.
-            if (m_first_in_sequence_flag == 1) {
+            // The whole composition is parsed from the buffer once the last fragment of a
+            // sequence that began with a first fragment has been copied in.
+            if (m_first_in_sequence_flag == 1 && m_last_in_sequence_flag == 1) {
                 m_bitAccess.Init(m_segmentDataBuff, 0);
                 result = this.Decode_interactive_composition(displaySet);
             }
@@ -1551,11 +1551,11 @@ namespace QuareTor.Library.EncDec
                 return true;
             }
             
-            bool result = true;         // same result obj
-			for (int i = 0; i < displaySet.Pages.Count; i++) {
+            bool result = (displaySet.Pages.Count == displaySet_prev.Pages.Count);         // same result obj
+			for (int i = 0; i < displaySet.Pages.Count && i < displaySet_prev.Pages.Count; i++) {
 				IGPage page = (IGPage)displaySet.Pages[i];
-				// Pages are matched by position, so the previous display set must have at least as
-				// many pages.
+				// Pages are matched by position; pages without a counterpart in the previous
+				// display set are left as they are.
 				IGPage page_prev = (IGPage)displaySet_prev.Pages[i];
                 bool b = IsSamePage(page, page_prev);
                 if (b == true) {
