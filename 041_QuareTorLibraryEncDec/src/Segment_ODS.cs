@@ -210,6 +210,7 @@ namespace QuareTor.Library.EncDec
                                 new string[] { odsAsset.FilePath, odsAsset.OrigImage.FilePath });
                             // The failed result is returned here, so the caller stops encoding
                             // this object.
+                            if (appResult.IsResultSuccess) appResult.Code = AuthAppResultCode.FileNotFound;
                             return appResult;
                         }
                     }
@@ -217,6 +218,7 @@ namespace QuareTor.Library.EncDec
                     {
                         LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "ESFileIsBrokenOrMissing",
                             new string[] { odsAsset.FilePath });
+                        if (appResult.IsResultSuccess) appResult.Code = AuthAppResultCode.FileNotFound;
                         return appResult;
                     }
                 }
