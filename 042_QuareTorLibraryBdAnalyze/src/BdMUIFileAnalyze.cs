@@ -315,8 +315,8 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
 
-                // gopPitch is never advanced, so every outer pass checks the frame count of GOP 0,
-                // not the GOP just iterated.
+                // gopPitch is advanced at the end of each outer pass, so each pass checks the
+                // frame count of the GOP just iterated.
                 if (this.IsBdFieldNum(muiXuiVesInfo.GetFrameCountGOP(gopPitch)) == false)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "NumberOfFieldNotSupported", this.m_muiFilePath);
@@ -385,6 +385,7 @@ namespace QuareTor.Library.BdAnalyze
                     }
                 }
 
+                gopPitch++;
             }
 
             // Every exit path disposes the reader and raises NoticeEnd exactly once.
