@@ -515,13 +515,12 @@ namespace QuareTor.Library.BdAnalyze
             return new AuthAppResult(AuthAppResultCode.Success);
         }
         /// <summary>
-        /// Rules for 1280x720. Unlike the other sizes, this check does not require a list of
-        /// allowed maximum coded sizes. It rejects only the exact pair of height 639 and width 359,
-        /// and every other pair passes.
+        /// Rules for 1280x720. The maximum coded size must be exactly width 639 and height 359,
+        /// and every other pair is rejected.
         /// </summary>
         private AuthAppResult Check720(VideoVC1 vc1)
         {
-            if (vc1.MAX_CODED_HEIGHT == 639 && vc1.MAX_CODED_WIDTH == 359)
+            if (vc1.MAX_CODED_WIDTH != 639 || vc1.MAX_CODED_HEIGHT != 359)
             {
                 AuthAppResult r = new AuthAppResult(AuthAppResultCode.DataEngine_BdSpecAssetValueError);
                 r.Message = string.Format(
