@@ -195,10 +195,10 @@ namespace QuareTor.Engine.Menu
 			}
 			// ボタンの情報を設定
 			int count = selectedIndex;
-			// count starts at selectedIndex and goes up by one for every pasted entry, so the
+			// count starts at selectedIndex and goes up by one for every pasted image, so the
 			// images keep their paste order. For example, with selectedIndex 2 and three images,
-			// they go to positions 2, 3 and 4. An entry that is not a StillImage also advances
-			// count, so the next image is placed one position further on.
+			// they go to positions 2, 3 and 4. An entry that is not a StillImage does not advance
+			// count.
 			foreach( PasteObjInfo objtmp in dataInfo.DataPastelist )
 			{
 				if( objtmp.AssetObject != null && objtmp.AssetObject is StillImage )
@@ -247,7 +247,7 @@ namespace QuareTor.Engine.Menu
 				IAssetObject assObj = (IAssetObject)objtmp.AssetObject;
 				
 				// 次の貼り付け先の選択位置をセット
-				count++;
+				if( objtmp.AssetObject is StillImage ) count++;
 			}
 			{
 			
