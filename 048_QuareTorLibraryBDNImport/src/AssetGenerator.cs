@@ -518,7 +518,10 @@ namespace QuareTor.Library.BDNImport
 						for (int i = paletteEntryCount; i < yuvPalette.YUVPalette.EntryCount; i++)
 						{
 							YUVPaletteEntry src = yuvPalette.YUVPalette.entries[(byte)i];
-							outPalette.Add(src);
+							if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.PresentionGraphics)
+								outPalette.Add(src);
+							else
+								outTextPalette.Add(src);
 						}
 					}
 					else
@@ -526,7 +529,10 @@ namespace QuareTor.Library.BDNImport
 						for (int i = 0; i < useStart; i++)
 						{
 							YUVPaletteEntry src = yuvPalette.YUVPalette.entries[(byte)i];
-							outPalette.Add(src);
+							if (m_parentAsset.CodingType == QuareTor.Objects.Asset.CodingType.PresentionGraphics)
+								outPalette.Add(src);
+							else
+								outTextPalette.Add(src);
 						}
 					}
 				}
