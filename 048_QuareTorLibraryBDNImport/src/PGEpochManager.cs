@@ -992,6 +992,7 @@ namespace QuareTor.Library.BDNImport
 							}
 							else
 							{
+								param.windowMarged = true;
 								DeleteEvent (param);
 								break;
 							}
@@ -1767,6 +1768,10 @@ namespace QuareTor.Library.BDNImport
 																						ref cropPointY, 
                                                                                         InterpolationMode.NearestNeighbor,
 																						isInput);
+						if (!result.IsResultSuccess)
+						{
+							return result;
+						}
 					}
 
 					graphic.ImageOrgWidth = pixelData.width;
@@ -2360,8 +2365,8 @@ namespace QuareTor.Library.BDNImport
 					}
 					else
 					{
-						newPaletteEntry.Cb = bdnPaletteEntry.B_Cr;
-						newPaletteEntry.Cr = bdnPaletteEntry.G_Cb;
+						newPaletteEntry.Cb = bdnPaletteEntry.G_Cb;
+						newPaletteEntry.Cr = bdnPaletteEntry.B_Cr;
 						newPaletteEntry.Y = bdnPaletteEntry.R_Y;
 						newPaletteEntry.T = bdnPaletteEntry.A_T;
 					}
