@@ -135,12 +135,18 @@ namespace DWComp
 		}
 
 		/// <summary>
-		/// Unlike CopyImage, this does not refuse when m_bExecute is already set, so it can
+		/// Like CopyImage, this refuses when m_bExecute is already set, so it cannot
 		/// overwrite a command the worker has not yet picked up.
 		/// </summary>
 		public DWComp_ErrorCode VerifyImage()
 		{
 			m_pMutex.WaitOne();
+
+			if(m_bExecute == true){
+				m_pError.SetError(DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC);
+				m_pMutex.ReleaseMutex();
+				return DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC;
+			}
 
 			DWComp_ErrorCode result = CheckCommand( CommandID.COMMAND_ID_VERIFY_IMAGE );
 
@@ -164,11 +170,17 @@ namespace DWComp
 		}
 
 		/// <summary>
-		/// Also skips the m_bExecute check.
+		/// Also refuses when m_bExecute is already set.
 		/// </summary>
 		public DWComp_ErrorCode UpdateBDCMF()
 		{
 			m_pMutex.WaitOne();
+
+			if(m_bExecute == true){
+				m_pError.SetError(DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC);
+				m_pMutex.ReleaseMutex();
+				return DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC;
+			}
 
 			DWComp_ErrorCode result = CheckCommand( CommandID.COMMAND_ID_UPDATE_BDCMF );
 
