@@ -226,8 +226,13 @@ public partial class CVerifyImage
                 {
                     wlen = (int)size;
                 }
-                m_src0Br.Read(buffer, 0, wlen);
-                m_src1Br.Read(buff2, 0, wlen);
+                int rlen0 = m_src0Br.Read(buffer, 0, wlen);
+                int rlen1 = m_src1Br.Read(buff2, 0, wlen);
+                if (rlen0 != wlen || rlen1 != wlen)
+                {
+                    CloseFiles();
+                    return 0;
+                }
                 for (i = 0; i < wlen; i++)
                 {
                     if (buffer[i] != buff2[i])
@@ -287,8 +292,13 @@ public partial class CVerifyImage
                 {
                     wlen = (int)size;
                 }
-                m_src0Br.Read(buffer, 0, wlen);
-                m_src1Br.Read(buff2, 0, wlen);
+                int rlen0 = m_src0Br.Read(buffer, 0, wlen);
+                int rlen1 = m_src1Br.Read(buff2, 0, wlen);
+                if (rlen0 != wlen || rlen1 != wlen)
+                {
+                    CloseFiles();
+                    return 0;
+                }
                 for (i = 0; i < wlen; i++)
                 {
                     if (buffer[i] != buff2[i])
@@ -386,6 +396,11 @@ public partial class CVerifyImage
                 s0 = m_src0Sr.ReadLine();
                 if (s0 == null)
                 {
+                    if (m_src1Sr.ReadLine() != null)
+                    {
+                        CloseStreamFiles();
+                        return 0;
+                    }
                     return 1;   //エンドオブファイル
                 }
                 s1 = m_src1Sr.ReadLine();
