@@ -256,9 +256,8 @@ namespace QuareTor.Objects.Asset
 
             Byte[] pbBsidDetect;
             Byte bBsid = GetBsid(pucBuf, lSyncIndex, bSyncEndian);
-            // Only streams with bit 4 of bsid clear are parsed here. Other bsid values pass
-            // through and still return 0, so ReadFile reports success with no header fields
-            // stored.
+            // Only streams with bit 4 of bsid clear are parsed here. Other bsid values return
+            // an error, so ReadFile reports an ES file format error.
             if ((bBsid & 0x10) == 0)
             {// AC-3
                 AudioAC3.AC3ParamData ac3Param = new AudioAC3.AC3ParamData();
@@ -287,6 +286,10 @@ namespace QuareTor.Objects.Asset
                 {
                     return iRet;
                 }
+            }
+            else
+            {
+                return -1;
             }
             return 0;
         }
@@ -664,8 +667,6 @@ namespace QuareTor.Objects.Asset
                         }
                     }
                     byte b_frmmixcfginfoe = (byte)reader.GetBits(1);
-                    // The bit after frmmixcfginfoe is skipped even when frmmixcfginfoe is clear.
-                    reader.SeekBit(1);
                     if (b_frmmixcfginfoe != 0)
                     {// if frmmixcfginfoe = 1 
                         if (param.numblkscod == 0)
