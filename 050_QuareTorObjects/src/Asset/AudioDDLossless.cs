@@ -92,8 +92,9 @@ namespace QuareTor.Objects.Asset
 
 		public static string[] channelModiferStrList = { "Stereo", "Lt/Rt", "Lbin/Rbin", "Mono" };
 		/// <summary>
-		/// Indexed directly by the MLP sampling frequency code; code 6 maps to 0, and any code of 7
-		/// or above throws IndexOutOfRangeException when the bitrate is derived.
+		/// Indexed by the MLP sampling frequency code when the bitrate is derived: codes 0-6 index
+		/// directly and codes 8-11 index entries 3-6; code 7 or 12 and above throws
+		/// IndexOutOfRangeException.
 		/// </summary>
 		public static ulong[] subSamplingFrequencyList = { 48000, 96000, 192000, 44100, 88200, 176400, 0 };
 
@@ -420,7 +421,7 @@ namespace QuareTor.Objects.Asset
 			// m_subBitRate
 			m_subBitRate =
 				(ulong)param.PeakDataRate *
-				(subSamplingFrequencyList[(int)(param.SamplingFrequencyCode)] / 0x10);
+				(subSamplingFrequencyList[((param.SamplingFrequencyCode & 0x08) != 0) ? (int)param.SamplingFrequencyCode - 5 : (int)(param.SamplingFrequencyCode)] / 0x10);
 			// m_subFrameSize
 			m_subFrameSize = (ushort)(param.FrameSize * 2);
 
