@@ -295,6 +295,12 @@ namespace QuareTor.Objects.Asset
                                     return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
                                 }
 
+                                if (EXTSubStreamCount < m_EXTSubStreamType.Length)
+                                {
+                                    m_EXTSubStreamType[EXTSubStreamCount] = (ushort)m_ExtensionAssignment[0];
+                                    EXTSubStreamCount++;
+                                }
+
                                 offsetTmp += (ulong)frame;
                                 
                                 if (0 != (offsetTmp % 4))
@@ -312,8 +318,8 @@ namespace QuareTor.Objects.Asset
                         }
                     }
 
-                    // EXTSubStreamCount is never increased in this loop, so this branch always
-                    // clears the type array.
+                    // When no extension substream was counted in this loop, this branch clears
+                    // the type array.
                     if (EXTSubStreamCount <= 0)
                     {
                         m_EXTSubStreamType = null;
