@@ -209,10 +209,9 @@ namespace QuareTor.Objects.Asset
                             m_status = m_offsetTable.Status;
                             // 初期化に失敗したら、獲得したエラーステータスを返す
                             m_offsetTable = null;
-                            // A failed offset table still returns Success; callers can tell the
-                            // failure only from Status, which holds the offset table's error code
-                            // (-1).
-                            return new AuthAppResult(AuthAppResultCode.Success);
+                            // A failed offset table returns a read error; Status holds the offset
+                            // table's error code (-1).
+                            return new AuthAppResult(AuthAppResultCode.ReadFileError);
                         }
                         // 呼ばれる可能性は低いが、break;は書いておく
                         break;
