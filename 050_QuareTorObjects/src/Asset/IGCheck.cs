@@ -114,6 +114,8 @@ namespace QuareTor.Objects.Asset {
 		}
 		private static bool checkButtonSizeOnNormalState(Button btn, int baseWidth, int baseHeight){
 			StillImage img = null;
+			if(btn.GetNormalStateInfo().ObjectRef==null)
+				return true;
 			for(int i=0; i<btn.GetNormalStateInfo().ObjectRef.Count; i++){
 				img = (StillImage)btn.GetNormalStateInfo().ObjectRef[i];
 
@@ -125,6 +127,8 @@ namespace QuareTor.Objects.Asset {
 		}
 		private static bool checkButtonSizeOnSelectedState(Button btn, int baseWidth, int baseHeight){
 			StillImage img = null;
+			if(btn.GetSelectedStateInfo().ObjectRef==null)
+				return true;
 			for(int i=0; i<btn.GetSelectedStateInfo().ObjectRef.Count; i++){
 				img = (StillImage)btn.GetSelectedStateInfo().ObjectRef[i];
 
@@ -136,6 +140,8 @@ namespace QuareTor.Objects.Asset {
 		}
 		private static bool checkButtonSizeOnActivatedState(Button btn, int baseWidth, int baseHeight){
 			StillImage img = null;
+			if(btn.GetActivatedStateInfo().ObjectRef==null)
+				return true;
 			for(int i=0; i<btn.GetActivatedStateInfo().ObjectRef.Count; i++){
 				img = (StillImage)btn.GetActivatedStateInfo().ObjectRef[i];
 
