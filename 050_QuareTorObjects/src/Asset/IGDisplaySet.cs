@@ -166,9 +166,8 @@ namespace QuareTor.Objects.Asset
 
 		public IGPage GetNamedPage(string strPageName)
 		{
-			// This reads the field directly, so it does not trigger a fetch. Before the pages are
-			// loaded, it searches a null list.
-			return FindNamedChild(this.m_bPages, strPageName) as IGPage;
+			// This reads through Pages, so it may load the pages before searching them.
+			return FindNamedChild(this.Pages, strPageName) as IGPage;
 		}
 
 		///////////////////////////////////////////////////////////////
