@@ -246,9 +246,9 @@ namespace QuareTor.Objects.Asset
 							newPos.HorizontalPosition = x;
 							ret = true;
 						}
-						// The position is assigned even when neither branch matched, which sets
-						// outObj to (0,0) while the method returns false.
-						outObj.CompositionPosition = newPos;
+						// The position is assigned only when one of the branches matched.
+						if (ret)
+							outObj.CompositionPosition = newPos;
 					}
 				}
 			}
@@ -959,18 +959,18 @@ namespace QuareTor.Objects.Asset
 						(int)win.VerticalPosition,
 						(int)win.Width,
 						(int)win.Height);
-					// The full image size is intersected here, not the old crop, so the new crop
-					// can be larger than the old one.
+					// The old crop is intersected here, so the new crop keeps its offset into the
+					// still image and is never larger than the old one.
 					comRect = new Rectangle(
 						(int)com.CompositionPosition.HorizontalPosition,
 						(int)com.CompositionPosition.VerticalPosition,
-						(int)com.ObjectRef.Width,
-						(int)com.ObjectRef.Height);
+						(int)com.CroppingRect.Width,
+						(int)com.CroppingRect.Height);
 					comRect.Intersect(winRect);
 
 					newCrop = new ACroppingRect();
-					newCrop.HorizontalPosition = (ushort)(comRect.Left - com.CompositionPosition.HorizontalPosition);
-					newCrop.VerticalPosition = (ushort)(comRect.Top - com.CompositionPosition.VerticalPosition);
+					newCrop.HorizontalPosition = (ushort)(com.CroppingRect.HorizontalPosition + comRect.Left - com.CompositionPosition.HorizontalPosition);
+					newCrop.VerticalPosition = (ushort)(com.CroppingRect.VerticalPosition + comRect.Top - com.CompositionPosition.VerticalPosition);
 					newCrop.Width = (ushort)comRect.Width;
 					newCrop.Height = (ushort)comRect.Height;
 					com.CroppingRect = newCrop;
