@@ -74,7 +74,7 @@ namespace QuareTor.Objects.Asset
             Rectangle _rc;
             foreach (ButtonOverlapGroup _bog in parentPage.ButtonOverlapGroup)
             {
-                if (_bog.ID != dstBog.ID)
+                if ((_bog.ID != dstBog.ID) && (_bog.Buttons != null))
                 {
                     foreach (Button _btn in _bog.Buttons)
                     {
