@@ -409,6 +409,11 @@ namespace QuareTor.Objects.Asset
                 //tRNSチャンク各フィールド取得
                 int dataSize = ((int)((ChunkData)enumChunk.Current).ChunkSize);
                 int dataOffset = ((int)((ChunkData)enumChunk.Current).DataOffset);
+                //パレットがなければ、正常に終了
+                if (m_palette == null)
+                {
+                    return true;
+                }
                 //PLTEチャンクのデータ長より長いなら、エラー
                 if (dataSize > m_palette.Length)
                 {
