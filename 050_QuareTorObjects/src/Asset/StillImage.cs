@@ -738,6 +738,7 @@ namespace QuareTor.Objects.Asset
             {
                 int minx = 0;
                 int miny = 0;
+                bool found = false;
 
                 int maxx = 0;
                 int maxy = 0;
@@ -768,11 +769,10 @@ namespace QuareTor.Objects.Asset
                             return ret;
                         }
 
-                        // 0 also marks "not yet set", so content found in row or column 0 cannot
-                        // hold the minimum at 0; a later hit overwrites it.
+                        // The first content pixel sets both minimums; later hits only lower them.
                         if (movingPal != 0)
                         {
-                            if (minx == 0)
+                            if (!found)
                             {
                                 minx = currentPixelSequence;
                             }
@@ -784,7 +784,7 @@ namespace QuareTor.Objects.Asset
                                 }
                             }
 
-                            if(miny == 0)
+                            if(!found)
                             {
                                 miny = currentLineSequence;
                             }
@@ -796,13 +796,14 @@ namespace QuareTor.Objects.Asset
                                 }
                             }
 
-                            if(maxx < currentPixelSequence)
+                            found = true;
+                            if(maxx < currentPixelSequence + 1)
                             {
-                                maxx = currentPixelSequence;
+                                maxx = currentPixelSequence + 1;
                             }
-                            if(maxy < currentLineSequence)
+                            if(maxy < currentLineSequence + 1)
                             {
-                                maxy = currentLineSequence;
+                                maxy = currentLineSequence + 1;
                             }
                         }
 
@@ -811,8 +812,8 @@ namespace QuareTor.Objects.Asset
                     currentLineSequence++;
                 }
 
-                // The maximum is exclusive in the copy below, so the last content row and column
-                // are dropped, e.g. content spanning x 2..5 gives a width of 3.
+                // The maximum is recorded one past the last content row and column, so the
+                // exclusive copy below keeps them, e.g. content spanning x 2..5 gives a width of 4.
                 int newTotalpixelCount = (maxy-miny)*(maxx-minx);
                 editPixelData.data = new byte[newTotalpixelCount];
                 
@@ -860,6 +861,7 @@ namespace QuareTor.Objects.Asset
                 int maxX = 0;
                 int minX = 0;
                 int maxY = 0;
+                bool found = false;
 
                 int miniSequence = 0;
                 int miniLine = 0;
@@ -872,7 +874,7 @@ namespace QuareTor.Objects.Asset
 
                         if(color.A != 0)
                         {
-                            if(minX == 0)
+                            if(!found)
                             {
                                 minX = nextLine;
                             }
@@ -884,7 +886,7 @@ namespace QuareTor.Objects.Asset
                                 }
                             }
 
-                            if(miniSequence == 0)
+                            if(!found)
                             {
                                 miniSequence = miniLine;
                             }
@@ -896,14 +898,15 @@ namespace QuareTor.Objects.Asset
                                 }
                             }
 
-                            if(maxX < nextLine)
+                            found = true;
+                            if(maxX < nextLine + 1)
                             {
-                                maxX = nextLine;
+                                maxX = nextLine + 1;
                             }
 
-                            if(maxY < miniLine)
+                            if(maxY < miniLine + 1)
                             {
-                                maxY = miniLine;
+                                maxY = miniLine + 1;
                             }
                         }
                         nextLine++;
@@ -991,6 +994,8 @@ namespace QuareTor.Objects.Asset
 
                     int minY = 0;
 
+                    bool found = false;
+
                     int miniLine = 0;
                     for (int y = 0; y < tempBitmap.Height; y++)
                     {
@@ -1001,7 +1006,7 @@ namespace QuareTor.Objects.Asset
 
                             if (color.A != 0)
                             {
-                                if (minX == 0)
+                                if (!found)
                                 {
                                     minX = nextLine;
                                 }
@@ -1013,7 +1018,7 @@ namespace QuareTor.Objects.Asset
                                     }
                                 }
 
-                                if (minY == 0)
+                                if (!found)
                                 {
                                     minY = miniLine;
                                 }
@@ -1025,14 +1030,16 @@ namespace QuareTor.Objects.Asset
                                     }
                                 }
 
-                                if (maxCropX < nextLine)
+                                found = true;
+
+                                if (maxCropX < nextLine + 1)
                                 {
-                                    maxCropX = nextLine;
+                                    maxCropX = nextLine + 1;
                                 }
 
-                                if (maxCropY < miniLine)
+                                if (maxCropY < miniLine + 1)
                                 {
-                                    maxCropY = miniLine;
+                                    maxCropY = miniLine + 1;
                                 }
                             }
                             nextLine++;
@@ -1745,10 +1752,10 @@ namespace QuareTor.Objects.Asset
                 }
 
                 Byte[] paletteBuf = new Byte[paletteEntry * CONST_RGBQUAD_LEN];
-                // The palette is read from just after both headers, at 14 + 40 = 54, so any info
-                // header larger than 40 bytes is not skipped here.
+                // The palette is read from just after both headers, at 14 plus the info header
+                // size given in biSize.
                 Int32 startPos = FormatBitmapFileHeader[(int)EnumBitmapFileHeader.EnumOffBits, (int)EnumInputType.EnumBitmapToObj] + FormatBitmapFileHeader[(int)EnumBitmapFileHeader.EnumOffBits, (int)EnumInputType.EnumObjToBitmap]
-                    + FormatBitmapInfoHeader[(int)EnumBitmapInfoHeader.EnumClrImporant, (int)EnumInputType.EnumBitmapToObj] + FormatBitmapInfoHeader[(int)EnumBitmapInfoHeader.EnumClrImporant, (int)EnumInputType.EnumObjToBitmap];
+                    + (Int32)m_BitmapInfoHeader.biSize;
                 if (!ReadStream(BitmapStream, startPos, paletteEntry * CONST_RGBQUAD_LEN, out paletteBuf))
                 {
                     return false;
@@ -2192,11 +2199,11 @@ namespace QuareTor.Objects.Asset
                     {
                         return false;
                     }
-                    // The 16-bit word is decoded as three 5-bit fields at bits 11, 6 and 1, each
+                    // The 16-bit word is decoded as three 5-bit fields at bits 0, 5 and 10, each
                     // shifted left by 3; e.g. a field value of 31 becomes 248.
-                    tempRGBA.B = (Byte)((temp >> 11 & 0x1f) << 3);
-                    tempRGBA.G = (Byte)((temp >> 6 & 0x1f) << 3);
-                    tempRGBA.R = (Byte)((temp >> 1 & 0x1f) << 3);
+                    tempRGBA.B = (Byte)((temp & 0x1f) << 3);
+                    tempRGBA.G = (Byte)((temp >> 5 & 0x1f) << 3);
+                    tempRGBA.R = (Byte)((temp >> 10 & 0x1f) << 3);
                     tempRGBA.A = 0xff;
 
                     return true;
