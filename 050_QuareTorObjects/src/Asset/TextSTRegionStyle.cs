@@ -180,6 +180,7 @@ namespace QuareTor.Objects.Asset
 					throw new InvalidDataException( MessageResourceAccessor.GetMessage( "InvalidData_CanNotBeNull" ) );
 				}
 				m_bUserControls = value;
+				ResetFontSizeDeltaCache();
 			}
 		}
 
@@ -378,7 +379,9 @@ namespace QuareTor.Objects.Asset
 		/// <returns>true : exist / false : not exist</returns>
 		public bool RemoveUserControlStyleByAssetID( long lID )
 		{
-			return( GraphAsset.SortByAsset.RemoveItemByAssetID( lID, m_bUserControls ) );
+			bool bRemoved = GraphAsset.SortByAsset.RemoveItemByAssetID( lID, m_bUserControls );
+			ResetFontSizeDeltaCache();
+			return( bRemoved );
 		}
 
 		/// <summary>
@@ -398,6 +401,7 @@ namespace QuareTor.Objects.Asset
 			// Create
 			TextSTUserControlStyle newUserControl = new TextSTUserControlStyle( lID, strName );
 			m_bUserControls.Add( newUserControl );
+			ResetFontSizeDeltaCache();
 			return true;
 		}
 
@@ -421,6 +425,7 @@ namespace QuareTor.Objects.Asset
 
 			// Add
 			m_bUserControls.Add( usrStyle );
+			ResetFontSizeDeltaCache();
 			return true;
 		}
 
@@ -450,6 +455,7 @@ namespace QuareTor.Objects.Asset
 
 			// Insert
 			m_bUserControls.Insert( nPos, usrStyle );
+			ResetFontSizeDeltaCache();
 			return true;
 		}
 
@@ -468,6 +474,7 @@ namespace QuareTor.Objects.Asset
 
 			// Remove
 			m_bUserControls.RemoveAt( nPos );
+			ResetFontSizeDeltaCache();
 			return true;
 		}
 
@@ -479,7 +486,17 @@ namespace QuareTor.Objects.Asset
 		{
 			// Clear
 			m_bUserControls.Clear();
+			ResetFontSizeDeltaCache();
 			return true;
+		}
+
+		/// <summary>
+		/// Clears the cached font size deltas.
+		/// </summary>
+		private void ResetFontSizeDeltaCache()
+		{
+			m_max_font_size_dec_delta = 65535;
+			m_max_font_size_inc_delta = 65535;
 		}
 
 		/// <summary>
