@@ -488,7 +488,7 @@ namespace QuareTor.Objects.Asset
 							return false;
 						}
 
-						if( !UpdateData( br , ImageNo ) )
+						if( !UpdateData( br , 0 ) )
 						{
 							return false;
 						}
@@ -795,9 +795,18 @@ namespace QuareTor.Objects.Asset
 					}
 
 					//次IDFへのoffset = Dir情報 + IDFセッション数 + nextoffset
-					nextOffset += (UInt32)((TiffDirectoryIndex[(int)EnumTiffDirectoryIndex.EnumValue,0] +
-						TiffDirectoryIndex[(int)EnumTiffDirectoryIndex.EnumValue,0]) * NumOfDirEnt) +
+					UInt32 pointerPos = nextOffset + (UInt32)((TiffDirectoryIndex[(int)EnumTiffDirectoryIndex.EnumValue,0] +
+						TiffDirectoryIndex[(int)EnumTiffDirectoryIndex.EnumValue,1]) * NumOfDirEnt) +
 						CONST_VALUESIZE_NUM_DIR_ENTRIES ;
+					if( !m_tiffAssetObj.ReadValue( br , pointerPos , CONST_VALUESIZE_NEXT_IDF_OFFSET , ref nextOffset ) )
+					{
+						return false;
+					}
+					if( nextOffset == 0 )
+					{
+						m_Status = (int)TiffAssetStatus.NotSupport;
+						return false;
+					}
 				}
 
 				TagetOffset = nextOffset;
