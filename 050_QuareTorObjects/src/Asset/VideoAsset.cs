@@ -656,7 +656,9 @@ namespace QuareTor.Objects.Asset
 						}
 					}
 
-					endIndex--;
+					if ( count == 2 ) {
+						endIndex--;
+					}
 					ArrayList sortUnitList = new ArrayList();
 					for ( int index = startIndex; index <= endIndex; index++ ) {
 						SortUnit sortUnit = new SortUnit();
@@ -705,7 +707,7 @@ namespace QuareTor.Objects.Asset
 					}
 
 					MUI.MUIFrameType ft = muiInfo.GetUnitInfo( unitNo ).Type;
-					if ( (int)frameType == 0xFF ) {
+					if ( (int)ft == 0xFF ) {
 						this.m_muiVesInfo = null;
 						return null;
 					}
@@ -760,7 +762,7 @@ namespace QuareTor.Objects.Asset
                 // get Mui info.
                 Library.Mui.UnitInfo startInfo = vesInfo.GetMUIUnitInfoFromUnitNo(0);
                 if (startInfo == null) {
-                    if (vesInfo != null) vesInfo.Dispose();
+                    if (vesInfo != null) this.DisposeMuiXuiVesInfo();
                     return null;
                 }
 				TCFrameMode mode = VideoAsset.ConvertToTCFrameMode(this.m_frameRateCode);
@@ -772,7 +774,7 @@ namespace QuareTor.Objects.Asset
                 for (int i = 0; i < unitCount; i++) {
                     QuareTor.Library.Mui.UnitInfo info = vesInfo.GetMUIUnitInfoFromUnitNo(i);
                     if (info == null) {
-                        if (vesInfo != null) vesInfo.Dispose();
+                        if (vesInfo != null) this.DisposeMuiXuiVesInfo();
                         return null;
                     }
                     if (QuareTor.Library.Mui.MuiXuiVesInfo.Frametype.FR_I == info.FrameType && !isBefore) {
@@ -788,13 +790,13 @@ namespace QuareTor.Objects.Asset
                     }
                     if (info.SequenceEndCode) {
                         if (!isBefore) {
-                            if (vesInfo != null) vesInfo.Dispose();
+                            if (vesInfo != null) this.DisposeMuiXuiVesInfo();
                             return null;
                         }
                         isBefore = false;
                     }
                 }
-                if (vesInfo != null) vesInfo.Dispose();
+                if (vesInfo != null) this.DisposeMuiXuiVesInfo();
             }
             catch (Exception) {
                 return null;
