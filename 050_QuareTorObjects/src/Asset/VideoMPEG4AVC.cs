@@ -1548,13 +1548,14 @@ namespace QuareTor.Objects.Asset
                 return -1;
             }
 
-            // The object is disposed before GetFrameCount is called, so the count is read from an
-            // already-disposed object.
+            // The count is read before the object is disposed, and the cached object is dropped
+            // with it so later readers open a new one.
+            int frameCount = muiVesInfo.GetFrameCount();
             if (null != muiVesInfo)
             {
-                muiVesInfo.Dispose();
+                this.DisposeMuiXuiVesInfo();
             }
-            return muiVesInfo.GetFrameCount();
+            return frameCount;
         }
 
         /// <summary>
@@ -2191,7 +2192,7 @@ namespace QuareTor.Objects.Asset
             int retstemp = 0;
 
             // バックアップ(下記のtiming_info_present_flagの状態を後でチェックするため)
-            int WorkReadBitSizeTemp = bitOffset;
+            int WorkReadBitSizeTemp = WorkReadBitSize;
 
             if (0 != chroma_loc_info_present_flag)
             {
@@ -2211,9 +2212,8 @@ namespace QuareTor.Objects.Asset
                 WorkReadBitSize += retstemp;
             }
 
-            // The seek is by bitOffset minus the same value, so it moves 0 bits. The chroma_loc
-            // Exp-Golomb bits consumed above are not reflected in this reader's position.
-            bs.SeekBit((uint)(bitOffset - WorkReadBitSizeTemp));
+            // The seek skips the chroma_loc Exp-Golomb bits consumed above by the other reader.
+            bs.SeekBit((uint)(WorkReadBitSize - WorkReadBitSizeTemp));
 
             //timing_info_present_flag    1u
             byte timing_info_present_flag = (byte)bs.GetBits(1);
@@ -3110,10 +3110,11 @@ namespace QuareTor.Objects.Asset
 				        return (-1);
                     }
                     readBitSize += bitPos;
-					// deltaScale is the unsigned codeNum, not the signed se(v) value. The modulo
+					// deltaScale is the unsigned codeNum and is mapped to the signed se(v) value. The modulo
 					// keeps nextScale in 0..255, and a result of 0 stops further reads for this
 					// list.
-					nextScale = (lastScale + (int)deltaScale +256) %256;	//deltaScaleがlongなので仕方なくここでキャスト
+					int signedDelta = (deltaScale % 2 == 1) ? (int)((deltaScale + 1) / 2) : -(int)(deltaScale / 2);
+					nextScale = (lastScale + signedDelta +256) %256;	//deltaScaleがlongなので仕方なくここでキャスト
 			        
                 }
                 if( nextScale != 0 )
