@@ -322,7 +322,11 @@ namespace QuareTor.Objects.Asset
 
 				byte[] bduBuf = ReadBDU(fileStream);
 
-				ReadSequenceLayer(bduBuf);
+				if (ReadSequenceLayer(bduBuf) != 0)
+				{
+					AuthAppResult appRet = new AuthAppResult(AuthAppResultCode.ESFileFormatError);
+					return appRet;
+				}
 
 
 				seqRead = SearchStartCodePrefix(fileStream);
