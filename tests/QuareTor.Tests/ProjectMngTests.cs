@@ -1,7 +1,9 @@
+using System.Collections;
 using System.IO;
 using QuareTor.Client.EventManager;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
+using QuareTor.Common.Error;
 using QuareTor.Objects.Project;
 using Xunit;
 
@@ -51,6 +53,36 @@ namespace QuareTor.Tests
             Assert.Equal(tm.Name, tm2.Name);
             var saved2 = pm.SaveProject(path + ".2.xml", true);
             Assert.True(saved2.IsResultSuccess, "save again " + saved2.Code);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void ASimulatorCommandWithNoPlayerRegistersIsSavedAndOpenedAgain()
+        {
+            string dir = TestProject.NewDir();
+            string path = Path.Combine(dir, "disc.xml");
+            var pm = TestProject.New(path);
+            Assert.True(pm.SetCommand("PlayPL(0)").IsResultSuccess);
+            Assert.True(pm.SetPSRs(new Hashtable()).IsResultSuccess);
+            var gprs = new Hashtable();
+            gprs[1] = 5u;
+            Assert.True(pm.SetGPRs(gprs).IsResultSuccess);
+            Assert.True(pm.SaveProject(path, true).IsResultSuccess);
+            pm.CloseProject();
+
+            // the project file holds an empty PSRs element before the GPRs; a reader that loses
+            // its place in the file may never return, so the load runs on its own thread
+            AuthAppResult opened = null;
+            var load = new System.Threading.Thread(() => opened = pm.LoadProject(path, null));
+            load.IsBackground = true;
+            load.Start();
+            Assert.True(load.Join(30000), "the project did not open within 30 s");
+            Assert.True(opened.IsResultSuccess, "open " + opened.Code + " " + opened.Message);
+            Assert.Equal("PlayPL(0)", pm.GetCommand());
+            Assert.Empty(pm.GetPSRs());
+            Assert.Equal(5u, pm.GetGPRs()[1]);
+            Assert.Equal("Disc", ((ProjectInfoAsset)pm.GetProjectInfo()).ProjectName);
             pm.CloseProject();
             Directory.Delete(dir, true);
         }
