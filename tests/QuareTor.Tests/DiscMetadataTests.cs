@@ -1,11 +1,14 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common.Error;
 using QuareTor.Engine.Scenario;
 using QuareTor.Library.BD;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Layout;
+using QuareTor.Xml.MetadataMaker;
 using Xunit;
 
 namespace QuareTor.Tests
@@ -52,6 +55,28 @@ namespace QuareTor.Tests
             Assert.Contains(errors, e => e.assetID == 77);
             Assert.DoesNotContain(errors, e => e.assetID == bdid);
             pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void ADiscDescriptionWithAnAbstractIsReadOnToItsTableOfContents()
+        {
+            string dir = TestProject.NewDir();
+            string meta = Path.Combine(dir, "bdmt_eng.xml");
+            File.WriteAllText(meta,
+                "<disclib xmlns=\"urn:BDA:bdmv;disclib\" xmlns:di=\"urn:BDA:bdmv;discinfo\">" +
+                "<di:discinfo><di:title><di:name>Disc</di:name></di:title>" +
+                "<di:description><di:abstract>A disc</di:abstract><di:tableOfContents>" +
+                "<di:titleName titleNumber=\"1\">Main</di:titleName>" +
+                "</di:tableOfContents></di:description>" +
+                "<di:language>eng</di:language></di:discinfo></disclib>");
+
+            // as VerifyMetadata.LoadDiscLib reads a disc's metadata file
+            var reader = new DiscLibReader();
+            Assert.True(Task.Run(() => reader.Read(meta)).Wait(TimeSpan.FromSeconds(30)), "the read did not return");
+            var discInfo = reader.DiscLib.GetDiscInfo();
+            Assert.Single(discInfo.GetDescription().GetTableOfContents());
+            Assert.Contains("eng", discInfo.GetLanguage().Cast<string>());
             Directory.Delete(dir, true);
         }
     }
