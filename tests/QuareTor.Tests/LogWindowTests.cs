@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
@@ -45,6 +46,35 @@ namespace QuareTor.Tests
 
             Assert.Equal(3, host.Panes.Count);
             Assert.Equal("Error : Cannot create aumap file: a.mui\n", host.Panes[2].Controls.OfType<RichTextBox>().Single().Text);
+        }
+
+        // With file logging on and a log file that cannot be written, the line still shows in
+        // its pane.
+        [Fact]
+        public void AMessageIsShownWhenTheLogFileCannotBeWritten()
+        {
+            AppEnv.Init();
+            MessageResourceAccessor.CreateMessageResource(AppEnv.ResourceFolderPath);
+            var host = new Host();
+            var log = new LogCtrl();
+            log.InitializeEditors((IAppCenter)host.GetTransparentProxy());
+            string dir = TestProject.NewDir();
+            string project = Path.Combine(dir, "disc.xml");
+            File.WriteAllText(project, "<AuthoringDBFile/>");
+            string logFile = Path.Combine(dir, "disc.log");
+            Directory.CreateDirectory(logFile);   // a folder holds the log file's name
+            Assert.True(log.SetLogSave(project, logFile));
+            try
+            {
+                LogCtrl.OutPutByKey(LogWindowType.Simulate, LogType.Error, "CannotCreateAumapFile", "a.mui");
+            }
+            finally
+            {
+                log.SetLogSave(null, null);
+            }
+
+            Assert.Equal("Error : Cannot create aumap file: a.mui\n", host.Panes[2].Controls.OfType<RichTextBox>().Single().Text);
+            Directory.Delete(dir, true);
         }
     }
 }
