@@ -226,6 +226,61 @@ namespace QuareTor.Tests
             Assert.Equal(0, clip.GetStreamNum(ClipStreamType.Video) + clip.GetStreamNum(ClipStreamType.PG));
         }
 
+        // The same removal, with OK clicked in the dialog for the first object and the dialog for
+        // the second shut with its close box: the second object stays.
+        [Fact]
+        public void ClosingTheDeleteReferencedObjectDialogKeepsItsObjectAfterAnEarlierOk()
+        {
+            long videoId = 0, pgId = 0, clipId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(m_dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -t 1 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264"), QuareTor.Library.ASBD_API.VideoType.Movie, ref videoId, null));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPGAsset(0, 1920, 1080, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "eng", ref pgId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, pgId));
+            var pm = m_asbd.ProjectManger;
+            var removing = new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
+            var answered = new ArrayList();
+            QuareTor.Common.Error.AuthAppResult removed;
+            using (new System.Threading.Timer(_ => OkThenCloseBox(answered), null, 300, 300))
+                removed = m_asbd.EventManger.RemoveObject(removing, null, AuthAppUIType.UI_TYPE_TREE_DATA);
+            Assert.True(removed.IsResultSuccess, removed.Code.ToString());
+            Assert.Equal(2, answered.Count);
+
+            pm = SaveAndOpen();
+            int kept = (pm.GetAsset(videoId, ObjectType.Video) == null ? 0 : 1) + (pm.GetAsset(pgId, ObjectType.PG) == null ? 0 : 1);
+            Assert.Equal(1, kept);
+        }
+
+        // Clicks OK in the first showing of the delete-referenced-object dialog and shuts each
+        // later showing with the close box, on the form's own thread; a showing is told apart by
+        // the object it names.
+        private static void OkThenCloseBox(ArrayList answered)
+        {
+            try
+            {
+                foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms)
+                    if (form.Visible && form.Text == "Delete Referenced Object Dialog")
+                        form.BeginInvoke(new Action(() =>
+                        {
+                            string shown = form.Controls.Find("lbl_DeleteObjIDType", true)[0].Text;
+                            int count;
+                            lock (answered)
+                            {
+                                if (!form.Visible || answered.Contains(shown))
+                                    return;
+                                count = answered.Add(shown) + 1;
+                            }
+                            if (count == 1)
+                                ((System.Windows.Forms.IButtonControl)form.Controls.Find("btn_OK", true)[0]).PerformClick();
+                            else
+                                form.Close();
+                        }));
+            }
+            catch (InvalidOperationException)
+            {
+            }
+        }
+
         private void Paste(object copied, AuthAppUIType copyWindow, IAssetObject target, AuthAppUIType pasteWindow)
         {
             Assert.True(m_asbd.EventManger.ObjectCopy(new ArrayList { copied }, copyWindow).IsResultSuccess);
