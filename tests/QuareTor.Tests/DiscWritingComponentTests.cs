@@ -95,6 +95,33 @@ namespace QuareTor.Tests
             }
         }
 
+        // A project without a copy-protection record still gets its IG definition, written
+        // without the copy-protection info.
+        [Fact]
+        public void WritesTheIgDefinitionOfAProjectWithoutCopyProtection()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            try
+            {
+                Assert.True(pm.RemoveCPCMF().IsResultSuccess);
+                Assert.Null(pm.GetCPCMF());
+                var mux = new MUXInfo { DiskImageFolder = Path.Combine(dir, "img"), CmfOutputType = MUXInfo.CMFOutputType.Together };
+                var access = new DLDBAccess(pm);
+                var dl = new DownloaderInfo();
+                dl.OutputPath = access.GetDWOutputPath(Path.Combine(dir, "out"));
+                dl.DiscInformationUnit0 = DiscInformation(0, 1, 1048576);
+                Directory.CreateDirectory(Path.Combine(dir, "out", "Download"));
+                var writer = access.GetIGDefinition(dl, "IGDefinition.xsd", mux);
+                Assert.NotNull(writer);
+                Assert.True(writer.WriteIGDefinition(dl.OutputPath + "IGDefinition.xml"));
+            }
+            finally
+            {
+                pm.CloseProject();
+            }
+        }
+
         [Fact]
         public void CopiesTheDiscImageToItsDestinationAndVerifiesTheCopy()
         {

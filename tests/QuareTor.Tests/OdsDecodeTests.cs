@@ -36,5 +36,20 @@ namespace QuareTor.Tests
             Assert.True(result.IsResultSuccess, "decode " + result.Code);
             Assert.Equal(pixels, decoded);
         }
+
+        // An object recorded with no data (length 0) is reported as not decoded, so OdsAsset
+        // falls back to the original image instead of the decoder throwing.
+        [Fact]
+        public void AnObjectWithoutDataIsReportedNotDecoded()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "quaretor-ods-" + System.Guid.NewGuid().ToString("N") + ".es");
+            File.WriteAllBytes(path, new byte[DecodeODS.SIZEOF_PES_HEADER_BODY + 1]);
+
+            byte[] decoded;
+            var result = DecodeODS.Decode(path, 0, 0, 8, 2, out decoded);
+            Assert.False(result.IsResultSuccess);
+            Assert.Null(decoded);
+            File.Delete(path);
+        }
     }
 }

@@ -122,6 +122,28 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
+        // The index table as the simulator writes it: the indexes length counts the bytes after
+        // its own field (First Playback, Top Menu, the title count and the titles), and the
+        // extension data starts right after the indexes, ending the file.
+        [Fact]
+        public void TheIndexTablesIndexesLengthCountsWhatFollowsIt()
+        {
+            string dir = TestProject.NewDir();
+            var writer = new Index_bdmvWriter();
+            writer.SetProviderIdentifier(new byte[32]);
+            writer.SetFirstPlayback_HDMV(TitlePlaybackType.MovieTitle, 0);
+            writer.SetTitle_HDMV(TitleAccessType.Permitted, TitlePlaybackType.MovieTitle, 1);
+            writer.Write(dir);
+
+            byte[] index = File.ReadAllBytes(Path.Combine(dir, "index.bdmv"));
+            uint length = (uint)(index[0x4E] << 24 | index[0x4F] << 16 | index[0x50] << 8 | index[0x51]);
+            uint extension = (uint)(index[12] << 24 | index[13] << 16 | index[14] << 8 | index[15]);
+            Assert.Equal(12u + 12 + 2 + 12, length);
+            Assert.Equal(0x4E + 4 + length, extension);
+            Assert.Equal(extension + 4, (uint)index.Length);
+            Directory.Delete(dir, true);
+        }
+
         // As the simulator builds the AU maps of what a play list plays: a clip holding an
         // encoded PG is put on the play list's play item; after the collection, the simulation
         // data engine writes the PG's AU map beside its ES and reports the asset updated.
