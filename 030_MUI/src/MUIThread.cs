@@ -61,6 +61,9 @@ namespace MUI
 			{
 				m_thread = new Thread(new ThreadStart(ThreadMain));
 				m_thread.Name = "MUI Generator Process Thread";
+				m_mx.WaitOne();
+				m_st.StatusNum = MUIStatusCode.S_PROC;
+				m_mx.ReleaseMutex();
 				m_thread.Start();
 
 				return true;
@@ -104,9 +107,8 @@ namespace MUI
 		/// </summary>
 		public void Resume()
 		{
+			// The paused worker sees the cleared flag at its next check; no interrupt is sent.
 			m_caller.SetPause(false);
-			// Interrupt wakes a worker blocked while paused.
-			m_thread.Interrupt();
 		}
 
 		/// <summary>
