@@ -147,5 +147,32 @@ namespace QuareTor.Tests
             Assert.Equal(2u, clip.FineTables);
             Assert.Equal(1u, clip.CoarseTables);
         }
+
+        // Renaming a clip of an imported AVC video changes nothing that is multiplexed: the clip is
+        // to be rebuilt, but its transport stream is not to be muxed again.
+        [Fact]
+        public void RenamingAClipDoesNotAskForItsTransportStreamAgain()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = new ASBD();
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
+            long videoId = 0, clipId = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(dir, "v.264", "-f lavfi -i color=s=1280x720:rate=24000/1001 " +
+                "-frames:v 12 -pix_fmt yuv420p -c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264"), VideoType.Movie, ref videoId, null));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            var pm = asbd.ProjectManger;
+            Assert.True(pm.SetTSUpdateFlag(clipId, false).IsResultSuccess);
+
+            var clip = (QuareTor.Objects.BD.ClipInfo)pm.GetClipInfo(clipId);
+            clip.Name = "Renamed";
+            clip.UpdateFlag = true;
+            Assert.True(pm.SetClipInfo(clip, false).IsResultSuccess);
+            var saved = (QuareTor.Objects.BD.ClipInfo)pm.GetClipInfo(clipId);
+            Assert.Equal("Renamed", saved.Name);
+            Assert.False(saved.TSUpdateFlag);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+        }
     }
 }

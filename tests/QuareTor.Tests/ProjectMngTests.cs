@@ -86,5 +86,38 @@ namespace QuareTor.Tests
             pm.CloseProject();
             Directory.Delete(dir, true);
         }
+
+        // A copy saved without taking the project over (isStateUpdate false), while the project
+        // holds no lock on a file yet: nothing is to be locked again, and the save's result is
+        // returned.
+        [Fact]
+        public void ACopyOfANewProjectIsSavedBeforeTheProjectHoldsItsFile()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            string copy = Path.Combine(dir, "copy.xml");
+            var saved = pm.SaveProject(copy, false);
+            Assert.True(saved.IsResultSuccess, "save a copy " + saved.Code);
+            Assert.True(File.Exists(copy));
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        // A BD-J object placed in a folder keeps that folder when it is set again.
+        [Fact]
+        public void ABDJObjectKeepsItsFolderWhenItIsSet()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            long folderId = 0;
+            Assert.True(pm.AddFolder(0, "Java", ref folderId).IsResultSuccess);
+            var bdjo = (QuareTor.Objects.BD.BDJObject)pm.NewBDJObject();
+            bdjo.ParentFolderID = folderId;
+            var set = pm.SetBDJObject(bdjo);
+            Assert.True(set.IsResultSuccess, "set " + set.Code);
+            Assert.Equal(folderId, ((QuareTor.Objects.BD.BDJObject)pm.GetBDJObject(bdjo.ID)).ParentFolderID);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
     }
 }
