@@ -5,6 +5,8 @@ using QuareTor.Common;
 using QuareTor.Common.CopyCutPaste;
 using QuareTor.Common.Interface;
 using QuareTor.Engine.Menu;
+using QuareTor.Library.BD;
+using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
 using Xunit;
@@ -45,6 +47,53 @@ namespace QuareTor.Tests
             Assert.Equal(1, stored.GetNormalStateInfo().ObjectRef.Count);
             Assert.Equal(image.ID, ((StillImage)stored.GetNormalStateInfo().ObjectRef[0]).ID);
             pm.CloseProject();
+        }
+
+        // A button's jump to a page that is gone is removed with the compare that guards it, as
+        // NaviCmdLib does when pages change: the labels on both go with them, and the label on
+        // the command after them stays, moved up to it.
+        [Fact]
+        public void AJumpToAPageThatIsGoneIsRemovedWithItsCompareAndTheirLabels()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
+            var epoch = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
+            var set = (IGDisplaySet)TestProject.AddNewAsset(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
+            var page = (IGPage)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, set.ID);
+            var bog = (ButtonOverlapGroup)TestProject.AddNewAsset(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
+            var button = (Button)TestProject.AddNewAsset(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
+            // the display set as the data engine hands it over, its page, group and button in place
+            set.Pages = new ArrayList { page };
+            page.ButtonOverlapGroup = new ArrayList { bog };
+            bog.Buttons = new ArrayList { button };
+            NaviCmdList cmds = button.NaviCmdList;
+            Assert.True(cmds.InsertNaviCmd(-1, NaviCmdType.EQ, new NaviCmdOperand(NaviCmdOperandType.GPR, 0), new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 1)).IsResultSuccess);
+            Assert.True(cmds.InsertNaviCmd(-1, NaviCmdType.SetButtonPage, PageOperand(1), PageOperand(5)).IsResultSuccess);
+            Assert.True(cmds.InsertNaviCmd(-1, NaviCmdType.Nop, null, null).IsResultSuccess);
+            Assert.Equal(3, cmds.Number_of_NaviCmd);
+            foreach (var label in new[] { "compare1", "compare2" })
+                Assert.True(cmds.AddLabelInf(label, 0).IsResultSuccess);
+            foreach (var label in new[] { "jump1", "jump2" })
+                Assert.True(cmds.AddLabelInf(label, 1).IsResultSuccess);
+            Assert.True(cmds.AddLabelInf("after", 2).IsResultSuccess);
+
+            bool containsGpr = false;
+            new NaviCmdLib(pm).AdjustNaviCmdByChangePageID(set, new SortedList(), ref containsGpr);
+            Assert.Equal(1, cmds.Number_of_NaviCmd);
+            Assert.Equal(NaviCmdType.Nop, cmds[0].NaviCmdType);
+            var left = (LabelInf)Assert.Single(cmds.LabelInfArray);
+            Assert.Equal("after", left.Name);
+            Assert.Equal(0, left.CommandId);
+            pm.CloseProject();
+        }
+
+        // A constant button or page number of a SetButtonPage command, its set flag on.
+        private static NaviCmdOperand PageOperand(uint value)
+        {
+            var operand = new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, value);
+            operand.SetBtnPageExpandInfo = new SetBtnPageExpandInf(SetBtnPageExpandInf.SetFlag.Set);
+            return operand;
         }
     }
 }
