@@ -1,6 +1,7 @@
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
+using QuareTor.Common.Error;
 using QuareTor.Common.Interface;
 using QuareTor.Engine.Scenario;
 using QuareTor.Engine.Stream;
@@ -37,6 +38,27 @@ namespace QuareTor.Tests
             var playList = (PlayList)pm.GetPlayList(playListId);
             Assert.NotNull(playList);
             Assert.Equal("Main", playList.Name);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        // As StreamEditorEngine.CheckDiffToPlayItem: the first play item of a play list takes the
+        // NotSeamless condition, the one that every add and paste gives it.
+        [Fact]
+        public void TheFirstPlayItemAcceptsTheNotSeamlessCondition()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+
+            long playListId = -1, playItemId = -1;
+            pm.InitRollbackInfo(ObjectType.PlayList);
+            var added = new StreamEditorEngine(pm).AddPlayList(-1, -1, ref playListId, ref playItemId);
+            Assert.True(added.IsResultSuccess, "add " + added.Code);
+            pm.CommitChanges();
+
+            var playList = (PlayList)pm.GetPlayList(playListId);
+            var checkResult = StreamCheckRoutine.ChkPlayItemConnectCondition(playList, 0, ConnectionCondition.NotSeamless, pm);
+            Assert.Equal(AuthAppResultCode.Success, checkResult.Code);
             pm.CloseProject();
             Directory.Delete(dir, true);
         }

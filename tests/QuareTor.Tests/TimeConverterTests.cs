@@ -39,6 +39,13 @@ namespace QuareTor.Tests
         }
 
         [Fact]
+        public void SubtractingMoreFramesThanThereAreIsRejected()
+        {
+            ConvertTime oneSecond = new ConvertTime(0, 0, 1, 0, TCFrameMode.TC_Rate_25);
+            Assert.Throws<QuareTor.Common.Exceptions.OutOfRangeException>(() => ConvertTime.SubTotalFrame(oneSecond, 26));
+        }
+
+        [Fact]
         public void UnknownFrameRateIsRejected()
         {
             Assert.Throws<QuareTor.Common.Exceptions.InvalidDataException>(
