@@ -701,10 +701,11 @@ namespace QuareTor.Library.EncDec
             switch (muiItem.segment_type)
             {
                 case ESSegmentType.ICS:
-                    // Decoding is a state machine: an ICS is accepted only after an END, PDS only
-                    // before any ODS, and ODS only after any PDS. A segment that arrives out of
-                    // order leaves the result as Error_UnknownStream.
-                    if (m_stage == Stage.END)
+                    // Decoding is a state machine: an ICS is accepted only after an END (or as a
+                    // later fragment of the ICS just begun), PDS only before any ODS, and ODS only
+                    // after any PDS. A segment that arrives out of order leaves the result as
+                    // Error_UnknownStream.
+                    if (m_stage == Stage.END || (m_stage == Stage.CS && ((Segment_ICS)m_cs).FirstInSequence == 1))
                     {
                         // Palettes are reset on each new ICS, so PDS decoded for one display set
                         // do not carry into the next.
