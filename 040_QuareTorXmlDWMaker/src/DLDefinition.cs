@@ -255,8 +255,8 @@ namespace QuareTor.Xml.DWMaker
 	public class DlXmlList
 	{
 		/// <summary>
-		/// All three paths must be non-null when AddDLDefinition runs, or it returns false after
-		/// some nodes are already added.
+		/// All three paths must be non-null when AddDLDefinition runs, or it returns false before
+		/// any node is added.
 		/// </summary>
 		protected string igDescriptorFile;
 		protected string dwDescriptorFile;
