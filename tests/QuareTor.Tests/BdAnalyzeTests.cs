@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Library.BdAnalyze;
@@ -46,6 +47,36 @@ namespace QuareTor.Tests
 
             Assert.True(new BdSoundWaveAnalyze().BdAnalyze(good).IsResultSuccess);
             Assert.False(new BdSoundWaveAnalyze().BdAnalyze(bad).IsResultSuccess);
+        }
+
+        // A VC-1 1280x720 track as ReadFile leaves it: advanced profile, level 3, progressive,
+        // 24 fps, aspect code 1, with display extension, frame rate and HRD parameters present.
+        private static VideoVC1 Vc1At720()
+        {
+            var vc1 = new VideoVC1(1, "v", false, "v.vc1");
+            vc1.PROFILE = Profile.Advanced;
+            vc1.LEVEL = Level.L3;
+            vc1.HorizontalSize = 1280;
+            vc1.VerticalSize = 720;
+            vc1.ASPECT_RATIO = 1;
+            vc1.FRAMERATENR = 1;
+            vc1.FRAMERATEDR = 1;
+            foreach (string flag in new[] { "m_display_ext", "m_aspect_ratio_flag", "m_framerate_flag", "m_hrd_param_flag" })
+                typeof(VideoVC1).GetField(flag, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(vc1, true);
+            return vc1;
+        }
+
+        // BdVC1Analyze: a 1280x720 track must give 1280x720 as its maximum coded size (stored as
+        // 639 and 359); one coded at up to 1920x1080 is refused.
+        [Fact]
+        public void TheVc1AnalyserRefusesA720TrackWhoseMaximumCodedSizeIs1920x1080()
+        {
+            Assert.True(new BdVC1Analyze().BdAnalyze(Vc1At720()).IsResultSuccess);
+
+            var bad = Vc1At720();
+            bad.MAX_CODED_WIDTH = 959;
+            bad.MAX_CODED_HEIGHT = 539;
+            Assert.False(new BdVC1Analyze().BdAnalyze(bad).IsResultSuccess);
         }
     }
 }

@@ -69,6 +69,18 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
+        // Every GOP is held to the field limit, not only the first: a 12-frame GOP followed by a
+        // 42-frame one is refused.
+        [Fact]
+        public void TheMpeg2GopRulesRefuseAnOverlongLaterGop()
+        {
+            var asbd = NewProject(out string dir);
+            long id = 0;
+            Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "late.m2v", Mpeg2.Replace("-frames:v 24", "-frames:v 54") + " -g 42 -bf 2 -force_key_frames expr:eq(n,12)"), ref id));
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
+        }
+
         // A clip's out point inside a GOP moves back to that GOP's head: the mux request's partial
         // video stream ends there (an END unit), and the audio streams are listed with it, also
         // after the project is saved and opened again.
