@@ -50,5 +50,23 @@ namespace QuareTor.Tests
             Assert.Equal(first.Page.StartTime, firstBack.Page.StartTime);
             Assert.Equal(first.CompositionObject.Count, firstBack.CompositionObject.Count);
         }
+
+        // As ESPartialEncodeCtrl: a window that lies wholly between the two subtitles (1 s to
+        // 3 s and 4 s to 6 s), here from 3.2 s to 3.7 s, keeps no display set.
+        [Fact]
+        public void APartialEncodeOfAWindowBetweenTwoSubtitlesKeepsNoDisplaySet()
+        {
+            ProjectMng pm;
+            string dir;
+            PGAsset pg = BdnImportTests.ImportBdn(out pm, out dir);
+            string es = Path.Combine(dir, "part.sup");
+
+            var enc = new PartialEncoder(pm, pg, es, es + ".mui");
+            bool noValidDisplaySets = false;
+            ulong offset = 0;
+            var result = Run(enc, () => enc.Encode(198000, 45000, 0, out noValidDisplaySets, out offset));
+            Assert.True(result.IsResultSuccess, "partial encode " + result.Code);
+            Assert.True(noValidDisplaySets);
+        }
     }
 }
