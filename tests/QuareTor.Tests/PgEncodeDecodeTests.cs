@@ -1,3 +1,4 @@
+using System.Collections;
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
@@ -67,6 +68,36 @@ namespace QuareTor.Tests
             var result = Run(enc, () => enc.Encode(198000, 45000, 0, out noValidDisplaySets, out offset));
             Assert.True(result.IsResultSuccess, "partial encode " + result.Code);
             Assert.True(noValidDisplaySets);
+        }
+
+        static Segment_PCS Pcs(PGDisplaySet displaySet, ulong ralmedex, ulong pts)
+        {
+            var pcs = new Segment_PCS(null);
+            pcs.Asset = displaySet;
+            pcs.RALMEDEX = ralmedex;
+            pcs.PTS = pts;
+            return pcs;
+        }
+
+        // PGValidDisplaySetManager keeps the last eight display sets, one a second here, each
+        // valid from its decode start to 0.1 s later. After a ninth, a PCS decoded inside the
+        // eighth one's interval finds the eighth display set valid.
+        [Fact]
+        public void AfterANinthDisplaySetTheValidDisplaySetsAreStillTheRightOnes()
+        {
+            var manager = new PGValidDisplaySetManager();
+            var sets = new PGDisplaySet[9];
+            int count = 0;
+            for (int i = 0; i < 9; i++)
+            {
+                sets[i] = new PGDisplaySet(i + 1, "ds" + i, EpochFlag.NormalCase);
+                Assert.True(manager.SetDisplaySet(Pcs(sets[i], 90000UL * (ulong)i, 90000UL * (ulong)i + 9000), ref count).IsResultSuccess);
+            }
+
+            var valid = new ArrayList();
+            var query = Pcs(new PGDisplaySet(10, "ds9", EpochFlag.NormalCase), 90000UL * 7 + 1000, 90000UL * 7 + 5000);
+            Assert.Equal(1, manager.GetNumberOfValidDisplaySet(query, valid));
+            Assert.Same(sets[7], valid[0]);
         }
     }
 }
