@@ -54,6 +54,23 @@ namespace QuareTor.Tests
             Assert.Equal("Subtitles", ((IAssetObject)pm.GetAsset(pgId, ObjectType.PG)).Name);
         }
 
+        // An edit made while the screens' notices are suspended, as an automatic assignment does,
+        // is taken also when there is no undo history yet.
+        [Fact]
+        public void AFolderIsAddedWhileNoticesAreSuspendedOnAnEmptyHistory()
+        {
+            var evt = m_asbd.EventManger;
+            evt.ClearEvent();
+            Assert.True(evt.SuspendBCEvent());
+            evt.BeginEventSequence();
+            long folderId = 0;
+            Assert.True(evt.AddFolder(0, "Extras", AuthAppUIType.UI_TYPE_TREE_DATA, ref folderId).IsResultSuccess);
+            evt.EndEventSequence();
+            evt.ResumeBCEvent();
+
+            Assert.Equal("Extras", ((Folder)m_asbd.ProjectManger.GetFolder(folderId)).Name);
+        }
+
         // A compare and the command after it share one line; a label set on either goes on the
         // compare, and a GoTo to the label jumps there.
         [Fact]
