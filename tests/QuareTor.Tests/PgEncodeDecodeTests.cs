@@ -99,5 +99,58 @@ namespace QuareTor.Tests
             Assert.Equal(1, manager.GetNumberOfValidDisplaySet(query, valid));
             Assert.Same(sets[7], valid[0]);
         }
+
+        // One ICS fragment: segment descriptor, video descriptor (1920x1080, 29.97), composition
+        // descriptor (number 0, epoch start), sequence descriptor, then the composition bytes.
+        static byte[] Ics(byte sequence, byte[] payload)
+        {
+            var ics = new byte[12 + payload.Length];
+            ics[0] = (byte)ESSegmentType.ICS;
+            ics[1] = (byte)((ics.Length - 3) >> 8);
+            ics[2] = (byte)(ics.Length - 3);
+            new byte[] { 0x07, 0x80, 0x04, 0x38, 0x40, 0x00, 0x00, 0x80, sequence }.CopyTo(ics, 3);
+            payload.CopyTo(ics, 12);
+            return ics;
+        }
+
+        // Decodes ICS fragments with a segment manager set up as IGDecoder sets up its own.
+        static IGDisplaySet DecodeIcs(ProjectMng pm, IGAsset ig, params byte[][] fragments)
+        {
+            var factory = new AssetFactory_NoDB(pm);
+            var manager = new IGSegmentManager(ig.FrameRate, factory, new SoundRegister(factory, pm), "ig.es");
+            manager.StreamAsset = ig;
+            manager.ODSManager = new ODSManager_IG(EncDecMode.Dec, factory, "ig.es");
+            manager.PDSManager = new PDSManager_IG(factory);
+            foreach (byte[] fragment in fragments)
+            {
+                var item = new MUIManager.MuiItem();
+                item.segment_type = ESSegmentType.ICS;
+                item.segment_size = (uint)fragment.Length;
+                item.RALMEDEX = 80000;
+                item.PTS = 90000;
+                var result = manager.DecodeSegment(item, fragment, 0);
+                Assert.True(result.IsResultSuccess, "decode " + result.Code);
+            }
+            return manager.ICS;
+        }
+
+        // An interactive composition that the encoder splits across two ICS fragments (first,
+        // then last in sequence) decodes as the same composition in one fragment does: out of
+        // mux, a user timeout of 300 and no pages.
+        [Fact]
+        public void AnIcsSplitAcrossTwoFragmentsDecodesAsInOne()
+        {
+            var pm = TestProject.New(Path.Combine(TestProject.NewDir(), "disc.xml"));
+            var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
+            byte[] head = { 0x00, 0x00, 0x05, 0x80 };
+            byte[] tail = { 0x00, 0x01, 0x2C, 0x00 };
+
+            var whole = DecodeIcs(pm, ig, Ics(0xC0, new byte[] { 0x00, 0x00, 0x05, 0x80, 0x00, 0x01, 0x2C, 0x00 }));
+            var split = DecodeIcs(pm, ig, Ics(0x80, head), Ics(0x40, tail));
+            Assert.NotEqual(0u, whole.GetUserTumeoutDuration());
+            Assert.Equal(whole.GetUserTumeoutDuration(), split.GetUserTumeoutDuration());
+            Assert.Equal(whole.StreamModel, split.StreamModel);
+            Assert.Empty(split.Pages);
+        }
     }
 }
