@@ -424,8 +424,8 @@ namespace QuareTor.Library.BDNImport
 				{
 					// YUV palette entry
 					paletteEntry_dst.Y	= paletteEntry_src.R_Y;
-					paletteEntry_dst.Cr	= paletteEntry_src.G_Cb;
-					paletteEntry_dst.Cb	= paletteEntry_src.B_Cr;
+					paletteEntry_dst.Cb	= paletteEntry_src.G_Cb;
+					paletteEntry_dst.Cr	= paletteEntry_src.B_Cr;
 				}
 
 				paletteEntry_dst.entry_id	= entry_id;
