@@ -95,5 +95,39 @@ namespace QuareTor.Tests
             operand.SetBtnPageExpandInfo = new SetBtnPageExpandInf(SetBtnPageExpandInf.SetFlag.Set);
             return operand;
         }
+
+        // A paste list of a non-image entry and then an image, pasted at the head of the normal
+        // state's (empty) list: only the image is inserted, at the selected position.
+        [Fact]
+        public void AnImagePastedAfterANonImageEntryGoesToTheSelectedPosition()
+        {
+            string dir = TestProject.NewDir();
+            var info = new ProjectInfoAsset();
+            info.ProjectName = "Disc";
+            info.OutputPath = dir;
+            var pm = new ProjectMng();
+            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
+            var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
+            var epoch = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
+            var ds = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
+            var page = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
+            var bog = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
+            var button = (Button)TestProject.AddNewAsset(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
+            var image = (StillImage)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
+
+            var paste = new PasteInfo();
+            foreach (object o in new object[] { page, image })
+            {
+                var item = new PasteObjInfo();
+                item.AssetObject = o;
+                paste.DataPastelist.Add(item);
+            }
+            var bcInfo = new ArrayList();
+            var pasted = new MenuEditorEngine(pm).IsButtonDlgUpdatable(button, paste, 0, Button.ButtonState.Normal, ref bcInfo);
+            Assert.True(pasted.IsResultSuccess, "paste " + pasted.Code);
+            Assert.Equal(1, button.GetNormalStateInfo().ObjectRef.Count);
+            Assert.Equal(image.ID, ((StillImage)button.GetNormalStateInfo().ObjectRef[0]).ID);
+            pm.CloseProject();
+        }
     }
 }
