@@ -21,6 +21,12 @@ namespace QuareTor.Tests
         // BDN, add its folder, generate the PG with PGAssetGenerator, register it.
         internal static PGAsset ImportBdn(out ProjectMng pm, out string dir)
         {
+            return ImportBdn(out pm, out dir, WriteBdn);
+        }
+
+        // The same with the BDN (and its images) that writeBdn writes in the project's folder.
+        internal static PGAsset ImportBdn(out ProjectMng pm, out string dir, System.Func<string, string> writeBdn)
+        {
             QuareTor.Environment.AppEnv.Init();   // as the program does at start
             dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
@@ -31,7 +37,7 @@ namespace QuareTor.Tests
             pm.SetProjectStateUpdatableFlag(false);
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
 
-            string bdnPath = WriteBdn(dir);
+            string bdnPath = writeBdn(dir);
 
             var import = new BdnImport(pm, 0, bdnPath);
             import.NoticeProgress += (status, percentage) => { };
@@ -105,6 +111,24 @@ namespace QuareTor.Tests
             ProjectMng pm;
             string dir;
             Assert.NotNull(ImportBdn(out pm, out dir).GetFirstDisplaySet());
+        }
+
+        // AutoCrop cuts a graphic to its visible pixels: a 64x20 image with a bar inside a
+        // 4-pixel transparent margin becomes a 56x12 object.
+        [Fact]
+        public void AnAutoCroppedGraphicKeepsAllOfItsVisiblePixels()
+        {
+            ProjectMng pm;
+            string dir;
+            var pg = ImportBdn(out pm, out dir, d =>
+            {
+                TestProject.WritePalettePng(Path.Combine(d, "bar.png"), 64, 20, System.Drawing.Color.White);
+                return WriteBdn(d, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
+                    "   <Graphic Width=\"64\" Height=\"20\" X=\"928\" Y=\"1000\" AutoCrop=\"true\">bar.png</Graphic>\n  </Event>\n", 1, "00:00:03:00");
+            });
+            var obj = (CompositionObject)((PGDisplaySet)pg.GetFirstDisplaySet()).CompositionObject[0];
+            Assert.Equal(56u, obj.ObjectRef.Width);
+            Assert.Equal(12u, obj.ObjectRef.Height);
         }
 
         // As the host calls it: EventMng.ImportBDNFile under a project folder, the user accepting
