@@ -56,6 +56,26 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
+        // An AVC stream whose VUI gives the chroma sample location (as x264's chromaloc writes it)
+        // is read to its end, the VUI's timing fields after the location included; the BD checks
+        // then refuse the location, and the import answers at once.
+        [Fact]
+        public void ImportingAnAvcVideoWithAChromaLocationEndsWithTheBdChecksRefusal()
+        {
+            var asbd = NewProject(out string dir);
+            string path = Make(dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 " +
+                "-frames:v 24 -pix_fmt yuv420p -c:v libx264 -g 24 -x264-params chromaloc=1 -f h264");
+            long id = 0;
+            ASBD_Error imported = ASBD_Error.Success;
+            var import = new System.Threading.Thread(() => imported = asbd.ASBD_Project_ImportVideo(0, path, VideoType.Movie, ref id, null));
+            import.IsBackground = true;
+            import.Start();
+            Assert.True(import.Join(60000), "the import has not ended");
+            Assert.Equal(ASBD_Error.Error, imported);
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
+        }
+
         // BdMUIFileAnalyze walks the GOPs of the unit table: more than two B pictures in a row, or
         // a first GOP longer than 480i allows (30 frames), is refused.
         [Fact]
