@@ -131,6 +131,36 @@ namespace QuareTor.Tests
             Assert.Equal(12u, obj.ObjectRef.Height);
         }
 
+        // A graphic may take its colours from a palette of the BDN written in YUV: Cb_G is the
+        // entry's Cb and Cr_B its Cr, as the PG keeps them.
+        [Fact]
+        public void AGraphicsYuvPaletteKeepsItsCbAndCr()
+        {
+            ProjectMng pm;
+            string dir;
+            var pg = ImportBdn(out pm, out dir, d =>
+            {
+                TestProject.WritePalettePng(Path.Combine(d, "bar.png"), 64, 20, System.Drawing.Color.Red);
+                string path = WriteBdn(d, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
+                    "   <Graphic Width=\"64\" Height=\"20\" X=\"928\" Y=\"1000\" PaletteID=\"red\">bar.png</Graphic>\n  </Event>\n", 1, "00:00:03:00");
+                File.WriteAllText(path, File.ReadAllText(path).Replace(" </Description>\n", " </Description>\n" +
+                    " <Palettes>\n  <Palette PaletteID=\"red\" ColorMode=\"YCrCb\">\n" +
+                    "   <Entry Index=\"0\" Y_R=\"16\" Cb_G=\"128\" Cr_B=\"128\" T_A=\"0\"/>\n" +
+                    "   <Entry Index=\"1\" Y_R=\"81\" Cb_G=\"90\" Cr_B=\"240\" T_A=\"255\"/>\n  </Palette>\n </Palettes>\n"));
+                return path;
+            });
+            var palette = ((PGDisplaySet)pg.GetFirstDisplaySet()).PaletteRef.YUVPalette;
+            bool found = false;
+            foreach (var entry in palette.entries)
+                if (entry.entry_id == 1)
+                {
+                    Assert.Equal(90, entry.Cb);
+                    Assert.Equal(240, entry.Cr);
+                    found = true;
+                }
+            Assert.True(found);
+        }
+
         // As the host calls it: EventMng.ImportBDNFile under a project folder, the user accepting
         // the AP interval and ES file dialogs that the import shows, the AP interval's on the thread
         // that runs the progress dialog (here the caller's); then the PG, kept as its ES
