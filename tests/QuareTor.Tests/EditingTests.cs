@@ -218,19 +218,26 @@ namespace QuareTor.Tests
             Assert.Equal(1, inFolder);
         }
 
-        // The data window removes a video and a PG that a clip holds: the delete-referenced-object
-        // dialog lists the clip for each, its OK button is clicked, and both go, out of the clip too.
-        [Fact]
-        public void RemovedVideoAndPGAreTakenOutOfTheClipThatHeldThem()
+        // A video and a PG, both added to a new clip: the list of the two, to be removed.
+        private ArrayList VideoAndPGInAClip(ref long videoId, ref long pgId, ref long clipId)
         {
-            long videoId = 0, pgId = 0, clipId = 0;
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(m_dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -t 1 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264"), QuareTor.Library.ASBD_API.VideoType.Movie, ref videoId, null));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPGAsset(0, 1920, 1080, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "eng", ref pgId));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, videoId));
             Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, pgId));
             var pm = m_asbd.ProjectManger;
-            var removing = new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
+            return new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
+        }
+
+        // The data window removes a video and a PG that a clip holds: the delete-referenced-object
+        // dialog lists the clip for each, its OK button is clicked, and both go, out of the clip too.
+        [Fact]
+        public void RemovedVideoAndPGAreTakenOutOfTheClipThatHeldThem()
+        {
+            long videoId = 0, pgId = 0, clipId = 0;
+            var removing = VideoAndPGInAClip(ref videoId, ref pgId, ref clipId);
+            var pm = m_asbd.ProjectManger;
             QuareTor.Common.Error.AuthAppResult removed;
             using (new System.Threading.Timer(_ => TestProject.PressOk("Delete Referenced Object Dialog"), null, 300, 300))
                 removed = m_asbd.EventManger.RemoveObject(removing, null, AuthAppUIType.UI_TYPE_TREE_DATA);
@@ -249,13 +256,8 @@ namespace QuareTor.Tests
         public void ClosingTheDeleteReferencedObjectDialogKeepsItsObjectAfterAnEarlierOk()
         {
             long videoId = 0, pgId = 0, clipId = 0;
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(m_dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -t 1 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264"), QuareTor.Library.ASBD_API.VideoType.Movie, ref videoId, null));
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPGAsset(0, 1920, 1080, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "eng", ref pgId));
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewClip(0, QuareTor.Library.ASBD_API.ApplicationTypes.MovieApplication, ref clipId));
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, videoId));
-            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Clip_AddAsset(clipId, pgId));
+            var removing = VideoAndPGInAClip(ref videoId, ref pgId, ref clipId);
             var pm = m_asbd.ProjectManger;
-            var removing = new ArrayList { pm.GetAsset(videoId, ObjectType.Video), pm.GetAsset(pgId, ObjectType.PG) };
             var answered = new ArrayList();
             QuareTor.Common.Error.AuthAppResult removed;
             using (new System.Threading.Timer(_ => OkThenCloseBox(answered), null, 300, 300))

@@ -15,24 +15,34 @@ namespace QuareTor.Tests
 {
     public class MenuEngineTests
     {
-        // As EventMng's paste into the button dialog (UI_TYPE_IG_BTN_DLG): MenuEditorEngine puts
-        // the pasted still image into the button's normal state and stores the button.
-        [Fact]
-        public void AStillImagePastedIntoAButtonIsStoredInItsNormalState()
+        // A new project with an IG whose page holds one button, and a still image beside it.
+        private static Button NewButtonAndImage(out ProjectMng pm, out IAssetObject page, out StillImage image)
         {
             string dir = TestProject.NewDir();
             var info = new ProjectInfoAsset();
             info.ProjectName = "Disc";
             info.OutputPath = dir;
-            var pm = new ProjectMng();
+            pm = new ProjectMng();
             Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
             var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
             var epoch = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
             var ds = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
-            var page = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
+            page = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
             var bog = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
             var button = (Button)TestProject.AddNewAsset(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
-            var image = (StillImage)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
+            image = (StillImage)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
+            return button;
+        }
+
+        // As EventMng's paste into the button dialog (UI_TYPE_IG_BTN_DLG): MenuEditorEngine puts
+        // the pasted still image into the button's normal state and stores the button.
+        [Fact]
+        public void AStillImagePastedIntoAButtonIsStoredInItsNormalState()
+        {
+            ProjectMng pm;
+            IAssetObject page;
+            StillImage image;
+            var button = NewButtonAndImage(out pm, out page, out image);
 
             var paste = new PasteInfo();
             var item = new PasteObjInfo();
@@ -101,19 +111,10 @@ namespace QuareTor.Tests
         [Fact]
         public void AnImagePastedAfterANonImageEntryGoesToTheSelectedPosition()
         {
-            string dir = TestProject.NewDir();
-            var info = new ProjectInfoAsset();
-            info.ProjectName = "Disc";
-            info.OutputPath = dir;
-            var pm = new ProjectMng();
-            Assert.True(pm.NewProject(Path.Combine(dir, "disc.xml"), info).IsResultSuccess);
-            var ig = (IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, CodingType.InteractiveGraphics, -1);
-            var epoch = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGEpoch, CodingType.Unknown, ig.ID);
-            var ds = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGDisplaySet, CodingType.Unknown, epoch.ID);
-            var page = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGPage, CodingType.Unknown, ds.ID);
-            var bog = (IAssetObject)TestProject.AddNewAsset(pm, ObjectType.IGButtonOverlapGroup, CodingType.Unknown, page.ID);
-            var button = (Button)TestProject.AddNewAsset(pm, ObjectType.IGButton, CodingType.Unknown, bog.ID);
-            var image = (StillImage)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_PNG, -1);
+            ProjectMng pm;
+            IAssetObject page;
+            StillImage image;
+            var button = NewButtonAndImage(out pm, out page, out image);
 
             var paste = new PasteInfo();
             foreach (object o in new object[] { page, image })
