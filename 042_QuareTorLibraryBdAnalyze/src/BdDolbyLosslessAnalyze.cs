@@ -64,12 +64,12 @@ namespace QuareTor.Library.BdAnalyze
                 return new AuthAppResult(AuthAppResultCode.Error);
             }
 
-            // The code indexes subSamplingFrequencyList directly for codes 0-6 and at entries 3-6
-            // for the 44.1 kHz family codes 8-11. Only 48000, 96000 and 192000 pass.
-            int frequencyIndex = ((header.SubSamplingFrequencyCode & 0x08) != 0) ? (int)header.SubSamplingFrequencyCode - 5 : (int)header.SubSamplingFrequencyCode;
-            if (AudioDDLossless.subSamplingFrequencyList[frequencyIndex] != 48000
-            && AudioDDLossless.subSamplingFrequencyList[frequencyIndex] != 96000
-            && AudioDDLossless.subSamplingFrequencyList[frequencyIndex] != 192000)
+            // The code is mapped as AudioDDLossless maps it, 44.1 kHz family included. Only 48000,
+            // 96000 and 192000 pass.
+            ulong frequency = AudioDDLossless.GetSubSamplingFrequency(header.SubSamplingFrequencyCode);
+            if (frequency != 48000
+            && frequency != 96000
+            && frequency != 192000)
             {
                 OutputErrorLog(MessageResourceAccessor.GetMessage
                                     ("SamplingRatesOfMLPSyncronizationFrame")

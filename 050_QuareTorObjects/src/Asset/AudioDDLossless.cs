@@ -92,11 +92,24 @@ namespace QuareTor.Objects.Asset
 
 		public static string[] channelModiferStrList = { "Stereo", "Lt/Rt", "Lbin/Rbin", "Mono" };
 		/// <summary>
-		/// Indexed by the MLP sampling frequency code when the bitrate is derived: codes 0-6 index
-		/// directly and codes 8-11 index entries 3-6; code 7 or 12 and above throws
-		/// IndexOutOfRangeException.
+		/// The frequencies of the MLP sampling frequency codes; GetSubSamplingFrequency maps a code
+		/// to its entry.
 		/// </summary>
 		public static ulong[] subSamplingFrequencyList = { 48000, 96000, 192000, 44100, 88200, 176400, 0 };
+
+		/// <summary>
+		/// The frequency of an MLP sampling frequency code: codes 0-6 index the list directly and
+		/// the 44.1 kHz family codes 8-11 index entries 3-6; code 7 or 12 and above throws
+		/// IndexOutOfRangeException.
+		/// </summary>
+		public static ulong GetSubSamplingFrequency(byte code)
+		{
+			if ((code & 0x08) != 0)
+			{
+				return subSamplingFrequencyList[code - 5];
+			}
+			return subSamplingFrequencyList[code];
+		}
 
 		/// <summary>
 		/// DDLのパラメータ情報
@@ -421,7 +434,7 @@ namespace QuareTor.Objects.Asset
 			// m_subBitRate
 			m_subBitRate =
 				(ulong)param.PeakDataRate *
-				(subSamplingFrequencyList[((param.SamplingFrequencyCode & 0x08) != 0) ? (int)param.SamplingFrequencyCode - 5 : (int)(param.SamplingFrequencyCode)] / 0x10);
+				(GetSubSamplingFrequency(param.SamplingFrequencyCode) / 0x10);
 			// m_subFrameSize
 			m_subFrameSize = (ushort)(param.FrameSize * 2);
 
