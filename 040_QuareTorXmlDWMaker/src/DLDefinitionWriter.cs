@@ -36,12 +36,8 @@ namespace QuareTor.Xml.DWMaker
 			// document untouched. A null dlDefinition throws instead of returning false.
 			if( null == dlDefinition.GetDlXmlList()
 				|| null == dlDefinition.GetTransaction()
-				|| null == dlDefinition.GetVersion() )
-			{
-				return false;
-			}
-
-			if( null == dlDefinition.GetDlXmlList().GetIgDescriptorFile()
+				|| null == dlDefinition.GetVersion()
+				|| null == dlDefinition.GetDlXmlList().GetIgDescriptorFile()
 				|| null == dlDefinition.GetDlXmlList().GetDwDescriptorFile()
 				|| null == dlDefinition.GetDlXmlList().GetBDCmfFile() )
 			{
@@ -88,16 +84,6 @@ namespace QuareTor.Xml.DWMaker
 
 				DlXmlList dlXmlList;
 				dlXmlList = dlDefinition.GetDlXmlList();
-
-				// Also checked before anything is added, so this return is not reached with a
-				// partial tree in the document.
-				if( null == dlXmlList.GetIgDescriptorFile()
-				|| null == dlXmlList.GetDwDescriptorFile()
-				|| null == dlXmlList.GetBDCmfFile())
-				{
-					// 必須項目が未設定のため、エラー
-					return false;
-				}
 
 				// IGDescriptorFileを出力
 				access.AddTextElement( "IGDescriptorFile", dlXmlList.GetIgDescriptorFile(), dlXmlListNode );
