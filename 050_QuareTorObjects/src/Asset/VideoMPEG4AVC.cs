@@ -1551,10 +1551,7 @@ namespace QuareTor.Objects.Asset
             // The count is read before the object is disposed, and the cached object is dropped
             // with it so later readers open a new one.
             int frameCount = muiVesInfo.GetFrameCount();
-            if (null != muiVesInfo)
-            {
-                this.DisposeMuiXuiVesInfo();
-            }
+            this.DisposeMuiXuiVesInfo();
             return frameCount;
         }
 
