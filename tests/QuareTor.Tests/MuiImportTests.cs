@@ -66,12 +66,9 @@ namespace QuareTor.Tests
             string path = Make(dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 " +
                 "-frames:v 24 -pix_fmt yuv420p -c:v libx264 -g 24 -x264-params chromaloc=1 -f h264");
             long id = 0;
-            ASBD_Error imported = ASBD_Error.Success;
-            var import = new System.Threading.Thread(() => imported = asbd.ASBD_Project_ImportVideo(0, path, VideoType.Movie, ref id, null));
-            import.IsBackground = true;
-            import.Start();
-            Assert.True(import.Join(60000), "the import has not ended");
-            Assert.Equal(ASBD_Error.Error, imported);
+            var import = System.Threading.Tasks.Task.Run(() => asbd.ASBD_Project_ImportVideo(0, path, VideoType.Movie, ref id, null));
+            Assert.True(import.Wait(System.TimeSpan.FromSeconds(60)), "the import has not ended");
+            Assert.Equal(ASBD_Error.Error, import.Result);
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
         }

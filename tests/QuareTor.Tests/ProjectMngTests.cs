@@ -72,12 +72,10 @@ namespace QuareTor.Tests
             pm.CloseProject();
 
             // the project file holds an empty PSRs element before the GPRs; a reader that loses
-            // its place in the file may never return, so the load runs on its own thread
-            AuthAppResult opened = null;
-            var load = new System.Threading.Thread(() => opened = pm.LoadProject(path, null));
-            load.IsBackground = true;
-            load.Start();
-            Assert.True(load.Join(30000), "the project did not open within 30 s");
+            // its place in the file may never return, so the load runs as a task of its own
+            var load = System.Threading.Tasks.Task.Run(() => pm.LoadProject(path, null));
+            Assert.True(load.Wait(System.TimeSpan.FromSeconds(30)), "the project did not open within 30 s");
+            AuthAppResult opened = load.Result;
             Assert.True(opened.IsResultSuccess, "open " + opened.Code + " " + opened.Message);
             Assert.Equal("PlayPL(0)", pm.GetCommand());
             Assert.Empty(pm.GetPSRs());
