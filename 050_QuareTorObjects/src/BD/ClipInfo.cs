@@ -730,8 +730,7 @@ namespace QuareTor.Objects.BD
             ArrayList clipStreamList = m_streamArray[(int)streamType];
 
             // Removes the last stream of the type. On an empty list the index is -1;
-            // IsExistStreamInClip does not reject -1, so RemoveAt throws and the catch returns the
-            // error result.
+            // IsExistStreamInClip rejects -1, so the error result is returned.
             int clipStreamIdx = clipStreamList.Count - 1;
             result = RemoveStream(streamType, clipStreamIdx);
 
@@ -1308,14 +1307,13 @@ namespace QuareTor.Objects.BD
         //指定したクリップストリームを持つかを調べる
         private bool IsExistStreamInClip(ClipStreamType streamType, int streamIdx)
         {
-            // Only the upper bound is checked here. A negative index passes and is caught later by
-            // the list access.
+            // Both bounds of the index are checked here.
             if (m_streamArray == null || m_streamArray[(int)streamType] == null)
             {
                 return false;
             }
 
-            if (m_streamArray[(int)streamType].Count <= streamIdx)
+            if (streamIdx < 0 || m_streamArray[(int)streamType].Count <= streamIdx)
             {
                 return false;
             }
