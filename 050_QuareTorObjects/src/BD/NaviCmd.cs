@@ -624,7 +624,7 @@ namespace QuareTor.Objects.BD
 					this.m_operand_userInf[i].OperandType = NaviCmdOperandType.ImmediateValue;
 					if (i == 0)
 					{
-						this.m_operand_userInf[i].Val = m_operand[i] & SetNVTimerMask.MO_GPR_NO;
+						this.m_operand_userInf[i].Val = m_operand[i] & SetNVTimerMask.MO_ID;
 					}
 					else if (i == 1)
 					{
