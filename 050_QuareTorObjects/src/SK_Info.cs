@@ -79,11 +79,14 @@ namespace QuareTor.Objects
 		// ================================
 		public void SetBasePlayList( int skbID, long basePlayListID )
 		{
-			// The count rises on each non -1 assignment, even if the block was already set.
-			// Assigning -1 does not lower the count.
+			// The count rises when an unset block gets a play list.
+			// Assigning -1 to a set block lowers the count.
+			long oldID = this.m_SKB[skbID-1].BasePlayListIdRef;
 			this.m_SKB[skbID-1].BasePlayListIdRef = basePlayListID;
-			if( -1 != basePlayListID )
+			if( -1 != basePlayListID && -1 == oldID )
 				this.m_SKB_count++;
+			else if( -1 == basePlayListID && -1 != oldID )
+				this.m_SKB_count--;
 		}
 
 		public long GetBasePlayList( int skbID )
@@ -93,9 +96,10 @@ namespace QuareTor.Objects
 
 		public void DeleteSKB( int skbID )
 		{
+			// The count drops only when the block had a play list.
+			if( -1 != this.m_SKB[skbID-1].BasePlayListIdRef )
+				this.m_SKB_count--;
 			this.InitSKB( skbID );
-			// The count drops even when the block was already empty, so it can go below zero.
-			this.m_SKB_count--;
 		}
 
 		
