@@ -98,6 +98,23 @@ namespace QuareTor.Tests
             Assert.Equal(2u, goTo.operand1.Val);
         }
 
+        // A SetNVTimer's immediate object ID is 16 bits wide, and the navigation command editor's
+        // value is read back whole after save and open.
+        [Fact]
+        public void ASetNVTimerObjectIdAboveTwelveBitsIsReadBackWhole()
+        {
+            long titleId = 0, moId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewTitle(ref titleId, ref moId));
+            var cmds = (NaviCmdList)m_asbd.ProjectManger.GetNaviCmdListByParentInfo(moId, ObjectType.MovieObject);
+            Assert.True(cmds.InsertNaviCmd(-1, NaviCmdType.SetNVTimer, new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 0x1234), new NaviCmdOperand(NaviCmdOperandType.ImmediateValue, 60)).IsResultSuccess);
+            Assert.True(m_asbd.EventManger.UpdateNaviCmdList(cmds, AuthAppUIType.UI_TYPE_NAVICOMMAND).IsResultSuccess);
+
+            var timer = new NaviCmdUIInf();
+            Assert.True(((MovieObject)SaveAndOpen().GetMovieObject(moId)).NaviCmdList.GetNaviCmdUIInf(0, ref timer).IsResultSuccess);
+            Assert.Equal(NaviCmdType.SetNVTimer, timer.type);
+            Assert.Equal(0x1234u, timer.operand1.Val);
+        }
+
         // A sound has no clip stream: the clip refuses it. The clip itself is renamed through
         // IAssetObject, and a play item gets a new clip of its own.
         [Fact]
