@@ -380,9 +380,7 @@ namespace QuareTor.Engine.Stream
 				// secondary video entries found above, and is of Sync type.
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) && (PipTimelineType.SyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
-					bool bHeaderUpdated;
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, out bHeaderUpdated);
-					bIsUpdated |= bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSyncPISyncTimeBase, afterSyncPISyncTimeBase, playList.ID, ref bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
@@ -484,9 +482,7 @@ namespace QuareTor.Engine.Stream
 				if(arrUseSecondaryVideoStreamRefID.Contains(pipBlockHeader.RefToSecVideoStreamId) 
 					&& (PipTimelineType.AsyncPip_RefToTimeline_SubPath == pipBlockHeader.PipTimelineType))
 				{
-					bool bHeaderUpdated;
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, out bHeaderUpdated);
-					bIsUpdated |= bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgSubPlayItem.SubPlayItem_IN_time, subPlayItem.SubPlayItem_IN_time, playList.ID, ref bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
@@ -554,9 +550,7 @@ namespace QuareTor.Engine.Stream
 				}
 				if((playItemIdx == pipBlockHeader.RefToPlayItemId) && (PipTimelineType.AsyncPip_RefToTimeline_PlayItem == pipBlockHeader.PipTimelineType))
 				{
-					bool bHeaderUpdated;
-					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, out bHeaderUpdated);
-					bIsUpdated |= bHeaderUpdated;
+					rt = UpdatePiPTimeStamp(pipBlockHeader, orgPlayItem.IN_time, playItem.IN_time, playList.ID, ref bIsUpdated);
 					if(AuthAppResultCode.Success != rt.Code)
 					{
 						return rt;
@@ -573,14 +567,14 @@ namespace QuareTor.Engine.Stream
 		/// <summary>
 		/// Moves the composition stamped at timeStamp to newTimeStamp in one PiP block header. The
 		/// walk runs from the last entry down so that a removal never shifts an entry still to be
-		/// visited. If no composition sits at timeStamp, nothing changes and isUpdate stays false.
+		/// visited. isUpdate is only ever set to true, so one flag collects the headers of a loop;
+		/// if no composition sits at timeStamp, nothing changes and isUpdate is left as it was.
 		/// Any other composition stamped before newTimeStamp is dropped; entries at or after it are
 		/// kept.
 		/// </summary>
-		private AuthAppResult UpdatePiPTimeStamp(PipMetadata.PipBlockHeader refPipHeader, uint timeStamp, uint newTimeStamp, long playListId, out bool isUpdate)
+		private AuthAppResult UpdatePiPTimeStamp(PipMetadata.PipBlockHeader refPipHeader, uint timeStamp, uint newTimeStamp, long playListId, ref bool isUpdate)
 		{
 			AuthAppResult rt = new AuthAppResult(AuthAppResultCode.Success);
-			isUpdate = false;
 			
 			// Without an entry at the old time there is nothing to move. Returning here also keeps
 			// the earlier-than-new entries from being pruned.
