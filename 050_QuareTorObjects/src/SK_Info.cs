@@ -96,9 +96,8 @@ namespace QuareTor.Objects
 
 		public void DeleteSKB( int skbID )
 		{
-			// The count drops only when the block had a play list.
-			if( -1 != this.m_SKB[skbID-1].BasePlayListIdRef )
-				this.m_SKB_count--;
+			// Clearing the play list first lowers the count only when the block had one.
+			this.SetBasePlayList( skbID, -1 );
 			this.InitSKB( skbID );
 		}
 
