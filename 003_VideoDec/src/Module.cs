@@ -205,12 +205,12 @@ internal partial class Module
         return (int)result;
     }
     [SpecialName]
-    public unsafe static d* ComPtrConstruct(d* h)
+    public unsafe static IClassFactoryPtr* ComPtrConstruct(IClassFactoryPtr* h)
     {
         *(int*)h = 0;
         return h;
     }
-    public unsafe static IClassFactory* ComPtrDereference(d* h)
+    public unsafe static IClassFactory* ComPtrDereference(IClassFactoryPtr* h)
     {
         // Dereferencing an empty pointer raises a COM error instead of returning null.
         if (*(int*)h == 0)
@@ -334,7 +334,7 @@ internal partial class Module
         // simply gives a null copy and is not an error.
         if (*(int*)src != 0 && num == 0)
         {
-            Module.jd(-2147024882);
+            Module.AtlThrow(-2147024882);
         }
         return h;
     }
@@ -582,14 +582,14 @@ internal partial class Module
         return result;
     }
     [SpecialName]
-    public unsafe static ATL.av* AtlArrayConstruct(ATL.av* h)
+    public unsafe static ATL.CAtlArray* AtlArrayConstruct(ATL.CAtlArray* h)
     {
         *(int*)h = 0;
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
         return h;
     }
-    public unsafe static void AtlArrayDestroy(ATL.av* h)
+    public unsafe static void AtlArrayDestroy(ATL.CAtlArray* h)
     {
         // After a destroy the array is left empty and can be reused, because the pointer, size and
         // capacity are all reset to zero.
@@ -602,11 +602,11 @@ internal partial class Module
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
     }
-    public unsafe static int AtlArrayGetSize(ATL.av* h)
+    public unsafe static int AtlArrayGetSize(ATL.CAtlArray* h)
     {
         return *(int*)((byte*)h + 4);
     }
-    public unsafe static void AtlArrayRemoveAll(ATL.av* h)
+    public unsafe static void AtlArrayRemoveAll(ATL.CAtlArray* h)
     {
         uint num = (uint)(*(int*)h);
         if (num != 0u)
@@ -617,7 +617,7 @@ internal partial class Module
         *(int*)((byte*)h + 4) = 0;
         *(int*)((byte*)h + 8) = 0;
     }
-    public unsafe static ushort* AtlArrayGetAt(ATL.av* h, int nIndex)
+    public unsafe static ushort* AtlArrayGetAt(ATL.CAtlArray* h, int nIndex)
     {
         // An index outside 0 to size-1 raises a non-continuable structured exception. The return
         // after it is never reached in practice. Each element is two bytes wide.
@@ -653,7 +653,7 @@ internal partial class Module
         {
             if (ptr != null)
             {
-                result = Module.ks(ptr, __unnamed000, __unnamed001);
+                result = Module.CAsyncFilterConstruct(ptr, __unnamed000, __unnamed001);
                 flag = true;
                 return (CUnknown*)result;
             }

@@ -3,10 +3,9 @@
 // - __crt_dll_initialize and __crt_dll_terminate of the VC++ runtime (_vcclrit.h), which start and
 //   stop the native C runtime of a mixed-mode DLL. Here the CLR is the runtime, so there is
 //   nothing to start or stop, and both answer TRUE (1).
-// - jd: ATL's AtlThrow (atlexcept.h), named jd by the tool that turned part 003 into C#. It throws
-//   the failing HRESULT, as AtlThrow does.
-// - ks: the CAsyncFilter constructor of the DirectShow SDK's async reader sample, named ks by that
-//   tool. A native function like the Module's other natives: declared, not rebuilt.
+// - AtlThrow: ATL's AtlThrow (atlexcept.h). It throws the failing HRESULT, as AtlThrow does.
+// - CAsyncFilterConstruct: the CAsyncFilter constructor of the DirectShow SDK's async reader
+//   sample. A native function like the Module's other natives: declared, not rebuilt.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
@@ -22,11 +21,11 @@ partial class Module
 		return 1;
 	}
 
-	public static void jd(int hr)
+	public static void AtlThrow(int hr)
 	{
 		Marshal.ThrowExceptionForHR(hr);
 	}
 
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	public extern unsafe static CAsyncFilter* ks(CAsyncFilter* p0, IUnknown* p1, int* p2);
+	public extern unsafe static CAsyncFilter* CAsyncFilterConstruct(CAsyncFilter* p0, IUnknown* p1, int* p2);
 }
