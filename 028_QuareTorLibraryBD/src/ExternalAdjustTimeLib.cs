@@ -760,7 +760,6 @@ namespace QuareTor.Library.BD
 
 							subPlayItem.Sync_start_PTS_of_PlayItem = syncStartPTS+pipPlayItem.IN_time;
 
-							//issueno #940, #941
 							if((subPlayItem.Sp_Connection_Condition == SpConnectionCondition.Seamless) && (0<j))
 							{
 								SubPlayItem	preSubPlayItem	= subPath.GetSubPlayItemByIdx(j-1);
@@ -2172,7 +2171,6 @@ namespace QuareTor.Library.BD
 					durationPTS		= igDisplaySet.GetPts() - firstDisplSet.GetPts();
 					durationPTS = ConvertActualPTS(durationPTS, igAsset.FrameRate);
 
-					//issueno #927
 					durationPTS += GetOneVideoFrameGridSTC(igAsset) * 2;
 				}
 			}

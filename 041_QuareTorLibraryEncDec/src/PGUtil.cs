@@ -1026,7 +1026,7 @@ namespace QuareTor.Library.EncDec
                 // 重なっていないケース
                 if (rectOverlapped == null)
                 {
-                    // No.275以下(MON-1072)を加味
+                    // No.275以下を加味
                     if (m_windows.Count == 2)
                     {
                        WindowRect w0 = (WindowRect)m_windows[0];

@@ -1087,7 +1087,7 @@ namespace QuareTor.Library.BDNImport
 				targetX = position.X;
 				targetY = position.Y;
 			}
-			//Changeline#38 ストリームが画面外に表示されている
+			//ストリームが画面外に表示されている
 			if (targetX >= m_bdn.Description.Format.VideoWidth)
 			{
 				targetX = m_bdn.Description.Format.VideoWidth - 1;
@@ -1661,7 +1661,7 @@ namespace QuareTor.Library.BDNImport
                             for (int k = 0; k < color.YUVPalette.EntryCount; k++)
                             {
                                 colorYUV = color.YUVPalette.entries[k];
-                                //Changeline#31 BDN画像から取得した画像入力IDと色情報ファイルの入力IDが異なることがある
+                                //BDN画像から取得した画像入力IDと色情報ファイルの入力IDが異なることがある
                                 if (colorYUV.entry_id == (byte)(colorIndexLinkTable[orgYUV.entry_id]))
                                 {
                                     b_setFlag = true;
