@@ -471,7 +471,7 @@ namespace QuareTor.Engine.Stream
                             , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
-                // Patch for '-a0213 Clip does not exist
+                // Clip does not exist
                 if (playItem.ClipInfoID == -1)
                 {
                     // ピクチャ・テンプレートなのでスキップ
@@ -580,7 +580,7 @@ namespace QuareTor.Engine.Stream
                             , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
-                // Patch for '-a0213 Clip does not exist
+                // Clip does not exist
                 if (subPlayItem.ClipInfoID == -1)
                 {
                     // ピクチャ・テンプレートなのでスキップ
@@ -730,7 +730,7 @@ namespace QuareTor.Engine.Stream
                                 , LogType.Error, ErrMsg.ErrStr_ApplicationError);
                     return false;
                 }
-                // Patch for '-a0213 Clip does not exist
+                // Clip does not exist
                 if (subPlayItem.ClipInfoID == -1)
                 {
                     // ピクチャ・テンプレートなのでスキップ

@@ -311,7 +311,6 @@ namespace QuareTor.Engine.Stream
 				ClipInfo.RefPlayItemInfo refItemInfo = (ClipInfo.RefPlayItemInfo)clipInfo.AllPlayItemRefs[j];
 
 				//-----------------
-				// PlayListPerf#3168
 				int plListIdx;
 				// playListTable caches each PlayList's index in playListList. This way a list
 				// referenced by many items is fetched from the project only once and shared by
@@ -476,7 +475,6 @@ namespace QuareTor.Engine.Stream
 			{
 				ClipInfo.RefSubPlayItemInfo refItemInfo = (ClipInfo.RefSubPlayItemInfo)clipInfo.AllSubPlayItemRefs[j];
 
-				// PlayList#3168
 				PlayList plItem = null;
 				int plListIdx;
 				if( playListTable.ContainsKey( refItemInfo.PlayListID ) ) {
