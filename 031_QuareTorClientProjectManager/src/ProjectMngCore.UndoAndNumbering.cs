@@ -497,7 +497,7 @@ namespace QuareTor.Client.ProjectManager
             // is not checked.
             l_result.Code = AuthAppResultCode.Success;   //エラー無し。
             //
-            // レイアウトキャッシュ：eMC_AP_1005 で初期化
+            // レイアウトキャッシュ：初期化
             //
             InitLayoutInstance();
 
@@ -530,7 +530,7 @@ namespace QuareTor.Client.ProjectManager
 
             l_result.Code = AuthAppResultCode.Success;   //エラー無し。
             //
-            // レイアウトキャッシュ：eMC_AP_1005 で初期化
+            // レイアウトキャッシュ：初期化
             //
             InitLayoutInstance();
 
