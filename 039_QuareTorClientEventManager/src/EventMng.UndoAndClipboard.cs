@@ -298,7 +298,6 @@ namespace QuareTor.Client.EventManager
                     isDone = true;
                     break;
 
-                // [14963] AMD4 管理表示改善_SCENARIO部品一覧表示改善
                 // PG配下要素変更の場合
                 case ObjectType.IgPart:
                 case ObjectType.PgPart:
@@ -332,7 +331,7 @@ namespace QuareTor.Client.EventManager
                     break;
 
                 // データオブジェクト変更の場合
-                // [12747]総再生時間を設定する
+                // 総再生時間を設定する
                 case ObjectType.IgPartVariant:
                 case ObjectType.MenuChangeMove:
                 case ObjectType.StreamRef:
@@ -672,8 +671,8 @@ namespace QuareTor.Client.EventManager
             // it.
             ObjectType objectType = ObjectType.Unknown;
             ArrayList objectInfoList = new ArrayList();
-            PGAsset addAssetParentPG = null; // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
-            bool blMenuPasteApply = false; // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
+            PGAsset addAssetParentPG = null; // IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
+            bool blMenuPasteApply = false; // IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
 
             foreach (PasteObjInfo pasteObj2 in resultBcInfoList)
             {
@@ -686,7 +685,7 @@ namespace QuareTor.Client.EventManager
                     objInfo.Param = ((ObjectInfo)pasteObj2.AssetObject).Param;
                     addAssetList.Add(objInfo);
 
-                    if (ObjectType.Stream == ((ObjectInfo)pasteObj2.AssetObject).ObjectType) // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
+                    if (ObjectType.Stream == ((ObjectInfo)pasteObj2.AssetObject).ObjectType) // IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
                     { // to update the IG parent
                         // Only the first stream or connection found sets the IG to refresh. Later
                         // ones in other IGs are not refreshed by this paste.
@@ -706,7 +705,7 @@ namespace QuareTor.Client.EventManager
                             preRevision,
                             newRevision);
 
-                    // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
+                    // IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
                     if (ObjectType.Connection == ((ObjectInfo)pasteObj2.AssetObject).ObjectType ||
                         ObjectType.Stream == ((ObjectInfo)pasteObj2.AssetObject).ObjectType)
                     {
@@ -752,12 +751,12 @@ namespace QuareTor.Client.EventManager
             // still NONE and the list is empty, and it is sent anyway.
             SetEvent(bcCode, objectType, uiType, objectInfoList);
 
-            // bug:11241 IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
+            // IGの「つなぎ」「ストリーム」を組み合わせて貼り付けて影響変更を行うとR_COMP_INF正しく更新されない
             if ( addAssetParentPG != null )
             {
                 DataEditorEngine dataEdit = new DataEditorEngine(m_prgMng);
 
-                // TechRef/READING-2014030-000102  PG部品メニュー表示状態追加
+                // PG部品メニュー表示状態追加
                 dataEdit.UpdatePGTimeAndFirstCompositionState(addAssetParentPG.ID, addAssetParentPG.ObjectType, blMenuPasteApply);
                 this.SendBCEvent(BC_CODE.OBJECT_UPDATED, addAssetParentPG.ObjectType, addAssetParentPG.ID, uiType);
             }
@@ -966,14 +965,14 @@ namespace QuareTor.Client.EventManager
                 return result;
             }
 
-            // #16047 スライドショーモードの設定はlistからではなく、pastInfoから所属IGを取得する（ペーストした要素も取得できる）
+            // スライドショーモードの設定はlistからではなく、pastInfoから所属IGを取得する（ペーストした要素も取得できる）
             if (parentInfo.ObjectType == ObjectType.MinEffectDuration)
             {
                 object minEffDur = m_prgMng.GetAsset(parentInfo.ID, parentInfo.ObjectType);
                 result = dataEditorEngine.SetMinEffectDurationValue(minEffDur);
             }
 
-            // #16047 スライドショーモードの設定はlistからではなく、pastInfoから所属IGを取得する（ペーストした要素も取得できる）
+            // スライドショーモードの設定はlistからではなく、pastInfoから所属IGを取得する（ペーストした要素も取得できる）
             else if (parentInfo.ObjectType == ObjectType.IgPart)
             {
                 foreach (PasteObjInfo item in bcInfoList)
