@@ -1528,7 +1528,7 @@ namespace QuareTor.External.MuxControl
 			return message;
 		}
 
-		// #8104 暗号化をしないディスク形態出力に対応
+		// 暗号化をしないディスク形態出力に対応
 		private bool IsREDiscOutputMode( bool bREDiscFuncEnabled, MUXInfo.MuxDiscType muxDiscType )
 		{
 			// RE output needs both the enabled feature and the RE disc type; either alone gives

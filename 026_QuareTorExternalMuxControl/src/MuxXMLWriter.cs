@@ -623,7 +623,6 @@ namespace QuareTor.External.MuxControl
 
 				// ESファイルのIEのデュレーションをipgAssetであるVESファイルのIEのデュレーションそのものに更新する。
 				// ここで更新されたデータはDBには保存されず、muxで用いられる。
-				// BUG #15545
 				((PGAsset)encodeInfo.Asset).StartTime = pgAsset.StartTime;
 				((PGAsset)encodeInfo.Asset).EndTime = pgAsset.EndTime;
 
@@ -1131,7 +1130,7 @@ namespace QuareTor.External.MuxControl
 			string xmlBaseFolder = esFSDescriptorFile.Substring(0, esFSDescriptorFile.LastIndexOf('\\')+1);
 			string projectDefinitionPath = xmlBaseFolder + @"ProjectDefinition.xml";
 
-			// Delete exist xml file before new xml files are written. BUG #10341.
+			// Delete exist xml file before new xml files are written.
 			DeleteExistMuxXmlFiles(xmlList, projectDefinitionPath);
 			
 			// Create IndexTable.xml
@@ -1599,7 +1598,6 @@ namespace QuareTor.External.MuxControl
 		{
 			// If exe file run on QuareTorWord then original folder is QuareTorWord.
 			// If exe file run on avid._MediaComposerAdapter then original folder is avid._MediaComposerAdapter.
-			// BUG #17193 start
 			string exeRunningDir = Application.ExecutablePath;
 			string originalFolder;
 			// When the executable name contains AvidMediaComposer, schemas are looked up in the
@@ -1612,7 +1610,6 @@ namespace QuareTor.External.MuxControl
 			{
 				originalFolder = System.IO.Directory.GetCurrentDirectory();
 			}
-			// BUG #17193 end
 
 			if (!originalFolder[originalFolder.Length - 1].Equals('\\'))
 			{

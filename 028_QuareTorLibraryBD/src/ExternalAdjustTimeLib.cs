@@ -88,7 +88,7 @@ namespace QuareTor.Library.BD
 			// PresentationStartTime.
 			for(int i=0; i<listPlayList.Count; i++)
 			{
-				// defect #286 AdjustRefClipShareToAsyncSubPlayItemTime Check
+				// AdjustRefClipShareToAsyncSubPlayItemTime Check
 				PlayList		playList		= (PlayList)listPlayList.GetByIndex(i);
 
 				result = AdjustRefClipShareToAsyncSubPlayItemTime(playList, listClip);

@@ -308,7 +308,7 @@ namespace QuareTor.Library.BD
 			if (appResult.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 				return appResult;
 
-			// #186 [PlayList][Normal]TSRecordingRateの値が192000 bps を超える場合は警告を出す
+			// [PlayList][Normal]TSRecordingRateの値が192000 bps を超える場合は警告を出す
 			appResult = VerifyBrowsableTSRecRate(playList);
 
 			if (appResult.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)

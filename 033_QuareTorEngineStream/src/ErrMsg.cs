@@ -357,7 +357,6 @@ namespace QuareTor.Engine.Stream
         public static readonly string ErrStr_UnknownFrameRate = MessageResourceAccessor.GetMessage("UnknownFrameRate");
         public static readonly string ErrStr_NoDialogPresentations = MessageResourceAccessor.GetMessage("NoDialogPresentations");
 
-        // ST票_0053 対応 #547 add
         public static readonly string ErrStr_CannotChangeRefToStcId = MessageResourceAccessor.GetMessage("CannotChangeRefToStcId");
 
         public static readonly string ErrStr_CannotChangeSubPathType = MessageResourceAccessor.GetMessage("CannotChangeSubPathType");

@@ -1432,7 +1432,7 @@ namespace QuareTor.Library.BDNImport
 					workCroppingRect.Height = (ushort)targetCropRect.Height;
 				}
 				
-				//Change2008/01/22 Line#216 クロップ情報が変なとき
+				//クロップ情報が変なとき
 				if (workCroppingRect.Width + workCroppingRect.HorizontalPosition > bdnGraphic.ImageOrgWidth)
 				{
 					workCroppingRect.Width = (ushort)(bdnGraphic.ImageOrgWidth - workCroppingRect.HorizontalPosition);
