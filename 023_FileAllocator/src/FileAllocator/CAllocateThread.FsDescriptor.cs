@@ -4,7 +4,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 
 // NAME
-//     CAllocateThread.2.cs
+//     CAllocateThread.FsDescriptor.cs
 
 namespace FileAllocator
 {
