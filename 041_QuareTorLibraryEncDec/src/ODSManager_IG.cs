@@ -1,840 +1,1021 @@
+#pragma warning disable 1591
+
 using System;
 using System.Collections;
+using System.IO;
+
+using QuareTor.Common;
 using QuareTor.Common.Error;
-using QuareTor.Objects.Asset;
+using QuareTor.Common.Exceptions;
+using QuareTor.Common.Interface;
+
+using QuareTor.UI.ProgressBar;
 using QuareTor.UI.Log;
+
+using QuareTor.Objects;
+using QuareTor.Objects.Asset;
+using QuareTor.Client.ProjectManager;
 
 namespace QuareTor.Library.EncDec
 {
-	public struct PartialContainInf
+	/// <summary>
+	/// Epoch of Presentation Graphics Streamのアイテムを管理するクラス
+	/// </summary>
+	public class ODSManager_IG : ODSManager
 	{
-		public ODSIDSequence	idSequence;
-		public Direction		direction_src;
-		public Direction		direction_dst;
-		public Segment_ODS_IG	continuaousODS;
-		public Segment_ODS_IG	startODS;
-		public int				numberOfContain;
+		#region protected field
 
-		public void Initialyze()
-		{
-			this.idSequence			= null;
-			this.direction_src		= Direction.None;
-			this.direction_dst		= Direction.None;
-			this.continuaousODS		= null;
-			this.startODS			= null;
-			this.numberOfContain	= 0;
-		}	
-	}
+		protected const ushort MAX_NUMBER_OF_ODS = 4096;
+
+		private const uint SIZEOF_DECODED_OBJECT_BUFFER = 16*1024*1024;
+
+		#endregion
+
+		#region private field
+
+		private ArrayList	m_idSequenceList = null;
+		private Segment_ODS_IG	m_firstIDODS = null;
+		private Segment_ODS_IG	m_lastIDODS = null;
+
+		private EncDecMode		m_mode = EncDecMode.UnKnown;
+
+		private SortedList			m_stillImageListOfEpoch = null;	// ODSに含まれる全PNGが重複なく含まれているリスト
+
+		private bool				m_epochContinueing = false;
+
+		private float	m_bitRateAdjustment = 1.0f;
+
+		private Segment_ODS_IG m_grp_1_1_last_ods = null;
+		private Segment_ODS_IG m_grp_1_2_last_ods = null;
+		private Segment_ODS_IG m_grp_1_3_first_ods = null;
+		private Segment_ODS_IG m_grp_1_3_last_ods = null;
+		private Segment_ODS_IG m_first_ods = null;
+
+		#endregion
 
 
-	public class ODSManager
-	{
+		#region 構築/消滅/初期化
+
 		/// <summary>
-		/// One byte per pixel of a 1920 by 1080 image, 2,073,600 bytes; shared by every ODS this
-		/// manager creates.
+		/// 
 		/// </summary>
-		protected const uint	DATABUFF_SIZE = 1920 * 1080 * 1;
-
-		protected ArrayList		m_odsList = null;
-		protected SortedList	m_odsAssetList = null;
-		protected ushort		m_currentODS = 0;
-		protected AssetFactory	m_assetFactory = null;
-		protected CodingType	m_codingType = CodingType.Unknown;
-		protected string		m_esFileName = null;
-		protected byte[]		m_segmentDataBuff = null;
-		protected int			m_maxNumberOfODSs = 0;
-		protected bool			m_isEmpty = false;
-		protected uint			m_decodedObjectBufferSize = 0;
-		protected string		m_prevESFilePath = null;
-
-		public ODSManager(QuareTor.Objects.Asset.CodingType codingType, AssetFactory assetFactory, string esFileName)
+		/// <param name="mode"></param>
+		/// <param name="assetFactory"></param>
+		/// <param name="esFileName"></param>
+		public ODSManager_IG( EncDecMode mode,  AssetFactory assetFactory, string esFileName ) : 
+														base(CodingType.InteractiveGraphics, assetFactory, esFileName)
 		{
-			this.m_assetFactory	= assetFactory;
-			this.m_odsList		= new ArrayList();
-			this.m_odsAssetList	= new SortedList();
-			m_codingType		= codingType;
-			m_esFileName		= esFileName;
-			m_segmentDataBuff	= new byte[DATABUFF_SIZE];
+			m_maxNumberOfODSs = MAX_NUMBER_OF_ODS;
+
+			m_idSequenceList = new ArrayList();
+
+			m_mode = mode;
+
+			m_decodedObjectBufferSize = SIZEOF_DECODED_OBJECT_BUFFER;
+
+			m_stillImageListOfEpoch = new SortedList();
+
 		}
 
-		public void Dispose()
+		/// <summary>
+		/// 消滅
+		/// </summary>
+		public new void Dispose()
 		{
-			this.m_segmentDataBuff = null;
-			this.m_odsList.Clear();
-			this.m_odsList = null;
-			this.m_odsAssetList.Clear();
-			this.m_odsAssetList = null;
+			base.Dispose();
+
+			// Runs after base.Dispose. Any later use of this instance will fail on the nulled
+			// lists.
+			m_stillImageListOfEpoch.Clear();
+			m_stillImageListOfEpoch = null;
+
+			this.m_idSequenceList.Clear();
+			this.m_idSequenceList = null;
 		}
 
-		virtual public void Initialyze()
+		/// <summary>
+		/// 初期化
+		/// </summary>
+		public override void Initialyze()
 		{
-			this.m_odsList = new ArrayList();
-			this.m_currentODS = 0;
-			m_isEmpty = false;
+			// 親クラスを初期化
+			base.Initialyze();
+
+			// Only the ID sequence list is reset; the epoch still-image list survives until
+			// InitStillImageListOfEpoch is called.
+			this.m_idSequenceList = new ArrayList();
 		}
 
-		public void Rewind()
-		{
-			this.m_currentODS = 0;
-		}
+		#endregion
 
-		public void ResetUsedFlag()
+
+		#region 新しいODSを取得
+
+		/// <summary>
+		/// ODSのビット解析でODSオブジェクトを取得するが本メソッドで使われる
+		/// ここでは、virtual関数とすることで、
+		/// 派生クラスでSegment_ODSの派生オブジェクトを取得できるようにしている。
+		/// </summary>
+		/// <returns></returns>
+		public override Segment_ODS GetNewODS()
 		{
-			for(int i = 0; i < this.m_odsList.Count; i++)
+			// Check Overflow OD
+			if ( this.NumberOfODS == m_maxNumberOfODSs )
 			{
-				Segment_ODS ods = (Segment_ODS)this.m_odsList[i];
-				ods.Used = false;
+				return null;
 			}
-		}
 
-		public void SetUsedFlag()
-		{
-			for(int i = 0; i < this.m_odsList.Count; i++)
+			// The ODS is tracked in m_odsList only when decoding. When encoding, m_odsList is
+			// rebuilt later by MakeODSPhisicalRow from the ID sequences.
+			Segment_ODS_IG ods = new Segment_ODS_IG(null, m_segmentDataBuff);
+
+			if ( ods != null && m_mode == EncDecMode.Dec )
 			{
-				Segment_ODS ods = (Segment_ODS)this.m_odsList[i];
-				ods.Used = true;
-			}
-		}
-
-		public ushort NumberOfODS
-		{
-			get { 
-				ushort number = 0;
-				// With ForceEmpty set, every count-based loop and lookup treats the list as empty.
-				if(m_isEmpty == false)
-				{
-					number = (ushort)this.m_odsList.Count; 
-				}
-				return number;
-			}
-		}
-
-		public ArrayList ODSList{
-			get {return this.m_odsList;}
-		}
-
-		public bool ForceEmpty{
-			get{ return m_isEmpty;}
-			set{ m_isEmpty = value;}
-
-		}
-
-		public void RemoveODS()
-		{
-			this.m_odsList = new ArrayList();
-		}
-
-		public Segment_ODS GetLastODS()
-		{
-			Segment_ODS ods = null;
-			if(this.NumberOfODS != 0)
-			{
-				Segment_ODS currentODS = null;
-				// Scans from the end so the latest used ODS is returned.
-				for(int i = this.NumberOfODS; i > 0; i--)
-				{
-					currentODS = (Segment_ODS)this.m_odsList[i-1];
-					if(currentODS.Used == true)
-					{
-						ods = currentODS;					
-						break;
-					}
-				}
+				this.m_odsList.Add(ods);
 			}
 			return ods;
 		}
 
-		public void SetODSRelativePTS()
+		#endregion
+
+
+		#region ODSを登録
+
+		/// <summary>
+		/// 登録
+		/// </summary>
+		/// <param name="imageList"></param>
+		/// <param name="group"></param>
+		/// <param name="start_object_id_ref"></param>
+		/// <param name="end_object_id_ref"></param>
+		/// <returns></returns>
+		public AuthAppResult RegistODS(bool isNewEpoch, ArrayList imageList, ODSGroup group, ref ushort start_object_id_ref, ref ushort end_object_id_ref)
 		{
-			// RALMEDEX and PTS are relative: each used ODS starts decoding when the previous one ends.
-			// Durations 10 and 20 give RALMEDEX/PTS 0/10 and 10/30.
-			ulong pts = 0;
-			for(int i = 0; i < this.NumberOfODS; i++)
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
+
+			LocalResult local_result = LocalResult.Impossible;
+			bool	isPartialContain = false;
+			PartialContainInf prev_contain_inf = new PartialContainInf();
+
+			// 0xffff in both refs marks an empty reference. It is returned as success so callers
+			// can pass empty button states.
+			if ( imageList == null || imageList.Count == 0 )
 			{
-				Segment_ODS ods = (Segment_ODS)this.m_odsList[i];
-				if(ods.Used == true)
-				{
-					ods.RALMEDEX = pts;
-					pts += ods.GetDecodeDuration();
-					ods.PTS = pts;
-				}
-			}
-		}
-
-		public void  RegistODS(ODSManager odsManager)
-		{
-			CopyODS(odsManager.ODSList);
-		}
-
-		public void CopyODS(ArrayList srcArray)
-		{
-			m_odsList = new ArrayList();
-			for(int i = 0; i < srcArray.Count; i++)
-			{	
-				Segment_ODS ods = GetNewODS();
-				Segment_ODS src = (Segment_ODS)srcArray[i];
-				ods.Copy(src);
-				// GetNewODS already adds to the list in subclasses; this extra add only applies to
-				// the one coding type.
-				if(m_codingType == CodingType.InteractiveGraphics)
-				{
-					m_odsList.Add(ods);
-				}
-			}
-		}
-
-		public void ReplaceImageToODS(StillImage image, OdsAsset odsAsset)
-		{
-			for(int i = 0; i < this.NumberOfODS; i++)
-			{
-				Segment_ODS ods = (Segment_ODS)m_odsList[i];
-				if(ods.Asset.ID == image.ID && ods.Used == true)
-				{
-					ods.Asset = odsAsset;
-					ods.IsEncoded = true;
-				}
-			}
-			if( m_codingType == CodingType.PresentionGraphics 
-				&& m_odsAssetList.Contains(image.ID) == false)
-			{
-				m_odsAssetList.Add(image.ID, odsAsset);
-			}
-		}
-
-		public Segment_ODS GetODSByIdx(int idx)
-		{
-			Segment_ODS ods = null;
-			if(idx < this.NumberOfODS)
-			{
-				ods = (Segment_ODS)this.m_odsList[idx];
-			}
-			return ods;
-		}
-
-		public Segment_ODS GetODSByObjectID(ushort objectID)
-		{
-			Segment_ODS getODS = null;
-			for(int i = 0; i < this.NumberOfODS; i++)
-			{
-				Segment_ODS ods = (Segment_ODS)m_odsList[i];
-				if(ods.ID == objectID)
-				{
-					getODS = ods;
-					break;
-				}
-			}
-			return getODS;
-		}
-
-		public QuareTor.Common.Error.AuthAppResult DecodeODS(MUIManager.MuiItem muiItem, byte[] dataBuff, ulong esFileOffset)
-		{
-			AuthAppResult result = null;
-			OdsAsset odsAsset = null;
-			ODS.CBitAccess bitAccess = new ODS.CBitAccess();
-			bitAccess.Init(dataBuff, 0);
-
-			//Not Used
-			ESSegmentType segmentType = ESSegmentType.UnKnown;
-			uint segmentSize = 0;
-			// The descriptor length excludes three bytes from segment_size.
-			result = Decoder.DecodeSegmentDescriptor(ESSegmentType.ODS, muiItem.segment_size-3, ref segmentType, ref segmentSize, bitAccess);
-			if(result.IsResultSuccess == false)
-			{
+				start_object_id_ref = 0xffff;
+				end_object_id_ref = 0xffff;
 				return result;
 			}
 
-			//Object ID
-			ushort objectID = (ushort)bitAccess.GetValue(16);
-			byte versionNumber = (byte)bitAccess.GetValue(8);
-			Segment_ODS ods = GetODSByObjectID(objectID);
-			if(ods == null)
+			// エポック内にオブジェクトの登録がない場合
+			if ( !isNewEpoch )
 			{
-				ods = GetNewODS();
-				ods.ID = objectID;
+				return RegistODS_ForContinuousDisplaySet(imageList, group, ref start_object_id_ref, ref end_object_id_ref);
 			}
-			else
-			{
-				odsAsset = (OdsAsset)ods.Asset;
-			}
-			ods.VersionNumber = versionNumber;
 
-			// A new asset is created only when the version changed, so a repeated version keeps
-			// the earlier asset and file offset.
-			if(ods.IsVersionNumberUpdated)
+
+			prev_contain_inf.Initialyze();
+
+
+			PartialContainInf contain_inf = new PartialContainInf();
+			// SegmentID_SequenceList内の全てのSegmentIDSequenceに対して登録チェック
+			for ( int i = 0;  i < m_idSequenceList.Count;  i++ )
 			{
-				if((result = m_assetFactory.NewODS(ref odsAsset)).IsResultSuccess == false)
+				ODSIDSequence sequence = (ODSIDSequence) m_idSequenceList[i];
+
+				// The loop stops at the first sequence that already holds every image. If none
+				// does, the sequence with the largest partial overlap is chosen to receive the
+				// remaining images.
+				if ( (local_result = sequence.IsAddOK(imageList, ref contain_inf)) == LocalResult.ContainAll )
+				{
+					break;
+				}
+				else if ( local_result == LocalResult.ContainPartial )
+				{
+					// The comparison is strict, so on a tie the earlier sequence is kept.
+					if ( prev_contain_inf.numberOfContain < contain_inf.numberOfContain )
+					{
+						prev_contain_inf = contain_inf;
+						prev_contain_inf.idSequence = sequence;
+					}
+					isPartialContain = true;
+				}
+
+			}
+
+			// local_result holds only the last sequence's answer. ContainAll is seen here only
+			// through the break above.
+			if ( local_result == LocalResult.ContainAll )
+			{
+					return result;
+			}
+			else if ( isPartialContain )
+			{
+				if ( !(result = prev_contain_inf.idSequence.Add(imageList, group, prev_contain_inf)).IsResultSuccess )
 				{
 					return result;
 				}
-				odsAsset.IsVirtual = false;
-				ods.Asset = odsAsset;
-				odsAsset.DataOffset = esFileOffset;
-				odsAsset.DataLength = (ulong)muiItem.segment_size;
-				odsAsset.FilePath = m_esFileName;
-			}
-
-			// Decoding starts at byte 6 of the buffer.
-			return ods.Decode(muiItem, dataBuff, 6);
-		}
-
-		public Segment GetNextODS()
-		{
-			if(m_currentODS < this.NumberOfODS)
-			{
-				Segment_ODS ods = null;
-				// Skips unused entries; m_currentODS keeps the position for the next call until
-				// Rewind.
-				while(m_currentODS < this.NumberOfODS)
-				{
-					Segment_ODS currentODS = (Segment_ODS)m_odsList[m_currentODS];
-					if(currentODS.Used == true)
-					{
-						ods =currentODS;
-						m_currentODS++;
-						break;
-					}
-					else
-					{
-						m_currentODS++;
-					}
-				}
-				return ods;
 			}
 			else
 			{
-				return null;
-			}
-		}
+				ODSIDSequence sequence = new ODSIDSequence(this);
 
-		/// <summary>
-		/// The base returns null; subclasses create and add the entry.
-		/// </summary>
-		virtual public Segment_ODS GetNewODS()
-		{
-			return null;
-		}
-
-		public int MaxNumberOfODSs
-		{
-			get{ return this.m_maxNumberOfODSs;}
-		}
-
-		virtual public QuareTor.Common.Error.AuthAppResult CheckDecodedObjectBufferSize()
-		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
-			uint totalSize = 0;
-
-			ArrayList odsList = m_odsList;
-			for(int i = 0; i < odsList.Count; i++)
-			{
-				Segment_ODS ods = (Segment_ODS)odsList[i];
-				if(ods.Used == true)
+				if ( !(result = sequence.Regist(imageList, group)).IsResultSuccess )
 				{
-					StillImage image = (StillImage)ods.Asset;
-					// One byte per pixel is counted, so 1920 by 1080 counts 2,073,600 bytes.
-					totalSize += image.Width * image.Height;
+					return result;
 				}
-			}
 
-			if(m_decodedObjectBufferSize < totalSize)
-			{
-				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
-				result.Code = AuthAppResultCode.SizeOverFlow;
+				// 新規SegmentIDSequenceをSegmentID_SequenceListに登録
+				m_idSequenceList.Add(sequence);
 			}
 
 			return result;
 		}
 
-		public string PrevESFilePath
+		/// <summary>
+		/// ImageListとEpochが持っているbitmap_listを比較して、
+		/// 未登録のものをEpochが持っているbitmap_listに登録する
+		/// </summary>
+		/// <param name="imageList"></param>
+		public void RegistStillImagesInEpoch( ArrayList imageList )
 		{
-			set{ m_prevESFilePath = value;}
-		}
-	}
-
-	///////////////////////////////////////////////////////////////////////
-	////ODSManagerClass
-	///////////////////////////////////////////////////////////////////////
-	public class ODSManager_PG : ODSManager
-	{
-		private const ushort	MAX_NUMBER_OF_ODS = 64;
-		private	const uint		SIZEOF_DECODED_OBJECT_BUFFER = 1024*1024*4;
-
-		private PGValidDisplaySetManager	m_validDisplaySetmanager = null;
-		private SortedList					m_epochODSList = null;
-		private bool						m_isDecodedObjectBufferSizeOverFlow = false;
-
-		public ODSManager_PG(AssetFactory assetFactory, string esFileName, PGValidDisplaySetManager validDisplaySetmanager)
-				:base(CodingType.PresentionGraphics, assetFactory, esFileName)
-		{
-			m_maxNumberOfODSs				= MAX_NUMBER_OF_ODS;
-			m_decodedObjectBufferSize		= SIZEOF_DECODED_OBJECT_BUFFER;
-			m_validDisplaySetmanager		= validDisplaySetmanager;
-			m_epochODSList					= new SortedList();
+			if ( imageList != null )
+			{
+				foreach ( StillImage image in imageList )
+				{
+					// Images are keyed by ID in the SortedList, whose Add would throw on a
+					// duplicate key, so an image already registered is skipped.
+					if ( !this.m_stillImageListOfEpoch.Contains(image.ID) )
+					{
+						m_stillImageListOfEpoch.Add(image.ID, image);
+					}
+				}
+			}
 		}
 
-		public void Dispose()
+		/// <summary>
+		/// imageがEpochが持っているbitmap_listに未登録なら登録する
+		/// </summary>
+		/// <param name="image"></param>
+		public void RegistStillImagesInEpoch( StillImage image )
 		{
-			base.Dispose();
-			m_epochODSList.Clear();
-			m_epochODSList = null;
+			if ( image != null && !this.m_stillImageListOfEpoch.Contains(image.ID) )
+			{
+				m_stillImageListOfEpoch.Add(image.ID, image);
+			}
 		}
 
-		override public void Initialyze()
+		/// <summary>
+		/// 重複がの場合に有り得る、ResultはSegmentBase.ContainAll
+		/// </summary>
+		/// <param name="image"></param>
+		/// <param name="object_id_ref"></param>
+		/// <returns></returns>
+		public AuthAppResult RegistODS(bool isNewEpoch, StillImage image, ODSGroup group, ref ushort object_id_ref)
 		{
-			base.Initialyze();
-			m_epochODSList = new SortedList();
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Success );
+
+			LocalResult	local_result = LocalResult.Impossible;
+			PartialContainInf contain_inf = new PartialContainInf();
+
+			if ( image == null )
+			{
+				object_id_ref = 0xffff;
+				return result;
+			}
+
+			// エポック内にオブジェクトの登録がない場合
+			if ( !isNewEpoch )
+			{
+				return RegistODS_ForContinuousDisplaySet(image, group, ref object_id_ref);
+			}
+
+			// SegmentID_SequenceList内の全てのSegmentIDSequenceに対して登録チェック
+			for ( int i = 0;  i < m_idSequenceList.Count;  i++ )
+			{
+				ODSIDSequence sequence = (ODSIDSequence) m_idSequenceList[i];
+
+				if ( (local_result = sequence.IsAddOK(image, ref contain_inf)) == LocalResult.ContainAll )
+				{
+					break;
+				}
+			}
+
+			if ( local_result == LocalResult.ContainAll )
+			{
+				return result;
+			}
+			else if ( m_idSequenceList.Count == 0 )
+			{
+				ODSIDSequence sequence = new ODSIDSequence(this);
+
+				if ( !(result = sequence.Regist(image, group)).IsResultSuccess )
+				{
+					return result;
+				}
+
+				// 新規SegmentIDSequenceをSegmentID_SequenceListに登録
+				m_idSequenceList.Add(sequence);
+			}
+			else if ( !(result = ((ODSIDSequence) m_idSequenceList[0]).Add(image, group)).IsResultSuccess )
+			{
+				return result;
+			}
+			return result;
 		}
 
 
 		/// <summary>
-		/// Unlike Initialyze, keeps the ODS list and epoch list.
+		/// 
 		/// </summary>
-		public void Initialyze2()
+		/// <param name="image"></param>
+		/// <param name="group"></param>
+		/// <param name="object_id_ref"></param>
+		/// <returns></returns>
+		private AuthAppResult RegistODS_ForContinuousDisplaySet(StillImage image, ODSGroup group, ref ushort object_id_ref)
 		{
-			this.m_currentODS = 0;
-			m_isEmpty = false;
+			return GetObjectIDRef(false, group, image, ref object_id_ref);
 		}
 
-		public void Initialyze_CompositionObjectInf()
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="imageList"></param>
+		/// <param name="group"></param>
+		/// <param name="start_object_id_ref"></param>
+		/// <param name="end_object_id_ref"></param>
+		/// <returns></returns>
+		private AuthAppResult RegistODS_ForContinuousDisplaySet(ArrayList imageList, ODSGroup group, ref ushort start_object_id_ref, ref ushort end_object_id_ref)
 		{
-			for(int i = 0 ; i < NumberOfODS ; i ++ )
-			{
-				Segment_ODS ods = GetODSByIdx(i);
-				ods.CompositionObjectIdx = -1;
-				ods.CompositionObjectIdx2 = -1;
-				ods.ODSAsset_CompositionObjectIdx2 = null;
-			}
-		}
-
-		public void ResetEpochODSListUsedFlag()
-		{
-			for(int i = 0;i<m_epochODSList.Count;i++)
-			{
-				Segment_ODS ods = (Segment_ODS)m_epochODSList.GetByIndex(i);
-				ods.Used = false;
-			}
-		}
-
-		override public Segment_ODS GetNewODS()
-		{
-			// Returns null at the maximum instead of growing the list.
-			if(NumberOfODS == m_maxNumberOfODSs)
-			{
-				return null;
-			}
-
-			Segment_ODS odsPG = new Segment_ODS(m_codingType, null, m_segmentDataBuff);
-			if(odsPG != null)
-			{
-				this.m_odsList.Add(odsPG);
-			}
-			return odsPG;
+			return	GetObjectIDRef(false, group, imageList, ref start_object_id_ref, ref end_object_id_ref);
 		}
 
 
-		//for only ODS in a display set
-		public QuareTor.Common.Error.AuthAppResult RegistODS(Objects.Asset.StillImage image, int compositionObjectIdx, int displaySetIdx)
+		/// <summary>
+		/// 
+		/// </summary>
+		public void NumberingObjectID()
 		{
-			Segment_ODS odsPG = null;
+			// Numbers object IDs consecutively across all sequences, in list order, through a
+			// single counter. It also chains the sequences into one doubly linked list through
+			// ForwardIDODS and BackwardIDODS. GetObjectID_Array walks this chain, so numbering
+			// must run before ID lookups on a list of images.
+			ushort id = 0;
 
-			// Only two ODS entries are used per display set: index 0 for the first composition
-			// object and index 1 otherwise. The second object reuses entry 0 when the image has
-			// the same ID or the same size and hash.
-			if(compositionObjectIdx == 0)
+			for ( int i = 0;  i < m_idSequenceList.Count;  i++ )
 			{
-				odsPG = GetODSByIdx(0);
-			}
-			else
-			{
-				Segment_ODS tmpODS = GetODSByIdx(0);
-				StillImage tmpImage = (StillImage)tmpODS.Asset;
-				if( tmpImage.ID == image.ID )
-				{
-					odsPG = tmpODS;
-				}
-				else if(tmpImage.Width == image.Width && tmpImage.Height == image.Height && ObjectHash.HashCmp(tmpImage.HashValue, image.HashValue))
-				{
-					odsPG = tmpODS;
-				}
-					
-				if(odsPG == null)
-				{
-					odsPG = GetODSByIdx(1);
-				}
-			}
+				ODSIDSequence sequence = (ODSIDSequence) m_idSequenceList[i];
 
-			if(odsPG != null)
-			{
-				if(image.CodingType != CodingType.Still_OSDImage)
+				sequence.NumberingObjectID(ref id);
+				
+				if ( i == 0 )
 				{
-					odsPG.ImageAssetID = image.ID;
+					m_firstIDODS = sequence.FirstIDODS;
+					m_lastIDODS = sequence.LastIDODS;
+				}
+				else
+				{
+					// Links the previous sequence's tail to this sequence's head in both
+					// directions, so the chain runs unbroken from m_firstIDODS to m_lastIDODS.
+					m_lastIDODS.ForwardIDODS = sequence.FirstIDODS;
+					sequence.FirstIDODS.BackwardIDODS = m_lastIDODS;
+					m_lastIDODS = sequence.LastIDODS;
 				}
 			}
-			else
+		}
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <returns></returns>
+		public AuthAppResult MakeODSPhisicalRow()
+		{
+			// Rebuilds m_odsList in the physical output order. The order is: first-page in-effect,
+			// then default valid normal, then default selected selected, then default valid
+			// selected, then activated, then the rest of the first page, then other pages, then
+			// ungrouped objects. The group boundary markers are captured while appending, so they
+			// must be reset first.
+			int prclIdx = 0;
+			this.m_odsList = new ArrayList();
+
+			m_grp_1_1_last_ods = null;
+			m_grp_1_2_last_ods = null;
+			m_grp_1_3_first_ods = null;
+			m_grp_1_3_last_ods = null;
+			m_first_ods = null;
+
+
+			GetODSListByGroup(ODSGroup.FirstPageInEffect, m_odsList);
+			if ( m_odsList.Count > 0 )
 			{
-				// When no entry exists yet, GetNewODS returns null once the list holds
-				// m_maxNumberOfODSs entries, and the next line would then fail.
-				odsPG = GetNewODS();
-				odsPG.ImageAssetID = image.ID;
+				m_grp_1_1_last_ods = (Segment_ODS_IG) m_odsList[m_odsList.Count - 1];
 			}
 
-			// ID and version are placeholders here; SetIDAndVersionNumber assigns the real values
-			// from the epoch list.
-			odsPG.ID = 0;
-			odsPG.VersionNumber = 0;
-			odsPG.Asset = image;
-			odsPG.IsEncoded = false;
-			odsPG.Used = true;
+			// prclIdx holds the list length before each append, so a change in Count shows that
+			// the group added at least one ODS.
+			prclIdx = m_odsList.Count;
 
-			if(image.CodingType == CodingType.Still_OSDImage)
+			GetODSListByGroup(ODSGroup.FirstPageDefaultValidButtonNormal, m_odsList);
+			if ( m_odsList.Count != prclIdx )
 			{
-				odsPG.DataOffset_org	= ((Objects.Asset.OdsAsset)image).DataOffset;
-			}
-			else
-			{
-				odsPG.DataOffset_org	= 0;
+				m_grp_1_2_last_ods = (Segment_ODS_IG) m_odsList[m_odsList.Count - 1];
 			}
 
-			// CompositionObjectIdx is -1 after Initialyze_CompositionObjectInf; a second
-			// registration on the same entry is recorded in CompositionObjectIdx2.
-			if(odsPG.CompositionObjectIdx == -1)
+			prclIdx = m_odsList.Count;
+
+			GetODSListByGroup(ODSGroup.FirstPageDefaultSelectedButtonSelected, m_odsList);
+			if ( m_odsList.Count != prclIdx )
 			{
-				odsPG.CompositionObjectIdx = compositionObjectIdx;
+				m_grp_1_3_first_ods = (Segment_ODS_IG) m_odsList[prclIdx];
+				m_grp_1_3_last_ods = (Segment_ODS_IG) m_odsList[m_odsList.Count - 1];
 			}
-			else
+
+			prclIdx = m_odsList.Count;
+
+			// The default-valid-selected objects extend the same boundary. m_grp_1_3_last_ods ends
+			// at the last of both selected groups, while m_grp_1_3_first_ods stays at the first
+			// selected-selected object.
+			GetODSListByGroup(ODSGroup.FirstPageDefaultValidButtonSelected, m_odsList);
+			if ( m_odsList.Count != prclIdx )
 			{
-				odsPG.CompositionObjectIdx2 = compositionObjectIdx;
-				if(image.CodingType == CodingType.Still_OSDImage)
-				{
-					odsPG.ODSAsset_CompositionObjectIdx2 = (OdsAsset)image;
-				}
+				m_grp_1_3_last_ods = (Segment_ODS_IG) m_odsList[m_odsList.Count - 1];
+			}
+
+
+			GetODSListByGroup(ODSGroup.FirstPageDefaultValidButtonActivated, m_odsList);
+
+			GetODSListByGroup(ODSGroup.FirstPageElse, m_odsList);
+
+			GetODSListByGroup(ODSGroup.Else, m_odsList);
+
+			GetODSListByGroup(ODSGroup.NotDefined, m_odsList);
+
+			// The limit is checked only after the whole list is built, so the list can already
+			// hold more than m_maxNumberOfODSs when the error is returned.
+			if ( m_odsList.Count > this.m_maxNumberOfODSs )
+			{
+				LogCtrl.OutPutByKey
+					(
+					LogWindowType.Result,
+					LogType.Error,
+					"NumberOfObjectsInADisplaySetExceedsMaximum",
+					this.m_maxNumberOfODSs
+					);
+
+				return new AuthAppResult( AuthAppResultCode.ExceedMaxNumberOfObject );
+			}
+
+			if ( m_odsList.Count != 0 )
+			{
+				m_first_ods = (Segment_ODS_IG) m_odsList[0];
 			}
 
 			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 
-		public QuareTor.Common.Error.AuthAppResult SetIDAndVersionNumber(Segment_PCS pcs, EpochFlag compositionState)
+		/// <summary>
+		/// Deflate圧縮前のPresentation Graphics Streamを作成するにあたって
+		/// Multiplexed Stream 対応
+		/// </summary>
+		/// <returns></returns>
+		public Segment_ODS GetLastODS_multiPlexed()
 		{
-			PGDisplaySet puDisplaySet = (PGDisplaySet)pcs.Asset;
-			ArrayList validDisplaySetList = new ArrayList();
-			this.m_validDisplaySetmanager.GetNumberOfValidDisplaySet(pcs, validDisplaySetList);
+			// Picks the ODS that ends the multiplexed prefix. It tries, in this order: the first
+			// selected-group object, the last selected-group object, the last default-normal
+			// object, and the last in-effect object. Otherwise it falls back to the very first
+			// ODS, which is null for an empty list.
+			Segment_ODS retODS = null;
 
-			//search a image data in epoch ODSList
-			for(int idx = 0; idx < this.NumberOfODS; idx++)
+			if ( m_grp_1_3_first_ods != null )
 			{
-				Segment_ODS odsPG = this.GetODSByIdx(idx);
-				if(odsPG.Used)
-				{
-					// An identical image already in the epoch keeps its ID and version and is
-					// marked as omittable, so its data need not be written again.
-					Segment_ODS omittODS = GetODSByObjectContentsDuringEpoch((StillImage)odsPG.Asset);
-					if(omittODS != null)
-					{
-						odsPG.ID = omittODS.ID;
-						odsPG.VersionNumber = omittODS.VersionNumber;
-						omittODS.Used = true;
-						omittODS.CanOmitt = true;
-					}
-					else
-					{
-						AuthAppResult result;
-						Segment_ODS epockODS = null;
-                        if((result = GetODSWithinEpoch(pcs, (StillImage)odsPG.Asset, validDisplaySetList, ref epockODS)).IsResultSuccess == false)
-						{
-							return result;	//< erro log has been showed in function GetODSWithinEpoch
-						}
-
-						odsPG.ID = epockODS.ID;
-						odsPG.VersionNumber = epockODS.VersionNumber;
-
-						// The slot takes the new image so later display sets in the same epoch can
-						// match it by contents.
-						epockODS.Asset = odsPG.Asset;
-						epockODS.Used = true;
-						epockODS.CanOmitt = true;
-					}
-
-					// Both composition objects that share this ODS must point to the same object
-					// ID.
-					CompositionObject co = (CompositionObject)puDisplaySet.CompositionObject[odsPG.CompositionObjectIdx];
-					co.ObjectIDRef = odsPG.ID;
-					if(odsPG.CompositionObjectIdx2 != -1)
-					{
-						co = (CompositionObject)puDisplaySet.CompositionObject[odsPG.CompositionObjectIdx2];
-						co.ObjectIDRef = odsPG.ID;
-					}
-				}
+				retODS = m_grp_1_3_first_ods;
 			}
-			return new AuthAppResult(AuthAppResultCode.Success);
-		}
-
-		public void SetOmittInf(Segment_PCS pcs, EpochFlag compositionState)
-		{
-			PGDisplaySet puDisplaySet = (PGDisplaySet)pcs.Asset;
-			// A new epoch or acquisition point cannot rely on earlier objects, so nothing stays
-			// omittable.
-			if(compositionState != EpochFlag.NormalCase)
+			else if ( m_grp_1_3_last_ods != null )
 			{
-				//all ods in epoch is canOmitt = false
-				SetAllODSCanNotOmitt();
+				retODS = m_grp_1_3_last_ods;
 			}
-
-			for(int idx = 0; idx < this.NumberOfODS; idx++)
+			else if ( m_grp_1_2_last_ods != null )
 			{
-				Segment_ODS odsPG = this.GetODSByIdx(idx);
-				if(odsPG.Used)
-				{
-					// Cleared first so an image not found in the epoch is always written out.
-					odsPG.CanOmitt = false;
-
-					Segment_ODS epockODS = GetODSByObjectContentsDuringEpoch((StillImage)odsPG.Asset);
-					if( epockODS != null &&
-						compositionState == EpochFlag.NormalCase)
-					{	
-						odsPG.CanOmitt = epockODS.CanOmitt;
-					}
-				}
+				retODS = m_grp_1_2_last_ods;
 			}
-		}
-
-		public void SetLastPrecedingAP(ArrayList odsList_ap)
-		{
-			//all ods in epoch is canOmitt = false
-			SetAllODSCanNotOmitt();
-
-			for(int listCount = 0 ; listCount < odsList_ap.Count ; listCount++)
+			else if ( m_grp_1_1_last_ods != null )
 			{
-				Segment_ODS ods = (Segment_ODS)odsList_ap[listCount];
-				if(ods.Used)
-				{
-					if(m_epochODSList.Contains((int)ods.ID) )
-					{
-						Segment_ODS epockODS = (Segment_ODS)m_epochODSList[(int)ods.ID];
-						epockODS.CanOmitt = true;
-					}
-					else
-					{
-						//here is unreachable.
-						string errMsg = QuareTor.Resource.MessageResourceAccessor.GetMessage("InternalError_CanNotFindODSAsset_SetLastPrecedingAP");
-						throw new QuareTor.Common.Exceptions.InvalidDataException(errMsg);
-					}
-				}
-			}
-		}
-
-		private void SetAllODSCanNotOmitt()
-		{
-			for(int idx = 0; idx < this.m_epochODSList.Count; idx++)
-			{
-                Segment_ODS ods = (Segment_ODS)this.m_epochODSList.GetByIndex(idx);
-				ods.CanOmitt = false;
-			}
-		}
-
-		public void GetOmittedODSDataLengthAndOffset(Segment_ODS ods, out ulong dataLength, out ulong dataOffset)
-		{
-			dataLength = 0;
-			dataOffset = 0;
-			if(m_epochODSList.Contains((int)ods.ID))
-			{
-				Segment_ODS epockODS = (Segment_ODS)m_epochODSList[(int)ods.ID];
-				dataLength = epockODS.Length;
-				dataOffset = epockODS.ESFileOffset;
+				retODS = m_grp_1_1_last_ods;
 			}
 			else
 			{
-				//here is unreachable.
-				string errMsg = QuareTor.Resource.MessageResourceAccessor.GetMessage("InternalError_CanNotFindODSAsset_GetOmittedODSDataLengthAndOffset");
-				throw new QuareTor.Common.Exceptions.InvalidDataException(errMsg);
+				retODS = m_first_ods;
+			}
+
+			return retODS;
+		}
+
+		/// <summary>
+		/// Deflate圧縮用Presentation Graphics Streamを作成するにあたって
+		/// </summary>
+		/// <returns></returns>
+		public new Segment_ODS GetLastODS()
+		{
+			return base.GetLastODS();
+		}
+
+
+		/// <summary>
+		/// 同一Coded_Data_Bufferにそれぞれ異なるgroup_idで入れ替えていたものを
+		/// 上書きの様な入れ替えをする場合、
+		/// 別のODSが同一id_refを使用出来る為、問題が起こる
+		/// そのため、ODSのグループをNotDefineにしてから
+		/// 次のCoded_Data_Bufferに入れ替えていたものを
+		/// 上書きの様に入れ替える。
+		/// </summary>
+		public void ChangeDisplaySet()
+		{
+			// Ungrouping every ODS lets the next display set assign groups afresh through the
+			// "assign only if NotDefined" rule.
+			for ( int i = 0;  i < m_odsList.Count;  i++ )
+			{
+				Segment_ODS_IG ods = (Segment_ODS_IG) this.m_odsList[i];
+				ods.Group = ODSGroup.NotDefined;
 			}
 		}
 
-		public void SetEpochODSDataLengthAndOffset(Segment_ODS ods, ulong dataLength, ulong dataOffset)
-		{
-			if(m_epochODSList.Contains((int)ods.ID))
-			{
-				Segment_ODS epochODS = (Segment_ODS)m_epochODSList[(int)ods.ID];
-				epochODS.Length = (uint)dataLength;
-				epochODS.ESFileOffset = dataOffset;
-			}
-			else
-			{
-				//here is unreachable.
-				string errMsg = QuareTor.Resource.MessageResourceAccessor.GetMessage("InternalError_CanNotFindODSAsset_SetEpochODSDataLengthAndOffset");
-				throw new QuareTor.Common.Exceptions.InvalidDataException(errMsg);
-			}
+		#endregion
+
+
+		#region ODSのIDを取得
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="image"></param>
+		/// <param name="object_id_ref"></param>
+		/// <returns></returns>
+		public AuthAppResult GetObjectIDRef(bool isNewEpoch, StillImage image, ref ushort object_id_ref)
+		{		
+			return	GetObjectIDRef(isNewEpoch, ODSGroup.NotDefined, image, ref object_id_ref);
 		}
 
-		public QuareTor.Common.Error.AuthAppResult GetODSWithinEpoch(Segment_PCS pcs, StillImage image, ArrayList validDisplaySetList, ref Segment_ODS ods)
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="imageList"></param>
+		/// <param name="start_object_id_ref"></param>
+		/// <param name="end_object_id_ref"></param>
+		/// <returns></returns>
+		public AuthAppResult GetObjectIDRef(bool isNewEpoch, ArrayList imageList, ref ushort start_object_id_ref, ref ushort end_object_id_ref)
 		{
-			int	numberOfValidDisplaySet = validDisplaySetList.Count;
+			return	GetObjectIDRef(isNewEpoch, ODSGroup.NotDefined, imageList, ref start_object_id_ref, ref end_object_id_ref);
+		}
 
-			int index = -1;
-			for(int idx = 0; idx < MAX_NUMBER_OF_ODS; idx++)
+		#endregion
+
+		#region private
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="image"></param>
+		/// <param name="object_id"></param>
+		/// <returns></returns>
+		private AuthAppResult GetObjectIDRef(bool isNewEpoch, ODSGroup group, StillImage image, ref ushort object_id)
+		{
+			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
+
+			// object_id starts at 0, so the ref is 0 when no object is found.
+			object_id = 0x0000;
+
+			// リストからコンテナのIDRefを求める
+			for ( int i = 0;  i < m_odsList.Count;  i++ )
 			{
-				if(m_epochODSList.Count <= idx)
+				Segment_ODS_IG ods = (Segment_ODS_IG) m_odsList[i];
+
+				// Matches by asset ID or by equal image hash, so identical pictures from different
+				// assets share one object. The first ODS in list order wins.
+				if ( ods.ImageAssetID == image.ID || ObjectHash.HashCmp(((StillImage)ods.Asset).HashValue, image.HashValue) )
 				{
-					index = idx;
+					object_id = ods.ID;
+					// group assign, definite
+					if ( group != ODSGroup.NotDefined && ods.Group == ODSGroup.NotDefined )
+					{
+						ods.Group = group;
+					}
+					result.Code = AuthAppResultCode.Success;
 					break;
 				}
+			}
 
-				Segment_ODS epochODS = (Segment_ODS)m_epochODSList[idx];
-				if( epochODS.Used == false )
+			// A missing object is an error only for a continuing display set, which can refer only
+			// to objects already defined in the epoch. In a new epoch the result stays Impossible
+			// without a log entry.
+			if ( !result.IsResultSuccess && !isNewEpoch)
+			{
+				LogCtrl.OutPutByKey
+					(
+					LogWindowType.Result,
+					LogType.Error,
+					"ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet"
+					);
+
+				result.Code = AuthAppResultCode.ImpossibleObjectUpdate;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="isNewEpoch"></param>
+		/// <param name="group"></param>
+		/// <param name="imageList"></param>
+		/// <param name="start_object_id_ref"></param>
+		/// <param name="end_object_id_ref"></param>
+		/// <returns></returns>
+		public AuthAppResult GetObjectIDRef(bool isNewEpoch, ODSGroup group, ArrayList imageList, ref ushort start_object_id_ref, ref ushort end_object_id_ref)
+		{
+			if ( imageList.Count == 0 )
+			{
+				start_object_id_ref = 0xffff;
+				end_object_id_ref = 0xffff;
+				return new AuthAppResult( AuthAppResultCode.Success );
+			}
+			else if ( imageList.Count == 1 )
+			{
+				AuthAppResult result = null;
+				if ( !(result = GetObjectIDRef(isNewEpoch, group, (StillImage)imageList[0], ref start_object_id_ref)).IsResultSuccess )
 				{
-					StillImage epochImage = (StillImage)epochODS.Asset;
+					return result;
+				}
+				end_object_id_ref = start_object_id_ref;
+				return result;
+			}
 
-					//an image size must be the same
-					if(epochImage.Width == image.Width && epochImage.Height == image.Height)
+			// A run of images is looked up first in ascending ID order and then in descending
+			// order. The start and end refs then describe a consecutive ID range in either
+			// direction.
+			if
+				(	GetObjectID_Array(Direction.Forward, group, imageList, ref start_object_id_ref, ref
+								end_object_id_ref) != LocalResult.ContainAll
+								)
+			{
+				if
+					(	GetObjectID_Array(Direction.Backward, group, imageList, ref start_object_id_ref,
+													ref end_object_id_ref) != LocalResult.ContainAll
+													)
+				{
+					if ( !isNewEpoch )
 					{
-						//for version number of ods
-						if(epochODS.VersionNumber < 255)
+						LogCtrl.OutPutByKey
+							(
+							LogWindowType.Result,
+							LogType.Error,
+							"ItIsNotPossibleToReferTheDifferentObjectFromPreviousDisplaySet"
+							);
+
+						return new AuthAppResult
+							(
+							AuthAppResultCode.ImpossibleObjectUpdate
+							);
+					}
+					else
+					{
+						LogCtrl.OutPutByKey
+							(
+							LogWindowType.Result,
+							LogType.Error,
+							"InternalError_GetObjectID"
+							);
+						return new AuthAppResult
+							(
+							AuthAppResultCode.Error
+							);
+					}
+				}
+			}
+
+			return new AuthAppResult(AuthAppResultCode.Success);
+		}
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="direction"></param>
+		/// <param name="imageList"></param>
+		/// <param name="start_object_id_ref"></param>
+		/// <param name="end_object_id_ref"></param>
+		/// <returns></returns>
+		private LocalResult GetObjectID_Array(Direction direction, ODSGroup group, ArrayList imageList, ref ushort start_object_id_ref, ref ushort end_object_id_ref)
+		{
+			LocalResult local_result = LocalResult.Impossible;
+
+			StillImage image1 = (StillImage) imageList[0];
+
+			Segment_ODS_IG startODS = null;
+
+			if ( direction == Direction.Forward )
+			{
+				startODS = this.m_firstIDODS;
+			}
+			else
+			{
+				startODS = this.m_lastIDODS;
+			}
+
+			while ( startODS != null )
+			{
+				// Only the first image may match by asset ID; the later images are compared by
+				// hash alone.
+				if ( image1.ID == startODS.ImageAssetID || ObjectHash.HashCmp(image1.HashValue, ((StillImage)startODS.Asset).HashValue) )
+				{
+					Segment_ODS_IG startODS_2 = startODS;
+
+					if ( (local_result = this.IsContainAllImages(direction, startODS, imageList)) == LocalResult.ContainAll )
+					{
+						start_object_id_ref = startODS.ID;
+
+						if ( direction == Direction.Forward )
 						{
-							bool isUsableID = true;
-							for(int i = 0; i < numberOfValidDisplaySet && isUsableID != false; i++)
+							// The range is consecutive because IsContainAllImages matched each
+							// following image on adjacent chain links. Example: start 10 with 3
+							// images gives end 12 forward, or end 8 backward.
+							end_object_id_ref = (ushort) (start_object_id_ref + imageList.Count - 1);
+						}
+						else
+						{
+							end_object_id_ref = (ushort) (start_object_id_ref - imageList.Count + 1);
+						}
+
+						// group assign, definite
+
+						if ( group != ODSGroup.NotDefined )
+						{
+							// Restarts from the matched head to assign the group to each object in
+							// the run. Objects that already have a group keep it.
+							startODS = startODS_2;
+							for ( int j = 0;  j < imageList.Count;  j++ )
 							{
-								PGDisplaySet tmpPGDisplaySet = (PGDisplaySet)validDisplaySetList[i];
-								if(tmpPGDisplaySet.CompositionObject != null)
+								if ( startODS.Group == ODSGroup.NotDefined )
 								{
-									for(int j = 0; j < tmpPGDisplaySet.CompositionObject.Count; j++)
-									{
-										CompositionObject compositionObj = (CompositionObject)tmpPGDisplaySet.CompositionObject[j];
-										// ObjectIDRef is compared with the slot index, which
-										// equals the object ID because new slots get ID = index.
-										if(compositionObj.ObjectIDRef == idx)
-										{
-											isUsableID = false;
-											break;
-										}
-									}
+									startODS.Group = group;
+								}
+
+								if ( direction == Direction.Forward )
+								{
+									startODS = startODS.ForwardIDODS;
+								}
+								else
+								{
+									startODS = startODS.BackwardIDODS;
 								}
 							}
-							if(isUsableID == true)
-							{
-								index = idx;
-								break;
-							}
 						}
+						break;
+					}
+				}
+
+				if ( direction == Direction.Forward )
+				{
+					startODS = startODS.ForwardIDODS;
+				}
+				else
+				{
+					startODS = startODS.BackwardIDODS;
+				}
+			}
+
+			return local_result;
+		}
+
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="direction"></param>
+		/// <param name="startODS"></param>
+		/// <param name="imageList"></param>
+		/// <returns></returns>
+		private LocalResult IsContainAllImages(Direction direction, Segment_ODS_IG startODS, ArrayList imageList)
+		{
+			LocalResult local_result = LocalResult.Impossible;
+
+			Segment_ODS_IG nextODS = null;
+
+			if ( direction == Direction.Forward )
+			{
+				nextODS = startODS.ForwardIDODS;
+			}
+			else
+			{
+				nextODS = startODS.BackwardIDODS;
+			}
+
+			// Starts at index 1 because the caller has already matched image 0. If the chain ends
+			// early, the result stays Impossible. A list of a single image never reaches
+			// ContainAll here, which is why the caller handles Count == 1 separately.
+			for ( int i = 1;  i < imageList.Count;  i++ )
+			{
+				if ( nextODS == null )
+				{
+					break;
+				}
+
+				StillImage image = (StillImage) imageList[i];
+				if ( !ObjectHash.HashCmp(image.HashValue, ((StillImage)nextODS.Asset).HashValue ))
+				{
+					local_result = LocalResult.Impossible;
+					break;
+				}
+				else if ( i == imageList.Count - 1)
+				{
+					local_result = LocalResult.ContainAll;
+					break;
+				}
+				else
+				{
+					if ( direction == Direction.Forward )
+					{
+						nextODS = nextODS.ForwardIDODS;
+					}
+					else
+					{
+						nextODS = nextODS.BackwardIDODS;
 					}
 				}
 			}
 
-			//error number of ods exceded
-			if(index == -1)
-			{
-				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheNumberOfDifferentSizeImagesInAEpochExceedsMaximum");
-				return new AuthAppResult(AuthAppResultCode.ExceedMaxNumberOfObject);
-			}
-
-			//CheckObjectVersionNumber
-            if(m_epochODSList.Contains(index) == false)
-			{
-				ods = new Segment_ODS(CodingType.PresentionGraphics, null, m_segmentDataBuff);
-                ods.ID = (ushort)index;
-				ods.VersionNumber = 0;
-				m_epochODSList.Add(index, ods);
-			}
-			else
-			{
-				ods = (Segment_ODS)m_epochODSList[index];
-				// Reusing a slot for a new image bumps its version, for example 3 becomes 4, so
-				// the decoder sees new content under the same object ID.
-				++ods.VersionNumber;
-			}
-
-			return new AuthAppResult(AuthAppResultCode.Success);
+			return local_result;
 		}
 
-		public Segment_ODS GetODSByObjectContentsDuringEpoch(StillImage image)
+		#endregion
+
+		#region オーバーラップ登録関係メソッド
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="group"></param>
+		/// <param name="list"></param>
+		private void GetODSListByGroup(ODSGroup group, ArrayList list)
 		{
-			Segment_ODS ods = null;
-			for(int idx = 0; idx < m_epochODSList.Count; idx++)
+			for ( int i = 0;  i < m_idSequenceList.Count;  i++ )
 			{
-				Segment_ODS currentODS = (Segment_ODS)m_epochODSList.GetByIndex(idx);
-				StillImage tmpImage = (StillImage)currentODS.Asset;
-				// A match is either the same asset ID or the same width, height and content hash.
-				if(tmpImage.ID == image.ID)
-				{
-					ods = currentODS;
-	                break;
-				}
-				else if (tmpImage.Width == image.Width && tmpImage.Height == image.Height
-	                && ObjectHash.HashCmp(tmpImage.HashValue, image.HashValue))
-				{
-					ods = currentODS;
-					break;
-				}
+				ODSIDSequence sequence = (ODSIDSequence) m_idSequenceList[i];
+				sequence.GetODSListByGroup(group, list);
+			}
+		}
+		#endregion
+
+		#region
+		/// <summary>
+		/// 表示用
+		/// </summary>
+		/// <param name="ods"></param>
+		/// <param name="epochNo"></param>
+		/// <param name="object_id_ref"></param>
+		public void AddODSAssetList(OdsAsset ods, ushort epochNo, ushort object_id_ref)
+		{
+			string key = MakeOdsAssetKey(epochNo, object_id_ref);
+			// The first OdsAsset registered for a key is kept, and later duplicates are ignored.
+			if ( !this.m_odsAssetList.Contains(key) )
+			{
+				this.m_odsAssetList.Add(key, ods);
+			}
+		}
+
+		/// <summary>
+		/// 同一EPOCH内に複数のODSがある場合、object_id_refが一致していても、ODSも一致している保証がないため、
+		/// EPOCHもキー値として持つ
+		/// </summary>
+		/// <param name="epochNo"></param>
+		/// <param name="object_id_ref"></param>
+		/// <returns></returns>
+		public OdsAsset GetOdsAssetByEpochNoAndObjectID(ushort epochNo, ushort object_id_ref)
+		{
+			OdsAsset ods = null;
+			string key = MakeOdsAssetKey(epochNo, object_id_ref);
+			if ( this.m_odsAssetList.Contains(key) )
+			{
+				ods = (OdsAsset) this.m_odsAssetList[key];
 			}
 			return ods;
 		}
 
-        public OdsAsset GetOdsAssetByImageAssetID(StillImage image)
-        {
-            // Lookup by asset ID first, then by size and hash so identical images reuse one
-            // encoded asset.
-            OdsAsset odsAsset = (OdsAsset)m_odsAssetList[image.ID];
-            if (odsAsset == null)
-            {
-                for (int i = 0; i < m_odsAssetList.Count; i++)
-                {
-                    OdsAsset tmpODS = (OdsAsset)m_odsAssetList.GetByIndex(i);
-
-                    if (image.Width == tmpODS.Width && image.Height == tmpODS.Height
-                        && ObjectHash.HashCmp(image.HashValue, tmpODS.HashValue))
-                    {
-                        odsAsset = tmpODS;
-                        break;
-                    }
-                }
-
-            }
-            return odsAsset;
-        }
-
-		public Segment_ODS GetODSByCompositionObjectIdx(long compositionObjectIdx)
+		/// <summary>
+		/// 
+		/// </summary>
+		/// <param name="epochNo"></param>
+		/// <param name="object_id_ref"></param>
+		/// <returns></returns>
+		private string MakeOdsAssetKey(ushort epochNo, ushort object_id_ref)
 		{
-			Segment_ODS tmpODS = null;
-			for(int idx = 0; idx < m_odsList.Count; idx++)
+			// Five-digit zero padding keeps the key fixed at 10 characters, so every ushort pair
+			// gives a distinct key. Example: epoch 3 with ref 12 gives "0000300012".
+			return string.Format("{0:D5}{1:D5}", epochNo, object_id_ref);
+		}
+		#endregion
+
+		#region new for epoch continue
+		/// <summary>
+		/// 
+		/// </summary>
+		public bool EpochContinueing
+		{
+			set	{	m_epochContinueing = value;	}
+			get	{	return m_epochContinueing;	}
+		}
+
+		/// <summary>
+		/// 
+		/// </summary>
+		public void InitStillImageListOfEpoch()
+		{
+			m_stillImageListOfEpoch.Clear();
+		}
+
+
+		/// <summary>
+		/// 
+		/// </summary>
+		public void ReplaceStillImagesForEpochContinue()
+		{
+			// Replacement runs only when an epoch continues from a previous ES file.
+			if ( m_prevESFilePath == null || !m_epochContinueing )
 			{
-				Segment_ODS currentODS = (Segment_ODS)m_odsList[idx];
-				if(currentODS.Used)
+				return;
+			}
+			foreach ( Segment_ODS ods in m_odsList )
+			{
+				StillImage prev = (StillImage) ods.Asset;
+				// Only PNG objects that came from the previous ES file are rebound to a same-hash
+				// image in this epoch. They are marked unencoded so they get encoded again, and
+				// they take the new image's data offset.
+				if ( prev.CodingType == CodingType.Still_PNG  &&  prev.FilePath == m_prevESFilePath )
 				{
-					if(currentODS.CompositionObjectIdx == compositionObjectIdx || currentODS.CompositionObjectIdx2 == compositionObjectIdx)
+					ods.IsEncoded = false;
+
+					for ( int i = 0;  i < m_stillImageListOfEpoch.Count;  i++ )
 					{
-						tmpODS = currentODS;
-						break;
+						StillImage pngNew = (StillImage) m_stillImageListOfEpoch.GetByIndex(i);
+						if ( ObjectHash.HashCmp(prev.HashValue, pngNew.HashValue) )
+						{
+							ods.Asset = pngNew;
+							ods.DataOffset_org = ((OdsAsset)pngNew).DataOffset;
+							break;
+						}
 					}
 				}
 			}
-			return tmpODS;
 		}
+		#endregion
 
-		override public QuareTor.Common.Error.AuthAppResult CheckDecodedObjectBufferSize()
+		#region ビットレート調整
+		/// <summary>
+		/// 
+		/// </summary>
+		public float BitRateAdjustment
 		{
-			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
-			uint totalSize = 0;
-
-			// The sum covers every slot in the epoch, used or not, since all stay resident in the
-			// decoder for the epoch. The uint sum overflows only above 4 GiB of pixels.
-			for(int i = 0; i < m_epochODSList.Count; i++)
+			set
 			{
-				Segment_ODS ods = (Segment_ODS)m_epochODSList[i];
-				StillImage image = (StillImage)ods.Asset;
-				totalSize += image.Width * image.Height; 
+				m_bitRateAdjustment = value;
 			}
-
-			if(m_decodedObjectBufferSize < totalSize)
-			{
-				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDecodedObjectBufferOverflows", m_decodedObjectBufferSize, totalSize);
-				// The overflow is only flagged; the result stays OK and callers must check
-				// IsDecodedObjectBufferSizeOverFlow.
-				m_isDecodedObjectBufferSizeOverFlow = true;
-			}
-
-			return result;
 		}
 
-		public bool IsDecodedObjectBufferSizeOverFlow{
-			get{ return m_isDecodedObjectBufferSizeOverFlow;}
+		/// <summary>
+		/// Assigns each used ODS a relative RALMEDEX and PTS, starting from 0. PTS is RALMEDEX plus the
+		/// object's own decode duration. The next RALMEDEX advances by that duration divided by the
+		/// bitrate adjustment. Example: durations 900 and 1800 with adjustment 2.0 give RALMEDEX 0 and
+		/// 450, and PTS 900 and 2250. Unused ODSs get no timestamps and do not advance the clock.
+		/// </summary>
+		public void SetODSRelativePTS()
+		{
+			ulong ulCurPTS = 0;
+
+			float f_decodeDuration = 0;
+			// An adjustment of zero gives an infinite factor here. An adjustment above 1 shortens
+			// the step between decode starts, and one below 1 lengthens it.
+			float f_bitRateAdjustment = 1 / this.m_bitRateAdjustment;
+
+			for ( int i = 0;  i < this.NumberOfODS;  i++ )
+			{
+				Segment_ODS ods = (Segment_ODS) this.m_odsList[i];
+
+				if ( ods.Used )
+				{
+					// DTSは0起点
+					ods.RALMEDEX = ulCurPTS;
+
+					ulong ul_decodeDuration = ods.GetDecodeDuration();
+					// PTS uses the unscaled decode duration; only the step to the next RALMEDEX is
+					// scaled.
+					ods.PTS = ods.RALMEDEX + ul_decodeDuration;
+
+					// 次回のためのPTSをビットレートを加味して計算しておく
+					f_decodeDuration = (float) ul_decodeDuration * f_bitRateAdjustment;
+					// The cast truncates, so each step loses any fraction. The loss builds up
+					// across objects, and ulCurPTS can fall below the exact scaled sum.
+					ulong d_add = (ulong)f_decodeDuration;
+					ulCurPTS += d_add;
+				}
+			}
 		}
+		#endregion
+
+
 	}
 }
