@@ -1,4 +1,4 @@
-/* Stand-in for the native stream analyser MUIGenerator.dll (P/Invoked by 030_MUI/src/LibWrap.cs):
+/* Stand-in for the native stream analyser MUIGenerator.dll (P/Invoked by MUI/src/LibWrap.cs):
  * the exported functions, errors, the .ves file (a private text form of the unit table), the .mui
  * and .xui files beside it, the queries by handle, the range copy and the time shift. The stream
  * parsers are in video.c and audio.c. Written from the callers (see README, Stand-ins). */

@@ -1,4 +1,4 @@
-/* Stand-in for the native stream analyser MUIGenerator.dll that part 030 (030_MUI/src/LibWrap.cs)
+/* Stand-in for the native stream analyser MUIGenerator.dll that part 030 (MUI/src/LibWrap.cs)
  * P/Invokes: shared declarations of the unit table, the bit reader and the parsers.
  * Written from the callers (see README, Stand-ins). */
 #ifndef MUI_H
