@@ -197,8 +197,8 @@ namespace FileAllocator
 					
 			uint nLength;
 			uint nFidLength;
-			uint Naaves1;
-			uint TempNaaves1Sectors;
+			uint nMaxExtentLength;
+			uint nExtents;
 			uint nTempLength;
 			int j;
 			CBaseFile pAlloc = null;
@@ -232,29 +232,29 @@ namespace FileAllocator
 					// case-sensitive extension match.
 					if (0 != (String.Compare(pAlloc.FileExt, ".m2ts")))
 					{
-						Naaves1 = (uint)((1024*1024*1024)-2048);
+						nMaxExtentLength = (uint)((1024*1024*1024)-2048);
 						
 					}
 					else
 					{
 					
-						Naaves1= (uint)((1024*1024*1024)-(1024*64));
+						nMaxExtentLength= (uint)((1024*1024*1024)-(1024*64));
 
 					}
 					
 					// Extents per file are estimated from the file size: each extent holds at most
-					// Naaves1 bytes, rounded up. A 3 GiB non-.m2ts file needs 4 extents.
-					TempNaaves1Sectors=(uint)(pAlloc.FileSize/Naaves1);
+					// nMaxExtentLength bytes, rounded up. A 3 GiB non-.m2ts file needs 4 extents.
+					nExtents=(uint)(pAlloc.FileSize/nMaxExtentLength);
 					nTempLength= 0;
-					if(pAlloc.FileSize%Naaves1 != 0)
+					if(pAlloc.FileSize%nMaxExtentLength != 0)
 					{
-						TempNaaves1Sectors+=1;
+						nExtents+=1;
 					}
 					// The first 112 extents fit in the file entry; each further sector holds 124
 					// more. 300 extents give (188+123)/124 = 2 extra sectors.
-					if(TempNaaves1Sectors > 112)
+					if(nExtents > 112)
 					{
-						nTempLength	=(((TempNaaves1Sectors - 112)+123)/124);						
+						nTempLength	=(((nExtents - 112)+123)/124);						
 					}
 
 					nSectors+=nTempLength;
