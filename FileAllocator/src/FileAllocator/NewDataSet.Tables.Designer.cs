@@ -3,7 +3,7 @@ namespace FileAllocator {
     
     
     /// <summary>
-    ///The tables of the FSDescriptor that NewDataSet.Designer.cs and NewDataSet.2.Designer.cs do not hold,
+    ///The tables of the FSDescriptor that NewDataSet.Designer.cs and NewDataSet.RowChangeEvents.Designer.cs do not hold,
     ///and the data set itself: each table nested in its parent as in FSDescriptor.xml.
     ///</summary>
     public partial class NewDataSet : global::System.Data.DataSet {
