@@ -134,10 +134,10 @@ namespace QuareTor.Library.BD
 
 					// Only these slots of the clip's stream-info array are summed; other slots are
 					// never read.
-					TargetAudioList.Add((int)0);
-					TargetAudioList.Add((int)1);
-					TargetAudioList.Add((int)5);
-					TargetAudioList.Add((int)6);
+					TargetAudioList.Add(0);
+					TargetAudioList.Add(1);
+					TargetAudioList.Add(5);
+					TargetAudioList.Add(6);
 
 					for (int i = 0; i < TargetAudioList.Count; i++)
 					{

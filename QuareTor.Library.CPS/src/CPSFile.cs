@@ -1144,7 +1144,7 @@ namespace QuareTor.Library.CPS
 
 				#region Exceptional_Titles
 				// Exceptional_Titles
-				int exceptional_Titles = aacsInfo.GetCPSUnitNumberOfTitle((int)0);
+				int exceptional_Titles = aacsInfo.GetCPSUnitNumberOfTitle(0);
 				if(-1==exceptional_Titles)
 				{
 					result.Code = AuthAppResultCode.AACS_InvalidCPSUnitnumber;

@@ -121,65 +121,65 @@ namespace QuareTor.Objects.Asset
         private void InitAC3FrameCodeTable()
         {
             // The table has 19 entries, indexed by the frame size code divided by two.
-            m_AC3FrameSizeCode = new AC3_FrameSizeCode[(int)19];
+            m_AC3FrameSizeCode = new AC3_FrameSizeCode[19];
 
             /* 32kbps 以下はエンコード出来ないので定義に加えていない */
-            m_AC3FrameSizeCode[(int)0].BitRate = 32;
-            m_AC3FrameSizeCode[(int)0].SyncFrameSize = 128;
+            m_AC3FrameSizeCode[0].BitRate = 32;
+            m_AC3FrameSizeCode[0].SyncFrameSize = 128;
 
-            m_AC3FrameSizeCode[(int)1].BitRate = 40;
-            m_AC3FrameSizeCode[(int)1].SyncFrameSize = 160;
+            m_AC3FrameSizeCode[1].BitRate = 40;
+            m_AC3FrameSizeCode[1].SyncFrameSize = 160;
 
-            m_AC3FrameSizeCode[(int)2].BitRate = 48;
-            m_AC3FrameSizeCode[(int)2].SyncFrameSize = 192;
+            m_AC3FrameSizeCode[2].BitRate = 48;
+            m_AC3FrameSizeCode[2].SyncFrameSize = 192;
 
-            m_AC3FrameSizeCode[(int)3].BitRate = 56;
-            m_AC3FrameSizeCode[(int)3].SyncFrameSize = 224;
+            m_AC3FrameSizeCode[3].BitRate = 56;
+            m_AC3FrameSizeCode[3].SyncFrameSize = 224;
 
-            m_AC3FrameSizeCode[(int)4].BitRate = 64;
-            m_AC3FrameSizeCode[(int)4].SyncFrameSize = 256;
+            m_AC3FrameSizeCode[4].BitRate = 64;
+            m_AC3FrameSizeCode[4].SyncFrameSize = 256;
 
-            m_AC3FrameSizeCode[(int)5].BitRate = 80;
-            m_AC3FrameSizeCode[(int)5].SyncFrameSize = 320;
+            m_AC3FrameSizeCode[5].BitRate = 80;
+            m_AC3FrameSizeCode[5].SyncFrameSize = 320;
 
-            m_AC3FrameSizeCode[(int)6].BitRate = 96;
-            m_AC3FrameSizeCode[(int)6].SyncFrameSize = 384;
+            m_AC3FrameSizeCode[6].BitRate = 96;
+            m_AC3FrameSizeCode[6].SyncFrameSize = 384;
 
-            m_AC3FrameSizeCode[(int)7].BitRate = 112;
-            m_AC3FrameSizeCode[(int)7].SyncFrameSize = 448;
+            m_AC3FrameSizeCode[7].BitRate = 112;
+            m_AC3FrameSizeCode[7].SyncFrameSize = 448;
 
-            m_AC3FrameSizeCode[(int)8].BitRate = 128;
-            m_AC3FrameSizeCode[(int)8].SyncFrameSize = 512;
+            m_AC3FrameSizeCode[8].BitRate = 128;
+            m_AC3FrameSizeCode[8].SyncFrameSize = 512;
 
-            m_AC3FrameSizeCode[(int)9].BitRate = 160;
-            m_AC3FrameSizeCode[(int)9].SyncFrameSize = 640;
+            m_AC3FrameSizeCode[9].BitRate = 160;
+            m_AC3FrameSizeCode[9].SyncFrameSize = 640;
 
-            m_AC3FrameSizeCode[(int)10].BitRate = 192;
-            m_AC3FrameSizeCode[(int)10].SyncFrameSize = 768;
+            m_AC3FrameSizeCode[10].BitRate = 192;
+            m_AC3FrameSizeCode[10].SyncFrameSize = 768;
 
-            m_AC3FrameSizeCode[(int)11].BitRate = 224;
-            m_AC3FrameSizeCode[(int)11].SyncFrameSize = 896;
+            m_AC3FrameSizeCode[11].BitRate = 224;
+            m_AC3FrameSizeCode[11].SyncFrameSize = 896;
 
-            m_AC3FrameSizeCode[(int)12].BitRate = 256;
-            m_AC3FrameSizeCode[(int)12].SyncFrameSize = 1024;
+            m_AC3FrameSizeCode[12].BitRate = 256;
+            m_AC3FrameSizeCode[12].SyncFrameSize = 1024;
 
-            m_AC3FrameSizeCode[(int)13].BitRate = 320;
-            m_AC3FrameSizeCode[(int)13].SyncFrameSize = 1280;
+            m_AC3FrameSizeCode[13].BitRate = 320;
+            m_AC3FrameSizeCode[13].SyncFrameSize = 1280;
 
-            m_AC3FrameSizeCode[(int)14].BitRate = 384;
-            m_AC3FrameSizeCode[(int)14].SyncFrameSize = 1536;
+            m_AC3FrameSizeCode[14].BitRate = 384;
+            m_AC3FrameSizeCode[14].SyncFrameSize = 1536;
 
-            m_AC3FrameSizeCode[(int)15].BitRate = 448;
-            m_AC3FrameSizeCode[(int)15].SyncFrameSize = 1792;
+            m_AC3FrameSizeCode[15].BitRate = 448;
+            m_AC3FrameSizeCode[15].SyncFrameSize = 1792;
 
-            m_AC3FrameSizeCode[(int)16].BitRate = 512;
-            m_AC3FrameSizeCode[(int)16].SyncFrameSize = 2048;
+            m_AC3FrameSizeCode[16].BitRate = 512;
+            m_AC3FrameSizeCode[16].SyncFrameSize = 2048;
 
-            m_AC3FrameSizeCode[(int)17].BitRate = 576;
-            m_AC3FrameSizeCode[(int)17].SyncFrameSize = 2304;
+            m_AC3FrameSizeCode[17].BitRate = 576;
+            m_AC3FrameSizeCode[17].SyncFrameSize = 2304;
 
-            m_AC3FrameSizeCode[(int)18].BitRate = 640;
-            m_AC3FrameSizeCode[(int)18].SyncFrameSize = 2560;
+            m_AC3FrameSizeCode[18].BitRate = 640;
+            m_AC3FrameSizeCode[18].SyncFrameSize = 2560;
         }
 
         protected double GetPlaySeconds()
