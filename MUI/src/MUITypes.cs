@@ -26,16 +26,16 @@ namespace MUI
         AVC = 257,
         VC1 = 258,
         AC3 = 512,
-        RALMEDEX = 513,
+        DTS = 513,
         LPCM = 514,
         DLL = 515,
         DDP = 516,
-        RALMEDEX_HD = 517,
+        DTS_HD = 517,
         /// <summary>
-        /// Secondary audio streams are offset by 80 from DDP and RALMEDEX, 592 = 512 + 80.
+        /// Secondary audio streams are offset by 80 from DDP and DTS, 592 = 512 + 80.
         /// </summary>
         DDP_2ND = 592,
-        RALMEDEX_2ND = 593,
+        DTS_2ND = 593,
     }
 
     public enum MUIFrameType : int
@@ -127,7 +127,7 @@ namespace MUI
         public int size;
         public long offsetInFile;
         public string esName;
-        public long RALMEDEX;
+        public long DTS;
         public long PTS;
         public bool closedGOP;
         public bool sequenceEnd;

@@ -16,7 +16,7 @@ namespace MUI
 		private int m_size;
 		private long m_offsetInFile;
 		private string m_esName;
-		private long m_RALMEDEX;
+		private long m_DTS;
 		private long m_PTS;
 		private bool m_closedGOP;
 		private bool m_sequenceEnd;
@@ -67,9 +67,9 @@ namespace MUI
 		/// <summary>
 		/// Decoding time stamp
 		/// </summary>
-		public long RALMEDEX
+		public long DTS
 		{
-			get { return m_RALMEDEX; }
+			get { return m_DTS; }
 		}
 
 		/// <summary>
@@ -148,9 +148,9 @@ namespace MUI
 		/// <summary>
 		/// Decoding time stamp
 		/// </summary>
-		internal long _RALMEDEX
+		internal long _DTS
 		{
-			set { m_RALMEDEX = value; }
+			set { m_DTS = value; }
 		}
 
 		/// <summary>
@@ -196,7 +196,7 @@ namespace MUI
 			m_size = 0;
 			m_offsetInFile = 0;
 			m_esName = "";
-			m_RALMEDEX = 0;
+			m_DTS = 0;
 			m_PTS = 0;
 			m_closedGOP = false;
 			m_sequenceEnd = false;

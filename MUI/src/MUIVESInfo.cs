@@ -287,7 +287,7 @@ namespace MUI
 			ret._Size = inf.size;
 			ret._OffsetInFile = inf.offsetInFile;
 			ret._ESName = inf.esName;
-			ret._RALMEDEX = inf.RALMEDEX;
+			ret._DTS = inf.DTS;
 			ret._PTS = inf.PTS;
 			ret._ClosedGOP = inf.closedGOP;
 			ret._SequenceEnd = inf.sequenceEnd;
@@ -319,7 +319,7 @@ namespace MUI
 			ret._Size = inf.size;
 			ret._OffsetInFile = inf.offsetInFile;
 			ret._ESName = inf.esName;
-			ret._RALMEDEX = inf.RALMEDEX;
+			ret._DTS = inf.DTS;
 			ret._PTS = inf.PTS;
 			ret._ClosedGOP = inf.closedGOP;
 			ret._SequenceEnd = inf.sequenceEnd;
@@ -349,7 +349,7 @@ namespace MUI
 			ret._Size = inf.size;
 			ret._OffsetInFile = inf.offsetInFile;
 			ret._ESName = inf.esName;
-			ret._RALMEDEX = inf.RALMEDEX;
+			ret._DTS = inf.DTS;
 			ret._PTS = inf.PTS;
 			ret._ClosedGOP = inf.closedGOP;
 			ret._SequenceEnd = inf.sequenceEnd;

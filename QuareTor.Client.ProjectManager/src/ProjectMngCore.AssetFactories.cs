@@ -440,8 +440,8 @@ namespace QuareTor.Client.ProjectManager
 
 		/// <summary>
 		/// Builds an audio asset of the class that matches codingType, named "Audio#?", and sets
-		/// its language code to the project's. AC3 Plus and DD+ share one class, as do RALMEDEX-HD and
-		/// RALMEDEX-HDXLL, with codingType passed through so the object keeps the exact kind.
+		/// its language code to the project's. AC3 Plus and DD+ share one class, as do DTS-HD and
+		/// DTS-HDXLL, with codingType passed through so the object keeps the exact kind.
 		/// </summary>
 		protected	object	NewAudio( CodingType codingType, bool isVirtual, string filePath, long id )
 		{
@@ -454,8 +454,8 @@ namespace QuareTor.Client.ProjectManager
 				case CodingType.Audio_AC3:
 					resultObj	= new AudioAC3( id, "Audio#?", codingType, isVirtual, filePath );
 					break;
-				case CodingType.Audio_RALMEDEX:
-					resultObj	= new AudioRalmedex( id, "Audio#?", isVirtual, filePath, CodingType.Audio_RALMEDEX );
+				case CodingType.Audio_DTS:
+					resultObj	= new AudioDts( id, "Audio#?", isVirtual, filePath, CodingType.Audio_DTS );
 					break;
 				case CodingType.Audio_Wave:
 					resultObj	= new AudioWave( id, "Audio#?", isVirtual, filePath );
@@ -464,9 +464,9 @@ namespace QuareTor.Client.ProjectManager
 				case CodingType.Audio_DolbyDigitalPlus_Secondary:		// DD+
 					resultObj	= new AudioDDP(id, "Audio#?", codingType, isVirtual, filePath);
 					break;
-				case CodingType.Audio_DTSHD:		// RALMEDEX-HD
-				case CodingType.Audio_DTSHDLBR_Secondary:	// RALMEDEX-HDXLL
-					resultObj	= new AudioRalmedexHD( id, "Audio#?", isVirtual, filePath, codingType );
+				case CodingType.Audio_DTSHD:		// DTS-HD
+				case CodingType.Audio_DTSHDLBR_Secondary:	// DTS-HDXLL
+					resultObj	= new AudioDtsHD( id, "Audio#?", isVirtual, filePath, codingType );
 					break;
 				case CodingType.Audio_DolbyLossless:
 					resultObj	= new AudioDDLossless(id, "Audio#?", codingType, isVirtual, filePath);

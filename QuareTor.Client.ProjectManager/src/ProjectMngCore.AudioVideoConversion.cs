@@ -48,13 +48,13 @@ namespace QuareTor.Client.ProjectManager
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath());
 					}
-					else if (DbEncodeType.Audio_RALMEDEX == eDbEncodeType)
+					else if (DbEncodeType.Audio_DTS == eDbEncodeType)
 					{
-						audio = new AudioRalmedex(dbAudio.GetId()
+						audio = new AudioDts(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
-								, CodingType.Audio_RALMEDEX);
+								, CodingType.Audio_DTS);
 					}
 					else if (DbEncodeType.Audio_DolbyDigitalPlus_Primary == eDbEncodeType)
 					{
@@ -82,7 +82,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					else if (DbEncodeType.Audio_DTSHD == eDbEncodeType)
 					{
-						audio = new AudioRalmedexHD(dbAudio.GetId()
+						audio = new AudioDtsHD(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
@@ -90,7 +90,7 @@ namespace QuareTor.Client.ProjectManager
 					}
 					else if (DbEncodeType.Audio_DTSHDLBR_Secondary == eDbEncodeType)
 					{
-						audio = new AudioRalmedexHD(dbAudio.GetId()
+						audio = new AudioDtsHD(dbAudio.GetId()
 								, dbAudio.GetName()
 								, dbAudio.GetIsVirtual()
 								, dbAudio.GetFilePath()
@@ -119,13 +119,13 @@ namespace QuareTor.Client.ProjectManager
 						ConvertToAssetAudioWave((AudioWave)audio, (DbAudioWave)dbAudio);
 						break;
 
-					case DbEncodeType.Audio_RALMEDEX:
-						ConvertToAssetAudioRalmedex((AudioRalmedex)audio, (DbAudioRalmedex)dbAudio);
+					case DbEncodeType.Audio_DTS:
+						ConvertToAssetAudioDts((AudioDts)audio, (DbAudioDts)dbAudio);
 						break;
 
 					case DbEncodeType.Audio_DTSHD:
 					case DbEncodeType.Audio_DTSHDLBR_Secondary:
-						ConvertToAssetAudioRalmedexHD((AudioRalmedexHD)audio, (DbAudioRalmedexHD)dbAudio);
+						ConvertToAssetAudioDtsHD((AudioDtsHD)audio, (DbAudioDtsHD)dbAudio);
 						break;
 
 					case DbEncodeType.Audio_DolbyDigitalPlus_Primary:
@@ -351,74 +351,74 @@ namespace QuareTor.Client.ProjectManager
 			}
 		}
 
-		protected void ConvertToAssetAudioRalmedex(AudioRalmedex audio, DbAudioRalmedex dbRalmedex)
+		protected void ConvertToAssetAudioDts(AudioDts audio, DbAudioDts dbDts)
 		{
-			if (true == dbRalmedex.IsNumberOfPCMSampleBlocksFlg())
+			if (true == dbDts.IsNumberOfPCMSampleBlocksFlg())
 			{
-				audio.NumberOfPCMSampleBlocks = (UInt16)dbRalmedex.GetNumberOfPCMSampleBlocks();
+				audio.NumberOfPCMSampleBlocks = (UInt16)dbDts.GetNumberOfPCMSampleBlocks();
 			}
 
-			if (true == dbRalmedex.IsChannelArrangementFlg())
+			if (true == dbDts.IsChannelArrangementFlg())
 			{
-				audio.ChannelArrangement = (UInt16)dbRalmedex.GetChannelArrangement();
+				audio.ChannelArrangement = (UInt16)dbDts.GetChannelArrangement();
 			}
 
-			if (true == dbRalmedex.IsLowFrequencyEffectsFlagFlg())
+			if (true == dbDts.IsLowFrequencyEffectsFlagFlg())
 			{
-				audio.LowFrequencyEffectsFlag = (UInt16)dbRalmedex.GetLowFrequencyEffectsFlag();
+				audio.LowFrequencyEffectsFlag = (UInt16)dbDts.GetLowFrequencyEffectsFlag();
 			}
 
-			if (true == dbRalmedex.IsIsUsedCoreEXTAudioFlg())
+			if (true == dbDts.IsIsUsedCoreEXTAudioFlg())
 			{
-				audio.IsUsedCoreEXTAudio = dbRalmedex.GetIsUsedCoreEXTAudio();
+				audio.IsUsedCoreEXTAudio = dbDts.GetIsUsedCoreEXTAudio();
 			}
 
-			if (true == dbRalmedex.IsCoreEXTAudioTypeFlg())
+			if (true == dbDts.IsCoreEXTAudioTypeFlg())
 			{
-				audio.CoreEXTAudioType = dbRalmedex.GetCoreEXTAudioType();
+				audio.CoreEXTAudioType = dbDts.GetCoreEXTAudioType();
 			}
 
-			if (true == dbRalmedex.IsCoreEXTChannelArrangementFlg())
+			if (true == dbDts.IsCoreEXTChannelArrangementFlg())
 			{
-				audio.CoreEXTChannelArrangement = dbRalmedex.GetCoreEXTChannelArrangement();
+				audio.CoreEXTChannelArrangement = dbDts.GetCoreEXTChannelArrangement();
 			}
 
-			if (true == dbRalmedex.IsCoreEXTSamplingFrequencyFlg())
+			if (true == dbDts.IsCoreEXTSamplingFrequencyFlg())
 			{
-				audio.CoreEXTSamplingFrequency = dbRalmedex.GetCoreEXTSamplingFrequency();
+				audio.CoreEXTSamplingFrequency = dbDts.GetCoreEXTSamplingFrequency();
 			}
 		}
 
-		protected void ConvertToAssetAudioRalmedexHD(AudioRalmedexHD audio, DbAudioRalmedexHD dbRalmedexHD)
+		protected void ConvertToAssetAudioDtsHD(AudioDtsHD audio, DbAudioDtsHD dbDtsHD)
 		{
 			//abstract
-			ConvertToAssetAudioRalmedex((AudioRalmedex)audio, (DbAudioRalmedex)dbRalmedexHD);
+			ConvertToAssetAudioDts((AudioDts)audio, (DbAudioDts)dbDtsHD);
 
-			if (true == dbRalmedexHD.IsExSamplingFrequencyFlg())
+			if (true == dbDtsHD.IsExSamplingFrequencyFlg())
 			{
-				audio.ExSamplingFrequency = dbRalmedexHD.GetExSamplingFrequency();
+				audio.ExSamplingFrequency = dbDtsHD.GetExSamplingFrequency();
 			}
 
-			if (true == dbRalmedexHD.IsExNumberOfChannelsFlg())
+			if (true == dbDtsHD.IsExNumberOfChannelsFlg())
 			{
-				audio.ExNumberOfChannels = (UInt16)dbRalmedexHD.GetExNumberOfChannels();
+				audio.ExNumberOfChannels = (UInt16)dbDtsHD.GetExNumberOfChannels();
 			}
 
-			if (true == dbRalmedexHD.IsExChannelArrangementFlg())
+			if (true == dbDtsHD.IsExChannelArrangementFlg())
 			{
-				audio.ExChannelArrangement = dbRalmedexHD.GetExChannelArrangement();
+				audio.ExChannelArrangement = dbDtsHD.GetExChannelArrangement();
 			}
 
-			if (true == dbRalmedexHD.IsExtensionAssignment1Flg())
+			if (true == dbDtsHD.IsExtensionAssignment1Flg())
 			{
 				// ExtensionAssignment is indexed at 0 and 1, so the asset must provide an array of
 				// at least two entries.
-				audio.ExtensionAssignment[0] = dbRalmedexHD.GetExtensionAssignment1();
+				audio.ExtensionAssignment[0] = dbDtsHD.GetExtensionAssignment1();
 			}
 
-			if (true == dbRalmedexHD.IsExtensionAssignment2Flg())
+			if (true == dbDtsHD.IsExtensionAssignment2Flg())
 			{
-				audio.ExtensionAssignment[1] = dbRalmedexHD.GetExtensionAssignment2();
+				audio.ExtensionAssignment[1] = dbDtsHD.GetExtensionAssignment2();
 			}
 		}
 

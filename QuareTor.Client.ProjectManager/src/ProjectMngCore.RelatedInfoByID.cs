@@ -776,8 +776,8 @@ namespace QuareTor.Client.ProjectManager {
 			case DbEncodeType.Audio_AC3:
 				result = CodingType.Audio_AC3;
 				break;
-			case DbEncodeType.Audio_RALMEDEX:
-				result = CodingType.Audio_RALMEDEX;
+			case DbEncodeType.Audio_DTS:
+				result = CodingType.Audio_DTS;
 				break;
 			case DbEncodeType.Audio_DTSHD:
 				result = CodingType.Audio_DTSHD;

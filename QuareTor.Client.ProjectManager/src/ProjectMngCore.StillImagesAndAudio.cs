@@ -381,8 +381,8 @@ namespace QuareTor.Client.ProjectManager
 		}
 
 		/// <summary>
-		/// Each coding type picks both the database record class and the matching setter. RALMEDEX-HD
-		/// Lossless and RALMEDEX Express share the RALMEDEX-HD record with different encode types, and Dolby
+		/// Each coding type picks both the database record class and the matching setter. DTS-HD
+		/// Lossless and DTS Express share the DTS-HD record with different encode types, and Dolby
 		/// Digital Plus and TrueHD share the DD Plus record the same way.
 		/// </summary>
 		protected AuthAppResult SetAudio( object obj )
@@ -404,13 +404,13 @@ namespace QuareTor.Client.ProjectManager
 					info = new DbAudioWave();
 					result = SetAudioWave( (AudioWave)obj, (DbAudioWave)info );
 					break;
-				case CodingType.Audio_RALMEDEX:
-					info = new DbAudioRalmedex();
-					result = SetAudioRalmedex( (AudioRalmedex)obj, (DbAudioRalmedex)info );
+				case CodingType.Audio_DTS:
+					info = new DbAudioDts();
+					result = SetAudioDts( (AudioDts)obj, (DbAudioDts)info );
 					break;
 				case CodingType.Audio_DTSHD:
-					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHD);
-					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
+					info = new DbAudioDtsHD(DbEncodeType.Audio_DTSHD);
+					result = SetAudioDtsHD( (AudioDtsHD)obj, (DbAudioDtsHD)info );
 					break;
 				case CodingType.Audio_DolbyLossless:
 					info = new DbAudioDDLossless();
@@ -421,8 +421,8 @@ namespace QuareTor.Client.ProjectManager
 					result = SetAudioDDPlus( (AudioDDP)obj, (DbAudioDDPlus)info );
 					break;
 				case CodingType.Audio_DTSHDLBR_Secondary:
-					info = new DbAudioRalmedexHD(DbEncodeType.Audio_DTSHDLBR_Secondary);
-					result = SetAudioRalmedexHD( (AudioRalmedexHD)obj, (DbAudioRalmedexHD)info );
+					info = new DbAudioDtsHD(DbEncodeType.Audio_DTSHDLBR_Secondary);
+					result = SetAudioDtsHD( (AudioDtsHD)obj, (DbAudioDtsHD)info );
 					break;
 				case CodingType.Audio_DolbyDigitalPlus_Secondary:
 					info = new DbAudioDDPlus(DbEncodeType.Audio_DolbyDigitalPlus_Secondary);
@@ -538,47 +538,47 @@ namespace QuareTor.Client.ProjectManager
 			return result;
 		}
 
-		protected AuthAppResult SetAudioRalmedex( AudioRalmedex ralmedex, DbAudioRalmedex dbRalmedex )
+		protected AuthAppResult SetAudioDts( AudioDts dts, DbAudioDts dbDts )
 		{
 			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
-			if( ralmedex != null ){
-				if(SetAudioBase( ralmedex, dbRalmedex ).IsResultSuccess == false){
+			if( dts != null ){
+				if(SetAudioBase( dts, dbDts ).IsResultSuccess == false){
 					return result;
 				}
 
-				dbRalmedex.SetNumberOfPCMSampleBlocks((Int16)ralmedex.NumberOfPCMSampleBlocks);
-				dbRalmedex.SetChannelArrangement( (Int16)ralmedex.ChannelArrangement );
-				dbRalmedex.SetLowFrequencyEffectsFlag( (Int16)ralmedex.LowFrequencyEffectsFlag);
-				dbRalmedex.SetIsUsedCoreEXTAudio(ralmedex.IsUsedCoreEXTAudio);
-				dbRalmedex.SetCoreEXTAudioType(ralmedex.CoreEXTAudioType);
-				dbRalmedex.SetCoreEXTChannelArrangement(ralmedex.CoreEXTChannelArrangement);
-				dbRalmedex.SetCoreEXTSamplingFrequency(ralmedex.CoreEXTSamplingFrequency);
+				dbDts.SetNumberOfPCMSampleBlocks((Int16)dts.NumberOfPCMSampleBlocks);
+				dbDts.SetChannelArrangement( (Int16)dts.ChannelArrangement );
+				dbDts.SetLowFrequencyEffectsFlag( (Int16)dts.LowFrequencyEffectsFlag);
+				dbDts.SetIsUsedCoreEXTAudio(dts.IsUsedCoreEXTAudio);
+				dbDts.SetCoreEXTAudioType(dts.CoreEXTAudioType);
+				dbDts.SetCoreEXTChannelArrangement(dts.CoreEXTChannelArrangement);
+				dbDts.SetCoreEXTSamplingFrequency(dts.CoreEXTSamplingFrequency);
 
 				result.Code = AuthAppResultCode.Success;
 			}
 			return result;
 		}
 
-		protected AuthAppResult SetAudioRalmedexHD( AudioRalmedexHD ralmedexHD, DbAudioRalmedexHD dbRalmedexHD )
+		protected AuthAppResult SetAudioDtsHD( AudioDtsHD dtsHD, DbAudioDtsHD dbDtsHD )
 		{
 			AuthAppResult result = new AuthAppResult( AuthAppResultCode.Error );
 
-			if( ralmedexHD != null ){
-				// RALMEDEX-HD extends RALMEDEX, so the RALMEDEX and common fields are filled first and the
+			if( dtsHD != null ){
+				// DTS-HD extends DTS, so the DTS and common fields are filled first and the
 				// extension fields only on success.
-				result =  SetAudioRalmedex( ralmedexHD, dbRalmedexHD );
+				result =  SetAudioDts( dtsHD, dbDtsHD );
 				if(result.IsResultSuccess == false){
 					return result;
 				}
 
-				dbRalmedexHD.SetExSamplingFrequency( ralmedexHD.ExSamplingFrequency);
-				dbRalmedexHD.SetExNumberOfChannels( (float)ralmedexHD.ExNumberOfChannels);
-				dbRalmedexHD.SetExChannelArrangement( ralmedexHD.ExChannelArrangement);
+				dbDtsHD.SetExSamplingFrequency( dtsHD.ExSamplingFrequency);
+				dbDtsHD.SetExNumberOfChannels( (float)dtsHD.ExNumberOfChannels);
+				dbDtsHD.SetExChannelArrangement( dtsHD.ExChannelArrangement);
 				// ExtensionAssignment must hold at least two entries; fewer throws
 				// IndexOutOfRangeException.
-				dbRalmedexHD.SetExtensionAssignment1( ralmedexHD.ExtensionAssignment[0] );
-				dbRalmedexHD.SetExtensionAssignment2( ralmedexHD.ExtensionAssignment[1] );
+				dbDtsHD.SetExtensionAssignment1( dtsHD.ExtensionAssignment[0] );
+				dbDtsHD.SetExtensionAssignment2( dtsHD.ExtensionAssignment[1] );
 
 				result.Code = AuthAppResultCode.Success;
 			}

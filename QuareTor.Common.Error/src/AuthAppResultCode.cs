@@ -609,20 +609,20 @@ namespace QuareTor.Common.Error
         VRFY_InvalidConectCond_Different_CurDdp_PreDdp_FrameSizeCode = -2331,
         VRFY_InvalidConectCond_Different_CurDdp_PreDdp_Acmod = -2332,
         VRFY_InvalidConectCond_Different_CurDdp_PreDdp_chanmap = -2333,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks = -2334,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate = -2335,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency = -2336,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement = -2337,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag = -2338,
-        VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType = -2339,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks = -2340,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency = -2341,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement = -2342,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType = -2343,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment = -2344,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks = -2334,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_BitRate = -2335,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency = -2336,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement = -2337,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag = -2338,
+        VRFY_InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType = -2339,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks = -2340,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency = -2341,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement = -2342,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType = -2343,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment = -2344,
 
         /// <summary>
-        /// The VC-1, DDL and extra RALMEDEX-HD comparisons for connection conditions use -3000 to -3018
+        /// The VC-1, DDL and extra DTS-HD comparisons for connection conditions use -3000 to -3018
         /// instead of continuing past -2344. The same field list is repeated for seamless angle
         /// change at -3100 and for the plain comparison at -3200.
         /// </summary>
@@ -641,10 +641,10 @@ namespace QuareTor.Common.Error
         VRFY_InvalidConectCond_Different_CurDdp_PreDdp_FrameSize = -3012,
         VRFY_InvalidConectCond_Different_CurDdl_PreDdl_FrameSizeCode = -3013,
         VRFY_InvalidConectCond_Different_CurDdl_PreDdl_Acmod = -3014,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate = -3015,
-        VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag = -3016,
-        VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency = -3017,
-        VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement = -3018,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate = -3015,
+        VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag = -3016,
+        VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency = -3017,
+        VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement = -3018,
 
         /// <summary>
         /// STN table comparisons for connection conditions use -3300 to -3318, and -3350 follows
@@ -719,17 +719,17 @@ namespace QuareTor.Common.Error
         VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSizeCode = -2379,
         VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_Acmod = -2380,
         VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap = -2381,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks = -2382,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate = -2383,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency = -2384,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement = -2385,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag = -2386,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType = -2387,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks = -2388,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency = -2389,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement = -2390,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType = -2391,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment = -2392,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks = -2382,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate = -2383,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency = -2384,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement = -2385,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag = -2386,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType = -2387,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks = -2388,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency = -2389,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement = -2390,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType = -2391,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment = -2392,
 
         /// <summary>
         /// Seamless angle change counterparts of -3000 to -3018, kept at the same offset inside the
@@ -750,10 +750,10 @@ namespace QuareTor.Common.Error
         VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSize = -3112,
         VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_FrameSizeCode = -3113,
         VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod = -3114,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate = -3115,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag = -3116,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency = -3117,
-        VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement = -3118,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate = -3115,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag = -3116,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency = -3117,
+        VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement = -3118,
 
         /// <summary>
         /// The plain comparisons use -2401 to -2440 and -3200 to -3218. The fields follow the same
@@ -788,17 +788,17 @@ namespace QuareTor.Common.Error
         VRFY_Different_CurDdp_PreDdp_FrameSizeCode = -2427,
         VRFY_Different_CurDdp_PreDdp_Acmod = -2428,
         VRFY_Different_CurDdp_PreDdp_chanmap = -2429,
-        VRFY_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks = -2430,
-        VRFY_Different_CurRalmedex_PreRalmedex_BitRate = -2431,
-        VRFY_Different_CurRalmedex_PreRalmedex_SamplingFrequency = -2432,
-        VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement = -2433,
-        VRFY_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag = -2434,
-        VRFY_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType = -2435,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks = -2436,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency = -2437,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement = -2438,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType = -2439,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment = -2440,
+        VRFY_Different_CurDts_PreDts_NumberOfPCMSampleBlocks = -2430,
+        VRFY_Different_CurDts_PreDts_BitRate = -2431,
+        VRFY_Different_CurDts_PreDts_SamplingFrequency = -2432,
+        VRFY_Different_CurDts_PreDts_ChannelArrangement = -2433,
+        VRFY_Different_CurDts_PreDts_LowFrequencyEffectsFlag = -2434,
+        VRFY_Different_CurDts_PreDts_CoreEXTAudioType = -2435,
+        VRFY_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks = -2436,
+        VRFY_Different_CurDtsHd_PreDtsHd_SamplingFrequency = -2437,
+        VRFY_Different_CurDtsHd_PreDtsHd_ChannelArrangement = -2438,
+        VRFY_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType = -2439,
+        VRFY_Different_CurDtsHd_PreDtsHd_ExtensionAssignment = -2440,
         /// <summary>
         /// Same field order and offsets as -3000 and -3100 in the other two comparison blocks.
         /// </summary>
@@ -817,10 +817,10 @@ namespace QuareTor.Common.Error
         VRFY_Different_CurDdp_PreDdp_FrameSize = -3212,
         VRFY_Different_CurDdl_PreDdl_FrameSizeCode = -3213,
         VRFY_Different_CurDdl_PreDdl_Acmod = -3214,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_BitRate = -3215,
-        VRFY_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag = -3216,
-        VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency = -3217,
-        VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement = -3218,
+        VRFY_Different_CurDtsHd_PreDtsHd_BitRate = -3215,
+        VRFY_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag = -3216,
+        VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency = -3217,
+        VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement = -3218,
 
         /// <summary>
         /// The sub play item timing checks go on from -2441, right after the last plain comparison

@@ -19,7 +19,7 @@ namespace QuareTor.Common
 		public const string AC3_EX			= ".ac3";
 		public const string WAV_EX			= ".wav";
 		public const string CPT_EX			= ".cpt";
-		public const string RALMEDEX_EX			= ".ralmedex";
+		public const string DTS_EX			= ".dts";
 		
 		// Subtitle Streams
 		public const string PG_EX		    = ".pes";
@@ -37,10 +37,10 @@ namespace QuareTor.Common
         public const string FONT_TTF_EX     = ".ttf";   //TrueType font
 
         /// <summary>
-        /// Same extension as RALMEDEX_EX, so a ".ralmedex" file cannot be told apart from RALMEDEX-HD by extension
+        /// Same extension as DTS_EX, so a ".dts" file cannot be told apart from DTS-HD by extension
         /// alone.
         /// </summary>
-        public const string DTSHD_EX       = ".ralmedex";
+        public const string DTSHD_EX       = ".dts";
         public const string DTSHD_EX2      = ".opt";
         public const string DDPLUS_EX      = ".ec3";
         /// <summary>

@@ -4,9 +4,9 @@ using QuareTor.Common;
 namespace QuareTor.Database
 {
 	/// <summary>
-	/// Audio情報＜RALMEDEX＞
+	/// Audio情報＜DTS＞
 	/// </summary>
-	public class DbAudioRalmedex : DbAudio
+	public class DbAudioDts : DbAudio
 	{
 		//
 		//-----< Variable >-----
@@ -87,23 +87,23 @@ namespace QuareTor.Database
 		//-----< Constructor >-----
 		//
 
-		public DbAudioRalmedex() : 
-			base(DbEncodeType.Audio_RALMEDEX)
+		public DbAudioDts() : 
+			base(DbEncodeType.Audio_DTS)
 		{
-			// The public constructor fixes the type to RALMEDEX; the protected one lets derived formats
+			// The public constructor fixes the type to DTS; the protected one lets derived formats
 			// supply their own type and still run the same field setup.
-			InitParams_Ralmedex();
+			InitParams_Dts();
 		}
-		protected DbAudioRalmedex(DbEncodeType dbEncodeType) : 
+		protected DbAudioDts(DbEncodeType dbEncodeType) : 
 			base(dbEncodeType)
 		{
-			InitParams_Ralmedex();
+			InitParams_Dts();
 		}
 		/// <summary>
 		/// Only the three core flags are reset here; the four extension-substream flags rely on the
 		/// field default of false.
 		/// </summary>
-		private void InitParams_Ralmedex()
+		private void InitParams_Dts()
 		{
 			m_numberOfPCMSampleBlocksFlg	= false;
 			m_channelArrangementFlg			= false;

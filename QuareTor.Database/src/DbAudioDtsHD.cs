@@ -6,7 +6,7 @@ namespace QuareTor.Database {
 	/// <summary>
 	/// DB Accessクラス(Audio)のdts実装クラス
 	/// </summary>
-	public class DbAudioRalmedexHD : DbAudioRalmedex {
+	public class DbAudioDtsHD : DbAudioDts {
 		/// <summary>
 		/// 拡張サンプリングレート
 		/// </summary>
@@ -42,7 +42,7 @@ namespace QuareTor.Database {
 		/// コンストラクタ(エンコードタイプ)
 		/// </summary>
 		/// <param name="dbEncodeType">エンコードタイプ</param>
-		public DbAudioRalmedexHD(DbEncodeType dbEncodeType) : base(dbEncodeType) {
+		public DbAudioDtsHD(DbEncodeType dbEncodeType) : base(dbEncodeType) {
 			// Every optional value starts unset; callers check the matching Is...Flg method before
 			// trusting a getter, because an unset field still returns its type default (zero).
 			m_exSamplingFrequencyFlg = false;

@@ -139,14 +139,14 @@ namespace QuareTor.Database {
                 case DbEncodeType.Audio_AC3:
                     audio = new DbAudioAc3();
                     break;
-                case DbEncodeType.Audio_RALMEDEX:
-                    audio = new DbAudioRalmedex();
+                case DbEncodeType.Audio_DTS:
+                    audio = new DbAudioDts();
                     break;
                 case DbEncodeType.Audio_DTSHD:
-                // Both RALMEDEX-HD variants share one class, and the encode type passed to it tells
+                // Both DTS-HD variants share one class, and the encode type passed to it tells
                 // them apart.
                 case DbEncodeType.Audio_DTSHDLBR_Secondary:
-                    audio = new DbAudioRalmedexHD(encodeType);
+                    audio = new DbAudioDtsHD(encodeType);
                     break;
                 case DbEncodeType.Audio_DolbyLossless:
                     audio = new DbAudioDDLossless();
@@ -218,9 +218,9 @@ namespace QuareTor.Database {
                             // read ac3 info.
                             this.ReadAC3Info(reader, (DbAudioAc3)audio);
 
-                        } else if(string.Equals(reader.Name, "RALMEDEXInfo")) {
-                            // read ralmedex info.
-                            this.ReadRALMEDEXInfo(reader, (DbAudioRalmedex)audio);
+                        } else if(string.Equals(reader.Name, "DTSInfo")) {
+                            // read dts info.
+                            this.ReadDTSInfo(reader, (DbAudioDts)audio);
 
                         } else {
                             // error data.
@@ -304,7 +304,7 @@ namespace QuareTor.Database {
         /// <param name="reader">XmlTextReader</param>
         /// <param name="audio">a readed audio</param>
         protected void ReadAC3Info(SafeXmlTextReader reader, DbAudioAc3 audio) {
-            // This is called from inside the RALMEDEX, Wave or AC3 dispatch of ReadAudio, with the
+            // This is called from inside the DTS, Wave or AC3 dispatch of ReadAudio, with the
             // reader on an AC3Info child.
             if(reader.MoveToContent() == XmlNodeType.Element
                 && string.Equals(reader.Name, "AC3Info")) {
@@ -396,14 +396,14 @@ namespace QuareTor.Database {
         }
 
         /// <summary>
-        /// read RALMEDEXInfo
+        /// read DTSInfo
         /// </summary>
         /// <param name="reader">XmlTextReader</param>
         /// <param name="audio">a readed audio</param>
-        protected void ReadRALMEDEXInfo(SafeXmlTextReader reader, DbAudioRalmedex audio) {
-            // The reader must be on a RALMEDEXInfo element. Otherwise nothing is consumed.
+        protected void ReadDTSInfo(SafeXmlTextReader reader, DbAudioDts audio) {
+            // The reader must be on a DTSInfo element. Otherwise nothing is consumed.
             if(reader.MoveToContent() == XmlNodeType.Element
-                && string.Equals(reader.Name, "RALMEDEXInfo")) {
+                && string.Equals(reader.Name, "DTSInfo")) {
 
                 // if element is empty.
                 // if attributes are not existed, values are treated as default values or error values.
@@ -413,18 +413,18 @@ namespace QuareTor.Database {
                 }
 
                 // read start element.
-                reader.ReadStartElement("RALMEDEXInfo");
+                reader.ReadStartElement("DTSInfo");
 
                 while(reader.MoveToContent() != XmlNodeType.EndElement) {
                     if(reader.NodeType == XmlNodeType.Element) {
-                        // Base RALMEDEX fields are read first, and a nested DTSHDInfo block is handled
+                        // Base DTS fields are read first, and a nested DTSHDInfo block is handled
                         // only when the table does not claim the element.
-                        if(AudioRalmedexAnalyzeTable.Analyze(reader, audio)) {
+                        if(AudioDtsAnalyzeTable.Analyze(reader, audio)) {
                             continue;
                         } else if(string.Equals(reader.Name, "DTSHDInfo")) {
                             // The cast requires that the record built from EncodeType is a
-                            // DbAudioRalmedexHD.
-                            this.ReadDTSHDInfo(reader, (DbAudioRalmedexHD)audio);
+                            // DbAudioDtsHD.
+                            this.ReadDTSHDInfo(reader, (DbAudioDtsHD)audio);
 
                         } else {
                             // error data.
@@ -535,7 +535,7 @@ namespace QuareTor.Database {
         /// </summary>
         /// <param name="reader">XmlTextReader</param>
         /// <param name="audio">a readed audio</param>
-        protected void ReadDTSHDInfo(SafeXmlTextReader reader, DbAudioRalmedexHD audio) {
+        protected void ReadDTSHDInfo(SafeXmlTextReader reader, DbAudioDtsHD audio) {
             // The reader must be on a DTSHDInfo element. Otherwise nothing is consumed.
             if(reader.MoveToContent() == XmlNodeType.Element
                 && string.Equals(reader.Name, "DTSHDInfo")) {
@@ -552,7 +552,7 @@ namespace QuareTor.Database {
 
                 while(reader.MoveToContent() != XmlNodeType.EndElement) {
                     if(reader.NodeType == XmlNodeType.Element) {
-                        if(AudioRalmedexHDAnalyzeTable.Analyze(reader, audio)) {
+                        if(AudioDtsHDAnalyzeTable.Analyze(reader, audio)) {
                             continue;
 
                         } else {

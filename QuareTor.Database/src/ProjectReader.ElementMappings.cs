@@ -144,7 +144,7 @@ namespace QuareTor.Database
             }
 
             {
-                object[,] oAudioRalmedexColumnMappingArray = {
+                object[,] oAudioDtsColumnMappingArray = {
                                                             {"NumberOfPCMSampleBlocks", "SetNumberOfPCMSampleBlocks"},
                                                             {"ChannelArrangement","SetChannelArrangement"},
                                                             {"LowFrequencyEffectsFlag", "SetLowFrequencyEffectsFlag"},
@@ -153,7 +153,7 @@ namespace QuareTor.Database
                                                             {"CoreEXTChannelArrangement", "SetCoreEXTChannelArrangement"},
                                                             {"CoreEXTSamplingFrequency", "SetCoreEXTSamplingFrequency"}
                                                         };
-                ProjectReader.AudioRalmedexAnalyzeTable = new AnalyzeTable(typeof(DbAudioRalmedex), oAudioRalmedexColumnMappingArray);
+                ProjectReader.AudioDtsAnalyzeTable = new AnalyzeTable(typeof(DbAudioDts), oAudioDtsColumnMappingArray);
             }
 
             {
@@ -179,14 +179,14 @@ namespace QuareTor.Database
             }
 
             {
-                object[,] oAudioRalmedexHDColumnMappingArray = {
+                object[,] oAudioDtsHDColumnMappingArray = {
                                                             {"ExSamplingFrequency", "SetExSamplingFrequency"},
                                                             {"ExNumberOfChannels", "SetExNumberOfChannels"},
                                                             {"ExChannelArrangement", "SetExChannelArrangement"},
                                                             {"ExtensionAssignment1", "SetExtensionAssignment1"},
                                                             {"ExtensionAssignment2", "SetExtensionAssignment2"}
                                                         };
-                ProjectReader.AudioRalmedexHDAnalyzeTable = new AnalyzeTable(typeof(DbAudioRalmedexHD), oAudioRalmedexHDColumnMappingArray);
+                ProjectReader.AudioDtsHDAnalyzeTable = new AnalyzeTable(typeof(DbAudioDtsHD), oAudioDtsHDColumnMappingArray);
             }
 
             {

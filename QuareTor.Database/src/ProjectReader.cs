@@ -30,10 +30,10 @@ namespace QuareTor.Database
         private static AnalyzeTable AudioWaveAnalyzeTable;
         private static AnalyzeTable AudioAc3AnalyzeTable;
         private static AnalyzeTable AudioDDPlusAnalyzeTable;
-        private static AnalyzeTable AudioRalmedexAnalyzeTable;
+        private static AnalyzeTable AudioDtsAnalyzeTable;
         private static AnalyzeTable AudioDDLosslessAnalyzeTable;
         private static AnalyzeTable AudioSubMLPFilePathAnalyzeTable;
-        private static AnalyzeTable AudioRalmedexHDAnalyzeTable;
+        private static AnalyzeTable AudioDtsHDAnalyzeTable;
         private static AnalyzeTable VideoAnalyzeTable;
         private static AnalyzeTable ClosedCaptionAnalyzeTable;
         private static AnalyzeTable Mpeg2AnalyzeTable;

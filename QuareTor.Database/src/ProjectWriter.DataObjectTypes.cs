@@ -85,7 +85,7 @@ namespace QuareTor.Database
 		Video_VC1,
 		Audio_Wave,
 		Audio_AC3,
-		Audio_RALMEDEX,
+		Audio_DTS,
 		Audio_DTSHD,
 		PresentionGraphics,
 		InteractiveGraphics,

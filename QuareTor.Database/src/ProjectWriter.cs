@@ -356,9 +356,9 @@ namespace QuareTor.Database
                 case DbEncodeType.Audio_AC3:
                     WriteAC3Info(writer, (DbAudioAc3)audio);
                     break;
-                // RALMEDEX
-                case DbEncodeType.Audio_RALMEDEX:
-                    WriteRALMEDEXInfo(writer, (DbAudioRalmedex)audio);
+                // DTS
+                case DbEncodeType.Audio_DTS:
+                    WriteDTSInfo(writer, (DbAudioDts)audio);
                     break;
                 // Dolby Lossless
                 case DbEncodeType.Audio_DolbyLossless:
@@ -371,11 +371,11 @@ namespace QuareTor.Database
                 case DbEncodeType.Audio_DolbyDigitalPlus_Secondary:
                     WriteAC3Info(writer, (DbAudioDDPlus)audio);
                     break;
-                // RALMEDEX-HD
+                // DTS-HD
                 case DbEncodeType.Audio_DTSHD:
-                // Both RALMEDEX-HD encode types share the RALMEDEX block, which appends DTSHDInfo for them.
+                // Both DTS-HD encode types share the DTS block, which appends DTSHDInfo for them.
                 case DbEncodeType.Audio_DTSHDLBR_Secondary:
-                    WriteRALMEDEXInfo(writer, (DbAudioRalmedexHD)audio);
+                    WriteDTSInfo(writer, (DbAudioDtsHD)audio);
                     break;
             }
             writer.WriteEndElement();
@@ -441,9 +441,9 @@ namespace QuareTor.Database
             writer.WriteEndElement();
         }
 
-        protected void WriteRALMEDEXInfo(XmlWriter writer, DbAudioRalmedex audio)
+        protected void WriteDTSInfo(XmlWriter writer, DbAudioDts audio)
         {
-            writer.WriteStartElement("RALMEDEXInfo");
+            writer.WriteStartElement("DTSInfo");
             InternalWriteElementString(writer, audio.IsNumberOfPCMSampleBlocksFlg(), "NumberOfPCMSampleBlocks", XmlConvert.ToString(audio.GetNumberOfPCMSampleBlocks()));
             InternalWriteElementString(writer, audio.IsChannelArrangementFlg(), "ChannelArrangement", XmlConvert.ToString(audio.GetChannelArrangement()));
             InternalWriteElementString(writer, audio.IsLowFrequencyEffectsFlagFlg(), "LowFrequencyEffectsFlag", XmlConvert.ToString(audio.GetLowFrequencyEffectsFlag()));
@@ -454,7 +454,7 @@ namespace QuareTor.Database
             if (audio.GetDbEncodeType() == DbEncodeType.Audio_DTSHD
                 || audio.GetDbEncodeType() == DbEncodeType.Audio_DTSHDLBR_Secondary)
             {
-                WriteDTSHDInfo(writer, (DbAudioRalmedexHD)audio);
+                WriteDTSHDInfo(writer, (DbAudioDtsHD)audio);
             }
             writer.WriteEndElement();
         }
@@ -491,7 +491,7 @@ namespace QuareTor.Database
             writer.WriteEndElement();
         }
 
-        protected void WriteDTSHDInfo(XmlWriter writer, DbAudioRalmedexHD audio)
+        protected void WriteDTSHDInfo(XmlWriter writer, DbAudioDtsHD audio)
         {
             writer.WriteStartElement("DTSHDInfo");
             InternalWriteElementString(writer, audio.IsExSamplingFrequencyFlg(), "ExSamplingFrequency", XmlConvert.ToString(audio.GetExSamplingFrequency()));

@@ -132,16 +132,16 @@ namespace QuareTor.Engine.Data
 			return b_ret;
 		}
 		/// <summary>
-		/// Check functions for replaced Ralmedex asset
+		/// Check functions for replaced Dts asset
 		/// </summary>
-		private bool IsRalmedexAssetUpdate(object oldObj, object newObj)
+		private bool IsDtsAssetUpdate(object oldObj, object newObj)
 		{
-			if (!(oldObj is AudioRalmedex))
+			if (!(oldObj is AudioDts))
 				return false;
-			if (!(newObj is AudioRalmedex))
+			if (!(newObj is AudioDts))
 				return false;
-			AudioRalmedex c_oldAsset = (AudioRalmedex)oldObj;
-			AudioRalmedex c_newAsset = (AudioRalmedex)newObj;
+			AudioDts c_oldAsset = (AudioDts)oldObj;
+			AudioDts c_newAsset = (AudioDts)newObj;
 			bool b_ret = true;
 			if (c_oldAsset.NumberOfPCMSampleBlocks != c_newAsset.NumberOfPCMSampleBlocks)
 			{
@@ -340,14 +340,14 @@ namespace QuareTor.Engine.Data
 		/// <summary>
 		/// Check functions for replaced DTSHDPrimary asset
 		/// </summary>
-		private bool IsRalmedexHDPrimaryUpdate(object oldObj, object newObj)
+		private bool IsDtsHDPrimaryUpdate(object oldObj, object newObj)
 		{
-			if (!(oldObj is AudioRalmedexHD))
+			if (!(oldObj is AudioDtsHD))
 				return false;
-			if (!(newObj is AudioRalmedexHD))
+			if (!(newObj is AudioDtsHD))
 				return false;
-			AudioRalmedexHD c_oldAsset = (AudioRalmedexHD)oldObj;
-			AudioRalmedexHD c_newAsset = (AudioRalmedexHD)newObj;
+			AudioDtsHD c_oldAsset = (AudioDtsHD)oldObj;
+			AudioDtsHD c_newAsset = (AudioDtsHD)newObj;
 			bool b_ret = true;
 			if (c_oldAsset.NumberOfPCMSampleBlocks != c_newAsset.NumberOfPCMSampleBlocks)
 			{
@@ -404,14 +404,14 @@ namespace QuareTor.Engine.Data
 		/// <summary>
 		/// Check functions for replaced DTSHDSecondary asset
 		/// </summary>
-		private bool IsRalmedexHDSecondaryUpdate(object oldObj, object newObj)
+		private bool IsDtsHDSecondaryUpdate(object oldObj, object newObj)
 		{
-			if (!(oldObj is AudioRalmedexHD))
+			if (!(oldObj is AudioDtsHD))
 				return false;
-			if (!(newObj is AudioRalmedexHD))
+			if (!(newObj is AudioDtsHD))
 				return false;
-			AudioRalmedexHD c_oldAsset = (AudioRalmedexHD)oldObj;
-			AudioRalmedexHD c_newAsset = (AudioRalmedexHD)newObj;
+			AudioDtsHD c_oldAsset = (AudioDtsHD)oldObj;
+			AudioDtsHD c_newAsset = (AudioDtsHD)newObj;
 			bool b_ret = true;
 			if (c_oldAsset.NumberOfPCMSampleBlocks != c_newAsset.NumberOfPCMSampleBlocks)
 			{

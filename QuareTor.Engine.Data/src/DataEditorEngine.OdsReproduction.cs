@@ -65,15 +65,15 @@ namespace QuareTor.Engine.Data
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_AC3;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX:
+					case Library.Mui.MuiXuiVesInfo.EsType.DTS:
 						objectType = ObjectType.Audio;
-						codingType = CodingType.Audio_RALMEDEX;
+						codingType = CodingType.Audio_DTS;
 						break;
 					case Library.Mui.MuiXuiVesInfo.EsType.DLL:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DolbyLossless;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_HD:
+					case Library.Mui.MuiXuiVesInfo.EsType.DTS_HD:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHD;
 						break;
@@ -85,7 +85,7 @@ namespace QuareTor.Engine.Data
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHD;
 						break;
-					case Library.Mui.MuiXuiVesInfo.EsType.RALMEDEX_2Nd:
+					case Library.Mui.MuiXuiVesInfo.EsType.DTS_2Nd:
 						objectType = ObjectType.Audio;
 						codingType = CodingType.Audio_DTSHDLBR_Secondary;
 						break;

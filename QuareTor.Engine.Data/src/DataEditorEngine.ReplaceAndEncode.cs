@@ -710,12 +710,12 @@ namespace QuareTor.Engine.Data
 		/// </summary>
 		/// <param name="strPath">判定するファイルパス</param>
 		/// <returns>判定の結果</returns>
-		private bool IsRALMEDEX(string strPath)
+		private bool IsDTS(string strPath)
 		{
 			string strExt = Path.GetExtension(strPath);
-			// These extension forms count as RALMEDEX: Extension.RALMEDEX_EX, Extension.DTSHD_EX (both
-			// ".ralmedex") and ".opt".
-			if (Extension.RALMEDEX_EX == strExt ||
+			// These extension forms count as DTS: Extension.DTS_EX, Extension.DTSHD_EX (both
+			// ".dts") and ".opt".
+			if (Extension.DTS_EX == strExt ||
 				Extension.DTSHD_EX == strExt ||
 				".opt" == strExt)
 				return true;
@@ -957,8 +957,8 @@ namespace QuareTor.Engine.Data
 					bdAnalizeClass = new BdAc3Analyze();
 					break;
 
-				case oAsset.CodingType.Audio_RALMEDEX:
-					bdAnalizeClass = new BdRalmedexAnalyze();
+				case oAsset.CodingType.Audio_DTS:
+					bdAnalizeClass = new BdDtsAnalyze();
 					break;
 
 				case oAsset.CodingType.Still_PNG:

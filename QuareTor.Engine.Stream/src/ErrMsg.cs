@@ -390,11 +390,11 @@ namespace QuareTor.Engine.Stream
         public static readonly string ErrStr_CannotChangeAudioBitRate = MessageResourceAccessor.GetMessage("CannotChangeAudioBitRate");
         public static readonly string ErrStr_CannotChangeLpcmBitsPerSample = MessageResourceAccessor.GetMessage("CannotChangeLpcmBitsPerSample");
         public static readonly string ErrStr_CannotChangeLpcmChannelAssignment = MessageResourceAccessor.GetMessage("CannotChangeLpcmChannelAssignment");
-        public static readonly string ErrStr_CannotChangeRalmedexAudoFrameLength = MessageResourceAccessor.GetMessage("CannotChangeRalmedexAudoFrameLength");
-        public static readonly string ErrStr_CannotChangeRalmedexChannelArrangement = MessageResourceAccessor.GetMessage("CannotChangeRalmedexChannelArrangement");
-        public static readonly string ErrStr_CannotChangeRalmedexLowFrequencyEffectsFlag = MessageResourceAccessor.GetMessage("CannotChangeRalmedexLowFrequencyEffectsFlag");
-        public static readonly string ErrStr_CannotChangeRalmedexCoreEXTAudioType = MessageResourceAccessor.GetMessage("CannotChangeRalmedexCoreEXTAudioType");
-        public static readonly string ErrStr_CannotChangeRalmedexExtensionAssignment = MessageResourceAccessor.GetMessage("CannotChangeRalmedexExtensionAssignment");
+        public static readonly string ErrStr_CannotChangeDtsAudoFrameLength = MessageResourceAccessor.GetMessage("CannotChangeDtsAudoFrameLength");
+        public static readonly string ErrStr_CannotChangeDtsChannelArrangement = MessageResourceAccessor.GetMessage("CannotChangeDtsChannelArrangement");
+        public static readonly string ErrStr_CannotChangeDtsLowFrequencyEffectsFlag = MessageResourceAccessor.GetMessage("CannotChangeDtsLowFrequencyEffectsFlag");
+        public static readonly string ErrStr_CannotChangeDtsCoreEXTAudioType = MessageResourceAccessor.GetMessage("CannotChangeDtsCoreEXTAudioType");
+        public static readonly string ErrStr_CannotChangeDtsExtensionAssignment = MessageResourceAccessor.GetMessage("CannotChangeDtsExtensionAssignment");
 
         public static readonly string ErrStr_CannotChangeIgPts = MessageResourceAccessor.GetMessage("CannotChangeIgPts");
         public static readonly string ErrStr_CannotChangeIgCompositionTimeoutPts = MessageResourceAccessor.GetMessage("CannotChangeIgCompositionTimeoutPts");
@@ -456,13 +456,13 @@ namespace QuareTor.Engine.Stream
         public static readonly string ErrStr_LpcmChannelAssignmentMismatch = MessageResourceAccessor.GetMessage("LpcmChannelAssignmentMismatch");
         public static readonly string ErrStr_Ac3FrmsizecodMismatch = MessageResourceAccessor.GetMessage("Ac3FrmsizecodMismatch");
         public static readonly string ErrStr_Ac3AcmodMismatch = MessageResourceAccessor.GetMessage("Ac3AcmodMismatch");
-        public static readonly string ErrStr_RalmedexAudioFrameLengthMismatch = MessageResourceAccessor.GetMessage("RalmedexAudioFrameLengthMismatch");
-        public static readonly string ErrStr_RalmedexAudioBitRateMismatch = MessageResourceAccessor.GetMessage("RalmedexAudioBitRateMismatch");
-        public static readonly string ErrStr_RalmedexSamplingFrequencyMismatch = MessageResourceAccessor.GetMessage("RalmedexSamplingFrequencyMismatch");
-        public static readonly string ErrStr_RalmedexAudioChannelArrangementMismatch = MessageResourceAccessor.GetMessage("RalmedexAudioChannelArrangementMismatch");
-        public static readonly string ErrStr_RalmedexLowFrequencyEffectsFlagMismatch = MessageResourceAccessor.GetMessage("RalmedexLowFrequencyEffectsFlagMismatch");
-        public static readonly string ErrStr_RalmedexCoreEXTAudioTypeMismatch = MessageResourceAccessor.GetMessage("RalmedexCoreEXTAudioTypeMismatch");
-        public static readonly string ErrStr_RalmedexExtentionAssignmentMismatch = MessageResourceAccessor.GetMessage("RalmedexExtentionAssignmentMismatch");
+        public static readonly string ErrStr_DtsAudioFrameLengthMismatch = MessageResourceAccessor.GetMessage("DtsAudioFrameLengthMismatch");
+        public static readonly string ErrStr_DtsAudioBitRateMismatch = MessageResourceAccessor.GetMessage("DtsAudioBitRateMismatch");
+        public static readonly string ErrStr_DtsSamplingFrequencyMismatch = MessageResourceAccessor.GetMessage("DtsSamplingFrequencyMismatch");
+        public static readonly string ErrStr_DtsAudioChannelArrangementMismatch = MessageResourceAccessor.GetMessage("DtsAudioChannelArrangementMismatch");
+        public static readonly string ErrStr_DtsLowFrequencyEffectsFlagMismatch = MessageResourceAccessor.GetMessage("DtsLowFrequencyEffectsFlagMismatch");
+        public static readonly string ErrStr_DtsCoreEXTAudioTypeMismatch = MessageResourceAccessor.GetMessage("DtsCoreEXTAudioTypeMismatch");
+        public static readonly string ErrStr_DtsExtentionAssignmentMismatch = MessageResourceAccessor.GetMessage("DtsExtentionAssignmentMismatch");
         public static readonly string ErrStr_DdpFrmSizecodMismatch = MessageResourceAccessor.GetMessage("DdpFrmSizecodMismatch");
         public static readonly string ErrStr_DdpFrmSizeMismatch = MessageResourceAccessor.GetMessage("DdpFrmSizeMismatch");
         public static readonly string ErrStr_DdpAcmodMismatch = MessageResourceAccessor.GetMessage("DdpAcmodMismatch");

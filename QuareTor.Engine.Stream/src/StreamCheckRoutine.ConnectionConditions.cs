@@ -656,7 +656,7 @@ namespace QuareTor.Engine.Stream
                         ret.Code = AuthAppResultCode.Error;
                         return ret;
                     }
-                    // Each coding type has its own attribute check. Eac3Secondary and RalmedexExpress
+                    // Each coding type has its own attribute check. Eac3Secondary and DtsExpress
                     // use the secondary audio variants.
                     switch (curAsset.CodingType)
                     {
@@ -680,16 +680,16 @@ namespace QuareTor.Engine.Stream
                             ret = IsSameAudioStreamOfDdl(curAsset, preAsset);
                             break;
 
-                        case CodingType.Audio_RALMEDEX:
-                            ret = IsSameAudioStreamOfRalmedex(curAsset, preAsset);
+                        case CodingType.Audio_DTS:
+                            ret = IsSameAudioStreamOfDts(curAsset, preAsset);
                             break;
 
                         case CodingType.Audio_DTSHD:
-                            ret = IsSameAudioStreamOfRalmedexHd(curAsset, preAsset);
+                            ret = IsSameAudioStreamOfDtsHd(curAsset, preAsset);
                             break;
 
                         case CodingType.Audio_DTSHDLBR_Secondary:
-                            ret = IsSameAudioStreamOfRalmedexHdLbrForSecondary(curAsset, preAsset);
+                            ret = IsSameAudioStreamOfDtsHdLbrForSecondary(curAsset, preAsset);
                             break;
                     }
                     if (ret.IsResultSuccess == false)

@@ -19,12 +19,12 @@ namespace QuareTor.Engine.Stream
     public partial class StreamCheckRoutine
     {
         /// <summary>
-        /// Validates whether an audio stream has the same stream parameters of RALMEDEX-CORE/ExtentionSubStream from previous audio stream.
+        /// Validates whether an audio stream has the same stream parameters of DTS-CORE/ExtentionSubStream from previous audio stream.
         /// </summary>
         /// <param name="current">Audio stream</param>
         /// <param name="previous">Audio stream</param>
         /// <returns></returns>
-        private static AuthAppResult IsSameAudioStreamOfRalmedex(AudioAsset current, AudioAsset previous)
+        private static AuthAppResult IsSameAudioStreamOfDts(AudioAsset current, AudioAsset previous)
         {
             // Stays UNKNOWN on every early return, so callers must test for OK rather than for a
             // failure code. Each check below logs exactly one error and stops, so only the first
@@ -32,63 +32,63 @@ namespace QuareTor.Engine.Stream
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Number of PCM Sample Blocks
-            if (((AudioRalmedex)current).NumberOfPCMSampleBlocks != ((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
+            if (((AudioDts)current).NumberOfPCMSampleBlocks != ((AudioDts)previous).NumberOfPCMSampleBlocks)
             {
                 // The mismatch in the number of PCM sample blocks is reported as a frame length
                 // mismatch.
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioFrameLengthMismatch);
                 return result;
             }
 
             // Stream Type - following video, same codec is checked at once, so it can be ignored
 
             // Bit Rate
-            if (((AudioAsset)(AudioRalmedex)current).BitRate != ((AudioAsset)(AudioRalmedex)previous).BitRate)
+            if (((AudioAsset)(AudioDts)current).BitRate != ((AudioAsset)(AudioDts)previous).BitRate)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioBitRateMismatch);
                 return result;
             }
 
             // Sampling Frequency
-            if (((AudioAsset)(AudioRalmedex)current).SamplingFrequency != ((AudioAsset)(AudioRalmedex)previous).SamplingFrequency)
+            if (((AudioAsset)(AudioDts)current).SamplingFrequency != ((AudioAsset)(AudioDts)previous).SamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsSamplingFrequencyMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type
-            if (((AudioRalmedex)current).ChannelArrangement != ((AudioRalmedex)previous).ChannelArrangement)
+            if (((AudioDts)current).ChannelArrangement != ((AudioDts)previous).ChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type of CoreEXTAudio
-            if (((AudioRalmedex)current).IsUsedCoreEXTAudio && ((AudioRalmedex)current).CoreEXTAudioType == 6)
+            if (((AudioDts)current).IsUsedCoreEXTAudio && ((AudioDts)current).CoreEXTAudioType == 6)
             {
-                if (((AudioRalmedex)previous).IsUsedCoreEXTAudio && ((AudioRalmedex)previous).CoreEXTAudioType == 6)
+                if (((AudioDts)previous).IsUsedCoreEXTAudio && ((AudioDts)previous).CoreEXTAudioType == 6)
                 {
-                    if (((AudioRalmedex)current).CoreEXTChannelArrangement != ((AudioRalmedex)previous).CoreEXTChannelArrangement)
+                    if (((AudioDts)current).CoreEXTChannelArrangement != ((AudioDts)previous).CoreEXTChannelArrangement)
                     {
-                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                         return result;
                     }
                 }
             }
 
             // LFE(Low Frequency Effects) Flag
-            if (((AudioRalmedex)current).LowFrequencyEffectsFlag != ((AudioRalmedex)previous).LowFrequencyEffectsFlag)
+            if (((AudioDts)current).LowFrequencyEffectsFlag != ((AudioDts)previous).LowFrequencyEffectsFlag)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsLowFrequencyEffectsFlagMismatch);
                 return result;
             }
 
             // Exist Sub Stream Type
-            if (((AudioRalmedex)current).IsUsedCoreEXTAudio && ((AudioRalmedex)previous).IsUsedCoreEXTAudio)
+            if (((AudioDts)current).IsUsedCoreEXTAudio && ((AudioDts)previous).IsUsedCoreEXTAudio)
             {
-                if (((AudioRalmedex)current).CoreEXTAudioType != ((AudioRalmedex)previous).CoreEXTAudioType)
+                if (((AudioDts)current).CoreEXTAudioType != ((AudioDts)previous).CoreEXTAudioType)
                 {
-                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsCoreEXTAudioTypeMismatch);
                     return result;
                 }
             }
@@ -99,94 +99,94 @@ namespace QuareTor.Engine.Stream
         }
 
         /// <summary>
-        /// Validates whether an audio stream has the same stream parameters of RALMEDEX-HD from previous audio stream.
+        /// Validates whether an audio stream has the same stream parameters of DTS-HD from previous audio stream.
         /// </summary>
         /// <param name="current">Audio stream</param>
         /// <param name="previous">Audio stream</param>
         /// <returns></returns>
-        private static AuthAppResult IsSameAudioStreamOfRalmedexHd(AudioAsset current, AudioAsset previous)
+        private static AuthAppResult IsSameAudioStreamOfDtsHd(AudioAsset current, AudioAsset previous)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
             // Number of PCM Sample Blocks
-            if (((AudioRalmedex)(AudioRalmedexHD)current).NumberOfPCMSampleBlocks != ((AudioRalmedex)(AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
+            if (((AudioDts)(AudioDtsHD)current).NumberOfPCMSampleBlocks != ((AudioDts)(AudioDtsHD)previous).NumberOfPCMSampleBlocks)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioFrameLengthMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioFrameLengthMismatch);
                 return result;
             }
 
             // Stream Type - following video, same codec is checked at once, so it can be ignored
 
             // Bit Rate
-            if (((AudioAsset)(AudioRalmedexHD)current).BitRate != ((AudioAsset)(AudioRalmedexHD)previous).BitRate)
+            if (((AudioAsset)(AudioDtsHD)current).BitRate != ((AudioAsset)(AudioDtsHD)previous).BitRate)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioBitRateMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioBitRateMismatch);
                 return result;
             }
 
             // Sampling Frequency
-            if (((AudioAsset)(AudioRalmedexHD)current).SamplingFrequency != ((AudioAsset)(AudioRalmedexHD)previous).SamplingFrequency)
+            if (((AudioAsset)(AudioDtsHD)current).SamplingFrequency != ((AudioAsset)(AudioDtsHD)previous).SamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsSamplingFrequencyMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type
-            if (((AudioRalmedex)(AudioRalmedexHD)current).ChannelArrangement != ((AudioRalmedex)(AudioRalmedexHD)previous).ChannelArrangement)
+            if (((AudioDts)(AudioDtsHD)current).ChannelArrangement != ((AudioDts)(AudioDtsHD)previous).ChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                 return result;
             }
 
             // Audio Presentation (Channel) Type of CoreEXTAudio
-            if (((AudioRalmedex)(AudioRalmedexHD)current).IsUsedCoreEXTAudio && ((AudioRalmedex)(AudioRalmedexHD)current).CoreEXTAudioType == 6)
+            if (((AudioDts)(AudioDtsHD)current).IsUsedCoreEXTAudio && ((AudioDts)(AudioDtsHD)current).CoreEXTAudioType == 6)
             {
-                if (((AudioRalmedex)(AudioRalmedexHD)previous).IsUsedCoreEXTAudio && ((AudioRalmedex)(AudioRalmedexHD)previous).CoreEXTAudioType == 6)
+                if (((AudioDts)(AudioDtsHD)previous).IsUsedCoreEXTAudio && ((AudioDts)(AudioDtsHD)previous).CoreEXTAudioType == 6)
                 {
-                    if (((AudioRalmedex)(AudioRalmedexHD)current).CoreEXTChannelArrangement != ((AudioRalmedex)(AudioRalmedexHD)previous).CoreEXTChannelArrangement)
+                    if (((AudioDts)(AudioDtsHD)current).CoreEXTChannelArrangement != ((AudioDts)(AudioDtsHD)previous).CoreEXTChannelArrangement)
                     {
-                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                        LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                         return result;
                     }
                 }
             }
 
             // LFE(Low Frequency Effects) Flag
-            if (((AudioRalmedex)(AudioRalmedexHD)current).LowFrequencyEffectsFlag != ((AudioRalmedex)(AudioRalmedexHD)previous).LowFrequencyEffectsFlag)
+            if (((AudioDts)(AudioDtsHD)current).LowFrequencyEffectsFlag != ((AudioDts)(AudioDtsHD)previous).LowFrequencyEffectsFlag)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexLowFrequencyEffectsFlagMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsLowFrequencyEffectsFlagMismatch);
                 return result;
             }
 
             // Exist Sub Stream Type
-            if (((AudioRalmedex)(AudioRalmedexHD)current).IsUsedCoreEXTAudio && ((AudioRalmedex)(AudioRalmedexHD)previous).IsUsedCoreEXTAudio)
+            if (((AudioDts)(AudioDtsHD)current).IsUsedCoreEXTAudio && ((AudioDts)(AudioDtsHD)previous).IsUsedCoreEXTAudio)
             { 
-                if (((AudioRalmedex)(AudioRalmedexHD)current).CoreEXTAudioType != ((AudioRalmedex)(AudioRalmedexHD)previous).CoreEXTAudioType)
+                if (((AudioDts)(AudioDtsHD)current).CoreEXTAudioType != ((AudioDts)(AudioDtsHD)previous).CoreEXTAudioType)
                 {
-                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexCoreEXTAudioTypeMismatch);
+                    LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsCoreEXTAudioTypeMismatch);
                     return result;
                 }
             }
 
             // Ex Sampling Frequency
-            if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
+            if (((AudioDtsHD)current).ExSamplingFrequency != ((AudioDtsHD)previous).ExSamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsSamplingFrequencyMismatch);
                 return result;
             }
 
             // Ex Audio Presentation (Channel) Type
-            if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
+            if (((AudioDtsHD)current).ExChannelArrangement != ((AudioDtsHD)previous).ExChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                 return result;
             }
 
             // Extension Assignment
-            if (((AudioRalmedexHD)current).ExtensionAssignment[0] != ((AudioRalmedexHD)previous).ExtensionAssignment[0]
-                || ((AudioRalmedexHD)current).ExtensionAssignment[1] != ((AudioRalmedexHD)previous).ExtensionAssignment[1])
+            if (((AudioDtsHD)current).ExtensionAssignment[0] != ((AudioDtsHD)previous).ExtensionAssignment[0]
+                || ((AudioDtsHD)current).ExtensionAssignment[1] != ((AudioDtsHD)previous).ExtensionAssignment[1])
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexExtentionAssignmentMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsExtentionAssignmentMismatch);
                 return result;
             }
 
@@ -195,29 +195,29 @@ namespace QuareTor.Engine.Stream
         }
 
         /// <summary>
-        /// Validates whether an audio stream has the same stream parameters of RALMEDEX-HD-LBR(Secondary) from previous audio stream.
+        /// Validates whether an audio stream has the same stream parameters of DTS-HD-LBR(Secondary) from previous audio stream.
         /// </summary>
         /// <param name="current">Audio stream</param>
         /// <param name="previous">Audio stream</param>
         /// <returns></returns>
-        private static AuthAppResult IsSameAudioStreamOfRalmedexHdLbrForSecondary(AudioAsset current, AudioAsset previous)
+        private static AuthAppResult IsSameAudioStreamOfDtsHdLbrForSecondary(AudioAsset current, AudioAsset previous)
         {
             // Only the extended sampling frequency and the extended channel arrangement are
             // compared for the secondary low-bitrate stream. Core fields such as bit rate and LFE
             // are not checked here.
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
 
-            // [not defined in RALMEDEX-HD BD spec] : Ex Sampling Frequency
-            if (((AudioRalmedexHD)(AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)(AudioRalmedexHD)previous).ExSamplingFrequency)
+            // [not defined in DTS-HD BD spec] : Ex Sampling Frequency
+            if (((AudioDtsHD)(AudioDtsHD)current).ExSamplingFrequency != ((AudioDtsHD)(AudioDtsHD)previous).ExSamplingFrequency)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexSamplingFrequencyMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsSamplingFrequencyMismatch);
                 return result;
             }
 
             // Ex Audio Presentation (Channel) Type
-            if (((AudioRalmedexHD)(AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)(AudioRalmedexHD)previous).ExChannelArrangement)
+            if (((AudioDtsHD)(AudioDtsHD)current).ExChannelArrangement != ((AudioDtsHD)(AudioDtsHD)previous).ExChannelArrangement)
             {
-                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_RalmedexAudioChannelArrangementMismatch);
+                LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_DtsAudioChannelArrangementMismatch);
                 return result;
             }
 

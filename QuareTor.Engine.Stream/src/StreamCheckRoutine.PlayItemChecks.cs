@@ -394,12 +394,12 @@ namespace QuareTor.Engine.Stream
 			//---
 			StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
 
-			if( mainAudioStreamInfo.StreamAsset is AudioRalmedexHD )
+			if( mainAudioStreamInfo.StreamAsset is AudioDtsHD )
 			{
-				AudioRalmedexHD ralmedexHDAudioAsset = (AudioRalmedexHD)mainAudioStreamInfo.StreamAsset;
+				AudioDtsHD dtsHDAudioAsset = (AudioDtsHD)mainAudioStreamInfo.StreamAsset;
 				// Byte 0 of ExtensionAssignment equal to 0x05 marks the stream as Master Audio;
 				// any other value is taken as High Resolution.
-				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
+				if( dtsHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
 					mainStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
@@ -411,10 +411,10 @@ namespace QuareTor.Engine.Stream
 
 			StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
 
-			if( angleAudioStreamInfo.StreamAsset is AudioRalmedexHD )
+			if( angleAudioStreamInfo.StreamAsset is AudioDtsHD )
 			{
-				AudioRalmedexHD ralmedexHDAudioAsset = (AudioRalmedexHD)angleAudioStreamInfo.StreamAsset;
-				if( ralmedexHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
+				AudioDtsHD dtsHDAudioAsset = (AudioDtsHD)angleAudioStreamInfo.StreamAsset;
+				if( dtsHDAudioAsset.ExtensionAssignment[0] == 0x05 )	// check Extension_substream_existence
 				{
 					angleStreamCodingType = StreamCodingType.DTSHDAudioXLL;
 				}
@@ -434,7 +434,7 @@ namespace QuareTor.Engine.Stream
 				return true;
 			}
 
-			// Mismatching audio that is RALMEDEX-HD, RALMEDEX Master, or LPCM paired with a RALMEDEX-HD Master
+			// Mismatching audio that is DTS-HD, DTS Master, or LPCM paired with a DTS-HD Master
 			// stream only logs a warning and does not count as different; any other mismatch does.
 			if( IsTargetAudioStreamCodingTypeForIsDifferentAudios( mainAudioStreamAsset , mainStreamCodingType ) 
 				|| IsTargetAudioStreamCodingTypeForIsDifferentAudios( angleAudioStreamAsset , angleStreamCodingType ) )
@@ -459,7 +459,7 @@ namespace QuareTor.Engine.Stream
 				case CodingType.Audio_DTSHD :
 					return true;
 
-				// LPCM counts only when the other side's RALMEDEX-HD stream was classed as Master Audio
+				// LPCM counts only when the other side's DTS-HD stream was classed as Master Audio
 				// by the caller.
 				case CodingType.Audio_Wave :
 					if( streamCodingType == StreamCodingType.DTSHDAudioXLL )

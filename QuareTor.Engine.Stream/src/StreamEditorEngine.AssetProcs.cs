@@ -456,7 +456,7 @@ namespace QuareTor.Engine.Stream
                 return authResult;
             }
 
-            if((((AbstractAsset)asset).CodingType == CodingType.Audio_RALMEDEX) && (clipInfo.ExtensionData != null)){
+            if((((AbstractAsset)asset).CodingType == CodingType.Audio_DTS) && (clipInfo.ExtensionData != null)){
                 DownMixCoefficient dmCoeffT = (DownMixCoefficient)clipInfo.ExtensionData;
                 // The down-mix key is the video stream count plus the stream index, the same
                 // numbering used when adding.

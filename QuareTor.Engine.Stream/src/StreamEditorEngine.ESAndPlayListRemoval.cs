@@ -308,11 +308,11 @@ namespace QuareTor.Engine.Stream
 			AuthAppResult retc = new AuthAppResult(AuthAppResultCode.Error);
 
 			// audio_stream_idの取得
-			if(((AbstractAsset)clipStreamInfo.StreamAsset).CodingType == CodingType.Audio_RALMEDEX
+			if(((AbstractAsset)clipStreamInfo.StreamAsset).CodingType == CodingType.Audio_DTS
 			&& null != clipInfo.ExtensionData)
 			{
 				// DownMixing係数
-				DownMixCoefficient downMixCoef = (DownMixCoefficient)clipInfo.ExtensionData;	// （RALMEDEX-HDコーディングの時はExtensionDataに格納される）
+				DownMixCoefficient downMixCoef = (DownMixCoefficient)clipInfo.ExtensionData;	// （DTS-HDコーディングの時はExtensionDataに格納される）
 
 				// The down-mix entry key is the stream's position across the whole clip, with
 				// video streams counted first. For example, with 1 video stream and audio index 2,

@@ -585,7 +585,7 @@ namespace QuareTor.External.MuxControl
 			byte audioPresentationType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 			audioStream.SetAudioLanguageCode(languageCode);
 
-			if(StreamCodingType.RALMEDEXAudio != codingType)
+			if(StreamCodingType.DTSAudio != codingType)
 			{
 				audioStream.SetAudioPresentationType(audioPresentationType);
 				byte samplingFrequency = ESGroupInfo.ConvertSamplingFrequency(audioAsset);

@@ -215,7 +215,7 @@ namespace QuareTor.External.MuxControl
 							}
 							audioStream.SetAc3Audio(stream_AC3);
 							break;
-						case StreamCodingType.RALMEDEXAudio:
+						case StreamCodingType.DTSAudio:
 							// set audio_presentation_type
 							bytePreType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 							audioStream.SetAudioPresentationType(bytePreType);
@@ -224,16 +224,16 @@ namespace QuareTor.External.MuxControl
 							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
-							// set RALMEDEX audio data
-							RalmedexAudio stream_RALMEDEX = new RalmedexAudio();
-							RalmedexAudio.RalmedexStreamType ralmedexStreamType = GetRALMEDEXStreamType(audioAsset);
-							stream_RALMEDEX.SetRalmedexStreamType(ralmedexStreamType);
+							// set DTS audio data
+							DtsAudio stream_DTS = new DtsAudio();
+							DtsAudio.DtsStreamType dtsStreamType = GetDTSStreamType(audioAsset);
+							stream_DTS.SetDtsStreamType(dtsStreamType);
 							
-							audioStream.SetRalmedexAudio(stream_RALMEDEX);
+							audioStream.SetDtsAudio(stream_DTS);
 							break;
 						
-						// RALMEDEX-HD and RALMEDEX-HD Master share one path; the RALMEDEX stream type is chosen
-						// from the extension assignment in GetRALMEDEXStreamType.
+						// DTS-HD and DTS-HD Master share one path; the DTS stream type is chosen
+						// from the extension assignment in GetDTSStreamType.
 						case StreamCodingType.DTSHDAudioExceptXLL:
 						case StreamCodingType.DTSHDAudioXLL:
 							// set audio_presentation_type
@@ -244,12 +244,12 @@ namespace QuareTor.External.MuxControl
 							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
-							// set RALMEDEX audio data
-							RalmedexAudio streamRalmedexHD_Extension = new RalmedexAudio();
-							RalmedexAudio.RalmedexStreamType ralmedexExStreamType = GetRALMEDEXStreamType(audioAsset);
-							streamRalmedexHD_Extension.SetRalmedexStreamType(ralmedexExStreamType);
+							// set DTS audio data
+							DtsAudio streamDtsHD_Extension = new DtsAudio();
+							DtsAudio.DtsStreamType dtsExStreamType = GetDTSStreamType(audioAsset);
+							streamDtsHD_Extension.SetDtsStreamType(dtsExStreamType);
 							
-							audioStream.SetRalmedexAudio(streamRalmedexHD_Extension);
+							audioStream.SetDtsAudio(streamDtsHD_Extension);
 
 							break;
 					}
@@ -412,9 +412,9 @@ namespace QuareTor.External.MuxControl
 					ClipStreamInfo csiForSecondaryAudio = xClip.GetClipStreamInfo(ClipStreamType.SecondaryAudio, nSAudioCount);
 					ushort ushSecondaryAudioPID = xClip.GetStreamPID( ClipStreamType.SecondaryAudio, nSAudioCount );			
 						
-					// The RALMEDEX default is replaced by the conversion below; only AC3_SEC and
+					// The DTS default is replaced by the conversion below; only AC3_SEC and
 					// DTSHD_SEC get codec details in the switch.
-					StreamCodingType scSecondaryAudio = StreamCodingType.RALMEDEXAudio;	// default value
+					StreamCodingType scSecondaryAudio = StreamCodingType.DTSAudio;	// default value
 
 					AudioAsset audioAsset = csiForSecondaryAudio.StreamAsset as AudioAsset;
 					if (audioAsset == null)
@@ -483,12 +483,12 @@ namespace QuareTor.External.MuxControl
 							bytSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
 							audioStream.SetSamplingFrequency(bytSamplingFreq);
 
-							// set RALMEDEX audio data
-							RalmedexAudio stream_RALMEDEX = new RalmedexAudio();
-							RalmedexAudio.RalmedexStreamType ralmedexStreamType = GetRALMEDEXStreamType(audioAsset);
-							stream_RALMEDEX.SetRalmedexStreamType(ralmedexStreamType);
+							// set DTS audio data
+							DtsAudio stream_DTS = new DtsAudio();
+							DtsAudio.DtsStreamType dtsStreamType = GetDTSStreamType(audioAsset);
+							stream_DTS.SetDtsStreamType(dtsStreamType);
 							
-							audioStream.SetRalmedexAudio(stream_RALMEDEX);
+							audioStream.SetDtsAudio(stream_DTS);
 							break;
 					}
 					streamsInPs_SecondaryAudio.SetAudioStream(audioStream);	
@@ -595,51 +595,51 @@ namespace QuareTor.External.MuxControl
 		}
 
 		/// <summary>
-		/// Chooses the RALMEDEX stream type from the converted coding type; anything else keeps the
-		/// plain RALMEDEX stream type.
+		/// Chooses the DTS stream type from the converted coding type; anything else keeps the
+		/// plain DTS stream type.
 		/// </summary>
-		private RalmedexAudio.RalmedexStreamType GetRALMEDEXStreamType(AudioAsset audio)
+		private DtsAudio.DtsStreamType GetDTSStreamType(AudioAsset audio)
 		{
-			RalmedexAudio.RalmedexStreamType ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_PRI;
+			DtsAudio.DtsStreamType dtsType = DtsAudio.DtsStreamType.DTS_PRI;
 			StreamCodingType coding =  ConvertStreamCodingType(audio.CodingType, audio);
 			switch(coding)
 			{
-				case StreamCodingType.RALMEDEXAudio:
-					ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_PRI;
+				case StreamCodingType.DTSAudio:
+					dtsType = DtsAudio.DtsStreamType.DTS_PRI;
 					break;
 				case StreamCodingType.DTSHDAudioExceptXLL:
 				case StreamCodingType.DTSHDAudioXLL:
-					// The as-cast is used without a null check, so a RALMEDEX-HD coding type on an
-					// asset that is not AudioRalmedexHD throws here; the extension assignment array
+					// The as-cast is used without a null check, so a DTS-HD coding type on an
+					// asset that is not AudioDtsHD throws here; the extension assignment array
 					// must also hold at least one element.
-					AudioRalmedexHD headExAudio = audio as AudioRalmedexHD;
+					AudioDtsHD headExAudio = audio as AudioDtsHD;
 					// Only a first extension assignment of 5 selects the 5.1 variant; every other
-					// value selects the general RALMEDEX-HD type.
+					// value selects the general DTS-HD type.
 					if(headExAudio.ExtensionAssignment[0] == 5)
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_XLL_PRI;
+						dtsType = DtsAudio.DtsStreamType.DTS_HD_XLL_PRI;
 					}
 					else
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_LOSSY_PRI;
+						dtsType = DtsAudio.DtsStreamType.DTS_HD_LOSSY_PRI;
 					}
 					break;
 				case StreamCodingType.DTSHDAudioForSecondary:
-					AudioRalmedexHD subAudio = audio as AudioRalmedexHD;
-					// Secondary RALMEDEX-HD with more than two extension channels is treated as 5.1;
+					AudioDtsHD subAudio = audio as AudioDtsHD;
+					// Secondary DTS-HD with more than two extension channels is treated as 5.1;
 					// two or fewer selects the non-5.1 secondary type.
 					if(subAudio.ExNumberOfChannels > 2)
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_2ND_HI;
+						dtsType = DtsAudio.DtsStreamType.DTS_HD_2ND_HI;
 					}
 					else
 					{
-						ralmedexType = RalmedexAudio.RalmedexStreamType.RALMEDEX_HD_2ND_LO;
+						dtsType = DtsAudio.DtsStreamType.DTS_HD_2ND_LO;
 					}
 					break;
 			}
 
-			return ralmedexType;
+			return dtsType;
 		}
 
 		/// <summary>

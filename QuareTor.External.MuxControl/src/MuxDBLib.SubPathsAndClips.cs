@@ -167,8 +167,8 @@ namespace QuareTor.External.MuxControl
 			byte bPresentationType = ESGroupInfo.GetAudioPresentationType(audioAsset);
 			objSecondaryAudioStream.SetAudioLanguageCode(strLang);
 			
-			// Both branches do the same work, so RALMEDEX and other codings are written identically.
-			if (codingType != StreamCodingType.RALMEDEXAudio)
+			// Both branches do the same work, so DTS and other codings are written identically.
+			if (codingType != StreamCodingType.DTSAudio)
 			{
 				objSecondaryAudioStream.SetAudioPresentationType(bPresentationType);
 				byte bSamplingFreq = ESGroupInfo.ConvertSamplingFrequency(audioAsset);
@@ -229,18 +229,18 @@ namespace QuareTor.External.MuxControl
 				case CodingType.Audio_DolbyLossless:
 					resultObj = StreamCodingType.DolbyLosslessAudio;
 					break;
-				case CodingType.Audio_RALMEDEX:
-					resultObj = StreamCodingType.RALMEDEXAudio;
+				case CodingType.Audio_DTS:
+					resultObj = StreamCodingType.DTSAudio;
 					break;
 				case CodingType.Audio_DTSHD:
-					AudioRalmedexHD ralmedexHd = (AudioRalmedexHD)asset;
-					// ExtensionAssignment[0] picks the RALMEDEX-HD variant: 0 maps to plain RALMEDEX, 5 to
-					// RalmedexHdMaster, any other value to RalmedexHd.
-					if (ralmedexHd.ExtensionAssignment[0] == 0)	//NormalRALMEDEX
+					AudioDtsHD dtsHd = (AudioDtsHD)asset;
+					// ExtensionAssignment[0] picks the DTS-HD variant: 0 maps to plain DTS, 5 to
+					// DtsHdMaster, any other value to DtsHd.
+					if (dtsHd.ExtensionAssignment[0] == 0)	//NormalDTS
 					{
-						resultObj =StreamCodingType.RALMEDEXAudio;
+						resultObj =StreamCodingType.DTSAudio;
 					}
-					else if (ralmedexHd.ExtensionAssignment[0] == 5)	// (0x0101)
+					else if (dtsHd.ExtensionAssignment[0] == 5)	// (0x0101)
 					{						
 						resultObj =StreamCodingType.DTSHDAudioXLL;
 					}

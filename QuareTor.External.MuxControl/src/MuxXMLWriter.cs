@@ -1878,7 +1878,7 @@ namespace QuareTor.External.MuxControl
 				case CodingType.Audio_DolbyDigitalPlus_Primary:
 					esType = MUI.MUIESType.DDP;  break;
 				case CodingType.Audio_DTSHD:
-					esType = MUI.MUIESType.RALMEDEX_HD;  break;
+					esType = MUI.MUIESType.DTS_HD;  break;
 				default:
 					throw new InvalidDataException(MessageResourceAccessor.GetMessage("InvalidESType"));
 			}

@@ -376,7 +376,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					// グループに追加
 					m_esGroup.AddEsGroupInfo( clipInfo.BDID, esGroupInfo );
 
-					// LPCM＋RALMEDEX DownMixingの係数を取得する
+					// LPCM＋DTS DownMixingの係数を取得する
 					if ( clipInfo.ExtensionData != null ) {
 						// Added only when the clip carries extension data.
 						m_esGroup.AddLPCMDownMixCoefficient( clipInfo );
@@ -647,27 +647,27 @@ namespace QuareTor.External.SimulatorDataEngine
 						break;
 					}
 
-					// RALMEDEX
-					case CodingType.Audio_RALMEDEX: {
+					// DTS
+					case CodingType.Audio_DTS: {
 
-						AudioRalmedex audioAssetRalmedex = (AudioRalmedex)asset;
+						AudioDts audioAssetDts = (AudioDts)asset;
 
-						CDTSCodingInfo ralmedex = new CDTSCodingInfo();
+						CDTSCodingInfo dts = new CDTSCodingInfo();
 
-						ralmedex.SetLocalHeader( 0 );
-						ralmedex.SetLanguageCode( GetLanguageCode( audioAssetRalmedex.Name, audioAssetRalmedex.LanguageCode ) );
-						ralmedex.SetPresentationType( GetAudioPresentationType( audioAssetRalmedex ) );
+						dts.SetLocalHeader( 0 );
+						dts.SetLanguageCode( GetLanguageCode( audioAssetDts.Name, audioAssetDts.LanguageCode ) );
+						dts.SetPresentationType( GetAudioPresentationType( audioAssetDts ) );
 
-						ralmedex.SetSamplingFrequency( ConvertSamplingFrequency( audioAssetRalmedex ) );
+						dts.SetSamplingFrequency( ConvertSamplingFrequency( audioAssetDts ) );
 
-						ralmedex.SetAmod( audioAssetRalmedex.ChannelArrangement );
+						dts.SetAmod( audioAssetDts.ChannelArrangement );
 						// Sfreq takes the raw sampling frequency in Hz, while SetSamplingFrequency
 						// takes the converted code.
-						ralmedex.SetSfreq( (int)audioAssetRalmedex.SamplingFrequency );
+						dts.SetSfreq( (int)audioAssetDts.SamplingFrequency );
 
-						ralmedex.SetFrameRate( (int)this.m_videoFrameRate );
+						dts.SetFrameRate( (int)this.m_videoFrameRate );
 
-						esInfo.SetEsCodingInfo( ralmedex );
+						esInfo.SetEsCodingInfo( dts );
 						break;
 					}
 
@@ -704,42 +704,42 @@ namespace QuareTor.External.SimulatorDataEngine
 						break;
 					}
 
-					// RALMEDEX-HD Audio
+					// DTS-HD Audio
 					case CodingType.Audio_DTSHD: {
 						ObjectType streamObjType = ObjectType.Unknown;
 
 						StreamCodingType eStreamCodingType = GetStreamCodingType( asset, ref streamObjType );
 
-						// A RALMEDEX-HD asset that is core-only is described to the monitor as plain
-						// RALMEDEX.
-						if ( eStreamCodingType == StreamCodingType.RALMEDEXAudio ) {
+						// A DTS-HD asset that is core-only is described to the monitor as plain
+						// DTS.
+						if ( eStreamCodingType == StreamCodingType.DTSAudio ) {
 
-							CDTSCodingInfo ralmedex = new CDTSCodingInfo();
+							CDTSCodingInfo dts = new CDTSCodingInfo();
 
-							ralmedex.SetLocalHeader( 0 );
-							ralmedex.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
-							ralmedex.SetPresentationType( GetAudioPresentationType( asset ) );
+							dts.SetLocalHeader( 0 );
+							dts.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
+							dts.SetPresentationType( GetAudioPresentationType( asset ) );
 
-							ralmedex.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
+							dts.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
 
-							ralmedex.SetAmod( ((AudioRalmedexHD)asset).ChannelArrangement );
-							ralmedex.SetSfreq( (int)asset.SamplingFrequency );
+							dts.SetAmod( ((AudioDtsHD)asset).ChannelArrangement );
+							dts.SetSfreq( (int)asset.SamplingFrequency );
 
-							ralmedex.SetFrameRate( (int)this.m_videoFrameRate );
+							dts.SetFrameRate( (int)this.m_videoFrameRate );
 
-							esInfo.SetEsCodingInfo( ralmedex );
+							esInfo.SetEsCodingInfo( dts );
 						}
 						else {
 
-							CDTSHDCodingInfo ralmedexHD = new CDTSHDCodingInfo( (int)eStreamCodingType );
-							ralmedexHD.SetLocalHeader( 0 );
-							ralmedexHD.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
-							ralmedexHD.SetPresentationType( GetAudioPresentationType( asset ) );
-							ralmedexHD.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
+							CDTSHDCodingInfo dtsHD = new CDTSHDCodingInfo( (int)eStreamCodingType );
+							dtsHD.SetLocalHeader( 0 );
+							dtsHD.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
+							dtsHD.SetPresentationType( GetAudioPresentationType( asset ) );
+							dtsHD.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
 
-							ralmedexHD.SetFrameRate( (int)this.m_videoFrameRate );
+							dtsHD.SetFrameRate( (int)this.m_videoFrameRate );
 
-							esInfo.SetEsCodingInfo( ralmedexHD );
+							esInfo.SetEsCodingInfo( dtsHD );
 						}
 
 						break;
@@ -1009,16 +1009,16 @@ namespace QuareTor.External.SimulatorDataEngine
 						break;
 					}
 					
-					// RALMEDEX-HD Extention Audio
+					// DTS-HD Extention Audio
 					case CodingType.Audio_DTSHDLBR_Secondary: {
 
-						CDTSHDCodingInfo ralmedexHD = new CDTSHDCodingInfo( (int)StreamCodingType.DTSHDAudioForSecondary );
-						ralmedexHD.SetLocalHeader( 0 );
-						ralmedexHD.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
-						ralmedexHD.SetPresentationType( GetAudioPresentationType( asset ) );
-						ralmedexHD.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
+						CDTSHDCodingInfo dtsHD = new CDTSHDCodingInfo( (int)StreamCodingType.DTSHDAudioForSecondary );
+						dtsHD.SetLocalHeader( 0 );
+						dtsHD.SetLanguageCode( GetLanguageCode( asset.Name, asset.LanguageCode ) );
+						dtsHD.SetPresentationType( GetAudioPresentationType( asset ) );
+						dtsHD.SetSamplingFrequency( ConvertSamplingFrequency( asset ) );
 
-						esInfo.SetEsCodingInfo( ralmedexHD );
+						esInfo.SetEsCodingInfo( dtsHD );
 
 						break;
 					}
@@ -1173,20 +1173,20 @@ namespace QuareTor.External.SimulatorDataEngine
 					streamCodingType = StreamCodingType.DolbyLosslessAudio;
 					objectType = ObjectType.Audio;
 					break;
-				case CodingType.Audio_RALMEDEX:
-					streamCodingType = StreamCodingType.RALMEDEXAudio;
+				case CodingType.Audio_DTS:
+					streamCodingType = StreamCodingType.DTSAudio;
 					objectType = ObjectType.Audio;
 					break;
 				case CodingType.Audio_DTSHD: {
-					AudioRalmedexHD ralmedexHD = ( (AudioRalmedexHD) asset );
-					// An ExtensionAssignment of 0 means the stream has only a RALMEDEX core. In that
+					AudioDtsHD dtsHD = ( (AudioDtsHD) asset );
+					// An ExtensionAssignment of 0 means the stream has only a DTS core. In that
 					// case objectType stays Unknown, unlike every other audio case.
 					// ExtensionAssignment must have at least one element.
-					if ( 0 == ralmedexHD.ExtensionAssignment[0] ) {
-						streamCodingType = StreamCodingType.RALMEDEXAudio;
+					if ( 0 == dtsHD.ExtensionAssignment[0] ) {
+						streamCodingType = StreamCodingType.DTSAudio;
 					}
 					else {
-						if ( 0x05 == ralmedexHD.ExtensionAssignment[0] ) {
+						if ( 0x05 == dtsHD.ExtensionAssignment[0] ) {
 							streamCodingType = StreamCodingType.DTSHDAudioXLL;
 						}
 						else {
@@ -1294,13 +1294,13 @@ namespace QuareTor.External.SimulatorDataEngine
 					break;
 				}
 
-				// RALMEDEX
+				// DTS
 				// ※上位機能モニタが確認している周波数エラーを回避する。
-				case CodingType.Audio_RALMEDEX:
+				case CodingType.Audio_DTS:
 				case CodingType.Audio_DTSHD: {
 					long prmSamplingFreq;
 					long ems_ext_sampling_frequency;
-					GetRALMEDEXSamplingFrequency( audioAsset, out prmSamplingFreq, out ems_ext_sampling_frequency );
+					GetDTSSamplingFrequency( audioAsset, out prmSamplingFreq, out ems_ext_sampling_frequency );
 
 					if( ( 48000 == prmSamplingFreq ) || ( 96000 == prmSamplingFreq ) ) {
 						if ( ems_ext_sampling_frequency == 192000 ) {
@@ -1334,10 +1334,10 @@ namespace QuareTor.External.SimulatorDataEngine
 					break;
 				}
 
-				// RALMEDEX-Hd拡張サブストリーム
+				// DTS-Hd拡張サブストリーム
 				case CodingType.Audio_DTSHDLBR_Secondary: {
-					AudioRalmedexHD secondaryDTSHDAsset = (AudioRalmedexHD)audioAsset;
-					// Secondary RALMEDEX-HD uses only the extension substream rate.
+					AudioDtsHD secondaryDTSHDAsset = (AudioDtsHD)audioAsset;
+					// Secondary DTS-HD uses only the extension substream rate.
 					if ( secondaryDTSHDAsset.ExSamplingFrequency == 192000 ) {
 						result = (byte)SamplingFrequencyCode.Freq_192kHz;
 					}
@@ -1361,21 +1361,21 @@ namespace QuareTor.External.SimulatorDataEngine
 		/// <param name="audioAsset">取得したい音声アセット。</param>
 		/// <param name="prmSamplingFreq">DTSの基本メインオーディオのサンプリング周波数。</param>
 		/// <param name="ems_ext_sampling_frequency">DTSの拡張サブストリームのサンプリング周波数。</param>
-		private static void GetRALMEDEXSamplingFrequency( AudioAsset audioAsset, out long prmSamplingFreq, out long ems_ext_sampling_frequency ) {
+		private static void GetDTSSamplingFrequency( AudioAsset audioAsset, out long prmSamplingFreq, out long ems_ext_sampling_frequency ) {
 
 			// The core rate defaults to 48 kHz. Only a core extension of type 2 raises it to 96
-			// kHz. Plain RALMEDEX never has an extension rate, so it stays 0.
+			// kHz. Plain DTS never has an extension rate, so it stays 0.
 			prmSamplingFreq = 48000;
 			ems_ext_sampling_frequency = 0;
 
-			// The cast requires every AUDIO_RALMEDEX_HD asset to be an AudioRalmedex as well. Otherwise it
+			// The cast requires every AUDIO_DTS_HD asset to be an AudioDts as well. Otherwise it
 			// throws InvalidCastException.
-			AudioRalmedex audioRalmedex = (AudioRalmedex)audioAsset;
-			if ( ( audioRalmedex.IsUsedCoreEXTAudio ) && ( 2 == audioRalmedex.CoreEXTAudioType ) ) {
+			AudioDts audioDts = (AudioDts)audioAsset;
+			if ( ( audioDts.IsUsedCoreEXTAudio ) && ( 2 == audioDts.CoreEXTAudioType ) ) {
 				prmSamplingFreq = 96000;
 			}
 			if( ( audioAsset.CodingType == CodingType.Audio_DTSHD ) ) {
-				ems_ext_sampling_frequency = (long)( (AudioRalmedexHD)audioAsset ).ExSamplingFrequency;
+				ems_ext_sampling_frequency = (long)( (AudioDtsHD)audioAsset ).ExSamplingFrequency;
 			}
 		}
 
@@ -1430,10 +1430,10 @@ namespace QuareTor.External.SimulatorDataEngine
 					//---------------------
 					//ＤＴＳ
 					//---------------------
-					case StreamCodingType.RALMEDEXAudio: {
-						if ( ( (AudioRalmedex)audioAsset ).NumberOfChannels == 1 ) {
+					case StreamCodingType.DTSAudio: {
+						if ( ( (AudioDts)audioAsset ).NumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
-						} else if ( ( ( ( (AudioRalmedex)audioAsset ).NumberOfChannels == 2 ) && ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 ) ) ) {
+						} else if ( ( ( ( (AudioDts)audioAsset ).NumberOfChannels == 2 ) && ( ( (AudioDts)audioAsset ).LowFrequencyEffectsFlag == 0 ) ) ) {
 							nPresentationType = (byte)AudioPresentationType.Stereo;
 						} else {
 							nPresentationType = (byte)AudioPresentationType.Multi;
@@ -1442,21 +1442,21 @@ namespace QuareTor.External.SimulatorDataEngine
 					}
 
 					//---------------------
-					//RALMEDEX-HD
+					//DTS-HD
 					//---------------------
 					case StreamCodingType.DTSHDAudioExceptXLL:
 					case StreamCodingType.DTSHDAudioXLL: {
-						AudioRalmedexHD audioAssetDTSHD = (AudioRalmedexHD)audioAsset;
+						AudioDtsHD audioAssetDTSHD = (AudioDtsHD)audioAsset;
 						if ( ( audioAssetDTSHD ).NumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
 						}
 						else if ( ( ( audioAssetDTSHD ).NumberOfChannels == 2 )
-							&& ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 )
+							&& ( ( (AudioDts)audioAsset ).LowFrequencyEffectsFlag == 0 )
 							&& ( audioAssetDTSHD.ExNumberOfChannels < 2 ) ) {
 							nPresentationType = (byte)AudioPresentationType.Stereo;
 						}
 						else if ( ( ( audioAssetDTSHD ).NumberOfChannels == 2 )
-							&& ( ( (AudioRalmedex)audioAsset ).LowFrequencyEffectsFlag == 0 )
+							&& ( ( (AudioDts)audioAsset ).LowFrequencyEffectsFlag == 0 )
 							&& ( audioAssetDTSHD.ExNumberOfChannels >= 2 ) ) {
 							nPresentationType = (byte)AudioPresentationType.StereoAndMulti;
 						}
@@ -1516,7 +1516,7 @@ namespace QuareTor.External.SimulatorDataEngine
 					//セカンダリDTS-HD
 					//---------------------
 					case StreamCodingType.DTSHDAudioForSecondary: {
-						AudioRalmedexHD audioAssetDTSHD = (AudioRalmedexHD)audioAsset;
+						AudioDtsHD audioAssetDTSHD = (AudioDtsHD)audioAsset;
 						if ( audioAssetDTSHD.ExNumberOfChannels == 1 ) {
 							nPresentationType = (byte)AudioPresentationType.Single;
 						} else if ( audioAssetDTSHD.ExNumberOfChannels == 2 ) {

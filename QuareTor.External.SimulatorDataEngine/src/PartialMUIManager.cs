@@ -774,7 +774,7 @@ namespace QuareTor.External.SimulatorDataEngine
 			else
 			{
 				MUIFrameType findType;
-				if (audioVes.Type == MUIESType.AC3 || audioVes.Type == MUIESType.DLL || audioVes.Type == MUIESType.RALMEDEX)
+				if (audioVes.Type == MUIESType.AC3 || audioVes.Type == MUIESType.DLL || audioVes.Type == MUIESType.DTS)
 				{
 					findType = 0;
 				}
@@ -1060,11 +1060,11 @@ namespace QuareTor.External.SimulatorDataEngine
 				case CodingType.Audio_AC3:
 					esType = MUIESType.AC3;
 					break;
-				case CodingType.Audio_RALMEDEX:
-					esType = MUIESType.RALMEDEX;
+				case CodingType.Audio_DTS:
+					esType = MUIESType.DTS;
 					break;
 				case CodingType.Audio_DTSHD:
-					esType = MUIESType.RALMEDEX_HD;
+					esType = MUIESType.DTS_HD;
 					break;
 				default:
 				throw new InvalidDataException("Invalid ES Type");

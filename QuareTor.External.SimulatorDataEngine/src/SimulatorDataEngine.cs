@@ -356,9 +356,9 @@ namespace QuareTor.External.SimulatorDataEngine
 
                             #endregion
                         }
-                        else if (mainAsset.CodingType == CodingType.Audio_Wave || mainAsset.CodingType == CodingType.Audio_DolbyLossless || mainAsset.CodingType == CodingType.Audio_RALMEDEX)
+                        else if (mainAsset.CodingType == CodingType.Audio_Wave || mainAsset.CodingType == CodingType.Audio_DolbyLossless || mainAsset.CodingType == CodingType.Audio_DTS)
                         {
-                            #region オフセット記録有無判定：オーディオストリーム(LPCM/MLP/RALMEDEX)
+                            #region オフセット記録有無判定：オーディオストリーム(LPCM/MLP/DTS)
 
                             // For audio, a nonzero offset or a duration shorter or longer than End
                             // minus Start means only part of the stream is used.
@@ -512,9 +512,9 @@ namespace QuareTor.External.SimulatorDataEngine
 
             string path = esInfo.GetEsFilePath();
             StreamCodingType codec = (StreamCodingType)esInfo.GetEsCodingInfo().GetStreamType();
-            // For LPCM, MLP and RALMEDEX, ".mui" is added after the full path, so "a.wav" becomes
+            // For LPCM, MLP and DTS, ".mui" is added after the full path, so "a.wav" becomes
             // "a.wav.mui".
-            if ((codec == StreamCodingType.DolbyLosslessAudio) || (codec == StreamCodingType.RALMEDEXAudio) || (codec == StreamCodingType.LPCMAudio))
+            if ((codec == StreamCodingType.DolbyLosslessAudio) || (codec == StreamCodingType.DTSAudio) || (codec == StreamCodingType.LPCMAudio))
             {
                 muiPath = path + ".mui";
             }

@@ -159,14 +159,14 @@ namespace QuareTor.Library.ASBD_API
 			{
 				type = MUIESType.DDP;
 			}
-			else if( string.Compare( ext , ".ralmedex" , true ) == 0 ||
+			else if( string.Compare( ext , ".dts" , true ) == 0 ||
 				string.Compare( ext , ".cpt" , true ) == 0 )
 			{
-				type = MUIESType.RALMEDEX;
+				type = MUIESType.DTS;
 			}
 			else if( string.Compare( ext , ".cptl" , true ) == 0 )
 			{
-				type = MUIESType.RALMEDEX_HD;
+				type = MUIESType.DTS_HD;
 			}
 			return type;
 		}

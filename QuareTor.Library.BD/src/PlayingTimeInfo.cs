@@ -79,9 +79,9 @@ namespace QuareTor.Library.BD
 				StreamCodingType.DolbyAC3Audio,
 				(ulong)0);
 
-			//RALMEDEX
+			//DTS
 			m_durationTable_streamCodingType.Add(
-				StreamCodingType.RALMEDEXAudio,
+				StreamCodingType.DTSAudio,
 				(ulong)0);
 
 			//Dolby Lossless
@@ -94,12 +94,12 @@ namespace QuareTor.Library.BD
 				StreamCodingType.DolbyDigitalPlusAudio,
 				(ulong)0);
 
-			//RALMEDEX-HD
+			//DTS-HD
 			m_durationTable_streamCodingType.Add(
 				StreamCodingType.DTSHDAudioExceptXLL,
 				(ulong)0);
 
-			//RALMEDEX-HD XLL
+			//DTS-HD XLL
 			m_durationTable_streamCodingType.Add(
 				StreamCodingType.DTSHDAudioXLL,
 				(ulong)0);
@@ -109,7 +109,7 @@ namespace QuareTor.Library.BD
 				StreamCodingType.DolbyDigitalPlusAudioForSecondary,
 				(ulong)0);
 
-			//RALMEDEX-HD (secondary)
+			//DTS-HD (secondary)
 			m_durationTable_streamCodingType.Add(
 				StreamCodingType.DTSHDAudioForSecondary,
 				(ulong)0);
@@ -253,9 +253,9 @@ namespace QuareTor.Library.BD
 				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyAC3Audio];
 				m_durationTable_codecType.Add(GetPlayingTime("AC-3", pts));
 
-				//RALMEDEX
-				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.RALMEDEXAudio];
-				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX", pts));
+				//DTS
+				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DTSAudio];
+				m_durationTable_codecType.Add(GetPlayingTime("DTS", pts));
 
 				//Dolby Lossless
 				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyLosslessAudio];
@@ -266,15 +266,15 @@ namespace QuareTor.Library.BD
 					(ulong)m_durationTable_streamCodingType[StreamCodingType.DolbyDigitalPlusAudioForSecondary];
 				m_durationTable_codecType.Add(GetPlayingTime("Dolby Digital Plus", pts));
 
-				//RALMEDEX-HD
+				//DTS-HD
 				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioExceptXLL] +
 					(ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioForSecondary];
 
-				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX-HD", pts));
+				m_durationTable_codecType.Add(GetPlayingTime("DTS-HD", pts));
 
-				//RALMEDEX-HD-XLL
+				//DTS-HD-XLL
 				pts = (ulong)m_durationTable_streamCodingType[StreamCodingType.DTSHDAudioXLL];
-				m_durationTable_codecType.Add(GetPlayingTime("RALMEDEX-HD XLL", pts));
+				m_durationTable_codecType.Add(GetPlayingTime("DTS-HD XLL", pts));
 			}
 
 			return m_durationTable_codecType;
@@ -484,24 +484,24 @@ namespace QuareTor.Library.BD
 
 					break;
 
-				case CodingType.Audio_RALMEDEX:
+				case CodingType.Audio_DTS:
 					converetd =
-						StreamCodingType.RALMEDEXAudio;
+						StreamCodingType.DTSAudio;
 
 					break;
 
 				case CodingType.Audio_DTSHD:
-					AudioRalmedexHD ralmedexHd =
-						(AudioRalmedexHD)asset;
+					AudioDtsHD dtsHd =
+						(AudioDtsHD)asset;
 
 					// Only the first extension assignment decides the bucket: 0 counts as plain
-					// RALMEDEX, 5 as RALMEDEX-HD XLL, and any other value as RALMEDEX-HD.
-					if (0 == ralmedexHd.ExtensionAssignment[0])
+					// DTS, 5 as DTS-HD XLL, and any other value as DTS-HD.
+					if (0 == dtsHd.ExtensionAssignment[0])
 					{
 						converetd =
-							StreamCodingType.RALMEDEXAudio;
+							StreamCodingType.DTSAudio;
 					}
-					else if (5 == ralmedexHd.ExtensionAssignment[0])
+					else if (5 == dtsHd.ExtensionAssignment[0])
 					{
 						converetd =
 							StreamCodingType.DTSHDAudioXLL;

@@ -125,63 +125,63 @@ namespace QuareTor.Library.BD
 		}
 
 		/// <summary>
-		/// Compares RALMEDEX stream settings between segments. Both assets must be AudioRalmedex. Every
+		/// Compares DTS stream settings between segments. Both assets must be AudioDts. Every
 		/// mismatch is reported, and the result itself is always OK.
 		/// </summary>
-		private AuthAppResult IsSameAudioStreamOfRalmedex(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		private AuthAppResult IsSameAudioStreamOfDts(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
 			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
-			if ((int)((AudioRalmedex)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedex)previous).NumberOfPCMSampleBlocks)
+			if ((int)((AudioDts)current).NumberOfPCMSampleBlocks != (int)((AudioDts)previous).NumberOfPCMSampleBlocks)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_NumberOfPCMSampleBlocks;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedex)current).BitRate != (int)((AudioRalmedex)previous).BitRate)
+			if ((int)((AudioDts)current).BitRate != (int)((AudioDts)previous).BitRate)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_BitRate;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_BitRate;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedex)current).SamplingFrequency != (int)((AudioRalmedex)previous).SamplingFrequency)
+			if ((int)((AudioDts)current).SamplingFrequency != (int)((AudioDts)previous).SamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_SamplingFrequency;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedex)current).ChannelArrangement != (int)((AudioRalmedex)previous).ChannelArrangement)
+			if ((int)((AudioDts)current).ChannelArrangement != (int)((AudioDts)previous).ChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
 			// The extension channel arrangement is compared only when both segments use an XXCH
 			// extension. Any other extension type, or a segment without one, skips this check.
-			if (((AudioRalmedex)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedex)current).CoreEXTAudioType == (ushort)AudioRalmedex.EnumEXTAudioType.EnumXXCH
-				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
-				&& ((AudioRalmedex)previous).CoreEXTAudioType == (ushort)AudioRalmedex.EnumEXTAudioType.EnumXXCH
+			if (((AudioDts)current).IsUsedCoreEXTAudio
+				&& ((AudioDts)current).CoreEXTAudioType == (ushort)AudioDts.EnumEXTAudioType.EnumXXCH
+				&& ((AudioDts)previous).IsUsedCoreEXTAudio
+				&& ((AudioDts)previous).CoreEXTAudioType == (ushort)AudioDts.EnumEXTAudioType.EnumXXCH
 
-				&& (int)((AudioRalmedex)current).CoreEXTChannelArrangement != (int)((AudioRalmedex)previous).CoreEXTChannelArrangement)
+				&& (int)((AudioDts)current).CoreEXTChannelArrangement != (int)((AudioDts)previous).CoreEXTChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedex)current).LowFrequencyEffectsFlag != (int)((AudioRalmedex)previous).LowFrequencyEffectsFlag)
+			if ((int)((AudioDts)current).LowFrequencyEffectsFlag != (int)((AudioDts)previous).LowFrequencyEffectsFlag)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_LowFrequencyEffectsFlag;
 				array_err.Add(err_code);
 			}
 
 			// This runs only when both segments use an extension. If just one of them does, no
 			// ExtSubType code is added here.
-			if (((AudioRalmedex)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedex)previous).IsUsedCoreEXTAudio
-				&& (int)((AudioRalmedex)current).CoreEXTAudioType != (int)((AudioRalmedex)previous).CoreEXTAudioType)
+			if (((AudioDts)current).IsUsedCoreEXTAudio
+				&& ((AudioDts)previous).IsUsedCoreEXTAudio
+				&& (int)((AudioDts)current).CoreEXTAudioType != (int)((AudioDts)previous).CoreEXTAudioType)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDts_PreDts_CoreEXTAudioType;
 				array_err.Add(err_code);
 			}
 
@@ -190,86 +190,86 @@ namespace QuareTor.Library.BD
 			return aRtn;
 		}
 		/// <summary>
-		/// Compares RALMEDEX-HD settings, including the extension sampling frequency, channel layout and
-		/// assignment. Both assets must be AudioRalmedexHD.
+		/// Compares DTS-HD settings, including the extension sampling frequency, channel layout and
+		/// assignment. Both assets must be AudioDtsHD.
 		/// </summary>
-		private AuthAppResult IsSameAudioStreamOfRalmedexHd(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		private AuthAppResult IsSameAudioStreamOfDtsHd(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
 			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Error);
 
-			if ((int)((AudioRalmedexHD)current).NumberOfPCMSampleBlocks != (int)((AudioRalmedexHD)previous).NumberOfPCMSampleBlocks)
+			if ((int)((AudioDtsHD)current).NumberOfPCMSampleBlocks != (int)((AudioDtsHD)previous).NumberOfPCMSampleBlocks)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedexHD)current).BitRate != (int)((AudioRalmedexHD)previous).BitRate)
+			if ((int)((AudioDtsHD)current).BitRate != (int)((AudioDtsHD)previous).BitRate)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_BitRate;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_BitRate;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedexHD)current).SamplingFrequency != (int)((AudioRalmedexHD)previous).SamplingFrequency)
+			if ((int)((AudioDtsHD)current).SamplingFrequency != (int)((AudioDtsHD)previous).SamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedexHD)current).ChannelArrangement != (int)((AudioRalmedexHD)previous).ChannelArrangement)
+			if ((int)((AudioDtsHD)current).ChannelArrangement != (int)((AudioDtsHD)previous).ChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
-			// As in the RALMEDEX check, the extension channel layout is compared only when both
+			// As in the DTS check, the extension channel layout is compared only when both
 			// segments carry an XXCH extension.
-			if (((AudioRalmedexHD)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedexHD)current).CoreEXTAudioType == (ushort)AudioRalmedexHD.EnumEXTAudioType.EnumXXCH
-				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
-				&& ((AudioRalmedexHD)previous).CoreEXTAudioType == (ushort)AudioRalmedexHD.EnumEXTAudioType.EnumXXCH
-				&& (int)((AudioRalmedexHD)current).CoreEXTChannelArrangement != (int)((AudioRalmedexHD)previous).CoreEXTChannelArrangement)
+			if (((AudioDtsHD)current).IsUsedCoreEXTAudio
+				&& ((AudioDtsHD)current).CoreEXTAudioType == (ushort)AudioDtsHD.EnumEXTAudioType.EnumXXCH
+				&& ((AudioDtsHD)previous).IsUsedCoreEXTAudio
+				&& ((AudioDtsHD)previous).CoreEXTAudioType == (ushort)AudioDtsHD.EnumEXTAudioType.EnumXXCH
+				&& (int)((AudioDtsHD)current).CoreEXTChannelArrangement != (int)((AudioDtsHD)previous).CoreEXTChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
-			if ((int)((AudioRalmedexHD)current).LowFrequencyEffectsFlag != (int)((AudioRalmedexHD)previous).LowFrequencyEffectsFlag)
+			if ((int)((AudioDtsHD)current).LowFrequencyEffectsFlag != (int)((AudioDtsHD)previous).LowFrequencyEffectsFlag)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag;
 				array_err.Add(err_code);
 			}
 
-			if (((AudioRalmedexHD)current).IsUsedCoreEXTAudio
-				&& ((AudioRalmedexHD)previous).IsUsedCoreEXTAudio
-				&& (int)((AudioRalmedexHD)current).CoreEXTAudioType != (int)((AudioRalmedexHD)previous).CoreEXTAudioType)
+			if (((AudioDtsHD)current).IsUsedCoreEXTAudio
+				&& ((AudioDtsHD)previous).IsUsedCoreEXTAudio
+				&& (int)((AudioDtsHD)current).CoreEXTAudioType != (int)((AudioDtsHD)previous).CoreEXTAudioType)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType;
 				array_err.Add(err_code);
 			}
 
-			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
+			if (((AudioDtsHD)current).ExSamplingFrequency != ((AudioDtsHD)previous).ExSamplingFrequency)
 			{
 				// This shares its code with the core sampling frequency check, so a single pair of
 				// segments can add it twice.
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
-			if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
+			if (((AudioDtsHD)current).ExChannelArrangement != ((AudioDtsHD)previous).ExChannelArrangement)
 			{
 				// This is the same code used for the core and XLL channel checks above, so one
 				// stream can add it up to three times.
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 
 			// Only the first two entries of ExtensionAssignment are compared, so both arrays need
 			// at least two elements or an IndexOutOfRangeException is thrown. A difference in
 			// either entry adds one code, not two.
-			if (((AudioRalmedexHD)current).ExtensionAssignment[0] != ((AudioRalmedexHD)previous).ExtensionAssignment[0]
-				|| ((AudioRalmedexHD)current).ExtensionAssignment[1] != ((AudioRalmedexHD)previous).ExtensionAssignment[1])
+			if (((AudioDtsHD)current).ExtensionAssignment[0] != ((AudioDtsHD)previous).ExtensionAssignment[0]
+				|| ((AudioDtsHD)current).ExtensionAssignment[1] != ((AudioDtsHD)previous).ExtensionAssignment[1])
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ExtensionAssignment;
 				array_err.Add(err_code);
 			}
 
@@ -282,20 +282,20 @@ namespace QuareTor.Library.BD
 		/// Only the extension sampling frequency and channel layout are checked for a secondary LBR
 		/// stream.
 		/// </summary>
-		private AuthAppResult IsSameAudioStreamOfRalmedexHdLbrForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
+		private AuthAppResult IsSameAudioStreamOfDtsHdLbrForSecondary(AudioAsset current, AudioAsset previous, ArrayList array_err)
 		{
 			// This starts as OK instead of UnknownError, because no later step changes the code.
 			AuthAppResult aRtn = new AuthAppResult(AuthAppResultCode.Success);
 
-			if (((AudioRalmedexHD)current).ExSamplingFrequency != ((AudioRalmedexHD)previous).ExSamplingFrequency)
+			if (((AudioDtsHD)current).ExSamplingFrequency != ((AudioDtsHD)previous).ExSamplingFrequency)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency;
 				array_err.Add(err_code);
 			}
 
-			if (((AudioRalmedexHD)current).ExChannelArrangement != ((AudioRalmedexHD)previous).ExChannelArrangement)
+			if (((AudioDtsHD)current).ExChannelArrangement != ((AudioDtsHD)previous).ExChannelArrangement)
 			{
-				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement;
+				AuthAppResultCode err_code = AuthAppResultCode.VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement;
 				array_err.Add(err_code);
 			}
 

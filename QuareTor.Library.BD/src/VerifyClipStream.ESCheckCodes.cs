@@ -198,70 +198,70 @@ namespace QuareTor.Library.BD
 				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_NumberOfPCMSampleBlocks:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_BitRate:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_BitRate:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_SamplingFrequency:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_ChannelArrangement:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_LowFrequencyEffectsFlag:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
+			    case AuthAppResultCode.VRFY_Different_CurDts_PreDts_CoreEXTAudioType:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_SamplingFrequency:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ChannelArrangement:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_ExtensionAssignment:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment;
 				    break;
 
 			    case AuthAppResultCode.VRFY_Different_CurVc1_PreVc1_MaxCodedWidth:
@@ -354,28 +354,28 @@ namespace QuareTor.Library.BD
 				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_BitRate:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency;
 				    break;
 
-			    case AuthAppResultCode.VRFY_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
+			    case AuthAppResultCode.VRFY_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement:
 				    dstResultCode = (checkType == ESCheckType.PlayItemConnection) ?
-				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
-				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement;
+				    AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement:
+				    AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement;
 				    break;
 
 			    case AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_CodingType:

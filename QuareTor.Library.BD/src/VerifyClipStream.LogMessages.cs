@@ -340,38 +340,38 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdp_PreDdp_chanmap:
                     strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDdp_PreDdp_chanmap");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_BitRate:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_BitRate");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment");
                     break;
                 case AuthAppResultCode.VRFY_InvalidConectCond_TimeOfBetweenPlayItemIsBelow3second:
                     strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_TimeOfBetweenPlayItemIsBelow3second");
@@ -466,38 +466,38 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment");
                     break;
                 case AuthAppResultCode.VRFY_TooLargeFontFile:
                     strLog = MessageResourceAccessor.GetMessage("TooLargeFontFile");
@@ -641,17 +641,17 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDdl_PreDdl_Acmod:
                     strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDdl_PreDdl_Acmod");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement");
                     break;
                 case AuthAppResultCode.VRFY_InvalidConectCond_Different_Cur_Pre_StreamNum_InSTN:
                     strLog = String.Format(MessageResourceAccessor.GetMessage("InvalidConectCond_Different_Cur_Pre_StreamNum_InSTN"), error.addtionalInfo);
@@ -762,17 +762,17 @@ namespace QuareTor.Library.BD
                 case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod:
                     strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency");
                     break;
-                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement:
-                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement");
+                case AuthAppResultCode.VRFY_InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement:
+                    strLog = MessageResourceAccessor.GetMessage("InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement");
                     break;
                 case AuthAppResultCode.VRFY_Different_CurVideo_PreVideo_VideoFormat:
                     strLog = MessageResourceAccessor.GetMessage("Different_CurVideo_PreVideo_VideoFormat");

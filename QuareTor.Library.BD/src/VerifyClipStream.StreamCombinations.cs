@@ -646,7 +646,7 @@ namespace QuareTor.Library.BD
 		/// <returns>対象のコーデックであればtrue</returns>
 		private bool IsTargetAudioStreamCodingTypeForIsDifferentAudios(AbstractAsset audioStream)
 		{
-			// Only LPCM, Dolby_PLUS and RALMEDEX_HD_Secondary count as target codecs; every other type
+			// Only LPCM, Dolby_PLUS and DTS_HD_Secondary count as target codecs; every other type
 			// returns false.
 			switch (audioStream.CodingType)
 			{

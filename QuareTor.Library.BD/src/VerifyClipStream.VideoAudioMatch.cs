@@ -510,12 +510,12 @@ namespace QuareTor.Library.BD
                             res = IsSameAudioStreamOfDdpForSecondary(audioAsset, previousAudioAsset, array_err); break;
                         case CodingType.Audio_DolbyLossless:
                             res = IsSameAudioStreamOfDdl(audioAsset, previousAudioAsset, array_err); break;
-                        case CodingType.Audio_RALMEDEX:
-                            res = IsSameAudioStreamOfRalmedex(audioAsset, previousAudioAsset, array_err); break;
+                        case CodingType.Audio_DTS:
+                            res = IsSameAudioStreamOfDts(audioAsset, previousAudioAsset, array_err); break;
                         case CodingType.Audio_DTSHD:
-                            res = IsSameAudioStreamOfRalmedexHd(audioAsset, previousAudioAsset, array_err); break;
+                            res = IsSameAudioStreamOfDtsHd(audioAsset, previousAudioAsset, array_err); break;
                         case CodingType.Audio_DTSHDLBR_Secondary:
-                            res = IsSameAudioStreamOfRalmedexHdLbrForSecondary(audioAsset, previousAudioAsset, array_err); break;
+                            res = IsSameAudioStreamOfDtsHdLbrForSecondary(audioAsset, previousAudioAsset, array_err); break;
                     }
 
                     if (!res.IsResultSuccess)
@@ -609,16 +609,16 @@ namespace QuareTor.Library.BD
                     case CodingType.Audio_DTSHD:
                         {
                             StreamCodingType mainStreamCodingType = StreamCodingType.Undefined;
-                            // A RALMEDEX-HD asset is classified by its first extension: 5 counts as
-                            // RALMEDEX-HD (PRM_AUDIO_RALMEDEX_EXT), and any other value counts as plain RALMEDEX.
-                            // An asset that is not AudioRalmedexHD stays Unknown, and two Unknown
+                            // A DTS-HD asset is classified by its first extension: 5 counts as
+                            // DTS-HD (PRM_AUDIO_DTS_EXT), and any other value counts as plain DTS.
+                            // An asset that is not AudioDtsHD stays Unknown, and two Unknown
                             // values compare as equal.
-                            if (((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset is AudioRalmedexHD)
+                            if (((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset is AudioDtsHD)
                             {
-                                AudioRalmedexHD mAudioRalmedexHD = (AudioRalmedexHD)((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset;
-                                if (mAudioRalmedexHD.ExtensionAssignment[0] != 5)
+                                AudioDtsHD mAudioDtsHD = (AudioDtsHD)((ClipStreamInfo)mainClipStreamInfoAry[i]).StreamAsset;
+                                if (mAudioDtsHD.ExtensionAssignment[0] != 5)
                                 {
-                                    mainStreamCodingType = StreamCodingType.RALMEDEXAudio;  //最初のエクステンションが3の場合はDTS
+                                    mainStreamCodingType = StreamCodingType.DTSAudio;  //最初のエクステンションが3の場合はDTS
                                 }
                                 else
                                 {
@@ -627,12 +627,12 @@ namespace QuareTor.Library.BD
                             }
 
                             StreamCodingType angleStreamCodingType = StreamCodingType.Undefined;
-                            if (((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset is AudioRalmedexHD)
+                            if (((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset is AudioDtsHD)
                             {
-                                AudioRalmedexHD aAudioRalmedexHD = (AudioRalmedexHD)((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset;
-                                if (aAudioRalmedexHD.ExtensionAssignment[0] != 5)
+                                AudioDtsHD aAudioDtsHD = (AudioDtsHD)((ClipStreamInfo)angleClipStreamInfoAry[i]).StreamAsset;
+                                if (aAudioDtsHD.ExtensionAssignment[0] != 5)
                                 {
-                                    angleStreamCodingType = StreamCodingType.RALMEDEXAudio;  //最初のエクステンションが3の場合はDTS
+                                    angleStreamCodingType = StreamCodingType.DTSAudio;  //最初のエクステンションが3の場合はDTS
                                 }
                                 else
                                 {
@@ -651,12 +651,12 @@ namespace QuareTor.Library.BD
                             }
                             else
                             {
-                                // RALMEDEX-core streams get the full RALMEDEX-HD attribute comparison
+                                // DTS-core streams get the full DTS-HD attribute comparison
                                 // whatever the Is_different_audios flag says. Only the extension
                                 // variant follows the different-audios rule.
-                                if (mainStreamCodingType == StreamCodingType.RALMEDEXAudio)
+                                if (mainStreamCodingType == StreamCodingType.DTSAudio)
                                 {
-                                    res = IsSameAudioStreamOfRalmedexHd(mainAudioAsset, angleAudioAsset, array_err);
+                                    res = IsSameAudioStreamOfDtsHd(mainAudioAsset, angleAudioAsset, array_err);
                                     break;
                                 }
                                 else
@@ -685,7 +685,7 @@ namespace QuareTor.Library.BD
                         }
                     case CodingType.Audio_AC3:
                         {
-                            // For AC3, DDP and RALMEDEX the flag works the other way from LPCM/DDL.
+                            // For AC3, DDP and DTS the flag works the other way from LPCM/DDL.
                             // With Is_different_audios set, the codec comparison is run. Without
                             // it, attributes must be identical, or 2717 is recorded.
                             if (playItem.Is_different_audios)
@@ -730,12 +730,12 @@ namespace QuareTor.Library.BD
                             }
                         }
 
-                    case CodingType.Audio_RALMEDEX:
+                    case CodingType.Audio_DTS:
                         {
 
                             if (playItem.Is_different_audios)
                             {
-                                res = IsSameAudioStreamOfRalmedex(mainAudioAsset, angleAudioAsset, array_err);
+                                res = IsSameAudioStreamOfDts(mainAudioAsset, angleAudioAsset, array_err);
                                 break;
                             }
                             else
@@ -810,7 +810,7 @@ namespace QuareTor.Library.BD
                     case CodingType.Audio_DolbyDigitalPlus_Secondary:
                         res = IsSameAudioStreamOfDdpForSecondary(mainAudioAsset, angleAudioAsset, array_err); break;
                     case CodingType.Audio_DTSHDLBR_Secondary:
-                        res = IsSameAudioStreamOfRalmedexHdLbrForSecondary(mainAudioAsset, angleAudioAsset, array_err); break;
+                        res = IsSameAudioStreamOfDtsHdLbrForSecondary(mainAudioAsset, angleAudioAsset, array_err); break;
                 }
             }
             return res;

@@ -83,24 +83,24 @@ namespace QuareTor.Library.BDNImport
 			}
 		}
 
-		// RALMEDEX(Decode TimeStamp)
-		private ulong m_RALMEDEX = 0;
+		// DTS(Decode TimeStamp)
+		private ulong m_DTS = 0;
 
 		// DTSの保存先
-		private ulong m_RALMEDEX_save= 0;
+		private ulong m_DTS_save= 0;
 
 		/// <summary>
-		/// RALMEDEX(Decode TimeStamp)
+		/// DTS(Decode TimeStamp)
 		/// </summary>
-		public ulong RALMEDEX
+		public ulong DTS
 		{
 			get 
 			{
-				return  m_RALMEDEX; 
+				return  m_DTS; 
 			}
 			set 
 			{
-				m_RALMEDEX = value;
+				m_DTS = value;
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace QuareTor.Library.BDNImport
 		public void SaveTC()
 		{
 			m_nOutTC_save = m_nOutTC;
-			m_RALMEDEX_save = m_RALMEDEX;
+			m_DTS_save = m_DTS;
 			m_PTS_END_save = m_PTS_END;
 		}
 
@@ -141,7 +141,7 @@ namespace QuareTor.Library.BDNImport
 		public void RestoreTC()
 		{
 			m_nOutTC = m_nOutTC_save;
-			m_RALMEDEX = m_RALMEDEX_save;
+			m_DTS = m_DTS_save;
 			m_PTS_END = m_PTS_END_save;
 		}
 

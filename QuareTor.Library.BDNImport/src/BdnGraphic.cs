@@ -198,23 +198,23 @@ namespace QuareTor.Library.BDNImport
 		// 画像情報
 		private StillImage m_stillImage = null;
 
-		// RALMEDEX(Decode TimeStamp)
-		private ulong m_RALMEDEX = 0;
+		// DTS(Decode TimeStamp)
+		private ulong m_DTS = 0;
 		// PTS(Presentation TimeStamp)
 		private ulong m_PTS = 0;
 
 		/// <summary>
-		/// RALMEDEX
+		/// DTS
 		/// </summary>
-		public ulong RALMEDEX
+		public ulong DTS
 		{
 			get 
 			{
-				return m_RALMEDEX;
+				return m_DTS;
 			}
 			set 
 			{
-				m_RALMEDEX = value;
+				m_DTS = value;
 			}
 		}
 

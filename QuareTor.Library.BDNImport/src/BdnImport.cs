@@ -1355,7 +1355,7 @@ namespace QuareTor.Library.BDNImport
 			try
 			{
 				copyBdnGraphic.AutoCrop = bdnOrgGraphic.AutoCrop;
-				copyBdnGraphic.RALMEDEX = bdnOrgGraphic.RALMEDEX;
+				copyBdnGraphic.DTS = bdnOrgGraphic.DTS;
 				copyBdnGraphic.PTS = bdnOrgGraphic.PTS;
 				copyBdnGraphic.FileName = bdnOrgGraphic.FileName;
 				copyBdnGraphic.SetFilePath(bdnOrgGraphic.FilePath);
@@ -1469,7 +1469,7 @@ namespace QuareTor.Library.BDNImport
 		    try
 		    {
 				copyBdnEvent.BdnType = bdnOrgEvent.BdnType;
-				copyBdnEvent.RALMEDEX = bdnOrgEvent.RALMEDEX;
+				copyBdnEvent.DTS = bdnOrgEvent.DTS;
 				copyBdnEvent.Index = bdnOrgEvent.Index;
 				copyBdnEvent.InTC = bdnOrgEvent.InTC;
 				copyBdnEvent.OutTC = bdnOrgEvent.OutTC;

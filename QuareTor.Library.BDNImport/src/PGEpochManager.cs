@@ -294,7 +294,7 @@ namespace QuareTor.Library.BDNImport
 				{
 					BdnGraphic	currentGraphic = Event.GetGraphic (i);
 
-					currentGraphic.RALMEDEX = pts;
+					currentGraphic.DTS = pts;
 					pts += GetObjectDecodeDuration (currentGraphic.Width, currentGraphic.Height);
 					currentGraphic.PTS = pts;
 				}
@@ -850,7 +850,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (currentEpochIdx != nextEpochIdx)
 				{
-					limitTime_pts = event_next.RALMEDEX;
+					limitTime_pts = event_next.DTS;
 					lastDisplaySetStartTime = EncDecCommon.PTSToPTSClock (limitTime_pts, m_bdn.Description.Format.VideoFrameRate);
 					lastDisplaySetStartTime = lastDisplaySetStartTime - m_bdn.Description.Format.FrameDuration;
 				}
@@ -861,7 +861,7 @@ namespace QuareTor.Library.BDNImport
 					lastDisplaySetStartTime = event_curr.OutTC - windowDuration;
 					lastDisplaySetStartTime_pts = EncDecCommon.PTSClockToPTS (lastDisplaySetStartTime, m_bdn.Description.Format.VideoFrameRate);
 
-					limitTime_pts = event_next.RALMEDEX;
+					limitTime_pts = event_next.DTS;
 					decodeStartTime_pts = lastDisplaySetStartTime_pts - decodeDuration;
 					if (decodeStartTime_pts > limitTime_pts)
 					{
@@ -1029,7 +1029,7 @@ namespace QuareTor.Library.BDNImport
 
 				param.epochIdx = m_numberOfEpochs-1;
 
-				// RALMEDEX/PTSを計算する
+				// DTS/PTSを計算する
 				if (!(result = CalcDTSPTS (param)).IsResultSuccess)
 				{
 					// ユーザーに破棄するかどうか確認
@@ -1219,8 +1219,8 @@ namespace QuareTor.Library.BDNImport
 			UInt64		maxObjectDecodeTime_pts = 0;
 			UInt64		PTSDuration = EncDecCommon.PTSClockToPTS (Event.InTC, m_bdn.Description.Format.VideoFrameRate);
 
-			// Resets each graphic's RALMEDEX and PTS to values relative to the event before they are
-			// shifted. This has to run before the loop below adds Event.RALMEDEX, or the offset would
+			// Resets each graphic's DTS and PTS to values relative to the event before they are
+			// shifted. This has to run before the loop below adds Event.DTS, or the offset would
 			// be added twice.
 			m_odsManager.SetODSRelativePTS (Event);
 
@@ -1240,16 +1240,16 @@ namespace QuareTor.Library.BDNImport
 				return new AuthAppResult ((AuthAppResultCode) (-5));
 			}
 
-			// RALMEDEX is set so that decoding finishes exactly at InTC. Graphic RALMEDEX and PTS values
+			// DTS is set so that decoding finishes exactly at InTC. Graphic DTS and PTS values
 			// were relative to zero from SetODSRelativePTS and are shifted by it here.
-			Event.RALMEDEX = PTSDuration - decodeDuration;
+			Event.DTS = PTSDuration - decodeDuration;
 
 			if (param.compositionState != EpochFlag.NormalCase || ! param.isPaletteUpdate)
 			{
-				minObjectDecodeTime = Event.RALMEDEX;
+				minObjectDecodeTime = Event.DTS;
 			}
 
-			maxObjectDecodeTime = Event.RALMEDEX;
+			maxObjectDecodeTime = Event.DTS;
 
 			int numberOfObjects = Event.NumberOfObjects;
 
@@ -1261,8 +1261,8 @@ namespace QuareTor.Library.BDNImport
 			for (int i=0; i<Event.NumberOfObjects; i++)
 			{
 				BdnGraphic	currentGraphic = Event.GetGraphic (i);
-				currentGraphic.PTS += Event.RALMEDEX;
-				currentGraphic.RALMEDEX += Event.RALMEDEX;
+				currentGraphic.PTS += Event.DTS;
+				currentGraphic.DTS += Event.DTS;
 				maxObjectDecodeTime_pts = currentGraphic.PTS;
 			}
 
@@ -1282,7 +1282,7 @@ namespace QuareTor.Library.BDNImport
 			}
 			else
 			{
-				Event.PTS_END = Event.RALMEDEX;
+				Event.PTS_END = Event.DTS;
 			}
 
 			return new AuthAppResult (0);
@@ -1351,7 +1351,7 @@ namespace QuareTor.Library.BDNImport
 			{
 				// At an epoch start the decode must not begin before the previous composition
 				// ends. The first event has nothing before it.
-				if ((param.eventIdx != 0) && (Event.RALMEDEX < PTS_EndConvert))
+				if ((param.eventIdx != 0) && (Event.DTS < PTS_EndConvert))
 				{
 					if (param.numberOfMaxODSError || param.afterMargeCheck)
 					{
@@ -1369,7 +1369,7 @@ namespace QuareTor.Library.BDNImport
 							UInt64	PTS_END = m_bdn.Events.GetPTS_PrevPCS (param.eventIdx, false);
 							PTS_END = EncDecCommon.PTSClockToPTS (PTS_END, m_bdn.Description.Format.VideoFrameRate);
 
-							if (Event.RALMEDEX >= PTS_END)
+							if (Event.DTS >= PTS_END)
 							{
 								DispErrMsg (param, param.Event_prev, param.eventIdx-1, MessageResourceAccessor.GetMessage ("OutTCToInTCIsTooClose"), false, false);
 								m_bdn.Events.DeleteBlank_beforeThisEvent (param.eventIdx);
@@ -1434,7 +1434,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (!param.IsDispBlankBeforeThisEvent)
 				{
-					if (param.Event_prev.PTS_END > Event.RALMEDEX)
+					if (param.Event_prev.PTS_END > Event.DTS)
 					{
 						DispErrMsg (param, param.Event, param.eventIdx, MessageResourceAccessor.GetMessage("InTCIsTooClose"), true, true);
 						result.Code = (AuthAppResultCode) (-1015);
@@ -1451,7 +1451,7 @@ namespace QuareTor.Library.BDNImport
 					// is allowed.
 					UInt64	PTS_OutTC = EncDecCommon.PTSClockToPTS (param.Event_prev.OutTC, m_bdn.Description.Format.VideoFrameRate) - (param.currentEpochWindowDecodeDuration);
 
-					if ((PTS_OutTC > Event.RALMEDEX) && param.enableDeleteBeforeBlank)
+					if ((PTS_OutTC > Event.DTS) && param.enableDeleteBeforeBlank)
 					{
 						DispErrMsg (param, param.Event_prev, param.eventIdx-1, MessageResourceAccessor.GetMessage ("OutTCToInTCIsTooClose"), false, false);
 						m_bdn.Events.DeleteBlank_beforeThisEvent (param.eventIdx);

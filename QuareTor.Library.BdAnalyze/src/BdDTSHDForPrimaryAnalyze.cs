@@ -16,26 +16,26 @@ namespace QuareTor.Library.BdAnalyze
         /// Holds the asset under check so OutPutErrorLog can report its FilePath; it is overwritten
         /// on every call, so one instance must not analyze two assets at once.
         /// </summary>
-        private AudioRalmedexHD dtshd = null;
+        private AudioDtsHD dtshd = null;
 
         /// <summary>
-        /// RALMEDEX HD 原始音频质量文件分析构造函数
+        /// DTS HD 原始音频质量文件分析构造函数
         /// </summary>
         public BdDTSHDForPrimaryAnalyze()
         { }
         /// <summary>
-        /// RALMEDEX HD 原始音频质量文件分析函数。
+        /// DTS HD 原始音频质量文件分析函数。
         /// </summary>
-        /// <param name="assetClass">传入参数为DTS HD文件类---AudioRalmedexHD</param>
+        /// <param name="assetClass">传入参数为DTS HD文件类---AudioDtsHD</param>
         /// <returns>返回参数为分析结果</returns>
         public AuthAppResult BdAnalyze(object assetClass)
         {
-            // A non-AudioRalmedexHD argument fails without any log entry, since there is no file path
+            // A non-AudioDtsHD argument fails without any log entry, since there is no file path
             // to report.
-            if (!(assetClass is AudioRalmedexHD))
+            if (!(assetClass is AudioDtsHD))
                 return new AuthAppResult(AuthAppResultCode.Error);
 
-            this.dtshd = (AudioRalmedexHD)assetClass;
+            this.dtshd = (AudioDtsHD)assetClass;
 
             // BitRate
             if ((dtshd.BitRate + dtshd.ExBitRate) > 24500000)

@@ -15,26 +15,26 @@ namespace QuareTor.Library.BdAnalyze
         /// Set on each BdAnalyze call so that OutPutErrorLog can read FilePath; sharing one
         /// instance across calls at once would mix up paths.
         /// </summary>
-        private AudioRalmedexHD dtshdlbr = null;
+        private AudioDtsHD dtshdlbr = null;
 
         /// <summary>
-        /// RALMEDEX HD 二次编码音频质量文件分析构造函数
+        /// DTS HD 二次编码音频质量文件分析构造函数
         /// </summary>
         public BdDTSHDLBRForSecondaryAnalyze()
         { }
         /// <summary>
-        /// RALMEDEX HD 二次编码音频质量文件分析函数。
+        /// DTS HD 二次编码音频质量文件分析函数。
         /// </summary>
-        /// <param name="assetClass">传入参数为DTS HD文件类---AudioRalmedexHD</param>
+        /// <param name="assetClass">传入参数为DTS HD文件类---AudioDtsHD</param>
         /// <returns>返回参数为分析结果</returns>
         public AuthAppResult BdAnalyze(object assetClass)
         {
             // Only the extension (LBR) fields of the asset are checked here; core fields are
             // ignored.
-            if (!(assetClass is AudioRalmedexHD))
+            if (!(assetClass is AudioDtsHD))
                 return new AuthAppResult(AuthAppResultCode.Error);
 
-            this.dtshdlbr = (AudioRalmedexHD)assetClass;
+            this.dtshdlbr = (AudioDtsHD)assetClass;
 
             //Extension substream
             //Sampling frequency of the extension sub-stream (LBR)

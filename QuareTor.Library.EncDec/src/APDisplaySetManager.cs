@@ -156,15 +156,15 @@ namespace QuareTor.Library.EncDec
 			
 			// A new epoch decoding before the planned repeat leaves no room for it; ep_pts_adj is
 			// zero, so the test is against the bare planned PTS.
-			if( ((IGPGDisplaySet)nextDisplaySetInf.GetCS().Asset).EpochFlag == EpochFlag.EpochStart && nextDisplaySetInf.GetCS().RALMEDEX < m_next_ap_cs_pts + ep_pts_adj)
+			if( ((IGPGDisplaySet)nextDisplaySetInf.GetCS().Asset).EpochFlag == EpochFlag.EpochStart && nextDisplaySetInf.GetCS().DTS < m_next_ap_cs_pts + ep_pts_adj)
 				return false;
 			
 			// The next set starts decoding before the old end, so the end moves to one second
-			// (90000 clock ticks) before that RALMEDEX and snaps to the grid; with under one second of
+			// (90000 clock ticks) before that DTS and snaps to the grid; with under one second of
 			// room no repeat is inserted.
-			if( nextDisplaySetInf.GetCS().RALMEDEX < m_displayEndPTS )
+			if( nextDisplaySetInf.GetCS().DTS < m_displayEndPTS )
 			{
-				m_displayEndPTS = EncDecCommon.PTSToPTSClock(nextDisplaySetInf.GetCS().RALMEDEX, m_frameRate);
+				m_displayEndPTS = EncDecCommon.PTSToPTSClock(nextDisplaySetInf.GetCS().DTS, m_frameRate);
 				if( m_displayEndPTS > 90000 )
 					m_displayEndPTS -= 90000;
 				else
@@ -177,7 +177,7 @@ namespace QuareTor.Library.EncDec
 				return false;
 			
 			// The next set may not start decoding before the current END segment is presented.
-			if( nextDisplaySetInf.GetCS().RALMEDEX < m_segmentManager.END.PTS + ep_pts_adj )
+			if( nextDisplaySetInf.GetCS().DTS < m_segmentManager.END.PTS + ep_pts_adj )
 				return false;
 			
 			bool retVal = false;
@@ -196,8 +196,8 @@ namespace QuareTor.Library.EncDec
 		}
 
 		/// <summary>
-		/// Moves the whole reused display set forward one interval, keeping each segment's PTS-RALMEDEX
-		/// gap; the PCS/ICS RALMEDEX is the anchor for WDS and PDS.
+		/// Moves the whole reused display set forward one interval, keeping each segment's PTS-DTS
+		/// gap; the PCS/ICS DTS is the anchor for WDS and PDS.
 		/// </summary>
 		private void SetNextPTSDTS()
 		{
@@ -206,21 +206,21 @@ namespace QuareTor.Library.EncDec
 			
 			Segment cs = m_segmentManager.GetCS();
 			
-			UInt64 currentRALMEDEX = cs.RALMEDEX;
-			UInt64 pdp_diff = cs.PTS - cs.RALMEDEX;
+			UInt64 currentDTS = cs.DTS;
+			UInt64 pdp_diff = cs.PTS - cs.DTS;
 			
 			cs.PTS = m_next_ap_cs_pts;
-			// Unsigned subtraction: the snapped PTS must be at least the old PTS-RALMEDEX gap or the
-			// RALMEDEX wraps.
-			cs.RALMEDEX = m_next_ap_cs_pts - pdp_diff;
+			// Unsigned subtraction: the snapped PTS must be at least the old PTS-DTS gap or the
+			// DTS wraps.
+			cs.DTS = m_next_ap_cs_pts - pdp_diff;
 			
 			UInt64 wdp_diff;
 			
 			if( m_segmentManager.NumberOfWDS != 0 )
 			{
-				wdp_diff = m_segmentManager.WDS.PTS - m_segmentManager.WDS.RALMEDEX;
-				m_segmentManager.WDS.RALMEDEX = cs.RALMEDEX;
-				m_segmentManager.WDS.PTS = m_segmentManager.WDS.RALMEDEX + wdp_diff;
+				wdp_diff = m_segmentManager.WDS.PTS - m_segmentManager.WDS.DTS;
+				m_segmentManager.WDS.DTS = cs.DTS;
+				m_segmentManager.WDS.PTS = m_segmentManager.WDS.DTS + wdp_diff;
 			}
 			
 			int i;
@@ -231,15 +231,15 @@ namespace QuareTor.Library.EncDec
 			{
 				pds = m_pdsManager.GetPDS(i);
 				
-				pds.PTS = cs.RALMEDEX;
-				pds.RALMEDEX = cs.RALMEDEX;
+				pds.PTS = cs.DTS;
+				pds.DTS = cs.DTS;
 			}
 			
 			Segment_ODS target_ods = null;
-			UInt64 nextODSDTS = cs.RALMEDEX;
-			// prevRALMEDEX starts from the composition's old RALMEDEX so gaps between objects are rebuilt at
+			UInt64 nextODSDTS = cs.DTS;
+			// prevDTS starts from the composition's old DTS so gaps between objects are rebuilt at
 			// the new time relative to the new anchor.
-			UInt64 prevRALMEDEX = currentRALMEDEX;
+			UInt64 prevDTS = currentDTS;
 			
 			for(i=0;i < m_odsManager.NumberOfODS; i++)
 			{
@@ -248,17 +248,17 @@ namespace QuareTor.Library.EncDec
 				if( ods.Used == false )
 					continue;
 				
-				// Keeps any idle gap between one object's old PTS and the next object's old RALMEDEX.
-				if( ods.RALMEDEX != prevRALMEDEX )
+				// Keeps any idle gap between one object's old PTS and the next object's old DTS.
+				if( ods.DTS != prevDTS )
 				{
-					nextODSDTS += ods.RALMEDEX - prevRALMEDEX;
+					nextODSDTS += ods.DTS - prevDTS;
 				}
 				
-				prevRALMEDEX = ods.PTS;
+				prevDTS = ods.PTS;
 				
-				UInt64 pdpDiff = ods.PTS - ods.RALMEDEX;
-				ods.RALMEDEX = nextODSDTS;
-				ods.PTS = ods.RALMEDEX + pdpDiff; 
+				UInt64 pdpDiff = ods.PTS - ods.DTS;
+				ods.DTS = nextODSDTS;
+				ods.PTS = ods.DTS + pdpDiff; 
 				
 				nextODSDTS += pdpDiff;
 
@@ -268,7 +268,7 @@ namespace QuareTor.Library.EncDec
 			// END takes the last used object's PTS; at least one used object is assumed, since
 			// target_ods is otherwise null here.
 			m_segmentManager.END.PTS = target_ods.PTS;
-			m_segmentManager.END.RALMEDEX = target_ods.PTS;
+			m_segmentManager.END.DTS = target_ods.PTS;
 		}
 		
 		protected void SetOnVideoGridInterval(UInt64 ap_interval)

@@ -306,9 +306,9 @@ namespace QuareTor.Library.EncDec
 				{
 					// For interactive graphics, the decode of this ICS may not start before the
 					// previous ICS is presented. The PTS gap is then one frame duration.
-					if (currICS.RALMEDEX < prevICS.PTS)
+					if (currICS.DTS < prevICS.PTS)
 					{
-						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSIsLessThanPTSOfPreviousICS");
+						LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "DTSOfICSIsLessThanPTSOfPreviousICS");
 						return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 					}
 
@@ -340,7 +340,7 @@ namespace QuareTor.Library.EncDec
 			}
 
 			// When the previous presentation-graphics display set has no palette reference, it
-			// inherits its palette and the remaining RALMEDEX checks are skipped.
+			// inherits its palette and the remaining DTS checks are skipped.
 			if (m_codingType == CodingType.PresentionGraphics)
 			{
 				PGDisplaySet pg = (PGDisplaySet)prevICS.Asset;
@@ -352,9 +352,9 @@ namespace QuareTor.Library.EncDec
             
 			if (composition_state == EpochFlag.EpochStart)
 			{
-				if (currICS.RALMEDEX < prevICS.PTS)
+				if (currICS.DTS < prevICS.PTS)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "DTSOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS");
 					return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 				}
 			}
@@ -363,9 +363,9 @@ namespace QuareTor.Library.EncDec
 				// Outside an epoch start, the decode of this composition may not start before the
 				// previous display set's END segment is presented.
 				ulong prevPTSofEND = this.PrevSegmentManager.END.PTS;
-				if (prevPTSofEND > currICS.RALMEDEX)
+				if (prevPTSofEND > currICS.DTS)
 				{
-					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousEND");
+					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "DTSOfICSOrPCSIsLessThanPTSOfPreviousEND");
 					return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
 				}
 			}

@@ -816,7 +816,7 @@ namespace QuareTor.Library.EncDec
                 if (segment.Length > MAX_SIZEOF_SEGMENT_DATA)
                 {
                     result = m_muiManager.AddItem(segment.ESSegmentType,
-                                                  segment.RALMEDEX,
+                                                  segment.DTS,
                                                   segment.PTS,
                                                   m_dataBuff,
                                                   (Int32)segment.Length);
@@ -825,13 +825,13 @@ namespace QuareTor.Library.EncDec
                 {
                     result = m_muiManager.AddItem(segment.ESSegmentType,
                                                   segment.Length,
-                                                  segment.RALMEDEX,
+                                                  segment.DTS,
                                                   segment.PTS);
                 }
             }
             else
             {
-                result = m_muiManager.ChangeMUIItemPTSDTS(segment.ESSegmentType, segment.RALMEDEX, segment.PTS);
+                result = m_muiManager.ChangeMUIItemPTSDTS(segment.ESSegmentType, segment.DTS, segment.PTS);
             }
 
             return result;
@@ -1037,17 +1037,17 @@ namespace QuareTor.Library.EncDec
             }
 
             // ３つの値の判定（PTS/DTSの）を踏ん張る
-            // CS.RALMEDEX ≧ PrevCSPTS
+            // CS.DTS ≧ PrevCSPTS
             // PrevCSPTS + 最小間隔 ≦ CS.PTS
-            // PrevENDPTS ≦ CS.RALMEDEX
+            // PrevENDPTS ≦ CS.DTS
             UInt64 incertMiliSecond = 0;
             if (m_codingType == CodingType.InteractiveGraphics)
             {
-                // Only IG checks that the first composition's RALMEDEX is not before the previous
+                // Only IG checks that the first composition's DTS is not before the previous
                 // composition's PTS.
                 if (m_topCSDTS < analyzer.LastCSPTS)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheRALMEDEXOfFirstICSIsLessThanPTSOfPreviousICS");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDTSOfFirstICSIsLessThanPTSOfPreviousICS");
                     return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
                 }
 
@@ -1067,7 +1067,7 @@ namespace QuareTor.Library.EncDec
 
             if (analyzer.LastENDPTS > m_topCSDTS)
             {
-                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheRALMEDEXOfFirstICSOrPCSIsLessThanPTSOfPreviousEND");
+                LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "TheDTSOfFirstICSOrPCSIsLessThanPTSOfPreviousEND");
                 return new AuthAppResult(AuthAppResultCode.InvalidValue_PTS);
             }
 

@@ -187,7 +187,7 @@ namespace QuareTor.Library.EncDec
 			
 			if( isCheckOnly )
 			{
-				if( csi_next.RALMEDEX + m_ap_interval < m_segmentManager.END.PTS )
+				if( csi_next.DTS + m_ap_interval < m_segmentManager.END.PTS )
 				{
 					LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "AcquisitionPointIntervalIsTooShort");
 					result.Code = AuthAppResultCode.InvalidValue_APInterval;

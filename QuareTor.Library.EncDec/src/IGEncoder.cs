@@ -387,10 +387,10 @@ namespace QuareTor.Library.EncDec{
 				if( !this.IsChangePTS && this.m_apDisplaySetManager != null ){
 
 					// Only the last epoch of an ES followed by a next ES needs to hand timing over
-					// to that ES. The PTS−RALMEDEX gap of its first display set is kept as the offset.
+					// to that ES. The PTS−DTS gap of its first display set is kept as the offset.
 					if( this.m_nextESAsset != null && epoch_next == null ){
 						if( i == 0 ){
-							last_pts = this.CurrentSegmentManager.GetCS().PTS - this.CurrentSegmentManager.GetCS().RALMEDEX;
+							last_pts = this.CurrentSegmentManager.GetCS().PTS - this.CurrentSegmentManager.GetCS().DTS;
 						}
 						// 後ESがあって、しかも次のエポックがない場合は、最後のPSSなのでNextESファーストのDTS
 						if( i == epoch.NumberOfDisplaySets - 1){
@@ -1109,7 +1109,7 @@ namespace QuareTor.Library.EncDec{
 						// against the multiplex info.
 						if( j == 0 && ds.EpochFlag == EpochFlag.EpochContinue && this.m_prevESAsset != null ){
 							this.m_topCSPTS = this.CurrentSegmentManager.GetCS().PTS;
-							this.m_topCSDTS = this.CurrentSegmentManager.GetCS().RALMEDEX;
+							this.m_topCSDTS = this.CurrentSegmentManager.GetCS().DTS;
 						}
 
 						if( ds.StreamModel == StreamModelType.Multiplexed ){
@@ -1118,23 +1118,23 @@ namespace QuareTor.Library.EncDec{
 								// Composition timeout, when non-zero, must be after both this
 								// display set's PTS and the epoch's last PTS.
 								if( ds.GetCompositionTimeoutPts() <= ds.GetPts() || ds.GetCompositionTimeoutPts() <= lastInCaluculatedPTS ){
-									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch" );
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error , "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanDTSFirstICSInTheNextEpoch" );
 									result.Code = AuthAppResultCode.InvalidValue_CompositionTimeoutPTS;
 									break;
 								}
 							}
 							// Timeoutのチェック
 							if( ds.EpochFlag == EpochFlag.EpochStart && i != 0 ){
-								ulong ralmedex = this.CurrentSegmentManager.GetCS().RALMEDEX;
+								ulong dts = this.CurrentSegmentManager.GetCS().DTS;
 								// 先頭のデイスプレイセット
-								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
+								if( dts <= ((IGDisplaySet)this.m_prevDisplaySet).CompositionTimeoutPtsDB ){
 									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Error ,
-											 "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch" );
+											 "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanDTSFirstICSInTheNextEpoch" );
 									result.Code = AuthAppResultCode.InvalidValue_CompositionTimeoutPTS;
 									break;
 								}
-								if( ralmedex <= ((IGDisplaySet)this.m_prevDisplaySet).SelectionTimeoutPtsDB ){
-									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Warning , "SelectionTimeOutPtsIsGreaterThanRALMEDEX" );
+								if( dts <= ((IGDisplaySet)this.m_prevDisplaySet).SelectionTimeoutPtsDB ){
+									LogCtrl.OutPutByKey( LogWindowType.Result , LogType.Warning , "SelectionTimeOutPtsIsGreaterThanDTS" );
 								}
 							}
 
@@ -1813,7 +1813,7 @@ namespace QuareTor.Library.EncDec{
 		}
 
 		/// <summary>
-		/// Synchunuous Check用のFirstEpocチェック( PTS RALMEDEX だけのチェック )
+		/// Synchunuous Check用のFirstEpocチェック( PTS DTS だけのチェック )
 		/// </summary>
 		/// <returns></returns>
 		public AuthAppResult CheckFirstEpoch(){
@@ -1867,7 +1867,7 @@ namespace QuareTor.Library.EncDec{
 							break;
 						}
 
-						// PTS RALMEDEX
+						// PTS DTS
 						if( !( result = this.CheckPTSDTS( ds.EpochFlag ) ).IsResultSuccess ){
 							break;
 						}

@@ -734,7 +734,7 @@ namespace QuareTor.Library.EncDec
                     if (m_stage != Stage.END)
                     {
                         m_end.PTS = muiItem.PTS;
-                        m_end.RALMEDEX = muiItem.RALMEDEX;
+                        m_end.DTS = muiItem.DTS;
                         m_stage = Stage.END;
                         result.Code = AuthAppResultCode.Success;
                     }
@@ -771,7 +771,7 @@ namespace QuareTor.Library.EncDec
             UInt64 transfer_duration = this.GetTransferDuration();  // ＯＣＳトランスファーに必要な時間
             UInt64 ics_to_pds_and_ods = decode_duration + transfer_duration;
 
-            // All arithmetic is unsigned, so the ICS RALMEDEX would wrap around if the PTS were smaller
+            // All arithmetic is unsigned, so the ICS DTS would wrap around if the PTS were smaller
             // than decode plus transfer time. The method stops here with an error before any
             // segment is changed.
             if (ics_to_pds_and_ods > pts_ics)
@@ -784,9 +784,9 @@ namespace QuareTor.Library.EncDec
 
             // ICS
             m_cs.PTS = pts_ics;
-            // ICS RALMEDEX = PTS minus decode and transfer time. For example, a PTS of 90000 with 3000
-            // decode and 71 transfer gives a RALMEDEX of 86929.
-            m_cs.RALMEDEX = pts_ics - ics_to_pds_and_ods;
+            // ICS DTS = PTS minus decode and transfer time. For example, a PTS of 90000 with 3000
+            // decode and 71 transfer gives a DTS of 86929.
+            m_cs.DTS = pts_ics - ics_to_pds_and_ods;
 
             // PDS
             for (int pdsi = 0; pdsi < this.NumberOfPDS; pdsi++)
@@ -794,10 +794,10 @@ namespace QuareTor.Library.EncDec
                 Segment_PDS pds_work = m_pdsManager.GetPDS(pdsi);
                 if (pds_work.Used)
                 {
-                    // Each used palette is decoded and presented at the ICS RALMEDEX, so palettes are
+                    // Each used palette is decoded and presented at the ICS DTS, so palettes are
                     // available before any object needs them.
-                    pds_work.PTS = m_cs.RALMEDEX;
-                    pds_work.RALMEDEX = m_cs.RALMEDEX;
+                    pds_work.PTS = m_cs.DTS;
+                    pds_work.DTS = m_cs.DTS;
                     pds = pds_work;
                 }
             }
@@ -809,10 +809,10 @@ namespace QuareTor.Library.EncDec
                 if (ods_work.Used)
                 {
                     // ODS times were first made relative by SetODSRelativePTS, so adding the ICS
-                    // RALMEDEX makes them absolute. Calling this method twice without re-making them
+                    // DTS makes them absolute. Calling this method twice without re-making them
                     // relative would add the offset twice.
-                    ods_work.PTS += m_cs.RALMEDEX;
-                    ods_work.RALMEDEX += m_cs.RALMEDEX;
+                    ods_work.PTS += m_cs.DTS;
+                    ods_work.DTS += m_cs.DTS;
                     ods = ods_work;
                 }
             }
@@ -823,14 +823,14 @@ namespace QuareTor.Library.EncDec
                 // END takes the PTS of the last used ODS, or of the last used PDS when there is
                 // none. If neither is used, pds is null and this throws.
                 m_end.PTS = ods.PTS;
-                m_end.RALMEDEX = ods.PTS;
+                m_end.DTS = ods.PTS;
             }
             else
             {
                 // The PDS branch assumes at least one PDS was marked used.
                 // SetSegmentConstruction_PDS registers one even for a page-less display set.
                 m_end.PTS = pds.PTS;
-                m_end.RALMEDEX = pds.PTS;
+                m_end.DTS = pds.PTS;
             }
 
             return new AuthAppResult(AuthAppResultCode.Success);
@@ -849,7 +849,7 @@ namespace QuareTor.Library.EncDec
             if (((Segment_ICS)GetCS()).CompositionState == EpochFlag.EpochStart)
             {
                 // Epochの 初めの PCSが " Epoch_Start " の場合、 Epochの 初めのODSは、
-                // PCS の RALMEDEX ＋ max( Plane initialize遅れ, ＦＲＭＷの劣化を防ぐためのODSデコード時間 )がPTS
+                // PCS の DTS ＋ max( Plane initialize遅れ, ＦＲＭＷの劣化を防ぐためのODSデコード時間 )がPTS
                 UInt64 decodeDuration = this.PlaneClearTime;
                 // For an epoch start, decode time is the larger of the plane clear time and the
                 // last ODS's relative PTS.

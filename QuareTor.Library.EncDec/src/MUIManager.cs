@@ -355,10 +355,10 @@ namespace QuareTor.Library.EncDec
         /// </summary>
         /// <param name="segment_type"></param>
         /// <param name="segment_size"></param>
-        /// <param name="RALMEDEX"></param>
+        /// <param name="DTS"></param>
         /// <param name="PTS"></param>
         /// <returns></returns>
-        public AuthAppResult AddItem(ESSegmentType segment_type, uint segment_size, ulong RALMEDEX, ulong PTS)
+        public AuthAppResult AddItem(ESSegmentType segment_type, uint segment_size, ulong DTS, ulong PTS)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
@@ -366,7 +366,7 @@ namespace QuareTor.Library.EncDec
             // by bit position.
             m_bitAccess_wt.SetValue((byte)segment_type, 8);         // 8-bit (byte)
             m_bitAccess_wt.SetValue(segment_size, 32);              // 32-bit  size
-            m_bitAccess_wt.SetValue(RALMEDEX, 33);                       // 33-bit  RALMEDEX
+            m_bitAccess_wt.SetValue(DTS, 33);                       // 33-bit  DTS
             m_bitAccess_wt.SetValue(PTS, 33);                       // 33-bit  PTS
             m_bitAccess_wt.SetValue(0x00, 6);                       // 6-bit
             m_numberOfMUIItems_Buffering_wt++;                      // Buffered count of written items.
@@ -392,10 +392,10 @@ namespace QuareTor.Library.EncDec
         /// It doesn't add a mui item for segment type END
         /// </summary>
         /// <param name="segment_type"></param>
-        /// <param name="RALMEDEX"></param>
+        /// <param name="DTS"></param>
         /// <param name="PTS"></param>
         /// <returns></returns>
-        public AuthAppResult AddItem(ESSegmentType segment_type, ulong RALMEDEX, ulong PTS, Byte[] srcData, int srcDataSize)
+        public AuthAppResult AddItem(ESSegmentType segment_type, ulong DTS, ulong PTS, Byte[] srcData, int srcDataSize)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
             ODS.CBitAccess bitAccess = new ODS.CBitAccess(srcData);
@@ -412,7 +412,7 @@ namespace QuareTor.Library.EncDec
                 // The stored size adds 3 for the type byte and the 16-bit length field. For
                 // example, a length of 10 is stored as 13.
                 m_bitAccess_wt.SetValue(segment_size + 3, 32);          // 32-bit  size   
-                m_bitAccess_wt.SetValue(RALMEDEX, 33);                       // 33-bit  RALMEDEX
+                m_bitAccess_wt.SetValue(DTS, 33);                       // 33-bit  DTS
                 m_bitAccess_wt.SetValue(PTS, 33);                       // 33-bit  PTS
                 m_bitAccess_wt.SetValue(0x00, 6);                       // 6-bit
                 // Advancing by (length + 1) bytes skips the body plus the following type byte, so
@@ -435,19 +435,19 @@ namespace QuareTor.Library.EncDec
         }
 
         /// <summary>
-        /// Change PTS and RALMEDEX
+        /// Change PTS and DTS
         /// </summary>
         /// <param name="segment_type">target segment type</param>
-        /// <param name="RALMEDEX"></param>
+        /// <param name="DTS"></param>
         /// <param name="PTS"></param>
         /// <returns></returns>
-        public AuthAppResult ChangeMUIItemPTSDTS(ESSegmentType segment_type, ulong RALMEDEX, ulong PTS)
+        public AuthAppResult ChangeMUIItemPTSDTS(ESSegmentType segment_type, ulong DTS, ulong PTS)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Success);
 
             // Holds the 5 bytes at offset 5 of the first matched item. Those bytes start the
-            // packed RALMEDEX, so the comparison is made at byte level.
-            byte[] ralmedexBuff = new byte[5];
+            // packed DTS, so the comparison is made at byte level.
+            byte[] dtsBuff = new byte[5];
             int transactedMuiItems = 0;
 
             while (true)
@@ -476,16 +476,16 @@ namespace QuareTor.Library.EncDec
                         break;
                     }
 
-                    // Get first item's RALMEDEX fields.
-                    Array.Copy(m_muiItemBuff, 5, ralmedexBuff, 0, 5);
+                    // Get first item's DTS fields.
+                    Array.Copy(m_muiItemBuff, 5, dtsBuff, 0, 5);
                 }
                 else if (segment_type == ESSegmentType.ICS || 
                          segment_type == ESSegmentType.ODS)
                 {
-                    // ICS and ODS runs continue while the type stays the same and the first RALMEDEX
+                    // ICS and ODS runs continue while the type stays the same and the first DTS
                     // bytes are unchanged. All other types rewrite only one item.
                     if ((m_muiItemBuff[0] != (byte)segment_type) || // Is end of segment-type? 
-                        IsRALMEDEXChanged(ralmedexBuff) == true) break;
+                        IsDTSChanged(dtsBuff) == true) break;
                     /* -- 'Exit while' structure --*/
                 }
                 else
@@ -500,7 +500,7 @@ namespace QuareTor.Library.EncDec
                     // verbatim and only the times are replaced.
                     m_bitAccess_wt.SetValue(m_muiItemBuff[i], 8); // copy type, size
                 }                
-                m_bitAccess_wt.SetValue(RALMEDEX, 33);                       // 33-bit  RALMEDEX
+                m_bitAccess_wt.SetValue(DTS, 33);                       // 33-bit  DTS
                 m_bitAccess_wt.SetValue(PTS, 33);                       // 33-bit  PTS
                 m_bitAccess_wt.SetValue(0x00, 6);                       // 6-bit reserved
 
@@ -560,7 +560,7 @@ namespace QuareTor.Library.EncDec
             muiItem = new MuiItem();
             muiItem.segment_type = (ESSegmentType)(byte)m_bitAccess_rd.GetValue(8);         // 8-bit (byte)
             muiItem.segment_size = (uint)m_bitAccess_rd.GetValue(32);              // 32-bit  size
-            muiItem.RALMEDEX = (ulong)m_bitAccess_rd.GetValue(33);                       // 33-bit  RALMEDEX
+            muiItem.DTS = (ulong)m_bitAccess_rd.GetValue(33);                       // 33-bit  DTS
             muiItem.PTS = (ulong)m_bitAccess_rd.GetValue(33);                       // 33-bit  PTS
             // The 6 reserved bits are skipped so the next item starts on a 14-byte boundary.
             m_bitAccess_rd.AddStartBit(6);                                          // 6-bit
@@ -742,25 +742,25 @@ namespace QuareTor.Library.EncDec
             return new AuthAppResult(AuthAppResultCode.Success);
         }
 
-        private bool IsRALMEDEXChanged(byte[] ralmedexBuff)
+        private bool IsDTSChanged(byte[] dtsBuff)
         {
-            bool isRALMEDEXChanged = false;
+            bool isDTSChanged = false;
             for (int i = 0; i < 5; i++)
             {
-                if (ralmedexBuff[i] != m_muiItemBuff[i + 5])
+                if (dtsBuff[i] != m_muiItemBuff[i + 5])
                 {
-                    isRALMEDEXChanged = true;
+                    isDTSChanged = true;
                     break;
                 }
             }
-            return isRALMEDEXChanged;
+            return isDTSChanged;
         }
 
         public class MuiItem
         {
             public ESSegmentType segment_type;         // 8-bit (byte)
             public uint segment_size;              // 32-bit  size
-            public ulong RALMEDEX;                       // 33-bit  RALMEDEX
+            public ulong DTS;                       // 33-bit  DTS
             public ulong PTS;                       // 33-bit  PTS
         }
         #endregion

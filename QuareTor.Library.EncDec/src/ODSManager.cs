@@ -146,15 +146,15 @@ namespace QuareTor.Library.EncDec
 
 		public void SetODSRelativePTS()
 		{
-			// RALMEDEX and PTS are relative: each used ODS starts decoding when the previous one ends.
-			// Durations 10 and 20 give RALMEDEX/PTS 0/10 and 10/30.
+			// DTS and PTS are relative: each used ODS starts decoding when the previous one ends.
+			// Durations 10 and 20 give DTS/PTS 0/10 and 10/30.
 			ulong pts = 0;
 			for(int i = 0; i < this.NumberOfODS; i++)
 			{
 				Segment_ODS ods = (Segment_ODS)this.m_odsList[i];
 				if(ods.Used == true)
 				{
-					ods.RALMEDEX = pts;
+					ods.DTS = pts;
 					pts += ods.GetDecodeDuration();
 					ods.PTS = pts;
 				}

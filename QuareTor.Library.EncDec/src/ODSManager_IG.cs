@@ -977,9 +977,9 @@ namespace QuareTor.Library.EncDec
 		}
 
 		/// <summary>
-		/// Assigns each used ODS a relative RALMEDEX and PTS, starting from 0. PTS is RALMEDEX plus the
-		/// object's own decode duration. The next RALMEDEX advances by that duration divided by the
-		/// bitrate adjustment. Example: durations 900 and 1800 with adjustment 2.0 give RALMEDEX 0 and
+		/// Assigns each used ODS a relative DTS and PTS, starting from 0. PTS is DTS plus the
+		/// object's own decode duration. The next DTS advances by that duration divided by the
+		/// bitrate adjustment. Example: durations 900 and 1800 with adjustment 2.0 give DTS 0 and
 		/// 450, and PTS 900 and 2250. Unused ODSs get no timestamps and do not advance the clock.
 		/// </summary>
 		public void SetODSRelativePTS()
@@ -998,12 +998,12 @@ namespace QuareTor.Library.EncDec
 				if ( ods.Used )
 				{
 					// DTSは0起点
-					ods.RALMEDEX = ulCurPTS;
+					ods.DTS = ulCurPTS;
 
 					ulong ul_decodeDuration = ods.GetDecodeDuration();
-					// PTS uses the unscaled decode duration; only the step to the next RALMEDEX is
+					// PTS uses the unscaled decode duration; only the step to the next DTS is
 					// scaled.
-					ods.PTS = ods.RALMEDEX + ul_decodeDuration;
+					ods.PTS = ods.DTS + ul_decodeDuration;
 
 					// 次回のためのPTSをビットレートを加味して計算しておく
 					f_decodeDuration = (float) ul_decodeDuration * f_bitRateAdjustment;

@@ -231,7 +231,7 @@ namespace QuareTor.Library.EncDec
 			{
 				// The repeat has to finish presenting within one interval of its own decode start,
 				// or repeats would overlap.
-				if( csi_next.RALMEDEX + m_ap_interval < m_segmentManager.END.PTS )
+				if( csi_next.DTS + m_ap_interval < m_segmentManager.END.PTS )
 				{
 					LogCtrl.OutPutByKey(LogWindowType.Result,LogType.Error, "AcquisitionPointIntervalIsTooShort");
 					result.Code = AuthAppResultCode.InvalidValue_APInterval;

@@ -1287,7 +1287,7 @@ namespace QuareTor.Library.EncDec
 
                     // These segment times are saved per display set because later checks of the
                     // following display set read them as prev_tc.
-                    ext.tc.RALMEDEX_PCS = segmentManager.GetCS().RALMEDEX;
+                    ext.tc.DTS_PCS = segmentManager.GetCS().DTS;
                     ext.tc.PTS_END = segmentManager.END.PTS;
                     param.currentEpochWindowDecodeDuration = segmentManager.WDS.GetDecodeDuration(null);
 
@@ -1328,7 +1328,7 @@ namespace QuareTor.Library.EncDec
                             LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Warning, "ThePGESStartWithEpochContinueButTheStartTimeOfFirstDisplaySetIsNotEqualToEndTimeOfPreviousESLastDisplaySet");
                         }
                         m_topCSPTS = segmentManager.GetCS().PTS;
-                        m_topCSDTS = segmentManager.GetCS().RALMEDEX;
+                        m_topCSDTS = segmentManager.GetCS().DTS;
                     }
 
                     //this epoch window over 1 frame
@@ -1501,7 +1501,7 @@ namespace QuareTor.Library.EncDec
 			// is presented. The fixes are tried in this order: adjust the window, delete the blank
 			// before it, relocate it to the previous epoch. If none of these applies, the display
 			// set is reported.
-			if (tc.RALMEDEX_PCS < PTS_PrevPCS)
+			if (tc.DTS_PCS < PTS_PrevPCS)
 			{
                 if (param.checkPhase == EventRegistParam.TimeCodeCheckPhase.Adjust && m_displaySetAdjuster.IsWindowAdjustable)
                 {
@@ -1518,9 +1518,9 @@ namespace QuareTor.Library.EncDec
                         {
                             ulong prevTime = param.GetPTS_PrevPCS(false);
 
-                            // Deleting the blank before this display set is only enough if the RALMEDEX
+                            // Deleting the blank before this display set is only enough if the DTS
                             // is not earlier than the previous display set's own start PTS.
-                            if (tc.RALMEDEX_PCS >= prevTime)
+                            if (tc.DTS_PCS >= prevTime)
                             {
                                 PGEpoch prev_epoch = (PGEpoch)m_pg.Epochs[param.epochIdx - 1];
                                 DeleteBlank_beforeThisDisplaySet(param);
@@ -1562,7 +1562,7 @@ namespace QuareTor.Library.EncDec
                         {
                             ulong prevTime = param.GetPTS_PrevPCS(false);
 
-                            if (tc.RALMEDEX_PCS >= prevTime)
+                            if (tc.DTS_PCS >= prevTime)
                             {
                                 DeleteBlank_beforeThisDisplaySet(param);
                                 deleteDispSet = true;
@@ -1640,7 +1640,7 @@ namespace QuareTor.Library.EncDec
 			{
 				// With no blank in between, the previous END presentation must not come after this
 				// display set's PCS decode.
-				if( prev_tc.PTS_END > tc.RALMEDEX_PCS)
+				if( prev_tc.PTS_END > tc.DTS_PCS)
 				{
                     if (param.checkPhase == EventRegistParam.TimeCodeCheckPhase.Adjust && m_displaySetAdjuster.IsWindowAdjustable)
                     {//this displayset window 1 epoch over 1 frame
@@ -1660,7 +1660,7 @@ namespace QuareTor.Library.EncDec
                 // With a blank in between, the blank's decode is taken to start one window decode
                 // duration before the previous display set's grid end time.
                 ulong prev_startPTS = m_videoFrameGrid.GetPTS(param.displaySet_prev.Page.EndTime) - param.currentEpochWindowDecodeDuration;
-                if (prev_startPTS > tc.RALMEDEX_PCS)
+                if (prev_startPTS > tc.DTS_PCS)
                 {
                     if (param.checkPhase == EventRegistParam.TimeCodeCheckPhase.Adjust && m_displaySetAdjuster.IsWindowAdjustable)
                     {
@@ -1794,7 +1794,7 @@ namespace QuareTor.Library.EncDec
             }
 
             PGDisplaySetExtension ext = (PGDisplaySetExtension)param.displaySet.Extension;
-            ext.tc.RALMEDEX_PCS = segmentManager.GetCS().RALMEDEX;
+            ext.tc.DTS_PCS = segmentManager.GetCS().DTS;
             ext.tc.PTS_END = segmentManager.END.PTS;
             param.currentEpochWindowDecodeDuration = segmentManager.WDS.GetDecodeDuration(null);
 
@@ -2182,7 +2182,7 @@ namespace QuareTor.Library.EncDec
 						param.time_orig = ext.endTime_orig;
 						param.time_adjusted = displaySet.Page.EndTime;
 
-                        string msg = MessageResourceAccessor.GetMessage("WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndRALMEDEX");
+                        string msg = MessageResourceAccessor.GetMessage("WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndDTS");
 
 
                         DispTimeCodeCheckErrMsg(param, epochIdx, displaySetIdx,
@@ -2403,7 +2403,7 @@ namespace QuareTor.Library.EncDec
                     // A fresh extension is attached here. This path does not go through
                     // CheckPGAsset_BasicParam, so no extension may exist yet.
                     PGDisplaySetExtension ext = new PGDisplaySetExtension();
-                    ext.tc.RALMEDEX_PCS = segmentManager.GetCS().RALMEDEX;
+                    ext.tc.DTS_PCS = segmentManager.GetCS().DTS;
                     ext.tc.PTS_END = segmentManager.END.PTS;
                     param.currentEpochWindowDecodeDuration = segmentManager.WDS.GetDecodeDuration(null);
                     param.displaySet.Extension = ext;
@@ -2473,7 +2473,7 @@ namespace QuareTor.Library.EncDec
 			
 			PGDisplaySetExtension ext = (PGDisplaySetExtension)param.displaySet.Extension;
 			PGDisplaySetExtension.TimeCodeInf tc = ext.tc;
-			if ( tc.RALMEDEX_PCS < PTS_PrevPCS)
+			if ( tc.DTS_PCS < PTS_PrevPCS)
 			{
 				result.Code = AuthAppResultCode.InvalidContinuousPresentation;
 			}
@@ -2505,7 +2505,7 @@ namespace QuareTor.Library.EncDec
 			
 			if(param.IsDispBlankBeforeThisDisplaySet== false)
 			{
-				if( prev_tc.PTS_END > tc.RALMEDEX_PCS)
+				if( prev_tc.PTS_END > tc.DTS_PCS)
 				{
 					result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                 }
@@ -2513,7 +2513,7 @@ namespace QuareTor.Library.EncDec
 			else
 			{
                 ulong prev_startPTS = m_videoFrameGrid.GetPTS(param.displaySet_prev.Page.EndTime) - param.currentEpochWindowDecodeDuration;
-                if (prev_startPTS > tc.RALMEDEX_PCS)
+                if (prev_startPTS > tc.DTS_PCS)
                 {
                     result.Code = AuthAppResultCode.InvalidContinuousPresentation;
                 }
@@ -2527,13 +2527,13 @@ namespace QuareTor.Library.EncDec
             public class TimeCodeInf
             {
                 public ulong endTime = 0;
-                public ulong RALMEDEX_PCS = 0;
+                public ulong DTS_PCS = 0;
                 public ulong PTS_END = 0;
 
                 public void Copy(TimeCodeInf src)
                 {
                     endTime = src.endTime;
-                    RALMEDEX_PCS = src.RALMEDEX_PCS;
+                    DTS_PCS = src.DTS_PCS;
                     PTS_END = src.PTS_END;
                 }
             }

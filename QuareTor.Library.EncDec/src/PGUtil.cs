@@ -412,7 +412,7 @@ namespace QuareTor.Library.EncDec
                     if (m_stage != Stage.END)
                     {
                         m_end.PTS = muiItem.PTS;
-                        m_end.RALMEDEX = muiItem.RALMEDEX;
+                        m_end.DTS = muiItem.DTS;
 
                         m_stage = Stage.END;
 
@@ -446,7 +446,7 @@ namespace QuareTor.Library.EncDec
             // 処理時間を求める
             ulong decodeDuration = GetDecodeDuration();
 
-            // The duration must not exceed the PCS PTS. Otherwise the RALMEDEX subtraction below would
+            // The duration must not exceed the PCS PTS. Otherwise the DTS subtraction below would
             // wrap around in ulong.
             if (decodeDuration > pts_pcs)
             {
@@ -460,25 +460,25 @@ namespace QuareTor.Library.EncDec
             }
 
             m_cs.PTS = pts_pcs;
-            // The PCS decodes over [RALMEDEX, PTS], so its RALMEDEX is the display time minus the decode
-            // time. Example: PTS 90000 with a decode duration of 3000 gives RALMEDEX 87000. The check
+            // The PCS decodes over [DTS, PTS], so its DTS is the display time minus the decode
+            // time. Example: PTS 90000 with a decode duration of 3000 gives DTS 87000. The check
             // above keeps this unsigned subtraction from wrapping below zero.
-            m_cs.RALMEDEX = pts_pcs - decodeDuration;
+            m_cs.DTS = pts_pcs - decodeDuration;
 
             if (m_numberOfWDS > 0)
             {
                 // The WDS must finish before the PCS is shown, so its PTS is the PCS PTS less the
-                // time to draw its windows. Its RALMEDEX is shared with the PCS.
+                // time to draw its windows. Its DTS is shared with the PCS.
                 m_wds.PTS = m_cs.PTS
                             - m_wds.GetDecodeDuration(null);
 
-                m_wds.RALMEDEX = m_cs.RALMEDEX;
+                m_wds.DTS = m_cs.DTS;
 
-                // Equal WDS PTS and RALMEDEX are rejected by the MUX PTS/RALMEDEX checker, so one tick of
+                // Equal WDS PTS and DTS are rejected by the MUX PTS/DTS checker, so one tick of
                 // decode lag is added to the PTS.
-                if (m_wds.RALMEDEX == m_wds.PTS)
+                if (m_wds.DTS == m_wds.PTS)
                 {
-                    // wdsの PTS と RALMEDEX が同じだとMUXのPTSDTS Checkerに引っかかるので デコードのラグ　を少し取る
+                    // wdsの PTS と DTS が同じだとMUXのPTSDTS Checkerに引っかかるので デコードのラグ　を少し取る
                     m_wds.PTS += 1;
                 }
 
@@ -492,8 +492,8 @@ namespace QuareTor.Library.EncDec
                 // Option Segment で IsResumption = false なら出力しない
                 if (!pds.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NormalCase)
                 {
-                    pds.PTS = m_cs.RALMEDEX;
-                    pds.RALMEDEX = m_cs.RALMEDEX;
+                    pds.PTS = m_cs.DTS;
+                    pds.DTS = m_cs.DTS;
 
                     lastPds = pds;
 
@@ -512,10 +512,10 @@ namespace QuareTor.Library.EncDec
                     if (!ods.CanOmitt || ((Segment_PCS)GetCS()).CompositionState != EpochFlag.NormalCase)
                     {
                         // 時間　オフセットを加味
-                        ods.PTS += m_cs.RALMEDEX;
-                        ods.RALMEDEX += m_cs.RALMEDEX;
+                        ods.PTS += m_cs.DTS;
+                        ods.DTS += m_cs.DTS;
 
-                        // END PTS / RALMEDEX=ODSのPTSとなる様に！
+                        // END PTS / DTS=ODSのPTSとなる様に！
                         lastOds = ods;
                     }
                 }
@@ -527,22 +527,22 @@ namespace QuareTor.Library.EncDec
             if (lastOds != null)
             {
                 m_end.PTS = lastOds.PTS;
-                m_end.RALMEDEX = lastOds.PTS;
+                m_end.DTS = lastOds.PTS;
             }
             else if (lastPds != null)
             {
                 m_end.PTS = lastPds.PTS;
-                m_end.RALMEDEX = lastPds.PTS;
+                m_end.DTS = lastPds.PTS;
             }
             else if (m_numberOfWDS > 0)
             {
-                m_end.PTS = m_wds.RALMEDEX;
-                m_end.RALMEDEX = m_wds.RALMEDEX;
+                m_end.PTS = m_wds.DTS;
+                m_end.DTS = m_wds.DTS;
             }
             else
             {
-                m_end.PTS = m_cs.RALMEDEX;
-                m_end.RALMEDEX = m_cs.RALMEDEX;
+                m_end.PTS = m_cs.DTS;
+                m_end.DTS = m_cs.DTS;
             }
 
 
@@ -611,25 +611,25 @@ namespace QuareTor.Library.EncDec
             m_cs.PTS = pts_pcs;
             // Unlike SetPTSDTS, nothing here checks that the decode duration is no larger than
             // pts_pcs before subtracting.
-            m_cs.RALMEDEX = m_cs.PTS - GetDecodeDuration();
+            m_cs.DTS = m_cs.PTS - GetDecodeDuration();
 
             m_wds.PTS = m_cs.PTS - m_wds.GetDecodeDuration(null);
-            m_wds.RALMEDEX = m_cs.RALMEDEX;
+            m_wds.DTS = m_cs.DTS;
 
-            // This branch moves the RALMEDEX rather than the PTS, so END follows the adjusted WDS RALMEDEX.
-            if (m_wds.RALMEDEX == m_wds.PTS)
+            // This branch moves the DTS rather than the PTS, so END follows the adjusted WDS DTS.
+            if (m_wds.DTS == m_wds.PTS)
             {
-                // wdsの PTS と RALMEDEX が同じだとMUXのPTSDTS Checkerに引っかかるので デコードのラグ　を少し取る
-                m_wds.RALMEDEX += 1;
+                // wdsの PTS と DTS が同じだとMUXのPTSDTS Checkerに引っかかるので デコードのラグ　を少し取る
+                m_wds.DTS += 1;
 
-                m_end.PTS = m_wds.RALMEDEX;
-                m_end.RALMEDEX = m_wds.RALMEDEX;
+                m_end.PTS = m_wds.DTS;
+                m_end.DTS = m_wds.DTS;
 
                 return;
             }
 
-            m_end.PTS = m_cs.RALMEDEX;
-            m_end.RALMEDEX = m_cs.RALMEDEX;
+            m_end.PTS = m_cs.DTS;
+            m_end.DTS = m_cs.DTS;
         }
 
 
@@ -771,19 +771,19 @@ namespace QuareTor.Library.EncDec
 
     /// <summary>
     /// Epoch内のDisplay Set を保存する情報クラス
-    /// RALMEDEX ,　PTS 情報
+    /// DTS ,　PTS 情報
     /// </summary>
     public class PGDisplaySetInf
     {
-        private ulong m_RALMEDEX = 0;
+        private ulong m_DTS = 0;
         private ulong m_PTS = 0;
         private PGDisplaySet m_displaySet = null;
 
 
-        public ulong RALMEDEX
+        public ulong DTS
         {
-            get { return m_RALMEDEX; }
-            set { m_RALMEDEX = value; }
+            get { return m_DTS; }
+            set { m_DTS = value; }
         }
 
         public ulong PTS
@@ -803,20 +803,20 @@ namespace QuareTor.Library.EncDec
 
         public void Initialyze()
         {
-            m_RALMEDEX = 0;
+            m_DTS = 0;
             m_PTS = 0;
         }
 
         public void Copy(PGDisplaySetInf src)
         {
-            m_RALMEDEX = src.RALMEDEX;
+            m_DTS = src.DTS;
             m_PTS = src.PTS;
             m_displaySet = src.DisplaySet;
         }
 
         public void SetPCS(Segment_PCS pcs)
         {
-            m_RALMEDEX = pcs.RALMEDEX;
+            m_DTS = pcs.DTS;
             m_PTS = pcs.PTS;
             m_displaySet = (PGDisplaySet)pcs.Asset;
         }
@@ -875,9 +875,9 @@ namespace QuareTor.Library.EncDec
             {
                 PGDisplaySetInf displaySetInf = m_displaySetList[i];
 
-                // A display set is valid while the new PCS RALMEDEX lies in its [RALMEDEX, PTS] interval,
+                // A display set is valid while the new PCS DTS lies in its [DTS, PTS] interval,
                 // bounds included.
-                if (displaySetInf.RALMEDEX <= pcs.RALMEDEX && pcs.RALMEDEX <= displaySetInf.PTS)
+                if (displaySetInf.DTS <= pcs.DTS && pcs.DTS <= displaySetInf.PTS)
                 {
 
                     if (validDisplaySetList != null)
@@ -899,7 +899,7 @@ namespace QuareTor.Library.EncDec
             numberOfValidDisplaySets = GetNumberOfValidDisplaySet(pcs, null);
 
             // The count comes only from the stored sets. The new PCS is also valid at its own
-            // RALMEDEX, so 8 valid stored sets already reach the limit.
+            // DTS, so 8 valid stored sets already reach the limit.
             if (numberOfValidDisplaySets >= NUMBER_OF_MAX_VALID_PCS)
             {
                 LogCtrl.OutPutByKey(LogWindowType.Result

@@ -108,9 +108,9 @@ namespace QuareTor.Library.EncDec
             dataBuff[offset++] = (byte)(m_number_of_dialog_presentation_segments);
             m_length += 2;
 
-            //set pts, ralmedex
+            //set pts, dts
             m_PTS = 0;
-            m_RALMEDEX = 0;
+            m_DTS = 0;
 
             return new AuthAppResult(AuthAppResultCode.Success);
         }
@@ -283,7 +283,7 @@ namespace QuareTor.Library.EncDec
 
             //update
             m_PTS = muiItem.PTS;
-            m_RALMEDEX = muiItem.RALMEDEX;
+            m_DTS = muiItem.DTS;
 
             return result;
         }

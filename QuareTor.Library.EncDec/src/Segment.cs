@@ -25,7 +25,7 @@ namespace QuareTor.Library.EncDec
 		/// </summary>
 		protected Int16				m_versionNumber = -1;								///バージョン番号(-1は未デコード状態)
 		protected UInt64				m_PTS = 0;											///PTSタイムスタンプ
-		protected UInt64				m_RALMEDEX = 0;											///DTSタイムスタンプ
+		protected UInt64				m_DTS = 0;											///DTSタイムスタンプ
 		/// <summary>
 		/// Set by the VersionNumber setter. Segment_PDS.Decode uses it to skip entries already
 		/// decoded for an unchanged version.
@@ -160,17 +160,17 @@ namespace QuareTor.Library.EncDec
 		}
 
 		/// <summary>
-		/// RALMEDEX
+		/// DTS
 		/// </summary>
-		public UInt64 RALMEDEX
+		public UInt64 DTS
 		{
 			get
 			{
-				return m_RALMEDEX;
+				return m_DTS;
 			}
 			set
 			{
-				m_RALMEDEX = value;
+				m_DTS = value;
 			}
 		}
 

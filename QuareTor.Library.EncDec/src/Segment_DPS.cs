@@ -130,7 +130,7 @@ namespace QuareTor.Library.EncDec
             
 
             m_PTS = 0;
-            m_RALMEDEX = 0;
+            m_DTS = 0;
             return new AuthAppResult(AuthAppResultCode.Success);
         }
 
@@ -349,9 +349,9 @@ namespace QuareTor.Library.EncDec
                 dialogPresentation.AddDialogRegion(dialog_region);
             }
 
-            // Decode takes PTS/RALMEDEX from the MUI item, whereas Encode zeroes them.
+            // Decode takes PTS/DTS from the MUI item, whereas Encode zeroes them.
             m_PTS = muiItem.PTS;
-            m_RALMEDEX = muiItem.RALMEDEX;
+            m_DTS = muiItem.DTS;
 
             return retVal;
         }

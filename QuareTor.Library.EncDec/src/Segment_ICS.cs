@@ -955,7 +955,7 @@ namespace QuareTor.Library.EncDec
                 m_composition_state = composition_state;
                 m_composition_number = composition_number;
                 m_PTS = muiItem.PTS;
-                m_RALMEDEX = muiItem.RALMEDEX;
+                m_DTS = muiItem.DTS;
                 
                 displaySet.SetPts(m_streamAsset.FrameRate, EncDecCommon.PTSToPTSClock(m_PTS, m_streamAsset.FrameRate));
                 
@@ -970,13 +970,13 @@ namespace QuareTor.Library.EncDec
                 m_offset = 0;
             } else {
                 // Later fragments must repeat the composition state, composition number, PTS and
-                // RALMEDEX of the first fragment, or they do not belong to this composition.
+                // DTS of the first fragment, or they do not belong to this composition.
                 if (m_composition_state != composition_state || m_composition_number != composition_number) {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidCompositionStateOrCompositionNumberWasFoundInICS");
                     return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
-                if (m_PTS != muiItem.PTS || m_RALMEDEX != muiItem.RALMEDEX) {
-                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrRALMEDEXWasFoundInICS");
+                if (m_PTS != muiItem.PTS || m_DTS != muiItem.DTS) {
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrDTSWasFoundInICS");
                     return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
                 displaySet = (IGDisplaySet)m_asset;

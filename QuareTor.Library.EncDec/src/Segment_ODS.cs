@@ -555,16 +555,16 @@ namespace QuareTor.Library.EncDec
                 // Width and height for still image only
                 ((StillImage)odsAsset).Width = (uint)bitAccess.GetValue(16);
                 ((StillImage)odsAsset).Height = (uint)bitAccess.GetValue(16);
-                // Every later fragment must carry the PTS and RALMEDEX of the first one.
+                // Every later fragment must carry the PTS and DTS of the first one.
                 this.m_PTS = muiItem.PTS;
-                this.m_RALMEDEX = muiItem.RALMEDEX;
+                this.m_DTS = muiItem.DTS;
                 this.m_dataLength = muiItem.segment_size;
             }
             else
             {
-                if (this.m_PTS != muiItem.PTS || this.m_RALMEDEX != muiItem.RALMEDEX)
+                if (this.m_PTS != muiItem.PTS || this.m_DTS != muiItem.DTS)
                 {
-                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrRALMEDEXWasFoundInODS");
+                    LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidPTSOrDTSWasFoundInODS");
                     return new AuthAppResult(AuthAppResultCode.DataEngine_DecodeFailed);
                 }
                 this.m_dataLength += muiItem.segment_size;

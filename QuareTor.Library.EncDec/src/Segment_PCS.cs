@@ -245,7 +245,7 @@ namespace QuareTor.Library.EncDec
 				// 画像がないので抜ける
 				isBrank = true;
 				m_PTS = muiItem.PTS;
-				m_RALMEDEX = muiItem.RALMEDEX;
+				m_DTS = muiItem.DTS;
 				return result;
 			}
 			#endregion
@@ -304,7 +304,7 @@ namespace QuareTor.Library.EncDec
 			}
 
 			m_PTS = muiItem.PTS;
-			m_RALMEDEX = muiItem.RALMEDEX;
+			m_DTS = muiItem.DTS;
 			#endregion
 
 			return result;

@@ -117,7 +117,7 @@ namespace QuareTor.Library.EncDec
 			}
 
 			m_PTS = muiItem.PTS;
-			m_RALMEDEX = muiItem.RALMEDEX;
+			m_DTS = muiItem.DTS;
 			return new AuthAppResult(AuthAppResultCode.Success);
 		}
 	}

@@ -41,7 +41,7 @@ namespace QuareTor.Library.Mui
 		{
 			public byte  bxxxxEncItemType;
 			public uint  uiEncItemSize;
-			public ulong ulRALMEDEX;
+			public ulong ulDTS;
 			public ulong ulPTS;
 
 			public byte bSequenceEndCodeFlag;
@@ -148,9 +148,9 @@ namespace QuareTor.Library.Mui
 			{
 				pBitAccess.SetValue(pMuiItems.bxxxxEncItemType, 8);
 				pBitAccess.SetValue((ulong)pMuiItems.uiEncItemSize, 32);
-				pBitAccess.SetValue(pMuiItems.ulRALMEDEX, 33);
+				pBitAccess.SetValue(pMuiItems.ulDTS, 33);
 				pBitAccess.SetValue(pMuiItems.ulPTS, 33);
-				// Six zero bits pad the 106 bits of type, size, RALMEDEX and PTS up to 112, so the GOP
+				// Six zero bits pad the 106 bits of type, size, DTS and PTS up to 112, so the GOP
 				// byte starts on a byte boundary.
 				pBitAccess.SetValue(0, 6);
 
@@ -178,7 +178,7 @@ namespace QuareTor.Library.Mui
 			{
 				pBitAccess.SetValue(pMuiItems.bxxxxEncItemType, 8);
 				pBitAccess.SetValue((ulong)pMuiItems.uiEncItemSize, 32);
-				pBitAccess.SetValue(pMuiItems.ulRALMEDEX, 33);
+				pBitAccess.SetValue(pMuiItems.ulDTS, 33);
 				pBitAccess.SetValue(pMuiItems.ulPTS, 33);
 				pBitAccess.SetValue(0, 6);
 
@@ -201,7 +201,7 @@ namespace QuareTor.Library.Mui
 			{
 				pBitAccess.SetValue(pMuiItems.bxxxxEncItemType, 8);
 				pBitAccess.SetValue((ulong)pMuiItems.uiEncItemSize, 32);
-				pBitAccess.SetValue(pMuiItems.ulRALMEDEX, 33);
+				pBitAccess.SetValue(pMuiItems.ulDTS, 33);
 				pBitAccess.SetValue(pMuiItems.ulPTS, 33);
 				pBitAccess.SetValue(0, 6);
 
@@ -224,7 +224,7 @@ namespace QuareTor.Library.Mui
 			{
 				pBitAccess.SetValue(pMuiItems.bxxxxEncItemType, 8);
 				pBitAccess.SetValue((ulong)pMuiItems.uiEncItemSize, 32);
-				pBitAccess.SetValue(pMuiItems.ulRALMEDEX, 33);
+				pBitAccess.SetValue(pMuiItems.ulDTS, 33);
 				pBitAccess.SetValue(pMuiItems.ulPTS, 33);
 				pBitAccess.SetValue(0, 6);
 
@@ -271,7 +271,7 @@ namespace QuareTor.Library.Mui
 		#region ADD FUNCTION
 
 		public void AddVideoItem(byte bVideoEncItemType, uint uiEncItemSize,
-			                     ulong ulRALMEDEX, ulong ulPTS, 
+			                     ulong ulDTS, ulong ulPTS, 
 			                     byte bSequenceEndCodeFlag, byte bClosedGop)
 		{
 			// Fill the empty tail slot, then append a fresh empty node and make it the new tail.
@@ -286,7 +286,7 @@ namespace QuareTor.Library.Mui
 			
 			pMuiItems.bxxxxEncItemType = bVideoEncItemType;
 			pMuiItems.uiEncItemSize = uiEncItemSize;
-			pMuiItems.ulRALMEDEX = ulRALMEDEX;
+			pMuiItems.ulDTS = ulDTS;
 			pMuiItems.ulPTS = ulPTS;
 
 			pMuiItems.bSequenceEndCodeFlag = bSequenceEndCodeFlag;
@@ -335,7 +335,7 @@ namespace QuareTor.Library.Mui
 		}
 
 		public void AddAudioItem(byte bAudioEncItemType, uint uiEncItemSize,
-			                     ulong ulRALMEDEX, ulong ulPTS)
+			                     ulong ulDTS, ulong ulPTS)
 		{
 			MuiItems pMuiItems = this.m_lastMuiItems;
 			if(pMuiItems == null)
@@ -347,7 +347,7 @@ namespace QuareTor.Library.Mui
 			
 			pMuiItems.bxxxxEncItemType = bAudioEncItemType;
 			pMuiItems.uiEncItemSize = uiEncItemSize;
-			pMuiItems.ulRALMEDEX = ulRALMEDEX;
+			pMuiItems.ulDTS = ulDTS;
 			pMuiItems.ulPTS = ulPTS;
 
 			pMuiItems.pNext = this.m_lastMuiItems = new MuiItems();
@@ -355,7 +355,7 @@ namespace QuareTor.Library.Mui
 			this.m_iMuiItemsCount = this.m_iMuiItemsCount + 1;
 		}
 
-		public void AddGraphicsItem(byte bGraphicsEncItemType, uint uiEncItemSize, ulong ulRALMEDEX, ulong ulPTS)
+		public void AddGraphicsItem(byte bGraphicsEncItemType, uint uiEncItemSize, ulong ulDTS, ulong ulPTS)
 		{
 			MuiItems pMuiItems = this.m_lastMuiItems;
 			if(pMuiItems == null)
@@ -367,7 +367,7 @@ namespace QuareTor.Library.Mui
 
 			pMuiItems.bxxxxEncItemType = bGraphicsEncItemType;
 			pMuiItems.uiEncItemSize = uiEncItemSize;
-			pMuiItems.ulRALMEDEX = ulRALMEDEX;
+			pMuiItems.ulDTS = ulDTS;
 			pMuiItems.ulPTS = ulPTS;
 
 			pMuiItems.pNext = this.m_lastMuiItems = new MuiItems();
@@ -378,9 +378,9 @@ namespace QuareTor.Library.Mui
 		/// <summary>
 		/// Splits a buffer of graphics segments into one item per segment. Each segment is a 1-byte
 		/// type and a 16-bit length, followed by that many payload bytes, and all segments share
-		/// the given RALMEDEX and PTS.
+		/// the given DTS and PTS.
 		/// </summary>
-		public void AddGraphicsItem(ulong ulRALMEDEX, ulong ulPTS, byte[] pSrcData, int iSrcDataSize)
+		public void AddGraphicsItem(ulong ulDTS, ulong ulPTS, byte[] pSrcData, int iSrcDataSize)
 		{
 			MuiItems pMuiItems = this.m_lastMuiItems;
 			if(pMuiItems == null)
@@ -400,7 +400,7 @@ namespace QuareTor.Library.Mui
 				// The stored size includes the 3-byte segment header; for example, a length field
 				// of 100 gives 103.
 				pMuiItems.uiEncItemSize = (uint)pBitAccess.GetValue(16) + 3;
-				pMuiItems.ulRALMEDEX = ulRALMEDEX;
+				pMuiItems.ulDTS = ulDTS;
 				pMuiItems.ulPTS = ulPTS;
 
 				pMuiItems.pNext = this.m_lastMuiItems = new MuiItems();
@@ -419,7 +419,7 @@ namespace QuareTor.Library.Mui
 		/// Inserts before position iLocation, counting from 0 among real items. A value of -1
 		/// places the new item before the last item, which keeps a trailing end item at the end.
 		/// </summary>
-		public void InsertGraphicsItem(int iLocation, byte bGraphicsEncItemType, uint uiEncItemSize, ulong ulRALMEDEX, ulong ulPTS)
+		public void InsertGraphicsItem(int iLocation, byte bGraphicsEncItemType, uint uiEncItemSize, ulong ulDTS, ulong ulPTS)
 		{
 			MuiItems pMuiItems = this.m_pMuiItems.pNext;
 			MuiItems pOldMuiItems = this.m_pMuiItems;
@@ -435,7 +435,7 @@ namespace QuareTor.Library.Mui
 			pOldMuiItems.pNext = new MuiItems();
 			pOldMuiItems.pNext.bxxxxEncItemType = bGraphicsEncItemType;
 			pOldMuiItems.pNext.uiEncItemSize = uiEncItemSize;
-			pOldMuiItems.pNext.ulRALMEDEX = ulRALMEDEX;
+			pOldMuiItems.pNext.ulDTS = ulDTS;
 			pOldMuiItems.pNext.ulPTS = ulPTS;
 			pOldMuiItems.pNext.pNext = pMuiItems;
 
@@ -447,7 +447,7 @@ namespace QuareTor.Library.Mui
 			this.m_iMuiItemsCount = this.m_iMuiItemsCount + 1;
 		}
 
-		public void AddTextSTItem(byte bTextSTEncItemType, uint uiEncItemSize, ulong ulRALMEDEX, ulong ulPTS)
+		public void AddTextSTItem(byte bTextSTEncItemType, uint uiEncItemSize, ulong ulDTS, ulong ulPTS)
 		{
 			MuiItems pMuiItems = this.m_lastMuiItems;
 			if(pMuiItems == null)
@@ -459,7 +459,7 @@ namespace QuareTor.Library.Mui
 			
 			pMuiItems.bxxxxEncItemType = bTextSTEncItemType;
 			pMuiItems.uiEncItemSize = uiEncItemSize;
-			pMuiItems.ulRALMEDEX = ulRALMEDEX;
+			pMuiItems.ulDTS = ulDTS;
 			pMuiItems.ulPTS = ulPTS;
 
 			pMuiItems.pNext = this.m_lastMuiItems = new MuiItems();
@@ -508,7 +508,7 @@ namespace QuareTor.Library.Mui
 			{
 				byte bxxxxEncItemType = (byte)pBitAccess.GetValue(8);
 				uint uiEncItemSize = (uint)pBitAccess.GetValue(32);
-				ulong ulRALMEDEX = (ulong)pBitAccess.GetValue(33);
+				ulong ulDTS = (ulong)pBitAccess.GetValue(33);
 				ulong ulPTS = (ulong)pBitAccess.GetValue(33);
 				// The 6 padding bits must be skipped in step with SaveVideo and the other save
 				// methods, or every later field shifts.
@@ -521,7 +521,7 @@ namespace QuareTor.Library.Mui
 					pBitAccess.AddStartBit(6);
 
 					AddVideoItem(bxxxxEncItemType, uiEncItemSize,
-						         ulRALMEDEX, ulPTS,
+						         ulDTS, ulPTS,
 						         bSequenceEndCodeFlag, bClosedGop);
 
 					i = i + m_iVideoSize;
@@ -529,19 +529,19 @@ namespace QuareTor.Library.Mui
 				else if(this.m_iMuiFileType == 2)
 				{
 					AddAudioItem(bxxxxEncItemType, uiEncItemSize,
-						         ulRALMEDEX, ulPTS);
+						         ulDTS, ulPTS);
 
 					i = i + m_iAudioSize;
 				}
 				else if(this.m_iMuiFileType == 3)
 				{
-					AddGraphicsItem(bxxxxEncItemType, uiEncItemSize, ulRALMEDEX, ulPTS);
+					AddGraphicsItem(bxxxxEncItemType, uiEncItemSize, ulDTS, ulPTS);
 
 					i = i + m_iGraphicsSize;
 				}
 				else if(this.m_iMuiFileType == 4)
 				{
-					AddTextSTItem(bxxxxEncItemType, uiEncItemSize, ulRALMEDEX, ulPTS);
+					AddTextSTItem(bxxxxEncItemType, uiEncItemSize, ulDTS, ulPTS);
 
 					i = i + m_iTextSTSize;
 				}
@@ -623,7 +623,7 @@ namespace QuareTor.Library.Mui
 			// 2. ***important***  -> GOP정보 4bit 이전에 byte align 되어있음
 			byte bxxxxEncItemType = (byte)m_pAccess.GetValue(8);
 			uint uiEncItemSize = (uint)m_pAccess.GetValue(32);
-			ulong ulRALMEDEX = (ulong)m_pAccess.GetValue(33);
+			ulong ulDTS = (ulong)m_pAccess.GetValue(33);
 			ulong ulPTS = (ulong)m_pAccess.GetValue(33);
 			m_pAccess.AddStartBit(6);
 
@@ -635,21 +635,21 @@ namespace QuareTor.Library.Mui
 				m_pAccess.AddStartBit(6);
 
 				AddVideoItem(bxxxxEncItemType, uiEncItemSize,
-					         ulRALMEDEX, ulPTS,
+					         ulDTS, ulPTS,
 					         bSequenceEndCodeFlag, bClosedGop);
 			}
 			else if(this.m_iMuiFileType == 2)
 			{
 				AddAudioItem(bxxxxEncItemType, uiEncItemSize,
-					         ulRALMEDEX, ulPTS);
+					         ulDTS, ulPTS);
 			}
 			else if(this.m_iMuiFileType == 3)
 			{
-				AddGraphicsItem(bxxxxEncItemType, uiEncItemSize, ulRALMEDEX, ulPTS);
+				AddGraphicsItem(bxxxxEncItemType, uiEncItemSize, ulDTS, ulPTS);
 			}
 			else if(this.m_iMuiFileType == 4)
 			{
-				AddTextSTItem(bxxxxEncItemType, uiEncItemSize, ulRALMEDEX, ulPTS);
+				AddTextSTItem(bxxxxEncItemType, uiEncItemSize, ulDTS, ulPTS);
 			}
 
 			// Returns false at end-of-stream, after the end item has already been added to the

@@ -25,12 +25,12 @@ namespace QuareTor.Library.Mui
             AC3,
             DLL,
             DDP,
-            RALMEDEX,
-            RALMEDEX_HD,
+            DTS,
+            DTS_HD,
             LPCM,
 
             DDP_2ND,
-            RALMEDEX_2Nd,
+            DTS_2Nd,
             // Named only by DataEditorEngine (035); no type above means the same.
             DTSHD,
         };
@@ -163,9 +163,9 @@ namespace QuareTor.Library.Mui
                 case MUI.MUIESType.DDP: eType = EsType.DDP; break;
                 case MUI.MUIESType.DDP_2ND: eType = EsType.DDP_2ND; break;
                 case MUI.MUIESType.DLL: eType = EsType.DLL; break;
-                case MUI.MUIESType.RALMEDEX: eType = EsType.RALMEDEX; break;
-                case MUI.MUIESType.RALMEDEX_2ND: eType = EsType.RALMEDEX_2Nd; break;
-                case MUI.MUIESType.RALMEDEX_HD: eType = EsType.RALMEDEX_HD; break;
+                case MUI.MUIESType.DTS: eType = EsType.DTS; break;
+                case MUI.MUIESType.DTS_2ND: eType = EsType.DTS_2Nd; break;
+                case MUI.MUIESType.DTS_HD: eType = EsType.DTS_HD; break;
                 case MUI.MUIESType.LPCM: eType = EsType.LPCM; break;
 
                 case MUI.MUIESType.MPEG2: eType = EsType.MPEG2; break;
@@ -677,7 +677,7 @@ namespace QuareTor.Library.Mui
             unitInfo.OffsetInFile = muiUnitInfo.OffsetInFile;
             unitInfo.ESName = muiUnitInfo.ESName;
             unitInfo.SequenceEndCode = muiUnitInfo.SequenceEnd;
-            unitInfo.RALMEDEX = muiUnitInfo.RALMEDEX;
+            unitInfo.DTS = muiUnitInfo.DTS;
             unitInfo.PTS = muiUnitInfo.PTS;
             unitInfo.ClosedGOP = muiUnitInfo.ClosedGOP;
             unitInfo.BeginningOfGOP = muiUnitInfo.BeginningOfGop;
@@ -715,7 +715,7 @@ namespace QuareTor.Library.Mui
             unitInfo.OffsetInFile = muiUnitInfo.OffsetInFile;
             unitInfo.ESName = muiUnitInfo.ESName;
             unitInfo.SequenceEndCode = muiUnitInfo.SequenceEnd;
-            unitInfo.RALMEDEX = muiUnitInfo.RALMEDEX;
+            unitInfo.DTS = muiUnitInfo.DTS;
             unitInfo.PTS = muiUnitInfo.PTS;
             unitInfo.ClosedGOP = muiUnitInfo.ClosedGOP;
             unitInfo.BeginningOfGOP = muiUnitInfo.BeginningOfGop;
@@ -850,12 +850,12 @@ namespace QuareTor.Library.Mui
 
             switch (m_muivesInfo.Type)
             {
-                case MUI.MUIESType.RALMEDEX:
+                case MUI.MUIESType.DTS:
                     // One unit is not a frame and is subtracted, for example 1001 units give 1000
                     // frames.
                     frames = m_muivesInfo.UnitCount - 1;
                     break;
-                case MUI.MUIESType.RALMEDEX_HD:
+                case MUI.MUIESType.DTS_HD:
                     frames = GetDTSHDFrameCount();
                     break;
 
@@ -887,7 +887,7 @@ namespace QuareTor.Library.Mui
             bool continue_flag = true;
 
             while (continue_flag){
-                // RALMEDEX-HD frames are counted by their core units; extension units are not frames.
+                // DTS-HD frames are counted by their core units; extension units are not frames.
                 iUnit = m_muivesInfo.GetNextUnit(iUnit, MUI.MUIFrameType.FR_CORE);
 
                 if (-1 == iUnit)
@@ -1481,7 +1481,7 @@ namespace QuareTor.Library.Mui
         private string m_ESName;
         private bool m_SequenceEndCode;
 
-        private long m_RALMEDEX;
+        private long m_DTS;
         private long m_PTS;
 
         private bool m_ClosedGOP;
@@ -1537,12 +1537,12 @@ namespace QuareTor.Library.Mui
         }
 
         /// <summary>
-        /// RALMEDEX
+        /// DTS
         /// </summary>
-        public long RALMEDEX
+        public long DTS
         {
-            set { this.m_RALMEDEX = value; }
-            get { return m_RALMEDEX; }
+            set { this.m_DTS = value; }
+            get { return m_DTS; }
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace QuareTor.Library.Mui
 		/// </summary>
 		private const int ES_FILE_DATA_TYPE_M2V 	= 0x0100;
 		private const int ES_FILE_DATA_TYPE_AC3 	= 0x0200;
-		private const int ES_FILE_DATA_TYPE_RALMEDEX 	= 0x0201;
+		private const int ES_FILE_DATA_TYPE_DTS 	= 0x0201;
 		private const int ES_FILE_DATA_TYPE_LPCM 	= 0x0202;
 		private const int ES_FILE_DATA_TYPE_PG 		= 0x0300;
 		private const int ES_FILE_DATA_TYPE_IG 		= 0x0301;
@@ -40,7 +40,7 @@ namespace QuareTor.Library.Mui
 		{
 			public byte cType;
 			public Int32 nSize;
-			public STC RALMEDEX = new STC();
+			public STC DTS = new STC();
 			public STC PTS = new STC();
 			
 			public CommonItem ()
@@ -100,8 +100,8 @@ namespace QuareTor.Library.Mui
 
 			pItem.cType = (Byte)bitAccess.GetValue(8);
 			pItem.nSize = (Int32)bitAccess.GetValue(32);
-			pItem.RALMEDEX.Base = (ulong)bitAccess.GetValue(33);
-			pItem.RALMEDEX.ext = 0;
+			pItem.DTS.Base = (ulong)bitAccess.GetValue(33);
+			pItem.DTS.ext = 0;
 			pItem.PTS.Base = (ulong)bitAccess.GetValue(33);
 			bitAccess.AddStartBit(6);	 /* Reserved for Systme*/
 		
@@ -474,7 +474,7 @@ namespace QuareTor.Library.Mui
 
 		/// <summary>
 		/// This is a partial parse used by the shared-stream readers. It fills only the type, size,
-		/// RALMEDEX, PTS, dDispEndFr, ulStartOffset and nIndex; every other field keeps its default. It
+		/// DTS, PTS, dDispEndFr, ulStartOffset and nIndex; every other field keeps its default. It
 		/// does not touch the GOP tallies.
 		/// </summary>
 		private bool Set_VideoItem(VideoItem VItem , byte[] pSrcData)
@@ -484,7 +484,7 @@ namespace QuareTor.Library.Mui
 
 			VItem.cType			  = (byte)bitAccess.GetValue(8);
 			VItem.nSize			  = (Int32)bitAccess.GetValue(32);
-			VItem.RALMEDEX.Base		  = (ulong)bitAccess.GetValue(33);
+			VItem.DTS.Base		  = (ulong)bitAccess.GetValue(33);
 			VItem.PTS.Base		  = (ulong)bitAccess.GetValue(33);
 	
 			// PTS ends at bit 8+32+33+33 = 106. Skipping 126 bits covers 6 reserved bits, 8 flag

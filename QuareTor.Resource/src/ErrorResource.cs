@@ -168,11 +168,11 @@ namespace QuareTor.Resource
         public const string CannotChangeAvcPicWidthInMbsMinus1 = "CannotChangeAvcPicWidthInMbsMinus1";
         public const string CannotChangeDataEndTime = "CannotChangeDataEndTime";
         public const string CannotChangeDataStartTime = "CannotChangeDataStartTime";
-        public const string CannotChangeRalmedexAudoFrameLength = "CannotChangeRalmedexAudoFrameLength";
-        public const string CannotChangeRalmedexChannelArrangement = "CannotChangeRalmedexChannelArrangement";
-        public const string CannotChangeRalmedexCoreEXTAudioType = "CannotChangeRalmedexCoreEXTAudioType";
-        public const string CannotChangeRalmedexExtensionAssignment = "CannotChangeRalmedexExtensionAssignment";
-        public const string CannotChangeRalmedexLowFrequencyEffectsFlag = "CannotChangeRalmedexLowFrequencyEffectsFlag";
+        public const string CannotChangeDtsAudoFrameLength = "CannotChangeDtsAudoFrameLength";
+        public const string CannotChangeDtsChannelArrangement = "CannotChangeDtsChannelArrangement";
+        public const string CannotChangeDtsCoreEXTAudioType = "CannotChangeDtsCoreEXTAudioType";
+        public const string CannotChangeDtsExtensionAssignment = "CannotChangeDtsExtensionAssignment";
+        public const string CannotChangeDtsLowFrequencyEffectsFlag = "CannotChangeDtsLowFrequencyEffectsFlag";
         public const string CannotChangeDuration = "CannotChangeDuration";
         public const string CannotChangeDuration_FailedShiftTime = "CannotChangeDuration_FailedShiftTime";
         public const string CannotChangeDuration_FailedUpdateMuiXuiVesFile = "CannotChangeDuration_FailedUpdateMuiXuiVesFile";
@@ -378,16 +378,16 @@ namespace QuareTor.Resource
         public const string DiscPackageIsUpdated = "DiscPackageIsUpdated";
         public const string DiscrepancyOfEventType = "DiscrepancyOfEventType";
         public const string DropFrameWasReplacedToFalse = "DropFrameWasReplacedToFalse";
-        public const string RalmedexAudioBitRateMismatch = "RalmedexAudioBitRateMismatch";
-        public const string RalmedexAudioChannelArrangementMismatch = "RalmedexAudioChannelArrangementMismatch";
-        public const string RalmedexAudioFrameLengthMismatch = "RalmedexAudioFrameLengthMismatch";
-        public const string RalmedexCoreEXTAudioTypeMismatch = "RalmedexCoreEXTAudioTypeMismatch";
-        public const string RalmedexExtentionAssignmentMismatch = "RalmedexExtentionAssignmentMismatch";
-        public const string RalmedexLowFrequencyEffectsFlagMismatch = "RalmedexLowFrequencyEffectsFlagMismatch";
-        public const string RALMEDEXOfICSIsLessThanPTSOfPreviousICS = "RALMEDEXOfICSIsLessThanPTSOfPreviousICS";
-        public const string RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousEND = "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousEND";
-        public const string RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS = "RALMEDEXOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS";
-        public const string RalmedexSamplingFrequencyMismatch = "RalmedexSamplingFrequencyMismatch";
+        public const string DtsAudioBitRateMismatch = "DtsAudioBitRateMismatch";
+        public const string DtsAudioChannelArrangementMismatch = "DtsAudioChannelArrangementMismatch";
+        public const string DtsAudioFrameLengthMismatch = "DtsAudioFrameLengthMismatch";
+        public const string DtsCoreEXTAudioTypeMismatch = "DtsCoreEXTAudioTypeMismatch";
+        public const string DtsExtentionAssignmentMismatch = "DtsExtentionAssignmentMismatch";
+        public const string DtsLowFrequencyEffectsFlagMismatch = "DtsLowFrequencyEffectsFlagMismatch";
+        public const string DTSOfICSIsLessThanPTSOfPreviousICS = "DTSOfICSIsLessThanPTSOfPreviousICS";
+        public const string DTSOfICSOrPCSIsLessThanPTSOfPreviousEND = "DTSOfICSOrPCSIsLessThanPTSOfPreviousEND";
+        public const string DTSOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS = "DTSOfICSOrPCSIsLessThanPTSOfPreviousICSOrPCS";
+        public const string DtsSamplingFrequencyMismatch = "DtsSamplingFrequencyMismatch";
         public const string DuplicationOfFontFile = "DuplicationOfFontFile";
         public const string DuplicationOfFontID = "DuplicationOfFontID";
         public const string DurationDifferent = "DurationDifferent";
@@ -568,8 +568,8 @@ namespace QuareTor.Resource
         public const string InvalidPlayListID = "InvalidPlayListID";
         public const string InvalidPlayListMarkID = "InvalidPlayListMarkID";
         public const string InvalidPresentationConpositionSegment_PaletteIdRefWasFound = "InvalidPresentationConpositionSegment_PaletteIdRefWasFound";
-        public const string InvalidPTSOrRALMEDEXWasFoundInICS = "InvalidPTSOrRALMEDEXWasFoundInICS";
-        public const string InvalidPTSOrRALMEDEXWasFoundInODS = "InvalidPTSOrRALMEDEXWasFoundInODS";
+        public const string InvalidPTSOrDTSWasFoundInICS = "InvalidPTSOrDTSWasFoundInICS";
+        public const string InvalidPTSOrDTSWasFoundInODS = "InvalidPTSOrDTSWasFoundInODS";
         public const string InvalidRange = "InvalidRange";
         public const string InvalidRange_FontOutLineThickness = "InvalidRange_FontOutLineThickness";
         public const string InvalidRange_FontStyle = "InvalidRange_FontStyle";
@@ -871,8 +871,8 @@ namespace QuareTor.Resource
         public const string TheDecodedObjectBufferOverflows = "TheDecodedObjectBufferOverflows";
         public const string TheDeletionHasNotBeenPermittedToTheObject = "TheDeletionHasNotBeenPermittedToTheObject";
         public const string TheDeletionHasNotBeenPermittedToTheRootDirectory = "TheDeletionHasNotBeenPermittedToTheRootDirectory";
-        public const string TheRALMEDEXOfFirstICSIsLessThanPTSOfPreviousICS = "TheRALMEDEXOfFirstICSIsLessThanPTSOfPreviousICS";
-        public const string TheRALMEDEXOfFirstICSOrPCSIsLessThanPTSOfPreviousEND = "TheRALMEDEXOfFirstICSOrPCSIsLessThanPTSOfPreviousEND";
+        public const string TheDTSOfFirstICSIsLessThanPTSOfPreviousICS = "TheDTSOfFirstICSIsLessThanPTSOfPreviousICS";
+        public const string TheDTSOfFirstICSOrPCSIsLessThanPTSOfPreviousEND = "TheDTSOfFirstICSOrPCSIsLessThanPTSOfPreviousEND";
         public const string TheDuplicateOfBackupOfDBFileFailed = "TheDuplicateOfBackupOfDBFileFailed";
         public const string TheFileDoesNotExist = "TheFileDoesNotExist";
         public const string TheFileDoesNotExist_Layout = "TheFileDoesNotExist_Layout";
@@ -1135,17 +1135,17 @@ namespace QuareTor.Resource
         public const string InvalidConectCond_Different_CurDdp_PreDdp_FrameSizeCode = "InvalidConectCond_Different_CurDdp_PreDdp_FrameSizeCode";
         public const string InvalidConectCond_Different_CurDdp_PreDdp_Acmod = "InvalidConectCond_Different_CurDdp_PreDdp_Acmod";
         public const string InvalidConectCond_Different_CurDdp_PreDdp_chanmap = "InvalidConectCond_Different_CurDdp_PreDdp_chanmap";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_BitRate";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_SamplingFrequency";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_ChannelArrangement";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag";
-        public const string InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType = "InvalidConectCond_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment";
+        public const string InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks = "InvalidConectCond_Different_CurDts_PreDts_NumberOfPCMSampleBlocks";
+        public const string InvalidConectCond_Different_CurDts_PreDts_BitRate = "InvalidConectCond_Different_CurDts_PreDts_BitRate";
+        public const string InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency = "InvalidConectCond_Different_CurDts_PreDts_SamplingFrequency";
+        public const string InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement = "InvalidConectCond_Different_CurDts_PreDts_ChannelArrangement";
+        public const string InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag = "InvalidConectCond_Different_CurDts_PreDts_LowFrequencyEffectsFlag";
+        public const string InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType = "InvalidConectCond_Different_CurDts_PreDts_CoreEXTAudioType";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_SamplingFrequency";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_ChannelArrangement";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_ExtensionAssignment";
         public const string InvalidConectCond_TimeOfBetweenPlayItemIsBelow3second = "InvalidConectCond_TimeOfBetweenPlayItemIsBelow3second";
         public const string InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem = "InvalidConectCond_Mismatch_PlayItem_and_PrevPlayItem";
         public const string InvalidConectCond_Different_CurVc1_PreVc1_MaxCodedWidth = "InvalidConectCond_Different_CurVc1_PreVc1_MaxCodedWidth";
@@ -1163,10 +1163,10 @@ namespace QuareTor.Resource
         public const string InvalidConectCond_Different_CurDdp_PreDdp_FrameSize = "InvalidConectCond_Different_CurDdp_PreDdp_FrameSize";
         public const string InvalidConectCond_Different_CurDdl_PreDdl_FrameSizeCode = "InvalidConectCond_Different_CurDdl_PreDdl_FrameSizeCode";
         public const string InvalidConectCond_Different_CurDdl_PreDdl_Acmod = "InvalidConectCond_Different_CurDdl_PreDdl_Acmod";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_BitRate";
-        public const string InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag = "InvalidConectCond_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag";
-        public const string InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency = "InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency";
-        public const string InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement = "InvalidConectCond_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_BitRate";
+        public const string InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag = "InvalidConectCond_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag";
+        public const string InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency = "InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency";
+        public const string InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement = "InvalidConectCond_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement";
         public const string InvalidConectCond_Different_Cur_Pre_StreamNum_InSTN = "InvalidConectCond_Different_Cur_Pre_StreamNum_InSTN";
         public const string InvalidConectCond_Different_Cur_Pre_StreamEntryType_InSTN = "InvalidConectCond_Different_Cur_Pre_StreamEntryType_InSTN";
         public const string InvalidConectCond_Different_Cur_Pre_RefToStreamPID_InSTN = "InvalidConectCond_Different_Cur_Pre_RefToStreamPID_InSTN";
@@ -1216,17 +1216,17 @@ namespace QuareTor.Resource
         public const string InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSizeCode = "InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSizeCode";
         public const string InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_Acmod = "InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_Acmod";
         public const string InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap = "InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_chanmap";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_NumberOfPCMSampleBlocks";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_BitRate";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_SamplingFrequency";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_ChannelArrangement";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_LowFrequencyEffectsFlag";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType = "InvalidSeamlessAngleChange_Different_CurRalmedex_PreRalmedex_CoreEXTAudioType";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_NumberOfPCMSampleBlocks";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_SamplingFrequency";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ChannelArrangement";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_CoreEXTAudioType";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_ExtensionAssignment";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_NumberOfPCMSampleBlocks";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_BitRate";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_SamplingFrequency";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_ChannelArrangement";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_LowFrequencyEffectsFlag";
+        public const string InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType = "InvalidSeamlessAngleChange_Different_CurDts_PreDts_CoreEXTAudioType";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_NumberOfPCMSampleBlocks";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_SamplingFrequency";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ChannelArrangement";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_CoreEXTAudioType";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_ExtensionAssignment";
         public const string InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedWidth = "InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedWidth";
         public const string InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedHeight = "InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_MaxCodedHeight";
         public const string InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_AspectRatio = "InvalidSeamlessAngleChange_Different_CurVc1_PreVc1_AspectRatio";
@@ -1242,10 +1242,10 @@ namespace QuareTor.Resource
         public const string InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSize = "InvalidSeamlessAngleChange_Different_CurDdp_PreDdp_FrameSize";
         public const string InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_FrameSizeCode = "InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_FrameSizeCode";
         public const string InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod = "InvalidSeamlessAngleChange_Different_CurDdl_PreDdl_Acmod";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_BitRate";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag = "InvalidSeamlessAngleChange_Different_CurRalmedexHd_PreRalmedexHd_LowFrequencyEffectsFlag";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_SamplingFrequency";
-        public const string InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurRalmedexHdLbr_PreRalmedexHdLbr_ChannelArrangement";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_BitRate";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag = "InvalidSeamlessAngleChange_Different_CurDtsHd_PreDtsHd_LowFrequencyEffectsFlag";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency = "InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_SamplingFrequency";
+        public const string InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement = "InvalidSeamlessAngleChange_Different_CurDtsHdLbr_PreDtsHdLbr_ChannelArrangement";
 		/// <summary>
 		/// Indentation differences here have no effect. Only the string values matter for lookup.
 		/// </summary>
@@ -1721,7 +1721,7 @@ namespace QuareTor.Resource
         public const string IGAssetNotFound = "IGAssetNotFound";
         public const string EntryTypeIsNotValid = "EntryTypeIsNotValid";
         public const string TimeStampIsInvalid = "TimeStampIsInvalid";
-        public const string SelectionTimeOutPtsIsGreaterThanRALMEDEX = "SelectionTimeOutPtsIsGreaterThanRALMEDEX";
+        public const string SelectionTimeOutPtsIsGreaterThanDTS = "SelectionTimeOutPtsIsGreaterThanDTS";
         public const string AllReferencedObjectsShallHaveTheSameWidthAndHeight = "AllReferencedObjectsShallHaveTheSameWidthAndHeight";
         public const string TwoOrMoreButtonsAreOverlapping = "TwoOrMoreButtonsAreOverlapping";
         public const string ShallNotShareTheSameButtonNumericSelectValueWithButtonInDifferentBOG = "ShallNotShareTheSameButtonNumericSelectValueWithButtonInDifferentBOG";
@@ -1857,7 +1857,7 @@ namespace QuareTor.Resource
         public const string StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpochByLimitationOfTheNumberOfDifferentSizeImagesInAEpoch = "StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpochByLimitationOfTheNumberOfDifferentSizeImagesInAEpoch";
         public const string StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpoch = "StartTimeIsTooCloseAndCannotRegisterDisplaySetWithPreviousEpoch";
         public const string StartTimeIsTooClose = "StartTimeIsTooClose";
-        public const string WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndRALMEDEX = "WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndRALMEDEX";
+        public const string WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndDTS = "WithSubstitutionOfAppropriateTimeForEndTimeDueToSpecificationOfPTSAndDTS";
         public const string DisplaySetWasRelocatedToPreviousEpoch = "DisplaySetWasRelocatedToPreviousEpoch";
         public const string CompositionStateWasChangedToEpochStart = "CompositionStateWasChangedToEpochStart";
         public const string DisplaySetWillBeDiscarded = "DisplaySetWillBeDiscarded";
@@ -1980,7 +1980,7 @@ namespace QuareTor.Resource
 
         public const string VideoESNotRegistedWithClip = "VideoESNotRegistedWithClip";
 
-        public const string InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch = "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanRALMEDEXFirstICSInTheNextEpoch";
+        public const string InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanDTSFirstICSInTheNextEpoch = "InvalidCompositionTimeOutPts_CompositionTimeOutPtsMoreThanPTSICS_CompositionTimeOutPtsMoreThanPTSICSOfLastDisplaySetInTheEpoch_CompositionTimeOutPtsLessThanDTSFirstICSInTheNextEpoch";
 
         public const string FileWasDeleted = "FileWasDeleted";
 

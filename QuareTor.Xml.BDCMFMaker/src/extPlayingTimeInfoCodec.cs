@@ -24,7 +24,7 @@ namespace QuareTor.Xml.BDCMFMaker {
         AC3,
         
         /// <remarks/>
-        RALMEDEX,
+        DTS,
         
         /// <remarks/>
         [System.Xml.Serialization.XmlEnumAttribute("Dolby Lossless")]
@@ -35,11 +35,11 @@ namespace QuareTor.Xml.BDCMFMaker {
         DolbyDigitalPlus,
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlEnumAttribute("RALMEDEX-HD")]
+        [System.Xml.Serialization.XmlEnumAttribute("DTS-HD")]
         DTSHD,
         
         /// <remarks/>
-        [System.Xml.Serialization.XmlEnumAttribute("RALMEDEX-HD XLL")]
+        [System.Xml.Serialization.XmlEnumAttribute("DTS-HD XLL")]
         DTSHDXLL,
     }
 }

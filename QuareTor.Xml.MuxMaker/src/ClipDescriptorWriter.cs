@@ -1684,9 +1684,9 @@ namespace QuareTor.Xml.MuxMaker
 			//AudioStreamの詳細要素
 			LpcmAudio lpcmAudio = audioStream.GetLpcmAudio();
 			Ac3Audio ac3Audio = audioStream.GetAc3Audio();
-			RalmedexAudio ralmedexAudio = audioStream.GetRalmedexAudio();
+			DtsAudio dtsAudio = audioStream.GetDtsAudio();
 
-			// Only one detail block is written. LPCM wins over AC-3, which wins over RALMEDEX, even if
+			// Only one detail block is written. LPCM wins over AC-3, which wins over DTS, even if
 			// several are set.
 			if (lpcmAudio != null)
 			{
@@ -1784,16 +1784,16 @@ namespace QuareTor.Xml.MuxMaker
 					}
 				}
 			}
-			else if (ralmedexAudio != null)
+			else if (dtsAudio != null)
 			{
-				if (ralmedexAudio != null && ralmedexAudio.GetRalmedexStreamType() != null)
+				if (dtsAudio != null && dtsAudio.GetDtsStreamType() != null)
 				{
-					//1.要素を生成する（RALMEDEX_audio）
-					node = this.access.CreateElement("RALMEDEX_audio");
-					DbNode ralmedex_audio = this.access.AddElement(node, select_A_stream);
+					//1.要素を生成する（DTS_audio）
+					node = this.access.CreateElement("DTS_audio");
+					DbNode dts_audio = this.access.AddElement(node, select_A_stream);
 
-					//2.テキスト要素を追加する（ralmedex_stream_type）
-					this.access.AddTextElement("ralmedex_stream_type", ralmedexAudio.GetRalmedexStreamType(), ralmedex_audio);
+					//2.テキスト要素を追加する（dts_stream_type）
+					this.access.AddTextElement("dts_stream_type", dtsAudio.GetDtsStreamType(), dts_audio);
 				}
 			}
 		}

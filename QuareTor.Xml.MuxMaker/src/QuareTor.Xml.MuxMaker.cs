@@ -610,12 +610,12 @@ namespace QuareTor.Xml.MuxMaker
 		public AudioStreamCL()
 		{
 			// All references start null, so a null from a getter means not supplied. The LPCM,
-			// AC-3 and RALMEDEX holders are independent, and setting one does not clear the others.
+			// AC-3 and DTS holders are independent, and setting one does not clear the others.
 			audioLanguageCode = null;
 			isrc = null;
 			lpcmAudio = null;
 			ac3Audio = null;
-			ralmedexAudio = null;
+			dtsAudio = null;
 
 			audioPresentationTypeFlg = false;
 			samplingFrequencyFlg = false;
@@ -627,7 +627,7 @@ namespace QuareTor.Xml.MuxMaker
 		Isrc isrc;
 		LpcmAudio lpcmAudio;
 		Ac3Audio ac3Audio;
-		RalmedexAudio ralmedexAudio;
+		DtsAudio dtsAudio;
 
 		bool audioPresentationTypeFlg;
 		bool samplingFrequencyFlg;
@@ -802,21 +802,21 @@ namespace QuareTor.Xml.MuxMaker
 		}
 
 		/// <summary>
-		/// ralmedex_audioの取得
+		/// dts_audioの取得
 		/// </summary>
-		/// <returns>ralmedex_audioの値</returns>
-		public RalmedexAudio GetRalmedexAudio()
+		/// <returns>dts_audioの値</returns>
+		public DtsAudio GetDtsAudio()
 		{
-			return ralmedexAudio;
+			return dtsAudio;
 		}
 
 		/// <summary>
-		/// ralmedex_audioの設定
+		/// dts_audioの設定
 		/// </summary>
-		/// <param name="ralmedexAudio">ralmedex_audioの値</param>
-		public void	SetRalmedexAudio( RalmedexAudio ralmedexAudio )
+		/// <param name="dtsAudio">dts_audioの値</param>
+		public void	SetDtsAudio( DtsAudio dtsAudio )
 		{
-			this.ralmedexAudio = ralmedexAudio;
+			this.dtsAudio = dtsAudio;
 		}
 	}
 
@@ -1433,50 +1433,50 @@ namespace QuareTor.Xml.MuxMaker
 	}
 
 	/// <summary>
-	/// The RalmedexAudio type.
+	/// The DtsAudio type.
 	/// </summary>
-	public class RalmedexAudio
+	public class DtsAudio
 	{
 		/// <summary>
 		/// Constructor
 		/// </summary>
-		public RalmedexAudio()
+		public DtsAudio()
 		{
-			m_ralmedexStreamType = null;
+			m_dtsStreamType = null;
 		}
 
 #region added 2008/12/01 for Addition Spec
-		public enum RalmedexStreamType : byte
+		public enum DtsStreamType : byte
 		{
 			/// <summary>
 			/// Numbered from 0 in declaration order; reordering the members changes their values.
 			/// </summary>
-			RALMEDEX_PRI = 0,		//STDTS
-			RALMEDEX_HD_LOSSY_PRI,	//RALMEDEX-HD Lossy Primary 
-			RALMEDEX_HD_XLL_PRI,		//RALMEDEX-HD Lossless Primary 
-			RALMEDEX_HD_2ND_LO,		//RALMEDEX-HD Secondary for Cfg B
-			RALMEDEX_HD_2ND_HI,		//RALMEDEX-HD Secondary for Cfg C
+			DTS_PRI = 0,		//STDTS
+			DTS_HD_LOSSY_PRI,	//DTS-HD Lossy Primary 
+			DTS_HD_XLL_PRI,		//DTS-HD Lossless Primary 
+			DTS_HD_2ND_LO,		//DTS-HD Secondary for Cfg B
+			DTS_HD_2ND_HI,		//DTS-HD Secondary for Cfg C
 		}
 
-		string m_ralmedexStreamType;
+		string m_dtsStreamType;
 
 		/// <summary>
-		/// ralmedex_stream_typeの取得
+		/// dts_stream_typeの取得
 		/// </summary>
-		public string GetRalmedexStreamType()
+		public string GetDtsStreamType()
 		{
-			// Stays null until SetRalmedexStreamType is called; null means the value was never set.
-			return m_ralmedexStreamType;
+			// Stays null until SetDtsStreamType is called; null means the value was never set.
+			return m_dtsStreamType;
 		}
 
 		/// <summary>
-		/// ralmedex_stream_typeの設定.
+		/// dts_stream_typeの設定.
 		/// </summary>
-		public bool SetRalmedexStreamType( RalmedexStreamType ralmedexStreamType )
+		public bool SetDtsStreamType( DtsStreamType dtsStreamType )
 		{
-			// Stores the member name, so RALMEDEX_HD_XLL_PRI is kept as "RALMEDEX_HD_XLL_PRI". Always
+			// Stores the member name, so DTS_HD_XLL_PRI is kept as "DTS_HD_XLL_PRI". Always
 			// returns true.
-			m_ralmedexStreamType = ralmedexStreamType.ToString();
+			m_dtsStreamType = dtsStreamType.ToString();
 			return true;
 		}
 #endregion

@@ -127,22 +127,22 @@ namespace QuareTor.Xml.SysInfoMaker
             arrayLisyMLP.Add("vr");
             this.m_extentionList.Add("Dolby Lossless-MLP File",arrayLisyMLP);
 
-            System.Collections.ArrayList arrayLisyRALMEDEX = new System.Collections.ArrayList();
-            arrayLisyRALMEDEX.Add("ralmedex");
-            arrayLisyRALMEDEX.Add("cpt");
-            this.m_extentionList.Add("RALMEDEX",arrayLisyRALMEDEX);
+            System.Collections.ArrayList arrayLisyDTS = new System.Collections.ArrayList();
+            arrayLisyDTS.Add("dts");
+            arrayLisyDTS.Add("cpt");
+            this.m_extentionList.Add("DTS",arrayLisyDTS);
 
             System.Collections.ArrayList arrayLisyDTShd = new System.Collections.ArrayList();
             arrayLisyDTShd.Add("cpt");
             arrayLisyDTShd.Add("cptl");
             arrayLisyDTShd.Add("dtshd");
-            this.m_extentionList.Add("RALMEDEX-HD",arrayLisyDTShd);
+            this.m_extentionList.Add("DTS-HD",arrayLisyDTShd);
 
             System.Collections.ArrayList arrayLisyDTShd2 = new System.Collections.ArrayList();
             arrayLisyDTShd2.Add("cpt");
             arrayLisyDTShd2.Add("cptl");
             arrayLisyDTShd2.Add("dtshd");
-            this.m_extentionList.Add("RALMEDEX-HD (2nd Audio)",arrayLisyDTShd2);
+            this.m_extentionList.Add("DTS-HD (2nd Audio)",arrayLisyDTShd2);
 
             System.Collections.ArrayList arrayLisyLPCM = new System.Collections.ArrayList();
             arrayLisyLPCM.Add("wav");

@@ -70,11 +70,11 @@ namespace QuareTor.Tests
             Assert.True(noValidDisplaySets);
         }
 
-        static Segment_PCS Pcs(PGDisplaySet displaySet, ulong ralmedex, ulong pts)
+        static Segment_PCS Pcs(PGDisplaySet displaySet, ulong dts, ulong pts)
         {
             var pcs = new Segment_PCS(null);
             pcs.Asset = displaySet;
-            pcs.RALMEDEX = ralmedex;
+            pcs.DTS = dts;
             pcs.PTS = pts;
             return pcs;
         }
@@ -126,7 +126,7 @@ namespace QuareTor.Tests
                 var item = new MUIManager.MuiItem();
                 item.segment_type = ESSegmentType.ICS;
                 item.segment_size = (uint)fragment.Length;
-                item.RALMEDEX = 80000;
+                item.DTS = 80000;
                 item.PTS = 90000;
                 var result = manager.DecodeSegment(item, fragment, 0);
                 Assert.True(result.IsResultSuccess, "decode " + result.Code);

@@ -642,20 +642,20 @@ namespace QuareTor.Database.DataSet
 				AudioAc3Table.Columns["ID"]);
 		}
 
-		protected void CreateAudioRalmedexHDRelations(DataSet dataSet)
+		protected void CreateAudioDtsHDRelations(DataSet dataSet)
 		{
-			// RalmedexHD hangs off the Ralmedex table rather than off Audios. The chain is Audios, then Ralmedex,
-			// then RalmedexHD, and rows must be inserted in that order.
-			m_audioRalmedexHDToRalmedexRelation = dataSet.Relations.Add("AudioRalmedexHDToRalmedexRelation",
-				AudioRalmedexTable.Columns["ID"],
-				AudioRalmedexHDTable.Columns["ID"]);
+			// DtsHD hangs off the Dts table rather than off Audios. The chain is Audios, then Dts,
+			// then DtsHD, and rows must be inserted in that order.
+			m_audioDtsHDToDtsRelation = dataSet.Relations.Add("AudioDtsHDToDtsRelation",
+				AudioDtsTable.Columns["ID"],
+				AudioDtsHDTable.Columns["ID"]);
 		}
 
-		protected void CreateAudioRalmedexRelations(DataSet dataSet)
+		protected void CreateAudioDtsRelations(DataSet dataSet)
 		{
-			m_audioRalmedexToAudiosRelation = dataSet.Relations.Add("AudioRalmedexToAudiosRelation",
+			m_audioDtsToAudiosRelation = dataSet.Relations.Add("AudioDtsToAudiosRelation",
 				AudiosTable.Columns["ID"],
-				AudioRalmedexTable.Columns["ID"]);
+				AudioDtsTable.Columns["ID"]);
 		}
 
 		protected void CreateIGsRelations(DataSet dataSet)

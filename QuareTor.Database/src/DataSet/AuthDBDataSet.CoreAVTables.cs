@@ -32,8 +32,8 @@ namespace QuareTor.Database.DataSet
             CreateAudiosRelations(dataSet);
             CreateAudioWavesRelations(dataSet);
             CreateAudioAc3Relations(dataSet);
-            CreateAudioRalmedexHDRelations(dataSet);
-            CreateAudioRalmedexRelations(dataSet);
+            CreateAudioDtsHDRelations(dataSet);
+            CreateAudioDtsRelations(dataSet);
 
             CreateIGsRelations(dataSet);
             CreateIGEpochsRelations(dataSet);
@@ -1021,77 +1021,77 @@ namespace QuareTor.Database.DataSet
 		}
 
 		/// <summary>
-		/// Creating AudioRalmedexHD table
+		/// Creating AudioDtsHD table
 		/// </summary>
-		protected DataTable CreateAudioRalmedexHDTable(System.Data.DataSet dataSet)
+		protected DataTable CreateAudioDtsHDTable(System.Data.DataSet dataSet)
 		{
-			DataTable audioRalmedexHDTable = dataSet.Tables.Add("AudioRalmedexHD");
+			DataTable audioDtsHDTable = dataSet.Tables.Add("AudioDtsHD");
 			DataColumn iDColumn;
 
 			// Shares its ID with the matching Audios row.
-			iDColumn = audioRalmedexHDTable.Columns.Add("ID");
+			iDColumn = audioDtsHDTable.Columns.Add("ID");
 			iDColumn.DataType = Type.GetType("System.Int64");
 			iDColumn.Unique = true;
-			audioRalmedexHDTable.PrimaryKey = new DataColumn[] { iDColumn };
+			audioDtsHDTable.PrimaryKey = new DataColumn[] { iDColumn };
 
-			iDColumn = audioRalmedexHDTable.Columns.Add("ExSamplingFrequency");
+			iDColumn = audioDtsHDTable.Columns.Add("ExSamplingFrequency");
 			iDColumn.DataType = Type.GetType("System.UInt64");
 
-			iDColumn = audioRalmedexHDTable.Columns.Add("ExNumberOfChannels");
+			iDColumn = audioDtsHDTable.Columns.Add("ExNumberOfChannels");
 			// ExNumberOfChannels is a Single, not an integer, so fractional channel counts can be
 			// stored. Compare it with a tolerance, not by exact equality.
 			iDColumn.DataType = Type.GetType("System.Single");
 
-			iDColumn = audioRalmedexHDTable.Columns.Add("ExChannelArrangement");
+			iDColumn = audioDtsHDTable.Columns.Add("ExChannelArrangement");
 			iDColumn.DataType = Type.GetType("System.UInt16");
 
-			iDColumn = audioRalmedexHDTable.Columns.Add("ExtensionAssignment1");
+			iDColumn = audioDtsHDTable.Columns.Add("ExtensionAssignment1");
 			iDColumn.DataType = Type.GetType("System.Int32");
 
-			iDColumn = audioRalmedexHDTable.Columns.Add("ExtensionAssignment2");
+			iDColumn = audioDtsHDTable.Columns.Add("ExtensionAssignment2");
 			iDColumn.DataType = Type.GetType("System.Int32");
 
-			return audioRalmedexHDTable;
+			return audioDtsHDTable;
 		}
 
 		/// <summary>
-		/// Creating AudioRalmedex table
+		/// Creating AudioDts table
 		/// </summary>
-		protected DataTable CreateAudioRalmedexTable(System.Data.DataSet dataSet)
+		protected DataTable CreateAudioDtsTable(System.Data.DataSet dataSet)
 		{
-			DataTable audioRalmedexTable = dataSet.Tables.Add("AudioRalmedex");
+			DataTable audioDtsTable = dataSet.Tables.Add("AudioDts");
 			DataColumn iDColumn;
 
 			// Shares its ID with the matching Audios row.
-			iDColumn = audioRalmedexTable.Columns.Add("ID");
+			iDColumn = audioDtsTable.Columns.Add("ID");
 			iDColumn.DataType = Type.GetType("System.Int64");
 			iDColumn.Unique = true;
-			audioRalmedexTable.PrimaryKey = new DataColumn[] { iDColumn };
+			audioDtsTable.PrimaryKey = new DataColumn[] { iDColumn };
 
-			iDColumn = audioRalmedexTable.Columns.Add("NumberOfPCMSampleBlocks");
+			iDColumn = audioDtsTable.Columns.Add("NumberOfPCMSampleBlocks");
 			iDColumn.DataType = Type.GetType("System.UInt16");
 
-			iDColumn = audioRalmedexTable.Columns.Add("ChannelArrangement");
+			iDColumn = audioDtsTable.Columns.Add("ChannelArrangement");
 			iDColumn.DataType = Type.GetType("System.UInt16");
 
-			iDColumn = audioRalmedexTable.Columns.Add("LowFrequencyEffectsFlag");
+			iDColumn = audioDtsTable.Columns.Add("LowFrequencyEffectsFlag");
 			iDColumn.DataType = Type.GetType("System.UInt16");
 
-			iDColumn = audioRalmedexTable.Columns.Add("IsUsedCoreEXTAudio");
+			iDColumn = audioDtsTable.Columns.Add("IsUsedCoreEXTAudio");
 			iDColumn.DataType = Type.GetType("System.Boolean");
 
-			iDColumn = audioRalmedexTable.Columns.Add("CoreEXTAudioType");
+			iDColumn = audioDtsTable.Columns.Add("CoreEXTAudioType");
 			iDColumn.DataType = Type.GetType("System.UInt16");
 
-			iDColumn = audioRalmedexTable.Columns.Add("CoreEXTChannelArrangement");
+			iDColumn = audioDtsTable.Columns.Add("CoreEXTChannelArrangement");
 			// This arrangement column is UInt32, while ChannelArrangement above is UInt16. Copying
 			// a value between the two can overflow the narrower column.
 			iDColumn.DataType = Type.GetType("System.UInt32");
 
-			iDColumn = audioRalmedexTable.Columns.Add("CoreEXTSamplingFrequency");
+			iDColumn = audioDtsTable.Columns.Add("CoreEXTSamplingFrequency");
 			iDColumn.DataType = Type.GetType("System.UInt64");
 
-			return audioRalmedexTable;
+			return audioDtsTable;
 		}
 		#endregion
 	}

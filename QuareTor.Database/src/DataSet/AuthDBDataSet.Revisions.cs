@@ -861,8 +861,8 @@ namespace QuareTor.Database.DataSet
 			m_audiosTable = CreateAudiosTable( dataSet );
 			m_audioWavesTable = CreateAudioWavesTable( dataSet );
 			m_audioAc3Table = CreateAudioAc3Table( dataSet );
-			m_audioRalmedexHDTable = CreateAudioRalmedexHDTable( dataSet );
-			m_audioRalmedexTable = CreateAudioRalmedexTable( dataSet );
+			m_audioDtsHDTable = CreateAudioDtsHDTable( dataSet );
+			m_audioDtsTable = CreateAudioDtsTable( dataSet );
 			m_igsTable = CreateIGsTable( dataSet );
 			m_igEpochToIGTable = CreateIGEpochToIGTable( dataSet );
 			m_igEpochsTable = CreateIGEpochsTable( dataSet );

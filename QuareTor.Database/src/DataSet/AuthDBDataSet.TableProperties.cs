@@ -230,12 +230,12 @@ namespace QuareTor.Database.DataSet
 		public DataRelation AudioAc3ToAudiosRelation{ get{ return m_audioAc3ToAudiosRelation; } }
 		/// <summary>
 		/// Some audio formats link to another audio format rather than to the audio table: AC3 Plus
-		/// links to AC3 and RALMEDEX-HD links to RALMEDEX. Reaching the base audio row from these takes two
+		/// links to AC3 and DTS-HD links to DTS. Reaching the base audio row from these takes two
 		/// relation steps.
 		/// </summary>
 		public DataRelation AudioAc3PlusToAc3Relation{ get{ return m_audioAc3PlusToAc3Relation; } }
-		public DataRelation AudioRalmedexHDToRalmedexRelation{ get{ return m_audioRalmedexHDToRalmedexRelation; } }
-		public DataRelation AudioRalmedexToAudiosRelation{ get{ return m_audioRalmedexToAudiosRelation; } }
+		public DataRelation AudioDtsHDToDtsRelation{ get{ return m_audioDtsHDToDtsRelation; } }
+		public DataRelation AudioDtsToAudiosRelation{ get{ return m_audioDtsToAudiosRelation; } }
 		public DataRelation IGsToGraphicsRelation{ get{ return m_igsToGraphicsRelation; } }
 		public DataRelation IGEpochsToDbObjectsRelation{ get{ return m_igEpochsToDbObjectsRelation; } }
 		public DataRelation IGDisplaySetsToDbObjectsRelation{ get{ return m_igDisplaySetsToDbObjectsRelation; } }

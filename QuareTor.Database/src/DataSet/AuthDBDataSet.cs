@@ -82,8 +82,8 @@ namespace QuareTor.Database.DataSet
         protected System.Data.DataTable m_audiosTable;
         protected System.Data.DataTable m_audioWavesTable;
         protected System.Data.DataTable m_audioAc3Table;
-        protected System.Data.DataTable m_audioRalmedexTable;
-        protected System.Data.DataTable m_audioRalmedexHDTable;
+        protected System.Data.DataTable m_audioDtsTable;
+        protected System.Data.DataTable m_audioDtsHDTable;
         protected System.Data.DataTable m_igsTable;
         protected System.Data.DataTable m_igEpochToIGTable;
         protected System.Data.DataTable m_igEpochsTable;
@@ -289,17 +289,17 @@ namespace QuareTor.Database.DataSet
         protected System.Data.DataRelation m_audiosToIsrcsRelation;
         protected System.Data.DataRelation m_audioWavesToAudiosRelation;
         protected System.Data.DataRelation m_audioAc3ToAudiosRelation;
-        protected System.Data.DataRelation m_audioRalmedexToAudiosRelation;
+        protected System.Data.DataRelation m_audioDtsToAudiosRelation;
         /// <summary>
         /// This relation chains one audio sub-format onto another rather than onto AudiosTable.
         /// That row reaches AudiosTable only through its parent.
         /// </summary>
         protected System.Data.DataRelation m_audioAc3PlusToAc3Relation;
         /// <summary>
-        /// This relation chains RALMEDEX-HD onto the RALMEDEX table rather than onto AudiosTable. A RALMEDEX-HD
-        /// row reaches AudiosTable only through its RALMEDEX parent row.
+        /// This relation chains DTS-HD onto the DTS table rather than onto AudiosTable. A DTS-HD
+        /// row reaches AudiosTable only through its DTS parent row.
         /// </summary>
-        protected System.Data.DataRelation m_audioRalmedexHDToRalmedexRelation;
+        protected System.Data.DataRelation m_audioDtsHDToDtsRelation;
         protected System.Data.DataRelation m_igsToGraphicsRelation;
         protected System.Data.DataRelation m_igEpochsToDbObjectsRelation;
         protected System.Data.DataRelation m_igDisplaySetsToDbObjectsRelation;
@@ -598,8 +598,8 @@ namespace QuareTor.Database.DataSet
         /// </summary>
         public System.Data.DataTable AudiosTable
         {
-            // This returns the live table. The Wave, Ac3 and Ralmedex tables link to it through their
-            // relations, while RalmedexHD links only through Ralmedex.
+            // This returns the live table. The Wave, Ac3 and Dts tables link to it through their
+            // relations, while DtsHD links only through Dts.
             get { return this.m_audiosTable; }
         }
 
@@ -622,20 +622,20 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// テーブルを取得します。
         /// </summary>
-        public System.Data.DataTable AudioRalmedexHDTable
+        public System.Data.DataTable AudioDtsHDTable
         {
-            // This getter is placed before AudioRalmedexTable even though the fields are declared in
+            // This getter is placed before AudioDtsTable even though the fields are declared in
             // the opposite order. Both getters return their own field, so the order does not
             // matter.
-            get { return this.m_audioRalmedexHDTable; }
+            get { return this.m_audioDtsHDTable; }
         }
 
         /// <summary>
         /// テーブルを取得します。
         /// </summary>
-        public System.Data.DataTable AudioRalmedexTable
+        public System.Data.DataTable AudioDtsTable
         {
-            get { return this.m_audioRalmedexTable; }
+            get { return this.m_audioDtsTable; }
         }
 
         /// <summary>

@@ -636,52 +636,52 @@ namespace QuareTor.Database.DataSet
         }
 
         /// <summary>
-        ///     DbAudioRalmedexHD用パラメータを設定します。
+        ///     DbAudioDtsHD用パラメータを設定します。
         /// </summary>
-        /// <param name="dbAudioRalmedexHD">パラメータを設定するDbAudioRalmedexHD</param>
+        /// <param name="dbAudioDtsHD">パラメータを設定するDbAudioDtsHD</param>
         /// <param name="row">親行</param>
-        protected void FillParamsOfDbAudioRalmedexHD(DbAudioRalmedexHD dbAudioRalmedexHD, DataRow row)
+        protected void FillParamsOfDbAudioDtsHD(DbAudioDtsHD dbAudioDtsHD, DataRow row)
         {
-            // RALMEDEX-HD first moves up one relation to the RALMEDEX row, which then goes through the full
-            // RALMEDEX path; that parent row must exist.
-            DataRow ralmedexRow = row.GetParentRow(m_dataSet.AudioRalmedexHDToRalmedexRelation);
+            // DTS-HD first moves up one relation to the DTS row, which then goes through the full
+            // DTS path; that parent row must exist.
+            DataRow dtsRow = row.GetParentRow(m_dataSet.AudioDtsHDToDtsRelation);
 
-            // The RALMEDEX-specific core fields are therefore read from the parent RALMEDEX row, and only
+            // The DTS-specific core fields are therefore read from the parent DTS row, and only
             // the extension fields below from this row.
-            FillParamsOfDbAudioRalmedex(dbAudioRalmedexHD, ralmedexRow);
+            FillParamsOfDbAudioDts(dbAudioDtsHD, dtsRow);
 
-            // DataRow(STAP_AudioRalmedexHD)からパラメータ取得
-            FillParamsOfDbAudioRalmedexHDCore(dbAudioRalmedexHD, row);
+            // DataRow(STAP_AudioDtsHD)からパラメータ取得
+            FillParamsOfDbAudioDtsHDCore(dbAudioDtsHD, row);
         }
 
         /// <summary>
         ///     DbAudioDts用パラメータを設定します。
         /// </summary>
-        /// <param name="dbAudioRalmedex">パラメータを設定するDbAudioRalmedex</param>
+        /// <param name="dbAudioDts">パラメータを設定するDbAudioDts</param>
         /// <param name="row">親行</param>
-        protected void FillParamsOfDbAudioRalmedex(DbAudioRalmedex dbAudioRalmedex, DataRow row)
+        protected void FillParamsOfDbAudioDts(DbAudioDts dbAudioDts, DataRow row)
         {
-            // 親行(STAP_AudioRalmedex)から上位行(STAP_Audios)、(STAP_FileResources)を取得
-            DataRow ralmedexRow = row.GetParentRow(m_dataSet.AudioRalmedexToAudiosRelation);
+            // 親行(STAP_AudioDts)から上位行(STAP_Audios)、(STAP_FileResources)を取得
+            DataRow dtsRow = row.GetParentRow(m_dataSet.AudioDtsToAudiosRelation);
             // Both parent rows must exist; a missing parent would make the next call dereference
             // null.
-            DataRow audioRow = ralmedexRow.GetParentRow(m_dataSet.AudiosToDbObjectsRelation);
+            DataRow audioRow = dtsRow.GetParentRow(m_dataSet.AudiosToDbObjectsRelation);
             // At least one linked file-resource row is required because fileRows[0] is read
             // without checking the array length.
             DataRow[] fileRows = audioRow.GetChildRows(m_dataSet.FileResourcesToDbObjectsRelation);
 
             // DataRow(STAP_DBObjects)から共通パラメータ取得用メソッドを呼び出す
-            FillParamsOfDbObject(dbAudioRalmedex, audioRow);
+            FillParamsOfDbObject(dbAudioDts, audioRow);
             
             // DataRow(STAP_FileResources)から共通パラメータ取得用メソッドを呼び出す
             // [0]は1行目を取得(「IsPrimary」が必ず1。)
-            FillParamsOfDbAssetBase(dbAudioRalmedex, fileRows[0]);
+            FillParamsOfDbAssetBase(dbAudioDts, fileRows[0]);
 
             // DataRow(STAP_Audios)から共通パラメータ取得用メソッドを呼び出す
-            FillParamsOfAudio(dbAudioRalmedex, ralmedexRow);
+            FillParamsOfAudio(dbAudioDts, dtsRow);
 
-            // DataRow(STAP_AudioRalmedex)からパラメータ取得
-            FillParamsOfDbAudioRalmedexCore(dbAudioRalmedex, row);
+            // DataRow(STAP_AudioDts)からパラメータ取得
+            FillParamsOfDbAudioDtsCore(dbAudioDts, row);
         }
 
         /// <summary>
@@ -788,42 +788,42 @@ namespace QuareTor.Database.DataSet
         }
 
         /// <summary>
-        ///     DbAudioRalmedexHDモジュール固有のパラメータを設定します。
+        ///     DbAudioDtsHDモジュール固有のパラメータを設定します。
         /// </summary>
-        /// <param name="dbAudioRalmedexHD">パラメータが設定されるDbAudioRalmedexHD</param>
+        /// <param name="dbAudioDtsHD">パラメータが設定されるDbAudioDtsHD</param>
         /// <param name="row">
         ///     ExSamplingFrequency、ExNumberOfChannels、ExChannelArrangement、
         ///     ExtensionAssignment1、ExtensionAssignment2をカラムに持つDataRow</param>
-        protected void FillParamsOfDbAudioRalmedexHDCore(DbAudioRalmedexHD dbAudioRalmedexHD, DataRow row)
+        protected void FillParamsOfDbAudioDtsHDCore(DbAudioDtsHD dbAudioDtsHD, DataRow row)
         {
-            dbAudioRalmedexHD.SetExSamplingFrequency((ulong)row["ExSamplingFrequency"]);
+            dbAudioDtsHD.SetExSamplingFrequency((ulong)row["ExSamplingFrequency"]);
             // ExNumberOfChannels is unboxed as float, so the column must store a Single, not an
             // integer type.
-            dbAudioRalmedexHD.SetExNumberOfChannels((float)row["ExNumberOfChannels"]);
-            dbAudioRalmedexHD.SetExChannelArrangement((ushort)row["ExChannelArrangement"]);
-            dbAudioRalmedexHD.SetExtensionAssignment1((int)row["ExtensionAssignment1"]);
-            dbAudioRalmedexHD.SetExtensionAssignment2((int)row["ExtensionAssignment2"]);
+            dbAudioDtsHD.SetExNumberOfChannels((float)row["ExNumberOfChannels"]);
+            dbAudioDtsHD.SetExChannelArrangement((ushort)row["ExChannelArrangement"]);
+            dbAudioDtsHD.SetExtensionAssignment1((int)row["ExtensionAssignment1"]);
+            dbAudioDtsHD.SetExtensionAssignment2((int)row["ExtensionAssignment2"]);
         }
 
         /// <summary>
         ///     DbAudioDtsモジュール固有のパラメータを設定します。
         /// </summary>
-        /// <param name="dbAudioRalmedex">パラメータが設定されるDbAudioRalmedex</param>
+        /// <param name="dbAudioDts">パラメータが設定されるDbAudioDts</param>
         /// <param name="row">
         ///     NumberOfPCMSampleBlocks、ChannelArrangement、LowFrequencyEffectsFlag、
         ///     IsUsedCoreEXTAudio、CoreEXTAudioType、CoreEXTChannelArrangement、
         ///     CoreEXTSamplingFrequencyをカラムに持つDataRow</param>
-        protected void FillParamsOfDbAudioRalmedexCore(DbAudioRalmedex dbAudioRalmedex, DataRow row)
+        protected void FillParamsOfDbAudioDtsCore(DbAudioDts dbAudioDts, DataRow row)
         {
             // The value is read as UInt16 through Convert and then reinterpreted as Int16; values
             // above 32767 wrap to negative, for example 40000 becomes -25536.
-            dbAudioRalmedex.SetNumberOfPCMSampleBlocks((Int16)Convert.ToUInt16(row["NumberOfPCMSampleBlocks"]));
-            dbAudioRalmedex.SetChannelArrangement((Int16)Convert.ToUInt16(row["ChannelArrangement"]));
-            dbAudioRalmedex.SetLowFrequencyEffectsFlag((Int16)Convert.ToUInt16(row["LowFrequencyEffectsFlag"]));
-            dbAudioRalmedex.SetIsUsedCoreEXTAudio((bool)row["IsUsedCoreEXTAudio"]);
-            dbAudioRalmedex.SetCoreEXTAudioType((UInt16)row["CoreEXTAudioType"]);
-            dbAudioRalmedex.SetCoreEXTChannelArrangement((UInt32)row["CoreEXTChannelArrangement"]);
-            dbAudioRalmedex.SetCoreEXTSamplingFrequency((UInt64)row["CoreEXTSamplingFrequency"]);
+            dbAudioDts.SetNumberOfPCMSampleBlocks((Int16)Convert.ToUInt16(row["NumberOfPCMSampleBlocks"]));
+            dbAudioDts.SetChannelArrangement((Int16)Convert.ToUInt16(row["ChannelArrangement"]));
+            dbAudioDts.SetLowFrequencyEffectsFlag((Int16)Convert.ToUInt16(row["LowFrequencyEffectsFlag"]));
+            dbAudioDts.SetIsUsedCoreEXTAudio((bool)row["IsUsedCoreEXTAudio"]);
+            dbAudioDts.SetCoreEXTAudioType((UInt16)row["CoreEXTAudioType"]);
+            dbAudioDts.SetCoreEXTChannelArrangement((UInt32)row["CoreEXTChannelArrangement"]);
+            dbAudioDts.SetCoreEXTSamplingFrequency((UInt64)row["CoreEXTSamplingFrequency"]);
         }
 
         /// <summary>

@@ -191,29 +191,29 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// データセットDTS-HDテーブルに各フィールドのデータを設定する
         /// </summary>
-        /// <param name="dbAudioRalmedexHD">追加情報</param>
-        protected void SetDbAudioRalmedexHDToDataSet(DbAudioRalmedexHD dbAudioRalmedexHD)
+        /// <param name="dbAudioDtsHD">追加情報</param>
+        protected void SetDbAudioDtsHDToDataSet(DbAudioDtsHD dbAudioDtsHD)
         {
-            // RALMEDEX-HD builds on RALMEDEX. The full RALMEDEX chain (base, resource, Audios, AudioRalmedex) runs
+            // DTS-HD builds on DTS. The full DTS chain (base, resource, Audios, AudioDts) runs
             // first, then the HD-only table is written.
-            SetDbAudioRalmedexToDataSet(dbAudioRalmedexHD);
-            SetDbAudioRalmedexHDToDataSetCore(dbAudioRalmedexHD);
+            SetDbAudioDtsToDataSet(dbAudioDtsHD);
+            SetDbAudioDtsHDToDataSetCore(dbAudioDtsHD);
         }
 
 
         /// <summary>
         /// データセットDTSオーディオテーブルに各フィールドのデータを設定する
         /// </summary>
-        /// <param name="dbAudioRalmedex">追加情報</param>
-        protected void SetDbAudioRalmedexToDataSet(DbAudioRalmedex dbAudioRalmedex)
+        /// <param name="dbAudioDts">追加情報</param>
+        protected void SetDbAudioDtsToDataSet(DbAudioDts dbAudioDts)
         {
-            SetDbDataObjectBaseToDataSet(dbAudioRalmedex);
-            SetFileResource(dbAudioRalmedex);
-            SetDbAudioToDataSet(dbAudioRalmedex);
+            SetDbDataObjectBaseToDataSet(dbAudioDts);
+            SetFileResource(dbAudioDts);
+            SetDbAudioToDataSet(dbAudioDts);
 
-            // The AudioRalmedex row is written last, after the shared Audios row for the same ID
+            // The AudioDts row is written last, after the shared Audios row for the same ID
             // exists.
-            SetDbAudioRalmedexToDataSetCore(dbAudioRalmedex);
+            SetDbAudioDtsToDataSetCore(dbAudioDts);
         }
 
 
@@ -443,21 +443,21 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// データセットDTS-HDオーディオテーブルに各フィールドのデータを設定する
         /// </summary>
-        /// <param name="dbAudioRalmedexHD">追加情報</param>
-        protected void SetDbAudioRalmedexHDToDataSetCore(DbAudioRalmedexHD dbAudioRalmedexHD)
+        /// <param name="dbAudioDtsHD">追加情報</param>
+        protected void SetDbAudioDtsHDToDataSetCore(DbAudioDtsHD dbAudioDtsHD)
         {
-            // Holds only the extension fields. The RALMEDEX core fields sit in AudioRalmedex under the same
+            // Holds only the extension fields. The DTS core fields sit in AudioDts under the same
             // ID.
-            DataTable table = m_dataSet.AudioRalmedexHDTable;
-            DataRow row = table.Rows.Find(dbAudioRalmedexHD.GetId());
+            DataTable table = m_dataSet.AudioDtsHDTable;
+            DataRow row = table.Rows.Find(dbAudioDtsHD.GetId());
 
             if (row == null)
             {
                 row = table.NewRow();
-                row["ID"] = dbAudioRalmedexHD.GetId();
+                row["ID"] = dbAudioDtsHD.GetId();
             }
 
-            UpdateRowOfAudioRalmedexHD(row, dbAudioRalmedexHD);
+            UpdateRowOfAudioDtsHD(row, dbAudioDtsHD);
 
             if (row.RowState == DataRowState.Detached)
             {
@@ -467,37 +467,37 @@ namespace QuareTor.Database.DataSet
 
 
         /// <summary>
-        /// データセットAudioRalmedexHDテーブルに値を設定する
+        /// データセットAudioDtsHDテーブルに値を設定する
         /// </summary>
         /// <param name="row">更新行</param>
-        /// <param name="dbAudioRalmedexHD">データ</param>
-        protected void UpdateRowOfAudioRalmedexHD(DataRow row, DbAudioRalmedexHD dbAudioRalmedexHD)
+        /// <param name="dbAudioDtsHD">データ</param>
+        protected void UpdateRowOfAudioDtsHD(DataRow row, DbAudioDtsHD dbAudioDtsHD)
         {
-            row["ExSamplingFrequency"] = dbAudioRalmedexHD.GetExSamplingFrequency();
-            row["ExNumberOfChannels"] = dbAudioRalmedexHD.GetExNumberOfChannels();
-            row["ExChannelArrangement"] = dbAudioRalmedexHD.GetExChannelArrangement();
-            row["ExtensionAssignment1"] = dbAudioRalmedexHD.GetExtensionAssignment1();
-            row["ExtensionAssignment2"] = dbAudioRalmedexHD.GetExtensionAssignment2();
+            row["ExSamplingFrequency"] = dbAudioDtsHD.GetExSamplingFrequency();
+            row["ExNumberOfChannels"] = dbAudioDtsHD.GetExNumberOfChannels();
+            row["ExChannelArrangement"] = dbAudioDtsHD.GetExChannelArrangement();
+            row["ExtensionAssignment1"] = dbAudioDtsHD.GetExtensionAssignment1();
+            row["ExtensionAssignment2"] = dbAudioDtsHD.GetExtensionAssignment2();
         }
 
 
         /// <summary>
         /// データセットDTSオーディオテーブルに各フィールドのデータを設定する
         /// </summary>
-        /// <param name="dbAudioRalmedex">追加情報</param>
-        protected void SetDbAudioRalmedexToDataSetCore(DbAudioRalmedex dbAudioRalmedex)
+        /// <param name="dbAudioDts">追加情報</param>
+        protected void SetDbAudioDtsToDataSetCore(DbAudioDts dbAudioDts)
         {
-            // One AudioRalmedex row per RALMEDEX object, shared by plain RALMEDEX and RALMEDEX-HD.
-            DataTable table = m_dataSet.AudioRalmedexTable;
-            DataRow row = table.Rows.Find(dbAudioRalmedex.GetId());
+            // One AudioDts row per DTS object, shared by plain DTS and DTS-HD.
+            DataTable table = m_dataSet.AudioDtsTable;
+            DataRow row = table.Rows.Find(dbAudioDts.GetId());
 
             if (row == null)
             {
                 row = table.NewRow();
-                row["ID"] = dbAudioRalmedex.GetId();
+                row["ID"] = dbAudioDts.GetId();
             }
 
-            UpdateRowOfAudioRalmedex(row, dbAudioRalmedex);
+            UpdateRowOfAudioDts(row, dbAudioDts);
 
             if (row.RowState == DataRowState.Detached)
             {
@@ -510,16 +510,16 @@ namespace QuareTor.Database.DataSet
         /// データセットAudioDtsテーブルに値を設定する
         /// </summary>
         /// <param name="row">更新行</param>
-        /// <param name="dbAudioRalmedex">データ</param>
-        protected void UpdateRowOfAudioRalmedex(DataRow row, DbAudioRalmedex dbAudioRalmedex)
+        /// <param name="dbAudioDts">データ</param>
+        protected void UpdateRowOfAudioDts(DataRow row, DbAudioDts dbAudioDts)
         {
-            row["NumberOfPCMSampleBlocks"] = dbAudioRalmedex.GetNumberOfPCMSampleBlocks();
-            row["ChannelArrangement"] = dbAudioRalmedex.GetChannelArrangement();
-            row["LowFrequencyEffectsFlag"] = dbAudioRalmedex.GetLowFrequencyEffectsFlag();
-            row["IsUsedCoreEXTAudio"] = dbAudioRalmedex.GetIsUsedCoreEXTAudio();
-            row["CoreEXTAudioType"] = dbAudioRalmedex.GetCoreEXTAudioType();
-            row["CoreEXTChannelArrangement"] = dbAudioRalmedex.GetCoreEXTChannelArrangement();
-            row["CoreEXTSamplingFrequency"] = dbAudioRalmedex.GetCoreEXTSamplingFrequency();
+            row["NumberOfPCMSampleBlocks"] = dbAudioDts.GetNumberOfPCMSampleBlocks();
+            row["ChannelArrangement"] = dbAudioDts.GetChannelArrangement();
+            row["LowFrequencyEffectsFlag"] = dbAudioDts.GetLowFrequencyEffectsFlag();
+            row["IsUsedCoreEXTAudio"] = dbAudioDts.GetIsUsedCoreEXTAudio();
+            row["CoreEXTAudioType"] = dbAudioDts.GetCoreEXTAudioType();
+            row["CoreEXTChannelArrangement"] = dbAudioDts.GetCoreEXTChannelArrangement();
+            row["CoreEXTSamplingFrequency"] = dbAudioDts.GetCoreEXTSamplingFrequency();
         }
 
 

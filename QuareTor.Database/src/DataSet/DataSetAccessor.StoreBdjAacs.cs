@@ -1055,21 +1055,21 @@ namespace QuareTor.Database.DataSet
             }
         }
 
-        protected void DeleteDbAudioRalmedexHDFromDataSetByID(long id)
+        protected void DeleteDbAudioDtsHDFromDataSetByID(long id)
         {
-            DataRow row = m_dataSet.AudioRalmedexHDTable.Rows.Find(id);
+            DataRow row = m_dataSet.AudioDtsHDTable.Rows.Find(id);
             if (row != null)
             {
-                DeleteRowOfAudioRalmedexHD(row);
+                DeleteRowOfAudioDtsHD(row);
             }
         }
 
-        protected void DeleteDbAudioRalmedexFromDataSetByID(long id)
+        protected void DeleteDbAudioDtsFromDataSetByID(long id)
         {
-            DataRow row = m_dataSet.AudioRalmedexTable.Rows.Find(id);
+            DataRow row = m_dataSet.AudioDtsTable.Rows.Find(id);
             if (row != null)
             {
-                DeleteRowOfAudioRalmedex(row);
+                DeleteRowOfAudioDts(row);
             }
         }
 
@@ -1105,22 +1105,22 @@ namespace QuareTor.Database.DataSet
             row.Delete();
         }
 
-        protected void DeleteRowOfAudioRalmedexHD(DataRow row)
+        protected void DeleteRowOfAudioDtsHD(DataRow row)
         {
-            // The parent RALMEDEX row must exist. Deleting it also removes the shared audio,
-            // file-resource and base-object rows, and the RALMEDEX-HD row goes last.
-            DataRow ralmedexRow = row.GetParentRow(m_dataSet.AudioRalmedexHDToRalmedexRelation);
+            // The parent DTS row must exist. Deleting it also removes the shared audio,
+            // file-resource and base-object rows, and the DTS-HD row goes last.
+            DataRow dtsRow = row.GetParentRow(m_dataSet.AudioDtsHDToDtsRelation);
 
-            DeleteRowOfAudioRalmedex(ralmedexRow);
+            DeleteRowOfAudioDts(dtsRow);
 
             row.Delete();
         }
 
-        protected void DeleteRowOfAudioRalmedex(DataRow row)
+        protected void DeleteRowOfAudioDts(DataRow row)
         {
             // Parent rows are fetched before any delete. The audio row must exist, and at least
             // one file-resource child is required for the index below.
-            DataRow audioRow = row.GetParentRow(m_dataSet.AudioRalmedexToAudiosRelation);
+            DataRow audioRow = row.GetParentRow(m_dataSet.AudioDtsToAudiosRelation);
             DataRow dbObjectRow = audioRow.GetParentRow(m_dataSet.AudiosToDbObjectsRelation);
             DataRow[] fileResourceRow = dbObjectRow.GetChildRows(m_dataSet.FileResourcesToDbObjectsRelation);
 

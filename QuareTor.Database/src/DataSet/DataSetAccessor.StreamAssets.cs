@@ -465,8 +465,8 @@ namespace QuareTor.Database.DataSet
 						return GetDbAudioWaveByID( id);
 					case DbEncodeType.Audio_AC3:
 						return GetDbAudioAc3ByID( id);
-					case DbEncodeType.Audio_RALMEDEX:
-						return GetDbAudioRalmedexByID( id);
+					case DbEncodeType.Audio_DTS:
+						return GetDbAudioDtsByID( id);
 					case DbEncodeType.Audio_DolbyLossless:
 						return GetDbAudioDDLosslessByID( id);
 					case DbEncodeType.Audio_DolbyDigitalPlus_Primary:
@@ -476,7 +476,7 @@ namespace QuareTor.Database.DataSet
 						return GetDbAudioDDPlusByID( id, (DbEncodeType)row["EncodeType"]);
 					case DbEncodeType.Audio_DTSHD:
 					case DbEncodeType.Audio_DTSHDLBR_Secondary:
-						return GetDbAudioRalmedexHDByID( id, (DbEncodeType)row["EncodeType"]);
+						return GetDbAudioDtsHDByID( id, (DbEncodeType)row["EncodeType"]);
 				}// end switch audio encode
 			}// end if row not null
 			
@@ -507,12 +507,12 @@ namespace QuareTor.Database.DataSet
 					case DbEncodeType.Audio_DolbyDigitalPlus_Secondary:
 						setSucceeded = SetDbAudioDDPlus( (DbAudioDDPlus)dbAudioAsset);
 						break;
-					case DbEncodeType.Audio_RALMEDEX:
-						setSucceeded = SetDbAudioRalmedex( (DbAudioRalmedex)dbAudioAsset);
+					case DbEncodeType.Audio_DTS:
+						setSucceeded = SetDbAudioDts( (DbAudioDts)dbAudioAsset);
 						break;
 					case DbEncodeType.Audio_DTSHD:
 					case DbEncodeType.Audio_DTSHDLBR_Secondary:
-						setSucceeded = SetDbAudioRalmedexHD( (DbAudioRalmedexHD)dbAudioAsset);
+						setSucceeded = SetDbAudioDtsHD( (DbAudioDtsHD)dbAudioAsset);
 						break;
 				}
 			}
@@ -535,8 +535,8 @@ namespace QuareTor.Database.DataSet
 					case DbEncodeType.Audio_AC3:
 						RemoveDbAudioAc3ByID( id);
 						break;
-					case DbEncodeType.Audio_RALMEDEX:
-						RemoveDbAudioRalmedexByID( id);
+					case DbEncodeType.Audio_DTS:
+						RemoveDbAudioDtsByID( id);
 						break;
 					case DbEncodeType.Audio_DolbyLossless:
 						RemoveDbAudioDDLosslessByID( id);
@@ -547,7 +547,7 @@ namespace QuareTor.Database.DataSet
 						break;
 					case DbEncodeType.Audio_DTSHD:
 					case DbEncodeType.Audio_DTSHDLBR_Secondary:
-						RemoveDbAudioRalmedexHDByID( id);
+						RemoveDbAudioDtsHDByID( id);
 						break;
 				}
 			}
@@ -675,63 +675,63 @@ namespace QuareTor.Database.DataSet
 			return;
 	    }
 
-		// DbAudioRalmedexHD
-		public bool SetDbAudioRalmedexHD( DbAudioRalmedexHD dbAudioRalmedexHD)
+		// DbAudioDtsHD
+		public bool SetDbAudioDtsHD( DbAudioDtsHD dbAudioDtsHD)
 		{
 			bool setSucceeded = false;
 			
-			if(dbAudioRalmedexHD.IsIdFlg())
+			if(dbAudioDtsHD.IsIdFlg())
 			{
-			    SetDbAudioRalmedexHDToDataSet(dbAudioRalmedexHD);
+			    SetDbAudioDtsHDToDataSet(dbAudioDtsHD);
 				setSucceeded = true;
 			}
 			
 			return setSucceeded;
 	    }
 
-		public DbAudioRalmedexHD GetDbAudioRalmedexHDByID( long id, DbEncodeType dbEncodeType)
+		public DbAudioDtsHD GetDbAudioDtsHDByID( long id, DbEncodeType dbEncodeType)
 	    {
-			DataRow dbAudioRalmedexHDRow = m_dataSet.AudioRalmedexHDTable.Rows.Find(id);
-			if( dbAudioRalmedexHDRow == null) return null;
+			DataRow dbAudioDtsHDRow = m_dataSet.AudioDtsHDTable.Rows.Find(id);
+			if( dbAudioDtsHDRow == null) return null;
 			
-			DbAudioRalmedexHD retDbAudioRalmedexHD = new DbAudioRalmedexHD( dbEncodeType);
-			FillParamsOfDbAudioRalmedexHD( retDbAudioRalmedexHD, dbAudioRalmedexHDRow);
-			return retDbAudioRalmedexHD;
+			DbAudioDtsHD retDbAudioDtsHD = new DbAudioDtsHD( dbEncodeType);
+			FillParamsOfDbAudioDtsHD( retDbAudioDtsHD, dbAudioDtsHDRow);
+			return retDbAudioDtsHD;
 	    }
 		
-		public void RemoveDbAudioRalmedexHDByID( long id)
+		public void RemoveDbAudioDtsHDByID( long id)
 	    {
-			DeleteDbAudioRalmedexHDFromDataSetByID(id);
+			DeleteDbAudioDtsHDFromDataSetByID(id);
 			return;
 	    }
 
-		// DbAudioRalmedex
-		public DbAudioRalmedex GetDbAudioRalmedexByID( long id)
+		// DbAudioDts
+		public DbAudioDts GetDbAudioDtsByID( long id)
 		{
-			DataRow dbAudioRalmedexRow = m_dataSet.AudioRalmedexTable.Rows.Find(id);
-			if( dbAudioRalmedexRow == null) return null;
+			DataRow dbAudioDtsRow = m_dataSet.AudioDtsTable.Rows.Find(id);
+			if( dbAudioDtsRow == null) return null;
 			
-			DbAudioRalmedex retDbAudioRalmedex = new DbAudioRalmedex();
-			FillParamsOfDbAudioRalmedex( retDbAudioRalmedex, dbAudioRalmedexRow);
-			return retDbAudioRalmedex;
+			DbAudioDts retDbAudioDts = new DbAudioDts();
+			FillParamsOfDbAudioDts( retDbAudioDts, dbAudioDtsRow);
+			return retDbAudioDts;
 		}
 		
-		public bool SetDbAudioRalmedex( DbAudioRalmedex dbAudioRalmedex)
+		public bool SetDbAudioDts( DbAudioDts dbAudioDts)
 		{
 			bool setSucceeded = false;
 			
-			if(dbAudioRalmedex.IsIdFlg())
+			if(dbAudioDts.IsIdFlg())
 			{
-			    SetDbAudioRalmedexToDataSet(dbAudioRalmedex);
+			    SetDbAudioDtsToDataSet(dbAudioDts);
 				setSucceeded = true;
 			}
 			
 			return setSucceeded;
 		}
 		
-		public void RemoveDbAudioRalmedexByID( long id)
+		public void RemoveDbAudioDtsByID( long id)
 		{
-			DeleteDbAudioRalmedexFromDataSetByID(id);
+			DeleteDbAudioDtsFromDataSetByID(id);
 			return;
 		}
 

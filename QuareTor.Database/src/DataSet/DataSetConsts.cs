@@ -10,7 +10,7 @@ namespace QuareTor.Database.DataSet
     /// compiled into every calling assembly, and callers keep the old string until they are
     /// rebuilt. UnspecifiedID (-99) and UnspecifiedIDRef (-199) are two different negative
     /// sentinels, so an unset ID and an unset reference can be told apart. Some column constants
-    /// share one value with another constant, such as BitRate_RalmedexHD and BitRate, so both refer to
+    /// share one value with another constant, such as BitRate_DtsHD and BitRate, so both refer to
     /// the same column name.
     /// </summary>
     public sealed class DataSetConsts
@@ -123,14 +123,14 @@ namespace QuareTor.Database.DataSet
         public const string AudioAc3Table = "AudioAc3";
 
         /// <summary>
-        /// AudioRalmedex
+        /// AudioDts
         /// </summary>
-        public const string AudioRalmedexTable = "AudioRalmedex";
+        public const string AudioDtsTable = "AudioDts";
 
         /// <summary>
         /// AudioDtshd
         /// </summary>
-        public const string AudioRalmedexHDTable = "AudioRalmedexHD";
+        public const string AudioDtsHDTable = "AudioDtsHD";
 
         /// <summary>
         /// AudioAC3+
@@ -1197,7 +1197,7 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// DTS別テーブルとAudioテーブルの間のリレーション
         /// </summary>
-        public const string AudioRalmedexToAudiosRelation = "AudioRalmedexToAudiosRelation";
+        public const string AudioDtsToAudiosRelation = "AudioDtsToAudiosRelation";
 
         /// <summary>
         /// AC3+別テーブルとAC3別テーブルのリレーション
@@ -1207,7 +1207,7 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// DTSHD別テーブルとDTS別テーブルのリレーション
         /// </summary>
-        public const string AudioRalmedexHDToRalmedexRelation = "AudioRalmedexHDToRalmedexRelation";
+        public const string AudioDtsHDToDtsRelation = "AudioDtsHDToDtsRelation";
 
         /// <summary>
         /// IGsテーブルとGraphicsテーブルの間のリレーション
@@ -2479,44 +2479,44 @@ namespace QuareTor.Database.DataSet
 
         #region DTSLBR
         /// <summary>
-        /// RALMEDEX-LBR
+        /// DTS-LBR
         /// </summary>
         public const string SubFrameSize = "SubFrameSize";
         /// <summary>
-        /// RALMEDEX-LBR
+        /// DTS-LBR
         /// </summary>
         public const string SubAcmod = "SubAcmod";
         /// <summary>
-        /// RALMEDEX-LBR
+        /// DTS-LBR
         /// </summary>
         public const string SubChannelMap = "SubChannelMap";
         #endregion
         /// <summary>
-        /// RALMEDEXExtensionSubamtrix
+        /// DTSExtensionSubamtrix
         /// </summary>
         public const string IsUsedCoreEXTAudio = "IsUsedCoreEXTAudio";
 
         /// <summary>
-        /// RALMEDEXExtensionSubamtrix
+        /// DTSExtensionSubamtrix
         /// </summary>
         public const string CoreEXTAudioType = "CoreEXTAudioType";
 
         /// <summary>
-        /// RALMEDEXExtensionSubamtrix
+        /// DTSExtensionSubamtrix
         /// </summary>
         public const string CoreEXTChannelArrangement = "CoreEXTChannelArrangement";
 
         /// <summary>
-        /// RALMEDEXExtensionSubamtrix
+        /// DTSExtensionSubamtrix
         /// </summary>
         public const string CoreEXTSamplingFrequency = "CoreEXTSamplingFrequency";
 
         /// <summary>
-        /// RALMEDEXExtensionSubamtrix
+        /// DTSExtensionSubamtrix
         /// </summary>
         public const string SubMLPFilePaths = "SubMLPFilePaths";
 
-        #region RALMEDEX-HD
+        #region DTS-HD
         /// <summary>
         /// SubSamplingFrequencyCode
         /// </summary>
@@ -2550,17 +2550,17 @@ namespace QuareTor.Database.DataSet
         public const string NumberOfAudioBlocksPerSyncframe = "NumberOfAudioBlocksPerSyncframe";
         #endregion
 
-        #region RALMEDEX-HD
+        #region DTS-HD
 
         /// <summary>
         /// BitRate
         /// </summary>
-        public const string BitRate_RalmedexHD = "BitRate";
+        public const string BitRate_DtsHD = "BitRate";
 
         /// <summary>
         /// ExBitsPerSample
         /// </summary>
-        public const string BitsPerSample_RalmedexHD = "BitsPerSample";
+        public const string BitsPerSample_DtsHD = "BitsPerSample";
 
         /// <summary>
         /// ExSamplingFrequency

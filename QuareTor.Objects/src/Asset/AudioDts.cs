@@ -13,7 +13,7 @@ namespace QuareTor.Objects.Asset
     /// Dtsオーディオアセット
     /// </summary>
     [Serializable]
-    public class AudioRalmedex : AudioAsset
+    public class AudioDts : AudioAsset
     {
         /// <summary>最大の拡張サブストリーム数</summary>
         protected const int CONST_MAX_EXTENSION_SUBSTREAM = 4;
@@ -38,7 +38,7 @@ namespace QuareTor.Objects.Asset
         };
 
         /// <summary>チャンネル構成</summary>
-        public int[,] RalmedexChannel  = new int[,] {
+        public int[,] DtsChannel  = new int[,] {
                 {  0,	1	},
                 {  1,	2	},
                 {  2,	2	},
@@ -59,7 +59,7 @@ namespace QuareTor.Objects.Asset
             };
 
         /// <summary>サンプリング周波数</summary>
-        public int[] RalmedexSamplingRate  = new int[] {
+        public int[] DtsSamplingRate  = new int[] {
             -1,     // 無効
             8000,
             16000,
@@ -79,39 +79,39 @@ namespace QuareTor.Objects.Asset
         };
 
         /// <summary>ビットレート表</summary>
-        private static double[] RalmedexBitRateList = new double[] {
+        private static double[] DtsBitRateList = new double[] {
             32, 56, 64, 96, 112, 128, 192, 224, 256, 320, 384, 448, 512, 576, 640, 768,
             960, 1024, 1152, 1280, 1344, 1408, 1411.2, 1472, 1536, 1920, 2048, 3072, 3840, 0, 0, 0
         };
 
         /// <summary>コアフレームヘッダの構成(タグ, ビット数)</summary>
-        private static int[,] RalmedexFormat = new int[,] {
-            { (int) EnumRalmedexTags.EnumFTYPE,            1  },
-            { (int) EnumRalmedexTags.EnumSHORT,            5  },
-            { (int) EnumRalmedexTags.EnumCPF,              1  },
-            { (int) EnumRalmedexTags.EnumNBLKS,            7  },
-            { (int) EnumRalmedexTags.EnumFSIZE,            14 },
-            { (int) EnumRalmedexTags.EnumAMODE,            6  },
-            { (int) EnumRalmedexTags.EnumSFREQ,            4  },
-            { (int) EnumRalmedexTags.EnumRATE,             5  },
-            { (int) EnumRalmedexTags.EnumMIX,              1  },
-            { (int) EnumRalmedexTags.EnumDYNF,             1  },
-            { (int) EnumRalmedexTags.EnumTIMEF,            1  },
-            { (int) EnumRalmedexTags.EnumAUXF,             1  },
-            { (int) EnumRalmedexTags.EnumHDCD,             1  },
-            { (int) EnumRalmedexTags.EnumEXT_AUDIO_ID,     3  },
-            { (int) EnumRalmedexTags.EnumEXT_AUDIO,        1  },
-            { (int) EnumRalmedexTags.EnumASPF,             1  },
-            { (int) EnumRalmedexTags.EnumLFF,              2  },
-            { (int) EnumRalmedexTags.EnumHFLAG,            1  },
-            { (int) EnumRalmedexTags.EnumHCRC,             16 },
-            { (int) EnumRalmedexTags.EnumFILTS,            1  },
-            { (int) EnumRalmedexTags.EnumVERNUM,           4  },
-            { (int) EnumRalmedexTags.EnumCHIST,            2  },
-            { (int) EnumRalmedexTags.EnumPCMR,             3  },
-            { (int) EnumRalmedexTags.EnumSUMF,             1  },
-            { (int) EnumRalmedexTags.EnumSUMS,             1  },
-            { (int) EnumRalmedexTags.EnumDIALNORM_UNSPEC,  4  }
+        private static int[,] DtsFormat = new int[,] {
+            { (int) EnumDtsTags.EnumFTYPE,            1  },
+            { (int) EnumDtsTags.EnumSHORT,            5  },
+            { (int) EnumDtsTags.EnumCPF,              1  },
+            { (int) EnumDtsTags.EnumNBLKS,            7  },
+            { (int) EnumDtsTags.EnumFSIZE,            14 },
+            { (int) EnumDtsTags.EnumAMODE,            6  },
+            { (int) EnumDtsTags.EnumSFREQ,            4  },
+            { (int) EnumDtsTags.EnumRATE,             5  },
+            { (int) EnumDtsTags.EnumMIX,              1  },
+            { (int) EnumDtsTags.EnumDYNF,             1  },
+            { (int) EnumDtsTags.EnumTIMEF,            1  },
+            { (int) EnumDtsTags.EnumAUXF,             1  },
+            { (int) EnumDtsTags.EnumHDCD,             1  },
+            { (int) EnumDtsTags.EnumEXT_AUDIO_ID,     3  },
+            { (int) EnumDtsTags.EnumEXT_AUDIO,        1  },
+            { (int) EnumDtsTags.EnumASPF,             1  },
+            { (int) EnumDtsTags.EnumLFF,              2  },
+            { (int) EnumDtsTags.EnumHFLAG,            1  },
+            { (int) EnumDtsTags.EnumHCRC,             16 },
+            { (int) EnumDtsTags.EnumFILTS,            1  },
+            { (int) EnumDtsTags.EnumVERNUM,           4  },
+            { (int) EnumDtsTags.EnumCHIST,            2  },
+            { (int) EnumDtsTags.EnumPCMR,             3  },
+            { (int) EnumDtsTags.EnumSUMF,             1  },
+            { (int) EnumDtsTags.EnumSUMS,             1  },
+            { (int) EnumDtsTags.EnumDIALNORM_UNSPEC,  4  }
         };
         #endregion
 
@@ -216,7 +216,7 @@ namespace QuareTor.Objects.Asset
         /// <summary>
         /// コンストラクタ
         /// </summary>
-        public AudioRalmedex()
+        public AudioDts()
         {
         }
 
@@ -228,7 +228,7 @@ namespace QuareTor.Objects.Asset
         /// <param name="isVirtualAsset">仮想アセットかどうか</param>
         /// <param name="filePath">映像ストリームファイルパス</param>
         /// <param name="codingType">映像コーディング種別</param>
-        public AudioRalmedex(long id, string name, bool isVirtualAsset, string filePath,
+        public AudioDts(long id, string name, bool isVirtualAsset, string filePath,
             CodingType codingType) : base(id, name, codingType, isVirtualAsset, filePath)
         {
             // ユーザ定義
@@ -274,7 +274,7 @@ namespace QuareTor.Objects.Asset
                     // コアヘッダのパラメータ取得
                     ushort[] paramList = null;
                     // The header fields begin right after the 4-byte sync word; the 11 bytes read
-                    // from there hold all 26 fields of RalmedexFormat, whose widths add up to 86 bits.
+                    // from there hold all 26 fields of DtsFormat, whose widths add up to 86 bits.
                     retVal = ReadCoreFrameHeader(br, findOffset + 4 /* SYNCWordのサイズ分*/, ref paramList);
                     if (retVal != (int)EnumError.EnumErrorNone) {
                         return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
@@ -282,15 +282,15 @@ namespace QuareTor.Objects.Asset
                     // The 14-bit frame size field holds the byte count minus one, so adding 1
                     // gives the real core frame length, which is used as the distance to the next
                     // frame's sync word.
-                    uint coreFrameSize = paramList[(int) EnumRalmedexTags.EnumFSIZE] + 1U;
+                    uint coreFrameSize = paramList[(int) EnumDtsTags.EnumFSIZE] + 1U;
 
                     // 拡張ヘッダ解析
                     ushort[] coreExParamList = new ushort[2];
-                    if (paramList[(int) EnumRalmedexTags.EnumEXT_AUDIO] != 0) {
+                    if (paramList[(int) EnumDtsTags.EnumEXT_AUDIO] != 0) {
 
                         // コアに拡張情報がある場合
                         retVal = ReadCoreExHeader(br, findOffset, (int) coreFrameSize,
-                                                  (short) paramList[(int) EnumRalmedexTags.EnumEXT_AUDIO_ID],
+                                                  (short) paramList[(int) EnumDtsTags.EnumEXT_AUDIO_ID],
                                                   ref coreExParamList);
                         if (retVal != (int)EnumError.EnumErrorNone) {
                             return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
@@ -401,14 +401,14 @@ namespace QuareTor.Objects.Asset
                 byte[] header = new byte[CONST_FRAME_HEADER_SIZE];
                 binaryReader.BaseStream.Seek(offset, SeekOrigin.Begin);
                 header = binaryReader.ReadBytes(header.Length);
-                paramList = new ushort[RalmedexFormat.GetLength(0)];
+                paramList = new ushort[DtsFormat.GetLength(0)];
                 BufferBitsReader32 bitsReader = new BufferBitsReader32(header, 0);
-                for (int i = 0; i < RalmedexFormat.GetLength(0); i++) {
+                for (int i = 0; i < DtsFormat.GetLength(0); i++) {
                     // Fields are taken one after another, most significant bit first, in
-                    // RalmedexFormat's order; the index i must match the EnumRalmedexTags value, so rows
+                    // DtsFormat's order; the index i must match the EnumDtsTags value, so rows
                     // must never be reordered. Every field fits in 16 bits; the widest, HCRC, is
                     // 16 bits.
-                    paramList[i] = (ushort) bitsReader.GetBits(RalmedexFormat[i, 1]);
+                    paramList[i] = (ushort) bitsReader.GetBits(DtsFormat[i, 1]);
                 }
             } catch {
                 return (int) EnumError.EnumFileReadError;
@@ -555,21 +555,21 @@ namespace QuareTor.Objects.Asset
         /// <returns></returns>
         protected int UpdateCoreData(ushort[] param, ushort[] exParam, string filePath)
         {
-            m_NumberOfPCMSampleBlocks = param[(int) EnumRalmedexTags.EnumNBLKS];
-            m_ChannelArrangement = param[(int) EnumRalmedexTags.EnumAMODE];
-            // AMODE is a 6-bit field, so values above 16 go past RalmedexChannel's rows and throw; that
+            m_NumberOfPCMSampleBlocks = param[(int) EnumDtsTags.EnumNBLKS];
+            m_ChannelArrangement = param[(int) EnumDtsTags.EnumAMODE];
+            // AMODE is a 6-bit field, so values above 16 go past DtsChannel's rows and throw; that
             // becomes E_STREAM_SYSTEM in ReadFile.
-            m_numberOfChannels = (byte) RalmedexChannel[m_ChannelArrangement, 1];
-            m_LowFrequencyEffectsFlag = param[(int) EnumRalmedexTags.EnumLFF];
+            m_numberOfChannels = (byte) DtsChannel[m_ChannelArrangement, 1];
+            m_LowFrequencyEffectsFlag = param[(int) EnumDtsTags.EnumLFF];
             // Invalid sampling-rate indexes map to -1, and that becomes a huge ulong value here,
             // not an error.
-            m_samplingFrequency = (ulong) RalmedexSamplingRate[param[(int) EnumRalmedexTags.EnumSFREQ]];
+            m_samplingFrequency = (ulong) DtsSamplingRate[param[(int) EnumDtsTags.EnumSFREQ]];
             // bit rate = frame bytes × 8 × sampling rate / samples per frame. Example: FSIZE 2012
             // (2013 bytes), NBLKS 15 (512 samples) at 48000 Hz gives 2013×8×48000/512 = 1,509,750
             // bit/s.
-            m_bitRate = ((param[(int) EnumRalmedexTags.EnumFSIZE] + 1UL) * 8 * m_samplingFrequency)
-                        / (ulong) ((param[(int) EnumRalmedexTags.EnumNBLKS] + 1) * 32);
-            if (param[(int) EnumRalmedexTags.EnumEXT_AUDIO] == 0) {
+            m_bitRate = ((param[(int) EnumDtsTags.EnumFSIZE] + 1UL) * 8 * m_samplingFrequency)
+                        / (ulong) ((param[(int) EnumDtsTags.EnumNBLKS] + 1) * 32);
+            if (param[(int) EnumDtsTags.EnumEXT_AUDIO] == 0) {
                 // 拡張情報が無い場合
                 m_IsUsedCoreEXTAudio = false;
                 // With no extension the type is reset to XCH, so NumberOfCoreEXTChannels still
@@ -578,7 +578,7 @@ namespace QuareTor.Objects.Asset
             } else {
                 // 拡張情報がある場合
                 m_IsUsedCoreEXTAudio = true;
-                m_CoreEXTAudioType = param[(int) EnumRalmedexTags.EnumEXT_AUDIO_ID];
+                m_CoreEXTAudioType = param[(int) EnumDtsTags.EnumEXT_AUDIO_ID];
                 switch (m_CoreEXTAudioType) {
                     case (ushort)EnumEXTAudioType.EnumXCH:
                         m_CoreEXTChannelArrangement = exParam[1];
@@ -669,7 +669,7 @@ namespace QuareTor.Objects.Asset
             return (int) AuthAppResultCode.Success;
         }
 
-        #region Ralmedex ES2.0
+        #region Dts ES2.0
         /// <summary>XXCHチャネルビット表</summary>
         public static int[] XXCHChannelMask = new int[] 
         {     
@@ -740,44 +740,44 @@ namespace QuareTor.Objects.Asset
 
         #region 列挙型
         /// <summary>ビットレート</summary>
-        public enum EnumRalmedexBitRate : int
+        public enum EnumDtsBitRate : int
         {
-            EnumRalmedexBitRate_32 = 0,
-            EnumRalmedexBitRate_56 = 1,
-            EnumRalmedexBitRate_64 = 2,
-            EnumRalmedexBitRate_96 = 3,
-            EnumRalmedexBitRate_112 = 4,
-            EnumRalmedexBitRate_128 = 5,
-            EnumRalmedexBitRate_192 = 6,
-            EnumRalmedexBitRate_224 = 7,
-            EnumRalmedexBitRate_256 = 8,
-            EnumRalmedexBitRate_320 = 9,
-            EnumRalmedexBitRate_384 = 10,
-            EnumRalmedexBitRate_448 = 11,
-            EnumRalmedexBitRate_512 = 12,
-            EnumRalmedexBitRate_576 = 13,
-            EnumRalmedexBitRate_640 = 14,
-            EnumRalmedexBitRate_768 = 15,
-            EnumRalmedexBitRate_960 = 16,
-            EnumRalmedexBitRate_1024 = 17,
-            EnumRalmedexBitRate_1152 = 18,
-            EnumRalmedexBitRate_1280 = 19,
-            EnumRalmedexBitRate_1344 = 20,
-            EnumRalmedexBitRate_1408 = 21,
-            EnumRalmedexBitRate_1411_2 = 22,
-            EnumRalmedexBitRate_1472 = 23,
-            EnumRalmedexBitRate_1536 = 24,
-            EnumRalmedexBitRate_1920 = 25,
-            EnumRalmedexBitRate_2048 = 26,
-            EnumRalmedexBitRate_3072 = 27,
-            EnumRalmedexBitRate_3840 = 28,
-            EnumRalmedexBitRate_Open = 29,
-            EnumRalmedexBitRate_Variable = 30,
-            EnumRalmedexBitRate_Loss_less = 31,
+            EnumDtsBitRate_32 = 0,
+            EnumDtsBitRate_56 = 1,
+            EnumDtsBitRate_64 = 2,
+            EnumDtsBitRate_96 = 3,
+            EnumDtsBitRate_112 = 4,
+            EnumDtsBitRate_128 = 5,
+            EnumDtsBitRate_192 = 6,
+            EnumDtsBitRate_224 = 7,
+            EnumDtsBitRate_256 = 8,
+            EnumDtsBitRate_320 = 9,
+            EnumDtsBitRate_384 = 10,
+            EnumDtsBitRate_448 = 11,
+            EnumDtsBitRate_512 = 12,
+            EnumDtsBitRate_576 = 13,
+            EnumDtsBitRate_640 = 14,
+            EnumDtsBitRate_768 = 15,
+            EnumDtsBitRate_960 = 16,
+            EnumDtsBitRate_1024 = 17,
+            EnumDtsBitRate_1152 = 18,
+            EnumDtsBitRate_1280 = 19,
+            EnumDtsBitRate_1344 = 20,
+            EnumDtsBitRate_1408 = 21,
+            EnumDtsBitRate_1411_2 = 22,
+            EnumDtsBitRate_1472 = 23,
+            EnumDtsBitRate_1536 = 24,
+            EnumDtsBitRate_1920 = 25,
+            EnumDtsBitRate_2048 = 26,
+            EnumDtsBitRate_3072 = 27,
+            EnumDtsBitRate_3840 = 28,
+            EnumDtsBitRate_Open = 29,
+            EnumDtsBitRate_Variable = 30,
+            EnumDtsBitRate_Loss_less = 31,
         }
 
         /// <summary>LFEフラグ</summary>
-        public enum EnumRalmedexLFEFlag : int
+        public enum EnumDtsLFEFlag : int
         {
             EnumNotPresent = 0,
             EnumPresent128 = 1,
@@ -786,7 +786,7 @@ namespace QuareTor.Objects.Asset
         }
 
         /// <summary>サンプリング周波数インデックス</summary>
-        public enum EnumRalmedexSamplingRate : int
+        public enum EnumDtsSamplingRate : int
         {
             EnumSamplingRate_Invalid0 = 0,
             EnumSamplingRate_8 = 1,
@@ -807,7 +807,7 @@ namespace QuareTor.Objects.Asset
         }
 
         /// <summary>コアフレームヘッダのタグ</summary>
-        protected enum EnumRalmedexTags : int
+        protected enum EnumDtsTags : int
         {
             EnumFTYPE = 0,
             EnumSHORT = 1,

@@ -8,22 +8,22 @@ namespace QuareTor.Objects.Asset
     using System.Net;
 
     [Serializable]
-    public class AudioRalmedexHD : AudioRalmedex
+    public class AudioDtsHD : AudioDts
     {
         #region *Constants and Enums
 
         protected enum EnumCoreExtensionMask
         {
-            RALMEDEX_CORESUBSTREAM_CORE = 0x0001,
-            RALMEDEX_BCCORE_XXCH        = 0x0002,
-            RALMEDEX_BCCORE_X96         = 0x0004,
-            RALMEDEX_BCCORE_XCH         = 0x0008,
-            RALMEDEX_EXSUBSTREAM_CORE   = 0x0010,
-            RALMEDEX_EXSUBSTREAM_XBR    = 0x0020,
-            RALMEDEX_EXSUBSTREAM_XXCH   = 0x0040,
-            RALMEDEX_EXSUBSTREAM_X96    = 0x0080,
-            RALMEDEX_EXSUBSTREAM_LBR    = 0x0100,
-            RALMEDEX_EXSUBSTREAM_XLL    = 0x0200,
+            DTS_CORESUBSTREAM_CORE = 0x0001,
+            DTS_BCCORE_XXCH        = 0x0002,
+            DTS_BCCORE_X96         = 0x0004,
+            DTS_BCCORE_XCH         = 0x0008,
+            DTS_EXSUBSTREAM_CORE   = 0x0010,
+            DTS_EXSUBSTREAM_XBR    = 0x0020,
+            DTS_EXSUBSTREAM_XXCH   = 0x0040,
+            DTS_EXSUBSTREAM_X96    = 0x0080,
+            DTS_EXSUBSTREAM_LBR    = 0x0100,
+            DTS_EXSUBSTREAM_XLL    = 0x0200,
             RESERVED_1             = 0x0400,
             RESERVED_2             = 0X0800
         }
@@ -69,11 +69,11 @@ namespace QuareTor.Objects.Asset
         /// </summary>
         protected static ushort[] ExAssignmentList = new ushort[6]
         {
-            0,   (ushort)(EnumCoreExtensionMask.RALMEDEX_EXSUBSTREAM_XXCH),
-	        (ushort)(EnumCoreExtensionMask.RALMEDEX_EXSUBSTREAM_X96),
-	        (ushort)(EnumCoreExtensionMask.RALMEDEX_EXSUBSTREAM_XBR),
-	        (ushort)(EnumCoreExtensionMask.RALMEDEX_EXSUBSTREAM_LBR),
-            (ushort)(EnumCoreExtensionMask.RALMEDEX_EXSUBSTREAM_XLL)
+            0,   (ushort)(EnumCoreExtensionMask.DTS_EXSUBSTREAM_XXCH),
+	        (ushort)(EnumCoreExtensionMask.DTS_EXSUBSTREAM_X96),
+	        (ushort)(EnumCoreExtensionMask.DTS_EXSUBSTREAM_XBR),
+	        (ushort)(EnumCoreExtensionMask.DTS_EXSUBSTREAM_LBR),
+            (ushort)(EnumCoreExtensionMask.DTS_EXSUBSTREAM_XLL)
         };
 
         /// <summary>
@@ -112,7 +112,7 @@ namespace QuareTor.Objects.Asset
 
         #region *Constructors
 
-        public AudioRalmedexHD(long id, string name,
+        public AudioDtsHD(long id, string name,
             bool isVirtualAsset, string filePath, CodingType codingType)
             : base(id, name, isVirtualAsset, filePath, codingType)
         {
@@ -198,13 +198,13 @@ namespace QuareTor.Objects.Asset
 
                     // The frame size field is stored minus one, so the next frame starts
                     // FRAME_SIZE + 1 bytes after the sync word.
-                    uint corePrevFrameSize = (uint)(corePara[(int)EnumRalmedexTags.EnumFSIZE] + 1);
+                    uint corePrevFrameSize = (uint)(corePara[(int)EnumDtsTags.EnumFSIZE] + 1);
                     ushort[] coreExPara = new ushort[2];
 
-                    if (0 != corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO])
+                    if (0 != corePara[(int)EnumDtsTags.EnumEXT_AUDIO])
                     {
                         //Core Extension
-                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumRalmedexTags.EnumEXT_AUDIO_ID],
+                        iRet = ReadCoreExHeader(br, offset, (int)corePrevFrameSize, (short)corePara[(int)EnumDtsTags.EnumEXT_AUDIO_ID],
                             ref coreExPara);
                         if (0 != iRet)
                         {

@@ -14,7 +14,7 @@ namespace QuareTor.Objects.Asset
         Audio_AC3 = 0x05,
         Audio_DolbyDigitalPlus_Primary = 0x06,
 		Audio_DolbyLossless = 0x07,
-        Audio_RALMEDEX = 0x08,
+        Audio_DTS = 0x08,
         Audio_DTSHD = 0x09,
         Audio_DolbyDigitalPlus_Secondary = 0x0A,
         Audio_DTSHDLBR_Secondary = 0x0B,

@@ -11,7 +11,7 @@ namespace QuareTor.Objects.Asset
 		WaveTypeUnresolved = 1,
 		VideoTypeUnresolved = 2,
 		DDPlusTypeUnresolved = 3,
-		RALMEDEXTypeUnresolved = 4,
+		DTSTypeUnresolved = 4,
 		/// <summary>The data type is not known at all; the ASBD API (019) cancels the add on it.</summary>
 		DataTypeUnknown = 5
 	};

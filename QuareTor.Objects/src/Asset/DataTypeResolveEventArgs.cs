@@ -135,7 +135,7 @@ namespace QuareTor.Objects.Asset
         /// <summary>
         /// The reason comes only from the first candidate. A null array throws, and so does an
         /// empty one, because element 0 is read. If the first entry is neither a Dolby Digital Plus
-        /// family type nor a RALMEDEX family type, Reason stays None.
+        /// family type nor a DTS family type, Reason stays None.
         /// </summary>
         public DataTypeResolveEventArgs(string pathToData, CodingType[] codingTypeCandidates): this()
         {
@@ -145,11 +145,11 @@ namespace QuareTor.Objects.Asset
             {
                 this.m_reason = DataTypeResolveEventReason.DDPlusTypeUnresolved;
             }
-            else if ((codingTypeCandidates[0] == CodingType.Audio_RALMEDEX)
+            else if ((codingTypeCandidates[0] == CodingType.Audio_DTS)
             || (codingTypeCandidates[0] == CodingType.Audio_DTSHD)
             || (codingTypeCandidates[0] == CodingType.Audio_DTSHDLBR_Secondary))
             {
-                this.m_reason = DataTypeResolveEventReason.RALMEDEXTypeUnresolved;
+                this.m_reason = DataTypeResolveEventReason.DTSTypeUnresolved;
             }
 
             this.m_pathToData = pathToData;

@@ -1533,7 +1533,7 @@ namespace QuareTor.Objects.BD
         {
             if (coding_type == CodingType.Audio_AC3
                 || coding_type == CodingType.Audio_Wave
-                || coding_type == CodingType.Audio_RALMEDEX
+                || coding_type == CodingType.Audio_DTS
                 || coding_type == CodingType.Audio_DTSHD
                 || coding_type == CodingType.Audio_DolbyDigitalPlus_Primary
                 || coding_type == CodingType.Audio_DolbyLossless

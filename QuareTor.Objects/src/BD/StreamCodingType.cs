@@ -12,7 +12,7 @@ namespace QuareTor.Objects.BD
 		VC1Video = 0xEA,
 		LPCMAudio =0x80,
 		DolbyAC3Audio = 0x81,
-		RALMEDEXAudio = 0x82,
+		DTSAudio = 0x82,
 		DolbyLosslessAudio = 0x83,
 		DolbyDigitalPlusAudio = 0x84,
 		DTSHDAudioExceptXLL = 0x85,		// Primary
