@@ -101,7 +101,7 @@ namespace QuareTor.Engine.Stream
 
         #region ESのテキスト字幕素材が、クリップに追加可能かを判定する関数
 
-        private static bool IsAllowedTextSTESToAddToClip(TextSTAsset igAsset)
+        private static bool IsAllowedTextSTESToAddToClip(TextSTAsset textSTAsset)
         {
             return true;
         }
