@@ -436,7 +436,7 @@ namespace QuareTor.Client.ProjectManager
 	
 		DbClipInfo GetClipInfoByBDID(int bdid);
 
-		ArrayList GetClipInfoByReferenceId(long refereceId);
+		ArrayList GetClipInfoByReferenceId(long referenceId);
     
 		AuthAppResult SetClipInfo(DbClipInfo dbClipInfo);
 
@@ -1096,9 +1096,9 @@ namespace QuareTor.Client.ProjectManager
 
     ArrayList GetIgReferenceOriginIdList(long idRef);
 
-    ArrayList GetDbCompositionObjectByReferenceId(long refereceId);
+    ArrayList GetDbCompositionObjectByReferenceId(long referenceId);
 
-    ArrayList GetDbButtonObjectByReferenceId(long refereceId);
+    ArrayList GetDbButtonObjectByReferenceId(long referenceId);
 
     string GetObjectName(long id);
 

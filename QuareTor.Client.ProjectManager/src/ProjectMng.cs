@@ -812,11 +812,11 @@ namespace QuareTor.Client.ProjectManager
 		/// <summary>
 		/// 引数のオブジェクトIDを参照しているID(idsプロパティ)からクリップ情報を取得する。
 		/// </summary>
-		/// <param name="refereceId">参照するオブジェクトのID</param>
+		/// <param name="referenceId">参照するオブジェクトのID</param>
 		/// <returns>クリップ情報</returns>
-		public ArrayList GetClipInfoByReferenceId(long refereceId)
+		public ArrayList GetClipInfoByReferenceId(long referenceId)
 		{
-			return pmngCore.GetClipInfoByReferenceId(refereceId);
+			return pmngCore.GetClipInfoByReferenceId(referenceId);
 		} // GetClipInfoByReferenceId
 
 		/// <summary>
@@ -2361,22 +2361,22 @@ namespace QuareTor.Client.ProjectManager
 		/// 引数のオブジェクトIDを参照しているID(CompositionObject.IdRefsプロパティ)から
 		/// CompositionObjectを取得する。
 		/// </summary>
-		/// <param name="refereceId">検索するオブジェクトID</param>  
+		/// <param name="referenceId">検索するオブジェクトID</param>  
 		/// <returns>CompositionObject情報</returns>
-		public ArrayList GetCompositionObjectByReferenceId(long refereceId)
+		public ArrayList GetCompositionObjectByReferenceId(long referenceId)
 		{
-			return pmngCore.GetCompositionObjectByReferenceId(refereceId);
+			return pmngCore.GetCompositionObjectByReferenceId(referenceId);
 		} // GetCompositionObjectByReferenceId
 
 		/// <summary>
 		/// 引数のオブジェクトIDを参照しているID(ButtonObject.PrevButtonIDプロパティ)から
 		/// ButtonObjectを取得する。
 		/// </summary>
-		/// <param name="refereceId">buttonIDRef</param>  
+		/// <param name="referenceId">buttonIDRef</param>  
 		/// <returns>ButtonObject情報</returns>
-		public ArrayList GetButtonObjectByReferenceId(long refereceId)
+		public ArrayList GetButtonObjectByReferenceId(long referenceId)
 		{
-			return pmngCore.GetButtonObjectByReferenceId(refereceId);
+			return pmngCore.GetButtonObjectByReferenceId(referenceId);
 		} // GetButtonObjectByReferenceId
 
 		/// <summary>

@@ -398,12 +398,12 @@ namespace QuareTor.Client.ProjectManager
 		/// object. Records that convert to null are dropped, so the result can be shorter than the
 		/// record set and is empty when none match.
 		/// </summary>
-		public	ArrayList	GetCompositionObjectByReferenceId( long refereceId )
+		public	ArrayList	GetCompositionObjectByReferenceId( long referenceId )
 		{
 			ArrayList				getAssetList	= new ArrayList();
 			object					obj;
 
-			foreach ( DbComposition dbCompo in this.access.GetDbCompositionObjectByReferenceId( refereceId ) )
+			foreach ( DbComposition dbCompo in this.access.GetDbCompositionObjectByReferenceId( referenceId ) )
 			{
 				obj				= this.GetCompositionObject( dbCompo );
 
@@ -420,12 +420,12 @@ namespace QuareTor.Client.ProjectManager
 		/// Same as the composition lookup, for button records; records that convert to null are
 		/// skipped.
 		/// </summary>
-		public	ArrayList	GetButtonObjectByReferenceId( long refereceId )
+		public	ArrayList	GetButtonObjectByReferenceId( long referenceId )
 		{
 			ArrayList				getAssetList	= new ArrayList();
 			object					obj;
 
-			foreach ( DbButton dbButton in this.access.GetDbButtonObjectByReferenceId( refereceId ) )
+			foreach ( DbButton dbButton in this.access.GetDbButtonObjectByReferenceId( referenceId ) )
 			{
 				obj				= this.GetButton( dbButton );
 

@@ -108,7 +108,7 @@ namespace QuareTor.Client.ProjectManager
                     if (isStateUpdate)
                     {
                         SetProjectState(ProjectState.Open);
-                        this.RevisonAtOpenState = this.Revision;
+                        this.RevisionAtOpenState = this.Revision;
 
                         this.m_isDoneRedoUndoExclusionEvent = false;
                         this.LockFile(filePath);
@@ -209,7 +209,7 @@ namespace QuareTor.Client.ProjectManager
 
                     // Recording the revision here lets later revision changes mark the project as
                     // modified against the state just opened.
-                    this.RevisonAtOpenState = this.Revision;
+                    this.RevisionAtOpenState = this.Revision;
 
                     this.UpdateProjectDBState();
                     this.SetProjectState(ProjectState.Open);
@@ -332,7 +332,7 @@ namespace QuareTor.Client.ProjectManager
                 // Initialize status
                 SetProjectState(ProjectState.None);
 
-                this.RevisonAtOpenState = 0;
+                this.RevisionAtOpenState = 0;
 
                 // Initialize variable for Menu Exclusion control
                 this.m_isDoneRedoUndoExclusionEvent = false;

@@ -52,7 +52,7 @@ namespace QuareTor.Client.ProjectManager
                 }
 
                 //- Initialize the number of updates.
-                RevisonAtOpenState = Revision;
+                RevisionAtOpenState = Revision;
 
                 m_isDoneRedoUndoExclusionEvent = false;
 

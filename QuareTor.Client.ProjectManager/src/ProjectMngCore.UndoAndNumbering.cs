@@ -800,7 +800,7 @@ namespace QuareTor.Client.ProjectManager
         }
 
         // Open状態でのリビジョンのプロパティを設定・取得する
-        protected int RevisonAtOpenState
+        protected int RevisionAtOpenState
         {
             get
             {

@@ -812,7 +812,7 @@ namespace QuareTor.Client.ProjectManager
         #endregion
 
         #region - GetClipInfoByReferenceId() -
-        public ArrayList GetClipInfoByReferenceId(long refereceId)
+        public ArrayList GetClipInfoByReferenceId(long referenceId)
         {
             ArrayList infoList = new ArrayList();
 
@@ -820,7 +820,7 @@ namespace QuareTor.Client.ProjectManager
             {
                 // Records that fail to convert are skipped. An exception ends the loop and returns
                 // whatever was collected so far, possibly an empty list.
-                foreach (DbClipInfo dbClipInfo in access.GetClipInfoByReferenceId(refereceId))
+                foreach (DbClipInfo dbClipInfo in access.GetClipInfoByReferenceId(referenceId))
                 {
                     object info = GetClipInfoProc(dbClipInfo);
 

@@ -243,10 +243,10 @@ namespace QuareTor.Client.ProjectManager
 			return dbClipInfo;
 		}
 
-		public ArrayList GetClipInfoByReferenceId( long refereceId ) {
+		public ArrayList GetClipInfoByReferenceId( long referenceId ) {
 			ArrayList dbClipInfoList;
 			lock( m_accessor ) {
-				dbClipInfoList = m_accessor.GetDbClipInfoByReferenceId( refereceId );
+				dbClipInfoList = m_accessor.GetDbClipInfoByReferenceId( referenceId );
 			}
 			return dbClipInfoList;
 		}

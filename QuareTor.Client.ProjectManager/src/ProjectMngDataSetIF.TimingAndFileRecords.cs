@@ -86,25 +86,25 @@ namespace QuareTor.Client.ProjectManager
 			return idList;
 		}
 
-		public	ArrayList	GetDbCompositionObjectByReferenceId( long refereceId )
+		public	ArrayList	GetDbCompositionObjectByReferenceId( long referenceId )
 		{
 			ArrayList	paramList	=	null;
 
 			lock ( m_accessor )
 			{
-				paramList	=	m_accessor.GetDbCompositionObjectByReferenceId( refereceId );
+				paramList	=	m_accessor.GetDbCompositionObjectByReferenceId( referenceId );
 			}
 
 			return paramList;
 		}
 
-		public	ArrayList	GetDbButtonObjectByReferenceId( long refereceId )
+		public	ArrayList	GetDbButtonObjectByReferenceId( long referenceId )
 		{
 			ArrayList	paramList	=	null;
 
 			lock ( m_accessor )
 			{
-				paramList	=	m_accessor.GetDbButtonObjectByReferenceId( refereceId );
+				paramList	=	m_accessor.GetDbButtonObjectByReferenceId( referenceId );
 			}
 
 			return paramList;

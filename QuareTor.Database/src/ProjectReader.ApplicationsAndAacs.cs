@@ -59,7 +59,7 @@ namespace QuareTor.Database
 		/// </summary>
 		/// <param name="reader">ApplicationDescription を読み込むXmlReader</param>
 		/// <param name="appDescripter">ApplicationDescription の要素が格納される DBApplicationDescripterクラス</param>
-		protected void ReadApplicationDescripter(SafeXmlTextReader reader, DbApplicationDescriptor appDescripter)
+		protected void ReadApplicationDescriptor(SafeXmlTextReader reader, DbApplicationDescriptor appDescripter)
 		{
 			if(reader.MoveToContent() == XmlNodeType.Element && String.Equals(reader.Name,"ApplicationDescriptor"))
 			{

@@ -568,7 +568,7 @@ SetId(XmlConvert.ToInt64(reader.Value));
                             else if (String.Equals(reader.Name, "ApplicationDescriptor"))
                             {
                                 DbApplicationDescriptor dbApplicationDescriptor = new DbApplicationDescriptor();
-                                ReadApplicationDescripter(reader, dbApplicationDescriptor);
+                                ReadApplicationDescriptor(reader, dbApplicationDescriptor);
                                 dbBDJApplication.
 SetApplicationDescriptor(dbApplicationDescriptor);
                             }

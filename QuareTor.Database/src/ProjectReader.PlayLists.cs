@@ -803,10 +803,10 @@ namespace QuareTor.Database
 					}
 					
 					if ( string.Equals( reader.Name, "Loop_VideoStream" ) ) {
-						ReadLoopVideoStram( reader, stnTable );
+						ReadLoopVideoStream( reader, stnTable );
 					}
 					else if ( string.Equals( reader.Name, "Loop_PrimaryAudioStream" ) ) {
-						ReadLoopPrimaryAudioStram( reader, stnTable );
+						ReadLoopPrimaryAudioStream( reader, stnTable );
 					}
 					else if ( string.Equals( reader.Name, "Loop_PG_textSTStream" ) ) {
 						ReadLoopPgTextStStream( reader, stnTable );
@@ -838,7 +838,7 @@ namespace QuareTor.Database
 		/// </summary>
 		/// <param name="reader">XML読み込みオブジェクト</param>
 		/// <param name="stnTable">STN_tableのポインタ</param>
-		protected void ReadLoopVideoStram( SafeXmlTextReader reader, DbStnTableBlock stnTable )
+		protected void ReadLoopVideoStream( SafeXmlTextReader reader, DbStnTableBlock stnTable )
 		{
 			if ( reader.MoveToContent() == XmlNodeType.Element &&
 					string.Equals( reader.Name, "Loop_VideoStream" ) ) {
@@ -881,7 +881,7 @@ namespace QuareTor.Database
 		/// </summary>
 		/// <param name="reader">XML読み込みオブジェクト</param>
 		/// <param name="stnTable">STN_tableのポインタ</param>
-		protected void ReadLoopPrimaryAudioStram( SafeXmlTextReader reader, DbStnTableBlock stnTable )
+		protected void ReadLoopPrimaryAudioStream( SafeXmlTextReader reader, DbStnTableBlock stnTable )
 		{
 			if ( reader.MoveToContent() == XmlNodeType.Element &&
 					string.Equals( reader.Name, "Loop_PrimaryAudioStream" ) ) {

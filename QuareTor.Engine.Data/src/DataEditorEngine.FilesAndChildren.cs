@@ -217,7 +217,7 @@ namespace QuareTor.Engine.Data
         /// <param name="assetClass">アセット</param>
         /// <param name="codingType">符号化方式</param>
         /// <returns>実行結果</returns>
-        private AuthAppResult AssetChecBdSpecStandard(object assetClass, CodingType codingType)
+        private AuthAppResult AssetCheckBdSpecStandard(object assetClass, CodingType codingType)
         {
             // Starting at Success means the skipped authoring coding types below report success
             // without any analysis.

@@ -191,7 +191,7 @@ namespace QuareTor.Engine.Data
 
             //BD-Spec標準確認処理
             AbstractAsset aa = (AbstractAsset)asset;
-            if (IsBdSpecCheckAsset(asset.ObjectType) && !(result = AssetChecBdSpecStandard(asset, aa.CodingType)).IsResultSuccess)
+            if (IsBdSpecCheckAsset(asset.ObjectType) && !(result = AssetCheckBdSpecStandard(asset, aa.CodingType)).IsResultSuccess)
             {
                 return result;
             }

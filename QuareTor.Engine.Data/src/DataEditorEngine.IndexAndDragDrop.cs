@@ -914,14 +914,14 @@ namespace QuareTor.Engine.Data
 		#endregion
 		// ========== ここまで：StillImage のODSに対応 ==========
 
-		#region IsGrahicEsSameFilePathImport グラフィックESのファイルパスの同じものを取り込みツールで取り込まないようにチェックする。
+		#region IsGraphicEsSameFilePathImport グラフィックESのファイルパスの同じものを取り込みツールで取り込まないようにチェックする。
 		/// <summary>
 		/// グラフィックESのファイルパスの同じものを取り込みツールで取り込まないようにチェックする。
 		/// </summary>
 		/// <param name="objectType">取り込むオブジェクトタイプ</param>
 		/// <param name="filePath">取り込むファイルパス</param>
 		/// <returns>同じファイルパスのものがあればTrue</returns>
-		private bool IsGrahicEsSameFilePathImport(ObjectType objectType,string filePath)
+		private bool IsGraphicEsSameFilePathImport(ObjectType objectType,string filePath)
 		{
 			bool bIsRetSucceeded = false;
 

@@ -196,7 +196,7 @@ namespace QuareTor.Engine.Data
             {
                 // A graphic ES whose file path is already imported is refused here, before any
                 // asset is built from the file.
-                if (IsGrahicEsSameFilePathImport(objType, filePath))
+                if (IsGraphicEsSameFilePathImport(objType, filePath))
                 {
                     result.Code = AuthAppResultCode.DataEngine_AlreadyRegistereGraphicES;
                     return WrapErrMsgOutPut(result.Code, filePath);
@@ -241,7 +241,7 @@ namespace QuareTor.Engine.Data
                 }
             }
 
-            result = AssetChecBdSpecStandard(newAsset, codingType);
+            result = AssetCheckBdSpecStandard(newAsset, codingType);
             if (result.IsResultSuccess == false)
             {
                 return result;

@@ -209,9 +209,9 @@ namespace QuareTor.External.MuxControl
 							{
 								// The as-cast yields null when the asset is not an
 								// AudioDDLossless, which then fails inside
-								// ConvertToMlpSamlingRateCode when it reads the frequency code.
+								// ConvertToMlpSamplingRateCode when it reads the frequency code.
 								AudioDDLossless losslessAudio = audioAsset as AudioDDLossless;
-								stream_AC3.SetMlpSamplingRate(ConvertToMlpSamlingRateCode(losslessAudio));
+								stream_AC3.SetMlpSamplingRate(ConvertToMlpSamplingRateCode(losslessAudio));
 							}
 							audioStream.SetAc3Audio(stream_AC3);
 							break;
@@ -683,7 +683,7 @@ namespace QuareTor.External.MuxControl
 		/// Returns NO_NEED unless the sub sampling frequency code indexes a listed rate of 48, 96
 		/// or 192 kHz.
 		/// </summary>
-		private Ac3Audio.MlpSamplingRate ConvertToMlpSamlingRateCode(AudioDDLossless dllAudio)
+		private Ac3Audio.MlpSamplingRate ConvertToMlpSamplingRateCode(AudioDDLossless dllAudio)
 		{
 			Ac3Audio.MlpSamplingRate mlpSamplingRateCode = Ac3Audio.MlpSamplingRate.MLP_NOT_USED;
 

@@ -809,7 +809,7 @@ namespace QuareTor.Library.BD
 		/// <param name="retCode">戻り値Code</param>
 		/// <param name="objectType">ObjectType</param>
 		/// <param name="ErrorMsg">ErrorMsg</param>
-		private void SetAuthAppResult( ref AuthAppResult reuslt, AuthAppResultCode retCode,
+		private void SetAuthAppResult( ref AuthAppResult result, AuthAppResultCode retCode,
 			string objectName, long objectID, ObjectType objectType, string ErrorMsg )
 		{
 			// If message formatting fails, for example because of a missing resource or a format
@@ -817,18 +817,18 @@ namespace QuareTor.Library.BD
 			try
 			{
 				// Errorの生成
-				reuslt.Code = retCode;
-				reuslt.TargetAssetID = objectID;
-				reuslt.TargetObjectType = objectType;
+				result.Code = retCode;
+				result.TargetAssetID = objectID;
+				result.TargetObjectType = objectType;
 				// The resource format receives four arguments in this order: message, name, type
 				// and ID.
-				reuslt.Message = string.Format(
+				result.Message = string.Format(
 					MessageResourceAccessor.GetMessage( "ErrorFormat_Message_Name_Type_ID" ),
 					new object[]{ ErrorMsg, objectName, objectType.ToString(), objectID.ToString() } );
 			}
 			catch
 			{
-				reuslt.Code = AuthAppResultCode.Error;
+				result.Code = AuthAppResultCode.Error;
 			}
 		}
 	}

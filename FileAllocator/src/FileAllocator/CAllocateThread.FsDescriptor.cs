@@ -251,7 +251,7 @@ namespace FileAllocator
         /// be placed.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        bool CheckPhisicalFileID()
+        bool CheckPhysicalFileID()
         {
             ArrayList ids = new ArrayList();
             NewDataSet.Sequence_unitRow[] pSeqRow = null;

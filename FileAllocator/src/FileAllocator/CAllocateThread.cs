@@ -448,7 +448,7 @@ namespace FileAllocator
 
              // File IDs and group IDs are checked first so the groups can then be sorted and added
              // without more checks.
-             if (CheckPhisicalFileID() == false)
+             if (CheckPhysicalFileID() == false)
                 return false;
 
             if (CheckGroupSeqID() == false)

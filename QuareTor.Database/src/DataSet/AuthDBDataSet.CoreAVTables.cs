@@ -78,7 +78,7 @@ namespace QuareTor.Database.DataSet
             CreatePlayListsRelations(dataSet);
             CreateUoMaskTablesRelations(dataSet);
             CreatePiPMetadataBlockRelations(dataSet);
-            CreatePiPMetadataDataToMetadataHeaderRelatios(dataSet);
+            CreatePiPMetadataDataToMetadataHeaderRelations(dataSet);
             CreateSKBToSkInfoRelation(dataSet);
             CreateSegmentToSKBRelation(dataSet);
             CreateVariantToSegmentRelation(dataSet);

@@ -1265,7 +1265,7 @@ namespace QuareTor.Database.DataSet
         /// RegonStylesテーブルの作成
         /// </summary>
         /// <param name="dataSet"></param>
-        protected DataTable CreateRegonStylesTable(System.Data.DataSet dataSet)
+        protected DataTable CreateRegionStylesTable(System.Data.DataSet dataSet)
         {
             // RegonStylesテーブル定義
             DataTable regonStylesTable = dataSet.Tables.Add("RegionStyles");

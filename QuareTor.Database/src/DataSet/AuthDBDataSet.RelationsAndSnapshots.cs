@@ -151,7 +151,7 @@ namespace QuareTor.Database.DataSet
                                                                             PiPMetadataHeaderTable.Columns["ID"],
                                                                             false);//nullを許容する
         }
-        protected		void	CreatePiPMetadataDataToMetadataHeaderRelatios(System.Data.DataSet dataSet)
+        protected		void	CreatePiPMetadataDataToMetadataHeaderRelations(System.Data.DataSet dataSet)
         {
             // The parent key is MetadataHeaderID, not ID; because no constraints are created, that
             // column is not required to be unique.

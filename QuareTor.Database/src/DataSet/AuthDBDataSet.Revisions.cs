@@ -900,7 +900,7 @@ namespace QuareTor.Database.DataSet
 			m_dialogRegionsTable = CreateDialogRegionsTable( dataSet );
 			m_dialogStylesTable = CreateDialogStylesTable( dataSet );
 			m_regionStyleToDialogStyleTable = CreateRegionStyleToDialogStyleTable( dataSet );
-			m_regionStylesTable = CreateRegonStylesTable( dataSet );
+			m_regionStylesTable = CreateRegionStylesTable( dataSet );
 			m_userControlStyleToRegionStyleTable = CreateUserControlStyleToRegionStyleTable( dataSet );
 			m_userControlStylesTable = CreateUserControlStylesTable( dataSet );
 			m_textSTPalettesTable = CreateTextSTPalettesTable( dataSet );

@@ -57,11 +57,11 @@ namespace QuareTor.Database.DataSet
         /// <summary>
         /// Returns an empty list when no composition references the ID.
         /// </summary>
-        public ArrayList GetDbCompositionObjectByReferenceId(long refereceId)
+        public ArrayList GetDbCompositionObjectByReferenceId(long referenceId)
         {
             ArrayList dbCompositionList = new ArrayList();
 
-            ArrayList compositionsRows = this.SelectDataRows(this.m_dataSet.CompositionsTable, "ObjectDataIDRef", refereceId);
+            ArrayList compositionsRows = this.SelectDataRows(this.m_dataSet.CompositionsTable, "ObjectDataIDRef", referenceId);
 
             foreach (DataRow row in compositionsRows)
             {
@@ -200,11 +200,11 @@ namespace QuareTor.Database.DataSet
         /// Object-data rows that reference the given ID are matched to buttons by sharing the same
         /// ID. Every matched object-data row is expected to have a button row.
         /// </summary>
-        public ArrayList GetDbButtonObjectByReferenceId(long refereceId)
+        public ArrayList GetDbButtonObjectByReferenceId(long referenceId)
 		{
 			ArrayList dbButtonList = new ArrayList();
 
-			ArrayList objectDataRows = this.SelectDataRows(this.m_dataSet.ObjectDatasTable, "ObjectDataIDRef", refereceId);
+			ArrayList objectDataRows = this.SelectDataRows(this.m_dataSet.ObjectDatasTable, "ObjectDataIDRef", referenceId);
 
 			foreach (DataRow row in objectDataRows)
 			{

@@ -190,9 +190,9 @@ namespace QuareTor.Database.DataSet
         /// names a stream type and a StreamInfoID. That ID is looked up in the table for its type,
         /// and the owner clip info is reached through that type's parent relation.
         /// </summary>
-        public void GetClipInfoIDsByRefAssetId(long refereceId, Hashtable idList)
+        public void GetClipInfoIDsByRefAssetId(long referenceId, Hashtable idList)
         {
-            ArrayList rowArray = this.SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId);
+            ArrayList rowArray = this.SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", referenceId);
             foreach (DataRow row in rowArray)
             {
                 DataRow rowClipInfo = null;

@@ -94,10 +94,10 @@ namespace QuareTor.Database.DataSet {
         }
 
         //参照先（StreamAssetId）から対象データを検索する
-        public ArrayList GetDbClipInfoByReferenceId(long refereceId) {
+        public ArrayList GetDbClipInfoByReferenceId(long referenceId) {
             ArrayList retClipInfoArray = new ArrayList();
             ArrayList idCheckArray = new ArrayList();
-            DataRow[] streamRows = (DataRow[])SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", refereceId).ToArray(typeof(DataRow));
+            DataRow[] streamRows = (DataRow[])SelectDataRows(m_dataSet.ClipStreamInfoTable, "StreamAssetId", referenceId).ToArray(typeof(DataRow));
 
             for (int loopCount = 0; loopCount < streamRows.Length; loopCount++) {
                 DataRow clipInfoRow = null;

@@ -333,7 +333,7 @@ namespace QuareTor.Database.DataSet
             }
 
             // Set other column values
-            UpdateRowOfBDJApplicationNmae(row, bdjApp);
+            UpdateRowOfBDJApplicationName(row, bdjApp);
 
             //------------
             // 3) Update.
@@ -343,7 +343,7 @@ namespace QuareTor.Database.DataSet
             }
         }
 
-        protected void UpdateRowOfBDJApplicationNmae(DataRow row, DbBDJApplicationName bdjApp)
+        protected void UpdateRowOfBDJApplicationName(DataRow row, DbBDJApplicationName bdjApp)
         {
             row["ApplicationLanguageCode"] = bdjApp.GetApplicationLanguageCode();
             row["ApplicationName"] = bdjApp.GetApplicationName();
