@@ -85,6 +85,37 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
+        // A mux request whose CLPI flag differs from its MPLS flag keeps both, in the project
+        // and after it is saved and opened again.
+        [Fact]
+        public void AMuxRequestKeepsItsClpiFlagApartFromItsMplsFlag()
+        {
+            string dir = TestProject.NewDir();
+            string path = Path.Combine(dir, "disc.xml");
+            var pm = TestProject.New(path);
+            var mux = new QuareTor.Objects.MUXInfo();
+            mux.RequestMPLSProcess = true;
+            mux.RequestCLPIProcess = false;
+            mux.RequestMPLSProcess_2nd = false;
+            mux.RequestCLPIProcess_2nd = true;
+            Assert.True(pm.SetMuxInfo(mux).IsResultSuccess);
+            var got = (QuareTor.Objects.MUXInfo)pm.GetMuxInfo();
+            Assert.False(got.RequestCLPIProcess);
+            Assert.True(got.RequestCLPIProcess_2nd);
+            Assert.True(pm.SaveProject(path, true).IsResultSuccess);
+            pm.CloseProject();
+
+            var opened = pm.LoadProject(path, null);
+            Assert.True(opened.IsResultSuccess, "open " + opened.Code + " " + opened.Message);
+            got = (QuareTor.Objects.MUXInfo)pm.GetMuxInfo();
+            Assert.True(got.RequestMPLSProcess);
+            Assert.False(got.RequestCLPIProcess);
+            Assert.False(got.RequestMPLSProcess_2nd);
+            Assert.True(got.RequestCLPIProcess_2nd);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
         // A copy saved without taking the project over (isStateUpdate false), while the project
         // holds no lock on a file yet: nothing is to be locked again, and the save's result is
         // returned.

@@ -124,7 +124,7 @@ namespace QuareTor.Database.DataSet {
 			muxRequestInfo.SetRequestIndexProcess((bool) row["RequestIndexProcess"]);
 			muxRequestInfo.SetRequestMoProcess((bool) row["RequestMOProcess"]);
 			muxRequestInfo.SetRequestMplsProcess((bool) row["RequestMPLSProcess"]);
-			muxRequestInfo.SetRequestClpiProcess((bool) row["RequestMPLSProcess"]);
+			muxRequestInfo.SetRequestClpiProcess((bool) row["RequestCLPIProcess"]);
 			muxRequestInfo.SetRequestKeepSameExtentSize((bool) row["KeepSameExtentSize"]);
 
 			// RequestClpiFileをソートして登録する
