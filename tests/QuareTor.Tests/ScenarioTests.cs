@@ -59,6 +59,28 @@ namespace QuareTor.Tests
             Directory.Delete(Path.GetDirectoryName(path), true);
         }
 
+        // A stored movie object given a new number (taken as PasteMovieObject takes one, the old
+        // one given back) is read back with it, as a title is.
+        [Fact]
+        public void AStoredMovieObjectKeepsTheNewNumberItIsSetWith()
+        {
+            string path = Path.Combine(TestProject.NewDir(), "disc.xml");
+            var pm = TestProject.New(path);
+            var title = AddTitle(pm);
+            var mo = (MovieObject)pm.GetMovieObject(title.MO.ID);
+            int old = mo.BDID;
+            mo.BDID = (int)pm.GetNewId(NumberingType.MovieObjectBDID);
+            Assert.NotEqual(old, mo.BDID);
+            Assert.True(pm.SetMovieObject(mo).IsResultSuccess);
+            pm.ReturnUsedBdId(NumberingType.MovieObjectBDID, old);
+            pm.CommitChanges();
+            var mo2 = (MovieObject)pm.GetMovieObject(mo.ID);
+            Assert.NotNull(mo2);
+            Assert.Equal(mo.BDID, mo2.BDID);
+            pm.CloseProject();
+            Directory.Delete(Path.GetDirectoryName(path), true);
+        }
+
         [Fact]
         public void TitleMovieObjectAndCommandSurviveSaveCloseLoad()
         {

@@ -711,8 +711,7 @@ namespace QuareTor.Database.DataSet
 
             // TitleBDListをセット
             UpdateRowOfTitles(row , title);
-            // The BDID table is rebuilt on every call for titles. Movie objects, by contrast, set
-            // theirs only on creation.
+            // The BDID table is rebuilt on every call, for titles as for movie objects.
             SetTitleBDIDsTable(title , row);
 
             if (row.RowState == DataRowState.Detached) {
@@ -760,13 +759,12 @@ namespace QuareTor.Database.DataSet
             if (row == null) {
                 row			= movieTable.NewRow();
                 row["ID"]   = movieObject.GetId();
-                // The BDID rows are written only when the movie object row is first created. Later
-                // updates leave them unchanged.
-                SetMovieObjectBDIDsTable(movieObject , row);
             }
 
             // MovieObjectのメンバをセット
             UpdateRowOfMovieObjects(row , movieObject);
+            // As for titles, the BDID row is written on every call, so a new number is kept.
+            SetMovieObjectBDIDsTable(movieObject , row);
 
             if (row.RowState == DataRowState.Detached) {
                 movieTable.Rows.Add(row);
