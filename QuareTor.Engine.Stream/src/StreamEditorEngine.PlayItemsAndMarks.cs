@@ -369,6 +369,7 @@ namespace QuareTor.Engine.Stream
             if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotAddPlmk_AppTypeIsNotMovie);
+                return result;
             }
 
             // ビデオストリーム無しだったら追加できない

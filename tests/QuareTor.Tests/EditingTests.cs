@@ -136,6 +136,23 @@ namespace QuareTor.Tests
             Assert.True(((ClipInfo)pm.GetClipInfo(itemClipId)).IsUsed);
         }
 
+        // A play item's own new clip takes a video in the stream window, and its application type
+        // stays unset, not a movie: a chapter on that play item is refused and none is saved.
+        [Fact]
+        public void AChapterIsRefusedOnAPlayItemWhoseClipIsNotAMovieApplication()
+        {
+            long videoId = 0, playListId = 0, playItemId = 0, markId = 0, clipId = -1, chapterId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(m_dir, "v.264", "-f lavfi -i testsrc=size=1920x1080:rate=24000/1001 -t 2 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264"), QuareTor.Library.ASBD_API.VideoType.Movie, ref videoId, null));
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            var em = m_asbd.EventManger;
+            Assert.True(em.AddClipInfo((IAssetObject)m_asbd.ProjectManger.GetPlayItem(playItemId), AuthAppUIType.UI_TYPE_STREAM, ref clipId).IsResultSuccess);
+            Assert.True(em.AddAssetToClip(clipId, ObjectType.Video, videoId, 0, ClipStreamType.Video, AuthAppUIType.UI_TYPE_STREAM).IsResultSuccess);
+            Assert.NotEqual(ClipInfo.ApplicationTypes.MovieApplication, ((ClipInfo)m_asbd.ProjectManger.GetClipInfo(clipId)).ApplicationType);
+
+            Assert.Equal(ASBD_Error.Error, m_asbd.ASBD_PlayList_AddMark(playListId, playItemId, QuareTor.Library.ASBD_API.VideoFrameRate.Rate_23_97, "00:00:01:00", ref chapterId));
+            Assert.Equal(1, ((PlayList)SaveAndOpen().GetPlayList(playListId)).Number_of_PlayList_marks);
+        }
+
         // A virtual primary video (as the data editor makes one, its format and times set by
         // hand) gets a movie clip holding it.
         [Fact]
