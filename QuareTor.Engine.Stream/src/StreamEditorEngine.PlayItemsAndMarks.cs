@@ -510,6 +510,7 @@ namespace QuareTor.Engine.Stream
             if (ClipInfo.ApplicationTypes.MovieApplication != clipInfo.ApplicationType)
             {
                 LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_CannotMovePlmk_AppTypeIsNotMovie);
+                return result;
             }
 
             // ビデオストリーム無しだったら移動できない
