@@ -210,7 +210,7 @@ namespace QuareTor.Engine.Stream
                 {
                     LogCtrl.OutPut(LogWindowType.Result
                         , LogType.Error, ErrMsg.ErrStr_CannotSetPlayItemMultiAngle_AppTypeIsNotMovie);
-                    return returnVal;
+                    return false;
                 }
 
                 // PlayItemのアングル1のクリップインフォを取得
