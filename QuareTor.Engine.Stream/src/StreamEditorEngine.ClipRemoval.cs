@@ -464,6 +464,7 @@ namespace QuareTor.Engine.Stream
 					if (null == unuseStreamList)
 					{
 						LogCtrl.OutPut(LogWindowType.Result, LogType.Error, ErrMsg.ErrStr_ApplicationError);
+						result.Code = AuthAppResultCode.Error;
 						return result;
 					}
 
