@@ -365,13 +365,13 @@ namespace DBComp.DBCreat
                             {
                                 registCPIData(pCPIList.byStream_coding_type, ref pCPIData, bRetSeq, ref uiBefPTS, ref uiBefSPN);
                                 bStart = false;
+                                bRetSeq = false;
                             }
 
                             if (pCPIData.sequenceEndCodeFlag == true)
                             {
                                 bStart = true;
                             }
-                                bRetSeq = false;
                         }
                     }
                 }
