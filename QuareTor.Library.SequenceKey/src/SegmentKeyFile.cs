@@ -197,6 +197,7 @@ namespace QuareTor.Library.SequenceKey
                         if (int16Data < 0 || int16Data > StreamLimitInfo.MaxNumOfSkPlayList)
                         {
                             LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData", new object[0]);
+                            result.Code = AuthAppResultCode.Error;
                             return result;
                         }
 

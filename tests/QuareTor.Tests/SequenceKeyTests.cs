@@ -1,6 +1,7 @@
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Engine.Scenario;
+using QuareTor.Library.ASBD_API;
 using QuareTor.Library.SequenceKey;
 using QuareTor.Objects;
 using QuareTor.Objects.Project;
@@ -43,6 +44,43 @@ namespace QuareTor.Tests
             Assert.Equal((5 + 3) % 16 + 1, table[5 * 15 + 3]);
             pm.CloseProject();
             Directory.Delete(dir, true);
+        }
+
+        // An SK map of one SKB whose first variant's play-list count is out of range (-1, or 257
+        // above the 256 play lists) is invalid data: the segment key file (as MuxController makes
+        // it) is not made from it.
+        [Theory]
+        [InlineData(-1)]
+        [InlineData(257)]
+        public void AnSkMapWithAPlayListCountOutOfRangeMakesNoFile(short count)
+        {
+            string dir = TestProject.NewDir();
+            var asbd = TestProject.NewAsbdProject(dir, out _);
+            long playListId = 0, playItemId = 0, markId = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            var pm = asbd.ProjectManger;
+
+            string map = Path.Combine(dir, "skmap.bin");
+            using (var w = new BinaryWriter(File.Create(map)))
+            {
+                w.Write((short)1);
+                for (int v = 0; v < 1024; v++)
+                {
+                    w.Write(v == 0 ? count : (short)1);
+                    for (int s = 0; s < 15; s++)
+                        w.Write((short)((v + s) % 16 + 1));
+                }
+            }
+            var sk = new SK_Info();
+            sk.SK_MAP_Filename = map;
+            sk.SetBasePlayList(1, playListId);
+            Assert.True(pm.SetSkInfo(sk).IsResultSuccess);
+
+            string aacsDir = Path.Combine(dir, "AACS");
+            Assert.False(new SegmentKeyFile().CreateFile(pm, aacsDir).IsResultSuccess);
+            Assert.False(File.Exists(aacsDir + @"\Segment_Key.inf"));
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
         }
     }
 }
