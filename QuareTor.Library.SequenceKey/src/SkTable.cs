@@ -81,6 +81,7 @@ namespace QuareTor.Library.SequenceKey
                 if ((SKBCount <= 0) || (SKBCount > StreamLimitInfo.MaxNumOfSkb))
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
+                    resResult.Code = AuthAppResultCode.Error;
                     return resResult;
                 }
                 int i;
@@ -101,6 +102,7 @@ namespace QuareTor.Library.SequenceKey
                         if ((playListCount < 0) || (playListCount > StreamLimitInfo.MaxNumOfSkPlayList))
                         {
                             LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
+                            resResult.Code = AuthAppResultCode.Error;
                             return resResult;
                         }
                         for (int k = 0; k < StreamLimitInfo.NumOfSegment; ++k)
@@ -116,6 +118,7 @@ namespace QuareTor.Library.SequenceKey
                             if ((variantID < 1) || (variantID > StreamLimitInfo.NumOfPlayItemInSegment))
                             {
                                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidVariationID");
+                                resResult.Code = AuthAppResultCode.Error;
                                 return resResult;
                             }
                             variantList[i, j, k] = (byte)variantID;

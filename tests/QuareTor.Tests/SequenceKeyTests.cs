@@ -46,20 +46,13 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
-        // An SK map of one SKB whose first variant's play-list count is out of range (-1, or 257
-        // above the 256 play lists) is invalid data: the segment key file (as MuxController makes
-        // it) is not made from it.
-        [Theory]
-        [InlineData(-1)]
-        [InlineData(257)]
-        public void AnSkMapWithAPlayListCountOutOfRangeMakesNoFile(short count)
+        // A project with a play list as the base of SKB 1 and an SK map of one SKB whose first
+        // variant has the play-list count and first variation ID given.
+        private static ASBD SkProject(string dir, short count, short variationId)
         {
-            string dir = TestProject.NewDir();
             var asbd = TestProject.NewAsbdProject(dir, out _);
             long playListId = 0, playItemId = 0, markId = 0;
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
-            var pm = asbd.ProjectManger;
-
             string map = Path.Combine(dir, "skmap.bin");
             using (var w = new BinaryWriter(File.Create(map)))
             {
@@ -68,17 +61,44 @@ namespace QuareTor.Tests
                 {
                     w.Write(v == 0 ? count : (short)1);
                     for (int s = 0; s < 15; s++)
-                        w.Write((short)((v + s) % 16 + 1));
+                        w.Write(v == 0 && s == 0 ? variationId : (short)((v + s) % 16 + 1));
                 }
             }
             var sk = new SK_Info();
             sk.SK_MAP_Filename = map;
             sk.SetBasePlayList(1, playListId);
-            Assert.True(pm.SetSkInfo(sk).IsResultSuccess);
+            Assert.True(asbd.ProjectManger.SetSkInfo(sk).IsResultSuccess);
+            return asbd;
+        }
 
-            string aacsDir = Path.Combine(dir, "AACS");
-            Assert.False(new SegmentKeyFile().CreateFile(pm, aacsDir).IsResultSuccess);
+        // A play-list count out of range (-1, or 257 above the 256 play lists) is invalid map
+        // data: neither the SK table (as DLController makes it) nor the segment key file (as
+        // MuxController makes it) is made from it.
+        [Theory]
+        [InlineData(-1)]
+        [InlineData(257)]
+        public void AnSkMapWithAPlayListCountOutOfRangeMakesNoFile(short count)
+        {
+            string dir = TestProject.NewDir();
+            var asbd = SkProject(dir, count, 1);
+            string imageDir = Path.Combine(dir, "image"), aacsDir = Path.Combine(dir, "AACS");
+            Assert.False(new SkTable().CreateFile(asbd.ProjectManger, imageDir).IsResultSuccess);
+            Assert.False(File.Exists(imageDir + @"\SKTBL.DAT"));
+            Assert.False(new SegmentKeyFile().CreateFile(asbd.ProjectManger, aacsDir).IsResultSuccess);
             Assert.False(File.Exists(aacsDir + @"\Segment_Key.inf"));
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+        }
+
+        // So is a variation ID out of 1..16: no SK table is made.
+        [Fact]
+        public void AnSkMapWithAVariationIdOutOfRangeMakesNoSkTable()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = SkProject(dir, 1, 17);
+            string imageDir = Path.Combine(dir, "image");
+            Assert.False(new SkTable().CreateFile(asbd.ProjectManger, imageDir).IsResultSuccess);
+            Assert.False(File.Exists(imageDir + @"\SKTBL.DAT"));
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
