@@ -371,6 +371,7 @@ namespace QuareTor.Library.SequenceKey
 				if ((numOfSkb <= 1) || (numOfSkb > StreamLimitInfo.MaxNumOfSkb))
 				{
 					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
+					result.Code = AuthAppResultCode.Error;
 					return result;
 				}
 
@@ -392,6 +393,7 @@ namespace QuareTor.Library.SequenceKey
 						if (skValue < 0 || (skValue > StreamLimitInfo.MaxNumOfSkPlayList))
 						{
 							LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
+							result.Code = AuthAppResultCode.Error;
 							return result;
 						}
 
@@ -409,6 +411,7 @@ namespace QuareTor.Library.SequenceKey
 							if (variantID < 1 || variantID > StreamLimitInfo.NumOfPlayItemInSegment)
 							{
 								LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidVariationID");
+								result.Code = AuthAppResultCode.Error;
 								return result;
 							}
 							skMap[skbIdx, skValue, segmentIdx] = variantID;
@@ -422,6 +425,7 @@ namespace QuareTor.Library.SequenceKey
 			catch (Exception)
 			{
 				LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
+				result.Code = AuthAppResultCode.Error;
 				return result;
 			} 
 	
