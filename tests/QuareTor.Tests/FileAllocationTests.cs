@@ -84,6 +84,27 @@ namespace QuareTor.Tests
             Assert.True(extents.Last().lbn + extents.Last().sectors <= volume);
         }
 
+        // The seamless checks (CAllocator.CheckSeamlessCond, CMultiStoryManager.CheckRunSize) take
+        // the AU range of the run of physically contiguous extents that ends a file, as CExtentInfo
+        // gives it, for the minimum extent size. A clip over 1 GiB is laid out in several extents,
+        // each starting where the one before ends: the run is then the whole file, from AU 0.
+        [Fact]
+        public void TheRunOfContiguousExtentsThatEndsAFileStartsAfterItsLastJump()
+        {
+            var info = new FileAllocator.CExtentInfo();
+            // three contiguous extents of 30 sectors (10 AUs) each
+            info.Copy(new System.Collections.ArrayList { new FileAllocator.CExtent(0, 0, 61440, 30),
+                new FileAllocator.CExtent(0, 30, 61440, 30), new FileAllocator.CExtent(0, 60, 61440, 30) });
+            Assert.Equal(0, info.GetFirstAUNo());
+            Assert.Equal(29, info.GetLastAUNo());
+            // a jump after the first extent, then three contiguous ones: the run starts at AU 10
+            info.Copy(new System.Collections.ArrayList { new FileAllocator.CExtent(0, 0, 61440, 30),
+                new FileAllocator.CExtent(0, 100, 61440, 30), new FileAllocator.CExtent(0, 130, 61440, 30),
+                new FileAllocator.CExtent(0, 160, 61440, 30) });
+            Assert.Equal(10, info.GetFirstAUNo());
+            Assert.Equal(39, info.GetLastAUNo());
+        }
+
         [Fact]
         public void FileMissingFromThePhysicalStructureIsAnError()
         {

@@ -47,9 +47,8 @@ namespace FileAllocator
 			m_lastExtentNo = extentNo;
 		}
 		/// <summary>
-		/// Starts from the last counted extent and walks back while extents end where that last
-		/// extent starts. The comparison is always against that extent, not against the
-		/// neighbouring one. Returns the AU count of extents 0..i, where i is the first one that
+		/// Starts from the last counted extent and walks back while each extent ends where the
+		/// one after it starts. Returns the AU count of extents 0..i, where i is the first one that
 		/// breaks the match, or 0 when none breaks it. For example, extents at LBN 0, 100 and 130,
 		/// each 30 sectors long, stop at extent 0 and count only its AUs.
 		/// </summary>
@@ -85,6 +84,7 @@ namespace FileAllocator
 					{
 						break;
 					}
+					extBreak = ext;
 				}
 				else
 				{
