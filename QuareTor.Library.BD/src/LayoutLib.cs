@@ -1913,13 +1913,13 @@ namespace QuareTor.Library.BD
         public ulong GetFileSizeByBackJar( LayoutFileEntryListAsset layoutFileEntryListAsset, VirtualPackageAsset virtualPackage )
         {
             ulong fileSize = 0;
-            // The directory with ID 21 is searched from the VP root. Its DirList is enumerated as
-            // int IDs.
+            // The directory with ID 21 is searched from the VP root. Its DirList holds the
+            // entries of its files, each named by its file ID.
             LayoutDirEntry jarDir = virtualPackage.GetSeekDirEntry( virtualPackage.VirtualPackageDir,
                                                                      21 );
-            foreach ( int jarID in jarDir.DirList )
+            foreach ( LayoutDirEntry jarEntry in jarDir.DirList )
             {
-                fileSize += this.GetFileSizeByFileEntry( layoutFileEntryListAsset[jarID] );
+                fileSize += this.GetFileSizeByFileEntry( layoutFileEntryListAsset[jarEntry.DirID] );
             }
 
             return fileSize;

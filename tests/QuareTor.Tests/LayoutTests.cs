@@ -1,6 +1,10 @@
+using System.Collections;
 using System.IO;
 using System.Linq;
 using QuareTor.Client.ProjectManager;
+using QuareTor.Common;
+using QuareTor.Engine.Data;
+using QuareTor.Library.BD;
 using QuareTor.Objects.Layout;
 using QuareTor.Objects.Project;
 using Xunit;
@@ -36,6 +40,27 @@ namespace QuareTor.Tests
             var parents = pm.GetLayoutFileEntryListAsset().GetBDFileEntryByName("00001.clpi").Cast<LayoutFileEntry>()
                 .Select(f => vp.GetParentDirEntry(f.FileID).DirID).OrderBy(id => id).ToArray();
             Assert.Equal(new[] { (int)DefaultDiscEntryID.CLIPINF, (int)DefaultDiscEntryID.BACKUP_CLIPINF }, parents);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        // A JAR imported through the data engine (as EventMng.AddAsset) gets a copy in the
+        // BACKUP/JAR folder of the layout; the size of that backup is the JAR file's.
+        [Fact]
+        public void TheBackupJarSizeIsTheSizeOfTheImportedJar()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            string jarPath = Path.Combine(dir, "app.jar");
+            File.WriteAllBytes(jarPath, new byte[1234]);
+            pm.InitRollbackInfo(ObjectType.ASSET);
+            var added = new DataEditorEngine(pm).AddActualAsset(-1, jarPath, -1, new ArrayList());
+            Assert.True(added.IsResultSuccess, "add " + added.Code + " " + added.Message);
+            pm.CommitChanges();
+
+            var vp = pm.GetVirtualPackageAsset();
+            Assert.Single(vp.GetDirEntry((int)DefaultDiscEntryID.BACKUP_JAR).DirList);
+            Assert.Equal(1234ul, new LayoutLib(pm).GetFileSizeByBackJar(pm.GetLayoutFileEntryListAsset(), vp));
             pm.CloseProject();
             Directory.Delete(dir, true);
         }
