@@ -546,7 +546,7 @@ namespace QuareTor.Library.BD
 				case CodingType.Video_MPEG4MVC:
 				{
 					MUIUnitInfo unit = tsVideoInfo.GetUnitInfo(0);
-					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.FR_P != unit.Type))
+					if((unit == null) || (!unit.BeginningOfGop) || (MUIFrameType.FR_I != unit.Type))
 					{
 						result.Code = AuthAppResultCode.TS2VideoDoesNotStartSequenceHeaderAndIPicture;
 						if(tsVideoInfo != null)

@@ -1,8 +1,10 @@
+using System.Collections;
 using System.IO;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.Error;
 using QuareTor.Engine.Scenario;
+using QuareTor.Library.ASBD_API;
 using QuareTor.Library.BD;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Project;
@@ -50,6 +52,48 @@ namespace QuareTor.Tests
             Assert.Contains(verifier.GetVerifyErrorList().ToArray(),
                 s => ((BDSpecVerifier.ErrorStatus)s).errCode == AuthAppResultCode.VRFY_WARNING_HDMVTitle_UnsetMO);
             pm.CloseProject();
+        }
+
+        // The mux's check of a clean break (MuxDBLib adjusts the times, then MuxDBAccess runs
+        // MuxAnalyze): two AVC clips one after the other, the second joined seamlessly; the first
+        // video ends with an end of sequence, the second starts with its IDR (I) picture.
+        [Fact]
+        public void ACleanBreakBetweenTwoAvcClipsPassesTheMuxCheck()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = new ASBD();
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
+            const string avc = "-f lavfi -i testsrc=size=1280x720:rate=24000/1001 -frames:v 24 -pix_fmt yuv420p -c:v libx264 -bf 0 -g 24 -f h264";
+            string first = MuiImportTests.Make(dir, "a.264", avc);
+            using (var f = new FileStream(first, FileMode.Append))
+                f.Write(new byte[] { 0, 0, 0, 1, 0x0A }, 0, 5);
+            string second = MuiImportTests.Make(dir, "b.264", avc);
+            long playList = 0, playItem = 0, mark = 0, nextItem = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref playItem, ref mark));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_NewPlayItem(playList, 1, ref nextItem, ref mark));
+            var clipList = new SortedList();
+            string[] files = { first, second };
+            long[] items = { playItem, nextItem };
+            for (int i = 0; i < 2; i++)
+            {
+                long video = 0, clip = 0;
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, files[i], VideoType.Movie, ref video, null));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(items[i], clip));
+                clipList.Add(clip, asbd.ProjectManger.GetClipInfo(clip));
+            }
+            var pl = (PlayList)asbd.ProjectManger.GetPlayList(playList);
+            Assert.Equal(2, pl.Number_of_PlayItems);
+            pl.GetPlayItemByIdx(1).Connection_condition = ConnectionCondition.Seamless;
+            var playLists = new SortedList();
+            playLists.Add(pl.ID, pl);
+            Assert.True(ExternalAdjustTimeLib.AdjustInActualTime(playLists, clipList, asbd.ProjectManger).IsResultSuccess);
+
+            var checkedResult = MuxAnalyze.MuxMoviePlayListCheck(playLists, clipList, asbd.ProjectManger);
+            Assert.True(checkedResult.IsResultSuccess, checkedResult.Code + " " + checkedResult.Message);
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
         }
     }
 }
