@@ -555,11 +555,10 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult AddMoveCmd( uint GprId, uint PsrId, int insertPos )
         {
-            // The first operand is built from GprId and the second from PsrId with the operand
-            // types as given, and the command type is MOV_PSR2PSR. Callers pass 4091 first and 96
-            // or 97 second.
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
-            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.GPR, PsrId );
+            // The first operand is the general register GprId and the second the status register
+            // PsrId. Callers pass 4091 first and 96 or 97 second.
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId );
+            NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.PSR, PsrId );
 
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.Move, value1, value2 );
         }
@@ -579,7 +578,7 @@ namespace QuareTor.Library.BD
         {
             // The mask is an immediate applied to register 4091, leaving only the selected
             // key-block byte.
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId );
             NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val );
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.And, value1, value2 );
         }
@@ -601,7 +600,7 @@ namespace QuareTor.Library.BD
                 return new AuthAppResult( AuthAppResultCode.Success );
             }
 
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId );
             NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val ); 
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.ShiftRight, value1, value2 );
         }
@@ -615,7 +614,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult AddAddCmd( uint GprId, uint val, int insertPos )
         {
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId );
             NaviCmdOperand value2 = new NaviCmdOperand( NaviCmdOperandType.ImmediateValue, val );
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.Add, value1, value2 );
         }
@@ -628,7 +627,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult AddPlayPLCmd( uint GprId, int insertPos )
         {
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId ); 
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId ); 
             // The playlist number comes only from the register, so no second operand is given.
             NaviCmdOperand value2 = null; 
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPL, value1, value2 );
@@ -643,7 +642,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult AddPlayPLatPICmd( uint GprId, NaviCmdOperand operand_playItem, int insertPos )
         {
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId ); 
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId ); 
             // The play-item operand is passed through as the caller built it; only the playlist
             // comes from the register.
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPLatPI, value1, operand_playItem );
@@ -658,7 +657,7 @@ namespace QuareTor.Library.BD
         /// <returns></returns>
         private AuthAppResult AddPlayPLatMKCmd( uint GprId, NaviCmdOperand operand_plMark, int insertPos )
         {
-            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.PSR, GprId );
+            NaviCmdOperand value1 = new NaviCmdOperand( NaviCmdOperandType.GPR, GprId );
             // The mark operand is passed through as the caller built it.
             return m_naviCmdList.InsertNaviCmd( insertPos, NaviCmdType.PlayPLatMK, value1, operand_plMark );
         }
