@@ -1468,9 +1468,10 @@ namespace QuareTor.External.SimulatorDataEngine{
                     LogCtrl.OutPut(LogWindowType.Simulate, LogType.Error, e.Message);
                     ret.Code = AuthAppResultCode.Error;
                 } else {
-                    // In Save mode the failure is only a warning, but ret keeps the failure code
-                    // returned by the library.
+                    // In Save mode the failure is only a warning, and the failure code returned by
+                    // the library gives way to success.
                     LogCtrl.OutPut(LogWindowType.Simulate, LogType.Warning, e.Message);
+                    ret.Code = AuthAppResultCode.Success;
                 }
             }
 
