@@ -348,7 +348,7 @@ namespace QuareTor.Engine.Data
                     {
                         bPage = true;
                     }
-                    else if (ObjectType.IGPGObject == removeObject.ObjectType)
+                    else if (ObjectType.IGButton == removeObject.ObjectType)
                     {
                         bButton = true;
                     }
@@ -384,7 +384,7 @@ namespace QuareTor.Engine.Data
                                 pageIndex = removeIndex;
                             }
                         }
-                        else if (ObjectType.IGPGObject == removeObject.ObjectType)
+                        else if (ObjectType.IGButton == removeObject.ObjectType)
                         {
                             if (-1 == buttonRemoveIndex || buttonRemoveIndex > removeIndex)
                             {
@@ -666,11 +666,11 @@ namespace QuareTor.Engine.Data
                     SystemInfo info = projectManager.GetSystemInfo();
                     if (info.NumberingType == SystemInfo.NumberingIDType.FillEmptyID)
                     {
-                        // bButton is set by removing an ODS, so the parent is cast as a
+                        // bButton is set by removing a button, so the parent is its
                         // ButtonOverlapGroup. Buttons are renumbered within the BOG's own parent.
                         ButtonOverlapGroup parentButtonOverlapGroup = (ButtonOverlapGroup)parentObject;
                         // Casting to byte assumes the index is between 0 and 255. It is -1 only if
-                        // no ODS was unlinked.
+                        // no button was unlinked.
                         rslt = RenewButtonID(parentButtonOverlapGroup.ParentObjectID, (byte)buttonRemoveIndex);
                     }
                 }

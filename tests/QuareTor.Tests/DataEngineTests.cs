@@ -5,9 +5,12 @@ using QuareTor.Common;
 using QuareTor.Common.Interface;
 using QuareTor.Engine.Data;
 using QuareTor.Engine.Scenario;
+using QuareTor.Library.ASBD_API;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
 using Xunit;
+using EpochFlag = QuareTor.Library.ASBD_API.EpochFlag;
+using VideoFrameRate = QuareTor.Library.ASBD_API.VideoFrameRate;
 
 namespace QuareTor.Tests
 {
@@ -49,6 +52,37 @@ namespace QuareTor.Tests
             Assert.Equal("beep", Path.GetFileNameWithoutExtension(sound.FilePath));
             pm.CloseProject();
             Directory.Delete(dir, true);
+        }
+
+        // The data engine's batch removal of the first of a page's two buttons (a menu built as a
+        // script client builds it), page numbering left automatic: the button left, numbered 1,
+        // is renumbered 0.
+        [Fact]
+        public void ABatchRemovalOfAButtonRenumbersTheButtonsLeftOnItsPage()
+        {
+            string dir = TestProject.NewDir();
+            string path;
+            var asbd = TestProject.NewAsbdProject(dir, out path);
+            long ig = 0, epoch = 0, ds = 0, page = 0, bog = 0;
+            var buttons = new long[2];
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewIGAsset(0, 1920, 1080, VideoFrameRate.Rate_23_97, "eng", ref ig));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewEpoch(ig, ref epoch));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewDisplaySet(epoch, "00:00:05:00", "00:00:20:00", "00:00:30:00", EpochFlag.EpochStart, ref ds));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewPage(ds, ref page));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewButtonOverlapGroup(page, ref bog));
+            for (int b = 0; b < 2; b++)
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewButton(bog, ref buttons[b]));
+            var pm = asbd.ProjectManger;
+            Assert.Equal(1, ((Button)pm.GetAsset(buttons[1], ObjectType.IGButton)).ButtonID);
+
+            ArrayList removed = new ArrayList(), folders = new ArrayList(), updated = new ArrayList();
+            var first = pm.GetAsset(buttons[0], ObjectType.IGButton);
+            var result = new DataEditorEngine(pm).RemoveAsset(new ArrayList { first }, new Hashtable(), ref removed, ref folders, ref updated);
+            Assert.True(result.IsResultSuccess, "remove " + result.Code);
+            Assert.Null(pm.GetAsset(buttons[0], ObjectType.IGButton));
+            Assert.Equal(0, ((Button)pm.GetAsset(buttons[1], ObjectType.IGButton)).ButtonID);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
         }
     }
 }
