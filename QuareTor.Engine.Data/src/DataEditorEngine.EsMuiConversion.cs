@@ -69,10 +69,14 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            // The join happens only if the thread is still marked Running once the dialog has
-            // closed; a thread already stopped, or in another state, is not waited for.
-            if (decodeThread.ThreadState == ThreadState.Running)
-                decodeThread.Join();
+            // The dialog can close while the worker is still running, blocked or sleeping, so it is
+            // waited for whatever its state; the dialog's thread keeps handling messages meanwhile,
+            // as a worker blocked in Invoke on the closed dialog needs them to go on.
+            while (decodeThread.IsAlive)
+            {
+                Application.DoEvents();
+                decodeThread.Join(10);
+            }
             decodeThread = null;
             dec.Dispose();
             dec = null;
@@ -128,8 +132,11 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (decodeThread.ThreadState == ThreadState.Running)
-                decodeThread.Join();
+            while (decodeThread.IsAlive)
+            {
+                Application.DoEvents();
+                decodeThread.Join(10);
+            }
             decodeThread = null;
             dec.Dispose();
             dec = null;
@@ -180,8 +187,11 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (decodeThread.ThreadState == ThreadState.Running)
-                decodeThread.Join();
+            while (decodeThread.IsAlive)
+            {
+                Application.DoEvents();
+                decodeThread.Join(10);
+            }
             // On failure the decoder is returned without calling Dispose.
             if (m_result.IsResultSuccess == false)
             {
@@ -251,8 +261,11 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (encodeThread.ThreadState == ThreadState.Running)
-                encodeThread.Join();
+            while (encodeThread.IsAlive)
+            {
+                Application.DoEvents();
+                encodeThread.Join(10);
+            }
             encodeThread = null;
             enc.Dispose();
             enc = null;
@@ -369,8 +382,11 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (m_workThread.ThreadState == ThreadState.Running)
-                m_workThread.Join();
+            while (m_workThread.IsAlive)
+            {
+                Application.DoEvents();
+                m_workThread.Join(10);
+            }
             m_workThread = null;
             enc.Dispose();
             enc = null;
@@ -449,8 +465,11 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            if (encodeThread.ThreadState == ThreadState.Running)
-                encodeThread.Join();
+            while (encodeThread.IsAlive)
+            {
+                Application.DoEvents();
+                encodeThread.Join(10);
+            }
             encodeThread = null;
             enc.Dispose();
             enc = null;
@@ -705,7 +724,7 @@ namespace QuareTor.Engine.Data
         public void NoticeResult(AuthAppResult ret)
         {
             // The worker thread stores its result before closing the dialog; the caller reads
-            // m_result only after ShowDialog returns, so the result is set by the time it is
+            // m_result only after the worker has ended, so the result is set by the time it is
             // checked.
             m_result = ret;
             //プログレスバーをクローズする。(途中で画面を閉じたら強制クローズする)
