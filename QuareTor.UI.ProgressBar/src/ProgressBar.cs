@@ -489,10 +489,14 @@ namespace QuareTor.UI.ProgressBar
 					{
 						m_prgBar.Dispose();
 					}
-					// Join only when the worker reports Running; a worker blocked inside Invoke or
-					// sleeping reports another state and is not waited for.
-					if (m_thread.ThreadState == ThreadState.Running)
-						m_thread.Join();
+					// The worker is waited for whether it is running, blocked inside Invoke or
+					// sleeping; this thread keeps handling messages meanwhile, as a worker blocked in
+					// Invoke on the closed dialog needs them to go on.
+					while (m_thread.IsAlive)
+					{
+						Application.DoEvents();
+						m_thread.Join(10);
+					}
 
 					m_thread= null;
 					m_prgBar		= null;
