@@ -134,7 +134,7 @@ namespace QuareTor.Engine.Data
 			{
 				parentObject = projectManager.GetFolder(iAsset.ParentFolderID);
 			}
-			else if (((IAssetObject)parentObject).ID != iAsset.ParentObjectID)
+			else if (!IsParentObjectTypeFolder(iAsset.ObjectType) && ((IAssetObject)parentObject).ID != iAsset.ParentObjectID)
 			{
 				parentObject = projectManager.GetAsset(iAsset.ParentObjectID, projectManager.GetObjectType(iAsset.ParentObjectID));
 			}
