@@ -146,35 +146,17 @@ namespace QuareTor.Tests
             DBComp.CalClip clip = db.m_EpMapPlayLists.Single().ClipInPL.Single();
             Assert.Equal(2u, clip.FineTables);
             Assert.Equal(1u, clip.CoarseTables);
-        }
 
-        // A clip of application type 3 whose video's intermediate file begins with a picture that
-        // starts no GOP: the GOP start after it is the sequence's first entry, the start of its STC
-        // sequence, and opens the EP map's coarse entry.
-        [Fact]
-        public void TheFirstGopStartOfAType3ClipOpensACoarseEntry()
-        {
-            string output = TestProject.NewDir(), aui = TestProject.NewDir();
-            var errors = new List<string>();
-            var db = new DBComp.CDBComp((code, info, p, f) => errors.Add(code + " " + string.Join(" ", info)), (code, info) => 0);
-            Assert.True(db.Initialize());
-            var lists = new[] { new MPLSInfo { FileName = "00000", PlayList = new PlayListInfo { PlayItems = new[] { new PlayItemInfo { ClipInfoFileName = "00001" } } },
-                PlayListMark = new PL_MarkInfo[0] } };
-            Assert.True(db.SetMoviePlayLists(ref lists));
-
-            string clips = Path.Combine(output, "CLIPDescriptor.xml");
-            File.WriteAllText(clips, "<CLIPDescriptorFile><CLPI FileName='00001'><type_indicator>HDMV</type_indicator><ClipInfo><Clip_stream_type>01</Clip_stream_type><application_type>03</application_type></ClipInfo></CLPI></CLIPDescriptorFile>");
-            string clipDir = Path.Combine(aui, "00001");
-            Directory.CreateDirectory(Path.Combine(clipDir, "SSQ0", "CPI"));
-            File.WriteAllBytes(Path.Combine(clipDir, "m2ts.ifo"), new byte[10].Concat(Bits(48000000, 32, 1, 8, 3, 32)).ToArray());
-            File.WriteAllText(Path.Combine(clipDir, "SSQ0", "CPI", "cpi.list"), "1011 1B \"video.cpi\"\n");
+            // the clip of application type 3, its first picture starting no GOP: the GOP start after
+            // it is the sequence's first entry, the start of its STC sequence, and opens a coarse entry
+            File.WriteAllText(clips, File.ReadAllText(clips).Replace("<application_type>01<", "<application_type>03<"));
             File.WriteAllBytes(Path.Combine(clipDir, "SSQ0", "CPI", "video.cpi"), new byte[10]
                 .Concat(Bits(0, 8, 0, 33, 100, 24, 0, 32, 1, 32, 0, 1, 0, 1, 0, 1, 0, 2, 0, 2))
                 .Concat(Bits(0, 8, 45000, 33, 100, 24, 2, 32, 3, 32, 0, 1, 0, 1, 1, 1, 0, 2, 0, 2)).ToArray());
-            Assert.True(db.StartDBCreation(clips, output, aui, null));
+            Assert.True(db.StartDBCreation(clips, output, aui, new[] { 1 }));
             Assert.True(db.Termination(-1));
             Assert.Empty(errors);
-            DBComp.CalClip clip = db.m_EpMapPlayLists.Single().ClipInPL.Single();
+            clip = db.m_EpMapPlayLists.Single().ClipInPL.Single();
             Assert.Equal(1u, clip.FineTables);
             Assert.Equal(1u, clip.CoarseTables);
         }
