@@ -69,14 +69,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            // The dialog can close while the worker is still running, blocked or sleeping, so it is
-            // waited for whatever its state; the dialog's thread keeps handling messages meanwhile,
-            // as a worker blocked in Invoke on the closed dialog needs them to go on.
-            while (decodeThread.IsAlive)
-            {
-                Application.DoEvents();
-                decodeThread.Join(10);
-            }
+            WaitForWorker(decodeThread);
             decodeThread = null;
             dec.Dispose();
             dec = null;
@@ -132,11 +125,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            while (decodeThread.IsAlive)
-            {
-                Application.DoEvents();
-                decodeThread.Join(10);
-            }
+            WaitForWorker(decodeThread);
             decodeThread = null;
             dec.Dispose();
             dec = null;
@@ -187,11 +176,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            while (decodeThread.IsAlive)
-            {
-                Application.DoEvents();
-                decodeThread.Join(10);
-            }
+            WaitForWorker(decodeThread);
             // On failure the decoder is returned without calling Dispose.
             if (m_result.IsResultSuccess == false)
             {
@@ -261,11 +246,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            while (encodeThread.IsAlive)
-            {
-                Application.DoEvents();
-                encodeThread.Join(10);
-            }
+            WaitForWorker(encodeThread);
             encodeThread = null;
             enc.Dispose();
             enc = null;
@@ -382,11 +363,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            while (m_workThread.IsAlive)
-            {
-                Application.DoEvents();
-                m_workThread.Join(10);
-            }
+            WaitForWorker(m_workThread);
             m_workThread = null;
             enc.Dispose();
             enc = null;
@@ -465,11 +442,7 @@ namespace QuareTor.Engine.Data
                     m_prgBar = null;
                 }
             }
-            while (encodeThread.IsAlive)
-            {
-                Application.DoEvents();
-                encodeThread.Join(10);
-            }
+            WaitForWorker(encodeThread);
             encodeThread = null;
             enc.Dispose();
             enc = null;
@@ -714,6 +687,25 @@ namespace QuareTor.Engine.Data
             }
             return result;
         }
+
+        #region WaitForWorker
+
+        /// <summary>
+        /// The dialog can close while the worker is still running, blocked or sleeping, so it is
+        /// waited for whatever its state; the dialog's thread keeps handling messages meanwhile,
+        /// as a worker blocked in Invoke on the closed dialog needs them to go on.
+        /// </summary>
+        /// <param name="worker">the worker thread of the dialog</param>
+        private void WaitForWorker(Thread worker)
+        {
+            while (worker.IsAlive)
+            {
+                Application.DoEvents();
+                worker.Join(10);
+            }
+        }
+
+        #endregion
 
         #region NoticeResult
 

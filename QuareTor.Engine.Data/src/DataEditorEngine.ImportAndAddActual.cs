@@ -256,13 +256,8 @@ namespace QuareTor.Engine.Data
             }
 
             // The dialog can close before the worker finishes, so wait for it before reading
-            // m_result or the importer's outputs, whether it is running, blocked or sleeping; the
-            // dialog's thread keeps handling messages meanwhile, as a worker blocked in Invoke on
-            // the closed dialog needs them to go on.
-            while (m_workThread.IsAlive) {
-                Application.DoEvents();
-                m_workThread.Join(10);
-            }
+            // m_result or the importer's outputs.
+            WaitForWorker(m_workThread);
 
             // m_result is set through the NoticeResult handler, not by this method; the out values
             // are filled only on success and stay null otherwise.
