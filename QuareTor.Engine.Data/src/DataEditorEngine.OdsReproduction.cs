@@ -203,6 +203,10 @@ namespace QuareTor.Engine.Data
 			// addedObjectID is filled by the project manager. It is negative while a transaction
 			// is open.
 			result = projectManager.AddAsset(addObject, ref addedObjectID);
+			if (!result.IsResultSuccess)
+			{
+				return result;
+			}
 			// actualSound was read before AddAsset, so this adds sound.bdmv only for the first
 			// real sound in the project. Virtual sounds never create the entry.
 			if (ObjectType.Sound == iAsset.ObjectType && !actualSound && !iAsset.IsVirtual)
@@ -212,7 +216,7 @@ namespace QuareTor.Engine.Data
 			if(iAsset.ObjectType == ObjectType.Jar)
             {
 				// Jar files are named from BDID padded to five digits; for example, BDID 42 gives
-				// "00042.jar". This result replaces the AddAsset result.
+				// "00042.jar". This result replaces the AddAsset result, which was a success.
 				result = projectManager.AddBDFile(BDROM_FILETYPE.JAR, ((Jar)iAsset).BDID.ToString("00000") + ".jar");
             }
 			return result;
