@@ -297,7 +297,7 @@ namespace QuareTor.Library.BDNImport
 
 				if (!(result = m_assetFactory.NewRegionStyle(ref region_style_dst)).IsResultSuccess)
 				{
-					break;
+					return result;
 				}
 
 				region_style_dst.ParentObjectID = dialog_style.ID;
@@ -312,7 +312,7 @@ namespace QuareTor.Library.BDNImport
 				
 					if (!(result = m_assetFactory.NewUserControlStyle(ref user_control_style_dst)).IsResultSuccess)
 					{
-						break;
+						return result;
 					}
 
 					user_control_style_dst.ParentObjectID = region_style_dst.ID;
