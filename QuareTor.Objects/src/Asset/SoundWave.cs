@@ -397,9 +397,10 @@ namespace QuareTor.Objects.Asset
 
                     //data文字、サイズ読み込み
                     pos = 0L;
-                    // Checks only the next two chunks after fmt; if data is neither of them, the
-                    // method still returns success with DataSize and DataOffset left unchanged.
-                    for (n = 0; n < 2; n++)
+                    // Chunks after fmt are skipped by their declared size until data is found; in a
+                    // file that ends first, the short chunk header makes the conversions below
+                    // throw, and the outer catch reports a read error.
+                    for (n = 0; !findData; n++)
                     {
                         //データ文字列分のバイト数取得
                         length = dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkSize, 0] + dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkSize, 1];
