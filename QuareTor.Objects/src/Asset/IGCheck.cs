@@ -217,10 +217,9 @@ namespace QuareTor.Objects.Asset {
 
 			// page id は同じか？
 			if(prevPage.PageID == thisPage.PageID){
-				// Post-increment: the caller gets the stored version before the bump, and the page
-				// keeps the bumped value. With a stored 3, the call returns 3 and the page then
-				// holds 4.
-				return thisPage.PageVersionNumber++;
+				// The page was updated: its version is bumped, and the caller gets the bumped value
+				// the page keeps. With a stored 3, the call returns 4 and the page then holds 4.
+				return ++thisPage.PageVersionNumber;
 			}else{
 				return thisPage.PageVersionNumber;
 			}
