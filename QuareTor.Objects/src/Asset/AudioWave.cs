@@ -227,7 +227,9 @@ namespace QuareTor.Objects.Asset
 				}
 				if(audioStreamType.CompareTo("WAVE64") == 0)
 				{
-					return Wave64ReadFile(muiXuiVesInfo);
+					AuthAppResult wave64Result = Wave64ReadFile(muiXuiVesInfo);
+					muiXuiVesInfo.Dispose();
+					return wave64Result;
 				}
 			}
 			catch
@@ -712,6 +714,7 @@ namespace QuareTor.Objects.Asset
 						}
 						string sampleData;
 						sampleData = muiVesInfo.GetParamString("LPCM_SampleSize");
+						muiVesInfo.Dispose();
 						if(sampleData == null)
 						{
 							return new AuthAppResult(AuthAppResultCode.ESFileFormatError);
