@@ -66,10 +66,11 @@ namespace QuareTor.Library.BD
 		{
 			get 
 			{
-				// Each read of this property appends the disc-library errors again, so reading it
-				// twice returns every disc-library error twice.
-				m_errorList.AddRange(m_vefiryDiscLib.ErrorList);
-				return m_errorList;
+				// Each read returns a new list of this checker's errors followed by the disc-library
+				// errors, so reading it twice returns every disc-library error once each time.
+				ArrayList errorList = new ArrayList(m_errorList);
+				errorList.AddRange(m_vefiryDiscLib.ErrorList);
+				return errorList;
 			}
 		}
 
