@@ -45,9 +45,9 @@ namespace QuareTor.Library.BD
 
 			result = m_vefiryDiscLib.VerifyDiscLibAll();
 
-			// Under Interrupt the result is always replaced by the cancel code, even when every
-			// check passed; under other options the disc-library result is returned as is.
-			if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+			// Under Interrupt a failed result is replaced by the cancel code; a passed check, and
+			// any result under other options, is returned as is.
+			if (!result.IsResultSuccess && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
 			{
 				result.Code = AuthAppResultCode.Cancel;
 				return result;
