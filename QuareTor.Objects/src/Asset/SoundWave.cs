@@ -452,9 +452,10 @@ namespace QuareTor.Objects.Asset
 
                         try
                         {
-                            // A declared size beyond the end of the file does not throw here; the
+                            // A chunk of odd size is followed by one pad byte, as RIFF requires. A
+                            // declared size beyond the end of the file does not throw here; the
                             // next read then returns short.
-                            br.BaseStream.Seek((long)inBuf, SeekOrigin.Current);
+                            br.BaseStream.Seek((long)inBuf + (inBuf & 1), SeekOrigin.Current);
                         }
                         catch
                         {
