@@ -51,9 +51,21 @@ namespace QuareTor.Tests
             Assert.Equal(AuthAppResultCode.Error, verifier.VerifyMetadata().Code);
             var errors = verifier.GetVerifyErrorList().Cast<BDSpecVerifier.ErrorStatus>()
                 .Where(e => e.errCode == AuthAppResultCode.VRFY_Metadata_Title_TopMenu_FirstPlayBack_NotFound).ToList();
-            // (the list may hold an error more than once: VerifyMetadata.ErrorList adds again on each read)
-            Assert.Contains(errors, e => e.assetID == 77);
+            // the check and the list each read the metadata errors; the title is named once
+            Assert.Single(errors, e => e.assetID == 77);
             Assert.DoesNotContain(errors, e => e.assetID == bdid);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
+
+        // The metadata check made to stop at the first error, on a disc with no metadata files:
+        // nothing fails, and the check passes.
+        [Fact]
+        public void AMetadataCheckThatStopsAtTheFirstErrorPassesADiscWithoutMetadata()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            Assert.Equal(AuthAppResultCode.Success, new VerifyMetadata(pm, BDSpecVerifier.VerifyErrorOption.Interrupt).VerifyMetadataAll().Code);
             pm.CloseProject();
             Directory.Delete(dir, true);
         }

@@ -136,6 +136,30 @@ namespace QuareTor.Tests
             Assert.True(((ClipInfo)pm.GetClipInfo(itemClipId)).IsUsed);
         }
 
+        // A wave file as recorders write it, with LIST and JUNK chunks between fmt and data, the
+        // JUNK of odd size and so followed by a pad byte: the added sound holds the data chunk's
+        // size and the position of its samples.
+        [Fact]
+        public void ASoundWithTwoChunksBeforeItsDataGetsItsDataSize()
+        {
+            string path = Path.Combine(m_dir, "tagged.wav");
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(System.Text.Encoding.ASCII.GetBytes("RIFF")); w.Write(36u + 12 + 16 + 19200);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("WAVEfmt ")); w.Write(16u);
+                w.Write((ushort)1); w.Write((ushort)2); w.Write(48000u); w.Write(192000u); w.Write((ushort)4); w.Write((ushort)16);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("LIST")); w.Write(4u); w.Write(System.Text.Encoding.ASCII.GetBytes("INFO"));
+                w.Write(System.Text.Encoding.ASCII.GetBytes("JUNK")); w.Write(7u); w.Write(new byte[7 + 1]);
+                w.Write(System.Text.Encoding.ASCII.GetBytes("data")); w.Write(19200u); w.Write(new byte[19200]);
+            }
+            long soundId = 0;
+            Assert.Equal(ASBD_Error.Success, m_asbd.ASBD_Project_AddAsset(0, path, ref soundId));
+
+            var sound = (SoundAsset)m_asbd.ProjectManger.GetAsset(soundId, ObjectType.Sound);
+            Assert.Equal(19200u, sound.DataSize);
+            Assert.Equal(72u, sound.DataOffset);
+        }
+
         // A play item's own new clip takes a video in the stream window, and its application type
         // stays unset, not a movie: a chapter on that play item is refused and none is saved.
         [Fact]
