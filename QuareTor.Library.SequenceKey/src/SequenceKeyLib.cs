@@ -368,7 +368,7 @@ namespace QuareTor.Library.SequenceKey
 				}
 
 				// Check a NumOfSkb structure is valid
-				if ((numOfSkb <= 1) || (numOfSkb > StreamLimitInfo.MaxNumOfSkb))
+				if ((numOfSkb <= 0) || (numOfSkb > StreamLimitInfo.MaxNumOfSkb))
 				{
 					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
 					result.Code = AuthAppResultCode.Error;
