@@ -341,6 +341,7 @@ namespace QuareTor.Library.SequenceKey
 		private AuthAppResult AnalyzeSKMap(string skMapPath, ref int[,,] skMap)
 		{
 			AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
+			FileStream skFileReader = null;
 
 			try
 			{
@@ -352,7 +353,7 @@ namespace QuareTor.Library.SequenceKey
 				}
 					
 				// Open the SK-Map file as reading mode
-				FileStream skFileReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
+				skFileReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
 				if (skFileReader == null)
 				{
 					LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError");
@@ -418,9 +419,6 @@ namespace QuareTor.Library.SequenceKey
 						} 
 					} 
 				} 
-
-				// Close SK-Map file
-				skFileReader.Close();
 			}
 			catch (Exception)
 			{
@@ -428,6 +426,14 @@ namespace QuareTor.Library.SequenceKey
 				result.Code = AuthAppResultCode.Error;
 				return result;
 			} 
+			finally
+			{
+				// Close SK-Map file
+				if (skFileReader != null)
+				{
+					skFileReader.Close();
+				}
+			}
 	
 			result.Code = AuthAppResultCode.Success;
 			return result;
