@@ -58,6 +58,7 @@ namespace QuareTor.Library.SequenceKey
         private static AuthAppResult AnalyzeSKMap(string skMapPath, ref byte[, ,] variantList)
         {
             AuthAppResult resResult = new AuthAppResult(AuthAppResultCode.Error);
+            FileStream skMapReader = null;
             try
             {
                 if (!File.Exists(skMapPath))
@@ -65,7 +66,7 @@ namespace QuareTor.Library.SequenceKey
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileDoesNotExist");
                     return resResult;
                 }
-                FileStream skMapReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
+                skMapReader = new FileStream(skMapPath, FileMode.Open, FileAccess.Read);
                 if (skMapReader == null)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError");
@@ -125,12 +126,18 @@ namespace QuareTor.Library.SequenceKey
                         }
                     }
                 }
-                skMapReader.Close();
             }
             catch (Exception)
             {
                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData");
                 return resResult;
+            }
+            finally
+            {
+                if (skMapReader != null)
+                {
+                    skMapReader.Close();
+                }
             }
             resResult.Code = AuthAppResultCode.Success;
             return resResult;
