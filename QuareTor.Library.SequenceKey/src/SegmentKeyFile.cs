@@ -161,6 +161,7 @@ namespace QuareTor.Library.SequenceKey
         private static AuthAppResult AnalyzeSKMap(SK_Info skInfo, ref int[,] variantList)
         {
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
+            FileStream strm = null;
 
             try
             {
@@ -172,7 +173,7 @@ namespace QuareTor.Library.SequenceKey
                     return result;
                 }
 
-                FileStream strm = new FileStream(skInfo.SK_MAP_Filename, FileMode.Open, FileAccess.Read);
+                strm = new FileStream(skInfo.SK_MAP_Filename, FileMode.Open, FileAccess.Read);
                 if (strm == null)
                 {
                     LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "SKMapFileOpenError", new object[0]);
@@ -205,13 +206,19 @@ namespace QuareTor.Library.SequenceKey
                         variantList[skbIdx, variantIdx] = int16Data;
                     }
                 }
-                strm.Close();
             }
             catch (Exception)
             {
                 // Any exception while opening or reading the map is logged as invalid map data.
                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "InvalidSKMapFileData", new object[0]);
                 return result;
+            }
+            finally
+            {
+                if (strm != null)
+                {
+                    strm.Close();
+                }
             }
 
             result.Code = AuthAppResultCode.Success;
