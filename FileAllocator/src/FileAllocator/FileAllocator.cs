@@ -1280,15 +1280,13 @@ namespace FileAllocator
 					pExtent = GetExtent(nExtents);
 					//2つ目以降のExtent < 最後尾Extent なら
 					if( pPrevExtent != null ) {
-						// Only the last extent is saved in pPrevExtent, so each earlier extent is
-						// compared with the last one, not with its neighbour. Example: extents
-						// (LBN 100, 10 sectors) then (LBN 110, 5 sectors) add up both lengths.
+						// Each earlier extent is compared with its neighbour after it. Example:
+						// extents (LBN 100, 10 sectors) then (LBN 110, 5 sectors) add up both lengths.
 						if( (pExtent.LBN + pExtent.ExtentSector) != pPrevExtent.LBN ) {
 							break;
 						}
-					} else {
-						pPrevExtent = pExtent;
 					}
+					pPrevExtent = pExtent;
 					// Extent のサイズを加算
 					totalByteSize += pExtent.ExtentLength;
 				}
