@@ -710,7 +710,7 @@ namespace QuareTor.External.MuxControl
 							break;
 						case 2 :
 						case 3 :
-							iByte_Samples_Sec = 2880;
+							iByte_Samples_Sec = 1440;
 							break;
 					}
 					break;
@@ -721,7 +721,7 @@ namespace QuareTor.External.MuxControl
 							break;
 						case 2 :
 						case 3 :
-							iByte_Samples_Sec = 1440;
+							iByte_Samples_Sec = 2880;
 							break;
 					}
 					break;
