@@ -117,6 +117,8 @@ namespace QuareTor.External.SimulatorDataEngine
 			m_result = new AuthAppResult(AuthAppResultCode.Success);
 
 			m_prjMng = prjMng;
+			// With no project file given, the index is kept in the project's simulation folder.
+			m_projectFilePath = ((ProjectInfoAsset)prjMng.GetProjectInfo()).SimulatePath;
 			m_prgBar = prgBar;
 			m_moduleType = moduleType;
 			m_partialMUIInfTbl = new Hashtable();
