@@ -73,7 +73,8 @@ namespace QuareTor.Tests
 
         // A play-list count out of range (-1, or 257 above the 256 play lists) is invalid map
         // data: neither the SK table (as DLController makes it) nor the segment key file (as
-        // MuxController makes it) is made from it.
+        // MuxController makes it) is made from it, nor the SK play lists; each leaves the map
+        // closed, to be written again.
         [Theory]
         [InlineData(-1)]
         [InlineData(257)]
@@ -82,10 +83,38 @@ namespace QuareTor.Tests
             string dir = TestProject.NewDir();
             var asbd = SkProject(dir, count, 1);
             string imageDir = Path.Combine(dir, "image"), aacsDir = Path.Combine(dir, "AACS");
+            string map = Path.Combine(dir, "skmap.bin");
             Assert.False(new SkTable().CreateFile(asbd.ProjectManger, imageDir).IsResultSuccess);
             Assert.False(File.Exists(imageDir + @"\SKTBL.DAT"));
+            File.WriteAllBytes(map, File.ReadAllBytes(map));
             Assert.False(new SegmentKeyFile().CreateFile(asbd.ProjectManger, aacsDir).IsResultSuccess);
             Assert.False(File.Exists(aacsDir + @"\Segment_Key.inf"));
+            File.WriteAllBytes(map, File.ReadAllBytes(map));
+            Assert.Equal("Error", AnalyzeSkMap(asbd, new int[6, 256, 15]));
+            File.WriteAllBytes(map, File.ReadAllBytes(map));
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+        }
+
+        // The SK map as SequenceKeyLib reads it for the SK play lists of a block.
+        private static string AnalyzeSkMap(ASBD asbd, int[,,] skMap)
+        {
+            var lib = new SequenceKeyLib(null, asbd.ProjectManger, null);
+            object[] args = { ((SK_Info)asbd.ProjectManger.GetSkInfo()).SK_MAP_Filename, skMap };
+            var read = typeof(SequenceKeyLib).GetMethod("AnalyzeSKMap", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(lib, args);
+            return ((QuareTor.Common.Error.AuthAppResult)read).Code.ToString();
+        }
+
+        // A map of one SKB is read for its SK play lists: each variant record gives the variation
+        // IDs of the play list it names (here all name play list 1, and the last one is kept).
+        [Fact]
+        public void AnSkMapOfOneSkbIsReadForTheSkPlayLists()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = SkProject(dir, 1, 1);
+            var skMap = new int[6, 256, 15];
+            Assert.Equal("Success", AnalyzeSkMap(asbd, skMap));
+            Assert.Equal((1023 + 4) % 16 + 1, skMap[0, 1, 4]);
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
