@@ -103,6 +103,13 @@ namespace QuareTor.Tests
                 new FileAllocator.CExtent(0, 160, 61440, 30) });
             Assert.Equal(10, info.GetFirstAUNo());
             Assert.Equal(39, info.GetLastAUNo());
+            // CAllocator.CheckSeamlessCond takes the size of that run from the file: three
+            // contiguous extents make a run of all their bytes
+            var file = new FileAllocator.CAllocationFile(5, "00001.m2ts", null, null, null);
+            file.AddExtent(0, 0, 61440, 30);
+            file.AddExtent(0, 30, 61440, 30);
+            file.AddExtent(0, 60, 61440, 30);
+            Assert.Equal(3 * 61440L, file.GetLastExtentSize(true));
         }
 
         [Fact]
