@@ -14,8 +14,9 @@ namespace QuareTor.Tests
     {
         // A project with a title, the first playback's and top menu's movie objects and a play list
         // of a clip with an imported video, muxed as ASBD_Project_WriteImage does it (MuxProcess ->
-        // MuxController.WriteVolume); the volume folder.
-        private static string MuxVolume(string dir)
+        // MuxController.WriteVolume), with the audio given (ffmpeg arguments) in the clip too; the
+        // volume folder.
+        private static string MuxVolume(string dir, string audio = null)
         {
             var asbd = new ASBD();
             TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
@@ -30,6 +31,12 @@ namespace QuareTor.Tests
                 "-frames:v 12 -pix_fmt yuv420p -c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264"), VideoType.Movie, ref videoId, null));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clipId));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            if (audio != null)
+            {
+                long audioId = 0;
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportMedia(0, MuiImportTests.Make(dir, "a.wav", audio), ref audioId, null));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, audioId));
+            }
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
 
@@ -78,6 +85,16 @@ namespace QuareTor.Tests
             Assert.Contains("index.bdmv", XDocument.Load(Path.Combine(mux, "udf.xml")).Descendants("Filename").Select(e => e.Value));
             Assert.True(File.Exists(Path.Combine(mux, "image", "file_addr.map")));
             Assert.True(File.Exists(Path.Combine(mux, "image", "Pic_info_mux.dat")));
+        }
+
+        // An LPCM stream of 24-bit samples at 96 kHz carries 1440 bytes per channel in each
+        // 5 ms audio data payload: 2880 for two channels.
+        [Fact]
+        public void TheMuxRequestGivesA96kHzLpcmStreamItsPayloadSize()
+        {
+            string volume = MuxVolume(TestProject.NewDir(), "-f lavfi -i sine=r=96000 -t 0.5 -ac 2 -c:a pcm_s24le");
+            XDocument clips = XDocument.Load(Path.Combine(volume, "MUX", "Disc", "CLIPDescriptor.xml"));
+            Assert.Equal("2880", clips.Descendants("audio_data_payload_size").Single().Value);
         }
 
         // Packs fields MSB first: (value, bit count) pairs.
