@@ -16,6 +16,7 @@ using QuareTor.Objects.Project;
 using QuareTor.UI.Common;
 using Xunit;
 using SimBar = QuareTor.External.SimulatorProgressBar.SimulatorProgressBar;
+using Asbd = QuareTor.Library.ASBD_API;
 
 namespace QuareTor.Tests
 {
@@ -142,6 +143,32 @@ namespace QuareTor.Tests
             Assert.Equal(0x4E + 4 + length, extension);
             Assert.Equal(extension + 4, (uint)index.Length);
             Directory.Delete(dir, true);
+        }
+
+        // As the simulator plays a play list whose clip's video is trimmed: the simulation data
+        // engine cuts a partial MUI of it and keeps its index in the simulation folder.
+        [Fact]
+        public void ATrimmedVideoOfAPlayListGetsItsPartialMuiIndexedForTheSimulator()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = TestProject.NewAsbdProject(dir, out _);
+            long videoId = 0, clipId = 0, playListId = 0, playItemId = 0, markId = 0;
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, MuiImportTests.Make(dir, "v.264", "-f lavfi -i color=s=1280x720:rate=24000/1001 " +
+                "-frames:v 24 -pix_fmt yuv420p -c:v libx264 -profile:v high -level 4.1 -bf 2 -g 12 -f h264"), Asbd.VideoType.Movie, ref videoId, null));
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, Asbd.ApplicationTypes.MovieApplication, ref clipId));
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clipId, videoId));
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_Clip_SetAssetESTime(clipId, videoId, 0, false, "00:00:00:00", "00:00:00:12"));
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playListId, ref playItemId, ref markId));
+            Assert.Equal(Asbd.ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItemId, clipId));
+            asbd.ProjectManger.CommitChanges();
+
+            var sim = new SimulationAsset(asbd.ProjectManger, new SimBar(), ObjectType.PlayList, playListId, (int)BDSM_INIT_MODE.BDSM_MODE_STREAM, SimulationAsset.CreateSimulatorFileMode.Simulate);
+            var collected = sim.Collection();
+            Assert.True(collected.IsResultSuccess, "collect " + collected.Code);
+            var verified = sim.Verify();
+            Assert.True(File.Exists(Path.Combine(dir, "partialMUI.idx")), "verify " + verified.Code + " " + verified.Message);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
         }
 
         // As the simulator builds the AU maps of what a play list plays: a clip holding an
