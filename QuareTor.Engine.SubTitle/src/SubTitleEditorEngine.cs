@@ -56,7 +56,7 @@ namespace QuareTor.Engine.SubTitle
             else if (obj is CompositionObject)
             {
                 CompositionObject compObj = (CompositionObject)obj;
-                displaySet = (PGDisplaySet) m_pmng.GetAsset(compObj.ID, ObjectType.PGDisplaySet);
+                displaySet = (PGDisplaySet) m_pmng.GetAsset(compObj.ParentObjectID, ObjectType.PGDisplaySet);
                 epoch = (PGEpoch) m_pmng.GetAsset(displaySet.ParentObjectID, ObjectType.PGEpoch);
                 pgAsset = (PGAsset) m_pmng.GetAsset(epoch.ParentObjectID, ObjectType.PG);
             }
