@@ -29,8 +29,12 @@ namespace QuareTor.Tests
 
             object co = null;
             Assert.True(pm.NewAsset(ObjectType.IGPGCompositionObject, CodingType.Unknown, false, null, ref co).IsResultSuccess);
-            var added = new SubTitleEditorEngine(pm).AddPGCompositionObject(ds.ID, co, 1080);
+            var engine = new SubTitleEditorEngine(pm);
+            var added = engine.AddPGCompositionObject(ds.ID, co, 1080);
             Assert.True(added.IsResultSuccess, "add composition " + added.Code);
+            // UpdatePGAsset on the object finds its display set, epoch and PG, and marks the PG.
+            Assert.True(engine.UpdatePGAsset(co).IsResultSuccess);
+            Assert.True(((GraphBaseAsset)pm.GetAsset(pg.ID, ObjectType.PG)).UpdateFlag);
             pm.CommitChanges();
 
             var ds2 = (PGDisplaySet)pm.GetAsset(ds.ID, ObjectType.PGDisplaySet);
