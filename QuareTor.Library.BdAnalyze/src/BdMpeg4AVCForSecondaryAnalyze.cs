@@ -214,9 +214,9 @@ namespace QuareTor.Library.BdAnalyze
 			if ((this.mpeg4.VideoType == VideoType.VideoType_InterlaceField)
 				|| (this.mpeg4.VideoType == VideoType.VideoType_InterlaceFrame))
 			{
-				if ((this.mpeg4.VideoFormat == VideoFormatCode.Format_1080i)
-					|| (this.mpeg4.VideoFormat == VideoFormatCode.Format_576i)
-					|| (this.mpeg4.VideoFormat == VideoFormatCode.Format_480i))
+				if ((this.mpeg4.VideoFormat != VideoFormatCode.Format_1080i)
+					&& (this.mpeg4.VideoFormat != VideoFormatCode.Format_576i)
+					&& (this.mpeg4.VideoFormat != VideoFormatCode.Format_480i))
 				{
 					this.OutPutErrorLog("VideoFormat");
 					return false;

@@ -18,7 +18,7 @@ namespace QuareTor.Objects.Asset
         VideoType_FullSizeBdInterim = 4,
         VideoType_SimpleBdInterim = 5,
         /// <summary>
-        /// Interlaced (field or frame coded) video; the secondary AVC analyser rejects it for interlaced formats.
+        /// Interlaced (field or frame coded) video; the secondary AVC analyser accepts it only for interlaced formats.
         /// </summary>
         VideoType_InterlaceField = 6,
         VideoType_InterlaceFrame = 7,
