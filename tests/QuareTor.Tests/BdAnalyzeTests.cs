@@ -78,5 +78,28 @@ namespace QuareTor.Tests
             bad.MAX_CODED_HEIGHT = 539;
             Assert.False(new BdVC1Analyze().BdAnalyze(bad).IsResultSuccess);
         }
+
+        // BdMpeg4AVCForSecondaryAnalyze: a field-coded H.264 1920x1080i track at 29.97 (high
+        // profile, level 4.1, 34 map units with 2 lines cropped, VUI with fixed-rate timing) is
+        // interlaced content in an interlaced format, so it is accepted.
+        [Fact]
+        public void TheSecondaryAvcAnalyserAcceptsAnInterlacedTrackIn1080i()
+        {
+            var avc = new VideoMPEG4AVC(1, "v", false, "v.264");
+            avc.HorizontalSize = 1920;
+            avc.Level = MPEG4Level.Level_4_1;
+            avc.FrameRateCode = VideoFrameRate.Rate_29_97;
+            avc.VideoFormat = VideoFormatCode.Format_1080i;
+            avc.VideoType = VideoType.VideoType_InterlaceField;
+            foreach (object[] field in new[] {
+                new object[] { "m_pic_height_in_map_units_minus1", (ushort)33 }, new object[] { "m_aspect_ratio_idc", (ushort)1 },
+                new object[] { "m_frame_crop_bottom_offset", 2u }, new object[] { "m_chroma_format_idc", (byte)1 },
+                new object[] { "m_vui_parameters_present_flag", true }, new object[] { "m_timing_info_present_flag", true },
+                new object[] { "m_fixed_frame_rate_flag", true } })
+                typeof(VideoMPEG4AVC).GetField((string)field[0], BindingFlags.NonPublic | BindingFlags.Instance).SetValue(avc, field[1]);
+
+            var result = new BdMpeg4AVCForSecondaryAnalyze().BdAnalyze(avc);
+            Assert.True(result.IsResultSuccess, result.Message);
+        }
     }
 }
