@@ -404,11 +404,16 @@ namespace QuareTor.Library.EncDec
 			// negative value, which is then made positive.
 			long ptsClockOfVideo = (long)(pts - m_firstVideoPTS);
 
-			// Frame length in units of PTS times 300: 1126125 for 50 Hz and 450450 otherwise.
+			// Frame length in units of PTS times 300: 1126125 for 23.976, 300 times the frame
+			// duration for 24, 25 and 50 Hz (540000 for 50 Hz), and 450450 otherwise.
 			// 450450 equals 1501.5 PTS, one frame at 60000/1001.
-			if(m_frameRate == VideoFrameRate.Rate_50_00)
+			if(m_frameRate == VideoFrameRate.Rate_23_97)
 			{
 				frameDur = 1126125;
+			}
+			else if(m_frameRate == VideoFrameRate.Rate_24_00 || m_frameRate == VideoFrameRate.Rate_25_00 || m_frameRate == VideoFrameRate.Rate_50_00)
+			{
+				frameDur = (long)EncDecCommon.GetFrameDuration(m_frameRate) * 300;
 			}
 			else
 			{
