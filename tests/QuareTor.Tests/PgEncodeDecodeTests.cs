@@ -100,6 +100,29 @@ namespace QuareTor.Tests
             Assert.Same(sets[7], valid[0]);
         }
 
+        // VideoFrameGrid.GetPTSByDuration for a PG whose first display set starts at 0, with the
+        // video 2 PTS ahead of it (video offset 2).
+        static ulong ByDuration(VideoFrameRate rate, ulong ptsClock)
+        {
+            var pg = new PGAsset(1, "pg", false, "pg.sup");
+            pg.FrameRate = rate;
+            var epoch = new PGEpoch(2, "epoch");
+            epoch.AddDisplaySet(new PGDisplaySet(3, "ds", EpochFlag.NormalCase, new PGPage(4, "page", 0, 90000)));
+            pg.AddEpoch(epoch);
+            var grid = new VideoFrameGrid_PG(null, null, 0, 0, pg, 2, 0, false);
+            grid.Init();
+            return grid.GetPTSByDuration(ptsClock);
+        }
+
+        // The second frame of a 50 Hz PG (1800) and of a 23.976 one (3753) lies 2 PTS past the
+        // video's second frame, so it is moved 1 PTS towards it.
+        [Fact]
+        public void AFrameTwoPtsPastAVideoFrameIsMovedTowardsIt()
+        {
+            Assert.Equal(1799UL, ByDuration(VideoFrameRate.Rate_50_00, 1800));
+            Assert.Equal(3752UL, ByDuration(VideoFrameRate.Rate_23_97, 3750));
+        }
+
         // One ICS fragment: segment descriptor, video descriptor (1920x1080, 29.97), composition
         // descriptor (number 0, epoch start), sequence descriptor, then the composition bytes.
         static byte[] Ics(byte sequence, byte[] payload)
