@@ -509,6 +509,7 @@ namespace QuareTor.Library.EncDec
 				case TCFrameMode.TC_Rate_29_97:
 					ret = 30;
 					break;
+				case TCFrameMode.TC_Rate_59_94:
 				case TCFrameMode.TC_Rate_59_94DF:
 					ret = 60;
 					break;
