@@ -100,16 +100,22 @@ namespace QuareTor.Tests
             Assert.Same(sets[7], valid[0]);
         }
 
-        // VideoFrameGrid.GetPTSByDuration for a PG whose first display set starts at 0, with the
-        // video 2 PTS ahead of it (video offset 2).
-        static ulong ByDuration(VideoFrameRate rate, ulong ptsClock)
+        // A PG at the rate whose first display set starts at 0.
+        static PGAsset PgFromZero(VideoFrameRate rate)
         {
             var pg = new PGAsset(1, "pg", false, "pg.sup");
             pg.FrameRate = rate;
             var epoch = new PGEpoch(2, "epoch");
             epoch.AddDisplaySet(new PGDisplaySet(3, "ds", EpochFlag.NormalCase, new PGPage(4, "page", 0, 90000)));
             pg.AddEpoch(epoch);
-            var grid = new VideoFrameGrid_PG(null, null, 0, 0, pg, 2, 0, false);
+            return pg;
+        }
+
+        // VideoFrameGrid.GetPTSByDuration for such a PG, with the video 2 PTS ahead of it (video
+        // offset 2).
+        static ulong ByDuration(VideoFrameRate rate, ulong ptsClock)
+        {
+            var grid = new VideoFrameGrid_PG(null, null, 0, 0, PgFromZero(rate), 2, 0, false);
             grid.Init();
             return grid.GetPTSByDuration(ptsClock);
         }
@@ -121,6 +127,28 @@ namespace QuareTor.Tests
         {
             Assert.Equal(1799UL, ByDuration(VideoFrameRate.Rate_50_00, 1800));
             Assert.Equal(3752UL, ByDuration(VideoFrameRate.Rate_23_97, 3750));
+        }
+
+        // A 59.94 PG over 12 frames of 720p AVC at 59.94, imported through ASBD: the grid maps
+        // the PG's third frame (3000 on its clock) to the video's third frame, 3003 PTS on.
+        [Fact]
+        public void TheGridOfA5994PgOverVideoMapsItsThirdFrameToTheVideos()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = new QuareTor.Library.ASBD_API.ASBD();
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
+            long id = 0;
+            Assert.Equal(QuareTor.Library.ASBD_API.ASBD_Error.Success, asbd.ASBD_Project_ImportMedia(0, MuiImportTests.Make(dir, "v.264",
+                "-f lavfi -i testsrc=size=1280x720:rate=60000/1001 -frames:v 12 -pix_fmt yuv420p -c:v libx264 -g 12 -f h264"), ref id, null));
+            var video = (VideoAsset)asbd.ProjectManger.GetAsset(id, ObjectType.Video);
+
+            using (var ves = new MUI.MUIVESInfo(video.FilePath))
+            {
+                var grid = new VideoFrameGrid_PG(video, ves, 0, 0, PgFromZero(VideoFrameRate.Rate_59_94), 0, 0, false);
+                Assert.True(grid.Init().IsResultSuccess);
+                Assert.Equal(3003UL, grid.GetPTS(3000));
+            }
+            asbd.ASBD_Quit();
         }
 
         // One ICS fragment: segment descriptor, video descriptor (1920x1080, 29.97), composition
