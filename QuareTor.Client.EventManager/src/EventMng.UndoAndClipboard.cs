@@ -807,11 +807,11 @@ namespace QuareTor.Client.EventManager
             }
 
             // insert each object of paste data in scenario ui.
-            if (AuthAppUIType.UI_TYPE_IG_BTN_DLG == uiType)
+            if (result.IsResultSuccess && AuthAppUIType.UI_TYPE_IG_BTN_DLG == uiType)
             {
                 MenuEditorEngine editor = new MenuEditorEngine(m_prgMng);
-                // For a button dialog, this result replaces the one from the data-object paste
-                // above. An earlier failure there is then not seen by the check below.
+                // For a button dialog, this runs only when the data-object paste above
+                // succeeded, so a failure there reaches the check below.
                 result = editor.IsButtonDlgUpdatable(parentInfo,
                                                      pastInfo, 
                                                      selectedIndex, 
