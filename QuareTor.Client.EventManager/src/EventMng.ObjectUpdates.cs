@@ -54,9 +54,8 @@ namespace QuareTor.Client.EventManager {
 			System.Collections.ArrayList updateObjectList = new System.Collections.ArrayList();
 			System.Collections.ArrayList updateIDList = new System.Collections.ArrayList();
 			foreach (QuareTor.Common.Interface.IEngineControlIF engine in engineList) {
-				// If the first engine check fails, none of the branches below run, so nothing is
-				// rolled back, no event is recorded and no sequence is ended or cancelled. Only a
-				// sequence begun here is left open.
+				// If an engine check fails, nothing is written and the failure path below rolls
+				// back and cancels a sequence begun here.
 				result = engine.IsObjectUpdatable(assetObject, bog, updateObjectList, updateIDList);
 				if (!result.IsResultSuccess) {
 					break;
@@ -152,37 +151,37 @@ namespace QuareTor.Client.EventManager {
 					}
 				}
 				//---------- BOGの親のGPageにも処理する （end）.
+			}
 
 
-				if (result.IsResultSuccess) {
-					// All events record the same revision pair, so one undo step covers the group,
-					// its page and any destination objects whose flags changed.
-					int revBefore	= m_prgMng.Revision;
-					int revNow		= m_prgMng.CommitChanges();
+			if (result.IsResultSuccess) {
+				// All events record the same revision pair, so one undo step covers the group,
+				// its page and any destination objects whose flags changed.
+				int revBefore	= m_prgMng.Revision;
+				int revNow		= m_prgMng.CommitChanges();
 
-					foreach (EventMng.EventParam op in eventParamList) {
-						m_operateMng.AddEvent(op.eventType, uiType, op.objectType, op.id, op.obj, revBefore, revNow);
-					}
+				foreach (EventMng.EventParam op in eventParamList) {
+					m_operateMng.AddEvent(op.eventType, uiType, op.objectType, op.id, op.obj, revBefore, revNow);
+				}
 
-					SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, updateList, uiType);
+				SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, updateList, uiType);
 
-					if (!isSequence) {
-						this.EndEventSequence();
-					}
-				} else {
-					// Of all failure codes, only the name-too-long case gets a user-facing log
-					// message; every other failure rolls back silently.
-					if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong) {
-						QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
-					}
+				if (!isSequence) {
+					this.EndEventSequence();
+				}
+			} else {
+				// Of all failure codes, only the name-too-long case gets a user-facing log
+				// message; every other failure rolls back silently.
+				if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong) {
+					QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
+				}
 
-					// Release changed flags.
-					m_prgMng.RollBackSequence();
-					m_prgMng.DiscardChanges();
+				// Release changed flags.
+				m_prgMng.RollBackSequence();
+				m_prgMng.DiscardChanges();
 
-					if (!isSequence) {
-						this.CancelEventSequence();
-					}
+				if (!isSequence) {
+					this.CancelEventSequence();
 				}
 			}
 			return result;
