@@ -592,6 +592,7 @@ namespace QuareTor.Client.ProjectManager {
 				Object asset = GetAsset(currentID, objectType);
 				if (asset is GraphBaseAsset) {
 					GraphBaseAsset graphicES = (GraphBaseAsset) asset;
+					result.Code = AuthAppResultCode.Success;
 
 					// Epochs are moved to orgID first. When an epoch save fails, the id is left
 					// unchanged and the loop stops, but the epochs already saved keep orgID.
