@@ -98,6 +98,36 @@ namespace QuareTor.Tests
             pm.CloseProject();
         }
 
+        // As the button dialog pastes still images copied in another instance
+        // (EventMng.ObjectPasteAtBtn): when the second cannot be added (its name is over 256
+        // characters), the paste fails, and the first image and the button are left out.
+        [Fact]
+        public void AButtonPasteFromAnotherInstanceThatFailsLeavesTheProjectAsItWas()
+        {
+            ProjectMng pm;
+            IAssetObject page;
+            StillImage image;
+            var button = NewButtonAndImage(out pm, out page, out image);
+            pm.CommitChanges();
+            var copied = new ClipBoardObject("another instance", AuthAppUIType.UI_TYPE_IG);
+            var images = new StillImage[2];
+            for (int i = 0; i < 2; i++)
+            {
+                object o = null;
+                Assert.True(pm.NewAsset(ObjectType.StillImage, CodingType.Still_PNG, false, null, ref o).IsResultSuccess);
+                images[i] = (StillImage)o;
+                copied.AddObject(new ClipBoardAssetObject(o));
+            }
+            images[1].Name = new string('x', 257);
+            ClipBoardAccesser.WriteObject(ClipBoardFormat.CLIPBOARD_FORMAT_AUTHAPP, copied);
+
+            var pasted = new QuareTor.Client.EventManager.EventMng(pm, null).ObjectPasteAtBtn(button, AuthAppUIType.UI_TYPE_IG_BTN_DLG, -1, Button.ButtonState.Normal);
+            Assert.False(pasted.IsResultSuccess);
+            Assert.Null(pm.GetAsset(images[0].ID, ObjectType.StillImage));
+            Assert.Empty(((Button)pm.GetAsset(button.ID, ObjectType.IGButton)).GetNormalStateInfo().ObjectRef);
+            pm.CloseProject();
+        }
+
         // A constant button or page number of a SetButtonPage command, its set flag on.
         private static NaviCmdOperand PageOperand(uint value)
         {

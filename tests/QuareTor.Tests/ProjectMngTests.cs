@@ -148,5 +148,22 @@ namespace QuareTor.Tests
             pm.CloseProject();
             Directory.Delete(dir, true);
         }
+
+        // An IG with no epochs yet takes the id of the IG it replaces: it is stored under that
+        // id, and its own id is gone.
+        [Fact]
+        public void AnIGWithNoEpochsTakesTheIdItIsExchangedFor()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            var org = (QuareTor.Objects.Asset.IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, QuareTor.Objects.Asset.CodingType.InteractiveGraphics, -1);
+            var ig = (QuareTor.Objects.Asset.IGAsset)TestProject.AddNewAsset(pm, ObjectType.IG, QuareTor.Objects.Asset.CodingType.InteractiveGraphics, -1);
+            var exchanged = pm.ExchangeIDofGraphicES(ig.ID, org.ID);
+            Assert.True(exchanged.IsResultSuccess, "exchange " + exchanged.Code);
+            Assert.Null(pm.GetAsset(ig.ID, ObjectType.IG));
+            Assert.Equal(ig.Name, ((QuareTor.Objects.Asset.IGAsset)pm.GetAsset(org.ID, ObjectType.IG)).Name);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
     }
 }
