@@ -239,7 +239,6 @@ namespace QuareTor.Objects.Asset
         public override AuthAppResult ReadFile(String FilePath)
         {
             //=== 変数宣言 ================
-            Int32 n;
             UInt32 i;
             int length;
             byte[] dataByte;
@@ -400,7 +399,7 @@ namespace QuareTor.Objects.Asset
                     // Chunks after fmt are skipped by their declared size until data is found; in a
                     // file that ends first, the short chunk header makes the conversions below
                     // throw, and the outer catch reports a read error.
-                    for (n = 0; !findData; n++)
+                    while (!findData)
                     {
                         //データ文字列分のバイト数取得
                         length = dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkSize, 0] + dataChunkIndex[(int)EnumDataChunkIndex.EnumDataChunkSize, 1];
