@@ -383,7 +383,7 @@ namespace QuareTor.Database.DataSet
 			return;
 		}
 
-		public bool SetAvcVideoDescriptor(AvcVideoDescriptor avcVideoDesc, long videoDescID)
+		public bool SetAvcVideoDescriptor(AvcVideoDescriptor avcVideoDesc, ref long videoDescID)
 		{
 			bool setSucceeded = false;
 			
