@@ -931,9 +931,12 @@ namespace QuareTor.Library.ASBD_API
             // registered as a scenario unit.
             AuthAppResult result = new AuthAppResult(AuthAppResultCode.Error);
             result = m_eventManager.AddTitle(true, AuthAppUIType.UI_TYPE_NAVICOMMAND, ref outTitleId);
-            Title title = (Title)m_projectManager.GetTitle(outTitleId);
-            outTitleMOId = title.MO.ID;
-            WriteScenarioUnitObjectInfo(outTitleMOId, false, true);
+            if (result.IsResultSuccess)
+            {
+                Title title = (Title)m_projectManager.GetTitle(outTitleId);
+                outTitleMOId = title.MO.ID;
+                WriteScenarioUnitObjectInfo(outTitleMOId, false, true);
+            }
             return ErrorCodeConverter.CovErrorAppResult(result);
         }
 
