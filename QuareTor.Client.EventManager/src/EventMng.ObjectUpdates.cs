@@ -313,8 +313,8 @@ namespace QuareTor.Client.EventManager {
 						}
 					}
 				}
-				// When the flag handling fails after a successful write, nothing is committed and
-				// nothing is rolled back, yet the sequence is still ended below.
+				// When the flag handling fails after a successful write, the failure path below
+				// rolls back and cancels a sequence begun here.
 				if (result.IsResultSuccess) {
 					int revision	= m_prgMng.Revision;
 					int newRevision = m_prgMng.CommitChanges();
@@ -340,11 +340,12 @@ namespace QuareTor.Client.EventManager {
 							SendBCEvent(QuareTor.Common.Interface.BC_CODE.OBJECT_UPDATED, afterType, tmpID, uiType);
 						}
 					}
+					if (!isSequence) {
+						this.EndEventSequence();
+					}
 				}
-				if (!isSequence) {
-					this.EndEventSequence();
-				}
-			} else {
+			}
+			if (!result.IsResultSuccess) {
 				if (result.Code == QuareTor.Common.Error.AuthAppResultCode.NameErrorTooLong) {
 					QuareTor.UI.Log.LogCtrl.OutPutByKey(QuareTor.UI.Log.LogWindowType.Result, QuareTor.UI.Log.LogType.Error, "TheObjectNameIsTooLong");
 				}
