@@ -695,9 +695,10 @@ namespace QuareTor.Client.EventManager {
 				//---------- Initialize the scenario.
 				QuareTor.Engine.Scenario.ScenarioEditorEngine			scenarioEngine	= new QuareTor.Engine.Scenario.ScenarioEditorEngine(m_prgMng);
 
-				// This overwrites the NewProject result, so a failure in creating the project is
-				// only reported if the scenario setup fails too.
-				result	= scenarioEngine.InitScenario();
+				// The scenario is set up only in a project created; a failed creation is returned.
+				if (result.IsResultSuccess) {
+					result	= scenarioEngine.InitScenario();
+				}
 
 				//---------- Allow DB updates again.
 				m_prgMng.SetProjectStateUpdatableFlag(true);
