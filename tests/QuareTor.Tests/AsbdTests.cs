@@ -30,6 +30,9 @@ namespace QuareTor.Tests
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_NaviCmd_NewPlayPL(titleMOId, playListId));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Save(path));
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Close());
+            // with no project open the title is refused, with an error
+            long noTitleId = 0, noTitleMOId = 0;
+            Assert.Equal(ASBD_Error.Error, asbd.ASBD_Project_NewTitle(ref noTitleId, ref noTitleMOId));
 
             Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_Open(path));
             Assert.NotNull(asbd.ProjectManger.GetPlayList(playListId));
