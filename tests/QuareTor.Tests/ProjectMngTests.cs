@@ -24,6 +24,11 @@ namespace QuareTor.Tests
             // its broadcast completes
             var pm = new ProjectMng();
             var em = new EventMng(pm, null);
+            // a two-letter language code, which the project information refuses: no project
+            string language = info.LanguageCode;
+            info.LanguageCode = "en";
+            Assert.False(em.NewProject(path, info, AuthAppUIType.BC_UNKNOWN).IsResultSuccess, "new with language en");
+            info.LanguageCode = language;
             var created = em.NewProject(path, info, AuthAppUIType.BC_UNKNOWN);
             Assert.True(created.IsResultSuccess, "new " + created.Code);
             TestProject.WaitForNewProjectSaved(pm);
