@@ -193,15 +193,23 @@ namespace QuareTor.Objects.Asset
                 );
                 // バイナリリーダーを初期化
                 binaryReader = new BinaryReader(fileOpenStream);
+                // The offset table of an OTF or TTF file is at 0; that of a TTC's first font is
+                // at the offset its header gives.
+                uint fontOffset = 0;
                 // ファイルタイプによって処理を切り分ける
                 switch (m_fileType)
                 {
-                    // A TTC file matches no case here, so m_offsetTable stays null and the next
-                    // line throws; the catch below then reports it as a read error.
+                    case EnumFileType.EnumFileTTC:
+                        // A TTC header is the tag "ttcf", a version, the number of fonts and then
+                        // the offset of each font's offset table; FontCount keeps the number.
+                        binaryReader.ReadBytes(8);
+                        m_fontCount = (short)IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
+                        fontOffset = (uint)IPAddress.NetworkToHostOrder(binaryReader.ReadInt32());
+                        goto case EnumFileType.EnumFileOTF;
                     case EnumFileType.EnumFileOTF:
                     case EnumFileType.EnumFileTTF:
                         // オフセットテーブルを初期化
-                        m_offsetTable = new OffsetTable(binaryReader, 0);
+                        m_offsetTable = new OffsetTable(binaryReader, fontOffset);
                         // ステータスチェック
                         if (m_offsetTable.Status != (int)EnumError.EnumErrorNone)
                         {
