@@ -2,6 +2,7 @@ using System.IO;
 using System.Reflection;
 using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
+using QuareTor.Common.Error;
 using QuareTor.Library.BdAnalyze;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
@@ -47,6 +48,36 @@ namespace QuareTor.Tests
 
             Assert.True(new BdSoundWaveAnalyze().BdAnalyze(good).IsResultSuccess);
             Assert.False(new BdSoundWaveAnalyze().BdAnalyze(bad).IsResultSuccess);
+        }
+
+        // A TrueType collection of two fonts that share one offset table, with a cmap (platform
+        // 3, encoding 1, format 4) and a name table that names the font "Test": the project reads
+        // the first font, and keeps the number of fonts that the font analyser checks.
+        [Fact]
+        public void AFontCollectionIsReadForItsFirstFontAndItsNumberOfFonts()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            string path = Path.Combine(dir, "two.ttc");
+            using (var w = new BinaryWriter(File.Create(path)))
+            {
+                System.Action<string> tag = t => w.Write(System.Text.Encoding.ASCII.GetBytes(t));
+                System.Action<int> u16 = v => { w.Write((byte)(v >> 8)); w.Write((byte)v); };
+                System.Action<int> u32 = v => { u16(v >> 16); u16(v & 0xFFFF); };
+                tag("ttcf"); u32(0x10000); u32(2); u32(20); u32(20);
+                u32(0x10000); u16(2); u16(32); u16(1); u16(0);
+                tag("cmap"); u32(0); u32(64); u32(20);
+                tag("name"); u32(0); u32(84); u32(26);
+                u16(0); u16(1); u16(3); u16(1); u32(12); u16(4); u16(8); u16(0); u16(0);
+                u16(0); u16(1); u16(18); u16(3); u16(1); u16(0x409); u16(1); u16(8); u16(0);
+                w.Write(System.Text.Encoding.BigEndianUnicode.GetBytes("Test"));
+            }
+            object font = null;
+            Assert.Equal(AuthAppResultCode.Success, pm.NewAsset(ObjectType.Font, CodingType.Font_OpenType, false, path, ref font).Code);
+            Assert.Equal("Test", ((FontAsset)font).FontName);
+            Assert.Equal(2, ((FontAsset)font).FontCount);
+            pm.CloseProject();
+            Directory.Delete(dir, true);
         }
 
         // A VC-1 1280x720 track as ReadFile leaves it: advanced profile, level 3, progressive,
