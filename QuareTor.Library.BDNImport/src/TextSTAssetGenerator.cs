@@ -1059,9 +1059,12 @@ namespace QuareTor.Library.BDNImport
 											});
 							fadeOutEff.Duration = tmpEnd;
 						}
-						result = this.CreateDialogPresentation(eventIdx, Event, startTime+Eff.Duration, 
+						if (!(result = this.CreateDialogPresentation(eventIdx, Event, startTime+Eff.Duration, 
 																endTime-fadeOutEff.Duration, palette, false, 
-																GetDPSName(eventIdx, EffectType.Fade, FadeType.FadeIn, max_steps));
+																GetDPSName(eventIdx, EffectType.Fade, FadeType.FadeIn, max_steps))).IsResultSuccess)
+						{
+							break;
+						}
 					}
 				}
 				else
