@@ -142,7 +142,8 @@ namespace QuareTor.Library.BDNImport
 
 
 					// DPSCount was taken before this event, so this is the event's first
-					// presentation. It is compared with the previous event's first presentation.
+					// presentation. It is compared with the previous event's last presentation,
+					// the one just before it.
 					TextSTDialogPresentation dps = 
 						(TextSTDialogPresentation)this.m_textST.DialogPresentations[DPSCount];
 					
@@ -154,7 +155,7 @@ namespace QuareTor.Library.BDNImport
 						}
 					}
 
-					prevDps = dps;
+					prevDps = (TextSTDialogPresentation)this.m_textST.DialogPresentations[this.m_textST.DialogPresentations.Count-1];
 
 					result = m_assetFactory.AddAsset();
 
