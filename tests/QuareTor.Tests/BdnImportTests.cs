@@ -161,6 +161,50 @@ namespace QuareTor.Tests
             Assert.True(found);
         }
 
+        // A text BDN whose first event, 1 s to 3 s, fades out over its last 12 frames in 4 steps:
+        // its last presentation starts 6 frames before its end, and the next event's presentation,
+        // a second to decode, may start only a second after that one (as the encoder's checker
+        // asks), so a next event at 3 s is refused as too close and one at 4 s is taken.
+        // BdnImport.Import as its worker runs it, with a system font.
+        [Fact]
+        public void ATextEventRightAfterAFadeOutIsTooCloseToItsLastPresentation()
+        {
+            Assert.Equal(AuthAppResultCode.Success, ImportTextBdn("00:00:04:00").Code);
+            Assert.Equal(AuthAppResultCode.BdnStartTimeIntervalMinimum, ImportTextBdn("00:00:03:00").Code);
+        }
+
+        // Imports into a new project a text BDN of two "Hi" events, the first fading out, the
+        // second from secondInTC to 6 s; answers the import's result.
+        private static AuthAppResult ImportTextBdn(string secondInTC)
+        {
+            QuareTor.Environment.AppEnv.Init();
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            File.Copy("/usr/share/fonts/truetype/dejavu/DejaVuSans.ttf", Path.Combine(dir, "font.otf"));
+            string text = "   <Text RegionStyleID=\"0\">00001B01024869</Text>\n";
+            string path = WriteBdn(dir, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\">\n" + text +
+                "   <Effect EffectID=\"out\"/>\n  </Event>\n  <Event InTC=\"" + secondInTC + "\" OutTC=\"00:00:06:00\">\n" + text + "  </Event>\n", 2, "00:00:06:00");
+            File.WriteAllText(path, File.ReadAllText(path).Replace("Type=\"Graphic\"", "Type=\"text\" CharacterCode=\"1\"").Replace(" </Description>\n", " </Description>\n" +
+                " <Palettes>\n  <Palette PaletteID=\"p\" ColorMode=\"YCrCb\">\n" +
+                "   <Entry Index=\"0\" Y_R=\"16\" Cb_G=\"128\" Cr_B=\"128\" T_A=\"0\"/>\n" +
+                "   <Entry Index=\"1\" Y_R=\"235\" Cb_G=\"128\" Cr_B=\"128\" T_A=\"255\"/>\n  </Palette>\n </Palettes>\n" +
+                " <Fonts>\n  <Font FontID=\"0\" FontFile=\"font.otf\"/>\n </Fonts>\n" +
+                " <TextRegions>\n  <Region RegionStyleID=\"0\">\n" +
+                "   <RegionStyle RegionHorizontalPosition=\"0\" RegionVerticalPosition=\"900\" RegionWidth=\"1920\" RegionHeight=\"180\" RegionPaletteID=\"p\" BackgroundPaletteEntryID=\"0\"/>\n" +
+                "   <TextBox TextBoxHorizontalPosition=\"0\" TextBoxVerticalPosition=\"0\" TextBoxWidth=\"1920\" TextBoxHeight=\"180\" TextFlow=\"1\" TextHorizontalAlignment=\"2\" TextVerticalAlignment=\"2\"/>\n" +
+                "   <LineSpace LineSpace=\"40\"/>\n" +
+                "   <FontInfo FontID=\"0\" FontSize=\"32\" FontStyle=\"0x00\" FontPaletteEntryID=\"1\" FontOutlinePaletteEntryID=\"0\" FontOutlineThickness=\"1\"/>\n" +
+                "  </Region>\n </TextRegions>\n" +
+                " <Effects>\n  <Effect EffectID=\"out\" Type=\"Fade\" Anchor=\"End\" Duration=\"00:00:00:12\" Steps=\"4\">\n" +
+                "   <Fade FadeType=\"FadeOut\"/>\n  </Effect>\n </Effects>\n"));
+            var import = new BdnImport(pm, 0, path);
+            AuthAppResult result = null;
+            import.NoticeProgress += (status, percentage) => { };
+            import.NoticeResult += r => result = r;
+            import.Import();
+            return result;
+        }
+
         // As the host calls it: EventMng.ImportBDNFile under a project folder, the user accepting
         // the AP interval and ES file dialogs that the import shows, the AP interval's on the thread
         // that runs the progress dialog (here the caller's); then the PG, kept as its ES
