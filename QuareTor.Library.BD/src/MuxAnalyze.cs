@@ -59,9 +59,10 @@ namespace QuareTor.Library.BD
 
 					// A seamless clean-break connection ties the end of the previous item's clip
 					// to the start of this one. Both sides are checked, the previous item first.
+					// The first play item has no previous item, whatever the playback type.
 					if(currentPI.Connection_condition == ConnectionCondition.Seamless)
 					{
-						if((playList.PlayList_playback_type == PlayListPlaybackType.Random) || (piIdx != 0))
+						if(piIdx != 0)
 						{
 							PlayItem previousPI = playList.GetPlayItemByIdx(piIdx - 1);
 							ClipInfo previousClip = (ClipInfo)clipList[previousPI.ClipInfoID];
