@@ -550,12 +550,13 @@ namespace QuareTor.Library.BD
 				}
 			}
 
-			// ii is not reset before this loop, so a disc-level thumbnail left without a partner
-			// becomes the large half of the first title-level pair.
+			// Each title description's thumbnails are paired on their own, so a thumbnail left
+			// without a partner, or a pair cut short by a missing file, does not carry over.
 			foreach (TitleInfo title in discLib.GetTitleInfo())
 			{
 				foreach (DescriptionType desc in title.GetDescription())
 				{
+					ii = 0;
 					foreach (ThumbnailType th in desc.GetThumbnail())
 					{
 						string href = (string)th.GetHref();
