@@ -210,9 +210,8 @@ namespace QuareTor.Library.BD
             }
 
             
-            // The result of the play command insert is not checked here; this returns success once
-            // the add step has succeeded.
-            return new AuthAppResult( AuthAppResultCode.Success );
+            // Returns the result of the final play command insert.
+            return ar;
         }
 
 
@@ -376,7 +375,7 @@ namespace QuareTor.Library.BD
             }
 
             
-            // Unlike AddSK_PlayPL, this returns the result of the final play command insert.
+            // Returns the result of the final play command insert.
             return ar;
         }
 
