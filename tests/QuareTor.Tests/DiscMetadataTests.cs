@@ -26,16 +26,21 @@ namespace QuareTor.Tests
             pm.CommitChanges();
             long bdid = ((Title)pm.GetTitle(id)).BDID;
 
-            // BDMV/META/DL/bdmt_eng.xml naming the title and one more
+            // BDMV/META/DL/bdmt_eng.xml naming the title and one more, with a thumbnail pair for
+            // the disc and for each of two titles, none of them on the disc
             string meta = Path.Combine(dir, "bdmt_eng.xml");
             File.WriteAllText(meta,
-                "<disclib xmlns=\"urn:BDA:bdmv;disclib\" xmlns:di=\"urn:BDA:bdmv;discinfo\">" +
+                "<disclib xmlns=\"urn:BDA:bdmv;disclib\" xmlns:di=\"urn:BDA:bdmv;discinfo\" xmlns:ti=\"urn:BDA:bdmv;titleinfo\">" +
                 "<di:discinfo><di:title><di:name>Disc</di:name></di:title>" +
                 "<di:description><di:tableOfContents>" +
                 "<di:titleName titleNumber=\"" + bdid + "\">Main</di:titleName>" +
                 "<di:titleName titleNumber=\"77\">Extras</di:titleName>" +
-                "</di:tableOfContents></di:description>" +
-                "<di:language>eng</di:language></di:discinfo></disclib>");
+                "</di:tableOfContents><di:thumbnail href=\"./disc_l.jpg\"/><di:thumbnail href=\"./disc_s.jpg\"/></di:description>" +
+                "<di:language>eng</di:language></di:discinfo>" +
+                "<ti:titleinfo><ti:title><ti:name>Main</ti:name></ti:title><ti:description>" +
+                "<ti:thumbnail href=\"./main_l.jpg\"/><ti:thumbnail href=\"./main_s.jpg\"/></ti:description></ti:titleinfo>" +
+                "<ti:titleinfo><ti:title><ti:name>Extras</ti:name></ti:title><ti:description>" +
+                "<ti:thumbnail href=\"./extras_l.jpg\"/><ti:thumbnail href=\"./extras_s.jpg\"/></ti:description></ti:titleinfo></disclib>");
             var files = pm.GetLayoutFileEntryListAsset();
             var vp = pm.GetVirtualPackageAsset();
             var dl = files.AddFileEntry("DL", null, null, true, false, true);
@@ -54,6 +59,11 @@ namespace QuareTor.Tests
             // the check and the list each read the metadata errors; the title is named once
             Assert.Single(errors, e => e.assetID == 77);
             Assert.DoesNotContain(errors, e => e.assetID == bdid);
+            // each title's pair is looked for on its own after the disc's missing pair
+            var missing = verifier.GetVerifyErrorList().Cast<BDSpecVerifier.ErrorStatus>()
+                .Where(e => e.errCode == AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound).Select(e => e.addtionalInfo).ToList();
+            foreach (string image in new[] { "disc_l", "disc_s", "main_l", "main_s", "extras_l", "extras_s" })
+                Assert.Single(missing, m => m.Contains(image + ".jpg"));
             pm.CloseProject();
             Directory.Delete(dir, true);
         }

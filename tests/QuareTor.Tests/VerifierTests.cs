@@ -92,6 +92,24 @@ namespace QuareTor.Tests
 
             var checkedResult = MuxAnalyze.MuxMoviePlayListCheck(playLists, clipList, asbd.ProjectManger);
             Assert.True(checkedResult.IsResultSuccess, checkedResult.Code + " " + checkedResult.Message);
+
+            // The join stored as the stream window edits it, the play list made random, and the
+            // first play item (and its clip) removed: the joined item is now the first, with
+            // nothing before it to check.
+            var em = asbd.EventManger;
+            var joined = (PlayItem)asbd.ProjectManger.GetPlayItem(nextItem);
+            joined.Connection_condition = ConnectionCondition.Seamless;
+            Assert.True(em.UpdateObject(joined, AuthAppUIType.UI_TYPE_TREE_STREAM).IsResultSuccess);
+            pl = (PlayList)asbd.ProjectManger.GetPlayList(playList);
+            pl.PlayList_playback_type = PlayListPlaybackType.Random;
+            Assert.True(em.UpdateObject(pl, AuthAppUIType.UI_TYPE_TREE_STREAM).IsResultSuccess);
+            Assert.True(em.RemoveObject((PlayItem)asbd.ProjectManger.GetPlayItem(playItem), pl, AuthAppUIType.UI_TYPE_TREE_STREAM).IsResultSuccess);
+            pl = (PlayList)asbd.ProjectManger.GetPlayList(playList);
+            Assert.Equal(ConnectionCondition.Seamless, pl.GetPlayItemByIdx(0).Connection_condition);
+            playLists[pl.ID] = pl;
+            clipList.RemoveAt(0);
+            checkedResult = MuxAnalyze.MuxMoviePlayListCheck(playLists, clipList, asbd.ProjectManger);
+            Assert.True(checkedResult.IsResultSuccess, checkedResult.Code + " " + checkedResult.Message);
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
         }
