@@ -958,9 +958,9 @@ namespace QuareTor.Library.EncDec
                 bog = (ButtonOverlapGroup)m_firstPage.ButtonOverlapGroup[bogIdx];
                 if (bog.DefaultValidButtonRef != null)
                 {
-                    // GetBSize falls back from normal to selected to activated, so a button
-                    // lacking a normal image is still measured.
-                    size_work = this.GetBSize(bog.DefaultValidButtonRef);
+                    // The size of the button's selected-state image, which the player may show
+                    // first when the page names no default selected button.
+                    size_work = this.GetSBSize(bog.DefaultValidButtonRef);
                     if (size_work > size_max)
                     {
                         max_sb_btn = bog.DefaultValidButtonRef;
@@ -969,10 +969,10 @@ namespace QuareTor.Library.EncDec
                 }
             }
 
-            // Starts from the sum of default-valid normal-state images, then swaps the largest
-            // default-valid button's normal image for that button's own size. When no group has a
-            // default-valid button, max_sb_btn stays null, GetNBSize returns 0, and size is left
-            // unchanged.
+            // Starts from the sum of default-valid normal-state images, then swaps the normal
+            // image of the default-valid button with the largest selected-state image for that
+            // selected image. When no default-valid button has a selected image, max_sb_btn stays
+            // null, GetNBSize returns 0, and size is left unchanged.
             size = size + size_max - this.GetNBSize(max_sb_btn);
 
             // Same tick conversion as GetPageDefaulttd. Unlike there, there is no zero check, but
