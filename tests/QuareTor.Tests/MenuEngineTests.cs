@@ -4,12 +4,18 @@ using QuareTor.Client.ProjectManager;
 using QuareTor.Common;
 using QuareTor.Common.CopyCutPaste;
 using QuareTor.Common.Interface;
+using QuareTor.Common.Error;
 using QuareTor.Engine.Menu;
 using QuareTor.Library.BD;
 using QuareTor.Objects.BD;
 using QuareTor.Objects.Asset;
 using QuareTor.Objects.Project;
 using Xunit;
+using ASBD_Error = QuareTor.Library.ASBD_API.ASBD_Error;
+using ButtonState = QuareTor.Library.ASBD_API.ButtonState;
+using EpochFlag = QuareTor.Library.ASBD_API.EpochFlag;
+using VideoFrameRate = QuareTor.Library.ASBD_API.VideoFrameRate;
+using MUIManager = QuareTor.Library.EncDec.MUIManager;
 
 namespace QuareTor.Tests
 {
@@ -126,6 +132,55 @@ namespace QuareTor.Tests
             Assert.Null(pm.GetAsset(images[0].ID, ObjectType.StillImage));
             Assert.Empty(((Button)pm.GetAsset(button.ID, ObjectType.IGButton)).GetNormalStateInfo().ObjectRef);
             pm.CloseProject();
+        }
+
+        // As a script client builds a menu page of two groups, each with its one button default
+        // valid: a 400x200 button with only a normal image and a 100x20 one with only a selected
+        // image. Encoded without a default selected button (the page's reference cleared) and
+        // then with the small button as it, its selected image counts in the first page's
+        // transfer both times, so the ICS is decoded as far ahead of its presentation.
+        [Fact]
+        public void AFirstPageWithoutADefaultSelectedButtonCountsItsSelectedImage()
+        {
+            string dir = TestProject.NewDir();
+            string path;
+            var asbd = TestProject.NewAsbdProject(dir, out path);
+            long ig = 0, epoch = 0, ds = 0, palette = 0, page = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewIGAsset(0, 1920, 1080, VideoFrameRate.Rate_23_97, "eng", ref ig));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewEpoch(ig, ref epoch));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewDisplaySet(epoch, "00:00:05:00", "00:00:20:00", "00:00:30:00", EpochFlag.EpochStart, ref ds));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewPalette(ds, ref palette));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Palette_LoadPalette(palette, TestProject.WritePalettePng(Path.Combine(dir, "pal.png"), 16, 16, System.Drawing.Color.White)));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewPage(ds, ref page));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGPage_SetPalette(page, palette));
+            var buttons = new long[2];
+            for (int b = 0; b < 2; b++)
+            {
+                long bog = 0, image = 0;
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_AddAsset(0, TestProject.WritePalettePng(Path.Combine(dir, "b" + b + ".png"), 400 - 300 * b, 200 - 180 * b, System.Drawing.Color.White), ref image));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewButtonOverlapGroup(page, ref bog));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IG_NewButton(bog, ref buttons[b]));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGButton_SetPosition(ig, buttons[b], 100, (ushort)(100 + 300 * b)));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGButton_AddImage(buttons[b], image, b == 0 ? ButtonState.NormalState : ButtonState.SelectedState));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGBog_SetDefaultButton(bog, buttons[b]));
+            }
+
+            var lead = new ulong[2];
+            for (int k = 0; k < 2; k++)
+            {
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGPage_SetSelectedButton(page, k == 0 ? 0 : buttons[1]));
+                Assert.Equal(ASBD_Error.Success, asbd.ASBD_IGPG_Encode(ig, Path.Combine(dir, "menu" + k), null));
+                var mui = new MUIManager(QuareTor.Library.EncDec.StreamType.Graphic, QuareTor.Library.EncDec.EncDecMode.Dec);
+                Assert.True(mui.Open(Path.Combine(dir, "menu" + k + ".ies.mui")).IsResultSuccess);
+                MUIManager.MuiItem ics = null;
+                Assert.True(mui.GetNextMUIItem(ref ics).IsResultSuccess);
+                mui.Close(new AuthAppResult(AuthAppResultCode.Success));
+                Assert.Equal(QuareTor.Library.EncDec.ESSegmentType.ICS, ics.segment_type);
+                lead[k] = ics.PTS - ics.DTS;
+            }
+            Assert.Equal(lead[1], lead[0]);
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
         }
 
         // A constant button or page number of a SetButtonPage command, its set flag on.
