@@ -25,6 +25,7 @@ namespace DWComp
 			// spin on the same command.
 			m_pEventCommandRecv = new ManualResetEvent(false);
 			m_pEventCommandRecv.Reset();
+			m_pEventResume = new ManualResetEvent(true);
 
 			m_pMutex = new Mutex();
 			m_pMutexCopy = new Mutex();
@@ -36,8 +37,7 @@ namespace DWComp
 		#region <<パブリックメソッド>>
 
 		/// <summary>
-		/// Refused while a command is running; otherwise a paused thread is resumed first, because
-		/// Thread.Abort cannot proceed on a suspended thread and Join would then block.
+		/// Refused while a command is running; otherwise a paused thread is let go first.
 		/// </summary>
 		public DWComp_ErrorCode EndThread()
 		{
@@ -55,7 +55,7 @@ namespace DWComp
 			// release and this point is not refused.
 			if(m_pProcThread != null){
 				if(m_bPause == true){
-					m_pProcThread.Resume();
+					m_pEventResume.Set();
 					m_bPause = false;
 				}
 				m_pProcThread.Abort();
@@ -212,7 +212,7 @@ namespace DWComp
 
 			if(m_pProcThread != null){
 				if( m_bPause == true ){
-					m_pProcThread.Resume();
+					m_pEventResume.Set();
 					m_bPause = false;
 				}
 				if(m_pProgress != null){
@@ -230,10 +230,11 @@ namespace DWComp
 		{
 			m_pMutex.WaitOne();
 
-			// m_bPause guards against suspending twice, because Resume is called only once per
-			// pause.
+			// The worker stops at its next abort check (CPauseProgress), where it holds no lock;
+			// suspending it could stop it inside a progress update, holding the progress mutex
+			// that GetProgress waits for.
 			if( m_pProcThread != null && m_bPause == false){
-				m_pProcThread.Suspend();
+				m_pEventResume.Reset();
 				m_bPause = true;
 
 			}
@@ -248,7 +249,7 @@ namespace DWComp
 
 			if( m_pProcThread != null && m_bPause == true ){
 
-					m_pProcThread.Resume();
+					m_pEventResume.Set();
 					m_bPause = false;
 			}
 
@@ -307,7 +308,7 @@ namespace DWComp
 		{
 
 			if( m_pProgress == null ){
-				m_pProgress = new CProgress();
+				m_pProgress = new CPauseProgress();
 				// new never returns null in C#; this branch cannot be taken.
 				if(m_pProgress == null){
 					return DWComp_ErrorCode.DWCOMP_ALLOCATOR_ERROR_FAIL_INITIALIZE;
@@ -341,7 +342,7 @@ namespace DWComp
 		{
 
 			if( m_pProgress == null ){
-				m_pProgress = new CProgress();
+				m_pProgress = new CPauseProgress();
 				if(m_pProgress == null){
 					return DWComp_ErrorCode.DWCOMP_ALLOCATOR_ERROR_FAIL_INITIALIZE;
 				}
@@ -374,7 +375,7 @@ namespace DWComp
 		static DWComp_ErrorCode OnUpdateBDCMF()
 		{
 			if( m_pProgress == null ){
-				m_pProgress = new CProgress();
+				m_pProgress = new CPauseProgress();
 				if(m_pProgress == null){
 					return DWComp_ErrorCode.DWCOMP_ALLOCATOR_ERROR_FAIL_INITIALIZE;
 				}
@@ -400,6 +401,18 @@ namespace DWComp
 
 			m_eSequence = CmdSequence.SEQ_COMPLETE;
 			return DWComp_ErrorCode.DWCOMP_SUCCESSFUL;
+		}
+
+		/// <summary>
+		/// The worker's progress: while paused, the abort check waits until Resume or Cancel.
+		/// </summary>
+		class CPauseProgress : CProgress
+		{
+			public override bool IsAborted()
+			{
+				m_pEventResume.WaitOne();
+				return base.IsAborted();
+			}
 		}
 
 		static void _DbgTrace(string  pStr)
@@ -455,6 +468,7 @@ namespace DWComp
 		static CProgress m_pProgress;
 
 		static ManualResetEvent m_pEventCommandRecv;
+		static ManualResetEvent m_pEventResume;
 		static Mutex m_pMutex;
 		static Mutex m_pMutexCopy;
 
