@@ -155,6 +155,51 @@ namespace QuareTor.Tests
             }
         }
 
+        // A paused copy holds still until it is resumed, and the progress queries that the service
+        // polls with answer while it is paused: a pause that stopped the worker inside a progress
+        // update left GetProgress waiting for the progress lock, and Resume behind it, for good.
+        [Fact]
+        public void APausedCopyAnswersItsProgressAndFinishesWhenResumed()
+        {
+            string dir = TestProject.NewDir();
+            string[] paths = Descriptors(dir, MUXInfo.CMFOutputType.Together, Path.Combine(dir, "Dst0"));
+            Directory.CreateDirectory(Path.Combine(dir, "Dst0"));
+            File.WriteAllBytes(Path.Combine(dir, "img", "FSImage0.img"), new byte[32 * 1024 * 1024]);
+
+            var comp = new CDWComp();
+            Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.Initialize());
+            Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.StartThread());
+            Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.SetFilePath(paths));
+            for (int pauses = 0; pauses < 1000; )
+            {
+                Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.CopyImage());
+                float progress = 0, held = 0;
+                var sts = DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC;
+                while (sts == DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC)
+                {
+                    Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.Pause());
+                    if (pauses++ == 0)
+                    {
+                        Thread.Sleep(50);
+                        comp.GetProgress(ref held, ref sts);
+                        Thread.Sleep(200);
+                    }
+                    var query = System.Threading.Tasks.Task.Run(() => comp.GetProgress(ref progress, ref sts));
+                    Assert.True(query.Wait(2000), "the progress query waits after " + pauses + " pauses");
+                    if (pauses == 1)
+                    {
+                        Assert.Equal(DWComp_ErrorCode.DWCOMP_ERROR_EXECUTE_PROC, sts);
+                        Assert.Equal(held, progress);
+                    }
+                    Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, comp.Resume());
+                    Thread.Sleep(1);
+                }
+                Assert.Equal(DWComp_ErrorCode.DWCOMP_SUCCESSFUL, sts);
+            }
+            comp.Termination();
+            Directory.Delete(dir, true);
+        }
+
         [Fact]
         public void UpdatesTheBdcmfProcessDateAndPutsTheBdcmfInTheDestination()
         {
