@@ -9,11 +9,10 @@ namespace QuareTor.Library.ODS
         public const uint MAX_SIZEOF_SEGMENT_DATA = 65522;
 
         /// <summary>
-        /// The file handles are static and shared by every instance and by the static Decode, so
-        /// only one file can be open at a time.
+        /// The file handles of the file this instance opened; the static Decode opens its own.
         /// </summary>
-        private static System.IO.FileStream m_fs = null;
-        private static System.IO.BinaryReader m_br = null;
+        private System.IO.FileStream m_fs = null;
+        private System.IO.BinaryReader m_br = null;
 
         private Byte[] m_segmentDataBuff = null;
 
@@ -39,20 +38,22 @@ namespace QuareTor.Library.ODS
             // Twice the pixel count is used as the room for the packed stream. Input that needs
             // more space makes ReadESFile fail.
             Byte[] packData = new Byte[width * height * 2];
+            System.IO.FileStream fs = null;
+            System.IO.BinaryReader br = null;
 
 
             try
             {
-                m_fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
-                m_br = new System.IO.BinaryReader(m_fs);
+                fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
+                br = new System.IO.BinaryReader(fs);
 
-                appResult = ReadODSData(dataLength, dataOffset, packData);
+                appResult = ReadODSData(br, dataLength, dataOffset, packData);
             }
             catch (System.IO.DirectoryNotFoundException e)
             {
                 // The exception can come from the FileStream constructor, so nothing is open yet.
-                m_fs = null;
-                m_br = null;
+                fs = null;
+                br = null;
                 packData = null;
 
                 System.Console.WriteLine(e.Message);
@@ -60,18 +61,18 @@ namespace QuareTor.Library.ODS
             }
             catch (System.Exception e)
             {
-                if (m_fs != null)
+                if (fs != null)
                 {
-                    m_fs.Close();
+                    fs.Close();
                 }
 
-                if (m_br != null)
+                if (br != null)
                 {
-                    m_br.Close();
+                    br.Close();
                 }
 
-                m_fs = null;
-                m_br = null;
+                fs = null;
+                br = null;
                 packData = null;
 
                 System.Console.WriteLine(e.Message);
@@ -80,11 +81,11 @@ namespace QuareTor.Library.ODS
             }
 
             // Closed before unpacking, so the file is released even if decoding fails.
-            m_fs.Close();
-            m_br.Close();
+            fs.Close();
+            br.Close();
 
-            m_fs = null;
-            m_br = null;
+            fs = null;
+            br = null;
 
             if (appResult.IsResultSuccess == true)
             {
@@ -152,7 +153,7 @@ namespace QuareTor.Library.ODS
             AuthAppResult appResult = null;
 
             // Read binary data.
-            if ((appResult = ReadODSData(dataLength, dataOffset, m_segmentDataBuff)).IsResultSuccess == false)
+            if ((appResult = ReadODSData(m_br, dataLength, dataOffset, m_segmentDataBuff)).IsResultSuccess == false)
             {
                 return appResult;
             }
@@ -168,11 +169,12 @@ namespace QuareTor.Library.ODS
         /// <summary>
         /// Read ODS data
         /// </summary>
+        ///<param name="br">BinaryReader of the open file.</param>
         ///<param name="dataLength">Data size.</param>
         ///<param name="dataOffset">Data offset.</param>
         ///<param name="packData">Pack data buffer.</param>
         ///<retval>Cdcgentype</retval>
-        private static AuthAppResult ReadODSData(ulong dataLength, ulong dataOffset, Byte[] packData)
+        private static AuthAppResult ReadODSData(System.IO.BinaryReader br, ulong dataLength, ulong dataOffset, Byte[] packData)
         {
             AuthAppResult appResult = new AuthAppResult(AuthAppResultCode.Error);
 
@@ -186,13 +188,13 @@ namespace QuareTor.Library.ODS
                 uint readSize = 0;
                 uint writeOffset = 0;
 
-                m_fs.Seek((long)dataOffset, System.IO.SeekOrigin.Begin);
+                br.BaseStream.Seek((long)dataOffset, System.IO.SeekOrigin.Begin);
 
                 while (remainingDataSize > 0)
                 {
                     // Every chunk is preceded by a header that is skipped and not copied, so
                     // packData receives only payload.
-                    m_fs.Seek(seekSize, System.IO.SeekOrigin.Current);
+                    br.BaseStream.Seek(seekSize, System.IO.SeekOrigin.Current);
 
                     if (remainingDataSize >= MAX_SIZEOF_SEGMENT_DATA)
                     {
@@ -207,7 +209,7 @@ namespace QuareTor.Library.ODS
                         readSize = remainingDataSize - seekSize;
                     }
 
-                    if ((appResult = ReadESFile(m_br, packData, writeOffset, readSize)).IsResultSuccess == false)
+                    if ((appResult = ReadESFile(br, packData, writeOffset, readSize)).IsResultSuccess == false)
                     {
                         break;
                     }
