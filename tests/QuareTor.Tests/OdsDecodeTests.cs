@@ -35,6 +35,22 @@ namespace QuareTor.Tests
             var result = DecodeODS.Decode(path, (ulong)(n + DecodeODS.SIZEOF_PES_HEADER_BODY + 1), 0, w, h, out decoded);
             Assert.True(result.IsResultSuccess, "decode " + result.Code);
             Assert.Equal(pixels, decoded);
+
+            // So does it from a decoder that has the file open (as the PG and IG decode hash their
+            // objects) while another decoder has another file open.
+            string other = Path.Combine(Path.GetTempPath(), "quaretor-ods-" + System.Guid.NewGuid().ToString("N") + ".es");
+            File.WriteAllBytes(other, new byte[DecodeODS.SIZEOF_PES_HEADER_BODY + 1]);
+            DecodeODS first = new DecodeODS(), second = new DecodeODS();
+            Assert.True(first.OpenESFile(path).IsResultSuccess);
+            Assert.True(second.OpenESFile(other).IsResultSuccess);
+            decoded = new byte[w * h];
+            result = first.Decode((ulong)(n + DecodeODS.SIZEOF_PES_HEADER_BODY + 1), 0, w, h, decoded);
+            Assert.True(result.IsResultSuccess, "decode " + result.Code);
+            Assert.Equal(pixels, decoded);
+            second.CloseESFile();
+            first.CloseESFile();
+            File.Delete(other);
+            File.Delete(path);
         }
 
         // An object recorded with no data (length 0) is reported as not decoded, so OdsAsset
