@@ -236,6 +236,7 @@ namespace QuareTor.Library.Mui
                 {
                     return true;
                 }
+                m_sequenceEndCodeNum = 0;
 
                 // Only MPEG-2, AVC and VC-1 streams are grouped into GOPs; every other stream type
                 // returns false and leaves the list empty.
@@ -296,9 +297,8 @@ namespace QuareTor.Library.Mui
                     // シーケンスエンドコードの数をカウント
                     if (muiUnitInfo.SequenceEnd)
                     {
-                        // The count starts at -1, so after loading the first end code brings it to
-                        // 0, and it is not reset by ClearEsInfolist; loading again after a clear
-                        // adds to it.
+                        // LoadAllEsInfo sets the count to 0 before each load, so it counts the end
+                        // codes of this load only.
                         m_sequenceEndCodeNum++;
                     }
 
