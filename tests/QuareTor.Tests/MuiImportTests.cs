@@ -73,15 +73,19 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
-        // BdMUIFileAnalyze walks the GOPs of the unit table: more than two B pictures in a row, or
-        // a first GOP longer than 480i allows (30 frames), is refused.
+        // BdMUIFileAnalyze walks the GOPs of the unit table: more than two B pictures in a row, a
+        // first GOP longer than 480i allows (30 frames), or a movie of two sequences each closed
+        // by a sequence end code (a movie may hold one), is refused.
         [Fact]
-        public void TheMpeg2GopRulesRefuseThreeBPicturesInARowAndAnOverlongGop()
+        public void TheMpeg2GopRulesRefuseThreeBPicturesInARowAnOverlongGopAndTwoSequenceEnds()
         {
             var asbd = NewProject(out string dir);
             long id = 0;
             Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "b3.m2v", Mpeg2 + " -g 12 -bf 3"), ref id));
             Assert.Equal(ASBD_Error.Error, Import(asbd, Make(dir, "long.m2v", Mpeg2.Replace("-frames:v 24", "-frames:v 40") + " -g 40 -bf 2"), ref id));
+            byte[] sequence = File.ReadAllBytes(Make(dir, "one.m2v", Mpeg2 + " -g 12 -bf 2")).Concat(new byte[] { 0, 0, 1, 0xB7 }).ToArray();
+            File.WriteAllBytes(Path.Combine(dir, "two.m2v"), sequence.Concat(sequence).ToArray());
+            Assert.Equal(ASBD_Error.Error, Import(asbd, Path.Combine(dir, "two.m2v"), ref id));
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
         }
