@@ -100,8 +100,8 @@ namespace QuareTor.Library.SequenceKey
                 return result;
             }
 
-            // Only null is rejected here. An empty string passes this check.
-            if (outputPath == null)
+            // An empty path names no folder either; MakeSegmentKeyFilePath reads its last character.
+            if (String.IsNullOrEmpty(outputPath))
             {
                 LogCtrl.OutPutByKey(LogWindowType.Result, LogType.Error, "OutputFilePathIsNotSet", new object[0]);
                 return result;
