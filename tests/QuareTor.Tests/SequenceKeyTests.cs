@@ -106,7 +106,8 @@ namespace QuareTor.Tests
         }
 
         // A map of one SKB is read for its SK play lists: each variant record gives the variation
-        // IDs of the play list it names (here all name play list 1, and the last one is kept).
+        // IDs of the play list it names (here all name play list 1, and the last one is kept). Its
+        // segment key file asked for without an output folder (an empty path) is refused.
         [Fact]
         public void AnSkMapOfOneSkbIsReadForTheSkPlayLists()
         {
@@ -115,6 +116,7 @@ namespace QuareTor.Tests
             var skMap = new int[6, 256, 15];
             Assert.Equal("Success", AnalyzeSkMap(asbd, skMap));
             Assert.Equal((1023 + 4) % 16 + 1, skMap[0, 1, 4]);
+            Assert.False(new SegmentKeyFile().CreateFile(asbd.ProjectManger, "").IsResultSuccess);
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
