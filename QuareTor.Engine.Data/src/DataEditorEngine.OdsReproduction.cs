@@ -413,7 +413,7 @@ namespace QuareTor.Engine.Data
 						// looked at.
 						if (cobj.ObjectRef == null)
 							break;
-						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage && Path.GetExtension(cobj.ObjectRef.FilePath) == ".ods")
+						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage && string.Compare(Path.GetExtension(cobj.ObjectRef.FilePath).ToLower(), ".ods") == 0)
 						{
 							object newAsset = null;
 							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.Still_OSDImage, false, null, ref newAsset);
