@@ -416,7 +416,7 @@ namespace QuareTor.Engine.Data
 						if (cobj.ObjectRef != null && cobj.ObjectRef.CodingType == CodingType.Still_OSDImage && string.Compare(Path.GetExtension(cobj.ObjectRef.FilePath).ToLower(), ".ods") == 0)
 						{
 							object newAsset = null;
-							result = projectManager.NewAsset(ObjectType.IGPGObject, CodingType.Still_OSDImage, false, null, ref newAsset);
+							result = projectManager.NewAsset(ObjectType.StillImage, CodingType.Still_OSDImage, false, null, ref newAsset);
 							if (!result.IsResultSuccess)
 								return result;
 
