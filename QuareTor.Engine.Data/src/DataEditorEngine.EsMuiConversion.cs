@@ -720,26 +720,29 @@ namespace QuareTor.Engine.Data
             // checked.
             m_result = ret;
             //プログレスバーをクローズする。(途中で画面を閉じたら強制クローズする)
-            if (m_prgBar == null)
+            // The dialog's thread disposes and nulls m_prgBar once the dialog has closed, so the
+            // field is read once and the dialog taken from it is used from here on.
+            ProgressBar prgBar = m_prgBar;
+            if (prgBar == null)
                 return;
             // This busy-waits until the dialog handle exists, because Invoke on a control with no
             // handle throws; it stops early if the dialog is being disposed, which happens when
             // the user closes it.
             while (true)
             {
-                if (m_prgBar.Disposing || m_prgBar.IsDisposed)
+                if (prgBar.Disposing || prgBar.IsDisposed)
                     return;
-                if (m_prgBar.Created)
+                if (prgBar.Created)
                     break;
             }
             // NoticeResult is raised on the worker thread, so closing the dialog has to be
             // marshalled to the UI thread.
-            if (m_prgBar.InvokeRequired)
+            if (prgBar.InvokeRequired)
             {
-                m_prgBar.Invoke(new ProgressBarClose(m_prgBar.Close));
+                prgBar.Invoke(new ProgressBarClose(prgBar.Close));
             }
             else
-                m_prgBar.Close();
+                prgBar.Close();
         }
 
         /// <summary>
