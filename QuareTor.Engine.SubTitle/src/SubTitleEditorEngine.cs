@@ -70,7 +70,7 @@ namespace QuareTor.Engine.SubTitle
             // Only the first change writes the asset back; once UpdateFlag is set, later edits
             // skip the SetAsset call. A Window has no display set, so only the epoch and asset are
             // resolved for it.
-            if (!((GraphBaseAsset)pgAsset).UpdateFlag)
+            if (pgAsset != null && !((GraphBaseAsset)pgAsset).UpdateFlag)
             {
                 ((GraphBaseAsset)pgAsset).UpdateFlag = true;
                 appResult = m_pmng.SetAsset(pgAsset);
