@@ -84,5 +84,38 @@ namespace QuareTor.Tests
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
+
+        // As EventMng.PasteObjects for a pasted PG with no file path: a composition object whose
+        // ODS file has its extension in upper case (.ODS) is pointed at a copy of that file in
+        // PgODS_<PG ID>, beside the file's folder.
+        [Fact]
+        public void APastedPgsOdsFileWithAnUpperCaseExtensionIsCopied()
+        {
+            string dir = TestProject.NewDir();
+            var pm = TestProject.New(Path.Combine(dir, "disc.xml"));
+            var pg = (PGAsset)TestProject.AddNewAsset(pm, ObjectType.PG, CodingType.PresentionGraphics, -1);
+            var epoch = (PGEpoch)TestProject.AddNewAsset(pm, ObjectType.PGEpoch, CodingType.Unknown, pg.ID);
+            var ds = (PGDisplaySet)TestProject.AddNewAsset(pm, ObjectType.PGDisplaySet, CodingType.Unknown, epoch.ID);
+            var ods = (OdsAsset)TestProject.AddNewAsset(pm, ObjectType.StillImage, CodingType.Still_OSDImage, -1);
+            var co = (CompositionObject)TestProject.AddNewAsset(pm, ObjectType.IGPGCompositionObject, CodingType.Unknown, ds.ID);
+            ods.Name = "sub.ODS";
+            ods.FilePath = Path.Combine(Path.Combine(dir, "PgStream"), ods.Name);
+            Directory.CreateDirectory(Path.GetDirectoryName(ods.FilePath));
+            File.WriteAllBytes(ods.FilePath, new byte[16]);
+            co.ObjectRef = ods;
+            ds.AddCompositionObject(co);
+            epoch.AddDisplaySet(ds);
+            pg.AddEpoch(epoch);
+            foreach (object o in new object[] { ods, co, ds, epoch, pg })
+                Assert.True(pm.SetAsset(o).IsResultSuccess, "set " + o);
+
+            var r = new DataEditorEngine(pm).PGOdsAssetOdsFileReproduction(pg);
+            Assert.True(r.IsResultSuccess, "reproduce " + r.Code);
+            var stored = (CompositionObject)pm.GetAsset(co.ID, ObjectType.IGPGCompositionObject);
+            Assert.NotEqual(ods.ID, stored.ObjectRef.ID);
+            Assert.True(File.Exists(Path.Combine(Path.Combine(dir, "PgODS_" + pg.ID), ods.Name)));
+            pm.CloseProject();
+            Directory.Delete(dir, true);
+        }
     }
 }

@@ -32,6 +32,8 @@ namespace QuareTor.Tests
             var engine = new SubTitleEditorEngine(pm);
             var added = engine.AddPGCompositionObject(ds.ID, co, 1080);
             Assert.True(added.IsResultSuccess, "add composition " + added.Code);
+            // UpdatePGAsset on an epoch, a type it resolves no PG for, succeeds.
+            Assert.True(engine.UpdatePGAsset(epoch).IsResultSuccess);
             // UpdatePGAsset on the object finds its display set, epoch and PG, and marks the PG.
             Assert.True(engine.UpdatePGAsset(co).IsResultSuccess);
             Assert.True(((GraphBaseAsset)pm.GetAsset(pg.ID, ObjectType.PG)).UpdateFlag);
