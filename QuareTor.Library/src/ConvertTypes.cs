@@ -226,9 +226,10 @@ namespace QuareTor.Library
 					}
 					else if (src[i].GetType() == typeof(Decimal))
 					{
-						int p1 = (int)src[i] >> 64;
-						int p2 = (int)((int)src[i] & 0xffffffff >> 32);
-						int p3 = (int)((int)src[i] & 0xffffffff);
+						int[] bits = Decimal.GetBits((Decimal)src[i]);
+						int p1 = bits[2];
+						int p2 = bits[1];
+						int p3 = bits[0];
 						Int32ToByteArray(p1, ref dest, j + nOfs);
 						Int32ToByteArray(p2, ref dest, j + nOfs + 4);
 						Int32ToByteArray(p3, ref dest, j + nOfs + 8);
