@@ -121,7 +121,7 @@ namespace QuareTor.Library.BDNImport
 						effCount += (int)dialog_region_src.NumberOfEffects;
 					}
 
-					// Events without effects produce a single presentation; events with effects
+					// Events without effects produce a single presentation; events with fade effects
 					// produce a series of stepped presentations.
 					if (effCount == 0)
 					{
@@ -943,6 +943,13 @@ namespace QuareTor.Library.BDNImport
 			if (FadeOutDef != null)
 			{
 				EffectDispList.Add(FadeOutDef);
+			}
+
+			// An event whose effects hold no fade-in or fade-out is shown as one without effects.
+			if (EffectDispList.Count == 0)
+			{
+				return this.CreateDialogPresentation(eventIdx, Event, startTime, endTime, null, false,
+													GetDPSName(eventIdx, EffectType.None, FadeType.Else, 0));
 			}
 		
 			
