@@ -181,8 +181,15 @@ namespace QuareTor.Library.SequenceKey
                 }
 
                 Int16 int16Data = 0;
-                // The map file must hold at least SKB_count * MaxNumOfVariant two-byte entries,
-                // read SKB by SKB. Any bytes after that are ignored.
+                // The map file starts with a two-byte SKB count, then holds for each SKB
+                // MaxNumOfVariant records, each the SK play list index of the variant followed by
+                // NumOfSegment two-byte variation IDs. It must hold at least SKB_count SKBs; any
+                // bytes after them are ignored.
+                result = ReadInt16Data(strm, ref int16Data);
+                if (result.IsResultSuccess == false)
+                {
+                    return result;
+                }
                 for (int skbIdx = 0; skbIdx < skInfo.SKB_count; skbIdx++)
                 {
                     for (int variantIdx = 0; variantIdx < StreamLimitInfo.MaxNumOfVariant; variantIdx++)
@@ -204,6 +211,16 @@ namespace QuareTor.Library.SequenceKey
 
                         //リストに連想させていく
                         variantList[skbIdx, variantIdx] = int16Data;
+
+                        // The variation IDs are not used here.
+                        for (int segmentIdx = 0; segmentIdx < StreamLimitInfo.NumOfSegment; segmentIdx++)
+                        {
+                            result = ReadInt16Data(strm, ref int16Data);
+                            if (result.IsResultSuccess == false)
+                            {
+                                return result;
+                            }
+                        }
                     }
                 }
             }
@@ -272,18 +289,12 @@ namespace QuareTor.Library.SequenceKey
                     int firstSKBPlayListBDID = skInfo.GetStartSKPlayListBDID(skbIdx + 1);
 
                     // SKBのバリエーションカウント
-                    for (int variantIdx = 0, sKPlaylistBDID = 0;
+                    for (int variantIdx = 0;
                          variantIdx < StreamLimitInfo.MaxNumOfVariant;
-                         variantIdx++, sKPlaylistBDID++)
+                         variantIdx++)
                     {
-                        //カウントが256れば0に戻す
-                        if (sKPlaylistBDID > 0xff)
-                        {
-                            sKPlaylistBDID = 0;
-                        }
-
-                        // SKメニューID
-                        bw.Write(ConvertNum((short)(firstSKBPlayListBDID + sKPlaylistBDID)));
+                        // SKメニューID: the SK play list the SK map names for this variant
+                        bw.Write(ConvertNum((short)(firstSKBPlayListBDID + variationList[skbIdx, variantIdx])));
 
                         //セグメントのカウント
                         for (int segmentIdx = 0;
