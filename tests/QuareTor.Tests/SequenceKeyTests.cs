@@ -107,7 +107,10 @@ namespace QuareTor.Tests
 
         // A map of one SKB is read for its SK play lists: each variant record gives the variation
         // IDs of the play list it names (here all name play list 1, and the last one is kept). Its
-        // segment key file asked for without an output folder (an empty path) is refused.
+        // segment key file asked for without an output folder (an empty path) is refused; made
+        // into a folder, each variant's record (2 + 15 x 18 bytes after the 2-byte SKB count)
+        // starts with the SK menu ID of the play list its map record names: the SKB's first SK
+        // play list (BDID 10) + 1, big-endian.
         [Fact]
         public void AnSkMapOfOneSkbIsReadForTheSkPlayLists()
         {
@@ -117,6 +120,15 @@ namespace QuareTor.Tests
             Assert.Equal("Success", AnalyzeSkMap(asbd, skMap));
             Assert.Equal((1023 + 4) % 16 + 1, skMap[0, 1, 4]);
             Assert.False(new SegmentKeyFile().CreateFile(asbd.ProjectManger, "").IsResultSuccess);
+            var sk = (SK_Info)asbd.ProjectManger.GetSkInfo();
+            sk.SetStartSKPlayListBDID(1, 10);
+            Assert.True(asbd.ProjectManger.SetSkInfo(sk).IsResultSuccess);
+            string aacsDir = Path.Combine(dir, "AACS");
+            Assert.True(new SegmentKeyFile().CreateFile(asbd.ProjectManger, aacsDir).IsResultSuccess);
+            byte[] inf = File.ReadAllBytes(aacsDir + @"\Segment_Key.inf");
+            Assert.Equal(2 + 1024 * 272, inf.Length);
+            foreach (int v in new[] { 0, 5, 1023 })
+                Assert.Equal(11, inf[2 + v * 272] << 8 | inf[3 + v * 272]);
             asbd.ASBD_Project_Close();
             asbd.ASBD_Quit();
         }
