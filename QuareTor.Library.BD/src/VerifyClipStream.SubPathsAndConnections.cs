@@ -307,9 +307,9 @@ namespace QuareTor.Library.BD
         }
 
         /// <summary>
-        /// Each clip overwrites ret, so the caller receives only the result of the last clip
-        /// verified. Codes from earlier clips are visible only through SetErrorCode. An empty or
-        /// null clip list yields Success.
+        /// In Interrupt mode the first failing clip's result is returned. Otherwise every clip is
+        /// verified and its codes are recorded through SetErrorCode. An empty or null clip list
+        /// yields Success.
         /// </summary>
         public AuthAppResult VerifyAllClip()
         {
@@ -322,6 +322,10 @@ namespace QuareTor.Library.BD
             foreach (ClipInfo clip in clipLst)
             {
                 ret = VerifyClip(clip);
+                if (ret.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+                {
+                    return ret;
+                }
             }
 
             return ret;
