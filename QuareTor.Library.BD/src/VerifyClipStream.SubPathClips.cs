@@ -424,6 +424,12 @@ namespace QuareTor.Library.BD
 				SubPlayItem subPlayItem = subPath.GetSubPlayItemByIdx(j);
 
 				PlayItem playItem = playList.GetPlayItemByIdx((int)subPlayItem.Sync_PlayItem_id);
+				// If the sync play item index does not resolve, the check returns Error in either
+				// mode, as CheckSubPlayItemSyncStartPTS does.
+				if (playItem == null)
+				{
+					return new AuthAppResult(AuthAppResultCode.Error);
+				}
 				ClipInfo playItemClip = GetClipInfo(playItem.ClipInfoID);
 				ClipInfo clip = GetClipInfo(subPlayItem.ClipInfoID);
 
