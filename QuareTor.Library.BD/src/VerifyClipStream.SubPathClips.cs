@@ -412,7 +412,8 @@ namespace QuareTor.Library.BD
 
 		/// <summary>
 		/// Checks every sub play item's clip, plus any extra clip entries, against the clip of the
-		/// play item it syncs to. It then verifies each clip by application type.
+		/// play item it syncs to. It then verifies each clip by application type. In Interrupt
+		/// mode the first failing clip's result is returned.
 		/// </summary>
 		private AuthAppResult VerifyClipInSubPath(SubPath subPath)
 		{
@@ -475,6 +476,10 @@ namespace QuareTor.Library.BD
 						}
 						break;
 				}
+				if (result.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+				{
+					return result;
+				}
 
 				// multi clip entry
 				if (subPlayItem.IsMultiClipEntries)
@@ -514,6 +519,10 @@ namespace QuareTor.Library.BD
 								SetErrorCode(ObjectType.ClipInfo,
 									clip.ID, AuthAppResultCode.VRFY_InvalidApplicationType);
 							}
+						}
+						if (result.Code != AuthAppResultCode.Success && m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+						{
+							return result;
 						}
 					}
 				}
