@@ -636,6 +636,17 @@ namespace QuareTor.Library.BD
 									}
 									catch
 									{
+										// An image that cannot be decoded is an invalid thumbnail,
+										// as VerifyThumbnailCombination treats it.
+										result.Code = AuthAppResultCode.VRFY_Metadata_Invalid_Thumbnail_Combination;
+										if (m_option == BDSpecVerifier.VerifyErrorOption.LogoutAndContinue)
+										{
+											SetErrorCode(ObjectType.Unknown, 0, result.Code, m_trueFilePath);
+										}
+										else if (m_option == BDSpecVerifier.VerifyErrorOption.Interrupt)
+										{
+											return result;
+										}
 									}
 								}
 								finally
