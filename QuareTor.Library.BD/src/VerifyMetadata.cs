@@ -494,14 +494,14 @@ namespace QuareTor.Library.BD
 							smallImage = System.Drawing.Image.FromStream(fsSmall);
 							// Widths decide which file is really the large one, whatever order the
 							// metadata lists them in. The narrower image's logical path ends up as
-							// the first argument of VefifyThumbnailFileCore. Equal widths leave
-							// both logical paths null.
+							// the first argument of VefifyThumbnailFileCore. Equal widths keep the
+							// listed order, and the combination check rejects them.
 							if (largeImage.Width > smallImage.Width)
 							{
 								largeLogicalFilePath = smallPath;
 								smallLogicalFilePath = largePath;
 							}
-							else if (largeImage.Width < smallImage.Width)
+							else
 							{
 								largeLogicalFilePath = largePath;
 								smallLogicalFilePath = smallPath;
@@ -616,13 +616,13 @@ namespace QuareTor.Library.BD
 										fsSmall = new FileStream(srcSmallPath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read);
 										smallImage = System.Drawing.Image.FromStream(fsSmall);
 										// Same width-based ordering as the disc-level pair. Equal
-										// widths skip the combination check and leave result
-										// unchanged.
+										// widths keep the listed order, and the combination check
+										// rejects them.
 										if (largeImage.Width > smallImage.Width)
 										{
 											result = VefifyThumbnailFileCore(smallPath, largePath);
 										}
-										else if (largeImage.Width < smallImage.Width)
+										else
 										{
 											result = VefifyThumbnailFileCore(largePath, smallPath);
 										}
