@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -64,6 +66,25 @@ namespace QuareTor.Tests
                 .Where(e => e.errCode == AuthAppResultCode.VRFY_Metadata_ImageFile_NotFound).Select(e => e.addtionalInfo).ToList();
             foreach (string image in new[] { "disc_l", "disc_s", "main_l", "main_s", "extras_l", "extras_s" })
                 Assert.Single(missing, m => m.Contains(image + ".jpg"));
+
+            // then all six on the disc: the disc's pair and the extras' pair each of one size, and
+            // the main title's large thumbnail no image at all; each pair is an invalid combination
+            File.WriteAllText(Path.Combine(dir, "main_l.jpg"), "not an image");
+            foreach (string image in new[] { "disc_l", "disc_s", "main_l", "main_s", "extras_l", "extras_s" })
+            {
+                string path = Path.Combine(dir, image + ".jpg");
+                if (!File.Exists(path))
+                    using (var bmp = image.StartsWith("disc") ? new Bitmap(640, 360) : new Bitmap(320, 240))
+                        bmp.Save(path, ImageFormat.Png);
+                var thumbnail = files.AddFileEntry(image + ".jpg", null, path, false, false, true);
+                vp.AddDirEntry(dl.FileID, new LayoutDirEntry(thumbnail.FileID, null));
+            }
+            Assert.True(pm.SetLayoutFileEntryListAsset(files).IsResultSuccess);
+            Assert.True(pm.SetVirtualPackageAsset(vp).IsResultSuccess);
+            var check = new VerifyMetadata(pm, BDSpecVerifier.VerifyErrorOption.LogoutAndContinue);
+            check.VerifyMetadataAll();
+            Assert.Equal(3, check.ErrorList.Cast<BDSpecVerifier.ErrorStatus>()
+                .Count(e => e.errCode == AuthAppResultCode.VRFY_Metadata_Invalid_Thumbnail_Combination));
             pm.CloseProject();
             Directory.Delete(dir, true);
         }

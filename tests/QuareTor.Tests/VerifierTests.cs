@@ -113,5 +113,48 @@ namespace QuareTor.Tests
             asbd.ASBD_Quit();
             Directory.Delete(dir, true);
         }
+
+        // A clip check made to stop at the first error: a movie clip without video (made first,
+        // in no play item) and then a play item's AVC clip.
+        [Fact]
+        public void AClipCheckThatStopsAtTheFirstErrorKeepsAnEarlierClipsError()
+        {
+            string dir = TestProject.NewDir();
+            var asbd = new ASBD();
+            TestProject.NewProject(asbd, Path.Combine(dir, "Disc"));
+            string avc = MuiImportTests.Make(dir, "a.264", "-f lavfi -i testsrc=size=1280x720:rate=24000/1001 -frames:v 24 -pix_fmt yuv420p -c:v libx264 -g 24 -f h264");
+            long playList = 0, playItem = 0, mark = 0, empty = 0, video = 0, clip = 0;
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewPlayList(0, ref playList, ref playItem, ref mark));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref empty));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_ImportVideo(0, avc, VideoType.Movie, ref video, null));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_PlayList_AddClip(playItem, clip));
+            var pm = asbd.ProjectManger;
+            var check = new VerifyClipStream(pm, BDSpecVerifier.VerifyErrorOption.Interrupt);
+            Assert.Equal(AuthAppResultCode.VRFY_ClipIsNotReferredToByAnyItem, check.VerifyAllClip().Code);
+
+            // a sub path of two sub play items on play item 0, the clip without video first (as
+            // VerifyBDSpecPlayList checks each sub path's clips); then one on a play item 5 the
+            // play list lacks
+            var subPath = new SubPath(1, "sp");
+            subPath.ParentObjectID = playList;
+            long[] clips = { empty, clip };
+            for (int i = 0; i < 2; i++)
+            {
+                var item = new SubPlayItem(2 + i, "spi");
+                item.ClipInfoID = clips[i];
+                subPath.AddSubPlayItem(i, item);
+            }
+            var clipInSubPath = typeof(VerifyClipStream).GetMethod("VerifyClipInSubPath",
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            Assert.Equal(AuthAppResultCode.VRFY_MainVideoIsNotFound,
+                ((AuthAppResult)clipInSubPath.Invoke(check, new object[] { subPath })).Code);
+            subPath.GetSubPlayItemByIdx(1).Sync_PlayItem_id = 5;
+            var collect = new VerifyClipStream(pm, BDSpecVerifier.VerifyErrorOption.LogoutAndContinue);
+            Assert.Equal(AuthAppResultCode.Error, ((AuthAppResult)clipInSubPath.Invoke(collect, new object[] { subPath })).Code);
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
+        }
     }
 }
