@@ -1054,9 +1054,9 @@ namespace QuareTor.Library.Mui
                     if (unitInfo.FrameType != Frametype.FR_START &&
                         unitInfo.FrameType != Frametype.FR_END)
                     {
-                        // A target of 0 means nothing has been picked yet, so a unit whose own PTS
-                        // is 0 can later be replaced by a unit with a higher PTS.
-                        if (targetPts == 0 ||
+                        // No target unit yet means nothing has been picked, so a unit whose own
+                        // PTS is 0 is kept like any other.
+                        if (targetUnit == null ||
                             targetPts > (UInt64)unitInfo.PTS)
                         {
                             targetPts = (UInt64)unitInfo.PTS;
