@@ -152,6 +152,34 @@ namespace QuareTor.Tests
             Directory.Delete(dir, true);
         }
 
+        // A clip's in point inside the first GOP of a stream whose unit table starts at PTS 0 (a
+        // .ves made with start PTS 0 and reused by the import) moves back to that GOP's first
+        // picture, the one at PTS 0, not to the picture after it.
+        [Fact]
+        public void AClipInPointInsideAGopStartingAtPtsZeroMovesToThatGopsFirstPicture()
+        {
+            var asbd = NewProject(out string dir);
+            string path = Make(dir, "v.m2v", Mpeg2 + " -g 12 -bf 0");
+            var ves = new MUI.MUIVESItem(path + ".ves", 0);
+            ves.AddItem(new MUI.MUIESItem("v.m2v", MUI.MUIESType.MPEG2));
+            var done = new System.Threading.ManualResetEvent(false);
+            Assert.Equal(MUI.MUIStatusCode.S_SUCCESS, new MUI.MUICtrl().Start(ves, m =>
+            {
+                if (m.MsgType != MUI.MUIMessageType.STATUS || m.StatusNum == MUI.MUIStatusCode.S_DONE) done.Set();
+                return 0;
+            }));
+            Assert.True(done.WaitOne(60000));
+            long video = 0, clip = 0;
+            Assert.Equal(ASBD_Error.Success, Import(asbd, path, ref video));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Project_NewClip(0, ApplicationTypes.MovieApplication, ref clip));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_AddAsset(clip, video));
+            Assert.Equal(ASBD_Error.Success, asbd.ASBD_Clip_SetAssetESTime(clip, video, 0, false, "00:00:00:05", "00:00:00:14"));
+            var clipInfo = (QuareTor.Objects.BD.ClipInfo)asbd.ProjectManger.GetClipInfo(clip);
+            Assert.Equal(0UL, clipInfo.GetClipStreamInfo(QuareTor.Objects.BD.ClipStreamType.Video, 0).TimeInf.Offset);
+            asbd.ASBD_Quit();
+            Directory.Delete(dir, true);
+        }
+
         // EventMng.ReplaceAssetFile gives an AVC video (read with the progress dialog, as the import
         // reads it) and an AC-3 audio of a clip, a WAV audio that no clip uses, and a still image,
         // the new file; the saved project names each new file with its properties, and the WAV
