@@ -619,11 +619,11 @@ namespace QuareTor.Library.Mui
             int unitNum = m_muivesInfo.GetNextUnit(unitNo, MUI.MUIFrameType.FR_I);
             if (-1 == unitNum)
             {
-                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.FR_P);
+                unitNum = m_muivesInfo.GetNextUnit(unitNo, MUI.MUIFrameType.FR_P);
             }
             if (-1 == unitNum)
             {
-                unitNum = m_muivesInfo.GetNextUnit(unitNum, MUI.MUIFrameType.FR_B);
+                unitNum = m_muivesInfo.GetNextUnit(unitNo, MUI.MUIFrameType.FR_B);
             }
 
             if (-1 == unitNum)
