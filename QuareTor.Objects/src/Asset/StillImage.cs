@@ -951,8 +951,8 @@ namespace QuareTor.Objects.Asset
 
         /// <summary>
         /// Scales the source (optionally cropped to its non-transparent box) to autoSizeWidth ×
-        /// autoSizeHeight and builds a palette of at most 256 exact RGBA colours; more colours fail
-        /// with Common_FileSystemError.
+        /// autoSizeHeight and builds a palette of at most 255 exact RGBA colours, id 255 being the
+        /// reserved transparent entry; more colours fail with Error.
         /// </summary>
         public Common.Error.AuthAppResult GetAutoSizePixelDataAndPalette(
             Library.ColorMode colormode,
@@ -1124,7 +1124,7 @@ namespace QuareTor.Objects.Asset
                         {
                             if (!sortedList.ContainsKey(nextEntryID))
                             {
-                                if (sortedList.Count == 256)
+                                if (sortedList.Count == 255)
                                 {
                                     ret.Code = Common.Error.AuthAppResultCode.Error;
                                     return ret;
@@ -1144,8 +1144,8 @@ namespace QuareTor.Objects.Asset
 
                 for (int i = 0; i < sortedList.Count; i++)
                 {
-                    // Only ids 0..254 are sent to the palette; a pixel using id 255 then has no
-                    // palette entry.
+                    // Id 255 is the palette's reserved transparent entry, which no colour takes
+                    // (a 256th colour is refused above); only ids 0..254 are sent.
                     if (i == 255)
                         break;
 
