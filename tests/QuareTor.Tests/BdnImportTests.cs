@@ -290,5 +290,55 @@ namespace QuareTor.Tests
             Assert.False(cancel.Enabled);
             Assert.Equal(dialogThread, changedOn);
         }
+
+        // The BDN import redraws a graphic with AutoSize at its size and builds its PG palette
+        // from the redrawn colours (StillImage.GetAutoSizePixelDataAndPalette). Id 255 is the PG palette's transparent entry, so an image of 255 opaque colours keeps them
+        // all, and one of 256 is refused, not imported with its last colour made transparent.
+        [Theory]
+        [InlineData(255)]
+        [InlineData(256)]
+        public void AnAutoSizedBdnGraphicKeepsAtMost255Colours(int colours)
+        {
+            string dir = TestProject.NewDir();
+            string path;
+            var asbd = TestProject.NewAsbdProject(dir, out path);
+            using (var image = new Bitmap(16, 16, PixelFormat.Format8bppIndexed))
+            {
+                var palette = image.Palette;
+                for (int i = 0; i < 256; i++)
+                    palette.Entries[i] = System.Drawing.Color.FromArgb(i, 255 - i, 128);
+                image.Palette = palette;
+                var pixels = image.LockBits(new Rectangle(0, 0, 16, 16), ImageLockMode.WriteOnly, image.PixelFormat);
+                for (int i = 0; i < 256; i++)
+                    System.Runtime.InteropServices.Marshal.WriteByte(pixels.Scan0, i / 16 * pixels.Stride + i % 16, (byte)System.Math.Min(i, colours - 1));
+                image.UnlockBits(pixels);
+                image.Save(Path.Combine(dir, "all.png"), ImageFormat.Png);
+            }
+            string bdnPath = WriteBdn(dir, "  <Event InTC=\"00:00:01:00\" OutTC=\"00:00:03:00\" Forced=\"False\">\n" +
+                "   <Graphic Width=\"16\" Height=\"16\" X=\"928\" Y=\"1000\" AutoSize=\"true\">all.png</Graphic>\n  </Event>\n", 1, "00:00:03:00");
+            if (colours == 256)
+            {
+                long folderId = 0;
+                Assert.True(asbd.ProjectManger.AddFolder(0, "subtitles", ref folderId).IsResultSuccess);
+                using (new System.Threading.Timer(_ => TestProject.PressOk("Acquisition Point Interval", "Save ES File"), null, 300, 300))
+                    Assert.False(asbd.EventManger.ImportBDNFile((QuareTor.Common.Interface.IAssetObject)asbd.ProjectManger.GetFolder(folderId),
+                        bdnPath, AuthAppUIType.UI_TYPE_TREE_DATA).IsResultSuccess);
+            }
+            else
+            {
+                long folderId = ImportThroughTheEventManager(asbd, bdnPath, "Acquisition Point Interval", "Save ES File");
+                var pm = asbd.ProjectManger;
+                var subFolder = (long)pm.GetChildIDListInParent(folderId, true, new[] { ObjectType.Folder })[0];
+                PGAsset pg;
+                Assert.True(PGDecoder_NoDB.GetPGFromESFile(pm, (long)pm.GetChildIDListInParent(subFolder, true, new[] { ObjectType.PG })[0], out pg).IsResultSuccess);
+                int opaque = 0;
+                foreach (var entry in ((PGDisplaySet)pg.GetFirstDisplaySet()).PaletteRef.YUVPalette.entries)
+                    if (entry.T == 255)
+                        opaque++;
+                Assert.Equal(255, opaque);
+            }
+            asbd.ASBD_Project_Close();
+            asbd.ASBD_Quit();
+        }
     }
 }
