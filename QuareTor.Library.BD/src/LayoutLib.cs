@@ -1099,13 +1099,15 @@ namespace QuareTor.Library.BD
                                             // 3,333,333,333 and it wins over 2,038,797,312.
                                             insertLayertBreakSTC = Math.Max( insertLayertBreakSTC, ( layoutLayerAsset.LayerMaxSize - size ) * 2 / 3 );
                                             // Turns a byte count into a PTS offset by assuming
-                                            // bytes are spread evenly over the presentation time.
+                                            // bytes are spread evenly over the presentation time,
+                                            // and adds it to the clip's presentation start, as the
+                                            // break PTS is the clip's own PTS.
                                             // Example: a 90,000,000-tick clip of 10,000,000,000
                                             // bytes with 3,333,333,333 bytes before the break
-                                            // gives 30,000,000 ticks. The multiplication is done
-                                            // before the division so that whole-tick precision is
-                                            // kept.
-                                            ulong layerBreakPTS = ( endPTS - startPTS ) * insertLayertBreakSTC / fileSize;
+                                            // gives startPTS + 30,000,000 ticks. The multiplication
+                                            // is done before the division so that whole-tick
+                                            // precision is kept.
+                                            ulong layerBreakPTS = startPTS + ( endPTS - startPTS ) * insertLayertBreakSTC / fileSize;
                                             TimeCode timeCode = TimeConverter.PTSToTimeCode( layerBreakPTS, VSFrameRate, false );
                                             timeCode = TimeConverter.ConvertToValidTimeCode( timeCode, VSFrameRate, false );
 
