@@ -1120,7 +1120,13 @@ namespace QuareTor.Library.BD
                                             // by at least offset and neither layer exceeds
                                             // LayerMaxSize. Each pass re-reads both sizes, because
                                             // the snapped timecode moves the break by whole
-                                            // frames, not by exact bytes.
+                                            // frames, not by exact bytes. A step against the
+                                            // previous one comes back to a break already tried, so
+                                            // no break meets the condition (as when the content is
+                                            // larger than both layers): the nudging ends there, and
+                                            // the callers' size check reports what does not fit.
+                                            bool isMovedLater = false;
+                                            bool isMovedEarlier = false;
                                             while ( size < size2 + offset || ( size2 > layoutLayerAsset.LayerMaxSize || size > layoutLayerAsset.LayerMaxSize ) )
                                             {
                                                 // Each step moves the break by the PTS equivalent of
@@ -1145,13 +1151,19 @@ namespace QuareTor.Library.BD
                                                 // earlier, which shrinks Layer 0.
                                                 if ( layoutLayerAsset.LayerMaxSize > size )
                                                 {
+                                                    if ( isMovedEarlier ) break;
+                                                    isMovedLater = true;
                                                     // The same even-spread byte-to-PTS conversion as the
                                                     // first estimate, applied to one step.
                                                     layerBreakPTS += ( endPTS - startPTS ) * addSeamlessLayerBreakSize / fileSize;
                                                 }
                                                 else
                                                 {
-                                                    layerBreakPTS -= ( endPTS - startPTS ) * addSeamlessLayerBreakSize / fileSize;
+                                                    if ( isMovedLater ) break;
+                                                    isMovedEarlier = true;
+                                                    // Not below PTS 0: a wrapped value would put the
+                                                    // break at the clip's end, to move earlier for ever.
+                                                    layerBreakPTS -= Math.Min( layerBreakPTS, ( endPTS - startPTS ) * addSeamlessLayerBreakSize / fileSize );
                                                 }
 
                                                 timeCode = TimeConverter.PTSToTimeCode( layerBreakPTS, VSFrameRate, false );
