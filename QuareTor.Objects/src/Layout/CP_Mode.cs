@@ -6,6 +6,6 @@ namespace QuareTor.Objects.Layout
 		/// use_AACS is 0, so it is the default.
 		/// </summary>
 		use_AACS = 0,
-		for_evaluation = 1
+		for_evaluation = 0x80
     }
 }
